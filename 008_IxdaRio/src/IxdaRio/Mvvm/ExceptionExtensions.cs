@@ -1,0 +1,3 @@
+namespace IxdaRio.Mvvm
+{
+}

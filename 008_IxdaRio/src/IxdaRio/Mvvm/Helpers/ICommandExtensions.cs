@@ -1,0 +1,12 @@
+using System.Windows.Input;
+
+namespace IxdaRio.Mvvm.Helpers;
+
+public static class ICommandExtensions
+{
+    extension(ICommand source)
+    {
+        // True when CanExecute(null) is false, meaning the command refuses a null parameter.
+        public bool IsNullExecutable => !source.CanExecute(null);
+    }
+}

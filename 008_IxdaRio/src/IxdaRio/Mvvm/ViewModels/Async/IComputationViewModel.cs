@@ -1,0 +1,11 @@
+namespace IxdaRio.Mvvm.ViewModels.Async;
+
+using System.ComponentModel;
+
+public interface IComputationViewModel<out T> : INotifyPropertyChanged
+{
+    /// <summary>
+    /// Raises PropertyChanged when the computation produces a value.
+    /// </summary>
+    T Value { get; }
+}

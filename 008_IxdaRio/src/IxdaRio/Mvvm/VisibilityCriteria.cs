@@ -1,0 +1,11 @@
+namespace IxdaRio.Mvvm;
+
+public enum VisibilityCriteria
+{
+    /// <summary>
+    /// None is the default value.
+    /// </summary>
+    None,
+    All,
+    Some
+}

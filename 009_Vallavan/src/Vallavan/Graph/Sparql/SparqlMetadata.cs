@@ -1,0 +1,92 @@
+namespace Vallavan.Graph.Sparql;
+
+using System.Globalization;
+using System.Text.Json;
+using Basis;
+
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Linq;
+
+[RequireQualifiedAccess]
+public static partial class SparqlMetadata {
+  /// <summary>
+  /// Returns None unless the annotation's "type" is "uri" or "literal", compared
+  /// case-insensitively; any other or missing type is skipped.
+  /// </summary>
+  internal static FSharpOption<SparqlTemplateParameter> TryParseSparqlTemplateParameterLine(JsonElement root, string input, Unit _) {
+    if (root.FindProperty("type") is ValueSome<JsonElement> { Value: var type } &&
+        type.AsString() is ValueSome<string> { Value: var typeName } &&
+        string.Equals("uri", typeName, StringComparison.OrdinalIgnoreCase)
+      ) {
+      if (root.FindProperty("prefix") is ValueSome<JsonElement> { Value: var prefixValue } &&
+          prefixValue.AsString() is ValueSome<string> { Value: var prefix }
+        )
+        return FSharpOption<SparqlTemplateParameter>.Some(new(input, SparqlTemplateType.NewUri(prefix)));
+
+      // A uri annotation without a string "prefix" is dropped here and is never retried as a
+      // literal.
+      return null;
+    }
+
+    if (root.FindProperty("type") is ValueSome<JsonElement> { Value: var literalType } &&
+        literalType.AsString() is ValueSome<string> { Value: var literalTypeName } &&
+        string.Equals("literal", literalTypeName, StringComparison.OrdinalIgnoreCase)
+      ) {
+      if (root.FindProperty("dataType") is ValueSome<JsonElement> { Value: var dataType } &&
+          dataType.AsString() is ValueSome<string> { Value: var dataTypeName }
+        )
+        return FSharpOption<SparqlTemplateParameter>.Some(new(input, SparqlTemplateType.NewLiteral(XmlSchemaMetadata.TryParseXsQName(dataTypeName).ToFSharpOption())));
+
+      // A literal with no "dataType" is still a parameter, and it is untyped.
+      return FSharpOption<SparqlTemplateParameter>.Some(new(input, SparqlTemplateType.NewLiteral(null)));
+    }
+
+    return null;
+  }
+
+  public static IEnumerable<SparqlTemplateParameter> ParseSparqlTemplateParameters(string query) =>
+    query
+      .Split("\n")
+      .Select(TryParseSparqlTemplateParameterLine)
+      .SelectNotNull();
+
+  /// <summary>
+  /// Fractional numbers always get six decimals with a '.' separator, so 1.5 becomes "1.500000".
+  /// Strings are single-quoted with backslashes doubled. Any type not listed throws.
+  /// </summary>
+  public static string Literalize(object x) =>
+    x switch {
+      LiteralizableNodeId litId => $"aln:{litId.nodeId}",
+      NodeLabel nodeLabel => $":{SemanticMeta.NodeLabels.Literal(nodeLabel)}",
+      NodePropertyName nodePropertyName => $":{SemanticMeta.NodePropertyNames.Literal(nodePropertyName)}",
+      EdgeLabel edgeLabel => $":{SemanticMeta.EdgeLabels.Literal(edgeLabel)}",
+      EdgePropertyName edgePropertyName => $":{SemanticMeta.EdgePropertyNames.Literal(edgePropertyName)}",
+      bool b => b ? "true" : "false",
+      ushort u16 => $"{u16}",
+      uint u32 => $"{u32}",
+      ulong u64 => $"{u64}",
+      short i16 => $"{i16}",
+      int i32 => $"{i32}",
+      long i64 => $"{i64}",
+      double f64 => f64.ToString("F6", CultureInfo.InvariantCulture),
+      decimal dec => dec.ToString("F6", CultureInfo.InvariantCulture),
+      string s => s.Contains("'") ? $"'{s.Replace("\\", "\\\\").Replace("'", "\"")}'" : $"'{s.Replace("\\", "\\\\")}'",
+      _ => throw new Exception("Unsupported binding type"),
+    };
+
+  public static void ValidateBindings(IEnumerable<TypedVariableBinding> bindings, string query) {
+    var parameters = ParseSparqlTemplateParameters(query);
+    var parameterNames = new FSharpSet<string>(parameters.Select(param => param.ParameterName));
+    var bindingNames = new FSharpSet<string>(bindings.Select(binding => binding.BindingName));
+
+    // Both missing and extra names count. For example, parameters {a,b} and bindings {b,c} give
+    // {a,c}. Because both sides are sets, a repeated name is seen only once.
+    var symmetricDifference = Vallavan.Basis.Set.symmetricDifference(parameterNames, bindingNames);
+
+    if (symmetricDifference.Count > 0) {
+      var msg = $"Non-zero symmetric difference between binding names and template parameter names; eiher some bindings were absent or superfluous (binding names = {bindingNames}; query names = {parameterNames})";
+      throw new Exception(msg);
+    }
+  }
+}

@@ -1,0 +1,417 @@
+using System;
+using System.Collections.Immutable;
+using Microsoft.FSharp.Core;
+using Vallavan.Syntax;
+using Vallavan.Folder;
+
+namespace Vallavan.Xform;
+
+public static partial class XmlXform
+{
+internal sealed partial class ku<b> : FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>
+{
+  public override global::Markup.ls Invoke(ImmutableArray<global::Vallavan.Syntax.Position> p)
+  {
+    // The Base attribute joins two friendly strings with a single space: the object reference
+    // itself, then its inner Reference.
+    return global::Vallavan.Xform.XmlXform.mm(uu.PositionMarkup,
+      "ReportExtension",
+      global::Markup.ls.NewAttribute("Id", id.ToString()),
+      global::Markup.ls.NewAttribute("Name", name),
+      global::Markup.ls.NewAttribute("Base",
+        global::Vallavan.Syntax.ObjectReferenceExtensions.ToFriendlyString(oref) + " " +
+        global::Vallavan.Syntax.ReferenceExtensions.ToFriendlyString(oref.Reference)), rbacc.Result, p);
+  }
+}
+
+[Serializable]
+internal sealed class kv<b> : OptimizedClosures.FSharpFunc<b, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Fields, global::Markup.ls>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Keys, global::Markup.ls>, FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.FieldGroups, global::Markup.ls>>, FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls>, global::Markup.ls>>
+{
+  /// <summary>
+  /// This closure captures nothing, so one shared instance per type argument is enough and is
+  /// reused for every call.
+  /// </summary>
+  internal static readonly kv<b> uv = new kv<b>();
+
+  [global::System.Diagnostics.DebuggerNonUserCode]
+  internal kv()
+  {
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCode]
+  public override FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
+  global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls>, global::Markup.ls> Invoke(b ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Fields, global::Markup.ls> facc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Keys, global::Markup.ls> kacc, FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.FieldGroups, global::Markup.ls>> gacc)
+  {
+    // Here too the call is split in two. The properties, fields, keys and optional field groups
+    // are captured in kw, and the code section supplies the last argument when kw is invoked.
+    return new kw<b>(this, ctx, pacc, facc, kacc, gacc);
+  }
+}
+
+/// <summary>
+/// kw holds the first part of a TableBody fold until the code section arrives. The ctx and parent
+/// fields are stored but never read in the body of Invoke.
+/// </summary>
+[Serializable]
+internal sealed class kw<b> : FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>,
+global::Markup.ls>, global::Markup.ls>
+{
+  [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+  public Vallavan.Xform.XmlXform.kv<b> parent;
+
+  public b ctx;
+
+  public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc;
+
+  public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Fields, global::Markup.ls> facc;
+
+  public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Keys, global::Markup.ls> kacc;
+
+  public FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.FieldGroups, global::Markup.ls>> gacc;
+
+  [global::System.Diagnostics.DebuggerNonUserCode]
+  internal kw(kv<b> parent, b ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Fields, global::Markup.ls> facc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Keys, global::Markup.ls> kacc, FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.FieldGroups, global::Markup.ls>> gacc)
+  {
+    this.parent = parent;
+    this.ctx = ctx;
+    this.pacc = pacc;
+    this.facc = facc;
+    this.kacc = kacc;
+    this.gacc = gacc;
+  }
+
+  public override global::Markup.ls Invoke(global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
+  global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls> cacc)
+  {
+    global::Vallavan.Folder.Folded<global::Vallavan.Syntax.FieldGroups, global::Markup.ls> groups;
+
+    FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.FieldGroups, global::Markup.ls>> groupsOption = gacc;
+
+    // gacc is an F# option, and in compiled F# the None case is the null reference, so a null test
+    // is how absence of a fieldgroups section is detected; calling Value on None would throw.
+    if (groupsOption != null)
+    {
+      // When field groups are present they go in between keys and code, so the TableBody children
+      // keep the order properties, fields, keys, field groups, code.
+      return global::Vallavan.Xform.XmlXform.mh("TableBody",
+        pacc.Result,
+        facc.Result,
+        kacc.Result,
+        (groups = groupsOption.Value).Result,
+        cacc.Result);
+    }
+
+    // With no field groups the body falls back to mg, which takes one child fewer; the relative
+    // order of properties, fields, keys and code stays the same as in the branch above.
+    return global::Vallavan.Xform.XmlXform.mg("TableBody",
+      pacc.Result,
+      facc.Result,
+      kacc.Result,
+      cacc.Result);
+  }
+}
+
+/// <summary>
+/// This closure builds a Table element from the id, the name, the folded body and the source
+/// positions, and passes them through ml together with the position formatter it captured.
+/// </summary>
+[Serializable]
+internal sealed class kx<b> : OptimizedClosures.FSharpFunc<b, int, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Fields, global::Vallavan.Syntax.Keys, FSharpOption<global::Vallavan.Syntax.FieldGroups>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>
+{
+  [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+  public FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup;
+
+  [global::System.Diagnostics.DebuggerNonUserCode]
+  internal kx(FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup)
+  {
+    this.PositionMarkup = PositionMarkup;
+  }
+
+  public override global::Markup.ls Invoke(b ctx, int id, string name, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Fields,
+  global::Vallavan.Syntax.Keys, FSharpOption<global::Vallavan.Syntax.FieldGroups>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
+  global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls> tbacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
+  {
+    // A table element carries only Id and Name. Id is written with int.ToString, which formats
+    // using the current culture, so a negative id takes that culture's minus sign.
+    return global::Vallavan.Xform.XmlXform.ml(PositionMarkup, "Table",
+      global::Markup.ls.NewAttribute("Id", id.ToString()),
+      global::Markup.ls.NewAttribute("Name", name), tbacc.Result, p);
+  }
+}
+
+/// <summary>
+/// This closure handles tables that name a base object. Unlike kx, it returns a function that still
+/// waits for the positions, and kz finishes the element when those arrive.
+/// </summary>
+[Serializable]
+internal sealed class ky<b> : OptimizedClosures.FSharpFunc<b, int, string, global::Vallavan.Syntax.ObjectReference,
+global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Fields, global::Vallavan.Syntax.Keys,
+FSharpOption<global::Vallavan.Syntax.FieldGroups>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls>, FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>,
+global::Markup.ls>>
+{
+  [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+  public FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup;
+
+  [global::System.Diagnostics.DebuggerNonUserCode]
+  internal ky(FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup)
+  {
+    this.PositionMarkup = PositionMarkup;
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCode]
+  public override FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls> Invoke(b ctx, int id,
+  string name, global::Vallavan.Syntax.ObjectReference bid, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Fields,
+  global::Vallavan.Syntax.Keys, FSharpOption<global::Vallavan.Syntax.FieldGroups>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
+  global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls> tbacc)
+  {
+    // The work is split across two calls. The first call takes everything except the positions and
+    // returns kz holding the captured values; the element is built only once the positions array
+    // is supplied.
+    return new kz<b>(PositionMarkup, this, ctx, id, name, bid, tbacc);
+  }
+}
+
+[Serializable]
+internal sealed class kz<b> : FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>
+{
+  [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+  public FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup;
+
+  [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+  public Vallavan.Xform.XmlXform.ky<b> parent;
+
+  public b ctx;
+
+  public int id;
+
+  public string name;
+
+  public global::Vallavan.Syntax.ObjectReference bid;
+
+  public global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Fields, global::Vallavan.Syntax.Keys,
+FSharpOption<global::Vallavan.Syntax.FieldGroups>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls> tbacc;
+
+  [global::System.Diagnostics.DebuggerNonUserCode]
+  internal kz(FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup, Vallavan.Xform.XmlXform.ky<b> parent, b ctx, int id, string name, global::Vallavan.Syntax.ObjectReference bid, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property,
+  global::Vallavan.Syntax.Fields, global::Vallavan.Syntax.Keys, FSharpOption<global::Vallavan.Syntax.FieldGroups>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
+  global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls> tbacc)
+  {
+    this.PositionMarkup = PositionMarkup;
+    this.parent = parent;
+    this.ctx = ctx;
+    this.id = id;
+    this.name = name;
+    this.bid = bid;
+    this.tbacc = tbacc;
+  }
+
+  public override global::Markup.ls Invoke(ImmutableArray<global::Vallavan.Syntax.Position> p)
+  {
+    // This uses parent.PositionMarkup, not the PositionMarkup field of this closure. ky passes its
+    // own field in as both values, so the two are the same object and either one works.
+    return global::Vallavan.Xform.XmlXform.mm(parent.PositionMarkup,
+      "Table",
+      global::Markup.ls.NewAttribute("Id", id.ToString()),
+      global::Markup.ls.NewAttribute("Name", name),
+      global::Markup.ls.NewAttribute("BaseId",
+        global::Vallavan.Syntax.ObjectReferenceExtensions.ToFriendlyString(bid)), tbacc.Result, p);
+  }
+}
+
+[Serializable]
+internal sealed class la<b> : OptimizedClosures.FSharpFunc<b, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElements, global::Markup.ls>, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls>, global::Markup.ls>
+{
+  /// <summary>
+  /// This closure captures nothing, so a single shared instance serves all query bodies.
+  /// </summary>
+  internal static readonly la<b> uy = new la<b>();
+
+  [global::System.Diagnostics.DebuggerNonUserCode]
+  internal la()
+  {
+  }
+
+  public override global::Markup.ls Invoke(b ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElements, global::Markup.ls> eacc, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
+  global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls> cacc)
+  {
+    // The QueryBody children are ordered properties, elements, code. The ctx argument is accepted
+    // but not used.
+    return global::Vallavan.Xform.XmlXform.mf("QueryBody",
+      pacc.Result,
+      eacc.Result,
+      cacc.Result);
+  }
+}
+
+[Serializable]
+internal sealed class lb<b> : OptimizedClosures.FSharpFunc<b, int, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.QueryElements, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>,
+global::Markup.ls>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>
+{
+  [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+  public FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup;
+
+  [global::System.Diagnostics.DebuggerNonUserCode]
+  internal lb(FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup)
+  {
+    this.PositionMarkup = PositionMarkup;
+  }
+
+  public override global::Markup.ls Invoke(b ctx, int id, string name, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.QueryElements,
+  global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls> qbacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
+  {
+    // A query element carries only Id and Name, and the whole folded query body becomes its
+    // content.
+    return global::Vallavan.Xform.XmlXform.ml(PositionMarkup,
+      "Query",
+      global::Markup.ls.NewAttribute("Id", id.ToString()),
+      global::Markup.ls.NewAttribute("Name", name), qbacc.Result, p);
+  }
+}
+
+[Serializable]
+internal sealed class lc<b> : OptimizedClosures.FSharpFunc<b, Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls>, FSharpOption<Vallavan.Folder.Folded<global::Vallavan.Syntax.XmlPortSchema,
+global::Markup.ls>>, FSharpOption<Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, FSharpOption<global::Vallavan.Syntax.PageLayout>, FSharpOption<global::Vallavan.Syntax.PageActions>,
+global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Vallavan.Syntax.Identifier, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls>>, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>,
+global::Markup.ls>, global::Markup.ls>
+{
+  /// <summary>
+  /// This closure captures nothing, so a single shared instance serves every call.
+  /// </summary>
+  internal static readonly lc<b> uz = new lc<b>();
+
+  [global::System.Diagnostics.DebuggerNonUserCode]
+  internal lc()
+  {
+  }
+
+  public override global::Markup.ls Invoke(b ctx, Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, FSharpOption<Vallavan.Folder.Folded<global::Vallavan.Syntax.XmlPortSchema, global::Markup.ls>> eacc, FSharpOption<Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, FSharpOption<global::Vallavan.Syntax.PageLayout>,
+  FSharpOption<global::Vallavan.Syntax.PageActions>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Vallavan.Syntax.Identifier, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls>> rpacc, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
+  global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls> cacc)
+  {
+    // Any XML port body that reaches this fold throws. Because of that, the XmlPort element built
+    // by ld can only complete for input where this body callback is never invoked.
+    throw new Exception("todo");
+  }
+}
+
+[Serializable]
+internal sealed class ld<b> : OptimizedClosures.FSharpFunc<b, int, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, FSharpOption<global::Vallavan.Syntax.XmlPortSchema>,
+FSharpOption<global::System.Tuple<global::Vallavan.Syntax.Property, FSharpOption<global::Vallavan.Syntax.PageLayout>, FSharpOption<global::Vallavan.Syntax.PageActions>,
+global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Vallavan.Syntax.Identifier, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>,
+global::Markup.ls>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>
+{
+  [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+  public FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup;
+
+  [global::System.Diagnostics.DebuggerNonUserCode]
+  internal ld(FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup)
+  {
+    this.PositionMarkup = PositionMarkup;
+  }
+
+  public override global::Markup.ls Invoke(b ctx, int id, string name, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, FSharpOption<global::Vallavan.Syntax.XmlPortSchema>,
+  FSharpOption<global::System.Tuple<global::Vallavan.Syntax.Property, FSharpOption<global::Vallavan.Syntax.PageLayout>, FSharpOption<global::Vallavan.Syntax.PageActions>,
+  global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Vallavan.Syntax.Identifier, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
+  global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls> xbacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
+  {
+    // An XmlPort element carries only Id and Name, and the folded body becomes its content.
+    return global::Vallavan.Xform.XmlXform.ml(PositionMarkup, "XmlPort",
+      global::Markup.ls.NewAttribute("Id", id.ToString()),
+      global::Markup.ls.NewAttribute("Name", name), xbacc.Result, p);
+  }
+}
+
+[Serializable]
+internal sealed class lf<b> : OptimizedClosures.FSharpFunc<b, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls>,
+global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ProcedureDeclaration, global::Markup.ls>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EventDeclaration, global::Markup.ls>,
+global::Markup.ls>
+{
+  /// <summary>
+  /// This closure captures nothing, so a single shared instance serves every call.
+  /// </summary>
+  internal static readonly lf<b> va = new lf<b>();
+
+  [global::System.Diagnostics.DebuggerNonUserCode]
+  internal lf()
+  {
+  }
+
+  public override global::Markup.ls Invoke(b ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ProcedureDeclaration,
+  global::Markup.ls> pdacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EventDeclaration, global::Markup.ls> edacc)
+  {
+    // Any object that reaches this callback throws; no markup is produced for the combination of
+    // properties, procedures and events.
+    throw new Exception("TODO");
+  }
+}
+
+[Serializable]
+internal sealed class lg<b> : OptimizedClosures.FSharpFunc<b, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property,
+global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration>, global::Markup.ls>, FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>,
+global::Markup.ls>>
+{
+  /// <summary>
+  /// This closure captures nothing, so a single shared instance serves every call.
+  /// </summary>
+  internal static readonly lg<b> vb = new lg<b>();
+
+  [global::System.Diagnostics.DebuggerNonUserCode]
+  internal lg()
+  {
+  }
+
+  public override FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls> Invoke(b ctx, string name, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property,
+  global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration>, global::Markup.ls> p)
+  {
+    // Any named object of this shape that reaches this callback throws before the positions are
+    // ever requested.
+    throw new Exception("TODO");
+  }
+}
+
+[Serializable]
+internal sealed class lh<b> : OptimizedClosures.FSharpFunc<b, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls>,
+global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EnumValue, global::Markup.ls>, global::Markup.ls>
+{
+  /// <summary>
+  /// This closure captures nothing, so a single shared instance serves every call.
+  /// </summary>
+  internal static readonly lh<b> vc = new lh<b>();
+
+  [global::System.Diagnostics.DebuggerNonUserCode]
+  internal lh()
+  {
+  }
+
+  public override global::Markup.ls Invoke(b ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EnumValue,
+  global::Markup.ls> evacc)
+  {
+    // Any enum body that reaches this callback throws, so no enum values reach the output.
+    throw new Exception("TODO");
+  }
+}
+
+[Serializable]
+internal sealed class li<b> : OptimizedClosures.FSharpFunc<b, int, string, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference>,
+FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.EnumValue>, global::Markup.ls>, FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>,
+global::Markup.ls>>>
+{
+  /// <summary>
+  /// This closure captures nothing, so a single shared instance serves every call.
+  /// </summary>
+  internal static readonly li<b> vd = new li<b>();
+
+  [global::System.Diagnostics.DebuggerNonUserCode]
+  internal li()
+  {
+  }
+
+  public override FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.EnumValue>, global::Markup.ls>,
+  FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>> Invoke(b ctx, int id, string name, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference> p)
+  {
+    // Any enum object that reaches this callback throws, whatever its id, name or list of object
+    // references.
+    throw new Exception("TODO");
+  }
+}
+}

@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Immutable;
+using Markup;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Vallavan.Folder;
+using Vallavan.Syntax;
+
+namespace Vallavan.Xform;
+
+public static partial class XmlXform
+{
+	[Serializable]
+	internal sealed class gk<b> : OptimizedClosures.FSharpFunc<b, Folded<PageControlArea, ls>, ImmutableArray<Position>, ls>
+	{
+		[System.Diagnostics.DebuggerNonUserCode]
+		internal gk()
+		{
+		}
+
+		public override ls Invoke(b ctx, Folded<PageControlArea, ls> pcaacc, ImmutableArray<Position> p)
+		{
+			// The page control area is not wrapped here; its folded result passes through
+			// unchanged and the positions are ignored.
+			return pcaacc.Result;
+		}
+
+		internal static readonly XmlXform.gk<b> rb = new XmlXform.gk<b>();
+	}
+
+	[Serializable]
+	internal sealed class gl<b> : OptimizedClosures.FSharpFunc<b, Folded<FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, ls>, ls>
+	{
+		[System.Diagnostics.DebuggerNonUserCode]
+		internal gl()
+		{
+		}
+
+		public override ls Invoke(b ctx, Folded<FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, ls> pvlacc)
+		{
+			// The folded list result passes through unchanged, with no element of its own.
+			return pvlacc.Result;
+		}
+
+		internal static readonly XmlXform.gl<b> rc = new XmlXform.gl<b>();
+	}
+
+	[Serializable]
+	internal sealed class hj<b> : OptimizedClosures.FSharpFunc<b, Folded<ReportDataItems, ls>, ImmutableArray<Position>, ls>
+	{
+		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+		public FSharpFunc<Position, ls> PositionMarkup;
+
+		[System.Diagnostics.DebuggerNonUserCode]
+		internal hj(FSharpFunc<Position, ls> PositionMarkup)
+		{
+			this.PositionMarkup = PositionMarkup;
+		}
+
+		public override ls Invoke(b ctx, Folded<ReportDataItems, ls> dsiacc, ImmutableArray<Position> p)
+		{
+			// The report data-item fold result is wrapped in a "DataSet" element; PositionMarkup
+			// and the positions p are handed to mj alongside it.
+			return XmlXform.mj(this.PositionMarkup, "DataSet", dsiacc.Result, p);
+		}
+	}
+
+	[Serializable]
+	internal sealed class hk<b> : FSharpFunc<b, ls>
+	{
+		[System.Diagnostics.DebuggerNonUserCode]
+		internal hk()
+		{
+		}
+
+		public override ls Invoke(b ctx)
+		{
+			// An empty data-item node still yields an element, so the tree always keeps a
+			// placeholder where the node stood.
+			return ls.NewElement("DataSetItemEmpty", ls.Empty);
+		}
+
+		/// <summary>
+		/// This closure holds no state, so one shared instance serves every call.
+		/// </summary>
+		internal static readonly XmlXform.hk<b> sb = new XmlXform.hk<b>();
+	}
+
+	[Serializable]
+	internal sealed class hl<b> : OptimizedClosures.FSharpFunc<b, Folded<ReportDataItems, ls>, Folded<ReportDataItems, ls>, ls>
+	{
+		[System.Diagnostics.DebuggerNonUserCode]
+		internal hl()
+		{
+		}
+
+		public override ls Invoke(b ctx, Folded<ReportDataItems, ls> dsi1acc, Folded<ReportDataItems, ls> dsi2acc)
+		{
+			// Two folded data-item results become the children of one "DataSetItemSequence"
+			// element, first result before second.
+			return XmlXform.me("DataSetItemSequence", dsi1acc.Result, dsi2acc.Result);
+		}
+
+		internal static readonly XmlXform.hl<b> sc = new XmlXform.hl<b>();
+	}
+
+	[Serializable]
+	internal sealed partial class hp<b> : OptimizedClosures.FSharpFunc<b, Identifier, Folded<Expression, ls>, Folded<Property, ls>, Position, FSharpFunc<ImmutableArray<Position>, ls>>
+	{
+		[System.Diagnostics.DebuggerNonUserCode]
+		internal hp()
+		{
+		}
+	}
+}

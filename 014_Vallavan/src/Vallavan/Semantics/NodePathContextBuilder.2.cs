@@ -1,0 +1,170 @@
+using Vallavan.Folder;
+using Vallavan.Syntax;
+using System.Collections.Immutable;
+using Microsoft.FSharp.Core;
+using static Vallavan.Folder.ContextBuilder;
+
+namespace Vallavan.Semantics {
+public static partial class NodePathContextBuilder
+{
+    /// <summary>
+    /// Builds the path step for one XmlPort node. The incoming path becomes the parent of the new
+    /// step and is left unchanged, so sibling nodes can each extend the same parent path.
+    /// </summary>
+    internal static SemanticAnalysis.NodePath xmlPortNodeStep(XmlPortNode xpn, SemanticAnalysis.NodePath nodePath, Unit unitVar)
+    {
+        // This cast assumes XmlPortNode has a single union case. The abstract node is the first
+        // item of its tuple.
+        XmlPortNode.XmlPortNode nn = (XmlPortNode.XmlPortNode)xpn;
+        AbstractXmlPortNode n = nn.Item.Item1;
+        switch (n.Tag)
+        {
+            case AbstractXmlPortNode.Tags.TextElement:
+            {
+                AbstractXmlPortNode.TextElement te = (AbstractXmlPortNode.TextElement)n;
+                Identifier name = te.Item.Item1;
+                return SemanticAnalysis.NodePath.NewXmlPortTextElementStep(
+                    new SemanticAnalysis.Step<Identifier>(name, nodePath));
+            }
+            
+            case AbstractXmlPortNode.Tags.FieldElement:
+            {
+                AbstractXmlPortNode.FieldElement fe = (AbstractXmlPortNode.FieldElement)n;
+                // The field element takes its name from the Name member, while the text element
+                // reads the first tuple item. Each step records only the identifier.
+                Identifier name = fe.Name;
+                return SemanticAnalysis.NodePath.NewXmlPortFieldElementStep(
+                    new SemanticAnalysis.Step<Identifier>(name, nodePath));
+            }
+
+            case AbstractXmlPortNode.Tags.TextAttribute:
+            {
+                AbstractXmlPortNode.TextAttribute te = (AbstractXmlPortNode.TextAttribute)n;
+                Identifier name = te.Item.Item1;
+                return SemanticAnalysis.NodePath.NewXmlPortTextAttributeStep(
+                    new SemanticAnalysis.Step<Identifier>(name, nodePath));
+            }
+
+            case AbstractXmlPortNode.Tags.FieldAttribute:
+            {
+                AbstractXmlPortNode.FieldAttribute fe = (AbstractXmlPortNode.FieldAttribute)n;
+                Identifier name = fe.Name;
+                return SemanticAnalysis.NodePath.NewXmlPortFieldAttributeStep(
+                    new SemanticAnalysis.Step<Identifier>(name, nodePath));
+            }
+
+            // Any tag not matched above also lands here. The cast to TableElement then throws
+            // InvalidCastException, so a new node kind needs its own case before this point.
+            case AbstractXmlPortNode.Tags.TableElement:
+            default:
+            {
+                AbstractXmlPortNode.TableElement te = (AbstractXmlPortNode.TableElement)n;
+                // This reads tuple positions 2, 4 and 1. Position 3 is skipped, so reordering the
+                // TableElement tuple silently changes what is stored here.
+                ObjectReference tableReference = te.Item.Item2;
+                Property tablePropertyClause = te.Item.Item4;
+                Identifier name = te.Item.Item1;
+                // Unlike the other cases, a table element step also carries the table reference
+                // and its table property, along with the name.
+                return SemanticAnalysis.NodePath.NewXmlPortTableElementStep(
+                    new SemanticAnalysis.Step<SemanticAnalysis.XmlPortTableElementStep>(new SemanticAnalysis.XmlPortTableElementStep(name, tableReference, tablePropertyClause), nodePath));
+            }
+        }
+    }
+
+    /// <summary>
+    /// Assembles a context builder in which only the node kinds given a context object add a step
+    /// to the path. Every other node kind keeps its parent's path unchanged through the identity
+    /// builder.
+    /// </summary>
+    public static ContextBuilder<SemanticAnalysis.NodePath> nodePathContextBuilder(NodePathContextBuilderOptions options)
+    {
+        // The identity builder supplies the pass-through handlers for node kinds that add no step
+        // of their own.
+        ContextBuilder<SemanticAnalysis.NodePath> identity = IdentityContextBuilder<SemanticAnalysis.NodePath>();
+        // The arguments are positional and must follow the constructor's parameter order exactly.
+        // Swapping two arguments of the same delegate type would still compile but attach a
+        // handler to the wrong node kind.
+        return new ContextBuilder<SemanticAnalysis.NodePath>(
+            new ExpressionContext(options),
+            new StatementContext(options),
+            identity.fCase,
+            identity.fCaseElse,
+            new TypeDefinitionContext(options),
+            new VariableDeclarationContext(options),
+            new VariableDeclarationsContext(options),
+            new ParameterDeclarationContext(options),
+            identity.fProcedureBody,
+            identity.fReturnType,
+            identity.fProcedureHeader,
+            new ProcedureDeclarationContext(options),
+            identity.fEventHeader,
+            new EventDeclarationContext(options),
+            identity.fCode,
+            identity.fPermission,
+            new PropertyContext(options),
+            new TableRelationContext(options),
+            new ConditionContext(options),
+            identity.fConditionExpression,
+            identity.fOrderByExpression,
+            identity.fViewExpression,
+            identity.fCodeunitBody,
+            identity.fInterfaceBody,
+            identity.fPageControl,
+            new PageControlAreaContext(options),
+            identity.fPageLayout,
+            new PageControlContext(options),
+            new ControlChangeContext(options),
+            identity.fPageActions,
+            identity.fPageAction,
+            new PageActionAreaContext(options),
+            new PageActionContext(options),
+            new ActionChangeContext(options),
+            new PageViewContext(options),
+            new ViewChangeContext(options),
+            identity.fControlChange,
+            identity.fActionChange,
+            identity.fViewChange,
+            identity.fPageBody,
+            identity.fPageExtensionBody,
+            new KeyContext(options),
+            identity.fKeys,
+            new FieldContext(options),
+            identity.fFields,
+            new FieldGroupContext(options),
+            identity.fFieldGroups,
+            identity.fTableBody,
+            new PageContext(options),
+            new PageExtensionContext(options),
+            identity.fDataSet,
+            new ReportDataItemContext(options),
+            identity.fReportDataItems,
+            identity.fReportDataItemElement,
+            new ReportColumnContext(options),
+            identity.fReportElement,
+            identity.fRendering,
+            new ReportLayoutContext(options),
+            identity.fLabels,
+            new ReportLabelContext(options),
+            identity.fReportBody,
+            identity.fReportExtensionBody,
+            identity.fDataSetChange,
+            new DataSetChangeContext(options),
+            identity.fQueryElements,
+            new QueryElementContext(options),
+            identity.fXmlPortSchema,
+            new XmlPortNodeContext(options),
+            identity.fQueryBody,
+            identity.fXmlPortBody,
+            new EnumValueContext(options),
+            identity.fEnumBody,
+            identity.fControlAddInBody,
+            identity.fDotNetBody,
+            new DotNetAssemblyContext(options),
+            new DotNetTypeDeclarationContext(options),
+            new AnnotationContext(options),
+            new AlObjectContext(options)
+        );
+    }
+}
+}

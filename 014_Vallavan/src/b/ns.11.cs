@@ -1,0 +1,262 @@
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Vallavan.Folder;
+using Vallavan.Semantics;
+using Vallavan.Syntax;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Immutable;
+using System.Diagnostics;
+
+namespace b
+{
+    internal static partial class ns
+    {
+        internal sealed partial class abh : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<FSharpList<TableRelation>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        {
+            /// <summary>
+            /// Table relations contribute no children: only the property's own positions are kept,
+            /// with an empty child sequence. The siblings below follow the same rule for view,
+            /// order-by, condition, calc-formula and identifier properties.
+            /// </summary>
+            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier k, Folded<FSharpList<TableRelation>,IEnumerable<PositionalNode>> trsacc, ImmutableArray<Position> p) => ns.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
+
+            /// <summary>
+            /// Shared instance; the closure captures nothing, so one instance serves every call.
+            /// </summary>
+            internal static readonly abh dga = new abh();
+        }
+
+        [Serializable]
+        internal sealed class abi : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<ViewExpression,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        {
+            [DebuggerNonUserCode]
+            internal abi()
+            {
+            }
+
+            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<ViewExpression,IEnumerable<PositionalNode>> ve, ImmutableArray<Position> p) => ns.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
+
+            internal static readonly abi dgb = new abi();
+        }
+
+        [Serializable]
+        internal sealed class abj : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<FSharpList<OrderByExpression>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        {
+            [DebuggerNonUserCode]
+            internal abj()
+            {
+            }
+
+            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<FSharpList<OrderByExpression>,IEnumerable<PositionalNode>> obes, ImmutableArray<Position> p) => ns.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
+
+            internal static readonly abj dgc = new abj();
+        }
+
+        [Serializable]
+        internal sealed class abk : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<FSharpList<Condition>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        {
+            [DebuggerNonUserCode]
+            internal abk()
+            {
+            }
+
+            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<FSharpList<Condition>,IEnumerable<PositionalNode>> leacc, ImmutableArray<Position> p) => ns.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
+
+            internal static readonly abk dgd = new abk();
+        }
+
+        [Serializable]
+        internal sealed class abl : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<CalcFormula,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        {
+            [DebuggerNonUserCode]
+            internal abl()
+            {
+            }
+
+            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier k, Folded<CalcFormula,IEnumerable<PositionalNode>> cfacc, ImmutableArray<Position> p) => ns.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
+
+            internal static readonly abl dge = new abl();
+        }
+
+        [Serializable]
+        internal sealed class abm : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<FSharpList<Identifier>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        {
+            [DebuggerNonUserCode]
+            internal abm()
+            {
+            }
+
+            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<FSharpList<Identifier>,IEnumerable<PositionalNode>> ids, ImmutableArray<Position> p) => ns.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
+
+            internal static readonly abm dgf = new abm();
+        }
+
+        [Serializable]
+        internal sealed class abn : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<Identifier,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        {
+            [DebuggerNonUserCode]
+            internal abn()
+            {
+            }
+
+            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<Identifier,IEnumerable<PositionalNode>> idacc, ImmutableArray<Position> p) => ns.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
+
+            internal static readonly abn dgg = new abn();
+        }
+
+        /// <summary>
+        /// Lazy concatenation of the positions that belong to a procedure node. Each enumeration
+        /// walks the captured values again, so repeated enumeration yields the same sequence as
+        /// long as those values are unchanged.
+        /// </summary>
+        internal sealed class abo : IEnumerable<Position>
+        {
+            private readonly Folded<FSharpList<Annotation>,IEnumerable<PositionalNode>> annos;
+
+            private readonly Identifier n;
+
+            private readonly Folded<Tuple<FSharpOption<VariableDeclarations>,Statement,ImmutableArray<Position>>,IEnumerable<PositionalNode>> pbacc;
+
+            private readonly ImmutableArray<Position> p;
+
+            public abo(Folded<FSharpList<Annotation>,IEnumerable<PositionalNode>> annos, Identifier n, Folded<Tuple<FSharpOption<VariableDeclarations>,Statement,ImmutableArray<Position>>,IEnumerable<PositionalNode>> pbacc, ImmutableArray<Position> p)
+            {
+                this.annos = annos;
+                this.n = n;
+                this.pbacc = pbacc;
+                this.p = p;
+            }
+
+            /// <summary>
+            /// The order of positions is fixed: the node's own positions, then every annotation's
+            /// positions in list order, then the name, then the body. Editor mapping that depends
+            /// on position order relies on this sequence.
+            /// </summary>
+            public IEnumerator<Position> GetEnumerator()
+            {
+                foreach (Position position in this.p)
+                {
+                    yield return position;
+                }
+                // Annotation positions follow the node's own positions, so for a procedure with p
+                // of two positions and one annotation with one position, the order is p[0], p[1],
+                // that annotation position, then the name.
+                foreach (Annotation annotation in this.annos.Source)
+                {
+                    foreach (Position position in annotation.Positions)
+                    {
+                        yield return position;
+                    }
+                }
+                // The name identifier contributes exactly one position, placed after all
+                // annotations and before anything from the body.
+                yield return this.n.Position;
+                // Body positions come last and are taken from the fold result, so they reflect
+                // whatever the body fold emitted, in its order.
+                foreach (Position position in PositionalNode.Positions(this.pbacc.Result))
+                {
+                    yield return position;
+                }
+            }
+
+            IEnumerator IEnumerable.GetEnumerator() => this.GetEnumerator();
+        }
+
+        [Serializable]
+        internal sealed class abp : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Property, Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>>, Identifier, Folded<ParameterDeclaration,IEnumerable<PositionalNode>>,FSharpFunc<Folded<FSharpOption<ReturnType>, IEnumerable<PositionalNode>>,FSharpFunc<Folded<Tuple<FSharpOption<VariableDeclarations>,Statement,ImmutableArray<Position>>,IEnumerable<PositionalNode>>,FSharpFunc<ImmutableArray<Position>,IEnumerable<PositionalNode>>>>>
+        {
+            [DebuggerNonUserCode]
+            internal abp()
+            {
+            }
+
+            [DebuggerNonUserCode]
+            public override FSharpFunc<Folded<FSharpOption<ReturnType>,IEnumerable<PositionalNode>>,FSharpFunc<Folded<Tuple<FSharpOption<VariableDeclarations>,Statement,ImmutableArray<Position>>,IEnumerable<PositionalNode>>,FSharpFunc<ImmutableArray<Position>,IEnumerable<PositionalNode>>>> Invoke(SemanticAnalysis.NodePath ctx, Property node, Folded<FSharpList<Annotation>,IEnumerable<PositionalNode>> annos, Identifier n, Folded<ParameterDeclaration,IEnumerable<PositionalNode>> paramacc)
+            {
+                // Partial application: the first five arguments are captured in abq, and the
+                // remaining three are supplied when abq is invoked.
+                return new ns.abq(this, ctx, node, annos, n, paramacc);
+            }
+
+            internal static readonly abp dgh = new abp();
+        }
+
+        /// <summary>
+        /// Second stage of the curried procedure handler, holding the arguments already supplied to
+        /// abp.
+        /// </summary>
+        [Serializable]
+        internal sealed class abq : OptimizedClosures.FSharpFunc<Folded<FSharpOption<ReturnType>,IEnumerable<PositionalNode>>,Folded<Tuple<FSharpOption<VariableDeclarations>,Statement,ImmutableArray<Position>>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public abp dgi;
+            public SemanticAnalysis.NodePath ctx;
+            public Property node;
+            public Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos;
+            public Identifier n;
+            public Folded<ParameterDeclaration,IEnumerable<PositionalNode>> paramacc;
+
+            [DebuggerNonUserCode]
+            internal abq(abp owner,SemanticAnalysis.NodePath ctx,Property node,Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos,Identifier n,Folded<ParameterDeclaration,IEnumerable<PositionalNode>> paramacc)
+            {
+                dgi = owner;
+                this.ctx = ctx;
+                this.node = node;
+                this.annos = annos;
+                this.n = n;
+                this.paramacc = paramacc;
+            }
+
+            /// <summary>
+            /// retopt is accepted but never read, so a return type adds no positions or children to
+            /// the procedure node.
+            /// </summary>
+            public override IEnumerable<PositionalNode> Invoke(Folded<FSharpOption<ReturnType>,IEnumerable<PositionalNode>> retopt,Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>,IEnumerable<PositionalNode>> pbacc,ImmutableArray<Position> p)
+            {
+                // Positions are gathered lazily: the abo instance reads annos, n, pbacc and p only
+                // when the caller enumerates it, so nothing is copied into a list here.
+                IEnumerable<Position> positions = new abo(this.annos, this.n, pbacc, p);
+                // Seq.head throws on an empty sequence, so this relies on the body fold having
+                // produced at least one positional node; an empty pbacc.Result fails here rather
+                // than yielding no children.
+                PositionalNode head = SeqModule.Head<PositionalNode>(pbacc.Result);
+                // Only the children of the first node from the body fold are passed on, not the
+                // whole body sequence; the parameter and return-type folds contribute nothing to
+                // the result.
+                return ns.cvy(ctx, positions, head.cjc);
+            }
+        }
+
+        [Serializable]
+        internal sealed class abr : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Folded<ConcretePageControl,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        {
+            [DebuggerNonUserCode]
+            internal abr()
+            {
+            }
+
+            /// <summary>
+            /// Unlike the property handlers, a page control keeps its folded children, so nested
+            /// controls stay reachable from the resulting node.
+            /// </summary>
+            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Folded<ConcretePageControl,IEnumerable<PositionalNode>> cpcacc, ImmutableArray<Position> p)
+            {
+                IEnumerable<PositionalNode> cpcacc2 = cpcacc.Result;
+                return ns.cvy(ctx, p, cpcacc2);
+            }
+
+            internal static readonly abr dgj = new abr();
+        }
+
+        [Serializable]
+        internal sealed partial class abs : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Folded<ConcretePageAction,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        {
+            [DebuggerNonUserCode]
+            internal abs()
+            {
+            }
+        }
+    }
+}

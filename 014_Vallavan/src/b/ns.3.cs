@@ -1,0 +1,404 @@
+namespace b;
+
+using System;
+using System.Collections.Generic;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+
+static partial class ns
+{
+    internal sealed partial class tb : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.CalcMethod, Boolean, Vallavan.Folder.Folded<Vallavan.Syntax.QualifiedName, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Condition>, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        /// <summary>
+        /// The initial nodes are stored as given and go at the front of every result, ahead of
+        /// anything folded from the children.
+        /// </summary>
+        internal tb(IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+            this.initial = initial;
+        }
+
+        /// <summary>
+        /// Yields the initial nodes first, then the destination nodes, then the condition nodes.
+        /// The calc method and the negation flag do not affect the result, so two calculations that
+        /// differ only in these give the same node sequence. Both appends are lazy and enumerate
+        /// their inputs each time the result is enumerated.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.CalcMethod cm, Boolean neg, Vallavan.Folder.Folded<Vallavan.Syntax.QualifiedName, IEnumerable<Vallavan.Semantics.PositionalNode>> destinationacc, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Condition>, IEnumerable<Vallavan.Semantics.PositionalNode>> conditionsacc) =>
+            Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.PositionalNode>(Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.PositionalNode>(this.initial, (destinationacc.Result)), (conditionsacc.Result));
+    }
+
+    [Serializable]
+    internal sealed class tc : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.OrderByExpression, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.OrderByExpression>, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        /// <summary>
+        /// Stateless, so one shared instance serves every call. The same holds for the other
+        /// Instance fields in this file.
+        /// </summary>
+        internal static readonly tc Instance = new tc();
+
+        internal tc() {
+        }
+
+        /// <summary>
+        /// Nodes from the first sort expression come before those from the rest of the list. This
+        /// keeps the source order when the list is folded head first.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.OrderByExpression, IEnumerable<Vallavan.Semantics.PositionalNode>> cacc, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.OrderByExpression>, IEnumerable<Vallavan.Semantics.PositionalNode>> csacc) =>
+            Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.PositionalNode>((cacc.Result), (csacc.Result));
+    }
+
+    [Serializable]
+    internal sealed class te : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.SortDirection, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Identifier>, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        internal static readonly te Instance = new te();
+
+        internal te() {
+        }
+
+        /// <summary>
+        /// The sort direction adds no nodes. Only the nodes found under the field identifiers pass
+        /// through.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.SortDirection sd, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Identifier>, IEnumerable<Vallavan.Semantics.PositionalNode>> fieldsacc) =>
+            fieldsacc.Result;
+    }
+
+    [Serializable]
+    internal sealed class tf : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Identifier>, IEnumerable<Vallavan.Semantics.PositionalNode>>, FSharpOption<Vallavan.Syntax.SortDirection>, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Condition>, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        internal static readonly tf Instance = new tf();
+
+        internal tf() {
+        }
+
+        /// <summary>
+        /// Field nodes come before condition nodes. The optional sort direction is ignored, so None
+        /// and Some give the same result.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Identifier>, IEnumerable<Vallavan.Semantics.PositionalNode>> fieldsacc, FSharpOption<Vallavan.Syntax.SortDirection> sd, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Condition>, IEnumerable<Vallavan.Semantics.PositionalNode>> conditionsacc) =>
+            Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.PositionalNode>((fieldsacc.Result), (conditionsacc.Result));
+    }
+
+    [Serializable]
+    internal sealed class tg : FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        public IEnumerable<Vallavan.Semantics.PositionalNode> initial;
+
+        internal tg(IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+            this.initial = initial;
+        }
+
+        /// <summary>
+        /// Leaf case: the node path is ignored, and the same initial sequence is returned for every
+        /// context. If initial is empty, the result is empty.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx) => this.initial;
+    }
+
+    [Serializable]
+    internal sealed class th : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        internal static readonly th Instance = new th();
+
+        internal th() {
+        }
+
+        /// <summary>
+        /// First control's nodes, then the second's. Nesting these pairs keeps the controls in
+        /// order across a sequence of any length.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>> pc1acc, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>> pc2acc) =>
+            Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.PositionalNode>((pc1acc.Result), (pc2acc.Result));
+    }
+
+    [Serializable]
+    internal sealed class ti : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.ConcretePageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        internal static readonly ti Instance = new ti();
+
+        internal ti() {
+        }
+
+        /// <summary>
+        /// The position array is not turned into nodes. Only what was found under the concrete
+        /// control is returned.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.ConcretePageControl, IEnumerable<Vallavan.Semantics.PositionalNode>> cpcacc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) =>
+            cpcacc.Result;
+    }
+
+    [Serializable]
+    internal sealed class tj : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        internal static readonly tj Instance = new tj();
+
+        internal tj() {
+        }
+
+        /// <summary>
+        /// As in ti, the positions are dropped, and the wrapped control's nodes are returned
+        /// unchanged.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>> pcacc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) =>
+            pcacc.Result;
+    }
+
+    [Serializable]
+    internal sealed class tk : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        internal static readonly tk Instance = new tk();
+
+        internal tk() {
+        }
+
+        /// <summary>
+        /// The identifier contributes nothing. Only the nodes under the property are returned.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier lid, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc) =>
+            pacc.Result;
+    }
+
+    [Serializable]
+    internal sealed class tl : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Syntax.Position, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        internal static readonly tl Instance = new tl();
+
+        internal tl() {
+        }
+
+        /// <summary>
+        /// Expression nodes come before property nodes. The field identifier and the expression
+        /// position are not added as nodes of their own.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier fid, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, IEnumerable<Vallavan.Semantics.PositionalNode>> eacc, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc, Vallavan.Syntax.Position epos) =>
+            Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.PositionalNode>((eacc.Result), (pacc.Result));
+    }
+
+    [Serializable]
+    internal sealed class tm : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        internal static readonly tm Instance = new tm();
+
+        internal tm() {
+        }
+
+        /// <summary>
+        /// Both identifiers are ignored. The result is exactly the nodes collected under the
+        /// property.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier pid, Vallavan.Syntax.Identifier typ, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc) =>
+            pacc.Result;
+    }
+
+    [Serializable]
+    internal sealed class tn : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        internal static readonly tn Instance = new tn();
+
+        internal tn() {
+        }
+
+        /// <summary>
+        /// Same shape and behaviour as tm: only the property nodes are passed on.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier pid, Vallavan.Syntax.Identifier typ, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc) =>
+            pacc.Result;
+    }
+
+    [Serializable]
+    internal sealed class to : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Syntax.ObjectReference, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        internal static readonly to Instance = new to();
+
+        internal to() {
+        }
+
+        /// <summary>
+        /// The object reference is not turned into nodes here. Only the property nodes are kept.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier pid, Vallavan.Syntax.ObjectReference poref, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc) =>
+            pacc.Result;
+    }
+
+    [Serializable]
+    internal sealed class tp : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Syntax.ObjectReference, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        internal static readonly tp Instance = new tp();
+
+        internal tp() {
+        }
+
+        /// <summary>
+        /// Like to: the identifier and the object reference are dropped, and the property nodes
+        /// pass through.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier uid, Vallavan.Syntax.ObjectReference cid, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc) =>
+            pacc.Result;
+    }
+
+    [Serializable]
+    internal sealed class tq : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.PageGroupKind, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, FSharpFunc<Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>>
+    {
+        internal static readonly tq Instance = new tq();
+
+        internal tq() {
+        }
+
+        /// <summary>
+        /// Takes five arguments and returns a one-argument function rather than the final sequence,
+        /// so a group's actions are folded separately from its properties and controls. The
+        /// returned ts holds the first five results until the actions result arrives.
+        /// </summary>
+        public override FSharpFunc<Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.PageGroupKind kind, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>> pcacc) =>
+            new ts(this, ctx, kind, id, pacc, pcacc);
+    }
+
+    /// <summary>
+    /// Second stage of tq: it keeps the context, group kind, identifier and the two earlier
+    /// accumulators. Only pacc and pcacc are read when it is invoked. The other captured values are
+    /// held but never read here.
+    /// </summary>
+    [Serializable]
+    internal sealed class ts : FSharpFunc<Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        public tq parent;
+
+        public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
+
+        public Vallavan.Syntax.PageGroupKind kind;
+
+        public Vallavan.Syntax.Identifier id;
+
+        public Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc;
+
+        public Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>> pcacc;
+
+        internal ts(tq parent, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.PageGroupKind kind, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>> pcacc) {
+            this.parent = parent;
+            this.ctx = ctx;
+            this.kind = kind;
+            this.id = id;
+            this.pacc = pacc;
+            this.pcacc = pcacc;
+        }
+
+        /// <summary>
+        /// Order is fixed: property nodes, then page-control nodes, then page-action nodes. Checks
+        /// that read the result in sequence see them in that order. SeqModule.Append is lazy, so
+        /// nothing is enumerated here. Each accumulator is read again every time the returned
+        /// sequence is enumerated.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>> paacc) {
+            return Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.PositionalNode>(Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.PositionalNode>((this.pacc.Result), (this.pcacc.Result)), (paacc.Result));
+        }
+    }
+
+    [Serializable]
+    internal sealed class tt : FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        public IEnumerable<Vallavan.Semantics.PositionalNode> initial;
+
+        internal tt(IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+            this.initial = initial;
+        }
+
+        /// <summary>
+        /// Leaf case like tg: returns the captured sequence unchanged, whatever the context.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx) => this.initial;
+    }
+
+    [Serializable]
+    internal sealed class tu : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.PageControlArea, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.PageControlArea, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        internal static readonly tu Instance = new tu();
+
+        internal tu() {
+        }
+
+        /// <summary>
+        /// First area's nodes, then the second's, in fold order.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.PageControlArea, IEnumerable<Vallavan.Semantics.PositionalNode>> pca1acc, Vallavan.Folder.Folded<Vallavan.Syntax.PageControlArea, IEnumerable<Vallavan.Semantics.PositionalNode>> pca2acc) =>
+            Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.PositionalNode>((pca1acc.Result), (pca2acc.Result));
+    }
+
+    [Serializable]
+    internal sealed class tv : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        internal static readonly tv Instance = new tv();
+
+        internal tv() {
+        }
+
+        /// <summary>
+        /// For this element, control nodes come before property nodes, the reverse of the order in
+        /// ts. The identifier adds nothing.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier aid, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>> pcacc, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc) =>
+            Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.PositionalNode>((pcacc.Result), (pacc.Result));
+    }
+
+    [Serializable]
+    internal sealed class tw : FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        public IEnumerable<Vallavan.Semantics.PositionalNode> initial;
+
+        internal tw(IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+            this.initial = initial;
+        }
+
+        /// <summary>
+        /// Leaf case: the context is ignored, and the sequence captured at construction is the
+        /// whole result.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx) => this.initial;
+    }
+
+    [Serializable]
+    internal sealed class tx : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        internal static readonly tx Instance = new tx();
+
+        internal tx() {
+        }
+
+        /// <summary>
+        /// Nodes of the first action come before those of the second, so chained pairs keep the
+        /// source order.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>> pa1cc, Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>> pa2cc) =>
+            Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.PositionalNode>((pa1cc.Result), (pa2cc.Result));
+    }
+
+    [Serializable]
+    internal sealed class ty : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        internal static readonly ty Instance = new ty();
+
+        internal ty() {
+        }
+
+        /// <summary>
+        /// Only the property nodes are returned. The action identifier is not itself recorded.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier aid, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc) =>
+            pacc.Result;
+    }
+
+    [Serializable]
+    internal sealed class tz : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    {
+        public IEnumerable<Vallavan.Semantics.PositionalNode> initial;
+
+        internal tz(IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+            this.initial = initial;
+        }
+
+        /// <summary>
+        /// The identifier is ignored. Only the captured initial nodes are returned, so the
+        /// identifier adds no node of its own at this point.
+        /// </summary>
+        public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier aid) => this.initial;
+    }
+}

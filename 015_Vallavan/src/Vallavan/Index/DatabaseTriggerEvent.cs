@@ -1,0 +1,20 @@
+using System;
+using Microsoft.FSharp.Core;
+
+namespace Vallavan.Index {
+
+  [Serializable]
+  [CompilationMapping(SourceConstructFlags.ObjectType)]
+  public enum DatabaseTriggerEvent : byte {
+    OnBeforeInsertEvent = 0,
+    OnBeforeModifyEvent = 1,
+    OnBeforeDeleteEvent = 2,
+    OnBeforeRenameEvent = 3,
+    OnBeforeValidateEvent = 4,
+    OnAfterInsertEvent = 5,
+    OnAfterModifyEvent = 6,
+    OnAfterDeleteEvent = 7,
+    OnAfterRenameEvent = 8,
+    OnAfterValidateEvent = 9,
+  }
+}

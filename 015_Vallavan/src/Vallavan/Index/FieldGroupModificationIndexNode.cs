@@ -1,0 +1,18 @@
+using Microsoft.FSharp.Collections;
+using Vallavan.Syntax;
+
+namespace Vallavan.Index;
+
+/// <summary>
+/// A modification of a field group.
+/// </summary>
+public sealed class FieldGroupModificationIndexNode<TMetadata> : AbstractMetaContainerIndexNode<TMetadata>
+{
+    internal Identifier identifier;
+    internal FSharpList<Identifier> fieldsToAddIds;
+
+    /// <summary>
+    /// The name comes from the stored identifier, not from the declaration.
+    /// </summary>
+    public string Name => identifier.Name;
+}

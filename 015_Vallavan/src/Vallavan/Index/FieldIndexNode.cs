@@ -1,0 +1,22 @@
+using Microsoft.FSharp.Core;
+using Vallavan.Syntax;
+
+namespace Vallavan.Index;
+
+/// <summary>
+/// A field.
+/// </summary>
+public sealed class FieldIndexNode<TMetadata>
+    : AbstractContainerIndexNode<TMetadata>
+{
+    internal TypeDefinitionIndexNode<TMetadata> typeDefinition;
+    internal FSharpOption<Field> node;
+    internal int index;
+    internal bool enabled;
+
+    /// <summary>
+    /// The explicit interface cast is needed because Identifier is implemented explicitly on the
+    /// declaration interface.
+    /// </summary>
+    public string Name => ((IDeclarationIndexNode<TMetadata>)this).Identifier.Name;
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using AlParser;
+using Microsoft.FSharp.Core;
+
+namespace Vallavan.Index;
+
+[Serializable]
+[Sealed]
+[CompilationMapping(SourceConstructFlags.ObjectType)]
+public sealed partial class ObjectGraphUsingEqualityComparer : EqualityComparer<ObjectGraphUsing>
+{
+  public static IEqualityComparer<ObjectGraphUsing> Instance => instance;
+  public static IEqualityComparer<ObjectGraphUsing> New(
+    [OptionalArgument] FSharpOption<IEqualityComparer<ObjectGraphNode>> nodeEqualityComparer) 
+    => new ObjectGraphUsingEqualityComparer(nodeEqualityComparer);
+  /// <summary>
+  /// Entries with the same kind and an equal target node count as duplicates, whatever else
+  /// differs.
+  /// </summary>
+  public override bool Equals(ObjectGraphUsing x, ObjectGraphUsing y) => x.DependencyType == y.DependencyType && NodeEqualityComparer.Equals(x.TargetNode, y.TargetNode); 
+  /// <summary>
+  /// Must stay consistent with Equals, so the hash uses the node comparer and not the node's own
+  /// hash.
+  /// </summary>
+  public override int GetHashCode(ObjectGraphUsing x) => HashCode.Combine(x.DependencyType, NodeEqualityComparer.GetHashCode(x.TargetNode));
+
+  internal IEqualityComparer<ObjectGraphNode> NodeEqualityComparer;
+  /// <summary>
+  /// Shared default built without a node comparer.
+  /// </summary>
+  internal static IEqualityComparer<ObjectGraphUsing> instance = New(null);
+}

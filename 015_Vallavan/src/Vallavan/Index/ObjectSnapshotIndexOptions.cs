@@ -1,0 +1,42 @@
+using System.Diagnostics;
+using Microsoft.FSharp.Core;
+using Vallavan.Folder.ContextBuilder;
+using Vallavan.Syntax;
+
+namespace Vallavan.Index;
+
+/// <summary>
+/// Ties one source object to the analysis context and the builder that derives further contexts
+/// from it.
+/// </summary>
+public sealed class ObjectSnapshotIndexOptions<c>
+{
+    /// <summary>
+    /// Hidden from the debugger view; the public properties show the same values.
+    /// </summary>
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal AlObject sourceObject;
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal c context;
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal ContextBuilder<c> contextBuilder;
+
+    public ObjectSnapshotIndexOptions(AlObject sourceObject, c context, ContextBuilder<c> contextBuilder)
+    {
+        this.sourceObject = sourceObject;
+        this.context = context;
+        this.contextBuilder = contextBuilder;
+    }
+
+    public AlObject SourceObject => sourceObject;
+    public c Context => context;
+    public ContextBuilder<c> ContextBuilder => contextBuilder;
+
+    /// <summary>
+    /// Uses F#'s %+A structural printing, which includes the field names.
+    /// </summary>
+    public override string ToString() =>
+        ExtraTopLevelOperators.PrintFormatToString(
+            new PrintfFormat<FSharpFunc<ObjectSnapshotIndexOptions<c>, string>, Unit, string, string, ObjectSnapshotIndexOptions<c>>("%+A"))
+        .Invoke(this);
+}

@@ -1,0 +1,26 @@
+using System;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Vallavan.Syntax;
+
+namespace Vallavan.Index;
+
+/// <summary>
+/// Index entry for a table relation declaration, adding the related field and its condition and
+/// filter lists to the base declaration data.
+/// </summary>
+[Serializable]
+[CompilationMapping(SourceConstructFlags.ObjectType)]
+[Sealed()]
+public sealed class TableRelationIndexNode<C> : global::Vallavan.Index.AbstractDeclarationIndexNode<C>
+{
+    internal QualifiedName relatedTableField;
+    internal FSharpList<ConditionIndexNode<C>> filters;
+    internal FSharpList<ConditionIndexNode<C>> conditions;
+    public QualifiedName RelatedTableField => relatedTableField;
+    /// <summary>
+    /// FSharpList is immutable, so both lists are returned without copying.
+    /// </summary>
+    public FSharpList<ConditionIndexNode<C>> Conditions => conditions;
+    public FSharpList<ConditionIndexNode<C>> Filters => filters;
+}

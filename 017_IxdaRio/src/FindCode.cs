@@ -1,0 +1,195 @@
+using IxdaRio.ViewModel.CodeViewModels;
+using IxdaRio.ViewModel;
+
+using System;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using System.Linq;
+using System.Diagnostics;
+using System.Collections.Generic;
+using System.Reactive.Concurrency;
+using System.Reactive.Linq;
+using System.Reactive.Disposables;
+using System.Text.RegularExpressions;
+
+using U = Microsoft.FSharp.Core.Unit;
+using I = Vallavan.Semantics.SemanticAnalysis.Link;
+using Sig = Vallavan.Process.Signal;
+
+using Vallavan.Syntax;
+using Vallavan.Syntax.Extensions;
+using static Vallavan.Semantics.SemanticAnalysis;
+using Vallavan.Process;
+using Vallavan.Folder;
+using Vallavan.Index;
+using Vallavan.Workspace;
+
+namespace IxdaRio {
+
+  public static partial class FindCode {
+
+    [Serializable]
+    public partial class SourceCache {
+      public SourceCache() { }
+
+      internal ObjectStore store;
+      internal FSharpOption<ObjectReference> currentObjectReference;
+      internal string currentSource;
+    }
+
+    /// <summary>
+    /// A search for a pattern in the code of objects.
+    /// </summary>
+    /// <param name="linePattern">
+    /// A regular expression which is used to find lines in the code.
+    /// </param>
+    /// <param name="objectScope">
+    /// Predicate which indicates if the ObjectReference should be considered in scope.
+    /// </param>
+    [Serializable]
+    public sealed class CodeSearch {
+      internal string searchPattern;
+      internal FSharpFunc<ObjectReference, bool> objectScopeFilter;
+
+      public string LinePattern => searchPattern;
+      public FSharpFunc<ObjectReference, bool> ObjectScope => objectScopeFilter;
+
+      public CodeSearch(string linePattern, FSharpFunc<ObjectReference, bool> objectScope) {
+        this.searchPattern = linePattern;
+        this.objectScopeFilter = objectScope;
+      }
+
+      public override string ToString()
+        => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<CodeSearch, string>>(
+          new PrintfFormat<FSharpFunc<CodeSearch, string>, U, string, string, CodeSearch>("%+A")
+        ).Invoke(this);
+    }
+
+    /// <summary>
+    /// Yields one link per matching line between the documentation trigger positions of the object.
+    /// </summary>
+    internal static IEnumerable<Link> NewCodeLineSequence(SourceCache sourceCache, Regex regex, NavObject no, WorkspaceSymbolIndex index) {
+
+      var newlineLength = Environment.NewLine.Length;
+      var body = sourceCache.Source(no.Reference);
+      var positions = SyntaxExtensions.DocumentationTriggerPositions(no, body);
+      // Objects without documentation trigger positions yield no trigger links, and no fragment is
+      // built for them.
+      if (!positions.Any()) {
+        yield break;
+      }
+      var codeFragment = CodeFragment.OfBody(body, positions, index);
+      var lines = SeqModule.ToList(codeFragment.Lines);
+      // The first and last lines of the fragment are skipped and only the lines between them are
+      // searched. For a fragment of 5 lines, lines 2 to 4 are tested. With fewer than 2 lines,
+      // Take gets zero or a negative count and nothing is yielded.
+      foreach (var line in lines.Skip(1).Take(lines.Length - 2)) {
+
+        if (regex.IsMatch(line.Text)) {
+
+          var link = Link.NewDocumentationTriggerLink(line.LineNumber);
+          // Each trigger match is globalized against the object itself, so the link can be
+          // resolved outside the object's local scope.
+          yield return link.Globalize(
+            no.Reference,
+            ListModule.OfSeq(new[] { DeclarationReference.NewObjectReference(no.Reference) })
+          );
+        }
+      }
+    }
+
+    static IEnumerable<Link> CodeLinesInFragment(NavObject no, Regex regex, NodePath nodePath, CodeFragment codeFragment) {
+      foreach (var line in codeFragment.Lines) {
+        if (regex.IsMatch(line.Text)) {
+          var identifier = Identifier.NewId(
+            "codeline",
+            ListModule.OfSeq(new[] { new Position("(codeline)", 0, 0, line.LineNumber, 0) })
+          );
+          yield return nodePath.Link(identifier, no.Reference, null);
+        }
+      }
+    }
+
+    static IEnumerable<Link> CombinedLinks(NavObject no, SourceCache sourceCache, Regex regex, WorkspaceSymbolIndex index, Combiners<NodePath, IEnumerable<Link>> combiners) {
+      // Trigger links are always produced before procedure-body links, because both loops are lazy
+      // and run one after the other.
+      foreach (var link in NewCodeLineSequence(sourceCache, regex, no, index)) {
+        yield return link;
+      }
+      foreach (var link in FoldObject(no, index, combiners)) {
+        yield return link;
+      }
+    }
+
+    public static IEnumerable<Link> FindCodeLinesForObject(NavObject no, SourceCache sourceCache, Regex regex, ObjectIndexStore store, WorkspaceSymbolIndex index) {
+      // Folded results are merged by appending sequences, starting from an empty sequence at the
+      // top node path. Nothing is evaluated until the caller enumerates.
+      var superCombiners = SuperCombiner.SuperCombiner<NodePath, IEnumerable<Link>>(
+        NodePath.Top,
+        SeqModule.Empty<Link>(),
+        FuncConvert.FromFunc<IEnumerable<Link>, IEnumerable<Link>, IEnumerable<Link>>((codeLines1, codeLines) => SeqModule.Append(codeLines1, codeLines))
+      );
+      var code = superCombiners.CodeCombiners;
+      // This replaces only the code-body folder of the default combiners. Each statement block is
+      // cut from the cached source at its own positions and scanned line by line.
+      var codeFolder = FuncConvert.FromFunc<NodePath, FSharpOption<Folded<VariableDeclarations, IEnumerable<Link>>>, Folded<Statement, IEnumerable<Link>>, FSharpList<Position>, IEnumerable<Link>>((nodePath, __, stmt, p) => {
+        var body = sourceCache.Source(no.Reference);
+        var codeFragment = CodeFragment.OfBody(body, p, index);
+        return CodeLinesInFragment(no, regex, nodePath, codeFragment);
+      });
+      var combiners = new Combiners<NodePath, IEnumerable<Link>>(
+        superCombiners.StmtCombiners,
+        superCombiners.ExpCombiners,
+        new CodeCombiners<NodePath, IEnumerable<Link>>(
+          code.fVariableDeclarationEmpty,
+          code.fVariableDeclarationSequence,
+          code.fVariableDeclaration,
+          code.fVariableDeclarations,
+          code.fParameterDeclarationEmpty,
+          code.fParameterDeclarationSequence,
+          code.fParameterDeclaration,
+          codeFolder,
+          code.fProcedureHeader,
+          code.fProcedureDeclarationEmpty,
+          code.fProcedureDeclarationSequence,
+          code.fProcedureDeclaration,
+          code.fEventHeader,
+          code.fEventDeclarationEmpty,
+          code.fEventDeclarationSequence,
+          code.fEventDeclaration,
+          code.fCode
+        ),
+        superCombiners.PropertyCombiners,
+        superCombiners.FormCombiners,
+        superCombiners.PageCombiners,
+        superCombiners.ReportCombiners,
+        superCombiners.TableCombiners,
+        superCombiners.MenuSuiteCombiners,
+        superCombiners.QueryCombiners,
+        superCombiners.XmlPortCombiners,
+        superCombiners.DataportCombiners,
+        superCombiners.ObjectCombiners
+      );
+      return CombinedLinks(no, sourceCache, regex, index, combiners);
+    }
+
+    /// <summary>
+    /// The scheduler is checked eagerly, so a null scheduler fails at call time and not at
+    /// subscription. Each subscription starts its own independent search.
+    /// </summary>
+    public static IObservable<Sig.Signal<Link>> FindCodeLinesProcess(CodeSearch search, ObjectIndexStore store, WorkspaceSymbolIndex index, IScheduler scheduler)
+      => scheduler == null
+      ? throw new ArgumentNullException("scheduler")
+      : Observable.Create<Sig.Signal<Link>>(delegateArg0 => StartCodeLineSearch(store, search, scheduler, index, delegateArg0));
+
+    internal static IDisposable StartCodeLineSearch(ObjectIndexStore store, CodeSearch search, IScheduler scheduler, WorkspaceSymbolIndex index, IObserver<Sig.Signal<Link>> observer) {
+      var cancel = new CancellationDisposable();
+      // The scheduled work gets the cancellation token, and disposing the subscription signals it.
+      // The handle from Schedule is not returned, so the cancel token alone controls cancellation.
+      IDisposable ret = scheduler.Schedule((Action)(() => Process(store, search, index, observer, cancel)));
+      return cancel;
+    }
+
+  }
+
+}

@@ -1,0 +1,350 @@
+using System;
+using Microsoft.FSharp.Core;
+using Vallavan.Syntax;
+using Drawing = System.Drawing;
+using System.IO;
+
+namespace IxdaRio.ViewModel
+{
+    /// <summary>
+    /// Base for action changes; initCounter tracks initialization, and cached records whether
+    /// derived state is already built.
+    /// </summary>
+    [global::Microsoft.FSharp.Core.AbstractClassAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public abstract class ActionChangeViewModel : DeclarationLinkableViewModel
+    {
+        internal global::Vallavan.Syntax.Identifier identifier;
+        internal bool cached;
+        internal int initCounter;
+    }
+
+    [global::Microsoft.FSharp.Core.SealedAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public sealed class AppliedMoveActionChangeViewModel : ObjectElementViewModel
+    {
+        internal MoveActionChangeViewModel change;
+        internal int initCounter;
+    }
+
+    [global::Microsoft.FSharp.Core.SealedAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public sealed class AppliedMoveControlChangeViewModel : ObjectElementViewModel
+    {
+        internal MoveControlChangeViewModel change;
+        internal int initCounter;
+    }
+
+    /// <summary>
+    /// Byte-backed enum; All is zero, so a default-initialized value means no filtering.
+    /// </summary>
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public enum ByReferenceParameterFilterEnum : byte
+    {
+        All = 0,
+        OnlyPhysical = 1,
+    }
+
+    [global::Microsoft.FSharp.Core.AbstractClassAttribute]
+    [global::Microsoft.FSharp.Core.AllowNullLiteralAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public abstract class CodeGraphOperationViewModel : OperationViewModel
+    {
+        internal Prism.IAppWorkspace workspace;
+        internal Prism.ViewModel.WorkspaceCodeGraphViewModel parent;
+        internal int initCounter;
+    }
+
+    /// <summary>
+    /// Commit details copied out as plain fields, so the view model does not keep repository
+    /// objects alive.
+    /// </summary>
+    [global::Microsoft.FSharp.Core.SealedAttribute]
+    [global::Microsoft.FSharp.Core.AllowNullLiteralAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public sealed class CommitViewModel : ViewModel
+    {
+        internal string sha;
+        internal string messageShort;
+        internal string message;
+        /// <summary>
+        /// Offset kept with the timestamp, so the committer's local time zone is not lost.
+        /// </summary>
+        internal DateTimeOffset committerWhen;
+        internal string committerName;
+        internal string committerEmail;
+        internal string authorName;
+        internal int initCounter;
+    }
+
+    /// <summary>
+    /// Flags enum; values combine bitwise. Mutate is 13 = Create 1 + Update 4 + Delete 8, so it
+    /// leaves out Read 2; None is 0 and matches no flag with HasFlag semantics reversed, since
+    /// HasFlag(None) is always true.
+    /// </summary>
+    [global::Microsoft.FSharp.Core.RequireQualifiedAccessAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    [global::System.FlagsAttribute]
+    public enum CrudFilter : int
+    {
+        Create = 1,
+        Read = 2,
+        Update = 4,
+        Delete = 8,
+        None = 0,
+        Mutate = 13,
+    }
+
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public class DatabaseTriggerEventStepViewModel : NodePathStepViewModel
+    {
+        internal Index.DatabaseTriggerEvent dte;
+        internal int initCounter;
+    }
+
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public class DeclarationLinkViewModel2 : TreeNodeViewModel
+    {
+        internal Semantics.SemanticAnalysis.Link link;
+        internal Prism.IAppWorkspace context;
+        internal int initCounter;
+    }
+
+    [global::Microsoft.FSharp.Core.AllowNullLiteralAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public class DeveloperToolsViewModel : ViewModel
+    {
+        internal Prism.ViewModel.DeveloperReportsViewModel reporting;
+        internal Prism.ViewModel.DeveloperOperationsViewModel operations;
+        internal int initCounter;
+    }
+
+    [global::Microsoft.FSharp.Core.SealedAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public sealed class DirectoryPathSegmentViewModel : FileSystemPathSegmentViewModel
+    {
+        /// <summary>
+        /// None when the directory has no alias, in which case the plain name is shown.
+        /// </summary>
+        internal global::Microsoft.FSharp.Core.FSharpOption<string> aliasedPath;
+        /// <summary>
+        /// Separate from the base initCounter, so base and derived initialization are counted
+        /// apart.
+        /// </summary>
+        internal int directoryInitCounter;
+    }
+
+    /// <summary>
+    /// Values start at 1, so a default of 0 is not a defined instruction.
+    /// </summary>
+    [global::Microsoft.FSharp.Core.RequireQualifiedAccessAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public enum ExpansionStateInstruction : int
+    {
+        ExpandAll = 1,
+        CollapseAll = 2,
+        ExpandModules = 3,
+        ExpandObjects = 4,
+        ExpandPinned = 5,
+    }
+
+    /// <summary>
+    /// AssignAndRead is 0, so an unset filter includes reads.
+    /// </summary>
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public enum FieldFilterEnum : byte
+    {
+        AssignAndRead = 0,
+        AssignOnly = 1,
+    }
+
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public enum FileKind : byte
+    {
+        Directory = 0,
+        File = 1,
+    }
+
+    [global::Microsoft.FSharp.Core.SealedAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public sealed class FilePathSegmentViewModel : FileSystemPathSegmentViewModel
+    {
+        /// <summary>
+        /// Counts this level's initialization apart from
+        /// FileSystemPathSegmentViewModel.initCounter.
+        /// </summary>
+        internal int fileInitCounter;
+    }
+
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public class FileSystemPathSegmentViewModel : ViewModel
+    {
+        internal string name;
+        internal int initCounter;
+    }
+
+    /// <summary>
+    /// ShortestPath pairs with IAppWorkspace.ShortestPathWindow, which needs both a source and a
+    /// target id.
+    /// </summary>
+    [global::Microsoft.FSharp.Core.RequireQualifiedAccessAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public enum FlowsSearchKind : int
+    {
+        InFlows = 0,
+        OutFlows = 1,
+        ShortestPath = 2,
+    }
+
+    /// <summary>
+    /// Brush and font weight are stored in pairs per header punctuation kind; change both together
+    /// to keep a style consistent.
+    /// </summary>
+    [global::Microsoft.FSharp.Core.SealedAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public sealed class HeaderCodeStyle
+    {
+        internal global::System.Windows.Media.SolidColorBrush separatorForeground;
+        internal global::System.Windows.FontWeight separatorFontWeight;
+        internal global::System.Windows.Media.SolidColorBrush semicolonForeground;
+        internal global::System.Windows.FontWeight semicolonFontWeight;
+        internal global::System.Windows.Media.SolidColorBrush colonForeground;
+        internal global::System.Windows.FontWeight colonFontWeight;
+        internal global::System.Windows.Media.SolidColorBrush commaForeground;
+        internal global::System.Windows.FontWeight commaFontWeight;
+        internal global::System.Windows.Media.SolidColorBrush hintNameForeground;
+        internal global::System.Windows.FontWeight hintNameFontWeight;
+    }
+
+    /// <summary>
+    /// Shared state for graph nodes; FlowSearchOrigin is None when no flow search is anchored.
+    /// </summary>
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    public interface IGraphNodeContext
+    {
+        Prism.IAppWorkspace Workspace { get; }
+        FSharpOption<long> FlowSearchOrigin { get; }
+        Semantics.FlowSearchOptions SearchOptions { get; }
+        global::System.Collections.ObjectModel.ObservableCollection<Prism.ViewModel.GraphNodeViewModel> Pinned { get; }
+        /// <summary>
+        /// Together with Pinned, decides which nodes are shown; InvalidateView refreshes after
+        /// either changes.
+        /// </summary>
+        bool IncludeUnpinned { get; set; }
+        void InvalidateView();
+    }
+
+    [global::Microsoft.FSharp.Core.SealedAttribute]
+    [global::Microsoft.FSharp.Core.AllowNullLiteralAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public sealed class InboundModuleDependencyViewModel : CommonModuleDependencyViewModel
+    {
+        internal string version;
+        internal int initCounter;
+    }
+
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public class KnownQueryViewModel : ViewModel
+    {
+        internal string query;
+        internal string fileName;
+        internal int initCounter;
+    }
+
+    [global::Microsoft.FSharp.Core.SealedAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public sealed class ModuleDependencyViewModel
+    {
+        internal Workspace.ModuleDependency dependency;
+    }
+
+    /// <summary>
+    /// Package is 0; the git variants distinguish tracked from untracked workspace sources.
+    /// </summary>
+    [global::Microsoft.FSharp.Core.RequireQualifiedAccessAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public enum ModuleSourceType : int
+    {
+        Package = 0,
+        WorkspaceSource = 1,
+        WorkspaceSourceUntrackedGit = 2,
+        WorkspaceSourceTrackedGit = 3,
+    }
+
+    [global::Microsoft.FSharp.Core.SealedAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public sealed class ModuleVisibilityViewModel
+    {
+        internal Workspace.ModuleVisibility moduleVisibility;
+    }
+
+    [global::Microsoft.FSharp.Core.SealedAttribute]
+    [global::Microsoft.FSharp.Core.AllowNullLiteralAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public sealed class OutboundModuleDependencyViewModel : CommonModuleDependencyViewModel
+    {
+        internal VersionConstraintViewModel versionConstraint;
+        internal string version;
+        /// <summary>
+        /// None when the dependency carries no DependencyMagic value.
+        /// </summary>
+        internal FSharpOption<Workspace.DependencyMagic> magic;
+        internal Guid id;
+        internal int initCounter;
+    }
+
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public class PageTriggerEventStepViewModel : NodePathStepViewModel
+    {
+        internal Index.PageTriggerEvent pte;
+        internal int initCounter;
+    }
+
+    [global::Microsoft.FSharp.Core.AbstractClassAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public abstract class ReportDataItemChangeViewModel : DeclarationLinkableViewModel
+    {
+        internal int initCounter;
+    }
+
+    /// <summary>
+    /// Counts are nullable: null means the ahead or behind distance is unknown, unlike zero, which
+    /// means in step.
+    /// </summary>
+    [global::Microsoft.FSharp.Core.SealedAttribute]
+    [global::Microsoft.FSharp.Core.AllowNullLiteralAttribute]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    [global::System.Serializable]
+    public sealed class RepositoryTrackingViewModel
+    {
+        internal Nullable<int> behindBy;
+        internal Nullable<int> aheadBy;
+    }
+
+}

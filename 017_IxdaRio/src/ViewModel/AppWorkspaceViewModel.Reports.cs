@@ -1,0 +1,128 @@
+using Vallavan.License;
+using Vallavan.Workspace;
+using System;
+using System.Linq;
+
+namespace IxdaRio.ViewModel
+{
+    public sealed partial class AppWorkspaceViewModel
+        : TreeNodeViewModel, IDisposable
+    {
+        /// <summary>
+        /// This is enabled by the licence feature. The handler comes from Prism.Reports.
+        /// </summary>
+        public System.Windows.Input.ICommand SaveObjectDependenciesCommand => FeatureCommand.New(
+            PrismFeature.ObjectDependenciesReport, null, null, null, null).SetHandler(Prism.Reports.SaveObjectDependenciesReport);
+
+        public System.Windows.Input.ICommand SaveUnreferencedObjectsCommand => FeatureCommand.New(
+            PrismFeature.UnreferencedObjectsReport, null, null, null, null).SetHandler(Prism.Reports.SaveUnreferencedObjectsReport);
+
+        public FeatureCommand SaveOnPremProcedureUsagesReportCommand => FeatureCommand.New(
+            PrismFeature.OnPremUsagesReport, null, null, null, null).SetHandler<object>(x => Prism.Reports.SaveProcedureUsagesReport(OnPremOnly: true));
+
+        #region Developer
+
+        /// <summary>
+        /// Developer mode comes from the application, not from this workspace.
+        /// </summary>
+        public bool IsDeveloperMode => context.Application.HasDeveloperFeature;
+
+        public System.Windows.Input.ICommand OpenFusekiBrowserWindowCommand => FuncCommand.Developer<object>(x =>
+        {
+            new FusekiBrowserWindow
+            {
+                Owner = context.Window,
+                DataContext = FusekiBrowserWindowViewModel.Instance,
+            }.Show();
+        });
+
+        /// <summary>
+        /// This returns null outside developer mode.
+        /// </summary>
+        public DeveloperToolsViewModel Developer => IsDeveloperMode ? developer : default;
+
+        public FeatureCommand SaveDependenciesToFileCommand => FeatureCommand.New(
+            PrismFeature.ObjectDependenciesReport, null, null, null, null).SetHandler(Prism.Reports
+                .SaveObjectDependenciesReport);
+
+        public FeatureCommand SaveDependenciesToDatabaseCommand => FeatureCommand.New(
+            PrismFeature.ObjectDependenciesReport, null, null, null, null).SetHandler(Prism.Reports
+                .SaveObjectDependenciesReport);
+
+        public FeatureCommand SaveNameResolutionToFileCommand => FeatureCommand.New(
+            PrismFeature.NameResolutionReport, null, null, null, null).SetHandler(Prism.Reports
+                .SaveNameResolutionReport);
+
+        public FeatureCommand SaveNameResolutionToDatabaseCommand => FeatureCommand.New(
+            PrismFeature.NameResolutionReport, null, null, null, null).SetHandler(Prism.Reports
+                .SaveNameResolutionReport);
+
+        public FeatureCommand SaveUnresolvedNamesCommand => FeatureCommand.New(
+            PrismFeature.NameResolutionReport, null, null, null, null).SetHandler(Prism.Reports
+                .SaveUnresolvedNamesReport);
+
+        public FeatureCommand SaveModuleScopesDialogCommand => FeatureCommand.New(
+            PrismFeature.ModuleScopesReport, null, null, null, null).SetHandler(Prism.Reports
+                .SaveModuleScopesReport);
+
+        public System.Windows.Input.ICommand SaveObjectAstCommand => FuncCommand.Developer<object>(x =>
+        {
+            // The report uses the object explorer's current item and does nothing when there is
+            // none.
+            if (ObjectReferencesView.CurrentItem is ObjectReferenceViewModel y)
+                Prism.Reports.SaveObjectAstReport(y.ObjectReference);
+        });
+
+        public FeatureCommand SaveUsagesCommand => FeatureCommand.New(
+            PrismFeature.DeclarationUsagesReport, null, null, null, null).SetHandler(Prism.Reports
+                .SaveUsagesReport);
+
+        public System.Windows.Input.ICommand ShowTranslationMetadataCommand => FuncCommand.Developer<object>(x => true, x =>
+            context.Window.Dispatcher.Invoke(() => Prism.Views.MachineLearning.LangpathPrintWindow.New(context)
+                .Do(y => y.Show())));
+
+        public System.Windows.Input.ICommand DumpSymbolIndexCommand => FuncCommand.Developer<object>(x => true,
+            y => Prism.Reports.DumpSymbolIndex());
+
+        /// <summary>
+        /// Because of the Yield, the exception surfaces from the continuation after the command has
+        /// returned, not synchronously inside Execute.
+        /// </summary>
+        public System.Windows.Input.ICommand ThrowExceptionCommand => FuncCommand.Developer<object>(async x =>
+        {
+            await System.Threading.Tasks.Task.Yield();
+            throw new InvalidOperationException();
+        });
+
+        public System.Windows.Input.ICommand UIAutomationCommand => FuncCommand.Developer<object>(x =>
+        {
+            System.Windows.Automation.AutomationProperties
+                .SetHelpText(context.Window.FindName("moduleSumaryDataGridColumn") as System.Windows.DependencyObject,
+                    "Automation Test 01");
+        });
+        #endregion
+
+        /// <summary>
+        /// Gets a string representation of a set of object permissions.
+        /// </summary>
+        /// <param name="permissions">The permission letters to describe.</param>
+        public static string PermissionDescription(string permissions)
+        {
+            // Only the upper-case letters I, M, D, R and X have labels. Any other character maps
+            // to null, which the concatenation treats as empty.
+            var rightLabel = new System.Func<char, string>(r => r switch
+            {
+                'I' => Properties.Resources.PermissionLabel_INSERT.Format(),
+                'M' => Properties.Resources.PermissionLabel_MODIFY.Format(),
+                'D' => Properties.Resources.PermissionLabel_DELETE.Format(),
+                'R' => Properties.Resources.PermissionLabel_READ.Format(),
+                'X' => Properties.Resources.PermissionLabel_EXECUTE.Format(),
+                _ => null,
+            });
+
+            // Labels are joined with no separator. For example, "RM" gives the read label followed
+            // directly by the modify label. An empty string gives "".
+            return permissions.Select(rightLabel).Aggregate("", (a, b) => a + "" + b);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+namespace IxdaRio.ViewModel.Behaviors
+{
+    internal static class LicenseActivation
+    {
+        /// <summary>
+        /// Starts the activation of the license
+        /// </summary>
+        internal sealed class TryActivateAction : global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>
+        {
+            public global::IxdaRio.ViewModel.ActivationViewModel @this;
+
+            internal TryActivateAction(global::IxdaRio.ViewModel.ActivationViewModel @this)
+            {
+                this.@this = @this;
+            }
+
+            public override global::Microsoft.FSharp.Core.Unit Invoke(object parameter)
+            {
+                this.@this.TryActivate();
+                return null;
+            }
+        }
+    }
+}

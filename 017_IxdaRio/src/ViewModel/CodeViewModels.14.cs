@@ -1,0 +1,497 @@
+using System;
+using System.Diagnostics;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Control;
+using System.Collections;
+using System.Linq;
+using System.Collections.Immutable;
+using System.Collections.Generic;
+using Vallavan.Basis;
+using Vallavan.Workspace;
+using Vallavan.Syntax;
+using Vallavan.Semantics;
+using Vallavan.Folder;
+using static Microsoft.FSharp.Core.OptimizedClosures;
+
+namespace IxdaRio.ViewModel
+{
+    public static partial class CodeViewModels
+    {
+        internal sealed partial class dih : FSharpFunc<Identifier, ImmutableArray<Position>, IEnumerable<Container>>
+        {
+            /// <summary>
+            /// Joins the folded results in a fixed order: properties first, then page extension
+            /// layout, then page extension actions, then the trailing tuple accumulator. keywordId
+            /// and p are not read here.
+            /// </summary>
+            public override IEnumerable<Container> Invoke(Identifier keywordId,
+              ImmutableArray<Position> p)
+            {
+                IEnumerable<Container> a;
+                IEnumerable<Container> b;
+                Combiners.Folded<Property, IEnumerable<Container>> k = this.pacc;
+                // The layout and action accumulators are F# options, so either may be absent. An
+                // absent option is null at run time, which is why the checks below compare against
+                // null and not against a None value.
+                FSharpOption<Combiners.Folded<PageExtensionLayout, IEnumerable<Container>>> m = this.pelacc;
+                FSharpOption<Combiners.Folded<PageExtensionActions, IEnumerable<Container>>> n = this.peaacc;
+                Combiners.Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration,
+                  EventDeclaration, ImmutableArray<Position>>, IEnumerable<Container>> o = this.cacc;
+                // The property result always starts the list, even when both optional parts are
+                // missing.
+                b = k.Result;
+                IEnumerable<Container> s;
+                // A missing layout accumulator adds nothing. The property result passes through
+                // unchanged and is not appended to an empty sequence.
+                if (m == null)
+                {
+                    s = b;
+                }
+                else
+                {
+                    // SeqModule.Append is lazy. Nothing from either part is read until the
+                    // combined sequence is enumerated, and each enumeration reads the parts again.
+                    s = SeqModule.Append<Container>(b, m.Value.Result);
+                }
+                a = s;
+                IEnumerable<Container> v;
+                // A missing actions accumulator is skipped in the same way as the layout one. With
+                // both missing, the result is the property items followed by the tuple
+                // accumulator's items.
+                if (n == null)
+                {
+                    v = a;
+                }
+                else
+                {
+                    v = SeqModule.Append<Container>(a, n.Value.Result);
+                }
+                // The tuple accumulator always comes last, so its items follow any layout and
+                // action items in the list shown.
+                return SeqModule.Append<Container>(v, o.Result);
+              }
+            }
+
+            /// <summary>
+            /// For a concrete control change, the result is only the folded change. The path and
+            /// the position array are not read.
+            /// </summary>
+            [Serializable]
+            internal sealed class dii : FSharpFunc<SemanticAnalysis.NodePath,
+              Combiners.Folded<ConcreteControlChange, IEnumerable<Container>>, ImmutableArray<Position>, IEnumerable<Container>>
+            {
+              /// <summary>
+              /// The function object has no state, so this one shared instance serves every call.
+              /// </summary>
+              internal static readonly dii hnj = new dii();
+              [DebuggerNonUserCode]
+              internal dii()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
+                Combiners.Folded<ConcreteControlChange, IEnumerable<Container>> cccacc, ImmutableArray<Position> p)
+              {
+                return cccacc.Result;
+              }
+            }
+
+            /// <summary>
+            /// For a control-change form with positioning, the folded identifier's items come
+            /// before the page-control items. The path and the positioning are not read.
+            /// </summary>
+            [Serializable]
+            internal sealed class dij : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
+              Combiners.Folded<Identifier, IEnumerable<Container>>, Combiners.Folded<PageControl, IEnumerable<Container>>, IEnumerable<Container>>
+            {
+              internal static readonly dij hnk = new dij();
+              [DebuggerNonUserCode]
+              internal dij()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning p,
+                Combiners.Folded<Identifier, IEnumerable<Container>> aidacc, Combiners.Folded<PageControl, IEnumerable<Container>> pcacc)
+              {
+                return SeqModule.Append<Container>(aidacc.Result, pcacc.Result);
+              }
+            }
+
+            /// <summary>
+            /// The folded identifier's items are followed by the property items.
+            /// </summary>
+            [Serializable]
+            internal sealed class dik : FSharpFunc<SemanticAnalysis.NodePath,
+              Combiners.Folded<Identifier, IEnumerable<Container>>, Combiners.Folded<Property, IEnumerable<Container>>, IEnumerable<Container>>
+            {
+              internal static readonly dik hnl = new dik();
+              [DebuggerNonUserCode]
+              internal dik()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
+                Combiners.Folded<Identifier, IEnumerable<Container>> aidacc, Combiners.Folded<Property, IEnumerable<Container>> pacc)
+              {
+                return SeqModule.Append<Container>(aidacc.Result, pacc.Result);
+              }
+            }
+
+            /// <summary>
+            /// The folded identifier's items are followed by the items from the identifier list.
+            /// The positioning value is not used.
+            /// </summary>
+            [Serializable]
+            internal sealed class dil : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
+              Combiners.Folded<Identifier, IEnumerable<Container>>, Combiners.Folded<FSharpList<Identifier>, IEnumerable<Container>>, IEnumerable<Container>>
+            {
+              internal static readonly dil hnm = new dil();
+              [DebuggerNonUserCode]
+              internal dil()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning psng,
+                Combiners.Folded<Identifier, IEnumerable<Container>> aidacc, Combiners.Folded<FSharpList<Identifier>, IEnumerable<Container>> cidsacc)
+              {
+                return SeqModule.Append<Container>(aidacc.Result, cidsacc.Result);
+              }
+            }
+
+            /// <summary>
+            /// Returns the value captured at construction for every path. The same sequence object
+            /// is handed to every caller, and a null given to the constructor is returned as null.
+            /// </summary>
+            [Serializable]
+            internal sealed class din : FSharpFunc<SemanticAnalysis.NodePath, IEnumerable<Container>>
+            {
+              [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+              public IEnumerable<Container> initial;
+              [DebuggerNonUserCode]
+              internal din(IEnumerable<Container> initial)
+              {
+                this.initial = initial;
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx)
+              {
+                return this.initial;
+              }
+            }
+
+            /// <summary>
+            /// Joins two folded control changes and keeps their order: the first argument's items
+            /// come before the second's.
+            /// </summary>
+            [Serializable]
+            internal sealed class dio : FSharpFunc<SemanticAnalysis.NodePath,
+              Combiners.Folded<ControlChange, IEnumerable<Container>>, Combiners.Folded<ControlChange, IEnumerable<Container>>, IEnumerable<Container>>
+            {
+              internal static readonly dio hnn = new dio();
+              [DebuggerNonUserCode]
+              internal dio()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
+                Combiners.Folded<ControlChange, IEnumerable<Container>> cc1acc, Combiners.Folded<ControlChange, IEnumerable<Container>> cc2acc)
+              {
+                return SeqModule.Append<Container>(cc1acc.Result, cc2acc.Result);
+              }
+            }
+
+            /// <summary>
+            /// A single control change passes its folded result through unchanged.
+            /// </summary>
+            [Serializable]
+            internal sealed class dip : FSharpFunc<SemanticAnalysis.NodePath,
+              Combiners.Folded<ControlChange, IEnumerable<Container>>, IEnumerable<Container>>
+            {
+              internal static readonly dip hno = new dip();
+              [DebuggerNonUserCode]
+              internal dip()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
+                Combiners.Folded<ControlChange, IEnumerable<Container>> ccacc)
+              {
+                return ccacc.Result;
+              }
+            }
+
+            /// <summary>
+            /// For a concrete action change, only the folded change is returned. The path and the
+            /// position array are ignored.
+            /// </summary>
+            [Serializable]
+            internal sealed class diq : FSharpFunc<SemanticAnalysis.NodePath,
+              Combiners.Folded<ConcreteActionChange, IEnumerable<Container>>, ImmutableArray<Position>, IEnumerable<Container>>
+            {
+              internal static readonly diq hnp = new diq();
+              [DebuggerNonUserCode]
+              internal diq()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
+                Combiners.Folded<ConcreteActionChange, IEnumerable<Container>> cacacc, ImmutableArray<Position> p)
+              {
+                return cacacc.Result;
+              }
+            }
+
+            /// <summary>
+            /// The folded identifier's items come before the page-action items. The positioning is
+            /// not read.
+            /// </summary>
+            [Serializable]
+            internal sealed class dir : FSharpFunc<SemanticAnalysis.NodePath, Positioning, Combiners.Folded<Identifier, IEnumerable<Container>>, Combiners.Folded<PageAction, IEnumerable<Container>>, IEnumerable<Container>>
+            {
+              internal static readonly dir hnq = new dir();
+              [DebuggerNonUserCode]
+              internal dir()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning p, Combiners.Folded<Identifier, IEnumerable<Container>> aidacc, Combiners.Folded<PageAction, IEnumerable<Container>> paacc)
+              {
+                return SeqModule.Append<Container>(aidacc.Result, paacc.Result);
+              }
+            }
+
+            /// <summary>
+            /// Same shape as dik: the identifier items are followed by the property items.
+            /// </summary>
+            [Serializable]
+            internal sealed class dis : FSharpFunc<SemanticAnalysis.NodePath,
+              Combiners.Folded<Identifier, IEnumerable<Container>>, Combiners.Folded<Property, IEnumerable<Container>>, IEnumerable<Container>>
+            {
+              internal static readonly dis hnr = new dis();
+              [DebuggerNonUserCode]
+              internal dis()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
+                Combiners.Folded<Identifier, IEnumerable<Container>> aidacc, Combiners.Folded<Property, IEnumerable<Container>> pacc)
+              {
+                return SeqModule.Append<Container>(aidacc.Result, pacc.Result);
+              }
+            }
+
+            /// <summary>
+            /// The identifier items are followed by the identifier-list items. The positioning is
+            /// not read.
+            /// </summary>
+            [Serializable]
+            internal sealed class dit : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
+              Combiners.Folded<Identifier, IEnumerable<Container>>, Combiners.Folded<FSharpList<Identifier>, IEnumerable<Container>>, IEnumerable<Container>>
+            {
+              internal static readonly dit hns = new dit();
+              [DebuggerNonUserCode]
+              internal dit()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning psng,
+                Combiners.Folded<Identifier, IEnumerable<Container>> aidacc, Combiners.Folded<FSharpList<Identifier>, IEnumerable<Container>> idsacc)
+              {
+                return SeqModule.Append<Container>(aidacc.Result, idsacc.Result);
+              }
+            }
+
+            /// <summary>
+            /// Returns the captured initial sequence no matter which path is passed.
+            /// </summary>
+            [Serializable]
+            internal sealed class diu : FSharpFunc<SemanticAnalysis.NodePath, IEnumerable<Container>>
+            {
+              [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+              public IEnumerable<Container> initial;
+              [DebuggerNonUserCode]
+              internal diu(IEnumerable<Container> initial)
+              {
+                this.initial = initial;
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx)
+              {
+                return this.initial;
+              }
+            }
+
+            /// <summary>
+            /// Joins two folded action changes, keeping the first argument's items ahead of the
+            /// second's.
+            /// </summary>
+            [Serializable]
+            internal sealed class div : FSharpFunc<SemanticAnalysis.NodePath,
+              Combiners.Folded<ActionChange, IEnumerable<Container>>, Combiners.Folded<ActionChange, IEnumerable<Container>>, IEnumerable<Container>>
+            {
+              internal static readonly div hnt = new div();
+              [DebuggerNonUserCode]
+              internal div()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
+                Combiners.Folded<ActionChange, IEnumerable<Container>> ac1acc, Combiners.Folded<ActionChange, IEnumerable<Container>> ac2acc)
+              {
+                return SeqModule.Append<Container>(ac1acc.Result, ac2acc.Result);
+              }
+            }
+
+            /// <summary>
+            /// A single action change returns its folded result as it is.
+            /// </summary>
+            [Serializable]
+            internal sealed class diw : FSharpFunc<SemanticAnalysis.NodePath,
+              Combiners.Folded<ActionChange, IEnumerable<Container>>, IEnumerable<Container>>
+            {
+              internal static readonly diw hnu = new diw();
+              [DebuggerNonUserCode]
+              internal diw()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
+                Combiners.Folded<ActionChange, IEnumerable<Container>> acacc)
+              {
+                return acacc.Result;
+              }
+            }
+
+            /// <summary>
+            /// For a concrete view change, only the folded change is returned. The path and the
+            /// positions are unused.
+            /// </summary>
+            [Serializable]
+            internal sealed class dix : FSharpFunc<SemanticAnalysis.NodePath,
+              Combiners.Folded<ConcreteViewChange, IEnumerable<Container>>, ImmutableArray<Position>, IEnumerable<Container>>
+            {
+              internal static readonly dix hnv = new dix();
+              [DebuggerNonUserCode]
+              internal dix()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
+                Combiners.Folded<ConcreteViewChange, IEnumerable<Container>> cvcacc, ImmutableArray<Position> p)
+              {
+                return cvcacc.Result;
+              }
+            }
+
+            /// <summary>
+            /// Only the optional identifier's result and the view list's result make up the output,
+            /// in that order. keywordId, the positioning and the path do not change the result.
+            /// </summary>
+            [Serializable]
+            internal sealed class diy : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
+              Combiners.Folded<FSharpOption<Identifier>, IEnumerable<Container>>,
+              Combiners.Folded<FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, IEnumerable<Container>>,
+              Identifier, IEnumerable<Container>>
+            {
+              internal static readonly diy hnw = new diy();
+              [DebuggerNonUserCode]
+              internal diy()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning p,
+                Combiners.Folded<FSharpOption<Identifier>, IEnumerable<Container>> idOptacc,
+                Combiners.Folded<FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, IEnumerable<Container>> viewacc,
+                Identifier keywordId)
+              {
+                // When the optional identifier held nothing, its result still takes part in the
+                // join. Whatever the accumulator produced for that case comes first.
+                return SeqModule.Append<Container>(idOptacc.Result, viewacc.Result);
+              }
+            }
+
+            /// <summary>
+            /// The identifier items are followed by the property items.
+            /// </summary>
+            [Serializable]
+            internal sealed class diz : FSharpFunc<SemanticAnalysis.NodePath,
+              Combiners.Folded<Identifier, IEnumerable<Container>>, Combiners.Folded<Property, IEnumerable<Container>>, IEnumerable<Container>>
+            {
+              internal static readonly diz hnx = new diz();
+              [DebuggerNonUserCode]
+              internal diz()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
+                Combiners.Folded<Identifier, IEnumerable<Container>> idacc, Combiners.Folded<Property, IEnumerable<Container>> pacc)
+              {
+                return SeqModule.Append<Container>(idacc.Result, pacc.Result);
+              }
+            }
+
+            /// <summary>
+            /// Same join as diy, but the view part is a plain identifier list. keywordId and the
+            /// positioning are ignored.
+            /// </summary>
+            [Serializable]
+            internal sealed class dja : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
+              Combiners.Folded<FSharpOption<Identifier>, IEnumerable<Container>>,
+              Combiners.Folded<FSharpList<Identifier>, IEnumerable<Container>>, Identifier, IEnumerable<Container>>
+            {
+              internal static readonly dja hny = new dja();
+              [DebuggerNonUserCode]
+              internal dja()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning p,
+                Combiners.Folded<FSharpOption<Identifier>, IEnumerable<Container>> idOptacc,
+                Combiners.Folded<FSharpList<Identifier>, IEnumerable<Container>> viewacc,
+                Identifier keywordId)
+              {
+                return SeqModule.Append<Container>(idOptacc.Result, viewacc.Result);
+              }
+            }
+
+            /// <summary>
+            /// Returns the captured initial sequence for every path, with no copy made here.
+            /// </summary>
+            [Serializable]
+            internal sealed class djb : FSharpFunc<SemanticAnalysis.NodePath, IEnumerable<Container>>
+            {
+              [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+              public IEnumerable<Container> initial;
+              [DebuggerNonUserCode]
+              internal djb(IEnumerable<Container> initial)
+              {
+                this.initial = initial;
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx)
+              {
+                return this.initial;
+              }
+            }
+
+            /// <summary>
+            /// Joins two folded view changes: the first argument's items come before the second's.
+            /// </summary>
+            [Serializable]
+            internal sealed class djc : FSharpFunc<SemanticAnalysis.NodePath,
+              Combiners.Folded<ViewChange, IEnumerable<Container>>, Combiners.Folded<ViewChange, IEnumerable<Container>>, IEnumerable<Container>>
+            {
+              internal static readonly djc hnz = new djc();
+              [DebuggerNonUserCode]
+              internal djc()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
+                Combiners.Folded<ViewChange, IEnumerable<Container>> view1acc, Combiners.Folded<ViewChange, IEnumerable<Container>> view2acc)
+              {
+                return SeqModule.Append<Container>(view1acc.Result, view2acc.Result);
+              }
+            }
+
+            /// <summary>
+            /// A single view change passes its folded result through unchanged.
+            /// </summary>
+            [Serializable]
+            internal sealed class djd : FSharpFunc<SemanticAnalysis.NodePath,
+              Combiners.Folded<ViewChange, IEnumerable<Container>>, IEnumerable<Container>>
+            {
+              internal static readonly djd hoa = new djd();
+              [DebuggerNonUserCode]
+              internal djd()
+              {
+              }
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
+                Combiners.Folded<ViewChange, IEnumerable<Container>> viewacc)
+              {
+                return viewacc.Result;
+              }
+            }
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Threading;
+using System.Windows.Input;
+using Microsoft.FSharp.Core;
+using IxdaRio;
+using Vallavan.Basis;
+
+namespace IxdaRio.ViewModel
+{
+    [Serializable]
+    public class ExecutionViewModel : ViewModel
+    {
+        internal int isSubscribed;
+
+        public void SubscribeToHandlerChanged()
+        {
+            var execution = Execution.Instance;
+            // Each call adds another handler; IsActive guards this so it runs only once per view
+            // model.
+            execution.HandlerChanged += (_, _) =>
+                Async.onCtxAsyncStart(FuncConvert.FromAction(() => this.NotifyPropertyChanged("HandlerType")));
+        }
+
+        public int HandlerType
+        {
+            get
+            {
+                var execution = Execution.Instance;
+
+                var handler = execution.HandlerImplementation;
+
+                // Any handler that is neither passive nor active, including null, is reported as
+                // Custom.
+                return handler switch
+                {
+                    PassiveExecutionPointHandler => (int)ExecutionHandlerType.Passive,
+                    ActiveExecutionPointHandler => (int)ExecutionHandlerType.Active,
+                    _ => (int)ExecutionHandlerType.Custom
+                };
+            }
+        }
+
+        /// <summary>
+        /// HandlerType does not subscribe, so its change notifications only start once IsActive has
+        /// been read.
+        /// </summary>
+        public bool IsActive
+        {
+            get
+            {
+                // first time usage within viewmodel
+                if (Interlocked.Increment(ref isSubscribed) == 1)
+                {
+                    this.SubscribeToHandlerChanged();
+                }
+
+                var execution = Execution.Instance;
+                var handler = execution.HandlerImplementation;
+
+                // Anything not passive, including a null handler, counts as active.
+                return handler is PassiveExecutionPointHandler ? false : true;
+            }
+        }
+
+        /// <summary>
+        /// A new command object is created on every read of this property.
+        /// </summary>
+        public ICommand ShowCommand =>
+            new FuncCommand(
+                FuncConvert.FromFunc<object, bool>(_ => Execution2.CanExecute),
+                FuncConvert.FromAction<object>(_ => Execution2.Execute()));
+    }
+}

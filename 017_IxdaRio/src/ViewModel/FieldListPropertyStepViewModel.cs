@@ -1,0 +1,20 @@
+using Microsoft.FSharp.Core;
+using Vallavan.Syntax;
+using Vallavan.Semantics.SemanticAnalysis;
+
+namespace IxdaRio.ViewModel
+{
+    /// <summary>
+    /// Step for a FieldList property; only its label is exposed.
+    /// </summary>
+    public class FieldListPropertyStepViewModel : PropertyStepViewModelBase
+    {
+        internal IAppWorkspace workspace;
+
+        /// <summary>
+        /// Reads workspace on each access, so it must be assigned before binding.
+        /// </summary>
+        public override string SyntaxName =>
+            Developer.Append("FieldList", workspace, OutlineNodeTypes.Property.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false)));
+    }
+}

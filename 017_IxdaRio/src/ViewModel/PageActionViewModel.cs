@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using Vallavan.Syntax;
+using Vallavan.Semantics;
+
+namespace IxdaRio.ViewModel;
+
+[Serializable]
+[global::Microsoft.FSharp.Core.SealedAttribute()]
+[global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+public sealed partial class PageActionViewModel : BasePageActionViewModel
+{
+
+    internal ObsoleteState obsoleteState;
+
+    internal Identifier identifier;
+
+    internal SemanticAnalysis.DeclarationReference globalDeclRef;
+
+    internal bool enabled;
+
+    internal ProjectionContextViewModel context;
+
+    internal List<PropertyViewModel> properties;
+
+    internal List<BasePageActionViewModel> actions;
+
+    internal List<TriggerViewModel> triggers;
+
+    internal List<PageTriggerEventViewModel> pageTriggerEvents;
+
+    internal bool cached;
+
+    /// <summary>
+    /// Copies the action for a new projection context, or for the current one when no context is
+    /// given. Properties, child actions, triggers and page trigger events are not passed to the
+    /// clone.
+    /// </summary>
+    public override DeclarationViewModel UIClone([global::Microsoft.FSharp.Core.OptionalArgumentAttribute()] global::Microsoft.FSharp.Core.FSharpOption<ProjectionContextViewModel> replaceContextOpt)
+    {
+        PageActionViewModel baseObj = this;
+        ProjectionContextViewModel projectionContextViewModel;
+        ProjectionContextViewModel obj = this.context;
+        // A null option means no context was passed, so the clone keeps the action's context.
+        if (replaceContextOpt != null)
+        {
+            projectionContextViewModel = replaceContextOpt.Value;
+        }
+        else
+        {
+            projectionContextViewModel = obj;
+        }
+        ProjectionContextViewModel context = projectionContextViewModel;
+        PageActionViewModel pageActionViewModel = new PageActionViewModel(context, this.globalDeclRef, this.identifier, this.enabled, this.obsoleteState);
+        // Applied moves are copied after construction, because the constructor does not take them.
+        pageActionViewModel.CloneAppliedMoves(this);
+        pageActionViewModel.Link = baseObj.Link;
+        return pageActionViewModel;
+    }
+}

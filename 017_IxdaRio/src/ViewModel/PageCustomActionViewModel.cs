@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using Vallavan.Syntax;
+using Vallavan.Semantics;
+
+namespace IxdaRio.ViewModel;
+
+[Serializable]
+[global::Microsoft.FSharp.Core.SealedAttribute()]
+[global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+public sealed partial class PageCustomActionViewModel : BasePageActionViewModel
+{
+
+    internal ObsoleteState obsoleteState;
+
+    internal Identifier identifier;
+
+    internal SemanticAnalysis.DeclarationReference globalDeclRef;
+
+    internal bool enabled;
+
+    internal ProjectionContextViewModel context;
+
+    internal List<PropertyViewModel> properties;
+
+    internal bool cached;
+
+    internal Vallavan.Basis.LazyCache<TextBlock> headerUI;
+
+    public UIElement HeaderUI
+    {
+        get
+        {
+            return this.headerUI.Value;
+        }
+    }
+
+    /// <summary>
+    /// Copies the custom action for a new projection context, or for the current one when no
+    /// context is given. Properties are not passed to the clone.
+    /// </summary>
+    public override DeclarationViewModel UIClone([global::Microsoft.FSharp.Core.OptionalArgumentAttribute()] global::Microsoft.FSharp.Core.FSharpOption<ProjectionContextViewModel> replaceContextOpt)
+    {
+        PageCustomActionViewModel baseObj = this;
+        ProjectionContextViewModel projectionContextViewModel;
+        ProjectionContextViewModel obj = this.context;
+        // A null option means no context was passed, so the clone keeps this node's context.
+        if (replaceContextOpt != null)
+        {
+            projectionContextViewModel = replaceContextOpt.Value;
+        }
+        else
+        {
+            projectionContextViewModel = obj;
+        }
+        ProjectionContextViewModel context = projectionContextViewModel;
+        PageCustomActionViewModel pageCustomActionViewModel = new PageCustomActionViewModel(context, this.globalDeclRef, this.identifier, this.enabled, this.obsoleteState);
+        pageCustomActionViewModel.CloneAppliedMoves(this);
+        pageCustomActionViewModel.Link = baseObj.Link;
+        return pageCustomActionViewModel;
+    }
+
+    /// <summary>
+    /// Writes the properties straight from the list, so the outline does not depend on cached
+    /// children.
+    /// </summary>
+    public override void Outline(OutlineWriter writer)
+    {
+        PageCustomActionViewModel objValue = this;
+        writer.StartWriteOutline(context, this.OutlineNodeType, this);
+        objValue.WriteItemsOutline(writer, properties);
+        writer.StopWriteOutline();
+    }
+
+    /// <summary>
+    /// Clears the children before writing the properties again, so a rebuild does not produce
+    /// duplicates.
+    /// </summary>
+    internal void Update()
+    {
+        PageCustomActionViewModel objValue = this;
+        objValue.ClearChildren();
+        objValue.WriteDeclarations(properties);
+        cached = true;
+    }
+
+    /// <summary>
+    /// Does nothing unless AddProperty has run since the last Update.
+    /// </summary>
+    public void Snapshot()
+    {
+        PageCustomActionViewModel objValue = this;
+        if (!cached)
+        {
+            objValue.Update();
+        }
+    }
+
+    /// <summary>
+    /// Resetting cached makes the next Snapshot include this property.
+    /// </summary>
+    public void AddProperty(PropertyViewModel property)
+    {
+        properties.Add(property);
+        cached = false;
+    }
+}

@@ -1,0 +1,22 @@
+using Microsoft.FSharp.Core;
+using Vallavan.Syntax;
+using Vallavan.Semantics.SemanticAnalysis;
+
+namespace IxdaRio.ViewModel
+{
+    /// <summary>
+    /// Step for a query filter, showing its identifier.
+    /// </summary>
+    public class QueryFilterStepViewModel : NodePathStepViewModel
+    {
+        internal Identifier id;
+
+        /// <summary>
+        /// Label comes straight from the node type, without the workspace.
+        /// </summary>
+        public override string SyntaxName =>
+            OutlineNodeTypes.QueryFilter.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
+
+        public string Name => id.Name;
+    }
+}

@@ -1,0 +1,22 @@
+using Microsoft.FSharp.Core;
+using Vallavan.Syntax;
+using Vallavan.Semantics.SemanticAnalysis;
+
+namespace IxdaRio.ViewModel
+{
+    /// <summary>
+    /// Step for modifying a report data item, showing the anchor it modifies.
+    /// </summary>
+    public class ReportModifyDataItemStepViewModel : NodePathStepViewModel
+    {
+        internal Identifier anchor;
+
+        /// <summary>
+        /// Label comes straight from the node type, without the workspace.
+        /// </summary>
+        public override string SyntaxName =>
+            OutlineNodeTypes.ReportModifyDataItem.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
+
+        public string AnchorName => anchor.Name;
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using Vallavan.Basis;
+
+namespace IxdaRio.ViewModel;
+
+public class StopCodeGraphServiceOperationViewModel : CodeGraphOperationViewModel
+{
+  public Progress<ProgressInfo> Handler => new Progress<ProgressInfo>(n =>
+  {
+    // Counts are shown one higher, so a count of 0 appears as 1.
+    this.Progress = n.IsIndex
+      ? ProgressIndex.NewIndex(n.AsIndex.Item.value, n.AsIndex.Item.maxValue)
+      : ProgressIndex.NewCount((uint)n.AsCount.Item + 1);
+
+    // Only the first count report, item 0, carries the message shown.
+    if (n.IsCount && n.AsCount.Item == 0)
+    {
+      this.Message = n.AsCount.Label.ValueOrDefault;
+    }
+  });
+}

@@ -1,0 +1,51 @@
+namespace IxdaRio.ViewModel
+{
+  using System;
+  using System.Collections.Generic;
+  using Microsoft.FSharp.Core;
+  using Vallavan.Basis;
+  using Vallavan.Syntax;
+  using Vallavan.Index;
+  using Vallavan.Semantics;
+  using static Vallavan.Semantics.SemanticAnalysis;
+  using System.Windows;
+  using System.Windows.Controls;
+
+  [Serializable]
+  [Sealed]
+  public sealed partial class TypeDefinitionViewModel : ObjectElementViewModel
+  {
+    internal Link ownerLink;
+    internal TypeDefinitionIndexNode<NodePath> node;
+    internal ProjectionContextViewModel context;
+    internal FSharpRef<TypeDefinitionViewModel> @this;
+    internal ObjectViewSettingsViewModel objectViewSettings;
+    internal CodeStyle codeStyle;
+    internal ObjectReferenceFormat objectRefFormatSansType;
+    internal ObjectReferenceFormat objectRefFormatSansTypeAndModule;
+    internal LazyCache<UIElement> cache;
+
+    public TypeDefinition TypeDefinition { get =>
+      this.node.TypeDefinition; }
+    public UIElement UI { get =>
+      this.cache.Value; }
+
+    /// <summary>
+    /// Text comes from the indexed node, independent of the lazily built UI.
+    /// </summary>
+    public IEnumerable<TextContent> GetTextContents() {
+      var tydefNode = this.node;
+      return
+        this.generateTextContents(tydefNode: tydefNode);
+    }
+    /// <summary>
+    /// A null option keeps this context. Only context, node and ownerLink are passed on; the other
+    /// fields are not read here and are left to the constructor.
+    /// </summary>
+    public TypeDefinitionViewModel UIClone(FSharpOption<ProjectionContextViewModel> replaceContextOpt = null) {
+      var context = replaceContextOpt != null ? replaceContextOpt.Value : this.context;
+      return new TypeDefinitionViewModel(context, this.node, this.ownerLink);
+    }
+  }
+
+}

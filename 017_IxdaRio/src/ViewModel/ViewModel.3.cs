@@ -1,0 +1,250 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Immutable;
+using System.Windows;
+using System.Windows.Input;
+using System.Windows.Media;
+using Microsoft.FSharp.Core;
+using Vallavan.Index;
+using Vallavan.License;
+using Vallavan.Workspace;
+using static Vallavan.Semantics.SemanticAnalysis;
+
+namespace IxdaRio.ViewModel
+{
+    [Serializable]
+    public class ObjectUsageViewModel: ObjectReferenceViewModel{
+        internal AggregateObjectDependency usage;
+        public AggregateObjectDependency GetUsage(){return usage;}
+        /// <summary>
+        /// Each flag reports whether the aggregated usage includes one dependency type, so a single
+        /// usage row can show several kinds at once.
+        /// </summary>
+        public bool IncludesExtendsUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeExtendTable);}
+        public bool IncludesCustomizesUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeCustomizePage);}
+        public bool IncludesImplementationUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeImplementInterface);}
+        public bool IncludesObjectPropertyUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeObjectProperty);}
+        public bool IncludesSourceTablePropertyUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeSourceTableProperty);}
+        public bool IncludesInterfaceImplementationUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeInterfaceObjectImplementation);}
+        public bool IncludesPageCustomizationUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypePageCustomization);}
+        public bool IncludesTableRelationPropertyUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeTableRelationProperty);}
+        public bool IncludesPermissionPropertyUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypePermissionProperty);}
+        public bool IncludesCalcFormulaPropertyUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeCalcFormulaProperty);}
+        public bool IncludesFieldUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeField);}
+        public bool IncludesVariableUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeResolvedVariableType);}
+        public bool IncludesParameterUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeResolvedParameterType);}
+        public bool IncludesReturnTypeUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeMethodReturnType);}
+        public bool IncludesReportDataItemUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeReportDataItem);}
+        public bool IncludesQueryDataItemUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeQueryDataItem);}
+        public bool IncludesXmlPortTableElementUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeXmlPortTableElement);}
+        public bool IncludesPagePartUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypePagePart);}
+        public bool IncludesControlAddInUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeResolvedControlAdd);}
+        public bool IncludesCodeObjectNameUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeCodeObjectName);}
+        public bool IncludesCodeObjectIdUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeCodeObjectID);}
+        public bool IncludesEventSubscriptionUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeEventSubscriber);}
+        public bool IncludesOnBeforeInsertUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeTriggerOnBeforeInsert);}
+        public bool IncludesOnBeforeModifyUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeTriggerOnBeforeModify);}
+        public bool IncludesOnBeforeDeleteUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeTriggerOnBeforeDelete);}
+        public bool IncludesOnBeforeRenameUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeTriggerOnBeforeRename);}
+        public bool IncludesOnBeforeValidateUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeTriggerOnBeforeValidate);}
+        public bool IncludesOnAfterInsertUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeTriggerOnAfterInsert);}
+        public bool IncludesOnAfterModifyUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeTriggerOnAfterModify);}
+        public bool IncludesOnAfterDeleteUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeTriggerOnAfterDelete);}
+        public bool IncludesOnAfterRenameUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeTriggerOnAfterRename);}
+        public bool IncludesOnAfterValidateUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeTriggerOnAfterValidate);}
+        /// <summary>
+        /// Returns an external object link only when the reference carries a module id; a reference
+        /// without a module yields null, which is how F# represents None for an option.
+        /// </summary>
+        public FSharpOption<Link> GetLink(){
+          QualifiableObjectReference reference=usage.Reference;
+          FSharpValueOption<Guid> objectModule=reference.Module;
+          if(objectModule.IsSome){
+            reference=usage.Reference;
+            objectModule=reference.Module;
+            return FSharpOption<Link>.Some(Semantics.SemanticAnalysis.Link.NewExternalObjectLink(
+              new Vallavan.Workspace.QualifiedObjectReference(objectModule.Value,reference.Object),FSharpValueOption<ObjectUsageMetadata>.ValueNone));}
+          return null;}
+        
+        
+        /// <summary>
+        /// True gives black and false gives gray, so included usage kinds stand out and absent ones
+        /// are shown dimmed.
+        /// </summary>
+        internal SolidColorBrush pickColor(bool expr){
+            if (expr){return Brushes.Black;}
+            return Brushes.Gray;
+        }
+    }
+    
+    
+    [Serializable]
+     public sealed
+      class ObjectUsedByViewModel: ObjectUsageViewModel{
+         /// <summary>
+         /// This `new` field hides the base `usage`; the search handler below reads this one, so
+         /// the base field stays separate and must be set on its own for the base `Includes...`
+         /// flags and GetLink.
+         /// </summary>
+         internal new AggregateObjectDependency usage;
+         internal ProjectionContextViewModel context;
+         internal QualifiedObjectReference targetRef;
+         public FeatureCommand CreateSearchCommand(PrismFeature feature){
+          return
+            FeatureCommand.New(feature,null,null,null,null)
+            .SetHandler<object>(FuncConvert.FromFunc<FSharpOption<object>,Unit>(unitArg0=>{
+              // The previous override cursor is kept so the finally block restores it even when
+              // projection or tab opening throws; a null start leaves the cursor under normal
+              // control again.
+              var start=Mouse.OverrideCursor;
+              Mouse.OverrideCursor=Cursors.Wait;
+              try{
+          // The target is resolved with its module given explicitly, and the resolved references
+          // are passed to the projection so the search covers every object this reference resolves
+          // to.
+          var resolvedReferences=ObjectReferenceExtensions.ResolveQualifiedObjectReference(new QualifiableObjectReference(targetRef.Object,FSharpValueOption<Guid>.ValueSome(targetRef.Module)));
+          var projection=ContextViewModel.projectFunc(context.context,ProjectionOptions.newRow(RelationshipDirection.UsedBy,usage.UsageTypes,Semantics.SemanticAnalysis.DeclarationReference.NewFromReference(targetRef.AsReference()),resolvedReferences.ToImmutableArray()));
+          LinkTarget projectionTarget=projection;
+          var id=ContextViewModel.getSearchId(projectionTarget);
+          var stsOptions=projection.AsSearchTabOptions(FSharpValueOption<Guid>.ValueSome(id));
+          ReplaceOption replaceOption=ReplaceOption.Replace;
+          // Replace makes an existing tab with the same search id be reused rather than
+          // duplicated; the id comes from the projection target, so equal projections map to the
+          // same tab.
+          TabManager.openOrSwitchTo(context.tabManager,stsOptions,FSharpValueOption<ReplaceOption>.ValueSome(replaceOption));
+              }finally{
+           Mouse.OverrideCursor=start;
+              }
+              return null;})
+            );}
+    }
+    
+    [Serializable]
+     public sealed
+      class ObjectUsingViewModel: ObjectUsageViewModel{
+          /// <summary>
+          /// This `new` field hides the base `usage`; FindUsagesCommand reads this one, while the
+          /// base `Includes...` flags and GetLink read the inherited field.
+          /// </summary>
+          internal new AggregateObjectDependency usage;
+          internal ProjectionContextViewModel context;
+          internal QualifiedObjectReference targetRef;
+          /// <summary>
+          /// The command is enabled only when the target's object type is searchable; the condition
+          /// is re-evaluated each time, and each read of this property builds a new command.
+          /// </summary>
+          public FeatureCommand FindUsagesCommand{get => FeatureCommand.New(PrismFeature.FindObjectUsages,null,null,null,null).SetCondition<object>(FuncConvert.FromFunc<FSharpOption<object>,bool>(unitArg0=>targetRef.Object.Type.IsSearchableObjectType(false))).SetHandler<object>(FuncConvert.FromFunc<FSharpOption<object>,Unit>(unitArg0=>{
+            var start=Mouse.OverrideCursor;
+            Mouse.OverrideCursor=Cursors.Wait;
+            try{
+          // Unlike the used-by search, no resolved references are supplied here; the projection
+          // receives an empty array and works from the declaration reference alone.
+          var projection=ContextViewModel.projectFunc(context.context,ProjectionOptions.newRow(RelationshipDirection.UsedBy,usage.UsageTypes,Semantics.SemanticAnalysis.DeclarationReference.NewFromReference(targetRef.AsReference()),ImmutableArray<Vallavan.Index.ObjectReference>.Empty));
+          LinkTarget projectionTarget=projection;
+          var id=ContextViewModel.getSearchId(projectionTarget);
+          var stsOptions=projection.AsSearchTabOptions(FSharpValueOption<Guid>.ValueSome(id));
+          var replaceOption=ReplaceOption.Replace;
+          TabManager.openOrSwitchTo(context.tabManager,stsOptions,FSharpValueOption<ReplaceOption>.ValueSome(replaceOption));
+            }finally{
+             Mouse.OverrideCursor=start;
+            }
+            return null;})
+          );}
+    }
+    
+    
+    [Serializable]
+    public class UsageViewModel: TreeNodeViewModel{
+        internal Link link;
+        internal string line;
+        internal IAppWorkspace context;
+        internal Dictionary<string,System.Windows.UIElement> cache;
+        internal ImmutableArray<DeclarationReference> declarationPath;
+        internal Link localLink;
+        /// <summary>
+        /// Falls back to 0 when the local link carries no local key.
+        /// </summary>
+        public int LocalKey{get => ValueOption.DefaultValue(0,localLink.LocalKey);}
+        public string Line {get => line;}
+        internal void Dereference(){
+          // Navigation loads the target if needed and reports failures in a dialog rather than
+          // throwing to the caller.
+          context.Navigator.GoTo(new NavigatorOptions(link,null,ReloadPolicy.Load,NavigationErrorPolicy.Dialog));}
+        public override void OnSelect(){
+          Dereference();
+        }
+        /// <summary>
+        /// A new group view model is built on every read, sharing this node's cache and declaration
+        /// path.
+        /// </summary>
+        public UsageGroupViewModel UsageGroup{get => new UsageGroupViewModel(context,this,this.declarationPath,this.cache);}
+        public Link Link{get => link;}
+    }
+    
+    [Serializable]
+    public class FreeTextSearchResultViewModel: UsageViewModel{
+      /// <summary>
+      /// This `new` field hides `UsageViewModel.link`; the line and skipped-code properties read
+      /// only this one, while Dereference and the `Link` property read the base field.
+      /// </summary>
+      internal new Link link;
+      /// <summary>
+      /// Gives the hit's line number only for external reference links that carry one; otherwise 0,
+      /// which can't be told apart from a real 0, so use LineNumberVisible to decide whether to
+      /// show it.
+      /// </summary>
+      public int LineNumber
+      {
+        get{
+          Link link=this.link;
+          if(link.IsExternalReferenceLink){
+            Link.ExternalReferenceLink externalRef=((Link.ExternalReferenceLink)link);
+            var linkInfo=externalRef.Item;
+            if(linkInfo.LineNo.IsSome){
+              linkInfo=externalRef.Item;
+              var lineNo=linkInfo.LineNo;
+              return lineNo.Value;}}
+          return 0;}}
+      public bool LineNumberVisible
+      {
+        get{
+          Link link=this.link;
+          if(link.IsExternalReferenceLink){
+            Link.ExternalReferenceLink externalRef=((Link.ExternalReferenceLink)link);
+            var linkInfo=externalRef.Item;
+            if(linkInfo.LineNo.IsSome){
+              return true;}}
+          return false;}}
+      /// <summary>
+      /// True only when the skipped flag is present and set; an absent flag reads as false, just
+      /// like an explicit false.
+      /// </summary>
+      public bool IsSkippedCode
+      {
+        get{
+          Link link=this.link;
+          if(link.IsExternalReferenceLink){
+            Link.ExternalReferenceLink externalRef=((Link.ExternalReferenceLink)link);
+            var linkInfo=externalRef.Item;
+            var skipped=linkInfo.IsSkipped;
+            if(skipped.IsSome){
+              var isSkipped=skipped.Value;
+              if(isSkipped==true){
+                return true;}}}
+          return false;}}
+      /// <summary>
+      /// Shows the skipped-code marker whenever the flag is present, even if it is false.
+      /// </summary>
+      public bool IsSkippedCodeVisible
+      {
+        get{
+          Link link=this.link;
+          if(link.IsExternalReferenceLink){
+            Link.ExternalReferenceLink externalRef=((Link.ExternalReferenceLink)link);
+            var linkInfo=externalRef.Item;
+            if(linkInfo.IsSkipped.IsSome){
+              return true;}}
+          return false;}
+      }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Windows;
+
+using Vallavan.Base;
+using Vallavan.Syntax;
+using Vallavan.Graph;
+using Vallavan.Workspace;
+
+namespace IxdaRio.ViewModel
+{
+    [Serializable]
+    public class WorkspaceGraphMetricsViewModel : ViewModel
+    {
+        /// <summary>
+        /// The index these metrics are shown for.
+        /// </summary>
+        internal WorkspaceCodeGraphIndex index;
+    }
+}

@@ -1,0 +1,38 @@
+using System.Windows;
+using System.Windows.Controls;
+using IxdaRio.Helpers;
+using IxdaRio.Interfaces;
+using IxdaRio.Mvvm.ViewModels.Pages;
+using IxdaRio.ViewModel;
+using Basis.Cs;
+
+namespace IxdaRio.Views;
+
+[PrismPage(PrismPageKind.ModuleUsages)]
+public partial class SolutionModuleUsagesPage : ISolutionPage
+{
+    public SolutionModuleUsagesPage()
+    {
+        InitializeComponent();
+    }
+    private void UpdateDataContext( bool forceAssign )
+    {
+        // Binds to the workspace's selected module through the parent's data context.
+        this.AssignParentDataContext<WorkspaceViewModel, WorkspaceModuleViewModel>(
+            x => x.SelectedModule,
+            forceAssign);
+    }
+
+    /// <summary>
+    /// Forced reassignment follows a change of the selected module.
+    /// </summary>
+    public void SelectedModuleChanged()
+    {
+        UpdateDataContext(true);
+    }
+
+    private void Page_Loaded(object sender, RoutedEventArgs e)
+    {
+        UpdateDataContext(false);
+    }
+}

@@ -1,0 +1,15 @@
+using Prism.Commands;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace IxdaRio.Views.Windows
+{
+    public partial class ExploreFileProviderWindow : Window
+    {
+        public ExploreFileProviderWindow()
+        {
+            // Loads the XAML-defined content; the window has no other setup.
+            InitializeComponent();
+        }
+    }
+}

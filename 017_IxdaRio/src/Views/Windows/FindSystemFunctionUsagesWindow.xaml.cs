@@ -1,0 +1,22 @@
+using IxdaRio.Mediators;
+using IxdaRio.Models;
+
+using System.Windows;
+using System.Windows.Controls;
+
+namespace IxdaRio.Views.Windows
+{
+    /// <summary>
+    /// Interaction logic for FindSystemFunctionUsagesWindow.xaml
+    /// </summary>
+    public partial class FindSystemFunctionUsagesWindow : Window
+    {
+        public FindSystemFunctionUsagesWindow()
+        {
+            // Loads the XAML; both ListView fields are assigned here and are null before it.
+            this.InitializeComponent();
+        }
+
+
+    }
+}

@@ -1,0 +1,13 @@
+using Vallavan.Portables;
+using Vallavan.Workers;
+
+namespace IxdaRio.Windows;
+
+public partial class ExceptionMessageWindow {
+    /// <summary>
+    /// Window with no code-behind logic beyond initialisation.
+    /// </summary>
+    public ExceptionMessageWindow() {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,66 @@
+using LibGit2Sharp;
+using Microsoft.FSharp.Core;
+using IxdaRio.ViewModel;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace h.aa
+{
+    internal static class TreeNode
+    {
+        /// <summary>
+        /// Sets shared defaults on TreeNodeViewModel once, before the first use of TreeNode. The
+        /// assignment of 2 to ezx replaces the earlier 1, so 2 is the value that remains.
+        /// </summary>
+        static TreeNode()
+        {
+            Thickness thickness = default(Thickness);
+            TreeNodeViewModel.defaultThickness = thickness;
+            TreeNodeViewModel.ezx = 1;
+            TreeNodeViewModel.indentationFactor = 20;
+            TreeNodeViewModel.ezx = 2;
+        }
+
+        internal static IEnumerable<TreeNodeViewModel> Flatten(
+          TreeNodeViewModel node)
+        {
+            // Nodes at level 0 are left out, but their children are still walked, so every
+            // level-1-and-deeper node appears in depth-first pre-order.
+            if (node.Level > 0)
+                yield return node;
+
+            foreach (TreeNodeViewModel child in (IEnumerable<TreeNodeViewModel>) node.Children)
+            {
+                // The recursion depth matches the tree depth, and each level adds a nested
+                // iterator.
+                foreach (TreeNodeViewModel descendant in TreeNode.Flatten(child))
+                    yield return descendant;
+            }
+        }
+
+        [Serializable]
+        internal sealed class SelectionEnabledPredicate : FSharpFunc<object, bool>
+        {
+            public TreeNodeViewModel @this;
+
+            public override bool Invoke(object _arg1) =>
+                this.@this.IsSelectionEnabled;
+        }
+
+        [Serializable]
+        internal sealed class SelectAction : FSharpFunc<object, Unit>
+        {
+            public TreeNodeViewModel @this;
+
+            public override Unit Invoke(object _arg2)
+            {
+                this.@this.OnSelect();
+                // FSharp.Core represents the unit value as null.
+                return (Unit) null;
+            }
+        }
+    }
+}

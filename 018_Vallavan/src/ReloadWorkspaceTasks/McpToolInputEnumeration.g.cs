@@ -1,0 +1,1 @@
+namespace ReloadWorkspaceTasks { internal static class ToolSerializerCache { internal static readonly global::System.Text.Json.JsonSerializerOptions SerializerOptions = global::Vallavan.Services.ModelContextProtocol.McpHost.buildToolSerializerOptions(); internal static int Revision = 0; } }

@@ -1,0 +1,91 @@
+using Serilog;
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Reactive.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Threading.Channels;
+using System.Threading.Tasks;
+using System.Threading.Tasks.Sources;
+using FSharp.Control;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using System.Collections.Immutable;
+
+namespace Vallavan.Basis {
+	using LineSeq = global::FSharp.Control.IAsyncEnumerable<ProcessDataLine>;
+
+	[Obsolete("Use CliWrap instead.")]
+	[RequireQualifiedAccess]
+	public static partial class ProcessCapture {
+
+		public static Task<int> OnExit(Process processRef, CancellationToken cancellationToken) {
+			// RunContinuationsAsynchronously keeps awaiting code off the thread that raises
+			// Exited, so it never runs inside the process's event handler.
+			var tcs = new TaskCompletionSource<int>(TaskCreationOptions.RunContinuationsAsynchronously);
+
+			// The Exited handler is attached only on Subscribe and detached when the token is
+			// cancelled; if the token fires first, the task never completes.
+			Observable.FromEvent<EventHandler, EventArgs>(
+				callback => (sender, eventArgs) => callback(eventArgs),
+				eventDelegate => processRef.Exited += eventDelegate,
+				eventDelegate => processRef.Exited -= eventDelegate)
+				.Subscribe(_ => tcs.TrySetResult(processRef.ExitCode), cancellationToken);
+
+			return tcs.Task;
+		}
+
+
+		public static LineSeq StartToAsyncSeq(ProcessStartInfo processStartInfo, ILogger logger) {
+			var asyncSeq = AsyncSeqExtensions.asyncSeq;
+			// Delay defers starting the process until the sequence is enumerated, so each
+			// enumeration starts its own process with the caller's cancellation token.
+			return asyncSeq.Delay(FSharpFunc<Unit, LineSeq>.FromConverter(unitVar =>
+				asyncSeq.Bind(FSharpAsync.CancellationToken, FSharpFunc<CancellationToken, LineSeq>.FromConverter(cancellationToken => {
+					var reader = StartToChannel(processStartInfo, cancellationToken, logger);
+
+					// The loop ends once the channel reports completion; each pass yields exactly
+					// one line read from the channel.
+					return asyncSeq.While(
+						FSharpFunc<Unit, bool>.FromConverter(guardUnit => !reader.Completion.IsCompleted),
+						asyncSeq.Delay(FSharpFunc<Unit, LineSeq>.FromConverter(loopUnit =>
+							asyncSeq.Bind(
+								FSharpAsync.AwaitTask(reader.ReadAsync(cancellationToken).AsTask()),
+								FSharpFunc<ProcessDataLine, LineSeq>.FromConverter(dataLine => AsyncSeq.singleton(dataLine))))));
+				}))));
+		}
+
+		public static FSharpAsync<Unit> StartToProgressAsync(ProcessStartInfo processStartInfo, IProgress<ProcessDataLine> progress, ILogger logger) {
+			var async = ExtraTopLevelOperators.DefaultAsyncBuilder;
+			// Nothing starts until the async is run, and each run starts a new process under that
+			// run's cancellation token.
+			return async.Delay(FSharpFunc<Unit, FSharpAsync<Unit>>.FromConverter(unitVar =>
+				async.Bind(FSharpAsync.CancellationToken, FSharpFunc<CancellationToken, FSharpAsync<Unit>>.FromConverter(cancellationToken => {
+					var reader = StartToChannel(processStartInfo, cancellationToken, logger);
+
+					return async.While(
+						FSharpFunc<Unit, bool>.FromConverter(guardUnit => !reader.Completion.IsCompleted),
+						async.Delay(FSharpFunc<Unit, FSharpAsync<Unit>>.FromConverter(loopUnit =>
+							async.Bind(
+								FSharpAsync.AwaitTask(reader.ReadAsync(cancellationToken).AsTask()),
+								FSharpFunc<ProcessDataLine, FSharpAsync<Unit>>.FromConverter(dataLine => {
+									progress.Report(dataLine);
+									return async.Zero();
+								})))));
+				}))));
+		}
+
+		public static FSharpAsync<ImmutableArray<ProcessDataLine>> StartToBlockAsync(ProcessStartInfo processStartInfo, CancellationToken cancellationToken, ILogger logger) {
+			// Unlike the two methods above, this starts the process immediately, when called
+			// rather than when the async is run.
+			var reader = StartToChannel(processStartInfo, cancellationToken, logger);
+			return ChannelExtensions.ReadAllAsync(reader);
+		}
+
+		public static Task<ImmutableArray<ProcessDataLine>> StartToBlockTaskAsync(ProcessStartInfo processStartInfo, CancellationToken cancellationToken, ILogger logger) {
+			var reader = StartToChannel(processStartInfo, cancellationToken, logger);
+			return ChannelExtensions.ToBlockingTask(reader, FSharpOption<CancellationToken>.Some(cancellationToken));
+		}
+	}
+}

@@ -1,0 +1,114 @@
+using System;
+using Microsoft.FSharp.Core;
+
+namespace Vallavan.Basis;
+
+[AutoOpen]
+[CompilationMapping(SourceConstructFlags.Module)]
+public static partial class ConsoleExtensions {
+  public static IDisposable RedirectOutCore(FSharpFunc<string, Unit> writeLine, [OptionalArgument] FSharpOption<bool> qualified) {
+    // The callback sits in a shared ref cell so the restorer can swap it out later; the writer
+    // reads the cell on every line.
+    var write = new FSharpRef<FSharpFunc<string, Unit>>(writeLine);
+    var writer = new LineWriter(new QualifiedOutWriter(qualified, write));
+    // Console.Out stays pointed at this writer even after disposal; disposing only silences it.
+    Console.SetOut(writer);
+    // The restorer holds the same ref cell as the writer, which is what lets disposal reach it.
+    return new OutRestorer(write);
+  }
+
+  public static IDisposable RedirectErrorCore(FSharpFunc<string, Unit> writeLine, [OptionalArgument] FSharpOption<bool> qualified) {
+    var write = new FSharpRef<FSharpFunc<string, Unit>>(writeLine);
+    var writer = new LineWriter(new QualifiedErrorWriter(qualified, write));
+    Console.SetError(writer);
+    return new ErrorRestorer(write);
+  }
+
+  public static IDisposable RedirectBothCore(FSharpFunc<string, Unit> writeLine, [OptionalArgument] FSharpOption<bool> qualified) {
+    // Output is redirected before error, so both redirections are live once this returns.
+    IDisposable d1 = RedirectOutCore(writeLine, qualified);
+    IDisposable d2 = RedirectErrorCore(writeLine, qualified);
+    return new CompositeDisposable(d1, d2);
+  }
+
+  internal sealed class QualifiedOutWriter : FSharpFunc<string, Unit> {
+    public FSharpOption<bool> qualified;
+    public FSharpRef<FSharpFunc<string, Unit>> writeLine;
+
+    internal QualifiedOutWriter(FSharpOption<bool> qualified, FSharpRef<FSharpFunc<string, Unit>> writeLine) {
+      this.qualified = qualified;
+      this.writeLine = writeLine;
+    }
+
+    public override Unit Invoke(string line) {
+      try {
+        // A missing option counts as unqualified; only Some(true) adds the tag.
+        if (qualified != null && qualified.Value)
+          writeLine.Value.Invoke("[Console.Out]: ");
+        writeLine.Value.Invoke(line);
+      } catch (Exception) {
+      }
+      return null;
+    }
+  }
+
+  internal sealed class NoOpWriter : FSharpFunc<string, Unit> {
+    internal static readonly NoOpWriter Instance = new NoOpWriter();
+
+    public override Unit Invoke(string line) {
+      return null;
+    }
+  }
+
+  internal sealed partial class OutRestorer : IDisposable {
+    public FSharpRef<FSharpFunc<string, Unit>> writeLine;
+
+    void IDisposable.Dispose() {
+      // After disposal every later line goes to a writer that drops it.
+      writeLine.Value = NoOpWriter.Instance;
+    }
+  }
+
+  internal sealed class QualifiedErrorWriter : FSharpFunc<string, Unit> {
+    public FSharpOption<bool> qualified;
+    public FSharpRef<FSharpFunc<string, Unit>> writeLine;
+
+    internal QualifiedErrorWriter(FSharpOption<bool> qualified, FSharpRef<FSharpFunc<string, Unit>> writeLine) {
+      this.qualified = qualified;
+      this.writeLine = writeLine;
+    }
+
+    public override Unit Invoke(string line) {
+      try {
+        // A missing option counts as unqualified; only Some(true) adds the tag.
+        if (qualified != null && qualified.Value)
+          writeLine.Value.Invoke("[Console.Error]: ");
+        writeLine.Value.Invoke(line);
+      } catch (Exception) {
+      }
+      return null;
+    }
+  }
+
+  internal sealed class NoOpErrorWriter : FSharpFunc<string, Unit> {
+    internal static readonly NoOpErrorWriter Instance = new NoOpErrorWriter();
+
+    public override Unit Invoke(string line) {
+      return null;
+    }
+  }
+
+  internal sealed partial class ErrorRestorer : IDisposable {
+    public FSharpRef<FSharpFunc<string, Unit>> writeLine;
+
+    void IDisposable.Dispose() {
+      // After disposal every later line on the error stream is dropped.
+      writeLine.Value = NoOpErrorWriter.Instance;
+    }
+  }
+
+  internal sealed partial class CompositeDisposable : IDisposable {
+    public IDisposable First;
+    public IDisposable Second;
+  }
+}

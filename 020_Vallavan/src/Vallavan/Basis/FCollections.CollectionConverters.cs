@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using Microsoft.FSharp.Core;
+
+
+namespace Vallavan.Basis;
+
+
+[AutoOpen]
+public static class FCollectionConversionExtensions
+{
+    public static FList<T> ToFList<T>(List<T> a)
+    {
+        return new FList<T>(a);
+    }
+
+    public static FHashSet<T> ToFHashSet<T>(HashSet<T> a)
+    {
+        return new FHashSet<T>(a);
+    }
+
+    public static FDictionary<TKey, TValue> ToFDictionary<TKey, TValue>(Dictionary<TKey, TValue> a)
+    {
+        return new FDictionary<TKey, TValue>(a);
+    }
+
+    /// <summary>
+    /// Keeps the source's key comparer, so keys that were distinct in the source stay distinct and
+    /// one entry is written per source key.
+    /// </summary>
+    public static FDictionary<TKey, UValue> MapValues<TKey, TValue, UValue>(Dictionary<TKey, TValue> @this, FSharpFunc<TValue, UValue> mapValue)
+    {
+        var ud = new Dictionary<TKey, UValue>(@this.Comparer);
+        ud.EnsureCapacity(@this.Count);
+        foreach (var kv in @this)
+        {
+            // The indexer rather than Add, so a duplicate key would overwrite instead of throwing.
+            ud[kv.Key] = mapValue.Invoke(kv.Value);
+        }
+        return new FDictionary<TKey, UValue>(ud);
+    }
+
+    public static FDictionary<UKey, UValue> MapKeysAndValues<TKey, TValue, UKey, UValue>(Dictionary<TKey, TValue> @this, IEqualityComparer<UKey> comparer, FSharpFunc<TKey, UKey> mapKey, FSharpFunc<TValue, UValue> mapValue)
+    {
+        var ud = new Dictionary<UKey, UValue>(comparer);
+        ud.EnsureCapacity(@this.Count);
+        foreach (var kv in @this)
+        {
+            // Keys that map to the same value under the comparer collapse to one entry, and the
+            // last one enumerated wins; the indexer never throws on such duplicates.
+            ud[mapKey.Invoke(kv.Key)] = mapValue.Invoke(kv.Value);
+        }
+        return new FDictionary<UKey, UValue>(ud);
+    }
+}

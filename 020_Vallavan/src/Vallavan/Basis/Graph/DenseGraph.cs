@@ -1,0 +1,42 @@
+namespace Vallavan.Basis.Graph;
+
+using System;
+using System.Collections.Immutable;
+using Microsoft.FSharp.Core;
+
+/// <summary>
+/// Compact adjacency graph over sortedSymbols: symbol indices are positions in that array, and the
+/// head arrays index into the matching target/source arrays for each symbol's outgoing and incoming
+/// links.
+/// </summary>
+[Serializable]
+public sealed class DenseGraph<Symbol>(
+	ImmutableArray<Symbol> sortedSymbols,
+	ImmutableArray<int> outHeads,
+	ImmutableArray<int> outTargets,
+	ImmutableArray<int> inHeads,
+	ImmutableArray<int> inSources)
+{
+	internal ImmutableArray<Symbol> sortedSymbolArray = sortedSymbols;
+	internal ImmutableArray<int> outHeadArray = outHeads;
+	internal ImmutableArray<int> outTargetArray = outTargets;
+	internal ImmutableArray<int> inHeadArray = inHeads;
+	internal ImmutableArray<int> inSourceArray = inSources;
+
+	/// <summary>
+	/// Exposes the stored arrays directly; ImmutableArray keeps callers from altering them.
+	/// </summary>
+	public ImmutableArray<Symbol> SortedSymbols { get => sortedSymbolArray; }
+	public ImmutableArray<int> OutHeads { get => outHeadArray; }
+	public ImmutableArray<int> OutTargets { get => outTargetArray; }
+	public ImmutableArray<int> InHeads { get => inHeadArray; }
+	public ImmutableArray<int> InSources { get => inSourceArray; }
+
+	/// <summary>
+	/// Formats with the F# "%+A" structured printer, so every array field appears in the output.
+	/// </summary>
+	public override string ToString() =>
+		ExtraTopLevelOperators.PrintFormatToString(
+			new PrintfFormat<FSharpFunc<DenseGraph<Symbol>, string>, Unit, string, string, DenseGraph<Symbol>>("%+A"))
+			.Invoke(this);
+}

@@ -1,0 +1,15 @@
+using System;
+using Microsoft.FSharp.Core;
+using Vallavan.Syntax;
+
+namespace MirrorSupport {
+    static class FilterStores {
+        [Serializable]
+        internal sealed class FilterPredicate : FSharpFunc<ObjectDescriptor, bool> {
+            public Vallavan.Workspace.FilterObjectStore @this;
+            public override bool Invoke(ObjectDescriptor odesc) {
+                return this.@this.filter.Invoke(odesc.Reference);
+            }
+        }
+    }
+}

@@ -1,0 +1,175 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+using FSharp.Control;
+using Microsoft.FSharp.Core;
+
+using Vallavan.IO.FS;
+using Vallavan.Syntax;
+
+namespace Vallavan.Workspace
+{
+    /// <summary>
+    /// Represents a basic file system object store frontend for an IFileSystem instance
+    /// </summary>
+    [Serializable]
+    public sealed partial class FileSystemObjectStore : BasisObjectStore
+    {
+        internal IFileSystem system;
+        internal Vallavan.ObjectParser.Parser.ObjectParser parser;
+        internal FSharpOption<ObjectTextFileSystem> objectTextFileSystem;
+
+        internal FileSystemObjectStore(
+            IFileSystem system,
+            Vallavan.ObjectParser.Parser.ObjectParser parser,
+            FSharpFunc<ObjectReference, bool> filter,
+            FSharpOption<ObjectTextFileSystem> objectTextFileSystem)
+        {
+            this.system = system;
+            this.parser = parser;
+            this.objectTextFileSystem = objectTextFileSystem;
+        }
+
+        /// <summary>
+        /// This store always uses the "txt" extension regardless of layout.
+        /// </summary>
+        internal FileSystemResource Resolve(ObjectReference reference)
+        {
+            return ResolveExt(reference, "txt");
+        }
+
+        /// <summary>
+        /// Returns the file system layer of this object store
+        /// </summary>
+        public IFileSystem FileSystemLayer => system;
+
+        /// <summary>
+        /// Returns the address of this file system backed object store
+        /// </summary>
+        public override Uri Address => system.Address;
+
+        /// <summary>
+        /// Returns the parser that this file system backed object store is configured to use
+        /// </summary>
+        public override Vallavan.ObjectParser.Parser.ObjectParser Parser => parser;
+
+        public override bool Lookup(ObjectReference reference)
+        {
+            var resource = Resolve(reference);
+            return resource.Exists;
+        }
+
+        /// <summary>
+        /// With an index, the name comes from the index instead of the file; the index is built
+        /// lazily on the first lookup and reused afterwards.
+        /// </summary>
+        public override FSharpOption<ObjectDescriptor> Descriptor(ObjectReference reference)
+        {
+            if (objectTextFileSystem == null)
+            {
+                return base.Descriptor(reference);
+            }
+
+            var index = objectTextFileSystem.Value;
+            if (!index.Indexed)
+            {
+                index.BuildIndex();
+            }
+
+            var name = index.GetObjectName(reference);
+            // A reference missing from the index yields None even if a file for it might exist.
+            if (name == null)
+            {
+                return FSharpOption<ObjectDescriptor>.None;
+            }
+            return FSharpOption<ObjectDescriptor>.Some(new ObjectDescriptor(reference, name.Value));
+        }
+
+        /// <summary>
+        /// Unlike Read, there is no existence check here, so a missing object surfaces as whatever
+        /// error the file system read raises.
+        /// </summary>
+        public override NavObject Load(ObjectReference reference)
+        {
+            var resource = Resolve(reference);
+            return parser.Load(system.Read(resource));
+        }
+
+        /// <summary>
+        /// Returns None for a missing file; the caller owns the returned stream and must dispose
+        /// it.
+        /// </summary>
+        public override FSharpOption<Stream> Read(ObjectReference reference)
+        {
+            var resource = Resolve(reference);
+            if (resource.Exists)
+            {
+                return FSharpOption<Stream>.Some(resource.Read);
+            }
+            return FSharpOption<Stream>.None;
+        }
+
+        public override void Delete(ObjectReference reference)
+        {
+            var resource = Resolve(reference);
+            _ = resource.Delete;
+        }
+
+        public override string Get(ObjectReference reference)
+        {
+            var resource = Resolve(reference);
+            return resource.ReadString(parser.Encoding);
+        }
+
+        public override ObjectReference Put(string source)
+        {
+            var reference = Vallavan.ObjectParser.Parser.ParseObjectReference(source);
+            var resource = Resolve(reference);
+            // The parent folder is allocated first so that writing the first object of a type does
+            // not fail on a missing folder.
+            _ = resource.Parent.Alloc;
+            resource.WriteString(source, parser.Encoding);
+            return reference;
+        }
+
+        /// <summary>
+        /// Lazy and rescanned on every enumeration; directories are filtered out first, and files
+        /// the store cannot interpret are dropped.
+        /// </summary>
+        public override IAsyncEnumerable<ObjectDescriptor> Scan()
+        {
+            return AsyncSeq.delay(FSharpFunc<Unit, IAsyncEnumerable<ObjectDescriptor>>.FromConverter(_ =>
+                AsyncSeq.choose(
+                    FSharpFunc<FileSystemResource, FSharpOption<ObjectDescriptor>>.FromConverter(InterpretResource),
+                    AsyncSeq.filter(
+                        FSharpFunc<FileSystemResource, bool>.FromConverter(res => !res.IsDirectory),
+                        system.Scan()))));
+        }
+
+        /// <summary>
+        /// Gets an <code>bool</code> value indicating whether this object store supports
+        /// updating through treated updates and indexed without treating everything as 
+        /// cache misses
+        /// </summary>
+        public override bool SupportsUpdating => false;
+
+        public override bool UpdatesAvailable => false;
+
+        public override void ApplyUpdates()
+        {
+        }
+
+        public override FSharpOption<int> MaxDegreeOfParallelism => system.MaxDegreeOfParallelism;
+
+        public override bool SupportsDesignObject => false;
+
+        /// <summary>
+        /// Always throws; SupportsDesignObject is false, so callers should check it first.
+        /// </summary>
+        public override void DesignObject(ObjectReference reference)
+        {
+            throw new Exception("operation not supported");
+        }
+    }
+}

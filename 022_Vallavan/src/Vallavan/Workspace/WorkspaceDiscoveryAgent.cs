@@ -1,0 +1,292 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Collections.Immutable;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using Serilog;
+using Vallavan.Basis;
+using Vallavan.FileSystem;
+using FSharpUnit = Microsoft.FSharp.Core.Unit;
+
+namespace Vallavan.Workspace;
+
+[global::Microsoft.FSharp.Core.SealedAttribute(),
+ global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+public sealed partial class WorkspaceDiscoveryAgent : IWorkspaceDiscoveryAgent, IProcessAgent<FSharpUnit>, IDisposable
+{
+    public static IWorkspaceDiscoveryAgent New(WorkspaceDiscoveryOptions options) =>
+        new WorkspaceDiscoveryAgent(options);
+
+    WorkspaceDiscoveryOptions options;
+
+    static int lastId;
+    string agentDescriptor;
+    AtomicBool disposed;
+    EventAgent<WorkspaceDiscovery> onDiscovery;
+
+    WorkspaceDiscoveryAgentState state;
+    ProgressIndex progress;
+
+    FSharpList<WorkspaceResolutionStep> reverseCausalChain;
+    FSharpMap<int, WorkspaceResolutionStep> causalChain;
+
+    FSharpMap<ModuleRef, RequiredModuleStatus> requiredModules;
+    FSharpList<ModuleError> moduleErrors;
+    FSharpList<CriticalModuleError> criticalModuleErrors;
+    FSharpList<WorkspaceDiscovery> discoveries;
+
+    ImmutableDictionary<FilePath, bool> discoveryUsageMap;
+    int lastResolvedOrder;
+    bool outOfMemoryIssue;
+
+    bool isDebugCausalChainEnabled = false;
+
+    SafeTaskCompletionSource<FSharpUnit> completion;
+
+    void IDisposable.Dispose()
+    {
+        // Dispose blocks the calling thread until the stop message has been sent.
+        FSharpAsync.RunSynchronously(FDeferred.send(this, StopMessage.start), null, null);
+    }
+
+    FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> agent;
+
+    string IProcessAgent<FSharpUnit>.Descriptor => agentDescriptor;
+    Task<FSharpUnit> IProcessAgent<FSharpUnit>.Completion => completion.Task;
+    ProgressIndex IProcessAgent<FSharpUnit>.Progress => progress;
+
+    FSharpAsync<FSharpUnit> IProcessAgent<FSharpUnit>.StartAsync()
+    {
+        // The steps run strictly in sequence: init and get the reader, then make the initial
+        // discovery, then resolve modules. Each waits for the reply to the one before it.
+        return FDeferred.log("started Workspace Discovery Agent " + agentDescriptor, message =>
+            FAsync.Parallel(new FSharpAsync<FSharpUnit>[] {
+                FAsync.StartChild(agent.PostAndAsyncReply(m => new WorkspaceDiscoveryAgentMessage(
+                    new WorkspaceDiscoveryAgentMessageDetail(initStartAndGetReaderAsync,
+                        m)))) })
+            .Then(_ =>
+                FAsync.Parallel(new FSharpAsync<FSharpUnit>[] {
+                        FAsync.StartChild(agent.PostAndAsyncReply(m =>
+                            new WorkspaceDiscoveryAgentMessage(
+                                new WorkspaceDiscoveryAgentMessageDetail(makeInitialDiscovery, m)))) })
+                    .TryFinally(() =>
+                        progress.markDirty("in Workspace Discovery")))
+            .Then(_ =>
+                agent.PostAndAsyncReply(m => new WorkspaceDiscoveryAgentMessage(
+                    new WorkspaceDiscoveryAgentMessageDetail(ResolveModulesStep, m))))
+            .TryFinally(() =>
+            {
+                // TrySetResult is used because StopAsync may already have completed the task.
+                completion.TrySetResult(null!);
+
+                return message;
+            }));
+    }
+
+    FSharpAsync<FSharpUnit> IProcessAgent<FSharpUnit>.StopAsync()
+    {
+        return FDeferred.log("stopping Proof Workspace Agent " + agentDescriptor, message =>
+            agent.PostAndAsyncReply(m => new WorkspaceDiscoveryAgentMessage(
+                    new WorkspaceDiscoveryAgentMessageDetail(makeStopped, m)))
+                .Then(_ =>
+                {
+                    completion.TrySetResult(null!);
+
+                    return message;
+                }));
+    }
+
+    FSharpOption<WorkspaceSourceRef> IWorkspaceDiscoveryAgent.SourceRef => options.SourceRef;
+    PackageResolutionDepth IWorkspaceDiscoveryAgent.PackageResolutionDepth => options.PackageResolutionDepth;
+    bool IWorkspaceDiscoveryAgent.IsResolvingModulesUsingPackageCache => options.IsResolvingModulesUsingPackageCache;
+    IPackageCacheAgent IWorkspaceDiscoveryAgent.PackageCache => options.PackageCache;
+    IFileProvider IWorkspaceDiscoveryAgent.FileProvider => options.FileProvider;
+    /// <summary>
+    /// Discoveries are kept newest-first, so they are reversed to list them in the order they were
+    /// found.
+    /// </summary>
+    FSharpList<WorkspaceDiscovery> IWorkspaceDiscoveryAgent.Discoveries => ListModule.Reverse(discoveries);
+
+    /// <summary>
+    /// The indexer throws for a path that was never recorded, so callers should only ask about
+    /// paths that were discovered.
+    /// </summary>
+    bool IWorkspaceDiscoveryAgent.IsDiscoveryUsed(FilePath path) => discoveryUsageMap[path];
+
+    FSharpMap<ModuleRef, RequiredModuleStatus> IWorkspaceDiscoveryAgent.Modules => requiredModules;
+    FSharpList<ModuleError> IWorkspaceDiscoveryAgent.ModuleErrors => moduleErrors;
+    FSharpList<CriticalModuleError> IWorkspaceDiscoveryAgent.CriticalModuleErrors => criticalModuleErrors;
+    FSharpMap<int, WorkspaceResolutionStep> IWorkspaceDiscoveryAgent.CausalChain => causalChain;
+
+    IEventAgent<WorkspaceDiscovery> IWorkspaceDiscoveryAgent.OnDiscovery => onDiscovery;
+
+    /// <summary>
+    /// Interlocked keeps the counter correct across threads; the first call returns 1, and the cast
+    /// to uint keeps the value unsigned after the int wraps past its maximum.
+    /// </summary>
+    internal uint nextResolvedOrder() => (uint)Interlocked.Increment(ref lastResolvedOrder);
+
+    internal ImmutableArray<WorkspaceDiscovery> getSortedDiscoveriesWithEntropy(FSharpFunc<Unit, int> entropy)
+    {
+        // The comparer ignores both items and returns the entropy value, so sorting starts from
+        // oldest-first order; with constant 0 every pair compares equal and that order stands.
+        return ImmutableArray.CreateRange(SeqModule.SortWith(
+            FuncConvert.FromFunc<WorkspaceDiscovery, WorkspaceDiscovery, int>((d, _) => entropy.Invoke(null!)),
+            SeqModule.Reverse(discoveries)));
+    }
+
+    internal ImmutableArray<WorkspaceDiscovery> getSortedDiscoveries() =>
+        getSortedDiscoveriesWithEntropy(FuncConvert.FromFunc<Unit, int>(_ => 0));
+
+    /// <summary>
+    /// Each comparison draws a value in 0 to 4, so the sort sees inconsistent answers and yields a
+    /// shuffled order that depends on the seed of rnd.
+    /// </summary>
+    internal ImmutableArray<WorkspaceDiscovery> getPseudoSortedDiscoveries(Random rnd) =>
+        getSortedDiscoveriesWithEntropy(FuncConvert.FromFunc<Unit, int>(_ => rnd.Next() % 5));
+
+    internal bool hasDiscoveryWithPropagatedDependencies(ModuleRef moduleRef)
+    {
+        // Searches every recorded discovery for one with this module ref and at least one
+        // dependency.
+        return SeqModule.Exists(
+            FuncConvert.FromFunc<WorkspaceDiscovery, bool>(d => d.ModuleRef == moduleRef && d.Dependencies.Any()),
+            discoveries);
+    }
+
+    internal IEnumerable<KeyValuePair<ModuleRef, RequiredModuleStatus>> getSortedRequiredModules() =>
+        SeqModule.SortWith(
+            FuncConvert.FromFunc<KeyValuePair<ModuleRef, RequiredModuleStatus>, KeyValuePair<ModuleRef, RequiredModuleStatus>, int>((p1, p2) =>
+            {
+                var (modRef1, _) = p1;
+                var (modRef2, _) = p2;
+                var moduleRefCmp = ModuleRef.comparer.Compare(modRef1, modRef2);
+
+                // A zero result is returned unchanged either way, so ties between equal module
+                // refs stay ties.
+                return moduleRefCmp == 0 ? ModuleRef.comparer.Compare(modRef2, modRef1) : moduleRefCmp;
+            }),
+            requiredModules);
+}
+
+public sealed class WorkspaceDiscoveryOptions
+{
+    internal FSharpOption<WorkspaceSourceRef> sourceRef;
+    internal IFileProvider fileProvider;
+    internal IPackageCacheAgent packageCache;
+    internal PackageResolutionDepth packageResolutionDepth;
+    internal bool isResolvingModulesUsingPackageCache;
+    internal FSharpFunc<FilePath, FSharpList<PackageCachePathResolution>> packageCachePathResolver;
+    internal ILogger? logger;
+    internal FSharpOption<Random>? randomizeDiscoveryOrder;
+    internal ModuleFormats acceptedModuleFormats;
+    internal FSharpFunc<Operation<PrismEvent>, FSharpAsync<FSharpUnit>> reactor;
+
+    public FSharpOption<WorkspaceSourceRef> SourceRef => sourceRef;
+    public IFileProvider FileProvider => fileProvider;
+    public IPackageCacheAgent PackageCache => packageCache;
+    public PackageResolutionDepth PackageResolutionDepth => packageResolutionDepth;
+    public bool IsResolvingModulesUsingPackageCache => isResolvingModulesUsingPackageCache;
+    public FSharpFunc<FilePath, FSharpList<PackageCachePathResolution>> PackageCachePathResolver => packageCachePathResolver;
+    public ILogger? Logger => logger;
+    public FSharpOption<Random>? RandomizeDiscoveryOrder => randomizeDiscoveryOrder;
+    public ModuleFormats AcceptedModuleFormats => acceptedModuleFormats;
+    public FSharpFunc<Operation<PrismEvent>, FSharpAsync<FSharpUnit>> Reactor => reactor;
+
+    public WorkspaceDiscoveryOptions(
+        FSharpOption<WorkspaceSourceRef> sourceRef,
+        IFileProvider fileProvider,
+        IPackageCacheAgent packageCache,
+        PackageResolutionDepth packageResolutionDepth,
+        bool isResolvingModulesUsingPackageCache,
+        FSharpFunc<FilePath, FSharpList<PackageCachePathResolution>> packageCachePathResolver,
+        ILogger? logger,
+        FSharpOption<Random>? randomizeDiscoveryOrder,
+        ModuleFormats acceptedModuleFormats,
+        FSharpFunc<Operation<PrismEvent>, FSharpAsync<FSharpUnit>> reactor)
+    {
+        this.sourceRef = sourceRef;
+        this.fileProvider = fileProvider;
+        this.packageCache = packageCache;
+        this.packageResolutionDepth = packageResolutionDepth;
+        this.isResolvingModulesUsingPackageCache = isResolvingModulesUsingPackageCache;
+        this.packageCachePathResolver = packageCachePathResolver;
+        this.logger = logger;
+        this.randomizeDiscoveryOrder = randomizeDiscoveryOrder;
+        this.acceptedModuleFormats = acceptedModuleFormats;
+        this.reactor = reactor;
+    }
+}
+
+public sealed class PackageCacheAgentState : IEquatable<PackageCacheAgentState>, IComparable<PackageCacheAgentState>, IComparable
+{
+    readonly int tag;
+
+    static readonly PackageCacheAgentState initial = new PackageCacheAgentState(0);
+    static readonly PackageCacheAgentState started = new PackageCacheAgentState(1);
+    static readonly PackageCacheAgentState stopped = new PackageCacheAgentState(2);
+
+    internal PackageCacheAgentState(int tag)
+    {
+        this.tag = tag;
+    }
+
+    public static PackageCacheAgentState Initial => initial;
+    public bool IsInitial => Tag == 0;
+
+    public static PackageCacheAgentState Started => started;
+    public bool IsStarted => Tag == 1;
+
+    public static PackageCacheAgentState Stopped => stopped;
+    public bool IsStopped => Tag == 2;
+
+    public int Tag => tag;
+
+    /// <summary>
+    /// Stopped is the only terminal state, and after it CanProcess rejects every message.
+    /// </summary>
+    public bool IsTerminal => Equals(Stopped);
+
+    /// <summary>
+    /// Message tag 2 is accepted only before start; tags 0, 1, 4, 5 and 6 only while started; any
+    /// other tag is accepted until the state is Stopped.
+    /// </summary>
+    public bool CanProcess(PackageCacheAgentMessage message)
+    {
+        switch (message.Tag)
+        {
+            case 2:
+                return IsInitial;
+            case 0:
+            case 1:
+            case 4:
+            case 5:
+            case 6:
+                return IsStarted;
+            default:
+                return !IsTerminal;
+        }
+    }
+
+    /// <summary>
+    /// Ordering follows the tag, Initial before Started before Stopped; a null argument sorts
+    /// first.
+    /// </summary>
+    public int CompareTo(PackageCacheAgentState? obj) =>
+        obj is null ? 1 : tag - obj.tag;
+
+    public int CompareTo(object? obj) => CompareTo((PackageCacheAgentState?)obj);
+
+    public bool Equals(PackageCacheAgentState? obj) =>
+        obj is not null && tag == obj.tag;
+
+    public override bool Equals(object? obj) =>
+        obj is PackageCacheAgentState other && Equals(other);
+
+    public override int GetHashCode() => tag;
+}
