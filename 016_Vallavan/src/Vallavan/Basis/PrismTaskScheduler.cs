@@ -1,3 +1,6 @@
+using System;
+using System.Threading.Tasks;
+
 namespace Vallavan.Basis;
 
 public static class PrismTaskScheduler

@@ -1,3 +1,8 @@
+using System;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
+
 namespace Vallavan.Basis.Net;
 
 [System.Diagnostics.CodeAnalysis.SuppressMessage("Sonar Code Smell", "S2436:Reduce the number of type parameters in the interface", Justification = "By design")]

@@ -1,3 +1,8 @@
+using System;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
+
 namespace Vallavan.Basis.Net;
 
 public class TransformingHttpHandler<TRequest, TResponse>:DelegatingHandler where TRequest: class where TResponse: class
