@@ -11,21 +11,21 @@ namespace Vallavan.Folder
 {
     public static partial class SuperCombiner
     {
-        internal sealed partial class AnalysisViewCombiner3<TContext, TResult> : OptimizedClosures.FSharpFunc<TContext, Positioning, Folded<FSharpOption<Identifier>, IEnumerable<TResult>>, Folded<FSharpList<AnalysisView>, IEnumerable<TResult>>, Identifier, IEnumerable<TResult>>
+        internal sealed partial class AnalysisViewCombiner3<c, r> : OptimizedClosures.FSharpFunc<c, Positioning, Folded<FSharpOption<Identifier>, IEnumerable<r>>, Folded<FSharpList<AnalysisView>, IEnumerable<r>>, Identifier, IEnumerable<r>>
         {
-            public override IEnumerable<TResult> Invoke(TContext ctx, Positioning p, Folded<FSharpOption<Identifier>, IEnumerable<TResult>> idOptAcc, Folded<FSharpList<AnalysisView>, IEnumerable<TResult>> avsacc, Identifier keywordId)
+            public override IEnumerable<r> Invoke(c ctx, Positioning p, Folded<FSharpOption<Identifier>, IEnumerable<r>> idOptAcc, Folded<FSharpList<AnalysisView>, IEnumerable<r>> avsacc, Identifier keywordId)
             {
                 // Seq.append is lazy: neither child sequence is walked until the result is
                 // enumerated, and each enumeration walks both again. The optional identifier's
                 // results come before the analysis views' results, and the keyword identifier and
                 // positioning add nothing.
-                return SeqModule.Append<TResult>(idOptAcc.ResultValue, avsacc.ResultValue);
+                return SeqModule.Append<r>(idOptAcc.ResultValue, avsacc.ResultValue);
             }
             /// <summary>
             /// One shared instance per pair of type arguments is enough, since the step holds no
             /// state.
             /// </summary>
-            internal static readonly AnalysisViewCombiner3<TContext, TResult> Instance = new AnalysisViewCombiner3<TContext, TResult>();
+            internal static readonly AnalysisViewCombiner3<c, r> Instance = new AnalysisViewCombiner3<c, r>();
         }
         [Serializable]
         internal sealed class AppendIdAndProperties<TContext, TResult> : OptimizedClosures.FSharpFunc<TContext, Folded<Identifier, IEnumerable<TResult>>, Folded<Property, IEnumerable<TResult>>, ImmutableArray<Position>, IEnumerable<TResult>>

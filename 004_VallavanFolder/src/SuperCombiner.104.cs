@@ -13,13 +13,13 @@ namespace Vallavan.Folder;
 public static partial class SuperCombiner
 {
     // report combiner
-    internal sealed partial class IdentifierDataItemsCombiner<C, R> : OptimizedClosures.FSharpFunc<C, Positioning, Folded<Identifier, IEnumerable<R>>, Folded<ReportDataItems, IEnumerable<R>>, IEnumerable<R>>
+    internal sealed partial class IdentifierDataItemsCombiner<TContext, TResult> : OptimizedClosures.FSharpFunc<TContext, Positioning, Folded<Identifier, IEnumerable<TResult>>, Folded<ReportDataItems, IEnumerable<TResult>>, IEnumerable<TResult>>
     {
         /// <summary>
         /// Joins the identifier results ahead of the data item results; SeqModule.Append defers
         /// enumeration, so a sequence that fails only fails when the combined result is walked.
         /// </summary>
-        public override IEnumerable<R> Invoke(C ctx, Positioning pos, Folded<Identifier, IEnumerable<R>> idacc, Folded<ReportDataItems, IEnumerable<R>> rdiacc)
+        public override IEnumerable<TResult> Invoke(TContext ctx, Positioning pos, Folded<Identifier, IEnumerable<TResult>> idacc, Folded<ReportDataItems, IEnumerable<TResult>> rdiacc)
         {
             return Microsoft.FSharp.Collections.SeqModule.Append(idacc.ResultValue, rdiacc.ResultValue);
         }
@@ -27,7 +27,7 @@ public static partial class SuperCombiner
         /// <summary>
         /// Holds no state, so one instance per type pair is shared by every caller.
         /// </summary>
-        internal static readonly IdentifierDataItemsCombiner<C, R> Instance = new IdentifierDataItemsCombiner<C, R>();
+        internal static readonly IdentifierDataItemsCombiner<TContext, TResult> Instance = new IdentifierDataItemsCombiner<TContext, TResult>();
     }
 
     // field combiner

@@ -9,10 +9,10 @@ namespace Vallavan.Folder
 {
     public static partial class SuperCombiner
     {
-        internal sealed partial class AliasedPropertyBinding<c, r> : FSharpFunc<ImmutableArray<Position>, IEnumerable<r>>
+        internal sealed partial class AliasedPropertyBinding<TContext, TResult> : FSharpFunc<ImmutableArray<Position>, IEnumerable<TResult>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal AliasedPropertyBinding(AliasedPropertyBinder<c, r> binder, c ctx, Identifier id, Expression exp, FSharpOption<Identifier> @alias, Folded<Property, IEnumerable<r>> pacc)
+            internal AliasedPropertyBinding(AliasedPropertyBinder<TContext, TResult> binder, TContext ctx, Identifier id, Expression exp, FSharpOption<Identifier> @alias, Folded<Property, IEnumerable<TResult>> pacc)
             {
                 Binder = binder;
                 this.ctx = ctx;
@@ -26,7 +26,7 @@ namespace Vallavan.Folder
             /// Only the property fold's result is returned; the bound identifier, expression and
             /// alias are held but not used, and the position argument is ignored.
             /// </summary>
-            public override IEnumerable<r> Invoke(ImmutableArray<Position> p)
+            public override IEnumerable<TResult> Invoke(ImmutableArray<Position> p)
             {
                 return pacc.ResultValue;
             }

@@ -9,13 +9,13 @@ namespace Vallavan.Folder
 {
     public static partial class SuperCombiner
     {
-        internal sealed partial class ViewChangeFold<TContext, TResult> : OptimizedClosures.FSharpFunc<TContext, Folded<ViewChange, TResult>, TResult>
+        internal sealed partial class ViewChangeFold<c, r> : OptimizedClosures.FSharpFunc<c, Folded<ViewChange, r>, r>
         {
             /// <summary>
-            /// Shared instance. It holds no state, so one object per TContext/TResult pair is
+            /// Shared instance. It holds no state, so one object per c/r pair is
             /// enough and can be reused by every fold.
             /// </summary>
-            internal static readonly ViewChangeFold<TContext, TResult> Instance = new ViewChangeFold<TContext, TResult>();
+            internal static readonly ViewChangeFold<c, r> Instance = new ViewChangeFold<c, r>();
         }
 
         [Serializable]

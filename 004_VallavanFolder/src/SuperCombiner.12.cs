@@ -8,14 +8,14 @@ namespace Vallavan.Folder
 {
     public static partial class SuperCombiner
     {
-        internal sealed partial class ConcreteChangeFolder<c, r> : OptimizedClosures.FSharpFunc<c, Folded<ConcreteDataSetChange, r>, ImmutableArray<Position>, r>
+        internal sealed partial class ConcreteChangeFolder<TContext, TResult> : OptimizedClosures.FSharpFunc<TContext, Folded<ConcreteDataSetChange, TResult>, ImmutableArray<Position>, TResult>
         {
             /// <summary>
             /// A single shared instance per pair of type arguments. It is created once for each
             /// generic instantiation, because static fields in a generic class are separate per
             /// closed type.
             /// </summary>
-            internal static readonly ConcreteChangeFolder<c, r> Instance = new ConcreteChangeFolder<c, r>();
+            internal static readonly ConcreteChangeFolder<TContext, TResult> Instance = new ConcreteChangeFolder<TContext, TResult>();
         }
 
         [Serializable]

@@ -1,5 +1,5 @@
 using Vallavan.Syntax;
-using FSharp = Microsoft.FSharp.Core;
+using FSharpCore = Microsoft.FSharp.Core;
 
 namespace Vallavan.Folder;
 
@@ -9,17 +9,17 @@ namespace Vallavan.Folder;
 public static partial class SuperCombiner
 {
     /// <summary>
-    /// Builds a full combiner set whose result type is FSharp.Unit, so a walk with it visits every
+    /// Builds a full combiner set whose result type is FSharpCore.Unit, so a walk with it visits every
     /// kind of node and yields no value. The type parameter c is the context type threaded through
     /// the walk. Each group below is passed by position, so the argument order must follow the
     /// matching constructor's parameter order.
     /// </summary>
-    public static Combiners<c, FSharp.Unit> ContextUnitCombiners<c>(c ctx)
+    public static Combiners<c, FSharpCore.Unit> ContextUnitCombiners<c>(c ctx)
     {
         // Statement combiners, one per statement shape. These are passed by position, so inserting
         // or reordering an entry shifts every later argument onto the wrong parameter. That is
         // caught only where the argument types differ.
-        var stmtCombiners = new StmtCombiners<c, FSharp.Unit>(
+        var stmtCombiners = new StmtCombiners<c, FSharpCore.Unit>(
             GenericStatementPairMerger<c>.Instance,
             GenericUnitSink<c>.Instance,
             GenericStatementAccumulator<c>.Instance,
@@ -44,7 +44,7 @@ public static partial class SuperCombiner
             StatementResultSelector<c>.Instance);
         // Expression combiners. They follow the same positional rule as the statement group: keep
         // the order in step with the ExpExpCombiners constructor parameters.
-        var expCombiners = new ExpCombiners<c, FSharp.Unit>(
+        var expCombiners = new ExpCombiners<c, FSharpCore.Unit>(
             ContextAction<c>.Instance,
             IdentifierListWalker<c>.Instance,
             ExpressionPairWalker<c>.Instance,
@@ -68,7 +68,7 @@ public static partial class SuperCombiner
             StartPositionWalker<c>.Instance);
         // Code-level combiners for declarations, procedures, parameters, events, types and
         // annotations. Their order must match the CodeCombiners constructor.
-        var codeCombiners = new CodeCombiners<c, FSharp.Unit>(
+        var codeCombiners = new CodeCombiners<c, FSharpCore.Unit>(
             ContextUnitAction<c>.Instance,
             DeclarationPairWalker<c>.Instance,
             TypeDeclarationBuilder2<c>.Instance,
@@ -101,7 +101,7 @@ public static partial class SuperCombiner
         // Property combiners, including permissions, table relations, filters, calc formulas and
         // order-by clauses. This is the largest positional list here, so any change needs a check
         // against the PropertyCombiners constructor.
-        var propertyCombiners = new PropertyCombiners<c, FSharp.Unit>(
+        var propertyCombiners = new PropertyCombiners<c, FSharpCore.Unit>(
             ContextNoOpFunction<c>.Instance,
             PermissionPairFolder<c>.Instance,
             PropertyPermissionInfoVisitor<c>.Instance,
@@ -151,7 +151,7 @@ public static partial class SuperCombiner
         // Page combiners for controls, actions, views and their change records. The last five
         // entries are reached through Singleton rather than Instance. Keep that when editing,
         // because the member name differs between these types.
-        var pageCombiners = new PageCombiners<c, FSharp.Unit>(
+        var pageCombiners = new PageCombiners<c, FSharpCore.Unit>(
             EmptyFolder<c>.Instance,
             PageControlPairFolder<c>.Instance,
             ConcretePageControlFolder<c>.Instance,
@@ -217,7 +217,7 @@ public static partial class SuperCombiner
             AnalysisViewChangeListResult<c>.Singleton);
         // Report combiners for data items, columns, layouts and labels. All but the final entry
         // use Singleton, and the final entry uses Instance.
-        var reportCombiners = new ReportCombiners<c, FSharp.Unit>(
+        var reportCombiners = new ReportCombiners<c, FSharpCore.Unit>(
             ReportDataItemsResult<c>.Singleton,
             UnitThunkOne<c>.Singleton,
             ReportDataItemsMerger<c>.Singleton,
@@ -244,7 +244,7 @@ public static partial class SuperCombiner
             DataSetChangeMerger<c>.Singleton,
             ConcreteDataSetChangeFolder<c>.Instance);
         // Table combiners for keys, fields, system fields and field groups.
-        var tableCombiners = new TableCombiners<c, FSharp.Unit>(
+        var tableCombiners = new TableCombiners<c, FSharpCore.Unit>(
             UnitThunk5<c>.Instance,
             KeyMergeReducer<c>.Instance,
             PropertyBuilderFactory<c>.Instance,
@@ -261,7 +261,7 @@ public static partial class SuperCombiner
             FieldGroupModificationFactory<c>.Instance,
             FieldGroupResultSelector<c>.Instance);
         // Query combiners for query elements and field access.
-        var queryCombiners = new QueryCombiners<c, FSharp.Unit>(
+        var queryCombiners = new QueryCombiners<c, FSharpCore.Unit>(
             QueryElementResultSelector<c>.Instance,
             DefaultUnitThunk<c>.Instance,
             QueryElementMerger2<c>.Instance,
@@ -270,7 +270,7 @@ public static partial class SuperCombiner
             OptionalFieldMerger<c>.Instance,
             FieldAccessResolver<c>.Instance);
         // Data-port combiners for nodes, table bindings and node names.
-        var xmlPortCombiners = new XmlPortCombiners<c, FSharp.Unit>(
+        var xmlPortCombiners = new XmlPortCombiners<c, FSharpCore.Unit>(
             XmlPortNodeFolder<c>.Instance,
             UnitThunk6<c>.Instance,
             XmlPortNodePairFolder<c>.Instance,
@@ -281,12 +281,12 @@ public static partial class SuperCombiner
             PropertyFolder4<c>.Instance,
             ExpressionPositionFolder<c>.Instance);
         // Enum combiners for enum value pairs and indexed properties.
-        var enumCombiners = new EnumCombiners<c, FSharp.Unit>(
+        var enumCombiners = new EnumCombiners<c, FSharpCore.Unit>(
             UnitProducer<c>.Instance,
             EnumValuePairFolder<c>.Instance,
             IndexedPropertyFolder<c>.Instance);
         // Combiners for .NET imports: assemblies and the type declarations inside them.
-        var dotNetCombiners = new DotNetCombiners<c, FSharp.Unit>(
+        var dotNetCombiners = new DotNetCombiners<c, FSharpCore.Unit>(
             UnitSupplier<c>.Instance,
             DotNetAssemblyPairFolder<c>.Instance,
             TypeDeclarationFolder<c>.Instance,
@@ -295,7 +295,7 @@ public static partial class SuperCombiner
             AliasedExpressionClosureFactory<c>.Instance);
         // Object-level combiners that join the per-kind groups above into whole objects:
         // interfaces, page extensions, tables, queries, ports, enums and referenced types.
-        var objectCombiners = new ObjectCombiners<c, FSharp.Unit>(
+        var objectCombiners = new ObjectCombiners<c, FSharpCore.Unit>(
             PropertyCombinerFolder<c>.Instance,
             InterfaceDeclarationFactory<c>.Instance,
             PropertyProcedureFolder<c>.Instance,
@@ -332,7 +332,7 @@ public static partial class SuperCombiner
 
         // The twelve groups are passed by position in this order. Their order must match the
         // Combiners constructor, just as the entries within each group must.
-        return new Combiners<c, FSharp.Unit>(
+        return new Combiners<c, FSharpCore.Unit>(
             stmtCombiners,
             expCombiners,
             codeCombiners,
@@ -352,13 +352,13 @@ public static partial class SuperCombiner
     /// Counting combiner set with a Unit context and an int result. A new reference is not built
     /// here; each read returns whatever CombinerRegistry.IntCombiners holds.
     /// </summary>
-    public static Combiners<FSharp.Unit, int> CountCombiners =>
+    public static Combiners<FSharpCore.Unit, int> CountCombiners =>
         Folding.CombinerTallies.CombinerRegistry.IntCombiners;
 
     /// <summary>
     /// Maximum-depth combiner set with a Unit context and an int result. Each read returns
     /// CombinerRegistry.OtherIntCombiners.
     /// </summary>
-    public static Combiners<FSharp.Unit, int> MaxCombiners =>
+    public static Combiners<FSharpCore.Unit, int> MaxCombiners =>
         Folding.CombinerTallies.CombinerRegistry.OtherIntCombiners;
 }

@@ -14,7 +14,7 @@ namespace Vallavan.Folder;
 /// </summary>
 [AutoOpen]
 [CompilationMapping(SourceConstructFlags.Module)]
-public static class SuperCombiner
+public static partial class SuperCombiner
 {
 	/// <summary>
 	/// Folds a procedure declaration from its already folded header and optional body; returns

@@ -3,7 +3,7 @@ using System.Collections.Immutable;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
-using Closures = Microsoft.FSharp.Core.OptimizedClosures;
+using OptClosures = Microsoft.FSharp.Core.OptimizedClosures;
 
 namespace Vallavan.Folder
 {
@@ -14,7 +14,7 @@ namespace Vallavan.Folder
         /// carries no context, so it yields the unit value whatever the key, list or positions are,
         /// including an empty list.
         /// </summary>
-        internal sealed class PropertyIdentifierEqualsStringsClosure : Closures.FSharpFunc<Unit, Property, Identifier, FSharpList<IdentifierEqualsString>, ImmutableArray<Position>, Unit>
+        internal sealed class PropertyIdentifierEqualsStringsClosure : OptClosures.FSharpFunc<Unit, Property, Identifier, FSharpList<IdentifierEqualsString>, ImmutableArray<Position>, Unit>
         {
             internal PropertyIdentifierEqualsStringsClosure()
             {
@@ -37,7 +37,7 @@ namespace Vallavan.Folder
         /// Callback for a property holding qualified-name = qualified-name pairs; it ignores its
         /// input and yields unit.
         /// </summary>
-        internal sealed class PropertyQualifiedNameEqualsClosure : Closures.FSharpFunc<Unit, Property, Identifier, FSharpList<QualifiedNameEqualsQualifiedName>, ImmutableArray<Position>, Unit>
+        internal sealed class PropertyQualifiedNameEqualsClosure : OptClosures.FSharpFunc<Unit, Property, Identifier, FSharpList<QualifiedNameEqualsQualifiedName>, ImmutableArray<Position>, Unit>
         {
             internal PropertyQualifiedNameEqualsClosure()
             {
@@ -55,7 +55,7 @@ namespace Vallavan.Folder
         /// Callback for an integer property. Any value, including zero or a negative number, gives
         /// the same unit result.
         /// </summary>
-        internal sealed class PropertyIntClosure : Closures.FSharpFunc<Unit, Property, Identifier, int, ImmutableArray<Position>, Unit>
+        internal sealed class PropertyIntClosure : OptClosures.FSharpFunc<Unit, Property, Identifier, int, ImmutableArray<Position>, Unit>
         {
             internal PropertyIntClosure()
             {
@@ -72,7 +72,7 @@ namespace Vallavan.Folder
         /// <summary>
         /// Callback for a boolean property; true and false both give unit.
         /// </summary>
-        internal sealed class PropertyBoolClosure : Closures.FSharpFunc<Unit, Property, Identifier, bool, ImmutableArray<Position>, Unit>
+        internal sealed class PropertyBoolClosure : OptClosures.FSharpFunc<Unit, Property, Identifier, bool, ImmutableArray<Position>, Unit>
         {
             internal PropertyBoolClosure()
             {
@@ -89,7 +89,7 @@ namespace Vallavan.Folder
         /// <summary>
         /// Callback for a single object reference; the reference is not looked at.
         /// </summary>
-        internal sealed class PropertyObjectReferenceClosure : Closures.FSharpFunc<Unit, Property, Identifier, ObjectReference, ImmutableArray<Position>, Unit>
+        internal sealed class PropertyObjectReferenceClosure : OptClosures.FSharpFunc<Unit, Property, Identifier, ObjectReference, ImmutableArray<Position>, Unit>
         {
             internal PropertyObjectReferenceClosure()
             {
@@ -107,7 +107,7 @@ namespace Vallavan.Folder
         /// Callback for a list of object references. Empty and non-empty lists give the same
         /// result.
         /// </summary>
-        internal sealed class PropertyObjectReferenceListClosure : Closures.FSharpFunc<Unit, Property, Identifier, FSharpList<ObjectReference>, ImmutableArray<Position>, Unit>
+        internal sealed class PropertyObjectReferenceListClosure : OptClosures.FSharpFunc<Unit, Property, Identifier, FSharpList<ObjectReference>, ImmutableArray<Position>, Unit>
         {
             internal PropertyObjectReferenceListClosure()
             {
@@ -125,7 +125,7 @@ namespace Vallavan.Folder
         /// Callback for a permission property. The permission is folded first, and its result is
         /// passed on unchanged.
         /// </summary>
-        internal sealed class PropertyPermissionClosure : Closures.FSharpFunc<Unit, Property, Identifier, Folded<Permission, Unit>, ImmutableArray<Position>, Unit>
+        internal sealed class PropertyPermissionClosure : OptClosures.FSharpFunc<Unit, Property, Identifier, Folded<Permission, Unit>, ImmutableArray<Position>, Unit>
         {
             internal PropertyPermissionClosure()
             {
@@ -141,7 +141,7 @@ namespace Vallavan.Folder
             internal static readonly PropertyPermissionClosure PermissionInstance = new PropertyPermissionClosure();
         }
 
-        internal sealed class ExpressionPositionFactory2 : Closures.FSharpFunc<Unit, Property, Identifier, Folded<Expression, Unit>, Position, FSharpFunc<ImmutableArray<Position>, Unit>>
+        internal sealed class ExpressionPositionFactory2 : OptClosures.FSharpFunc<Unit, Property, Identifier, Folded<Expression, Unit>, Position, FSharpFunc<ImmutableArray<Position>, Unit>>
         {
             internal ExpressionPositionFactory2()
             {
@@ -196,7 +196,7 @@ namespace Vallavan.Folder
         /// Same shape as ExpressionPositionFactory2: five arguments now, the positions later. It is
         /// kept as its own instance so each property slot in the fold gets its own callback object.
         /// </summary>
-        internal sealed class ExpressionPositionLambdaFactory : Closures.FSharpFunc<Unit, Property, Identifier, Folded<Expression, Unit>, Position, FSharpFunc<ImmutableArray<Position>, Unit>>
+        internal sealed class ExpressionPositionLambdaFactory : OptClosures.FSharpFunc<Unit, Property, Identifier, Folded<Expression, Unit>, Position, FSharpFunc<ImmutableArray<Position>, Unit>>
         {
             internal ExpressionPositionLambdaFactory()
             {
@@ -245,7 +245,7 @@ namespace Vallavan.Folder
         /// Callback for a table-relation list property. It forwards the result already folded for
         /// the list.
         /// </summary>
-        internal sealed class TableRelationListResult : Closures.FSharpFunc<Unit, Property, Identifier, Folded<FSharpList<TableRelation>, Unit>, ImmutableArray<Position>, Unit>
+        internal sealed class TableRelationListResult : OptClosures.FSharpFunc<Unit, Property, Identifier, Folded<FSharpList<TableRelation>, Unit>, ImmutableArray<Position>, Unit>
         {
             internal TableRelationListResult()
             {
@@ -262,7 +262,7 @@ namespace Vallavan.Folder
         /// <summary>
         /// Callback for a view-expression property; it forwards the nested result.
         /// </summary>
-        internal sealed class ViewExpressionResult : Closures.FSharpFunc<Unit, Property, Identifier, Folded<ViewExpression, Unit>, ImmutableArray<Position>, Unit>
+        internal sealed class ViewExpressionResult : OptClosures.FSharpFunc<Unit, Property, Identifier, Folded<ViewExpression, Unit>, ImmutableArray<Position>, Unit>
         {
             internal ViewExpressionResult()
             {
@@ -279,7 +279,7 @@ namespace Vallavan.Folder
         /// <summary>
         /// Callback for an order-by list property; it forwards the nested result.
         /// </summary>
-        internal sealed class OrderByListResult : Closures.FSharpFunc<Unit, Property, Identifier, Folded<FSharpList<OrderByExpression>, Unit>, ImmutableArray<Position>, Unit>
+        internal sealed class OrderByListResult : OptClosures.FSharpFunc<Unit, Property, Identifier, Folded<FSharpList<OrderByExpression>, Unit>, ImmutableArray<Position>, Unit>
         {
             internal OrderByListResult()
             {
@@ -296,7 +296,7 @@ namespace Vallavan.Folder
         /// <summary>
         /// Callback for a condition-list property; it forwards the nested result.
         /// </summary>
-        internal sealed class ConditionListResult : Closures.FSharpFunc<Unit, Property, Identifier, Folded<FSharpList<Condition>, Unit>, ImmutableArray<Position>, Unit>
+        internal sealed class ConditionListResult : OptClosures.FSharpFunc<Unit, Property, Identifier, Folded<FSharpList<Condition>, Unit>, ImmutableArray<Position>, Unit>
         {
             internal ConditionListResult()
             {
@@ -313,7 +313,7 @@ namespace Vallavan.Folder
         /// <summary>
         /// Callback for a calculation formula property; it forwards the nested result.
         /// </summary>
-        internal sealed class CalcFormulaResult : Closures.FSharpFunc<Unit, Property, Identifier, Folded<CalcFormula, Unit>, ImmutableArray<Position>, Unit>
+        internal sealed class CalcFormulaResult : OptClosures.FSharpFunc<Unit, Property, Identifier, Folded<CalcFormula, Unit>, ImmutableArray<Position>, Unit>
         {
             internal CalcFormulaResult()
             {
@@ -330,7 +330,7 @@ namespace Vallavan.Folder
         /// <summary>
         /// Callback for a field list property; it forwards the list's folded result.
         /// </summary>
-        internal sealed class IdentifierListResult : Closures.FSharpFunc<Unit, Property, Identifier, Folded<FSharpList<Identifier>, Unit>, ImmutableArray<Position>, Unit>
+        internal sealed class IdentifierListResult : OptClosures.FSharpFunc<Unit, Property, Identifier, Folded<FSharpList<Identifier>, Unit>, ImmutableArray<Position>, Unit>
         {
             internal IdentifierListResult()
             {
@@ -347,7 +347,7 @@ namespace Vallavan.Folder
         /// <summary>
         /// Callback for a single identifier property; it forwards the nested result.
         /// </summary>
-        internal sealed class IdentifierResult : Closures.FSharpFunc<Unit, Property, Identifier, Folded<Identifier, Unit>, ImmutableArray<Position>, Unit>
+        internal sealed class IdentifierResult : OptClosures.FSharpFunc<Unit, Property, Identifier, Folded<Identifier, Unit>, ImmutableArray<Position>, Unit>
         {
             internal IdentifierResult()
             {
@@ -365,7 +365,7 @@ namespace Vallavan.Folder
         /// Function declarations fold over eight curried arguments. This factory takes the first
         /// five and returns a three-argument partial for the return type, body and positions.
         /// </summary>
-        internal sealed class FunctionDeclarationFactory : Closures.FSharpFunc<Unit, Property, Folded<FSharpList<Annotation>, Unit>, Identifier, Folded<ParameterDeclaration, Unit>, FSharpFunc<Folded<FSharpOption<ReturnType>, Unit>, FSharpFunc<Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, Unit>, FSharpFunc<ImmutableArray<Position>, Unit>>>>
+        internal sealed class FunctionDeclarationFactory : OptClosures.FSharpFunc<Unit, Property, Folded<FSharpList<Annotation>, Unit>, Identifier, Folded<ParameterDeclaration, Unit>, FSharpFunc<Folded<FSharpOption<ReturnType>, Unit>, FSharpFunc<Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, Unit>, FSharpFunc<ImmutableArray<Position>, Unit>>>>
         {
             internal FunctionDeclarationFactory()
             {
@@ -385,7 +385,7 @@ namespace Vallavan.Folder
         /// Finishes a function declaration once the return type, body and positions arrive. It
         /// holds the first five arguments given to FunctionDeclarationFactory.
         /// </summary>
-        internal sealed class FunctionDeclarationPartial : Closures.FSharpFunc<Folded<FSharpOption<ReturnType>, Unit>, Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, Unit>, ImmutableArray<Position>, Unit>
+        internal sealed class FunctionDeclarationPartial : OptClosures.FSharpFunc<Folded<FSharpOption<ReturnType>, Unit>, Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, Unit>, ImmutableArray<Position>, Unit>
         {
             public FunctionDeclarationFactory Owner;
             public Unit ctx;
@@ -416,7 +416,7 @@ namespace Vallavan.Folder
         /// Wraps a property that has already been folded, forwarding its result and ignoring the
         /// positions.
         /// </summary>
-        internal sealed class PropertyResult : Closures.FSharpFunc<Unit, Folded<Property, Unit>, ImmutableArray<Position>, Unit>
+        internal sealed class PropertyResult : OptClosures.FSharpFunc<Unit, Folded<Property, Unit>, ImmutableArray<Position>, Unit>
         {
             internal PropertyResult()
             {
@@ -434,7 +434,7 @@ namespace Vallavan.Folder
         /// Combines one table relation with the rest of the list. Both parts fold to unit, so the
         /// combination is unit as well.
         /// </summary>
-        internal sealed class TableRelationAccumulator : Closures.FSharpFunc<Unit, Folded<TableRelation, Unit>, Folded<FSharpList<TableRelation>, Unit>, Unit>
+        internal sealed class TableRelationAccumulator : OptClosures.FSharpFunc<Unit, Folded<TableRelation, Unit>, Folded<FSharpList<TableRelation>, Unit>, Unit>
         {
             internal TableRelationAccumulator()
             {
@@ -453,7 +453,7 @@ namespace Vallavan.Folder
         /// Combines a condition list, a table field and a filter condition list. With no context or
         /// result to merge, it yields unit.
         /// </summary>
-        internal sealed class ConditionTableFieldAccumulator : Closures.FSharpFunc<Unit, Folded<FSharpList<Condition>, Unit>, Folded<QualifiedName, Unit>, Folded<FSharpList<Condition>, Unit>, Unit>
+        internal sealed class ConditionTableFieldAccumulator : OptClosures.FSharpFunc<Unit, Folded<FSharpList<Condition>, Unit>, Folded<QualifiedName, Unit>, Folded<FSharpList<Condition>, Unit>, Unit>
         {
             internal ConditionTableFieldAccumulator()
             {

@@ -12,9 +12,9 @@ public static partial class SuperCombiner
     /// call. Without it, each argument would have to be applied through a chain of single-argument
     /// functions.
     /// </summary>
-    internal sealed class ConcreteDataSetChangeFolder<Ctx> : OptimizedClosures.FSharpFunc<Ctx, Folded<ConcreteDataSetChange, Unit>, ImmutableArray<Position>, Unit>
+    internal sealed partial class ConcreteDataSetChangeFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folded<ConcreteDataSetChange, Unit>, ImmutableArray<Position>, Unit>
     {
-        public override Unit Invoke(Ctx ctx, Folded<ConcreteDataSetChange, Unit> cdscacc, ImmutableArray<Position> pos)
+        public override Unit Invoke(TContext ctx, Folded<ConcreteDataSetChange, Unit> cdscacc, ImmutableArray<Position> pos)
         {
             // Passing on ResultValue rather than returning null keeps the step a fold of its
             // input: the result already folded for the data set change is the output, and the
@@ -23,10 +23,10 @@ public static partial class SuperCombiner
         }
 
         /// <summary>
-        /// One shared instance is created for each Ctx type argument. The class holds no state, so
+        /// One shared instance is created for each TContext type argument. The class holds no state, so
         /// every caller can use the same object.
         /// </summary>
-        internal static readonly ConcreteDataSetChangeFolder<Ctx> Instance = new ConcreteDataSetChangeFolder<Ctx>();
+        internal static readonly ConcreteDataSetChangeFolder<TContext> Instance = new ConcreteDataSetChangeFolder<TContext>();
     }
 
     /// <summary>

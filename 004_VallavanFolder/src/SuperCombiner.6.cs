@@ -8,13 +8,13 @@ namespace Vallavan.Folder
 {
 	public static partial class SuperCombiner
 	{
-		internal sealed partial class AnnotatedTypeClosureFactory<TContext, TResult> : OptimizedClosures.FSharpFunc<TContext, Folded<FSharpList<Annotation>, TResult>, Identifier, Folded<TypeDefinition, TResult>, VariableScope, FSharpFunc<ImmutableArray<Position>, TResult>>
+		internal sealed partial class AnnotatedTypeClosureFactory<c, r> : OptimizedClosures.FSharpFunc<c, Folded<FSharpList<Annotation>, r>, Identifier, Folded<TypeDefinition, r>, VariableScope, FSharpFunc<ImmutableArray<Position>, r>>
 		{
-			public override FSharpFunc<ImmutableArray<Position>, TResult> Invoke(TContext ctx, Folded<FSharpList<Annotation>, TResult> annosacc, Identifier id, Folded<TypeDefinition, TResult> tacc, VariableScope scope)
+			public override FSharpFunc<ImmutableArray<Position>, r> Invoke(c ctx, Folded<FSharpList<Annotation>, r> annosacc, Identifier id, Folded<TypeDefinition, r> tacc, VariableScope scope)
 			{
 				// Returns a closure so the positions argument can be applied later; the captured
 				// arguments are kept until then.
-				return new AnnotatedTypeClosure<TContext, TResult>(combine, this, ctx, annosacc, id, tacc, scope);
+				return new AnnotatedTypeClosure<c, r>(combine, this, ctx, annosacc, id, tacc, scope);
 			}
 		}
 

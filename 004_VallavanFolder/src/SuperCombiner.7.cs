@@ -8,14 +8,14 @@ namespace Vallavan.Folder;
 
 public static partial class SuperCombiner
 {
-    internal sealed partial class TypeDefinitionCombiner<c, r>
-        : OptimizedClosures.FSharpFunc<c, TypeDefinition, Folded<TypeDefinition, r>, Folded<TypeDefinition, r>, ImmutableArray<Position>, r>
+    internal sealed partial class TypeDefinitionCombiner<TContext, TResult>
+        : OptimizedClosures.FSharpFunc<TContext, TypeDefinition, Folded<TypeDefinition, TResult>, Folded<TypeDefinition, TResult>, ImmutableArray<Position>, TResult>
     {
         /// <summary>
         /// combine is curried: it takes one result and returns a function that takes the second
         /// result.
         /// </summary>
-        internal TypeDefinitionCombiner(FSharpFunc<r, FSharpFunc<r, r>> combine)
+        internal TypeDefinitionCombiner(FSharpFunc<TResult, FSharpFunc<TResult, TResult>> combine)
         {
             this.combine = combine;
         }
@@ -25,8 +25,8 @@ public static partial class SuperCombiner
         /// the second. If combine is not commutative, swapping keyacc and valueacc changes the
         /// answer. The context, the type definition and the positions are not used.
         /// </summary>
-        public override r
-        Invoke(c ctx, TypeDefinition td, Folded<TypeDefinition, r> keyacc, Folded<TypeDefinition, r> valueacc, ImmutableArray<Position> p)
+        public override TResult
+        Invoke(TContext ctx, TypeDefinition td, Folded<TypeDefinition, TResult> keyacc, Folded<TypeDefinition, TResult> valueacc, ImmutableArray<Position> p)
         =>
         combine.Invoke(keyacc.ResultValue).Invoke(valueacc.ResultValue);
     }

@@ -4,7 +4,7 @@ namespace Vallavan.Folder
     using System.Collections.Immutable;
     using Microsoft.FSharp.Collections;
     using Microsoft.FSharp.Core;
-    using Microsoft.FSharp.Core.OptimizedClosures;
+    using static Microsoft.FSharp.Core.OptimizedClosures;
     using Vallavan.Syntax;
 
     public static partial class SuperCombiner

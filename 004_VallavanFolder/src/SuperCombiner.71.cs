@@ -9,9 +9,9 @@ namespace Vallavan.Folder
 {
     public static partial class SuperCombiner
     {
-        internal sealed partial class AppendPageControlAndPropertySequences<r> : OptimizedClosures.FSharpFunc<Unit, Identifier, Folded<PageControl, IEnumerable<r>>, Folded<Property, IEnumerable<r>>, ImmutableArray<Position>, IEnumerable<r>>
+        internal sealed partial class AppendPageControlAndPropertySequences<R> : OptimizedClosures.FSharpFunc<Unit, Identifier, Folded<PageControl, IEnumerable<R>>, Folded<Property, IEnumerable<R>>, ImmutableArray<Position>, IEnumerable<R>>
         {
-            public override IEnumerable<r> Invoke(Unit ctx, Identifier aid, Folded<PageControl, IEnumerable<r>> pcacc, Folded<Property, IEnumerable<r>> pacc, ImmutableArray<Position> _p)
+            public override IEnumerable<R> Invoke(Unit ctx, Identifier aid, Folded<PageControl, IEnumerable<R>> pcacc, Folded<Property, IEnumerable<R>> pacc, ImmutableArray<Position> _p)
             {
                 // Control results are yielded before property results. The identifier and
                 // positions do not affect the output, so two pages that differ only in name or
@@ -23,7 +23,7 @@ namespace Vallavan.Folder
             /// One shared instance per element type is enough because the class holds no state;
             /// every call reads only its arguments.
             /// </summary>
-            internal static readonly AppendPageControlAndPropertySequences<r> SharedInstance = new AppendPageControlAndPropertySequences<r>();
+            internal static readonly AppendPageControlAndPropertySequences<R> SharedInstance = new AppendPageControlAndPropertySequences<R>();
         }
 
         [Serializable]

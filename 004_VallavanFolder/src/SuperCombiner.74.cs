@@ -9,9 +9,9 @@ using Vallavan.Syntax;
 
 public static partial class SuperCombiner
 {
-    internal sealed partial class AppendFieldsAndProperties<r> : FSharpFunc<ImmutableArray<Position>, IEnumerable<r>>
+    internal sealed partial class AppendFieldsAndProperties<analyzed> : FSharpFunc<ImmutableArray<Position>, IEnumerable<analyzed>>
     {
-        public override IEnumerable<r> Invoke(ImmutableArray<Position> p)
+        public override IEnumerable<analyzed> Invoke(ImmutableArray<Position> p)
         {
             // Field results come before property results. Append is lazy, so neither ResultValue
             // sequence is enumerated until the caller walks the combined one.

@@ -14,8 +14,7 @@ namespace Vallavan.Folder
     /// Folds two enum values by appending the first one's results before the second one's.
     /// SeqModule.Append is lazy, so neither sequence is enumerated here.
     /// </summary>
-    [Serializable]
-    internal sealed class EnumValueAppender<r> : OptimizedClosures.FSharpFunc<Unit, Folded<EnumValue, IEnumerable<r>>, Folded<EnumValue, IEnumerable<r>>, IEnumerable<r>>
+    internal sealed partial class EnumValueAppender<r> : OptimizedClosures.FSharpFunc<Unit, Folded<EnumValue, IEnumerable<r>>, Folded<EnumValue, IEnumerable<r>>, IEnumerable<r>>
     {
       public override IEnumerable<r> Invoke(Unit ctx, Folded<EnumValue, IEnumerable<r>> ev1acc, Folded<EnumValue, IEnumerable<r>> ev2acc)
       {

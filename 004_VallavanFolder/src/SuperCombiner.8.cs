@@ -4,12 +4,11 @@ using System;
 using System.Collections.Immutable;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Microsoft.FSharp.Core.OptimizedClosures;
+using static Microsoft.FSharp.Core.OptimizedClosures;
 using Vallavan.Syntax;
 
 public static partial class SuperCombiner
 {
-  [Serializable]
   internal sealed partial class CalcFormulaPicker<c, r> : FSharpFunc<c, Property, Identifier, Folded<CalcFormula, r>, ImmutableArray<Position>, r> { public override r Invoke(c ctx, Property node, Identifier k, Folded<CalcFormula, r> cfacc, ImmutableArray<Position> p) => cfacc.ResultValue; internal static readonly CalcFormulaPicker<c, r> Instance = new CalcFormulaPicker<c, r>(); }
   /// <summary>
   /// Pickers like this one pass one child's result through unchanged. Nothing from the node itself,

@@ -241,6 +241,13 @@ namespace Vallavan.Syntax
 			ObjectType.PermissionSet => 18,
 			ObjectType.PermissionSetExtension => 19,
 			ObjectType.Entitlement => 20,
+			ObjectType.Form => 21,
+			ObjectType.MenuSuite => 22,
+			ObjectType.Dataport => 23,
+			ObjectType.Prelude => 24,
+			ObjectType.JsonObject => 25,
+			ObjectType.TableType => 26,
+			ObjectType.Database => 27,
 			_ => throw new MatchFailureException("C:\\workspace\\repos\\vallavan-prism\\PrismForAL\\src\\Syntax\\Al.ObjectReference.fs",
 				133,
 				18)
@@ -256,7 +263,8 @@ namespace Vallavan.Syntax
 			ObjectType.Table or ObjectType.Page or ObjectType.Report or ObjectType.Codeunit or ObjectType.XmlPort
 				or ObjectType.Query or ObjectType.ControlAddIn or ObjectType.Enum or ObjectType.PageCustomization
 				or ObjectType.Profile or ObjectType.DotNet or ObjectType.Interface or ObjectType.PermissionSet
-				or ObjectType.Entitlement => false,
+				or ObjectType.Entitlement or ObjectType.Form or ObjectType.MenuSuite or ObjectType.Dataport
+				or ObjectType.Prelude or ObjectType.JsonObject or ObjectType.TableType or ObjectType.Database => false,
 			ObjectType.TableExtension or ObjectType.PageExtension or ObjectType.ReportExtension or ObjectType.EnumExtension
 				or ObjectType.ProfileExtension or ObjectType.PermissionSetExtension => true,
 			_ => throw new MatchFailureException("C:\\workspace\\repos\\vallavan-prism\\PrismForAL\\src\\Syntax\\Al.ObjectReference.fs",
@@ -277,7 +285,8 @@ namespace Vallavan.Syntax
 			ObjectType.TableExtension or ObjectType.PageExtension or ObjectType.ReportExtension or ObjectType.Codeunit
 				or ObjectType.XmlPort or ObjectType.Query or ObjectType.ControlAddIn or ObjectType.EnumExtension
 				or ObjectType.PageCustomization or ObjectType.ProfileExtension or ObjectType.DotNet or ObjectType.Interface
-				or ObjectType.PermissionSetExtension or ObjectType.Entitlement => false,
+				or ObjectType.PermissionSetExtension or ObjectType.Entitlement or ObjectType.Form
+				or ObjectType.MenuSuite or ObjectType.Dataport or ObjectType.Prelude or ObjectType.JsonObject or ObjectType.TableType or ObjectType.Database => false,
 			_ => throw new MatchFailureException("C:\\workspace\\repos\\vallavan-prism\\PrismForAL\\src\\Syntax\\Al.ObjectReference.fs",
 				184,
 				18)
@@ -682,6 +691,21 @@ namespace BuiltInFunctionCatalog
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal static int PropertyIndex;
+
+		/// <summary>
+		/// Every AlProperty by its canonical spelling, looked up ignoring case.
+		/// </summary>
+		static AlPropertyTables()
+		{
+			var all = System.Enum.GetValues<Vallavan.Syntax.AlProperty>();
+			PropertiesByName = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+			foreach (var p in all)
+				PropertiesByName[p.ToString()] = p.ToString();
+			FrozenPropertiesByName = PropertiesByName.ToFrozenDictionary(StringComparer.OrdinalIgnoreCase);
+			ImmutableProperties = ImmutableArray.Create(all);
+			SortedProperties = ImmutableProperties.Sort((a, b) => string.CompareOrdinal(a.ToString(), b.ToString()));
+			PropertyEnumerator = ImmutableProperties.GetEnumerator();
+		}
 	}
 }
 
@@ -704,6 +728,21 @@ namespace BuiltInFunctionCatalog
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal static int KindCount;
+
+		/// <summary>
+		/// Names are matched ignoring case, as AL attribute names are.
+		/// </summary>
+		static AnnotationKindTables()
+		{
+			Kinds = Enum.GetValues<Vallavan.Syntax.AnnotationKind>();
+			KindsByNameMutable = new Dictionary<string, Vallavan.Syntax.AnnotationKind>(StringComparer.OrdinalIgnoreCase);
+			foreach (Vallavan.Syntax.AnnotationKind kind in Kinds)
+			{
+				KindsByNameMutable[kind.ToString()] = kind;
+			}
+			KindsByName = KindsByNameMutable.ToFrozenDictionary(StringComparer.OrdinalIgnoreCase);
+			KindCount = Kinds.Length;
+		}
 	}
 }
 
@@ -712,7 +751,9 @@ namespace BuiltInFunctionCatalog
 	internal static class TypeIdTables
 	{
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		internal static readonly FrozenDictionary<string, Vallavan.Syntax.TypeId> TypeIdsByName;
+		internal static readonly FrozenDictionary<string, Vallavan.Syntax.TypeId> TypeIdsByName =
+			System.Linq.Enumerable.ToDictionary(System.Enum.GetValues<Vallavan.Syntax.TypeId>(), t => t.ToString(), StringComparer.OrdinalIgnoreCase)
+				.ToFrozenDictionary(StringComparer.OrdinalIgnoreCase);
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal static int TypeIdCount;

@@ -249,7 +249,7 @@ public static partial class AnnotationActivePatterns
     public static FSharpOption<BusinessEventAnnotation> TryAsBusinessEvent(Annotation annotation)
     {
         var argExpr = annotation.Args;
-        var kind = AnnotationKinds.TryParse(annotation.Kind.Name);
+        var kind = AnnotationKinds.TryParse(annotation.Identifier.Name);
 
         if (!(kind.IsSome && kind.Value == AnnotationKind.BusinessEvent))
             return null;
@@ -274,7 +274,7 @@ public static partial class AnnotationActivePatterns
     public static FSharpOption<ExternalBusinessEventAnnotation> TryAsExternalBusinessEvent(Annotation annotation)
     {
         var argExpr = annotation.Args;
-        var kind = AnnotationKinds.TryParse(annotation.Kind.Name);
+        var kind = AnnotationKinds.TryParse(annotation.Identifier.Name);
 
         if (!(kind.IsSome && kind.Value == AnnotationKind.ExternalBusinessEvent))
             return null;
@@ -303,7 +303,7 @@ public static partial class AnnotationActivePatterns
     public static FSharpOption<IntegrationEventAnnotation> TryAsIntegrationEvent(Annotation annotation)
     {
         var argExpr = annotation.Args;
-        var kind = AnnotationKinds.TryParse(annotation.Kind.Name);
+        var kind = AnnotationKinds.TryParse(annotation.Identifier.Name);
 
         if (!(kind.IsSome && kind.Value == AnnotationKind.IntegrationEvent))
             return null;
@@ -320,12 +320,43 @@ public static partial class AnnotationActivePatterns
             : null;
     }
 
+    // The arguments of an annotation come as one expression; a list of them is a tree of
+    // ExpressionSequence nodes. This gives them in source order, at most n of them.
+    internal static FSharpList<Expression> truncateArgs(Expression argExpr, int n)
+    {
+        var args = new System.Collections.Generic.List<Expression>();
+        void collect(Expression e)
+        {
+            if (e is Expression.ExpressionSequence seq)
+            {
+                collect(seq.Item.Item1);
+                collect(seq.Item.Item2);
+            }
+            else if (!e.IsExpressionEmpty)
+            {
+                args.Add(e);
+            }
+        }
+        collect(argExpr);
+        return ListModule.Truncate(n, ListModule.OfSeq(args));
+    }
+
+    internal static FSharpOption<string> tryString(Expression arg) =>
+        arg is Expression.String s ? FSharpOption<string>.Some(s.Item.Item1) : null;
+
+    // An event category is written EventCategory::Value; this gives the enum name and the value.
+    internal static FSharpOption<Tuple<string, string>> tryEventCategory(Expression arg) =>
+        arg is Expression.BinaryOp { Item: (Expression.Identifier enumName, BinaryOperator.Scope, Expression.Identifier value, _) }
+            && string.Equals(enumName.Item.Name, "EventCategory", StringComparison.OrdinalIgnoreCase)
+            ? FSharpOption<Tuple<string, string>>.Some(Tuple.Create(enumName.Item.Name, value.Item.Name))
+            : null;
+
     // Interpret as `true` or `false` from Vallavan expression
     internal static FSharpOption<bool> tryBool(Expression arg) =>
         arg.Tag switch
         {
-            Expression.Tags.BoolFalse => FSharpOption<bool>.Some(false),
-            Expression.Tags.BoolTrue => FSharpOption<bool>.Some(true),
+            Expression.Tags.False => FSharpOption<bool>.Some(false),
+            Expression.Tags.True => FSharpOption<bool>.Some(true),
             _ => null,
         };
 }

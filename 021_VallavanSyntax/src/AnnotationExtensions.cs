@@ -8,5 +8,5 @@ public static class AnnotationExtensions
     /// Returns ValueNone when the name is not a known kind, so unknown annotations are reported to
     /// the caller rather than throwing.
     /// </summary>
-    public static FSharpValueOption<AnnotationKind> TryGetKind(Annotation a) => AnnotationKinds.TryParse(a.Name.Text);
+    public static FSharpValueOption<AnnotationKind> TryGetKind(Annotation a) => AnnotationKinds.TryParse(a.Identifier.Name);
 }

@@ -119,7 +119,7 @@ namespace Vallavan.Syntax
 			// A non-null result from avy is enough, and the index is not consulted. Only when avy
 			// gives nothing does the answer depend on instanceMethods having an entry for this
 			// type.
-			var matchValue = Extensions.avy(a);
+			var matchValue = Extensions.SyntaxExtensions.avy(a);
 			var retVal0 = matchValue is not null;
 			if (retVal0) 
 			{

@@ -147,7 +147,7 @@ public sealed class BuiltInFunctionIndex
     {
         // An object type without a resolved type id has no registered methods, so an unresolved
         // type yields an empty array rather than an error.
-        FSharpValueOption<TypeId> idOpt = Extensions.ResolvedTypeId(objectType);
+        FSharpValueOption<TypeId> idOpt = Extensions.SyntaxExtensions.ResolvedTypeId(objectType);
         if (idOpt.Tag != FSharpValueOption<TypeId>.Tags.ValueSome)
             return [];
         TypeId id = idOpt.Item;
@@ -194,7 +194,28 @@ public sealed class BuiltInFunctionIndex
     /// throws a NullReferenceException.
     /// </summary>
     static internal Lazy<BuiltInFunctionIndex> instance;
+
+    internal static int InitializationLevel;
     public static BuiltInFunctionIndex Instance => instance.Value;
+
+    /// <summary>
+    /// The data types the index is built from; empty until a catalog is given with UseCatalog.
+    /// </summary>
+    internal static FSharpList<ALDataType> catalog = FSharpList<ALDataType>.Empty;
+
+    // The registry's static constructor assigns instance.
+    static BuiltInFunctionIndex() =>
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(BuiltInFunctionCatalog.BuiltInFunctionRegistry).TypeHandle);
+
+    /// <summary>
+    /// Reads the built-in method catalog (JSON, see BuiltInFunctionParser) and rebuilds the index
+    /// from it on next use.
+    /// </summary>
+    public static void UseCatalog(System.IO.Stream json)
+    {
+        catalog = BuiltInFunctionParser.Parse(json);
+        instance = Microsoft.FSharp.Control.LazyExtensions.Create(BuiltInFunctionCatalog.BuiltInFunctionRegistry.BuiltInFunctionIndexFactory.Instance);
+    }
 
     public static void EnsureInitialized()
     {

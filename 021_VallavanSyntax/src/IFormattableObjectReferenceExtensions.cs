@@ -1,4 +1,5 @@
-using Vallavan.Basis.Text;
+using System;
+using Vallavan.Basis;
 using Microsoft.FSharp.Core;
 using static Prelude;
 

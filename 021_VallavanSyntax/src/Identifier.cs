@@ -17,7 +17,7 @@ namespace Vallavan.Syntax;
 /// ignoring case.
 /// </summary>
 [DebuggerDisplay("{DebuggerDisplay}")]
-public readonly struct Identifier : IEquatable<Identifier>
+public readonly partial struct Identifier : IEquatable<Identifier>
 {
    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
    internal readonly string spelling;

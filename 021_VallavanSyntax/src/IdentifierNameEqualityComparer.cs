@@ -20,6 +20,8 @@ public sealed class IdentifierNameEqualityComparer : EqualityComparer<Identifier
 
    internal static IEqualityComparer<Identifier> instance = new IdentifierNameEqualityComparer();
 
+   internal static int initialized;
+
    public override
    bool Equals(Identifier id1, Identifier id2) =>
       string.Equals(id1.spelling, id2.spelling, StringComparison.OrdinalIgnoreCase);

@@ -4,6 +4,7 @@ using System.Collections;
 using BuiltInFunctionCatalog;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
+using static Microsoft.FSharp.Core.LanguagePrimitives;
 
 namespace Vallavan.Syntax;
 

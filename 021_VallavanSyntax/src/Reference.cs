@@ -11,10 +11,14 @@ namespace Vallavan.Syntax
     public sealed class ReferenceComparer : Comparer<Reference>
     {
 
+        // The holder's static constructor assigns instance.
         static
         ReferenceComparer()
         {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::BuiltInFunctionCatalog.ObjectReferenceComparerHolder).TypeHandle);
         }
+
+        internal static int InitGuard;
 
         /// <summary>
         /// Identifiers sort before qualified names. Two identifiers compare by their id values, and
@@ -66,10 +70,14 @@ namespace Vallavan.Syntax
     /// </summary>
     public sealed class ObjectReferenceComparer : Comparer<ObjectReference>
     {
+        // The holder's static constructor assigns instance.
         static
         ObjectReferenceComparer()
         {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::BuiltInFunctionCatalog.ObjectReferenceComparerHolder).TypeHandle);
         }
+
+        internal static int abs;
 
         public override int Compare(ObjectReference oref1, ObjectReference oref2)
         {
@@ -103,10 +111,14 @@ namespace Vallavan.Syntax
     /// </summary>
     public sealed class ReferenceEqualityComparer : EqualityComparer<Reference>
     {
+        // The holder's static constructor assigns instance.
         static
         ReferenceEqualityComparer()
         {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::BuiltInFunctionCatalog.ReferenceComparerHolder).TypeHandle);
         }
+
+        internal static int InitGuard;
 
         public override bool Equals(Reference ref1, Reference ref2)
         {
@@ -155,10 +167,14 @@ namespace Vallavan.Syntax
     /// </summary>
     public sealed class ObjectReferenceEqualityComparer : EqualityComparer<ObjectReference>
     {
+        // The holder's static constructor assigns instance.
         static
         ObjectReferenceEqualityComparer()
         {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::BuiltInFunctionCatalog.ReferenceComparerHolder).TypeHandle);
         }
+
+        internal static int InitGuard;
 
         public override bool Equals(ObjectReference oref1, ObjectReference oref2)
         {
@@ -191,10 +207,14 @@ namespace Vallavan.Syntax
     /// </summary>
     public sealed class UnqualifiedNameReferenceEqualityComparer : EqualityComparer<Reference>
     {
+        // The holder's static constructor assigns instance.
         static
         UnqualifiedNameReferenceEqualityComparer()
         {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::BuiltInFunctionCatalog.UnqualifiedNameComparerHolder).TypeHandle);
         }
+
+        internal static int InitGuard;
 
         /// <summary>
         /// Only the last part of a qualified name counts, ignoring case, so "A.Foo" equals "b.FOO".
@@ -254,10 +274,14 @@ namespace Vallavan.Syntax
     /// </summary>
     public sealed class UnqualifiedNameObjectReferenceEqualityComparer : EqualityComparer<ObjectReference>
     {
+        // The holder's static constructor assigns instance.
         static
         UnqualifiedNameObjectReferenceEqualityComparer()
         {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::BuiltInFunctionCatalog.UnqualifiedNameComparerHolder).TypeHandle);
         }
+
+        internal static int InitGuard;
 
         public override bool Equals(ObjectReference oref1, ObjectReference oref2)
         {

@@ -13,7 +13,7 @@ namespace Vallavan.Syntax
   [RequireQualifiedAccess]
   public static class AlPropertyMetadataIndex
   {
-    public static FrozenDictionary<string, string> CanonicalPropertyNames => AlPropertyTables.CanonicalPropertyNames;
+    public static FrozenDictionary<string, string> CanonicalPropertyNames => AlPropertyTables.FrozenPropertiesByName;
 
     internal static Dictionary<string, string> CanonicalNameLookup => AlPropertyTables.PropertiesByName;
     internal static ImmutableArray<AlProperty> ProfileProperties => AlPropertyTables.ImmutableProperties;

@@ -226,6 +226,28 @@ namespace BuiltInFunctionCatalog
     }
     internal static class IdNameFilterHolder
     {
+        /// <summary>
+        /// The messages of every error the filter holds, alternatives included, in order.
+        /// </summary>
+        internal static global::Microsoft.FSharp.Collections.FSharpList<string> CollectValidationErrors(global::Vallavan.Syntax.IdNameFilter filter)
+        {
+            switch (filter)
+            {
+                case global::Vallavan.Syntax.IdNameFilter.Error e:
+                    var message = e._error switch
+                    {
+                        global::Vallavan.Syntax.IdNameFilterError.ParseError p => p.item,
+                        { IsNoFilters: true } => "No filter given",
+                        _ => "An id range needs a start or an end",
+                    };
+                    return global::Microsoft.FSharp.Collections.FSharpList<string>.Cons(message, global::Microsoft.FSharp.Collections.FSharpList<string>.Empty);
+                case global::Vallavan.Syntax.IdNameFilter.Or o:
+                    return global::Microsoft.FSharp.Collections.ListModule.Collect(
+                        global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Syntax.IdNameFilter, global::Microsoft.FSharp.Collections.FSharpList<string>>.FromConverter(CollectValidationErrors), o._alternates);
+                default:
+                    return global::Microsoft.FSharp.Collections.FSharpList<string>.Empty;
+            }
+        }
         [global::System.Serializable]
         internal sealed class NameLikeFilterFactory : global::Microsoft.FSharp.Core.FSharpFunc<string, global::Vallavan.Syntax.IdNameFilter>
         {

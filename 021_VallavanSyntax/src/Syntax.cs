@@ -16,7 +16,7 @@ namespace Vallavan.Syntax {
       /// Renaming it would change what the debugger shows for each case.
       /// </summary>
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     /// <summary>
     /// Debugger view for one TypeDefinition case. It only wraps the case object and exposes its
@@ -40,7 +40,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     /// <summary>
     /// The only case shown that carries a name instead of positions, so it exposes genericName
@@ -67,7 +67,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     internal class ErrorInfoCase {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -78,7 +78,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     internal class ErrorTypeCase {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -89,7 +89,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     internal class ExecutionContextCase {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -100,7 +100,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     internal class FieldClassCase {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -111,7 +111,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     internal class FieldTypeCase {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -122,7 +122,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     internal class PageBackgroundTaskErrorLevelCase {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -133,7 +133,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     internal class TransactionModelCase {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -144,7 +144,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     internal class TelemetryScopeCase {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -155,7 +155,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     internal class DataTransferCase {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -166,7 +166,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     internal class IsolationLevelCase {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -177,7 +177,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     internal class PromptModeCase {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -188,7 +188,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     internal class FileUploadCase {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -199,7 +199,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     internal class CookieCase {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -210,7 +210,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     internal class PageStyleCase {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -221,7 +221,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
     internal class ReportLayoutTypeCase {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -232,7 +232,7 @@ namespace Vallavan.Syntax {
         this._obj = obj;
       }
       [DebuggerNonUserCode]
-      public ImmutableArray<FParsec.Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
+      public ImmutableArray<Position> Item { [DebuggerNonUserCode] get => this._obj.item; }
     }
   }
 

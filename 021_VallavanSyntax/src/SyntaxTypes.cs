@@ -122,7 +122,25 @@ public enum ObjectType : byte
 
     PermissionSetExtension,
 
-    Entitlement
+    Entitlement,
+
+    Form,
+
+    MenuSuite,
+
+    Dataport,
+
+    Prelude,
+
+    JsonObject,
+
+    TableType,
+
+    Database,
+
+    DataPort = Dataport,
+
+    Menusuite = MenuSuite
 }
 
 [Serializable]

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
@@ -390,7 +392,9 @@ public sealed class NamespaceNameSegmentEqualityComparer
     /// <summary>
     /// One shared instance is enough, because the comparer holds no state.
     /// </summary>
-    internal readonly static IEqualityComparer<NamespaceNameSegment> instance =
+    internal static int initStage;
+
+    internal static IEqualityComparer<NamespaceNameSegment> instance =
         new NamespaceNameSegmentEqualityComparer();
 
     public static IEqualityComparer<NamespaceNameSegment> Instance => instance;
@@ -410,7 +414,9 @@ public sealed class NamespaceNameEqualityComparer
     /// <summary>
     /// One shared instance is enough, because the comparer holds no state.
     /// </summary>
-    internal readonly static IEqualityComparer<NamespaceName> instance =
+    internal static int initStage;
+
+    internal static IEqualityComparer<NamespaceName> instance =
         new NamespaceNameEqualityComparer();
 
     public static IEqualityComparer<NamespaceName> Instance => instance;

@@ -1,11 +1,8 @@
 using System.Collections.Immutable;
 using System.Collections.Concurrent;
-using Vallavan.Errors;
-using Vallavan.Resolve;
 using System.Diagnostics;
 using System.Text.Json;
 using Microsoft.FSharp.Core;
-using U8Xml;
 
 namespace Vallavan.Syntax
 {

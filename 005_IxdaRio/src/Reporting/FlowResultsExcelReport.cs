@@ -15,7 +15,7 @@ using Vallavan.Workspace;
 using ClosedXML.Excel;
 using Microsoft.FSharp.Core;
 using FSharpPrintf = Microsoft.FSharp.Core.PrintfModule;
-using PrismPath = Vallavan.Syntax.PrismPath.PrismPath;
+using PrismPath = Vallavan.Syntax.AlPrismPath.PrismPath;
 
 namespace IxdaRio.Reporting;
 

@@ -6,7 +6,7 @@ using static Microsoft.FSharp.Core.Operators;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 using static Microsoft.FSharp.Core.LanguagePrimitives;
 using static Microsoft.FSharp.Core.Operators.Checked;
-using static Vallavan.Syntax.Extensions;
+using static Vallavan.Syntax.Extensions.SyntaxExtensions;
 using Vallavan;
 using Vallavan.Basis;
 using Vallavan.Syntax;
@@ -224,7 +224,7 @@ internal sealed class MethodChoiceParser : FSharpFunc<Unit, MethodChoice> {
         else {
         isParameters = string.Equals("Parameters", propertyName, System.StringComparison.Ordinal);
         // Replaces any earlier Parameters value and does not merge with it.
-        if (isParameters) {parameters = Vallavan.Syntax.Extensions.ToParameterDeclaration(@this.ParseArray<ParameterDeclaration>(property.Value, new ParameterParser(@this)));}
+        if (isParameters) {parameters = Vallavan.Syntax.Extensions.SyntaxExtensions.ToParameterDeclaration(@this.ParseArray<ParameterDeclaration>(property.Value, new ParameterParser(@this)));}
         else {
         isAttributes = string.Equals("Attributes", propertyName, System.StringComparison.Ordinal);
         // Attributes become annotations in array order.

@@ -182,12 +182,12 @@ namespace SymbolParsing
                         // Methods and Events are parsed separately. Each list keeps only its own
                         // kind: procedures from Methods, events from Events.
                         IEnumerable<MethodChoice> methods = this.@this.ParseMethods(property.Value);
-                        procedures = Vallavan.Syntax.Extensions.__na8187d816236619d23b179ad(MethodChoice.SelectProcedures(methods));
+                        procedures = Vallavan.Syntax.Extensions.SyntaxExtensions.__na8187d816236619d23b179ad(MethodChoice.SelectProcedures(methods));
                     }
                     else if (string.Equals("Events", propertyName, StringComparison.OrdinalIgnoreCase))
                     {
                         IEnumerable<MethodChoice> eventMethods = this.@this.ParseEvents(property.Value);
-                        events = Vallavan.Syntax.Extensions.__n0a20e494dd2cf6e8842ffd4e(MethodChoice.SelectEvents(eventMethods));
+                        events = Vallavan.Syntax.Extensions.SyntaxExtensions.__n0a20e494dd2cf6e8842ffd4e(MethodChoice.SelectEvents(eventMethods));
                     }
                     else
                     {

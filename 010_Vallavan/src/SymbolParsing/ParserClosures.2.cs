@@ -76,7 +76,7 @@ namespace SymbolParsing
                                         // Parsed method entries are narrowed to their procedure
                                         // choices before being folded into a single declaration.
                                         // Only procedures reach the table.
-                                        methods = global::Vallavan.Syntax.Extensions.ToProcedureDeclaration(global::Vallavan.SymbolReference.MethodChoice.SelectProcedures(source));
+                                        methods = global::Vallavan.Syntax.Extensions.SyntaxExtensions.ToProcedureDeclaration(global::Vallavan.SymbolReference.MethodChoice.SelectProcedures(source));
                                     } else {
                                         equalsResult4 = global::System.String.Equals("Properties", key, global::System.StringComparison.OrdinalIgnoreCase);
                                         if (equalsResult4) {
@@ -88,18 +88,18 @@ namespace SymbolParsing
                                             } else {
                                                 equalsResult6 = global::System.String.Equals("Keys", key, global::System.StringComparison.OrdinalIgnoreCase);
                                                 if (equalsResult6) {
-                                                    keys = global::Vallavan.Syntax.Extensions.ToKey(@this.ParseArray<global::Vallavan.Syntax.Key>(item.Value, new global::SymbolParsing.ParserClosures.KeyParseFunc(@this)));
+                                                    keys = global::Vallavan.Syntax.Extensions.SyntaxExtensions.ToKey(@this.ParseArray<global::Vallavan.Syntax.Key>(item.Value, new global::SymbolParsing.ParserClosures.KeyParseFunc(@this)));
                                                 } else {
                                                     equalsResult7 = global::System.String.Equals("FieldGroups", key, global::System.StringComparison.OrdinalIgnoreCase);
                                                     if (equalsResult7) {
-                                                        value = global::Vallavan.Syntax.Extensions.ToFieldGroup(@this.ParseArray<global::Vallavan.Syntax.FieldGroup>(item.Value, new global::SymbolParsing.ParserClosures.FieldGroupParseFunc(@this)));
+                                                        value = global::Vallavan.Syntax.Extensions.SyntaxExtensions.ToFieldGroup(@this.ParseArray<global::Vallavan.Syntax.FieldGroup>(item.Value, new global::SymbolParsing.ParserClosures.FieldGroupParseFunc(@this)));
                                                         // Field groups read from symbols have no source
                                                         // positions, so an empty position array is attached.
                                                         fieldgroups = global::Microsoft.FSharp.Core.FSharpValueOption<Vallavan.Syntax.FieldGroups>.NewValueSome(Vallavan.Syntax.FieldGroups.NewFieldGroups(new global::System.ValueTuple<global::Vallavan.Syntax.FieldGroup, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>(value, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>.Empty)));
                                                     } else {
                                                         equalsResult8 = global::System.String.Equals("Fields", key, global::System.StringComparison.OrdinalIgnoreCase);
                                                         if (equalsResult8) {
-                                                            fields = global::Vallavan.Syntax.Extensions.ToField(@this.ParseArray<global::Vallavan.Syntax.Field>(item.Value, new global::SymbolParsing.ParserClosures.FieldParseFunc(@this)));
+                                                            fields = global::Vallavan.Syntax.Extensions.SyntaxExtensions.ToField(@this.ParseArray<global::Vallavan.Syntax.Field>(item.Value, new global::SymbolParsing.ParserClosures.FieldParseFunc(@this)));
                                                         } else {
                                                             // Unknown entries are reported with the object kind
                                                             // and left out of the result.
@@ -243,7 +243,7 @@ namespace SymbolParsing
                                             source = methodChoices;
                                             // Only the procedure choices among the parsed methods
                                             // are kept for the extension.
-                                            methods = global::Vallavan.Syntax.Extensions.ToProcedureDeclaration(global::Vallavan.SymbolReference.MethodChoice.SelectProcedures(source));
+                                            methods = global::Vallavan.Syntax.Extensions.SyntaxExtensions.ToProcedureDeclaration(global::Vallavan.SymbolReference.MethodChoice.SelectProcedures(source));
                                         } else {
                                             equalsResult5 = global::System.String.Equals("Properties", key, global::System.StringComparison.OrdinalIgnoreCase);
                                             if (equalsResult5) {
@@ -255,16 +255,16 @@ namespace SymbolParsing
                                                 } else {
                                                     equalsResult7 = global::System.String.Equals("Keys", key, global::System.StringComparison.OrdinalIgnoreCase);
                                                     if (equalsResult7) {
-                                                        keys = global::Vallavan.Syntax.Extensions.ToKey(@this.ParseArray<global::Vallavan.Syntax.Key>(item.Value, new global::SymbolParsing.ParserClosures.KeyParseFunc(@this)));
+                                                        keys = global::Vallavan.Syntax.Extensions.SyntaxExtensions.ToKey(@this.ParseArray<global::Vallavan.Syntax.Key>(item.Value, new global::SymbolParsing.ParserClosures.KeyParseFunc(@this)));
                                                     } else {
                                                         equalsResult8 = global::System.String.Equals("FieldGroups", key, global::System.StringComparison.OrdinalIgnoreCase);
                                                         if (equalsResult8) {
-                                                            value = global::Vallavan.Syntax.Extensions.ToFieldGroup(@this.ParseArray<global::Vallavan.Syntax.FieldGroup>(item.Value, new global::SymbolParsing.ParserClosures.FieldGroupParseFunc(@this)));
+                                                            value = global::Vallavan.Syntax.Extensions.SyntaxExtensions.ToFieldGroup(@this.ParseArray<global::Vallavan.Syntax.FieldGroup>(item.Value, new global::SymbolParsing.ParserClosures.FieldGroupParseFunc(@this)));
                                                             fieldgroups = global::Microsoft.FSharp.Core.FSharpValueOption<Vallavan.Syntax.FieldGroups>.NewValueSome(Vallavan.Syntax.FieldGroups.NewFieldGroups(new global::System.ValueTuple<global::Vallavan.Syntax.FieldGroup, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>(value, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>.Empty)));
                                                         } else {
                                                             equalsResult9 = global::System.String.Equals("Fields", key, global::System.StringComparison.OrdinalIgnoreCase);
                                                             if (equalsResult9) {
-                                                                fields = global::Vallavan.Syntax.Extensions.ToField(@this.ParseArray<global::Vallavan.Syntax.Field>(item.Value, new global::SymbolParsing.ParserClosures.FieldParseFunc(@this)));
+                                                                fields = global::Vallavan.Syntax.Extensions.SyntaxExtensions.ToField(@this.ParseArray<global::Vallavan.Syntax.Field>(item.Value, new global::SymbolParsing.ParserClosures.FieldParseFunc(@this)));
                                                             } else {
                                                                 @this.unhandledProperty("TableExtension", item);
                                                             }
@@ -388,7 +388,7 @@ namespace SymbolParsing
                                         source = methodChoices;
                                         // Only the procedure choices among the parsed methods are
                                         // kept for the page.
-                                        methods = global::Vallavan.Syntax.Extensions.ToProcedureDeclaration(global::Vallavan.SymbolReference.MethodChoice.SelectProcedures(source));
+                                        methods = global::Vallavan.Syntax.Extensions.SyntaxExtensions.ToProcedureDeclaration(global::Vallavan.SymbolReference.MethodChoice.SelectProcedures(source));
                                     } else {
                                         equalsResult4 = global::System.String.Equals("Properties", key, global::System.StringComparison.OrdinalIgnoreCase);
                                         if (equalsResult4) {

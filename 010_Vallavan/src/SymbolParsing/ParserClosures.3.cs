@@ -125,7 +125,7 @@ internal static partial class ParserClosures {
             // Each element goes through ParseProperty, and the results are merged into a single
             // Property.
             var properties = @this.ParseArray<Property>(element, new ParsePropertyFunc(@this));
-            return Vallavan.Syntax.Extensions.__n7ef4c9e2860e3284195ca891(properties);
+            return Vallavan.Syntax.Extensions.SyntaxExtensions.__n7ef4c9e2860e3284195ca891(properties);
         }
     }
 
@@ -253,7 +253,7 @@ internal static partial class ParserClosures {
             // Each element goes through ParsePermission, and the results are merged into a single
             // Permission.
             var permissions = @this.ParseArray<Permission>(element, new ParsePermissionFunc(@this));
-            return Vallavan.Syntax.Extensions.__ne2e601cd67c8a4e500bc92a3(permissions);
+            return Vallavan.Syntax.Extensions.SyntaxExtensions.__ne2e601cd67c8a4e500bc92a3(permissions);
         }
     }
 
@@ -436,12 +436,12 @@ internal static partial class ParserClosures {
 
             var variables = ImmutableArray.CreateRange(array);
             // Unprotected variables are gathered into one block, keeping their source order.
-            VariableDeclaration unprotectedDeclarations = Vallavan.Syntax.Extensions.__n55c20a072b8080d48e8ccf70(SeqModule.Map(VariableDeclarationSelector.Instance, SeqModule.Filter(UnprotectedVariablePredicate.Instance, variables)));
+            VariableDeclaration unprotectedDeclarations = Vallavan.Syntax.Extensions.SyntaxExtensions.__n55c20a072b8080d48e8ccf70(SeqModule.Map(VariableDeclarationSelector.Instance, SeqModule.Filter(UnprotectedVariablePredicate.Instance, variables)));
             VariableAccessModifier protectedModifier = VariableAccessModifier.Protected;
             FSharpOption<VariableAccessModifier> protectedAccess = FSharpOption<VariableAccessModifier>.Some(protectedModifier);
             // The protected block is built from the same list with the opposite predicate, so each
             // variable lands in exactly one of the two blocks.
-            VariableDeclaration protectedDeclarations = Vallavan.Syntax.Extensions.__n55c20a072b8080d48e8ccf70(SeqModule.Map(VariableDeclarationSelectorAlt.Instance, SeqModule.Filter(ProtectedVariablePredicate.Instance, variables)));
+            VariableDeclaration protectedDeclarations = Vallavan.Syntax.Extensions.SyntaxExtensions.__n55c20a072b8080d48e8ccf70(SeqModule.Map(VariableDeclarationSelectorAlt.Instance, SeqModule.Filter(ProtectedVariablePredicate.Instance, variables)));
             // Both blocks are always emitted, with the protected one first, even when one or both
             // are empty. The group blocks have no positions of their own, since only the variables
             // came from the source.

@@ -375,7 +375,7 @@ internal static partial class ParserClosures {
           var parseArgument = new global::SymbolParsing.ParserClosures.ArgumentValueFunc(this.@this);
           var argumentExpressions = global::Microsoft.FSharp.Collections.SeqModule.Map<global::Microsoft.FSharp.Core.FSharpValueOption<global::Vallavan.Basis.JsonPositionedValue<string>>, global::Vallavan.Syntax.Expression>(global::SymbolParsing.ParserClosures.ArgumentExpressionFunc.Instance, this.@this.ParseArray<global::Microsoft.FSharp.Core.FSharpValueOption<global::Vallavan.Basis.JsonPositionedValue<string>>>(property.Value, parseArgument));
           // This flattens the argument expressions into a single expression, in JSON array order.
-          arguments = global::Vallavan.Syntax.Extensions.Concat(argumentExpressions);
+          arguments = global::Vallavan.Syntax.Extensions.SyntaxExtensions.Concat(argumentExpressions);
         } else {
           this.@this.unhandledProperty("Annotation", property);
         }

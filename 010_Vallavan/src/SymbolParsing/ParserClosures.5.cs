@@ -12,7 +12,7 @@ using Vallavan.Basis;
 using Vallavan.ALParser;
 
 using SymbolExtensions = Vallavan.SymbolReference.Extensions;
-using SyntaxExtensions = Vallavan.Syntax.Extensions;
+using SyntaxExtensions = Vallavan.Syntax.Extensions.SyntaxExtensions;
 
 namespace SymbolParsing
 {

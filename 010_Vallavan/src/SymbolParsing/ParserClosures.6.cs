@@ -145,7 +145,7 @@ namespace SymbolParsing
                         IEnumerable<MethodChoice> methods = this.@this.ParseMethods(property.Value);
                         // Only procedures are kept from the parsed methods. Other method kinds are
                         // not carried into the request page.
-                        procedures = Vallavan.Syntax.Extensions.__na8187d816236619d23b179ad(MethodChoice.SelectProcedures(methods));
+                        procedures = Vallavan.Syntax.Extensions.SyntaxExtensions.__na8187d816236619d23b179ad(MethodChoice.SelectProcedures(methods));
                     }
                     else
                     {
@@ -202,7 +202,7 @@ namespace SymbolParsing
             public override ReportDataItems Invoke(Unit unitVar0)
             {
                 // Array elements are parsed in JSON order.
-                return Vallavan.Syntax.Extensions.__na26690a5c3ce852987fc0d21(this.@this.ParseArray<ReportDataItem>(element, new ReportDataItemParser2(this.@this)));
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.__na26690a5c3ce852987fc0d21(this.@this.ParseArray<ReportDataItem>(element, new ReportDataItemParser2(this.@this)));
             }
         }
 
@@ -290,12 +290,12 @@ namespace SymbolParsing
                     }
                 }
 
-                IEnumerable<ReportDataItemElement> columnElements = SeqModule.Map<ReportColumn, ReportDataItemElement>(ColumnToDataItemElement.Instance, Vallavan.Syntax.Extensions.__na65185e7c4f6889bd8840b73(columns));
-                IEnumerable<ReportDataItemElement> dataItemElements = SeqModule.Map<ReportDataItem, ReportDataItemElement>(DataItemToElement.Instance, Vallavan.Syntax.Extensions.__n17659004619148ad70e35ed5(dataItems));
+                IEnumerable<ReportDataItemElement> columnElements = SeqModule.Map<ReportColumn, ReportDataItemElement>(ColumnToDataItemElement.Instance, Vallavan.Syntax.Extensions.SyntaxExtensions.__na65185e7c4f6889bd8840b73(columns));
+                IEnumerable<ReportDataItemElement> dataItemElements = SeqModule.Map<ReportDataItem, ReportDataItemElement>(DataItemToElement.Instance, Vallavan.Syntax.Extensions.SyntaxExtensions.__n17659004619148ad70e35ed5(dataItems));
                 // Columns always come before nested data items in the element list, whatever their
                 // order in the JSON. For example, a JSON object with DataItems [D1] listed before
                 // Columns [C1, C2] yields C1, C2, D1.
-                ReportDataItemElement elements = Vallavan.Syntax.Extensions.__nfce453894b37af4fed64d46c(SeqModule.Append<ReportDataItemElement>(columnElements, dataItemElements));
+                ReportDataItemElement elements = Vallavan.Syntax.Extensions.SyntaxExtensions.__nfce453894b37af4fed64d46c(SeqModule.Append<ReportDataItemElement>(columnElements, dataItemElements));
 
                 // The data item identifier comes from Name. Id is read but not used here.
                 Identifier dataItemId = this.@this.newId(name);
@@ -333,7 +333,7 @@ namespace SymbolParsing
 
             public override ReportColumns Invoke(Unit unitVar0)
             {
-                return Vallavan.Syntax.Extensions.__nb7f69d54685797ff092277a9(this.@this.ParseArray<ReportColumn>(element, new ReportColumnParser(this.@this)));
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.__nb7f69d54685797ff092277a9(this.@this.ParseArray<ReportColumn>(element, new ReportColumnParser(this.@this)));
             }
         }
 
@@ -407,7 +407,7 @@ namespace SymbolParsing
             public override Rendering Invoke(Unit unitVar0)
             {
                 // Layouts keep the JSON array order.
-                return Rendering.NewRendering(Vallavan.Syntax.Extensions.__n06a52cdc81fcbcc8d31c6922(this.@this.ParseArray<ReportLayout>(element, new ReportLayoutParser(this.@this))));
+                return Rendering.NewRendering(Vallavan.Syntax.Extensions.SyntaxExtensions.__n06a52cdc81fcbcc8d31c6922(this.@this.ParseArray<ReportLayout>(element, new ReportLayoutParser(this.@this))));
             }
         }
 
@@ -468,7 +468,7 @@ namespace SymbolParsing
             {
                 // Labels keep the JSON array order. The extent is taken from the whole array
                 // element.
-                ReportLabel labels = Vallavan.Syntax.Extensions.__nc45d24aa0cf6dd60656510fb(this.@this.ParseArray<ReportLabel>(element, new ReportLabelParser(this.@this)));
+                ReportLabel labels = Vallavan.Syntax.Extensions.SyntaxExtensions.__nc45d24aa0cf6dd60656510fb(this.@this.ParseArray<ReportLabel>(element, new ReportLabelParser(this.@this)));
                 return Labels.NewLabels(new ValueTuple<ReportLabel, ImmutableArray<Position>>(labels, Vallavan.SymbolReference.Extensions.GetExtentPositions(element)));
             }
         }

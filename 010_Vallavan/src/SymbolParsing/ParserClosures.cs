@@ -19,7 +19,7 @@ static partial class ParserClosures {
             return value;
         case Vallavan.Syntax.PropertyKind.ObjectReferenceKind:
             if (!value.StartsWith("\"") || !value.EndsWith("\""))
-                return Vallavan.Syntax.Extensions.QuoteIdentifier(value);
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.QuoteIdentifier(value);
             return value;
         default:
             return value;
@@ -268,7 +268,7 @@ static partial class ParserClosures {
                                 {
                                     var methodChoices = this.@this.ParseMethods(property.Value);
                                     System.Collections.Generic.IEnumerable<Vallavan.SymbolReference.MethodChoice> theseMethods = methodChoices;
-                                    procedures = Vallavan.Syntax.Extensions.ToProcedureDeclaration(Vallavan.SymbolReference.MethodChoice.SelectProcedures(theseMethods));
+                                    procedures = Vallavan.Syntax.Extensions.SyntaxExtensions.ToProcedureDeclaration(Vallavan.SymbolReference.MethodChoice.SelectProcedures(theseMethods));
                                 }
                                 else
                                 {
@@ -363,7 +363,7 @@ static partial class ParserClosures {
                         {
                             var methodChoices = this.@this.ParseMethods(property.Value);
                             System.Collections.Generic.IEnumerable<Vallavan.SymbolReference.MethodChoice> theseMethods = methodChoices;
-                            procedures = Vallavan.Syntax.Extensions.ToProcedureDeclaration(Vallavan.SymbolReference.MethodChoice.SelectProcedures(theseMethods));
+                            procedures = Vallavan.Syntax.Extensions.SyntaxExtensions.ToProcedureDeclaration(Vallavan.SymbolReference.MethodChoice.SelectProcedures(theseMethods));
                         }
                         else
                         {

@@ -46,7 +46,7 @@ namespace SymbolParsing
                         // Only the procedure choices are kept from the parsed methods, so the
                         // event slot built below is always empty.
                         IEnumerable<MethodChoice> xs = MethodChoice.SelectProcedures(this.@this.ParseMethods(property.Value));
-                        procedureDeclaration = Vallavan.Syntax.Extensions.__na8187d816236619d23b179ad(xs);
+                        procedureDeclaration = Vallavan.Syntax.Extensions.SyntaxExtensions.__na8187d816236619d23b179ad(xs);
                     }
                     else if (String.Equals("Properties", propertyName, StringComparison.OrdinalIgnoreCase))
                         properties = this.@this.ParseProperties(property.Value);
@@ -134,10 +134,10 @@ namespace SymbolParsing
                     else if (String.Equals("Methods", propertyName, StringComparison.OrdinalIgnoreCase))
                     {
                         IEnumerable<MethodChoice> xs = MethodChoice.SelectProcedures(this.@this.ParseMethods(property.Value));
-                        procedureDeclaration = Vallavan.Syntax.Extensions.__na8187d816236619d23b179ad(xs);
+                        procedureDeclaration = Vallavan.Syntax.Extensions.SyntaxExtensions.__na8187d816236619d23b179ad(xs);
                     }
                     else if (String.Equals("Elements", propertyName, StringComparison.OrdinalIgnoreCase))
-                        elements = Vallavan.Syntax.Extensions.__nebcd7191b73f0a21d441b5e7(SeqModule.Map<Vallavan.Syntax.AbstractQueryElement, Vallavan.Syntax.QueryElement>(ParserClosures.QueryElementWrapper.Instance, this.@this.ParseArray<Vallavan.Syntax.AbstractQueryElement>(property.Value, new ParserClosures.QueryDataItemParser { @this = this.@this })));
+                        elements = Vallavan.Syntax.Extensions.SyntaxExtensions.__nebcd7191b73f0a21d441b5e7(SeqModule.Map<Vallavan.Syntax.AbstractQueryElement, Vallavan.Syntax.QueryElement>(ParserClosures.QueryElementWrapper.Instance, this.@this.ParseArray<Vallavan.Syntax.AbstractQueryElement>(property.Value, new ParserClosures.QueryDataItemParser { @this = this.@this })));
                     else if (String.Equals("ReferenceSourceFileName", propertyName, StringComparison.OrdinalIgnoreCase))
                         continue;
                     else
@@ -187,7 +187,7 @@ namespace SymbolParsing
                     else if (String.Equals("Methods", propertyName, StringComparison.OrdinalIgnoreCase))
                     {
                         IEnumerable<MethodChoice> xs = MethodChoice.SelectProcedures(this.@this.ParseMethods(property.Value));
-                        procedureDeclaration = Vallavan.Syntax.Extensions.__na8187d816236619d23b179ad(xs);
+                        procedureDeclaration = Vallavan.Syntax.Extensions.SyntaxExtensions.__na8187d816236619d23b179ad(xs);
                     }
                     else if (String.Equals("ReferenceSourceFileName", propertyName, StringComparison.OrdinalIgnoreCase))
                         continue;

@@ -50,7 +50,7 @@ string name){
 this.name = name;}
 public override bool Invoke(JsonPositionedProperty p){
 bool a;
-a = String.Equals(p.Name, this.name);
+a = string.Equals(p.Name, this.name);
 return a;}}
 /// <summary>
 /// Shared, stateless callback that always throws; its result type lets it stand wherever a position

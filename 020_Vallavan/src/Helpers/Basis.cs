@@ -312,19 +312,15 @@ internal static class BitVectorHelpers
     internal static char BitChar(BitVector128 x, int lastIndex, int i) => x.Item(lastIndex - i) ? '1' : '0';
 
     /// <summary>
-    /// The order matters: TOTAL_BITS is derived from BITS_PER_REGION (64 * 2 = 128), and InitState
-    /// is advanced after each field is assigned.
+    /// BitVector128 sets these start-up values in its own field initializers, in this order:
+    /// TOTAL_BITS is derived from BITS_PER_REGION (64 * 2 = 128). Checked here in debug builds.
     /// </summary>
     static BitVectorHelpers()
     {
-        BitVector128.BITS_PER_REGION = 64;
-        BitVector128.InitState = 2;
-        BitVector128.TOTAL_BITS = BitVector128.BITS_PER_REGION * 2;
-        BitVector128.InitState = 3;
-        BitVector128.NONE = new BitVector128(0UL, 0UL);
-        BitVector128.InitState = 4;
-        BitVector128.ALL = new BitVector128(ulong.MaxValue, ulong.MaxValue);
-        BitVector128.InitState = 5;
+        System.Diagnostics.Debug.Assert(BitVector128.BITS_PER_REGION == 64);
+        System.Diagnostics.Debug.Assert(BitVector128.TOTAL_BITS == BitVector128.BITS_PER_REGION * 2);
+        System.Diagnostics.Debug.Assert(BitVector128.NONE.Equals(new BitVector128(0UL, 0UL)));
+        System.Diagnostics.Debug.Assert(BitVector128.ALL.Equals(new BitVector128(ulong.MaxValue, ulong.MaxValue)));
     }
 }
 
@@ -334,6 +330,11 @@ internal static partial class NonInterleavingScopes
     internal sealed partial class ScopeStopAction : FSharpFunc<Unit, Unit>
     {
         public NonInterleavingScope @this;
+
+        internal ScopeStopAction(NonInterleavingScope @this)
+        {
+            this.@this = @this;
+        }
 
         public override Unit Invoke(Unit unitVar)
         {
@@ -351,6 +352,11 @@ internal static partial class NonInterleavingScopes
         /// </summary>
         public Lazy<Unit> stop;
 
+        internal ScopeExit(Lazy<Unit> stop)
+        {
+            this.stop = stop;
+        }
+
         void IDisposable.Dispose()
         {
             _ = this.stop.Value;
@@ -361,6 +367,11 @@ internal static partial class NonInterleavingScopes
     internal sealed class ScopeEnter : FSharpFunc<Unit, IDisposable>
     {
         public NonInterleavingScope @this;
+
+        internal ScopeEnter(NonInterleavingScope @this)
+        {
+            this.@this = @this;
+        }
 
         /// <summary>
         /// Only one holder may be inside the scope at a time. A second entry before Stop throws,

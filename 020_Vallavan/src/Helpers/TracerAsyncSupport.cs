@@ -205,6 +205,13 @@ namespace Helpers
             public TimeSpan timeout;
             
             public FSharpAsync<Unit> computation;
+
+            internal UsingCancellationStep(PrismEventTestTracer tracer, TimeSpan timeout, FSharpAsync<Unit> computation)
+            {
+                this.Tracer = tracer;
+                this.timeout = timeout;
+                this.computation = computation;
+            }
             
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -280,6 +287,12 @@ namespace Helpers
             public PrismEventTestTracer Tracer;
             
             public Operation<PrismEvent> @event;
+
+            internal RecordEventStep(PrismEventTestTracer tracer, Operation<PrismEvent> @event)
+            {
+                this.Tracer = tracer;
+                this.@event = @event;
+            }
             
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {

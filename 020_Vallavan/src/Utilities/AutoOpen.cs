@@ -64,7 +64,7 @@ namespace Utilities
                     {
                         // State 0 means not yet started, so the outer enumerator over Graph.k2v is
                         // opened only on the first call.
-                        entries = ((IEnumerable<KeyValuePair<TSource, HashSet<TTarget>>>)Graph.k2v).GetEnumerator();
+                        entries = ((IEnumerable<KeyValuePair<TSource, HashSet<TTarget>>>)Graph.keyToValues).GetEnumerator();
                         ProgramCounter = 1;
                     }
 

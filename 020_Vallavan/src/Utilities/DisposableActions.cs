@@ -106,5 +106,21 @@ internal static class DisposableActions
             this.disposable1 = disposable1;
             this.disposable2 = disposable2;
         }
+
+        /// <summary>
+        /// Disposes the first, then the second, even when the first throws.
+        /// </summary>
+        public override Unit Invoke(Unit unitVar)
+        {
+            try
+            {
+                this.disposable1?.Dispose();
+            }
+            finally
+            {
+                this.disposable2?.Dispose();
+            }
+            return (Unit)null;
+        }
     }
 }

@@ -16,6 +16,11 @@ namespace Utilities
         {
             public NonInterleavingScope Scope;
 
+            internal StopScopeAction(NonInterleavingScope scope)
+            {
+                this.Scope = scope;
+            }
+
             public override Unit Invoke(Unit unitVar)
             {
                 this.Scope.Stop();
@@ -31,6 +36,11 @@ namespace Utilities
         internal sealed partial class LazyStopHandle : IDisposable
         {
             public Lazy<Unit> stop;
+
+            internal LazyStopHandle(Lazy<Unit> stop)
+            {
+                this.stop = stop;
+            }
 
             /// <summary>
             /// The stop action runs only on the first Dispose because it sits behind a Lazy, so the

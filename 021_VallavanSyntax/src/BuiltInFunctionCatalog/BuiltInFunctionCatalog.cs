@@ -9,7 +9,7 @@ using Microsoft.FSharp.Core.CompilerServices;
 using Microsoft.FSharp.Control;
 using Vallavan.Basis;
 using Vallavan.Syntax;
-using static Vallavan.Syntax.Extensions;
+using static Vallavan.Syntax.Extensions.SyntaxExtensions;
 using static Vallavan.Syntax.BuiltInFunction;
 namespace BuiltInFunctionCatalog{
  static partial class BuiltInFunctionRegistry{
@@ -119,7 +119,7 @@ namespace BuiltInFunctionCatalog{
    }
   }
   internal sealed partial class BuiltInFunctionIndexFactory:FSharpFunc<Unit,BuiltInFunctionIndex>
-  {[@DebuggerNonUserCode]internal BuiltInFunctionIndexFactory(){}
+  {[DebuggerNonUserCode]internal BuiltInFunctionIndexFactory(){}
    internal static readonly BuiltInFunctionIndexFactory Instance=new BuiltInFunctionIndexFactory();
   }
   internal sealed class FlattenedDefinitionSequence:GeneratedSequenceBase<BuiltInFunctionDefinition>

@@ -19,7 +19,7 @@ namespace Conversions
                 // Identity is carried over unchanged, and only the hash is derived from the
                 // canonical name. Two sources with the same canonical name therefore get the same
                 // hash.
-                return new TranslationNodeId(x.Identity, TranslationNodeHash.Of(x.CanonicalName));
+                return new TranslationNodeId(x.Kind, TranslationNodeHash.Of(x.CanonicalName));
             }
             /// <summary>
             /// The function holds no state, so one shared instance serves every call.

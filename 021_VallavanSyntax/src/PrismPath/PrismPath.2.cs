@@ -6,7 +6,7 @@ using System.Linq;
 using System;
 using BuiltInFunctionCatalog;
 
-namespace Vallavan.Syntax.PrismPath;
+namespace Vallavan.Syntax.AlPrismPath;
 
 [RequireQualifiedAccess]
 public static partial class PrismPathModule

@@ -8,7 +8,7 @@ using System.Globalization;
 
 using BuiltInFunctionCatalog;
 
-namespace Vallavan.Syntax.PrismPath;
+namespace Vallavan.Syntax.AlPrismPath;
 
 [Serializable]
 [DebuggerDisplay("{DebuggerDisplay}")]
@@ -213,6 +213,8 @@ public partial struct PrismPathStep : IEquatable<PrismPathStep>
         }
     }
 
+    public bool Equals(PrismPathStep other) => kind == other.kind && Equals(stepValue, other.stepValue);
+
     public override bool Equals(object other) => other is PrismPathStep other2 && this.Equals(other2);
 
     public override int GetHashCode() => HashCode.Combine(kind, stepValue);
@@ -222,7 +224,7 @@ public partial struct PrismPathStep : IEquatable<PrismPathStep>
 
 [Serializable]
 [DebuggerDisplay("{DebuggerDisplay}")]
-public struct PrismPath : IEquatable<PrismPath>, IStructuralEquatable
+public partial struct PrismPath : IEquatable<PrismPath>, IStructuralEquatable
 {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal FSharpList<PrismPathStep> steps;

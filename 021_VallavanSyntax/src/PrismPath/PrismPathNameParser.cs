@@ -5,7 +5,7 @@ using global::System.Collections.Immutable;
 using global::Cysharp.Text;
 using global::Vallavan.Syntax;
 
-namespace Vallavan.Syntax.PrismPath {
+namespace Vallavan.Syntax.AlPrismPath {
     [global::Microsoft.FSharp.Core.RequireQualifiedAccessAttribute]
     [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Module)]
     public static partial class PrismPathNameParser {
@@ -56,12 +56,12 @@ namespace Vallavan.Syntax.PrismPath {
             [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, (int)0)]
             public global::System.ReadOnlySpan<char> NamespaceName {
                 [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-                readonly get => NamespaceSpan;
+                get => NamespaceSpan;
             }
             [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, (int)1)]
             public global::System.ReadOnlySpan<char> Name {
                 [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-                readonly get => NameSpan;
+                get => NameSpan;
             }
             [global::System.Diagnostics.CodeAnalysis.DynamicDependencyAttribute(
           global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties,

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 
-namespace Vallavan.Syntax.PrismPath
+namespace Vallavan.Syntax.AlPrismPath
 {
 #nullable enable
     /// <summary>

@@ -62,7 +62,7 @@ public sealed class XliffNote
             return result;
         }
 
-        return ComparerHolders.XliffNoteComparison.Compare(this, obj, null);
+        return global::BuiltInFunctionCatalog.XliffNoteComparison.Compare(this, obj, null);
     }
 
     /// <summary>
@@ -88,7 +88,7 @@ public sealed class XliffNote
             return result;
         }
 
-        return ComparerHolders.XliffNoteComparison.CompareWithPrior(comp, this, other, result, null);
+        return global::BuiltInFunctionCatalog.XliffNoteComparison.CompareWithPrior(comp, this, other, result, null);
     }
 
     public int GetHashCode(IEqualityComparer comp)

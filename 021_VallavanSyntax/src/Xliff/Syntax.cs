@@ -255,6 +255,7 @@ public struct XliffSource(string text) : IEquatable<XliffSource>, IComparable<Xl
     internal string content = text;
 
     public readonly string Text => content;
+    public readonly int GetHashCode(System.Collections.IEqualityComparer comp) => GetHashCode();
 
     public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(
         new PrintfFormat<FSharpFunc<XliffSource, string>, Unit, string, string, XliffSource>("%+A")

@@ -231,7 +231,7 @@ public static class TranslationNodeKindTypeExtensions
 }
 [RequireQualifiedAccess]
 [CompilationMapping(SourceConstructFlags.Module)]
-public static class TranslationIdFormatter
+public static partial class TranslationIdFormatter
 {
     /// <summary>
     /// Only Property names are rewritten, through the property metadata index, so different

@@ -164,10 +164,10 @@ namespace Vallavan.Syntax.Xliff
 
         public static FSharpValueOption<TranslationNodeId> TryFromNameRef(ObjectReference objectRef)
         {
-            ObjectType objectType = objectRef.Kind;
+            ObjectType objectType = objectRef.Type;
             // Value is read without a check, so a name that cannot be read as a qualified name
             // throws here.
-            QualifiedName qualifiedName = ReferenceExtensions.AsQualifiedName(objectRef.Name).Value;
+            QualifiedName qualifiedName = ReferenceExtensions.AsQualifiedName(objectRef.Reference).Value;
             // Only the last part of the qualified name is hashed. For a name with parts A and B,
             // only B is used.
             Identifier name = qualifiedName.parts[qualifiedName.parts.Length - 1];

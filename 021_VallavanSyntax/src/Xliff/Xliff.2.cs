@@ -6,7 +6,6 @@ using System.Collections.Immutable;
 using System.Diagnostics;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis;
-using Vallavan.Syntax.Mapping;
 
 using TranslationFormat = Microsoft.FSharp.Core.PrintfFormat<
     Microsoft.FSharp.Core.FSharpFunc<XliffTranslation, string>,

@@ -4,9 +4,6 @@ using System.Text;
 using Microsoft.Extensions.ObjectPool;
 using Microsoft.FSharp.Core;
 using Vallavan;
-using Vallavan.Persistence;
-using Vallavan.Artifacts;
-using Vallavan.Producer;
 using Vallavan.Syntax;
 
 namespace Vallavan.Syntax.Xliff

@@ -1,3 +1,4 @@
+using System;
 using Vallavan.Basis;
 using Microsoft.FSharp.Core;
 

@@ -1,5 +1,6 @@
 using Microsoft.FSharp.Core;
-using Vallavan.Basis.Text;
+using System;
+using Vallavan.Basis;
 
 using static Prelude;
 
@@ -13,5 +14,5 @@ public static class XliffObjectReferenceExtensions
     /// name.
     /// </summary>
     public static FSharpValueOption<string> TryGetObjectName(ObjectReference reference) =>
-        ValueOption.Map(FuncConvert.FromFunc<XliffHashedNodeName, string>(nodeName => nodeName.Name), XliffHashedNodeName.TryFromNameRef(reference));
+        Microsoft.FSharp.Core.ValueOption.Map(FuncConvert.FromFunc<XliffHashedNodeName, string>(nodeName => nodeName.Name), XliffHashedNodeName.TryFromNameRef(reference));
 }

@@ -27,7 +27,6 @@ public static class XliffObjectType
             ObjectType.EnumExtension => FSharpValueOption<XliffNodeKind>.NewValueSome(XliffNodeKind.EnumExtension),
             ObjectType.PageCustomization => FSharpValueOption<XliffNodeKind>.NewValueSome(XliffNodeKind.PageCustomization),
             ObjectType.PermissionSet => FSharpValueOption<XliffNodeKind>.NewValueSome(XliffNodeKind.PermissionSet),
-            ObjectType.ControlAddIn or ObjectType.Dotnet or ObjectType.Interface or ObjectType.ProfileExtension or ObjectType.ProfileCustomization or ObjectType.ReportLayout => FSharpValueOption<XliffNodeKind>.ValueNone,
-            var _ => throw new MatchFailureException(),
+            var _ => FSharpValueOption<XliffNodeKind>.ValueNone,
         };
 }

@@ -15,7 +15,7 @@ namespace FileScanning
         /// <summary>
         /// Turns a subdirectory entry into a directory resource, if it passes the filter.
         /// </summary>
-        internal sealed class DirectoryEntryScanner : FSharpFunc<string, IAsyncEnumerable<FileSystemResource>>
+        internal sealed class DirectoryEntryScanner : FSharpFunc<string, FSharp.Control.IAsyncEnumerable<FileSystemResource>>
         {
             /// <summary>
             /// Gives access to the filter and to Resolve, which maps a path to a local folder.
@@ -31,7 +31,7 @@ namespace FileScanning
                 this.fs = fs;
             }
 
-            public override IAsyncEnumerable<FileSystemResource> Invoke(string entry)
+            public override FSharp.Control.IAsyncEnumerable<FileSystemResource> Invoke(string entry)
             {
                 string entryName = Path.GetFileName(entry);
                 // Child path is the parent's steps plus the entry's final name, so for steps [a,
@@ -52,7 +52,7 @@ namespace FileScanning
         /// <summary>
         /// Turns a file entry into a file resource, if it passes the filter.
         /// </summary>
-        internal sealed class FileEntryScanner : FSharpFunc<string, IAsyncEnumerable<FileSystemResource>>
+        internal sealed class FileEntryScanner : FSharpFunc<string, FSharp.Control.IAsyncEnumerable<FileSystemResource>>
         {
             public NativeFileSystem @this;
             public FileSystemPath path;
@@ -65,7 +65,7 @@ namespace FileScanning
                 this.fs = fs;
             }
 
-            public override IAsyncEnumerable<FileSystemResource> Invoke(string entry)
+            public override FSharp.Control.IAsyncEnumerable<FileSystemResource> Invoke(string entry)
             {
                 string entryName = Path.GetFileName(entry);
                 // Same path building as for subdirectories, but the result is wrapped as a file
@@ -84,7 +84,7 @@ namespace FileScanning
         /// <summary>
         /// Lists the files of a directory as resources.
         /// </summary>
-        internal sealed class FileEnumerationScan : FSharpFunc<Unit, IAsyncEnumerable<FileSystemResource>>
+        internal sealed class FileEnumerationScan : FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<FileSystemResource>>
         {
             public NativeFileSystem @this;
             public FileSystemPath path;
@@ -97,7 +97,7 @@ namespace FileScanning
                 this.fs = fs;
             }
 
-            public override IAsyncEnumerable<FileSystemResource> Invoke(Unit unitVar)
+            public override FSharp.Control.IAsyncEnumerable<FileSystemResource> Invoke(Unit unitVar)
             {
                 // The folder is resolved and its files enumerated only when this closure runs.
                 return AsyncSeqExtensions.asyncSeq.For<string, FileSystemResource>(
@@ -109,7 +109,7 @@ namespace FileScanning
         /// <summary>
         /// Lists the subdirectories and then the files of a directory resource.
         /// </summary>
-        internal sealed class DirectoryScanSequence : FSharpFunc<Unit, IAsyncEnumerable<FileSystemResource>>
+        internal sealed class DirectoryScanSequence : FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<FileSystemResource>>
         {
             public NativeFileSystem @this;
             public FileSystemResource resource;
@@ -120,7 +120,7 @@ namespace FileScanning
                 this.resource = resource;
             }
 
-            public override IAsyncEnumerable<FileSystemResource> Invoke(Unit unitVar)
+            public override FSharp.Control.IAsyncEnumerable<FileSystemResource> Invoke(Unit unitVar)
             {
                 // File resources have no children, so scanning one yields nothing.
                 if (!(resource is FileSystemResource.DirectoryResource directory))
@@ -135,7 +135,7 @@ namespace FileScanning
                     AsyncSeqExtensions.asyncSeq.For<string, FileSystemResource>(
                         Directory.EnumerateDirectories(@this.Resolve(path)),
                         new DirectoryEntryScanner(@this, path, fs)),
-                    AsyncSeq.delay<FileSystemResource>(new FileEnumerationScan(@this, path, fs)));
+                    AsyncSeqExtensions.asyncSeq.Delay<FileSystemResource>(new FileEnumerationScan(@this, path, fs)));
             }
         }
     }

@@ -591,7 +591,7 @@ namespace FileSystemHelpers
             {
                 // A subdirectory is loaded asynchronously and then attached; a file is read
                 // synchronously through the provider and added straight away.
-                if (fname.IsDirectoryPath)
+                if (fname.IsDirectory)
                 {
                     Vallavan.FileSystem.FilePath directoryPath = fname._directoryPath;
                     FSharpAsync<Vallavan.FileSystem.MemoryDirectory> fn = DirectoryLoaders.ReadDirectoryAsync(this.provider, directoryPath);

@@ -331,7 +331,7 @@ namespace Vallavan.FileSystem
         {
             // The version details are read from a different member for directories and files. The
             // result is an option, so there may be none.
-            return info is FileSystemInfo.Directory ? ((FileSystemInfo.Directory)info).item.kj : ((FileSystemInfo.File)info).item.kf;
+            return info is FileSystemInfo.Directory ? ((FileSystemInfo.Directory)info).item.dirVersion : ((FileSystemInfo.File)info).item.fileVersion;
         }
     }
 

@@ -47,7 +47,7 @@ namespace IxdaRio.Automation
 
         public override string ToString()
         {
-            return PrintfModule.PrintFormatToString(
+            return ExtraTopLevelOperators.PrintFormatToString(
                 new PrintfFormat<FSharpFunc<ScreenRect, string>, Unit, string, string, ScreenRect>(
                     "%+A")).Invoke(this);
         }
@@ -356,7 +356,7 @@ namespace IxdaRio.Automation
 
         public override string ToString()
         {
-            return PrintfModule.PrintFormatToString(
+            return ExtraTopLevelOperators.PrintFormatToString(
                 new PrintfFormat<FSharpFunc<ElementInfo, string>, Unit, string, string, ElementInfo>(
                     "%+A")).Invoke(this);
         }
@@ -530,7 +530,7 @@ namespace IxdaRio.Automation
 
         public override string ToString()
         {
-            return PrintfModule.PrintFormatToString(
+            return ExtraTopLevelOperators.PrintFormatToString(
                 new PrintfFormat<FSharpFunc<DescribeResult, string>, Unit, string, string, DescribeResult>(
                     "%+A")).Invoke(this);
         }

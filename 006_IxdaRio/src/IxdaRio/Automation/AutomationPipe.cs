@@ -21,7 +21,7 @@ namespace IxdaRio.Automation
 {
   [RequireQualifiedAccess]
   [CompilationMapping(SourceConstructFlags.Module)]
-  public static class AutomationPipe
+  public static partial class AutomationPipe
   {
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static JsonSerializerOptions options

@@ -11,7 +11,7 @@ namespace IxdaRio.Automation {
     internal string windowTitle;
 
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal string _File;
+    internal string outputFile;
 
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal double scale;
@@ -67,7 +67,7 @@ namespace IxdaRio.Automation {
 
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
     [global::System.Diagnostics.DebuggerNonUserCode]
-    public string File { get { return this._File; } }
+    public string File { get { return this.outputFile; } }
 
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2)]
     [global::System.Diagnostics.DebuggerNonUserCode]
@@ -140,7 +140,7 @@ namespace IxdaRio.Automation {
     [global::System.Diagnostics.CodeAnalysis.DynamicDependency(global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(global::IxdaRio.Automation.CaptureRequest))]  
     public CaptureRequest(string windowTitle, string file, double scale, bool includePopups, global::Microsoft.FSharp.Core.FSharpOption<string> crop, double cropMargin, global::Microsoft.FSharp.Core.FSharpOption<string> cropFromSelectedIn, double cropOffsetTop, global::Microsoft.FSharp.Core.FSharpOption<double> cropHeight, double cropOffsetLeft, global::Microsoft.FSharp.Core.FSharpOption<double> cropWidth, bool wholeText, bool cropWithPopups, global::Microsoft.FSharp.Collections.FSharpList<string> hide, global::Microsoft.FSharp.Collections.FSharpList<string> collapse, global::Microsoft.FSharp.Collections.FSharpMap<string, string> replaceText, bool clearFocus, global::Microsoft.FSharp.Collections.FSharpList<string> anchors) {
       this.windowTitle = windowTitle;
-      this._File = file;
+      this.outputFile = file;
       this.scale = scale;
       this.includePopups = includePopups;
       this.crop = crop;
@@ -189,7 +189,7 @@ namespace IxdaRio.Automation {
       int titleOrder = string.CompareOrdinal(this.windowTitle, objTemp.windowTitle);
       if (titleOrder != 0)
         return titleOrder;
-      int fileOrder = string.CompareOrdinal(this._File, objTemp._File);
+      int fileOrder = string.CompareOrdinal(this.outputFile, objTemp.outputFile);
       if (fileOrder != 0)
         return fileOrder;
       return global::Automation.Comparison.AutomationComparers.CompareCaptureRequestHeadWithComparer(comp, this, objTemp, null);
@@ -214,7 +214,7 @@ namespace IxdaRio.Automation {
       if ((object) this == null)
         return (object) obj == null;
       else
-        return !((object) obj == null) && string.Equals(this.windowTitle, obj.windowTitle) && string.Equals(this._File, obj._File) && global::Automation.Comparison.AutomationComparers.EqualCaptureRequestMiddleWithComparer(this, obj, comp, null);
+        return !((object) obj == null) && string.Equals(this.windowTitle, obj.windowTitle) && string.Equals(this.outputFile, obj.outputFile) && global::Automation.Comparison.AutomationComparers.EqualCaptureRequestMiddleWithComparer(this, obj, comp, null);
     }
     public bool Equals(object obj, global::System.Collections.IEqualityComparer comp) {
       global::IxdaRio.Automation.CaptureRequest objTemp = obj as global::IxdaRio.Automation.CaptureRequest;
@@ -231,7 +231,7 @@ namespace IxdaRio.Automation {
       if ((object) this == null)
         return (object) obj == null;
       else
-        return !((object) obj == null) && string.Equals(this.windowTitle, obj.windowTitle) && string.Equals(this._File, obj._File) && (this.scale == obj.scale || (double.IsNaN(this.scale) && double.IsNaN(obj.scale))) && global::Automation.Comparison.AutomationComparers.EqualCaptureRequest(this, obj, null);
+        return !((object) obj == null) && string.Equals(this.windowTitle, obj.windowTitle) && string.Equals(this.outputFile, obj.outputFile) && (this.scale == obj.scale || (double.IsNaN(this.scale) && double.IsNaN(obj.scale))) && global::Automation.Comparison.AutomationComparers.EqualCaptureRequest(this, obj, null);
     }
     /// <summary>
     /// An argument of any other type, or null, gives false rather than throwing.

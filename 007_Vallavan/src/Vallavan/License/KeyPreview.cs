@@ -97,7 +97,7 @@ namespace Vallavan.License
         /// </summary>
         public static string holder(PrismLicense license)
         {
-            FSharpList<string> _arg2 = FSharpList<string>.Cons(license.Name, FSharpList<string>.Cons(license.Company, FSharpList<string>.Empty));
+            FSharpList<string> _arg2 = FSharpList<string>.Cons(license.LicensedToUser, FSharpList<string>.Cons(license.LicensedToCompany, FSharpList<string>.Empty));
             FSharpFunc<string, string> _arg1 = FuncConvert.FromFunc<string, string>(s => s.Trim());
             FSharpFunc<string, bool> _arg3 = FuncConvert.FromFunc<string, bool>(x => !string.IsNullOrWhiteSpace(x));
             FSharpList<string> _arg4 = ListModule.Map<string, string>(_arg1, ListModule.Filter<string>(_arg3, _arg2));
@@ -107,7 +107,7 @@ namespace Vallavan.License
         public static string title(PrismLicense license)
         {
             bool _arg1 = license.IsTrial;
-            ApplicationFeature _arg2 = license.Features.Feature;
+            ProfileEdition _arg2 = license.ApplicationProfile.Edition;
             if (_arg1)
             {
                 if (_arg2.IsDeveloper)
@@ -150,22 +150,22 @@ namespace Vallavan.License
                 return FSharpOption<string>.Some(_arg2.item);
             }
             PrismLicenseStatus.Licensed _arg3 = (PrismLicenseStatus.Licensed)_arg1;
-            if (_arg3.item.IsValid && !_arg3.item.Expired)
+            if (_arg3.item.IsValid && !_arg3.item.IsExpired)
                 return null;
             // Expiry is checked before the fallback reason, so an expired key always reports its
             // date rather than any other fault.
-            if (_arg3.item.Expired)
+            if (_arg3.item.IsExpired)
             {
-                System.DateTime _arg6 = _arg3.item.ValidUntil;
+                System.DateTime _arg6 = _arg3.item.ExpirationDate;
                 return FSharpOption<string>.Some("This key expired on " + _arg6.ToString("d MMM yyyy", System.Globalization.CultureInfo.InvariantCulture) + ".");
             }
-            if (_arg3.item.Fallback == null)
+            if (_arg3.item.FallbackReason == null)
             {
                 return FSharpOption<string>.Some("This key isn't valid.");
             }
             else
             {
-                string _arg10 = _arg3.item.Fallback.Value;
+                string _arg10 = _arg3.item.FallbackReason.Value;
                 // Known fallback texts are matched exactly and reworded. Any change to their
                 // wording elsewhere drops them to the later branches.
                 if (string.Equals(_arg10, LicenseFallbackReason.SignatureInvalid))
@@ -209,7 +209,7 @@ namespace Vallavan.License
         /// </summary>
         internal static int editionRank(PrismLicense license)
         {
-            string _arg1 = license.Features.Profile.profileShortName;
+            string _arg1 = license.ApplicationProfile.Edition.ShortName;
             if (string.Equals(_arg1, "DEV"))
             {
                 return 2;
@@ -230,7 +230,7 @@ namespace Vallavan.License
             PrismLicenseStatus _arg3 = installed;
             if (_arg3 is PrismLicenseStatus.Licensed _arg4
                 && _arg4.item.IsValid
-                && !_arg4.item.Expired)
+                && !_arg4.item.IsExpired)
             {
                 PrismLicense _arg2 = _arg4.item;
                 ListCollector<string> _builder = new ListCollector<string>();
@@ -244,9 +244,9 @@ namespace Vallavan.License
                 }
                 // Only calendar dates are compared, so two keys expiring on the same day but at
                 // different times do not count as a step down.
-                if (System.DateTime.Compare(candidate.ValidUntil.Date, _arg2.ValidUntil.Date) < 0)
+                if (System.DateTime.Compare(candidate.ExpirationDate.Date, _arg2.ExpirationDate.Date) < 0)
                 {
-                    _builder.Add("It expires on " + candidate.ValidUntil.ToString("d MMM yyyy", System.Globalization.CultureInfo.InvariantCulture) + ", earlier than your current license.");
+                    _builder.Add("It expires on " + candidate.ExpirationDate.ToString("d MMM yyyy", System.Globalization.CultureInfo.InvariantCulture) + ", earlier than your current license.");
                 }
                 string _arg5 = LicenseKeyPreview.holder(candidate);
                 string _arg6 = LicenseKeyPreview.holder(_arg2);
@@ -288,9 +288,9 @@ namespace Vallavan.License
                     PrismLicenseStatus.Licensed _arg6 = (PrismLicenseStatus.Licensed)_arg5;
                     _arg1 = _arg3.item;
                     PrismLicense _arg7 = _arg6.item;
-                    // Matching Id alone counts as already installed, even if other fields of the
+                    // Matching licence hash alone counts as already installed, even if other fields of the
                     // two licenses differ.
-                    if (string.Equals(_arg1.Id, _arg7.Id))
+                    if (string.Equals(_arg1.LicenseHash, _arg7.LicenseHash))
                     {
                         return KeyPreview.AlreadyInstalled;
                     }
@@ -343,7 +343,7 @@ namespace Vallavan.License
                 PrismLicenseStatus.Licensed _arg2 = (PrismLicenseStatus.Licensed)_arg1;
                 // An expired key still shows the caller's status line. Only other invalid keys
                 // collapse to "Not valid".
-                if (_arg2.item.IsValid || _arg2.item.Expired)
+                if (_arg2.item.IsValid || _arg2.item.IsExpired)
                 {
                     return statusLine;
                 }

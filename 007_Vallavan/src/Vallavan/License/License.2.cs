@@ -66,16 +66,16 @@ namespace Vallavan.License
 
     public abstract class PrismLicenseStatus
     {
-        private const LicenseStatus ValidStatus = (LicenseStatus)0;
-        private const LicenseStatus InvalidSignatureStatus = (LicenseStatus)4;
-        private const LicenseStatus NotValidOnThisMachineStatus = (LicenseStatus)8;
-        private const LicenseStatus ExpiredStatus = (LicenseStatus)16;
-        private const LicenseStatus ExpiredTrialStatus = (LicenseStatus)128;
-        private const LicenseStatus ExpiredEvaluationStatus = (LicenseStatus)256;
-        private const LicenseStatus EvaluationExpiredStatus = (LicenseStatus)512;
-        private const LicenseStatus StatusExpiredStatus = (LicenseStatus)16384;
-        private const LicenseStatus ExpiredByDateStatus = (LicenseStatus)8192;
-        private const LicenseStatus ExpiredOtherStatus = (LicenseStatus)26500;
+        private const LicenseStatus ValidStatus = LicenseStatus.Valid;
+        private const LicenseStatus InvalidSignatureStatus = LicenseStatus.InvalidSignature;
+        private const LicenseStatus NotValidOnThisMachineStatus = LicenseStatus.MachineCodeInvalid;
+        private const LicenseStatus ExpiredStatus = LicenseStatus.Expired;
+        private const LicenseStatus UsageDaysExceededStatus = LicenseStatus.UsageDaysExceeded;
+        private const LicenseStatus UniqueUsageDaysExceededStatus = LicenseStatus.UniqueUsageDaysExceeded;
+        private const LicenseStatus EvaluationExpiredStatus = LicenseStatus.EvaluationExpired;
+        private const LicenseStatus CumulativeRunTimeExceededStatus = LicenseStatus.CumulativeRunTimeExceeded;
+        private const LicenseStatus ExecutionsExceededStatus = LicenseStatus.ExecutionsExceeded;
+        private const LicenseStatus RunTimeExceededStatus = LicenseStatus.RunTimeExceeded;
 
         /// <summary>
         /// A single shared Community instance is used for every Community status.
@@ -245,12 +245,12 @@ namespace Vallavan.License
             }
             // Any of these statuses marks the license expired; a status outside this list is not
             // treated as expired even if it is not valid.
-            bool isExpired = license.Status == ExpiredTrialStatus
-                             || license.Status == ExpiredEvaluationStatus
+            bool isExpired = license.Status == UsageDaysExceededStatus
+                             || license.Status == UniqueUsageDaysExceededStatus
                              || license.Status == EvaluationExpiredStatus
-                             || license.Status == StatusExpiredStatus
-                             || license.Status == ExpiredByDateStatus
-                             || license.Status == ExpiredOtherStatus
+                             || license.Status == CumulativeRunTimeExceededStatus
+                             || license.Status == ExecutionsExceededStatus
+                             || license.Status == RunTimeExceededStatus
                              || license.Status == ExpiredStatus;
             bool isNotValidOnThisMachine = license.Status == NotValidOnThisMachineStatus; // Typically license transferred to another machine
 
@@ -260,15 +260,15 @@ namespace Vallavan.License
             {
                 return NewUnlicensed("Please enter license key (real or trial)");
             }
-            // Calls above this point may reach CreateFallbackStatus with dateExpires still None;
-            // it reads dateExpires.Value there, so a key without any expiry fails at that point.
+            // Fallbacks before the expiry check below may have no expiry date; CreateFallbackStatus
+            // then records DateTime.MinValue, which stands for "no expiry date".
             if (license.Status == InvalidSignatureStatus)
             {
                 string message = "The license signature is invalid: please ensure you entered the license key correctly and in its entirety, and try again." + Environment.NewLine + Environment.NewLine +
                                  "If this does not help then please contact your company license administrator. The license administrator can " +
                                  "log into licensing.example and access MyPages where the named users and license keys are available." + Environment.NewLine + Environment.NewLine +
                                  "You can also write to Vallavan directly at feedback@licensing.example and we will assist you as soon as possible.";
-                Log.Warning(message);
+                Serilog.Log.Warning(message);
                 return LicenseUtilities.CreateFallbackStatus(license, isTrial, dateExpires, isExpired, isNotValidOnThisMachine, message);
             }
             // Checked after the signature so that a tampered key reports the signature problem
@@ -277,8 +277,7 @@ namespace Vallavan.License
             {
                 return LicenseUtilities.CreateFallbackStatus(license, isTrial, dateExpires, isExpired, isNotValidOnThisMachine, "The license key is not for Prism for AL");
             }
-            // This check must come before any CreateFallbackStatus call below, because that method
-            // reads dateExpires.Value and would fail on a missing date.
+            // A key for this product must carry an expiry date.
             if (dateExpires == null)
             {
                 return NewUnlicensed("Illegal license - no expiry date");
@@ -291,26 +290,26 @@ namespace Vallavan.License
             // type.
             if (!isTrial && LicenseUserType.OfLicense(license).IsUnknown)
             {
-                Log.Warning("License type unknown. Status is: {licenseStatus}", license.Status.ToString());
+                Serilog.Log.Warning("License type unknown. Status is: {licenseStatus}", license.Status.ToString());
                 return LicenseUtilities.CreateFallbackStatus(license, isTrial, dateExpires, isExpired, isNotValidOnThisMachine, "Unknown license type");
             }
             if (license.Status == NotValidOnThisMachineStatus)
             {
-                Log.Warning("License invalid: {licenseStatus}", license.Status.ToString());
+                Serilog.Log.Warning("License invalid: {licenseStatus}", license.Status.ToString());
                 return LicenseUtilities.CreateFallbackStatus(license, isTrial, dateExpires, isExpired, isNotValidOnThisMachine, "Not valid on this machine");
             }
             // Last gate: any remaining non-valid status not handled above is rejected here, so
             // only the valid status reaches the Licensed result.
             if (license.Status != ValidStatus)
             {
-                Log.Warning("License invalid: {licenseStatus}", license.Status.ToString());
+                Serilog.Log.Warning("License invalid: {licenseStatus}", license.Status.ToString());
                 return LicenseUtilities.CreateFallbackStatus(license, isTrial, dateExpires, isExpired, isNotValidOnThisMachine, "Invalid");
             }
 
             Edition x = prismForAL.Item;
             PrismApplicationProfile profile = x.Profile;
             string expiryDateMessage = license.HasDateExpires ? (" Expires " + license.DateExpires.ToString() + ".") : "";
-            Log.Information("Validation of license {LicenseHash} (hashed) succeeded.{ExpirationMessage} Profile is {Profile}", LicenseFunctions.LicenseHash(license.LicenseCode), expiryDateMessage, profile.ToString());
+            Serilog.Log.Information("Validation of license {LicenseHash} (hashed) succeeded.{ExpirationMessage} Profile is {Profile}", LicenseFunctions.LicenseHash(license.LicenseCode), expiryDateMessage, profile.ToString());
             UserData userData = new UserData(license);
             string licensedToUser = userData.lookup("LicensedToUser");
             string licensedToCompany = userData.lookup("LicensedToCompany");
@@ -395,14 +394,15 @@ namespace Vallavan.License.Internal
         /// </summary>
         internal static PrismLicenseStatus CreateFallbackStatus(CryptoLicense license, bool isTrial, FSharpOption<DateTime> dateExpires, bool isExpired, bool isNotValidOnThisMachine, string fallbackReason)
         {
-            Log.Warning("License validation of license {LicenseHash} (hashed) failed with message: {FallbackReason}. Defaulting to profile: {Profile}",
+            Serilog.Log.Warning("License validation of license {LicenseHash} (hashed) failed with message: {FallbackReason}. Defaulting to profile: {Profile}",
                         LicenseFunctions.LicenseHash(license.LicenseCode), fallbackReason, PrismApplicationProfiles.Community.ToString());
             UserData userData = new UserData(license);
             string licensedToUser = userData.lookup("LicensedToUser");
             string licensedToCompany = userData.lookup("LicensedToCompany");
             string userEmailAddress = userData.lookup("UserEmailAddress");
             FSharpOption<string> reason = FSharpOption<string>.Some(fallbackReason);
-            DateTime expirationDate = dateExpires.Value;
+            // DateTime.MinValue stands for "no expiry date" (a key refused before its date is read).
+            DateTime expirationDate = dateExpires != null ? dateExpires.Value : DateTime.MinValue;
             LicenseUserType userType = LicenseUserType.OfLicense(license);
             return PrismLicenseStatus.NewLicensed(
                 new PrismLicense(

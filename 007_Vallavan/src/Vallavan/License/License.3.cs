@@ -38,7 +38,7 @@ namespace Vallavan.License
     public sealed class PublishedRelease : IEquatable<PublishedRelease>, IStructuralEquatable, IComparable<PublishedRelease>, IComparable, IStructuralComparable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal Version version;
+        internal System.Version version;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal DateTime releaseDate;
@@ -50,7 +50,7 @@ namespace Vallavan.License
         internal string releaseNotesLink;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public Version Version
+        public System.Version Version
         {
             [DebuggerNonUserCode]
             get
@@ -95,7 +95,7 @@ namespace Vallavan.License
         /// comparison sorts it before any string.
         /// </summary>
         [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(PublishedRelease))]
-        public PublishedRelease(Version version, DateTime releaseDate, string downloadLink, string releaseNotesLink)
+        public PublishedRelease(System.Version version, DateTime releaseDate, string downloadLink, string releaseNotesLink)
         {
             this.version = version;
             this.releaseDate = releaseDate;

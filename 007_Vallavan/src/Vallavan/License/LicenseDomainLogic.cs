@@ -16,23 +16,23 @@ public static partial class LicenseDomainLogic
 
         // An empty or null code gets an empty hash rather than a hash of nothing.
         string licenseHash =
-            string.IsNullOrEmpty(facts.licenseCode) ? "" : LicenseHash.compute(facts.licenseCode);
+            string.IsNullOrEmpty(facts.LicenseCode) ? "" : LicenseHash.compute(facts.LicenseCode);
 
-        ProductEdition productEdition = facts.productEdition;
+        ProductEdition productEdition = facts.ProductEdition;
 
         // A key with a bad signature is never treated as a trial, even if it claims to be an
         // evaluation.
         bool isTrial =
-            !facts.status.Equals(LicenseValidationStatus.SignatureInvalid)
-            && (facts.isEvaluation || productEdition.IsTrial);
+            !facts.Status.Equals(LicenseValidationStatus.SignatureInvalid)
+            && (facts.IsEvaluationLicense || productEdition.IsTrial);
 
         // Expiration date, days to expiry
-        DateTime? dateExpires = facts.hasExpirationDate ? facts.expirationDate : (DateTime?)null;
+        DateTime? dateExpires = facts.HasDateExpires ? facts.DateExpires : (DateTime?)null;
 
         // The evaluation end is counted from now, so a key with 5 days to expiry yields today plus
         // 5 days.
-        DateTime? evaluationExpires = facts.isEvaluation
-            ? timeProvider.GetLocalNow().LocalDateTime.AddDays(facts.daysToExpiry)
+        DateTime? evaluationExpires = facts.IsEvaluationLicense
+            ? timeProvider.GetLocalNow().LocalDateTime.AddDays(facts.RemainingUsageDays)
             : (DateTime?)null;
 
         // When both an expiry date and an evaluation end exist, the later of the two applies.
@@ -41,7 +41,7 @@ public static partial class LicenseDomainLogic
             expirationDate = latest(dateExpires.Value, evaluationExpires.Value);
 
         // Determine isExpired
-        LicenseValidationStatus status = facts.status;
+        LicenseValidationStatus status = facts.Status;
         // Usage-limit statuses always count as expired, but Expired counts only if the computed
         // date is already past.
         bool isExpired =
@@ -55,18 +55,43 @@ public static partial class LicenseDomainLogic
                 && expirationDate.HasValue
                 && expirationDate.Value < timeProvider.GetLocalNow().LocalDateTime);
 
-        bool isNotValidOnThisMachine = facts.status.Equals(LicenseValidationStatus.MachineCodeInvalid);
+        bool isNotValidOnThisMachine = facts.Status.Equals(LicenseValidationStatus.MachineCodeInvalid);
         // MinValue stands in for "no date" in the non-nullable copy handed to the helpers.
         DateTime expirationDate_ = expirationDate ?? DateTime.MinValue;
 
         // Evaluate license
-        PrismLicenseStatus evaluation = string.IsNullOrEmpty(facts.licenseCode)
+        PrismLicenseStatus evaluation = string.IsNullOrEmpty(facts.LicenseCode)
             ? PrismLicenseStatus.NewUnlicensed("Please enter license key (real or trial)")
             : evaluateLicenseKey(facts, diags, licenseHash, productEdition, isTrial, expirationDate, isExpired,
                 isNotValidOnThisMachine, expirationDate_);
 
         // Diagnostics are collected in call order, so they are logged in the order the checks ran.
         return new LicenseEvaluation(evaluation, SeqModule.ToList(diags));
+    }
+
+    /// The later of two dates.
+    internal static DateTime latest(DateTime d1, DateTime d2) => d1 >= d2 ? d1 : d2;
+
+    /// <summary>
+    /// A refused key: Licensed but not valid, so the active profile is Community; user, company and
+    /// expiry stay readable and the reason is recorded as a ValidationFailed diagnostic.
+    /// </summary>
+    internal static PrismLicenseStatus evaluateHelper(
+        LicenseFacts facts,
+        List<LicenseDiagnostics> diags,
+        string licenseHash,
+        bool isTrial,
+        bool isExpired,
+        bool isNotValidOnThisMachine,
+        DateTime expirationDate,
+        string fallbackReason)
+    {
+        PrismApplicationProfile profile = PrismApplicationProfiles.Community;
+        diags.Add(LicenseDiagnostics.NewValidationFailed(licenseHash, fallbackReason, profile.ToString()));
+        return PrismLicenseStatus.NewLicensed(
+            new PrismLicense(false, isExpired, isNotValidOnThisMachine, isTrial, licenseHash, facts.LicensedToUser,
+                facts.LicensedToCompany, facts.UserEmailAddress, expirationDate, facts.UserType, profile,
+                Microsoft.FSharp.Core.FSharpOption<string>.Some(fallbackReason)));
     }
 
     internal static PrismLicenseStatus evaluateHelper2(
@@ -81,9 +106,9 @@ public static partial class LicenseDomainLogic
     {
         // The IsExpired case is let through here so an expired but otherwise valid key is still
         // recognised as licensed.
-        if (!facts.status.IsValid && !facts.status.IsExpired)
+        if (!facts.Status.IsValid && !facts.Status.IsExpired)
         {
-            diags.Add(LicenseDiagnostics.NewInvalidLicense(facts.status));
+            diags.Add(LicenseDiagnostics.NewInvalidLicense(facts.Status));
             return evaluateHelper(facts, diags, licenseHash, isTrial, isExpired, isNotValidOnThisMachine,
                 expirationDate, "Invalid");
         }
@@ -99,14 +124,14 @@ public static partial class LicenseDomainLogic
 
         Edition edition = prismForCal.Item;
         PrismApplicationProfile profile = edition.Profile;
-        string expiration = facts.hasExpirationDate ? $"Expires {facts.expirationDate.ToString()}." : "";
+        string expiration = facts.HasDateExpires ? $"Expires {facts.DateExpires.ToString()}." : "";
         diags.Add(LicenseDiagnostics.NewValidationSucceeded(licenseHash, expiration, profile.ToString()));
 
         // Only this path yields Licensed, and it carries the isExpired and machine flags computed
         // earlier.
         return PrismLicenseStatus.NewLicensed(
-            new PrismLicense(true, isExpired, isTrial, isNotValidOnThisMachine, licenseHash, facts.licensedToCompany,
-                facts.licensedToUser, facts.other, expirationDate, facts.user_type, profile, null));
+            new PrismLicense(true, isExpired, isNotValidOnThisMachine, isTrial, licenseHash, facts.LicensedToUser,
+                facts.LicensedToCompany, facts.UserEmailAddress, expirationDate, facts.UserType, profile, null));
     }
 
     internal static PrismLicenseStatus evaluateLicenseKey(
@@ -122,7 +147,7 @@ public static partial class LicenseDomainLogic
     {
         // The signature check runs first, because no other fact from an unsigned key can be relied
         // on.
-        if (facts.status.Equals(LicenseValidationStatus.SignatureInvalid))
+        if (facts.Status.Equals(LicenseValidationStatus.SignatureInvalid))
         {
             diags.Add(LicenseDiagnostics.NewSignatureInvalid(LicenseFallbackReason.SignatureInvalid));
             return evaluateHelper(facts, diags, licenseHash, isTrial, isExpired, isNotValidOnThisMachine,
@@ -143,16 +168,16 @@ public static partial class LicenseDomainLogic
                 expirationDate, "Expired");
 
         // Trials may have no licensee type, but a full licence must have one.
-        if (!isTrial && facts.user_type.IsUnknown)
+        if (!isTrial && facts.UserType.IsUnknown)
         {
-            diags.Add(LicenseDiagnostics.NewUnknownLicenseType(facts.status));
+            diags.Add(LicenseDiagnostics.NewUnknownLicenseType(facts.Status));
             return evaluateHelper(facts, diags, licenseHash, isTrial, isExpired, isNotValidOnThisMachine,
                 expirationDate, "Unknown license type");
         }
 
-        if (facts.status.Equals(LicenseValidationStatus.MachineCodeInvalid))
+        if (facts.Status.Equals(LicenseValidationStatus.MachineCodeInvalid))
         {
-            diags.Add(LicenseDiagnostics.NewMachineCodeMismatch(facts.status));
+            diags.Add(LicenseDiagnostics.NewMachineCodeMismatch(facts.Status));
             return evaluateHelper(facts, diags, licenseHash, isTrial, isExpired, isNotValidOnThisMachine,
                 expirationDate, "Not valid on this machine");
         }

@@ -6,6 +6,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Reflection;
 using Vallavan.Basis;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
+using LicenseSupport = Vallavan.License.Internal;
 
 namespace Vallavan.License;
 
@@ -104,6 +105,25 @@ public FSharpSet<PrismFeature> DisabledEndUserFeatures => SetModule.Filter(Licen
 public string Name => PrintfModule.PrintFormatToStringThen(new PrintfFormat<string, Unit, string, string, Tuple<string,string,string,string>>("%P() %P() %P() %P()",
     ["Vallavan", "Prism for AL", Edition.ShortName, PrismEnv.ProductVersion], null));
 
+
+/// <summary>
+/// The product and profile this profile stands for; ProfileName reads "Vallavan Prism for AL" and
+/// the edition name.
+/// </summary>
+public ProductVersion Version => new ProductVersion
+{
+    version = PrismEnv.ProductVersion,
+    source = "Vallavan",
+    name = "Prism for AL",
+    profileShortName = Edition.ShortName,
+    profile = Edition.Name
+};
+
+/// <summary>Finding where objects are used (the MCP reference tools): FindObjectUsages.</summary>
+public ApplicationFeature UsedByFeature => IsEnabled(PrismFeature.FindObjectUsages) ? ApplicationFeature.Enabled : ApplicationFeature.Disabled;
+
+/// <summary>Reading object source code (the MCP source tools): OpenObjectSourceCodeInTextEditor.</summary>
+public ApplicationFeature SourceCodeFeature => IsEnabled(PrismFeature.OpenObjectSourceCodeInTextEditor) ? ApplicationFeature.Enabled : ApplicationFeature.Disabled;
 
 public override string ToString() => Name;
 

@@ -22,6 +22,13 @@ namespace Vallavan.License
 
         public bool IsPrismForAL => this is PrismForAL;
 
+        public static ProductEdition NewPrismForCAL(Edition item)
+        {
+            return new PrismForCAL(item);
+        }
+
+        public bool IsPrismForCAL => this is PrismForCAL;
+
         public static ProductEdition WrongProductPrismForCAL => uniqueWrongProductPrismForCAL;
 
         public bool IsWrongProductPrismForCAL => this is _WrongProductPrismForCAL;
@@ -31,13 +38,17 @@ namespace Vallavan.License
         public bool IsUnknown => this is _Unknown;
 
         /// <summary>
-        /// PrismForAL gets 0, WrongProductPrismForCAL 1 and Unknown 2. CompareTo subtracts these
-        /// values, so editions sort first and Unknown sorts last.
+        /// PrismForAL gets 0, WrongProductPrismForCAL 1, Unknown 2 and PrismForCAL 3. CompareTo
+        /// subtracts these values.
         /// </summary>
         public int Tag
         {
             get
             {
+                if (this is PrismForCAL)
+                {
+                    return 3;
+                }
                 if (this is _Unknown)
                 {
                     return 2;
@@ -54,10 +65,10 @@ namespace Vallavan.License
         {
             get
             {
-                // Only PrismForAL carries an edition. The other two cases are never trials.
-                if (this is PrismForAL edition)
+                // Only PrismForAL and PrismForCAL carry an edition. The other cases are never trials.
+                if (EditionOf(this) is Edition edition)
                 {
-                    return edition.item.IsTrial;
+                    return edition.IsTrial;
                 }
                 return false;
             }
@@ -99,6 +110,10 @@ namespace Vallavan.License
             {
                 return "PrismForAL " + edition.item;
             }
+            if (this is PrismForCAL calEdition)
+            {
+                return "PrismForCAL " + calEdition.item;
+            }
             if (this is _WrongProductPrismForCAL)
             {
                 return "WrongProductPrismForCAL";
@@ -121,9 +136,9 @@ namespace Vallavan.License
             // on obj hold. The two singleton cases have no payload and compare as equal.
             if (thisTag == otherTag)
             {
-                if (this is PrismForAL edition)
+                if (EditionOf(this) is Edition edition)
                 {
-                    return edition.item.CompareTo(((PrismForAL)obj).item);
+                    return edition.CompareTo(EditionOf(obj));
                 }
                 return 0;
             }
@@ -149,9 +164,9 @@ namespace Vallavan.License
             int otherTag = other.Tag;
             if (thisTag == otherTag)
             {
-                if (this is PrismForAL edition)
+                if (EditionOf(this) is Edition edition)
                 {
-                    return edition.item.CompareTo(((PrismForAL)other).item, comp);
+                    return edition.CompareTo(EditionOf(other), comp);
                 }
                 return 0;
             }
@@ -160,12 +175,12 @@ namespace Vallavan.License
 
         public int GetHashCode(IEqualityComparer comp)
         {
-            if (this is PrismForAL edition)
+            if (EditionOf(this) is Edition edition)
             {
                 // An offset keeps edition hashes apart from the bare tags. Edition tags 0 to 2
                 // give -1640531527 to -1640531525, which never collide with the hashes 1 and 2 of
                 // the other cases.
-                return unchecked(-1640531527 + edition.item.GetHashCode(comp));
+                return unchecked(-1640531527 + edition.GetHashCode(comp));
             }
             return Tag;
         }
@@ -190,9 +205,9 @@ namespace Vallavan.License
             {
                 return false;
             }
-            if (this is PrismForAL edition)
+            if (EditionOf(this) is Edition edition)
             {
-                return edition.item.Equals(((PrismForAL)obj).item, comp);
+                return edition.Equals(EditionOf(obj), comp);
             }
             return true;
         }
@@ -216,9 +231,9 @@ namespace Vallavan.License
             {
                 return false;
             }
-            if (this is PrismForAL edition)
+            if (EditionOf(this) is Edition edition)
             {
-                return edition.item.Equals(((PrismForAL)obj).item);
+                return edition.Equals(EditionOf(obj));
             }
             return true;
         }
@@ -247,6 +262,32 @@ namespace Vallavan.License
 
             public Edition Item => item;
         }
+
+        /// <summary>
+        /// The edition of a key for the C/AL product; instances only come from NewPrismForCAL.
+        /// </summary>
+        [Serializable]
+        public class PrismForCAL : ProductEdition
+        {
+            internal readonly Edition item;
+
+            internal PrismForCAL(Edition item)
+            {
+                this.item = item;
+            }
+
+            public Edition Item => item;
+        }
+
+        /// <summary>
+        /// The edition carried by PrismForAL or PrismForCAL, null for the cases without one.
+        /// </summary>
+        internal static Edition EditionOf(ProductEdition p) => p switch
+        {
+            PrismForAL a => a.item,
+            PrismForCAL c => c.item,
+            _ => null
+        };
 
         [Serializable]
         internal class _WrongProductPrismForCAL : ProductEdition

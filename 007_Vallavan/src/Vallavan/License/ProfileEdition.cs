@@ -98,7 +98,7 @@ public override string ToString() => PrintFormatToString(new PrintfFormat<FSharp
 /// </summary>
 public int CompareTo(ProfileEdition obj) => this == null ? obj == null ? 0 : -1 : obj == null ? 1 : Tag.CompareTo(obj.Tag);
 
-public sealed override int GetHashCode() => GetHashCode(LanguagePrimitives.FastGenericEqualityComparer);
+public sealed override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);
 
 /// <summary>
 /// The cast throws InvalidCastException when obj is some other type, unlike Equals(object), which

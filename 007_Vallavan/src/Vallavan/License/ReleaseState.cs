@@ -6,15 +6,12 @@ using System.Diagnostics.CodeAnalysis;
 using System.Net.Http;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using Basis.Core;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using Microsoft.FSharp.Reflection;
 using Serilog;
-using Vallavan.Artefact;
-using Validation = Vallavan.Core.Validation;
 
 namespace Vallavan.License
 {

@@ -11,9 +11,9 @@ public static partial class ReleaseStateLogic
 {
     /// "1.2.3.4" -> [1;2;3;4]. Truncates at (ignores) the first negative component (sentinel
     /// for an unknown version part).
-    internal static FSharpList<int> fields(Version version)
+    internal static FSharpList<int> fields(System.Version version)
     {
-        // Version leaves unset Build and Revision at -1, so new Version(1,2) gives [1;2].
+        // System.Version leaves unset Build and Revision at -1, so new System.Version(1,2) gives [1;2].
         return ListModule.OfSeq(
             new[] { version.Major, version.Minor, version.Build, version.Revision }.TakeWhile(f => f >= 0));
     }
@@ -28,7 +28,7 @@ public static partial class ReleaseStateLogic
     }
 
     /// Parse version from a string with three or four fields.
-    public static FSharpOption<Version> tryParseVersion(string text)
+    public static FSharpOption<System.Version> tryParseVersion(string text)
     {
         // A missing or empty part, as in "1..2", parses to null and makes the whole version
         // invalid.
@@ -36,17 +36,17 @@ public static partial class ReleaseStateLogic
 
         // only a version with 3 or 4 fields are accepted
         if (parts.Length == 3 && parts.All(p => p.HasValue))
-            return FSharpOption<Version>.Some(new Version(parts[0].Value, parts[1].Value, parts[2].Value));
+            return FSharpOption<System.Version>.Some(new System.Version(parts[0].Value, parts[1].Value, parts[2].Value));
         if (parts.Length == 4 && parts.All(p => p.HasValue))
-            return FSharpOption<Version>.Some(
-                new Version(parts[0].Value, parts[1].Value, parts[2].Value, parts[3].Value));
+            return FSharpOption<System.Version>.Some(
+                new System.Version(parts[0].Value, parts[1].Value, parts[2].Value, parts[3].Value));
         // A null FSharpOption is None.
         return null;
     }
 
     /// Evaluates a release state; the latest preview release is returned if available.
     public static ReleaseState evaluate(
-        Version installed,
+        System.Version installed,
         PrismReleaseChannel channel,
         PublishedRelease stable,
         FSharpOption<PublishedRelease> preview)
@@ -62,7 +62,7 @@ public static partial class ReleaseStateLogic
         if (compareResult < 0)
             return ReleaseState.StableUpdateAvailable;
 
-        if (channel.IsPreviewAvailable)
+        if (channel.IsPreview)
         {
             if (matchingPreview != null)
             {
@@ -92,7 +92,24 @@ public static partial class ReleaseStateLogic
         return ReleaseState.PreRelease;
     }
 
-    internal static Func<PublishedRelease, bool> matchMajorMinor(Version version)
+    /// Compares versions field by field; a missing field counts as 0, so 1.2.3 equals 1.2.3.0.
+    internal static int compareVersions(System.Version a, System.Version b)
+    {
+        int[] x = fields(a).ToArray();
+        int[] y = fields(b).ToArray();
+        for (int i = 0; i < Math.Max(x.Length, y.Length); i++)
+        {
+            int c = (i < x.Length ? x[i] : 0).CompareTo(i < y.Length ? y[i] : 0);
+            if (c != 0)
+                return c;
+        }
+        return 0;
+    }
+
+    internal static bool sameMajorMinor(System.Version version, PublishedRelease release) =>
+        version.Major == release.version.Major && version.Minor == release.version.Minor;
+
+    internal static Func<PublishedRelease, bool> matchMajorMinor(System.Version version)
     {
         return release => sameMajorMinor(version, release);
     }

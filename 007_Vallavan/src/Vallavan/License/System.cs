@@ -19,7 +19,7 @@ namespace Vallavan.License
   [global::System.Serializable()]
   [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
   [global::Microsoft.FSharp.Core.Sealed()]
-  public sealed class UserData
+  public sealed partial class UserData
   {
     /// <summary>
     /// Holds the CryptoLicensing licence object; it is internal, so only this assembly reads or

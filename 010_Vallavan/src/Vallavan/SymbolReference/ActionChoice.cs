@@ -124,13 +124,13 @@ namespace Vallavan.SymbolReference
                 {
                     // Only areas were present; they are combined into one area, and the choice
                     // returned is always an Area.
-                    result = FSharpValueOption<global::Vallavan.SymbolReference.ActionChoice>.NewValueSome(NewArea(global::Vallavan.Syntax.Extensions.ToActionArea(mismatches)));
+                    result = FSharpValueOption<global::Vallavan.SymbolReference.ActionChoice>.NewValueSome(NewArea(global::Vallavan.Syntax.Extensions.SyntaxExtensions.ToActionArea(mismatches)));
                 }
                 else
                 {
                     // Only actions were present; they are combined into one action, and the choice
                     // returned is always an Action.
-                    result = FSharpValueOption<global::Vallavan.SymbolReference.ActionChoice>.NewValueSome(NewAction(global::Vallavan.Syntax.Extensions.ToAction(matches)));
+                    result = FSharpValueOption<global::Vallavan.SymbolReference.ActionChoice>.NewValueSome(NewAction(global::Vallavan.Syntax.Extensions.SyntaxExtensions.ToAction(matches)));
                 }
             }
             else

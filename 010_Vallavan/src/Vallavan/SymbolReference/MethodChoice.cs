@@ -103,13 +103,13 @@ namespace Vallavan.SymbolReference
             items.OfType<Method>().Select(item => item.Item);
         /// メソッド選別、結合済み
         public static ProcedureDeclaration SelectProceduresMerge(IEnumerable<MethodChoice> items) =>
-            Vallavan.Syntax.Extensions.Merge(SelectProcedures(items));
+            Vallavan.Syntax.Extensions.SyntaxExtensions.Merge(SelectProcedures(items));
         /// イベント選別、イベントのみ
         public static IEnumerable<EventDeclaration> SelectEvents(IEnumerable<MethodChoice> items) =>
             items.OfType<Event>().Select(item => item.Item);
         /// イベント選別、結合済み
         public static EventDeclaration SelectEventsMerge(IEnumerable<MethodChoice> items) =>
-            Vallavan.Syntax.Extensions.Merge(SelectEvents(items));
+            Vallavan.Syntax.Extensions.SyntaxExtensions.Merge(SelectEvents(items));
         /// トリガ選別、トリガのみ
         public static IEnumerable<Vallavan.Syntax.Trigger> SelectTriggers(IEnumerable<MethodChoice> items) =>
             items.OfType<Trigger>().Select(item => item.Item);

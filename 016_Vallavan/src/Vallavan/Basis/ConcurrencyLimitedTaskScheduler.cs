@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -19,7 +20,7 @@ public sealed class ConcurrencyLimitedTaskScheduler: TaskScheduler
         _semaphore = new SemaphoreSlim(maxDegreeOfParallelism);
 
     protected override IEnumerable<Task> GetScheduledTasks() =>
-        Array.Empty<Task>();
+        System.Array.Empty<Task>();
 
     protected override void QueueTask(Task task) =>
         Task.Factory.StartNew(

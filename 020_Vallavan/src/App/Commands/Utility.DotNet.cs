@@ -65,6 +65,16 @@ namespace App.Commands
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public TCommand current;
 
+            public CommandPrefixSequence(ConsoleCommandNameMatcher<TCommand> @this, string arg, FSharpOption<char> separator, IEnumerator<KeyValuePair<string, TCommand>> @enum, int state, TCommand current)
+            {
+                this.@this = @this;
+                this.arg = arg;
+                this.separator = separator;
+                this.@enum = @enum;
+                this.state = state;
+                this.current = current;
+            }
+
             public override int GenerateNext(ref IEnumerable<TCommand> next)
             {
                 // The state field drives resumption: 0 is a fresh instance, 1 is inside the loop,

@@ -113,6 +113,12 @@ namespace Vallavan.Basis
         /// A false argument gives the full name, such as "Delete", and true gives a single letter,
         /// such as "D". The default branch covers Read and any unknown tag.
         /// </summary>
+        /// <summary>
+        /// The control as one item of a list: a space, then the letter (mnemonic or short) or the
+        /// full name.
+        /// </summary>
+        public string Mnem(bool mnemonic, bool @short) => " " + ToString(mnemonic || @short);
+
         public string ToString(bool mnemonic)
         {
             if (!mnemonic)

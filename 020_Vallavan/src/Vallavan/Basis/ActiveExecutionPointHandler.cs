@@ -244,7 +244,7 @@ namespace Vallavan.Basis {
       // behaviors run only once that workflow starts.
       this.Emit(xp, data);
       return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(
-        new ParserStateHolder.HandleAsyncClosure<TData>(this, xp, data)
+        new ActiveExecutionPointHandler.HandleAsyncClosure<TData>(this, xp, data)
       );
     }
 

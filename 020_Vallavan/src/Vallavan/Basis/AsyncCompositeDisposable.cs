@@ -10,7 +10,16 @@ namespace Vallavan.Basis
     /// Enqueue on ConcurrentQueue is thread-safe, so Add may be called from several threads at
     /// once. Items keep their insertion order.
     /// </summary>
-    internal ConcurrentQueue<DisposableObject> disposables;
+    internal ConcurrentQueue<DisposableObject> disposables = new ConcurrentQueue<DisposableObject>();
+
+    /// <summary>
+    /// Releases every item once, in the order they were added; items added meanwhile are released too.
+    /// </summary>
+    public async System.Threading.Tasks.ValueTask DisposeAsync()
+    {
+      while (disposables.TryDequeue(out var item))
+        await item.DisposeAsync();
+    }
 
     public void Add(IDisposable disposable)
     {

@@ -14,6 +14,8 @@ public static partial class AsyncExtensions
         {
             this.generator = generator;
         }
+
+        public override System.Threading.Tasks.Task<T> Invoke(Unit unit) => FSharpAsync.StartAsTask(this.generator, null, null);
     }
 
     [Serializable]
@@ -24,6 +26,8 @@ public static partial class AsyncExtensions
         {
             this.cacheTask = cacheTask;
         }
+
+        public override FSharpAsync<T> Invoke(Unit unit) => FSharpAsync.AwaitTask(this.cacheTask.Value);
     }
 
     /// <summary>
@@ -206,6 +210,7 @@ public static partial class AsyncExtensions
     {
         public TimeSpan interval;
         public FSharpAsync<Unit> generator;
+        public FSharpOption<System.Threading.SynchronizationContext>? synchronizationContext;
         internal RepeatingOnContext(TimeSpan interval, FSharpAsync<Unit> generator, FSharpOption<System.Threading.SynchronizationContext>? synchronizationContext)
         {
             this.interval = interval;
@@ -264,6 +269,7 @@ public static partial class AsyncExtensions
     {
         public TimeSpan interval;
         public FSharpAsync<Unit> generator;
+        public FSharpOption<System.Threading.SynchronizationContext>? synchronizationContext;
         internal RepeatingLoopWithToken(TimeSpan interval, FSharpAsync<Unit> generator, FSharpOption<System.Threading.SynchronizationContext>? synchronizationContext)
         {
             this.interval = interval;
@@ -284,6 +290,7 @@ public static partial class AsyncExtensions
         public TimeSpan interval;
         public FSharpAsync<Unit> generator;
         public System.Threading.CancellationTokenSource cts;
+        public FSharpOption<System.Threading.SynchronizationContext>? synchronizationContext;
         internal RepeatingWithCancellation(TimeSpan interval, FSharpAsync<Unit> generator, FSharpOption<System.Threading.SynchronizationContext>? synchronizationContext, System.Threading.CancellationTokenSource cts)
         {
             this.interval = interval;
@@ -304,6 +311,11 @@ public static partial class AsyncExtensions
     internal sealed partial class CancellationHandle : System.IDisposable
     {
         public System.Threading.CancellationTokenSource cts;
+
+        internal CancellationHandle(System.Threading.CancellationTokenSource cts)
+        {
+            this.cts = cts;
+        }
 
         /// <summary>
         /// Cancel may be called more than once; after the source has been disposed by the Using, a

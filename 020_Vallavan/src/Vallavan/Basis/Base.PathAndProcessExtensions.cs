@@ -20,7 +20,7 @@ namespace Vallavan.Basis {
 	[RequireQualifiedAccess]
 	public static partial class ProcessCapture {
 
-		public static Task<int> OnExit(Process processRef, CancellationToken cancellationToken) {
+		public static Task<int> OnExit(System.Diagnostics.Process processRef, CancellationToken cancellationToken) {
 			// RunContinuationsAsynchronously keeps awaiting code off the thread that raises
 			// Exited, so it never runs inside the process's event handler.
 			var tcs = new TaskCompletionSource<int>(TaskCreationOptions.RunContinuationsAsynchronously);
@@ -36,6 +36,61 @@ namespace Vallavan.Basis {
 			return tcs.Task;
 		}
 
+
+		/// <summary>
+		/// Starts the process at once and returns a channel that gets Enter, every output and error
+		/// line, and Exit, in that order; the channel completes after Exit. Cancelling the token
+		/// kills the process.
+		/// </summary>
+		public static ChannelReader<ProcessDataLine> StartToChannel(ProcessStartInfo processStartInfo, CancellationToken cancellationToken, ILogger logger) {
+			var channel = Channel.CreateUnbounded<ProcessDataLine>(new UnboundedChannelOptions { SingleReader = true });
+			processStartInfo.RedirectStandardOutput = true;
+			processStartInfo.RedirectStandardError = true;
+			processStartInfo.UseShellExecute = false;
+			var process = new System.Diagnostics.Process { StartInfo = processStartInfo, EnableRaisingEvents = true };
+			var outputDone = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+			var errorDone = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+			process.OutputDataReceived += (sender, e) => {
+				if (e.Data is null) outputDone.TrySetResult();
+				else channel.Writer.TryWrite(ProcessDataLine.NewStandardOutput(e.Data));
+			};
+			process.ErrorDataReceived += (sender, e) => {
+				if (e.Data is null) errorDone.TrySetResult();
+				else channel.Writer.TryWrite(ProcessDataLine.NewStandardError(e.Data));
+			};
+			try {
+				process.Start();
+			} catch (Exception ex) {
+				logger?.Error(ex, "Could not start process {FileName}", processStartInfo.FileName);
+				channel.Writer.TryComplete(ex);
+				process.Dispose();
+				return channel.Reader;
+			}
+			channel.Writer.TryWrite(ProcessDataLine.NewEnter(process.Id));
+			process.BeginOutputReadLine();
+			process.BeginErrorReadLine();
+			var registration = cancellationToken.Register(() => {
+				try {
+					if (!process.HasExited) process.Kill(true);
+				} catch (Exception ex) {
+					logger?.Warning(ex, "Could not stop process {FileName}", processStartInfo.FileName);
+				}
+			});
+			_ = Task.Run(async () => {
+				try {
+					await process.WaitForExitAsync(CancellationToken.None);
+					await Task.WhenAll(outputDone.Task, errorDone.Task);
+					channel.Writer.TryWrite(ProcessDataLine.NewExit(process.ExitCode));
+					channel.Writer.TryComplete();
+				} catch (Exception ex) {
+					channel.Writer.TryComplete(ex);
+				} finally {
+					registration.Dispose();
+					process.Dispose();
+				}
+			});
+			return channel.Reader;
+		}
 
 		public static LineSeq StartToAsyncSeq(ProcessStartInfo processStartInfo, ILogger logger) {
 			var asyncSeq = AsyncSeqExtensions.asyncSeq;

@@ -526,6 +526,12 @@ namespace Vallavan.Basis
     {
         internal ExecutionPoint point;
         internal FSharpOption<object> data;
+        public ExecutionPointException(ExecutionPoint point, FSharpOption<object> data)
+            : base($"Execution point {(int)point} ({point}) failed on purpose.")
+        {
+            this.point = point;
+            this.data = data;
+        }
         public ExecutionPoint Point
         {
             get
@@ -630,8 +636,8 @@ namespace Vallavan.Basis
         }
         static PassiveExecutionPointHandler()
         {
-            ParserStateHolder.init = 0;
-            _ = ParserStateHolder.init;
+            instance = new PassiveExecutionPointHandler { configurationChanged = new FSharpEvent<ExecutionPoint>() };
+            initState = 1;
         }
     }
 }

@@ -12,7 +12,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Serilog.Events;
 
-public static class OpenTelemetryExtensions
+public static partial class OpenTelemetryExtensions
 {
     public static Activity StartActivityWithLink(this ActivitySource source, string name, ActivityLink link)
     {
@@ -270,6 +270,44 @@ public sealed class AccessControlToken : IAccessControlToken
 
     public FSharpSet<AccessControl> Controls => this.controls.contents;
 
+    internal AccessControlToken(string name, FSharpSet<AccessControl> controls)
+    {
+        this.name = name;
+        this.controls = new FSharpRef<FSharpSet<AccessControl>>(controls);
+    }
+
+    /// <summary>
+    /// A token named name that allows exactly the given controls.
+    /// </summary>
+    public static AccessControlToken GrantAccessTo(string name, IEnumerable<AccessControl> controls) =>
+        new AccessControlToken(name, new FSharpSet<AccessControl>(controls));
+
+    /// <summary>
+    /// A token named name that allows reading only.
+    /// </summary>
+    public static AccessControlToken ReadAccessTo(string name) => GrantAccessTo(name, new[] { AccessControl.Read });
+
+    /// <summary>
+    /// The controls of a set as text, e.g. "{ R W }" (mnemonic or short) or "{ Read Write }"; an
+    /// empty set reads "{ none }".
+    /// </summary>
+    public static string Format(FSharpSet<AccessControl> controls, bool mnemonic, bool @short, string name)
+    {
+        var stringBuilder = new StringBuilder("{");
+        if (controls.IsEmpty)
+        {
+            stringBuilder.Append(" none");
+        }
+
+        foreach (AccessControl control in controls)
+        {
+            stringBuilder.Append(control.Mnem(mnemonic, @short));
+        }
+
+        stringBuilder.Append(" }");
+        return stringBuilder.ToString();
+    }
+
     /// <summary>
     /// The prefix depends on mnemonic. Control strings are appended with no separator, for example
     /// "AC_MNEM: {" followed by each Mnem result and then " }".
@@ -343,6 +381,26 @@ public interface ILogWriter
     void Space();
     void Tab();
     LogInstr[] Program { get; }
+
+    /// <summary>
+    /// Writes the instructions (the same as Write).
+    /// </summary>
+    void Text(params LogInstr[] instrs) => Write(instrs);
+
+    /// <summary>
+    /// Runs body with everything it writes indented one level deeper.
+    /// </summary>
+    void Indent(FSharpFunc<Unit, Unit> body) => ILogWriterExtensions.Indent(this, body);
+
+    /// <summary>
+    /// Names the section that the next WithScope opens.
+    /// </summary>
+    void SetActiveVerbosity(string section) => ILogWriterExtensions.SetActiveVerbosity(this, section);
+
+    /// <summary>
+    /// Writes the pending section name, then runs body indented below it.
+    /// </summary>
+    void WithScope(FSharpFunc<Unit, Unit> body) => ILogWriterExtensions.WithScope(this, body);
 }
 
 /// <summary>

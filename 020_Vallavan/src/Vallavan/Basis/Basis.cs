@@ -15,6 +15,16 @@ public static partial class Forest{
       // Only tree roots are enumerated here, and each tree is handled from its root through
       // iterFromRoot.
       iterFromRoot<TNode,TKey>(action, source, topology, key_);}}}
+  /// <summary>
+  /// Passes every parent-child link of the tree under rootKey, depth first, as nodes.
+  /// </summary>
+  internal static void iterFromRoot<TNode,TKey>(FSharpFunc<ParentChild<TNode>, Unit> action, Forest<TKey,TNode> source, ForestTopology<TKey> topology, TKey rootKey){
+    ImmutableArray<TKey> children;
+    if(topology.childrenByParent.TryGetValue(rootKey,out children)){
+      var parentNode=source.nodeMap[rootKey];
+      foreach(var child in children){
+        action.Invoke(new ParentChild<TNode>(parentNode,source.nodeMap[child]));
+        iterFromRoot(action, source, topology, child);}}}
   public static FSharpValueOption<TNode> tryFindParent<TNode,TKey>(TNode node, Forest<TKey,TNode> source){
     {
     // A node whose key function gives ValueNone is treated as having no parent, even if it sits
@@ -68,7 +78,9 @@ public static partial class Forest{
     [DebuggerNonUserCode]
     internal SortByProjection(FSharpFunc<TNode,TSortKey> projection, Forest<TKey,TNode> source){
       this.projection=projection;
-      this.source=source;}}
+      this.source=source;}
+    public override TSortKey Invoke(TKey key){
+      return projection.Invoke(source.nodeMap[key]);}}
   [Serializable]
   internal sealed partial class SortByProjectionCopy<TNode,TSortKey,TKey>:FSharpFunc<TKey,TSortKey>{
     public FSharpFunc<TNode,TSortKey> projection;
@@ -76,7 +88,9 @@ public static partial class Forest{
     [DebuggerNonUserCode]
     internal SortByProjectionCopy(FSharpFunc<TNode,TSortKey> projection, Forest<TKey,TNode> source){
       this.projection=projection;
-      this.source=source;}}
+      this.source=source;}
+    public override TSortKey Invoke(TKey key){
+      return projection.Invoke(source.nodeMap[key]);}}
   [Serializable]
   internal sealed class FrozenLookup<TNode,TKey>:FSharpFunc<TKey,FSharpValueOption<TNode>>{
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -230,7 +244,17 @@ public static partial class ForestTopology{
     [DebuggerNonUserCode]
     internal ForEachAdapter(FSharpFunc<ParentChild<TKey>,Unit> action, ForestTopology<TKey> source){
       this.action=action;
-      this.source=source;}}
+      this.source=source;}
+    /// <summary>
+    /// Depth first: each parent-child link is passed before the links below the child.
+    /// </summary>
+    public override Unit Invoke(TKey parent){
+      ImmutableArray<TKey> children;
+      if(source.childrenByParent.TryGetValue(parent,out children)){
+        foreach(var child in children){
+          action.Invoke(new ParentChild<TKey>(parent,child));
+          Invoke(child);}}
+      return null;}}
   [Serializable]
   internal sealed partial class SortedIterator<TKey,TSortKey>:FSharpFunc<TKey,Unit>{
     public FSharpFunc<TKey,TSortKey> projection;
@@ -240,7 +264,17 @@ public static partial class ForestTopology{
     internal SortedIterator(FSharpFunc<TKey,TSortKey> projection, FSharpFunc<ParentChild<TKey>,Unit> action, ForestTopology<TKey> source){
       this.projection=projection;
       this.action=action;
-      this.source=source;}}
+      this.source=source;}
+    /// <summary>
+    /// Depth first, with the children of each parent taken in the order of their projection.
+    /// </summary>
+    public override Unit Invoke(TKey parent){
+      ImmutableArray<TKey> children;
+      if(source.childrenByParent.TryGetValue(parent,out children)){
+        foreach(var child in System.Linq.Enumerable.OrderBy(children, projection.Invoke)){
+          action.Invoke(new ParentChild<TKey>(parent,child));
+          Invoke(child);}}
+      return null;}}
   [Serializable]
   internal sealed class TopDownWalker<TKey>:FSharpFunc<TKey,Unit>{
     public FSharpFunc<TKey,Unit> action;

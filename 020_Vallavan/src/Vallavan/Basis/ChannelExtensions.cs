@@ -43,4 +43,22 @@ public static partial class ChannelExtensions
                 FuncConvert.FromFunc<CancellationToken, FSharpAsync<ImmutableArray<T>>>(cancellationToken =>
                     FSharpAsync.AwaitTask(ReadAllTaskAsync<T>(@this, FSharpOption<CancellationToken>.Some(cancellationToken)))))));
     }
+
+    /// <summary>
+    /// Reads every item until the writer completes (or the token is cancelled), in order.
+    /// </summary>
+    public static async System.Threading.Tasks.Task<ImmutableArray<T>> ReadAllTaskAsync<T>(ChannelReader<T> @this, [OptionalArgument] FSharpOption<CancellationToken> cancellationToken)
+    {
+        var token = cancellationToken == null ? CancellationToken.None : cancellationToken.Value;
+        var results = ImmutableArray.CreateBuilder<T>();
+        while (await @this.WaitToReadAsync(token).ConfigureAwait(false))
+        {
+            ReadAllLoop(@this, results, token, null);
+        }
+
+        return results.ToImmutable();
+    }
+
+    public static System.Threading.Tasks.Task<ImmutableArray<T>> ToBlockingTask<T>(ChannelReader<T> @this, [OptionalArgument] FSharpOption<CancellationToken> cancellationToken) =>
+        ReadAllTaskAsync(@this, cancellationToken);
 }

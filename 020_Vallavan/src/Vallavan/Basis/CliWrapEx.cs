@@ -26,6 +26,12 @@ public static partial class CliWrapEx {
         internal bool isPatternDetected;
         internal StringComparison stringComparison;
 
+        public ProcessStartupDetector(FSharpOption<string> pattern, FSharpOption<StringComparison> stringComparison) {
+            this.pattern = pattern;
+            this.processId = FSharpValueOption<int>.ValueNone;
+            this.stringComparison = stringComparison is null ? StringComparison.Ordinal : stringComparison.Value;
+        }
+
         public FSharpValueOption<int> ProcessId => processId;
 
         public bool IsPatternDetected => isPatternDetected;
@@ -37,7 +43,7 @@ public static partial class CliWrapEx {
         public void Process(ProcessDataLine line) {
             string text;
             switch (line) {
-                case ProcessDataLine.Enter { ProcessId: var pid }:
+                case ProcessDataLine.Enter { processId: var pid }:
                     if (processId.IsNone) {
                         processId = FSharpValueOption<int>.NewValueSome(pid);
                     }
@@ -132,6 +138,10 @@ public static partial class CliWrapEx {
         internal CommandStreamDelay(Command command) {
             this.command = command;
         }
+
+        public override FSharp.Control.IAsyncEnumerable<ProcessDataLine> Invoke(Unit unit) {
+            return new CommandEventStreamBinder(command).Invoke(Activity.Current);
+        }
     }
 
     internal sealed partial class LazyDisposeFactory : FSharpFunc<Unit, Unit> {
@@ -139,6 +149,28 @@ public static partial class CliWrapEx {
 
         internal LazyDisposeFactory(StartCommandProgressOptions options) {
             this.options = options;
+        }
+
+        /// <summary>
+        /// Stops the listening (and so the process) and disposes the auto-disposables; failures
+        /// are logged, not thrown.
+        /// </summary>
+        public override Unit Invoke(Unit unit) {
+            try {
+                options.CancellationTokenSource?.Cancel();
+            } catch (Exception ex) {
+                options.Logger?.Debug(ex, "{Descriptor:l} could not cancel process", options.Descriptor);
+            }
+
+            foreach (var disposable in options.AutoDisposables) {
+                try {
+                    disposable?.Dispose();
+                } catch (Exception ex) {
+                    options.Logger?.Warning(ex, "{Descriptor:l} could not dispose a resource", options.Descriptor);
+                }
+            }
+
+            return null!;
         }
     }
 
@@ -270,6 +302,37 @@ public static partial class CliWrapEx {
     }
 
     /// <summary>
+    /// The event stream of a started job failed: the failure is recorded and, when startup is
+    /// still awaited, handed to the waiter.
+    /// </summary>
+    internal static FSharpAsync<Unit> HandleJobFailure(StartCommandProgressOptions options, TaskCompletionSource<int> startupCompletion, Activity jobActivity, Exception failure) {
+        OpenTelemetryExtensions.RecordException(jobActivity, failure);
+        if (Ex.isCancel(failure)) {
+            options.Logger.Write(options.DefaultLogLevel, "{Descriptor:l} process listening cancelled", options.Descriptor);
+            startupCompletion.TrySetCanceled();
+        } else {
+            options.Logger.Error(failure, "{Descriptor:l} process failed", options.Descriptor);
+            startupCompletion.TrySetException(failure);
+        }
+
+        return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+    }
+
+    /// <summary>
+    /// Startup failed: the failure is recorded, the resources are released, and the failure is
+    /// passed on to the caller.
+    /// </summary>
+    internal static FSharpAsync<ProcessToken> HandleStartupFailure(StartCommandProgressOptions options, Activity activity, Lazy<Unit> dispose, Exception failure) {
+        OpenTelemetryExtensions.RecordException(activity, failure);
+        options.Logger.Error(failure, "{Descriptor:l} process did not start", options.Descriptor);
+        var _ = dispose.Value;
+        return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FuncConvert.FromFunc<Unit, FSharpAsync<ProcessToken>>(unit => {
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Throw(failure);
+            return null!;
+        }));
+    }
+
+    /// <summary>
     /// Returns a cold async computation; nothing runs until it is started. When it runs, it
     /// launches the command in the background and completes with a ProcessToken once the detector
     /// reports startup. It fails if the process exits or errors before that.
@@ -328,7 +391,7 @@ public static partial class CliWrapEx {
                                                                         }
 
                                                                         switch (line) {
-                                                                            case ProcessDataLine.Enter { ProcessId: var processId }:
+                                                                            case ProcessDataLine.Enter { processId: var processId }:
                                                                                 options.Logger.Write(options.DefaultLogLevel, "{Descriptor:l} process started (PID={PID})",
                                                                                     options.Descriptor, processId);
                                                                                 break;

@@ -8,6 +8,9 @@ namespace Vallavan.Basis
     /// Functions for Color code.
     public static partial class ColorCode
     {
+        /// Removes every occurrence of the character.
+        internal static string RemoveCharacter(string text, char character) => text.Replace(character.ToString(), "");
+
         /// Converts various written into a normalized form.
         public static FSharpOption<string> Normalize(string code)
         {

@@ -63,6 +63,10 @@ public static partial class ConsoleExtensions {
   internal sealed partial class OutRestorer : IDisposable {
     public FSharpRef<FSharpFunc<string, Unit>> writeLine;
 
+    internal OutRestorer(FSharpRef<FSharpFunc<string, Unit>> writeLine) {
+      this.writeLine = writeLine;
+    }
+
     void IDisposable.Dispose() {
       // After disposal every later line goes to a writer that drops it.
       writeLine.Value = NoOpWriter.Instance;
@@ -101,6 +105,10 @@ public static partial class ConsoleExtensions {
   internal sealed partial class ErrorRestorer : IDisposable {
     public FSharpRef<FSharpFunc<string, Unit>> writeLine;
 
+    internal ErrorRestorer(FSharpRef<FSharpFunc<string, Unit>> writeLine) {
+      this.writeLine = writeLine;
+    }
+
     void IDisposable.Dispose() {
       // After disposal every later line on the error stream is dropped.
       writeLine.Value = NoOpErrorWriter.Instance;
@@ -110,5 +118,16 @@ public static partial class ConsoleExtensions {
   internal sealed partial class CompositeDisposable : IDisposable {
     public IDisposable First;
     public IDisposable Second;
+
+    internal CompositeDisposable(IDisposable first, IDisposable second) {
+      First = first;
+      Second = second;
+    }
+
+    // The error stream is restored first, the reverse of the order the redirections were made.
+    void IDisposable.Dispose() {
+      Second.Dispose();
+      First.Dispose();
+    }
   }
 }

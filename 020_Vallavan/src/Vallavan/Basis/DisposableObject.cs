@@ -115,6 +115,13 @@ namespace Vallavan.Basis
     /// The explicit interface implementation forwards to the public DisposeAsync, so callers get
     /// the same behaviour through either the interface or the class.
     /// </summary>
+    public System.Threading.Tasks.ValueTask DisposeAsync() {
+      if (this is Vallavan.Basis.DisposableObject.Async asyncCase)
+        return asyncCase.item.DisposeAsync();
+      ((Vallavan.Basis.DisposableObject.Sync)this).item.Dispose();
+      return default;
+    }
+
     System.Threading.Tasks.ValueTask System.IAsyncDisposable.DisposeAsync() {
       var _this = this;
       return _this.DisposeAsync();

@@ -14,6 +14,12 @@ public sealed partial class FilterPredicateException : Exception
     /// </summary>
     public object Value => value != null ? value.Value : null;
 
+    public FilterPredicateException(string message, FSharpOption<object> value, FSharpOption<Exception> innerException)
+        : base(message, innerException != null ? innerException.Value : null)
+    {
+        this.value = value;
+    }
+
     private static string FormatValue(object value)
     {
         // Uses F# "%A" structured formatting, so nulls and records render readably in messages.
@@ -76,5 +82,65 @@ public static class FilterPredicate
     {
         // Passing null for the option leaves allowMistyped at its false default.
         return Of<T>(filter, FSharpOption<bool>.Some(true), null);
+    }
+}
+
+/// <summary>
+/// Runs a typed filter on an untyped value: null and values of another type are accepted or
+/// rejected as asked (rejection throws), and an exception from the filter is wrapped.
+/// </summary>
+[Serializable]
+internal sealed class FilterPredicateInvoker<T>
+{
+    internal readonly FSharpFunc<T, bool> filter;
+    internal readonly bool allowNull;
+    internal readonly bool allowMistyped;
+
+    internal FilterPredicateInvoker(FSharpFunc<T, bool> filter, bool allowNull, bool allowMistyped)
+    {
+        this.filter = filter;
+        this.allowNull = allowNull;
+        this.allowMistyped = allowMistyped;
+    }
+
+    public bool Invoke(object value) => FilterPredicateChecks.Run<T>(filter.Invoke, value, allowNull, allowMistyped);
+}
+
+[Serializable]
+internal sealed class SystemFilterPredicateInvoker<T>
+{
+    internal readonly Func<T, bool> filter;
+    internal readonly bool allowNull;
+    internal readonly bool allowMistyped;
+
+    internal SystemFilterPredicateInvoker(Func<T, bool> filter, bool allowNull, bool allowMistyped)
+    {
+        this.filter = filter;
+        this.allowNull = allowNull;
+        this.allowMistyped = allowMistyped;
+    }
+
+    public bool Invoke(object value) => FilterPredicateChecks.Run<T>(filter, value, allowNull, allowMistyped);
+}
+
+internal static class FilterPredicateChecks
+{
+    /// <summary>
+    /// An allowed null or mistyped value is filtered out (false); a disallowed one throws.
+    /// </summary>
+    internal static bool Run<T>(Func<T, bool> filter, object value, bool allowNull, bool allowMistyped)
+    {
+        if (value is null)
+            return allowNull ? false : throw FilterPredicateException.Null();
+        if (value is not T typed)
+            return allowMistyped ? false : throw FilterPredicateException.WrongType<T>(value);
+        try
+        {
+            return filter(typed);
+        }
+        catch (Exception ex)
+        {
+            throw FilterPredicateException.FilterThrows(ex, typed);
+        }
     }
 }

@@ -22,6 +22,59 @@ public static void VisitForest<TKey, TNode, O>(Forest<TKey, TNode> @this, Forest
     VisitTopology(@this.topologyStore, v, keyOrder);
 }
 
+/// <summary>
+/// Visits every tree of the topology depth first: StartNode before a key's children, StopNode
+/// after them, each with the key's depth (roots are at 0).
+/// </summary>
+[CompilationArgumentCounts(new int[] { 1, 2 })]
+public static void VisitTopology<TKey, O>(ForestTopology<TKey> @this, ForestEx.ForestVisitor<TKey> visitor, [OptionalArgument()] FSharpOption<FSharpFunc<TKey, O>> keyOrder) {
+  FSharpFunc<IEnumerable<TKey>, IEnumerable<TKey>> order = keyOrder == null
+    ? ForestEx.IdentityKeySelector<TKey>.Instance
+    : new ForestEx.SortByPicker<TKey, O>(keyOrder.Value);
+  void Visit(int level, TKey key) {
+    FSharpFunc<int, TKey>.InvokeFast<Unit>(visitor.StartNode, level, key);
+    System.Collections.Immutable.ImmutableArray<TKey> children;
+    if (@this.childrenByParent.TryGetValue(key, out children)) {
+      foreach (var child in order.Invoke(children))
+        Visit(level + 1, child);
+    }
+    FSharpFunc<int, TKey>.InvokeFast<Unit>(visitor.StopNode, level, key);
+  }
+  foreach (var root in order.Invoke(@this.treeRoots))
+    Visit(0, root);
+}
+
+/// <summary>
+/// Passes the node of each visited key to the start handler of a node visitor.
+/// </summary>
+[Serializable()]
+internal sealed class VisitStartAdapter<TKey, TNode> : OptimizedClosures.FSharpFunc<int, TKey, Unit> {
+  public Forest<TKey, TNode> forest;
+  public ForestEx.ForestVisitor<TNode> visitor;
+  internal VisitStartAdapter(Forest<TKey, TNode> forest, ForestEx.ForestVisitor<TNode> visitor) {
+    this.forest = forest;
+    this.visitor = visitor;
+  }
+
+  public override Unit Invoke(int level, TKey key) {
+    return FSharpFunc<int, TNode>.InvokeFast<Unit>(visitor.StartNode, level, forest.nodeMap[key]);
+  }
+}
+
+[Serializable()]
+internal sealed class VisitStopAdapter<TKey, TNode> : OptimizedClosures.FSharpFunc<int, TKey, Unit> {
+  public Forest<TKey, TNode> forest;
+  public ForestEx.ForestVisitor<TNode> visitor;
+  internal VisitStopAdapter(Forest<TKey, TNode> forest, ForestEx.ForestVisitor<TNode> visitor) {
+    this.forest = forest;
+    this.visitor = visitor;
+  }
+
+  public override Unit Invoke(int level, TKey key) {
+    return FSharpFunc<int, TNode>.InvokeFast<Unit>(visitor.StopNode, level, forest.nodeMap[key]);
+  }
+}
+
 internal static void AppendIndentation(StringBuilder sb, int indentationFactor, int level) {
   int indentationFactor_ = level * indentationFactor;
   // As in AppendIndent, the bound is inclusive, so a line always starts with at least one space.

@@ -8,6 +8,11 @@ public sealed partial class FuzzyQuery
 {
 	internal string[] terms;
 
+	public FuzzyQuery(string[] terms)
+	{
+		this.terms = terms;
+	}
+
 	public string[] Terms => terms;
 	public bool IsEmpty => terms.Length == 0;
 

@@ -93,6 +93,16 @@ public static partial class IOExtensions
     }
 
     /// <summary>
+    /// Deletes the file, or the folder (with everything in it when deep); a missing path is no error.
+    /// </summary>
+    internal static void Delete(string path, bool deep) {
+        if (System.IO.Directory.Exists(path))
+            System.IO.Directory.Delete(path, deep);
+        else if (System.IO.File.Exists(path))
+            System.IO.File.Delete(path);
+    }
+
+    /// <summary>
     /// Any exception from the delete is reported and turned into false, so the retry loop never
     /// sees it.
     /// </summary>

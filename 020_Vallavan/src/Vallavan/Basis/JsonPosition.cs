@@ -7,6 +7,7 @@ using Microsoft.FSharp.Core;
 namespace Vallavan.Basis;
 
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public readonly struct JsonPosition
     : IEquatable<JsonPosition>, IStructuralEquatable, IComparable<JsonPosition>, IComparable, IStructuralComparable
 {
@@ -15,7 +16,9 @@ public readonly struct JsonPosition
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly int length;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public int StartIndex => this.startIndex;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public int Length => this.length;
 
     public JsonPosition(

@@ -8,6 +8,13 @@ public partial class JsonPositionedDocument
 {
     internal JsonPositionedElement rootElement;
 
+    public JsonPositionedDocument(JsonPositionedElement rootElement)
+    {
+        this.rootElement = rootElement;
+    }
+
+    public JsonPositionedElement RootElement => rootElement;
+
     public static JsonPositionedDocument Parse(ReadOnlySpan<byte> span)
     {
         JsonReaderOptions options = new()

@@ -511,6 +511,37 @@ public abstract partial class JsonPositionedElement : IEquatable<JsonPositionedE
 	public JsonPositionedValue<string> GetPositionedString() => Tag == 2 ? ((String)this).item : throw new System.InvalidOperationException("value is not a string");
 
 	/// <summary>
+	/// The span of the value in the source text: the token of a scalar, the union of the members
+	/// of an object or array; ValueNone for an empty object or array.
+	/// </summary>
+	public FSharpValueOption<JsonPosition> TryExtent
+	{
+		get
+		{
+			switch (this)
+			{
+				case Int i: return FSharpValueOption<JsonPosition>.NewValueSome(i.item.Position);
+				case Bool b: return FSharpValueOption<JsonPosition>.NewValueSome(b.item.Position);
+				case String s: return FSharpValueOption<JsonPosition>.NewValueSome(s.item.Position);
+				case Object o:
+				{
+					var extent = FSharpValueOption<JsonPosition>.ValueNone;
+					foreach (var property in o.item)
+						extent = JsonPosition.Combine(extent, property.TryExtent);
+					return extent;
+				}
+				default:
+				{
+					var extent = FSharpValueOption<JsonPosition>.ValueNone;
+					foreach (var element in ((Array)this).item)
+						extent = JsonPosition.Combine(extent, element.TryExtent);
+					return extent;
+				}
+			}
+		}
+	}
+
+	/// <summary>
 	/// Throws when TryExtent yields no position, so callers that cannot guarantee a position should
 	/// use TryExtent directly.
 	/// </summary>

@@ -14,4 +14,15 @@ public static partial class JsonPrinter {
     JsonWriterOptions options = new() { Indented = true };
     return PrintWithOptions(document, options);
   }
+
+  /// <summary>
+  /// The document written out as JSON text with the given writer options.
+  /// </summary>
+  public static string PrintWithOptions(JsonDocument document, JsonWriterOptions options) {
+    using var stream = new System.IO.MemoryStream();
+    using (var writer = new Utf8JsonWriter(stream, options)) {
+      document.WriteTo(writer);
+    }
+    return System.Text.Encoding.UTF8.GetString(stream.ToArray());
+  }
 }

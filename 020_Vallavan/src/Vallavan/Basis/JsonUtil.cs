@@ -14,5 +14,14 @@ namespace Vallavan.Basis
             if (reader.TokenType == tokenType) return;
             throw new JsonParseException(ref reader, $"Expected token of type '{tokenType}'");
         }
+
+        /// <summary>
+        /// Moves to the next token; running out of input is an error.
+        /// </summary>
+        public static void ReadRequire(ref Utf8JsonReader reader)
+        {
+            if (!reader.Read())
+                throw new JsonParseException(ref reader, "Unexpected end of JSON input");
+        }
     }
 }

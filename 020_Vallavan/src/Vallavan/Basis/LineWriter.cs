@@ -26,6 +26,40 @@ public sealed partial class LineWriter : System.IO.TextWriter {
   /// Wraps the delegate in ActionLineWriter, so callers outside F# can pass a plain Action instead
   /// of an F# function.
   /// </summary>
+  public LineWriter(global::Microsoft.FSharp.Core.FSharpFunc<string, global::Microsoft.FSharp.Core.Unit> writeLine) {
+    this.writeLine = writeLine;
+    this.builder = new global::System.Text.StringBuilder();
+  }
+
+  public override global::System.Text.Encoding Encoding => global::System.Text.Encoding.UTF8;
+
+  /// <summary>
+  /// A '\n' ends the line (a '\r' before it is dropped) and hands it to writeLine.
+  /// </summary>
+  public override void Write(char value) {
+    if (value == '\n') {
+      var length = builder.Length;
+      if (length > 0 && builder[length - 1] == '\r')
+        length--;
+      var line = builder.ToString(0, length);
+      builder.Clear();
+      writeLine.Invoke(line);
+    } else {
+      builder.Append(value);
+    }
+  }
+
+  /// <summary>
+  /// Hands over any unfinished line, so nothing written is lost.
+  /// </summary>
+  public override void Flush() {
+    if (builder.Length > 0) {
+      var line = builder.ToString();
+      builder.Clear();
+      writeLine.Invoke(line);
+    }
+  }
+
   public static LineWriter New(global::System.Action<string> writeLine) {
     return new LineWriter(new Helpers.ActionWriters.ActionLineWriter(writeLine));
   }

@@ -36,6 +36,18 @@ public static class MailboxProcessorExtensions {
       return DefaultAsyncBuilder.Bind(descriptor, resultValueOrRaise);
     }));
 
+  /// <summary>Same as PostAndReplyAsync.</summary>
+  [CompilationArgumentCounts(new[] { 1, 2 })]
+  public static FSharpAsync<TReply> PostAndAsyncReply<TMessage, TReply>(FSharpMailboxProcessor<TMessage> @this, FSharpFunc<FSharpAsyncReplyChannel<FSharpResult<TReply, Exception>>, TMessage> buildMessage,
+      [OptionalArgument] FSharpOption<TimeSpan> timeout) =>
+    PostAndReplyAsync(@this, buildMessage, timeout);
+
+  /// <summary>Same as PostAndReplyAsync.</summary>
+  [CompilationArgumentCounts(new[] { 1, 2 })]
+  public static FSharpAsync<TReply> PostAndAsyncReplyResult<TMessage, TReply>(FSharpMailboxProcessor<TMessage> @this, FSharpFunc<FSharpAsyncReplyChannel<FSharpResult<TReply, Exception>>, TMessage> buildMessage,
+      [OptionalArgument] FSharpOption<TimeSpan> timeout) =>
+    PostAndReplyAsync(@this, buildMessage, timeout);
+
   [CompilationArgumentCounts(new[] { 1, 2 })]
   public static TReply PostAndReply<TMessage, TReply>(FSharpMailboxProcessor<TMessage> @this, FSharpFunc<FSharpAsyncReplyChannel<FSharpResult<TReply, Exception>>, TMessage> buildMessage,
       [OptionalArgument] FSharpOption<TimeSpan> timeout) {

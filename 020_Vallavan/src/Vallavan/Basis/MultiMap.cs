@@ -88,7 +88,7 @@ public sealed class MultiMap<TKey, TValue> : IMultiMap<TKey, TValue>, IReadOnlyM
   /// Returns a read-only wrapper over the live list, so later Adds for the key show through it.
   /// </summary>
   IReadOnlyList<TValue> IReadOnlyMultiMap<TKey, TValue>.GetValues(TKey key) =>
-    !map.TryGetValue(key, out var values) ? Array.Empty<TValue>().AsReadOnly() : values.AsReadOnly();
+    !map.TryGetValue(key, out var values) ? System.Array.Empty<TValue>().AsReadOnly() : values.AsReadOnly();
   int IReadOnlyMultiMap<TKey, TValue>.KeyValueCount(TKey key) =>
     !map.TryGetValue(key, out var values) ? 0 : values.Count;
 
@@ -138,6 +138,9 @@ public sealed class MultiMap<TKey, TValue> : IMultiMap<TKey, TValue>, IReadOnlyM
   }
 
   bool IReadOnlyMultiMap<TKey, TValue>.ContainsKey(TKey key) => map.ContainsKey(key);
+
+  System.Collections.Frozen.FrozenDictionary<TKey, ImmutableArray<TValue>> IReadOnlyMultiMap<TKey, TValue>.ToBlockFrozenDictionary() =>
+    System.Collections.Frozen.FrozenDictionary.ToFrozenDictionary(map, kv => kv.Key, kv => kv.Value.ToImmutableArray(), keyEqualityComparer);
   #endregion
 
   #region IMultiMap

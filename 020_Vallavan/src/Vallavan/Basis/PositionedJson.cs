@@ -80,7 +80,7 @@ internal static partial class PositionedJson {
   internal static class UsageReportLogger {
     internal static void Invoke(UsageReportEventArgs r) {
       // Only pool byte counts are logged, for both the large and small pools.
-      Log.Logger.Information("PositionedJson.RecyclableMemoryStreamManager statistics:\n{Statistics}",
+      Serilog.Log.Logger.Information("PositionedJson.RecyclableMemoryStreamManager statistics:\n{Statistics}",
         new { r.LargePoolFreeBytes, r.LargePoolInUseBytes, r.SmallPoolFreeBytes, r.SmallPoolInUseBytes });
     }
   }
@@ -90,6 +90,15 @@ internal static partial class PositionedJson {
     /// Holds no state, so one shared instance serves every Lazy creation.
     /// </summary>
     internal MemoryManagerFactory() {
+    }
+
+    /// <summary>
+    /// A new manager whose usage reports go to the log.
+    /// </summary>
+    public override RecyclableMemoryStreamManager Invoke(Unit unitVar) {
+      var manager = new RecyclableMemoryStreamManager();
+      manager.UsageReport += (_, r) => UsageReportLogger.Invoke(r);
+      return manager;
     }
 
     internal static readonly MemoryManagerFactory Instance = new();

@@ -20,7 +20,7 @@ public sealed class PrettyTextBuilderOptions : global::System.IEquatable<PrettyT
   [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
   internal readonly int startLevelValue;
 
-  [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Property, 0)]
+  [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
   public int IndentationLevel {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     get {
@@ -28,7 +28,7 @@ public sealed class PrettyTextBuilderOptions : global::System.IEquatable<PrettyT
     }
   }
 
-  [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Property, 1)]
+  [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
   public int StartLevel {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     get {

@@ -149,4 +149,24 @@ public static class PrismReactives
     Builder.Delay(Fun<Unit, VallavanReactive>(_ =>
       Builder.Bind(reactive1, Fun<Unit, VallavanReactive>(_ =>
         Builder.Bind(reactive2, Fun<Unit, VallavanReactive>(_ => Done()))))));
+
+  /// <summary>
+  /// Step that completes at once.
+  /// </summary>
+  internal sealed class EmptyAsync : FSharpFunc<Unit, VallavanReactive>
+  {
+    internal static readonly EmptyAsync Instance = new EmptyAsync();
+
+    public override VallavanReactive Invoke(Unit unitVar) => Builder.Zero();
+  }
+
+  /// <summary>
+  /// Step that waits forever (until cancelled).
+  /// </summary>
+  internal sealed class LoopForever : FSharpFunc<Unit, VallavanReactive>
+  {
+    internal static readonly LoopForever Instance = new LoopForever();
+
+    public override VallavanReactive Invoke(Unit unitVar) => Never;
+  }
 }

@@ -272,6 +272,13 @@ public partial class PrismEventTestTracer : IDisposable {
         return Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(
             new Helpers.TracerAsyncSupport.RecordEventStep(this, e));
     }
+
+    /// <summary>
+    /// Stops the clock; the recorded trace stays and can still be dumped.
+    /// </summary>
+    void IDisposable.Dispose() {
+        this.clock?.Stop();
+    }
 }
 
 /// <summary>
@@ -284,7 +291,7 @@ public class Indentation {
     /// FSharpMap is immutable. Adding an entry returns a new map, and the assignment swaps the
     /// shared reference.
     /// </summary>
-    internal static FSharpMap<int, string> indentations = new FSharpMap<int, string>(Array.Empty<Tuple<int, string>>());
+    internal static FSharpMap<int, string> indentations = new FSharpMap<int, string>(System.Array.Empty<Tuple<int, string>>());
     /// <summary>
     /// Return a given indentation whitespace string
     /// </summary>

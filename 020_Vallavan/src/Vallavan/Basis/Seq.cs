@@ -85,5 +85,59 @@ namespace Vallavan.Basis
         /// </summary>
         public static IEnumerable<T> distinctByWithComparer<Key, T>(IEqualityComparer<Key> comparer, FSharpFunc<T, Key> projection, IEnumerable<T> source) =>
             Enumerable.DistinctBy(source, v => projection.Invoke(v), comparer);
+
+        /// <summary>
+        /// Lexicographic order of two sequences under the comparer: the first unequal pair decides,
+        /// and a sequence that is a prefix of the other comes first.
+        /// </summary>
+        public static int sequenceCompareTo<T>(IEnumerable<T> xs, IEnumerable<T> ys, IComparer<T> comparer)
+        {
+            using var ex = xs.GetEnumerator();
+            using var ey = ys.GetEnumerator();
+            while (true)
+            {
+                bool hasX = ex.MoveNext(), hasY = ey.MoveNext();
+                if (!hasX || !hasY)
+                    return hasX ? 1 : hasY ? -1 : 0;
+                int c = comparer.Compare(ex.Current, ey.Current);
+                if (c != 0)
+                    return c;
+            }
+        }
+
+        /// <summary>
+        /// Zero for no element, One for exactly one, Ambiguous for more; reads at most two elements.
+        /// </summary>
+        public static Ambiguity<T> ambiguity<T>(IEnumerable<T> source)
+        {
+            using var e = source.GetEnumerator();
+            if (!e.MoveNext())
+                return Ambiguity<T>.Zero;
+            var first = e.Current;
+            return e.MoveNext() ? Ambiguity<T>.Ambiguous : Ambiguity<T>.NewOne(first);
+        }
+
+        /// <summary>
+        /// Splits the source in one pass by the choice made for each element; both sides keep the
+        /// source order.
+        /// </summary>
+        public static Partitioned<TMatch, TMismatch> partition<T, TMatch, TMismatch>(FSharpFunc<T, PartitionChoice<TMatch, TMismatch>> choose, IEnumerable<T> source)
+        {
+            var matches = new List<TMatch>();
+            var mismatches = new List<TMismatch>();
+            foreach (var item in source)
+            {
+                switch (choose.Invoke(item))
+                {
+                    case PartitionChoice<TMatch, TMismatch>.Match m:
+                        matches.Add(m.Item);
+                        break;
+                    case PartitionChoice<TMatch, TMismatch>.Mismatch m:
+                        mismatches.Add(m.Item);
+                        break;
+                }
+            }
+            return new Partitioned<TMatch, TMismatch>(ListModule.OfSeq(matches), ListModule.OfSeq(mismatches));
+        }
     }
 }

@@ -36,5 +36,11 @@ namespace Vallavan.Basis
 
             return new FSharpSet<T>(Values());
         }
+
+        /// <summary>
+        /// The elements in exactly one of the two sets: {a,b} and {b,c} give {a,c}.
+        /// </summary>
+        public static FSharpSet<T> symmetricDifference<T>(FSharpSet<T> set1, FSharpSet<T> set2) =>
+            SetModule.Union(SetModule.Difference(set1, set2), SetModule.Difference(set2, set1));
     }
 }

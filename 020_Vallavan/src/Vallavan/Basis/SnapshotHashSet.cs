@@ -15,6 +15,15 @@ public sealed partial class SnapshotHashSet<T>
   internal bool isSnapshot;
   internal static SnapshotHashSet<T> empty;
 
+  /// <summary>
+  /// An empty set, open for adds; a null comparer means the default equality of T.
+  /// </summary>
+  public SnapshotHashSet(IEqualityComparer<T> comparer)
+  {
+    this.data = new HashSet<T>(comparer ?? EqualityComparer<T>.Default);
+    this.isSnapshot = false;
+  }
+
   public bool Contains(T value) => this.data.Contains(value);
 
   /// <summary>

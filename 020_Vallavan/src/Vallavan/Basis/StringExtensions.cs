@@ -13,6 +13,18 @@ public static partial class StringTypeExtensions {
     x is null ? null : x.ToString();
 
   /// <summary>
+  /// The text of a value for display: empty for null, and the type name when ToString fails.
+  /// </summary>
+  public static string SafeOut<T>(T x) {
+    if (x is null) return "";
+    try {
+      return x.ToString() ?? "";
+    } catch (Exception) {
+      return x.GetType().Name;
+    }
+  }
+
+  /// <summary>
   /// Capitalizes the first letter of each sentence in the passed in string
   /// and lower-cases every other character.
   /// </summary>
@@ -48,7 +60,7 @@ public static partial class StringTypeExtensions {
     var lineCount = CountLines(s);
     switch (lineCount) {
       case 0:
-        return Array.Empty<string>();
+        return System.Array.Empty<string>();
       case 1:
         return new[] { s };
       default:
@@ -178,12 +190,14 @@ public static partial class StringTypeExtensions {
   }
 
   public static string Quote(
-      string @this,
+      this string @this,
       /** 
        * # Quoting policy
        * - None: returns the input as is.
        * - WhenNotQuoted: returns the input when it already starts and ends with the escape char; otherwise wraps it in escape chars.
        * - WhenRequired: when the input is longer than one char and contains a space, adds the escape char at each end that lacks it. Otherwise, returns the input as is.
+       * - Always, Double, DoubleQuoted: as WhenNotQuoted; Single: as WhenNotQuoted with ' when no escape char is given.
+       * - IfNeeded: as WhenRequired.
        */
       Quoting quoting,
       [OptionalArgument] FSharpOption<char> escapeChar = null) {
@@ -195,6 +209,12 @@ public static partial class StringTypeExtensions {
     switch (quoting) {
       case Quoting.None:
         return @this;
+      case Quoting.Single:
+        return Quote(@this, Quoting.WhenNotQuoted, FSharpOption<char>.Some(escapeChar is null ? '\'' : escapeChar.Value));
+      case Quoting.Double:
+      case Quoting.DoubleQuoted:
+        return Quote(@this, Quoting.WhenNotQuoted, FSharpOption<char>.Some(escapeChar is null ? '"' : escapeChar.Value));
+      case Quoting.Always:
       case Quoting.WhenNotQuoted:
         if (@this is null)
           return $"{escapeChar2}{escapeChar2}";
@@ -202,6 +222,7 @@ public static partial class StringTypeExtensions {
           return @this;
         else
           return $"{escapeChar2}{@this}{escapeChar2}";
+      case Quoting.IfNeeded:
       case Quoting.WhenRequired:
         if (@this is null) return "";
         else if (@this.Length > 1 && @this.Contains(' ')) {
@@ -217,6 +238,10 @@ public static partial class StringTypeExtensions {
         throw new MatchFailureException();
     };
   }
+
+  /// <summary>Same as Quote.</summary>
+  public static string __ne28c53626ae3d2ab7c35f2d7(string @this, Quoting quoting, [OptionalArgument] FSharpOption<char> escapeChar = null) =>
+    Quote(@this, quoting, escapeChar);
 
   public static string Truncate(string @this, int maxChars) {
     int effectiveMaxChars = Math.Min(@this.Length, maxChars);

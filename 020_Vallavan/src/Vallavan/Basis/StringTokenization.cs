@@ -6,6 +6,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Reflection;
 using static System.Char;
+using static Vallavan.Basis.Text;
 
 namespace Vallavan.Basis;
 

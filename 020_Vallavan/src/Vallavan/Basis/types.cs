@@ -47,6 +47,7 @@ namespace Vallavan.Basis
     }
   }
   
+  public static partial class Text {
   /// <summary>
   /// A two-case union with a tag, where NewlineToken is 0 and TextToken is 1. Every case carries a
   /// LineTokenInfo with a range and a line number.
@@ -500,6 +501,7 @@ namespace Vallavan.Basis
     /// </summary>
     public sealed override bool Equals(object obj) => obj is LineToken other && this.Equals(other);
   }
+  } // Text
   /// <summary>
   /// Equality, ordering and hashing use only the tag, 0 or 1. The static cases are single shared
   /// instances.

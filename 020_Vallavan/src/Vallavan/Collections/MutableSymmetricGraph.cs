@@ -31,7 +31,7 @@ namespace Vallavan.Collections
             [CompilationArgumentCounts(new int[] { 1, 1, 1 })]
             internal void addkv<x, y>(Dictionary<x, HashSet<y>> dict, x k, y v)
             {
-                FSharpOption<HashSet<y>> found = Basis.Basis.nf<x, HashSet<y>>(dict, k);
+                FSharpOption<HashSet<y>> found = Basis.IDictionaryExtensions.TryFindDictionary<x, HashSet<y>>(dict, k);
                 HashSet<y> t;
                 if (found != null)
                 {
@@ -52,7 +52,7 @@ namespace Vallavan.Collections
             [CompilationArgumentCounts(new int[] { 1, 1, 1 })]
             internal void remkv<x, y>(Dictionary<x, HashSet<y>> dict, x k, y v)
             {
-                var found = Basis.Basis.nf<x, HashSet<y>>(dict, k);
+                var found = Basis.IDictionaryExtensions.TryFindDictionary<x, HashSet<y>>(dict, k);
                 if (found != null)
                 {
                     found.Value.Remove(v);
@@ -62,7 +62,7 @@ namespace Vallavan.Collections
             [CompilationArgumentCounts(new int[] { 1, 1 })]
             internal FSharpSet<y> lookup<x, y>(Dictionary<x, HashSet<y>> dict, x k)
             {
-                FSharpOption<HashSet<y>> found = Basis.Basis.nf<x, HashSet<y>>(dict, k);
+                FSharpOption<HashSet<y>> found = Basis.IDictionaryExtensions.TryFindDictionary<x, HashSet<y>>(dict, k);
                 if (found != null)
                 {
                     // Copies the live set into a new immutable set, so later adds or removes on

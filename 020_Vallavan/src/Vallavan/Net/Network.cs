@@ -158,6 +158,12 @@ namespace Vallavan.Net {
       internal PortInUseFilter(FSharpSet<int> ports) {
         this.ports = ports;
       }
+      /// <summary>
+      /// Passes a port that no listener holds.
+      /// </summary>
+      public override bool Invoke(int port) {
+        return !this.ports.Contains(port);
+      }
     }
 
     internal sealed class RandomSortKey : FSharpFunc<int, int> {

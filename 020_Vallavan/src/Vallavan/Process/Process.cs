@@ -1,6 +1,7 @@
 using System;
 using System.Reactive.Linq;
 using Microsoft.FSharp.Core;
+using Vallavan.Process.Signal;
 
 namespace Vallavan.Process {
   public static class ProcessLogExtensions {

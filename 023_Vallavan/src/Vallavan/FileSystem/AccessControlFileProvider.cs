@@ -23,7 +23,7 @@ public sealed partial class AccessControlFileProvider : IFileProvider, IDisposab
                 : null;
             return new FileProviderInfo(
                 GetType(),
-                $"AccessControl[{accessToken.ToString(verbose: true, newLine: true)}]",
+                $"AccessControl[{accessToken.ToString(mnemonic: false, @short: false)}]",
                 addr,
                 comp,
                 root,

@@ -13,6 +13,8 @@ public class PhysicalFileAccessor(FilePath path, Vallavan.Basis.IAccessControlTo
     internal FilePath path = path;
     internal Vallavan.Basis.IAccessControlToken accessToken = accessToken;
 
+    FilePath IFileAccessor.Path => this.path;
+
     FSharpOption<FileInfo> IFileAccessor.Info
     {
         get
@@ -70,6 +72,12 @@ public class FileProviderFileAccessor(IFileProvider provider, FilePath path) : I
 {
     internal IFileProvider provider = provider;
     internal FilePath path = path;
+
+    FilePath IFileAccessor.Path => this.path;
+
+    bool IFileAccessor.Exists => this.provider.Exists(FileName.NewFile(this.path));
+
+    global::System.IO.Stream IFileAccessor.OpenRead() => this.provider.OpenRead(FileName.NewFile(this.path));
 
     FSharpOption<FileInfo> IFileAccessor.Info
     {

@@ -13,7 +13,7 @@ namespace Vallavan.FileSystem
 	[Microsoft.FSharp.Core.RequireQualifiedAccess]
 	[System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
 	[Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
-	public readonly struct FileName : System.IEquatable<FileName>, System.Collections.IStructuralEquatable, System.IComparable<FileName>, System.IComparable, System.Collections.IStructuralComparable
+	public readonly partial struct FileName : System.IEquatable<FileName>, System.Collections.IStructuralEquatable, System.IComparable<FileName>, System.IComparable, System.Collections.IStructuralComparable
 	{
 		[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 		internal readonly FilePath _filePath;

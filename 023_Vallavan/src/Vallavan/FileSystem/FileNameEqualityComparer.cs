@@ -3,7 +3,7 @@ namespace Vallavan.FileSystem
 	[System.Serializable]
 	[Microsoft.FSharp.Core.Sealed]
 	[Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
-	public sealed class FileNameEqualityComparer : System.Collections.Generic.EqualityComparer<FileName>
+	public sealed partial class FileNameEqualityComparer : System.Collections.Generic.EqualityComparer<FileName>
 	{
 		/// <summary>
 		/// Must be set before use, or Equals and GetHashCode throw on null.

@@ -1,3 +1,4 @@
+using FileProviderHelpers = FileSystemHelpers;
 using System.Diagnostics.CodeAnalysis;
 using Microsoft.FSharp.Core;
 

@@ -13,7 +13,7 @@ namespace Vallavan.FileSystem
     /// </summary>
     [Serializable]
     [DebuggerDisplay("{Name}")]
-    public readonly struct FilePath : IEquatable<FilePath>, IComparable<FilePath>, IComparable
+    public readonly partial struct FilePath : IEquatable<FilePath>, IComparable<FilePath>, IComparable
     {
         /// <summary>
         /// Item may be null for a default(FilePath), which is why GetHashCode guards against null;
@@ -281,7 +281,7 @@ namespace Vallavan.FileSystem
         {
             // FileInfo.FullName makes the path absolute against the current directory, so a
             // relative file URI gives a different result when the working directory changes.
-            var fileInfo = new FileInfo(uri.LocalPath);
+            var fileInfo = new System.IO.FileInfo(uri.LocalPath);
             var fullName = fileInfo.FullName;
             // The first character is upper-cased so that a drive letter compares equal under the
             // ordinal Equals and CompareTo; for example "c:\\x" becomes "C:\\x". An empty full

@@ -1,3 +1,4 @@
+using FileProviderHelpers = FileSystemHelpers;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -333,7 +333,7 @@ namespace Vallavan.FileSystem
         }
     }
 
-    public static class IFileProviderExtensions3
+    public static partial class IFileProviderExtensions3
     {
         public static IFileProvider Compose(IFileProvider @this, IFileProvider extraFileProvider)
         {

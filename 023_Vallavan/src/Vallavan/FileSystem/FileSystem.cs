@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Basis.Core;
 using Microsoft.FSharp.Core;
-using Vallavan.Core;
 
 namespace Vallavan.FileSystem;
 

@@ -10,9 +10,9 @@ using Microsoft.FSharp.Core;
 namespace Vallavan.FileSystem;
 
 /// <summary>
-/// This is a closed set of five cases, and the internal constructor keeps any other subclass out of
-/// this assembly. _tag is 0 for Created, 1 for Changed, 2 for Renamed, 3 for Deleted and 4 for
-/// Error.
+/// This is a closed set of six cases, and the internal constructor keeps any other subclass out of
+/// this assembly. _tag is 0 for Created, 1 for Changed, 2 for Renamed, 3 for Deleted, 4 for
+/// Error and 5 for Dispose.
 /// </summary>
 [Serializable]
 [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
@@ -88,6 +88,25 @@ public abstract class FileSystemEvent : IEquatable<FileSystemEvent>, IStructural
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public bool IsError => _tag == 4;
+
+    /// <summary>
+    /// Sent once when the watcher behind the events goes away; it carries no args.
+    /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 5)]
+    public static FileSystemEvent Dispose => _unique_Dispose;
+
+    internal static readonly FileSystemEvent _unique_Dispose = new _Dispose();
+
+    [DebuggerNonUserCode]
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    public bool IsDispose => _tag == 5;
+
+    [Serializable]
+    [SpecialName]
+    internal sealed class _Dispose : FileSystemEvent
+    {
+        internal _Dispose() : base(5) { }
+    }
 
     /// <summary>
     /// Prefer Tag for a switch over several cases. It gives the same number that the Is* properties
@@ -297,9 +316,9 @@ public abstract class FileSystemEvent : IEquatable<FileSystemEvent>, IStructural
                                 FileSystemEvent.Deleted filesystemEvent2 = (FileSystemEvent.Deleted)obj;
                                 return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FileSystemEventArgs>(comp, filesystemEvent1.item, filesystemEvent2.item);
                             }
-                        // Tag 4 is the only remaining value, because the constructor is internal
-                        // and the five nested classes pass 0 to 4 only. A new case needs its own
-                        // branch here, or it would be cast to Error and throw.
+                        case 5:
+                            return true;
+                        // Tag 4 is the only remaining value here.
                         default:
                             {
                                 FileSystemEvent.Error filesystemEvent1 = (FileSystemEvent.Error)obj1;
@@ -371,9 +390,9 @@ public abstract class FileSystemEvent : IEquatable<FileSystemEvent>, IStructural
                                 FileSystemEvent.Deleted filesystemEvent2 = (FileSystemEvent.Deleted)obj;
                                 return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FileSystemEventArgs>(filesystemEvent1.item, filesystemEvent2.item);
                             }
-                        // This branch relies on the same rule as the comparer overload: anything
-                        // that is not tag 0 to 3 is treated as Error. Add a branch for any new
-                        // case in both methods.
+                        case 5:
+                            return true;
+                        // Tag 4 is the only remaining value here.
                         default:
                             {
                                 FileSystemEvent.Error filesystemEvent1 = (FileSystemEvent.Error)obj1;

@@ -11,7 +11,7 @@ using FileSystemHelpers;
 namespace Vallavan.FileSystem
 {
     [Serializable]
-    public sealed class MemoryDirectory
+    public sealed partial class MemoryDirectory
     {
         internal string name;
 

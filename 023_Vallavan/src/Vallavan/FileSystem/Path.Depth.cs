@@ -17,7 +17,7 @@ namespace Vallavan.FileSystem;
 [RequireQualifiedAccess]
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
 [CompilationMapping(SourceConstructFlags.SumType)]
-public readonly struct PathRecursionDepth :
+public readonly partial struct PathRecursionDepth :
   IEquatable<PathRecursionDepth>,
   IStructuralEquatable,
   IComparable<PathRecursionDepth>,

@@ -80,7 +80,7 @@ public sealed partial class PhysicalFileProvider : IFileProvider, IDisposable
     {
         checkDisposed();
         // The access token is asked for read rights before the filter and the disk are consulted.
-        accessToken.FilePath(AccessControl.Read, fileName.Name);
+        accessToken.CheckControl(AccessControl.Read, fileName.Name);
         if (accepts(fileName))
         {
             return fileName.IsDirectory
@@ -93,7 +93,7 @@ public sealed partial class PhysicalFileProvider : IFileProvider, IDisposable
     IEnumerable<FileName> IFileProvider.List(FilePath path, PathRecursionDepth depth)
     {
         checkDisposed();
-        accessToken.FilePath(AccessControl.Read, path.item);
+        accessToken.CheckControl(AccessControl.Read, path.item);
         var baseDir = resolve(path.item);
         return listFiles();
 
@@ -113,7 +113,7 @@ public sealed partial class PhysicalFileProvider : IFileProvider, IDisposable
     FSharpOption<FileSystemInfo> IFileProvider.TryGet(FileName fileName)
     {
         checkDisposed();
-        accessToken.FilePath(AccessControl.Read, fileName.Name);
+        accessToken.CheckControl(AccessControl.Read, fileName.Name);
         if (accepts(fileName))
         {
             if (!fileName.IsDirectory)

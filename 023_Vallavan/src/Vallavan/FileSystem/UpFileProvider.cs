@@ -11,7 +11,7 @@ namespace Vallavan.FileSystem;
 /// A bridge to an owning file provider.
 /// </summary>
 [Serializable]
-sealed class UpFileProvider : IFileProvider, IDisposable
+sealed partial class UpFileProvider : IFileProvider, IDisposable
 {
     internal IFileProvider fileProvider;
     internal FilePath contextPath;

@@ -11,7 +11,7 @@ using Microsoft.FSharp.Core;
 namespace Vallavan.FileSystem
 {
     [AutoOpen]
-    public static class IFileProviderExtensions2
+    public static partial class IFileProviderExtensions2
     {
         /// <summary>
         /// A physical provider gives its root directly. Any other provider is asked for the

@@ -6,7 +6,7 @@ namespace Vallavan.FileSystem
     [Serializable]
     [global::Microsoft.FSharp.Core.RequireQualifiedAccess]
     [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
-    [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
     public class VersionInfo : global::System.IEquatable<global::Vallavan.FileSystem.VersionInfo>, global::System.Collections.IStructuralEquatable, global::System.IComparable<global::Vallavan.FileSystem.VersionInfo>, global::System.IComparable, global::System.Collections.IStructuralComparable
     {
         /// <summary>
@@ -35,11 +35,10 @@ namespace Vallavan.FileSystem
         /// </summary>
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
         public static global::Vallavan.FileSystem.VersionInfo Repository => _unique_Repository;
         
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        [global::System.Diagnostics.DebuggerNonUserCode()]
         internal static readonly global::Vallavan.FileSystem.VersionInfo _unique_Repository = new global::Vallavan.FileSystem.VersionInfo(0);
         
         /// <summary>
@@ -60,7 +59,7 @@ namespace Vallavan.FileSystem
         /// This instance corresponds to the F# union case 'Branch'
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
         public static global::Vallavan.FileSystem.VersionInfo NewBranch(global::BranchData<string, string, string> item)
         {
             // Each call allocates a new Branch. Two branches with equal data are equal by Equals
@@ -86,7 +85,7 @@ namespace Vallavan.FileSystem
         /// This instance corresponds to the F# union case 'WorkTreee'
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 2)]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 2)]
         public static global::Vallavan.FileSystem.VersionInfo NewWorkTreee(global::WorkTreeData<bool, string, string> item)
         {
             // Each call allocates a new instance with tag 2. The payload is stored as given
@@ -112,7 +111,7 @@ namespace Vallavan.FileSystem
         /// This instance corresponds to the F# union case 'Stash'
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 3)]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 3)]
         public static global::Vallavan.FileSystem.VersionInfo NewStash(global::StashData<string> item)
         {
             return new Stash(item);
@@ -136,7 +135,7 @@ namespace Vallavan.FileSystem
         /// This instance corresponds to the F# union case 'Commit'
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 4)]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 4)]
         public static global::Vallavan.FileSystem.VersionInfo NewCommit(global::CommitData<global::Vallavan.FileSystem.VersionSignature, global::Vallavan.FileSystem.VersionSignature, string, string, string> item)
         {
             // Each call allocates a new instance with tag 4. The payload is stored as given
@@ -162,7 +161,7 @@ namespace Vallavan.FileSystem
         /// This instance corresponds to the F# union case 'Tree'
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 5)]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 5)]
         public static global::Vallavan.FileSystem.VersionInfo NewTree(global::TreeData<string> item)
         {
             return new Tree(item);
@@ -186,7 +185,7 @@ namespace Vallavan.FileSystem
         /// This instance corresponds to the F# union case 'File'
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 6)]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 6)]
         public static global::Vallavan.FileSystem.VersionInfo NewFile(global::FileData<string, string, string, string> item)
         {
             return new File(item);
@@ -210,7 +209,7 @@ namespace Vallavan.FileSystem
         /// This instance corresponds to the F# union case 'OtherTreeEntry'
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 7)]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 7)]
         public static global::Vallavan.FileSystem.VersionInfo NewOtherTreeEntry(global::OtherTreeData<string> item)
         {
             return new OtherTreeEntry(item);
@@ -235,7 +234,7 @@ namespace Vallavan.FileSystem
         /// </summary>
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 8)]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 8)]
         public static global::Vallavan.FileSystem.VersionInfo WorkTreeList => _unique_WorkTreeList;
         
         /// <summary>
@@ -243,7 +242,6 @@ namespace Vallavan.FileSystem
         /// CompilationMapping index on WorkTreeList.
         /// </summary>
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        [global::System.Diagnostics.DebuggerNonUserCode()]
         internal static readonly global::Vallavan.FileSystem.VersionInfo _unique_WorkTreeList = new global::Vallavan.FileSystem.VersionInfo(8);
         
         /// <summary>
@@ -265,7 +263,7 @@ namespace Vallavan.FileSystem
         /// </summary>
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 9)]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 9)]
         public static global::Vallavan.FileSystem.VersionInfo StashList => _unique_StashList;
         
         /// <summary>
@@ -273,7 +271,6 @@ namespace Vallavan.FileSystem
         /// CompilationMapping index on StashList.
         /// </summary>
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        [global::System.Diagnostics.DebuggerNonUserCode()]
         internal static readonly global::Vallavan.FileSystem.VersionInfo _unique_StashList = new global::Vallavan.FileSystem.VersionInfo(9);
         
         /// <summary>
@@ -295,7 +292,7 @@ namespace Vallavan.FileSystem
         /// </summary>
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 10)]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 10)]
         public static global::Vallavan.FileSystem.VersionInfo CommitList => _unique_CommitList;
         
         /// <summary>
@@ -303,7 +300,6 @@ namespace Vallavan.FileSystem
         /// CompilationMapping index on CommitList.
         /// </summary>
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        [global::System.Diagnostics.DebuggerNonUserCode()]
         internal static readonly global::Vallavan.FileSystem.VersionInfo _unique_CommitList = new global::Vallavan.FileSystem.VersionInfo(10);
         
         /// <summary>
@@ -325,7 +321,7 @@ namespace Vallavan.FileSystem
         /// </summary>
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
-        [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 11)]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 11)]
         public static global::Vallavan.FileSystem.VersionInfo BranchList => _unique_BranchList;
         
         /// <summary>
@@ -333,7 +329,6 @@ namespace Vallavan.FileSystem
         /// CompilationMapping index on BranchList.
         /// </summary>
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        [global::System.Diagnostics.DebuggerNonUserCode()]
         internal static readonly global::Vallavan.FileSystem.VersionInfo _unique_BranchList = new global::Vallavan.FileSystem.VersionInfo(11);
         
         /// <summary>
@@ -573,7 +568,7 @@ namespace Vallavan.FileSystem
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
             public global::BranchData<string, string, string> Item =>
                 this.item;
         }
@@ -600,7 +595,7 @@ namespace Vallavan.FileSystem
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2, 0)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2, 0)]
             public global::WorkTreeData<bool, string, string> Item =>
                 this.item;
         }
@@ -627,7 +622,7 @@ namespace Vallavan.FileSystem
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 3, 0)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 3, 0)]
             public global::StashData<string> Item =>
                 this.item;
         }
@@ -654,7 +649,7 @@ namespace Vallavan.FileSystem
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4, 0)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4, 0)]
             public global::CommitData<global::Vallavan.FileSystem.VersionSignature, global::Vallavan.FileSystem.VersionSignature, string, string, string> Item =>
                 this.item;
         }
@@ -681,7 +676,7 @@ namespace Vallavan.FileSystem
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 5, 0)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 5, 0)]
             public global::TreeData<string> Item =>
                 this.item;
         }
@@ -708,7 +703,7 @@ namespace Vallavan.FileSystem
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 6, 0)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 6, 0)]
             public global::FileData<string, string, string, string> Item =>
                 this.item;
         }
@@ -735,7 +730,7 @@ namespace Vallavan.FileSystem
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 7, 0)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 7, 0)]
             public global::OtherTreeData<string> Item =>
                 this.item;
         }
@@ -758,7 +753,7 @@ namespace Vallavan.FileSystem
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
             public global::BranchData<string, string, string> Item =>
                 this._obj.item;
         }
@@ -780,7 +775,7 @@ namespace Vallavan.FileSystem
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2, 0)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2, 0)]
             public global::WorkTreeData<bool, string, string> Item =>
                 this._obj.item;
         }
@@ -802,7 +797,7 @@ namespace Vallavan.FileSystem
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 3, 0)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 3, 0)]
             public global::StashData<string> Item =>
                 this._obj.item;
         }
@@ -824,7 +819,7 @@ namespace Vallavan.FileSystem
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4, 0)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4, 0)]
             public global::CommitData<global::Vallavan.FileSystem.VersionSignature, global::Vallavan.FileSystem.VersionSignature, string, string, string> Item =>
                 this._obj.item;
         }
@@ -846,7 +841,7 @@ namespace Vallavan.FileSystem
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 5, 0)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 5, 0)]
             public global::TreeData<string> Item =>
                 this._obj.item;
         }
@@ -868,7 +863,7 @@ namespace Vallavan.FileSystem
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 6, 0)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 6, 0)]
             public global::FileData<string, string, string, string> Item =>
                 this._obj.item;
         }
@@ -890,7 +885,7 @@ namespace Vallavan.FileSystem
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 7, 0)]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 7, 0)]
             public global::OtherTreeData<string> Item =>
                 this._obj.item;
         }

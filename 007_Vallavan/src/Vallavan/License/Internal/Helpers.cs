@@ -241,6 +241,33 @@ namespace Vallavan.License.Internal
       client.DefaultRequestHeaders.UserAgent.Add(platformHeader);
     }
     
+    /// <summary>
+    /// Reads a StatusSeverity case by name; any other text is an error naming the service it came from.
+    /// </summary>
+    internal static global::Vallavan.License.StatusSeverity ParseStatusSeverity(global::System.Uri   service, string   text) {
+      switch (text?.Trim())
+      {
+        case "Information": return global::Vallavan.License.StatusSeverity.Information;
+        case "Warning": return global::Vallavan.License.StatusSeverity.Warning;
+        case "Error": return global::Vallavan.License.StatusSeverity.Error;
+        case "CriticalError": return global::Vallavan.License.StatusSeverity.CriticalError;
+        default: throw new global::System.FormatException(string.Concat("Unknown status severity '", text, "' from ", service?.ToString()));
+      }
+    }
+
+    /// <summary>
+    /// True when every character of the part is a digit.
+    /// </summary>
+    [global::System.Serializable()]
+    internal sealed class StringPredicate : global::Microsoft.FSharp.Core.FSharpFunc<string, bool>
+    {
+      public override bool Invoke(string   part) {
+        return global::Microsoft.FSharp.Core.StringModule.ForAll(global::Microsoft.FSharp.Core.FuncConvert.FromFunc<char, bool>(global::Vallavan.License.Internal.ProductStatusOps.DigitCharPredicate.Invoke), part);
+      }
+
+      internal static readonly global::Vallavan.License.Internal.ProductStatusOps.StringPredicate Instance = new global::Vallavan.License.Internal.ProductStatusOps.StringPredicate();
+    }
+
     [global::System.Serializable()]
     [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
     [global::System.Runtime.CompilerServices.SpecialName()]

@@ -3,14 +3,13 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Vallavan.Basis;
 using Vallavan.Syntax;
-using Vallavan.Syntax.Paths;
 
 namespace Vallavan.SymbolReference.Parser;
 
 using static Vallavan.SymbolReference.Extensions;
-using static Vallavan.Syntax.Extensions;
+using static Vallavan.Syntax.Extensions.SyntaxExtensions;
 
-internal partial class JsonSymbolObjectAstParser {
+public partial class JsonSymbolObjectAstParser {
     /// <summary>
     /// Returns a deferred parser: nothing is read until the function is invoked with unit. Keys are
     /// matched case-insensitively. When a key repeats, the last occurrence wins.
@@ -47,7 +46,7 @@ internal partial class JsonSymbolObjectAstParser {
                     var methods = ParseMethods(x.Value);
                     // Only procedures are kept from the parsed methods, and triggers or other
                     // method kinds are dropped.
-                    procedures = Vallavan.Syntax.Extensions.__na8187d816236619d23b179ad(MethodChoice.SelectProcedures(methods));
+                    procedures = Vallavan.Syntax.Extensions.SyntaxExtensions.__na8187d816236619d23b179ad(MethodChoice.SelectProcedures(methods));
                 } else if (string.Equals("Properties", propName, StringComparison.OrdinalIgnoreCase)) {
                     properties = ParseProperties(x.Value);
                 } else if (string.Equals("ControlChanges", propName, StringComparison.OrdinalIgnoreCase)) {
@@ -159,13 +158,13 @@ internal partial class JsonSymbolObjectAstParser {
                     variables = ParseVariables(x.Value);
                 } else if (string.Equals("Methods", propName, StringComparison.OrdinalIgnoreCase)) {
                     var methods = ParseMethods(x.Value);
-                    procedures = Vallavan.Syntax.Extensions.__na8187d816236619d23b179ad(MethodChoice.SelectProcedures(methods));
+                    procedures = Vallavan.Syntax.Extensions.SyntaxExtensions.__na8187d816236619d23b179ad(MethodChoice.SelectProcedures(methods));
                 } else if (string.Equals("RequestPage", propName, StringComparison.OrdinalIgnoreCase)) {
                     requestPage = ParseRequestPage(x.Value, x.PositionedName);
                 } else if (string.Equals("DataItems", propName, StringComparison.OrdinalIgnoreCase)) {
                     // Each array element is parsed as one report data item. The list is then
                     // folded into the ReportDataItems form.
-                    dataItems = Vallavan.Syntax.Extensions.__na26690a5c3ce852987fc0d21(ParseArray(x.Value, FuncConvert.FromFunc<JsonPositionedElement, ReportDataItem>(ParseReportDataItem)));
+                    dataItems = Vallavan.Syntax.Extensions.SyntaxExtensions.__na26690a5c3ce852987fc0d21(ParseArray(x.Value, FuncConvert.FromFunc<JsonPositionedElement, ReportDataItem>(ParseReportDataItem)));
                 } else if (string.Equals("Layouts", propName, StringComparison.OrdinalIgnoreCase)) {
                     layouts = FSharpValueOption<Rendering>.Some(ParseReportLayouts(x.Value));
                 } else if (string.Equals("Labels", propName, StringComparison.OrdinalIgnoreCase)) {

@@ -53,7 +53,7 @@ partial class JsonSymbolObjectAstParser
             else if (string.Equals("Methods", propname, StringComparison.OrdinalIgnoreCase))
             {
                 var methods = ParseMethods(prop.Value);
-                procedures = Vallavan.Syntax.Extensions.ToProcedureDeclaration(MethodChoice.SelectProcedures(methods));
+                procedures = Vallavan.Syntax.Extensions.SyntaxExtensions.ToProcedureDeclaration(MethodChoice.SelectProcedures(methods));
             }
             else if (string.Equals("DataItems", propname, StringComparison.OrdinalIgnoreCase))
                 adds = FSharpValueOption<IEnumerable<AddDataItem>>.NewValueSome(ParseDataSetChangeAddDataItems(prop.Value));
@@ -80,7 +80,7 @@ partial class JsonSymbolObjectAstParser
                 .Select(addColumns => DataSetChange.NewDataSetChange((
                     ConcreteDataSetChange.NewAddColumns((
                         addColumns.First().owningItem,
-                        Vallavan.Syntax.Extensions.ToReportColumns(
+                        Vallavan.Syntax.Extensions.SyntaxExtensions.ToReportColumns(
                             addColumns.Select(x => x.ReportColumn)))),
                     ImmutableArray<Position>.Empty)))
             : Enumerable.Empty<DataSetChange>();
@@ -94,7 +94,7 @@ partial class JsonSymbolObjectAstParser
                     ConcreteDataSetChange.NewAddDataItems((
                         Positioning.Last,
                         addDataItems.First().owningItemRef,
-                        Vallavan.Syntax.Extensions.ToReportDataItems(
+                        Vallavan.Syntax.Extensions.SyntaxExtensions.ToReportDataItems(
                             addDataItems.Select(x => x.ReportDataItem)))),
                     ImmutableArray<Position>.Empty)))
             : Enumerable.Empty<DataSetChange>();
@@ -108,7 +108,7 @@ partial class JsonSymbolObjectAstParser
 
         // When there are no data set changes, this is None (null) rather than an empty
         // DataSetChanges.
-        var dataItems = !dataSet.Any() ? null : FSharpOption<DataSetChanges>.Some(DataSetChanges.NewDataSetChanges(Vallavan.Syntax.Extensions.ToFSharpList(dataSet)));
+        var dataItems = !dataSet.Any() ? null : FSharpOption<DataSetChanges>.Some(DataSetChanges.NewDataSetChanges(Vallavan.Syntax.Extensions.SyntaxExtensions.ToFSharpList(dataSet)));
 
         var rq = Tuple.Create(properties, dataItems, toOption(requestPage), toOption(layouts), toOption(labels), eventsprocs);
 

@@ -7,7 +7,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Vallavan.Index;
 using Vallavan.Syntax;
-using Vallavan.Syntax.PrismPath;
+using Vallavan.Syntax.AlPrismPath;
 using Vallavan.Workspace;
 
 /// <summary>

@@ -16,7 +16,7 @@ public static partial class PrismPathResolution
         /// </summary>
         public override FSharpAsync<FSharpResult<FSharpOption<NodePath>, PrismPathResolutionError>> Invoke(Unit unitVar)
         {
-            var validation = Vallavan.Syntax.PrismPath.PrismPathModule.ValidateGlobal(path);
+            var validation = Vallavan.Syntax.AlPrismPath.PrismPathModule.ValidateGlobal(path);
             FSharpResult<FSharpOption<NodePath>, PrismPathResolutionError> resultValue;
             // An empty validation list means the path is valid; any entry ends resolution with a
             // ValidationError that carries the whole list.
@@ -99,7 +99,7 @@ public static partial class PrismPathResolution
 
         public override FSharpAsync<FSharpResult<FSharpOption<NodePath>, PrismPathResolutionError>> Invoke(Unit unitVar)
         {
-            var uri = Vallavan.Syntax.PrismPath.PrismPathModule.ParseUri(link, false);
+            var uri = Vallavan.Syntax.AlPrismPath.PrismPathModule.ParseUri(link, false);
             // The flag is cleared only after parsing returns, so an exception thrown by ParseUri
             // reaches the failure handler with the flag still true, while any later failure from
             // ResolveAsync sees it false. Moving this assignment would change how failures are
@@ -202,7 +202,7 @@ public static partial class PrismPathResolution
 
         public override FSharpAsync<FSharpResult<FSharpOption<NodePath>, PrismPathResolutionError>> Invoke(Unit unitVar)
         {
-            var uri = Vallavan.Syntax.PrismPath.PrismPathModule.ParseUriString(link, false);
+            var uri = Vallavan.Syntax.AlPrismPath.PrismPathModule.ParseUriString(link, false);
             // The flag is cleared only after ParseUriString returns, so the failure handler can
             // tell a parse exception, flag still true, from one raised while resolving, flag
             // false.

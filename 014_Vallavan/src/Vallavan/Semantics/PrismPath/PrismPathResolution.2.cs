@@ -8,7 +8,7 @@ using Vallavan.Edit;
 using Vallavan.Folder;
 using Vallavan.Index;
 using Vallavan.Syntax;
-using Vallavan.Syntax.PrismPath;
+using Vallavan.Syntax.AlPrismPath;
 using Vallavan.Workspace;
 using static QueryPrograms;
 using static Vallavan.Edit.QueryPrograms;

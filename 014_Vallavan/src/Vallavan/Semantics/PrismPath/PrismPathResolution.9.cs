@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using Vallavan.Syntax;
-using Vallavan.Syntax.PrismPath;
+using Vallavan.Syntax.AlPrismPath;
 
 namespace Vallavan.Semantics.PrismPath
 {

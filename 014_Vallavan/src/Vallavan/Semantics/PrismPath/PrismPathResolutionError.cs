@@ -42,7 +42,7 @@ namespace Vallavan.Semantics.PrismPath
         /// </summary>
         [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         [DebuggerNonUserCode]
-        public static PrismPathResolutionError NewValidationError(FSharpList<global::Vallavan.Syntax.PrismPath.PrismPathValidationError> item) { return new ValidationError(item); }
+        public static PrismPathResolutionError NewValidationError(FSharpList<global::Vallavan.Syntax.AlPrismPath.PrismPathValidationError> item) { return new ValidationError(item); }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public bool IsValidationError { [DebuggerNonUserCode] get { return this is ValidationError; } }
@@ -125,7 +125,7 @@ namespace Vallavan.Semantics.PrismPath
                             return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, thisSyntaxError.item, objSyntaxError.item);
                         }
                         if (this is ValidationError thisValidationError && obj is ValidationError objValidationError) {
-                            FSharpList<global::Vallavan.Syntax.PrismPath.PrismPathValidationError> thisItems = thisValidationError.item;
+                            FSharpList<global::Vallavan.Syntax.AlPrismPath.PrismPathValidationError> thisItems = thisValidationError.item;
                             // Typed as object so the call goes to the list's IStructuralEquatable
                             // Equals, which compares each element with comp instead of by
                             // reference.
@@ -217,12 +217,12 @@ namespace Vallavan.Semantics.PrismPath
         {
             [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(PrismPathResolutionError))]
             [DebuggerNonUserCode]
-            internal ValidationError(FSharpList<global::Vallavan.Syntax.PrismPath.PrismPathValidationError> item) : base() { this.item = item; }
+            internal ValidationError(FSharpList<global::Vallavan.Syntax.AlPrismPath.PrismPathValidationError> item) : base() { this.item = item; }
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly FSharpList<global::Vallavan.Syntax.PrismPath.PrismPathValidationError> item;
+            internal readonly FSharpList<global::Vallavan.Syntax.AlPrismPath.PrismPathValidationError> item;
             [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             [DebuggerNonUserCode]
-            public FSharpList<global::Vallavan.Syntax.PrismPath.PrismPathValidationError> Item { [DebuggerNonUserCode] get { return item; } }
+            public FSharpList<global::Vallavan.Syntax.AlPrismPath.PrismPathValidationError> Item { [DebuggerNonUserCode] get { return item; } }
         }
         /// <summary>
         /// Internal so that only the shared Ambiguous instance is used; outside code tests
@@ -263,7 +263,7 @@ namespace Vallavan.Semantics.PrismPath
             public ValidationErrorDebugTypeProxy(ValidationError obj) { _obj = obj; }
             [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             [DebuggerNonUserCode]
-            public FSharpList<global::Vallavan.Syntax.PrismPath.PrismPathValidationError> Item { [DebuggerNonUserCode] get { return _obj.item; } }
+            public FSharpList<global::Vallavan.Syntax.AlPrismPath.PrismPathValidationError> Item { [DebuggerNonUserCode] get { return _obj.item; } }
         }
         [SpecialName]
         internal class AmbiguousDebugTypeProxy

@@ -2,7 +2,7 @@ using System;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using Vallavan.Syntax;
-using Vallavan.Syntax.PrismPath;
+using Vallavan.Syntax.AlPrismPath;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 
 namespace Vallavan.Semantics.PrismPath
@@ -149,7 +149,7 @@ namespace Vallavan.Semantics.PrismPath
     [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
     [global::System.Runtime.CompilerServices.SpecialName]
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-    internal sealed partial class mb : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Syntax.PrismPath.PrismPathStep>
+    internal sealed partial class mb : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Syntax.AlPrismPath.PrismPathStep>
     {
       public global::SemanticAnalysis.NodePath nodePath;
       public global::QNaming qnaming;
@@ -159,8 +159,8 @@ namespace Vallavan.Semantics.PrismPath
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public int pc;
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-      public global::Vallavan.Syntax.PrismPath.PrismPathStep current;
-      public mb(global::SemanticAnalysis.NodePath nodePath, global::QNaming qnaming, global::Microsoft.FSharp.Core.FSharpOption<int> overloadIndex, global::Vallavan.Index.WorkspaceSymbolIndex symbols, global::SemanticAnalysis.NodePath subpath, int pc, global::Vallavan.Syntax.PrismPath.PrismPathStep current)
+      public global::Vallavan.Syntax.AlPrismPath.PrismPathStep current;
+      public mb(global::SemanticAnalysis.NodePath nodePath, global::QNaming qnaming, global::Microsoft.FSharp.Core.FSharpOption<int> overloadIndex, global::Vallavan.Index.WorkspaceSymbolIndex symbols, global::SemanticAnalysis.NodePath subpath, int pc, global::Vallavan.Syntax.AlPrismPath.PrismPathStep current)
       {
         this.nodePath = nodePath;
         this.qnaming = qnaming;

@@ -50,10 +50,10 @@ public static class DenseGraph {
 
     try {
       // Since we are renting (not allocating), arrays need to be cleared first.
-      Array.Clear(vertVertTemp,0,n);
-      Array.Clear(vertEdgTemp,0,n);
-      Array.Clear(auxTemp1,0,n);
-      Array.Clear(auxTemp2,0,n);
+      System.Array.Clear(vertVertTemp,0,n);
+      System.Array.Clear(vertEdgTemp,0,n);
+      System.Array.Clear(auxTemp1,0,n);
+      System.Array.Clear(auxTemp2,0,n);
 
       // Counts out-degree per source and in-degree per target.
       for (var i = 0; i < m; i++) {
@@ -122,8 +122,8 @@ public static class DenseGraph {
     var comp = ArrayModule.Create(n, -1);
 
     try {
-      Array.Fill(dfn,-1,0,n);
-      Array.Clear(onStk,0,n);
+      System.Array.Fill(dfn,-1,0,n);
+      System.Array.Clear(onStk,0,n);
 
       // S holds nodes of components not yet closed; T is the explicit DFS call stack replacing
       // recursion so deep graphs cannot overflow the thread stack.

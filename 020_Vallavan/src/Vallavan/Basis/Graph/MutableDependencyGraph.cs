@@ -25,6 +25,45 @@ public sealed partial class MutableDependencyGraph<Node, Prop>
         return new MutableDependencyGraph<Node, Prop>(nodeEq, propEq);
     }
 
+    public MutableDependencyGraph(IEqualityComparer<Node> nodeEq, IEqualityComparer<Prop> propEq)
+    {
+        this.nodeEq = nodeEq;
+        this.propEq = propEq;
+        this.tripleEq = new LambdaEqualityComparer<Triple<Node, Prop>>
+        {
+            eq = FuncConvert.FromFunc<Triple<Node, Prop>, Triple<Node, Prop>, bool>((x, y) =>
+                nodeEq.Equals(x.Subject, y.Subject) && propEq.Equals(x.Property, y.Property) && nodeEq.Equals(x.Object, y.Object)),
+            hashCode = FuncConvert.FromFunc<Triple<Node, Prop>, int>(t =>
+                HashCode.Combine(t.Subject is null ? 0 : nodeEq.GetHashCode(t.Subject), t.Property is null ? 0 : propEq.GetHashCode(t.Property), t.Object is null ? 0 : nodeEq.GetHashCode(t.Object))),
+        };
+        this.ForwardEdges = new Dictionary<Node, Dictionary<Prop, HashSet<Node>>>(nodeEq);
+        this.ReverseEdges = new Dictionary<Node, Dictionary<Prop, HashSet<Node>>>(nodeEq);
+    }
+
+    /// <summary>
+    /// A new graph with the same comparers holding every edge of this one passed through selector.
+    /// </summary>
+    public MutableDependencyGraph<Node, Prop> Map(FSharpFunc<Triple<Node, Prop>, Triple<Node, Prop>> selector)
+    {
+        var result = this.NewEmpty;
+        foreach (var triple in this.SequentialTriples())
+        {
+            var mapped = selector.Invoke(triple);
+            result.link(mapped.Subject, mapped.Property, mapped.Object);
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// One line per edge, each made by format from the printed source, property and target.
+    /// </summary>
+    public string ToString(FSharpFunc<Node, string> nodeToString, FSharpFunc<Prop, string> propToString, FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>> format)
+    {
+        return System.String.Join(Environment.NewLine, this.SequentialTriples().Select(t =>
+            format.Invoke(nodeToString.Invoke(t.Subject)).Invoke(propToString.Invoke(t.Property)).Invoke(nodeToString.Invoke(t.Object))));
+    }
+
     public void Clear()
     {
         ForwardEdges.Clear();
@@ -58,9 +97,9 @@ public sealed partial class MutableDependencyGraph<Node, Prop>
         {
             var triple = seq[_i];
 
-            var source = triple.Source;
+            var source = triple.Subject;
             var prop = triple.Property;
-            var target = triple.Target;
+            var target = triple.Object;
 
             _this.link(source, prop, target);
         }
@@ -74,7 +113,7 @@ public sealed partial class MutableDependencyGraph<Node, Prop>
         get
         {
             var _this = this;
-            return _this.Map(FSharpFunc<Triple<Node, Prop>, Triple<Node, Prop>>.FromConverter(triple => new Triple<Node, Prop>(triple.Target, triple.Property, triple.Source)));
+            return _this.Map(FSharpFunc<Triple<Node, Prop>, Triple<Node, Prop>>.FromConverter(triple => new Triple<Node, Prop>(triple.Object, triple.Property, triple.Subject)));
         }
     }
 
@@ -292,15 +331,15 @@ public sealed partial class MutableDependencyGraph<Node, Prop>
         }
     }
 
-    public override String ToString()
+    public override string ToString()
     {
         var _this = this;
 
         // A null node or property prints as an empty string instead of throwing.
-        var nodeToString = FSharpFunc<Node, String>.FromConverter(x => x is null ? String.Empty : x.ToString());
-        var propToString = FSharpFunc<Prop, String>.FromConverter(x => x is null ? String.Empty : x.ToString());
-        var format = PrintfModule.PrintFormatToStringThen<FSharpFunc<String, FSharpFunc<String, FSharpFunc<String, String>>>>(
-            new PrintfFormat<FSharpFunc<String, FSharpFunc<String, FSharpFunc<String, String>>>, Unit, String, String>("%s; %s; %s"));
+        var nodeToString = FSharpFunc<Node, string>.FromConverter(x => x is null ? System.String.Empty : x.ToString());
+        var propToString = FSharpFunc<Prop, string>.FromConverter(x => x is null ? System.String.Empty : x.ToString());
+        var format = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>>(
+            new PrintfFormat<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>, Unit, string, string>("%s; %s; %s"));
 
         return _this.ToString(nodeToString, propToString, format);
     }

@@ -296,6 +296,14 @@ namespace Vallavan.Basis.TreeTrace
         internal T tag;
         internal List<LinkedTraceNode<T>> children;
         internal FSharpOption<LinkedTraceNode<T>> parent;
+
+        public LinkedTraceNode(T tag)
+        {
+            this.tag = tag;
+            this.children = new List<LinkedTraceNode<T>>();
+            this.parent = null;
+        }
+
         public LinkedTraceNode<T> Root => TreeTraceHelpers.GetRootNode<T>(this);
 
         public LinkedTraceNode<T> Bottom => TreeTraceHelpers.GetLastLeaf<T>(this);

@@ -4,7 +4,6 @@ using FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
-using static Vallavan.Basis.TextFilterModule;
 
 namespace Vallavan.IO.FS
 {

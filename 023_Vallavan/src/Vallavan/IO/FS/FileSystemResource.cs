@@ -84,18 +84,18 @@ public abstract partial class FileSystemResource
         }
     }
 
-    public IAsyncEnumerable<FileSystemResource> Scan()
+    public FSharp.Control.IAsyncEnumerable<FileSystemResource> Scan()
     {
         FileSystemResource _this = this;
 
         return _this.System.Scan(this);
     }
 
-    public IAsyncEnumerable<FileSystemResource> DeepScan()
+    public FSharp.Control.IAsyncEnumerable<FileSystemResource> DeepScan()
     {
         // Delayed so the recursive scan starts only when the sequence is enumerated, and starts
         // again on each enumeration.
-        return global::FSharp.Control.AsyncSeq.delay<FileSystemResource>(new PathStepHelpers.DeepScanClosure(this));
+        return global::FSharp.Control.AsyncSeqExtensions.asyncSeq.Delay<FileSystemResource>(new PathStepHelpers.DeepScanClosure(this));
     }
 
     public void Alloc()

@@ -27,7 +27,7 @@ namespace Vallavan.IO.FS
         /// <summary>
         /// Lists the entries directly under a resource, lazily and asynchronously.
         /// </summary>
-        IAsyncEnumerable<FileSystemResource> Scan(FileSystemResource _);
+        FSharp.Control.IAsyncEnumerable<FileSystemResource> Scan(FileSystemResource _);
         Stream Read(FileSystemResource _);
         Stream Write(FileSystemResource _);
         /// <summary>

@@ -102,8 +102,8 @@ namespace Vallavan.IO.FS
     /// <summary>
     /// Nothing is scanned until the sequence is enumerated.
     /// </summary>
-    IAsyncEnumerable<FileSystemResource> IFileSystem.Scan(FileSystemResource resource) =>
-      AsyncSeq.delay<FileSystemResource>(new FileScanning.ScanClosures.DirectoryScan(this, resource));
+    FSharp.Control.IAsyncEnumerable<FileSystemResource> IFileSystem.Scan(FileSystemResource resource) =>
+      AsyncSeqExtensions.asyncSeq.Delay<FileSystemResource>(new FileScanning.ScanClosures.DirectoryScanSequence(this, resource));
 
     Stream IFileSystem.Read(FileSystemResource resource)
     {

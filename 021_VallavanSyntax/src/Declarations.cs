@@ -1,0 +1,211 @@
+using System;
+using System.Collections.Immutable;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+
+namespace Vallavan.Syntax;
+
+/// <summary>A var section: its access modifier (none or protected) and its declarations.</summary>
+[Serializable]
+public sealed class VariableDeclarations
+{
+    internal VariableDeclarations((FSharpOption<VariableAccessModifier>, VariableDeclaration, ImmutableArray<Position>) item) => Item = item;
+
+    public static VariableDeclarations NewVariableDeclarations((FSharpOption<VariableAccessModifier>, VariableDeclaration, ImmutableArray<Position>) item) => new VariableDeclarations(item);
+
+    public (FSharpOption<VariableAccessModifier>, VariableDeclaration, ImmutableArray<Position>) Item { get; }
+}
+
+/// <summary>The declarations of a var section; the scope of a variable comes from the section that holds it.</summary>
+[Serializable]
+public partial class VariableDeclaration
+{
+    internal VariableDeclaration(int tag) => Tag = tag;
+
+    public int Tag { get; }
+
+    public static class Tags
+    {
+        public const int VariableDeclarationEmpty = 0;
+        public const int VariableDeclarationSequence = 1;
+        public const int VariableDeclaration = 2;
+    }
+
+    internal static readonly VariableDeclaration _unique_VariableDeclarationEmpty = new VariableDeclaration(Tags.VariableDeclarationEmpty);
+    public static VariableDeclaration VariableDeclarationEmpty => _unique_VariableDeclarationEmpty;
+    public bool IsVariableDeclarationEmpty => Tag == Tags.VariableDeclarationEmpty;
+
+    public static VariableDeclaration NewVariableDeclarationSequence((VariableDeclaration, VariableDeclaration) item) => new VariableDeclarationSequence(item);
+    public bool IsVariableDeclarationSequence => Tag == Tags.VariableDeclarationSequence;
+
+    public static VariableDeclaration NewVariableDeclaration((FSharpList<Annotation>, Identifier, TypeDefinition, ImmutableArray<Position>) item) => new _VariableDeclaration(item);
+    public bool IsVariableDeclaration => Tag == Tags.VariableDeclaration;
+
+    [Serializable]
+    public sealed class VariableDeclarationSequence : VariableDeclaration
+    {
+        internal VariableDeclarationSequence((VariableDeclaration, VariableDeclaration) item) : base(Tags.VariableDeclarationSequence) => Item = item;
+
+        public (VariableDeclaration, VariableDeclaration) Item { get; }
+    }
+
+    [Serializable]
+    public sealed class _VariableDeclaration : VariableDeclaration
+    {
+        internal _VariableDeclaration((FSharpList<Annotation>, Identifier, TypeDefinition, ImmutableArray<Position>) item) : base(Tags.VariableDeclaration) => Item = item;
+
+        public (FSharpList<Annotation>, Identifier, TypeDefinition, ImmutableArray<Position>) Item { get; }
+    }
+}
+
+/// <summary>The access modifier of a var section; a section without one is private to its object.</summary>
+[Serializable]
+public partial class VariableAccessModifier
+{
+    internal VariableAccessModifier(int tag) => Tag = tag;
+
+    public int Tag { get; }
+
+    public static class Tags
+    {
+        public const int Protected = 0;
+    }
+
+    internal static readonly VariableAccessModifier _unique_Protected = new VariableAccessModifier(Tags.Protected);
+    public static VariableAccessModifier Protected => _unique_Protected;
+    public bool IsProtected => Tag == Tags.Protected;
+}
+
+/// <summary>The events an object declares: annotations, name and parameters.</summary>
+[Serializable]
+public partial class EventDeclaration
+{
+    internal EventDeclaration(int tag) => Tag = tag;
+
+    public int Tag { get; }
+
+    public static class Tags
+    {
+        public const int EventDeclarationEmpty = 0;
+        public const int EventDeclarationSequence = 1;
+        public const int EventDeclaration = 2;
+    }
+
+    internal static readonly EventDeclaration _unique_EventDeclarationEmpty = new EventDeclaration(Tags.EventDeclarationEmpty);
+    public static EventDeclaration EventDeclarationEmpty => _unique_EventDeclarationEmpty;
+    public bool IsEventDeclarationEmpty => Tag == Tags.EventDeclarationEmpty;
+
+    public static EventDeclaration NewEventDeclarationSequence((EventDeclaration, EventDeclaration) item) => new EventDeclarationSequence(item);
+    public bool IsEventDeclarationSequence => Tag == Tags.EventDeclarationSequence;
+
+    public static EventDeclaration NewEventDeclaration(Tuple<FSharpList<Annotation>, Identifier, ParameterDeclaration, ImmutableArray<Position>> item) => new _EventDeclaration(item);
+    public bool IsEventDeclaration => Tag == Tags.EventDeclaration;
+
+    [Serializable]
+    public sealed class EventDeclarationSequence : EventDeclaration
+    {
+        internal EventDeclarationSequence((EventDeclaration, EventDeclaration) item) : base(Tags.EventDeclarationSequence) => Item = item;
+
+        public (EventDeclaration, EventDeclaration) Item { get; }
+    }
+
+    [Serializable]
+    public sealed class _EventDeclaration : EventDeclaration
+    {
+        internal _EventDeclaration(Tuple<FSharpList<Annotation>, Identifier, ParameterDeclaration, ImmutableArray<Position>> item) : base(Tags.EventDeclaration) => Item = item;
+
+        public Tuple<FSharpList<Annotation>, Identifier, ParameterDeclaration, ImmutableArray<Position>> Item { get; }
+    }
+}
+
+/// <summary>The return type of a procedure or trigger, with or without a name for the return value.</summary>
+[Serializable]
+public partial class ReturnType
+{
+    internal ReturnType(int tag) => Tag = tag;
+
+    public int Tag { get; }
+
+    public static class Tags
+    {
+        public const int UnNamedReturn = 0;
+        public const int NamedReturn = 1;
+    }
+
+    public static ReturnType NewUnNamedReturn((TypeDefinition, ImmutableArray<Position>) item) => new UnNamedReturn(item);
+    public bool IsUnNamedReturn => Tag == Tags.UnNamedReturn;
+
+    public static ReturnType NewNamedReturn((Identifier, TypeDefinition, ImmutableArray<Position>) item) => new NamedReturn(item);
+    public bool IsNamedReturn => Tag == Tags.NamedReturn;
+
+    [Serializable]
+    public sealed class UnNamedReturn : ReturnType
+    {
+        internal UnNamedReturn((TypeDefinition, ImmutableArray<Position>) item) : base(Tags.UnNamedReturn) => Item = item;
+
+        public (TypeDefinition, ImmutableArray<Position>) Item { get; }
+    }
+
+    [Serializable]
+    public sealed class NamedReturn : ReturnType
+    {
+        internal NamedReturn((Identifier, TypeDefinition, ImmutableArray<Position>) item) : base(Tags.NamedReturn) => Item = item;
+
+        public (Identifier, TypeDefinition, ImmutableArray<Position>) Item { get; }
+    }
+}
+
+/// <summary>How a parameter is passed; by reference keeps the position of the var keyword.</summary>
+[Serializable]
+public partial class ParameterEvaluation
+{
+    internal ParameterEvaluation(int tag) => Tag = tag;
+
+    public int Tag { get; }
+
+    public static class Tags
+    {
+        public const int ByValue = 0;
+        public const int ByReference = 1;
+    }
+
+    internal static readonly ParameterEvaluation _unique_ByValue = new ParameterEvaluation(Tags.ByValue);
+    public static ParameterEvaluation ByValue => _unique_ByValue;
+    public bool IsByValue => Tag == Tags.ByValue;
+
+    public static ParameterEvaluation NewByReference(ImmutableArray<Position> item) => new ByReference(item);
+    public bool IsByReference => Tag == Tags.ByReference;
+
+    [Serializable]
+    public sealed class ByReference : ParameterEvaluation
+    {
+        internal ByReference(ImmutableArray<Position> item) : base(Tags.ByReference) => Item = item;
+
+        public ImmutableArray<Position> Item { get; }
+    }
+}
+
+/// <summary>An attribute on a procedure, trigger, event or variable, such as [IntegrationEvent(false, false)]:
+/// its name, its arguments as one expression (empty without arguments) and its positions.</summary>
+[Serializable]
+public sealed class Annotation
+{
+    public Annotation(Identifier identifier, Expression args, ImmutableArray<Position> positions)
+    {
+        Identifier = identifier;
+        Args = args;
+        Positions = positions;
+    }
+
+    public Identifier Identifier { get; }
+    public Expression Args { get; }
+    public ImmutableArray<Position> Positions { get; }
+}
+
+/// <summary>The attribute names that AnnotationActivePatterns reads the arguments of.</summary>
+public enum AnnotationKind
+{
+    BusinessEvent,
+    IntegrationEvent,
+    ExternalBusinessEvent
+}

@@ -1,0 +1,77 @@
+using System;
+
+namespace Vallavan.Syntax.AlPrismPath;
+
+/// <summary>
+/// Step kinds of AL prism paths. The object kinds carry the values of ObjectType.
+/// </summary>
+[Serializable]
+public enum PrismPathStepKind : int
+{
+    Table = 1,
+    TableExtension,
+    Page,
+    PageExtension,
+    Report,
+    ReportExtension,
+    Codeunit,
+    XmlPort,
+    Query,
+    ControlAddIn,
+    Enum,
+    EnumExtension,
+    PageCustomization,
+    Profile,
+    ProfileExtension,
+    DotNet,
+    Interface,
+    PermissionSet,
+    PermissionSetExtension,
+    Entitlement,
+
+    Variable = 30,
+    Parameter,
+    Procedure,
+    Event,
+    Trigger,
+    Field,
+    Modify,
+    Key,
+    FieldGroup,
+    Property,
+    RequestPage,
+    DataItem,
+    Column,
+    Layout,
+    Label,
+    Filter,
+    TableElement,
+    TextElement,
+    TextAttribute,
+    FieldElement,
+    FieldAttribute,
+    Area,
+    Control,
+    Action,
+    View,
+    Value,
+    Assembly,
+    Type,
+
+    Add = 70,
+    AddFirst,
+    AddLast,
+    AddBefore,
+    AddAfter,
+    MoveFirst,
+    MoveLast,
+    MoveBefore,
+    MoveAfter,
+    Overload,
+
+    FieldModification = Modify,
+    EnumValue = Value,
+    DotNetAssembly = Assembly,
+    DotNetType = Type,
+    StableOverloadMarker = Overload,
+}

@@ -1,0 +1,9 @@
+namespace Vallavan.FileSystem;
+
+public sealed partial class NullFileProvider
+{
+    public NullFileProvider(bool isDisposed)
+    {
+        this.isDisposed = isDisposed;
+    }
+}

@@ -1,0 +1,43 @@
+using System.Linq;
+using App.Commands;
+using Vallavan.Basis;
+using Xunit;
+
+namespace Vallavan.Tests;
+
+public class ExecutionCommandLineTests
+{
+    [Fact]
+    public void Switches_become_behaviours_per_point_in_argument_order()
+    {
+        var result = ExecutionCommandLineParser.TryParseArgsStructured(new[]
+        {
+            "--xbeep:CompilationUnitParserAgent_Load",
+            "--xdelay:101:00:00:01",       // a time with ':' splits into too many operands
+            "--xfail:CompilationUnitParserAgent_Load",
+        });
+        Assert.True(result.IsError);
+        var error = Assert.Single(result.ErrorValue);
+        Assert.Equal("--xdelay:101:00:00:01", error.Arg);
+
+        result = ExecutionCommandLineParser.TryParseArgsStructured(new[]
+        {
+            "--xbeep:CompilationUnitParserAgent_Load",
+            "--xfail:compilationunitparseragent_load",
+            "--xdelay:101:5s",
+            "unrelated-argument",
+        });
+        Assert.True(result.IsOk);
+        var behaviours = result.ResultValue[ExecutionPoint.CompilationUnitParserAgent_Load].ToArray();
+        Assert.Equal(new[] { ExecutionBehavior.Beep, ExecutionBehavior.Fail }, behaviours);
+        Assert.True(result.ResultValue[ExecutionPoint.CompilationUnitParserAgent_Parse].Single().IsDelay);
+    }
+
+    [Fact]
+    public void Random_failure_needs_a_probability_between_zero_and_one()
+    {
+        Assert.True(ExecutionCommandLineParser.TryParseArgsStructured(new[] { "--xfail-rnd:101:0.5" }).IsOk);
+        Assert.True(ExecutionCommandLineParser.TryParseArgsStructured(new[] { "--xfail-rnd:101:1.5" }).IsError);
+        Assert.True(ExecutionCommandLineParser.TryParseArgsStructured(new[] { "--xbeep:NoSuchPoint" }).IsError);
+    }
+}
