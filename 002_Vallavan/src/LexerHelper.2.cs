@@ -1,7 +1,6 @@
 using System;
 using Microsoft.FSharp.Reflection;
 using Serilog;
-using Utils;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
 

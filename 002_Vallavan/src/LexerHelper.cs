@@ -1,4 +1,4 @@
-using Vallavan.Syntax.Parser;
+using static Vallavan.Syntax.Parser;
 using System;
 using System.Text;
 using System.Diagnostics;

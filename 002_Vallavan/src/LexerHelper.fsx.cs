@@ -2,10 +2,10 @@ using System;
 using System.Collections.Frozen;
 using System.Text;
 using Vallavan.Syntax;
-using Vallavan.Syntax.Parser;
+using static Vallavan.Syntax.Parser;
 using Vallavan.ALLexYacc;
 
-using ParserHelper;
+using static ParserHelper;
 
 using Microsoft.FSharp.Core;
 using FSharp.Text.Lexing;
@@ -23,13 +23,13 @@ public static partial class LexerHelper
   public static string LexemeIntern(LexBuffer<char> buf) => string.Intern(Lexeme(buf));
 
   [CompilationMapping(SourceConstructFlags.Value)]
-  public static System.Object monitor => ParserGlobals.TokenTables.TokenCache;
+  public static System.Object monitor => ParserBootstrap.TokenTables.TokenCache;
 
   [CompilationMapping(SourceConstructFlags.Value)]
-  public static FrozenDictionary<string,FSharpFunc<string,token>> IdentifierToToken => ParserGlobals.TokenTables.TokenMakers;
+  public static FrozenDictionary<string,FSharpFunc<string,token>> IdentifierToToken => ParserBootstrap.TokenTables.TokenMakers;
 
   [CompilationMapping(SourceConstructFlags.Value)]
-  internal static bool ScanFlag { get => ParserGlobals.TokenTables.IsInitialized; set { ParserGlobals.TokenTables.IsInitialized = value; } }
+  internal static bool ScanFlag { get => ParserBootstrap.TokenTables.IsInitialized; set { ParserBootstrap.TokenTables.IsInitialized = value; } }
 
   /// <summary>
   /// Words found in the token table become keyword tokens that still carry their source text; every

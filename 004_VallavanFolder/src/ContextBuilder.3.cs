@@ -353,7 +353,7 @@ namespace Vallavan.Folder
             /// <summary>
             /// The definition is ignored, and the same cached instance is returned for every node.
             /// </summary>
-            public override FSharpFunc<a, a> Invoke(TypeDefinition typeDefinition) => IdentityFunction2<a>.Instance;
+            public override FSharpFunc<a, a> Invoke(TypeDefinition typeDefinition) => IdentityFunction<a>.Instance;
         }
     }
 }

@@ -120,7 +120,7 @@ public sealed class ExpCombiners<c, r> {
   }
 
   [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 5)]
-  public Microsoft.FSharp.Core.FSharpFunc<c, Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, r>>> BigIntLiteral {
+  public Microsoft.FSharp.Core.FSharpFunc<c, Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, r>>> fBigInt {
     [System.Diagnostics.DebuggerNonUserCode]
     get {
       return bigInt;
@@ -168,7 +168,7 @@ public sealed class ExpCombiners<c, r> {
   }
 
   [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 11)]
-  public Microsoft.FSharp.Core.FSharpFunc<c, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, r>>> IntLiteral {
+  public Microsoft.FSharp.Core.FSharpFunc<c, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, r>>> fInt {
     [System.Diagnostics.DebuggerNonUserCode]
     get {
       return intValue;
@@ -208,7 +208,7 @@ public sealed class ExpCombiners<c, r> {
   }
 
   [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 16)]
-  public Microsoft.FSharp.Core.FSharpFunc<c, Microsoft.FSharp.Core.FSharpFunc<Folded<Vallavan.Syntax.Expression, r>, Microsoft.FSharp.Core.FSharpFunc<Folded<Vallavan.Syntax.Expression, r>, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, r>>>> InExpression {
+  public Microsoft.FSharp.Core.FSharpFunc<c, Microsoft.FSharp.Core.FSharpFunc<Folded<Vallavan.Syntax.Expression, r>, Microsoft.FSharp.Core.FSharpFunc<Folded<Vallavan.Syntax.Expression, r>, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, r>>>> fIn {
     [System.Diagnostics.DebuggerNonUserCode]
     get {
       return inExpression;

@@ -97,7 +97,7 @@ namespace Vallavan.Folder {
     /// statements. It has value equality and ordering over those two flags only.
     /// </summary>
     [Serializable]
-    public sealed class RecursionControl : IEquatable<RecursionControl>, IStructuralEquatable, IComparable<RecursionControl>, IComparable, IStructuralComparable
+    public sealed partial class RecursionControl : IEquatable<RecursionControl>, IStructuralEquatable, IComparable<RecursionControl>, IComparable, IStructuralComparable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal bool recurseExpressionFlag;

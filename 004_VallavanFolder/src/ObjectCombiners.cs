@@ -639,5 +639,5 @@ public sealed class ObjectCombiners<c, r>
     }
 
     /// <inheritdoc/>
-    public override string ToString() => PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<ObjectCombiners<c, r>, string>, Unit, string, string, ObjectCombiners<c, r>>("%+A")).Invoke(this);
+    public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<ObjectCombiners<c, r>, string>, Unit, string, string, ObjectCombiners<c, r>>("%+A")).Invoke(this);
 }

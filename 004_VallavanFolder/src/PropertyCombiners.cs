@@ -361,6 +361,9 @@ namespace Vallavan.Folder
 			}
 		}
 
+		/// <summary>The same slot under the name callers use for the option-string property.</summary>
+		public FSharpFunc<c, FSharpFunc<Vallavan.Syntax.Property, FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<Folded<FSharpList<FSharpOption<Vallavan.Syntax.Identifier>>, r>, FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, r>>>>> fOptionStringProperty => OptionValuesPropertyCombiner;
+
 		[Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 11)]
 		public FSharpFunc<c, FSharpFunc<Vallavan.Syntax.Property, FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<FSharpList<Vallavan.Syntax.IdentifierEqualsString>, FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, r>>>>> fMultiLanguageProperty
 		{

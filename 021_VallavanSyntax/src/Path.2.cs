@@ -36,8 +36,8 @@ public static partial class PrismPathStepKindExtension
         _ => true,
     };
 
-    /// <summary>The kind as written in a path (its member name, which parseUri reads back).</summary>
-    internal static string adc(PrismPathStepKind x) => asString(x);
+    /// <summary>The kind as written in a URI: its member name in lower case ("codeunit").</summary>
+    internal static string adc(PrismPathStepKind x) => asString(x).ToLowerInvariant();
 
     internal static string adj(PrismPathStepKind x) => asTypeString(x);
 

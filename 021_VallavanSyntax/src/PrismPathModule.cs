@@ -89,9 +89,9 @@ public static partial class PrismPathModule
             if (pk0 is null)
             {
                 var _t6 = default(PrismPathStepKind);
-                // Kind names must match a PrismPathStepKind member; anything else is a parse
+                // Kind names must match a PrismPathStepKind member, ignoring case; anything else is a parse
                 // error, not a validation error.
-                if (!Enum.TryParse<PrismPathStepKind>(seg.ToString(), out _t6))
+                if (!Enum.TryParse<PrismPathStepKind>(seg.ToString(), true, out _t6))
                     throw new PrismPathParseException(
                         "Unknown navigation step kind: \"" + seg.ToString() + "\"");
                 pendingKind = FSharpOption<PrismPathStepKind>.Some(_t6);

@@ -136,11 +136,7 @@ public enum ObjectType : byte
 
     TableType,
 
-    Database,
-
-    DataPort = Dataport,
-
-    Menusuite = MenuSuite
+    Database
 }
 
 [Serializable]

@@ -134,12 +134,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeTextEncoding : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeTextEncoding(ImmutableArray<Position> item) : base(30)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeTextEncoding(ImmutableArray<Position> item) : base(30) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -147,12 +143,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeTableConnectionType : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeTableConnectionType(ImmutableArray<Position> item) : base(31)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeTableConnectionType(ImmutableArray<Position> item) : base(31) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -160,12 +152,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeReportFormat : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeReportFormat(ImmutableArray<Position> item) : base(32)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeReportFormat(ImmutableArray<Position> item) : base(32) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -173,10 +161,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeCode : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly int item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly int item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeCode(int item1, ImmutableArray<Position> item2) : base(33)
             {
                 this.item1 = item1;
@@ -190,10 +176,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeText : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly FSharpOption<int> item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly FSharpOption<int> item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeText(FSharpOption<int> item1, ImmutableArray<Position> item2) : base(34)
             {
                 this.item1 = item1;
@@ -207,10 +191,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeSecretText : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly FSharpOption<int> item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly FSharpOption<int> item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeSecretText(FSharpOption<int> item1, ImmutableArray<Position> item2) : base(35)
             {
                 this.item1 = item1;
@@ -224,10 +206,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeRecord : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Reference item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly Reference item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeRecord(Reference item1, ImmutableArray<Position> item2) : base(36)
             {
                 this.item1 = item1;
@@ -241,10 +221,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeTemporaryRecord : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Reference item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly Reference item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeTemporaryRecord(Reference item1, ImmutableArray<Position> item2) : base(37)
             {
                 this.item1 = item1;
@@ -258,10 +236,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeCodeunit : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Reference item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly Reference item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeCodeunit(Reference item1, ImmutableArray<Position> item2) : base(38)
             {
                 this.item1 = item1;
@@ -275,10 +251,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeInterface : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Reference item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly Reference item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeInterface(Reference item1, ImmutableArray<Position> item2) : base(39)
             {
                 this.item1 = item1;
@@ -292,10 +266,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeControlAddIn : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Reference item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly Reference item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeControlAddIn(Reference item1, ImmutableArray<Position> item2) : base(40)
             {
                 this.item1 = item1;
@@ -309,10 +281,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypePage : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Reference item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly Reference item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypePage(Reference item1, ImmutableArray<Position> item2) : base(41)
             {
                 this.item1 = item1;
@@ -326,10 +296,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeTestPage : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Reference item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly Reference item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeTestPage(Reference item1, ImmutableArray<Position> item2) : base(42)
             {
                 this.item1 = item1;
@@ -343,10 +311,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeTestRequestPage : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Reference item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly Reference item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeTestRequestPage(Reference item1, ImmutableArray<Position> item2) : base(43)
             {
                 this.item1 = item1;
@@ -360,12 +326,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeTestPermissions : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeTestPermissions(ImmutableArray<Position> item) : base(44)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeTestPermissions(ImmutableArray<Position> item) : base(44) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -373,12 +335,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeNotification : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeNotification(ImmutableArray<Position> item) : base(45)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeNotification(ImmutableArray<Position> item) : base(45) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -386,12 +344,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeNotificationScope : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeNotificationScope(ImmutableArray<Position> item) : base(46)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeNotificationScope(ImmutableArray<Position> item) : base(46) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -399,12 +353,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeMedia : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeMedia(ImmutableArray<Position> item) : base(47)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeMedia(ImmutableArray<Position> item) : base(47) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -412,12 +362,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeMediaSet : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeMediaSet(ImmutableArray<Position> item) : base(48)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeMediaSet(ImmutableArray<Position> item) : base(48) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -425,12 +371,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeSessionSettings : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeSessionSettings(ImmutableArray<Position> item) : base(49)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeSessionSettings(ImmutableArray<Position> item) : base(49) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -438,12 +380,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeDataClassification : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeDataClassification(ImmutableArray<Position> item) : base(50)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeDataClassification(ImmutableArray<Position> item) : base(50) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -451,12 +389,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeVerbosity : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeVerbosity(ImmutableArray<Position> item) : base(51)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeVerbosity(ImmutableArray<Position> item) : base(51) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -464,10 +398,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeReport : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Reference item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly Reference item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeReport(Reference item1, ImmutableArray<Position> item2) : base(52)
             {
                 this.item1 = item1;
@@ -481,10 +413,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeXMLport : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Reference item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly Reference item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeXMLport(Reference item1, ImmutableArray<Position> item2) : base(53)
             {
                 this.item1 = item1;
@@ -498,10 +428,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeQuery : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Reference item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly Reference item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeQuery(Reference item1, ImmutableArray<Position> item2) : base(54)
             {
                 this.item1 = item1;
@@ -515,10 +443,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeDotNet : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly QualifiedName item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly QualifiedName item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeDotNet(QualifiedName item1, ImmutableArray<Position> item2) : base(55)
             {
                 this.item1 = item1;
@@ -532,12 +458,9 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeArray : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly FSharpList<int> item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition item2;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item3;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly FSharpList<int> item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item3;
             internal TypeArray(FSharpList<int> item1, TypeDefinition item2, ImmutableArray<Position> item3) : base(56)
             {
                 this.item1 = item1;
@@ -553,10 +476,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeEnum : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Reference item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly Reference item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeEnum(Reference item1, ImmutableArray<Position> item2) : base(57)
             {
                 this.item1 = item1;
@@ -570,10 +491,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeTextConst : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly FSharpList<IdentifierEqualsString> item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly FSharpList<IdentifierEqualsString> item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeTextConst(FSharpList<IdentifierEqualsString> item1, ImmutableArray<Position> item2) : base(58)
             {
                 this.item1 = item1;
@@ -587,10 +506,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeSimpleUnspecified : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly string item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly string item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeSimpleUnspecified(string item1, ImmutableArray<Position> item2) : base(59)
             {
                 this.item1 = item1;
@@ -604,12 +521,9 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeDictionary : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition item2;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item3;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item3;
             internal TypeDictionary(TypeDefinition item1, TypeDefinition item2, ImmutableArray<Position> item3) : base(60)
             {
                 this.item1 = item1;
@@ -625,10 +539,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeList : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
             internal TypeList(TypeDefinition item1, ImmutableArray<Position> item2) : base(61)
             {
                 this.item1 = item1;
@@ -642,12 +554,9 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeLabel : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly string item1;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly FSharpOption<LabelAttributes> item2;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item3;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly string item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly FSharpOption<LabelAttributes> item2;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item3;
             internal TypeLabel(string item1, FSharpOption<LabelAttributes> item2, ImmutableArray<Position> item3) : base(62)
             {
                 this.item1 = item1;
@@ -663,12 +572,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeXmlAttribute : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeXmlAttribute(ImmutableArray<Position> item) : base(63)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeXmlAttribute(ImmutableArray<Position> item) : base(63) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -676,12 +581,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeXmlAttributeCollection : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeXmlAttributeCollection(ImmutableArray<Position> item) : base(64)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeXmlAttributeCollection(ImmutableArray<Position> item) : base(64) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -689,12 +590,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeXmlCData : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeXmlCData(ImmutableArray<Position> item) : base(65)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeXmlCData(ImmutableArray<Position> item) : base(65) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -702,12 +599,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeXmlComment : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeXmlComment(ImmutableArray<Position> item) : base(66)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeXmlComment(ImmutableArray<Position> item) : base(66) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -715,12 +608,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeXmlDeclaration : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeXmlDeclaration(ImmutableArray<Position> item) : base(67)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeXmlDeclaration(ImmutableArray<Position> item) : base(67) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -728,12 +617,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeXmlDocument : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeXmlDocument(ImmutableArray<Position> item) : base(68)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeXmlDocument(ImmutableArray<Position> item) : base(68) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -741,12 +626,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeXmlDocumentType : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeXmlDocumentType(ImmutableArray<Position> item) : base(69)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeXmlDocumentType(ImmutableArray<Position> item) : base(69) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -754,12 +635,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeXmlElement : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeXmlElement(ImmutableArray<Position> item) : base(70)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeXmlElement(ImmutableArray<Position> item) : base(70) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -767,12 +644,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeXmlNamespaceManager : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeXmlNamespaceManager(ImmutableArray<Position> item) : base(71)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeXmlNamespaceManager(ImmutableArray<Position> item) : base(71) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -780,12 +653,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeXmlNameTable : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeXmlNameTable(ImmutableArray<Position> item) : base(72)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeXmlNameTable(ImmutableArray<Position> item) : base(72) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -794,12 +663,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeIsolationLevel : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeIsolationLevel(ImmutableArray<Position> item) : base(112)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeIsolationLevel(ImmutableArray<Position> item) : base(112) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -808,12 +673,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypePromptMode : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypePromptMode(ImmutableArray<Position> item) : base(113)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypePromptMode(ImmutableArray<Position> item) : base(113) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -822,12 +683,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeFileUpload : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeFileUpload(ImmutableArray<Position> item) : base(114)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeFileUpload(ImmutableArray<Position> item) : base(114) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -836,12 +693,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeCookie : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeCookie(ImmutableArray<Position> item) : base(115)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeCookie(ImmutableArray<Position> item) : base(115) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -850,12 +703,8 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypePageStyle : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypePageStyle(ImmutableArray<Position> item) : base(116)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypePageStyle(ImmutableArray<Position> item) : base(116) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
@@ -864,523 +713,299 @@ namespace Vallavan.Syntax
         [DebuggerDisplay("{DebuggerDisplay}")]
         public class TypeReportLayoutType : TypeDefinition
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
-            internal TypeReportLayoutType(ImmutableArray<Position> item) : base(117)
-            {
-                this.item = item;
-            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
+            internal TypeReportLayoutType(ImmutableArray<Position> item) : base(117) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
         [DebuggerNonUserCode]
         internal partial class DefaultLayoutCase
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeDefaultLayout _obj;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeDefaultLayout _obj;
             public DefaultLayoutCase(TypeDefinition.TypeDefaultLayout obj) { this._obj = obj; }
         }
-
         [DebuggerNonUserCode]
-        internal class TypeOptionDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeOption _obj;
+        internal class TypeOptionDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeOption _obj;
             public TypeOptionDebugView(TypeDefinition.TypeOption obj) { this._obj = obj; }
             public FSharpList<FSharpOption<Identifier>> Item1 => this._obj.item1;
             public ImmutableArray<Position> Item2 => this._obj.item2;
         }
-
         [DebuggerNonUserCode]
-        internal class XmlNodeListView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeXmlNodeList _obj;
+        internal class XmlNodeListView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeXmlNodeList _obj;
             public XmlNodeListView(TypeDefinition.TypeXmlNodeList obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class XmlProcessingInstructionView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeXmlProcessingInstruction _obj;
+        internal class XmlProcessingInstructionView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeXmlProcessingInstruction _obj;
             public XmlProcessingInstructionView(TypeDefinition.TypeXmlProcessingInstruction obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class XmlReadOptionsView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeXmlReadOptions _obj;
+        internal class XmlReadOptionsView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeXmlReadOptions _obj;
             public XmlReadOptionsView(TypeDefinition.TypeXmlReadOptions obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class XmlTextView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeXmlText _obj;
+        internal class XmlTextView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeXmlText _obj;
             public XmlTextView(TypeDefinition.TypeXmlText obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class XmlWriteOptionsView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeXmlWriteOptions _obj;
+        internal class XmlWriteOptionsView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeXmlWriteOptions _obj;
             public XmlWriteOptionsView(TypeDefinition.TypeXmlWriteOptions obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class JsonArrayView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeJsonArray _obj;
+        internal class JsonArrayView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeJsonArray _obj;
             public JsonArrayView(TypeDefinition.TypeJsonArray obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class JsonObjectView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeJsonObject _obj;
+        internal class JsonObjectView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeJsonObject _obj;
             public JsonObjectView(TypeDefinition.TypeJsonObject obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class JsonTokenView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeJsonToken _obj;
+        internal class JsonTokenView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeJsonToken _obj;
             public JsonTokenView(TypeDefinition.TypeJsonToken obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class JsonValueView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeJsonValue _obj;
+        internal class JsonValueView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeJsonValue _obj;
             public JsonValueView(TypeDefinition.TypeJsonValue obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class HttpHeadersView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeHttpHeaders _obj;
+        internal class HttpHeadersView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeHttpHeaders _obj;
             public HttpHeadersView(TypeDefinition.TypeHttpHeaders obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class HttpRequestTypeView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeHttpRequestType _obj;
+        internal class HttpRequestTypeView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeHttpRequestType _obj;
             public HttpRequestTypeView(TypeDefinition.TypeHttpRequestType obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class HttpRequestMessageView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeHttpRequestMessage _obj;
+        internal class HttpRequestMessageView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeHttpRequestMessage _obj;
             public HttpRequestMessageView(TypeDefinition.TypeHttpRequestMessage obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class HttpResponseMessageView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeHttpResponseMessage _obj;
+        internal class HttpResponseMessageView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeHttpResponseMessage _obj;
             public HttpResponseMessageView(TypeDefinition.TypeHttpResponseMessage obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TestHttpRequestMessageView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeTestHttpRequestMessage _obj;
+        internal class TestHttpRequestMessageView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeTestHttpRequestMessage _obj;
             public TestHttpRequestMessageView(TypeDefinition.TypeTestHttpRequestMessage obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TestHttpResponseMessageView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeTestHttpResponseMessage _obj;
+        internal class TestHttpResponseMessageView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeTestHttpResponseMessage _obj;
             public TestHttpResponseMessageView(TypeDefinition.TypeTestHttpResponseMessage obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class HttpClientView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeHttpClient _obj;
+        internal class HttpClientView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeHttpClient _obj;
             public HttpClientView(TypeDefinition.TypeHttpClient obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class HttpContentView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeHttpContent _obj;
+        internal class HttpContentView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeHttpContent _obj;
             public HttpContentView(TypeDefinition.TypeHttpContent obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class ModuleDependencyInfoView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeModuleDependencyInfo _obj;
+        internal class ModuleDependencyInfoView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeModuleDependencyInfo _obj;
             public ModuleDependencyInfoView(TypeDefinition.TypeModuleDependencyInfo obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class ModuleInfoView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeModuleInfo _obj;
+        internal class ModuleInfoView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeModuleInfo _obj;
             public ModuleInfoView(TypeDefinition.TypeModuleInfo obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TextBuilderView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeTextBuilder _obj;
+        internal class TextBuilderView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeTextBuilder _obj;
             public TextBuilderView(TypeDefinition.TypeTextBuilder obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class VersionView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeVersion _obj;
+        internal class VersionView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeVersion _obj;
             public VersionView(TypeDefinition.TypeVersion obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class WebServiceActionContextView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeWebServiceActionContext _obj;
+        internal class WebServiceActionContextView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeWebServiceActionContext _obj;
             public WebServiceActionContextView(TypeDefinition.TypeWebServiceActionContext obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class WebServiceActionResultCodeView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeWebServiceActionResultCode _obj;
+        internal class WebServiceActionResultCodeView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeWebServiceActionResultCode _obj;
             public WebServiceActionResultCodeView(TypeDefinition.TypeWebServiceActionResultCode obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class ObjectTypeView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeObjectType _obj;
+        internal class ObjectTypeView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeObjectType _obj;
             public ObjectTypeView(TypeDefinition.TypeObjectType obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeActionDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeAction _obj;
+        internal class TypeActionDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeAction _obj;
             public TypeActionDebugView(TypeDefinition.TypeAction obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeBlobDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeBlob _obj;
+        internal class TypeBlobDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeBlob _obj;
             public TypeBlobDebugView(TypeDefinition.TypeBlob obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeDateDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeDate _obj;
+        internal class TypeDateDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeDate _obj;
             public TypeDateDebugView(TypeDefinition.TypeDate obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeTimeDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeTime _obj;
+        internal class TypeTimeDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeTime _obj;
             public TypeTimeDebugView(TypeDefinition.TypeTime obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeIntegerDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeInteger _obj;
+        internal class TypeIntegerDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeInteger _obj;
             public TypeIntegerDebugView(TypeDefinition.TypeInteger obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeBooleanDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeBoolean _obj;
+        internal class TypeBooleanDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeBoolean _obj;
             public TypeBooleanDebugView(TypeDefinition.TypeBoolean obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeDateTimeDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeDateTime _obj;
+        internal class TypeDateTimeDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeDateTime _obj;
             public TypeDateTimeDebugView(TypeDefinition.TypeDateTime obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeDecimalDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeDecimal _obj;
+        internal class TypeDecimalDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeDecimal _obj;
             public TypeDecimalDebugView(TypeDefinition.TypeDecimal obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeByteDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeByte _obj;
+        internal class TypeByteDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeByte _obj;
             public TypeByteDebugView(TypeDefinition.TypeByte obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeRecordRefDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeRecordRef _obj;
+        internal class TypeRecordRefDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeRecordRef _obj;
             public TypeRecordRefDebugView(TypeDefinition.TypeRecordRef obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeGUIDDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeGUID _obj;
+        internal class TypeGUIDDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeGUID _obj;
             public TypeGUIDDebugView(TypeDefinition.TypeGUID obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeDialogDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeDialog _obj;
+        internal class TypeDialogDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeDialog _obj;
             public TypeDialogDebugView(TypeDefinition.TypeDialog obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeExecutionModeDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeExecutionMode _obj;
+        internal class TypeExecutionModeDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeExecutionMode _obj;
             public TypeExecutionModeDebugView(TypeDefinition.TypeExecutionMode obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeCharDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeChar _obj;
+        internal class TypeCharDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeChar _obj;
             public TypeCharDebugView(TypeDefinition.TypeChar obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeDateFormulaDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeDateFormula _obj;
+        internal class TypeDateFormulaDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeDateFormula _obj;
             public TypeDateFormulaDebugView(TypeDefinition.TypeDateFormula obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeTableFilterDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeTableFilter _obj;
+        internal class TypeTableFilterDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeTableFilter _obj;
             public TypeTableFilterDebugView(TypeDefinition.TypeTableFilter obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeTransactionTypeDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeTransactionType _obj;
+        internal class TypeTransactionTypeDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeTransactionType _obj;
             public TypeTransactionTypeDebugView(TypeDefinition.TypeTransactionType obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeClientTypeDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeClientType _obj;
+        internal class TypeClientTypeDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeClientType _obj;
             public TypeClientTypeDebugView(TypeDefinition.TypeClientType obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeVariantDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeVariant _obj;
+        internal class TypeVariantDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeVariant _obj;
             public TypeVariantDebugView(TypeDefinition.TypeVariant obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeInStreamDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeInStream _obj;
+        internal class TypeInStreamDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeInStream _obj;
             public TypeInStreamDebugView(TypeDefinition.TypeInStream obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeOutStreamDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeOutStream _obj;
+        internal class TypeOutStreamDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeOutStream _obj;
             public TypeOutStreamDebugView(TypeDefinition.TypeOutStream obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeFieldRefDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeFieldRef _obj;
+        internal class TypeFieldRefDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeFieldRef _obj;
             public TypeFieldRefDebugView(TypeDefinition.TypeFieldRef obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeKeyRefDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeKeyRef _obj;
+        internal class TypeKeyRefDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeKeyRef _obj;
             public TypeKeyRefDebugView(TypeDefinition.TypeKeyRef obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeFileDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeFile _obj;
+        internal class TypeFileDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeFile _obj;
             public TypeFileDebugView(TypeDefinition.TypeFile obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeRecordIDDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeRecordID _obj;
+        internal class TypeRecordIDDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeRecordID _obj;
             public TypeRecordIDDebugView(TypeDefinition.TypeRecordID obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeBigIntegerDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeBigInteger _obj;
+        internal class TypeBigIntegerDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeBigInteger _obj;
             public TypeBigIntegerDebugView(TypeDefinition.TypeBigInteger obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeDurationDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeDuration _obj;
+        internal class TypeDurationDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeDuration _obj;
             public TypeDurationDebugView(TypeDefinition.TypeDuration obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeBigTextDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeBigText _obj;
+        internal class TypeBigTextDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeBigText _obj;
             public TypeBigTextDebugView(TypeDefinition.TypeBigText obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
-
+            public ImmutableArray<Position> Item => this._obj.item; }
         [DebuggerNonUserCode]
-        internal class TypeFilterPageBuilderDebugView
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TypeDefinition.TypeFilterPageBuilder _obj;
+        internal class TypeFilterPageBuilderDebugView {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly TypeDefinition.TypeFilterPageBuilder _obj;
             public TypeFilterPageBuilderDebugView(TypeDefinition.TypeFilterPageBuilder obj) { this._obj = obj; }
-            public ImmutableArray<Position> Item => this._obj.item;
-        }
+            public ImmutableArray<Position> Item => this._obj.item; }
 
         public partial class TypeFilterPageBuilder
         {
-            internal TypeFilterPageBuilder(ImmutableArray<Position> item) : base(29)
-            {
-                this.item = item;
-            }
+            internal TypeFilterPageBuilder(ImmutableArray<Position> item) : base(29) { this.item = item; }
             public ImmutableArray<Position> Item => item;
         }
 
         public partial class TypeXmlNode
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ImmutableArray<Position> item;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
         }
     }
 }

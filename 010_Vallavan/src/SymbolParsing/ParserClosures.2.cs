@@ -150,21 +150,21 @@ namespace SymbolParsing
             }
         }
         [System.Serializable]
-        internal sealed class KeyParseFunc: global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Basis.JsonPositionedElement, Vallavan.Syntax.Key> {
+        internal sealed partial class KeyParseFunc: global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Basis.JsonPositionedElement, Vallavan.Syntax.Key> {
             public global::Vallavan.SymbolReference.Parser.JsonSymbolObjectAstParser @this;
             public override global::Vallavan.Syntax.Key Invoke(global::Vallavan.Basis.JsonPositionedElement element) {
                 return @this.ParseKey(element);
             }
         }
         [System.Serializable]
-        internal sealed class FieldGroupParseFunc: global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Basis.JsonPositionedElement, Vallavan.Syntax.FieldGroup> {
+        internal sealed partial class FieldGroupParseFunc: global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Basis.JsonPositionedElement, Vallavan.Syntax.FieldGroup> {
             public global::Vallavan.SymbolReference.Parser.JsonSymbolObjectAstParser @this;
             public override global::Vallavan.Syntax.FieldGroup Invoke(global::Vallavan.Basis.JsonPositionedElement element) {
                 return @this.ParseFieldGroup(element);
             }
         }
         [System.Serializable]
-        internal sealed class FieldParseFunc: global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Basis.JsonPositionedElement, Vallavan.Syntax.Field> {
+        internal sealed partial class FieldParseFunc: global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Basis.JsonPositionedElement, Vallavan.Syntax.Field> {
             public global::Vallavan.SymbolReference.Parser.JsonSymbolObjectAstParser @this;
             public override global::Vallavan.Syntax.Field Invoke(global::Vallavan.Basis.JsonPositionedElement element) {
                 return @this.ParseField(element);
@@ -321,7 +321,7 @@ namespace SymbolParsing
             }
         }
         [System.Serializable]
-        internal sealed class ViewParseFunc: global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Basis.JsonPositionedElement, global::System.Tuple<global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionLayout>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>> {
+        internal sealed partial class ViewParseFunc: global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Basis.JsonPositionedElement, global::System.Tuple<global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionLayout>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>> {
             public global::Vallavan.SymbolReference.Parser.JsonSymbolObjectAstParser @this;
             public override global::System.Tuple<global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionLayout>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>> Invoke(global::Vallavan.Basis.JsonPositionedElement element) {
                 return @this.ParseView(element);

@@ -107,7 +107,7 @@ internal static partial class ParserClosures {
     }
 
     [Serializable]
-    internal sealed class ParsePropertyFunc : FSharpFunc<JsonPositionedElement, Property> {
+    internal sealed partial class ParsePropertyFunc : FSharpFunc<JsonPositionedElement, Property> {
         public JsonSymbolObjectAstParser @this;
 
         public override Property Invoke(JsonPositionedElement element) {
@@ -235,7 +235,7 @@ internal static partial class ParserClosures {
     }
 
     [Serializable]
-    internal sealed class ParsePermissionFunc : FSharpFunc<JsonPositionedElement, Permission> {
+    internal sealed partial class ParsePermissionFunc : FSharpFunc<JsonPositionedElement, Permission> {
         public JsonSymbolObjectAstParser @this;
 
         public override Permission Invoke(JsonPositionedElement element) {
@@ -258,7 +258,7 @@ internal static partial class ParserClosures {
     }
 
     [Serializable]
-    internal sealed class ParseAnnotationFunc : FSharpFunc<JsonPositionedElement, Annotation> {
+    internal sealed partial class ParseAnnotationFunc : FSharpFunc<JsonPositionedElement, Annotation> {
         public JsonSymbolObjectAstParser @this;
 
         public override Annotation Invoke(JsonPositionedElement element) {
@@ -363,7 +363,7 @@ internal static partial class ParserClosures {
     }
 
     [Serializable]
-    internal sealed class ParseVariableFunc : FSharpFunc<JsonPositionedElement, Tuple<VariableDeclaration, FSharpOption<VariableAccessModifier>>> {
+    internal sealed partial class ParseVariableFunc : FSharpFunc<JsonPositionedElement, Tuple<VariableDeclaration, FSharpOption<VariableAccessModifier>>> {
         public JsonSymbolObjectAstParser @this;
 
         public override Tuple<VariableDeclaration, FSharpOption<VariableAccessModifier>> Invoke(JsonPositionedElement element) {

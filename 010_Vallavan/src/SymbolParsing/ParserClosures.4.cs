@@ -36,7 +36,7 @@ internal static partial class ParserClosures {
   }
 
   /// <summary>
-  /// This does the same as MethodListDefaultFunc, but each element defaults to UnaryOperator when
+  /// This does the same as MethodListDefaultFunc, but each element defaults to Event when
   /// it does not state its own kind.
   /// </summary>
   [global::System.Serializable]internal sealed class MethodListKindSevenFunc : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.SymbolReference.MethodChoice>> {
@@ -46,7 +46,7 @@ internal static partial class ParserClosures {
       global::Microsoft.FSharp.Core.Unit unitVar0) {
       var parser = this.@this;
       var methods = this.element;
-      var defaultMethodKind = global::Microsoft.FSharp.Core.FSharpValueOption<global::Vallavan.SymbolReference.MethodKind>.NewValueSome(global::Vallavan.SymbolReference.MethodKind.UnaryOperator);
+      var defaultMethodKind = global::Microsoft.FSharp.Core.FSharpValueOption<global::Vallavan.SymbolReference.MethodKind>.NewValueSome(global::Vallavan.SymbolReference.MethodKind.Event);
       return global::Microsoft.FSharp.Collections.SeqModule.ToList<global::Vallavan.SymbolReference.MethodChoice>(parser.ParseArray<global::Vallavan.SymbolReference.MethodChoice>(methods, new global::SymbolParsing.ParserClosures.ParseMethodKindFunc(this.@this, defaultMethodKind)));
     }
   }
@@ -238,7 +238,7 @@ internal static partial class ParserClosures {
           var typeReference = subtype.Value.TryReference.Value;
           // Temporary counts as false when it is absent.
           var temporary = isTemporary.IsSome && isTemporary.Value;
-          baseType = global::Microsoft.FSharp.Core.FSharpValueOption<global::Vallavan.Syntax.TypeDefinition>.NewValueSome(global::Vallavan.ALParser.Common.CommonTypes.ParseObjectReferenceType(token.typeName, typeReference, temporary));
+          baseType = global::Microsoft.FSharp.Core.FSharpValueOption<global::Vallavan.Syntax.TypeDefinition>.NewValueSome(global::Vallavan.ALParser.Common.CommonTypes.TryParseObjectReferenceType(token.typeName.ToLowerInvariant(), typeReference, temporary).Value);
         }
       } else if (string.Equals("Option", token.typeName, global::System.StringComparison.OrdinalIgnoreCase)) {
         var members = global::Microsoft.FSharp.Collections.ListModule.Map<global::Vallavan.Basis.JsonPositionedValue<string>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.Identifier>>(new global::SymbolParsing.ParserClosures.OptionalIdentifierFunc(this.@this), optionMembers);
@@ -390,7 +390,7 @@ internal static partial class ParserClosures {
   /// This wraps a present name as an identifier. Unlike OptionalIdentifierFunc, it does not reject
   /// blank names.
   /// </summary>
-  [global::System.Serializable]internal sealed class IdentifierFunc : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Basis.JsonPositionedValue<string>, global::Vallavan.Syntax.Identifier> {
+  [global::System.Serializable]internal sealed partial class IdentifierFunc : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Basis.JsonPositionedValue<string>, global::Vallavan.Syntax.Identifier> {
     public global::Vallavan.SymbolReference.Parser.JsonSymbolObjectAstParser @this;
     public override global::Vallavan.Syntax.Identifier Invoke(
       global::Vallavan.Basis.JsonPositionedValue<string> name) => this.@this.newId(global::Microsoft.FSharp.Core.FSharpValueOption<global::Vallavan.Basis.JsonPositionedValue<string>>.NewValueSome(name));

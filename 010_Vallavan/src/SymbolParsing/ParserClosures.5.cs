@@ -468,7 +468,7 @@ namespace SymbolParsing
                         // plain control, rather than silently converting it.
                         throw new Exception("Unexpected control; expected control area.");
                     }
-                    return ((ControlChoice.Area)choice.Value).item;
+                    return ((ControlChoice.Area)choice.Value).Item;
                 }
                 return PageControlArea.PageControlAreaEmpty;
             }
@@ -502,7 +502,7 @@ namespace SymbolParsing
                     {
                         throw new Exception("Unexpected control area; expected control.");
                     }
-                    return ((ControlChoice.Control)choice.Value).item;
+                    return ((ControlChoice.Control)choice.Value).Item;
                 }
                 return PageControl.PageControlEmpty;
             }

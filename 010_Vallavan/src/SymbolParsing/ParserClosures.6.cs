@@ -42,7 +42,7 @@ namespace SymbolParsing
                     }
                     else if (string.Equals("Views", name, StringComparison.OrdinalIgnoreCase))
                     {
-                        views = SeqModule.ToList<ViewEntry>(this.@this.ParseArray<ViewEntry>(property.Value, new ViewParser(this.@this)));
+                        views = SeqModule.ToList<ViewEntry>(this.@this.ParseArray<ViewEntry>(property.Value, new ViewParseFunc(this.@this)));
                     }
                     else
                     {
@@ -179,7 +179,7 @@ namespace SymbolParsing
         }
 
         [Serializable]
-        internal sealed class ReportDataItemParser2 : FSharpFunc<JsonPositionedElement, ReportDataItem>
+        internal sealed partial class ReportDataItemParser2 : FSharpFunc<JsonPositionedElement, ReportDataItem>
         {
             public JsonSymbolObjectAstParser @this;
 
@@ -315,7 +315,7 @@ namespace SymbolParsing
         }
 
         [Serializable]
-        internal sealed class ReportColumnParser : FSharpFunc<JsonPositionedElement, ReportColumn>
+        internal sealed partial class ReportColumnParser : FSharpFunc<JsonPositionedElement, ReportColumn>
         {
             public JsonSymbolObjectAstParser @this;
 
@@ -388,7 +388,7 @@ namespace SymbolParsing
         }
 
         [Serializable]
-        internal sealed class ReportLayoutParser : FSharpFunc<JsonPositionedElement, ReportLayout>
+        internal sealed partial class ReportLayoutParser : FSharpFunc<JsonPositionedElement, ReportLayout>
         {
             public JsonSymbolObjectAstParser @this;
 
@@ -448,7 +448,7 @@ namespace SymbolParsing
         }
 
         [Serializable]
-        internal sealed class ReportLabelParser : FSharpFunc<JsonPositionedElement, ReportLabel>
+        internal sealed partial class ReportLabelParser : FSharpFunc<JsonPositionedElement, ReportLabel>
         {
             public JsonSymbolObjectAstParser @this;
 

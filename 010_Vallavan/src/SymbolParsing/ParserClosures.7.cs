@@ -64,7 +64,7 @@ namespace SymbolParsing
     }
 
     [Serializable]
-    internal sealed class AddColumnParser : FSharpFunc<JsonPositionedElement, JsonSymbolAstParserBaseHelperExtensions.AddColumn> // (jpe)
+    internal sealed partial class AddColumnParser : FSharpFunc<JsonPositionedElement, JsonSymbolAstParserBaseHelperExtensions.AddColumn> // (jpe)
     {
       public JsonSymbolObjectAstParser @this;
       public override JsonSymbolAstParserBaseHelperExtensions.AddColumn Invoke(JsonPositionedElement element) { return @this.ParseDataSetAddColumnsChange(element); }
@@ -145,7 +145,7 @@ namespace SymbolParsing
     }
 
     [Serializable]
-    internal sealed class AddDataItemParser : FSharpFunc<JsonPositionedElement, JsonSymbolAstParserBaseHelperExtensions.AddDataItem> // (jpe)
+    internal sealed partial class AddDataItemParser : FSharpFunc<JsonPositionedElement, JsonSymbolAstParserBaseHelperExtensions.AddDataItem> // (jpe)
     {
       public JsonSymbolObjectAstParser @this;
       public override JsonSymbolAstParserBaseHelperExtensions.AddDataItem Invoke(JsonPositionedElement element) { return @this.ParseDataSetChangeAddDataItem(element); }
@@ -286,7 +286,7 @@ namespace SymbolParsing
     }
 
     [Serializable]
-    internal sealed class QueryColumnParser : FSharpFunc<JsonPositionedElement, AbstractQueryElement> // (jpe)
+    internal sealed partial class QueryColumnParser : FSharpFunc<JsonPositionedElement, AbstractQueryElement> // (jpe)
     {
       public JsonSymbolObjectAstParser @this;
       public override AbstractQueryElement Invoke(JsonPositionedElement element) { return @this.ParseQueryColumn(element); }
@@ -302,7 +302,7 @@ namespace SymbolParsing
     }
 
     [Serializable]
-    internal sealed class QueryFilterParser : FSharpFunc<JsonPositionedElement, AbstractQueryElement> // (jpe)
+    internal sealed partial class QueryFilterParser : FSharpFunc<JsonPositionedElement, AbstractQueryElement> // (jpe)
     {
       public JsonSymbolObjectAstParser @this;
       public override AbstractQueryElement Invoke(JsonPositionedElement element) { return @this.ParseQueryFilter(element); }
@@ -318,7 +318,7 @@ namespace SymbolParsing
     }
 
     [Serializable]
-    internal sealed class QueryDataItemParser2 : FSharpFunc<JsonPositionedElement, AbstractQueryElement> // (jpe)
+    internal sealed partial class QueryDataItemParser2 : FSharpFunc<JsonPositionedElement, AbstractQueryElement> // (jpe)
     {
       public JsonSymbolObjectAstParser @this;
       public override AbstractQueryElement Invoke(JsonPositionedElement element) { return @this.ParseQueryDataItem(element); }

@@ -34,7 +34,7 @@ internal static partial class ParserClosures
                 if (string.Equals("Name", propertyName, StringComparison.OrdinalIgnoreCase))
                     name = FSharpValueOption<JsonPositionedValue<string>>.NewValueSome(property.Value.GetPositionedString());
                 else if (string.Equals("FieldNames", propertyName, StringComparison.OrdinalIgnoreCase))
-                    fieldNames = SeqModule.ToList(@this.ParsePositionedStringArray(property.Value, new IdentifierFunc { @this = @this }));
+                    fieldNames = SeqModule.ToList(@this.ParsePositionedStringArray(property.Value, new IdentifierFunc(@this)));
                 else if (string.Equals("Properties", propertyName, StringComparison.OrdinalIgnoreCase))
                     properties = @this.ParseProperties(property.Value);
                 else if (!string.Equals("Id", propertyName, StringComparison.OrdinalIgnoreCase))
@@ -122,5 +122,54 @@ internal static partial class ParserClosures
         }
 
         public override Identifier Invoke(Unit unitVar) => @this.newIdByPositionedName(keyword);
+    }
+
+    // Constructors of the closures that callers build with their captured values.
+
+    partial class ParsePropertyFunc { internal ParsePropertyFunc(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class ParsePermissionFunc { internal ParsePermissionFunc(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class ParseAnnotationFunc { internal ParseAnnotationFunc(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class ParseVariableFunc { internal ParseVariableFunc(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class IdentifierFunc { internal IdentifierFunc(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class ReportDataItemParser2 { internal ReportDataItemParser2(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class ReportColumnParser { internal ReportColumnParser(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class ReportLayoutParser { internal ReportLayoutParser(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class ReportLabelParser { internal ReportLabelParser(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class AddColumnParser { internal AddColumnParser(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class AddDataItemParser { internal AddDataItemParser(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class QueryColumnParser { internal QueryColumnParser(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class QueryFilterParser { internal QueryFilterParser(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class QueryDataItemParser2 { internal QueryDataItemParser2(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class KeyParseFunc { internal KeyParseFunc(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class FieldGroupParseFunc { internal FieldGroupParseFunc(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class FieldParseFunc { internal FieldParseFunc(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class ViewParseFunc { internal ViewParseFunc(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class AnnotationParser { internal AnnotationParser(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class AreaControlParser { internal AreaControlParser(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class ArgumentValueFunc { internal ArgumentValueFunc(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class ControlParser { internal ControlParser(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class OptionalIdentifierFunc { internal OptionalIdentifierFunc(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class ParameterParser { internal ParameterParser(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class TypeDefinitionParseFunc { internal TypeDefinitionParseFunc(JsonSymbolObjectAstParser @this) => this.@this = @this; }
+    partial class LazyIdentifier { internal LazyIdentifier(JsonSymbolObjectAstParser @this, FSharpRef<FSharpValueOption<JsonPositionedValue<string>>> name) { this.@this = @this; this.name = name; } }
+    partial class IdentifierFactory { internal IdentifierFactory(JsonSymbolObjectAstParser @this, FSharpRef<FSharpValueOption<JsonPositionedValue<string>>> name) { this.@this = @this; this.name = name; } }
+    partial class ParseMethodFunc { internal ParseMethodFunc(JsonSymbolObjectAstParser @this, FSharpValueOption<MethodKind> defaultMethodKind) { this.@this = @this; this.defaultMethodKind = defaultMethodKind; } }
+    partial class ParseMethodKindFunc { internal ParseMethodKindFunc(JsonSymbolObjectAstParser @this, FSharpValueOption<MethodKind> defaultMethodKind) { this.@this = @this; this.defaultMethodKind = defaultMethodKind; } }
+    partial class ReturnTypeFactory
+    {
+        internal ReturnTypeFactory(JsonSymbolObjectAstParser @this,
+            FSharpRef<FSharpValueOption<TypeDefinition>> returnTypedef,
+            FSharpRef<FSharpValueOption<TypeToken>> nav2018ReturnType,
+            FSharpRef<FSharpValueOption<string>> nav2018ArrayDimensions,
+            FSharpRef<FSharpValueOption<JsonSymbolAstParserBaseHelperExtensions.Subtype>> nav2018Subtype,
+            FSharpRef<FSharpValueOption<JsonPositionedValue<string>>> nav2018OptionMembers)
+        {
+            this.@this = @this;
+            this.returnTypedef = returnTypedef;
+            this.nav2018ReturnType = nav2018ReturnType;
+            this.nav2018ArrayDimensions = nav2018ArrayDimensions;
+            this.nav2018Subtype = nav2018Subtype;
+            this.nav2018OptionMembers = nav2018OptionMembers;
+        }
     }
 }

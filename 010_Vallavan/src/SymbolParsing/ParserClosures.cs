@@ -2,22 +2,21 @@ namespace SymbolParsing;
 
 static partial class ParserClosures {
     /// <summary>
-    /// Wraps a raw value so the parser reads it as a literal of the given kind. For string, label
-    /// and caption kinds, a value not already enclosed in single quotes gets them added: abc
+    /// Wraps a raw value so the parser reads it as a literal of the given kind. For string literal
+    /// and label kinds, a value not already enclosed in single quotes gets them added: abc
     /// becomes 'abc'. Object references get identifier quoting unless already in double quotes.
     /// Other kinds pass through unchanged.
     /// </summary>
     internal static string FormatPropertyValue(string value, Vallavan.Syntax.PropertyKind propertyType) {
         switch (propertyType) {
-        case Vallavan.Syntax.PropertyKind.StringKind:
-        case Vallavan.Syntax.PropertyKind.LabelKind:
-        case Vallavan.Syntax.PropertyKind.CaptionKind:
+        case Vallavan.Syntax.PropertyKind.StringLiteral:
+        case Vallavan.Syntax.PropertyKind.Label:
             // Both ends must carry a quote for the value to be left alone; a value such as 'abc
             // gets wrapped again, giving ''abc'.
             if (!value.StartsWith("'") || !value.EndsWith("'"))
                 return string.Concat("'", value, "'");
             return value;
-        case Vallavan.Syntax.PropertyKind.ObjectReferenceKind:
+        case Vallavan.Syntax.PropertyKind.ObjectReference:
             if (!value.StartsWith("\"") || !value.EndsWith("\""))
                 return Vallavan.Syntax.Extensions.SyntaxExtensions.QuoteIdentifier(value);
             return value;
@@ -37,7 +36,7 @@ static partial class ParserClosures {
         var startIndex = positionedValue.Position.StartIndex;
         var value = positionedValue.Value;
         switch (propertyType) {
-        case Vallavan.Syntax.PropertyKind.BooleanKind:
+        case Vallavan.Syntax.PropertyKind.Boolean:
             // Only the exact strings "0", "No", "1" and "Yes" become booleans, compared
             // case-sensitively; any other value, such as "no" or "TRUE", is kept as a plain string
             // property and is not parsed.
@@ -47,8 +46,8 @@ static partial class ParserClosures {
                 return Vallavan.Syntax.Property.NewBooleanProperty((id, true, positions));
             else
                 return Vallavan.Syntax.Property.NewStringProperty((id, positionedValue.Value, positions));
-        case Vallavan.Syntax.PropertyKind.IntegerKind:
-            // For IntegerKind the strings "0", "1", "false" and "true" (any case) become boolean
+        case Vallavan.Syntax.PropertyKind.Int32Literal:
+            // For Int32Literal the strings "0", "1", "false" and "true" (any case) become boolean
             // properties, not numbers. So "0" gives BooleanProperty false, and "2" goes on to the
             // general parser.
             if (string.Equals(value, "0") || string.Equals("false", value, System.StringComparison.OrdinalIgnoreCase))
@@ -57,17 +56,17 @@ static partial class ParserClosures {
                 return Vallavan.Syntax.Property.NewBooleanProperty((id, true, positions));
             else
                 return ParserClosures.ParsePropertyValue(id, propertyType, startIndex, value, null);
-        case Vallavan.Syntax.PropertyKind.Minutes31ConstantKind:
+        case Vallavan.Syntax.PropertyKind.DecimalPlaces:
             // If any character matches DigitOrCommaPredicate, the raw value is kept as a string
             // and is not handed to the parser.
             if (Microsoft.FSharp.Collections.SeqModule.Exists(DigitOrCommaPredicate.Instance, positionedValue.Value))
                 return Vallavan.Syntax.Property.NewStringProperty((id, positionedValue.Value, positions));
             return ParserClosures.ParsePropertyValue(id, propertyType, startIndex, value, null);
-        case Vallavan.Syntax.PropertyKind.TextKind:
+        case Vallavan.Syntax.PropertyKind.StringLiteral:
             return Vallavan.Syntax.Property.NewStringProperty((id, positionedValue.Value, positions));
-        case Vallavan.Syntax.PropertyKind.OptionKind: return ParserClosures.ParsePropertyValue(id, propertyType, startIndex, value, null);
-        case Vallavan.Syntax.PropertyKind.ObjectReferenceKind:
-        case Vallavan.Syntax.PropertyKind.TableReferenceKind:
+        case Vallavan.Syntax.PropertyKind.OptionValues: return ParserClosures.ParsePropertyValue(id, propertyType, startIndex, value, null);
+        case Vallavan.Syntax.PropertyKind.ObjectReference:
+        case Vallavan.Syntax.PropertyKind.Reference:
             // SourceTable is resolved here to a table reference. A value that parses as an int
             // becomes an id reference; any other value becomes a single-part name reference.
             if (string.Equals("SourceTable", id.Name, System.StringComparison.OrdinalIgnoreCase))
@@ -98,9 +97,9 @@ static partial class ParserClosures {
             {
                 return ParserClosures.ParsePropertyValue(id, propertyType, startIndex, value, null);
             }
-        case Vallavan.Syntax.PropertyKind.DecimalKind: return ParserClosures.ParsePropertyValue(id, propertyType, startIndex, value, null);
-        case Vallavan.Syntax.PropertyKind.EnumKind:
-            // Only these two names under EnumKind go through the parser; every other EnumKind
+        case Vallavan.Syntax.PropertyKind.Literal: return ParserClosures.ParsePropertyValue(id, propertyType, startIndex, value, null);
+        case Vallavan.Syntax.PropertyKind.CommaSeparatedReferences:
+            // Only these two names under CommaSeparatedReferences go through the parser; every other
             // value stays a plain string.
             if (string.Equals("IncludedPermissionSets", id.Name, System.StringComparison.OrdinalIgnoreCase) || string.Equals("ExcludedPermissionSets", id.Name, System.StringComparison.OrdinalIgnoreCase))
             {
@@ -110,9 +109,9 @@ static partial class ParserClosures {
             {
                 return Vallavan.Syntax.Property.NewStringProperty((id, positionedValue.Value, positions));
             }
-        case Vallavan.Syntax.PropertyKind.EnumLiteralKind: return Vallavan.Syntax.Property.NewEnumLiteralProperty((id, positionedValue.Value, positions));
+        case Vallavan.Syntax.PropertyKind.EnumLiteral: return Vallavan.Syntax.Property.NewEnumLiteralProperty((id, positionedValue.Value, positions));
     }
-        // Kinds that no case above matches, such as CodeKind, GuidKind and DateFormulaKind, are
+        // Kinds that no case above matches, such as Label, TableRelation and CalcFormula, are
         // formatted by kind and then parsed.
         return ParserClosures.ParsePropertyValue(id, propertyType, startIndex, value, null);
     }
@@ -126,26 +125,26 @@ static partial class ParserClosures {
             var metadata = metadataOpt.Value;
             switch (metadata.Kind)
             {
-            case Vallavan.Syntax.PropertyKind.BooleanKind:
-            case Vallavan.Syntax.PropertyKind.EnumKind:
-            case Vallavan.Syntax.PropertyKind.EnumLiteralKind:
-            case Vallavan.Syntax.PropertyKind.Minutes31ConstantKind:
-            case Vallavan.Syntax.PropertyKind.ObjectReferenceKind:
-            case Vallavan.Syntax.PropertyKind.TableReferenceKind:
-            case Vallavan.Syntax.PropertyKind.OptionKind:
-            case Vallavan.Syntax.PropertyKind.CodeKind:
-            case Vallavan.Syntax.PropertyKind.DecimalKind:
-            case Vallavan.Syntax.PropertyKind.IntegerKind:
-            case Vallavan.Syntax.PropertyKind.LongKind:
-            case Vallavan.Syntax.PropertyKind.Minutes24Kind:
-            case Vallavan.Syntax.PropertyKind.Minutes31Kind:
-            case Vallavan.Syntax.PropertyKind.NotBlankIntegerKind:
-            case Vallavan.Syntax.PropertyKind.PositiveIntegerKind:
-            case Vallavan.Syntax.PropertyKind.TestFieldNumberKind:
-            case Vallavan.Syntax.PropertyKind.TextKind:
-            case Vallavan.Syntax.PropertyKind.TestFieldKind:
-            case Vallavan.Syntax.PropertyKind.GuidKind:
-            case Vallavan.Syntax.PropertyKind.DateFormulaKind:
+            case Vallavan.Syntax.PropertyKind.Boolean:
+            case Vallavan.Syntax.PropertyKind.CommaSeparatedReferences:
+            case Vallavan.Syntax.PropertyKind.EnumLiteral:
+            case Vallavan.Syntax.PropertyKind.DecimalPlaces:
+            case Vallavan.Syntax.PropertyKind.ObjectReference:
+            case Vallavan.Syntax.PropertyKind.Reference:
+            case Vallavan.Syntax.PropertyKind.OptionValues:
+            case Vallavan.Syntax.PropertyKind.Label:
+            case Vallavan.Syntax.PropertyKind.Literal:
+            case Vallavan.Syntax.PropertyKind.Int32Literal:
+            case Vallavan.Syntax.PropertyKind.LiteralOrEnumLiteral:
+            case Vallavan.Syntax.PropertyKind.IntegerExpression:
+            case Vallavan.Syntax.PropertyKind.TableRelation:
+            case Vallavan.Syntax.PropertyKind.CalcFormula:
+            case Vallavan.Syntax.PropertyKind.TableView:
+            case Vallavan.Syntax.PropertyKind.CommaSeparatedFields:
+            case Vallavan.Syntax.PropertyKind.StringLiteral:
+            case Vallavan.Syntax.PropertyKind.TableFilter:
+            case Vallavan.Syntax.PropertyKind.OrderBy:
+            case Vallavan.Syntax.PropertyKind.DataItemLink:
                 return ParserClosures.ParseTypedProperty(id, positionedValue, metadata.Kind, Vallavan.SymbolReference.Extensions.GetExtentPositions(element));
             default:
                 return Vallavan.Syntax.Property.NewStringProperty((id, positionedValue.Value, Vallavan.SymbolReference.Extensions.GetExtentPositions(element)));

@@ -83,28 +83,30 @@ namespace Vallavan.SymbolReference
     public static class MethodKindExtensions
     {
         /// <summary>
-        /// Maps a numeric method-kind code 0 to 6 onto MethodKind. Any other value, including a
-        /// negative one, gives ValueNone instead of throwing, so unknown codes from a symbol
-        /// package can be skipped.
+        /// Maps a numeric method-kind code 0 to 7 onto MethodKind (the code is the member's value).
+        /// Any other value, including a negative one, gives ValueNone instead of throwing, so
+        /// unknown codes from a symbol package can be skipped.
         /// </summary>
         public static FSharpValueOption<MethodKind> TryGetMethodKind(int value)
         {
             switch (value)
             {
                 case 0:
-                    return FSharpValueOption<MethodKind>.NewValueSome(MethodKind.Procedure);
+                    return FSharpValueOption<MethodKind>.NewValueSome(MethodKind.Method);
                 case 1:
                     return FSharpValueOption<MethodKind>.NewValueSome(MethodKind.Trigger);
                 case 2:
-                    return FSharpValueOption<MethodKind>.NewValueSome(MethodKind.Event);
+                    return FSharpValueOption<MethodKind>.NewValueSome(MethodKind.BuiltInMethod);
                 case 3:
-                    return FSharpValueOption<MethodKind>.NewValueSome(MethodKind.BusinessEvent);
+                    return FSharpValueOption<MethodKind>.NewValueSome(MethodKind.BuiltInOperator);
                 case 4:
-                    return FSharpValueOption<MethodKind>.NewValueSome(MethodKind.IntegrationEvent);
+                    return FSharpValueOption<MethodKind>.NewValueSome(MethodKind.Property);
                 case 5:
-                    return FSharpValueOption<MethodKind>.NewValueSome(MethodKind.InternalEvent);
+                    return FSharpValueOption<MethodKind>.NewValueSome(MethodKind.DeclareMethod);
                 case 6:
                     return FSharpValueOption<MethodKind>.NewValueSome(MethodKind.EventTrigger);
+                case 7:
+                    return FSharpValueOption<MethodKind>.NewValueSome(MethodKind.Event);
                 default:
                     return FSharpValueOption<MethodKind>.ValueNone;
             }

@@ -35,24 +35,24 @@ namespace SymbolParsing
                 foreach (var property in element.EnumerateObject())
                 {
                     var propertyName = property.Name;
-                    if (String.Equals("Name", propertyName, StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals("Name", propertyName, StringComparison.OrdinalIgnoreCase))
                         name = FSharpValueOption<JsonPositionedValue<string>>.NewValueSome(property.PositionedValue.GetPositionedString());
-                    else if (String.Equals("ReferenceSourceFileName", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("ReferenceSourceFileName", propertyName, StringComparison.OrdinalIgnoreCase))
                         continue;
-                    else if (String.Equals("Variables", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("Variables", propertyName, StringComparison.OrdinalIgnoreCase))
                         variables = this.@this.ParseVariables(property.Value);
-                    else if (String.Equals("Methods", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("Methods", propertyName, StringComparison.OrdinalIgnoreCase))
                     {
                         // Only the procedure choices are kept from the parsed methods, so the
                         // event slot built below is always empty.
-                        IEnumerable<MethodChoice> xs = MethodChoice.SelectProcedures(this.@this.ParseMethods(property.Value));
+                        IEnumerable<Vallavan.Syntax.ProcedureDeclaration> xs = MethodChoice.SelectProcedures(this.@this.ParseMethods(property.Value));
                         procedureDeclaration = Vallavan.Syntax.Extensions.SyntaxExtensions.__na8187d816236619d23b179ad(xs);
                     }
-                    else if (String.Equals("Properties", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("Properties", propertyName, StringComparison.OrdinalIgnoreCase))
                         properties = this.@this.ParseProperties(property.Value);
-                    else if (String.Equals("ControlChanges", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("ControlChanges", propertyName, StringComparison.OrdinalIgnoreCase))
                         layout = FSharpOption<Vallavan.Syntax.PageExtensionLayout>.Some(Vallavan.Syntax.PageExtensionLayout.NewPageExtensionLayout(this.@this.ParseControlChanges(property.Value)));
-                    else if (String.Equals("ActionChanges", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("ActionChanges", propertyName, StringComparison.OrdinalIgnoreCase))
                         actions = FSharpOption<Vallavan.Syntax.PageExtensionActions>.Some(Vallavan.Syntax.PageExtensionActions.NewPageExtensionActions(this.@this.ParseActionChanges(property.Value)));
                     else
                         this.@this.unhandledProperty("PageExtension", property);
@@ -123,22 +123,22 @@ namespace SymbolParsing
                 foreach (var property in element.EnumerateObject())
                 {
                     var propertyName = property.Name;
-                    if (String.Equals("Id", propertyName, StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals("Id", propertyName, StringComparison.OrdinalIgnoreCase))
                         id = FSharpValueOption<int>.NewValueSome(property.Value.GetInt32());
-                    else if (String.Equals("Name", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("Name", propertyName, StringComparison.OrdinalIgnoreCase))
                         name = FSharpValueOption<string>.NewValueSome(property.Value.GetString());
-                    else if (String.Equals("Properties", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("Properties", propertyName, StringComparison.OrdinalIgnoreCase))
                         properties = this.@this.ParseProperties(property.Value);
-                    else if (String.Equals("Variables", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("Variables", propertyName, StringComparison.OrdinalIgnoreCase))
                         variables = this.@this.ParseVariables(property.Value);
-                    else if (String.Equals("Methods", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("Methods", propertyName, StringComparison.OrdinalIgnoreCase))
                     {
-                        IEnumerable<MethodChoice> xs = MethodChoice.SelectProcedures(this.@this.ParseMethods(property.Value));
+                        IEnumerable<Vallavan.Syntax.ProcedureDeclaration> xs = MethodChoice.SelectProcedures(this.@this.ParseMethods(property.Value));
                         procedureDeclaration = Vallavan.Syntax.Extensions.SyntaxExtensions.__na8187d816236619d23b179ad(xs);
                     }
-                    else if (String.Equals("Elements", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("Elements", propertyName, StringComparison.OrdinalIgnoreCase))
                         elements = Vallavan.Syntax.Extensions.SyntaxExtensions.__nebcd7191b73f0a21d441b5e7(SeqModule.Map<Vallavan.Syntax.AbstractQueryElement, Vallavan.Syntax.QueryElement>(ParserClosures.QueryElementWrapper.Instance, this.@this.ParseArray<Vallavan.Syntax.AbstractQueryElement>(property.Value, new ParserClosures.QueryDataItemParser { @this = this.@this })));
-                    else if (String.Equals("ReferenceSourceFileName", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("ReferenceSourceFileName", propertyName, StringComparison.OrdinalIgnoreCase))
                         continue;
                     else
                         this.@this.unhandledProperty("Query", property);
@@ -176,20 +176,20 @@ namespace SymbolParsing
                 foreach (var property in element.EnumerateObject())
                 {
                     var propertyName = property.Name;
-                    if (String.Equals("Id", propertyName, StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals("Id", propertyName, StringComparison.OrdinalIgnoreCase))
                         id = FSharpValueOption<int>.NewValueSome(property.Value.GetInt32());
-                    else if (String.Equals("Name", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("Name", propertyName, StringComparison.OrdinalIgnoreCase))
                         name = FSharpValueOption<string>.NewValueSome(property.Value.GetString());
-                    else if (String.Equals("Properties", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("Properties", propertyName, StringComparison.OrdinalIgnoreCase))
                         properties = this.@this.ParseProperties(property.Value);
-                    else if (String.Equals("Variables", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("Variables", propertyName, StringComparison.OrdinalIgnoreCase))
                         variables = this.@this.ParseVariables(property.Value);
-                    else if (String.Equals("Methods", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("Methods", propertyName, StringComparison.OrdinalIgnoreCase))
                     {
-                        IEnumerable<MethodChoice> xs = MethodChoice.SelectProcedures(this.@this.ParseMethods(property.Value));
+                        IEnumerable<Vallavan.Syntax.ProcedureDeclaration> xs = MethodChoice.SelectProcedures(this.@this.ParseMethods(property.Value));
                         procedureDeclaration = Vallavan.Syntax.Extensions.SyntaxExtensions.__na8187d816236619d23b179ad(xs);
                     }
-                    else if (String.Equals("ReferenceSourceFileName", propertyName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals("ReferenceSourceFileName", propertyName, StringComparison.OrdinalIgnoreCase))
                         continue;
                     else
                         this.@this.unhandledProperty("XmlPort", property);
@@ -234,21 +234,21 @@ namespace SymbolParsing
                 {
                     JsonPositionedProperty current = enumerator.Current;
                     string propertyName = current.Name;
-                    if (String.Equals("Id", propertyName, StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals("Id", propertyName, StringComparison.OrdinalIgnoreCase))
                         id = FSharpValueOption<int>.NewValueSome(current.Value.GetInt32());
                     else
                     {
-                        if (String.Equals("Name", propertyName, StringComparison.OrdinalIgnoreCase))
+                        if (string.Equals("Name", propertyName, StringComparison.OrdinalIgnoreCase))
                             name = FSharpValueOption<string>.NewValueSome(current.Value.GetString());
                         else
                         {
-                            if (String.Equals("Properties", propertyName, StringComparison.OrdinalIgnoreCase))
+                            if (string.Equals("Properties", propertyName, StringComparison.OrdinalIgnoreCase))
                                 properties = this.@this.ParseProperties(current.Value);
                             else
                             {
                                 // continue skips the unhandled report below; every other branch
                                 // falls through to the end of the loop body.
-                                if (String.Equals("ReferenceSourceFileName", propertyName, StringComparison.OrdinalIgnoreCase))
+                                if (string.Equals("ReferenceSourceFileName", propertyName, StringComparison.OrdinalIgnoreCase))
                                     continue;
                                 this.@this.unhandledProperty("Profile", current);
                             }
@@ -283,15 +283,15 @@ namespace SymbolParsing
                 {
                     JsonPositionedProperty current = enumerator.Current;
                     string propertyName = current.Name;
-                    if (String.Equals("Name", propertyName, StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals("Name", propertyName, StringComparison.OrdinalIgnoreCase))
                         name = FSharpValueOption<string>.NewValueSome(current.Value.GetString());
                     else
                     {
-                        if (String.Equals("Properties", propertyName, StringComparison.OrdinalIgnoreCase))
+                        if (string.Equals("Properties", propertyName, StringComparison.OrdinalIgnoreCase))
                             properties = this.@this.ParseProperties(current.Value);
                         else
                         {
-                            if (String.Equals("TargetObject", propertyName, StringComparison.OrdinalIgnoreCase))
+                            if (string.Equals("TargetObject", propertyName, StringComparison.OrdinalIgnoreCase))
                             {
                                 string targetName = current.Value.GetString();
                                 // A profile extension can only extend a profile, so the object
@@ -310,7 +310,7 @@ namespace SymbolParsing
                             }
                             else
                             {
-                                if (String.Equals("ReferenceSourceFileName", propertyName, StringComparison.OrdinalIgnoreCase))
+                                if (string.Equals("ReferenceSourceFileName", propertyName, StringComparison.OrdinalIgnoreCase))
                                     continue;
                                 this.@this.unhandledProperty("ProfileExtension", current);
                             }

@@ -64,6 +64,23 @@ public static class ALLexYacc {
 
             return sb.ToString();
         }
+
+        string IParseError.ShortMessage() => $"{Message} (offset {ErrorRelativeOffset})";
+
+        string IParseError.Fragment() => Token != null ? Token.Value : string.Empty;
+
+        int IParseError.Position() => ErrorRelativeOffset;
+
+        FSharpOption<Exception> IParseError.Exception() => InnerException;
+
+        void IParseError.Write(ILogWriter writer) {
+            writer.Eq(nameof(Message), Message);
+            writer.Eq(nameof(ErrorRelativeOffset), ErrorRelativeOffset);
+            writer.Eq(nameof(Token), Token);
+            writer.Eq(nameof(DiagnosticMessage), DiagnosticMessage);
+            if (InnerException != null)
+                writer.Eq(nameof(Exception), InnerException.Value);
+        }
     }
 
     [Serializable]

@@ -376,7 +376,7 @@ namespace Vallavan.Syntax {
           _ = (global::Microsoft.FSharp.Core.Unit)parseState.GetInput(2);
           // Only input 3 holds the object list. With an empty list the result is FSharpList.Empty,
           // not null.
-          global::Microsoft.FSharp.Collections.FSharpList<global::AlObject> objects = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::AlObject>>(parseState.GetInput(3));
+          global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.AlObject> objects = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.AlObject>>(parseState.GetInput(3));
           return objects;
           }
         internal static readonly global::Vallavan.Syntax.Parser.ThirdListSelector ThirdListSelectorSingleton = new global::Vallavan.Syntax.Parser.ThirdListSelector();
@@ -389,7 +389,7 @@ namespace Vallavan.Syntax {
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
           // As in ThirdListSelector, the single leading symbol must produce Unit and is dropped.
           _ = (global::Microsoft.FSharp.Core.Unit)parseState.GetInput(1);
-          global::Microsoft.FSharp.Collections.FSharpList<global::AlObject> objects = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::AlObject>>(parseState.GetInput(2));
+          global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.AlObject> objects = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.AlObject>>(parseState.GetInput(2));
           return objects;
           }
         internal static readonly global::Vallavan.Syntax.Parser.SecondListSelector SecondListSelectorSingleton = new global::Vallavan.Syntax.Parser.SecondListSelector();
@@ -400,7 +400,7 @@ namespace Vallavan.Syntax {
         internal FirstListSelector() {
           }
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-          global::Microsoft.FSharp.Collections.FSharpList<global::AlObject> objects = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::AlObject>>(parseState.GetInput(1));
+          global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.AlObject> objects = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.AlObject>>(parseState.GetInput(1));
           return objects;
           }
         internal static readonly global::Vallavan.Syntax.Parser.FirstListSelector FirstListSelectorSingleton = new global::Vallavan.Syntax.Parser.FirstListSelector();
@@ -414,7 +414,7 @@ namespace Vallavan.Syntax {
           // The keyword token is read for its position in the production and is not used. Only the
           // name parts reach the helper.
           string keyword = (string)parseState.GetInput(1);
-          global::Microsoft.FSharp.Collections.FSharpList<global::Identifier> nameParts = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::Identifier>>(parseState.GetInput(2));
+          global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier> nameParts = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>>(parseState.GetInput(2));
           // The namespace is recorded as a side effect in ParserHelper state, and the reduction
           // itself yields null. Later actions that depend on that state only see it if this
           // reduction has already run.
@@ -430,7 +430,7 @@ namespace Vallavan.Syntax {
           }
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
           string keyword = (string)parseState.GetInput(1);
-          global::Microsoft.FSharp.Collections.FSharpList<global::Identifier> nameParts = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::Identifier>>(parseState.GetInput(2));
+          global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier> nameParts = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>>(parseState.GetInput(2));
           // Each using directive is added to helper state in the order the reductions happen. The
           // action value is null, so parents must not read a result from this symbol.
           global::ParserHelper.AddUsingDirective(nameParts, parseState);
@@ -472,7 +472,7 @@ namespace Vallavan.Syntax {
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
           // This is the base case of the object list. An input with no objects yields an empty
           // list rather than null, so callers can fold over the result without a null check.
-          return global::Microsoft.FSharp.Collections.FSharpList<global::AlObject>.Empty;
+          return global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.AlObject>.Empty;
           }
         internal static readonly global::Vallavan.Syntax.Parser.EmptyObjectListAction EmptyObjectListSingleton = new global::Vallavan.Syntax.Parser.EmptyObjectListAction();
         }
@@ -482,13 +482,13 @@ namespace Vallavan.Syntax {
         internal ObjectListConsAction() {
           }
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-          global::AlObject alObject = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::AlObject>(parseState.GetInput(1));
-          global::Microsoft.FSharp.Collections.FSharpList<global::AlObject> objects = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::AlObject>>(parseState.GetInput(2));
+          global::Vallavan.Syntax.AlObject alObject = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Vallavan.Syntax.AlObject>(parseState.GetInput(1));
+          global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.AlObject> objects = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.AlObject>>(parseState.GetInput(2));
           // Each reduction conses the current object onto the list already built from the rest of
           // the input. The result therefore keeps source order, for example objects A, B, C give
           // [A; B; C]. This only holds while the production is right-recursive. Making it
           // left-recursive would reverse the order.
-          return global::Microsoft.FSharp.Collections.FSharpList<global::AlObject>.Cons(alObject, objects);
+          return global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.AlObject>.Cons(alObject, objects);
           }
         internal static readonly global::Vallavan.Syntax.Parser.ObjectListConsAction ObjectListConsSingleton = new global::Vallavan.Syntax.Parser.ObjectListConsAction();
         }
@@ -502,17 +502,17 @@ namespace Vallavan.Syntax {
           // The object id is unboxed straight to int, so symbol 2 must be pushed as a boxed int.
           // Any other numeric type throws InvalidCastException.
           int objectId = (int)parseState.GetInput(2);
-          global::Identifier identifier = (global::Identifier)parseState.GetInput(3);
+          global::Vallavan.Syntax.Identifier identifier = (global::Vallavan.Syntax.Identifier)parseState.GetInput(3);
           // The compilation-unit offset is set before the position is computed.
           // TokenPosition.OfAbsolute runs right after it, so reversing the two calls would build
           // the position without that offset.
           global::ParserHelper.SetCompilationUnitOffset(parseState);
           // The position is taken from symbol 1, the leading keyword, so an object's position
           // points at where its header starts and not at its id or name.
-          global::Position position = global::ParserHelper.TokenPosition.OfAbsolute(1, "FirstTokenAbsolute", parseState);
+          global::Vallavan.Syntax.Position position = global::ParserHelper.TokenPosition.OfAbsolute(1, "FirstTokenAbsolute", parseState);
           // The tuple order (id, name, position) is what consumers destructure, so it must not be
           // reordered.
-          return new global::System.Tuple<int, global::Identifier, global::Position>(objectId, identifier, position);
+          return new global::System.Tuple<int, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.Position>(objectId, identifier, position);
           }
         internal static readonly global::Vallavan.Syntax.Parser.IdentifierTupleAction IdentifierTupleSingleton = new global::Vallavan.Syntax.Parser.IdentifierTupleAction();
         }
@@ -524,16 +524,16 @@ namespace Vallavan.Syntax {
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
           string keyword = (string)parseState.GetInput(1);
           int objectId = (int)parseState.GetInput(2);
-          global::Identifier identifier = (global::Identifier)parseState.GetInput(3);
+          global::Vallavan.Syntax.Identifier identifier = (global::Vallavan.Syntax.Identifier)parseState.GetInput(3);
           string secondKeyword = (string)parseState.GetInput(4);
-          global::Reference reference = (global::Reference)parseState.GetInput(5);
+          global::Vallavan.Syntax.Reference reference = (global::Vallavan.Syntax.Reference)parseState.GetInput(5);
           // This keeps the same order as the other header actions, offset first and then the
           // position of symbol 1, so every header shape reports its start the same way.
           global::ParserHelper.SetCompilationUnitOffset(parseState);
-          global::Position position = global::ParserHelper.TokenPosition.OfAbsolute(1, "FirstTokenAbsolute", parseState);
+          global::Vallavan.Syntax.Position position = global::ParserHelper.TokenPosition.OfAbsolute(1, "FirstTokenAbsolute", parseState);
           // The reference comes from input 5, after the second keyword at input 4. The tuple is
           // (id, name, reference, position).
-          return new global::System.Tuple<int, global::Identifier, global::Reference, global::Position>(objectId, identifier, reference, position);
+          return new global::System.Tuple<int, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.Reference, global::Vallavan.Syntax.Position>(objectId, identifier, reference, position);
           }
         internal static readonly global::Vallavan.Syntax.Parser.ReferenceTupleAction ReferenceTupleSingleton = new global::Vallavan.Syntax.Parser.ReferenceTupleAction();
         }
@@ -545,15 +545,15 @@ namespace Vallavan.Syntax {
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
           string keyword = (string)parseState.GetInput(1);
           int objectId = (int)parseState.GetInput(2);
-          global::Identifier identifier = (global::Identifier)parseState.GetInput(3);
-          global::Microsoft.FSharp.Collections.FSharpList<global::ObjectReference> references = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::ObjectReference>>(parseState.GetInput(4));
+          global::Vallavan.Syntax.Identifier identifier = (global::Vallavan.Syntax.Identifier)parseState.GetInput(3);
+          global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference> references = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference>>(parseState.GetInput(4));
           // The offset must be set before the position is read, as in the other header actions.
           // Moving these calls after the tuple is built would lose that ordering.
           global::ParserHelper.SetCompilationUnitOffset(parseState);
-          global::Position position = global::ParserHelper.TokenPosition.OfAbsolute(1, "FirstTokenAbsolute", parseState);
+          global::Vallavan.Syntax.Position position = global::ParserHelper.TokenPosition.OfAbsolute(1, "FirstTokenAbsolute", parseState);
           // The tuple is (id, name, reference list, position). The list may be empty but is never
           // null when it comes from EmptyObjectReferenceListAction.
-          return new global::System.Tuple<int, global::Identifier, global::Microsoft.FSharp.Collections.FSharpList<global::ObjectReference>, global::Position>(objectId, identifier, references, position);
+          return new global::System.Tuple<int, global::Vallavan.Syntax.Identifier, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference>, global::Vallavan.Syntax.Position>(objectId, identifier, references, position);
           }
         internal static readonly global::Vallavan.Syntax.Parser.ObjectReferenceListTupleAction ObjectReferenceListTupleSingleton = new global::Vallavan.Syntax.Parser.ObjectReferenceListTupleAction();
         }
@@ -564,15 +564,15 @@ namespace Vallavan.Syntax {
           }
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
           string keyword = (string)parseState.GetInput(1);
-          global::Identifier identifier = (global::Identifier)parseState.GetInput(2);
-          global::Microsoft.FSharp.Collections.FSharpList<global::ObjectReference> references = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::ObjectReference>>(parseState.GetInput(3));
+          global::Vallavan.Syntax.Identifier identifier = (global::Vallavan.Syntax.Identifier)parseState.GetInput(2);
+          global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference> references = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference>>(parseState.GetInput(3));
           // This header has no numeric id, so the identifier sits at input 2 and the references at
           // input 3. The offset and position steps still come first, as in the other header
           // actions.
           global::ParserHelper.SetCompilationUnitOffset(parseState);
-          global::Position position = global::ParserHelper.TokenPosition.OfAbsolute(1, "FirstTokenAbsolute", parseState);
+          global::Vallavan.Syntax.Position position = global::ParserHelper.TokenPosition.OfAbsolute(1, "FirstTokenAbsolute", parseState);
           // Unlike the other headers, this tuple has no id: (name, reference list, position).
-          return new global::System.Tuple<global::Identifier, global::Microsoft.FSharp.Collections.FSharpList<global::ObjectReference>, global::Position>(identifier, references, position);
+          return new global::System.Tuple<global::Vallavan.Syntax.Identifier, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference>, global::Vallavan.Syntax.Position>(identifier, references, position);
           }
         internal static readonly global::Vallavan.Syntax.Parser.IdentifierReferenceListAction IdentifierReferenceListSingleton = new global::Vallavan.Syntax.Parser.IdentifierReferenceListAction();
         }
@@ -585,19 +585,19 @@ namespace Vallavan.Syntax {
           // This is the base case for an empty reference list. It returns an empty FSharpList and
           // not null, so ObjectReferenceListTupleAction and IdentifierReferenceListAction always
           // carry a list.
-          return global::Microsoft.FSharp.Collections.FSharpList<global::ObjectReference>.Empty;
+          return global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference>.Empty;
           }
         internal static readonly global::Vallavan.Syntax.Parser.EmptyObjectReferenceListAction EmptyObjectReferenceListSingleton = new global::Vallavan.Syntax.Parser.EmptyObjectReferenceListAction();
         }
       [global::System.Serializable]
-      internal sealed class ObjectReferenceFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Reference, global::ObjectReference> {
+      internal sealed class ObjectReferenceFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Syntax.Reference, global::Vallavan.Syntax.ObjectReference> {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         internal ObjectReferenceFactory() {
           }
-        public override global::ObjectReference Invoke(global::Reference reference) {
+        public override global::Vallavan.Syntax.ObjectReference Invoke(global::Vallavan.Syntax.Reference reference) {
           // Every reference built here is tagged ObjectType.JsonObject, whatever the Reference
           // holds. This factory must therefore only be used where that object type is meant.
-          return new global::ObjectReference(global::ObjectType.JsonObject, reference);
+          return new global::Vallavan.Syntax.ObjectReference(global::Vallavan.Syntax.ObjectType.JsonObject, reference);
           }
         internal static readonly global::Vallavan.Syntax.Parser.ObjectReferenceFactory ObjectReferenceFactorySingleton = new global::Vallavan.Syntax.Parser.ObjectReferenceFactory();
         }

@@ -1,13 +1,8 @@
 using System;
 using Microsoft.FSharp.Core;
-using Vallavan.Common;
-using Vallavan.Common.QueryInterface;
 using Vallavan.Syntax;
 using Serilog;
-using Vallavan.ALParser.Queries;
 using Microsoft.FSharp.Collections;
-using Vallavan.Common.Syntax;
-using Position = Vallavan.Common.Syntax.Position;
 
 namespace Vallavan.Syntax
 {

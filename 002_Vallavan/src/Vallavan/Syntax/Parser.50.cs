@@ -13,7 +13,7 @@ namespace Vallavan.Syntax;
 public static partial class Parser
 {
     [Serializable]
-    internal sealed class FieldConditionAllowEmpty : FSharpFunc
+    internal sealed partial class FieldConditionAllowEmpty : FSharpFunc
     {
         /// <summary>
         /// The argument positions given to GetInput are the 1-based positions of the symbols in the

@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using FSharp.Text;
 using FSharp.Text.Parsing;
 using Microsoft.FSharp.Core;
-using ParserHelper;
+using static ParserHelper;
 
 namespace Vallavan.Syntax
 {

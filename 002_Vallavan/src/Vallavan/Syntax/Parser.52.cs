@@ -1,6 +1,5 @@
 using Microsoft.FSharp.Core;
 using Serilog;
-using Vallavan.Common;
 using Vallavan.Syntax;
 using System;
 using System.Collections.Immutable;

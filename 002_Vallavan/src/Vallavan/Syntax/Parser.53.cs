@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using Microsoft.FSharp.Core;
 using FSharp.Text.Parsing;
-using ParserHelper;
+using static ParserHelper;
 
 namespace Vallavan.Syntax
 {

@@ -1,6 +1,6 @@
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using ParserHelper;
+using static ParserHelper;
 
 namespace Vallavan.Syntax
 {

@@ -761,7 +761,6 @@ public static partial class Parser
     internal static readonly FieldConditionRule Instance = new FieldConditionRule();
   }
 
-  [global::System.Serializable]
   internal sealed partial class FieldConditionAllowEmpty : FSharpFunc<IParseState, object>
   {
     [DebuggerNonUserCode]

@@ -4,11 +4,6 @@ using System.Collections.Immutable;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Reflection;
 
-using static Unify;
-using static Syntax<
-    Position<StreamFile<string>>,
-    Reference<Position<StreamFile<string>>>
->;
 
 public static partial class Parser
 {

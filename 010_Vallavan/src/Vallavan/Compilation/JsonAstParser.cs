@@ -38,7 +38,7 @@ public abstract class JsonAstParser<TObject, TError>
     protected JsonAstParser(TObject source, ILogger logger)
     {
         this.source = source;
-        this.logger = logger ?? Log.Logger;
+        this.logger = logger ?? Serilog.Log.Logger;
     }
 
     public TObject Source => source;

@@ -33,7 +33,7 @@ namespace Vallavan.SymbolReference
     /// <summary>
     /// Creates an ActionKind from an integer.
     /// </summary>
-    public static FSharpValueOption<ActionKind> ToActionKind(int value) => value switch
+    public static FSharpValueOption<ActionKind> ToActionKind(this int value) => value switch
     {
       0 => FSharpValueOption<ActionKind>.NewValueSome(ActionKind.Area),
       1 => FSharpValueOption<ActionKind>.NewValueSome(ActionKind.Group),

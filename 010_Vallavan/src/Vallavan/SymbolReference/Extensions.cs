@@ -67,7 +67,7 @@ namespace Vallavan.SymbolReference
       if (section.Equals("EnumExtensionTypes", StringComparison.OrdinalIgnoreCase))
         return FSharpOption<ObjectType>.Some(ObjectType.EnumExtension);
       if (section.Equals("DotNetPackages", StringComparison.OrdinalIgnoreCase))
-        return FSharpOption<ObjectType>.Some(ObjectType.DotNetPackage);
+        return FSharpOption<ObjectType>.Some(ObjectType.DotNet);
       if (section.Equals("Interfaces", StringComparison.OrdinalIgnoreCase))
         return FSharpOption<ObjectType>.Some(ObjectType.Interface);
       if (section.Equals("PermissionSets", StringComparison.OrdinalIgnoreCase))
@@ -77,6 +77,22 @@ namespace Vallavan.SymbolReference
       if (section.Equals("Entitlements", StringComparison.OrdinalIgnoreCase))
         return FSharpOption<ObjectType>.Some(ObjectType.Entitlement);
       return FSharpOption<ObjectType>.None;
+    }
+
+    /// <summary>
+    /// The index of the n-th (1-based) occurrence of c in text, or -1 when text holds fewer; for
+    /// "A,B,C" and ',' the 2nd occurrence is at 3.
+    /// </summary>
+    public static int indexOf(this string text, char c, int n)
+    {
+      var index = -1;
+      for (var found = 0; found < n; found++)
+      {
+        index = text.IndexOf(c, index + 1);
+        if (index < 0)
+          return -1;
+      }
+      return index;
     }
   }
 }

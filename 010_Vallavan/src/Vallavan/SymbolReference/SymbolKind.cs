@@ -59,7 +59,7 @@ namespace Vallavan.SymbolReference
     /// Unlike TryToChangeKind, this does not return an empty option: an unknown code goes to
     /// FailInvalidChangeKind along with the bad value.
     /// </summary>
-    public static ChangeKind ToChangeKind(int value)
+    public static ChangeKind ToChangeKind(this int value)
     {
       var change = TryToChangeKind(value);
       return change.IsSome ? change.Value : FailInvalidChangeKind(value, null);
@@ -69,7 +69,7 @@ namespace Vallavan.SymbolReference
     /// Plain Add and Modify have no placement and give ValueNone; an Add and a Move with the same
     /// suffix give the same Positioning, for example MoveBefore and AddBefore both give Before.
     /// </summary>
-    public static FSharpValueOption<Positioning> ToPositioning(ChangeKind c) => c switch
+    public static FSharpValueOption<Positioning> ToPositioning(this ChangeKind c) => c switch
     {
       ChangeKind.Add => FSharpValueOption<Positioning>.ValueNone,
       ChangeKind.AddFirst => FSharpValueOption<Positioning>.NewValueSome(Positioning.First),
@@ -88,7 +88,7 @@ namespace Vallavan.SymbolReference
     /// Both this switch and ToPositioning throw for a byte value outside the declared members, for
     /// example one cast from an unchecked integer.
     /// </summary>
-    public static ChangeMetakind ToChangeMetakind(ChangeKind c) => c switch
+    public static ChangeMetakind ToChangeMetakind(this ChangeKind c) => c switch
     {
       ChangeKind.Add => ChangeMetakind.Add,
       ChangeKind.AddFirst => ChangeMetakind.Add,

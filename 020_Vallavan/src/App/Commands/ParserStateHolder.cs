@@ -77,6 +77,22 @@ namespace App.Commands
                 _ => "<min time>:<max time>",
             };
 
+        /// <summary>What each switch does.</summary>
+        static string Effect(ExecutionCommand command) =>
+            command.Tag switch
+            {
+                0 => "beeps when the point is reached",
+                1 => "logs at the level when the point is reached",
+                2 => "logs at the level at every point",
+                3 => "throws when the point is reached",
+                4 => "throws at the point with the probability",
+                5 => "throws at every point with the probability",
+                6 => "ends the process with the exit code at the point",
+                7 => "waits for the time at the point",
+                8 => "waits a random time between min and max at the point",
+                _ => "waits a random time between min and max at every point",
+            };
+
         static ParserStateHolder()
         {
             AllPoints = Enum.GetValues<ExecutionPoint>();
@@ -92,7 +108,7 @@ namespace App.Commands
                 commands = ListModule.OfArray(commands),
                 namesToCommands = MapModule.OfArray(names),
             };
-            CommandAliases = ListModule.OfSeq(names.Select(n => new StringPair<string, string>(n.Item1 + ":" + Arguments(n.Item2), n.Item2.ToString())));
+            CommandAliases = ListModule.OfSeq(names.Select(n => new StringPair<string, string>(n.Item1, Effect(n.Item2))));
 
             HelpTableFormatter = new Tababular.TableFormatter(new Tababular.Hints { MaxTableWidth = 120 });
             ResultTableFormatter = new Tababular.TableFormatter(new Tababular.Hints { MaxTableWidth = 160 });

@@ -174,6 +174,7 @@ public static partial class CliWrapEx {
         }
     }
 
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class StartCommandProgressOptions : IEquatable<StartCommandProgressOptions>, IStructuralEquatable {
         internal Command command2;
         internal IProgress<ProcessDataLine> progress;
@@ -202,20 +203,28 @@ public static partial class CliWrapEx {
             this.autoDisposables = autoDisposables;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public Command Command => command2;
 
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public IProgress<ProcessDataLine> Progress => progress;
 
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public FSharpOption<ProcessStartupDetector> StartupDetector => startupDetector;
 
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public CancellationTokenSource CancellationTokenSource => cancellationTokenSource;
 
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public LogEventLevel DefaultLogLevel => defaultLogLevel;
 
+        [CompilationMapping(SourceConstructFlags.Field, 5)]
         public ILogger Logger => logger;
 
+        [CompilationMapping(SourceConstructFlags.Field, 6)]
         public string Descriptor => descriptor;
 
+        [CompilationMapping(SourceConstructFlags.Field, 7)]
         public FSharpList<IDisposable> AutoDisposables => autoDisposables;
 
         /// <summary>

@@ -10,6 +10,7 @@ namespace Vallavan.Basis
   /// </summary>
   [Serializable]
   [System.Diagnostics.DebuggerDisplay("{DebuggerDisplay}")]
+  [CompilationMapping(SourceConstructFlags.RecordType)]
   public sealed class DisposableReference<T> : IEquatable<DisposableReference<T>>, IStructuralEquatable,
     IComparable<DisposableReference<T>>, IComparable, IStructuralComparable, IDisposable
   {
@@ -20,6 +21,7 @@ namespace Vallavan.Basis
     /// Dispose writes through this property, so any check added to the setter also applies to
     /// disposal.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     internal FSharpOption<T> Reference
     {
       get { return Held; }

@@ -7,6 +7,7 @@ namespace Vallavan.Basis;
 /// <summary>
 /// The environment variables that are used by <i>Vallavan</i> code analysers.
 /// </summary>
+[CompilationMapping(SourceConstructFlags.SumType)]
 public sealed class EnvironmentVar : IEquatable<EnvironmentVar>, System.Collections.IStructuralEquatable, IComparable<EnvironmentVar>, IComparable, System.Collections.IStructuralComparable
 {
     internal readonly int _tag;
@@ -34,7 +35,7 @@ public sealed class EnvironmentVar : IEquatable<EnvironmentVar>, System.Collecti
     /// Defaults to <c>false</c>.
     /// </para>
     /// </summary>
-    public static EnvironmentVar PRISM_AL_CONTINUOUS_INTEGRATION => _unique_PRISM_AL_CONTINUOUS_INTEGRATION;
+    public static EnvironmentVar PRISM_AL_CONTINUOUS_INTEGRATION { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get => _unique_PRISM_AL_CONTINUOUS_INTEGRATION; }
 
     public bool IsPRISM_AL_CONTINUOUS_INTEGRATION => Tag == 0;
 
@@ -47,7 +48,7 @@ public sealed class EnvironmentVar : IEquatable<EnvironmentVar>, System.Collecti
     /// Defaults to <c>true</c>.
     /// </para>
     /// </summary>
-    public static EnvironmentVar PRISM_AL_SEND_TELEMETRY => _unique_PRISM_AL_SEND_TELEMETRY;
+    public static EnvironmentVar PRISM_AL_SEND_TELEMETRY { [CompilationMapping(SourceConstructFlags.UnionCase, 1)] get => _unique_PRISM_AL_SEND_TELEMETRY; }
 
     public bool IsPRISM_AL_SEND_TELEMETRY => Tag == 1;
 
@@ -63,7 +64,7 @@ public sealed class EnvironmentVar : IEquatable<EnvironmentVar>, System.Collecti
     /// Defaults to <c>true</c>.
     /// </para>
     /// </summary>
-    public static EnvironmentVar PRISM_AL_OPEN_TELEMETRY_CONSENT => _unique_PRISM_AL_OPEN_TELEMETRY_CONSENT;
+    public static EnvironmentVar PRISM_AL_OPEN_TELEMETRY_CONSENT { [CompilationMapping(SourceConstructFlags.UnionCase, 2)] get => _unique_PRISM_AL_OPEN_TELEMETRY_CONSENT; }
 
     public bool IsPRISM_AL_OPEN_TELEMETRY_CONSENT => Tag == 2;
 
@@ -76,7 +77,7 @@ public sealed class EnvironmentVar : IEquatable<EnvironmentVar>, System.Collecti
     /// Defaults to <c>true</c>.
     /// </para>
     /// </summary>
-    public static EnvironmentVar PRISM_AL_DELETE_TEMP_GRAPH_FILES => _unique_PRISM_AL_DELETE_TEMP_GRAPH_FILES;
+    public static EnvironmentVar PRISM_AL_DELETE_TEMP_GRAPH_FILES { [CompilationMapping(SourceConstructFlags.UnionCase, 3)] get => _unique_PRISM_AL_DELETE_TEMP_GRAPH_FILES; }
 
     public bool IsPRISM_AL_DELETE_TEMP_GRAPH_FILES => Tag == 3;
 
@@ -161,6 +162,7 @@ public sealed class EnvironmentVar : IEquatable<EnvironmentVar>, System.Collecti
 /// <summary>
 /// Information about a single environment variable that was looked up.
 /// </summary>
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class EnvironmentVarInfo<T> : IEquatable<EnvironmentVarInfo<T>>, System.Collections.IStructuralEquatable, IComparable<EnvironmentVarInfo<T>>, IComparable, System.Collections.IStructuralComparable
 {
     internal EnvironmentVar envVariable;
@@ -172,16 +174,19 @@ public sealed class EnvironmentVarInfo<T> : IEquatable<EnvironmentVarInfo<T>>, S
     /// <summary>
     /// The environment variable for which this information is relevant.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public EnvironmentVar Variable => envVariable;
 
     /// <summary>
     /// The actual string value of the environment variable
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string? Value => valueText;
 
     /// <summary>
     /// The interpreted value of the environment variable
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public T InterpretedValue => typedValue;
 
     /// <summary>

@@ -12,6 +12,7 @@ namespace Vallavan.Basis;
 /// </summary>
 [Serializable]
 [Struct]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 internal readonly struct HalfRegionIndex :
   IEquatable<HalfRegionIndex>, IStructuralEquatable, IComparable<HalfRegionIndex>, IComparable, IStructuralComparable
 {
@@ -105,8 +106,10 @@ internal readonly struct HalfRegionIndex :
   internal readonly HalfRegion RegionHalf;
   internal readonly int Offset;
 
+  [CompilationMapping(SourceConstructFlags.Field, 0)]
   internal HalfRegion Region => this.RegionHalf;
 
+  [CompilationMapping(SourceConstructFlags.Field, 1)]
   internal int Index => this.Offset;
 
   public bool Equals(HalfRegionIndex other) => (this.Region == other.Region) && (this.Index == other.Index);

@@ -6,6 +6,7 @@ using System.Diagnostics;
 using Microsoft.FSharp.Core;
 
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public readonly struct JsonPositionedValue<t>
     : IEquatable<JsonPositionedValue<t>>, IStructuralEquatable, IComparable<JsonPositionedValue<t>>, IComparable, IStructuralComparable
 {
@@ -14,7 +15,9 @@ public readonly struct JsonPositionedValue<t>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly JsonPosition position;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public t Value => this.itemValue;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public JsonPosition Position => this.position;
 
     public JsonPositionedValue(

@@ -44,6 +44,18 @@ public static class MailboxProcessorExtensions {
 
   /// <summary>Same as PostAndReplyAsync.</summary>
   [CompilationArgumentCounts(new[] { 1, 2 })]
+  public static FSharpAsync<TReply> PostAndAwaitResult<TMessage, TReply>(FSharpMailboxProcessor<TMessage> @this, FSharpFunc<FSharpAsyncReplyChannel<FSharpResult<TReply, Exception>>, TMessage> buildMessage,
+      [OptionalArgument] FSharpOption<TimeSpan> timeout) =>
+    PostAndReplyAsync(@this, buildMessage, timeout);
+
+  /// <summary>Same as PostAndReplyAsync.</summary>
+  [CompilationArgumentCounts(new[] { 1, 2 })]
+  public static FSharpAsync<TReply> __n4dc9f75ee42174fa893e994d<TMessage, TReply>(FSharpMailboxProcessor<TMessage> @this, FSharpFunc<FSharpAsyncReplyChannel<FSharpResult<TReply, Exception>>, TMessage> buildMessage,
+      [OptionalArgument] FSharpOption<TimeSpan> timeout) =>
+    PostAndReplyAsync(@this, buildMessage, timeout);
+
+  /// <summary>Same as PostAndReplyAsync.</summary>
+  [CompilationArgumentCounts(new[] { 1, 2 })]
   public static FSharpAsync<TReply> PostAndAsyncReplyResult<TMessage, TReply>(FSharpMailboxProcessor<TMessage> @this, FSharpFunc<FSharpAsyncReplyChannel<FSharpResult<TReply, Exception>>, TMessage> buildMessage,
       [OptionalArgument] FSharpOption<TimeSpan> timeout) =>
     PostAndReplyAsync(@this, buildMessage, timeout);

@@ -25,6 +25,12 @@ public static partial class StringTypeExtensions {
   }
 
   /// <summary>
+  /// The value in F# structured format ("%A"): strings quoted, records and unions with their fields.
+  /// </summary>
+  public static string __n7212102d2c51be219729f2b3<T>(T value) =>
+    ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<T, string>, Unit, string, string, T>("%A")).Invoke(value);
+
+  /// <summary>
   /// Capitalizes the first letter of each sentence in the passed in string
   /// and lower-cases every other character.
   /// </summary>
@@ -238,6 +244,13 @@ public static partial class StringTypeExtensions {
         throw new MatchFailureException();
     };
   }
+
+  /// <summary>Same as Quote.</summary>
+  public static string Quoted(string @this, Quoting quoting, [OptionalArgument] FSharpOption<char> escapeChar = null) =>
+    Quote(@this, quoting, escapeChar);
+
+  /// <summary>The text without its trailing white space (line breaks and indentation).</summary>
+  public static string __n5e813e1ca4b3d04864abd0f7(string @this) => @this?.TrimEnd();
 
   /// <summary>Same as Quote.</summary>
   public static string __ne28c53626ae3d2ab7c35f2d7(string @this, Quoting quoting, [OptionalArgument] FSharpOption<char> escapeChar = null) =>

@@ -53,6 +53,29 @@ public static partial class StringTokenization {
   }
 
   /// <summary>
+  /// From index i, skips spaces and tabs and then the newline after them; the index of the first
+  /// character of the next line, or -1 when something other than white space comes first.
+  /// </summary>
+  public static int TrimForwardOverNewline(string text, int i) {
+    int j = i < 0 ? 0 : i;
+    while (j < text.Length && !IsNewlineChar(text[j]) && char.IsWhiteSpace(text[j])) j++;
+    if (j >= text.Length || !IsNewlineChar(text[j])) return -1;
+    return text[j] == '\r' && j + 1 < text.Length && text[j + 1] == '\n' ? j + 2 : j + 1;
+  }
+
+  /// <summary>
+  /// From index i, goes back over spaces and tabs to the newline before them; the index where
+  /// that newline starts, or i + 1 when something other than white space comes first.
+  /// </summary>
+  public static int TrimBackToNewline(string text, int i) {
+    if (i >= text.Length) i = text.Length - 1;
+    int j = i;
+    while (j >= 0 && !IsNewlineChar(text[j]) && char.IsWhiteSpace(text[j])) j--;
+    if (j < 0 || !IsNewlineChar(text[j])) return i + 1;
+    return text[j] == '\n' && j > 0 && text[j - 1] == '\r' ? j - 1 : j;
+  }
+
+  /// <summary>
   /// From the last character of a line, the index of the first character of the next line;
   /// None when no newline follows.
   /// </summary>

@@ -27,5 +27,11 @@ namespace Vallavan.Net {
 
     public static bool HasInternetCandidateNetworkInterfaces() =>
       InternetCandidateNetworkInterfaces().Any();
+
+    /// <summary>
+    /// A port of the dynamic range (49152 to 65535) that no listener holds, tried in random order.
+    /// </summary>
+    public static Microsoft.FSharp.Core.FSharpOption<int> TryFindRandomFreePort(Random random) =>
+      TryFindFreePortInRange(Enumerable.Range(49152, 65536 - 49152), Microsoft.FSharp.Core.FSharpOption<Random>.Some(random));
   }
 }

@@ -197,11 +197,11 @@ public class DownFileProvider(IFileProvider fileProvider, FilePath downPath) : I
             this.downPath.TryCombine(path));
     /// <summary>
     /// Assumes the incoming path starts with downPath; e.g. downPath "a/b" and path "a/b/c.txt"
-    /// give "/c.txt" before FilePath.New; a shorter path makes Substring throw.
+    /// give "c.txt" (the separator after downPath is cut off); a shorter path makes Substring throw.
     /// </summary>
     internal FilePath resolveOutput(FilePath path) =>
         FilePath.New(
-            new[] { path.item.Substring(this.downPath.item.Length) });
+            new[] { path.item.Substring(this.downPath.item.Length).TrimStart(global::System.IO.Path.DirectorySeparatorChar, global::System.IO.Path.AltDirectorySeparatorChar) });
     internal void checkDisposed()
     {
         if (this.isDisposed)

@@ -12,6 +12,7 @@ namespace Vallavan.FileSystem
   [Serializable]
   [RequireQualifiedAccess]
   [DebuggerDisplay("{__DebugDisplay(),nq}")]
+  [CompilationMapping(SourceConstructFlags.SumType)]
   public partial class FilePathPattern : IEquatable<FilePathPattern>, IStructuralEquatable, IComparable<FilePathPattern>, IComparable, IStructuralComparable
   {
     /// <summary>
@@ -27,6 +28,7 @@ namespace Vallavan.FileSystem
     internal static readonly FilePathPattern _unique_Accept = new FilePathPattern(0);
     internal static FilePathPattern Accept
     {
+      [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
       get
       {
         return _unique_Accept;
@@ -43,6 +45,7 @@ namespace Vallavan.FileSystem
     internal static readonly FilePathPattern _unique_Reject = new FilePathPattern(1);
     internal static FilePathPattern Reject
     {
+      [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
       get
       {
         return _unique_Reject;
@@ -56,6 +59,7 @@ namespace Vallavan.FileSystem
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
     internal static FilePathPattern NewLastName(string item1, FSharpOption<PathComparison> item2)
     {
       return new LastName(item1, item2);
@@ -68,6 +72,7 @@ namespace Vallavan.FileSystem
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
     internal static FilePathPattern NewLastNamePattern(string item1, FSharpOption<PathComparison> item2)
     {
       return new LastNamePattern(item1, item2);
@@ -80,6 +85,7 @@ namespace Vallavan.FileSystem
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
     internal static FilePathPattern NewExtension(string item)
     {
       return new Extension(item);
@@ -92,6 +98,7 @@ namespace Vallavan.FileSystem
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 5)]
     internal static FilePathPattern NewParentSegment(string item1, FSharpOption<PathComparison> item2)
     {
       return new ParentSegment(item1, item2);
@@ -104,6 +111,7 @@ namespace Vallavan.FileSystem
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 6)]
     internal static FilePathPattern NewOr(FilePathPattern item1, FilePathPattern item2)
     {
       return new Or(item1, item2);

@@ -9,6 +9,7 @@ namespace Vallavan.FileSystem;
 /// constructor, and equality, hashing and ordering all cover the same three fields.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class VersionSignature : IEquatable<VersionSignature>, IStructuralEquatable, IComparable<VersionSignature>, IComparable, IStructuralComparable
 {
     internal string authorName;
@@ -22,10 +23,13 @@ public sealed class VersionSignature : IEquatable<VersionSignature>, IStructural
         signedAt = @when;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public string Name => authorName;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string Email => authorEmail;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public DateTimeOffset When => signedAt;
 
     public override string ToString()
@@ -152,6 +156,7 @@ public sealed class VersionSignature : IEquatable<VersionSignature>, IStructural
 /// with different sizes or times are therefore distinct.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class FileInfo : IEquatable<FileInfo>, IStructuralEquatable, IComparable<FileInfo>, IComparable, IStructuralComparable
 {
     internal FilePath filePath;
@@ -169,14 +174,19 @@ public sealed class FileInfo : IEquatable<FileInfo>, IStructuralEquatable, IComp
         fileVersion = version;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FilePath Path => filePath;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpOption<FilePath> PhysicalPath => physicalFilePath;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public long Length => fileLength;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public DateTimeOffset LastWrite => lastWriteTime;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public FSharpOption<VersionInfo> Version => fileVersion;
 
     public override string ToString()
@@ -279,6 +289,7 @@ public sealed class FileInfo : IEquatable<FileInfo>, IStructuralEquatable, IComp
 /// field-by-field ordering.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class DirectoryInfo : IEquatable<DirectoryInfo>, IStructuralEquatable, IComparable<DirectoryInfo>, IComparable, IStructuralComparable
 {
     internal FilePath dirPath;
@@ -294,12 +305,16 @@ public sealed class DirectoryInfo : IEquatable<DirectoryInfo>, IStructuralEquata
         dirVersion = version;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FilePath Path => dirPath;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpOption<FilePath> PhysicalPath => dirPhysicalPath;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public DateTimeOffset LastWrite => dirLastWriteTime;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpOption<VersionInfo> Version => dirVersion;
 
     public override string ToString()

@@ -92,8 +92,7 @@ public abstract class FileSystemEvent : IEquatable<FileSystemEvent>, IStructural
     /// <summary>
     /// Sent once when the watcher behind the events goes away; it carries no args.
     /// </summary>
-    [CompilationMapping(SourceConstructFlags.UnionCase, 5)]
-    public static FileSystemEvent Dispose => _unique_Dispose;
+    public static FileSystemEvent Dispose { [CompilationMapping(SourceConstructFlags.UnionCase, 5)] get => _unique_Dispose; }
 
     internal static readonly FileSystemEvent _unique_Dispose = new _Dispose();
 

@@ -145,7 +145,7 @@ namespace Vallavan.FileSystem
             var root = IFileProviderExtensions2.TryGetRootPath(@this);
             return FileSystemEvents.toFileProviderEvent(FSharpFunc<FilePath, FilePath>.FromConverter(path =>
                 root is { Value: var r } && path.item.StartsWith(r.item, @this.Comparison.StringComparison)
-                    ? FilePath.NewFilePath(PathSyntax.NormalizePathSeparator(path.item.Substring(r.item.Length)))
+                    ? FilePath.NewFilePath(PathSyntax.NormalizePathSeparator(path.item.Substring(r.item.Length).TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar)))
                     : path), ev);
         }
 

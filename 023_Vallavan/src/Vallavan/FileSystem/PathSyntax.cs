@@ -90,17 +90,26 @@ public static partial class PathSyntax
     public static string NormalizePathSeparator(string path)
     {
         // Alternate separators become the primary one before trimming, so "/a\b/" on Windows
-        // becomes "a\b". Only the primary separator is trimmed.
-        return (IsAltSeparated(path)
+        // becomes "a\b". Only the primary separator is trimmed. A rooted Unix path keeps its
+        // leading "/", so "/tmp/a/" becomes "/tmp/a".
+        var trimmed = (IsAltSeparated(path)
             ? normalizePathSeparator(path)
             : path)
                .Trim(Path.DirectorySeparatorChar);
+        return IsUnixRooted(path) ? DirectorySeparatorCharString + trimmed : trimmed;
     }
+
+    /// <summary>
+    /// True for a path that starts at the root of a Unix file system ("/..."); always false on
+    /// Windows, where the leading separator is trimmed as before.
+    /// </summary>
+    internal static bool IsUnixRooted(string path) =>
+        Path.DirectorySeparatorChar == '/' && path != null && path.Length > 0 && path[0] == '/';
 
     /// <summary>
     /// Removes "." and empty segments and applies ".." to the preceding segment; returns None on
     /// null input or when ".." climbs above the start. Example: "a/./b/../c" gives "a" + separator
-    /// + "c". Leading separators are dropped.
+    /// + "c". Leading separators are dropped, except the root "/" of a rooted Unix path.
     /// </summary>
     public static FSharpOption<string> TryResolveDots(string path)
     {
@@ -138,7 +147,8 @@ public static partial class PathSyntax
             return null;
         var list = ListModule.Reverse(fsharpList1);
         var str = DirectorySeparatorCharString;
-        return FSharpOption<string>.Some(StringModule.Concat(str, list));
+        var joined = StringModule.Concat(str, list);
+        return FSharpOption<string>.Some(IsUnixRooted(path) ? str + joined : joined);
     }
 
 

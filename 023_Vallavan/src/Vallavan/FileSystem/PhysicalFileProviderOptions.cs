@@ -9,6 +9,7 @@ namespace Vallavan.FileSystem;
 /// Optional arguments for <see cref="PhysicalFileProvider"/>.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed record PhysicalFileProviderOptions
 {
     /// <summary>
@@ -25,42 +26,50 @@ public sealed record PhysicalFileProviderOptions
     internal Serilog.ILogger logger;
 
     /// <summary>Root directory for the provider.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FilePath Root => rootPath;
 
     /// <summary>
     /// When <see langword="true"/>, <see cref="PhysicalFileProvider"/> is
     /// created only if a directory exists at <see cref="Root"/>.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public bool EnsureExists => shouldEnsureExists;
 
     /// <summary>
     /// When <see langword="true"/>, specify <see cref="FileMode.Create"/>
     /// when a file is opened for write.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public bool Overwrite => allowOverwrite;
 
     /// <summary>
     /// Decides which file names the provider accepts.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FileNameFilter Filter => fileFilter;
 
     /// <summary>
     /// Stream options applied when files are opened for reading; None leaves the defaults in place.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public FSharpOption<FileStreamOptions> ReadStreamOptions => readOptions;
 
     /// <summary>
     /// Stream options applied when files are opened for writing; None leaves the defaults in place.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public FSharpOption<FileStreamOptions> WriteStreamOptions => writeOptions;
 
     /// <summary>
     /// An access control token that will be used
     /// to request the operating system access permission.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 6)]
     public IAccessControlToken AccessToken => accessControlToken;
 
     /// <summary>A logger to report activities inside the provider.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 7)]
     public Serilog.ILogger Logger => logger;
 
     /// <summary>

@@ -36,7 +36,7 @@ namespace Vallavan.FileSystem
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
-        public static global::Vallavan.FileSystem.VersionInfo Repository => _unique_Repository;
+        public static global::Vallavan.FileSystem.VersionInfo Repository { [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)] get => _unique_Repository; }
         
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly global::Vallavan.FileSystem.VersionInfo _unique_Repository = new global::Vallavan.FileSystem.VersionInfo(0);
@@ -235,7 +235,7 @@ namespace Vallavan.FileSystem
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 8)]
-        public static global::Vallavan.FileSystem.VersionInfo WorkTreeList => _unique_WorkTreeList;
+        public static global::Vallavan.FileSystem.VersionInfo WorkTreeList { [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 8)] get => _unique_WorkTreeList; }
         
         /// <summary>
         /// This is the shared instance for tag 8. Its number must stay in step with the
@@ -264,7 +264,7 @@ namespace Vallavan.FileSystem
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 9)]
-        public static global::Vallavan.FileSystem.VersionInfo StashList => _unique_StashList;
+        public static global::Vallavan.FileSystem.VersionInfo StashList { [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 9)] get => _unique_StashList; }
         
         /// <summary>
         /// This is the shared instance for tag 9. Its number must stay in step with the
@@ -293,7 +293,7 @@ namespace Vallavan.FileSystem
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 10)]
-        public static global::Vallavan.FileSystem.VersionInfo CommitList => _unique_CommitList;
+        public static global::Vallavan.FileSystem.VersionInfo CommitList { [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 10)] get => _unique_CommitList; }
         
         /// <summary>
         /// This is the shared instance for tag 10. Its number must stay in step with the
@@ -322,7 +322,7 @@ namespace Vallavan.FileSystem
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         [global::System.Diagnostics.DebuggerNonUserCode()]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 11)]
-        public static global::Vallavan.FileSystem.VersionInfo BranchList => _unique_BranchList;
+        public static global::Vallavan.FileSystem.VersionInfo BranchList { [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 11)] get => _unique_BranchList; }
         
         /// <summary>
         /// This is the shared instance for tag 11. Its number must stay in step with the

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Frozen;
+using System.IO;
+using FsLexYacc.Generator;
 using FSharp.Text.Parsing;
 using Microsoft.FSharp.Core;
 
@@ -37,4 +39,32 @@ internal static class Parser
     internal static readonly Tables<Vallavan.Syntax.Parser.token> ParseTables;
 
     internal static int ErrorTerminal;
+
+    /// <summary>
+    /// The tables are computed at first use from the AL grammar (Parser.fsy, embedded in the assembly); the
+    /// field names do not follow the generator's names, so each one is mapped here.
+    /// </summary>
+    static Parser()
+    {
+        string grammar;
+        using (Stream stream = typeof(Parser).Assembly.GetManifestResourceStream("Vallavan.Syntax.Parser.fsy")
+            ?? throw new InvalidOperationException("The AL grammar resource Vallavan.Syntax.Parser.fsy is missing."))
+        using (var reader = new StreamReader(stream))
+            grammar = reader.ReadToEnd();
+        ParserTables g = ParserGenerator.Generate(grammar);
+        ActionRowOffsets = g.Gotos;
+        ActionValues = g.SparseGotoTableRowOffsets;
+        GotoRowOffsets = g.StateToProdIdxsTableElements;
+        GotoValues = g.StateToProdIdxsTableRowOffsets;
+        RuleLeftSymbols = g.ActionTableElements;
+        RuleLengths = g.ActionTableRowOffsets;
+        StateDefaults = g.ReductionSymbolCounts;
+        TerminalCodes = g.ProductionToNonTerminalTable;
+        NonTerminalCodes = g.ImmediateActions;
+        ErrorTerminal = g.TagOfErrorTerminal;
+        SemanticActions = new Lazy<FSharpFunc<IParseState, object>[]>(
+            () => Vallavan.Syntax.Parser.ParseActionTableProvider.ActionsInstance.Invoke(null));
+        ParseTables = g.ToTables<Vallavan.Syntax.Parser.token>(SemanticActions, Vallavan.Syntax.Parser.TokenTagFunction.TagInstance,
+            Vallavan.Syntax.Parser.TokenDataFunction.DataInstance, Vallavan.Syntax.Parser.ParseErrorHandler.ErrorInstance);
+    }
 }

@@ -17,7 +17,7 @@ namespace Vallavan.SymbolReference.Index
     /// JsonSymbolIndex: top level information about a single Json symbol data file
     /// </summary>
     [Serializable]
-    public sealed class JsonSymbolIndex
+    public sealed partial class JsonSymbolIndex
     {
         internal FSharpValueOption<Guid> appId;
         internal FSharpValueOption<string> name;
@@ -44,7 +44,7 @@ namespace Vallavan.SymbolReference.Index
         [Obsolete("Use ObjectsInfos, so we can save namespace of object")]
         public IEnumerable<ObjectReference> Objects()
         {
-            return ObjectsInfos().Select(x => x.ObjectReference);
+            return ObjectsInfos().Select(x => x.Object);
         }
 
         /// <summary>

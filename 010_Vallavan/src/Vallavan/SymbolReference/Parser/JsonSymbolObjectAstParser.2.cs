@@ -152,7 +152,7 @@ public sealed partial class JsonSymbolObjectAstParser : JsonAstParser<JsonSymbol
         }
     }
 
-    internal PageActionArea ParseActionArea(JsonPositionedElement element)
+    internal PageActionArea ParseActionAreas(JsonPositionedElement element)
     {
         // This is the mirror of ParseActions. The merged result must be an area, and a plain
         // action at this level is an error.

@@ -26,7 +26,7 @@ public sealed partial class JsonSymbolObjectAstParser
     }
 
     public JsonSymbolObjectAstParser(JsonSymbolObject symbolObject)
-        : this(symbolObject, Log.ForContext<JsonSymbolObjectAstParser>())
+        : this(symbolObject, Serilog.Log.ForContext<JsonSymbolObjectAstParser>())
     {
     }
 
@@ -65,7 +65,7 @@ public sealed partial class JsonSymbolObjectAstParser
             ObjectType.ControlAddIn => new ParserClosures.ControlAddInParser { @this = this, element = element },
             ObjectType.Enum => new ParserClosures.EnumTypeParser { @this = this, element = element },
             ObjectType.EnumExtension => new ParserClosures.EnumExtensionTypeParser { @this = this, element = element },
-            ObjectType.DotNetPackage => new ParserClosures.AlObjectOptionThunk { @this = this, element = element },
+            ObjectType.DotNet => new ParserClosures.AlObjectOptionThunk { @this = this, element = element },
             ObjectType.Entitlement => new ParserClosures.ObjectBuilderPlaceholder { @this = this, element = element },
             _ => throw new ArgumentException($"Symbol objects of type {objectType} are not parsed.", nameof(objectType)),
         };
@@ -271,7 +271,7 @@ public sealed partial class JsonSymbolObjectAstParser
         {
             return baseType;
         }
-        var dimensions = ListModule.OfArray(Array.ConvertAll(arrayDimensions.Item.Split(','), d => int.Parse(d.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture)));
+        var dimensions = ListModule.OfArray(System.Array.ConvertAll<string, int>(arrayDimensions.Item.Split(','), d => int.Parse(d.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture)));
         return TypeDefinition.NewTypeArray(dimensions, baseType, ImmutableArray<Position>.Empty);
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Immutable;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
@@ -56,7 +57,7 @@ public partial class JsonSymbolObjectAstParser {
                 } else if (string.Equals("ViewChanges", propName, StringComparison.OrdinalIgnoreCase)) {
                     // The positioned name is passed along so that view changes can carry the key's
                     // location.
-                    views = FSharpOption<PageExtensionViews>.Some(PageExtensionViews.NewPageExtensionViews(ParseViewChanges(x.Value, x.PositionedName)));
+                    views = FSharpOption<PageExtensionViews>.Some(PageExtensionViews.NewPageExtensionViews(ParseViewChanges(x.PositionedName, x.Value)));
                 } else {
                     // Unknown keys are reported and then skipped rather than aborting the parse.
                     unhandledProperty("PageExtension", x);
@@ -105,7 +106,7 @@ public partial class JsonSymbolObjectAstParser {
                 } else if (string.Equals("ActionChanges", propName, StringComparison.OrdinalIgnoreCase)) {
                     actions = FSharpOption<PageExtensionActions>.Some(PageExtensionActions.NewPageExtensionActions(ParseActionChanges(x.Value)));
                 } else if (string.Equals("ViewChanges", propName, StringComparison.OrdinalIgnoreCase)) {
-                    views = ParseViewChanges(x.Value, x.PositionedName);
+                    views = ParseViewChanges(x.PositionedName, x.Value);
                 } else if (string.Equals("ReferenceSourceFileName", propName, StringComparison.OrdinalIgnoreCase)) {
                     continue;
                 } else {

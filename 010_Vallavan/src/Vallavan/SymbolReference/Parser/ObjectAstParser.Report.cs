@@ -106,9 +106,9 @@ partial class JsonSymbolObjectAstParser
         // Extensions carry no event declarations here, so the event part stays empty.
         var eventsprocs = Tuple.Create(reportProperties, procedures, EventDeclaration.EventDeclarationEmpty, ImmutableArray<Position>.Empty);
 
-        // When there are no data set changes, this is None (null) rather than an empty
-        // DataSetChanges.
-        var dataItems = !dataSet.Any() ? null : FSharpOption<DataSetChanges>.Some(DataSetChanges.NewDataSetChanges(Vallavan.Syntax.Extensions.SyntaxExtensions.ToFSharpList(dataSet)));
+        // The changes are joined in order into one DataSetChange. When there are none, this is
+        // None (null) rather than an empty DataSetChanges.
+        var dataItems = !dataSet.Any() ? null : FSharpOption<DataSetChanges>.Some(DataSetChanges.NewDataSetChanges(dataSet.Aggregate(DataSetChange.DataSetChangeEmpty, (changes, change) => DataSetChange.NewDataSetChangeSequence((changes, change)))));
 
         var rq = Tuple.Create(properties, dataItems, toOption(requestPage), toOption(layouts), toOption(labels), eventsprocs);
 

@@ -10,6 +10,7 @@ using Microsoft.FSharp.Core;
 /// links.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class DenseGraph<Symbol>(
 	ImmutableArray<Symbol> sortedSymbols,
 	ImmutableArray<int> outHeads,
@@ -26,10 +27,15 @@ public sealed class DenseGraph<Symbol>(
 	/// <summary>
 	/// Exposes the stored arrays directly; ImmutableArray keeps callers from altering them.
 	/// </summary>
+	[CompilationMapping(SourceConstructFlags.Field, 0)]
 	public ImmutableArray<Symbol> SortedSymbols { get => sortedSymbolArray; }
+	[CompilationMapping(SourceConstructFlags.Field, 1)]
 	public ImmutableArray<int> OutHeads { get => outHeadArray; }
+	[CompilationMapping(SourceConstructFlags.Field, 2)]
 	public ImmutableArray<int> OutTargets { get => outTargetArray; }
+	[CompilationMapping(SourceConstructFlags.Field, 3)]
 	public ImmutableArray<int> InHeads { get => inHeadArray; }
+	[CompilationMapping(SourceConstructFlags.Field, 4)]
 	public ImmutableArray<int> InSources { get => inSourceArray; }
 
 	/// <summary>

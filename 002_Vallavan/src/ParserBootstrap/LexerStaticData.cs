@@ -1,0 +1,30 @@
+using System.IO;
+using FSharp.Text.Lexing;
+using FsLexYacc.Generator;
+
+namespace ParserBootstrap;
+
+/// <summary>
+/// The AL lexer tables (Lexer.cs reads them), built at first use from the rules in Lexer.fsl, an
+/// embedded resource, with the start states Lexer.cs names: tokenize 21, cc_skip 13,
+/// line_comment 10, block_comment 0.
+/// </summary>
+internal static class LexerStaticData
+{
+    internal static readonly ushort[][] cce;
+
+    internal static readonly ushort[] ccf;
+
+    internal static readonly UnicodeTables ccg;
+
+    static LexerStaticData()
+    {
+        using var stream = typeof(LexerStaticData).Assembly.GetManifestResourceStream("Lexer.fsl")
+            ?? throw new InvalidDataException("The resource Lexer.fsl is missing");
+        using var reader = new StreamReader(stream);
+        LexTables tables = LexGenerator.Generate(reader.ReadToEnd(), 21, 13, 10, 0);
+        cce = tables.Trans;
+        ccf = tables.Actions;
+        ccg = tables.ToUnicodeTables();
+    }
+}
