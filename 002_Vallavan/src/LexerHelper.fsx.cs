@@ -9,6 +9,7 @@ using static ParserHelper;
 
 using Microsoft.FSharp.Core;
 using FSharp.Text.Lexing;
+using Position = FSharp.Text.Lexing.Position;
 
 using static Vallavan.Basis.StringTypeExtensions;
 using static System.MemoryExtensions;
@@ -151,7 +152,7 @@ public static partial class LexerHelper
       FSharpValueOption<CompilerDirective> valueOption;
       // A directive counts only when just whitespace precedes it on its line. Otherwise it is
       // ignored and the state passes through unchanged.
-      if (IsWhiteSpace(fullSourceText.AsSpan(num2, num - num2)))
+      if (MemoryExtensions.IsWhiteSpace(fullSourceText.AsSpan(num2, num - num2)))
       {
         var item = GetPosition(lexbuf);
         // The directive is parsed only after the position check passes, so text that merely looks

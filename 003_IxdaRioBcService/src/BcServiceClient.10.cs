@@ -7,22 +7,22 @@ namespace IxdaRio.BcService
         /// that each branch returns an async without doing more work.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class SuccessContinuation2 : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
+        internal sealed class SuccessContinuation2 : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value;
+            public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal SuccessContinuation2(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value)
+            internal SuccessContinuation2(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value)
             {
                 this.value = value;
             }
 
-            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
+            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
             {
                 // Success is delivered synchronously on ctxt. No thread switch happens between
                 // mapping the response and the continuation.
-                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>.Success(ctxt, value);
+                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>.Success(ctxt, value);
             }
         }
 
@@ -32,17 +32,17 @@ namespace IxdaRio.BcService
         /// Nothing is thrown from here, so one failing endpoint does not abort a check of several.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class FailureMapper : global::Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.BcService.BcServiceClient.StringResponse, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>>
+        internal sealed class FailureMapper : global::Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.BcService.BcServiceClient.StringResponse, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>>
         {
-            public global::BcServiceInfo.ServiceEndPoint endpoint;
+            public global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint endpoint;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal FailureMapper(global::BcServiceInfo.ServiceEndPoint endpoint)
+            internal FailureMapper(global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint endpoint)
             {
                 this.endpoint = endpoint;
             }
 
-            public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> Invoke(global::IxdaRio.BcService.BcServiceClient.StringResponse resp)
+            public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> Invoke(global::IxdaRio.BcService.BcServiceClient.StringResponse resp)
             {
                 // Tag 1 is an HTTP failure, 3 a connection failure and 2 a timeout. Any other tag,
                 // meaning a response that was received and read, ends up after the switch and
@@ -51,7 +51,7 @@ namespace IxdaRio.BcService
                 {
                     case 1:
                         {
-                            global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> ep;
+                            global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> ep;
                             global::System.Net.HttpStatusCode status;
                             global::IxdaRio.BcService.BcServiceClient.StringResponse.HttpFailure failure = (global::IxdaRio.BcService.BcServiceClient.StringResponse.HttpFailure)resp;
                             // ReasonPhrase may be null when the server sent none. It is passed on
@@ -63,12 +63,12 @@ namespace IxdaRio.BcService
                             // becomes an HttpError carrying the status code. Only the HttpError
                             // case keeps the code, so a caller can tell 401 and 404 apart only by
                             // the error case, not by a stored status.
-                            ep = (status != global::System.Net.HttpStatusCode.Unauthorized) ? ((status != global::System.Net.HttpStatusCode.NotFound) ? global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(new global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(endpoint, global::IxdaRio.BcService.BcServiceClient.ServiceError.NewHttpError(response.StatusCode, response.ReasonPhrase))) : global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(new global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(endpoint, global::IxdaRio.BcService.BcServiceClient.ServiceError.NewNotFound(response.ReasonPhrase)))) : global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(new global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(endpoint, global::IxdaRio.BcService.BcServiceClient.ServiceError.NewAuthenticationError(response.ReasonPhrase)));
-                            global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> option;
-                            global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> outcome;
+                            ep = (status != global::System.Net.HttpStatusCode.Unauthorized) ? ((status != global::System.Net.HttpStatusCode.NotFound) ? global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(new global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(endpoint, global::IxdaRio.BcService.BcServiceClient.ServiceError.NewHttpError(response.StatusCode, response.ReasonPhrase))) : global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(new global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(endpoint, global::IxdaRio.BcService.BcServiceClient.ServiceError.NewNotFound(response.ReasonPhrase)))) : global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(new global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(endpoint, global::IxdaRio.BcService.BcServiceClient.ServiceError.NewAuthenticationError(response.ReasonPhrase)));
+                            global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> option;
+                            global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> outcome;
                             option = ep;
                             outcome = option;
-                            global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.SuccessContinuation2(outcome));
+                            global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.SuccessContinuation2(outcome));
                             return result_;
                         }
                     case 3:
@@ -78,7 +78,7 @@ namespace IxdaRio.BcService
                             // The exception message becomes the ConnectionError text. The
                             // exception object itself is not kept, so its stack and inner
                             // exceptions are lost at this point.
-                            global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.SuccessContinuation2(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(new global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(endpoint, global::IxdaRio.BcService.BcServiceClient.ServiceError.NewConnectionError(ex.Message)))));
+                            global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.SuccessContinuation2(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(new global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(endpoint, global::IxdaRio.BcService.BcServiceClient.ServiceError.NewConnectionError(ex.Message)))));
                             return result_;
                         }
                     case 2:
@@ -89,15 +89,15 @@ namespace IxdaRio.BcService
                             // This branch is reached only if GetStringAsync wrapped the
                             // cancellation into TimeoutFailure; it does not tell a timeout apart
                             // from a caller's cancellation.
-                            global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.SuccessContinuation2(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(new global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(endpoint, global::IxdaRio.BcService.BcServiceClient.ServiceError.NewTimeout(ex.Message)))));
+                            global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.SuccessContinuation2(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(new global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(endpoint, global::IxdaRio.BcService.BcServiceClient.ServiceError.NewTimeout(ex.Message)))));
                             return result_;
                         }
                 }
 
                 // In FSharp.Core, None of an option is represented by null. This null therefore
                 // means "endpoint reachable", not a missing value.
-                global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> none = null;
-                global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> noneResult = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.SuccessContinuation2(none));
+                global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> none = null;
+                global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> noneResult = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.SuccessContinuation2(none));
                 return noneResult;
             }
         }
@@ -107,26 +107,26 @@ namespace IxdaRio.BcService
         /// return an async of the same optional pair, so the chain stays typed end to end.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class BindComputation : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
+        internal sealed class BindComputation : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Control.FSharpAsync<global::IxdaRio.BcService.BcServiceClient.StringResponse> computation;
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            public global::Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.BcService.BcServiceClient.StringResponse, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>> binder;
+            public global::Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.BcService.BcServiceClient.StringResponse, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>> binder;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal BindComputation(global::Microsoft.FSharp.Control.FSharpAsync<global::IxdaRio.BcService.BcServiceClient.StringResponse> computation, global::Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.BcService.BcServiceClient.StringResponse, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>> binder)
+            internal BindComputation(global::Microsoft.FSharp.Control.FSharpAsync<global::IxdaRio.BcService.BcServiceClient.StringResponse> computation, global::Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.BcService.BcServiceClient.StringResponse, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
             }
 
-            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
+            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
             {
                 // Bind continues on the same activation ctxt. Cancellation and exception
                 // continuations of the caller therefore carry through the request and the mapping.
-                return global::Microsoft.FSharp.Control.AsyncPrimitives.Bind<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>, global::IxdaRio.BcService.BcServiceClient.StringResponse>(ctxt, computation, binder);
+                return global::Microsoft.FSharp.Control.AsyncPrimitives.Bind<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>, global::IxdaRio.BcService.BcServiceClient.StringResponse>(ctxt, computation, binder);
             }
         }
 
@@ -136,25 +136,33 @@ namespace IxdaRio.BcService
         /// caller knows which endpoint failed.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class EndPointProbe : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>>
+        internal sealed class EndPointProbe : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>>
         {
             public global::IxdaRio.BcService.BcServiceClient.Context @this;
 
-            public global::BcServiceInfo.ServiceEndPoint endpoint;
+            public global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint endpoint;
 
             public global::System.Net.Http.HttpClient client;
 
             public global::System.Uri url;
+            [DebuggerNonUserCode]
+            internal EndPointProbe(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint endpoint, global::System.Net.Http.HttpClient client, global::System.Uri url)
+            {
+                this.@this = @this;
+                this.endpoint = endpoint;
+                this.client = client;
+                this.url = url;
+            }
 
-            public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> Invoke(global::Microsoft.FSharp.Core.Unit unitVar)
+            public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> Invoke(global::Microsoft.FSharp.Core.Unit unitVar)
             {
                 // Builds the request computation only. It starts when the returned async is run
                 // and bound below, not here.
                 global::Microsoft.FSharp.Control.FSharpAsync<global::IxdaRio.BcService.BcServiceClient.StringResponse> computation = @this.GetStringAsync(client, url);
-                global::Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.BcService.BcServiceClient.StringResponse, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>> binder = new global::IxdaRio.BcService.BcServiceClient.FailureMapper(endpoint);
+                global::Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.BcService.BcServiceClient.StringResponse, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>> binder = new global::IxdaRio.BcService.BcServiceClient.FailureMapper(endpoint);
                 // The bind runs the request first and then passes its StringResponse to
                 // FailureMapper. The order matters because the mapper needs the finished response.
-                global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.BindComputation(computation, binder));
+                global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.BindComputation(computation, binder));
                 return result_;
             }
         }
@@ -164,20 +172,27 @@ namespace IxdaRio.BcService
         /// whatever address serviceInfo.CompaniesUrl holds.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class CompaniesProbe : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>>
+        internal sealed class CompaniesProbe : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::IxdaRio.BcService.BcServiceClient.Context @this;
 
-            public global::BcServiceInfo.ServiceInfo serviceInfo;
+            public global::IxdaRio.BcService.BcServiceInfo.ServiceInfo serviceInfo;
 
             public global::System.Net.Http.HttpClient client;
+            [DebuggerNonUserCode]
+            internal CompaniesProbe(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceInfo.ServiceInfo serviceInfo, global::System.Net.Http.HttpClient client)
+            {
+                this.@this = @this;
+                this.serviceInfo = serviceInfo;
+                this.client = client;
+            }
 
-            public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> Invoke(global::Microsoft.FSharp.Core.Unit unitVar)
+            public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> Invoke(global::Microsoft.FSharp.Core.Unit unitVar)
             {
                 // Delegates to ProbeEndPointAsync with the shared client, so this probe follows
                 // the same timeout and handler settings as that client.
-                return global::IxdaRio.BcService.BcServiceClient.ProbeEndPointAsync(this.@this, global::BcServiceInfo.ServiceEndPoint.ODataServices, client, serviceInfo.CompaniesUrl);
+                return global::IxdaRio.BcService.BcServiceClient.ProbeEndPointAsync(this.@this, global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint.ODataServices, client, serviceInfo.CompaniesUrl);
             }
         }
 
@@ -186,19 +201,19 @@ namespace IxdaRio.BcService
         /// found an error, and None means it passed.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class MetadataCheckPassed : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
+        internal sealed class MetadataCheckPassed : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
         {
-            public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> metadataCheck;
+            public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> metadataCheck;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal MetadataCheckPassed(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> metadataCheck)
+            internal MetadataCheckPassed(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> metadataCheck)
             {
                 this.metadataCheck = metadataCheck;
             }
 
-            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
+            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
             {
-                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>.Success(ctxt, metadataCheck);
+                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>.Success(ctxt, metadataCheck);
             }
         }
 
@@ -207,20 +222,20 @@ namespace IxdaRio.BcService
         /// is neither an HTTP, timeout nor connection failure.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class NoErrorResult : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
+        internal sealed class NoErrorResult : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value;
+            public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal NoErrorResult(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value)
+            internal NoErrorResult(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value)
             {
                 this.value = value;
             }
 
-            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
+            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
             {
-                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>.Success(ctxt, value);
+                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>.Success(ctxt, value);
             }
         }
 
@@ -228,20 +243,20 @@ namespace IxdaRio.BcService
         /// Completes with the value given. ResponseClassifier passes None here for a 400 response.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class EmptyHttpResult : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
+        internal sealed class EmptyHttpResult : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value;
+            public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal EmptyHttpResult(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value)
+            internal EmptyHttpResult(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value)
             {
                 this.value = value;
             }
 
-            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
+            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
             {
-                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>.Success(ctxt, value);
+                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>.Success(ctxt, value);
             }
         }
 
@@ -249,20 +264,20 @@ namespace IxdaRio.BcService
         /// Completes with the Some(endpoint, HttpError) pair built by ResponseClassifier.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class HttpErrorResult : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
+        internal sealed class HttpErrorResult : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value;
+            public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal HttpErrorResult(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value)
+            internal HttpErrorResult(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value)
             {
                 this.value = value;
             }
 
-            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
+            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
             {
-                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>.Success(ctxt, value);
+                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>.Success(ctxt, value);
             }
         }
 
@@ -270,20 +285,20 @@ namespace IxdaRio.BcService
         /// Completes with the Some(endpoint, Timeout) pair built by ResponseClassifier.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class TimeoutResult : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
+        internal sealed class TimeoutResult : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value;
+            public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal TimeoutResult(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value)
+            internal TimeoutResult(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value)
             {
                 this.value = value;
             }
 
-            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
+            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
             {
-                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>.Success(ctxt, value);
+                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>.Success(ctxt, value);
             }
         }
 
@@ -291,20 +306,20 @@ namespace IxdaRio.BcService
         /// Completes with the Some(endpoint, ConnectionError) pair built by ResponseClassifier.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class ConnectionErrorResult : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
+        internal sealed class ConnectionErrorResult : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value;
+            public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal ConnectionErrorResult(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value)
+            internal ConnectionErrorResult(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value)
             {
                 this.value = value;
             }
 
-            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
+            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
             {
-                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>.Success(ctxt, value);
+                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>.Success(ctxt, value);
             }
         }
 
@@ -314,17 +329,17 @@ namespace IxdaRio.BcService
         /// 404 are not given their own error cases.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class ResponseClassifier : global::Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.BcService.BcServiceClient.StringResponse, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>>
+        internal sealed class ResponseClassifier : global::Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.BcService.BcServiceClient.StringResponse, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>>
         {
-            public global::BcServiceInfo.ServiceEndPoint ep;
+            public global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint ep;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal ResponseClassifier(global::BcServiceInfo.ServiceEndPoint ep)
+            internal ResponseClassifier(global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint ep)
             {
                 this.ep = ep;
             }
 
-            public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> Invoke(global::IxdaRio.BcService.BcServiceClient.StringResponse result)
+            public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> Invoke(global::IxdaRio.BcService.BcServiceClient.StringResponse result)
             {
                 // Tag 1 is an HTTP failure, 2 a timeout and 3 a connection failure. Any other tag,
                 // including the success case, drops to the end and yields None.
@@ -332,7 +347,7 @@ namespace IxdaRio.BcService
                 {
                     case 1:
                         {
-                            global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> option;
+                            global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> option;
                             global::IxdaRio.BcService.BcServiceClient.StringResponse.HttpFailure failure = (global::IxdaRio.BcService.BcServiceClient.StringResponse.HttpFailure)result;
                             global::System.Net.Http.HttpResponseMessage response = failure.item;
                             // Unlike FailureMapper, this switch does not split out 401 or 404.
@@ -346,9 +361,9 @@ namespace IxdaRio.BcService
                                         // example, a 500 response is reported as HttpError(500,
                                         // reason) for ep.
                                         global::IxdaRio.BcService.BcServiceClient.ServiceError error = global::IxdaRio.BcService.BcServiceClient.ServiceError.NewHttpError(response.StatusCode, response.ReasonPhrase);
-                                        global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError> pair = new global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(ep, error);
-                                        option = global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(pair);
-                                        global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.HttpErrorResult(option));
+                                        global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError> pair = new global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(ep, error);
+                                        option = global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(pair);
+                                        global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.HttpErrorResult(option));
                                         return result_;
                                     }
                                 case global::System.Net.HttpStatusCode.BadRequest:
@@ -359,41 +374,41 @@ namespace IxdaRio.BcService
                                         // status, including 401 and 404, falls to the default
                                         // branch and becomes a plain HttpError.
                                         option = null;
-                                        global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.EmptyHttpResult(option));
+                                        global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.EmptyHttpResult(option));
                                         return result_;
                                     }
                             }
                         }
                     case 2:
                         {
-                            global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> option;
+                            global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> option;
                             global::IxdaRio.BcService.BcServiceClient.StringResponse.TimeoutFailure failure = (global::IxdaRio.BcService.BcServiceClient.StringResponse.TimeoutFailure)result;
                             global::System.Threading.Tasks.TaskCanceledException ex = failure.item;
                             // Only the exception message is kept in the Timeout error.
                             global::IxdaRio.BcService.BcServiceClient.ServiceError error = global::IxdaRio.BcService.BcServiceClient.ServiceError.NewTimeout(ex.Message);
-                            global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError> pair = new global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(ep, error);
-                            option = global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(pair);
-                            global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.TimeoutResult(option));
+                            global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError> pair = new global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(ep, error);
+                            option = global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(pair);
+                            global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.TimeoutResult(option));
                             return result_;
                         }
                     case 3:
                         {
-                            global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> option;
+                            global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> option;
                             global::IxdaRio.BcService.BcServiceClient.StringResponse.ConnectionFailure failure = (global::IxdaRio.BcService.BcServiceClient.StringResponse.ConnectionFailure)result;
                             global::System.Net.Http.HttpRequestException ex = failure.item;
                             // Only the exception message is kept in the ConnectionError.
                             global::IxdaRio.BcService.BcServiceClient.ServiceError error = global::IxdaRio.BcService.BcServiceClient.ServiceError.NewConnectionError(ex.Message);
-                            global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError> pair = new global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(ep, error);
-                            option = global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(pair);
-                            global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.ConnectionErrorResult(option));
+                            global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError> pair = new global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(ep, error);
+                            option = global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(pair);
+                            global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.ConnectionErrorResult(option));
                             return result_;
                         }
                 }
 
                 // Null is the FSharp.Core representation of None. Callers read it as "no error for
                 // this endpoint".
-                global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> none = null;
-                global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> noneResult = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.NoErrorResult(none));
+                global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> none = null;
+                global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> noneResult = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.NoErrorResult(none));
                 return noneResult;
             }
         }
@@ -403,26 +418,26 @@ namespace IxdaRio.BcService
         /// such as ResponseClassifier.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class BindWorkflow : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
+        internal sealed class BindWorkflow : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Control.FSharpAsync<global::IxdaRio.BcService.BcServiceClient.StringResponse> computation;
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            public global::Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.BcService.BcServiceClient.StringResponse, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>> binder;
+            public global::Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.BcService.BcServiceClient.StringResponse, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>> binder;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal BindWorkflow(global::Microsoft.FSharp.Control.FSharpAsync<global::IxdaRio.BcService.BcServiceClient.StringResponse> computation, global::Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.BcService.BcServiceClient.StringResponse, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>> binder)
+            internal BindWorkflow(global::Microsoft.FSharp.Control.FSharpAsync<global::IxdaRio.BcService.BcServiceClient.StringResponse> computation, global::Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.BcService.BcServiceClient.StringResponse, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
             }
 
-            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
+            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
             {
                 // Runs computation and then binder on ctxt, so cancellation and failure of the
                 // outer workflow apply to both steps.
-                return global::Microsoft.FSharp.Control.AsyncPrimitives.Bind<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>, global::IxdaRio.BcService.BcServiceClient.StringResponse>(ctxt, computation, binder);
+                return global::Microsoft.FSharp.Control.AsyncPrimitives.Bind<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>, global::IxdaRio.BcService.BcServiceClient.StringResponse>(ctxt, computation, binder);
             }
         }
 
@@ -431,19 +446,19 @@ namespace IxdaRio.BcService
         /// on as "no error".
         /// </summary>
         [global::System.Serializable]
-        internal sealed class MetadataCheckFallback : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
+        internal sealed class MetadataCheckFallback : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
         {
-            public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> metadataCheck;
+            public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> metadataCheck;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal MetadataCheckFallback(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> metadataCheck)
+            internal MetadataCheckFallback(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> metadataCheck)
             {
                 this.metadataCheck = metadataCheck;
             }
 
-            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
+            public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> ctxt)
             {
-                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>.Success(ctxt, metadataCheck);
+                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>.Success(ctxt, metadataCheck);
             }
         }
     }

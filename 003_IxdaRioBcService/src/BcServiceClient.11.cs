@@ -17,6 +17,14 @@ namespace IxdaRio.BcService
             public BcServiceInfo.ServiceInfo serviceInfo;
             public HttpClient client;
             public BcServiceInfo.ServiceEndPoint EndPoint;
+            [DebuggerNonUserCode]
+            internal DevFallbackStep(Context @this, BcServiceInfo.ServiceInfo serviceInfo, HttpClient client, BcServiceInfo.ServiceEndPoint EndPoint)
+            {
+                this.@this = @this;
+                this.serviceInfo = serviceInfo;
+                this.client = client;
+                this.EndPoint = EndPoint;
+            }
 
             /// <summary>
             /// Some from the metadata probe is an error and is passed through unchanged, so the
@@ -75,6 +83,13 @@ namespace IxdaRio.BcService
             public Context @this;
             public BcServiceInfo.ServiceInfo serviceInfo;
             public HttpClient client;
+            [DebuggerNonUserCode]
+            internal DevServicesStep(Context @this, BcServiceInfo.ServiceInfo serviceInfo, HttpClient client)
+            {
+                this.@this = @this;
+                this.serviceInfo = serviceInfo;
+                this.client = client;
+            }
 
             public override FSharpAsync<FSharpOption<EndPointError>> Invoke(Unit unitVar)
             {
@@ -236,6 +251,13 @@ namespace IxdaRio.BcService
             public Context @this;
             public BcServiceInfo.ServiceInfo serviceInfo;
             public BcServiceInfo.Credentials credentials;
+            [DebuggerNonUserCode]
+            internal AuthorizedFetch(Context @this, BcServiceInfo.ServiceInfo serviceInfo, BcServiceInfo.Credentials credentials)
+            {
+                this.@this = @this;
+                this.serviceInfo = serviceInfo;
+                this.credentials = credentials;
+            }
 
             public override FSharpAsync<AuthResult> Invoke(Unit unitVar)
             {

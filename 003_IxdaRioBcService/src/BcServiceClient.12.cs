@@ -3,8 +3,8 @@ using System.Diagnostics;
 using System.Net;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Control;
-using BcServiceInfo;
-using BcCredentialManager;
+using static IxdaRio.BcService.BcServiceInfo;
+using static IxdaRio.BcService.BcCredentialManager;
 
 namespace IxdaRio.BcService {
   /// <summary>Business Central Service Client</summary>
@@ -73,6 +73,13 @@ namespace IxdaRio.BcService {
       public Context @this;
       public Credentials credentials;
       public ServiceInfo serviceInfo;
+      [DebuggerNonUserCode]
+      internal ConnectionResultHandler(Context @this, Credentials credentials, ServiceInfo serviceInfo)
+      {
+          this.@this = @this;
+          this.credentials = credentials;
+          this.serviceInfo = serviceInfo;
+      }
     public override FSharpAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>> Invoke(FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>> result)
     {
         FSharpAsync<Unit> logStep;
@@ -95,13 +102,13 @@ namespace IxdaRio.BcService {
         ushort selectedPort;
         // The port is chosen from the endpoint case: OData uses ODataPort, Dev uses DevPort, and
         // any other endpoint uses the main Port.
-        if (endPoint.IsOdataPort)
+        if (endPoint.IsODataServices)
         {
         selectedPort = serviceInfo.ODataPort;
         }
         else
         {
-        if (endPoint.IsDevPort)
+        if (endPoint.IsDevServices)
         {
         selectedPort = serviceInfo.DevPort;
         }
@@ -207,6 +214,13 @@ namespace IxdaRio.BcService {
       public Context @this;
       public OnPremServiceInfo serviceInfo;
       public string password;
+      [DebuggerNonUserCode]
+      internal AuthenticateStep(Context @this, OnPremServiceInfo serviceInfo, string password)
+      {
+          this.@this = @this;
+          this.serviceInfo = serviceInfo;
+          this.password = password;
+      }
     public override FSharpAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>> Invoke(Unit unitVar)
     {
         // The "Authenticating" line is written only when the step is invoked, not when the

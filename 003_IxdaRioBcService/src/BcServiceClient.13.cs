@@ -4,8 +4,8 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using System.Text.Json;
 using Microsoft.Identity.Client;
-using BcCredentialManager;
-using BcServiceInfo;
+using static IxdaRio.BcService.BcCredentialManager;
+using static IxdaRio.BcService.BcServiceInfo;
 
 namespace IxdaRio.BcService
 {
@@ -27,6 +27,12 @@ namespace IxdaRio.BcService
         internal partial class CredentialsResultHandler : FSharpFunc<EntraIdCredentialsResult, FSharpAsync<FSharpResult<EntraIdCredentials, Tuple<ServiceEndPoint, ServiceError>>>> {
             public Context @this;
             public CloudServiceInfo serviceInfo;
+            [DebuggerNonUserCode]
+            internal CredentialsResultHandler(Context @this, CloudServiceInfo serviceInfo)
+            {
+                this.@this = @this;
+                this.serviceInfo = serviceInfo;
+            }
             public override FSharpAsync<FSharpResult<EntraIdCredentials, Tuple<ServiceEndPoint, ServiceError>>> Invoke(EntraIdCredentialsResult _arg20) {
                 // A failed sign-in never reaches the web API check. It is reported as an
                 // authentication error against the Application endpoint, so callers can tell it
@@ -94,6 +100,14 @@ namespace IxdaRio.BcService
             public CloudServiceInfo serviceInfo;
             public FSharpFunc<DeviceCodeResult, Unit> deviceCodeCallback;
             public bool storeCredentials;
+            [DebuggerNonUserCode]
+            internal AuthenticateAsyncFunc(Context @this, CloudServiceInfo serviceInfo, FSharpFunc<DeviceCodeResult, Unit> deviceCodeCallback, bool storeCredentials)
+            {
+                this.@this = @this;
+                this.serviceInfo = serviceInfo;
+                this.deviceCodeCallback = deviceCodeCallback;
+                this.storeCredentials = storeCredentials;
+            }
             public override FSharpAsync<FSharpResult<EntraIdCredentials, Tuple<ServiceEndPoint, ServiceError>>> Invoke(Unit unitVar) {
                 this.@this.logger.Debug("{descriptor} Authenticating {service}", new object[] { BcServiceClient.descriptor, serviceInfo});
                 // Whether the obtained credentials are stored is decided by the caller through
@@ -212,6 +226,11 @@ namespace IxdaRio.BcService
         [Serializable]
         internal partial class TryWithHandler : FSharpFunc<Exception, FSharpOption<FSharpAsync<string>>> {
             public Context @this;
+            [DebuggerNonUserCode]
+            internal TryWithHandler(Context @this)
+            {
+                this.@this = @this;
+            }
             public override FSharpOption<FSharpAsync<string>> Invoke(Exception x) {
                 return FSharpOption<FSharpAsync<string>>.Some(BcServiceClient.RethrowCompanyIdError(this.@this, x));
             }
@@ -222,6 +241,12 @@ namespace IxdaRio.BcService
             public Context @this;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<string> computation;
+            [DebuggerNonUserCode]
+            internal TryWithContinuation(Context @this, FSharpAsync<string> computation)
+            {
+                this.@this = @this;
+                this.computation = computation;
+            }
             public override AsyncReturn Invoke(AsyncActivation<string> ctxt) {
                 // Any exception from parsing or from the empty-list check is handed to
                 // RethrowCompanyIdError. The handler always returns Some, so no exception passes
@@ -272,6 +297,11 @@ namespace IxdaRio.BcService
         [Serializable]
         internal partial class StringResponseHandler : FSharpFunc<StringResponse, FSharpAsync<string>> {
             public Context @this;
+            [DebuggerNonUserCode]
+            internal StringResponseHandler(Context @this)
+            {
+                this.@this = @this;
+            }
             public override FSharpAsync<string> Invoke(StringResponse _arg22) {
                 if (_arg22 is StringResponse.Success) {
                 StringResponse.Success a = (StringResponse.Success) _arg22;
@@ -328,6 +358,13 @@ namespace IxdaRio.BcService
             public Context @this;
             public ServiceInfo serviceInfo;
             public HttpClient client;
+            [DebuggerNonUserCode]
+            internal CompaniesRetrieval(Context @this, ServiceInfo serviceInfo, HttpClient client)
+            {
+                this.@this = @this;
+                this.serviceInfo = serviceInfo;
+                this.client = client;
+            }
             public override FSharpAsync<string> Invoke(Unit unitVar) {
                 // The descriptor is the only argument for the template.
                 this.@this.logger.Debug("{descriptor} Retrieving company information", BcServiceClient.descriptor);
@@ -392,6 +429,17 @@ namespace IxdaRio.BcService
             internal AlExtensionsComputation(string response) {
                 // The raw response text is kept here and parsed only when the computation runs.
                 this.response = response;
+            }
+            public override FSharpAsync<FSharpList<ALExtension>> Invoke(Unit unitVar) {
+                // The OData envelope's "value" array holds the extensions; only installed ones are
+                // kept, one per extension id.
+                Serialization.ODataResult result = JsonSerializer.Deserialize<Serialization.ODataResult>(response);
+                Serialization.SerALExtension[] items = result.Value.Deserialize<Serialization.SerALExtension[]>();
+                FSharpList<Serialization.SerALExtension> installed = ListModule.Filter(ActiveFilter.Instance, ListModule.OfArray(items));
+                FSharpList<ALExtension> extensions = ListModule.Map(FuncConvert.FromFunc((Serialization.SerALExtension e) =>
+                    new ALExtension(e.PublisherId, e.Name, e.Version2, new Version(e.Major, e.Minor, e.Build, e.Revision))),
+                    ListModule.DistinctBy(KeySelector.Instance, installed));
+                return AsyncPrimitives.MakeAsync<FSharpList<ALExtension>>(new AlExtensionsReturner(extensions));
             }
         }
     }

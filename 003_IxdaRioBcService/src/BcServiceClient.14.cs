@@ -43,6 +43,11 @@ public static partial class BcServiceClient
         FSharpOption<FSharpAsync<FSharpList<ALExtension>>>>
     {
         public Context @this;
+        [DebuggerNonUserCode]
+        internal ExtensionListFallback(Context @this)
+        {
+            this.@this = @this;
+        }
 
         public override FSharpOption<FSharpAsync<FSharpList<ALExtension>>> Invoke(
             Exception x)
@@ -59,6 +64,12 @@ public static partial class BcServiceClient
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpAsync<FSharpList<ALExtension>> computation;
+        [DebuggerNonUserCode]
+        internal ExtensionListTryWith(Context @this, FSharpAsync<FSharpList<ALExtension>> computation)
+        {
+            this.@this = @this;
+            this.computation = computation;
+        }
 
         public override AsyncReturn Invoke(AsyncActivation<FSharpList<ALExtension>> ctxt)
         {
@@ -130,6 +141,11 @@ public static partial class BcServiceClient
         FSharpAsync<FSharpList<ALExtension>>>
     {
         public Context @this;
+        [DebuggerNonUserCode]
+        internal ExtensionListResponseBinder(Context @this)
+        {
+            this.@this = @this;
+        }
 
         public override FSharpAsync<FSharpList<ALExtension>> Invoke(StringResponse _arg24)
         {
@@ -208,6 +224,13 @@ public static partial class BcServiceClient
         public HttpClient client;
 
         public Uri extensionsUrl;
+        [DebuggerNonUserCode]
+        internal ExtensionListFetch(Context @this, HttpClient client, Uri extensionsUrl)
+        {
+            this.@this = @this;
+            this.client = client;
+            this.extensionsUrl = extensionsUrl;
+        }
 
         /// <summary>
         /// Logs the request and then binds the string response to the parser. Nothing runs until
@@ -411,6 +434,13 @@ public static partial class BcServiceClient
         public string failMsg;
 
         public FilePath destinationFile;
+        [DebuggerNonUserCode]
+        internal DownloadFailureHandler(Context @this, string failMsg, FilePath destinationFile)
+        {
+            this.@this = @this;
+            this.failMsg = failMsg;
+            this.destinationFile = destinationFile;
+        }
 
         public override FSharpOption<FSharpAsync<Unit>> Invoke(Exception x)
         {
@@ -430,6 +460,14 @@ public static partial class BcServiceClient
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpAsync<Unit> computation;
+        [DebuggerNonUserCode]
+        internal DownloadTryWith(Context @this, string failMsg, FilePath destinationFile, FSharpAsync<Unit> computation)
+        {
+            this.@this = @this;
+            this.failMsg = failMsg;
+            this.destinationFile = destinationFile;
+            this.computation = computation;
+        }
 
         public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
         {
@@ -500,6 +538,15 @@ public static partial class BcServiceClient
         public string failMsg;
 
         public CancellationToken cancellationToken;
+        [DebuggerNonUserCode]
+        internal DownloadResponseBinder(Context @this, IFileProvider fileProvider, string defaultFileName, string failMsg, CancellationToken cancellationToken)
+        {
+            this.@this = @this;
+            this.fileProvider = fileProvider;
+            this.defaultFileName = defaultFileName;
+            this.failMsg = failMsg;
+            this.cancellationToken = cancellationToken;
+        }
 
         /// <summary>
         /// Maps the download response to the save step. Each HTTP, timeout or connection failure

@@ -45,6 +45,16 @@ namespace IxdaRio.BcService
             public string defaultFileName;
 
             public string failMsg;
+            [DebuggerNonUserCode]
+            internal ExtensionDownloadStep(global::IxdaRio.BcService.BcServiceClient.Context @this, global::Vallavan.FileSystem.IFileProvider fileProvider, global::System.Net.Http.HttpClient client, global::System.Uri uri, string defaultFileName, string failMsg)
+            {
+                this.@this = @this;
+                this.fileProvider = fileProvider;
+                this.client = client;
+                this.uri = uri;
+                this.defaultFileName = defaultFileName;
+                this.failMsg = failMsg;
+            }
 
             /// <summary>
             /// Fetches the stream from the built URI and then passes the response to
@@ -96,6 +106,15 @@ namespace IxdaRio.BcService
             public global::IxdaRio.BcService.BcServiceClient.ALExtension @extension;
 
             public global::System.UriBuilder PackageUriBuilder;
+            [DebuggerNonUserCode]
+            internal ResolveDownloadAsync(global::IxdaRio.BcService.BcServiceClient.Context @this, global::Vallavan.FileSystem.IFileProvider fileProvider, global::System.Net.Http.HttpClient client, global::IxdaRio.BcService.BcServiceClient.ALExtension @extension, global::System.UriBuilder PackageUriBuilder)
+            {
+                this.@this = @this;
+                this.fileProvider = fileProvider;
+                this.client = client;
+                this.@extension = @extension;
+                this.PackageUriBuilder = PackageUriBuilder;
+            }
 
             public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Core.Unit unitVar)
             {
@@ -181,6 +200,15 @@ namespace IxdaRio.BcService
             public global::System.Net.Http.HttpClient client;
 
             public global::IxdaRio.BcService.BcServiceClient.ALExtension @extension;
+            [DebuggerNonUserCode]
+            internal AppendQueryAsync(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceInfo.ServiceInfo serviceInfo, global::Vallavan.FileSystem.IFileProvider fileProvider, global::System.Net.Http.HttpClient client, global::IxdaRio.BcService.BcServiceClient.ALExtension @extension)
+            {
+                this.@this = @this;
+                this.serviceInfo = serviceInfo;
+                this.fileProvider = fileProvider;
+                this.client = client;
+                this.@extension = @extension;
+            }
 
             /// <summary>
             /// Builds the package download address for one extension from the service's dev
@@ -283,6 +311,16 @@ namespace IxdaRio.BcService
             public global::Microsoft.FSharp.Core.FSharpRef<int> count;
 
             public global::IxdaRio.BcService.BcServiceClient.ALExtension app;
+            [DebuggerNonUserCode]
+            internal InstallThenCount(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceInfo.ServiceInfo serviceInfo, global::Vallavan.FileSystem.IFileProvider fileProvider, global::System.Net.Http.HttpClient client, global::Microsoft.FSharp.Core.FSharpRef<int> count, global::IxdaRio.BcService.BcServiceClient.ALExtension app)
+            {
+                this.@this = @this;
+                this.serviceInfo = serviceInfo;
+                this.fileProvider = fileProvider;
+                this.client = client;
+                this.count = count;
+                this.app = app;
+            }
 
             /// <summary>
             /// The counter is increased only after DownloadExtensionAsync finishes without an
@@ -302,6 +340,12 @@ namespace IxdaRio.BcService
             public global::IxdaRio.BcService.BcServiceClient.Context @this;
 
             public global::IxdaRio.BcService.BcServiceClient.ALExtension app;
+            [DebuggerNonUserCode]
+            internal HandleErrorOption(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceClient.ALExtension app)
+            {
+                this.@this = @this;
+                this.app = app;
+            }
 
             public override global::Microsoft.FSharp.Core.FSharpOption<global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> Invoke(global::System.Exception x)
             {
@@ -318,6 +362,13 @@ namespace IxdaRio.BcService
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> computation;
+            [DebuggerNonUserCode]
+            internal TryDownloadAsync(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceClient.ALExtension app, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> computation)
+            {
+                this.@this = @this;
+                this.app = app;
+                this.computation = computation;
+            }
 
             public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.Unit> ctxt)
             {
@@ -341,6 +392,15 @@ namespace IxdaRio.BcService
             public global::System.Net.Http.HttpClient client;
 
             public global::Microsoft.FSharp.Core.FSharpRef<int> count;
+            [DebuggerNonUserCode]
+            internal ExtensionInstaller(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceInfo.ServiceInfo serviceInfo, global::Vallavan.FileSystem.IFileProvider fileProvider, global::System.Net.Http.HttpClient client, global::Microsoft.FSharp.Core.FSharpRef<int> count)
+            {
+                this.@this = @this;
+                this.serviceInfo = serviceInfo;
+                this.fileProvider = fileProvider;
+                this.client = client;
+                this.count = count;
+            }
 
             /// <summary>
             /// Wraps the download of a single extension in the try-with. The counter is raised only
@@ -415,6 +475,17 @@ namespace IxdaRio.BcService
             public global::Microsoft.FSharp.Core.FSharpRef<int> count;
 
             public int totalCount;
+            [DebuggerNonUserCode]
+            internal ExtensionDownloader(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceInfo.ServiceInfo serviceInfo, global::Vallavan.FileSystem.IFileProvider fileProvider, FSharpOption<IProgress<global::IxdaRio.BcService.BcServiceClient.DownloadProgress>> progress, global::System.Net.Http.HttpClient client, global::Microsoft.FSharp.Core.FSharpRef<int> count, int totalCount)
+            {
+                this.@this = @this;
+                this.serviceInfo = serviceInfo;
+                this.fileProvider = fileProvider;
+                this.progress = progress;
+                this.client = client;
+                this.count = count;
+                this.totalCount = totalCount;
+            }
 
             /// <summary>
             /// The counter is increased before the download starts, so the progress report shows a
@@ -429,7 +500,7 @@ namespace IxdaRio.BcService
                 this.count.contents = this.count.contents + 1;
                 // Progress is optional and is passed as an option. The call receives the running
                 // position, the total and the display name.
-                global::IxdaRio.BcService.BcServiceClient.js(this.progress, this.count.contents, this.totalCount, alExtension.displayName);
+                global::IxdaRio.BcService.BcServiceClient.trackDownloadProgress(this.progress, this.count.contents, this.totalCount, alExtension.displayName);
                 global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> computation = global::IxdaRio.BcService.BcServiceClient.DownloadExtensionAsync(this.@this, this.serviceInfo, this.fileProvider, this.client, alExtension);
                 global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> part2 = global::IxdaRio.BcService.BcServiceClient.EmptyAsync.Instance;
                 return global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync(new global::IxdaRio.BcService.BcServiceClient.ChainUnitAsync(computation, part2));
@@ -442,6 +513,12 @@ namespace IxdaRio.BcService
             public global::IxdaRio.BcService.BcServiceClient.Context @this;
 
             public int totalCount;
+            [DebuggerNonUserCode]
+            internal LogCompletion(global::IxdaRio.BcService.BcServiceClient.Context @this, int totalCount)
+            {
+                this.@this = @this;
+                this.totalCount = totalCount;
+            }
 
             public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Core.Unit unitVar)
             {
@@ -516,6 +593,17 @@ namespace IxdaRio.BcService
             public FSharpList<global::IxdaRio.BcService.BcServiceClient.ALExtension> extensions;
 
             public global::Microsoft.FSharp.Core.FSharpRef<int> count;
+            [DebuggerNonUserCode]
+            internal DownloadBatch(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceInfo.ServiceInfo serviceInfo, global::Vallavan.FileSystem.IFileProvider fileProvider, FSharpOption<IProgress<global::IxdaRio.BcService.BcServiceClient.DownloadProgress>> progress, global::System.Net.Http.HttpClient client, FSharpList<global::IxdaRio.BcService.BcServiceClient.ALExtension> extensions, global::Microsoft.FSharp.Core.FSharpRef<int> count)
+            {
+                this.@this = @this;
+                this.serviceInfo = serviceInfo;
+                this.fileProvider = fileProvider;
+                this.progress = progress;
+                this.client = client;
+                this.extensions = extensions;
+                this.count = count;
+            }
         }
     }
 }

@@ -110,6 +110,15 @@ namespace IxdaRio.BcService
             public FSharpOption<IProgress<DownloadProgress>> progress;
 
             public HttpClient client;
+            [DebuggerNonUserCode]
+            internal SystemExtensionsFlow(Context @this, BcServiceInfo.ServiceInfo serviceInfo, IFileProvider fileProvider, FSharpOption<IProgress<DownloadProgress>> progress, HttpClient client)
+            {
+                this.@this = @this;
+                this.serviceInfo = serviceInfo;
+                this.fileProvider = fileProvider;
+                this.progress = progress;
+                this.client = client;
+            }
 
             public override FSharpAsync<Unit> Invoke(FSharpList<ALExtension> extensions)
             {
@@ -189,6 +198,15 @@ namespace IxdaRio.BcService
             public FSharpOption<IProgress<DownloadProgress>> progress;
 
             public HttpClient client;
+            [DebuggerNonUserCode]
+            internal CompanyExtensionsFlow(Context @this, BcServiceInfo.ServiceInfo serviceInfo, IFileProvider fileProvider, FSharpOption<IProgress<DownloadProgress>> progress, HttpClient client)
+            {
+                this.@this = @this;
+                this.serviceInfo = serviceInfo;
+                this.fileProvider = fileProvider;
+                this.progress = progress;
+                this.client = client;
+            }
 
             public override FSharpAsync<Unit> Invoke(string companyId)
             {
@@ -242,6 +260,15 @@ namespace IxdaRio.BcService
             public IFileProvider fileProvider;
 
             public FSharpOption<IProgress<DownloadProgress>> progress;
+            [DebuggerNonUserCode]
+            internal SymbolFilesFlow(Context @this, BcServiceInfo.ServiceInfo serviceInfo, BcServiceInfo.Credentials credentials, IFileProvider fileProvider, FSharpOption<IProgress<DownloadProgress>> progress)
+            {
+                this.@this = @this;
+                this.serviceInfo = serviceInfo;
+                this.credentials = credentials;
+                this.fileProvider = fileProvider;
+                this.progress = progress;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -319,6 +346,7 @@ namespace IxdaRio.BcService
                 [JsonPropertyName("publishedAs")]
                 public readonly string PublishedAs => Path;
 
+                [JsonConstructor]
                 public SerALExtension(Guid packageId, Guid id, string displayName, string publisher, int versionMajor, int versionMinor, int versionBuild, int versionRevision, bool isInstalled, string publishedAs)
                 {
                     AppId = packageId;

@@ -112,6 +112,7 @@ public static partial class BcServiceClient
                 get => this.Payload;
             }
 
+            [JsonConstructor]
             public ODataResult(JsonElement value)
             {
                 this.Payload = value;

@@ -415,7 +415,7 @@ namespace IxdaRio.BcService
 
     [Serializable]
     [CompilationMapping(SourceConstructFlags.ObjectType)]
-    public class Context
+    public partial class Context
     {
       internal Serilog.ILogger logger;
 
@@ -526,6 +526,11 @@ namespace IxdaRio.BcService
     internal sealed class MaskedHeaderLogger : FSharpFunc<KeyValuePair<string, IEnumerable<string>>, FSharpAsync<Unit>>
     {
       public Context @this;
+      [DebuggerNonUserCode]
+      internal MaskedHeaderLogger(Context @this)
+      {
+          this.@this = @this;
+      }
       public override FSharpAsync<Unit> Invoke(KeyValuePair<string, IEnumerable<string>> header)
       {
         // Joins all values of the header into one string, so a multi-valued authorization header
@@ -550,6 +555,11 @@ namespace IxdaRio.BcService
     internal sealed class HeaderLogger : FSharpFunc<KeyValuePair<string, IEnumerable<string>>, FSharpAsync<Unit>>
     {
       public Context @this;
+      [DebuggerNonUserCode]
+      internal HeaderLogger(Context @this)
+      {
+          this.@this = @this;
+      }
       public override FSharpAsync<Unit> Invoke(KeyValuePair<string, IEnumerable<string>> header)
       {
         string str = string.Join(", ", header.Value);

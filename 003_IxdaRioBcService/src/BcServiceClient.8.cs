@@ -22,6 +22,12 @@ public static partial class BcServiceClient {
     internal sealed partial class HttpFailureHandler : FSharpFunc<string, FSharpAsync<MessageResponse>> {
         public Context @this;
         public HttpResponseMessage response;
+        [DebuggerNonUserCode]
+        internal HttpFailureHandler(Context @this, HttpResponseMessage response)
+        {
+            this.@this = @this;
+            this.response = response;
+        }
 
         public override FSharpAsync<MessageResponse> Invoke(string body) {
             // The body is appended to the reason only when the content type is exactly
@@ -63,6 +69,13 @@ public static partial class BcServiceClient {
         public Context @this;
         public CancellationToken cancellationToken;
         public HttpResponseMessage response;
+        [DebuggerNonUserCode]
+        internal ResponseBodyHandler(Context @this, CancellationToken cancellationToken, HttpResponseMessage response)
+        {
+            this.@this = @this;
+            this.cancellationToken = cancellationToken;
+            this.response = response;
+        }
 
         public override FSharpAsync<MessageResponse> Invoke(Unit unitVar) {
             // A 2xx response completes with Success without touching the body, so the caller still
@@ -118,6 +131,13 @@ public static partial class BcServiceClient {
         public Context @this;
         public CancellationToken cancellationToken;
         public HttpResponseMessage response;
+        [DebuggerNonUserCode]
+        internal ResponseHeaderLogger(Context @this, CancellationToken cancellationToken, HttpResponseMessage response)
+        {
+            this.@this = @this;
+            this.cancellationToken = cancellationToken;
+            this.response = response;
+        }
 
         public override FSharpAsync<MessageResponse> Invoke(Unit unitVar) {
             this.@this.logger.Debug(" Response headers:");
@@ -166,6 +186,12 @@ public static partial class BcServiceClient {
     internal sealed partial class RequestHeaderLogger : FSharpFunc<HttpResponseMessage, FSharpAsync<MessageResponse>> {
         public Context @this;
         public CancellationToken cancellationToken;
+        [DebuggerNonUserCode]
+        internal RequestHeaderLogger(Context @this, CancellationToken cancellationToken)
+        {
+            this.@this = @this;
+            this.cancellationToken = cancellationToken;
+        }
 
         public override FSharpAsync<MessageResponse> Invoke(HttpResponseMessage response) {
             this.@this.logger.Debug(" Request headers:");
@@ -203,6 +229,14 @@ public static partial class BcServiceClient {
         public HttpClient client;
         public Uri url;
         public CancellationToken cancellationToken;
+        [DebuggerNonUserCode]
+        internal SendRequest(Context @this, HttpClient client, Uri url, CancellationToken cancellationToken)
+        {
+            this.@this = @this;
+            this.client = client;
+            this.url = url;
+            this.cancellationToken = cancellationToken;
+        }
 
         public override FSharpAsync<MessageResponse> Invoke(Unit unitVar) {
             // Everything from the send onward runs inside the TryWith that FetchWithErrorHandling
@@ -259,6 +293,12 @@ public static partial class BcServiceClient {
     internal sealed partial class ExceptionToOption : FSharpFunc<Exception, FSharpOption<FSharpAsync<MessageResponse>>> {
         public Context @this;
         public Uri url;
+        [DebuggerNonUserCode]
+        internal ExceptionToOption(Context @this, Uri url)
+        {
+            this.@this = @this;
+            this.url = url;
+        }
 
         public override FSharpOption<FSharpAsync<MessageResponse>> Invoke(Exception x) {
             // The url is passed so that the shared handler can report which request failed.
@@ -271,6 +311,13 @@ public static partial class BcServiceClient {
         public Context @this;
         public Uri url;
         public FSharpAsync<MessageResponse> computation;
+        [DebuggerNonUserCode]
+        internal FetchWithErrorHandling(Context @this, Uri url, FSharpAsync<MessageResponse> computation)
+        {
+            this.@this = @this;
+            this.url = url;
+            this.computation = computation;
+        }
 
         public override AsyncReturn Invoke(AsyncActivation<MessageResponse> ctxt) {
             // The handler wraps every exception in Some, so no exception type is passed through.
@@ -284,6 +331,13 @@ public static partial class BcServiceClient {
         public Context @this;
         public HttpClient client;
         public Uri url;
+        [DebuggerNonUserCode]
+        internal CancellableFetch(Context @this, HttpClient client, Uri url)
+        {
+            this.@this = @this;
+            this.client = client;
+            this.url = url;
+        }
 
         public override FSharpAsync<MessageResponse> Invoke(CancellationToken cancellationToken) {
             // Delay holds the send back until the TryWith starts the computation, so exceptions
@@ -316,6 +370,13 @@ public static partial class BcServiceClient {
         public Context @this;
         public HttpClient client;
         public Uri url;
+        [DebuggerNonUserCode]
+        internal FetchStart(Context @this, HttpClient client, Uri url)
+        {
+            this.@this = @this;
+            this.client = client;
+            this.url = url;
+        }
 
         public override FSharpAsync<MessageResponse> Invoke(Unit unitVar) {
             // This is logged before the token is fetched or the request is built, so it appears

@@ -14,7 +14,7 @@ namespace IxdaRio.BcService
             /// Fetches url and reads the whole body as text. Error statuses, timeouts and
             /// connection failures come back as their own StringResponse cases and are not thrown.
             /// </summary>
-            public FSharpAsync<StringResponse> GetToStringAsync(HttpClient client, Uri url)
+            internal FSharpAsync<StringResponse> GetToStringAsync(HttpClient client, Uri url)
             {
                 var builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
                 // Delay defers all work until the async is started, so each run issues a fresh
@@ -49,7 +49,7 @@ namespace IxdaRio.BcService
             /// Like GetToStringAsync, but the body comes back as a stream, and the
             /// HttpResponseMessage is passed to StreamResponseBuilder along with it.
             /// </summary>
-            public FSharpAsync<StreamResponse> GetToStreamAsync(HttpClient client, Uri url)
+            internal FSharpAsync<StreamResponse> GetToStreamAsync(HttpClient client, Uri url)
             {
                 var builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
                 return builder.Delay(FuncConvert.FromFunc((Unit _) =>

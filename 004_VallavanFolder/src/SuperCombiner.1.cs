@@ -416,4 +416,20 @@ public static partial class SuperCombiner
         public override FSharpFunc<ImmutableArray<Position>, FSharpOption<r>> Invoke(c ctx, int a1, string a2, ObjectReference a3, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, FSharpOption<r>> a4) =>
             FuncConvert.FromFunc((ImmutableArray<Position> a5) => a4.ResultValue);
     }
+
+    /// <summary>
+    /// Sequence set over a context of type c: every leaf gives the empty sequence and every parent
+    /// concatenates its children's sequences in order. Callers copy it and override the slots that
+    /// emit items.
+    /// </summary>
+    public static Combiners<c, IEnumerable<r>> ContextSeqCombiners<c, r>(c ctx) =>
+        CreateCombiners<c, IEnumerable<r>>(ctx, SeqModule.Empty<r>(), SeqAppend<r>.Instance);
+
+    [Serializable]
+    internal sealed class SeqAppend<r> : OptimizedClosures.FSharpFunc<IEnumerable<r>, IEnumerable<r>, IEnumerable<r>>
+    {
+        internal static readonly SeqAppend<r> Instance = new SeqAppend<r>();
+
+        public override IEnumerable<r> Invoke(IEnumerable<r> first, IEnumerable<r> second) => SeqModule.Append(first, second);
+    }
 }

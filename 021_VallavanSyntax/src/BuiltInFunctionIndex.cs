@@ -199,23 +199,13 @@ public sealed class BuiltInFunctionIndex
     public static BuiltInFunctionIndex Instance => instance.Value;
 
     /// <summary>
-    /// The data types the index is built from; empty until a catalog is given with UseCatalog.
+    /// The data types the index is built from; empty: no catalog ships with the program.
     /// </summary>
     internal static FSharpList<ALDataType> catalog = FSharpList<ALDataType>.Empty;
 
     // The registry's static constructor assigns instance.
     static BuiltInFunctionIndex() =>
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(BuiltInFunctionCatalog.BuiltInFunctionRegistry).TypeHandle);
-
-    /// <summary>
-    /// Reads the built-in method catalog (JSON, see BuiltInFunctionParser) and rebuilds the index
-    /// from it on next use.
-    /// </summary>
-    public static void UseCatalog(System.IO.Stream json)
-    {
-        catalog = BuiltInFunctionParser.Parse(json);
-        instance = Microsoft.FSharp.Control.LazyExtensions.Create(BuiltInFunctionCatalog.BuiltInFunctionRegistry.BuiltInFunctionIndexFactory.Instance);
-    }
 
     public static void EnsureInitialized()
     {

@@ -86,13 +86,26 @@ namespace Vallavan.Syntax
     /// </summary>
     public static class ReferenceExtensions
     {
-        public static FSharpValueOption<QualifiedName> AsQualifiedName(Reference reference) =>
+        public static FSharpValueOption<QualifiedName> AsQualifiedName(this Reference reference) =>
             reference is Reference.NameReference n ? FSharpValueOption<QualifiedName>.NewValueSome(n.item) : FSharpValueOption<QualifiedName>.ValueNone;
 
-        public static FSharpValueOption<QualifiedName> ReferenceQualifiedName(Reference reference) => AsQualifiedName(reference);
+        public static FSharpValueOption<QualifiedName> ReferenceQualifiedName(this Reference reference) => AsQualifiedName(reference);
 
-        public static FSharpValueOption<int> ReferenceSymbol(Reference reference) =>
+        public static FSharpValueOption<QualifiedName> TryQualifiedName(this Reference reference) => AsQualifiedName(reference);
+
+        public static FSharpValueOption<int> ReferenceSymbol(this Reference reference) =>
             reference is Reference.IdReference i ? FSharpValueOption<int>.NewValueSome(i.item) : FSharpValueOption<int>.ValueNone;
+
+        /// <summary>The name as written ("Sales Header"), or ValueNone for an id.</summary>
+        public static FSharpValueOption<string> ValueOption(this Reference reference) =>
+            reference is Reference.NameReference n ? FSharpValueOption<string>.NewValueSome(n.item.ToAlString(null)) : FSharpValueOption<string>.ValueNone;
+
+        /// <summary>The id or the name, for logs.</summary>
+        public static string ReferenceIdentity(this Reference reference) => reference.DebuggerDisplay;
+
+        /// <summary>A copy of the reference.</summary>
+        public static Reference ConvertAll(this Reference reference) =>
+            reference is Reference.IdReference i ? Reference.NewIdReference(i.item) : Reference.NewNameReference(((Reference.NameReference)reference).item);
     }
 
     /// <summary>
@@ -115,6 +128,8 @@ namespace Vallavan.Syntax
         public Reference Reference => reference;
         public Reference Value => reference;
         public ObjectType ObjectType => type;
+        public string TypeName => type.ToString();
+        public FSharpValueOption<int> Id => reference.ReferenceSymbol();
         public int TypeSortOrder => ObjectTypeExtensions.GetSortOrder(type);
 
         /// <summary>

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Microsoft.FSharp.Core;
 
 namespace Vallavan.Syntax.Extensions;
@@ -39,4 +41,64 @@ public static class SyntaxExtensions
         TypeId.XmlPort => FSharpOption<ObjectType>.Some(ObjectType.XmlPort),
         _ => null,
     };
+
+    public static string GetValue(Identifier id) => id.Name;
+
+    /// <summary>
+    /// The name a property is set under. The empty, sequence and trigger nodes have none and throw.
+    /// </summary>
+    public static Identifier GetIdentifier(Property property) =>
+        TryGetIdentifier(property) is { IsSome: true } id ? id.Value : throw new ArgumentException("The property node has no name", nameof(property));
+
+    /// <summary>
+    /// The name a property is set under; ValueNone for the empty, sequence and trigger nodes.
+    /// </summary>
+    public static FSharpValueOption<Identifier> TryGetIdentifier(Property property) => property switch
+    {
+        Property.PropertyNull x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.StringProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.EnumLiteralProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.LabelProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.OptionStringProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.MultiLanguageProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.IntProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.ObjectReferenceProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.PermissionProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.BooleanProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.ExpressionProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.LiteralOrEnumLiteralProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.TableRelationProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.ViewProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.OrderByProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.LinkProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.CalcFormulaProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.FieldListProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.PageFieldReferenceProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.EnumLiteralsProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.InterfaceImplementationsProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        Property.CommaSeparatedObjectsProperty x => FSharpValueOption<Identifier>.NewValueSome(x.Item.Item1),
+        _ => FSharpValueOption<Identifier>.ValueNone,
+    };
+
+    /// <summary>
+    /// The first property of the tree (in source order) whose name is name, ignoring case.
+    /// </summary>
+    public static FSharpOption<Property> __nf4fa50e693c63775a186101f(Property properties, string name)
+    {
+        var pending = new Stack<Property>();
+        pending.Push(properties);
+        while (pending.Count > 0)
+        {
+            var p = pending.Pop();
+            if (p is Property.PropertySequence s)
+            {
+                pending.Push(s.Item.Item2);
+                pending.Push(s.Item.Item1);
+            }
+            else if (p is not null && TryGetIdentifier(p) is { IsSome: true } id
+                && string.Equals(id.Value.Name, name, StringComparison.OrdinalIgnoreCase))
+                return FSharpOption<Property>.Some(p);
+        }
+        return null;
+    }
 }

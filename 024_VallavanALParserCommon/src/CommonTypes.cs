@@ -64,7 +64,7 @@ public static class CommonTypes {
     // name never throws. It is logged once as a warning and kept as an unspecified type that still
     // carries the original name and positions. A null name also lands here, because string.Equals
     // returns false when compared with null.
-    Log.Warning("Unknown type name '{typeName}'", name);
+    Serilog.Log.Warning("Unknown type name '{typeName}'", name);
     return TypeDefinition.NewTypeSimpleUnspecified(name, positions);
   }
 
@@ -654,6 +654,21 @@ public static class CommonTypes {
       return codeunitDef;
     }
     return CommonTypes.ParseNonPageObjectReferenceType(typ, reference, null);
+  }
+
+  /// <summary>
+  /// "Record Customer" or "Record Customer temporary": the record type of the referenced table.
+  /// </summary>
+  public static TypeDefinition ParseRecordReferenceType(Reference reference,bool isTemporary) {
+    return isTemporary ? TypeDefinition.NewTypeTemporaryRecord(reference, ImmutableArray<Position>.Empty) : TypeDefinition.NewTypeRecord(reference, ImmutableArray<Position>.Empty);
+  }
+
+  /// <summary>
+  /// One entry of a Permissions property: the object type as written (tabledata, codeunit, ...),
+  /// the object it names (none for the whole type) and its letters (RIMDX), at the type's position.
+  /// </summary>
+  public static Permission CreatePermission(Identifier objectType,FSharpOption<Reference> reference,string permissions) {
+    return Permission.NewPermission((new PermissionInfo(objectType, reference, permissions), ImmutableArray.Create(objectType.Position)));
   }
 
   public static Property CreateObjectReferenceProperty(Identifier propertyId,Reference reference,ImmutableArray<Position> pos) {

@@ -47,214 +47,214 @@ public static partial class ObjectLexer
             // that lead to the same token.
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
             store["cal_object_type"] = Vallavan.Syntax.ObjectType.Codeunit;
-            return ObjectParser.token.NewT_CODEUNITHEADER(LexerHelper.Lexeme(lexbuf));
+            return ObjectParser.token.NewT_CODEUNITHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 1:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
             store["cal_object_type"] = Vallavan.Syntax.ObjectType.Codeunit;
-            return ObjectParser.token.NewT_CODEUNITHEADER(LexerHelper.Lexeme(lexbuf));
+            return ObjectParser.token.NewT_CODEUNITHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 2:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
             store["cal_object_type"] = Vallavan.Syntax.ObjectType.Table;
-            return ObjectParser.token.NewT_TABLEHEADER(LexerHelper.Lexeme(lexbuf));
+            return ObjectParser.token.NewT_TABLEHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 3:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
             store["cal_object_type"] = Vallavan.Syntax.ObjectType.Table;
-            return ObjectParser.token.NewT_TABLEHEADER(LexerHelper.Lexeme(lexbuf));
+            return ObjectParser.token.NewT_TABLEHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 4:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
             store["cal_object_type"] = Vallavan.Syntax.ObjectType.Form;
-            return ObjectParser.token.NewT_FORMHEADER(LexerHelper.Lexeme(lexbuf));
+            return ObjectParser.token.NewT_FORMHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 5:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
             store["cal_object_type"] = Vallavan.Syntax.ObjectType.Form;
-            return ObjectParser.token.NewT_FORMHEADER(LexerHelper.Lexeme(lexbuf));
+            return ObjectParser.token.NewT_FORMHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 6:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
             store["cal_object_type"] = Vallavan.Syntax.ObjectType.Page;
-            return ObjectParser.token.NewT_PAGEHEADER(LexerHelper.Lexeme(lexbuf));
+            return ObjectParser.token.NewT_PAGEHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 7:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
             store["cal_object_type"] = Vallavan.Syntax.ObjectType.Page;
-            return ObjectParser.token.NewT_PAGEHEADER(LexerHelper.Lexeme(lexbuf));
+            return ObjectParser.token.NewT_PAGEHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 8:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
             store["cal_object_type"] = Vallavan.Syntax.ObjectType.Report;
-            return ObjectParser.token.NewT_REPORTHEADER(LexerHelper.Lexeme(lexbuf));
+            return ObjectParser.token.NewT_REPORTHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 9:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
             store["cal_object_type"] = Vallavan.Syntax.ObjectType.Report;
-            return ObjectParser.token.NewT_REPORTHEADER(LexerHelper.Lexeme(lexbuf));
+            return ObjectParser.token.NewT_REPORTHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 10:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
-            store["cal_object_type"] = Vallavan.Syntax.ObjectType.Menusuite;
-            return ObjectParser.token.NewT_MENUSUITEHEADER(LexerHelper.Lexeme(lexbuf));
+            store["cal_object_type"] = Vallavan.Syntax.ObjectType.MenuSuite;
+            return ObjectParser.token.NewT_MENUSUITEHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 11:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
-            store["cal_object_type"] = Vallavan.Syntax.ObjectType.Menusuite;
-            return ObjectParser.token.NewT_MENUSUITEHEADER(LexerHelper.Lexeme(lexbuf));
+            store["cal_object_type"] = Vallavan.Syntax.ObjectType.MenuSuite;
+            return ObjectParser.token.NewT_MENUSUITEHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 12:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
             store["cal_object_type"] = Vallavan.Syntax.ObjectType.Query;
-            return ObjectParser.token.NewT_QUERYHEADER(LexerHelper.Lexeme(lexbuf));
+            return ObjectParser.token.NewT_QUERYHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 13:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
             store["cal_object_type"] = Vallavan.Syntax.ObjectType.Query;
-            return ObjectParser.token.NewT_QUERYHEADER(LexerHelper.Lexeme(lexbuf));
+            return ObjectParser.token.NewT_QUERYHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 14:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
             store["cal_object_type"] = Vallavan.Syntax.ObjectType.XmlPort;
-            return ObjectParser.token.NewT_XMLPORTHEADER(LexerHelper.Lexeme(lexbuf));
+            return ObjectParser.token.NewT_XMLPORTHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 15:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
             store["cal_object_type"] = Vallavan.Syntax.ObjectType.XmlPort;
-            return ObjectParser.token.NewT_XMLPORTHEADER(LexerHelper.Lexeme(lexbuf));
+            return ObjectParser.token.NewT_XMLPORTHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 16:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
-            store["cal_object_type"] = Vallavan.Syntax.ObjectType.DataPort;
-            return ObjectParser.token.NewT_DATAPORTHEADER(LexerHelper.Lexeme(lexbuf));
+            store["cal_object_type"] = Vallavan.Syntax.ObjectType.Dataport;
+            return ObjectParser.token.NewT_DATAPORTHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 17:
           {
             var store = ((IDictionary<string, object>) lexbuf.BufferLocalStore);
-            store["cal_object_type"] = Vallavan.Syntax.ObjectType.DataPort;
-            return ObjectParser.token.NewT_DATAPORTHEADER(LexerHelper.Lexeme(lexbuf));
+            store["cal_object_type"] = Vallavan.Syntax.ObjectType.Dataport;
+            return ObjectParser.token.NewT_DATAPORTHEADER(ObjectLexerHelper.Lexeme(lexbuf));
           }
         case 18:
           {
             // Section rules record the current section before returning the section token.
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.ObjectProperties, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.ObjectProperties, lexbuf);
             return ObjectParser.token.T_OBJECTPROPERTIES;
           }
         case 19:
           {
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.Properties, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.Properties, lexbuf);
             return ObjectParser.token.T_PROPERTIES;
           }
         case 20:
           {
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.Code, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.Code, lexbuf);
             return ObjectParser.token.T_CODE;
           }
         case 21:
           {
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.Controls, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.Controls, lexbuf);
             return ObjectParser.token.T_CONTROLS;
           }
         case 22:
           {
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.Fields, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.Fields, lexbuf);
             return ObjectParser.token.T_FIELDS;
           }
         case 23:
           {
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.Keys, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.Keys, lexbuf);
             return ObjectParser.token.T_KEYS;
           }
         case 24:
           {
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.FieldGroups, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.FieldGroups, lexbuf);
             return ObjectParser.token.T_FIELDGROUPS;
           }
         case 25:
           {
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.DataItems, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.DataItems, lexbuf);
             return ObjectParser.token.T_DATAITEMS;
           }
         case 26:
           {
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.DataSet, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.DataSet, lexbuf);
             return ObjectParser.token.T_DATASET;
           }
         case 27:
           {
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.Labels, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.Labels, lexbuf);
             return ObjectParser.token.T_LABELS;
           }
         case 28:
           {
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.RequestForm, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.RequestForm, lexbuf);
             return ObjectParser.token.T_REQUESTFORM;
           }
         case 29:
           {
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.RequestPage, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.RequestPage, lexbuf);
             return ObjectParser.token.T_REQUESTPAGE;
           }
         case 30:
           {
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.Sections, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.Sections, lexbuf);
             return ObjectParser.token.T_SECTIONS;
           }
         case 31:
           {
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.MenuNodes, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.MenuNodes, lexbuf);
             return ObjectParser.token.T_MENUNODES;
           }
         case 32:
           {
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.Elements, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.Elements, lexbuf);
             return ObjectParser.token.T_ELEMENTS;
           }
         case 33:
           {
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.Events, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.Events, lexbuf);
             return ObjectParser.token.T_EVENTS;
           }
         case 34:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_RDLDATA(lexeme);
           }
         case 35:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_RDLDATA(lexeme);
           }
         case 36:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_WORDLAYOUT(lexeme);
           }
         case 37:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_WORDLAYOUT(lexeme);
           }
         case 38:
           {
-            LexerHelper.InObjectSection<char>(LexerHelper.ObjectSection.Properties, lexbuf);
+            ObjectLexerHelper.InObjectSection<char>(ObjectLexerHelper.ObjectSection.Properties, lexbuf);
             return ObjectParser.token.T_PROPERTIES;
           }
         case 39:
@@ -284,10 +284,10 @@ public static partial class ObjectLexer
             // the same buffer. Query objects get a string property here; every other type gets a
             // link property.
             if (((Vallavan.Syntax.ObjectType)((IDictionary<string, object>) lexbuf.BufferLocalStore)["cal_object_type"]) == Vallavan.Syntax.ObjectType.Query) {
-              var lexeme = LexerHelper.Lexeme(lexbuf);
+              var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
               return ObjectParser.token.NewT_STRINGPROPERTY(lexeme);
             } else {
-              var lexeme = LexerHelper.Lexeme(lexbuf);
+              var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
               return ObjectParser.token.NewT_LINKPROPERTY(lexeme);
             }
           }
@@ -377,96 +377,96 @@ public static partial class ObjectLexer
           }
         case 58:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_BIGINT(lexeme);
           }
         case 59:
           {
-            return LexerHelper.ParseInt(lexbuf);
+            return ObjectLexerHelper.ParseInt(lexbuf);
           }
         case 60:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_REAL(lexeme);
           }
         case 61:
           {
             // EncounteredBegin runs before the body is read, and code_block calls
             // DecrementBeginEndLevel when the block closes, so the two calls stay paired.
-            LexerHelper.EncounteredBegin<char>(lexbuf);
+            ObjectLexerHelper.EncounteredBegin<char>(lexbuf);
             // The builder comes from a shared pool and goes back in the finally block, so it is
             // returned even when code_block throws on an unterminated block.
-            var pooledBuilder = LexerHelper.sbPool.Get();
+            var pooledBuilder = ObjectLexerHelper.sbPool.Get();
             ObjectParser.token codeBlock;
             try {
               codeBlock = code_block(PositionHelper.LexbufPosition<char>("T_BEGIN", lexbuf), pooledBuilder, lexbuf);
             } finally {
-              LexerHelper.sbPool.Return(pooledBuilder);
+              ObjectLexerHelper.sbPool.Return(pooledBuilder);
             }
             return codeBlock;
           }
         case 62:
           {
-            return LexerHelper.KeywordOrIdentifier(lexbuf);
+            return ObjectLexerHelper.KeywordOrIdentifier(lexbuf);
           }
         case 63:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_STRING(lexeme);
           }
         case 64:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_MULTILINESTRING(lexeme);
           }
         case 65:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_ID(lexeme);
           }
         case 66:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_DATE(lexeme);
           }
         case 67:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_DATE(lexeme);
           }
         case 68:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_DATE(lexeme);
           }
         case 69:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_TIME(lexeme);
           }
         case 70:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_TIME(lexeme);
           }
         case 71:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_TIME(lexeme);
           }
         case 72:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_TIME(lexeme);
           }
         case 73:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_TIME(lexeme);
           }
         case 74:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             return ObjectParser.token.NewT_DATETIME(lexeme);
           }
         case 75:
@@ -549,7 +549,7 @@ public static partial class ObjectLexer
           {
             // Inside code a brace opens a block comment, which is skipped entirely before scanning
             // resumes. Elsewhere the brace is handed to OpenCurly.
-            if (LexerHelper.InCode <char>(lexbuf)) {
+            if (ObjectLexerHelper.InCode <char>(lexbuf)) {
               block_comment(lexbuf);
               continue;
             } else {
@@ -598,7 +598,7 @@ public static partial class ObjectLexer
             // but one at column 4 is kept as body text. Indentation, not counting, is what pairs
             // BEGIN with END here.
             if (lexbuf.StartPos.Column < (beginPos.Column + 2)) {
-              LexerHelper.DecrementBeginEndLevel(lexbuf);
+              ObjectLexerHelper.DecrementBeginEndLevel(lexbuf);
               var endPos = PositionHelper.LexbufPosition<char>("T_END", lexbuf);
               // The token carries the BEGIN position, the END position and the collected body. The
               // body is copied out of the builder here, so the caller can hand the builder back
@@ -608,13 +608,13 @@ public static partial class ObjectLexer
             } else {
               // An END indented two or more columns past its BEGIN belongs to the body and is
               // copied as written.
-              sb.Append(LexerHelper.Lexeme(lexbuf));
+              sb.Append(ObjectLexerHelper.Lexeme(lexbuf));
               continue;
             }
           }
         case 1:
           {
-            sb.Append(LexerHelper.Lexeme(lexbuf));
+            sb.Append(ObjectLexerHelper.Lexeme(lexbuf));
             // Line breaks inside the block are kept in the body and also advance the line count.
             lexbuf.EndPos = lexbuf.EndPos.NextLine;
             continue;
@@ -626,7 +626,7 @@ public static partial class ObjectLexer
           }
         case 3:
           {
-            sb.Append(LexerHelper.Lexeme(lexbuf));
+            sb.Append(ObjectLexerHelper.Lexeme(lexbuf));
             continue;
           }
         default:
@@ -635,7 +635,7 @@ public static partial class ObjectLexer
     }
     }
     [CompilationArgumentCounts(new int[] { 1, 1 })]
-    public static void semicolon_list_collect (LexerHelper.HeaderLexerState hsl, LexBuffer<char> lexbuf) {
+    public static void semicolon_list_collect (ObjectLexerHelper.HeaderLexerState hsl, LexBuffer<char> lexbuf) {
     while (true) {
       switch (_fslex_tables.Interpret(27, lexbuf))
       { 
@@ -647,7 +647,7 @@ public static partial class ObjectLexer
               hsl.isFirst = false;
               continue;
             } else {
-              var lexeme = LexerHelper.Lexeme(lexbuf);
+              var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
               hsl.nextPart.Append(lexeme);
               hsl.isFirst = false;
               continue;
@@ -661,7 +661,7 @@ public static partial class ObjectLexer
               hsl.isInSquare = false;
               continue;
             } else {
-              var lexeme = LexerHelper.Lexeme(lexbuf);
+              var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
               hsl.nextPart.Append(lexeme);
               hsl.isFirst = false;
               continue;
@@ -676,7 +676,7 @@ public static partial class ObjectLexer
               hsl.isInSquare = true;
               continue;
             } else {
-              var lexeme = LexerHelper.Lexeme(lexbuf);
+              var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
               hsl.nextPart.Append(lexeme);
               hsl.isFirst = false;
               continue;
@@ -686,7 +686,7 @@ public static partial class ObjectLexer
           {
             // A separator inside brackets is part of the text.
             if (hsl.isInSquare) {
-              var lexeme = LexerHelper.Lexeme(lexbuf);
+              var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
               hsl.nextPart.Append(lexeme);
               hsl.isFirst = false;
               continue;
@@ -726,7 +726,7 @@ public static partial class ObjectLexer
           }
         case 7:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             hsl.nextPart.Append(lexeme);
             hsl.isFirst = false;
             continue;
@@ -743,7 +743,7 @@ public static partial class ObjectLexer
       { 
         case 0:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             sb.Append(lexeme);
             // This match finishes one part; with n = 3 the loop returns after the third.
             if (n > 1) {
@@ -755,13 +755,13 @@ public static partial class ObjectLexer
           }
         case 1:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             sb.Append(lexeme);
             continue;
           }
         case 2:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             sb.Append(lexeme);
             // This match is appended without reducing n. It ends the scan only when at most one
             // part is left.
@@ -781,7 +781,7 @@ public static partial class ObjectLexer
           }
         case 5:
           {
-            var lexeme = LexerHelper.Lexeme(lexbuf);
+            var lexeme = ObjectLexerHelper.Lexeme(lexbuf);
             sb.Append(lexeme);
             continue;
           }

@@ -6,8 +6,8 @@ namespace Diagnostics;
 /// </summary>
 internal static class StringBuilderPools {
 /// <summary>
-/// Pool behaviour on rent and return is set by LexerHelper.StringBuilderPoolPolicy.
+/// Pool behaviour on rent and return is set by ObjectLexerHelper.StringBuilderPoolPolicy.
 /// </summary>
-internal static readonly Microsoft.Extensions.ObjectPool.ObjectPool<StringBuilder> BuilderPool= new Microsoft.Extensions.ObjectPool.DefaultObjectPoolProvider().Create (new LexerHelper.StringBuilderPoolPolicy ());
+internal static readonly Microsoft.Extensions.ObjectPool.ObjectPool<StringBuilder> BuilderPool= new Microsoft.Extensions.ObjectPool.DefaultObjectPoolProvider().Create (new ObjectLexerHelper.StringBuilderPoolPolicy ());
 internal static int Counter;
 }

@@ -33,7 +33,7 @@ public static partial class Parser
         {
             Exception ex2 = ex;
             string msg = ex2.Message;
-            Position posSpan = lexbuf.EndPos;
+            FSharp.Text.Lexing.Position posSpan = lexbuf.EndPos;
             string near = new string(lexbuf.Lexeme);
             // The context window ends at the failure point and is clamped at 0 and at the source
             // length so Substring stays in range.
@@ -49,7 +49,7 @@ public static partial class Parser
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static Regex ObjectHeaderRegex => global::Diagnostics.ObjectHeaderPatterns.age;
+    public static Regex ObjectHeaderRegex => global::Diagnostics.ObjectHeaderPatterns.HeaderRegex;
 
     /// <summary>
     /// Returns None for lines shorter than 15 characters, for lines where the header pattern does

@@ -9,6 +9,19 @@ namespace Vallavan.Basis
         /// Text is hashed as UTF-16 little-endian bytes, two bytes per char.
         /// </summary>
         internal static Encoding encoding => TextEncodings.Utf16Encoding;
+
+        /// <summary>
+        /// 32-bit FNV-1a over the text's UTF-16 little-endian bytes.
+        /// </summary>
+        public static int OfCharSpan(System.ReadOnlySpan<char> text)
+        {
+            var bytes = new byte[encoding.GetByteCount(text)];
+            encoding.GetBytes(text, bytes);
+            uint hash = 2166136261;
+            foreach (var b in bytes)
+                hash = (hash ^ b) * 16777619;
+            return unchecked((int)hash);
+        }
     }
 }
 

@@ -8,6 +8,10 @@ namespace Vallavan.FileSystem
         internal static FSharpOption<FileName> qr(DirectoryInfo info) => FSharpOption<FileName>.Some(FileName.NewDirectory(info.dirPath));
 
         internal static FSharpOption<FileName> qq(FileInfo info) => FSharpOption<FileName>.Some(FileName.NewFile(info.filePath));
+
+        public static FSharpOption<FileName> tryFileName(FileSystemInfo info) => ToFileName(info);
+
+        public static FSharpOption<VersionInfo> tryVersionInfo(FileSystemInfo info) => GetVersionInfo(info);
     }
 
     public sealed partial class FileNameEqualityComparer

@@ -64,6 +64,9 @@ namespace Vallavan.FileSystem
             return stream;
         }
 
+        /// <summary>The whole content of a file.</summary>
+        public static byte[] Read(this IFileProvider @this, FilePath path) => oq(@this, path);
+
         public static string ReadAllText(this IFileProvider @this, FilePath path)
         {
             using var reader = new StreamReader(@this.OpenRead(FileName.NewFile(path)), Encoding.UTF8, true);
@@ -121,7 +124,11 @@ namespace Vallavan.FileSystem
         }
 
         /// <summary>The physical location of a name, when the provider keeps it on disk.</summary>
-        public static FSharpOption<FileName> TryGetPhysicalPath(IFileProvider @this, FileName fileName) => TryResolveFileName(@this, fileName);
+        public static FSharpOption<FileName> TryGetPhysicalPath(this IFileProvider @this, FileName fileName) => TryResolveFileName(@this, fileName);
+
+        public static FSharpOption<FileName> TryGetPhysicalFileName(this IFileProvider @this, FileName fileName) => TryResolveFileName(@this, fileName);
+
+        public static FSharpOption<FileName> TryMakeAbsolutePath(this IFileProvider @this, FileName fileName) => TryResolveFileName(@this, fileName);
 
         public static FSharpOption<FileName> TryResolveFileName(this IFileProvider @this, FileName fileName)
         {
@@ -138,6 +145,21 @@ namespace Vallavan.FileSystem
         /// <summary>The physical path to search below: the physical location when known, else the name.</summary>
         public static FileName PhysicalSearchPath(IFileProvider @this, FileName fileName) =>
             TryGetPhysicalPath(@this, fileName) is { Value: var physical } ? physical : fileName;
+
+        public static FSharpOption<FileName> __nbb55db4a35ccf957c6a2648b(IFileProvider @this, FileName fileName) => TryGetPhysicalPath(@this, fileName);
+
+        public static string __n55d4cb35d637a5d9ecde8b22(IFileProvider @this, FilePath path) => ReadAllText(@this, path);
+
+        /// <summary>The physical path of the name when the provider keeps it on disk, else its provider path.</summary>
+        public static string Resolve(IFileProvider @this, FileName fileName) =>
+            (TryGetPhysicalPath(@this, fileName) is { Value: var physical } ? physical : fileName).Name;
+
+        /// <summary>Shows the file in the system file explorer, when it is kept on disk.</summary>
+        public static void RevealInFileExplorer(IFileProvider @this, FilePath path)
+        {
+            if (TryGetPhysicalPath(@this, FileName.NewFile(path)) is { Value: var physical })
+                Vallavan.Basis.Shell.RevealInFileExplorer(physical.Name);
+        }
 
         /// <summary>Rewrites an OS event of the provider's root folder into a provider event.</summary>
         public static FileProviderEvent Map(this IFileProvider @this, FileSystemEvent ev)

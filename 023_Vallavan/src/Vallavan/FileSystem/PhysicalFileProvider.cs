@@ -182,9 +182,13 @@ public sealed partial class PhysicalFileProvider : IFileProvider, IDisposable
         var stringComparison = comparison.Tag == 1
             ? StringComparison.InvariantCultureIgnoreCase
             : StringComparison.InvariantCulture;
-        // Prefix check against the root string; a resolved path that does not start with the root
-        // is logged and rejected with an exception, so no provider call reaches outside the root.
-        if (path.StartsWith(root.item, stringComparison))
+        // Prefix check against the root string, ending at a separator (so root "C:\data" does not
+        // admit "C:\data2"); a resolved path outside the root is logged and rejected with an
+        // exception, so no provider call reaches outside the root.
+        if (root.item.Length > 0 && path.StartsWith(root.item, stringComparison)
+            && (path.Length == root.item.Length
+                || PathSyntax.IsPathSeparatorChar(root.item[root.item.Length - 1])
+                || PathSyntax.IsPathSeparatorChar(path[root.item.Length])))
         {
             return; // Validated; critical safety check.
         }

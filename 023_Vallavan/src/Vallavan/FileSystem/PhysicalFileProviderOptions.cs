@@ -95,6 +95,21 @@ public sealed record PhysicalFileProviderOptions
         this.logger = logger;
     }
 
+    /// <summary>
+    /// The same options without overwrite: files opened for write must not exist yet.
+    /// </summary>
+    public PhysicalFileProviderOptions(
+        FilePath root,
+        bool ensureExists,
+        FileNameFilter filter,
+        FSharpOption<FileStreamOptions> readStreamOptions,
+        FSharpOption<FileStreamOptions> writeStreamOptions,
+        IAccessControlToken accessToken,
+        Serilog.ILogger logger)
+        : this(root, ensureExists, false, filter, readStreamOptions, writeStreamOptions, accessToken, logger)
+    {
+    }
+
     /// <inheritdoc/>
     public override string ToString() =>
         ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<PhysicalFileProviderOptions, string>>(

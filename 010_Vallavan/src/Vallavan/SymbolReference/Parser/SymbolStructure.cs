@@ -8,10 +8,12 @@ namespace Vallavan.SymbolReference.Parser;
 
 [Serializable]
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public abstract class SymbolStructure {
 #pragma warning disable CS8618
   internal SymbolStructure () {}
 #pragma warning restore CS8618
+  [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
   public static SymbolStructure NewObject(SymbolReferenceObject item) {
       return new SymbolStructure.Object(item);
   }
@@ -22,6 +24,7 @@ public abstract class SymbolStructure {
       return this is SymbolStructure.Object;
     }
   }
+  [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
   public static SymbolStructure NewInternalsVisibleTo(JsonElement item) {
       return new SymbolStructure.InternalsVisibleTo(item);
   }
@@ -32,6 +35,7 @@ public abstract class SymbolStructure {
       return this is SymbolStructure.InternalsVisibleTo;
     }
   }
+  [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
   public static SymbolStructure NewMetadata(SymbolMetadata item) {
       return new SymbolStructure.Metadata(item);
   }
@@ -104,6 +108,7 @@ public abstract class SymbolStructure {
     internal Object(SymbolReferenceObject item) {
         this.item = item;
     }
+    [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
     public SymbolReferenceObject Item {
       [DebuggerNonUserCode]
       get {
@@ -121,6 +126,7 @@ public abstract class SymbolStructure {
     internal InternalsVisibleTo(JsonElement item) {
         this.item = item;
     }
+    [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
     public JsonElement Item {
       [DebuggerNonUserCode]
       get {
@@ -138,6 +144,7 @@ public abstract class SymbolStructure {
     internal Metadata(SymbolMetadata item) {
         this.item = item;
     }
+    [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
     public SymbolMetadata Item {
       [DebuggerNonUserCode]
       get {

@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using FSharp.Text.Lexing;
+using FsLexYacc.Generator;
+using Microsoft.FSharp.Core;
+
+#nullable disable
+
+namespace Diagnostics
+{
+    /// <summary>
+    /// The C/AL lexer tables (ObjectLexer reads them), built at first use from the rules in ObjectLexer.fsl, an
+    /// embedded resource, with the start states ObjectLexer names: tokenize 47, code_block 38,
+    /// semicolon_list_collect 27, semicolon_separated_list 12, line_comment 8, block_comment 0.
+    /// </summary>
+    internal static class UnicodeLookup
+    {
+        internal static readonly ushort[][] CharClassRanges;
+
+        internal static readonly ushort[] CharClassIndex;
+
+        internal static readonly UnicodeTables UnicodeTable;
+
+        static UnicodeLookup()
+        {
+            using var stream = typeof(UnicodeLookup).Assembly.GetManifestResourceStream("ObjectLexer.fsl")
+                ?? throw new InvalidDataException("The resource ObjectLexer.fsl is missing");
+            using var reader = new StreamReader(stream);
+            LexTables tables = LexGenerator.Generate(reader.ReadToEnd(), 47, 38, 27, 12, 8, 0);
+            CharClassRanges = tables.Trans;
+            CharClassIndex = tables.Actions;
+            UnicodeTable = tables.ToUnicodeTables();
+        }
+    }
+}
+
+/// <summary>Positions of the AST taken from the lexer buffer.</summary>
+public static class PositionHelper
+{
+    /// <summary>The current lexeme's line, column and start/end offsets.</summary>
+    public static Vallavan.Syntax.Position LexbufPosition<T>(string tokenName, LexBuffer<T> lexbuf) =>
+        new Vallavan.Syntax.Position(lexbuf.StartPos.pos_lnum, lexbuf.StartPos.Column, lexbuf.StartPos.pos_cnum, lexbuf.EndPos.pos_cnum);
+}
+
+public static partial class ObjectLexer
+{
+    internal const string ExpectBraceKey = "cal_expect_brace";
+
+    /// <summary>
+    /// A brace outside code: the object's or a section's own brace (T_LCURLY), a list brace on a line of its
+    /// own (ActionList=ACTIONS), or the start of an item whose header parts ("{ 1 ; ;No. ;Code20 ;") are read
+    /// here: T_ITEMHEADER when properties follow, T_ITEM when the header ends the item.
+    /// </summary>
+    public static ObjectParser.token OpenCurly(LexBuffer<char> lexbuf, Unit unitVar)
+    {
+        var store = lexbuf.BufferLocalStore;
+        FSharpOption<ObjectLexerHelper.ObjectSection> section = ObjectLexerHelper.CurrentSection(lexbuf);
+        if (section == null)
+            return ObjectParser.token.T_LCURLY;
+        if (store.TryGetValue(ExpectBraceKey, out object expect) && (bool)expect)
+            return SectionBrace(section.Value, store);
+        Vallavan.Syntax.Position start = PositionHelper.LexbufPosition("T_LCURLY", lexbuf);
+        var hsl = new ObjectLexerHelper.HeaderLexerState(PartsOf(section.Value, store), lexbuf.EndPos.pos_cnum);
+        try
+        {
+            semicolon_list_collect(hsl, lexbuf);
+        }
+        catch (Exception) when (hsl.IsEmpty && LexerNewline(lexbuf))
+        {
+            lexbuf.EndPos = lexbuf.EndPos.NextLine;
+            // A list inside the properties (ActionList=ACTIONS) holds items laid out as page controls.
+            if (section.Value is ObjectLexerHelper.ObjectSection.Properties or ObjectLexerHelper.ObjectSection.ObjectProperties)
+                store[ObjectLexerHelper.SectionKey] = ObjectLexerHelper.ObjectSection.Controls;
+            return SectionBrace(section.Value, store);
+        }
+        bool closed = LexBuffer<char>.LexemeString(lexbuf) == "}";
+        var header = new ObjectParser.ItemHeader(section.Value, hsl.parts.ToArray(), start, closed);
+        return closed ? ObjectParser.token.NewT_ITEM(header) : ObjectParser.token.NewT_ITEMHEADER(header);
+    }
+
+    private static bool LexerNewline(LexBuffer<char> lexbuf)
+    {
+        string s = LexBuffer<char>.LexemeString(lexbuf);
+        return s == "\n" || s == "\r" || s == "\r\n";
+    }
+
+    private static ObjectParser.token SectionBrace(ObjectLexerHelper.ObjectSection section, IDictionary<string, object> store)
+    {
+        store[ExpectBraceKey] = false;
+        if (section == ObjectLexerHelper.ObjectSection.Code)
+            store[ObjectLexerHelper.CodeOpenKey] = true;
+        return ObjectParser.token.T_LCURLY;
+    }
+
+    /// <summary>How many header parts an item of the section has, as the object text lays them out.</summary>
+    private static int PartsOf(ObjectLexerHelper.ObjectSection section, IDictionary<string, object> store)
+    {
+        var type = store.TryGetValue("cal_object_type", out object t) ? (Vallavan.Syntax.ObjectType)t : Vallavan.Syntax.ObjectType.Table;
+        bool pageControls = type == Vallavan.Syntax.ObjectType.Page
+            || (store.TryGetValue(ObjectLexerHelper.PageControlsKey, out object p) && (bool)p);
+        switch (section)
+        {
+        case ObjectLexerHelper.ObjectSection.Fields: return type == Vallavan.Syntax.ObjectType.Dataport ? 3 : 4;
+        case ObjectLexerHelper.ObjectSection.Keys: return 2;
+        case ObjectLexerHelper.ObjectSection.FieldGroups: return 3;
+        case ObjectLexerHelper.ObjectSection.Controls: return pageControls ? 3 : 6;
+        case ObjectLexerHelper.ObjectSection.DataSet: return 4;
+        case ObjectLexerHelper.ObjectSection.Elements: return type == Vallavan.Syntax.ObjectType.XmlPort ? 5 : 4;
+        case ObjectLexerHelper.ObjectSection.MenuNodes: return 2;
+        case ObjectLexerHelper.ObjectSection.Labels: return 2;
+        default: return 1;
+        }
+    }
+}

@@ -1,0 +1,990 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Immutable;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using FSharp.Text.Parsing;
+using FsLexYacc.Generator;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Vallavan.Syntax;
+using Position = Vallavan.Syntax.Position;
+using Section = ObjectLexerHelper.ObjectSection;
+using Code = System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>;
+
+#nullable disable
+
+/// <summary>
+/// The C/AL object parser (fsyacc form): its tokens, the tables computed at first use from the grammar
+/// ObjectParser.fsy (an embedded resource) and the semantic actions, one per production in the grammar's order,
+/// that build the object (NavObject).
+/// </summary>
+[CompilationMapping(SourceConstructFlags.Module)]
+public static partial class ObjectParser
+{
+    /// <summary>The tokens of the C/AL object lexer; tags in the order of the grammar's %token declarations.</summary>
+    [Serializable]
+    [CompilationMapping(SourceConstructFlags.SumType)]
+    public abstract class token
+    {
+        public static class Tags
+        {
+            public const int T_CODEUNITHEADER = 0;
+            public const int T_TABLEHEADER = 1;
+            public const int T_FORMHEADER = 2;
+            public const int T_PAGEHEADER = 3;
+            public const int T_REPORTHEADER = 4;
+            public const int T_MENUSUITEHEADER = 5;
+            public const int T_QUERYHEADER = 6;
+            public const int T_XMLPORTHEADER = 7;
+            public const int T_DATAPORTHEADER = 8;
+            public const int T_OBJECTPROPERTIES = 9;
+            public const int T_PROPERTIES = 10;
+            public const int T_CODE = 11;
+            public const int T_CONTROLS = 12;
+            public const int T_FIELDS = 13;
+            public const int T_KEYS = 14;
+            public const int T_FIELDGROUPS = 15;
+            public const int T_DATAITEMS = 16;
+            public const int T_DATASET = 17;
+            public const int T_LABELS = 18;
+            public const int T_REQUESTFORM = 19;
+            public const int T_REQUESTPAGE = 20;
+            public const int T_SECTIONS = 21;
+            public const int T_MENUNODES = 22;
+            public const int T_ELEMENTS = 23;
+            public const int T_EVENTS = 24;
+            public const int T_RDLDATA = 25;
+            public const int T_WORDLAYOUT = 26;
+            public const int T_STRINGPROPERTY = 27;
+            public const int T_TABLERELATIONPROPERTY = 28;
+            public const int T_VIEWPROPERTY = 29;
+            public const int T_LINKPROPERTY = 30;
+            public const int T_CALCFORMULAPROPERTY = 31;
+            public const int T_FIELDLISTPROPERTY = 32;
+            public const int T_INTPROPERTY = 33;
+            public const int T_EXPRESSIONPROPERTY = 34;
+            public const int T_OPTIONSTRINGPROPERTY = 35;
+            public const int T_IDENTIFIERPROPERTY = 36;
+            public const int T_OBJECTREFERENCEPROPERTY = 37;
+            public const int T_SOURCEFIELDPROPERTY = 38;
+            public const int T_BIGINT = 39;
+            public const int T_REAL = 40;
+            public const int T_STRING = 41;
+            public const int T_MULTILINESTRING = 42;
+            public const int T_ID = 43;
+            public const int T_DATE = 44;
+            public const int T_TIME = 45;
+            public const int T_DATETIME = 46;
+            public const int T_INT = 47;
+            public const int T_CODEBLOCK = 48;
+            public const int T_ITEMHEADER = 49;
+            public const int T_ITEM = 50;
+            public const int T_VAR = 51;
+            public const int T_PROCEDURE = 52;
+            public const int T_LOCAL = 53;
+            public const int T_EVENT = 54;
+            public const int T_ARRAY = 55;
+            public const int T_OF = 56;
+            public const int T_PLUS = 57;
+            public const int T_MINUS = 58;
+            public const int T_MULT = 59;
+            public const int T_FSLASH = 60;
+            public const int T_EQUAL = 61;
+            public const int T_LT = 62;
+            public const int T_GT = 63;
+            public const int T_LE = 64;
+            public const int T_GE = 65;
+            public const int T_NOTEQUAL = 66;
+            public const int T_DOT = 67;
+            public const int T_DOTDOT = 68;
+            public const int T_COMMA = 69;
+            public const int T_SEMICOLON = 70;
+            public const int T_LPAR = 71;
+            public const int T_RPAR = 72;
+            public const int T_LBRACK = 73;
+            public const int T_RBRACK = 74;
+            public const int T_LCURLY = 75;
+            public const int T_RCURLY = 76;
+            public const int T_COLON = 77;
+            public const int T_SCOPE = 78;
+            public const int T_AT = 79;
+            public const int T_EOF = 80;
+        }
+
+        public abstract int Tag { get; }
+
+        /// <summary>The value a token carries (null for a token without one).</summary>
+        internal virtual object Data => null;
+
+        public static token NewT_CODEUNITHEADER(string item) => new T_CODEUNITHEADER(item);
+        public static token NewT_TABLEHEADER(string item) => new T_TABLEHEADER(item);
+        public static token NewT_FORMHEADER(string item) => new T_FORMHEADER(item);
+        public static token NewT_PAGEHEADER(string item) => new T_PAGEHEADER(item);
+        public static token NewT_REPORTHEADER(string item) => new T_REPORTHEADER(item);
+        public static token NewT_MENUSUITEHEADER(string item) => new T_MENUSUITEHEADER(item);
+        public static token NewT_QUERYHEADER(string item) => new T_QUERYHEADER(item);
+        public static token NewT_XMLPORTHEADER(string item) => new T_XMLPORTHEADER(item);
+        public static token NewT_DATAPORTHEADER(string item) => new T_DATAPORTHEADER(item);
+        public static token T_OBJECTPROPERTIES { get; } = new Simple(Tags.T_OBJECTPROPERTIES);
+        public static token T_PROPERTIES { get; } = new Simple(Tags.T_PROPERTIES);
+        public static token T_CODE { get; } = new Simple(Tags.T_CODE);
+        public static token T_CONTROLS { get; } = new Simple(Tags.T_CONTROLS);
+        public static token T_FIELDS { get; } = new Simple(Tags.T_FIELDS);
+        public static token T_KEYS { get; } = new Simple(Tags.T_KEYS);
+        public static token T_FIELDGROUPS { get; } = new Simple(Tags.T_FIELDGROUPS);
+        public static token T_DATAITEMS { get; } = new Simple(Tags.T_DATAITEMS);
+        public static token T_DATASET { get; } = new Simple(Tags.T_DATASET);
+        public static token T_LABELS { get; } = new Simple(Tags.T_LABELS);
+        public static token T_REQUESTFORM { get; } = new Simple(Tags.T_REQUESTFORM);
+        public static token T_REQUESTPAGE { get; } = new Simple(Tags.T_REQUESTPAGE);
+        public static token T_SECTIONS { get; } = new Simple(Tags.T_SECTIONS);
+        public static token T_MENUNODES { get; } = new Simple(Tags.T_MENUNODES);
+        public static token T_ELEMENTS { get; } = new Simple(Tags.T_ELEMENTS);
+        public static token T_EVENTS { get; } = new Simple(Tags.T_EVENTS);
+        public static token NewT_RDLDATA(string item) => new T_RDLDATA(item);
+        public static token NewT_WORDLAYOUT(string item) => new T_WORDLAYOUT(item);
+        public static token NewT_STRINGPROPERTY(string item) => new T_STRINGPROPERTY(item);
+        public static token NewT_TABLERELATIONPROPERTY(string item) => new T_TABLERELATIONPROPERTY(item);
+        public static token NewT_VIEWPROPERTY(string item) => new T_VIEWPROPERTY(item);
+        public static token NewT_LINKPROPERTY(string item) => new T_LINKPROPERTY(item);
+        public static token NewT_CALCFORMULAPROPERTY(string item) => new T_CALCFORMULAPROPERTY(item);
+        public static token NewT_FIELDLISTPROPERTY(string item) => new T_FIELDLISTPROPERTY(item);
+        public static token NewT_INTPROPERTY(string item) => new T_INTPROPERTY(item);
+        public static token NewT_EXPRESSIONPROPERTY(string item) => new T_EXPRESSIONPROPERTY(item);
+        public static token NewT_OPTIONSTRINGPROPERTY(string item) => new T_OPTIONSTRINGPROPERTY(item);
+        public static token NewT_IDENTIFIERPROPERTY(string item) => new T_IDENTIFIERPROPERTY(item);
+        public static token NewT_OBJECTREFERENCEPROPERTY(string item) => new T_OBJECTREFERENCEPROPERTY(item);
+        public static token NewT_SOURCEFIELDPROPERTY(string item) => new T_SOURCEFIELDPROPERTY(item);
+        public static token NewT_BIGINT(string item) => new T_BIGINT(item);
+        public static token NewT_REAL(string item) => new T_REAL(item);
+        public static token NewT_STRING(string item) => new T_STRING(item);
+        public static token NewT_MULTILINESTRING(string item) => new T_MULTILINESTRING(item);
+        public static token NewT_ID(string item) => new T_ID(item);
+        public static token NewT_DATE(string item) => new T_DATE(item);
+        public static token NewT_TIME(string item) => new T_TIME(item);
+        public static token NewT_DATETIME(string item) => new T_DATETIME(item);
+        public static token NewT_INT(int item) => new T_INT(item);
+        public static token NewT_CODEBLOCK(Tuple<Position, Position, string> item) => new T_CODEBLOCK(item);
+        public static token NewT_ITEMHEADER(ItemHeader item) => new T_ITEMHEADER(item);
+        public static token NewT_ITEM(ItemHeader item) => new T_ITEM(item);
+        public static token T_VAR { get; } = new Simple(Tags.T_VAR);
+        public static token T_PROCEDURE { get; } = new Simple(Tags.T_PROCEDURE);
+        public static token T_LOCAL { get; } = new Simple(Tags.T_LOCAL);
+        public static token T_EVENT { get; } = new Simple(Tags.T_EVENT);
+        public static token T_ARRAY { get; } = new Simple(Tags.T_ARRAY);
+        public static token T_OF { get; } = new Simple(Tags.T_OF);
+        public static token T_PLUS { get; } = new Simple(Tags.T_PLUS);
+        public static token T_MINUS { get; } = new Simple(Tags.T_MINUS);
+        public static token T_MULT { get; } = new Simple(Tags.T_MULT);
+        public static token T_FSLASH { get; } = new Simple(Tags.T_FSLASH);
+        public static token T_EQUAL { get; } = new Simple(Tags.T_EQUAL);
+        public static token T_LT { get; } = new Simple(Tags.T_LT);
+        public static token T_GT { get; } = new Simple(Tags.T_GT);
+        public static token T_LE { get; } = new Simple(Tags.T_LE);
+        public static token T_GE { get; } = new Simple(Tags.T_GE);
+        public static token T_NOTEQUAL { get; } = new Simple(Tags.T_NOTEQUAL);
+        public static token T_DOT { get; } = new Simple(Tags.T_DOT);
+        public static token T_DOTDOT { get; } = new Simple(Tags.T_DOTDOT);
+        public static token T_COMMA { get; } = new Simple(Tags.T_COMMA);
+        public static token T_SEMICOLON { get; } = new Simple(Tags.T_SEMICOLON);
+        public static token T_LPAR { get; } = new Simple(Tags.T_LPAR);
+        public static token T_RPAR { get; } = new Simple(Tags.T_RPAR);
+        public static token T_LBRACK { get; } = new Simple(Tags.T_LBRACK);
+        public static token T_RBRACK { get; } = new Simple(Tags.T_RBRACK);
+        public static token T_LCURLY { get; } = new Simple(Tags.T_LCURLY);
+        public static token T_RCURLY { get; } = new Simple(Tags.T_RCURLY);
+        public static token T_COLON { get; } = new Simple(Tags.T_COLON);
+        public static token T_SCOPE { get; } = new Simple(Tags.T_SCOPE);
+        public static token T_AT { get; } = new Simple(Tags.T_AT);
+        public static token T_EOF { get; } = new Simple(Tags.T_EOF);
+
+        public override string ToString() => tokenTagToTokenId(Tag).ToString().Substring(6) + (Data == null ? "" : " " + Data);
+
+        [Serializable]
+        internal sealed class Simple : token
+        {
+            private readonly int tag;
+            internal Simple(int tag) => this.tag = tag;
+            public override int Tag => tag;
+        }
+
+        [Serializable]
+        public sealed class T_CODEUNITHEADER : token
+        {
+            internal T_CODEUNITHEADER(string item) => Item = item;
+            public override int Tag => Tags.T_CODEUNITHEADER;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_TABLEHEADER : token
+        {
+            internal T_TABLEHEADER(string item) => Item = item;
+            public override int Tag => Tags.T_TABLEHEADER;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_FORMHEADER : token
+        {
+            internal T_FORMHEADER(string item) => Item = item;
+            public override int Tag => Tags.T_FORMHEADER;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_PAGEHEADER : token
+        {
+            internal T_PAGEHEADER(string item) => Item = item;
+            public override int Tag => Tags.T_PAGEHEADER;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_REPORTHEADER : token
+        {
+            internal T_REPORTHEADER(string item) => Item = item;
+            public override int Tag => Tags.T_REPORTHEADER;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_MENUSUITEHEADER : token
+        {
+            internal T_MENUSUITEHEADER(string item) => Item = item;
+            public override int Tag => Tags.T_MENUSUITEHEADER;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_QUERYHEADER : token
+        {
+            internal T_QUERYHEADER(string item) => Item = item;
+            public override int Tag => Tags.T_QUERYHEADER;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_XMLPORTHEADER : token
+        {
+            internal T_XMLPORTHEADER(string item) => Item = item;
+            public override int Tag => Tags.T_XMLPORTHEADER;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_DATAPORTHEADER : token
+        {
+            internal T_DATAPORTHEADER(string item) => Item = item;
+            public override int Tag => Tags.T_DATAPORTHEADER;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_RDLDATA : token
+        {
+            internal T_RDLDATA(string item) => Item = item;
+            public override int Tag => Tags.T_RDLDATA;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_WORDLAYOUT : token
+        {
+            internal T_WORDLAYOUT(string item) => Item = item;
+            public override int Tag => Tags.T_WORDLAYOUT;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_STRINGPROPERTY : token
+        {
+            internal T_STRINGPROPERTY(string item) => Item = item;
+            public override int Tag => Tags.T_STRINGPROPERTY;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_TABLERELATIONPROPERTY : token
+        {
+            internal T_TABLERELATIONPROPERTY(string item) => Item = item;
+            public override int Tag => Tags.T_TABLERELATIONPROPERTY;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_VIEWPROPERTY : token
+        {
+            internal T_VIEWPROPERTY(string item) => Item = item;
+            public override int Tag => Tags.T_VIEWPROPERTY;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_LINKPROPERTY : token
+        {
+            internal T_LINKPROPERTY(string item) => Item = item;
+            public override int Tag => Tags.T_LINKPROPERTY;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_CALCFORMULAPROPERTY : token
+        {
+            internal T_CALCFORMULAPROPERTY(string item) => Item = item;
+            public override int Tag => Tags.T_CALCFORMULAPROPERTY;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_FIELDLISTPROPERTY : token
+        {
+            internal T_FIELDLISTPROPERTY(string item) => Item = item;
+            public override int Tag => Tags.T_FIELDLISTPROPERTY;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_INTPROPERTY : token
+        {
+            internal T_INTPROPERTY(string item) => Item = item;
+            public override int Tag => Tags.T_INTPROPERTY;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_EXPRESSIONPROPERTY : token
+        {
+            internal T_EXPRESSIONPROPERTY(string item) => Item = item;
+            public override int Tag => Tags.T_EXPRESSIONPROPERTY;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_OPTIONSTRINGPROPERTY : token
+        {
+            internal T_OPTIONSTRINGPROPERTY(string item) => Item = item;
+            public override int Tag => Tags.T_OPTIONSTRINGPROPERTY;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_IDENTIFIERPROPERTY : token
+        {
+            internal T_IDENTIFIERPROPERTY(string item) => Item = item;
+            public override int Tag => Tags.T_IDENTIFIERPROPERTY;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_OBJECTREFERENCEPROPERTY : token
+        {
+            internal T_OBJECTREFERENCEPROPERTY(string item) => Item = item;
+            public override int Tag => Tags.T_OBJECTREFERENCEPROPERTY;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_SOURCEFIELDPROPERTY : token
+        {
+            internal T_SOURCEFIELDPROPERTY(string item) => Item = item;
+            public override int Tag => Tags.T_SOURCEFIELDPROPERTY;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_BIGINT : token
+        {
+            internal T_BIGINT(string item) => Item = item;
+            public override int Tag => Tags.T_BIGINT;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_REAL : token
+        {
+            internal T_REAL(string item) => Item = item;
+            public override int Tag => Tags.T_REAL;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_STRING : token
+        {
+            internal T_STRING(string item) => Item = item;
+            public override int Tag => Tags.T_STRING;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_MULTILINESTRING : token
+        {
+            internal T_MULTILINESTRING(string item) => Item = item;
+            public override int Tag => Tags.T_MULTILINESTRING;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_ID : token
+        {
+            internal T_ID(string item) => Item = item;
+            public override int Tag => Tags.T_ID;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_DATE : token
+        {
+            internal T_DATE(string item) => Item = item;
+            public override int Tag => Tags.T_DATE;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_TIME : token
+        {
+            internal T_TIME(string item) => Item = item;
+            public override int Tag => Tags.T_TIME;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_DATETIME : token
+        {
+            internal T_DATETIME(string item) => Item = item;
+            public override int Tag => Tags.T_DATETIME;
+            public string Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_INT : token
+        {
+            internal T_INT(int item) => Item = item;
+            public override int Tag => Tags.T_INT;
+            public int Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_CODEBLOCK : token
+        {
+            internal T_CODEBLOCK(Tuple<Position, Position, string> item) => Item = item;
+            public override int Tag => Tags.T_CODEBLOCK;
+            public Tuple<Position, Position, string> Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_ITEMHEADER : token
+        {
+            internal T_ITEMHEADER(ItemHeader item) => Item = item;
+            public override int Tag => Tags.T_ITEMHEADER;
+            public ItemHeader Item { get; }
+            internal override object Data => Item;
+        }
+
+        [Serializable]
+        public sealed class T_ITEM : token
+        {
+            internal T_ITEM(ItemHeader item) => Item = item;
+            public override int Tag => Tags.T_ITEM;
+            public ItemHeader Item { get; }
+            internal override object Data => Item;
+        }
+    }
+
+    /// <summary>Token kinds as the parser tables number them; TOKEN_error and TOKEN_end_of_input follow the tokens.</summary>
+    public enum tokenId
+    {
+        TOKEN_T_CODEUNITHEADER,
+        TOKEN_T_TABLEHEADER,
+        TOKEN_T_FORMHEADER,
+        TOKEN_T_PAGEHEADER,
+        TOKEN_T_REPORTHEADER,
+        TOKEN_T_MENUSUITEHEADER,
+        TOKEN_T_QUERYHEADER,
+        TOKEN_T_XMLPORTHEADER,
+        TOKEN_T_DATAPORTHEADER,
+        TOKEN_T_OBJECTPROPERTIES,
+        TOKEN_T_PROPERTIES,
+        TOKEN_T_CODE,
+        TOKEN_T_CONTROLS,
+        TOKEN_T_FIELDS,
+        TOKEN_T_KEYS,
+        TOKEN_T_FIELDGROUPS,
+        TOKEN_T_DATAITEMS,
+        TOKEN_T_DATASET,
+        TOKEN_T_LABELS,
+        TOKEN_T_REQUESTFORM,
+        TOKEN_T_REQUESTPAGE,
+        TOKEN_T_SECTIONS,
+        TOKEN_T_MENUNODES,
+        TOKEN_T_ELEMENTS,
+        TOKEN_T_EVENTS,
+        TOKEN_T_RDLDATA,
+        TOKEN_T_WORDLAYOUT,
+        TOKEN_T_STRINGPROPERTY,
+        TOKEN_T_TABLERELATIONPROPERTY,
+        TOKEN_T_VIEWPROPERTY,
+        TOKEN_T_LINKPROPERTY,
+        TOKEN_T_CALCFORMULAPROPERTY,
+        TOKEN_T_FIELDLISTPROPERTY,
+        TOKEN_T_INTPROPERTY,
+        TOKEN_T_EXPRESSIONPROPERTY,
+        TOKEN_T_OPTIONSTRINGPROPERTY,
+        TOKEN_T_IDENTIFIERPROPERTY,
+        TOKEN_T_OBJECTREFERENCEPROPERTY,
+        TOKEN_T_SOURCEFIELDPROPERTY,
+        TOKEN_T_BIGINT,
+        TOKEN_T_REAL,
+        TOKEN_T_STRING,
+        TOKEN_T_MULTILINESTRING,
+        TOKEN_T_ID,
+        TOKEN_T_DATE,
+        TOKEN_T_TIME,
+        TOKEN_T_DATETIME,
+        TOKEN_T_INT,
+        TOKEN_T_CODEBLOCK,
+        TOKEN_T_ITEMHEADER,
+        TOKEN_T_ITEM,
+        TOKEN_T_VAR,
+        TOKEN_T_PROCEDURE,
+        TOKEN_T_LOCAL,
+        TOKEN_T_EVENT,
+        TOKEN_T_ARRAY,
+        TOKEN_T_OF,
+        TOKEN_T_PLUS,
+        TOKEN_T_MINUS,
+        TOKEN_T_MULT,
+        TOKEN_T_FSLASH,
+        TOKEN_T_EQUAL,
+        TOKEN_T_LT,
+        TOKEN_T_GT,
+        TOKEN_T_LE,
+        TOKEN_T_GE,
+        TOKEN_T_NOTEQUAL,
+        TOKEN_T_DOT,
+        TOKEN_T_DOTDOT,
+        TOKEN_T_COMMA,
+        TOKEN_T_SEMICOLON,
+        TOKEN_T_LPAR,
+        TOKEN_T_RPAR,
+        TOKEN_T_LBRACK,
+        TOKEN_T_RBRACK,
+        TOKEN_T_LCURLY,
+        TOKEN_T_RCURLY,
+        TOKEN_T_COLON,
+        TOKEN_T_SCOPE,
+        TOKEN_T_AT,
+        TOKEN_T_EOF,
+        TOKEN_error,
+        TOKEN_end_of_input
+    }
+
+    public static tokenId tokenTagToTokenId(int tokenIdx) =>
+        tokenIdx < token.Tags.T_EOF + 1 ? (tokenId)tokenIdx
+        : tokenIdx == token.Tags.T_EOF + 1 ? tokenId.TOKEN_error
+        : tokenIdx == token.Tags.T_EOF + 3 ? tokenId.TOKEN_end_of_input
+        : throw new ArgumentOutOfRangeException(nameof(tokenIdx), "tokenTagToTokenId: bad token");
+
+    /// <summary>The header parts of an item ("{ 1 ; ;No. ;Code20 ;"), the section it stands in, and whether the header ended the item.</summary>
+    [Serializable]
+    public sealed class ItemHeader
+    {
+        public ItemHeader(Section section, string[] parts, Position position, bool closed)
+        {
+            Section = section;
+            Parts = parts;
+            Position = position;
+            Closed = closed;
+        }
+
+        public Section Section { get; }
+        public string[] Parts { get; }
+        public Position Position { get; }
+        public bool Closed { get; }
+
+        public override string ToString() => Section + " {" + string.Join(";", Parts) + "}";
+    }
+
+    /// <summary>A section of the object text: its kind and what it holds (a Property, items, nested sections or code).</summary>
+    internal sealed record SectionValue(Section Kind, object Value);
+
+    /// <summary>An item of a section: its header (none for an item that opens with PROPERTIES), properties and nested sections.</summary>
+    internal sealed record ItemValue(ItemHeader Header, Property Properties, List<SectionValue> Sections);
+
+    /// <summary>The members of a CODE section as they are read.</summary>
+    internal sealed class Members
+    {
+        internal readonly List<VariableDeclarations> Variables = new List<VariableDeclarations>();
+        internal ProcedureDeclaration Procedures = ProcedureDeclaration.ProcedureDeclarationEmpty;
+    }
+
+    private static Lazy<ParserTables> generated = new Lazy<ParserTables>(() =>
+    {
+        using Stream stream = typeof(ObjectParser).Assembly.GetManifestResourceStream("ObjectParser.fsy")
+            ?? throw new InvalidDataException("The resource ObjectParser.fsy is missing");
+        using var reader = new StreamReader(stream);
+        return ParserGenerator.Generate(reader.ReadToEnd());
+    });
+
+    private static readonly Lazy<Tables<token>> tablesValue = new Lazy<Tables<token>>(() =>
+        generated.Value.ToTables<token>(new Lazy<FSharpFunc<IParseState, object>[]>(Reductions), FuncConvert.FromFunc((token t) => t.Tag),
+            FuncConvert.FromFunc((token t) => t.Data), FuncConvert.FromAction<ParseErrorContext<token>>(ParseError)));
+
+    public static Tables<token> tables => tablesValue.Value;
+
+    /// <summary>A syntax error ends the parse; the message carries the context (with "ShiftTokens: [..]", the expected tags).</summary>
+    private static void ParseError(ParseErrorContext<token> ctx) => throw new Exception(ctx.ToString());
+
+    private static FSharpFunc<IParseState, object> R(Func<IParseState, object> f) => FuncConvert.FromFunc(f);
+
+    private static T In<T>(IParseState s, int i) => (T)s.GetInput(i);
+
+    private static Position Pos(IParseState s, int i)
+    {
+        var a = s.InputStartPosition(i);
+        var b = s.InputEndPosition(i);
+        return new Position(a.pos_lnum, a.Column, a.pos_cnum, b.pos_cnum);
+    }
+
+    private static ImmutableArray<Position> Positions(IParseState s, int i) => ImmutableArray.Create(Pos(s, i));
+
+    private static ImmutableArray<Position> Positions(params Position[] ps) => ImmutableArray.Create(ps);
+
+    private static Property Seq(Property a, Property b) =>
+        a.IsPropertyEmpty ? b : b.IsPropertyEmpty ? a : Property.NewPropertySequence((a, b, ImmutableArray<Position>.Empty));
+
+    private static object Value(IParseState s, int i) => s.GetInput(i);
+
+    private static FSharpFunc<IParseState, object>[] Reductions()
+    {
+        var r = new List<FSharpFunc<IParseState, object>>
+        {
+            // _startstart : start
+            R(s => throw new Accept(s.GetInput(1))),
+            // start : ObjectHeader { Sections } EOF
+            R(s => NewObject(In<Tuple<ObjectType, int, string, Position>>(s, 1), In<List<SectionValue>>(s, 3), Pos(s, 4))),
+        };
+        // ObjectHeader : one production per header token
+        foreach (var type in new[] { ObjectType.Table, ObjectType.Codeunit, ObjectType.Page, ObjectType.Report, ObjectType.Query, ObjectType.XmlPort, ObjectType.Form, ObjectType.MenuSuite, ObjectType.Dataport })
+            r.Add(R(s => Header(type, In<string>(s, 1), Pos(s, 1))));
+        r.Add(R(s => new List<SectionValue>()));                                                   // Sections : <empty>
+        r.Add(R(s => { var l = In<List<SectionValue>>(s, 1); if (s.GetInput(2) is SectionValue v) l.Add(v); return l; }));
+        r.Add(R(s => new SectionValue(Section.ObjectProperties, Value(s, 3))));                     // Section : OBJECT-PROPERTIES
+        r.Add(R(s => new SectionValue(Section.Properties, Value(s, 3))));                           // PROPERTIES
+        foreach (var kind in new[] { Section.Fields, Section.Keys, Section.FieldGroups, Section.Controls, Section.DataItems, Section.DataSet,
+                     Section.Labels, Section.Sections, Section.MenuNodes, Section.Elements, Section.Events })
+            r.Add(R(s => new SectionValue(kind, Value(s, 3))));
+        r.Add(R(s => new SectionValue(Section.RequestForm, Value(s, 3))));
+        r.Add(R(s => new SectionValue(Section.RequestPage, Value(s, 3))));
+        r.Add(R(s => new SectionValue(Section.Code, NewCode(In<Members>(s, 3), In<Position>(s, 4), Pos(s, 1)))));
+        r.Add(R(s => null));                                                                        // RDLDATA
+        r.Add(R(s => null));                                                                        // WORDLAYOUT
+        r.Add(R(s => new List<ItemValue>()));                                                      // Items : <empty>
+        r.Add(R(s => { var l = In<List<ItemValue>>(s, 1); l.Add(In<ItemValue>(s, 2)); return l; }));
+        r.Add(R(s => new ItemValue(In<ItemHeader>(s, 1), In<Property>(s, 2), new List<SectionValue>())));   // Item
+        r.Add(R(s => new ItemValue(In<ItemHeader>(s, 1), Property.PropertyEmpty, new List<SectionValue>())));
+        r.Add(R(s => new ItemValue(null, In<Property>(s, 3), In<List<SectionValue>>(s, 5))));
+        r.Add(R(s => Property.PropertyEmpty));                                                     // Properties : <empty>
+        r.Add(R(s => Seq(In<Property>(s, 1), In<Property>(s, 2))));
+        r.Add(R(s => Value(s, 1)));                                                                 // Property : PropertyToken
+        r.Add(R(s => Value(s, 1)));                                                                 // PropertyToken ;
+        r.Add(R(s => Value(s, 1)));                                                                 // PropertyToken { Items }
+        r.Add(R(s => NewTrigger(In<Identifier>(s, 1), (FSharpOption<VariableDeclarations>)s.GetInput(3), In<Tuple<Position, Position, string>>(s, 4), Pos(s, 1))));
+        r.Add(R(s => NewTrigger(In<Identifier>(s, 1), (FSharpOption<VariableDeclarations>)s.GetInput(3), In<Tuple<Position, Position, string>>(s, 4), Pos(s, 1))));
+        // PropertyToken : one production per property token, in the order of the grammar
+        foreach (var kind in new[] { token.Tags.T_STRINGPROPERTY, token.Tags.T_TABLERELATIONPROPERTY, token.Tags.T_VIEWPROPERTY, token.Tags.T_LINKPROPERTY,
+                     token.Tags.T_CALCFORMULAPROPERTY, token.Tags.T_FIELDLISTPROPERTY, token.Tags.T_INTPROPERTY, token.Tags.T_EXPRESSIONPROPERTY,
+                     token.Tags.T_OPTIONSTRINGPROPERTY, token.Tags.T_IDENTIFIERPROPERTY, token.Tags.T_OBJECTREFERENCEPROPERTY, token.Tags.T_SOURCEFIELDPROPERTY })
+            r.Add(R(s => NewProperty(kind, In<string>(s, 1), Pos(s, 1))));
+        r.Add(R(s => Ident(In<string>(s, 1), Pos(s, 1))));                                         // TriggerName : ID
+        r.Add(R(s => Ident(In<string>(s, 1) + "::" + In<string>(s, 3), Pos(s, 1))));              // ID :: ID
+        r.Add(R(s => new Members()));                                                              // Members : <empty>
+        r.Add(R(s =>
+        {
+            var m = In<Members>(s, 1);
+            switch (s.GetInput(2))
+            {
+            case VariableDeclarations v: m.Variables.Add(v); break;
+            case ProcedureDeclaration p:
+                m.Procedures = m.Procedures.IsProcedureDeclarationEmpty ? p : ProcedureDeclaration.NewProcedureDeclarationSequence((m.Procedures, p));
+                break;
+            }
+            return m;
+        }));
+        r.Add(R(s => Value(s, 1)));                                                                 // Member : Variables
+        r.Add(R(s => NewProcedure(In<FSharpList<Annotation>>(s, 1), In<ProcedureScope>(s, 2), In<Identifier>(s, 4), In<ParameterDeclaration>(s, 6),
+            (FSharpOption<ReturnType>)s.GetInput(8), (FSharpOption<VariableDeclarations>)s.GetInput(10), In<Tuple<Position, Position, string>>(s, 11), Pos(s, 3))));
+        r.Add(R(s => NewProcedure(FSharpList<Annotation>.Empty, ProcedureScope.Global, Ident(In<Identifier>(s, 2).Name + "::" + In<Identifier>(s, 4).Name, Pos(s, 2)),
+            In<ParameterDeclaration>(s, 6), null, (FSharpOption<VariableDeclarations>)s.GetInput(9), In<Tuple<Position, Position, string>>(s, 10), Pos(s, 1))));
+        r.Add(R(s => In<Tuple<Position, Position, string>>(s, 1).Item2));                          // Documentation : CODEBLOCK .
+        r.Add(R(s => ProcedureScope.Global));                                                      // ProcedureScope
+        r.Add(R(s => ProcedureScope.NewLocal(Positions(s, 1))));
+        r.Add(R(s => FSharpList<Annotation>.Empty));                                               // Attributes
+        r.Add(R(s => ListModule.Append(In<FSharpList<Annotation>>(s, 1), FSharpList<Annotation>.Cons(
+            new Annotation(Ident(In<string>(s, 3), Pos(s, 3)), AttributeArguments((List<Expression>)s.GetInput(4)), Positions(s, 2)), FSharpList<Annotation>.Empty))));
+        r.Add(R(s => null));                                                                        // AttributeArgumentsOpt
+        r.Add(R(s => Value(s, 2)));
+        r.Add(R(s => new List<Expression> { In<Expression>(s, 1) }));                              // AttributeArguments
+        r.Add(R(s => { var l = In<List<Expression>>(s, 1); l.Add(In<Expression>(s, 3)); return l; }));
+        r.Add(R(s => Expression.NewIdentifier(Ident(In<string>(s, 1), Pos(s, 1)))));               // AttributeArgument : ID
+        r.Add(R(s => Expression.NewInteger((In<int>(s, 1), Positions(s, 1)))));                                           // INT
+        r.Add(R(s => Expression.NewString((Unquote(In<string>(s, 1), '\''), Positions(s, 1)))));                      // STRING
+        r.Add(R(s => Ident(In<string>(s, 1), Pos(s, 1))));                                         // Name : ID @ INT
+        r.Add(R(s => null));                                                                        // VariablesOpt
+        r.Add(R(s => FSharpOption<VariableDeclarations>.Some(In<VariableDeclarations>(s, 1))));
+        r.Add(R(s => VariableDeclarations.NewVariableDeclarations((null, In<VariableDeclaration>(s, 2), Positions(s, 1)))));   // Variables
+        r.Add(R(s => Value(s, 1)));                                                                 // VariableSeq
+        r.Add(R(s => VariableDeclaration.NewVariableDeclarationSequence((In<VariableDeclaration>(s, 1), In<VariableDeclaration>(s, 2)))));
+        r.Add(R(s => VariableDeclaration.NewVariableDeclaration((FSharpList<Annotation>.Empty, In<Identifier>(s, 1), In<TypeDefinition>(s, 3), Positions(s, 1)))));
+        r.Add(R(s => ParameterDeclaration.ParameterDeclarationEmpty));                             // ParametersOpt
+        r.Add(R(s => Value(s, 1)));
+        r.Add(R(s => Value(s, 1)));                                                                 // Parameters
+        r.Add(R(s => ParameterDeclaration.NewParameterDeclarationSequence((In<ParameterDeclaration>(s, 1), In<ParameterDeclaration>(s, 3), ImmutableArray<Position>.Empty))));
+        r.Add(R(s => ParameterDeclaration.NewParameterDeclaration((ParameterEvaluation.ByValue, In<Identifier>(s, 1), In<TypeDefinition>(s, 3), Positions(s, 1)))));
+        r.Add(R(s => ParameterDeclaration.NewParameterDeclaration((ParameterEvaluation.NewByReference(Positions(s, 1)), In<Identifier>(s, 2), In<TypeDefinition>(s, 4), Positions(s, 2)))));
+        r.Add(R(s => null));                                                                        // ReturnOpt
+        r.Add(R(s => FSharpOption<ReturnType>.Some(ReturnType.NewUnNamedReturn((In<TypeDefinition>(s, 2), Positions(s, 2))))));
+        r.Add(R(s => FSharpOption<ReturnType>.Some(ReturnType.NewNamedReturn((Ident(In<string>(s, 1), Pos(s, 1)), In<TypeDefinition>(s, 3), Positions(s, 1))))));
+        r.Add(R(s => FSharpOption<ReturnType>.Some(ReturnType.NewNamedReturn((In<Identifier>(s, 1), In<TypeDefinition>(s, 3), Positions(s, 1))))));
+        r.Add(R(s => TypeOf(In<List<object>>(s, 1), Positions(s, 1))));                          // Type : TypeAtoms
+        r.Add(R(s => TypeDefinition.NewTypeArray(ListModule.OfSeq(In<List<int>>(s, 3)), In<TypeDefinition>(s, 6), Positions(s, 1))));
+        r.Add(R(s => new List<int> { In<int>(s, 1) }));                                            // Dimensions
+        r.Add(R(s => { var l = In<List<int>>(s, 1); l.Add(In<int>(s, 3)); return l; }));
+        r.Add(R(s => new List<object> { s.GetInput(1) }));                                         // TypeAtoms
+        r.Add(R(s => { var l = In<List<object>>(s, 1); l.Add(s.GetInput(2)); return l; }));
+        r.Add(R(s => Value(s, 1)));                                                                 // TypeAtom : ID
+        r.Add(R(s => Value(s, 1)));                                                                 // INT
+        r.Add(R(s => Value(s, 1)));                                                                 // STRING
+        r.Add(R(s => Value(s, 1)));                                                                 // MULTILINESTRING
+        r.Add(R(s => In<string>(s, 1) + "(" + In<string>(s, 3) + ")"));                            // ID ( ID )
+        if (r.Count != generated.Value.ReductionSymbolCounts.Length)
+            throw new InvalidOperationException($"ObjectParser: {r.Count} actions for {generated.Value.ReductionSymbolCounts.Length} productions");
+        return r.ToArray();
+    }
+
+    private static readonly Regex headerRegex = new Regex(@"^OBJECT \[?(\w+) (\d+) (.*?)\]?\s*$", RegexOptions.Compiled);
+
+    private static Identifier Ident(string name, Position position) => new Identifier(Unquote(name, '"'), position);
+
+    private static string Unquote(string s, char quote) =>
+        s.Length >= 2 && s[0] == quote && s[^1] == quote ? s.Substring(1, s.Length - 2).Replace(new string(quote, 2), new string(quote, 1)) : s;
+
+    private static Tuple<ObjectType, int, string, Position> Header(ObjectType type, string line, Position position)
+    {
+        Match m = headerRegex.Match(line.TrimEnd());
+        if (!m.Success)
+            throw new FormatException("Malformed object header: " + line);
+        return Tuple.Create(type, int.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture), m.Groups[3].Value.TrimEnd(), position);
+    }
+
+    private static Expression AttributeArguments(List<Expression> args) =>
+        args == null || args.Count == 0 ? Expression.ExpressionEmpty
+        : args.Skip(1).Aggregate(args[0], (acc, e) => Expression.NewExpressionSequence((acc, e, ImmutableArray<Position>.Empty)));
+
+    /// <summary>The body of a trigger or procedure: its variables and the code block's text, which is kept as read;
+    /// its statements are not parsed here (the body statement is empty), only the block's positions.</summary>
+    private static Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>> Body(FSharpOption<VariableDeclarations> variables, Tuple<Position, Position, string> block) =>
+        Tuple.Create(variables, Statement.StmtEmpty, Positions(block.Item1, block.Item2));
+
+    private static Property NewTrigger(Identifier name, FSharpOption<VariableDeclarations> variables, Tuple<Position, Position, string> block, Position position) =>
+        Property.NewTriggerProperty(new Trigger(FSharpList<Annotation>.Empty, null, name, ParameterDeclaration.ParameterDeclarationEmpty, null,
+            Body(variables, block), Positions(position, block.Item2)));
+
+    private static ProcedureDeclaration NewProcedure(FSharpList<Annotation> annotations, ProcedureScope scope, Identifier name, ParameterDeclaration parameters,
+        FSharpOption<ReturnType> returnType, FSharpOption<VariableDeclarations> variables, Tuple<Position, Position, string> block, Position position)
+    {
+        var head = Tuple.Create(annotations, scope, name, parameters, returnType, Positions(position));
+        var body = Body(variables, block);
+        return ProcedureDeclaration.NewProcedureDeclaration((head, FSharpOption<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>>.Some(body),
+            Positions(position, block.Item2)));
+    }
+
+    private static Code NewCode(Members members, Position documentationEnd, Position start) =>
+        Tuple.Create(ListModule.OfSeq(members.Variables), members.Procedures, EventDeclaration.EventDeclarationEmpty, Positions(start, documentationEnd));
+
+    private static Code EmptyCode =>
+        Tuple.Create(FSharpList<VariableDeclarations>.Empty, ProcedureDeclaration.ProcedureDeclarationEmpty, EventDeclaration.EventDeclarationEmpty, ImmutableArray<Position>.Empty);
+
+    private static readonly Regex objectReferenceValue = new Regex(@"^(\w+?)\s*(\d+)$", RegexOptions.Compiled);
+
+    /// <summary>A property from its text "Name=Value" (a value ending an item keeps no trailing blanks or ';').</summary>
+    private static Property NewProperty(int kind, string text, Position position)
+    {
+        int eq = text.IndexOf('=');
+        var name = new Identifier(text.Substring(0, eq).Trim(), position);
+        string value = text.Substring(eq + 1).TrimEnd();
+        if (value.EndsWith(';'))
+            value = value.Substring(0, value.Length - 1).TrimEnd();
+        var positions = ImmutableArray.Create(position);
+        if (kind == token.Tags.T_INTPROPERTY && int.TryParse(value, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out int n))
+            return Property.NewIntProperty((name, n, positions));
+        if (kind == token.Tags.T_OBJECTREFERENCEPROPERTY)
+        {
+            Match m = objectReferenceValue.Match(value);
+            FSharpOption<ObjectReference> reference = m.Success ? ObjectReference.TryCreate(m.Groups[1].Value, int.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture)) : null;
+            if (reference != null)
+                return Property.NewObjectReferenceProperty((name, reference.Value, positions));
+        }
+        return Property.NewStringProperty((name, value, positions));
+    }
+
+    private static readonly Regex sizedType = new Regex(@"^(Code|Text)(\d+)$", RegexOptions.Compiled | RegexOptions.IgnoreCase);
+
+    /// <summary>A C/AL type name as a field or variable declares it (Code20, Integer, Record 18, TextConst '..', 'A,B').</summary>
+    private static TypeDefinition TypeOf(List<object> atoms, ImmutableArray<Position> positions)
+    {
+        var words = atoms.Where(a => !(a is string w && (w == "TEMPORARY" || w == "INDATASET" || w == "WITHEVENTS" || w == "RUNONCLIENT"))).ToList();
+        if (words.Count == 0)
+            return TypeDefinition.NewTypeGeneric(string.Join(" ", atoms));
+        if (words[0] is string first && first.StartsWith('\''))
+            return TypeDefinition.NewTypeOption(ListModule.OfSeq(Unquote(first, '\'').Split(',')
+                .Select(o => o.Trim().Length == 0 ? null : FSharpOption<Identifier>.Some(new Identifier(o.Trim(), positions[0])))), positions);
+        string name = words[0] as string ?? "";
+        if (words.Count > 1 && words[1] is int id)
+        {
+            var reference = Reference.NewIdReference(id);
+            switch (name.ToLowerInvariant())
+            {
+            case "record": return TypeDefinition.NewTypeRecord(reference, positions);
+            case "codeunit": return TypeDefinition.NewTypeCodeunit(reference, positions);
+            case "page": return TypeDefinition.NewTypePage(reference, positions);
+            case "report": return TypeDefinition.NewTypeReport(reference, positions);
+            case "query": return TypeDefinition.NewTypeQuery(reference, positions);
+            }
+        }
+        Match sized = sizedType.Match(name);
+        if (sized.Success)
+        {
+            int length = int.Parse(sized.Groups[2].Value, CultureInfo.InvariantCulture);
+            return sized.Groups[1].Value.Equals("Code", StringComparison.OrdinalIgnoreCase)
+                ? TypeDefinition.NewTypeCode(length, positions)
+                : TypeDefinition.NewTypeText(FSharpOption<int>.Some(length), positions);
+        }
+        switch (name.ToLowerInvariant())
+        {
+        case "integer": return TypeDefinition.NewTypeInteger(positions);
+        case "decimal": return TypeDefinition.NewTypeDecimal(positions);
+        case "boolean": return TypeDefinition.NewTypeBoolean(positions);
+        case "date": return TypeDefinition.NewTypeDate(positions);
+        case "time": return TypeDefinition.NewTypeTime(positions);
+        case "datetime": return TypeDefinition.NewTypeDateTime(positions);
+        case "biginteger": return TypeDefinition.NewTypeBigInteger(positions);
+        case "byte": return TypeDefinition.NewTypeByte(positions);
+        case "char": return TypeDefinition.NewTypeChar(positions);
+        case "dateformula": return TypeDefinition.NewTypeDateFormula(positions);
+        case "duration": return TypeDefinition.NewTypeDuration(positions);
+        case "variant": return TypeDefinition.NewTypeVariant(positions);
+        case "dialog": return TypeDefinition.NewTypeDialog(positions);
+        case "file": return TypeDefinition.NewTypeFile(positions);
+        case "recordref": return TypeDefinition.NewTypeRecordRef(positions);
+        case "recordid": return TypeDefinition.NewTypeRecordID(positions);
+        case "text": return TypeDefinition.NewTypeText(null, positions);
+        }
+        return TypeDefinition.NewTypeGeneric(string.Join(" ", words));
+    }
+
+    private static List<ItemValue> ItemsOf(List<SectionValue> sections, Section kind) =>
+        sections.Where(v => v.Kind == kind).SelectMany(v => (List<ItemValue>)v.Value).Where(i => i.Header != null).ToList();
+
+    private static T Fold<T>(IEnumerable<T> items, T empty, Func<T, T, T> sequence) =>
+        items.Aggregate(empty, (acc, x) => ReferenceEquals(acc, empty) ? x : sequence(acc, x));
+
+    private static string Part(ItemHeader h, int i) => i < h.Parts.Length ? h.Parts[i] : "";
+
+    private static FSharpList<Identifier> Names(string list, Position position) =>
+        ListModule.OfSeq(list.Split(',').Select(n => n.Trim()).Where(n => n.Length > 0).Select(n => new Identifier(n, position)));
+
+    private static Fields NewFields(List<SectionValue> sections) =>
+        Fields.NewFields((Fold(ItemsOf(sections, Section.Fields).Select(i =>
+        {
+            ItemHeader h = i.Header;
+            var type = TypeOf(new List<object> { Part(h, 3) }, ImmutableArray.Create(h.Position));
+            return Field.NewField((Tuple.Create(int.Parse(Part(h, 0), CultureInfo.InvariantCulture), !Part(h, 1).Equals("No", StringComparison.OrdinalIgnoreCase),
+                new Identifier(Part(h, 2), h.Position), type), i.Properties, ImmutableArray.Create(h.Position)));
+        }), Field.FieldEmpty, (a, b) => Field.NewFieldSequence((a, b))), ImmutableArray<Position>.Empty));
+
+    private static Keys NewKeys(List<SectionValue> sections) =>
+        Keys.NewKeys((Fold(ItemsOf(sections, Section.Keys).Select((i, n) =>
+            Key.NewKey((!Part(i.Header, 0).Equals("No", StringComparison.OrdinalIgnoreCase), new Identifier("Key" + (n + 1), i.Header.Position),
+                Names(Part(i.Header, 1), i.Header.Position), i.Properties, ImmutableArray.Create(i.Header.Position)))),
+            Key.KeyEmpty, (a, b) => Key.NewKeySequence((a, b))), ImmutableArray<Position>.Empty));
+
+    private static FSharpOption<FieldGroups> NewFieldGroups(List<SectionValue> sections)
+    {
+        var groups = ItemsOf(sections, Section.FieldGroups);
+        if (groups.Count == 0)
+            return null;
+        return FSharpOption<FieldGroups>.Some(FieldGroups.NewFieldGroups((Fold(groups.Select(i =>
+            FieldGroup.NewFieldGroup(int.TryParse(Part(i.Header, 0), out int level) ? FSharpOption<int>.Some(level) : null,
+                new Identifier(Part(i.Header, 1), i.Header.Position), Names(Part(i.Header, 2), i.Header.Position), i.Properties,
+                ImmutableArray.Create(i.Header.Position))), FieldGroup.FieldGroupEmpty, (a, b) => FieldGroup.NewFieldGroupSequence((a, b))),
+            ImmutableArray<Position>.Empty)));
+    }
+
+    /// <summary>The object from its header and sections: the object properties come first in its properties.</summary>
+    private static NavObject NewObject(Tuple<ObjectType, int, string, Position> header, List<SectionValue> sections, Position end)
+    {
+        Property SectionProperty(Section kind) =>
+            sections.Where(v => v.Kind == kind).Select(v => (Property)v.Value).Aggregate(Property.PropertyEmpty, Seq);
+        Property properties = Seq(SectionProperty(Section.ObjectProperties), SectionProperty(Section.Properties));
+        Code code = sections.Where(v => v.Kind == Section.Code).Select(v => (Code)v.Value).FirstOrDefault() ?? EmptyCode;
+        var (type, id, name, start) = header;
+        var positions = Positions(start, end);
+        switch (type)
+        {
+        case ObjectType.Table:
+            return AlObject.NewTable(id, name, Tuple.Create(properties, NewFields(sections), NewKeys(sections), NewFieldGroups(sections), code), positions);
+        case ObjectType.Codeunit:
+            return AlObject.NewCodeunit(id, name, FSharpList<ObjectReference>.Empty, Tuple.Create(properties, code), positions);
+        case ObjectType.Page:
+            return AlObject.NewPage(id, name, Tuple.Create(properties, (FSharpOption<PageLayout>)null, (FSharpOption<PageActions>)null, (FSharpOption<PageViews>)null, code), positions);
+        case ObjectType.Report:
+            return AlObject.NewReport(id, name, Tuple.Create(properties, (FSharpOption<DataSet>)null,
+                (FSharpOption<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Code, Identifier, ImmutableArray<Position>>>)null,
+                (FSharpOption<Rendering>)null, (FSharpOption<Labels>)null, code), positions);
+        case ObjectType.Query:
+            return AlObject.NewQuery(id, name, Tuple.Create(properties, QueryElements.NewQueryElements((QueryElement.QueryElementEmpty, ImmutableArray<Position>.Empty)), code), positions);
+        case ObjectType.XmlPort:
+            return AlObject.NewXmlPort(id, name, Tuple.Create(properties, (FSharpOption<XmlPortSchema>)null,
+                (FSharpOption<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Code, Identifier, ImmutableArray<Position>>>)null, code), positions);
+        default:
+            throw new NotSupportedException(type + " objects have no case in the object union (NavObject)");
+        }
+    }
+}

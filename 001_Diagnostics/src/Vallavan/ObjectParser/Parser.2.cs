@@ -1,0 +1,21 @@
+namespace Vallavan.ObjectParser;
+
+using System;
+
+public static partial class Parser
+{
+    /// <summary>A failed parse of an object's text: where it failed and the original error as the inner exception.</summary>
+    [Serializable]
+    public sealed class ParseException : Exception
+    {
+        public readonly Parser.ParseError parseError;
+
+        public ParseException(Parser.ParseError parseError, Exception inner)
+            : base($"Parse error at line {parseError.Line}, column {parseError.Column} near '{parseError.Token}': {parseError.Context}", inner)
+        {
+            this.parseError = parseError;
+        }
+
+        public Parser.ParseError ParseError => parseError;
+    }
+}

@@ -1,0 +1,107 @@
+namespace Vallavan.Syntax;
+
+public static partial class Parser
+{
+    public partial class token
+    {
+        // Debugger views of the token cases that carry a value (the ones the DebuggerTypeProxy attributes name).
+        internal sealed class ActionCase(T_ACTION obj) { public string Item => obj.item; }
+        internal sealed class ActionRefCase(T_ACTIONREF obj) { public string Item => obj.item; }
+        internal sealed class ActionsCase(T_ACTIONS obj) { public string Item => obj.item; }
+        internal sealed class AddAfterCase(T_ADDAFTER obj) { public string Item => obj.item; }
+        internal sealed class AddBeforeCase(T_ADDBEFORE obj) { public string Item => obj.item; }
+        internal sealed class AddCase(T_ADD obj) { public string Item => obj.item; }
+        internal sealed class AddFirstCase(T_ADDFIRST obj) { public string Item => obj.item; }
+        internal sealed class AddLastCase(T_ADDLAST obj) { public string Item => obj.item; }
+        internal sealed class AndCase(T_AND obj) { public string Item => obj.item; }
+        internal sealed class AreaToken(T_AREA obj) { public string Item => obj.item; }
+        internal sealed class ArrayToken(T_ARRAY obj) { public string Item => obj.item; }
+        internal sealed class AsToken2(AsToken obj) { public string Item => obj.item; }
+        internal sealed class AscendingToken(T_ASCENDING obj) { public string Item => obj.item; }
+        internal sealed class BigIntCase(T_BIGINT obj) { public string Item => obj.item; }
+        internal sealed class BooleanCase(T_PROPERTYTYPE_BOOLEAN obj) { public string Item => obj.item; }
+        internal sealed class CalcFormulaCase(T_PROPERTYTYPE_CALCFORMULA obj) { public string Item => obj.item; }
+        internal sealed class ClientSideBooleanExpressionCase(T_PROPERTYTYPE_CLIENTSIDEBOOLEANEXPRESSION obj) { public string Item => obj.item; }
+        internal sealed class CommaSeparatedEnumLiteralsCase(T_PROPERTYTYPE_COMMASEPARATEDENUMLITERALS obj) { public string Item => obj.item; }
+        internal sealed class CommaSeparatedFieldsCase(T_PROPERTYTYPE_COMMASEPARATEDFIELDS obj) { public string Item => obj.item; }
+        internal sealed class CommaSeparatedIdentifierEqualsStringListCase(T_PROPERTYTYPE_COMMASEPARATEDIDENTIFIEREQUALSSTRINGLIST obj) { public string Item => obj.item; }
+        internal sealed class CommaSeparatedIdentifierOrLiteralCase(T_PROPERTYTYPE_COMMASEPARATEDIDENTIFIERORLITERAL obj) { public string Item => obj.item; }
+        internal sealed class CommaSeparatedReferencesCase(T_PROPERTYTYPE_COMMASEPARATEDREFERENCES obj) { public string Item => obj.item; }
+        internal sealed class CommaSeparatedStringsCase(T_PROPERTYTYPE_COMMASEPARATEDSTRINGS obj) { public string Item => obj.item; }
+        internal sealed class DataItemLinkCase(T_PROPERTYTYPE_DATAITEMLINK obj) { public string Item => obj.item; }
+        internal sealed class DateCase(T_DATE obj) { public string Item => obj.item; }
+        internal sealed class DateTimeCase(T_DATETIME obj) { public string Item => obj.item; }
+        internal sealed class DecimalPlacesCase(T_PROPERTYTYPE_DECIMALPLACES obj) { public string Item => obj.item; }
+        internal sealed class DownToCase(T_DOWNTO obj) { public string Item => obj.item; }
+        internal sealed class ElementsCase(T_ELEMENTS obj) { public string Item => obj.item; }
+        internal sealed class ElseCase(T_ELSE obj) { public string Item => obj.item; }
+        internal sealed class EndCase(T_END obj) { public string Item => obj.item; }
+        internal sealed class EntitlementCase(T_ENTITLEMENT obj) { public string Item => obj.item; }
+        internal sealed class EnumCase(T_ENUM obj) { public string Item => obj.item; }
+        internal sealed class EnumExtensionCase(T_ENUMEXTENSION obj) { public string Item => obj.item; }
+        internal sealed class EnumLiteralCase(T_PROPERTYTYPE_ENUMLITERAL obj) { public string Item => obj.item; }
+        internal sealed class EventCase(T_EVENT obj) { public string Item => obj.item; }
+        internal sealed class ExistCase(T_EXIST obj) { public string Item => obj.item; }
+        internal sealed class ExitCase(T_EXIT obj) { public string Item => obj.item; }
+        internal sealed class ExtendsCase(T_EXTENDS obj) { public string Item => obj.item; }
+        internal sealed class FalseCase(T_FALSE obj) { public string Item => obj.item; }
+        internal sealed class FieldAttributeCase(T_FIELDATTRIBUTE obj) { public string Item => obj.item; }
+        internal sealed class FieldCase(T_FIELD obj) { public string Item => obj.item; }
+        internal sealed class FieldElementCase(T_FIELDELEMENT obj) { public string Item => obj.item; }
+        internal sealed class FieldGroupCase(T_FIELDGROUP obj) { public string Item => obj.item; }
+        internal sealed class FieldGroupsCase(T_FIELDGROUPS obj) { public string Item => obj.item; }
+        internal sealed class FieldsCase(T_FIELDS obj) { public string Item => obj.item; }
+        internal sealed class FileUploadActionCase(T_FILEUPLOADACTION obj) { public string Item => obj.item; }
+        internal sealed class FilterCase(T_FILTER obj) { public string Item => obj.item; }
+        internal sealed class FiltersCase(T_PROPERTYTYPE_FILTERS obj) { public string Item => obj.item; }
+        internal sealed class FixedCase(T_FIXED obj) { public string Item => obj.item; }
+        internal sealed class IdCase(IdToken obj) { public string Item => obj.item; }
+        internal sealed class IntCase(IntToken obj) { public int Item => obj.item; }
+        internal sealed class ModifyToken(T_MODIFY obj) { public string Item => obj.item; }
+        internal sealed class MoveAfterToken(T_MOVEAFTER obj) { public string Item => obj.item; }
+        internal sealed class MoveBeforeToken(T_MOVEBEFORE obj) { public string Item => obj.item; }
+        internal sealed class MoveFirstToken(T_MOVEFIRST obj) { public string Item => obj.item; }
+        internal sealed class MoveLastToken(T_MOVELAST obj) { public string Item => obj.item; }
+        internal sealed class NamespaceCase(T_NAMESPACE obj) { public string Item => obj.item; }
+        internal sealed class NotCase(T_NOT obj) { public string Item => obj.item; }
+        internal sealed class OfCase(T_OF obj) { public string Item => obj.item; }
+        internal sealed class OptionCase(T_OPTION obj) { public string Item => obj.item; }
+        internal sealed class OrCase(T_OR obj) { public string Item => obj.item; }
+        internal sealed class OrderCase(T_ORDER obj) { public string Item => obj.item; }
+        internal sealed class PageCase(T_PAGE obj) { public string Item => obj.item; }
+        internal sealed class PageCustomizationCase(T_PAGECUSTOMIZATION obj) { public string Item => obj.item; }
+        internal sealed class PageExtensionCase(T_PAGEEXTENSION obj) { public string Item => obj.item; }
+        internal sealed class PartCase(T_PART obj) { public string Item => obj.item; }
+        internal sealed class PermissionSetCase(T_PERMISSIONSET obj) { public string Item => obj.item; }
+        internal sealed class PermissionSetExtensionCase(T_PERMISSIONSETEXTENSION obj) { public string Item => obj.item; }
+        internal sealed class ProcedureCase(T_PROCEDURE obj) { public string Item => obj.item; }
+        internal sealed class ProfileCase(T_PROFILE obj) { public string Item => obj.item; }
+        internal sealed class ProfileExtensionCase(T_PROFILEEXTENSION obj) { public string Item => obj.item; }
+        internal sealed class ProtectedCase(T_PROTECTED obj) { public string Item => obj.item; }
+        internal sealed class RealCase(T_REAL obj) { public string Item => obj.item; }
+        internal sealed class StringCase(T_STRING obj) { public string Item => obj.item; }
+        internal sealed class TestRequestPageCase(T_TESTREQUESTPAGE obj) { public string Item => obj.item; }
+        internal sealed class TextAttributeCase(T_TEXTATTRIBUTE obj) { public string Item => obj.item; }
+        internal sealed class TextConstCase(T_TEXTCONST obj) { public string Item => obj.item; }
+        internal sealed class TextElementCase(T_TEXTELEMENT obj) { public string Item => obj.item; }
+        internal sealed class ThenCase(T_THEN obj) { public string Item => obj.item; }
+        internal sealed class TimeCase(T_TIME obj) { public string Item => obj.item; }
+        internal sealed class ToCase(T_TO obj) { public string Item => obj.item; }
+        internal sealed class TriggerCase(T_TRIGGER obj) { public string Item => obj.item; }
+        internal sealed class TrueCase(T_TRUE obj) { public string Item => obj.item; }
+        internal sealed class TypeCase(T_TYPE obj) { public string Item => obj.item; }
+        internal sealed class UntilCase(T_UNTIL obj) { public string Item => obj.item; }
+        internal sealed class UpperLimitCase(T_UPPERLIMIT obj) { public string Item => obj.item; }
+        internal sealed class UserControlCase(T_USERCONTROL obj) { public string Item => obj.item; }
+        internal sealed class UsingCase(T_USING obj) { public string Item => obj.item; }
+        internal sealed class ValueCase(T_VALUE obj) { public string Item => obj.item; }
+        internal sealed class VarCase(T_VAR obj) { public string Item => obj.item; }
+        internal sealed class ViewCase(T_VIEW obj) { public string Item => obj.item; }
+        internal sealed class ViewsCase(T_VIEWS obj) { public string Item => obj.item; }
+        internal sealed class WhereCase(T_WHERE obj) { public string Item => obj.item; }
+        internal sealed class WhileCase(T_WHILE obj) { public string Item => obj.item; }
+        internal sealed class WithCase(T_WITH obj) { public string Item => obj.item; }
+        internal sealed class XmlPortCase(T_XMLPORT obj) { public string Item => obj.item; }
+        internal sealed class XorCase(T_XOR obj) { public string Item => obj.item; }
+    }
+}
