@@ -793,6 +793,7 @@ public static partial class ObjectParser
         r.Add(R(s => Value(s, 1)));                                                                 // STRING
         r.Add(R(s => Value(s, 1)));                                                                 // MULTILINESTRING
         r.Add(R(s => In<string>(s, 1) + "(" + In<string>(s, 3) + ")"));                            // ID ( ID )
+        r.Add(R(s => In<string>(s, 1) + In<int>(s, 3).ToString(CultureInfo.InvariantCulture)));   // ID [ INT ]: Text[30] is Text30
         if (r.Count != generated.Value.ReductionSymbolCounts.Length)
             throw new InvalidOperationException($"ObjectParser: {r.Count} actions for {generated.Value.ReductionSymbolCounts.Length} productions");
         return r.ToArray();

@@ -145,7 +145,7 @@ namespace IxdaRio.BcService
             public global::System.Net.Http.HttpClient client;
 
             public global::System.Uri url;
-            [DebuggerNonUserCode]
+            [global::System.Diagnostics.DebuggerNonUserCode]
             internal EndPointProbe(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint endpoint, global::System.Net.Http.HttpClient client, global::System.Uri url)
             {
                 this.@this = @this;
@@ -180,7 +180,7 @@ namespace IxdaRio.BcService
             public global::IxdaRio.BcService.BcServiceInfo.ServiceInfo serviceInfo;
 
             public global::System.Net.Http.HttpClient client;
-            [DebuggerNonUserCode]
+            [global::System.Diagnostics.DebuggerNonUserCode]
             internal CompaniesProbe(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceInfo.ServiceInfo serviceInfo, global::System.Net.Http.HttpClient client)
             {
                 this.@this = @this;

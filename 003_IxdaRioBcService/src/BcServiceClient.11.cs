@@ -17,7 +17,7 @@ namespace IxdaRio.BcService
             public BcServiceInfo.ServiceInfo serviceInfo;
             public HttpClient client;
             public BcServiceInfo.ServiceEndPoint EndPoint;
-            [DebuggerNonUserCode]
+            [global::System.Diagnostics.DebuggerNonUserCode]
             internal DevFallbackStep(Context @this, BcServiceInfo.ServiceInfo serviceInfo, HttpClient client, BcServiceInfo.ServiceEndPoint EndPoint)
             {
                 this.@this = @this;
@@ -83,7 +83,7 @@ namespace IxdaRio.BcService
             public Context @this;
             public BcServiceInfo.ServiceInfo serviceInfo;
             public HttpClient client;
-            [DebuggerNonUserCode]
+            [global::System.Diagnostics.DebuggerNonUserCode]
             internal DevServicesStep(Context @this, BcServiceInfo.ServiceInfo serviceInfo, HttpClient client)
             {
                 this.@this = @this;
@@ -251,7 +251,7 @@ namespace IxdaRio.BcService
             public Context @this;
             public BcServiceInfo.ServiceInfo serviceInfo;
             public BcServiceInfo.Credentials credentials;
-            [DebuggerNonUserCode]
+            [global::System.Diagnostics.DebuggerNonUserCode]
             internal AuthorizedFetch(Context @this, BcServiceInfo.ServiceInfo serviceInfo, BcServiceInfo.Credentials credentials)
             {
                 this.@this = @this;

@@ -45,7 +45,7 @@ namespace IxdaRio.BcService
             public string defaultFileName;
 
             public string failMsg;
-            [DebuggerNonUserCode]
+            [global::System.Diagnostics.DebuggerNonUserCode]
             internal ExtensionDownloadStep(global::IxdaRio.BcService.BcServiceClient.Context @this, global::Vallavan.FileSystem.IFileProvider fileProvider, global::System.Net.Http.HttpClient client, global::System.Uri uri, string defaultFileName, string failMsg)
             {
                 this.@this = @this;
@@ -106,7 +106,7 @@ namespace IxdaRio.BcService
             public global::IxdaRio.BcService.BcServiceClient.ALExtension @extension;
 
             public global::System.UriBuilder PackageUriBuilder;
-            [DebuggerNonUserCode]
+            [global::System.Diagnostics.DebuggerNonUserCode]
             internal ResolveDownloadAsync(global::IxdaRio.BcService.BcServiceClient.Context @this, global::Vallavan.FileSystem.IFileProvider fileProvider, global::System.Net.Http.HttpClient client, global::IxdaRio.BcService.BcServiceClient.ALExtension @extension, global::System.UriBuilder PackageUriBuilder)
             {
                 this.@this = @this;
@@ -200,7 +200,7 @@ namespace IxdaRio.BcService
             public global::System.Net.Http.HttpClient client;
 
             public global::IxdaRio.BcService.BcServiceClient.ALExtension @extension;
-            [DebuggerNonUserCode]
+            [global::System.Diagnostics.DebuggerNonUserCode]
             internal AppendQueryAsync(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceInfo.ServiceInfo serviceInfo, global::Vallavan.FileSystem.IFileProvider fileProvider, global::System.Net.Http.HttpClient client, global::IxdaRio.BcService.BcServiceClient.ALExtension @extension)
             {
                 this.@this = @this;
@@ -311,7 +311,7 @@ namespace IxdaRio.BcService
             public global::Microsoft.FSharp.Core.FSharpRef<int> count;
 
             public global::IxdaRio.BcService.BcServiceClient.ALExtension app;
-            [DebuggerNonUserCode]
+            [global::System.Diagnostics.DebuggerNonUserCode]
             internal InstallThenCount(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceInfo.ServiceInfo serviceInfo, global::Vallavan.FileSystem.IFileProvider fileProvider, global::System.Net.Http.HttpClient client, global::Microsoft.FSharp.Core.FSharpRef<int> count, global::IxdaRio.BcService.BcServiceClient.ALExtension app)
             {
                 this.@this = @this;
@@ -340,7 +340,7 @@ namespace IxdaRio.BcService
             public global::IxdaRio.BcService.BcServiceClient.Context @this;
 
             public global::IxdaRio.BcService.BcServiceClient.ALExtension app;
-            [DebuggerNonUserCode]
+            [global::System.Diagnostics.DebuggerNonUserCode]
             internal HandleErrorOption(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceClient.ALExtension app)
             {
                 this.@this = @this;
@@ -362,7 +362,7 @@ namespace IxdaRio.BcService
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> computation;
-            [DebuggerNonUserCode]
+            [global::System.Diagnostics.DebuggerNonUserCode]
             internal TryDownloadAsync(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceClient.ALExtension app, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> computation)
             {
                 this.@this = @this;
@@ -392,7 +392,7 @@ namespace IxdaRio.BcService
             public global::System.Net.Http.HttpClient client;
 
             public global::Microsoft.FSharp.Core.FSharpRef<int> count;
-            [DebuggerNonUserCode]
+            [global::System.Diagnostics.DebuggerNonUserCode]
             internal ExtensionInstaller(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceInfo.ServiceInfo serviceInfo, global::Vallavan.FileSystem.IFileProvider fileProvider, global::System.Net.Http.HttpClient client, global::Microsoft.FSharp.Core.FSharpRef<int> count)
             {
                 this.@this = @this;
@@ -475,7 +475,7 @@ namespace IxdaRio.BcService
             public global::Microsoft.FSharp.Core.FSharpRef<int> count;
 
             public int totalCount;
-            [DebuggerNonUserCode]
+            [global::System.Diagnostics.DebuggerNonUserCode]
             internal ExtensionDownloader(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceInfo.ServiceInfo serviceInfo, global::Vallavan.FileSystem.IFileProvider fileProvider, FSharpOption<IProgress<global::IxdaRio.BcService.BcServiceClient.DownloadProgress>> progress, global::System.Net.Http.HttpClient client, global::Microsoft.FSharp.Core.FSharpRef<int> count, int totalCount)
             {
                 this.@this = @this;
@@ -513,7 +513,7 @@ namespace IxdaRio.BcService
             public global::IxdaRio.BcService.BcServiceClient.Context @this;
 
             public int totalCount;
-            [DebuggerNonUserCode]
+            [global::System.Diagnostics.DebuggerNonUserCode]
             internal LogCompletion(global::IxdaRio.BcService.BcServiceClient.Context @this, int totalCount)
             {
                 this.@this = @this;
@@ -593,7 +593,7 @@ namespace IxdaRio.BcService
             public FSharpList<global::IxdaRio.BcService.BcServiceClient.ALExtension> extensions;
 
             public global::Microsoft.FSharp.Core.FSharpRef<int> count;
-            [DebuggerNonUserCode]
+            [global::System.Diagnostics.DebuggerNonUserCode]
             internal DownloadBatch(global::IxdaRio.BcService.BcServiceClient.Context @this, global::IxdaRio.BcService.BcServiceInfo.ServiceInfo serviceInfo, global::Vallavan.FileSystem.IFileProvider fileProvider, FSharpOption<IProgress<global::IxdaRio.BcService.BcServiceClient.DownloadProgress>> progress, global::System.Net.Http.HttpClient client, FSharpList<global::IxdaRio.BcService.BcServiceClient.ALExtension> extensions, global::Microsoft.FSharp.Core.FSharpRef<int> count)
             {
                 this.@this = @this;

@@ -22,7 +22,7 @@ public static partial class BcServiceClient {
     internal sealed partial class HttpFailureHandler : FSharpFunc<string, FSharpAsync<MessageResponse>> {
         public Context @this;
         public HttpResponseMessage response;
-        [DebuggerNonUserCode]
+        [global::System.Diagnostics.DebuggerNonUserCode]
         internal HttpFailureHandler(Context @this, HttpResponseMessage response)
         {
             this.@this = @this;
@@ -69,7 +69,7 @@ public static partial class BcServiceClient {
         public Context @this;
         public CancellationToken cancellationToken;
         public HttpResponseMessage response;
-        [DebuggerNonUserCode]
+        [global::System.Diagnostics.DebuggerNonUserCode]
         internal ResponseBodyHandler(Context @this, CancellationToken cancellationToken, HttpResponseMessage response)
         {
             this.@this = @this;
@@ -131,7 +131,7 @@ public static partial class BcServiceClient {
         public Context @this;
         public CancellationToken cancellationToken;
         public HttpResponseMessage response;
-        [DebuggerNonUserCode]
+        [global::System.Diagnostics.DebuggerNonUserCode]
         internal ResponseHeaderLogger(Context @this, CancellationToken cancellationToken, HttpResponseMessage response)
         {
             this.@this = @this;
@@ -186,7 +186,7 @@ public static partial class BcServiceClient {
     internal sealed partial class RequestHeaderLogger : FSharpFunc<HttpResponseMessage, FSharpAsync<MessageResponse>> {
         public Context @this;
         public CancellationToken cancellationToken;
-        [DebuggerNonUserCode]
+        [global::System.Diagnostics.DebuggerNonUserCode]
         internal RequestHeaderLogger(Context @this, CancellationToken cancellationToken)
         {
             this.@this = @this;
@@ -229,7 +229,7 @@ public static partial class BcServiceClient {
         public HttpClient client;
         public Uri url;
         public CancellationToken cancellationToken;
-        [DebuggerNonUserCode]
+        [global::System.Diagnostics.DebuggerNonUserCode]
         internal SendRequest(Context @this, HttpClient client, Uri url, CancellationToken cancellationToken)
         {
             this.@this = @this;
@@ -293,7 +293,7 @@ public static partial class BcServiceClient {
     internal sealed partial class ExceptionToOption : FSharpFunc<Exception, FSharpOption<FSharpAsync<MessageResponse>>> {
         public Context @this;
         public Uri url;
-        [DebuggerNonUserCode]
+        [global::System.Diagnostics.DebuggerNonUserCode]
         internal ExceptionToOption(Context @this, Uri url)
         {
             this.@this = @this;
@@ -311,7 +311,7 @@ public static partial class BcServiceClient {
         public Context @this;
         public Uri url;
         public FSharpAsync<MessageResponse> computation;
-        [DebuggerNonUserCode]
+        [global::System.Diagnostics.DebuggerNonUserCode]
         internal FetchWithErrorHandling(Context @this, Uri url, FSharpAsync<MessageResponse> computation)
         {
             this.@this = @this;
@@ -331,7 +331,7 @@ public static partial class BcServiceClient {
         public Context @this;
         public HttpClient client;
         public Uri url;
-        [DebuggerNonUserCode]
+        [global::System.Diagnostics.DebuggerNonUserCode]
         internal CancellableFetch(Context @this, HttpClient client, Uri url)
         {
             this.@this = @this;
@@ -370,7 +370,7 @@ public static partial class BcServiceClient {
         public Context @this;
         public HttpClient client;
         public Uri url;
-        [DebuggerNonUserCode]
+        [global::System.Diagnostics.DebuggerNonUserCode]
         internal FetchStart(Context @this, HttpClient client, Uri url)
         {
             this.@this = @this;
