@@ -20,3 +20,69 @@ public static partial class ParserHelper
         }
     }
 }
+
+public static partial class ParserHelper
+{
+    /// <summary>The header of a field group ("{ 1 ;DropDown ;No.,Name }"): its number, name, field list and positions.</summary>
+    public sealed partial class FieldGroupHeader
+    {
+        internal int Index;
+
+        internal string Name2;
+
+        internal string Label;
+
+        internal Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Position> PositionList;
+
+        public int CompareTo(FieldGroupHeader obj) => CompareTo(obj, Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer);
+
+        public int CompareTo(object obj) => CompareTo((FieldGroupHeader)obj, Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer);
+    }
+}
+
+public static partial class ParserHelper
+{
+    public sealed partial class XmlPortElementHeader
+    {
+        public int CompareTo(object obj, System.Collections.IComparer comp)
+        {
+            var other = (XmlPortElementHeader)obj;
+            if (other == null)
+                return 1;
+            int num = string.CompareOrdinal(ElementKey, other.ElementKey);
+            return num != 0 ? num : CompareXmlPortElementHeaders(this, other, comp);
+        }
+
+        public bool Equals(XmlPortElementHeader obj) => Equals(obj, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+
+        public bool Equals(object obj, System.Collections.IEqualityComparer comp) =>
+            obj is XmlPortElementHeader other
+            && string.Equals(ElementKey, other.ElementKey)
+            && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, ElementDepth, other.ElementDepth)
+            && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, NodeIdentifier, other.NodeIdentifier)
+            && string.Equals(NodeKind, other.NodeKind)
+            && string.Equals(SourceUri, other.SourceUri)
+            && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, XmlElementPositions, other.XmlElementPositions);
+
+        public override bool Equals(object obj) => obj is XmlPortElementHeader other && Equals(other);
+
+        public int GetHashCode(System.Collections.IEqualityComparer comp) =>
+            System.HashCode.Combine(ElementKey, NodeKind, SourceUri,
+                Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, NodeIdentifier),
+                Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ElementDepth));
+
+        public override int GetHashCode() => GetHashCode(Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+    }
+
+    /// <summary>Orders two xmlport element headers after their ids: level, node name, node type, data source, positions.</summary>
+    internal static int CompareXmlPortElementHeaders(XmlPortElementHeader a, XmlPortElementHeader b, System.Collections.IComparer comp)
+    {
+        comp ??= Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
+        int num = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, a.ElementDepth, b.ElementDepth);
+        if (num == 0) num = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, a.NodeIdentifier, b.NodeIdentifier);
+        if (num == 0) num = string.CompareOrdinal(a.NodeKind, b.NodeKind);
+        if (num == 0) num = string.CompareOrdinal(a.SourceUri, b.SourceUri);
+        if (num == 0) num = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, a.XmlElementPositions, b.XmlElementPositions);
+        return num;
+    }
+}

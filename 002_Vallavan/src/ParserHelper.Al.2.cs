@@ -288,6 +288,16 @@ public static partial class ParserHelper
     public static ConcreteControlChange CreateConcreteControlChangeModify(Identifier target, Property properties, FSharpList<Trigger> triggers) =>
         ConcreteControlChange.NewModify((target, PropertiesAndTriggers(properties, triggers)));
 
+    public static ConcreteActionChange CreateConcreteActionChangeModify(Identifier target, Property properties, FSharpList<Trigger> triggers) =>
+        ConcreteActionChange.NewModify((target, PropertiesAndTriggers(properties, triggers)));
+
+    public static ConcretePageControl CreateFieldControl(Identifier name, Expression source, Property properties, FSharpList<Trigger> triggers, Position sourcePosition) =>
+        ConcretePageControl.NewFieldControl(name, source, PropertiesAndTriggers(properties, triggers), sourcePosition);
+
+    /// <summary>A usercontrol names the control add-in it shows.</summary>
+    public static ConcretePageControl CreateUserControl(Identifier name, Reference controlAddIn, Property properties, FSharpList<Trigger> triggers) =>
+        ConcretePageControl.NewUserControl(name, new ObjectReference(ObjectType.ControlAddIn, controlAddIn), PropertiesAndTriggers(properties, triggers));
+
     public static ReportDataItem CreateReportDataItem(Identifier name, ObjectReference table, Property properties, ReportDataItemElement elements, FSharpList<Trigger> triggers, ImmutableArray<Position> positions) =>
         new ReportDataItem(name, table, elements, PropertiesAndTriggers(properties, triggers), positions);
 

@@ -8,14 +8,14 @@ namespace Vallavan.Xform
 {
     public static partial class XmlXform
     {
-        internal sealed partial class FieldGroupFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, FSharpOption<int>, Identifier, Folder.Folded<FSharpList<Identifier>, Markup.Node>, Folder.Folded<Property, Markup.Node>, FSharpFunc<ImmutableArray<Position>, Markup.Node>>
+        internal sealed partial class FieldGroupFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, FSharpOption<int>, Identifier, Folder.Folded<FSharpList<Identifier>, Markup.ls>, Folder.Folded<Property, Markup.ls>, FSharpFunc<ImmutableArray<Position>, Markup.ls>>
         {
             /// <summary>
             /// The first five arguments are taken together, and the positions come later through
             /// the returned function, so the element's positions are attached only after its
             /// children are folded.
             /// </summary>
-            public override FSharpFunc<ImmutableArray<Position>, Markup.Node> Invoke(TContext ctx, FSharpOption<int> no, Identifier id, Folder.Folded<FSharpList<Identifier>, Markup.Node> fieldsacc, Folder.Folded<Property, Markup.Node> pacc)
+            public override FSharpFunc<ImmutableArray<Position>, Markup.ls> Invoke(TContext ctx, FSharpOption<int> no, Identifier id, Folder.Folded<FSharpList<Identifier>, Markup.ls> fieldsacc, Folder.Folded<Property, Markup.ls> pacc)
             {
                 // Everything is captured by value into a new closure per call. The parent is
                 // passed along so the closure can reach the folder's state.
@@ -23,24 +23,24 @@ namespace Vallavan.Xform
             }
         }
 
-        internal sealed partial class FieldGroupMarkup<TContext> : FSharpFunc<ImmutableArray<Position>, Markup.Node>
+        internal sealed partial class FieldGroupMarkup<TContext> : FSharpFunc<ImmutableArray<Position>, Markup.ls>
         {
             /// <summary>
             /// This is a copy of the folder's PositionMarkup taken at construction. The copy and
             /// Parent.PositionMarkup stay equal only while nobody reassigns either public field.
             /// </summary>
-            public FSharpFunc<Position, Markup.Node> PositionMarkup;
+            public FSharpFunc<Position, Markup.ls> PositionMarkup;
             public FieldGroupFolder<TContext> Parent;
             public TContext ctx;
             public FSharpOption<int> no;
             public Identifier id;
-            public Folder.Folded<FSharpList<Identifier>, Markup.Node> fieldsacc;
-            public Folder.Folded<Property, Markup.Node> pacc;
+            public Folder.Folded<FSharpList<Identifier>, Markup.ls> fieldsacc;
+            public Folder.Folded<Property, Markup.ls> pacc;
 
             /// <summary>
             /// Only assigns fields. No argument is checked, so null references are stored as given.
             /// </summary>
-            internal FieldGroupMarkup(FSharpFunc<Position, Markup.Node> PositionMarkup, FieldGroupFolder<TContext> parent, TContext ctx, FSharpOption<int> no, Identifier id, Folder.Folded<FSharpList<Identifier>, Markup.Node> fieldsacc, Folder.Folded<Property, Markup.Node> pacc)
+            internal FieldGroupMarkup(FSharpFunc<Position, Markup.ls> PositionMarkup, FieldGroupFolder<TContext> parent, TContext ctx, FSharpOption<int> no, Identifier id, Folder.Folded<FSharpList<Identifier>, Markup.ls> fieldsacc, Folder.Folded<Property, Markup.ls> pacc)
             {
                 this.PositionMarkup = PositionMarkup;
                 Parent = parent;
@@ -56,11 +56,11 @@ namespace Vallavan.Xform
         /// Deriving from OptimizedClosures lets F# callers that supply all five arguments at once
         /// reach Invoke directly, without building a chain of partially applied functions.
         /// </summary>
-        internal sealed class FieldGroupModificationFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<Identifier, Markup.Node>, FieldGroupModification, Folder.Folded<FSharpList<Identifier>, Markup.Node>, Folder.Folded<Property, Markup.Node>, FSharpFunc<ImmutableArray<Position>, Markup.Node>>
+        internal sealed class FieldGroupModificationFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<Identifier, Markup.ls>, FieldGroupModification, Folder.Folded<FSharpList<Identifier>, Markup.ls>, Folder.Folded<Property, Markup.ls>, FSharpFunc<ImmutableArray<Position>, Markup.ls>>
         {
-            public FSharpFunc<Position, Markup.Node> PositionMarkup;
+            public FSharpFunc<Position, Markup.ls> PositionMarkup;
 
-            internal FieldGroupModificationFolder(FSharpFunc<Position, Markup.Node> PositionMarkup)
+            internal FieldGroupModificationFolder(FSharpFunc<Position, Markup.ls> PositionMarkup)
             {
                 this.PositionMarkup = PositionMarkup;
             }
@@ -69,23 +69,23 @@ namespace Vallavan.Xform
             /// Returns a function of the positions instead of a node, matching FieldGroupFolder, so
             /// both field-group shapes are finished the same way once positions are known.
             /// </summary>
-            public override FSharpFunc<ImmutableArray<Position>, Markup.Node> Invoke(TContext ctx, Folder.Folded<Identifier, Markup.Node> idacc, FieldGroupModification fgm, Folder.Folded<FSharpList<Identifier>, Markup.Node> ids, Folder.Folded<Property, Markup.Node> pacc)
+            public override FSharpFunc<ImmutableArray<Position>, Markup.ls> Invoke(TContext ctx, Folder.Folded<Identifier, Markup.ls> idacc, FieldGroupModification fgm, Folder.Folded<FSharpList<Identifier>, Markup.ls> ids, Folder.Folded<Property, Markup.ls> pacc)
             {
                 return new FieldGroupModificationMarkup<TContext>(PositionMarkup, this, ctx, idacc, fgm, ids, pacc);
             }
         }
 
-        internal sealed class FieldGroupModificationMarkup<TContext> : FSharpFunc<ImmutableArray<Position>, Markup.Node>
+        internal sealed class FieldGroupModificationMarkup<TContext> : FSharpFunc<ImmutableArray<Position>, Markup.ls>
         {
-            public FSharpFunc<Position, Markup.Node> PositionMarkup;
+            public FSharpFunc<Position, Markup.ls> PositionMarkup;
             public FieldGroupModificationFolder<TContext> Parent;
             public TContext ctx;
-            public Folder.Folded<Identifier, Markup.Node> idacc;
+            public Folder.Folded<Identifier, Markup.ls> idacc;
             public FieldGroupModification fgm;
-            public Folder.Folded<FSharpList<Identifier>, Markup.Node> ids;
-            public Folder.Folded<Property, Markup.Node> pacc;
+            public Folder.Folded<FSharpList<Identifier>, Markup.ls> ids;
+            public Folder.Folded<Property, Markup.ls> pacc;
 
-            internal FieldGroupModificationMarkup(FSharpFunc<Position, Markup.Node> PositionMarkup, FieldGroupModificationFolder<TContext> parent, TContext ctx, Folder.Folded<Identifier, Markup.Node> idacc, FieldGroupModification fgm, Folder.Folded<FSharpList<Identifier>, Markup.Node> ids, Folder.Folded<Property, Markup.Node> pacc)
+            internal FieldGroupModificationMarkup(FSharpFunc<Position, Markup.ls> PositionMarkup, FieldGroupModificationFolder<TContext> parent, TContext ctx, Folder.Folded<Identifier, Markup.ls> idacc, FieldGroupModification fgm, Folder.Folded<FSharpList<Identifier>, Markup.ls> ids, Folder.Folded<Property, Markup.ls> pacc)
             {
                 this.PositionMarkup = PositionMarkup;
                 Parent = parent;
@@ -100,7 +100,7 @@ namespace Vallavan.Xform
             /// Runs once per application. Nothing is cached, so calling it twice with the same
             /// positions builds two separate node trees.
             /// </summary>
-            public override Markup.Node Invoke(ImmutableArray<Position> p)
+            public override Markup.ls Invoke(ImmutableArray<Position> p)
             {
                 // The anchor comes from the folded identifier's Source, which is the parsed
                 // Identifier, not from its Result markup. The Name therefore goes in as raw
@@ -108,12 +108,12 @@ namespace Vallavan.Xform
                 Identifier anchor = idacc.Source;
                 // This uses Parent.PositionMarkup, not this instance's own copy, so replacing the
                 // parent's field after construction changes the output here.
-                return XmlXform.PositionedElementWithAttributes(
+                return XmlXform.PositionedElement4(
                     Parent.PositionMarkup,
                     "FieldGroup",
-                    Markup.Node.NewAttribute("Anchor", anchor.Name),
-                    Markup.Node.NewAttribute("FieldGroup", "AddLast"),
-                    Markup.Node.NewAttribute("Fields", "(fields)"),
+                    Markup.ls.NewAttribute("Anchor", anchor.Name),
+                    Markup.ls.NewAttribute("FieldGroup", "AddLast"),
+                    Markup.ls.NewAttribute("Fields", "(fields)"),
                     pacc.Result,
                     p);
             }
@@ -123,11 +123,11 @@ namespace Vallavan.Xform
         /// Wraps the already folded field-group list in a single "FieldGroups" element. The context
         /// is accepted only to fit the folder's signature and is not read.
         /// </summary>
-        internal sealed class FieldGroupsFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<FieldGroup, Markup.Node>, ImmutableArray<Position>, Markup.Node>
+        internal sealed class FieldGroupsFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<FieldGroup, Markup.ls>, ImmutableArray<Position>, Markup.ls>
         {
-            public FSharpFunc<Position, Markup.Node> PositionMarkup;
+            public FSharpFunc<Position, Markup.ls> PositionMarkup;
 
-            internal FieldGroupsFolder(FSharpFunc<Position, Markup.Node> PositionMarkup)
+            internal FieldGroupsFolder(FSharpFunc<Position, Markup.ls> PositionMarkup)
             {
                 this.PositionMarkup = PositionMarkup;
             }
@@ -136,9 +136,9 @@ namespace Vallavan.Xform
             /// If fgacc.Result is an empty-list marker, it still gets wrapped, so the output always
             /// has one "FieldGroups" element per call.
             /// </summary>
-            public override Markup.Node Invoke(TContext ctx, Folder.Folded<FieldGroup, Markup.Node> fgacc, ImmutableArray<Position> p)
+            public override Markup.ls Invoke(TContext ctx, Folder.Folded<FieldGroup, Markup.ls> fgacc, ImmutableArray<Position> p)
             {
-                return XmlXform.PositionedElement(PositionMarkup, "FieldGroups", fgacc.Result, p);
+                return XmlXform.PositionedElement1(PositionMarkup, "FieldGroups", fgacc.Result, p);
             }
         }
 
@@ -146,18 +146,18 @@ namespace Vallavan.Xform
         /// Same shape as FieldGroupsFolder, but for a query's element list under the tag
         /// "Elements".
         /// </summary>
-        internal sealed class QueryElementsFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<QueryElement, Markup.Node>, ImmutableArray<Position>, Markup.Node>
+        internal sealed class QueryElementsFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<QueryElement, Markup.ls>, ImmutableArray<Position>, Markup.ls>
         {
-            public FSharpFunc<Position, Markup.Node> PositionMarkup;
+            public FSharpFunc<Position, Markup.ls> PositionMarkup;
 
-            internal QueryElementsFolder(FSharpFunc<Position, Markup.Node> PositionMarkup)
+            internal QueryElementsFolder(FSharpFunc<Position, Markup.ls> PositionMarkup)
             {
                 this.PositionMarkup = PositionMarkup;
             }
 
-            public override Markup.Node Invoke(TContext ctx, Folder.Folded<QueryElement, Markup.Node> eacc, ImmutableArray<Position> p)
+            public override Markup.ls Invoke(TContext ctx, Folder.Folded<QueryElement, Markup.ls> eacc, ImmutableArray<Position> p)
             {
-                return XmlXform.PositionedElement(PositionMarkup, "Elements", eacc.Result, p);
+                return XmlXform.PositionedElement1(PositionMarkup, "Elements", eacc.Result, p);
             }
         }
 
@@ -166,7 +166,7 @@ namespace Vallavan.Xform
         /// lists all use the same "ElementsEmpty" tag, so the tag alone does not tell which kind of
         /// list was empty.
         /// </summary>
-        internal sealed class QueryElementsEmptyFolder<TContext> : FSharpFunc<TContext, Markup.Node>
+        internal sealed class QueryElementsEmptyFolder<TContext> : FSharpFunc<TContext, Markup.ls>
         {
             internal QueryElementsEmptyFolder()
             {
@@ -176,9 +176,9 @@ namespace Vallavan.Xform
             /// The context is ignored and the result does not depend on input, so every call yields
             /// an equal node.
             /// </summary>
-            public override Markup.Node Invoke(TContext ctx)
+            public override Markup.ls Invoke(TContext ctx)
             {
-                return Markup.Node.NewElement("ElementsEmpty", Markup.Node.Empty);
+                return Markup.ls.NewElement("ElementsEmpty", Markup.ls.Empty);
             }
 
             /// <summary>
@@ -194,7 +194,7 @@ namespace Vallavan.Xform
         /// therefore becomes n-1 nested sequence nodes, plus whatever the empty case adds at the
         /// end.
         /// </summary>
-        internal sealed class QueryElementSequenceFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<QueryElement, Markup.Node>, Folder.Folded<QueryElement, Markup.Node>, Markup.Node>
+        internal sealed class QueryElementSequenceFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<QueryElement, Markup.ls>, Folder.Folded<QueryElement, Markup.ls>, Markup.ls>
         {
             internal QueryElementSequenceFolder()
             {
@@ -204,23 +204,23 @@ namespace Vallavan.Xform
             /// Only the Result markups are used. The source elements behind e1acc and e2acc are not
             /// consulted.
             /// </summary>
-            public override Markup.Node Invoke(TContext ctx, Folder.Folded<QueryElement, Markup.Node> e1acc, Folder.Folded<QueryElement, Markup.Node> e2acc)
+            public override Markup.ls Invoke(TContext ctx, Folder.Folded<QueryElement, Markup.ls> e1acc, Folder.Folded<QueryElement, Markup.ls> e2acc)
             {
                 // The order of the arguments is preserved: e1acc's result comes first and e2acc's
                 // second. Swapping them would reverse document order in the output.
-                return XmlXform.Sequence("ElementSequence", e1acc.Result, e2acc.Result);
+                return XmlXform.Element2("ElementSequence", e1acc.Result, e2acc.Result);
             }
 
             internal static readonly QueryElementSequenceFolder<TContext> Instance = new QueryElementSequenceFolder<TContext>();
         }
 
-        internal sealed class AbstractQueryElementFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<AbstractQueryElement, Markup.Node>, FSharpFunc<ImmutableArray<Position>, Markup.Node>>
+        internal sealed class AbstractQueryElementFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<AbstractQueryElement, Markup.ls>, FSharpFunc<ImmutableArray<Position>, Markup.ls>>
         {
             internal AbstractQueryElementFolder()
             {
             }
 
-            public override FSharpFunc<ImmutableArray<Position>, Markup.Node> Invoke(TContext ctx, Folder.Folded<AbstractQueryElement, Markup.Node> aqeacc)
+            public override FSharpFunc<ImmutableArray<Position>, Markup.ls> Invoke(TContext ctx, Folder.Folded<AbstractQueryElement, Markup.ls> aqeacc)
             {
                 throw new Exception("todo");
             }
@@ -228,13 +228,13 @@ namespace Vallavan.Xform
             internal static readonly AbstractQueryElementFolder<TContext> Instance = new AbstractQueryElementFolder<TContext>();
         }
 
-        internal sealed class QueryDataItemFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, ObjectReference, Folder.Folded<QueryElement, Markup.Node>, Folder.Folded<Property, Markup.Node>, Markup.Node>
+        internal sealed class QueryDataItemFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, ObjectReference, Folder.Folded<QueryElement, Markup.ls>, Folder.Folded<Property, Markup.ls>, Markup.ls>
         {
             internal QueryDataItemFolder()
             {
             }
 
-            public override Markup.Node Invoke(TContext ctx, Identifier id, ObjectReference tref, Folder.Folded<QueryElement, Markup.Node> qeacc, Folder.Folded<Property, Markup.Node> pracc)
+            public override Markup.ls Invoke(TContext ctx, Identifier id, ObjectReference tref, Folder.Folded<QueryElement, Markup.ls> qeacc, Folder.Folded<Property, Markup.ls> pracc)
             {
                 throw new Exception("todo");
             }
@@ -242,13 +242,13 @@ namespace Vallavan.Xform
             internal static readonly QueryDataItemFolder<TContext> Instance = new QueryDataItemFolder<TContext>();
         }
 
-        internal sealed class QueryFilterFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<FSharpOption<Identifier>, Markup.Node>, Folder.Folded<Property, Markup.Node>, Markup.Node>
+        internal sealed class QueryFilterFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<FSharpOption<Identifier>, Markup.ls>, Folder.Folded<Property, Markup.ls>, Markup.ls>
         {
             internal QueryFilterFolder()
             {
             }
 
-            public override Markup.Node Invoke(TContext ctx, Identifier name, Folder.Folded<FSharpOption<Identifier>, Markup.Node> field, Folder.Folded<Property, Markup.Node> pracc)
+            public override Markup.ls Invoke(TContext ctx, Identifier name, Folder.Folded<FSharpOption<Identifier>, Markup.ls> field, Folder.Folded<Property, Markup.ls> pracc)
             {
                 throw new Exception("todo");
             }
@@ -256,13 +256,13 @@ namespace Vallavan.Xform
             internal static readonly QueryFilterFolder<TContext> Instance = new QueryFilterFolder<TContext>();
         }
 
-        internal sealed class QueryColumnFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<Identifier, Markup.Node>, Folder.Folded<Property, Markup.Node>, Markup.Node>
+        internal sealed class QueryColumnFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<Identifier, Markup.ls>, Folder.Folded<Property, Markup.ls>, Markup.ls>
         {
             internal QueryColumnFolder()
             {
             }
 
-            public override Markup.Node Invoke(TContext ctx, Identifier name, Folder.Folded<Identifier, Markup.Node> field, Folder.Folded<Property, Markup.Node> pracc)
+            public override Markup.ls Invoke(TContext ctx, Identifier name, Folder.Folded<Identifier, Markup.ls> field, Folder.Folded<Property, Markup.ls> pracc)
             {
                 throw new Exception("todo");
             }
@@ -274,11 +274,11 @@ namespace Vallavan.Xform
         /// Wraps the folded XmlPort node tree in one positioned "Schema" element, mirroring
         /// FieldGroupsFolder and QueryElementsFolder.
         /// </summary>
-        internal sealed class XmlPortSchemaFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<XmlPortNode, Markup.Node>, ImmutableArray<Position>, Markup.Node>
+        internal sealed class XmlPortSchemaFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<XmlPortNode, Markup.ls>, ImmutableArray<Position>, Markup.ls>
         {
-            public FSharpFunc<Position, Markup.Node> PositionMarkup;
+            public FSharpFunc<Position, Markup.ls> PositionMarkup;
 
-            internal XmlPortSchemaFolder(FSharpFunc<Position, Markup.Node> PositionMarkup)
+            internal XmlPortSchemaFolder(FSharpFunc<Position, Markup.ls> PositionMarkup)
             {
                 this.PositionMarkup = PositionMarkup;
             }
@@ -287,9 +287,9 @@ namespace Vallavan.Xform
             /// The positions are supplied by the caller together with the folded nodes, so no
             /// closure is returned here, unlike the field-group folders.
             /// </summary>
-            public override Markup.Node Invoke(TContext ctx, Folder.Folded<XmlPortNode, Markup.Node> nacc, ImmutableArray<Position> p)
+            public override Markup.ls Invoke(TContext ctx, Folder.Folded<XmlPortNode, Markup.ls> nacc, ImmutableArray<Position> p)
             {
-                return XmlXform.PositionedElement(PositionMarkup, "Schema", nacc.Result, p);
+                return XmlXform.PositionedElement1(PositionMarkup, "Schema", nacc.Result, p);
             }
         }
 
@@ -297,15 +297,15 @@ namespace Vallavan.Xform
         /// This is the empty-list leaf for XmlPort nodes. It uses the same tag as the query and
         /// enum-value empty leaves.
         /// </summary>
-        internal sealed class XmlPortNodesEmptyFolder<TContext> : FSharpFunc<TContext, Markup.Node>
+        internal sealed class XmlPortNodesEmptyFolder<TContext> : FSharpFunc<TContext, Markup.ls>
         {
             internal XmlPortNodesEmptyFolder()
             {
             }
 
-            public override Markup.Node Invoke(TContext ctx)
+            public override Markup.ls Invoke(TContext ctx)
             {
-                return Markup.Node.NewElement("ElementsEmpty", Markup.Node.Empty);
+                return Markup.ls.NewElement("ElementsEmpty", Markup.ls.Empty);
             }
 
             internal static readonly XmlPortNodesEmptyFolder<TContext> Instance = new XmlPortNodesEmptyFolder<TContext>();
@@ -315,27 +315,27 @@ namespace Vallavan.Xform
         /// Joins two folded XmlPort nodes under "NodeSequence". The left operand comes first in the
         /// output.
         /// </summary>
-        internal sealed class XmlPortNodeSequenceFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<XmlPortNode, Markup.Node>, Folder.Folded<XmlPortNode, Markup.Node>, Markup.Node>
+        internal sealed class XmlPortNodeSequenceFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<XmlPortNode, Markup.ls>, Folder.Folded<XmlPortNode, Markup.ls>, Markup.ls>
         {
             internal XmlPortNodeSequenceFolder()
             {
             }
 
-            public override Markup.Node Invoke(TContext ctx, Folder.Folded<XmlPortNode, Markup.Node> e1acc, Folder.Folded<XmlPortNode, Markup.Node> e2acc)
+            public override Markup.ls Invoke(TContext ctx, Folder.Folded<XmlPortNode, Markup.ls> e1acc, Folder.Folded<XmlPortNode, Markup.ls> e2acc)
             {
-                return XmlXform.Sequence("NodeSequence", e1acc.Result, e2acc.Result);
+                return XmlXform.Element2("NodeSequence", e1acc.Result, e2acc.Result);
             }
 
             internal static readonly XmlPortNodeSequenceFolder<TContext> Instance = new XmlPortNodeSequenceFolder<TContext>();
         }
 
-        internal sealed class AbstractXmlPortNodeFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<AbstractXmlPortNode, Markup.Node>, FSharpFunc<ImmutableArray<Position>, Markup.Node>>
+        internal sealed class AbstractXmlPortNodeFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<AbstractXmlPortNode, Markup.ls>, FSharpFunc<ImmutableArray<Position>, Markup.ls>>
         {
             internal AbstractXmlPortNodeFolder()
             {
             }
 
-            public override FSharpFunc<ImmutableArray<Position>, Markup.Node> Invoke(TContext ctx, Folder.Folded<AbstractXmlPortNode, Markup.Node> nacc)
+            public override FSharpFunc<ImmutableArray<Position>, Markup.ls> Invoke(TContext ctx, Folder.Folded<AbstractXmlPortNode, Markup.ls> nacc)
             {
                 throw new Exception("todo");
             }
@@ -343,13 +343,13 @@ namespace Vallavan.Xform
             internal static readonly AbstractXmlPortNodeFolder<TContext> Instance = new AbstractXmlPortNodeFolder<TContext>();
         }
 
-        internal sealed class XmlPortTableElementFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, ObjectReference, Folder.Folded<XmlPortNode, Markup.Node>, Folder.Folded<Property, Markup.Node>, Markup.Node>
+        internal sealed class XmlPortTableElementFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, ObjectReference, Folder.Folded<XmlPortNode, Markup.ls>, Folder.Folded<Property, Markup.ls>, Markup.ls>
         {
             internal XmlPortTableElementFolder()
             {
             }
 
-            public override Markup.Node Invoke(TContext ctx, Identifier name, ObjectReference table, Folder.Folded<XmlPortNode, Markup.Node> nacc, Folder.Folded<Property, Markup.Node> pacc)
+            public override Markup.ls Invoke(TContext ctx, Identifier name, ObjectReference table, Folder.Folded<XmlPortNode, Markup.ls> nacc, Folder.Folded<Property, Markup.ls> pacc)
             {
                 throw new Exception("todo");
             }
@@ -357,13 +357,13 @@ namespace Vallavan.Xform
             internal static readonly XmlPortTableElementFolder<TContext> Instance = new XmlPortTableElementFolder<TContext>();
         }
 
-        internal sealed class XmlPortTextElementFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<XmlPortNode, Markup.Node>, Folder.Folded<Property, Markup.Node>, Markup.Node>
+        internal sealed class XmlPortTextElementFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<XmlPortNode, Markup.ls>, Folder.Folded<Property, Markup.ls>, Markup.ls>
         {
             internal XmlPortTextElementFolder()
             {
             }
 
-            public override Markup.Node Invoke(TContext ctx, Identifier name, Folder.Folded<XmlPortNode, Markup.Node> nacc, Folder.Folded<Property, Markup.Node> pacc)
+            public override Markup.ls Invoke(TContext ctx, Identifier name, Folder.Folded<XmlPortNode, Markup.ls> nacc, Folder.Folded<Property, Markup.ls> pacc)
             {
                 throw new Exception("todo");
             }
@@ -371,13 +371,13 @@ namespace Vallavan.Xform
             internal static readonly XmlPortTextElementFolder<TContext> Instance = new XmlPortTextElementFolder<TContext>();
         }
 
-        internal sealed class XmlPortFieldElementFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<Expression, Markup.Node>, Folder.Folded<XmlPortNode, Markup.Node>, Folder.Folded<Property, Markup.Node>, FSharpFunc<Position, Markup.Node>>
+        internal sealed class XmlPortFieldElementFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<Expression, Markup.ls>, Folder.Folded<XmlPortNode, Markup.ls>, Folder.Folded<Property, Markup.ls>, FSharpFunc<Position, Markup.ls>>
         {
             internal XmlPortFieldElementFolder()
             {
             }
 
-            public override FSharpFunc<Position, Markup.Node> Invoke(TContext ctx, Identifier name, Folder.Folded<Expression, Markup.Node> eacc, Folder.Folded<XmlPortNode, Markup.Node> nacc, Folder.Folded<Property, Markup.Node> pacc)
+            public override FSharpFunc<Position, Markup.ls> Invoke(TContext ctx, Identifier name, Folder.Folded<Expression, Markup.ls> eacc, Folder.Folded<XmlPortNode, Markup.ls> nacc, Folder.Folded<Property, Markup.ls> pacc)
             {
                 throw new Exception("todo");
             }
@@ -385,13 +385,13 @@ namespace Vallavan.Xform
             internal static readonly XmlPortFieldElementFolder<TContext> Instance = new XmlPortFieldElementFolder<TContext>();
         }
 
-        internal sealed class XmlPortTextAttributeFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<Property, Markup.Node>, Markup.Node>
+        internal sealed class XmlPortTextAttributeFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<Property, Markup.ls>, Markup.ls>
         {
             internal XmlPortTextAttributeFolder()
             {
             }
 
-            public override Markup.Node Invoke(TContext ctx, Identifier name, Folder.Folded<Property, Markup.Node> pacc)
+            public override Markup.ls Invoke(TContext ctx, Identifier name, Folder.Folded<Property, Markup.ls> pacc)
             {
                 throw new Exception("todo");
             }
@@ -399,13 +399,13 @@ namespace Vallavan.Xform
             internal static readonly XmlPortTextAttributeFolder<TContext> Instance = new XmlPortTextAttributeFolder<TContext>();
         }
 
-        internal sealed class XmlPortFieldAttributeFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<Expression, Markup.Node>, Folder.Folded<Property, Markup.Node>, FSharpFunc<Position, Markup.Node>>
+        internal sealed class XmlPortFieldAttributeFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<Expression, Markup.ls>, Folder.Folded<Property, Markup.ls>, FSharpFunc<Position, Markup.ls>>
         {
             internal XmlPortFieldAttributeFolder()
             {
             }
 
-            public override FSharpFunc<Position, Markup.Node> Invoke(TContext ctx, Identifier name, Folder.Folded<Expression, Markup.Node> eacc, Folder.Folded<Property, Markup.Node> pacc)
+            public override FSharpFunc<Position, Markup.ls> Invoke(TContext ctx, Identifier name, Folder.Folded<Expression, Markup.ls> eacc, Folder.Folded<Property, Markup.ls> pacc)
             {
                 throw new Exception("todo");
             }
@@ -417,15 +417,15 @@ namespace Vallavan.Xform
         /// This is the empty-list leaf for enum values. Its markup is identical to the other
         /// "ElementsEmpty" leaves.
         /// </summary>
-        internal sealed class EnumValuesEmptyFolder<TContext> : FSharpFunc<TContext, Markup.Node>
+        internal sealed class EnumValuesEmptyFolder<TContext> : FSharpFunc<TContext, Markup.ls>
         {
             internal EnumValuesEmptyFolder()
             {
             }
 
-            public override Markup.Node Invoke(TContext ctx)
+            public override Markup.ls Invoke(TContext ctx)
             {
-                return Markup.Node.NewElement("ElementsEmpty", Markup.Node.Empty);
+                return Markup.ls.NewElement("ElementsEmpty", Markup.ls.Empty);
             }
 
             internal static readonly EnumValuesEmptyFolder<TContext> Instance = new EnumValuesEmptyFolder<TContext>();
@@ -434,27 +434,27 @@ namespace Vallavan.Xform
         /// <summary>
         /// Joins two folded enum values under "EnumValueSequence", keeping ev1acc before ev2acc.
         /// </summary>
-        internal sealed class EnumValueSequenceFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<EnumValue, Markup.Node>, Folder.Folded<EnumValue, Markup.Node>, Markup.Node>
+        internal sealed class EnumValueSequenceFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<EnumValue, Markup.ls>, Folder.Folded<EnumValue, Markup.ls>, Markup.ls>
         {
             internal EnumValueSequenceFolder()
             {
             }
 
-            public override Markup.Node Invoke(TContext ctx, Folder.Folded<EnumValue, Markup.Node> ev1acc, Folder.Folded<EnumValue, Markup.Node> ev2acc)
+            public override Markup.ls Invoke(TContext ctx, Folder.Folded<EnumValue, Markup.ls> ev1acc, Folder.Folded<EnumValue, Markup.ls> ev2acc)
             {
-                return XmlXform.Sequence("EnumValueSequence", ev1acc.Result, ev2acc.Result);
+                return XmlXform.Element2("EnumValueSequence", ev1acc.Result, ev2acc.Result);
             }
 
             internal static readonly EnumValueSequenceFolder<TContext> Instance = new EnumValueSequenceFolder<TContext>();
         }
 
-        internal sealed class EnumValueFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, int, Identifier, Folder.Folded<Property, Markup.Node>, FSharpFunc<ImmutableArray<Position>, Markup.Node>>
+        internal sealed class EnumValueFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, int, Identifier, Folder.Folded<Property, Markup.ls>, FSharpFunc<ImmutableArray<Position>, Markup.ls>>
         {
             internal EnumValueFolder()
             {
             }
 
-            public override FSharpFunc<ImmutableArray<Position>, Markup.Node> Invoke(TContext ctx, int id, Identifier name, Folder.Folded<Property, Markup.Node> pacc)
+            public override FSharpFunc<ImmutableArray<Position>, Markup.ls> Invoke(TContext ctx, int id, Identifier name, Folder.Folded<Property, Markup.ls> pacc)
             {
                 throw new Exception("TODO");
             }
@@ -462,13 +462,13 @@ namespace Vallavan.Xform
             internal static readonly EnumValueFolder<TContext> Instance = new EnumValueFolder<TContext>();
         }
 
-        internal sealed class DotNetAssembliesEmptyFolder<TContext> : FSharpFunc<TContext, Markup.Node>
+        internal sealed class DotNetAssembliesEmptyFolder<TContext> : FSharpFunc<TContext, Markup.ls>
         {
             internal DotNetAssembliesEmptyFolder()
             {
             }
 
-            public override Markup.Node Invoke(TContext ctx)
+            public override Markup.ls Invoke(TContext ctx)
             {
                 throw new Exception("TODO");
             }
@@ -476,13 +476,13 @@ namespace Vallavan.Xform
             internal static readonly DotNetAssembliesEmptyFolder<TContext> Instance = new DotNetAssembliesEmptyFolder<TContext>();
         }
 
-        internal sealed class DotNetAssemblySequenceFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<DotNetAssembly, Markup.Node>, Folder.Folded<DotNetAssembly, Markup.Node>, Markup.Node>
+        internal sealed class DotNetAssemblySequenceFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<DotNetAssembly, Markup.ls>, Folder.Folded<DotNetAssembly, Markup.ls>, Markup.ls>
         {
             internal DotNetAssemblySequenceFolder()
             {
             }
 
-            public override Markup.Node Invoke(TContext ctx, Folder.Folded<DotNetAssembly, Markup.Node> a1acc, Folder.Folded<DotNetAssembly, Markup.Node> a2acc)
+            public override Markup.ls Invoke(TContext ctx, Folder.Folded<DotNetAssembly, Markup.ls> a1acc, Folder.Folded<DotNetAssembly, Markup.ls> a2acc)
             {
                 throw new Exception("TODO");
             }
@@ -490,13 +490,13 @@ namespace Vallavan.Xform
             internal static readonly DotNetAssemblySequenceFolder<TContext> Instance = new DotNetAssemblySequenceFolder<TContext>();
         }
 
-        internal sealed class DotNetAssemblyFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<Property, Markup.Node>, Folder.Folded<DotNetTypeDeclaration, Markup.Node>, FSharpFunc<ImmutableArray<Position>, Markup.Node>>
+        internal sealed class DotNetAssemblyFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<Property, Markup.ls>, Folder.Folded<DotNetTypeDeclaration, Markup.ls>, FSharpFunc<ImmutableArray<Position>, Markup.ls>>
         {
             internal DotNetAssemblyFolder()
             {
             }
 
-            public override FSharpFunc<ImmutableArray<Position>, Markup.Node> Invoke(TContext ctx, Identifier name, Folder.Folded<Property, Markup.Node> pacc, Folder.Folded<DotNetTypeDeclaration, Markup.Node> tacc)
+            public override FSharpFunc<ImmutableArray<Position>, Markup.ls> Invoke(TContext ctx, Identifier name, Folder.Folded<Property, Markup.ls> pacc, Folder.Folded<DotNetTypeDeclaration, Markup.ls> tacc)
             {
                 throw new Exception("TODO");
             }
@@ -504,13 +504,13 @@ namespace Vallavan.Xform
             internal static readonly DotNetAssemblyFolder<TContext> Instance = new DotNetAssemblyFolder<TContext>();
         }
 
-        internal sealed class DotNetTypeDeclarationsEmptyFolder<TContext> : FSharpFunc<TContext, Markup.Node>
+        internal sealed class DotNetTypeDeclarationsEmptyFolder<TContext> : FSharpFunc<TContext, Markup.ls>
         {
             internal DotNetTypeDeclarationsEmptyFolder()
             {
             }
 
-            public override Markup.Node Invoke(TContext ctx)
+            public override Markup.ls Invoke(TContext ctx)
             {
                 throw new Exception("TODO");
             }
@@ -518,7 +518,7 @@ namespace Vallavan.Xform
             internal static readonly DotNetTypeDeclarationsEmptyFolder<TContext> Instance = new DotNetTypeDeclarationsEmptyFolder<TContext>();
         }
 
-        internal sealed partial class DotNetTypeDeclarationSequenceFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<DotNetTypeDeclaration, Markup.Node>, Folder.Folded<DotNetTypeDeclaration, Markup.Node>, Markup.Node>
+        internal sealed partial class DotNetTypeDeclarationSequenceFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Folder.Folded<DotNetTypeDeclaration, Markup.ls>, Folder.Folded<DotNetTypeDeclaration, Markup.ls>, Markup.ls>
         {
             /// <summary>
             /// The constructor takes nothing, so any shared instance of this folder carries no

@@ -46,7 +46,7 @@ public static partial class XmlXform
     /// </summary>
     static ls ReportDeclaration<TContext>(FSharpFunc<Position, ls> PositionMarkup, TContext ctx,
         int id, string name, Folded<ReportBody, ls> rbacc, ImmutableArray<Position> p) =>
-        ml(PositionMarkup, "Report", ls.NewAttribute("Id", id.ToString()), ls.NewAttribute("Name", name),
+        PositionedElement3(PositionMarkup, "Report", ls.NewAttribute("Id", id.ToString()), ls.NewAttribute("Name", name),
             rbacc.Result, p);
 
     static LabelsStep ReportExtensionBodyDeclaration<TContext>(TContext ctx, Folded<Property, ls> pacc,

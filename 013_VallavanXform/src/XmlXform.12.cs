@@ -8,13 +8,13 @@ namespace Vallavan.Xform;
 
 public static partial class XmlXform
 {
-internal sealed partial class ku<b> : FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>
+internal sealed partial class ReportExtensionMarkup<TContext> : FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>
 {
   public override global::Markup.ls Invoke(ImmutableArray<global::Vallavan.Syntax.Position> p)
   {
     // The Base attribute joins two friendly strings with a single space: the object reference
     // itself, then its inner Reference.
-    return global::Vallavan.Xform.XmlXform.mm(uu.PositionMarkup,
+    return global::Vallavan.Xform.XmlXform.PositionedElement4(this.PositionMarkup,
       "ReportExtension",
       global::Markup.ls.NewAttribute("Id", id.ToString()),
       global::Markup.ls.NewAttribute("Name", name),
@@ -93,7 +93,7 @@ global::Markup.ls>, global::Markup.ls>
     {
       // When field groups are present they go in between keys and code, so the TableBody children
       // keep the order properties, fields, keys, field groups, code.
-      return global::Vallavan.Xform.XmlXform.mh("TableBody",
+      return global::Vallavan.Xform.XmlXform.Element5("TableBody",
         pacc.Result,
         facc.Result,
         kacc.Result,
@@ -103,7 +103,7 @@ global::Markup.ls>, global::Markup.ls>
 
     // With no field groups the body falls back to mg, which takes one child fewer; the relative
     // order of properties, fields, keys and code stays the same as in the branch above.
-    return global::Vallavan.Xform.XmlXform.mg("TableBody",
+    return global::Vallavan.Xform.XmlXform.Element4("TableBody",
       pacc.Result,
       facc.Result,
       kacc.Result,
@@ -133,7 +133,7 @@ internal sealed class kx<b> : OptimizedClosures.FSharpFunc<b, int, string, globa
   {
     // A table element carries only Id and Name. Id is written with int.ToString, which formats
     // using the current culture, so a negative id takes that culture's minus sign.
-    return global::Vallavan.Xform.XmlXform.ml(PositionMarkup, "Table",
+    return global::Vallavan.Xform.XmlXform.PositionedElement3(PositionMarkup, "Table",
       global::Markup.ls.NewAttribute("Id", id.ToString()),
       global::Markup.ls.NewAttribute("Name", name), tbacc.Result, p);
   }
@@ -209,7 +209,7 @@ FSharpOption<global::Vallavan.Syntax.FieldGroups>, global::System.Tuple<global::
   {
     // This uses parent.PositionMarkup, not the PositionMarkup field of this closure. ky passes its
     // own field in as both values, so the two are the same object and either one works.
-    return global::Vallavan.Xform.XmlXform.mm(parent.PositionMarkup,
+    return global::Vallavan.Xform.XmlXform.PositionedElement4(parent.PositionMarkup,
       "Table",
       global::Markup.ls.NewAttribute("Id", id.ToString()),
       global::Markup.ls.NewAttribute("Name", name),
@@ -236,7 +236,7 @@ internal sealed class la<b> : OptimizedClosures.FSharpFunc<b, global::Vallavan.F
   {
     // The QueryBody children are ordered properties, elements, code. The ctx argument is accepted
     // but not used.
-    return global::Vallavan.Xform.XmlXform.mf("QueryBody",
+    return global::Vallavan.Xform.XmlXform.Element3("QueryBody",
       pacc.Result,
       eacc.Result,
       cacc.Result);
@@ -261,7 +261,7 @@ global::Markup.ls>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Ma
   {
     // A query element carries only Id and Name, and the whole folded query body becomes its
     // content.
-    return global::Vallavan.Xform.XmlXform.ml(PositionMarkup,
+    return global::Vallavan.Xform.XmlXform.PositionedElement3(PositionMarkup,
       "Query",
       global::Markup.ls.NewAttribute("Id", id.ToString()),
       global::Markup.ls.NewAttribute("Name", name), qbacc.Result, p);
@@ -315,7 +315,7 @@ global::Markup.ls>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Ma
   global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls> xbacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
   {
     // An XmlPort element carries only Id and Name, and the folded body becomes its content.
-    return global::Vallavan.Xform.XmlXform.ml(PositionMarkup, "XmlPort",
+    return global::Vallavan.Xform.XmlXform.PositionedElement3(PositionMarkup, "XmlPort",
       global::Markup.ls.NewAttribute("Id", id.ToString()),
       global::Markup.ls.NewAttribute("Name", name), xbacc.Result, p);
   }

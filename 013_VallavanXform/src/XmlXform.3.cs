@@ -17,7 +17,7 @@ public static partial class XmlXform
         {
             // A bracketed expression keeps its own element instead of collapsing into its inner
             // expression, so source grouping survives in the markup.
-            return mj(this.PositionMarkup, "BracketedExp", eacc.Result, p);
+            return PositionedElement1(this.PositionMarkup, "BracketedExp", eacc.Result, p);
         }
     }
 
@@ -41,7 +41,7 @@ public static partial class XmlXform
         {
             // Specialize returns object, so the cast to ExpCombiners<b, ls> relies on
             // ay.Specialize always building that exact type for the same b.
-            return mk(this.PositionMarkup, "Call", FSharpFunc<b, Identifier>.InvokeFast<ls>(((ExpCombiners<b, ls>)this.ExpCombiners.Specialize<b>()).fIdentifier, ctx, id), eacc.Result, p);
+            return PositionedElement2(this.PositionMarkup, "Call", FSharpFunc<b, Identifier>.InvokeFast<ls>(((ExpCombiners<b, ls>)this.ExpCombiners.Specialize<b>()).fIdentifier, ctx, id), eacc.Result, p);
         }
     }
 
@@ -58,7 +58,7 @@ public static partial class XmlXform
         {
             // The date literal is written as the raw source string, not parsed, so any text the
             // parser accepted passes through unchanged.
-            return mj(this.PositionMarkup, "Date", ls.NewAttribute("Value", d), p);
+            return PositionedElement1(this.PositionMarkup, "Date", ls.NewAttribute("Value", d), p);
         }
     }
 
@@ -73,7 +73,7 @@ public static partial class XmlXform
 
         public override ls Invoke(b ctx, string d, ImmutableArray<Position> p)
         {
-            return mj(this.PositionMarkup, "DateTime", ls.NewAttribute("Value", d), p);
+            return PositionedElement1(this.PositionMarkup, "DateTime", ls.NewAttribute("Value", d), p);
         }
     }
 
@@ -105,7 +105,7 @@ public static partial class XmlXform
         {
             // ToString uses the current culture; for int this only affects the minus sign in
             // unusual cultures.
-            return mj(this.PositionMarkup, "Int", ls.NewAttribute("Value", n.ToString()), p);
+            return PositionedElement1(this.PositionMarkup, "Int", ls.NewAttribute("Value", n.ToString()), p);
         }
     }
 
@@ -121,7 +121,7 @@ public static partial class XmlXform
         public override ls Invoke(b ctx, UnaryOperator op, Folded<Expression, ls> eacc, ImmutableArray<Position> p)
         {
             // mo maps the unary operator to the text stored in the Op attribute.
-            return mk(this.PositionMarkup, "UnaryOp", ls.NewAttribute("Op", mo(op)), eacc.Result, p);
+            return PositionedElement2(this.PositionMarkup, "UnaryOp", ls.NewAttribute("Op", UnaryOperatorName(op)), eacc.Result, p);
         }
     }
 
@@ -138,7 +138,7 @@ public static partial class XmlXform
         {
             // Operands are passed left then right, so child order in the element matches source
             // order.
-            return ml(this.PositionMarkup, "BinaryOp", ls.NewAttribute("Op", mp(op)), e1acc.Result, e2acc.Result, p);
+            return PositionedElement3(this.PositionMarkup, "BinaryOp", ls.NewAttribute("Op", BinaryOperatorName(op)), e1acc.Result, e2acc.Result, p);
         }
     }
 
@@ -155,7 +155,7 @@ public static partial class XmlXform
         {
             // Children are condition, true branch, false branch, in that order; consumers reading
             // by position depend on it.
-            return ml(this.PositionMarkup, "Conditional", conditionAcc.Result, ifTrueAcc.Result, ifFalseAcc.Result, p);
+            return PositionedElement3(this.PositionMarkup, "Conditional", conditionAcc.Result, ifTrueAcc.Result, ifFalseAcc.Result, p);
         }
     }
 
@@ -171,7 +171,7 @@ public static partial class XmlXform
         public override ls Invoke(b ctx, Folded<Expression, ls> e1acc, Folded<Expression, ls> e2acc, ImmutableArray<Position> p)
         {
             // First child is the array expression, second the index.
-            return mk(this.PositionMarkup, "ArrayRef", e1acc.Result, e2acc.Result, p);
+            return PositionedElement2(this.PositionMarkup, "ArrayRef", e1acc.Result, e2acc.Result, p);
         }
     }
 
@@ -187,7 +187,7 @@ public static partial class XmlXform
         public override ls Invoke(b ctx, Folded<Expression, ls> e1acc, Folded<Expression, ls> e2acc, ImmutableArray<Position> p)
         {
             // First child is the tested value, second the collection it is checked against.
-            return mk(this.PositionMarkup, "In", e1acc.Result, e2acc.Result, p);
+            return PositionedElement2(this.PositionMarkup, "In", e1acc.Result, e2acc.Result, p);
         }
     }
 
@@ -204,7 +204,7 @@ public static partial class XmlXform
         {
             // Real values are carried as strings, so no floating point rounding happens between
             // source and markup.
-            return mj(this.PositionMarkup, "Real", ls.NewAttribute("Value", s), p);
+            return PositionedElement1(this.PositionMarkup, "Real", ls.NewAttribute("Value", s), p);
         }
     }
 
@@ -221,7 +221,7 @@ public static partial class XmlXform
         {
             // The string goes in as an attribute value; any escaping is left to the markup layer
             // that writes ls.
-            return mj(this.PositionMarkup, "String", ls.NewAttribute("Value", s), p);
+            return PositionedElement1(this.PositionMarkup, "String", ls.NewAttribute("Value", s), p);
         }
     }
 
@@ -236,7 +236,7 @@ public static partial class XmlXform
 
         public override ls Invoke(b ctx, string s, ImmutableArray<Position> p)
         {
-            return mj(this.PositionMarkup, "Time", ls.NewAttribute("Value", s), p);
+            return PositionedElement1(this.PositionMarkup, "Time", ls.NewAttribute("Value", s), p);
         }
     }
 
@@ -313,7 +313,7 @@ public static partial class XmlXform
 
         public override ls Invoke(b ctx, Folded<Statement, ls> s1acc, Folded<Statement, ls> s2acc, ImmutableArray<Position> p)
         {
-            return mk(this.PositionMarkup, "StmtSequence", s1acc.Result, s2acc.Result, p);
+            return PositionedElement2(this.PositionMarkup, "StmtSequence", s1acc.Result, s2acc.Result, p);
         }
     }
 
@@ -347,7 +347,7 @@ public static partial class XmlXform
 
         public override ls Invoke(b ctx, Folded<Statement, ls> sacc, ImmutableArray<Position> p)
         {
-            return mj(this.PositionMarkup, "StmtBlock", sacc.Result, p);
+            return PositionedElement1(this.PositionMarkup, "StmtBlock", sacc.Result, p);
         }
     }
 
@@ -364,7 +364,7 @@ public static partial class XmlXform
         {
             // mq maps the assignment operator to the text of the AssignOp attribute; target
             // expression comes before value.
-            return ml(this.PositionMarkup, "StmtAssign", ls.NewAttribute("AssignOp", mq(op)), e1acc.Result, e2acc.Result, p);
+            return PositionedElement3(this.PositionMarkup, "StmtAssign", ls.NewAttribute("AssignOp", AssignOperatorName(op)), e1acc.Result, e2acc.Result, p);
         }
     }
 
@@ -401,7 +401,7 @@ public static partial class XmlXform
         /// </summary>
         public override ls Invoke(b ctx, Folded<Expression, ls> eacc, Folded<Statement, ls> s1acc, Folded<Statement, ls> s2acc, ImmutableArray<Position> p)
         {
-            return ml(this.PositionMarkup, "StmtIfThenElse", eacc.Result, s1acc.Result, s2acc.Result, p);
+            return PositionedElement3(this.PositionMarkup, "StmtIfThenElse", eacc.Result, s1acc.Result, s2acc.Result, p);
         }
     }
 
@@ -416,7 +416,7 @@ public static partial class XmlXform
 
         public override ls Invoke(b ctx, Folded<Expression, ls> eacc, Folded<Statement, ls> sacc, ImmutableArray<Position> p)
         {
-            return mk(this.PositionMarkup, "StmtIfThen", eacc.Result, sacc.Result, p);
+            return PositionedElement2(this.PositionMarkup, "StmtIfThen", eacc.Result, sacc.Result, p);
         }
     }
 
@@ -435,7 +435,7 @@ public static partial class XmlXform
         /// </summary>
         public override ls Invoke(b ctx, Folded<Expression, ls> eacc, Folded<Case, ls> cacc, Folded<CaseElse, ls> ceacc, ImmutableArray<Position> p)
         {
-            return ml(this.PositionMarkup, "StmtCase", eacc.Result, cacc.Result, ceacc.Result, p);
+            return PositionedElement3(this.PositionMarkup, "StmtCase", eacc.Result, cacc.Result, ceacc.Result, p);
         }
     }
 
@@ -453,7 +453,7 @@ public static partial class XmlXform
 
         public override ls Invoke(b ctx, Folded<Case, ls> c1acc, Folded<Case, ls> c2acc, ImmutableArray<Position> p)
         {
-            return mk(this.PositionMarkup, "CaseSequence", c1acc.Result, c2acc.Result, p);
+            return PositionedElement2(this.PositionMarkup, "CaseSequence", c1acc.Result, c2acc.Result, p);
         }
     }
 
@@ -475,7 +475,7 @@ public static partial class XmlXform
         }
     }
 
-    internal sealed partial class bj<b> : OptimizedClosures.FSharpFunc<b, Folded<Expression, ls>, Folded<Statement, ls>, ImmutableArray<Position>, ls>
+    internal sealed partial class CaseMarkup<TCtx> : OptimizedClosures.FSharpFunc<TCtx, Folded<Expression, ls>, Folded<Statement, ls>, ImmutableArray<Position>, ls>
     {
         public FSharpFunc<Position, ls> PositionMarkup;
     }

@@ -25,7 +25,7 @@ public static partial class XmlXform
       {
          // The condition markup comes before the body markup, so the child order is the case
          // expression first and then its statements.
-         return mk(PositionMarkup, "Case", eacc.Result, sacc.Result, p);
+         return PositionedElement2(PositionMarkup, "Case", eacc.Result, sacc.Result, p);
       }
    }
 
@@ -63,7 +63,7 @@ public static partial class XmlXform
       {
          // Only the statement result and positions go in; the else branch has no expression of its
          // own.
-         return mj(PositionMarkup, "CaseElse", sacc.Result, p);
+         return PositionedElement1(PositionMarkup, "CaseElse", sacc.Result, p);
       }
    }
 
@@ -80,7 +80,7 @@ public static partial class XmlXform
       public override ls Invoke(TCtx ctx, Folded<Expression, ls> eacc, Folded<Statement, ls> sacc, ImmutableArray<Position> p)
       {
          // The condition comes first and the body second, the same child order as Case.
-         return mk(PositionMarkup, "StmtWhile", eacc.Result, sacc.Result, p);
+         return PositionedElement2(PositionMarkup, "StmtWhile", eacc.Result, sacc.Result, p);
       }
    }
 
@@ -98,7 +98,7 @@ public static partial class XmlXform
       {
          // A repeat loop puts its body before its condition, matching source order, so the child
          // order here is the reverse of StmtWhile.
-         return mk(PositionMarkup, "StmtRepeat", sacc.Result, eacc.Result, p);
+         return PositionedElement2(PositionMarkup, "StmtRepeat", sacc.Result, eacc.Result, p);
       }
    }
 
@@ -151,7 +151,7 @@ public static partial class XmlXform
       {
          // The direction goes in as an attribute ahead of the children. The child order is e1, e2,
          // e3 and then the body, so a reader that relies on child order must keep this sequence.
-         return mn(Parent.PositionMarkup, "StmtFor", ls.NewAttribute("ForDirection", mr(d)), e1acc.Result, e2acc.Result, e3acc.Result, sacc.Result, p);
+         return PositionedElement5(Parent.PositionMarkup, "StmtFor", ls.NewAttribute("ForDirection", ForDirectionName(d)), e1acc.Result, e2acc.Result, e3acc.Result, sacc.Result, p);
       }
    }
 
@@ -169,7 +169,7 @@ public static partial class XmlXform
       {
          // Both expressions go first and then the body; ml takes three child results where mk
          // takes two.
-         return ml(PositionMarkup, "StmtForEach", e1acc.Result, e2acc.Result, sacc.Result, p);
+         return PositionedElement3(PositionMarkup, "StmtForEach", e1acc.Result, e2acc.Result, sacc.Result, p);
       }
    }
 
@@ -187,7 +187,7 @@ public static partial class XmlXform
       {
          // The with expression comes first and then the controlled statement, the same shape as
          // StmtWhile.
-         return mk(PositionMarkup, "StmtWith", eacc.Result, sacc.Result, p);
+         return PositionedElement2(PositionMarkup, "StmtWith", eacc.Result, sacc.Result, p);
       }
    }
 
@@ -222,7 +222,7 @@ public static partial class XmlXform
       public override ls Invoke(TCtx ctx, Folded<Expression, ls> eacc, ImmutableArray<Position> p)
       {
          // Unlike StmtExitNone, this carries the folded exit expression as its one child.
-         return mj(PositionMarkup, "StmtExit", eacc.Result, p);
+         return PositionedElement1(PositionMarkup, "StmtExit", eacc.Result, p);
       }
    }
 
@@ -256,7 +256,7 @@ public static partial class XmlXform
       public override ls Invoke(TCtx ctx, Folded<Statement, ls> sacc, ImmutableArray<Position> p)
       {
          // Only the folded statement is kept, and no expression child is emitted.
-         return mj(PositionMarkup, "StmtAssertError", sacc.Result, p);
+         return PositionedElement1(PositionMarkup, "StmtAssertError", sacc.Result, p);
       }
    }
 
@@ -276,9 +276,9 @@ public static partial class XmlXform
          if (string.Equals(s, ""))
          {
             // mu gets the whole option, so None entries are still passed to it and handled there.
-            return mu(idOpt);
+            return OptionalIdentifierText(idOpt);
          }
-         return s + "," + mu(idOpt);
+         return s + "," + OptionalIdentifierText(idOpt);
       }
 
       internal static readonly JoinIdentifiers Instance = new JoinIdentifiers();
@@ -298,9 +298,9 @@ public static partial class XmlXform
          // space. For example, x=1 and y=2 give "x=1, y=2".
          if (string.Equals(s, ""))
          {
-            return mv(ies);
+            return IdentifierEqualsStringText(ies);
          }
-         return s + ", " + mv(ies);
+         return s + ", " + IdentifierEqualsStringText(ies);
       }
 
       internal static readonly JoinIdentifierEqualsStrings Instance = new JoinIdentifierEqualsStrings();
@@ -333,7 +333,7 @@ public static partial class XmlXform
       {
          // Takes no positions: a sequence node only pairs its two halves, and each half carries
          // its own positions.
-         return me("VariableDeclarationSequence", d1acc.Result, d2acc.Result);
+         return Element2("VariableDeclarationSequence", d1acc.Result, d2acc.Result);
       }
 
       internal static readonly VariableDeclarationSequenceMarkup<TCtx> Instance = new VariableDeclarationSequenceMarkup<TCtx>();
@@ -391,7 +391,7 @@ public static partial class XmlXform
          var combiners = (Folder.ExpCombiners<TCtx, ls>)Parent.ExpCombiners.Specialize<TCtx>();
          // Folded annotations and the scope flag are captured but never emitted. The type child is
          // rebuilt from tdacc.Source through mw instead of using tdacc.Result.
-         return mk(Parent.PositionMarkup, "VariableDeclaration",
+         return PositionedElement2(Parent.PositionMarkup, "VariableDeclaration",
             FSharpFunc<TCtx, Identifier>.InvokeFast(combiners.fIdentifier, ctx, id),
             mw<TCtx>(Parent.PositionMarkup, ctx, tdacc.Source),
             p);
@@ -412,7 +412,7 @@ public static partial class XmlXform
       {
          // The access modifier vam is received but not written, so declarations that differ only
          // by modifier produce the same markup.
-         return mj(PositionMarkup, "VariableDeclarations", vdacc.Result, p);
+         return PositionedElement1(PositionMarkup, "VariableDeclarations", vdacc.Result, p);
       }
    }
 
@@ -427,7 +427,7 @@ public static partial class XmlXform
       {
          // The first declarations group comes first and the folded remainder of the list second,
          // so a long list nests to the right.
-         return me("VariableDeclarationsList", vdsacc.Result, vdssacc.Result);
+         return Element2("VariableDeclarationsList", vdsacc.Result, vdssacc.Result);
       }
 
       internal static readonly VariableDeclarationsListMarkup<TCtx> Instance = new VariableDeclarationsListMarkup<TCtx>();

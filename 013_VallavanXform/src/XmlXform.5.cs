@@ -37,11 +37,11 @@ using sFoldTy = Vallavan.Folder.Folded<Vallavan.Syntax.Statement, Markup.ls>;
 namespace Vallavan.Xform {
     public static partial class XmlXform {
 
-        internal sealed partial class ParameterDeclarationSequenceMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, pFoldTy, pFoldTy, ImmutableArray<Position>, ls> {
-            public override ls Invoke(TContext ctx, pFoldTy d1acc, pFoldTy d2acc, ImmutableArray<Position> p) {
+        internal sealed partial class ParameterDeclarationSequenceMarkup<TCtx> : OptimizedClosures.FSharpFunc<TCtx, pFoldTy, pFoldTy, ImmutableArray<Position>, ls> {
+            public override ls Invoke(TCtx ctx, pFoldTy d1acc, pFoldTy d2acc, ImmutableArray<Position> p) {
                 // The two folded halves of the sequence stay as separate children in source order,
                 // so nesting mirrors the left and right parts of the tree.
-                return mk(PositionMarkup, "ParameterDeclarationSequence", d1acc.Result, d2acc.Result, p);
+                return PositionedElement2(PositionMarkup, "ParameterDeclarationSequence", d1acc.Result, d2acc.Result, p);
             }
         }
 
@@ -74,8 +74,8 @@ namespace Vallavan.Xform {
                 // context type. Specialize instantiates it at TContext, and the cast fixes the
                 // result type to ls.
                 var combiners = (Vallavan.Folder.ExpCombiners<TContext, ls>)ExpCombiners.Specialize<TContext>();
-                return ml(PositionMarkup, "ParameterDeclaration",
-                    mx(PositionMarkup, pe),
+                return PositionedElement3(PositionMarkup, "ParameterDeclaration",
+                    ParameterEvaluationMarkup(PositionMarkup, pe),
                     FSharpFunc<TContext, Identifier>.InvokeFast<ls>(combiners.fIdentifier, ctx, id),
                     mw<TContext>(PositionMarkup, ctx, tdacc.Source),
                     p);
@@ -92,7 +92,7 @@ namespace Vallavan.Xform {
                     Folded<VariableDeclarations, ls> variables = vacc.Value;
                     // With declarations, the element holds the declarations' markup first and the
                     // statement markup second.
-                    return me("ProcedureBody", variables.Result, sacc.Result);
+                    return Element2("ProcedureBody", variables.Result, sacc.Result);
                 }
                 // Without declarations, the element wraps only the statement markup, so a reader
                 // of the output must not expect a fixed child count.
@@ -172,8 +172,8 @@ namespace Vallavan.Xform {
                 var combiners = (Vallavan.Folder.ExpCombiners<TContext, ls>)header.ExpCombiners.Specialize<TContext>();
                 // Children come in this order: scope, procedure name, parameters, return type,
                 // then positions. Any reader of the markup depends on this order.
-                return mm(header.PositionMarkup, "ProcedureHeader",
-                    mz(header.PositionMarkup, ps),
+                return PositionedElement4(header.PositionMarkup, "ProcedureHeader",
+                    ProcedureScopeMarkup(header.PositionMarkup, ps),
                     FSharpFunc<TContext, Identifier>.InvokeFast<ls>(combiners.fIdentifier, ctx, id),
                     pdacc.Result,
                     my<TContext>(header.PositionMarkup, header.ExpCombiners, ctx, rtacc.Source),
@@ -197,7 +197,7 @@ namespace Vallavan.Xform {
             public override ls Invoke(TContext ctx, pdFoldTy pd1acc, pdFoldTy pd2acc) {
                 // Unlike the parameter and permission sequences, this sequence element takes no
                 // positions.
-                return me("ProcedureDeclarationSequence", pd1acc.Result, pd2acc.Result);
+                return Element2("ProcedureDeclarationSequence", pd1acc.Result, pd2acc.Result);
             }
 
             internal static readonly ProcedureDeclarationSequenceMarkup<TContext> Instance = new ProcedureDeclarationSequenceMarkup<TContext>();
@@ -221,11 +221,11 @@ namespace Vallavan.Xform {
                     pbFoldTy body = pbacc.Value;
                     // A declaration with a body carries two children, header then body, plus its
                     // positions.
-                    return mk(PositionMarkup, "ProcedureDeclaration", phacc.Result, body.Result, p);
+                    return PositionedElement2(PositionMarkup, "ProcedureDeclaration", phacc.Result, body.Result, p);
                 }
                 // A declaration without a body carries the header alone, built through a different
                 // helper than the two-child case.
-                return mj(PositionMarkup, "ProcedureDeclaration", phacc.Result, p);
+                return PositionedElement1(PositionMarkup, "ProcedureDeclaration", phacc.Result, p);
             }
         }
 
@@ -279,7 +279,7 @@ namespace Vallavan.Xform {
             public override ls Invoke(TContext ctx, Folded<FSharpList<VariableDeclarations>, ls> vdsacc, pdFoldTy pdacc, edFoldTy edacc, ImmutableArray<Position> p) {
                 // The Code element lists variable declarations, then procedures, then events,
                 // followed by positions.
-                return ml(PositionMarkup, "Code", vdsacc.Result, pdacc.Result, edacc.Result, p);
+                return PositionedElement3(PositionMarkup, "Code", vdsacc.Result, pdacc.Result, edacc.Result, p);
             }
         }
 
@@ -371,7 +371,7 @@ namespace Vallavan.Xform {
             public override ls Invoke(TContext ctx, Folded<Permission, ls> p1acc, Folded<Permission, ls> p2acc, ImmutableArray<Position> p) {
                 // Two permissions are kept as separate children in source order, with the
                 // sequence's positions attached.
-                return mk(PositionMarkup, "PermissionSequence", p1acc.Result, p2acc.Result, p);
+                return PositionedElement2(PositionMarkup, "PermissionSequence", p1acc.Result, p2acc.Result, p);
             }
         }
 

@@ -27,7 +27,7 @@ namespace Vallavan.Xform {
         public override ls Invoke(b ctx, Folded<Property, ls> p1acc, Folded<Property, ls> p2acc, ImmutableArray<Position> p) {
             // A property sequence is two folded halves. Their results are nested in fold order,
             // first half then second, so the XML keeps the source order.
-            return mk(PositionMarkup, "PropertySequence", p1acc.Result, p2acc.Result, p);
+            return PositionedElement2(PositionMarkup, "PropertySequence", p1acc.Result, p2acc.Result, p);
         }
     }
 
@@ -44,7 +44,7 @@ namespace Vallavan.Xform {
         public override ls Invoke(b ctx, Property node, Identifier k, ImmutableArray<Position> p) {
             // A null property has no value, so only the Name attribute is passed, through the
             // single-attribute form.
-            return mj(PositionMarkup, "PropertyNull", Attr.NewAttribute("Name", k.Name), p);
+            return PositionedElement1(PositionMarkup, "PropertyNull", Attr.NewAttribute("Name", k.Name), p);
         }
     }
 
@@ -61,7 +61,7 @@ namespace Vallavan.Xform {
         public override ls Invoke(b ctx, Property node, Identifier k, string v, ImmutableArray<Position> p) {
             // Name and Value go into the output as they are. Any escaping for XML is left to the
             // markup layer.
-            return mk(PositionMarkup, "StringProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", v), p);
+            return PositionedElement2(PositionMarkup, "StringProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", v), p);
         }
     }
 
@@ -77,7 +77,7 @@ namespace Vallavan.Xform {
 
         public override ls Invoke(b ctx, Property node, Identifier k, string v, ImmutableArray<Position> p) {
             // Same shape as a string property. Only the element name tells the two kinds apart.
-            return mk(PositionMarkup, "EnumLiteralProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", v), p);
+            return PositionedElement2(PositionMarkup, "EnumLiteralProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", v), p);
         }
     }
 
@@ -95,7 +95,7 @@ namespace Vallavan.Xform {
             // This is the list form of an enum literal property. It emits the same element name as
             // the single form, and Value is the fixed text "..." whatever the list holds, even
             // when the list is empty.
-            return mk(PositionMarkup, "EnumLiteralProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", "..."), p);
+            return PositionedElement2(PositionMarkup, "EnumLiteralProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", "..."), p);
         }
     }
 
@@ -152,7 +152,7 @@ namespace Vallavan.Xform {
             // Reads PositionMarkup through the owner, not this instance's own copy. Both are set
             // from the same value in dn.Invoke, so either gives the same position markup as long
             // as neither field is reassigned.
-            return mk(closure.PositionMarkup, "LabelProperty", Attr.NewAttribute("Name", key.Name), Attr.NewAttribute("Value", value), p);
+            return PositionedElement2(closure.PositionMarkup, "LabelProperty", Attr.NewAttribute("Name", key.Name), Attr.NewAttribute("Value", value), p);
         }
     }
 
@@ -167,7 +167,7 @@ namespace Vallavan.Xform {
         }
 
         public override ls Invoke(b ctx, Property node, Identifier k, FSharpList<FSharpOption<Identifier>> vs, ImmutableArray<Position> p) {
-            return mk(PositionMarkup, "StringProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", "(values todo)"), p);
+            return PositionedElement2(PositionMarkup, "StringProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", "(values todo)"), p);
         }
     }
 
@@ -184,7 +184,7 @@ namespace Vallavan.Xform {
         public override ls Invoke(b ctx, Property node, Identifier k, FSharpList<IdentifierEqualsString> iess, ImmutableArray<Position> p) {
             // Only the Name attribute is emitted. The identifier-equals-string pairs in iess do
             // not appear in the output.
-            return mj(PositionMarkup, "MultiLanguageProperty", Attr.NewAttribute("Name", k.Name), p);
+            return PositionedElement1(PositionMarkup, "MultiLanguageProperty", Attr.NewAttribute("Name", k.Name), p);
         }
     }
 
@@ -201,7 +201,7 @@ namespace Vallavan.Xform {
         public override ls Invoke(b ctx, Property node, Identifier k, FSharpList<QualifiedNameEqualsQualifiedName> v, ImmutableArray<Position> p) {
             // Only the Name attribute is emitted. The list of qualified name pairs does not appear
             // in the output.
-            return mj(PositionMarkup, "InterfaceImplementationsProperty", Attr.NewAttribute("Name", k.Name), p);
+            return PositionedElement1(PositionMarkup, "InterfaceImplementationsProperty", Attr.NewAttribute("Name", k.Name), p);
         }
     }
 
@@ -219,7 +219,7 @@ namespace Vallavan.Xform {
             // int.ToString() without arguments formats with the current culture, so the sign of a
             // negative value can change from one machine to another.
             Attr attr2 = Attr.NewAttribute("Value", v.ToString());
-            return mk(PositionMarkup, "IntProperty", Attr.NewAttribute("Name", k.Name), attr2, p);
+            return PositionedElement2(PositionMarkup, "IntProperty", Attr.NewAttribute("Name", k.Name), attr2, p);
         }
     }
 
@@ -237,7 +237,7 @@ namespace Vallavan.Xform {
             // bool.ToString() gives "True" or "False" with a capital letter, which is not the
             // lowercase XML boolean form.
             Attr attr2 = Attr.NewAttribute("Value", v.ToString());
-            return mk(PositionMarkup, "BooleanProperty", Attr.NewAttribute("Name", k.Name), attr2, p);
+            return PositionedElement2(PositionMarkup, "BooleanProperty", Attr.NewAttribute("Name", k.Name), attr2, p);
         }
     }
 
@@ -260,7 +260,7 @@ namespace Vallavan.Xform {
             // object reference, then its inner Reference. A reader that splits the value on the
             // first space gets the two parts only if the first part has no space in it.
             Attr attr3 = Attr.NewAttribute(attr2, ObjectReferenceExtensions.__n6e3fa2f8a64381d34ef9bdc9(v) + " " + ReferenceExtensions.__n1321deec6c0d7efcd062e1b3(v.Reference));
-            return mk(positionMarkup, xn, attr, attr3, p);
+            return PositionedElement2(positionMarkup, xn, attr, attr3, p);
         }
     }
 
@@ -275,7 +275,7 @@ namespace Vallavan.Xform {
         }
 
         public override ls Invoke(b ctx, Property node, Identifier k, FSharpList<ObjectReference> v, ImmutableArray<Position> p) {
-            return mk(PositionMarkup, "ObjectReferencesProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", "TODO"), p);
+            return PositionedElement2(PositionMarkup, "ObjectReferencesProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", "TODO"), p);
         }
     }
 
@@ -292,7 +292,7 @@ namespace Vallavan.Xform {
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<Permission, ls> v, ImmutableArray<Position> p) {
             // The folded permission markup in v is not used. The element name is the same as for a
             // single object reference, and Value is a fixed text.
-            return mk(PositionMarkup, "ObjectReferenceProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", "TODO"), p);
+            return PositionedElement2(PositionMarkup, "ObjectReferenceProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", "TODO"), p);
         }
     }
 
@@ -344,7 +344,7 @@ namespace Vallavan.Xform {
             Folded<Expression, ls> expression = eacc;
             // The element's second part is the already folded markup of the expression, not an
             // attribute. The expression must be folded before this runs.
-            return mk(closure.PositionMarkup, "ExpressionProperty", Attr.NewAttribute("Name", key.Name), expression.Result, p);
+            return PositionedElement2(closure.PositionMarkup, "ExpressionProperty", Attr.NewAttribute("Name", key.Name), expression.Result, p);
         }
     }
 
@@ -395,7 +395,7 @@ namespace Vallavan.Xform {
             Folded<Expression, ls> expression = eacc;
             // The folded expression markup is nested under the element name for literal or enum
             // literal values.
-            return mk(closure.PositionMarkup, "LiteralOrEnumLiteralProperty", Attr.NewAttribute("Name", key.Name), expression.Result, p);
+            return PositionedElement2(closure.PositionMarkup, "LiteralOrEnumLiteralProperty", Attr.NewAttribute("Name", key.Name), expression.Result, p);
         }
     }
 }

@@ -4,7 +4,7 @@ using System;
 using System.Collections.Immutable;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Microsoft.FSharp.Core.OptimizedClosures;
+using static Microsoft.FSharp.Core.OptimizedClosures;
 using Vallavan.Folder;
 using Vallavan.Syntax;
 using ls = Markup.ls;
@@ -30,7 +30,7 @@ public static partial class XmlXform {
         /// and the positions go through mj. The folded relation list is not rendered.
         /// </summary>
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<FSharpList<TableRelation>, ls> trsacc, ImmutableArray<Position> p) =>
-                mj(PositionMarkup, "TableRelationProperty", ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
+                PositionedElement1(PositionMarkup, "TableRelationProperty", ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
     }
 
     /// <summary>
@@ -47,7 +47,7 @@ public static partial class XmlXform {
         /// are emitted, so the output keeps the property's position without its value.
         /// </summary>
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<ViewExpression, ls> ve, ImmutableArray<Position> p) =>
-                mk(PositionMarkup, "ViewProperty", ls.NewAttribute("Name", k.Name), ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
+                PositionedElement2(PositionMarkup, "ViewProperty", ls.NewAttribute("Name", k.Name), ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
     }
 
     /// <summary>
@@ -61,7 +61,7 @@ public static partial class XmlXform {
             this.PositionMarkup = PositionMarkup;
         }
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<FSharpList<OrderByExpression>, ls> obes, ImmutableArray<Position> p) =>
-                mk(PositionMarkup, "OrderByProperty", ls.NewAttribute("Name", k.Name), ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
+                PositionedElement2(PositionMarkup, "OrderByProperty", ls.NewAttribute("Name", k.Name), ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
     }
 
     /// <summary>
@@ -75,7 +75,7 @@ public static partial class XmlXform {
             this.PositionMarkup = PositionMarkup;
         }
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<FSharpList<Condition>, ls> le, ImmutableArray<Position> p) =>
-                mk(PositionMarkup, "LinkProperty", ls.NewAttribute("Name", k.Name), ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
+                PositionedElement2(PositionMarkup, "LinkProperty", ls.NewAttribute("Name", k.Name), ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
     }
 
     /// <summary>
@@ -92,7 +92,7 @@ public static partial class XmlXform {
         /// placeholder note. The folded formula markup is ignored.
         /// </summary>
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<CalcFormula, ls> cf, ImmutableArray<Position> p) =>
-                mj(PositionMarkup, "CalcFormulaProperty", ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
+                PositionedElement1(PositionMarkup, "CalcFormulaProperty", ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
     }
 
     /// <summary>
@@ -106,7 +106,7 @@ public static partial class XmlXform {
             this.PositionMarkup = PositionMarkup;
         }
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<FSharpList<Identifier>, ls> ids, ImmutableArray<Position> p) =>
-                mk(PositionMarkup, "FieldListProperty", ls.NewAttribute("Name", k.Name), ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
+                PositionedElement2(PositionMarkup, "FieldListProperty", ls.NewAttribute("Name", k.Name), ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
     }
 
     /// <summary>
@@ -120,7 +120,7 @@ public static partial class XmlXform {
             this.PositionMarkup = PositionMarkup;
         }
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<Identifier, ls> idacc, ImmutableArray<Position> p) =>
-                mk(PositionMarkup, "PageFieldReferenceProperty", ls.NewAttribute("Name", k.Name), ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
+                PositionedElement2(PositionMarkup, "PageFieldReferenceProperty", ls.NewAttribute("Name", k.Name), ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
     }
 
     /// <summary>
@@ -172,7 +172,7 @@ public static partial class XmlXform {
         /// inside the body tuple.
         /// </summary>
         public override ls Invoke(Folded<FSharpOption<ReturnType>, ls> retOpt, Folded<System.Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, ls> pbacc, ImmutableArray<Position> p) =>
-                mk(parent.PositionMarkup, "Trigger", ls.NewAttribute("Id", id.Name), pbacc.Result, p);
+                PositionedElement2(parent.PositionMarkup, "Trigger", ls.NewAttribute("Id", id.Name), pbacc.Result, p);
     }
 
     /// <summary>
@@ -190,7 +190,7 @@ public static partial class XmlXform {
         /// handling.
         /// </summary>
         public override ls Invoke(b ctx, Folded<Property, ls> pacc, ImmutableArray<Position> p) =>
-                mj(PositionMarkup, "Properties", pacc.Result, p);
+                PositionedElement1(PositionMarkup, "Properties", pacc.Result, p);
     }
 
     [Serializable]

@@ -62,7 +62,7 @@ public static partial class XmlXform
         // The order pc1 then pc2 keeps the source order of the controls. Swapping them would
         // reverse the page layout in the output.
         return FuncConvert.FromFunc((TContext ctx, Folded<PageControl, ls> pc1acc, Folded<PageControl, ls> pc2acc) =>
-            me("PageControlSequence", pc1acc.Result, pc2acc.Result));
+            Element2("PageControlSequence", pc1acc.Result, pc2acc.Result));
     }
 
     static FSharpFunc<TContext, FSharpFunc<Folded<ConcretePageControl, ls>, FSharpFunc<ImmutableArray<Position>, ls>>> FoldConcretePageControl<TContext>()
@@ -84,7 +84,7 @@ public static partial class XmlXform
     {
         // The element is named "PageControls" and wraps the folded control markup.
         return FuncConvert.FromFunc((TContext ctx, Folded<PageControl, ls> pcacc, ImmutableArray<Position> p) =>
-            mj(PositionMarkup, "PageControls", pcacc.Result, p));
+            PositionedElement1(PositionMarkup, "PageControls", pcacc.Result, p));
     }
 
     static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<Folded<Property, ls>, ls>>> FoldPageLabel<TContext>()

@@ -61,7 +61,7 @@ public static partial class XmlXform
 		{
 			// The report data-item fold result is wrapped in a "DataSet" element; PositionMarkup
 			// and the positions p are handed to mj alongside it.
-			return XmlXform.mj(this.PositionMarkup, "DataSet", dsiacc.Result, p);
+			return XmlXform.PositionedElement1(this.PositionMarkup, "DataSet", dsiacc.Result, p);
 		}
 	}
 
@@ -98,7 +98,7 @@ public static partial class XmlXform
 		{
 			// Two folded data-item results become the children of one "DataSetItemSequence"
 			// element, first result before second.
-			return XmlXform.me("DataSetItemSequence", dsi1acc.Result, dsi2acc.Result);
+			return XmlXform.Element2("DataSetItemSequence", dsi1acc.Result, dsi2acc.Result);
 		}
 
 		internal static readonly XmlXform.hl<b> sc = new XmlXform.hl<b>();

@@ -15,19 +15,19 @@ namespace MirrorSupport {
         }
 
         [Serializable]
-        internal sealed class DescriptorToReference : FSharpFunc<ObjectDescriptor, ObjectReference> {
+        internal sealed class DescriptorToReference : FSharpFunc<Vallavan.Syntax.ObjectDescriptor, ObjectReference> {
             [DebuggerNonUserCode]
             internal DescriptorToReference() {
             }
 
-            public override ObjectReference Invoke(ObjectDescriptor odesc) {
+            public override ObjectReference Invoke(Vallavan.Syntax.ObjectDescriptor odesc) {
                 return odesc.Reference;
             }
 
             /// <summary>
             /// One shared instance serves every caller, since the function holds no state.
             /// </summary>
-            internal static readonly FSharpFunc<ObjectDescriptor, ObjectReference> Instance = new DescriptorToReference();
+            internal static readonly FSharpFunc<Vallavan.Syntax.ObjectDescriptor, ObjectReference> Instance = new DescriptorToReference();
         }
     }
 }

@@ -11,7 +11,7 @@ namespace MirrorSupport {
     /// </summary>
     static class ScanPipelineClosures {
         [Serializable]
-        internal sealed class IntrinsicReferenceCollector : FSharpFunc<ObjectDescriptor, Unit> {
+        internal sealed class IntrinsicReferenceCollector : FSharpFunc<Vallavan.Syntax.ObjectDescriptor, Unit> {
             public HashSet<ObjectReference> intrinsicTableReferences;
 
             [DebuggerNonUserCode]
@@ -19,28 +19,28 @@ namespace MirrorSupport {
                 this.intrinsicTableReferences = intrinsicTableReferences;
             }
 
-            public override Unit Invoke(ObjectDescriptor x) {
+            public override Unit Invoke(Vallavan.Syntax.ObjectDescriptor x) {
                 intrinsicTableReferences.Add(x.Reference);
                 return null;
             }
         }
 
         [Serializable]
-        internal sealed class SingletonDescriptorSeq : FSharpFunc<Unit, IAsyncEnumerable<ObjectDescriptor>> {
-            public ObjectDescriptor odesc;
+        internal sealed class SingletonDescriptorSeq : FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor>> {
+            public Vallavan.Syntax.ObjectDescriptor odesc;
 
             [DebuggerNonUserCode]
-            internal SingletonDescriptorSeq(ObjectDescriptor odesc) {
+            internal SingletonDescriptorSeq(Vallavan.Syntax.ObjectDescriptor odesc) {
                 this.odesc = odesc;
             }
 
-            public override IAsyncEnumerable<ObjectDescriptor> Invoke(Unit unitVar) {
-                return AsyncSeq.singleton<ObjectDescriptor>(odesc);
+            public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Invoke(Unit unitVar) {
+                return AsyncSeq.singleton<Vallavan.Syntax.ObjectDescriptor>(odesc);
             }
         }
 
         [Serializable]
-        internal sealed class IntrinsicReferenceRemover : FSharpFunc<ObjectDescriptor, IAsyncEnumerable<ObjectDescriptor>> {
+        internal sealed class IntrinsicReferenceRemover : FSharpFunc<Vallavan.Syntax.ObjectDescriptor, FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor>> {
             public HashSet<ObjectReference> intrinsicTableReferences;
 
             [DebuggerNonUserCode]
@@ -48,40 +48,40 @@ namespace MirrorSupport {
                 this.intrinsicTableReferences = intrinsicTableReferences;
             }
 
-            public override IAsyncEnumerable<ObjectDescriptor> Invoke(ObjectDescriptor odesc) {
+            public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Invoke(Vallavan.Syntax.ObjectDescriptor odesc) {
                 var builder = AsyncSeqExtensions.asyncSeq;
-                IAsyncEnumerable<ObjectDescriptor> head;
+                FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> head;
                 // Tag 0 marks a reference that may also be built in; dropping it from the set
                 // keeps it from being listed a second time.
                 if (odesc.Reference.Tag == 0) {
                     intrinsicTableReferences.Remove(odesc.Reference);
-                    head = AsyncSeq.empty<ObjectDescriptor>();
+                    head = AsyncSeq.empty<Vallavan.Syntax.ObjectDescriptor>();
                 }
                 else {
-                    head = AsyncSeq.empty<ObjectDescriptor>();
+                    head = AsyncSeq.empty<Vallavan.Syntax.ObjectDescriptor>();
                 }
 
                 // The descriptor itself is always emitted, whatever its tag.
-                return builder.Combine<ObjectDescriptor>(head, AsyncSeq.delay<ObjectDescriptor>(new SingletonDescriptorSeq(odesc)));
+                return builder.Combine<Vallavan.Syntax.ObjectDescriptor>(head, AsyncSeq.delay<Vallavan.Syntax.ObjectDescriptor>(new SingletonDescriptorSeq(odesc)));
             }
         }
 
         [Serializable]
-        internal sealed class ReferenceToDescriptor : FSharpFunc<ObjectReference, IAsyncEnumerable<ObjectDescriptor>> {
+        internal sealed class ReferenceToDescriptor : FSharpFunc<ObjectReference, FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor>> {
             [DebuggerNonUserCode]
             internal ReferenceToDescriptor() {
             }
 
-            public override IAsyncEnumerable<ObjectDescriptor> Invoke(ObjectReference oref) {
+            public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Invoke(ObjectReference oref) {
                 // Built-in references carry no name, so an empty one is given.
-                return AsyncSeq.singleton<ObjectDescriptor>(new ObjectDescriptor(oref, ""));
+                return AsyncSeq.singleton<Vallavan.Syntax.ObjectDescriptor>(new Vallavan.Syntax.ObjectDescriptor(oref, ""));
             }
 
             internal static readonly ReferenceToDescriptor Instance = new ReferenceToDescriptor();
         }
 
         [Serializable]
-        internal sealed class IntrinsicReferenceSeq : FSharpFunc<Unit, IAsyncEnumerable<ObjectDescriptor>> {
+        internal sealed class IntrinsicReferenceSeq : FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor>> {
             public HashSet<ObjectReference> intrinsicTableReferences;
 
             [DebuggerNonUserCode]
@@ -89,21 +89,21 @@ namespace MirrorSupport {
                 this.intrinsicTableReferences = intrinsicTableReferences;
             }
 
-            public override IAsyncEnumerable<ObjectDescriptor> Invoke(Unit unitVar) {
-                return AsyncSeqExtensions.asyncSeq.For<ObjectReference, ObjectDescriptor>(intrinsicTableReferences, ReferenceToDescriptor.Instance);
+            public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Invoke(Unit unitVar) {
+                return AsyncSeqExtensions.asyncSeq.For<ObjectReference, Vallavan.Syntax.ObjectDescriptor>(intrinsicTableReferences, ReferenceToDescriptor.Instance);
             }
         }
 
         [Serializable]
-        internal sealed class UnionScanner : FSharpFunc<Unit, IAsyncEnumerable<ObjectDescriptor>> {
+        internal sealed class UnionScanner : FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor>> {
             public Vallavan.Workspace.PrioritizedUnionObjectStore @this;
             public HashSet<ObjectReference> intrinsicTableReferences;
 
-            public override IAsyncEnumerable<ObjectDescriptor> Invoke(Unit unitVar) {
-                var scanned = AsyncSeq.collect<ObjectDescriptor, ObjectDescriptor>(new IntrinsicReferenceRemover(intrinsicTableReferences), this.@this.store1.Scan());
+            public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Invoke(Unit unitVar) {
+                var scanned = AsyncSeq.collect<Vallavan.Syntax.ObjectDescriptor, Vallavan.Syntax.ObjectDescriptor>(new IntrinsicReferenceRemover(intrinsicTableReferences), this.@this.store1.Scan());
                 // Delay defers reading the set until the scan ahead of it has emptied out
                 // duplicates; evaluating it eagerly would repeat them.
-                return AsyncSeqExtensions.asyncSeq.Combine<ObjectDescriptor>(scanned, AsyncSeq.delay<ObjectDescriptor>(new IntrinsicReferenceSeq(intrinsicTableReferences)));
+                return AsyncSeqExtensions.asyncSeq.Combine<Vallavan.Syntax.ObjectDescriptor>(scanned, AsyncSeq.delay<Vallavan.Syntax.ObjectDescriptor>(new IntrinsicReferenceSeq(intrinsicTableReferences)));
             }
         }
     }

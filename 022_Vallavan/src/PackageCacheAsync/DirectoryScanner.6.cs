@@ -15,8 +15,7 @@ internal static partial class DirectoryScanner {
   /// Continuation that ignores its unit input and completes at once. It is shared, so it must stay
   /// stateless.
   /// </summary>
-  [global::System.Serializable]
-  internal sealed class DeferredUnitAsync : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> {
+  internal sealed partial class DeferredUnitAsync : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> {
     public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Core.Unit _arg16) {
       return global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync((global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.Unit>, global::Microsoft.FSharp.Control.AsyncReturn>)global::PackageCacheAsync.DirectoryScanner.CleanupSuccessActivation.SharedInstance);
     }

@@ -6,7 +6,7 @@ using Microsoft.FSharp.Core;
 using Vallavan.Basis;
 using Vallavan.FileSystem;
 using Vallavan.Workspace;
-using static Vallavan.Workspace.Recorder;
+using Vallavan.Workspace.Recorder;
 
 namespace PackageCacheAsync{
 

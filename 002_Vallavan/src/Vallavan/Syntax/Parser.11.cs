@@ -93,7 +93,7 @@ public static partial class Parser
         /// </summary>
         [CompilationMapping(SourceConstructFlags.UnionCase, 81)]
         [DebuggerNonUserCode]
-        public static token NewT_TO(string item) => new T_TO(item);
+        public static token NewT_TO(string item) => new ToToken(item);
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public bool IsT_TO => Tag == 81;

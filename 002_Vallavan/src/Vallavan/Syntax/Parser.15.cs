@@ -380,13 +380,13 @@ namespace Vallavan.Syntax
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             [DebuggerTypeProxy(typeof(Parser.token.ToCase))]
-            public class T_TO : Parser.token
+            public class ToToken : Parser.token
             {
                 [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
                 internal readonly string item;
                 [DynamicDependencyAttribute(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Parser.token))]
                 [DebuggerNonUserCode]
-                internal T_TO(string item) : base(81) {
+                internal ToToken(string item) : base(81) {
                     this.item = item;
                 }
                 [CompilationMapping(SourceConstructFlags.Field, 81, 0)]

@@ -367,7 +367,7 @@ namespace Vallavan.Syntax
              Tables  tables = (Tables)parseState.GetInput(5);
              FSharpList<Trigger>  triggers = tables.Item2;
              var declarations = tables.Item1;
-             TableBody  body = ParserHelper.CreateTableBody(property, fields, keys, fieldGroups, declarations, triggers);
+             var body = ParserHelper.CreateTableBody(property, fields, keys, fieldGroups, declarations, triggers);
             return body;
             }
 

@@ -10,7 +10,7 @@ namespace Vallavan.Syntax {
         // value and slot 5 the identifier. Positions are recorded for the value keyword in slot 1
         // and the braces in slots 7 and 9, so changing the production means renumbering every
         // GetInput and position index here.
-        var value = ((string)parseState.GetInput(1)), value_pos0 = (int)parseState.GetInput(3), url = ((Identifier)parseState.GetInput(5)), properties = ((Property)parseState.GetInput(8)), pos = ParserHelper.TokenPositions.Of(1, "T_VALUE", 7, "T_LCURLY", 9, "T_RCURLY", parseState);
+        var value = ((string)parseState.GetInput(1)); var value_pos0 = (int)parseState.GetInput(3); var url = ((Identifier)parseState.GetInput(5)); var properties = ((Property)parseState.GetInput(8)); var pos = ParserHelper.TokenPositions.Of(1, "T_VALUE", 7, "T_LCURLY", 9, "T_RCURLY", parseState);
         return EnumValue.NewEnumValue(new System.ValueTuple<int, Identifier, Property, System.Collections.Immutable.ImmutableArray<Position>>(value_pos0, url, properties, pos));
       }
       internal static readonly Parser.EnumValueRule Instance = new Parser.EnumValueRule();
@@ -70,7 +70,7 @@ namespace Vallavan.Syntax {
       public override object Invoke(FSharp.Text.Parsing.IParseState parseState) {
         // Only the properties, procedures and events are kept. The variable declarations and
         // position array in body.Item1 are dropped, along with the triggers in body.Item2.
-        var properties = ((Property)parseState.GetInput(1)), body = ((System.Tuple<System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, FSharpList<Trigger>>)parseState.GetInput(2)), members = body.Item1, events = members.Item3, procedures = members.Item2;
+        var properties = ((Property)parseState.GetInput(1)); var body = ((System.Tuple<System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, FSharpList<Trigger>>)parseState.GetInput(2)); var members = body.Item1; var events = members.Item3; var procedures = members.Item2;
         return new System.Tuple<Property, ProcedureDeclaration, EventDeclaration>(properties, procedures, events);
       }
       internal static readonly Parser.PropertyWithProcedureEventRule Instance = new Parser.PropertyWithProcedureEventRule();
@@ -80,7 +80,7 @@ namespace Vallavan.Syntax {
       [System.Diagnostics.DebuggerNonUserCode]
       internal PropertyAssemblyPairRule() {}
       public override object Invoke(FSharp.Text.Parsing.IParseState parseState) {
-        var properties = ((Property)parseState.GetInput(1)), assemblies = ((DotNetAssembly)parseState.GetInput(2));
+        var properties = ((Property)parseState.GetInput(1)); var assemblies = ((DotNetAssembly)parseState.GetInput(2));
         return new System.Tuple<Property, DotNetAssembly>(properties, assemblies);
       }
       internal static readonly Parser.PropertyAssemblyPairRule Instance = new Parser.PropertyAssemblyPairRule();
@@ -114,7 +114,7 @@ namespace Vallavan.Syntax {
         // The keyword text in slot 1 is read but not passed on. The node takes the name from slot
         // 3, the properties from slot 6, the nested types from slot 7, and the positions from
         // slots 1, 5 and 8.
-        var value = ((string)parseState.GetInput(1)), name = ((Identifier)parseState.GetInput(3)), properties = ((Property)parseState.GetInput(6)), types = ((DotNetTypeDeclaration)parseState.GetInput(7)), pos = ParserHelper.TokenPositions.Of(1, "T_ASSEMBLY", 5, "T_LCURLY", 8, "T_RCURLY", parseState);
+        var value = ((string)parseState.GetInput(1)); var name = ((Identifier)parseState.GetInput(3)); var properties = ((Property)parseState.GetInput(6)); var types = ((DotNetTypeDeclaration)parseState.GetInput(7)); var pos = ParserHelper.TokenPositions.Of(1, "T_ASSEMBLY", 5, "T_LCURLY", 8, "T_RCURLY", parseState);
         return DotNetAssembly.NewDotNetAssembly(name, properties, types, pos);
       }
       internal static readonly Parser.DotNetAssemblyDeclarationRule Instance = new Parser.DotNetAssemblyDeclarationRule();
@@ -145,7 +145,7 @@ namespace Vallavan.Syntax {
         // CreateDotNetTypeIdentifier derives the type's identifier from the reference expression
         // in slot 3, while slot 4 is the optional alias. The positions cover the type keyword in
         // slot 1 and the braces in slots 6 and 8.
-        var value = ((string)parseState.GetInput(1)), reference = ((Expression)parseState.GetInput(3)), name = ((FSharpOption<Identifier>)parseState.GetInput(4)), properties = ((Property)parseState.GetInput(7)), value_pos1 = ParserHelper.CreateDotNetTypeIdentifier(reference), value_pos0 = ParserHelper.TokenPositions.Of(1, "T_TYPE", 6, "T_LCURLY", 8, "T_RCURLY", parseState);
+        var value = ((string)parseState.GetInput(1)); var reference = ((Expression)parseState.GetInput(3)); var name = ((FSharpOption<Identifier>)parseState.GetInput(4)); var properties = ((Property)parseState.GetInput(7)); var value_pos1 = ParserHelper.CreateDotNetTypeIdentifier(reference); var value_pos0 = ParserHelper.TokenPositions.Of(1, "T_TYPE", 6, "T_LCURLY", 8, "T_RCURLY", parseState);
         return DotNetTypeDeclaration.NewDotNetTypeDeclaration(value_pos1, reference, name, properties, value_pos0);
       }
       internal static readonly Parser.DotNetTypeDeclarationRule Instance = new Parser.DotNetTypeDeclarationRule();
@@ -197,7 +197,7 @@ namespace Vallavan.Syntax {
       public override object Invoke(FSharp.Text.Parsing.IParseState parseState) {
         // The data set gets an empty position array, unlike the other blocks that record keyword
         // and brace positions. Any consumer that reads these positions has to handle zero entries.
-        var value = ((string)parseState.GetInput(1)), dataItems = ((ReportDataItems)parseState.GetInput(3)), dataSet = DataSet.NewDataSet(new System.ValueTuple<ReportDataItems, System.Collections.Immutable.ImmutableArray<Position>>(dataItems, System.Collections.Immutable.ImmutableArray<Position>.Empty));
+        var value = ((string)parseState.GetInput(1)); var dataItems = ((ReportDataItems)parseState.GetInput(3)); var dataSet = DataSet.NewDataSet(new System.ValueTuple<ReportDataItems, System.Collections.Immutable.ImmutableArray<Position>>(dataItems, System.Collections.Immutable.ImmutableArray<Position>.Empty));
         return FSharpOption<DataSet>.Some(dataSet);
       }
       internal static readonly Parser.DataSetRule Instance = new Parser.DataSetRule();
@@ -239,7 +239,7 @@ namespace Vallavan.Syntax {
         // A data item always refers to a table, so the reference in slot 5 is wrapped as an
         // ObjectReference with TableType before CreateReportDataItem receives it. Slot 9 holds the
         // nested columns and data items, and slot 10 the triggers.
-        var value = ((string)parseState.GetInput(1)), name = ((Identifier)parseState.GetInput(3)), reference = ((Reference)parseState.GetInput(5)), properties = ((Property)parseState.GetInput(8)), columns = ((ReportDataItemElement)parseState.GetInput(9)), triggers = ((FSharpList<Trigger>)parseState.GetInput(10)), objectRef = new ObjectReference(ObjectType.TableType, reference), pos = ParserHelper.TokenPositions.Of(1, "T_DATAITEM", 7, "T_LCURLY", 11, "T_RCURLY", parseState), value_pos6 = ParserHelper.CreateReportDataItem(name, objectRef, properties, columns, triggers, pos);
+        var value = ((string)parseState.GetInput(1)); var name = ((Identifier)parseState.GetInput(3)); var reference = ((Reference)parseState.GetInput(5)); var properties = ((Property)parseState.GetInput(8)); var columns = ((ReportDataItemElement)parseState.GetInput(9)); var triggers = ((FSharpList<Trigger>)parseState.GetInput(10)); var objectRef = new ObjectReference(ObjectType.TableType, reference); var pos = ParserHelper.TokenPositions.Of(1, "T_DATAITEM", 7, "T_LCURLY", 11, "T_RCURLY", parseState); var value_pos6 = ParserHelper.CreateReportDataItem(name, objectRef, properties, columns, triggers, pos);
         return value_pos6;
       }
       internal static readonly Parser.ReportDataItemRule Instance = new Parser.ReportDataItemRule();
@@ -252,7 +252,7 @@ namespace Vallavan.Syntax {
         // The column keeps two positions. The expression's position is the head of the positions
         // recorded for slot 5, while keyword and brace positions come from slots 1, 7 and 9. If
         // the expression yields no position, the head call sees an empty array.
-        var value = ((string)parseState.GetInput(1)), name = ((Identifier)parseState.GetInput(3)), exper = ((Expression)parseState.GetInput(5)), property = ((Property)parseState.GetInput(8)), pos = Vallavan.Basis.Block.head<Position>(ParserHelper.TokenPositions.Of(5, "expression", parseState));
+        var value = ((string)parseState.GetInput(1)); var name = ((Identifier)parseState.GetInput(3)); var exper = ((Expression)parseState.GetInput(5)); var property = ((Property)parseState.GetInput(8)); var pos = Vallavan.Basis.Block.head<Position>(ParserHelper.TokenPositions.Of(5, "expression", parseState));
         return new ReportColumn(name, exper, pos, property, ParserHelper.TokenPositions.Of(1, "T_COLUMN", 7, "T_LCURLY", 9, "T_RCURLY", parseState));
       }
       internal static readonly Parser.ReportColumnRule Instance = new Parser.ReportColumnRule();
@@ -321,7 +321,7 @@ namespace Vallavan.Syntax {
         // The request page has no name token of its own, so its Identifier is built from the
         // keyword text in slot 1 at that token's position. Slot 6 holds the code body: Item1
         // carries variables, procedures, events and positions, and Item2 the triggers.
-        var value = ((string)parseState.GetInput(1)), properties = ((Property)parseState.GetInput(3)), layout = ((FSharpOption<PageLayout>)parseState.GetInput(4)), actions = ((FSharpOption<PageActions>)parseState.GetInput(5)), value_pos0 = ((System.Tuple<System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, FSharpList<Trigger>>)parseState.GetInput(6)), triggers = value_pos0.Item2, code = value_pos0.Item1, name = new Identifier(value, ParserHelper.TokenPosition.Of(1, "keyword", parseState)), pos = ParserHelper.TokenPositions.Of(1, "T_REQUESTPAGE", 2, "T_LCURLY", 7, "T_RCURLY", parseState), requestpage = ParserHelper.CreateRequestPage(properties, layout, actions, code, triggers, name, pos);
+        var value = ((string)parseState.GetInput(1)); var properties = ((Property)parseState.GetInput(3)); var layout = ((FSharpOption<PageLayout>)parseState.GetInput(4)); var actions = ((FSharpOption<PageActions>)parseState.GetInput(5)); var value_pos0 = ((System.Tuple<System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, FSharpList<Trigger>>)parseState.GetInput(6)); var triggers = value_pos0.Item2; var code = value_pos0.Item1; var name = new Identifier(value, ParserHelper.TokenPosition.Of(1, "keyword", parseState)); var pos = ParserHelper.TokenPositions.Of(1, "T_REQUESTPAGE", 2, "T_LCURLY", 7, "T_RCURLY", parseState); var requestpage = ParserHelper.CreateRequestPage(properties, layout, actions, code, triggers, name, pos);
         // The option wraps the tuple that CreateRequestPage returns; its element types must match
         // that result exactly, or the cast fails at run time when a request page is reduced.
         return FSharpOption<System.Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>>.Some(requestpage);
@@ -344,7 +344,7 @@ namespace Vallavan.Syntax {
       public override object Invoke(FSharp.Text.Parsing.IParseState parseState) {
         // The keyword text is read but unused. Only the layout sequence in slot 3 is wrapped, and
         // wrapping it in Some marks that a rendering block was present.
-        var value = ((string)parseState.GetInput(1)), layouts = ((ReportLayout)parseState.GetInput(3)), pageLayouts = Rendering.NewRendering(layouts);
+        var value = ((string)parseState.GetInput(1)); var layouts = ((ReportLayout)parseState.GetInput(3)); var pageLayouts = Rendering.NewRendering(layouts);
         return FSharpOption<Rendering>.Some(pageLayouts);
       }
       internal static readonly Parser.RenderingRule Instance = new Parser.RenderingRule();
@@ -373,7 +373,7 @@ namespace Vallavan.Syntax {
       internal ReportLayoutRule() {}
       public override object Invoke(FSharp.Text.Parsing.IParseState parseState) {
         // The layout name is in slot 3, and slot 6 holds the property that gives the layout type.
-        var value = ((string)parseState.GetInput(1)), layout = ((Identifier)parseState.GetInput(3)), type = ((Property)parseState.GetInput(6));
+        var value = ((string)parseState.GetInput(1)); var layout = ((Identifier)parseState.GetInput(3)); var type = ((Property)parseState.GetInput(6));
         return ReportLayout.NewReportLayout(new System.ValueTuple<Identifier, Property>(layout, type));
       }
       internal static readonly Parser.ReportLayoutRule Instance = new Parser.ReportLayoutRule();

@@ -45,6 +45,8 @@ public static partial class Parser
 
     public sealed partial class tokenId
     {
+        internal readonly int _tag;
+
         public static class Tags
         {
             public const int TOKEN_T_PLUSEQ = 0, TOKEN_T_MINUSEQ = 1, TOKEN_T_MULTEQ = 2, TOKEN_T_DIVEQ = 3, TOKEN_T_COLON = 4, TOKEN_T_COLONCOLON = 5;

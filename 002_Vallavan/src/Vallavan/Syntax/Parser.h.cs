@@ -60,7 +60,7 @@ namespace Vallavan.Syntax
             internal WrapIdentifierAsOption() { }
             public override object? Invoke(IParseState parseState)
             {
-                Identifier identifier = (Identifier?)parseState.GetInput(1);
+                Identifier identifier = (Identifier)parseState.GetInput(1);
                 // A present name is wrapped as Some so it can sit beside omitted names in one
                 // list.
                 return (object?)FSharpOption<Identifier?>.Some(identifier);
@@ -122,7 +122,7 @@ namespace Vallavan.Syntax
             internal SingleIdentifierEqualsList() { }
             public override object? Invoke(IParseState parseState)
             {
-                IdentifierEqualsString identifierEqualsString = (IdentifierEqualsString?)parseState.GetInput(1);
+                IdentifierEqualsString identifierEqualsString = (IdentifierEqualsString)parseState.GetInput(1);
                 return (object?)FSharpList<IdentifierEqualsString?>.Cons(identifierEqualsString, FSharpList<IdentifierEqualsString?>.Empty);
             }
 
@@ -136,7 +136,7 @@ namespace Vallavan.Syntax
             internal PrependIdentifierEqualsList() { }
             public override object? Invoke(IParseState parseState)
             {
-                IdentifierEqualsString identifierEqualsString = (IdentifierEqualsString?)parseState.GetInput(1);
+                IdentifierEqualsString identifierEqualsString = (IdentifierEqualsString)parseState.GetInput(1);
                 // Prepending keeps source order when the list rule is right recursive; input 2 is
                 // the separator and is not kept.
                 FSharpList<IdentifierEqualsString?> __ = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<IdentifierEqualsString?>>(parseState.GetInput(3));
@@ -154,7 +154,7 @@ namespace Vallavan.Syntax
             public override object?
               Invoke(IParseState parseState)
             {
-                Identifier identifier = (Identifier?)
+                Identifier identifier = (Identifier)
                   parseState.GetInput(1);
                 string? __ = (string?)parseState.GetInput(3);
                 // The name is always wrapped as Some here, which is what tells this pair apart
@@ -203,7 +203,7 @@ namespace Vallavan.Syntax
             internal SingleQualifiedNameEqualsList() { }
             public override object? Invoke(IParseState parseState)
             {
-                QualifiedNameEqualsQualifiedName qualifiedNameEqualsQualifiedName = (QualifiedNameEqualsQualifiedName?)parseState.GetInput(1);
+                QualifiedNameEqualsQualifiedName qualifiedNameEqualsQualifiedName = (QualifiedNameEqualsQualifiedName)parseState.GetInput(1);
                 return (object?)FSharpList<QualifiedNameEqualsQualifiedName?>.Cons(qualifiedNameEqualsQualifiedName, FSharpList<QualifiedNameEqualsQualifiedName?>.Empty);
             }
 
@@ -217,7 +217,7 @@ namespace Vallavan.Syntax
             internal PrependQualifiedNameEqualsList() { }
             public override object? Invoke(IParseState parseState)
             {
-                QualifiedNameEqualsQualifiedName qualifiedNameEqualsQualifiedName = (QualifiedNameEqualsQualifiedName?)parseState.GetInput(1);
+                QualifiedNameEqualsQualifiedName qualifiedNameEqualsQualifiedName = (QualifiedNameEqualsQualifiedName)parseState.GetInput(1);
                 // Input 2 is the separator between pairs and carries no value.
                 FSharpList<QualifiedNameEqualsQualifiedName?> __ = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<QualifiedNameEqualsQualifiedName?>>(parseState.GetInput(3));
                 return (object?)FSharpList<QualifiedNameEqualsQualifiedName?>.Cons(qualifiedNameEqualsQualifiedName, __);
@@ -313,7 +313,7 @@ namespace Vallavan.Syntax
             internal SingleIdentifierList() { }
             public override object? Invoke(IParseState parseState)
             {
-                Identifier identifier = (Identifier?)parseState.GetInput(1);
+                Identifier identifier = (Identifier)parseState.GetInput(1);
                 return (object?)FSharpList<Identifier?>.Cons(identifier, FSharpList<Identifier?>.Empty);
             }
 
@@ -327,7 +327,7 @@ namespace Vallavan.Syntax
             internal PrependIdentifierList() { }
             public override object? Invoke(IParseState parseState)
             {
-                Identifier identifier = (Identifier?)parseState.GetInput(1);
+                Identifier identifier = (Identifier)parseState.GetInput(1);
                 // Input 2 is the dot or comma between names and is not kept.
                 FSharpList<Identifier?> __ = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Identifier?>>(parseState.GetInput(3));
                 return (object?)FSharpList<Identifier?>.Cons(identifier, __);
@@ -589,7 +589,7 @@ namespace Vallavan.Syntax
     public override object? Invoke(IParseState parseState)
     {
       string type = (string?) parseState.GetInput(1);
-      Identifier name = (Identifier?) parseState.GetInput(3);
+      Identifier name = (Identifier) parseState.GetInput(3);
       // The token text is trimmed of surrounding double quotes only at its ends, so a type written
       // as "Code" becomes Code; inner quotes stay. A null token here throws before any node is
       // built.
@@ -625,7 +625,7 @@ namespace Vallavan.Syntax
     public override object? Invoke(IParseState parseState)
     {
       string type = (string?) parseState.GetInput(1);
-      Identifier name = (Identifier?) parseState.GetInput(3);
+      Identifier name = (Identifier) parseState.GetInput(3);
       // Same shape as the type-keyed rule, but the key's position is looked up under the
       // T_FILEUPLOADACTION token name; passing the wrong token name here would attach the position
       // of a different token kind.

@@ -86,7 +86,7 @@ public static partial class Parser
         internal sealed class TextElementCase(T_TEXTELEMENT obj) { public string Item => obj.item; }
         internal sealed class ThenCase(T_THEN obj) { public string Item => obj.item; }
         internal sealed class TimeCase(T_TIME obj) { public string Item => obj.item; }
-        internal sealed class ToCase(T_TO obj) { public string Item => obj.item; }
+        internal sealed class ToCase(ToToken obj) { public string Item => obj.item; }
         internal sealed class TriggerCase(T_TRIGGER obj) { public string Item => obj.item; }
         internal sealed class TrueCase(T_TRUE obj) { public string Item => obj.item; }
         internal sealed class TypeCase(T_TYPE obj) { public string Item => obj.item; }

@@ -70,7 +70,7 @@ namespace Vallavan.Workspace
         /// Returns `Some ref` iff the resource `res` refers to an object of reference `ref`
         /// and `None` otherwise.
         /// </summary>
-        public abstract FSharpOption<ObjectDescriptor> InterpretResource(FileSystemResource resource);
+        public abstract FSharpOption<Vallavan.Syntax.ObjectDescriptor> InterpretResource(FileSystemResource resource);
 
         /// <summary>
         /// Builds the path root / type folder / "name.extension" from the layout-specific members,
@@ -105,14 +105,14 @@ namespace Vallavan.Workspace
             return reference;
         }
 
-        public override IAsyncEnumerable<ObjectDescriptor> Scan()
+        public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Scan()
         {
             // Delayed so that nothing is scanned until enumeration starts, and each enumeration
             // rescans the file system; directories are dropped before interpretation and resources
             // the layout cannot interpret are silently skipped.
-            return AsyncSeq.delay(FSharpFunc<Unit, IAsyncEnumerable<ObjectDescriptor>>.FromConverter(_ =>
+            return AsyncSeq.delay(FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor>>.FromConverter(_ =>
                 AsyncSeq.choose(
-                    FSharpFunc<FileSystemResource, FSharpOption<ObjectDescriptor>>.FromConverter(InterpretResource),
+                    FSharpFunc<FileSystemResource, FSharpOption<Vallavan.Syntax.ObjectDescriptor>>.FromConverter(InterpretResource),
                     AsyncSeq.filter(
                         FSharpFunc<FileSystemResource, bool>.FromConverter(res => !res.IsDirectory),
                         system.Scan()))));

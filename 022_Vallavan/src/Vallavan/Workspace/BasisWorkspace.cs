@@ -22,14 +22,14 @@ public sealed class PrioritizedUnionObjectStore : BasisObjectStore
   internal ObjectStore store2;
   internal ObjectStore store1;
 
-  public override IAsyncEnumerable<ObjectDescriptor> Scan()
+  public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Scan()
   {
     HashSet<ObjectReference> seen = new HashSet<ObjectReference>();
 
     // Blocks until store2 has been fully scanned so the set of its references is complete before
     // the combined scan starts; a failure in that scan surfaces here, before any item is returned.
     FSharpAsync.RunSynchronously(
-      AsyncSeq.iter<ObjectDescriptor>(
+      AsyncSeq.iter<Vallavan.Syntax.ObjectDescriptor>(
         new ScanPipelineClosures.IntrinsicReferenceCollector(seen),
         store2.Scan()
       ),
@@ -39,7 +39,7 @@ public sealed class PrioritizedUnionObjectStore : BasisObjectStore
 
     // Delayed so the combined sequence is only built when it is enumerated, by which time seen is
     // filled.
-    return AsyncSeq.delay<ObjectDescriptor>(
+    return AsyncSeq.delay<Vallavan.Syntax.ObjectDescriptor>(
       new ScanPipelineClosures.UnionScanner(this, seen)
     );
   }

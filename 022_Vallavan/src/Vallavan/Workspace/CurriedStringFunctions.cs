@@ -7,9 +7,8 @@ namespace Vallavan.Workspace
     /// <summary>
     /// Module holding closures that write the injected module definition to a log committer.
     /// </summary>
-    [Microsoft.FSharp.Core.RequireQualifiedAccessAttribute]
     [Microsoft.FSharp.Core.CompilationMappingAttribute(Microsoft.FSharp.Core.SourceConstructFlags.Module)]
-    public static class ArtificialModuleAugmentation
+    public static partial class ArtificialModuleAugmentation
     {
         [Serializable]
         internal sealed class ModuleJsonLogger : Microsoft.FSharp.Core.FSharpFunc<Vallavan.Basis.ILogCommitter, Microsoft.FSharp.Core.Unit>

@@ -74,37 +74,37 @@ namespace Vallavan.Workspace
             }
         }
 
-        public override FSharpOption<ObjectDescriptor> InterpretResource(FileSystemResource resource)
+        public override FSharpOption<Vallavan.Syntax.ObjectDescriptor> InterpretResource(FileSystemResource resource)
         {
             var path = resource.Path;
             // The path needs at least two segments because the type is read from the parent folder
             // name.
             if (!(resource is FileSystemResource.FileResource) || !(path.Length > 1))
             {
-                return FSharpOption<ObjectDescriptor>.None;
+                return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             }
             if (!IsObjectFile(path.Name))
             {
-                return FSharpOption<ObjectDescriptor>.None;
+                return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             }
             var parentName = path.Parent.Name;
             if (!IsObjectDirectory(parentName))
             {
-                return FSharpOption<ObjectDescriptor>.None;
+                return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             }
             // The file name without extension must be the whole number, e.g. "table/18.txt" gives
             // table 18; names such as "18a.txt" are skipped.
             if (!int.TryParse(System.IO.Path.GetFileNameWithoutExtension(path.Name), out var numericId))
             {
-                return FSharpOption<ObjectDescriptor>.None;
+                return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             }
             var reference = ObjectReference.TryCreate(parentName, numericId);
             if (reference == null)
             {
-                return FSharpOption<ObjectDescriptor>.None;
+                return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             }
             // The name is left null because it would only be known by reading the file.
-            return FSharpOption<ObjectDescriptor>.Some(new ObjectDescriptor(reference.Value, null));
+            return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.Some(new Vallavan.Syntax.ObjectDescriptor(reference.Value, null));
         }
     }
 }

@@ -8,6 +8,7 @@ using System.Reactive.Subjects;
 using System.Linq;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
+using Unit = Microsoft.FSharp.Core.Unit;
 
 using System.Threading;
 using System.Threading.Channels;

@@ -64,7 +64,7 @@ namespace Vallavan.Workspace
         /// With an index, the name comes from the index instead of the file; the index is built
         /// lazily on the first lookup and reused afterwards.
         /// </summary>
-        public override FSharpOption<ObjectDescriptor> Descriptor(ObjectReference reference)
+        public override FSharpOption<Vallavan.Syntax.ObjectDescriptor> Descriptor(ObjectReference reference)
         {
             if (objectTextFileSystem == null)
             {
@@ -81,9 +81,9 @@ namespace Vallavan.Workspace
             // A reference missing from the index yields None even if a file for it might exist.
             if (name == null)
             {
-                return FSharpOption<ObjectDescriptor>.None;
+                return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             }
-            return FSharpOption<ObjectDescriptor>.Some(new ObjectDescriptor(reference, name.Value));
+            return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.Some(new Vallavan.Syntax.ObjectDescriptor(reference, name.Value));
         }
 
         /// <summary>
@@ -137,11 +137,11 @@ namespace Vallavan.Workspace
         /// Lazy and rescanned on every enumeration; directories are filtered out first, and files
         /// the store cannot interpret are dropped.
         /// </summary>
-        public override IAsyncEnumerable<ObjectDescriptor> Scan()
+        public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Scan()
         {
-            return AsyncSeq.delay(FSharpFunc<Unit, IAsyncEnumerable<ObjectDescriptor>>.FromConverter(_ =>
+            return AsyncSeq.delay(FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor>>.FromConverter(_ =>
                 AsyncSeq.choose(
-                    FSharpFunc<FileSystemResource, FSharpOption<ObjectDescriptor>>.FromConverter(InterpretResource),
+                    FSharpFunc<FileSystemResource, FSharpOption<Vallavan.Syntax.ObjectDescriptor>>.FromConverter(InterpretResource),
                     AsyncSeq.filter(
                         FSharpFunc<FileSystemResource, bool>.FromConverter(res => !res.IsDirectory),
                         system.Scan()))));

@@ -26,12 +26,12 @@ namespace Vallavan.Workspace
         /// <summary>
         /// Scans the thing
         /// </summary>
-        public override IAsyncEnumerable<ObjectDescriptor> Scan()
+        public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Scan()
         {
             // Only enumeration is filtered here; a descriptor is kept only when the filter returns
             // true for its reference, and the order of the underlying scan is kept.
             return AsyncSeq.filter(
-                FSharpFunc<ObjectDescriptor, bool>.FromConverter(descriptor => filter.Invoke(descriptor.Reference)),
+                FSharpFunc<Vallavan.Syntax.ObjectDescriptor, bool>.FromConverter(descriptor => filter.Invoke(descriptor.Reference)),
                 representation.Scan());
         }
     }

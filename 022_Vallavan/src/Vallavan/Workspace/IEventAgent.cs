@@ -6,6 +6,7 @@ using System.Collections.Immutable;
 using Microsoft.FSharp.Control;
 
 using Microsoft.FSharp.Core;
+using Unit = Microsoft.FSharp.Core.Unit;
 using Microsoft.FSharp.Collections;
 
 using Vallavan.FileSystem;

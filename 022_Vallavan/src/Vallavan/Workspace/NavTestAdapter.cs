@@ -27,12 +27,12 @@ namespace MirrorSupport
     internal static class NavTestAdapterAsync
     {
         [Serializable]
-        internal sealed class MetadataCollector : FSharpFunc<ObjectDescriptor, Unit>
+        internal sealed class MetadataCollector : FSharpFunc<Vallavan.Syntax.ObjectDescriptor, Unit>
         {
             public NavTestAdapter @this;
             public HashSet<NavObjectMetadata> result;
 
-            public override Unit Invoke(ObjectDescriptor oDesc)
+            public override Unit Invoke(Vallavan.Syntax.ObjectDescriptor oDesc)
             {
                 // The whole text is loaded just to measure it, so one call reads every object
                 // once.
@@ -53,12 +53,12 @@ namespace MirrorSupport
         }
 
         [Serializable]
-        internal sealed class FileExportWriter : FSharpFunc<ObjectDescriptor, Unit>
+        internal sealed class FileExportWriter : FSharpFunc<Vallavan.Syntax.ObjectDescriptor, Unit>
         {
             public NavTestAdapter @this;
             public string filePath;
 
-            public override Unit Invoke(ObjectDescriptor oDesc)
+            public override Unit Invoke(Vallavan.Syntax.ObjectDescriptor oDesc)
             {
                 // Each object is appended in the store parser's encoding; an existing file is
                 // extended, not replaced.

@@ -20,7 +20,7 @@ namespace Vallavan.Workspace
         /// Returns None rather than throwing when no stream can be opened.
         /// </summary>
         public abstract FSharpOption<Stream> Read(ObjectReference oref);
-        public abstract FSharpOption<ObjectDescriptor> Descriptor(ObjectReference oref);
+        public abstract FSharpOption<Vallavan.Syntax.ObjectDescriptor> Descriptor(ObjectReference oref);
         public abstract string Get(ObjectReference oref);
         public abstract ObjectReference Put(string content);
         public abstract void Delete(ObjectReference oref);
@@ -28,8 +28,8 @@ namespace Vallavan.Workspace
         /// Descriptors are produced lazily; a caller may stop early without reading the whole
         /// store.
         /// </summary>
-        public abstract IAsyncEnumerable<ObjectDescriptor> Scan();
-        public abstract IAsyncEnumerable<NavObject> All();
+        public abstract FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Scan();
+        public abstract FSharp.Control.IAsyncEnumerable<NavObject> All();
         public abstract bool SupportsUpdating { get; }
         public abstract bool UpdatesAvailable { get; }
         public abstract void ApplyUpdates();

@@ -6,7 +6,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Threading.Channels;
-using Basis.Cs;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Control;
 using Vallavan.FileSystem;

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using Basis.Core;
 using FSharp.Control;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis;
+using String = System.String;
 
 /// <summary>
 /// Callers must name the class when using these members, so short names like PackageFileExtension

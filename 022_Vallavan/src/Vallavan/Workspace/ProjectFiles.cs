@@ -148,7 +148,7 @@ public sealed class ObjectReferenceIndex : IEquatable<ObjectReferenceIndex>, ISt
   /// Keeps only identity. Position and length are dropped, so indexes of the same object at
   /// different offsets give equal descriptors.
   /// </summary>
-  public ObjectDescriptor ObjectDescriptor => new ObjectDescriptor(this.reference, this.name);
+  public Vallavan.Syntax.ObjectDescriptor ObjectDescriptor => new Vallavan.Syntax.ObjectDescriptor(this.reference, this.name);
   public bool Equals(ObjectReferenceIndex obj) => !(obj is null) && this.reference.Equals(obj.reference) && string.Equals(this.name, obj.name) && this.position == obj.position && this.length == obj.length;
   public override sealed bool Equals(object obj) {
   var obj1 = obj as ObjectReferenceIndex;
@@ -163,15 +163,15 @@ public sealed class ObjectReferenceIndex : IEquatable<ObjectReferenceIndex>, ISt
 [CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class ObjectStart : IEquatable<ObjectStart>, IStructuralEquatable, IComparable<ObjectStart>, IComparable, IStructuralComparable {
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-  internal readonly ObjectDescriptor descriptor;
+  internal readonly Vallavan.Syntax.ObjectDescriptor descriptor;
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]
   internal readonly long position;
   [CompilationMapping(SourceConstructFlags.Field, 0)]
-  public ObjectDescriptor Descriptor { [DebuggerNonUserCode] get => this.descriptor; }
+  public Vallavan.Syntax.ObjectDescriptor Descriptor { [DebuggerNonUserCode] get => this.descriptor; }
   [CompilationMapping(SourceConstructFlags.Field, 1)]
   public long Position { [DebuggerNonUserCode] get => this.position; }
   [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ObjectStart))]
-  public ObjectStart(ObjectDescriptor descriptor, long position) {
+  public ObjectStart(Vallavan.Syntax.ObjectDescriptor descriptor, long position) {
     this.descriptor = descriptor;
     this.position = position;
   }
@@ -344,7 +344,7 @@ public partial class ObjectTextFileSystem : IFileSystem {
   /// Nests the text resource under its own file system's address, joined by a slash.
   /// </summary>
   Uri IFileSystem.Address => new Uri(this.textResource.System.Address.ToString() + "/" + this.textResource.ToString());
-  IAsyncEnumerable<FileSystemResource> IFileSystem.Scan(FileSystemResource resource) {
+  FSharp.Control.IAsyncEnumerable<FileSystemResource> IFileSystem.Scan(FileSystemResource resource) {
   return AsyncSeq.delay<FileSystemResource>(new ObjectPaths.ScanSequence(this, resource));
   }
   /// <summary>
@@ -367,8 +367,8 @@ public abstract class BasisObjectStore : ObjectStore {
   /// Lazy pipeline: each scanned descriptor becomes a reference, and that reference is loaded into
   /// a NavObject. Nothing is read until the sequence is enumerated.
   /// </summary>
-  public override IAsyncEnumerable<NavObject> All() {
-  return AsyncSeq.map<ObjectReference, NavObject>(new BasisLoaders.BasisLoader(this), AsyncSeq.map<ObjectDescriptor, ObjectReference>(BasisLoaders.DescriptorToReference.Instance, this.Scan()));
+  public override FSharp.Control.IAsyncEnumerable<NavObject> All() {
+  return AsyncSeq.map<ObjectReference, NavObject>(new BasisLoaders.BasisLoader(this), AsyncSeq.map<Vallavan.Syntax.ObjectDescriptor, ObjectReference>(BasisLoaders.DescriptorToReference.Instance, this.Scan()));
   }
 }
 [Serializable]
@@ -376,10 +376,10 @@ public abstract class BasisObjectStore : ObjectStore {
 [CompilationMapping(SourceConstructFlags.ObjectType)]
 public sealed class NullObjectStoreSingleton : BasisObjectStore {
   internal readonly Parser.ObjectParser parser;
-  public override IAsyncEnumerable<ObjectDescriptor> Scan() {
-  return AsyncSeq.delay<ObjectDescriptor>(NullObjectStores.EmptyDescriptorSource.Instance);
+  public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Scan() {
+  return AsyncSeq.delay<Vallavan.Syntax.ObjectDescriptor>(NullObjectStores.EmptyDescriptorSource.Instance);
   }
-  public override IAsyncEnumerable<NavObject> All() {
+  public override FSharp.Control.IAsyncEnumerable<NavObject> All() {
   return AsyncSeq.delay<NavObject>(NullObjectStores.EmptyNavObjectSource.Instance);
   }
 }

@@ -73,36 +73,36 @@ namespace Vallavan.Workspace
         /// Unlike the default layout, the parent folder is not checked; type and number both come
         /// from the file name.
         /// </summary>
-        public override FSharpOption<ObjectDescriptor> InterpretResource(FileSystemResource resource)
+        public override FSharpOption<Vallavan.Syntax.ObjectDescriptor> InterpretResource(FileSystemResource resource)
         {
             if (!(resource is FileSystemResource.FileResource))
             {
-                return FSharpOption<ObjectDescriptor>.None;
+                return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             }
             var path = resource.Path;
             if (!IsObjectFile(path.Name))
             {
-                return FSharpOption<ObjectDescriptor>.None;
+                return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             }
             // The name must be exactly "Type Number", e.g. "Table 18.txt" gives table 18; a double
             // space or an extra word makes the part count differ from two, so the file is skipped.
             var parts = System.IO.Path.GetFileNameWithoutExtension(path.Name).Split(' ', StringSplitOptions.None);
             if (parts.Length != 2)
             {
-                return FSharpOption<ObjectDescriptor>.None;
+                return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             }
             var typeOf = parts[0];
             var number = parts[1];
             if (!int.TryParse(number, out var id))
             {
-                return FSharpOption<ObjectDescriptor>.None;
+                return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             }
             var reference = ObjectReference.TryCreate(typeOf, id);
             if (reference == null)
             {
-                return FSharpOption<ObjectDescriptor>.None;
+                return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             }
-            return FSharpOption<ObjectDescriptor>.Some(new ObjectDescriptor(reference.Value, null));
+            return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.Some(new Vallavan.Syntax.ObjectDescriptor(reference.Value, null));
         }
     }
 }

@@ -6,7 +6,7 @@ using Microsoft.FSharp.Collections;
 namespace Vallavan.Workspace
 {
     [global::System.Serializable]
-    [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
     [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
     [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
     [global::Microsoft.FSharp.Core.RequireQualifiedAccess]
@@ -14,7 +14,7 @@ namespace Vallavan.Workspace
     {
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         internal readonly global::System.Collections.Immutable.IImmutableSet<global::Vallavan.Workspace.TraceableVersionConstraint> item;
-        [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
         [global::System.Diagnostics.DebuggerNonUserCode]
         public static global::Vallavan.Workspace.ResolvableVersionConstraints NewConstraints(global::System.Collections.Immutable.IImmutableSet<global::Vallavan.Workspace.TraceableVersionConstraint> item) => new global::Vallavan.Workspace.ResolvableVersionConstraints(item);
         [global::System.Diagnostics.CodeAnalysis.DynamicDependency((global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | (global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | (global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties))), typeof(global::Vallavan.Workspace.ResolvableVersionConstraints))]
@@ -23,7 +23,7 @@ namespace Vallavan.Workspace
             {
                 this.item = item;
             }
-        [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0, 0)]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0, 0)]
         public global::System.Collections.Immutable.IImmutableSet<global::Vallavan.Workspace.TraceableVersionConstraint> Item {
           [global::System.Diagnostics.DebuggerNonUserCode]
           get {

@@ -1,5 +1,4 @@
 using System;
-using Basis.Start;
 
 namespace Vallavan.Workspace;
 

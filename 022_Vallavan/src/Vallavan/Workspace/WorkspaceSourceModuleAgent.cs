@@ -2,8 +2,6 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis;
-using Vallavan.Basis.Collections;
-using Vallavan.Core;
 using Vallavan.FileSystem;
 using Vallavan.Syntax;
 using System;

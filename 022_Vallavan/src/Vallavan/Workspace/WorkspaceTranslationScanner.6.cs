@@ -1,6 +1,8 @@
 using System.Diagnostics;
 using System.IO.Compression;
-using Basis.Extensions;
+using System;
+using System.Collections.Generic;
+using System.IO;
 using FSharp.Control;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;

@@ -1,3 +1,4 @@
+using System;
 using Cysharp.Text;
 using Path = System.IO.Path;
 
