@@ -818,10 +818,36 @@ public static partial class ObjectParser
         args == null || args.Count == 0 ? Expression.ExpressionEmpty
         : args.Skip(1).Aggregate(args[0], (acc, e) => Expression.NewExpressionSequence((acc, e, ImmutableArray<Position>.Empty)));
 
-    /// <summary>The body of a trigger or procedure: its variables and the code block's text, which is kept as read;
-    /// its statements are not parsed here (the body statement is empty), only the block's positions.</summary>
+    /// <summary>The body of a trigger or procedure: its variables and the statements of its code block.</summary>
     private static Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>> Body(FSharpOption<VariableDeclarations> variables, Tuple<Position, Position, string> block) =>
-        Tuple.Create(variables, Statement.StmtEmpty, Positions(block.Item1, block.Item2));
+        Tuple.Create(variables, Statements(block), Positions(block.Item1, block.Item2));
+
+    private static readonly FSharpFunc<FSharp.Text.Lexing.LexBuffer<char>, LanguageParser.token> languageTokenizer =
+        FuncConvert.FromFunc<FSharp.Text.Lexing.LexBuffer<char>, LanguageParser.token>(LanguageLexer.tokenize);
+
+    /// <summary>
+    /// Parses the text between BEGIN and END with the statement parser, its positions placed in the object text
+    /// (the text starts where the BEGIN token ends). A syntax error becomes a StatementParseException that tells
+    /// where the error ends in the object text and how far that is from the start of the block's text.
+    /// </summary>
+    private static Statement Statements(Tuple<Position, Position, string> block)
+    {
+        Position begin = block.Item1;
+        int start = begin.StopIndex;
+        int column = begin.Column + (begin.StopIndex - begin.StartIndex);
+        var lexbuf = FSharp.Text.Lexing.LexBuffer<char>.FromString(block.Item3);
+        lexbuf.EndPos = new FSharp.Text.Lexing.Position(begin.Line, start - column, start);
+        lexbuf.BufferLocalStore["StatementAbsoluteOffset"] = start;
+        try
+        {
+            return (Statement)LanguageParser.tables.Interpret<char>(languageTokenizer, lexbuf, 0);
+        }
+        catch (Exception ex)
+        {
+            int end = lexbuf.EndPos.pos_cnum;
+            throw new ParserHelper.StatementParseException(new ParserHelper.StatementError(end, end - start), ex);
+        }
+    }
 
     private static Property NewTrigger(Identifier name, FSharpOption<VariableDeclarations> variables, Tuple<Position, Position, string> block, Position position) =>
         Property.NewTriggerProperty(new Trigger(FSharpList<Annotation>.Empty, null, name, ParameterDeclaration.ParameterDeclarationEmpty, null,

@@ -86,3 +86,54 @@ public static partial class ParserHelper
         return num;
     }
 }
+
+public static partial class ParserHelper
+{
+    private static int Cmp<T>(System.Collections.IComparer comp, T a, T b) =>
+        Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp ?? Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, a, b);
+
+    /// <summary>Form control headers after number and type: caption, hint, tooltip, footnote, positions.</summary>
+    internal static int jlc(FormControlHeader a, FormControlHeader b, Microsoft.FSharp.Core.Unit unitVar) => jld(null, a, b, unitVar);
+
+    internal static int jld(System.Collections.IComparer comp, FormControlHeader a, FormControlHeader b, Microsoft.FSharp.Core.Unit unitVar)
+    {
+        int num = string.CompareOrdinal(a.CaptionText, b.CaptionText);
+        if (num == 0) num = string.CompareOrdinal(a.HintText, b.HintText);
+        if (num == 0) num = string.CompareOrdinal(a.TooltipText, b.TooltipText);
+        if (num == 0) num = string.CompareOrdinal(a.FootnoteText, b.FootnoteText);
+        if (num == 0) num = Cmp(comp, a.PositionList, b.PositionList);
+        return num;
+    }
+
+    internal static int jle(System.Collections.IEqualityComparer comp, FormControlHeader h, Microsoft.FSharp.Core.Unit unitVar) =>
+        System.HashCode.Combine(h.Number, h.TypeName, h.CaptionText, h.HintText, h.TooltipText, h.FootnoteText,
+            Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, h.PositionList));
+
+    /// <summary>Data set item headers field by field: number, level, kind, name, positions.</summary>
+    internal static int CompareDataSetItemHeaders(DataSetItemHeader a, DataSetItemHeader b, Microsoft.FSharp.Core.Unit unitVar) =>
+        CompareDataSetItemHeadersWith(null, a, b, unitVar);
+
+    internal static int CompareDataSetItemHeadersWith(System.Collections.IComparer comp, DataSetItemHeader a, DataSetItemHeader b, Microsoft.FSharp.Core.Unit unitVar)
+    {
+        int num = a.ItemNumber.CompareTo(b.ItemNumber);
+        if (num == 0) num = Cmp(comp, a.ItemLevel, b.ItemLevel);
+        if (num == 0) num = string.CompareOrdinal(a.ItemType, b.ItemType);
+        if (num == 0) num = Cmp(comp, a.ItemName, b.ItemName);
+        if (num == 0) num = Cmp(comp, a.ItemPositions, b.ItemPositions);
+        return num;
+    }
+
+    /// <summary>Element headers field by field: number, level, type, name, positions.</summary>
+    internal static int CompareElementHeaders(ElementHeader a, ElementHeader b, Microsoft.FSharp.Core.Unit unitVar) =>
+        CompareElementHeadersWith(null, a, b, unitVar);
+
+    internal static int CompareElementHeadersWith(System.Collections.IComparer comp, ElementHeader a, ElementHeader b, Microsoft.FSharp.Core.Unit unitVar)
+    {
+        int num = a.ElementNumber.CompareTo(b.ElementNumber);
+        if (num == 0) num = Cmp(comp, a.ElementLevel, b.ElementLevel);
+        if (num == 0) num = string.CompareOrdinal(a.ElementType, b.ElementType);
+        if (num == 0) num = Cmp(comp, a.ElementName, b.ElementName);
+        if (num == 0) num = Cmp(comp, a.ElementPositions, b.ElementPositions);
+        return num;
+    }
+}

@@ -102,4 +102,16 @@ public static partial class XmlXform
             this.rbacc = rbacc;
         }
     }
+
+    static FSharpFunc<TContext, FSharpFunc<Folded<Property, ls>, FSharpFunc<FSharpOption<Folded<DataSet, ls>>, FSharpFunc<FSharpOption<Folded<PageSection, ls>>, FSharpFunc<FSharpOption<Folded<Rendering, ls>>, LabelsStep>>>>> FoldReportBody<TContext>() =>
+        FuncConvert.FromFunc<TContext, Folded<Property, ls>, FSharpOption<Folded<DataSet, ls>>, FSharpOption<Folded<PageSection, ls>>, FSharpOption<Folded<Rendering, ls>>, LabelsStep>(ReportBodyDeclaration);
+
+    static FSharpFunc<TContext, FSharpFunc<int, FSharpFunc<string, FSharpFunc<Folded<ReportBody, ls>, FSharpFunc<ImmutableArray<Position>, ls>>>>> FoldReport<TContext>(FSharpFunc<Position, ls> PositionMarkup) =>
+        FuncConvert.FromFunc((TContext ctx, int id, string name, Folded<ReportBody, ls> rbacc, ImmutableArray<Position> p) => ReportDeclaration(PositionMarkup, ctx, id, name, rbacc, p));
+
+    static FSharpFunc<TContext, FSharpFunc<Folded<Property, ls>, FSharpFunc<FSharpOption<Folded<DataSetChanges, ls>>, FSharpFunc<FSharpOption<Folded<PageExtensionSection, ls>>, FSharpFunc<FSharpOption<Folded<Rendering, ls>>, LabelsStep>>>>> FoldReportExtensionBody<TContext>() =>
+        FuncConvert.FromFunc<TContext, Folded<Property, ls>, FSharpOption<Folded<DataSetChanges, ls>>, FSharpOption<Folded<PageExtensionSection, ls>>, FSharpOption<Folded<Rendering, ls>>, LabelsStep>(ReportExtensionBodyDeclaration);
+
+    static FSharpFunc<TContext, FSharpFunc<int, FSharpFunc<string, FSharpFunc<ObjectReference, FSharpFunc<Folded<ReportExtensionBody, ls>, FSharpFunc<ImmutableArray<Position>, ls>>>>>> FoldReportExtension<TContext>(FSharpFunc<Position, ls> PositionMarkup) =>
+        FuncConvert.FromFunc((TContext ctx, int id, string name, ObjectReference oref, Folded<ReportExtensionBody, ls> rbacc) => ReportExtensionDeclaration(PositionMarkup, ctx, id, name, oref, rbacc));
 }

@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Immutable;
 using System.Linq;
+using System.Collections.Generic;
+using P = System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>;
+using Members = System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,
+    Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration,
+    System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>;
 using Markup;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -31,4 +36,246 @@ public static partial class XmlXform
                 ls.NewAttribute("Column", p.Column.ToString()),
                 ls.NewAttribute("Line", p.Line.ToString()));
     }
+
+    internal sealed partial class PropertyPermissionMarkup<TContext>
+    {
+        public override ls Invoke(TContext ctx, Property prop, PermissionInfo pi, ImmutableArray<Position> p) =>
+            PositionedElement2(PositionMarkup, "Permission",
+                ls.NewAttribute("Object", pi.Identifier.Name),
+                ls.NewAttribute("Permissions", pi.Permissions), p);
+    }
+
+    internal sealed partial class fa<b>
+    {
+        internal static readonly fa<b> pu = new fa<b>();
+
+        public override ls Invoke(b ctx, Folded<OrderByExpression, ls> obacc, Folded<FSharpList<OrderByExpression>, ls> obsacc) =>
+            Element2("OrderByExpressionList", obacc.Result, obsacc.Result);
+    }
+
+    internal sealed partial class hp<b>
+    {
+        internal static readonly hp<b> sh = new hp<b>();
+
+        public override FSharpFunc<ImmutableArray<Position>, ls> Invoke(b ctx, Identifier id, Folded<Expression, ls> eacc, Folded<Property, ls> pacc, Position pos) =>
+            FuncConvert.FromFunc((ImmutableArray<Position> p) =>
+                Element3("ReportColumn", ls.NewAttribute("Name", id.Name), eacc.Result, pacc.Result));
+    }
+
+    internal sealed partial class FieldGroupFolder<TContext>
+    {
+        public FSharpFunc<Position, ls> PositionMarkup;
+
+        internal FieldGroupFolder(FSharpFunc<Position, ls> PositionMarkup)
+        {
+            this.PositionMarkup = PositionMarkup;
+        }
+    }
+
+    internal sealed partial class FieldGroupMarkup<TContext>
+    {
+        public override ls Invoke(ImmutableArray<Position> p) =>
+            PositionedElement3(Parent.PositionMarkup, "FieldGroup",
+                ls.NewAttribute("Name", id.Name), fieldsacc.Result, pacc.Result, p);
+    }
+
+    internal sealed partial class DotNetTypeDeclarationSequenceFolder<TContext>
+    {
+        internal static readonly DotNetTypeDeclarationSequenceFolder<TContext> Instance = new DotNetTypeDeclarationSequenceFolder<TContext>();
+
+        public override ls Invoke(TContext ctx, Folded<DotNetTypeDeclaration, ls> d1acc, Folded<DotNetTypeDeclaration, ls> d2acc) =>
+            Element2("DotNetTypeDeclarationSequence", d1acc.Result, d2acc.Result);
+    }
+
+    // ---- expression closures (the first six slots of ExpCombiners, built by ay)
+
+    internal sealed class ac<b> : FSharpFunc<b, ls>
+    {
+        internal static readonly ac<b> nm = new ac<b>();
+
+        public override ls Invoke(b ctx) => ls.NewElement("ExpressionEmpty", ls.Empty);
+    }
+
+    internal sealed class ad<b> : OptimizedClosures.FSharpFunc<b, Folded<Identifier, ls>, Folded<FSharpList<Identifier>, ls>, ls>
+    {
+        internal static readonly ad<b> nn = new ad<b>();
+
+        public override ls Invoke(b ctx, Folded<Identifier, ls> idacc, Folded<FSharpList<Identifier>, ls> idsacc) =>
+            Element2("IdentifierSequence", idacc.Result, idsacc.Result);
+    }
+
+    internal sealed class ae<b>(FSharpFunc<Position, ls> PositionMarkup) : OptimizedClosures.FSharpFunc<b, Folded<Expression, ls>, Folded<Expression, ls>, P, ls>
+    {
+        public override ls Invoke(b ctx, Folded<Expression, ls> e1acc, Folded<Expression, ls> e2acc, P p) =>
+            PositionedElement2(PositionMarkup, "ExpressionSequence", e1acc.Result, e2acc.Result, p);
+    }
+
+    internal sealed class af<b>(FSharpFunc<Position, ls> PositionMarkup) : OptimizedClosures.FSharpFunc<b, Identifier, ls>
+    {
+        public override ls Invoke(b ctx, Identifier id) =>
+            PositionedElement1(PositionMarkup, "Id", ls.NewAttribute("Name", id.Name), ImmutableArray.Create(id.Position));
+    }
+
+    internal sealed class ag<b> : OptimizedClosures.FSharpFunc<b, Folded<Identifier, ls>, Folded<QualifiedName, ls>, ls>
+    {
+        internal static readonly ag<b> np = new ag<b>();
+
+        public override ls Invoke(b ctx, Folded<Identifier, ls> idacc, Folded<QualifiedName, ls> qnacc) =>
+            Element2("QualifiedName", idacc.Result, qnacc.Result);
+    }
+
+    internal sealed class ah<b>(FSharpFunc<Position, ls> PositionMarkup) : OptimizedClosures.FSharpFunc<b, string, P, ls>
+    {
+        public override ls Invoke(b ctx, string n, P p) =>
+            PositionedElement1(PositionMarkup, "BigInt", ls.NewAttribute("Value", n), p);
+    }
+
+    internal sealed partial class ai<b>
+    {
+        public FSharpFunc<Position, ls> PositionMarkup;
+
+        internal ai(FSharpFunc<Position, ls> PositionMarkup)
+        {
+            this.PositionMarkup = PositionMarkup;
+        }
+    }
+
+    // ---- small builders shared by many slots
+
+    static ls Optional<T>(FSharpOption<Folded<T, ls>> acc) => acc == null ? ls.Empty : acc.Value.Result;
+
+    static ls NameAttribute(Identifier id) => ls.NewAttribute("Name", id.Name);
+
+    static ls ReferenceAttribute(string name, ObjectReference oref) => ls.NewAttribute(name, ObjectReferenceExtensions.ToFriendlyString(oref));
+
+    static ls Elements(string name, params ls[] children) => ls.NewElement(name, ls.NewSequence(children));
+
+    static FSharpFunc<T1, FSharpFunc<T2, FSharpFunc<T3, FSharpFunc<T4, FSharpFunc<T5, FSharpFunc<T6, R>>>>>> Fun6<T1, T2, T3, T4, T5, T6, R>(Func<T1, T2, T3, T4, T5, T6, R> f) =>
+        FuncConvert.FromFunc((T1 a, T2 b, T3 c, T4 d, T5 e) => FuncConvert.FromFunc((T6 g) => f(a, b, c, d, e, g)));
+
+    static FSharpFunc<T1, FSharpFunc<T2, FSharpFunc<T3, FSharpFunc<T4, FSharpFunc<T5, FSharpFunc<T6, FSharpFunc<T7, R>>>>>>> Fun7<T1, T2, T3, T4, T5, T6, T7, R>(Func<T1, T2, T3, T4, T5, T6, T7, R> f) =>
+        FuncConvert.FromFunc((T1 a, T2 b, T3 c, T4 d, T5 e) => FuncConvert.FromFunc((T6 g, T7 h) => f(a, b, c, d, e, g, h)));
+
+    /// <summary>Gives a combiner of the older shape (no positions) the trailing positions argument the fold passes now.</summary>
+    static FSharpFunc<c, FSharpFunc<A, FSharpFunc<B, FSharpFunc<C, FSharpFunc<P, ls>>>>> WithPositions<c, A, B, C>(FSharpFunc<c, FSharpFunc<A, FSharpFunc<B, FSharpFunc<C, ls>>>> f) =>
+        FuncConvert.FromFunc((c ctx, A a, B b, C cc, P p) => FSharpFunc<c, A>.InvokeFast(f, ctx, a, b, cc));
+
+    static FSharpFunc<c, FSharpFunc<A, FSharpFunc<B, FSharpFunc<C, FSharpFunc<D, FSharpFunc<P, ls>>>>>> WithPositions<c, A, B, C, D>(FSharpFunc<c, FSharpFunc<A, FSharpFunc<B, FSharpFunc<C, FSharpFunc<D, ls>>>>> f) =>
+        Fun6((c ctx, A a, B b, C cc, D d, P p) => FSharpFunc<c, A>.InvokeFast(f, ctx, a, b, cc, d));
+
+    static FSharpFunc<c, ls> EmptyMarkup<c>(string name) =>
+        FuncConvert.FromFunc((c ctx) => ls.NewElement(name, ls.Empty));
+
+    static FSharpFunc<c, FSharpFunc<Folded<A, ls>, ls>> WrapMarkup<c, A>(string name) =>
+        FuncConvert.FromFunc((c ctx, Folded<A, ls> acc) => ls.NewElement(name, acc.Result));
+
+    static FSharpFunc<c, FSharpFunc<Folded<A, ls>, FSharpFunc<Folded<B, ls>, ls>>> PairMarkup<c, A, B>(string name) =>
+        FuncConvert.FromFunc((c ctx, Folded<A, ls> aacc, Folded<B, ls> bacc) => Element2(name, aacc.Result, bacc.Result));
+
+    static FSharpFunc<c, FSharpFunc<Folded<A, ls>, FSharpFunc<P, ls>>> PositionedMarkup<c, A>(FSharpFunc<Position, ls> PositionMarkup, string name) =>
+        FuncConvert.FromFunc((c ctx, Folded<A, ls> acc, P p) => PositionedElement1(PositionMarkup, name, acc.Result, p));
+
+    static FSharpFunc<c, FSharpFunc<Folded<A, ls>, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>> PositionedPairMarkup<c, A, B>(FSharpFunc<Position, ls> PositionMarkup, string name) =>
+        FuncConvert.FromFunc((c ctx, Folded<A, ls> aacc, Folded<B, ls> bacc, P p) => PositionedElement2(PositionMarkup, name, aacc.Result, bacc.Result, p));
+
+    static FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<Folded<Property, ls>, ls>>> NamedMarkup<c>(string name) =>
+        FuncConvert.FromFunc((c ctx, Identifier id, Folded<Property, ls> pacc) => Element2(name, NameAttribute(id), pacc.Result));
+
+    static FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>> PositionedNamedMarkup<c>(FSharpFunc<Position, ls> PositionMarkup, string name) =>
+        FuncConvert.FromFunc((c ctx, Identifier id, Folded<Property, ls> pacc, P p) => PositionedElement2(PositionMarkup, name, NameAttribute(id), pacc.Result, p));
+
+    /// <summary>An add or move change of a page or data set extension: where, relative to which anchor, what.</summary>
+    static FSharpFunc<c, FSharpFunc<Positioning, FSharpFunc<Folded<Identifier, ls>, FSharpFunc<Folded<A, ls>, ls>>>> ChangeMarkup<c, A>(string name) =>
+        FuncConvert.FromFunc((c ctx, Positioning where, Folded<Identifier, ls> anchor, Folded<A, ls> acc) =>
+            Element3(name, ls.NewAttribute("Positioning", where.ToString()), anchor.Result, acc.Result));
+
+    static FSharpFunc<c, FSharpFunc<Positioning, FSharpFunc<Folded<FSharpOption<Identifier>, ls>, FSharpFunc<Folded<A, ls>, FSharpFunc<Identifier, ls>>>>> AnchoredChangeMarkup<c, A>(string name) =>
+        FuncConvert.FromFunc((c ctx, Positioning where, Folded<FSharpOption<Identifier>, ls> anchor, Folded<A, ls> acc, Identifier keyword) =>
+            Element3(name, ls.NewAttribute("Positioning", where.ToString()), anchor.Result, acc.Result));
+
+    static FSharpFunc<c, FSharpFunc<string, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>> NamedObjectMarkup<c>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
+        FuncConvert.FromFunc((c ctx, string name, Folded<Property, ls> pacc, P p) =>
+            PositionedElement2(PositionMarkup, kind, ls.NewAttribute("Name", name), pacc.Result, p));
+
+    static FSharpFunc<c, FSharpFunc<int, FSharpFunc<string, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>> ObjectMarkup<c, B>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
+        FuncConvert.FromFunc((c ctx, int id, string name, Folded<B, ls> bacc, P p) =>
+            PositionedElement3(PositionMarkup, kind, ls.NewAttribute("Id", id.ToString()), ls.NewAttribute("Name", name), bacc.Result, p));
+
+    static FSharpFunc<c, FSharpFunc<int, FSharpFunc<string, FSharpFunc<ObjectReference, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>>> ExtensionMarkup<c, B>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
+        Fun6((c ctx, int id, string name, ObjectReference oref, Folded<B, ls> bacc, P p) =>
+            PositionedElement4(PositionMarkup, kind, ls.NewAttribute("Id", id.ToString()), ls.NewAttribute("Name", name), ReferenceAttribute("Extends", oref), bacc.Result, p));
+
+    // ---- slots of one kind only
+
+    static FSharpFunc<c, FSharpFunc<TypeDefinition, FSharpFunc<Folded<FSharpList<FSharpOption<Identifier>>, ls>, FSharpFunc<P, ls>>>> OptionTypeMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
+        FuncConvert.FromFunc((c ctx, TypeDefinition td, Folded<FSharpList<FSharpOption<Identifier>>, ls> vacc, P p) =>
+            PositionedElement1(PositionMarkup, "OptionType", vacc.Result, p));
+
+    static FSharpFunc<c, FSharpFunc<OptionValue, ls>> OptionValueMarkup<c>() =>
+        FuncConvert.FromFunc((c ctx, OptionValue ov) => ls.NewElement("OptionValue", ls.NewAttribute("Name", OptionalIdentifierText(ov.Item))));
+
+    static FSharpFunc<c, FSharpFunc<Property, FSharpFunc<Identifier, FSharpFunc<Folded<FSharpList<FSharpOption<Identifier>>, ls>, FSharpFunc<P, ls>>>>> OptionValuesPropertyMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
+        FuncConvert.FromFunc((c ctx, Property prop, Identifier k, Folded<FSharpList<FSharpOption<Identifier>>, ls> vacc, P p) =>
+            PositionedElement2(PositionMarkup, "OptionValuesProperty", NameAttribute(k), vacc.Result, p));
+
+    static FSharpFunc<c, FSharpFunc<Folded<Property, ls>, FSharpFunc<FSharpOption<Folded<L, ls>>, FSharpFunc<FSharpOption<Folded<A, ls>>, FSharpFunc<Folded<Members, ls>, FSharpFunc<Identifier, FSharpFunc<P, ls>>>>>>> RequestPageMarkup<c, L, A>(FSharpFunc<Position, ls> PositionMarkup, string name) =>
+        Fun7((c ctx, Folded<Property, ls> pacc, FSharpOption<Folded<L, ls>> layout, FSharpOption<Folded<A, ls>> actions, Folded<Members, ls> macc, Identifier keyword, P p) =>
+            PositionedElement4(PositionMarkup, name, pacc.Result, Optional(layout), Optional(actions), macc.Result, p));
+
+    static FSharpFunc<c, FSharpFunc<Folded<Property, ls>, FSharpFunc<FSharpOption<Folded<L, ls>>, FSharpFunc<FSharpOption<Folded<A, ls>>, FSharpFunc<FSharpOption<Folded<V, ls>>, FSharpFunc<FSharpOption<Folded<AV, ls>>, FSharpFunc<Folded<Members, ls>, ls>>>>>>> PageBodyMarkup<c, L, A, V, AV>(string name) =>
+        Fun7((c ctx, Folded<Property, ls> pacc, FSharpOption<Folded<L, ls>> layout, FSharpOption<Folded<A, ls>> actions, FSharpOption<Folded<V, ls>> views, FSharpOption<Folded<AV, ls>> analysisViews, Folded<Members, ls> macc) =>
+            Elements(name, pacc.Result, Optional(layout), Optional(actions), Optional(views), Optional(analysisViews), macc.Result));
+
+    static FSharpFunc<c, FSharpFunc<Folded<Property, ls>, FSharpFunc<FSharpOption<Folded<PageExtensionLayout, ls>>, FSharpFunc<FSharpOption<Folded<PageExtensionActions, ls>>, FSharpFunc<FSharpOption<Folded<PageExtensionViews, ls>>, FSharpFunc<FSharpOption<Folded<PageExtensionAnalysisViews, ls>>, ls>>>>>> PageCustomizationBodyMarkup<c>() =>
+        Fun6((c ctx, Folded<Property, ls> pacc, FSharpOption<Folded<PageExtensionLayout, ls>> layout, FSharpOption<Folded<PageExtensionActions, ls>> actions, FSharpOption<Folded<PageExtensionViews, ls>> views, FSharpOption<Folded<PageExtensionAnalysisViews, ls>> analysisViews) =>
+            Elements("PageCustomizationBody", pacc.Result, Optional(layout), Optional(actions), Optional(views), Optional(analysisViews)));
+
+    static FSharpFunc<c, FSharpFunc<string, FSharpFunc<ObjectReference, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>> NamedExtensionMarkup<c, B>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
+        FuncConvert.FromFunc((c ctx, string name, ObjectReference oref, Folded<B, ls> bacc, P p) =>
+            PositionedElement3(PositionMarkup, kind, ls.NewAttribute("Name", name), ReferenceAttribute("Extends", oref), bacc.Result, p));
+
+    /// <summary>Codeunit: Id and Name attributes and the folded body; implemented interfaces are not written.</summary>
+    static FSharpFunc<c, FSharpFunc<int, FSharpFunc<string, FSharpFunc<FSharpList<ObjectReference>, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>>> ImplementingObjectMarkup<c, B>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
+        Fun6((c ctx, int id, string name, FSharpList<ObjectReference> interfaces, Folded<B, ls> bacc, P p) =>
+            PositionedElement3(PositionMarkup, kind, ls.NewAttribute("Id", id.ToString()), ls.NewAttribute("Name", name), bacc.Result, p));
+
+    static FSharpFunc<c, FSharpFunc<string, FSharpFunc<FSharpList<ObjectReference>, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>> InterfaceMarkup<c, B>(FSharpFunc<Position, ls> PositionMarkup) =>
+        FuncConvert.FromFunc((c ctx, string name, FSharpList<ObjectReference> extends, Folded<B, ls> bacc, P p) =>
+            PositionedElement2(PositionMarkup, "Interface", ls.NewAttribute("Name", name), bacc.Result, p));
+
+    static FSharpFunc<c, FSharpFunc<string, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>> NamedBodyMarkup<c, B>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
+        FuncConvert.FromFunc((c ctx, string name, Folded<B, ls> bacc, P p) =>
+            PositionedElement2(PositionMarkup, kind, ls.NewAttribute("Name", name), bacc.Result, p));
+
+    /// <summary>The table combiner kx predates the system-field argument; the system fields are left out of the markup.</summary>
+    static FSharpFunc<c, FSharpFunc<int, FSharpFunc<string, FSharpFunc<Folded<T, ls>, FSharpFunc<Folded<FSharpList<SystemField>, ls>, FSharpFunc<P, ls>>>>>> TableMarkup<c, T>(FSharpFunc<c, FSharpFunc<int, FSharpFunc<string, FSharpFunc<Folded<T, ls>, FSharpFunc<P, ls>>>>> table) =>
+        Fun6((c ctx, int id, string name, Folded<T, ls> tbacc, Folded<FSharpList<SystemField>, ls> sfacc, P p) =>
+            FSharpFunc<c, int>.InvokeFast(table, ctx, id, name, tbacc, p));
+
+    static FSharpFunc<c, FSharpFunc<bool, FSharpFunc<Identifier, FSharpFunc<Folded<FSharpList<Identifier>, ls>, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>>>> KeyMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
+        Fun6((c ctx, bool enabled, Identifier id, Folded<FSharpList<Identifier>, ls> fieldsacc, Folded<Property, ls> pacc, P p) =>
+            PositionedElement4(PositionMarkup, "Key", NameAttribute(id), ls.NewAttribute("Enabled", enabled ? "true" : "false"), fieldsacc.Result, pacc.Result, p));
+
+    static FSharpFunc<c, FSharpFunc<Tuple<int, Identifier, TypeDefinition>, FSharpFunc<Folded<TypeDefinition, ls>, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>>> FieldMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
+        FuncConvert.FromFunc((c ctx, Tuple<int, Identifier, TypeDefinition> f, Folded<TypeDefinition, ls> tdacc, Folded<Property, ls> pacc, P p) =>
+            PositionedElement4(PositionMarkup, "Field", ls.NewAttribute("Id", f.Item1.ToString()), NameAttribute(f.Item2), tdacc.Result, pacc.Result, p));
+
+    static FSharpFunc<c, FSharpFunc<SystemField, ls>> SystemFieldMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
+        FuncConvert.FromFunc((c ctx, SystemField sf) => Element2("SystemField", NameAttribute(sf.Item.Item1), mw(PositionMarkup, ctx, sf.Item.Item2)));
+
+    static FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<ObjectReference, FSharpFunc<Folded<ReportDataItemElement, ls>, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>>>> ReportDataItemMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
+        Fun6((c ctx, Identifier id, ObjectReference table, Folded<ReportDataItemElement, ls> eacc, Folded<Property, ls> pacc, P p) =>
+            PositionedElement4(PositionMarkup, "DataItem", NameAttribute(id), ReferenceAttribute("Table", table), eacc.Result, pacc.Result, p));
+
+    static FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<string, FSharpFunc<FSharpOption<LabelAttributes>, FSharpFunc<P, ls>>>>> ReportLabelMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
+        FuncConvert.FromFunc((c ctx, Identifier id, string text, FSharpOption<LabelAttributes> attributes, P p) =>
+            PositionedElement2(PositionMarkup, "Label", NameAttribute(id), ls.NewAttribute("Value", text), p));
+
+    static FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<FSharpList<IdentifierEqualsString>, FSharpFunc<P, ls>>>> MultilanguageReportLabelMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
+        FuncConvert.FromFunc((c ctx, Identifier id, FSharpList<IdentifierEqualsString> texts, P p) =>
+            PositionedElement2(PositionMarkup, "Label", NameAttribute(id), ls.NewAttribute("Value", string.Join(", ", texts.Select(IdentifierEqualsStringText))), p));
+
+    static FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<Expression, FSharpFunc<FSharpOption<Identifier>, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>>>> DotNetTypeDeclarationMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
+        Fun6((c ctx, Identifier id, Expression typeName, FSharpOption<Identifier> alias, Folded<Property, ls> pacc, P p) =>
+            PositionedElement3(PositionMarkup, "DotNetTypeDeclaration", NameAttribute(id), ls.NewAttribute("Alias", OptionalIdentifierText(alias).Trim()), pacc.Result, p));
 }

@@ -7,6 +7,9 @@ using Microsoft.FSharp.Core;
 using Vallavan.Folder;
 using Vallavan.Syntax;
 using M = Markup;
+using Members = System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,
+    Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration,
+    System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>;
 
 namespace Vallavan.Xform;
 
@@ -295,18 +298,18 @@ public static partial class XmlXform
           new XmlXform.bg<TContext>(PositionMarkup),
           new XmlXform.bh<TContext>(PositionMarkup),
           XmlXform.bi<TContext>.ns,
-          new XmlXform.bj<TContext>(PositionMarkup),
-          XmlXform.bk<TContext>.nt,
-          new XmlXform.bl<TContext>(PositionMarkup),
-          new XmlXform.bm<TContext>(PositionMarkup),
-          new XmlXform.bn<TContext>(PositionMarkup),
-          new XmlXform.bo<TContext>(PositionMarkup),
-          new XmlXform.bq<TContext>(PositionMarkup),
-          new XmlXform.br<TContext>(PositionMarkup),
-          new XmlXform.bs<TContext>(PositionMarkup),
-          new XmlXform.bt<TContext>(PositionMarkup),
-          new XmlXform.bu<TContext>(PositionMarkup),
-          new XmlXform.bv<TContext>(PositionMarkup));
+          new XmlXform.CaseMarkup<TContext>(PositionMarkup),
+          XmlXform.CaseElseEmptyMarkup<TContext>.Instance,
+          new XmlXform.CaseElseMarkup<TContext>(PositionMarkup),
+          new XmlXform.StmtWhileMarkup<TContext>(PositionMarkup),
+          new XmlXform.StmtRepeatMarkup<TContext>(PositionMarkup),
+          new XmlXform.StmtForMarkup<TContext>(PositionMarkup),
+          new XmlXform.StmtForEachMarkup<TContext>(PositionMarkup),
+          new XmlXform.StmtWithMarkup<TContext>(PositionMarkup),
+          new XmlXform.StmtExitNoneMarkup<TContext>(PositionMarkup),
+          new XmlXform.StmtExitMarkup<TContext>(PositionMarkup),
+          new XmlXform.StmtBreakMarkup<TContext>(PositionMarkup),
+          new XmlXform.StmtAssertErrorMarkup<TContext>(PositionMarkup));
 
     /// <summary>
     /// For example, dimensions [10; 20] become &lt;Dimensions Value="10,20"/&gt;. An empty list
@@ -417,40 +420,42 @@ public static partial class XmlXform
         };
     }
     /// <summary>
-    /// Named arguments bind each combinator to its constructor slot, so the order here does not
-    /// matter. Passing ExpCombiners into the cc, cj and cn entries lets those types build nested
-    /// identifier or expression markup.
+    /// Arguments are named after the CodeCombiners slots. Passing ExpCombiners into the variable,
+    /// parameter and procedure header markups lets them build nested identifier markup.
     /// </summary>
     internal static CodeCombiners<TContext, M.ls> CodeMarkupCombiners<TContext>(
         FSharpFunc<Position, M.ls> PositionMarkup,
         FSharpTypeFunc ExpCombiners) =>
         new CodeCombiners<TContext, M.ls>(
-            fNamedType:         XmlXform.ca<TContext>.ny,
-            fOptionType:        XmlXform.cb<TContext>.nz,
-            fTableType:         new XmlXform.cc<TContext>(PositionMarkup, ExpCombiners),
-            fFilterPageType:    new XmlXform.ce<TContext>(PositionMarkup),
-            fReportType:        XmlXform.cg<TContext>.ob,
-            fBlockType:         XmlXform.ch<TContext>.oc,
-            fProcedureType:     new XmlXform.ci<TContext>(PositionMarkup),
-            fTriggerType:       new XmlXform.cj<TContext>(PositionMarkup, ExpCombiners),
-            fBeginEndBlock:     XmlXform.ck<TContext>.od,
-            fEnumDeclaration:   XmlXform.cl<TContext>.oe,
-            fEventType:         new XmlXform.cn<TContext>(PositionMarkup, ExpCombiners),
-            fDotNetType:        XmlXform.cp<TContext>.og,
-            fEmptyCode:         XmlXform.cq<TContext>.oh,
-            fVarParam:          new XmlXform.cr<TContext>(PositionMarkup),
-            fUnNamedType:       XmlXform.cs<TContext>.oi,
-            fSubType:           XmlXform.ct<TContext>.oj,
-            fTypeDefinition:    XmlXform.cu<TContext>.ok,
-            fInterface:         XmlXform.cv<TContext>.ol,
-            fQueryType:         new XmlXform.cw<TContext>(PositionMarkup),
-            fSPType:            XmlXform.cx<TContext>.om,
-            fTypeName:          XmlXform.cy<TContext>.oo,
-            fTypeId:            XmlXform.cz<TContext>.oq,
-            fEmptyBlock:        XmlXform.da<TContext>.os,
-            fIntType:           XmlXform.db<TContext>.ot,
-            fBigIntType:        XmlXform.dc<TContext>.ou,
-            fAttributeType:     XmlXform.dd<TContext>.ov);
+            fVariableDeclarationEmpty:    XmlXform.VariableDeclarationEmptyMarkup<TContext>.Instance,
+            fVariableDeclarationSequence: XmlXform.VariableDeclarationSequenceMarkup<TContext>.Instance,
+            fVariableDeclaration:         new XmlXform.VariableDeclarationMarkup<TContext>(PositionMarkup, ExpCombiners),
+            fVariableDeclarations:        new XmlXform.VariableDeclarationsMarkup<TContext>(PositionMarkup),
+            fVariableDeclarationsList:    XmlXform.VariableDeclarationsListMarkup<TContext>.Instance,
+            fParameterDeclarationEmpty:   XmlXform.ParameterDeclarationEmptyMarkup<TContext>.Instance,
+            fParameterDeclarationSequence: new XmlXform.ParameterDeclarationSequenceMarkup<TContext>(PositionMarkup),
+            fParameterDeclaration:        new XmlXform.ParameterDeclarationMarkup<TContext>(PositionMarkup, ExpCombiners),
+            fProcedureBody:               XmlXform.ProcedureBodyMarkup<TContext>.Instance,
+            fReturnType:                  XmlXform.IdentifierTypeMarkup<TContext>.Instance,
+            fProcedureHeader:             new XmlXform.ProcedureHeaderMarkup<TContext>(PositionMarkup, ExpCombiners),
+            fProcedureDeclarationEmpty:   XmlXform.ProcedureDeclarationEmptyMarkup<TContext>.Instance,
+            fProcedureDeclarationSequence: XmlXform.ProcedureDeclarationSequenceMarkup<TContext>.Instance,
+            fProcedureDeclaration:        new XmlXform.ProcedureDeclarationMarkup<TContext>(PositionMarkup),
+            fEventHeader:                 XmlXform.EventHeaderMarkup<TContext>.Instance,
+            fEventDeclarationEmpty:       XmlXform.EventDeclarationEmptyMarkup<TContext>.Instance,
+            fEventDeclarationSequence:    XmlXform.EventDeclarationSequenceMarkup<TContext>.Instance,
+            fEventDeclaration:            XmlXform.EventDeclarationMarkup<TContext>.Instance,
+            fCode:                        new XmlXform.CodeMarkup<TContext>(PositionMarkup),
+            fTypeDotNet:                  XmlXform.QualifiedTypeMarkup<TContext>.Instance,
+            fTypeOption:                  OptionTypeMarkup<TContext>(PositionMarkup),
+            fOptionValue:                 OptionValueMarkup<TContext>(),
+            fOptionValues:                PairMarkup<TContext, FSharpOption<Identifier>, FSharpList<FSharpOption<Identifier>>>("OptionValues"),
+            fTypeArray:                   XmlXform.ArrayTypeMarkup<TContext>.Instance,
+            fTypeDictionary:              XmlXform.MapTypeMarkup<TContext>.Instance,
+            fTypeList:                    XmlXform.NestedTypeMarkup<TContext>.Instance,
+            fTypeDefault:                 XmlXform.SimpleTypeMarkup<TContext>.Instance,
+            fAnnotation:                  XmlXform.IdentifierExpressionMarkup<TContext>.Instance,
+            fAnnotations:                 XmlXform.AnnotationConsMarkup<TContext>.Instance);
 
     /// <summary>
     /// Every entry is bound by name. The "new" entries carry PositionMarkup; the static fields
@@ -459,252 +464,265 @@ public static partial class XmlXform
     internal static PropertyCombiners<TContext, M.ls> PropertyMarkupCombiners<TContext>(
         FSharpFunc<Position, M.ls> PositionMarkup) =>
         new PropertyCombiners<TContext, M.ls>(
-          fDefaultValue:        XmlXform.de<TContext>.ow,
-          fMinValue:            new XmlXform.df<TContext>(PositionMarkup),
-          fMaxValue:            new XmlXform.dg<TContext>(PositionMarkup),
-          fMaximumLength:       XmlXform.dh<TContext>.ox,
-          fAccessTypes:         new XmlXform.di<TContext>(PositionMarkup),
-          fAccessDepth:         new XmlXform.dj<TContext>(PositionMarkup),
-          fAccessOptions:       new XmlXform.dk<TContext>(PositionMarkup),
-          fAccessContains:      new XmlXform.dl<TContext>(PositionMarkup),
-          fLookup:              new XmlXform.dm<TContext>(PositionMarkup),
-          fDirection:           new XmlXform.dn<TContext>(PositionMarkup),
-          fTypeWC:              new XmlXform.dq<TContext>(PositionMarkup),
-          fPageWC:              new XmlXform.dr<TContext>(PositionMarkup),
-          fRepWC:               new XmlXform.ds<TContext>(PositionMarkup),
-          fQueryWC:             new XmlXform.dt<TContext>(PositionMarkup),
-          fPageCtlWC:           new XmlXform.du<TContext>(PositionMarkup),
-          fRepeaterType:        new XmlXform.dv<TContext>(PositionMarkup),
-          fColumnType:          new XmlXform.dw<TContext>(PositionMarkup),
-          fTableCtlWC:          new XmlXform.dx<TContext>(PositionMarkup),
-          fProcedureType:       new XmlXform.dy<TContext>(PositionMarkup),
-          fPageType:            new XmlXform.ea<TContext>(PositionMarkup),
-          fPageSummaryType:     new XmlXform.ec<TContext>(PositionMarkup),
-          fUser:                new XmlXform.ed<TContext>(PositionMarkup),
-          fObject:              new XmlXform.ee<TContext>(PositionMarkup),
-          fCaption:             new XmlXform.ef<TContext>(PositionMarkup),
-          fFieldNo:             new XmlXform.eg<TContext>(PositionMarkup),
-          fLabel:               new XmlXform.eh<TContext>(PositionMarkup),
-          fPreserveOnReset:     new XmlXform.ei<TContext>(PositionMarkup),
-          fSecurityFiltering:   new XmlXform.ej<TContext>(PositionMarkup),
-          fGrantPermissions:    new XmlXform.el<TContext>(PositionMarkup),
-          fFlowFilter:          XmlXform.em<TContext>.pd,
-          fFlowField:           XmlXform.en<TContext>.pf,
-          fCalcFormula:         XmlXform.eo<TContext>.pg,
-          fOptionString:        XmlXform.ep<TContext>.ph,
-          fOptionMember:        XmlXform.eq<TContext>.pj,
-          fOptional:            XmlXform.er<TContext>.pk,
-          fInstructionType:     XmlXform.es<TContext>.pl,
-          fFlowFields:          XmlXform.et<TContext>.pm,
-          fKeyType:             XmlXform.eu<TContext>.pn,
-          fKeyFields:           XmlXform.ev<TContext>.po,
-          fMaintained:          XmlXform.ew<TContext>.pp,
-          fStringType:          XmlXform.ex<TContext>.pq,
-          fDecimalType:               XmlXform.ey<TContext>.pr,
-          fTypeInitialization:  XmlXform.ez<TContext>.pt,
-          fEnumeration:         XmlXform.fa<TContext>.pu,
-          fEnumExtensibility:   XmlXform.fb<TContext>.pv,
-          fFields:              XmlXform.fc<TContext>.pw);
+          fPermissionEmpty:        XmlXform.PermissionEmptyMarkup<TContext>.Instance,
+          fPermissionSequence:     new XmlXform.PermissionSequenceMarkup<TContext>(PositionMarkup),
+          fPermission:             new XmlXform.PropertyPermissionMarkup<TContext>(PositionMarkup),
+          fPropertyEmpty:          XmlXform.PropertyEmptyMarkup<TContext>.Instance,
+          fPropertySequence:       new XmlXform.di<TContext>(PositionMarkup),
+          fPropertyNull:           new XmlXform.dj<TContext>(PositionMarkup),
+          fStringProperty:         new XmlXform.dk<TContext>(PositionMarkup),
+          fEnumLiteralProperty:    new XmlXform.dl<TContext>(PositionMarkup),
+          fEnumLiteralsProperty:   new XmlXform.dm<TContext>(PositionMarkup),
+          fLabelProperty:          new XmlXform.dn<TContext>(PositionMarkup),
+          fOptionValuesProperty:   OptionValuesPropertyMarkup<TContext>(PositionMarkup),
+          fMultiLanguageProperty:  new XmlXform.dr<TContext>(PositionMarkup),
+          fInterfaceImplementationsProperty: new XmlXform.ds<TContext>(PositionMarkup),
+          fIntProperty:            new XmlXform.dt<TContext>(PositionMarkup),
+          fBooleanProperty:        new XmlXform.du<TContext>(PositionMarkup),
+          fObjectReferenceProperty: new XmlXform.dv<TContext>(PositionMarkup),
+          fObjectReferencesProperty: new XmlXform.dw<TContext>(PositionMarkup),
+          fPermissionProperty:     new XmlXform.dx<TContext>(PositionMarkup),
+          fExpressionProperty:     new XmlXform.dy<TContext>(PositionMarkup),
+          fLiteralOrEnumLiteralProperty: new XmlXform.ea<TContext>(PositionMarkup),
+          fTableRelationProperty:  new XmlXform.ec<TContext>(PositionMarkup),
+          fViewProperty:           new XmlXform.ed<TContext>(PositionMarkup),
+          fOrderByProperty:        new XmlXform.ee<TContext>(PositionMarkup),
+          fLinkProperty:           new XmlXform.ef<TContext>(PositionMarkup),
+          fCalcFormulaProperty:    new XmlXform.eg<TContext>(PositionMarkup),
+          fFieldListProperty:      new XmlXform.eh<TContext>(PositionMarkup),
+          fPageFieldReferenceProperty: new XmlXform.ei<TContext>(PositionMarkup),
+          fTrigger:                new XmlXform.ej<TContext>(PositionMarkup),
+          fProperties:             new XmlXform.el<TContext>(PositionMarkup),
+          fTableRelationList:      XmlXform.em<TContext>.pd,
+          fTableRelation:          XmlXform.en<TContext>.pf,
+          fConditionList:          XmlXform.eo<TContext>.pg,
+          fCondition:              XmlXform.ep<TContext>.ph,
+          fConditionExpressionConst: XmlXform.eq<TContext>.pj,
+          fConditionExpressionFilter: XmlXform.er<TContext>.pk,
+          fAtomicFilterExpression: XmlXform.es<TContext>.pl,
+          fUnaryFilterExpression:  XmlXform.et<TContext>.pm,
+          fRangeFromFilterExpression: XmlXform.eu<TContext>.pn,
+          fSimpleBinaryFilterExpression: XmlXform.ev<TContext>.po,
+          fCompositeBinaryFilterExpression: XmlXform.ew<TContext>.pp,
+          fConditionExpressionField: XmlXform.ex<TContext>.pq,
+          fConditionExpressionDataItemField: XmlXform.ey<TContext>.pr,
+          fCalcFormula:            XmlXform.ez<TContext>.pt,
+          fOrderByExpressionList:  XmlXform.fa<TContext>.pu,
+          fOrderByExpression:      FoldSortBy<TContext>(),
+          fViewExpression:         FoldTableView<TContext>());
 
     /// <summary>
-    /// Only fPageLayout receives PositionMarkup; every other page combinator is a static instance.
+    /// Page controls, actions and views; the page extension changes (add, modify, move) name their
+    /// positioning and anchor.
     /// </summary>
     internal static PageCombiners<TContext, M.ls> PageMarkupCombiners<TContext>(FSharpFunc<Position, M.ls> PositionMarkup) =>
         new PageCombiners<TContext, M.ls>(
-          fPageTitle:           XmlXform.fd<TContext>.px,
-          fPageId:              XmlXform.fe<TContext>.py,
-          fPageStyleSheet:      XmlXform.ff<TContext>.pz,
-          fPageLayout:          new XmlXform.fg<TContext>(PositionMarkup),
-          fPageSrcTable:        XmlXform.fi<TContext>.qa,
-          fPageRepeaterControl: XmlXform.fj<TContext>.qb,
-          fPageCueGroup:        XmlXform.fk<TContext>.qc,
-          fPageFixedLayout:     XmlXform.fl<TContext>.qd,
-          fPageFlexLayout:      XmlXform.fm<TContext>.qe,
-          fPageExtensibility:   XmlXform.fn<TContext>.qf,
-          fTableVarField:       XmlXform.fo<TContext>.qg,
-          fPropDefaultVal:      XmlXform.fq<TContext>.qi,
-          fPropMinVal:          XmlXform.fr<TContext>.qj,
-          fPropMaxVal:          XmlXform.ft<TContext>.qk,
-          fMaximumLengthVal:    XmlXform.fu<TContext>.ql,
-          fPageDotNetType:      XmlXform.fv<TContext>.qm,
-          fPageGroupName:       XmlXform.fw<TContext>.qn,
-          fRepeaterId:          XmlXform.fx<TContext>.qo,
-          fRepeaterSrcTable:    XmlXform.fy<TContext>.qp,
-          fRepeaterSrcType:     XmlXform.fz<TContext>.qq,
-          fTableGroupName:      XmlXform.ga<TContext>.qr,
-          fTableId:             XmlXform.gb<TContext>.qs,
-          fSrcTable:            XmlXform.gc<TContext>.qt,
-          fAccessByPermission:  XmlXform.gd<TContext>.qu,
-          fTableField:          XmlXform.ge<TContext>.qv,
-          fFlowFieldsList:      XmlXform.gf<TContext>.qw,
-          fKeyFieldsList:       XmlXform.gg<TContext>.qx,
-          fReportProperties:    XmlXform.gh<TContext>.qy,
-          fTableGrpName:        XmlXform.gi<TContext>.qz,
-          fReportExtensibility: XmlXform.gj<TContext>.ra,
-          fReportContainer:     XmlXform.gk<TContext>.rb,
-          fRequestPage:         XmlXform.gl<TContext>.rc,
-          fDataItems:           XmlXform.gm<TContext>.rd,
-          fColumns:             XmlXform.gn<TContext>.re,
-          fLabels:              XmlXform.go<TContext>.rf,
-          fTrigger:             XmlXform.gp<TContext>.rg,
-          fDataItemType:        XmlXform.gq<TContext>.rh,
-          fPage:                XmlXform.gr<TContext>.ri,
-          fPageWordLayout:      XmlXform.gs<TContext>.rj,
-          fPageWordGroups:      XmlXform.gt<TContext>.rk,
-          fWordGroup:           XmlXform.gu<TContext>.rl,
-          fWordBookmark:        XmlXform.gv<TContext>.rm,
-          fWordMerge:           XmlXform.gw<TContext>.rn,
-          fWordSection:         XmlXform.gx<TContext>.ro,
-          fHeader:              XmlXform.gy<TContext>.rp,
-          fWordTemplate:        XmlXform.gz<TContext>.rq,
-          fWordTmplCaption:     XmlXform.ha<TContext>.rr,
-          fWordTmplField:       XmlXform.hb<TContext>.rs,
-          fWordBlock:           XmlXform.hc<TContext>.ru,
-          fWordRowIter:         XmlXform.hd<TContext>.rv,
-          fSummary:             XmlXform.he<TContext>.rw,
-          fFooter:              XmlXform.hf<TContext>.rx,
-          fDataItem:            XmlXform.hg<TContext>.ry,
-          fTableVar:            XmlXform.hh<TContext>.rz,
-          fTableGrp:            XmlXform.hi<TContext>.sa);
+          fPageControlEmpty:       FoldPageControlEmpty<TContext>(),
+          fPageControlSequence:    FoldPageControlSequence<TContext>(),
+          fPageControl:            FoldConcretePageControl<TContext>(),
+          fPageControls:           FoldPageControls<TContext>(PositionMarkup),
+          fLabelControl:           FoldPageLabel<TContext>(),
+          fFieldControl:           FoldPageField<TContext>(),
+          fChartPartControl:       FoldPagePart<TContext>(),
+          fSystemPartControl:      FoldPageSystemPart<TContext>(),
+          fPagePart:               FoldPageObjectPart<TContext>(),
+          fUserControl:            FoldPageUserControl<TContext>(),
+          fPageGroupControl:       FoldPageGroup<TContext>(),
+          fPageControlAreaEmpty:   FoldPageControlAreaEmpty<TContext>(),
+          fPageControlAreaSequence: FoldPageControlAreaSequence<TContext>(),
+          fPageControlArea:        WithPositions(FoldPageControlArea<TContext>()),
+          fPageActionEmpty:        FoldPageActionEmpty<TContext>(),
+          fPageActionSequence:     FoldPageActionSequence<TContext>(),
+          fRealPageAction:         FoldPageAction<TContext>(),
+          fActionSeparator:        FoldPageActionSeparator<TContext>(),
+          fPageActionGroup:        FoldPageActionGroup<TContext>(),
+          fActionRef:              FoldPageActionReference<TContext>(),
+          fCustomAction:           FoldPageCustomAction<TContext>(),
+          fSystemAction:           FoldPageSystemAction<TContext>(),
+          fFileUploadAction:       FoldPageFileUploadAction<TContext>(),
+          fPageAction:             FoldConcretePageAction<TContext>(),
+          fPageActionAreaEmpty:    FoldPageActionAreaEmpty<TContext>(),
+          fPageActionAreaSequence: FoldPageActionAreaSequence<TContext>(),
+          fPageActionArea:         WithPositions(FoldPageActionArea<TContext>()),
+          fPageView:               FoldPageView<TContext>(),
+          fPageViewList:           FoldPageViews<TContext>(),
+          fAnalysisView:           PositionedNamedMarkup<TContext>(PositionMarkup, "AnalysisView"),
+          fAnalysisViewList:       PairMarkup<TContext, AnalysisView, FSharpList<AnalysisView>>("AnalysisViewList"),
+          fPageActions:            FoldPageActions<TContext>(),
+          fPageLayout:             XmlXform.gk<TContext>.rb,
+          fPageViews:              XmlXform.gl<TContext>.rc,
+          fAnalysisViews:          WrapMarkup<TContext, FSharpList<AnalysisView>>("AnalysisViews"),
+          fRequestPage:            RequestPageMarkup<TContext, PageLayout, PageActions>(PositionMarkup, "RequestPage"),
+          fRequestPageExtension:   RequestPageMarkup<TContext, PageExtensionLayout, PageExtensionActions>(PositionMarkup, "RequestPageExtension"),
+          fControlChange:          PositionedMarkup<TContext, ConcreteControlChange>(PositionMarkup, "ControlChange"),
+          fControlAddChange:       ChangeMarkup<TContext, PageControl>("ControlAddChange"),
+          fControlModifyChange:    PairMarkup<TContext, Identifier, Property>("ControlModifyChange"),
+          fControlMoveChange:      ChangeMarkup<TContext, FSharpList<Identifier>>("ControlMoveChange"),
+          fControlChangeEmpty:     EmptyMarkup<TContext>("ControlChangeEmpty"),
+          fControlChangeSequence:  PairMarkup<TContext, ControlChange, ControlChange>("ControlChangeSequence"),
+          fPageExtensionLayout:    WrapMarkup<TContext, ControlChange>("PageExtensionLayout"),
+          fActionChange:           PositionedMarkup<TContext, ConcreteActionChange>(PositionMarkup, "ActionChange"),
+          fActionAddChange:        ChangeMarkup<TContext, PageAction>("ActionAddChange"),
+          fActionModifyChange:     PairMarkup<TContext, Identifier, Property>("ActionModifyChange"),
+          fActionMoveChange:       ChangeMarkup<TContext, FSharpList<Identifier>>("ActionMoveChange"),
+          fActionChangeEmpty:      EmptyMarkup<TContext>("ActionChangeEmpty"),
+          fActionChangeSequence:   PairMarkup<TContext, ActionChange, ActionChange>("ActionChangeSequence"),
+          fPageExtensionActions:   WrapMarkup<TContext, ActionChange>("PageExtensionActions"),
+          fViewChange:             PositionedMarkup<TContext, ConcreteViewChange>(PositionMarkup, "ViewChange"),
+          fViewAddChange:          AnchoredChangeMarkup<TContext, FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>>("ViewAddChange"),
+          fViewModifyChange:       PairMarkup<TContext, Identifier, Property>("ViewModifyChange"),
+          fViewMoveChange:         AnchoredChangeMarkup<TContext, FSharpList<Identifier>>("ViewMoveChange"),
+          fViewChangeEmpty:        EmptyMarkup<TContext>("ViewChangeEmpty"),
+          fViewChangeSequence:     PairMarkup<TContext, ViewChange, ViewChange>("ViewChangeSequence"),
+          fPageExtensionViews:     WrapMarkup<TContext, ViewChange>("PageExtensionViews"),
+          fAnalysisViewAddChange:  AnchoredChangeMarkup<TContext, FSharpList<AnalysisView>>("AnalysisViewAddChange"),
+          fAnalysisViewModifyChange: PositionedPairMarkup<TContext, Identifier, Property>(PositionMarkup, "AnalysisViewModifyChange"),
+          fAnalysisViewMoveChange: AnchoredChangeMarkup<TContext, FSharpList<Identifier>>("AnalysisViewMoveChange"),
+          fAnalysisViewChangeList: PairMarkup<TContext, AnalysisViewChange, FSharpList<AnalysisViewChange>>("AnalysisViewChangeList"),
+          fPageExtensionAnalysisViews: WrapMarkup<TContext, FSharpList<AnalysisViewChange>>("PageExtensionAnalysisViews"));
 
     /// <summary>
-    /// Only fTypeDefWC and fWordMergeBookmark receive PositionMarkup.
+    /// Data set, columns, layouts and labels of a report, and the data set changes of a report
+    /// extension.
     /// </summary>
     internal static ReportCombiners<TContext, M.ls> ReportMarkupCombiners<TContext>(FSharpFunc<Position, M.ls> PositionMarkup) =>
         new ReportCombiners<TContext, M.ls>(
-          fTypeDefWC:           new XmlXform.hj<TContext>(PositionMarkup),
-          fRequestpage:         XmlXform.hk<TContext>.sb,
-          fLabelcollection:     XmlXform.hl<TContext>.sc,
-          fTableRelation:       XmlXform.hm<TContext>.se,
-          fMaxIteration:        XmlXform.hn<TContext>.sf,
-          fNumberOfCopies:      XmlXform.ho<TContext>.sg,
-          fFilter:              XmlXform.hp<TContext>.sh,
-          fDataItemIndent:      XmlXform.hq<TContext>.si,
-          fUseTemporary:        XmlXform.hr<TContext>.sj,
-          fDataItemLinkRef:     XmlXform.hs<TContext>.sk,
-          fWordWordLayout:      XmlXform.ht<TContext>.sl,
-          fText:                XmlXform.hu<TContext>.sm,
-          fWordPageGroup:       XmlXform.hv<TContext>.sn,
-          fWordBookmarkContext: XmlXform.hw<TContext>.so,
-          fWordMergeBookmark:   new XmlXform.hx<TContext>(PositionMarkup),
-          fGrid:                XmlXform.hy<TContext>.sp,
-          fHPageBreaks:         XmlXform.hz<TContext>.sq,
-          fProcessingOnly:      XmlXform.ia<TContext>.sr,
-          fLabelSet:            XmlXform.ib<TContext>.ss,
-          fTrailingSep:         XmlXform.ic<TContext>.st,
-          fKeyStr:              XmlXform.ie<TContext>.su,
-          fEmpty:               XmlXform.ig<TContext>.sv,
-          fEvaluateExpr:        XmlXform.ih<TContext>.sw,
-          fPageTarget:          XmlXform.ii<TContext>.sx,
-          fPageSize:            XmlXform.ij<TContext>.sy);
+          fDataSet:                new XmlXform.hj<TContext>(PositionMarkup),
+          fReportDataItemsEmpty:   XmlXform.hk<TContext>.sb,
+          fReportDataItemsSequence: XmlXform.hl<TContext>.sc,
+          fReportDataItem:         ReportDataItemMarkup<TContext>(PositionMarkup),
+          fReportColumnsEmpty:     EmptyMarkup<TContext>("ReportColumnsEmpty"),
+          fReportColumnsSequence:  PairMarkup<TContext, ReportColumns, ReportColumns>("ReportColumnsSequence"),
+          fReportColumn:           XmlXform.hp<TContext>.sh,
+          fReportDataItemElementEmpty: EmptyMarkup<TContext>("ReportDataItemElementEmpty"),
+          fReportDataItemElementSequence: PairMarkup<TContext, ReportDataItemElement, ReportDataItemElement>("ReportDataItemElementSequence"),
+          fReportDataItemElement:  WrapMarkup<TContext, ReportElement>("ReportDataItemElement"),
+          fRendering:              WrapMarkup<TContext, ReportLayout>("Rendering"),
+          fReportLayoutEmpty:      EmptyMarkup<TContext>("ReportLayoutEmpty"),
+          fReportLayoutSequence:   PairMarkup<TContext, ReportLayout, ReportLayout>("ReportLayoutSequence"),
+          fReportLayout:           NamedMarkup<TContext>("ReportLayout"),
+          fLabels:                 PositionedMarkup<TContext, ReportLabel>(PositionMarkup, "Labels"),
+          fReportLabelEmpty:       EmptyMarkup<TContext>("ReportLabelEmpty"),
+          fReportLabelSequence:    PairMarkup<TContext, ReportLabel, ReportLabel>("ReportLabelSequence"),
+          fReportLabel:            ReportLabelMarkup<TContext>(PositionMarkup),
+          fMultilanguageReportLabel: MultilanguageReportLabelMarkup<TContext>(PositionMarkup),
+          fDataSetAddColumnsChange: PairMarkup<TContext, Identifier, ReportColumns>("DataSetAddColumnsChange"),
+          fDataSetAddDataItemsChange: ChangeMarkup<TContext, ReportDataItems>("DataSetAddDataItemsChange"),
+          fDataSetModifyChange:    PairMarkup<TContext, Identifier, Property>("DataSetModifyChange"),
+          fDataSetChangeEmpty:     EmptyMarkup<TContext>("DataSetChangeEmpty"),
+          fDataSetChangeSequence:  PairMarkup<TContext, DataSetChange, DataSetChange>("DataSetChangeSequence"),
+          fDataSetChange:          PositionedMarkup<TContext, ConcreteDataSetChange>(PositionMarkup, "DataSetChange"));
 
     /// <summary>
-    /// The name, trigger, field group, fields, keys, field class, key and field combinators receive
-    /// PositionMarkup.
+    /// Keys, fields and field groups of a table.
     /// </summary>
     internal static TableCombiners<TContext, M.ls> TableMarkupCombiners<TContext>(FSharpFunc<Position, M.ls> PositionMarkup) =>
         new TableCombiners<TContext, M.ls>(
-          fTableExtensibility:  XmlXform.ik<TContext>.sz,
-          fTableDataItem:       XmlXform.il<TContext>.ta,
-          fTableName:           new XmlXform.im<TContext>(PositionMarkup),
-          fTableTrigger:        new XmlXform.ip<TContext>(PositionMarkup),
-          fTableDataItemType:   XmlXform.iq<TContext>.tc,
-          fFieldGroup:          new XmlXform.ir<TContext>(PositionMarkup),
-          fFields:              new XmlXform.it<TContext>(PositionMarkup),
-          fKeys:                new XmlXform.iu<TContext>(PositionMarkup),
-          fOption:              XmlXform.iv<TContext>.te,
-          fProcedures:          XmlXform.iw<TContext>.tf,
-          fFieldClass:          new XmlXform.ix<TContext>(PositionMarkup),
-          fKey:                 new XmlXform.iz<TContext>(PositionMarkup),
-          fField:               new XmlXform.jb<TContext>(PositionMarkup));
+          fKeyEmpty:               EmptyMarkup<TContext>("KeyEmpty"),
+          fKeySequence:            PairMarkup<TContext, Key, Key>("KeySequence"),
+          fKey:                    KeyMarkup<TContext>(PositionMarkup),
+          fKeys:                   PositionedMarkup<TContext, Key>(PositionMarkup, "Keys"),
+          fFieldSequence:          PairMarkup<TContext, Field, Field>("FieldSequence"),
+          fField:                  FieldMarkup<TContext>(PositionMarkup),
+          fSystemField:            SystemFieldMarkup<TContext>(PositionMarkup),
+          fSystemFields:           PairMarkup<TContext, SystemField, FSharpList<SystemField>>("SystemFields"),
+          fFieldModification:      PositionedPairMarkup<TContext, Identifier, Property>(PositionMarkup, "FieldModification"),
+          fFields:                 PositionedMarkup<TContext, Field>(PositionMarkup, "Fields"),
+          fFieldGroupEmpty:        EmptyMarkup<TContext>("FieldGroupEmpty"),
+          fFieldGroupSequence:     PairMarkup<TContext, FieldGroup, FieldGroup>("FieldGroupSequence"),
+          fFieldGroup:             new XmlXform.FieldGroupFolder<TContext>(PositionMarkup),
+          fFieldGroupModification: new XmlXform.FieldGroupModificationFolder<TContext>(PositionMarkup),
+          fFieldGroups:            new XmlXform.FieldGroupsFolder<TContext>(PositionMarkup));
 
     /// <summary>
-    /// Only fQueryExtensibility receives PositionMarkup.
+    /// Only fElements receives PositionMarkup. The data item, column and filter folders take no
+    /// positions, so the positions the fold passes are dropped.
     /// </summary>
     internal static QueryCombiners<TContext, M.ls> QueryMarkupCombiners<TContext>(FSharpFunc<Position, M.ls> PositionMarkup) =>
         new QueryCombiners<TContext, M.ls>(
-          fQueryExtensibility:  new XmlXform.jc<TContext>(PositionMarkup),
-          fQueryDataItem:       XmlXform.jd<TContext>.ti,
-          fQueryOption:         XmlXform.je<TContext>.tj,
-          fQuerySortOrder:      XmlXform.jf<TContext>.tk,
-          fQueryDataItems:      XmlXform.jg<TContext>.tl,
-          fQueryForRead:        XmlXform.jh<TContext>.tm,
-          fQueryElements:       XmlXform.ji<TContext>.tn);
+          fElements:               new XmlXform.QueryElementsFolder<TContext>(PositionMarkup),
+          fElementEmpty:           XmlXform.QueryElementsEmptyFolder<TContext>.Instance,
+          fElementSequence:        XmlXform.QueryElementSequenceFolder<TContext>.Instance,
+          fElement:                XmlXform.AbstractQueryElementFolder<TContext>.Instance,
+          fQueryDataItem:          WithPositions(XmlXform.QueryDataItemFolder<TContext>.Instance),
+          fQueryColumn:            WithPositions(XmlXform.QueryFilterFolder<TContext>.Instance),
+          fQueryFilter:            WithPositions(XmlXform.QueryColumnFolder<TContext>.Instance));
 
     /// <summary>
-    /// Only fXmlPortProperties receives PositionMarkup.
+    /// Only fSchema receives PositionMarkup.
     /// </summary>
     internal static XmlPortCombiners<TContext, M.ls> XmlPortMarkupCombiners<TContext>(FSharpFunc<Position, M.ls> PositionMarkup) =>
         new XmlPortCombiners<TContext, M.ls>(
-          fXmlPortProperties:   new XmlXform.jj<TContext>(PositionMarkup),
-          fXmlType:             XmlXform.jk<TContext>.to,
-          fDataFormat:          XmlXform.jl<TContext>.tp,
-          fFieldElementName:    XmlXform.jm<TContext>.tq,
-          fSourceDataItemRef:   XmlXform.jn<TContext>.tr,
-          fSourceVariableRef:   XmlXform.jo<TContext>.ts,
-          fInnerDataItem:       XmlXform.jp<TContext>.tt,
-          fInnerVariableRef:    XmlXform.jq<TContext>.tu,
-          fDataItemElementName: XmlXform.jr<TContext>.tv);
+          fSchema:                 new XmlXform.XmlPortSchemaFolder<TContext>(PositionMarkup),
+          fNodeEmpty:              XmlXform.XmlPortNodesEmptyFolder<TContext>.Instance,
+          fNodeSequence:           XmlXform.XmlPortNodeSequenceFolder<TContext>.Instance,
+          fNode:                   XmlXform.AbstractXmlPortNodeFolder<TContext>.Instance,
+          fTableElement:           XmlXform.XmlPortTableElementFolder<TContext>.Instance,
+          fTextElement:            XmlXform.XmlPortTextElementFolder<TContext>.Instance,
+          fFieldElement:           XmlXform.XmlPortFieldElementFolder<TContext>.Instance,
+          fTextAttribute:          XmlXform.XmlPortTextAttributeFolder<TContext>.Instance,
+          fFieldAttribute:         XmlXform.XmlPortFieldAttributeFolder<TContext>.Instance);
 
     /// <summary>
     /// No PositionMarkup parameter is taken, so none of these combinators can emit positions.
     /// </summary>
     internal static EnumCombiners<TContext, M.ls> EnumMarkupCombiners<TContext>() =>
         new EnumCombiners<TContext, M.ls>(
-          fEnumIdentifier:      XmlXform.js<TContext>.tw,
-          fEnumForeignKeyName:  XmlXform.jt<TContext>.tx,
-          fAttributeIncludeName: XmlXform.ju<TContext>.ty);
+          fEnumValueEmpty:         XmlXform.EnumValuesEmptyFolder<TContext>.Instance,
+          fEnumValueSequence:      XmlXform.EnumValueSequenceFolder<TContext>.Instance,
+          fEnumValue:              XmlXform.EnumValueFolder<TContext>.Instance);
 
     /// <summary>
-    /// No PositionMarkup parameter is taken, so none of these combinators can emit positions.
+    /// Only the type declaration takes positions, through the shared PositionMarkup.
     /// </summary>
     internal static DotNetCombiners<TContext, M.ls> DotNetMarkupCombiners<TContext>() =>
         new DotNetCombiners<TContext, M.ls>(
-          fDotNetProperties:    XmlXform.jv<TContext>.tz,
-          fDotNetControlAddIn:  XmlXform.jw<TContext>.ua,
-          fAssemblyElementStatement: XmlXform.jx<TContext>.ub,
-          fFieldArgument:       XmlXform.jy<TContext>.uc,
-          fQueryArgument:       XmlXform.jz<TContext>.ud,
-          fTableArgument:       XmlXform.ka<TContext>.ue);
+          fDotNetAssemblyEmpty:    XmlXform.DotNetAssembliesEmptyFolder<TContext>.Instance,
+          fDotNetAssemblySequence: XmlXform.DotNetAssemblySequenceFolder<TContext>.Instance,
+          fDotNetAssembly:         XmlXform.DotNetAssemblyFolder<TContext>.Instance,
+          fDotNetTypeDeclarationEmpty: XmlXform.DotNetTypeDeclarationsEmptyFolder<TContext>.Instance,
+          fDotNetTypeDeclarationSequence: XmlXform.DotNetTypeDeclarationSequenceFolder<TContext>.Instance,
+          fDotNetTypeDeclaration:  DotNetTypeDeclarationMarkup<TContext>(XmlXform.u.nl));
 
     /// <summary>
-    /// Every entry is bound by name; the "new" entries carry PositionMarkup.
+    /// One entry per object kind and its body; the object elements carry Id and Name attributes
+    /// and, for extensions, the extended object.
     /// </summary>
     internal static ObjectCombiners<TContext, M.ls> ObjectPartMarkupCombiners<TContext>(FSharpFunc<Position, M.ls> PositionMarkup) =>
         new ObjectCombiners<TContext, M.ls>(
-          fObjectNameType:  XmlXform.kb<TContext>.uf,
-          fObjectPublisherQname: new XmlXform.kc<TContext>(PositionMarkup),
-          fObjectTypeProperties: XmlXform.ke<TContext>.uh,
-          fPublisherTypeProp: XmlXform.kf<TContext>.ui,
-          fEventSubscriber:   XmlXform.kg<TContext>.uj,
-          fEventName:         new XmlXform.ki<TContext>(PositionMarkup),
-          fEventTransactionModel: XmlXform.kj<TContext>.ul,
-          fEventTransactionBinding: XmlXform.kk<TContext>.um,
-          fSkipOnMissingPermission: XmlXform.km<TContext>.uo,
-          fSkipOnMissingLicense: XmlXform.kn<TContext>.up,
-          fDataLocale:      XmlXform.ko<TContext>.uq,
-          fEventTypeProp:   new XmlXform.kq<TContext>(PositionMarkup),
-          fPublisherInstanceId: XmlXform.kr<TContext>.us,
-          fObjectTypeTableData: new XmlXform.kt<TContext>(PositionMarkup),
-          fTableReportLayout: XmlXform.kv<TContext>.uv,
-          fObjectIdProperty: new XmlXform.kx<TContext>(PositionMarkup),
-          fObjectType:      new XmlXform.ky<TContext>(PositionMarkup),
-          fEventSubscriberInstance: XmlXform.la<TContext>.uy,
-          fObjectTarget:    new XmlXform.lb<TContext>(PositionMarkup),
-          fObjectSpecialValue: XmlXform.lc<TContext>.uz,
-          fObjectLanguage:  new XmlXform.ld<TContext>(PositionMarkup),
-          fEventModel:      XmlXform.lf<TContext>.va,
-          fDotNetEvent:     XmlXform.lg<TContext>.vb,
-          fActivate:        XmlXform.lh<TContext>.vc,
-          fDeactivate:      XmlXform.li<TContext>.vd,
-          fField:           XmlXform.lj<TContext>.vf,
-          fSkipPublishToWebService: XmlXform.lk<TContext>.vg,
-          fObjectPublisher: XmlXform.ll<TContext>.vh,
-          fObjectSubscriber: XmlXform.lm<TContext>.vi,
-          fField2:          XmlXform.ln<TContext>.vj,
-          fProcedure:       XmlXform.lo<TContext>.vk,
-          fTrigger:         XmlXform.lp<TContext>.vl,
-          fOption:          XmlXform.lq<TContext>.vm);
+          fCodeunitBody:           PairMarkup<TContext, Property, Members>("CodeunitBody"),
+          fCodeunit:               ImplementingObjectMarkup<TContext, Tuple<Property, Members>>(PositionMarkup, "Codeunit"),
+          fInterfaceBody:          PairMarkup<TContext, Property, ProcedureDeclaration>("InterfaceBody"),
+          fInterface:              InterfaceMarkup<TContext, Tuple<Property, ProcedureDeclaration>>(PositionMarkup),
+          fPageBody:               PageBodyMarkup<TContext, PageLayout, PageActions, PageViews, AnalysisViews>("PageBody"),
+          fPage:                   ObjectMarkup<TContext, Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, FSharpOption<AnalysisViews>, Members>>(PositionMarkup, "Page"),
+          fPageExtensionBody:      PageBodyMarkup<TContext, PageExtensionLayout, PageExtensionActions, PageExtensionViews, PageExtensionAnalysisViews>("PageExtensionBody"),
+          fPageExtension:          ExtensionMarkup<TContext, Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Members>>(PositionMarkup, "PageExtension"),
+          fPageCustomizationBody:  PageCustomizationBodyMarkup<TContext>(),
+          fPageCustomization:      NamedExtensionMarkup<TContext, Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>>>(PositionMarkup, "PageCustomization"),
+          fReportBody:             FoldReportBody<TContext>(),
+          fReport:                 FoldReport<TContext>(PositionMarkup),
+          fReportExtensionBody:    FoldReportExtensionBody<TContext>(),
+          fReportExtension:        FoldReportExtension<TContext>(PositionMarkup),
+          fTableBody:              XmlXform.kv<TContext>.uv,
+          fTable:                  TableMarkup(new XmlXform.kx<TContext>(PositionMarkup)),
+          fTableExtension:         new XmlXform.ky<TContext>(PositionMarkup),
+          fQueryBody:              XmlXform.la<TContext>.uy,
+          fQuery:                  new XmlXform.lb<TContext>(PositionMarkup),
+          fXmlPortBody:            XmlXform.lc<TContext>.uz,
+          fXmlPort:                new XmlXform.ld<TContext>(PositionMarkup),
+          fControlAddInBody:       XmlXform.lf<TContext>.va,
+          fControlAddIn:           XmlXform.lg<TContext>.vb,
+          fEnumBody:               XmlXform.lh<TContext>.vc,
+          fEnum:                   XmlXform.li<TContext>.vd,
+          fEnumExtension:          ExtensionMarkup<TContext, Tuple<Property, EnumValue>>(PositionMarkup, "EnumExtension"),
+          fProfile:                NamedObjectMarkup<TContext>(PositionMarkup, "Profile"),
+          fProfileExtension:       NamedExtensionMarkup<TContext, Property>(PositionMarkup, "ProfileExtension"),
+          fPermissionSet:          ObjectMarkup<TContext, Property>(PositionMarkup, "PermissionSet"),
+          fPermissionSetExtension: ExtensionMarkup<TContext, Property>(PositionMarkup, "PermissionSetExtension"),
+          fEntitlement:            NamedObjectMarkup<TContext>(PositionMarkup, "Entitlement"),
+          fDotNetBody:             PairMarkup<TContext, Property, DotNetAssembly>("DotNetBody"),
+          fDotNet:                 NamedBodyMarkup<TContext, Tuple<Property, DotNetAssembly>>(PositionMarkup, "DotNet"));
 
     /// <summary>
     /// Xml commpiler description as a set of combinators that can "fold"
@@ -719,8 +737,6 @@ public static partial class XmlXform
         // The same instance is passed to the code combinators, so identifiers nested in types and
         // in expressions render identically.
         FSharpTypeFunc ExpCombiners = new XmlXform.ay(PositionMarkup);
-        // The parameter name dotNetCOmbiners is kept as written because arguments bind by name and
-        // must match the constructor's own spelling.
         return new Combiners<a, M.ls>(
                   stmtCombiners:     XmlXform.StmtMarkupCombiners<a>(PositionMarkup),
                   expCombiners:      (ExpCombiners<a, M.ls>)ExpCombiners.Specialize<a>(),
@@ -732,7 +748,7 @@ public static partial class XmlXform
                   queryCombiners:    XmlXform.QueryMarkupCombiners<a>(PositionMarkup),
                   xmlPortCombiners:  XmlXform.XmlPortMarkupCombiners<a>(PositionMarkup),
                   enumCombiners:     XmlXform.EnumMarkupCombiners<a>(),
-                  dotNetCOmbiners:   XmlXform.DotNetMarkupCombiners<a>(),
+                  dotNetCombiners:     XmlXform.DotNetMarkupCombiners<a>(),
                   objectCombiners:   XmlXform.ObjectPartMarkupCombiners<a>(PositionMarkup));
     }
 }

@@ -6,7 +6,7 @@ namespace Vallavan.Syntax;
 /// Building and showing object references.
 /// </summary>
 [AutoOpen]
-public static class ObjectReferenceExtensions
+public static partial class ObjectReferenceExtensions
 {
     public static ObjectReference AsObjectReference(ObjectType objectType, Reference reference) => new(objectType, reference);
 

@@ -84,7 +84,7 @@ namespace Vallavan.Syntax
     /// <summary>
     /// The id or the name of a reference.
     /// </summary>
-    public static class ReferenceExtensions
+    public static partial class ReferenceExtensions
     {
         public static FSharpValueOption<QualifiedName> AsQualifiedName(this Reference reference) =>
             reference is Reference.NameReference n ? FSharpValueOption<QualifiedName>.NewValueSome(n.item) : FSharpValueOption<QualifiedName>.ValueNone;

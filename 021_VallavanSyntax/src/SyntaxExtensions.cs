@@ -8,7 +8,7 @@ namespace Vallavan.Syntax.Extensions;
 /// Helpers over the syntax tree: names of identifiers and the built-in type of an object type.
 /// </summary>
 [AutoOpen]
-public static class SyntaxExtensions
+public static partial class SyntaxExtensions
 {
     public static string GetName(Identifier id) => id.Name;
 

@@ -43,25 +43,6 @@ namespace PackageCacheAsync
             }
         }
 
-        /// <summary>
-        /// Holds an already-built computation and hands it back whenever it is invoked. The unit
-        /// argument is ignored.
-        /// </summary>
-        [Serializable]
-        internal sealed class ReturnComputation : UnitAsyncFunc
-        {
-            public UnitAsync computation2;
-
-            internal ReturnComputation(UnitAsync computation2)
-            {
-                this.computation2 = computation2;
-            }
-
-            public override UnitAsync Invoke(Unit unitVar0)
-            {
-                return computation2;
-            }
-        }
 
         /// <summary>
         /// Runs computation1 to its end and then passes its unit result to part2. A failure or
@@ -360,30 +341,6 @@ namespace PackageCacheAsync
             }
         }
 
-        /// <summary>
-        /// Writes the PackageCache element. The unit it receives is the result of the stage that
-        /// ran before it, and it only serves to put this element after that stage.
-        /// </summary>
-        [Serializable]
-        internal sealed class WritePackageCacheElement : UnitAsyncFunc
-        {
-            public WorkspaceRecorder recorder;
-
-            internal WritePackageCacheElement(WorkspaceRecorder recorder)
-            {
-                this.recorder = recorder;
-            }
-
-            public override UnitAsync Invoke(Unit result)
-            {
-                // The body is delayed so that writing the name attribute and scanning the cache
-                // both happen inside the element that writeElementAsync opens.
-                UnitAsync packageCacheBody = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new PackageCacheComputation(recorder));
-                UnitAsync writePackageCache = recorder.writeElementAsync("PackageCache", packageCacheBody);
-                UnitAsyncFunc continuation = ReturnUnitAfterPackagesContinuation.ReturnUnitAfterPackages;
-                return AsyncPrimitives.MakeAsync<Unit>(new BindAfterPackagesComputation(writePackageCache, continuation));
-            }
-        }
 
         /// <summary>
         /// Chains the PackageCache step after an earlier computation. As with the other binds, an

@@ -106,8 +106,8 @@ namespace PackageCacheAsync
                 // package whose agent fails to start while the scan goes on to fail.
                 packageCount.Value = packageCount.Value + 1;
                 InitialPackageCacheModuleState initialState = InitialPackageCacheModuleState.NewDirectory(
-                    new InitialPackageDirectoryOptions(@this.Options.CacheDirectory, result.PathValue, result.ModuleValue, @this.Options.Logger, @this.Options.ModuleOptions));
-                IPackageCacheModuleAgent moduleAgent = @this.Options.CreateModuleAgent.Invoke(initialState);
+                    new InitialPackageDirectoryOptions(@this.Options.FileProvider, result.PathValue, result.ModuleValue, @this.Options.Logger, @this.Options.Reactor));
+                IPackageCacheModuleAgent moduleAgent = @this.Options.ModuleConstructor.Invoke(initialState);
                 UnitAsync start = ((IProcessAgent<PackageCommit>)moduleAgent).StartAsync();
                 UnitBinder addAgent = new AddPackageAgentStep(@this, result, moduleAgent);
                 return AsyncPrimitives.MakeAsync<Unit>(new AsyncBindRun(start, addAgent));
@@ -171,7 +171,7 @@ namespace PackageCacheAsync
             public override UnitAsync Invoke(Unit unitValue)
             {
                 @this.Options.Logger.Information<string>("{agent:l} scanning for packages", @this.agentDescriptor);
-                var scanResults = Packages.ScanPackageCacheAsync(@this.Options.CacheDirectory, @this.Options.Logger);
+                var scanResults = Packages.ScanPackageCacheAsync(@this.Options.FileProvider, @this.Options.Logger);
                 // A single mutable cell is shared by all handlers; iterAsync runs them in
                 // sequence, so the increments never overlap.
                 FSharpRef<int> packageCount = new FSharpRef<int>(0);

@@ -398,14 +398,14 @@ namespace PackageCacheAsync
                             pathToPackageDirectory,
                             moduleDefinitionOpt.contents.Value,
                             signature,
-                            @this.Options.MemoryThreshold,
+                            @this.Options.MemoryMirror,
                             @this.Options.Logger));
 
                 // The agent is made by the factory held in the cache options rather than
                 // constructed directly. Which implementation runs is therefore set by
                 // configuration.
                 global::Vallavan.Workspace.IPackageCacheModuleAgent newInstance =
-                    @this.Options.NewInitialPackageAgent.Invoke(newPackage);
+                    @this.Options.ModuleConstructor.Invoke(newPackage);
 
                 // The registry is keyed by the last segment of the agent's local path, which is
                 // its folder name, not the full path. The result of Add is stored back, so the

@@ -15,7 +15,7 @@ namespace PackageCacheAsync
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal readonly static PathRecursionDepth ScanDepth;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal readonly static TranslationWriteOptions<WorkspaceTranslationScanner.IndexFileMode, WorkspaceTranslationScanner.LZ4StreamMode, bool, Lazy<RecyclableMemoryStreamManager>, WorkspaceTranslationScanner.SaveKind> WriteOptions;
+        internal readonly static TranslationScannerOptions<WorkspaceTranslationScanner.IndexFileMode, WorkspaceTranslationScanner.LZ4StreamMode, bool, Lazy<RecyclableMemoryStreamManager>, WorkspaceTranslationScanner.SaveKind> WriteOptions;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal readonly static WorkspaceTranslationScanner.IndexFileMode DefaultIndexFileMode;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -34,7 +34,7 @@ namespace PackageCacheAsync
             // The write options read the scanner's own default fields, not the three values set
             // just above. If the two sets drift apart, the pair can disagree. The stream manager
             // is built lazily, on first use of the factory.
-            TranslationDefaults.WriteOptions = new TranslationWriteOptions<WorkspaceTranslationScanner.IndexFileMode, WorkspaceTranslationScanner.LZ4StreamMode, bool, Lazy<RecyclableMemoryStreamManager>, WorkspaceTranslationScanner.SaveKind>(WorkspaceTranslationScanner.DefaultIndexFileMode, WorkspaceTranslationScanner.DefaultLZ4StreamMode, true, LazyExtensions.Create<RecyclableMemoryStreamManager>(WorkspaceTranslationScanner.MemoryStreamProvider.StreamManagerFactoryInstance), WorkspaceTranslationScanner.DefaultSaveKind);
+            TranslationDefaults.WriteOptions = new TranslationScannerOptions<WorkspaceTranslationScanner.IndexFileMode, WorkspaceTranslationScanner.LZ4StreamMode, bool, Lazy<RecyclableMemoryStreamManager>, WorkspaceTranslationScanner.SaveKind>(WorkspaceTranslationScanner.DefaultIndexFileMode, WorkspaceTranslationScanner.DefaultLZ4StreamMode, true, LazyExtensions.Create<RecyclableMemoryStreamManager>(WorkspaceTranslationScanner.MemoryStreamProvider.StreamManagerFactoryInstance), WorkspaceTranslationScanner.DefaultSaveKind);
         }
     }
 }

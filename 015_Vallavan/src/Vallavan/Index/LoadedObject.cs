@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Immutable;
 using Vallavan.Syntax;
+using ObjectDescriptor = Vallavan.Syntax.ObjectDescriptor;
 
 namespace Vallavan.Index;
 

@@ -8,7 +8,7 @@ namespace Vallavan.Index;
 
 public static partial class ObjectIndexNode
 {
-    public abstract partial class ObjectIndexSearchResult<TData> : System.IEquatable<ObjectIndexSearchResult<TData>>, IStructuralEquatable
+    public abstract partial class ObjectIndexSearchResult<c> : System.IEquatable<ObjectIndexSearchResult<c>>, IStructuralEquatable
     {
         /// <summary>
         /// Builds a short label from the case tag. Only Procedure, Event, Variable, Property,
@@ -21,26 +21,26 @@ public static partial class ObjectIndexNode
             {
                 case 1:
                     // EventIndex reads the name from the node's id1 rather than through
-                    // IDeclarationIndexNode<TData>.Identifier as the other named cases do.
+                    // IDeclarationIndexNode<c>.Identifier as the other named cases do.
                     return string.Concat("EventIndex(", SyntaxExtensions.GetName(((EventIndex)this).Item.id1), ")");
                 case 2:
-                    // The cast to IDeclarationIndexNode<TData> is needed because Identifier is
+                    // The cast to IDeclarationIndexNode<c> is needed because Identifier is
                     // reached through that interface, not as a member of the node type.
-                    return string.Concat("VariableIndex(", SyntaxExtensions.GetName(((IDeclarationIndexNode<TData>)((VariableIndex)this).Item).Identifier), ")");
+                    return string.Concat("VariableIndex(", SyntaxExtensions.GetName(((IDeclarationIndexNode<c>)((VariableIndex)this).Item).Identifier), ")");
                 case 3:
-                    return string.Concat("PropertyIndex(", SyntaxExtensions.GetName(((IDeclarationIndexNode<TData>)((PropertyIndex)this).Item).Identifier), ")");
+                    return string.Concat("PropertyIndex(", SyntaxExtensions.GetName(((IDeclarationIndexNode<c>)((PropertyIndex)this).Item).Identifier), ")");
                 case 4:
-                    return string.Concat("TriggerIndex(", SyntaxExtensions.GetName(((IDeclarationIndexNode<TData>)((TriggerIndex)this).Item).Identifier), ")");
+                    return string.Concat("TriggerIndex(", SyntaxExtensions.GetName(((IDeclarationIndexNode<c>)((TriggerIndex)this).Item).Identifier), ")");
                 case 5:
                     return "MenuItemIndex()";
                 case 6:
-                    return string.Concat("FieldIndex(", SyntaxExtensions.GetName(((IDeclarationIndexNode<TData>)((FieldIndex)this).Item).Identifier), ")");
+                    return string.Concat("FieldIndex(", SyntaxExtensions.GetName(((IDeclarationIndexNode<c>)((FieldIndex)this).Item).Identifier), ")");
                 case 7:
-                    return string.Concat("KeyIndex(", SyntaxExtensions.GetName(((IDeclarationIndexNode<TData>)((KeyIndex)this).Item).Identifier), ")");
+                    return string.Concat("KeyIndex(", SyntaxExtensions.GetName(((IDeclarationIndexNode<c>)((KeyIndex)this).Item).Identifier), ")");
                 case 8:
-                    return string.Concat("FormControlIndex(", SyntaxExtensions.GetName(((IDeclarationIndexNode<TData>)((FormControlIndex)this).Item).Identifier), ")");
+                    return string.Concat("FormControlIndex(", SyntaxExtensions.GetName(((IDeclarationIndexNode<c>)((FormControlIndex)this).Item).Identifier), ")");
                 case 9:
-                    return string.Concat("PageControlIndex(", SyntaxExtensions.GetName(((IDeclarationIndexNode<TData>)((PageControlIndex)this).Item).Identifier), ")");
+                    return string.Concat("PageControlIndex(", SyntaxExtensions.GetName(((IDeclarationIndexNode<c>)((PageControlIndex)this).Item).Identifier), ")");
                 case 10:
                     return "DataItemIndex()";
                 case 11:
@@ -77,7 +77,7 @@ public static partial class ObjectIndexNode
                 // ProcedureIndex and the cast will throw if the instance is some other case.
                 case 0:
                 default:
-                    return string.Concat("ProcedureIndex(", SyntaxExtensions.GetName(((IDeclarationIndexNode<TData>)((ProcedureIndex)this).Item).Identifier), ")");
+                    return string.Concat("ProcedureIndex(", SyntaxExtensions.GetName(((IDeclarationIndexNode<c>)((ProcedureIndex)this).Item).Identifier), ")");
             }
         }
 
@@ -85,7 +85,7 @@ public static partial class ObjectIndexNode
         /// Two results are equal only when they hold the same case tag and EqualsSameCase then
         /// finds equal contents; a null argument is never equal.
         /// </summary>
-        public bool Equals(ObjectIndexSearchResult<TData> obj)
+        public bool Equals(ObjectIndexSearchResult<c> obj)
         {
             if (obj is null)
             {
@@ -105,11 +105,11 @@ public static partial class ObjectIndexNode
 
         /// <summary>
         /// Sealed so that no case subclass can change equality; an object of another type, or a
-        /// result with a different TData, always compares unequal.
+        /// result with a different c, always compares unequal.
         /// </summary>
         public sealed override bool Equals(object obj)
         {
-            if (obj is ObjectIndexSearchResult<TData> other)
+            if (obj is ObjectIndexSearchResult<c> other)
             {
                 return Equals(other);
             }
@@ -122,177 +122,173 @@ public static partial class ObjectIndexNode
         /// case numbers used in ToString and the tag check in Equals, so changing it alters both
         /// the label and equality.
         /// </summary>
-        public class ProcedureIndex : ObjectIndexSearchResult<TData>
+        public class ProcedureIndex : ObjectIndexSearchResult<c>
         {
-            internal readonly ProcedureIndexNode<TData> item;
+            internal readonly ProcedureIndexNode<c> item;
 
             /// <summary>
             /// The constructor is internal, so code outside the assembly cannot create a result
             /// with a tag of its own choosing.
             /// </summary>
-            internal ProcedureIndex(ProcedureIndexNode<TData> item) : base(0)
+            internal ProcedureIndex(ProcedureIndexNode<c> item) : base(0)
             {
                 this.item = item;
             }
 
-            public ProcedureIndexNode<TData> Item => item;
+            public ProcedureIndexNode<c> Item => item;
         }
 
-        public class EventIndex : ObjectIndexSearchResult<TData>
+        public class EventIndex : ObjectIndexSearchResult<c>
         {
-            internal readonly EventIndexNode<TData> item;
+            internal readonly EventIndexNode<c> item;
 
-            internal EventIndex(EventIndexNode<TData> item) : base(1)
+            internal EventIndex(EventIndexNode<c> item) : base(1)
             {
                 this.item = item;
             }
 
-            public EventIndexNode<TData> Item => item;
+            public EventIndexNode<c> Item => item;
         }
 
-        public class VariableIndex : ObjectIndexSearchResult<TData>
+        public class VariableIndex : ObjectIndexSearchResult<c>
         {
-            internal readonly VariableIndexNode<TData> item;
+            internal readonly VariableIndexNode<c> item;
 
-            internal VariableIndex(VariableIndexNode<TData> item) : base(2)
+            internal VariableIndex(VariableIndexNode<c> item) : base(2)
             {
                 this.item = item;
             }
 
-            public VariableIndexNode<TData> Item => item;
+            public VariableIndexNode<c> Item => item;
         }
 
-        public class PropertyIndex : ObjectIndexSearchResult<TData>
+        public class PropertyIndex : ObjectIndexSearchResult<c>
         {
-            internal readonly PropertyIndexNode<TData> item;
+            internal readonly PropertyIndexNode<c> item;
 
-            internal PropertyIndex(PropertyIndexNode<TData> item) : base(3)
+            internal PropertyIndex(PropertyIndexNode<c> item) : base(3)
             {
                 this.item = item;
             }
 
-            public PropertyIndexNode<TData> Item => item;
+            public PropertyIndexNode<c> Item => item;
         }
 
-        public class TriggerIndex : ObjectIndexSearchResult<TData>
+        public class TriggerIndex : ObjectIndexSearchResult<c>
         {
-            internal readonly TriggerIndexNode<TData> item;
+            internal readonly TriggerIndexNode<c> item;
 
-            internal TriggerIndex(TriggerIndexNode<TData> item) : base(4)
+            internal TriggerIndex(TriggerIndexNode<c> item) : base(4)
             {
                 this.item = item;
             }
 
-            public TriggerIndexNode<TData> Item => item;
+            public TriggerIndexNode<c> Item => item;
         }
 
         /// <summary>
         /// MenuItemIndex holds a node, but ToString never reads it, so its label is the same for
         /// every menu item.
         /// </summary>
-        public class MenuItemIndex : ObjectIndexSearchResult<TData>
+        public class MenuItemIndex : ObjectIndexSearchResult<c>
         {
-            internal readonly MenuItemIndexNode<TData> item;
+            internal readonly MenuItemIndexNode<c> item;
 
-            internal MenuItemIndex(MenuItemIndexNode<TData> item) : base(5)
+            internal MenuItemIndex(MenuItemIndexNode<c> item) : base(5)
             {
                 this.item = item;
             }
 
-            public MenuItemIndexNode<TData> Item => item;
+            public MenuItemIndexNode<c> Item => item;
         }
 
-        public class FieldIndex : ObjectIndexSearchResult<TData>
+        public class FieldIndex : ObjectIndexSearchResult<c>
         {
-            internal readonly FieldIndexNode<TData> item;
+            internal readonly FieldIndexNode<c> item;
 
-            internal FieldIndex(FieldIndexNode<TData> item) : base(6)
+            internal FieldIndex(FieldIndexNode<c> item) : base(6)
             {
                 this.item = item;
             }
 
-            public FieldIndexNode<TData> Item => item;
+            public FieldIndexNode<c> Item => item;
         }
 
-        public class KeyIndex : ObjectIndexSearchResult<TData>
+        public class KeyIndex : ObjectIndexSearchResult<c>
         {
-            internal readonly KeyIndexNode<TData> item;
+            internal readonly KeyIndexNode<c> item;
 
-            internal KeyIndex(KeyIndexNode<TData> item) : base(7)
+            internal KeyIndex(KeyIndexNode<c> item) : base(7)
             {
                 this.item = item;
             }
 
-            public KeyIndexNode<TData> Item => item;
+            public KeyIndexNode<c> Item => item;
         }
 
-        public class FormControlIndex : ObjectIndexSearchResult<TData>
+        public class FormControlIndex : ObjectIndexSearchResult<c>
         {
-            internal readonly FormControlIndexNode<TData> item;
+            internal readonly FormControlIndexNode<c> item;
 
-            internal FormControlIndex(FormControlIndexNode<TData> item) : base(8)
+            internal FormControlIndex(FormControlIndexNode<c> item) : base(8)
             {
                 this.item = item;
             }
 
-            public FormControlIndexNode<TData> Item => item;
+            public FormControlIndexNode<c> Item => item;
         }
 
-        public class PageControlIndex : ObjectIndexSearchResult<TData>
+        public class PageControlIndex : ObjectIndexSearchResult<c>
         {
-            internal readonly PageControlIndexNode<TData> item;
+            internal readonly PageControlIndexNode<c> item;
 
-            internal PageControlIndex(PageControlIndexNode<TData> item) : base(9)
+            internal PageControlIndex(PageControlIndexNode<c> item) : base(9)
             {
                 this.item = item;
             }
 
-            public PageControlIndexNode<TData> Item => item;
+            public PageControlIndexNode<c> Item => item;
         }
 
         /// <summary>
         /// From tag 10 on, ToString prints no name, so the labels of two unequal results of the
         /// same case cannot be told apart.
         /// </summary>
-        public class DataItemIndex : ObjectIndexSearchResult<TData>
+        public class DataItemIndex : ObjectIndexSearchResult<c>
         {
-            internal readonly DataItemIndexNode<TData> item;
+            internal readonly DataItemIndexNode<c> item;
 
-            internal DataItemIndex(DataItemIndexNode<TData> item) : base(10)
+            internal DataItemIndex(DataItemIndexNode<c> item) : base(10)
             {
                 this.item = item;
             }
 
-            public DataItemIndexNode<TData> Item => item;
+            public DataItemIndexNode<c> Item => item;
         }
 
-        public class SectionIndex : ObjectIndexSearchResult<TData>
+        public class SectionIndex : ObjectIndexSearchResult<c>
         {
-            internal readonly SectionIndexNode<TData> item;
+            internal readonly SectionIndexNode<c> item;
 
-            internal SectionIndex(SectionIndexNode<TData> item) : base(11)
+            internal SectionIndex(SectionIndexNode<c> item) : base(11)
             {
                 this.item = item;
             }
 
-            public SectionIndexNode<TData> Item => item;
+            public SectionIndexNode<c> Item => item;
         }
 
-        public class SectionControlIndex : ObjectIndexSearchResult<TData>
+        public class SectionControlIndex : ObjectIndexSearchResult<c>
         {
-            internal readonly SectionControlIndexNode<TData> item;
+            internal readonly SectionControlIndexNode<c> item;
 
-            internal SectionControlIndex(SectionControlIndexNode<TData> item) : base(12)
+            internal SectionControlIndex(SectionControlIndexNode<c> item) : base(12)
             {
                 this.item = item;
             }
 
-            public SectionControlIndexNode<TData> Item => item;
+            public SectionControlIndexNode<c> Item => item;
         }
 
-        public partial class RequestFormIndex : ObjectIndexSearchResult<TData>
-        {
-            internal readonly RequestFormIndexNode<TData> item;
-        }
     }
 }

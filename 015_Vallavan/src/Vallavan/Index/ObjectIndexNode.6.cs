@@ -581,7 +581,7 @@ namespace Vallavan.Index
     /// </summary>
     internal sealed partial class KeySearchSequence<c> : GeneratedSequenceBase<ObjectIndexNode.ObjectIndexSearchResult<c>>
     {
-      public ObjectIndexNode.oz<c> @this;
+      public ObjectIndexNode<c> @this;
       public FSharpFunc<global::Vallavan.Syntax.Identifier, string> name;
       public FSharpList<string> searchFields;
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]

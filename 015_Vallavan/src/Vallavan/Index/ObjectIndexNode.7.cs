@@ -252,7 +252,7 @@ public static partial class ObjectIndexNode
         /// <summary>
         /// The index node whose Search is called for each stage; shared between fresh enumerators.
         /// </summary>
-        public ObjectIndexNode.oz<c> @this;
+        public ObjectIndexNode<c> @this;
 
         /// <summary>
         /// Passed unchanged to every stage; the per-kind predicates compare it without regard to
@@ -588,7 +588,7 @@ public static partial class ObjectIndexNode
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     internal sealed partial class se<c> : GeneratedSequenceBase<ObjectIndexNode.ObjectIndexSearchResult<c>>
     {
-        public ObjectIndexNode.oz<c> @this;
+        public ObjectIndexNode<c> @this;
 
         public string name;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Microsoft.FSharp.Core;
 using Vallavan.Index;
 using Vallavan.Syntax;
+using ObjectDescriptor = Vallavan.Syntax.ObjectDescriptor;
 namespace Vallavan.Index;
 
 /// <summary>

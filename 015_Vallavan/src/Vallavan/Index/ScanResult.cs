@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Immutable;
 using Vallavan.Syntax;
+using ObjectDescriptor = Vallavan.Syntax.ObjectDescriptor;
 
 namespace Vallavan.Index;
 

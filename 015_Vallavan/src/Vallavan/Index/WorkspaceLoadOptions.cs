@@ -55,6 +55,12 @@ public sealed class WorkspaceLoadOptions :
   [global::System.Diagnostics.DebuggerNonUserCode]
   public int ChannelCapacity => _channelCapacity;
 
+  /// <summary>The parse stage runs with the index parallelism.</summary>
+  public int ParseParallelism => _parallelism;
+
+  /// <summary>Objects are ordered topologically when usages are indexed, since the order follows the usage edges.</summary>
+  public bool Topological => _indexControl.Usages;
+
   /// <summary>
   /// Takes the fields positionally. The three int arguments share a type, so swapping them still
   /// compiles without complaint.

@@ -9,6 +9,7 @@ using Vallavan.Workspace;
 using FSharp.Control;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
+using ObjectDescriptor = Vallavan.Syntax.ObjectDescriptor;
 
 namespace Vallavan.Index;
 
@@ -65,7 +66,7 @@ public static class WorkspaceLoader
 
     /// <summary>Resolves a descriptor's Name from a store's own metadata.</summary>
     internal static ObjectDescriptor descriptorFromStore(ObjectStore store, ObjectDescriptor descriptor) =>
-        ensureDescriptor(FuncConvert.FromFunc((Unit _) => FSharpOption<ObjectDescriptor>.Some(store.DescriptorFor(descriptor.Reference))), descriptor);
+        ensureDescriptor(FuncConvert.FromFunc((Unit _) => store.Descriptor(descriptor.Reference)), descriptor);
 
     /// <summary>Resolves a descriptor's Name by parsing the start of its source.</summary>
     internal static ObjectDescriptor descriptorFromSource(Vallavan.ObjectParser.Parser.ObjectParser parser, string source, ObjectDescriptor descriptor) =>
@@ -354,7 +355,7 @@ public static class WorkspaceLoader
             log.Information(
                 "Loading store {Address} of type {Type} with {Load} load and {Parse} parse worker(s)",
                 store.Address,
-                options.Source.Kind,
+                store.GetType().Name,
                 descriptorBound,
                 parseParallelism);
 
@@ -411,7 +412,7 @@ public static class WorkspaceLoader
                 return new WorkspaceLoadResult(
                     index,
                     store,
-                    options.Source,
+                    options.Path,
                     scan,
                     errors);
             }

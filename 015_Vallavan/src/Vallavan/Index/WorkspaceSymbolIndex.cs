@@ -22,8 +22,13 @@ namespace Vallavan.Index
 
     [Sealed]
     [Serializable]
-    public sealed partial class WorkspaceSymbolIndex : IObjectSymbolizerContext
+    public sealed partial class WorkspaceSymbolIndex : ContextWorkspaceSymbolIndex<Unit>, IObjectSymbolizerContext
     {
+        /// <summary>An empty C/AL index, filled by the loader through Add and AddFailedObject.</summary>
+        public WorkspaceSymbolIndex(bool topological) : base(topological)
+        {
+        }
+
         internal WorkspaceSymbolIndexOptions options;
 
         internal ILogger logger;

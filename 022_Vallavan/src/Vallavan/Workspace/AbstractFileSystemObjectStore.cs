@@ -14,7 +14,7 @@ namespace Vallavan.Workspace
     /// Represents an abstract object store backed by a file system
     /// </summary>
     [Serializable]
-    public abstract class AbstractFileSystemObjectStore : BasisObjectStore
+    public abstract partial class AbstractFileSystemObjectStore : BasisObjectStore
     {
         internal IFileSystem system;
         internal Vallavan.ObjectParser.Parser.ObjectParser parser;

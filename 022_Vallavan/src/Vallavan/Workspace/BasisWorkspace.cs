@@ -17,7 +17,7 @@ using Microsoft.FSharp.Core;
 /// listed, which the opening text calls the preferred store's.
 /// </summary>
 [Serializable]
-public sealed class PrioritizedUnionObjectStore : BasisObjectStore
+public sealed partial class PrioritizedUnionObjectStore : BasisObjectStore
 {
   internal ObjectStore store2;
   internal ObjectStore store1;
@@ -46,7 +46,7 @@ public sealed class PrioritizedUnionObjectStore : BasisObjectStore
 }
 
 [Serializable]
-public sealed class ContextObjectStore : BasisObjectStore
+public sealed partial class ContextObjectStore : BasisObjectStore
 {
   internal ObjectStore representation;
 

@@ -2,10 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using AlGraph;
-using AlParser;
 using Microsoft.FSharp.Core;
-using Vallavan.Symbols;
 
 namespace Vallavan.Workspace
 {

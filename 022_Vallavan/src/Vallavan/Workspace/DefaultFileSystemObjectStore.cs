@@ -12,7 +12,7 @@ namespace Vallavan.Workspace
     /// Represents a file system backed object store with the default layout.
     /// </summary>
     [Serializable]
-    public class DefaultFileSystemObjectStore : AbstractFileSystemObjectStore
+    public partial class DefaultFileSystemObjectStore : AbstractFileSystemObjectStore
     {
         /// <summary>
         /// Matches one letter followed by optional digits anywhere in the name, not anchored.

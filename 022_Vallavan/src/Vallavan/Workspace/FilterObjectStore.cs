@@ -12,7 +12,7 @@ namespace Vallavan.Workspace
     /// Represents an object store that presents a filtered view of another object store
     /// </summary>
     [Serializable]
-    public sealed class FilterObjectStore : BasisObjectStore
+    public sealed partial class FilterObjectStore : BasisObjectStore
     {
         internal ObjectStore representation;
         internal FSharpFunc<ObjectReference, bool> filter;

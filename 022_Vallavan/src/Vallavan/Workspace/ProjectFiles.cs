@@ -362,7 +362,7 @@ public partial class ObjectTextFileSystem : IFileSystem {
 [Serializable]
 [AbstractClass]
 [CompilationMapping(SourceConstructFlags.ObjectType)]
-public abstract class BasisObjectStore : ObjectStore {
+public abstract partial class BasisObjectStore : ObjectStore {
   /// <summary>
   /// Lazy pipeline: each scanned descriptor becomes a reference, and that reference is loaded into
   /// a NavObject. Nothing is read until the sequence is enumerated.
@@ -374,7 +374,7 @@ public abstract class BasisObjectStore : ObjectStore {
 [Serializable]
 [Sealed]
 [CompilationMapping(SourceConstructFlags.ObjectType)]
-public sealed class NullObjectStoreSingleton : BasisObjectStore {
+public sealed partial class NullObjectStoreSingleton : BasisObjectStore {
   internal readonly Parser.ObjectParser parser;
   public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Scan() {
   return AsyncSeq.delay<Vallavan.Syntax.ObjectDescriptor>(NullObjectStores.EmptyDescriptorSource.Instance);

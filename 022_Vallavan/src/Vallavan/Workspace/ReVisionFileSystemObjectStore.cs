@@ -12,7 +12,7 @@ namespace Vallavan.Workspace
     /// Represents a file system backed object store with the ReVision layout.
     /// </summary>
     [Serializable]
-    public sealed class ReVisionFileSystemObjectStore : AbstractFileSystemObjectStore
+    public sealed partial class ReVisionFileSystemObjectStore : AbstractFileSystemObjectStore
     {
         internal Regex fileNameRegEx = new Regex(@"(?<TypeName>[a-zA-Z])(?<Id>\d+)?");
 

@@ -21,7 +21,7 @@ namespace Vallavan.Workspace
     [AutoOpen]
     public static class TranslationExtensions
     {
-        private static AsyncBuilder Builder => ExtraTopLevelOperators.DefaultAsyncBuilder;
+        private static FSharpAsyncBuilder Builder => ExtraTopLevelOperators.DefaultAsyncBuilder;
 
         /// <summary>
         /// Wraps the generator so it runs only when the returned async is started, not when this

@@ -10,8 +10,6 @@ using System.IO.Compression;
 using System.Runtime.ExceptionServices;
 using System.Runtime.Versioning;
 using System.Threading;
-using AlParser.LexYacc;
-using BcClient;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
@@ -23,7 +21,7 @@ namespace Vallavan.Workspace
 {
 	public static partial class WorkspaceTranslationScanner
 	{
-		internal sealed class DelayedUnitAsync : FSharpFunc<Unit, FSharpAsync<Unit>>
+		internal sealed partial class DelayedUnitAsync : FSharpFunc<Unit, FSharpAsync<Unit>>
 		{
 			public override FSharpAsync<Unit> Invoke(Unit _arg4)
 			{
