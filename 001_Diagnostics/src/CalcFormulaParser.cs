@@ -760,8 +760,8 @@ public static partial class CalcFormulaParser
                     // the enclosing text. For example, with offset 100 and a name read at 3..8,
                     // the identifier is placed at 103..108. Line and column are always written as
                     // 0, so only the two absolute offsets carry location.
-                    var position = new SyntaxPosition("T_ID", 0, 0, offset + reply.Result.Start, offset + reply.Result.End);
-                    return new Reply<Identifier>(Identifier.NewId(reply.Result.Text, FSharpList<SyntaxPosition>.Cons(position, FSharpList<SyntaxPosition>.Empty)));
+                    var position = new SyntaxPosition(0, 0, offset + reply.Result.Start, offset + reply.Result.End);
+                    return new Reply<Identifier>(new Identifier(reply.Result.Text, position));
                 default:
                     // Any status other than Ok or Error is passed on as FatalError, so a failure
                     // that must not be backtracked stays that way through this wrapper.
@@ -788,8 +788,8 @@ public static partial class CalcFormulaParser
                 case ReplyStatus.Error:
                     return new Reply<Identifier>(ReplyStatus.Error, reply.Error);
                 case ReplyStatus.Ok:
-                    var position = new SyntaxPosition("T_ID", 0, 0, offset + reply.Result.Start, offset + reply.Result.End);
-                    return new Reply<Identifier>(Identifier.NewId(reply.Result.Text, FSharpList<SyntaxPosition>.Cons(position, FSharpList<SyntaxPosition>.Empty)));
+                    var position = new SyntaxPosition(0, 0, offset + reply.Result.Start, offset + reply.Result.End);
+                    return new Reply<Identifier>(new Identifier(reply.Result.Text, position));
                 default:
                     return new Reply<Identifier>(ReplyStatus.FatalError, reply.Error);
             }
@@ -814,8 +814,8 @@ public static partial class CalcFormulaParser
                 case ReplyStatus.Error:
                     return new Reply<Identifier>(ReplyStatus.Error, reply.Error);
                 case ReplyStatus.Ok:
-                    var position = new SyntaxPosition("T_ID", 0, 0, offset + reply.Result.Start, offset + reply.Result.End);
-                    return new Reply<Identifier>(Identifier.NewId(reply.Result.Text, FSharpList<SyntaxPosition>.Cons(position, FSharpList<SyntaxPosition>.Empty)));
+                    var position = new SyntaxPosition(0, 0, offset + reply.Result.Start, offset + reply.Result.End);
+                    return new Reply<Identifier>(new Identifier(reply.Result.Text, position));
                 default:
                     return new Reply<Identifier>(ReplyStatus.FatalError, reply.Error);
             }
@@ -840,8 +840,8 @@ public static partial class CalcFormulaParser
                 case ReplyStatus.Error:
                     return new Reply<Identifier>(ReplyStatus.Error, reply.Error);
                 case ReplyStatus.Ok:
-                    var position = new SyntaxPosition("T_ID", 0, 0, offset + reply.Result.Start, offset + reply.Result.End);
-                    return new Reply<Identifier>(Identifier.NewId(reply.Result.Text, FSharpList<SyntaxPosition>.Cons(position, FSharpList<SyntaxPosition>.Empty)));
+                    var position = new SyntaxPosition(0, 0, offset + reply.Result.Start, offset + reply.Result.End);
+                    return new Reply<Identifier>(new Identifier(reply.Result.Text, position));
                 default:
                     return new Reply<Identifier>(ReplyStatus.FatalError, reply.Error);
             }
@@ -988,7 +988,7 @@ public static partial class CalcFormulaParser
             // Only the presence of the minus sign is kept, as a flag, and the bracket strings are
             // dropped. The table, field and filters are copied out of the intermediate record, so
             // TableFieldFilters never appears in the finished tree.
-            return new CalcFormula(cf, negOpt != null, toff.tableRef, toff.fieldRef, toff.filterList);
+            return CalcFormulaOf(cf, negOpt != null, toff.tableRef, toff.fieldRef, toff.filterList);
         }
 
         internal static readonly CalcFormulaFactory Instance = new CalcFormulaFactory();

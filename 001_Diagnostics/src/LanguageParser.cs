@@ -25,66 +25,14 @@ public static partial class LanguageParser
     {
         public static class Tags
         {
-            public const int T_ID = 0;
-            public const int T_STRING = 1;
-            public const int T_BIGINT = 2;
-            public const int T_REAL = 3;
-            public const int T_DATE = 4;
-            public const int T_TIME = 5;
-            public const int T_DATETIME = 6;
-            public const int T_INT = 7;
-            public const int T_BEGIN = 8;
-            public const int T_END = 9;
-            public const int T_IF = 10;
-            public const int T_THEN = 11;
-            public const int T_ELSE = 12;
-            public const int T_CASE = 13;
-            public const int T_OF = 14;
-            public const int T_WHILE = 15;
-            public const int T_DO = 16;
-            public const int T_REPEAT = 17;
-            public const int T_UNTIL = 18;
-            public const int T_FOR = 19;
-            public const int T_TO = 20;
-            public const int T_DOWNTO = 21;
-            public const int T_WITH = 22;
-            public const int T_EXIT = 23;
-            public const int T_ASSERTERROR = 24;
-            public const int T_NOT = 25;
-            public const int T_AND = 26;
-            public const int T_OR = 27;
-            public const int T_XOR = 28;
-            public const int T_DIV = 29;
-            public const int T_MOD = 30;
-            public const int T_IN = 31;
-            public const int T_TRUE = 32;
-            public const int T_FALSE = 33;
-            public const int T_ASSIGN = 34;
-            public const int T_PLUSEQ = 35;
-            public const int T_MINUSEQ = 36;
-            public const int T_MULTEQ = 37;
-            public const int T_DIVEQ = 38;
-            public const int T_PLUS = 39;
-            public const int T_MINUS = 40;
-            public const int T_MULT = 41;
-            public const int T_FSLASH = 42;
-            public const int T_EQUAL = 43;
-            public const int T_NOTEQUAL = 44;
-            public const int T_LT = 45;
-            public const int T_GT = 46;
-            public const int T_LE = 47;
-            public const int T_GE = 48;
-            public const int T_DOT = 49;
-            public const int T_DOTDOT = 50;
-            public const int T_SCOPE = 51;
-            public const int T_COLON = 52;
-            public const int T_COMMA = 53;
-            public const int T_SEMICOLON = 54;
-            public const int T_LPAR = 55;
-            public const int T_RPAR = 56;
-            public const int T_LBRACK = 57;
-            public const int T_RBRACK = 58;
-            public const int T_EOF = 59;
+            public const int T_ID = 0, T_STRING = 1, T_BIGINT = 2, T_REAL = 3, T_DATE = 4, T_TIME = 5, T_DATETIME = 6, T_INT = 7,
+                T_BEGIN = 8, T_END = 9, T_IF = 10, T_THEN = 11, T_ELSE = 12, T_CASE = 13, T_OF = 14, T_WHILE = 15,
+                T_DO = 16, T_REPEAT = 17, T_UNTIL = 18, T_FOR = 19, T_TO = 20, T_DOWNTO = 21, T_WITH = 22, T_EXIT = 23,
+                T_ASSERTERROR = 24, T_NOT = 25, T_AND = 26, T_OR = 27, T_XOR = 28, T_DIV = 29, T_MOD = 30, T_IN = 31,
+                T_TRUE = 32, T_FALSE = 33, T_ASSIGN = 34, T_PLUSEQ = 35, T_MINUSEQ = 36, T_MULTEQ = 37, T_DIVEQ = 38,
+                T_PLUS = 39, T_MINUS = 40, T_MULT = 41, T_FSLASH = 42, T_EQUAL = 43, T_NOTEQUAL = 44, T_LT = 45, T_GT = 46,
+                T_LE = 47, T_GE = 48, T_DOT = 49, T_DOTDOT = 50, T_SCOPE = 51, T_COLON = 52, T_COMMA = 53, T_SEMICOLON = 54,
+                T_LPAR = 55, T_RPAR = 56, T_LBRACK = 57, T_RBRACK = 58, T_EOF = 59;
         }
 
         public abstract int Tag { get; }
@@ -163,145 +111,31 @@ public static partial class LanguageParser
             public override int Tag => tag;
         }
 
-        [Serializable]
-        public sealed class T_ID : token
-        {
-            internal T_ID(string item) => Item = item;
-            public override int Tag => Tags.T_ID;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_STRING : token
-        {
-            internal T_STRING(string item) => Item = item;
-            public override int Tag => Tags.T_STRING;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_BIGINT : token
-        {
-            internal T_BIGINT(string item) => Item = item;
-            public override int Tag => Tags.T_BIGINT;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_REAL : token
-        {
-            internal T_REAL(string item) => Item = item;
-            public override int Tag => Tags.T_REAL;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_DATE : token
-        {
-            internal T_DATE(string item) => Item = item;
-            public override int Tag => Tags.T_DATE;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_TIME : token
-        {
-            internal T_TIME(string item) => Item = item;
-            public override int Tag => Tags.T_TIME;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_DATETIME : token
-        {
-            internal T_DATETIME(string item) => Item = item;
-            public override int Tag => Tags.T_DATETIME;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_INT : token
-        {
-            internal T_INT(int item) => Item = item;
-            public override int Tag => Tags.T_INT;
-            public int Item { get; }
-            internal override object Data => Item;
-        }
+        /// <summary>The cases that carry a value, each with its Item.</summary>
+        [Serializable] public sealed class T_ID : token { internal T_ID(string item) => Item = item; public override int Tag => Tags.T_ID; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_STRING : token { internal T_STRING(string item) => Item = item; public override int Tag => Tags.T_STRING; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_BIGINT : token { internal T_BIGINT(string item) => Item = item; public override int Tag => Tags.T_BIGINT; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_REAL : token { internal T_REAL(string item) => Item = item; public override int Tag => Tags.T_REAL; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_DATE : token { internal T_DATE(string item) => Item = item; public override int Tag => Tags.T_DATE; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_TIME : token { internal T_TIME(string item) => Item = item; public override int Tag => Tags.T_TIME; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_DATETIME : token { internal T_DATETIME(string item) => Item = item; public override int Tag => Tags.T_DATETIME; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_INT : token { internal T_INT(int item) => Item = item; public override int Tag => Tags.T_INT; public int Item { get; } internal override object Data => Item; }
     }
 
     /// <summary>Token kinds as the parser tables number them; TOKEN_error and TOKEN_end_of_input follow the tokens.</summary>
     public enum tokenId
     {
-        TOKEN_T_ID,
-        TOKEN_T_STRING,
-        TOKEN_T_BIGINT,
-        TOKEN_T_REAL,
-        TOKEN_T_DATE,
-        TOKEN_T_TIME,
-        TOKEN_T_DATETIME,
-        TOKEN_T_INT,
-        TOKEN_T_BEGIN,
-        TOKEN_T_END,
-        TOKEN_T_IF,
-        TOKEN_T_THEN,
-        TOKEN_T_ELSE,
-        TOKEN_T_CASE,
-        TOKEN_T_OF,
-        TOKEN_T_WHILE,
-        TOKEN_T_DO,
-        TOKEN_T_REPEAT,
-        TOKEN_T_UNTIL,
-        TOKEN_T_FOR,
-        TOKEN_T_TO,
-        TOKEN_T_DOWNTO,
-        TOKEN_T_WITH,
-        TOKEN_T_EXIT,
-        TOKEN_T_ASSERTERROR,
-        TOKEN_T_NOT,
-        TOKEN_T_AND,
-        TOKEN_T_OR,
-        TOKEN_T_XOR,
-        TOKEN_T_DIV,
-        TOKEN_T_MOD,
-        TOKEN_T_IN,
-        TOKEN_T_TRUE,
-        TOKEN_T_FALSE,
-        TOKEN_T_ASSIGN,
-        TOKEN_T_PLUSEQ,
-        TOKEN_T_MINUSEQ,
-        TOKEN_T_MULTEQ,
-        TOKEN_T_DIVEQ,
-        TOKEN_T_PLUS,
-        TOKEN_T_MINUS,
-        TOKEN_T_MULT,
-        TOKEN_T_FSLASH,
-        TOKEN_T_EQUAL,
-        TOKEN_T_NOTEQUAL,
-        TOKEN_T_LT,
-        TOKEN_T_GT,
-        TOKEN_T_LE,
-        TOKEN_T_GE,
-        TOKEN_T_DOT,
-        TOKEN_T_DOTDOT,
-        TOKEN_T_SCOPE,
-        TOKEN_T_COLON,
-        TOKEN_T_COMMA,
-        TOKEN_T_SEMICOLON,
-        TOKEN_T_LPAR,
-        TOKEN_T_RPAR,
-        TOKEN_T_LBRACK,
-        TOKEN_T_RBRACK,
-        TOKEN_T_EOF,
-        TOKEN_error,
-        TOKEN_end_of_input
+        TOKEN_T_ID, TOKEN_T_STRING, TOKEN_T_BIGINT, TOKEN_T_REAL, TOKEN_T_DATE, TOKEN_T_TIME, TOKEN_T_DATETIME,
+        TOKEN_T_INT, TOKEN_T_BEGIN, TOKEN_T_END, TOKEN_T_IF, TOKEN_T_THEN, TOKEN_T_ELSE, TOKEN_T_CASE, TOKEN_T_OF,
+        TOKEN_T_WHILE, TOKEN_T_DO, TOKEN_T_REPEAT, TOKEN_T_UNTIL, TOKEN_T_FOR, TOKEN_T_TO, TOKEN_T_DOWNTO,
+        TOKEN_T_WITH, TOKEN_T_EXIT, TOKEN_T_ASSERTERROR, TOKEN_T_NOT, TOKEN_T_AND, TOKEN_T_OR, TOKEN_T_XOR,
+        TOKEN_T_DIV, TOKEN_T_MOD, TOKEN_T_IN, TOKEN_T_TRUE, TOKEN_T_FALSE, TOKEN_T_ASSIGN, TOKEN_T_PLUSEQ,
+        TOKEN_T_MINUSEQ, TOKEN_T_MULTEQ, TOKEN_T_DIVEQ, TOKEN_T_PLUS, TOKEN_T_MINUS, TOKEN_T_MULT, TOKEN_T_FSLASH,
+        TOKEN_T_EQUAL, TOKEN_T_NOTEQUAL, TOKEN_T_LT, TOKEN_T_GT, TOKEN_T_LE, TOKEN_T_GE, TOKEN_T_DOT,
+        TOKEN_T_DOTDOT, TOKEN_T_SCOPE, TOKEN_T_COLON, TOKEN_T_COMMA, TOKEN_T_SEMICOLON, TOKEN_T_LPAR, TOKEN_T_RPAR,
+        TOKEN_T_LBRACK, TOKEN_T_RBRACK, TOKEN_T_EOF, TOKEN_error, TOKEN_end_of_input
     }
+
 
 
     public static tokenId tokenTagToTokenId(int tokenIdx) =>

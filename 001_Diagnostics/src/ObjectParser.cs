@@ -24,94 +24,27 @@ using Code = System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Synta
 [CompilationMapping(SourceConstructFlags.Module)]
 public static partial class ObjectParser
 {
-    /// <summary>The tokens of the C/AL object lexer; tags in the order of the grammar's %token declarations.</summary>
+    /// <summary>The tokens of the lexer; tags in the order of the grammar's %token declarations.</summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.SumType)]
     public abstract class token
     {
         public static class Tags
         {
-            public const int T_CODEUNITHEADER = 0;
-            public const int T_TABLEHEADER = 1;
-            public const int T_FORMHEADER = 2;
-            public const int T_PAGEHEADER = 3;
-            public const int T_REPORTHEADER = 4;
-            public const int T_MENUSUITEHEADER = 5;
-            public const int T_QUERYHEADER = 6;
-            public const int T_XMLPORTHEADER = 7;
-            public const int T_DATAPORTHEADER = 8;
-            public const int T_OBJECTPROPERTIES = 9;
-            public const int T_PROPERTIES = 10;
-            public const int T_CODE = 11;
-            public const int T_CONTROLS = 12;
-            public const int T_FIELDS = 13;
-            public const int T_KEYS = 14;
-            public const int T_FIELDGROUPS = 15;
-            public const int T_DATAITEMS = 16;
-            public const int T_DATASET = 17;
-            public const int T_LABELS = 18;
-            public const int T_REQUESTFORM = 19;
-            public const int T_REQUESTPAGE = 20;
-            public const int T_SECTIONS = 21;
-            public const int T_MENUNODES = 22;
-            public const int T_ELEMENTS = 23;
-            public const int T_EVENTS = 24;
-            public const int T_RDLDATA = 25;
-            public const int T_WORDLAYOUT = 26;
-            public const int T_STRINGPROPERTY = 27;
-            public const int T_TABLERELATIONPROPERTY = 28;
-            public const int T_VIEWPROPERTY = 29;
-            public const int T_LINKPROPERTY = 30;
-            public const int T_CALCFORMULAPROPERTY = 31;
-            public const int T_FIELDLISTPROPERTY = 32;
-            public const int T_INTPROPERTY = 33;
-            public const int T_EXPRESSIONPROPERTY = 34;
-            public const int T_OPTIONSTRINGPROPERTY = 35;
-            public const int T_IDENTIFIERPROPERTY = 36;
-            public const int T_OBJECTREFERENCEPROPERTY = 37;
-            public const int T_SOURCEFIELDPROPERTY = 38;
-            public const int T_BIGINT = 39;
-            public const int T_REAL = 40;
-            public const int T_STRING = 41;
-            public const int T_MULTILINESTRING = 42;
-            public const int T_ID = 43;
-            public const int T_DATE = 44;
-            public const int T_TIME = 45;
-            public const int T_DATETIME = 46;
-            public const int T_INT = 47;
-            public const int T_CODEBLOCK = 48;
-            public const int T_ITEMHEADER = 49;
-            public const int T_ITEM = 50;
-            public const int T_VAR = 51;
-            public const int T_PROCEDURE = 52;
-            public const int T_LOCAL = 53;
-            public const int T_EVENT = 54;
-            public const int T_ARRAY = 55;
-            public const int T_OF = 56;
-            public const int T_PLUS = 57;
-            public const int T_MINUS = 58;
-            public const int T_MULT = 59;
-            public const int T_FSLASH = 60;
-            public const int T_EQUAL = 61;
-            public const int T_LT = 62;
-            public const int T_GT = 63;
-            public const int T_LE = 64;
-            public const int T_GE = 65;
-            public const int T_NOTEQUAL = 66;
-            public const int T_DOT = 67;
-            public const int T_DOTDOT = 68;
-            public const int T_COMMA = 69;
-            public const int T_SEMICOLON = 70;
-            public const int T_LPAR = 71;
-            public const int T_RPAR = 72;
-            public const int T_LBRACK = 73;
-            public const int T_RBRACK = 74;
-            public const int T_LCURLY = 75;
-            public const int T_RCURLY = 76;
-            public const int T_COLON = 77;
-            public const int T_SCOPE = 78;
-            public const int T_AT = 79;
-            public const int T_EOF = 80;
+            public const int T_CODEUNITHEADER = 0, T_TABLEHEADER = 1, T_FORMHEADER = 2, T_PAGEHEADER = 3, T_REPORTHEADER = 4,
+                T_MENUSUITEHEADER = 5, T_QUERYHEADER = 6, T_XMLPORTHEADER = 7, T_DATAPORTHEADER = 8, T_OBJECTPROPERTIES = 9,
+                T_PROPERTIES = 10, T_CODE = 11, T_CONTROLS = 12, T_FIELDS = 13, T_KEYS = 14, T_FIELDGROUPS = 15,
+                T_DATAITEMS = 16, T_DATASET = 17, T_LABELS = 18, T_REQUESTFORM = 19, T_REQUESTPAGE = 20, T_SECTIONS = 21,
+                T_MENUNODES = 22, T_ELEMENTS = 23, T_EVENTS = 24, T_RDLDATA = 25, T_WORDLAYOUT = 26, T_STRINGPROPERTY = 27,
+                T_TABLERELATIONPROPERTY = 28, T_VIEWPROPERTY = 29, T_LINKPROPERTY = 30, T_CALCFORMULAPROPERTY = 31,
+                T_FIELDLISTPROPERTY = 32, T_INTPROPERTY = 33, T_EXPRESSIONPROPERTY = 34, T_OPTIONSTRINGPROPERTY = 35,
+                T_IDENTIFIERPROPERTY = 36, T_OBJECTREFERENCEPROPERTY = 37, T_SOURCEFIELDPROPERTY = 38, T_BIGINT = 39,
+                T_REAL = 40, T_STRING = 41, T_MULTILINESTRING = 42, T_ID = 43, T_DATE = 44, T_TIME = 45, T_DATETIME = 46,
+                T_INT = 47, T_CODEBLOCK = 48, T_ITEMHEADER = 49, T_ITEM = 50, T_VAR = 51, T_PROCEDURE = 52, T_LOCAL = 53,
+                T_EVENT = 54, T_ARRAY = 55, T_OF = 56, T_PLUS = 57, T_MINUS = 58, T_MULT = 59, T_FSLASH = 60, T_EQUAL = 61,
+                T_LT = 62, T_GT = 63, T_LE = 64, T_GE = 65, T_NOTEQUAL = 66, T_DOT = 67, T_DOTDOT = 68, T_COMMA = 69,
+                T_SEMICOLON = 70, T_LPAR = 71, T_RPAR = 72, T_LBRACK = 73, T_RBRACK = 74, T_LCURLY = 75, T_RCURLY = 76,
+                T_COLON = 77, T_SCOPE = 78, T_AT = 79, T_EOF = 80;
         }
 
         public abstract int Tag { get; }
@@ -211,409 +144,65 @@ public static partial class ObjectParser
             public override int Tag => tag;
         }
 
-        [Serializable]
-        public sealed class T_CODEUNITHEADER : token
-        {
-            internal T_CODEUNITHEADER(string item) => Item = item;
-            public override int Tag => Tags.T_CODEUNITHEADER;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_TABLEHEADER : token
-        {
-            internal T_TABLEHEADER(string item) => Item = item;
-            public override int Tag => Tags.T_TABLEHEADER;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_FORMHEADER : token
-        {
-            internal T_FORMHEADER(string item) => Item = item;
-            public override int Tag => Tags.T_FORMHEADER;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_PAGEHEADER : token
-        {
-            internal T_PAGEHEADER(string item) => Item = item;
-            public override int Tag => Tags.T_PAGEHEADER;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_REPORTHEADER : token
-        {
-            internal T_REPORTHEADER(string item) => Item = item;
-            public override int Tag => Tags.T_REPORTHEADER;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_MENUSUITEHEADER : token
-        {
-            internal T_MENUSUITEHEADER(string item) => Item = item;
-            public override int Tag => Tags.T_MENUSUITEHEADER;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_QUERYHEADER : token
-        {
-            internal T_QUERYHEADER(string item) => Item = item;
-            public override int Tag => Tags.T_QUERYHEADER;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_XMLPORTHEADER : token
-        {
-            internal T_XMLPORTHEADER(string item) => Item = item;
-            public override int Tag => Tags.T_XMLPORTHEADER;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_DATAPORTHEADER : token
-        {
-            internal T_DATAPORTHEADER(string item) => Item = item;
-            public override int Tag => Tags.T_DATAPORTHEADER;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_RDLDATA : token
-        {
-            internal T_RDLDATA(string item) => Item = item;
-            public override int Tag => Tags.T_RDLDATA;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_WORDLAYOUT : token
-        {
-            internal T_WORDLAYOUT(string item) => Item = item;
-            public override int Tag => Tags.T_WORDLAYOUT;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_STRINGPROPERTY : token
-        {
-            internal T_STRINGPROPERTY(string item) => Item = item;
-            public override int Tag => Tags.T_STRINGPROPERTY;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_TABLERELATIONPROPERTY : token
-        {
-            internal T_TABLERELATIONPROPERTY(string item) => Item = item;
-            public override int Tag => Tags.T_TABLERELATIONPROPERTY;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_VIEWPROPERTY : token
-        {
-            internal T_VIEWPROPERTY(string item) => Item = item;
-            public override int Tag => Tags.T_VIEWPROPERTY;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_LINKPROPERTY : token
-        {
-            internal T_LINKPROPERTY(string item) => Item = item;
-            public override int Tag => Tags.T_LINKPROPERTY;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_CALCFORMULAPROPERTY : token
-        {
-            internal T_CALCFORMULAPROPERTY(string item) => Item = item;
-            public override int Tag => Tags.T_CALCFORMULAPROPERTY;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_FIELDLISTPROPERTY : token
-        {
-            internal T_FIELDLISTPROPERTY(string item) => Item = item;
-            public override int Tag => Tags.T_FIELDLISTPROPERTY;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_INTPROPERTY : token
-        {
-            internal T_INTPROPERTY(string item) => Item = item;
-            public override int Tag => Tags.T_INTPROPERTY;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_EXPRESSIONPROPERTY : token
-        {
-            internal T_EXPRESSIONPROPERTY(string item) => Item = item;
-            public override int Tag => Tags.T_EXPRESSIONPROPERTY;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_OPTIONSTRINGPROPERTY : token
-        {
-            internal T_OPTIONSTRINGPROPERTY(string item) => Item = item;
-            public override int Tag => Tags.T_OPTIONSTRINGPROPERTY;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_IDENTIFIERPROPERTY : token
-        {
-            internal T_IDENTIFIERPROPERTY(string item) => Item = item;
-            public override int Tag => Tags.T_IDENTIFIERPROPERTY;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_OBJECTREFERENCEPROPERTY : token
-        {
-            internal T_OBJECTREFERENCEPROPERTY(string item) => Item = item;
-            public override int Tag => Tags.T_OBJECTREFERENCEPROPERTY;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_SOURCEFIELDPROPERTY : token
-        {
-            internal T_SOURCEFIELDPROPERTY(string item) => Item = item;
-            public override int Tag => Tags.T_SOURCEFIELDPROPERTY;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_BIGINT : token
-        {
-            internal T_BIGINT(string item) => Item = item;
-            public override int Tag => Tags.T_BIGINT;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_REAL : token
-        {
-            internal T_REAL(string item) => Item = item;
-            public override int Tag => Tags.T_REAL;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_STRING : token
-        {
-            internal T_STRING(string item) => Item = item;
-            public override int Tag => Tags.T_STRING;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_MULTILINESTRING : token
-        {
-            internal T_MULTILINESTRING(string item) => Item = item;
-            public override int Tag => Tags.T_MULTILINESTRING;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_ID : token
-        {
-            internal T_ID(string item) => Item = item;
-            public override int Tag => Tags.T_ID;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_DATE : token
-        {
-            internal T_DATE(string item) => Item = item;
-            public override int Tag => Tags.T_DATE;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_TIME : token
-        {
-            internal T_TIME(string item) => Item = item;
-            public override int Tag => Tags.T_TIME;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_DATETIME : token
-        {
-            internal T_DATETIME(string item) => Item = item;
-            public override int Tag => Tags.T_DATETIME;
-            public string Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_INT : token
-        {
-            internal T_INT(int item) => Item = item;
-            public override int Tag => Tags.T_INT;
-            public int Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_CODEBLOCK : token
-        {
-            internal T_CODEBLOCK(Tuple<Position, Position, string> item) => Item = item;
-            public override int Tag => Tags.T_CODEBLOCK;
-            public Tuple<Position, Position, string> Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_ITEMHEADER : token
-        {
-            internal T_ITEMHEADER(ItemHeader item) => Item = item;
-            public override int Tag => Tags.T_ITEMHEADER;
-            public ItemHeader Item { get; }
-            internal override object Data => Item;
-        }
-
-        [Serializable]
-        public sealed class T_ITEM : token
-        {
-            internal T_ITEM(ItemHeader item) => Item = item;
-            public override int Tag => Tags.T_ITEM;
-            public ItemHeader Item { get; }
-            internal override object Data => Item;
-        }
+        /// <summary>The cases that carry a value, each with its Item.</summary>
+        [Serializable] public sealed class T_CODEUNITHEADER : token { internal T_CODEUNITHEADER(string item) => Item = item; public override int Tag => Tags.T_CODEUNITHEADER; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_TABLEHEADER : token { internal T_TABLEHEADER(string item) => Item = item; public override int Tag => Tags.T_TABLEHEADER; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_FORMHEADER : token { internal T_FORMHEADER(string item) => Item = item; public override int Tag => Tags.T_FORMHEADER; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_PAGEHEADER : token { internal T_PAGEHEADER(string item) => Item = item; public override int Tag => Tags.T_PAGEHEADER; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_REPORTHEADER : token { internal T_REPORTHEADER(string item) => Item = item; public override int Tag => Tags.T_REPORTHEADER; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_MENUSUITEHEADER : token { internal T_MENUSUITEHEADER(string item) => Item = item; public override int Tag => Tags.T_MENUSUITEHEADER; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_QUERYHEADER : token { internal T_QUERYHEADER(string item) => Item = item; public override int Tag => Tags.T_QUERYHEADER; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_XMLPORTHEADER : token { internal T_XMLPORTHEADER(string item) => Item = item; public override int Tag => Tags.T_XMLPORTHEADER; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_DATAPORTHEADER : token { internal T_DATAPORTHEADER(string item) => Item = item; public override int Tag => Tags.T_DATAPORTHEADER; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_RDLDATA : token { internal T_RDLDATA(string item) => Item = item; public override int Tag => Tags.T_RDLDATA; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_WORDLAYOUT : token { internal T_WORDLAYOUT(string item) => Item = item; public override int Tag => Tags.T_WORDLAYOUT; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_STRINGPROPERTY : token { internal T_STRINGPROPERTY(string item) => Item = item; public override int Tag => Tags.T_STRINGPROPERTY; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_TABLERELATIONPROPERTY : token { internal T_TABLERELATIONPROPERTY(string item) => Item = item; public override int Tag => Tags.T_TABLERELATIONPROPERTY; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_VIEWPROPERTY : token { internal T_VIEWPROPERTY(string item) => Item = item; public override int Tag => Tags.T_VIEWPROPERTY; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_LINKPROPERTY : token { internal T_LINKPROPERTY(string item) => Item = item; public override int Tag => Tags.T_LINKPROPERTY; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_CALCFORMULAPROPERTY : token { internal T_CALCFORMULAPROPERTY(string item) => Item = item; public override int Tag => Tags.T_CALCFORMULAPROPERTY; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_FIELDLISTPROPERTY : token { internal T_FIELDLISTPROPERTY(string item) => Item = item; public override int Tag => Tags.T_FIELDLISTPROPERTY; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_INTPROPERTY : token { internal T_INTPROPERTY(string item) => Item = item; public override int Tag => Tags.T_INTPROPERTY; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_EXPRESSIONPROPERTY : token { internal T_EXPRESSIONPROPERTY(string item) => Item = item; public override int Tag => Tags.T_EXPRESSIONPROPERTY; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_OPTIONSTRINGPROPERTY : token { internal T_OPTIONSTRINGPROPERTY(string item) => Item = item; public override int Tag => Tags.T_OPTIONSTRINGPROPERTY; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_IDENTIFIERPROPERTY : token { internal T_IDENTIFIERPROPERTY(string item) => Item = item; public override int Tag => Tags.T_IDENTIFIERPROPERTY; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_OBJECTREFERENCEPROPERTY : token { internal T_OBJECTREFERENCEPROPERTY(string item) => Item = item; public override int Tag => Tags.T_OBJECTREFERENCEPROPERTY; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_SOURCEFIELDPROPERTY : token { internal T_SOURCEFIELDPROPERTY(string item) => Item = item; public override int Tag => Tags.T_SOURCEFIELDPROPERTY; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_BIGINT : token { internal T_BIGINT(string item) => Item = item; public override int Tag => Tags.T_BIGINT; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_REAL : token { internal T_REAL(string item) => Item = item; public override int Tag => Tags.T_REAL; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_STRING : token { internal T_STRING(string item) => Item = item; public override int Tag => Tags.T_STRING; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_MULTILINESTRING : token { internal T_MULTILINESTRING(string item) => Item = item; public override int Tag => Tags.T_MULTILINESTRING; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_ID : token { internal T_ID(string item) => Item = item; public override int Tag => Tags.T_ID; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_DATE : token { internal T_DATE(string item) => Item = item; public override int Tag => Tags.T_DATE; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_TIME : token { internal T_TIME(string item) => Item = item; public override int Tag => Tags.T_TIME; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_DATETIME : token { internal T_DATETIME(string item) => Item = item; public override int Tag => Tags.T_DATETIME; public string Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_INT : token { internal T_INT(int item) => Item = item; public override int Tag => Tags.T_INT; public int Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_CODEBLOCK : token { internal T_CODEBLOCK(Tuple<Position, Position, string> item) => Item = item; public override int Tag => Tags.T_CODEBLOCK; public Tuple<Position, Position, string> Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_ITEMHEADER : token { internal T_ITEMHEADER(ItemHeader item) => Item = item; public override int Tag => Tags.T_ITEMHEADER; public ItemHeader Item { get; } internal override object Data => Item; }
+        [Serializable] public sealed class T_ITEM : token { internal T_ITEM(ItemHeader item) => Item = item; public override int Tag => Tags.T_ITEM; public ItemHeader Item { get; } internal override object Data => Item; }
     }
 
     /// <summary>Token kinds as the parser tables number them; TOKEN_error and TOKEN_end_of_input follow the tokens.</summary>
     public enum tokenId
     {
-        TOKEN_T_CODEUNITHEADER,
-        TOKEN_T_TABLEHEADER,
-        TOKEN_T_FORMHEADER,
-        TOKEN_T_PAGEHEADER,
-        TOKEN_T_REPORTHEADER,
-        TOKEN_T_MENUSUITEHEADER,
-        TOKEN_T_QUERYHEADER,
-        TOKEN_T_XMLPORTHEADER,
-        TOKEN_T_DATAPORTHEADER,
-        TOKEN_T_OBJECTPROPERTIES,
-        TOKEN_T_PROPERTIES,
-        TOKEN_T_CODE,
-        TOKEN_T_CONTROLS,
-        TOKEN_T_FIELDS,
-        TOKEN_T_KEYS,
-        TOKEN_T_FIELDGROUPS,
-        TOKEN_T_DATAITEMS,
-        TOKEN_T_DATASET,
-        TOKEN_T_LABELS,
-        TOKEN_T_REQUESTFORM,
-        TOKEN_T_REQUESTPAGE,
-        TOKEN_T_SECTIONS,
-        TOKEN_T_MENUNODES,
-        TOKEN_T_ELEMENTS,
-        TOKEN_T_EVENTS,
-        TOKEN_T_RDLDATA,
-        TOKEN_T_WORDLAYOUT,
-        TOKEN_T_STRINGPROPERTY,
-        TOKEN_T_TABLERELATIONPROPERTY,
-        TOKEN_T_VIEWPROPERTY,
-        TOKEN_T_LINKPROPERTY,
-        TOKEN_T_CALCFORMULAPROPERTY,
-        TOKEN_T_FIELDLISTPROPERTY,
-        TOKEN_T_INTPROPERTY,
-        TOKEN_T_EXPRESSIONPROPERTY,
-        TOKEN_T_OPTIONSTRINGPROPERTY,
-        TOKEN_T_IDENTIFIERPROPERTY,
-        TOKEN_T_OBJECTREFERENCEPROPERTY,
-        TOKEN_T_SOURCEFIELDPROPERTY,
-        TOKEN_T_BIGINT,
-        TOKEN_T_REAL,
-        TOKEN_T_STRING,
-        TOKEN_T_MULTILINESTRING,
-        TOKEN_T_ID,
-        TOKEN_T_DATE,
-        TOKEN_T_TIME,
-        TOKEN_T_DATETIME,
-        TOKEN_T_INT,
-        TOKEN_T_CODEBLOCK,
-        TOKEN_T_ITEMHEADER,
-        TOKEN_T_ITEM,
-        TOKEN_T_VAR,
-        TOKEN_T_PROCEDURE,
-        TOKEN_T_LOCAL,
-        TOKEN_T_EVENT,
-        TOKEN_T_ARRAY,
-        TOKEN_T_OF,
-        TOKEN_T_PLUS,
-        TOKEN_T_MINUS,
-        TOKEN_T_MULT,
-        TOKEN_T_FSLASH,
-        TOKEN_T_EQUAL,
-        TOKEN_T_LT,
-        TOKEN_T_GT,
-        TOKEN_T_LE,
-        TOKEN_T_GE,
-        TOKEN_T_NOTEQUAL,
-        TOKEN_T_DOT,
-        TOKEN_T_DOTDOT,
-        TOKEN_T_COMMA,
-        TOKEN_T_SEMICOLON,
-        TOKEN_T_LPAR,
-        TOKEN_T_RPAR,
-        TOKEN_T_LBRACK,
-        TOKEN_T_RBRACK,
-        TOKEN_T_LCURLY,
-        TOKEN_T_RCURLY,
-        TOKEN_T_COLON,
-        TOKEN_T_SCOPE,
-        TOKEN_T_AT,
-        TOKEN_T_EOF,
-        TOKEN_error,
-        TOKEN_end_of_input
+        TOKEN_T_CODEUNITHEADER, TOKEN_T_TABLEHEADER, TOKEN_T_FORMHEADER, TOKEN_T_PAGEHEADER, TOKEN_T_REPORTHEADER,
+        TOKEN_T_MENUSUITEHEADER, TOKEN_T_QUERYHEADER, TOKEN_T_XMLPORTHEADER, TOKEN_T_DATAPORTHEADER,
+        TOKEN_T_OBJECTPROPERTIES, TOKEN_T_PROPERTIES, TOKEN_T_CODE, TOKEN_T_CONTROLS, TOKEN_T_FIELDS, TOKEN_T_KEYS,
+        TOKEN_T_FIELDGROUPS, TOKEN_T_DATAITEMS, TOKEN_T_DATASET, TOKEN_T_LABELS, TOKEN_T_REQUESTFORM,
+        TOKEN_T_REQUESTPAGE, TOKEN_T_SECTIONS, TOKEN_T_MENUNODES, TOKEN_T_ELEMENTS, TOKEN_T_EVENTS, TOKEN_T_RDLDATA,
+        TOKEN_T_WORDLAYOUT, TOKEN_T_STRINGPROPERTY, TOKEN_T_TABLERELATIONPROPERTY, TOKEN_T_VIEWPROPERTY,
+        TOKEN_T_LINKPROPERTY, TOKEN_T_CALCFORMULAPROPERTY, TOKEN_T_FIELDLISTPROPERTY, TOKEN_T_INTPROPERTY,
+        TOKEN_T_EXPRESSIONPROPERTY, TOKEN_T_OPTIONSTRINGPROPERTY, TOKEN_T_IDENTIFIERPROPERTY,
+        TOKEN_T_OBJECTREFERENCEPROPERTY, TOKEN_T_SOURCEFIELDPROPERTY, TOKEN_T_BIGINT, TOKEN_T_REAL, TOKEN_T_STRING,
+        TOKEN_T_MULTILINESTRING, TOKEN_T_ID, TOKEN_T_DATE, TOKEN_T_TIME, TOKEN_T_DATETIME, TOKEN_T_INT,
+        TOKEN_T_CODEBLOCK, TOKEN_T_ITEMHEADER, TOKEN_T_ITEM, TOKEN_T_VAR, TOKEN_T_PROCEDURE, TOKEN_T_LOCAL,
+        TOKEN_T_EVENT, TOKEN_T_ARRAY, TOKEN_T_OF, TOKEN_T_PLUS, TOKEN_T_MINUS, TOKEN_T_MULT, TOKEN_T_FSLASH,
+        TOKEN_T_EQUAL, TOKEN_T_LT, TOKEN_T_GT, TOKEN_T_LE, TOKEN_T_GE, TOKEN_T_NOTEQUAL, TOKEN_T_DOT,
+        TOKEN_T_DOTDOT, TOKEN_T_COMMA, TOKEN_T_SEMICOLON, TOKEN_T_LPAR, TOKEN_T_RPAR, TOKEN_T_LBRACK,
+        TOKEN_T_RBRACK, TOKEN_T_LCURLY, TOKEN_T_RCURLY, TOKEN_T_COLON, TOKEN_T_SCOPE, TOKEN_T_AT, TOKEN_T_EOF,
+        TOKEN_error, TOKEN_end_of_input
     }
+
 
     public static tokenId tokenTagToTokenId(int tokenIdx) =>
         tokenIdx < token.Tags.T_EOF + 1 ? (tokenId)tokenIdx
@@ -881,6 +470,9 @@ public static partial class ObjectParser
         var positions = ImmutableArray.Create(position);
         if (kind == token.Tags.T_INTPROPERTY && int.TryParse(value, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out int n))
             return Property.NewIntProperty((name, n, positions));
+        if (kind == token.Tags.T_CALCFORMULAPROPERTY
+            && CalcFormulaParser.ParseCalcFormula(value, position.StartIndex + eq + 1) is FParsec.CharParsers.ParserResult<CalcFormula, Unit>.Success formula)
+            return Property.NewCalcFormulaProperty((name, formula.Item1, positions));
         if (kind == token.Tags.T_OBJECTREFERENCEPROPERTY)
         {
             Match m = objectReferenceValue.Match(value);
@@ -915,6 +507,14 @@ public static partial class ObjectParser
             case "query": return TypeDefinition.NewTypeQuery(reference, positions);
             }
         }
+        if (name.Equals("TextConst", StringComparison.OrdinalIgnoreCase) && words.Count > 1 && words[1] is string texts && texts.StartsWith('\''))
+            return TypeDefinition.NewTypeTextConst(ListModule.OfSeq(Unquote(texts, '\'').Split(';').Select(t =>
+            {
+                int eq = t.IndexOf('=');
+                return eq < 0
+                    ? new IdentifierEqualsString(null, t, positions)
+                    : new IdentifierEqualsString(FSharpOption<Identifier>.Some(new Identifier(t.Substring(0, eq), positions[0])), t.Substring(eq + 1), positions);
+            })), positions);
         Match sized = sizedType.Match(name);
         if (sized.Success)
         {
@@ -942,6 +542,22 @@ public static partial class ObjectParser
         case "recordref": return TypeDefinition.NewTypeRecordRef(positions);
         case "recordid": return TypeDefinition.NewTypeRecordID(positions);
         case "text": return TypeDefinition.NewTypeText(null, positions);
+        case "option": return TypeDefinition.NewTypeOption(FSharpList<FSharpOption<Identifier>>.Empty, positions);
+        case "blob": return TypeDefinition.NewTypeBlob(positions);
+        case "guid": return TypeDefinition.NewTypeGUID(positions);
+        case "tablefilter": return TypeDefinition.NewTypeTableFilter(positions);
+        case "instream": return TypeDefinition.NewTypeInStream(positions);
+        case "outstream": return TypeDefinition.NewTypeOutStream(positions);
+        case "fieldref": return TypeDefinition.NewTypeFieldRef(positions);
+        case "keyref": return TypeDefinition.NewTypeKeyRef(positions);
+        case "bigtext": return TypeDefinition.NewTypeBigText(positions);
+        case "action": return TypeDefinition.NewTypeAction(positions);
+        case "filterpagebuilder": return TypeDefinition.NewTypeFilterPageBuilder(positions);
+        case "textencoding": return TypeDefinition.NewTypeTextEncoding(positions);
+        case "executionmode": return TypeDefinition.NewTypeExecutionMode(positions);
+        case "transactiontype": return TypeDefinition.NewTypeTransactionType(positions);
+        case "clienttype": return TypeDefinition.NewTypeClientType(positions);
+        case "tableconnectiontype": return TypeDefinition.NewTypeTableConnectionType(positions);
         }
         return TypeDefinition.NewTypeGeneric(string.Join(" ", words));
     }
@@ -984,6 +600,164 @@ public static partial class ObjectParser
             ImmutableArray<Position>.Empty)));
     }
 
+    /// <summary>The value of a property of the list (the first one of that name), as written.</summary>
+    private static (string Value, Position Position)? PropertyValue(Property p, string name)
+    {
+        switch (p)
+        {
+        case Property.PropertySequence s:
+            return PropertyValue(s.Item.Item1, name) ?? PropertyValue(s.Item.Item2, name);
+        case Property.StringProperty s when s.Item.Item1.Name == name:
+            return (s.Item.Item2, s.Item.Item3[0]);
+        case Property.ObjectReferenceProperty o when o.Item.Item1.Name == name:
+            return (o.Item.Item2.Format, o.Item.Item3[0]);
+        default:
+            return null;
+        }
+    }
+
+    /// <summary>An expression written as a property value (SourceExpr), read by the statement parser; a value that
+    /// is no expression stays a name.</summary>
+    private static Expression ExpressionOf(string text, Position position, int start)
+    {
+        var lexbuf = FSharp.Text.Lexing.LexBuffer<char>.FromString(text);
+        lexbuf.EndPos = new FSharp.Text.Lexing.Position(position.Line, start - position.Column - (start - position.StartIndex), start);
+        try
+        {
+            if (LanguageParser.tables.Interpret<char>(languageTokenizer, lexbuf, 0) is Statement.StmtExp e)
+                return e.Item;
+        }
+        catch (Exception)
+        {
+        }
+        return Expression.NewIdentifier(new Identifier(text.Trim(), position));
+    }
+
+    private sealed class ControlNode
+    {
+        internal ItemValue Item;
+        internal int Indent;
+        internal readonly List<ControlNode> Children = new List<ControlNode>();
+    }
+
+    /// <summary>The page's controls ("{ id ;indent ;type ;properties }") as a tree by their indents.</summary>
+    private static List<ControlNode> ControlTree(IEnumerable<ItemValue> items)
+    {
+        var roots = new List<ControlNode>();
+        var stack = new Stack<ControlNode>();
+        foreach (ItemValue item in items)
+        {
+            var node = new ControlNode { Item = item, Indent = int.TryParse(Part(item.Header, 1), out int n) ? n : 0 };
+            while (stack.Count > 0 && stack.Peek().Indent >= node.Indent)
+                stack.Pop();
+            (stack.Count == 0 ? roots : stack.Peek().Children).Add(node);
+            stack.Push(node);
+        }
+        return roots;
+    }
+
+    private static PageControl Controls(List<ControlNode> nodes) =>
+        Fold(nodes.Select(PageControlOf), PageControl.PageControlEmpty, (a, b) => PageControl.NewPageControlSequence((a, b)));
+
+    private static PageControl PageControlOf(ControlNode node)
+    {
+        ItemHeader h = node.Item.Header;
+        Property props = node.Item.Properties;
+        var name = new Identifier(PropertyValue(props, "Name")?.Value ?? "Control" + Part(h, 0), h.Position);
+        ConcretePageControl control;
+        switch (Part(h, 2))
+        {
+        case "Group":
+            PageGroupKind kind = (PropertyValue(props, "GroupType")?.Value) switch
+            {
+                "Repeater" => PageGroupKind.Repeater,
+                "CueGroup" => PageGroupKind.CueGroup,
+                "FixedLayout" => PageGroupKind.Fixed,
+                "GridLayout" => PageGroupKind.Grid,
+                _ => PageGroupKind.Group,
+            };
+            control = ConcretePageControl.NewPageGroupControl(kind, name, props, Controls(node.Children), PageAction.PageActionEmpty);
+            break;
+        case "Field":
+            var source = PropertyValue(props, "SourceExpr");
+            Position at = source?.Position ?? h.Position;
+            int start = at.StartIndex + "SourceExpr=".Length;
+            control = source == null
+                ? ConcretePageControl.NewLabelControl(name, props)
+                : ConcretePageControl.NewFieldControl(name, ExpressionOf(source.Value.Value, at, start), props, at);
+            break;
+        case "Part":
+            var part = PropertyValue(props, "PagePartID");
+            Match m = part == null ? Match.Empty : objectReferenceValue.Match(part.Value.Value);
+            control = m.Success
+                ? ConcretePageControl.NewPagePart(name, new ObjectReference(ObjectType.Page, Reference.NewIdReference(int.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture))), props)
+                : ConcretePageControl.NewSystemPartControl(name, new Identifier(PropertyValue(props, "SystemPartID")?.Value ?? "", h.Position), props);
+            break;
+        default:
+            control = ConcretePageControl.NewLabelControl(name, props);
+            break;
+        }
+        return PageControl.NewPageControl((control, ImmutableArray.Create(h.Position)));
+    }
+
+    /// <summary>The layout of a page: each container of its CONTROLS section is an area with the controls under it.</summary>
+    private static FSharpOption<PageLayout> NewPageLayout(List<SectionValue> sections)
+    {
+        var roots = ControlTree(ItemsOf(sections, Section.Controls));
+        if (roots.Count == 0)
+            return null;
+        var areas = roots.Select(r =>
+        {
+            string area = (PropertyValue(r.Item.Properties, "ContainerType")?.Value) switch
+            {
+                "FactBoxArea" => "FactBoxes",
+                "RoleCenterArea" => "RoleCenter",
+                _ => "Content",
+            };
+            return PageControlArea.NewPageControlArea((new Identifier(area, r.Item.Header.Position), Controls(r.Children), r.Item.Properties));
+        });
+        return FSharpOption<PageLayout>.Some(PageLayout.NewPageLayout((Fold(areas, PageControlArea.PageControlAreaEmpty,
+            (a, b) => PageControlArea.NewPageControlAreaSequence((a, b))), ImmutableArray<Position>.Empty)));
+    }
+
+    /// <summary>A report's data item ("{ id ;level ;DataItem ;name ;DataItemTable=TableN ... }") with its columns and data items.</summary>
+    private static ReportDataItem DataItemOf(ControlNode node)
+    {
+        ItemHeader h = node.Item.Header;
+        Property props = node.Item.Properties;
+        var table = PropertyValue(props, "DataItemTable");
+        Match m = table == null ? Match.Empty : objectReferenceValue.Match(table.Value.Value);
+        var reference = new ObjectReference(ObjectType.Table, m.Success
+            ? Reference.NewIdReference(int.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture))
+            : Reference.NewNameReference(QualifiedName.Of(new Identifier(table?.Value ?? "", h.Position))));
+        var elements = node.Children.Select(c => ReportDataItemElement.NewReportDataItemElement(Part(c.Item.Header, 2) == "Column"
+            ? ReportElement.NewColumn(ColumnOf(c.Item))
+            : ReportElement.NewDataItem(DataItemOf(c))));
+        return new ReportDataItem(new Identifier(Part(h, 3), h.Position), reference,
+            Fold(elements, ReportDataItemElement.ReportDataItemElementEmpty, (a, b) => ReportDataItemElement.NewReportDataItemElementSequence((a, b))),
+            props, ImmutableArray.Create(h.Position));
+    }
+
+    private static ReportColumn ColumnOf(ItemValue item)
+    {
+        ItemHeader h = item.Header;
+        var source = PropertyValue(item.Properties, "SourceExpr");
+        Position at = source?.Position ?? h.Position;
+        Expression expression = source == null ? Expression.ExpressionEmpty : ExpressionOf(source.Value.Value, at, at.StartIndex + "SourceExpr=".Length);
+        return new ReportColumn(new Identifier(Part(h, 3), h.Position), expression, at, item.Properties, ImmutableArray.Create(h.Position));
+    }
+
+    /// <summary>The DATASET section of a report: its data items by their levels.</summary>
+    private static FSharpOption<DataSet> NewDataSet(List<SectionValue> sections)
+    {
+        var roots = ControlTree(ItemsOf(sections, Section.DataSet));
+        if (roots.Count == 0)
+            return null;
+        var items = roots.Select(r => ReportDataItems.NewReportDataItem(DataItemOf(r)));
+        return FSharpOption<DataSet>.Some(DataSet.NewDataSet((Fold(items, ReportDataItems.ReportDataItemsEmpty,
+            (a, b) => ReportDataItems.NewReportDataItemsSequence((a, b))), ImmutableArray<Position>.Empty)));
+    }
+
     /// <summary>The object from its header and sections: the object properties come first in its properties.</summary>
     private static NavObject NewObject(Tuple<ObjectType, int, string, Position> header, List<SectionValue> sections, Position end)
     {
@@ -1000,9 +774,9 @@ public static partial class ObjectParser
         case ObjectType.Codeunit:
             return AlObject.NewCodeunit(id, name, FSharpList<ObjectReference>.Empty, Tuple.Create(properties, code), positions);
         case ObjectType.Page:
-            return AlObject.NewPage(id, name, Tuple.Create(properties, (FSharpOption<PageLayout>)null, (FSharpOption<PageActions>)null, (FSharpOption<PageViews>)null, code), positions);
+            return AlObject.NewPage(id, name, Tuple.Create(properties, NewPageLayout(sections), (FSharpOption<PageActions>)null, (FSharpOption<PageViews>)null, code), positions);
         case ObjectType.Report:
-            return AlObject.NewReport(id, name, Tuple.Create(properties, (FSharpOption<DataSet>)null,
+            return AlObject.NewReport(id, name, Tuple.Create(properties, NewDataSet(sections),
                 (FSharpOption<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Code, Identifier, ImmutableArray<Position>>>)null,
                 (FSharpOption<Rendering>)null, (FSharpOption<Labels>)null, code), positions);
         case ObjectType.Query:

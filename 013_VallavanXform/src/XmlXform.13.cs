@@ -16,6 +16,14 @@ namespace Vallavan.Xform;
 
 public static partial class XmlXform
 {
+    /// <summary>
+    /// The markup of one AL object: ObjectMarkupCombiners folded over the object by 004's walker,
+    /// with no context (unit) and every statement and expression visited.
+    /// </summary>
+    public static ls toXml(NavObject navObject) =>
+        Vallavan.Folder.Folder.Fold(navObject, (Unit)null, ContextBuilder.IdentityContextBuilder<Unit>(),
+            RecursionControl.FullyRecursive<Unit>(), ls.Empty, ObjectMarkupCombiners<Unit>());
+
     /// <summary>A positioned element whose only child is its position markup.</summary>
     internal static ls mi(FSharpFunc<Position, ls> PositionMarkup, string name, ImmutableArray<Position> p) =>
         ls.NewElement(name, PositionMarkup.Invoke(p.FirstOrDefault()));

@@ -388,7 +388,7 @@ public static partial class XmlXform
          // ExpCombiners is a type function, so it has to be specialized to TCtx before fIdentifier
          // can be reached. The cast assumes the specialized value is an ExpCombiners<TCtx, ls>;
          // anything else throws InvalidCastException.
-         var combiners = (Folder.ExpCombiners<TCtx, ls>)Parent.ExpCombiners.Specialize<TCtx>();
+         var combiners = (Vallavan.Folder.ExpCombiners<TCtx, ls>)Parent.ExpCombiners.Specialize<TCtx>();
          // Folded annotations and the scope flag are captured but never emitted. The type child is
          // rebuilt from tdacc.Source through mw instead of using tdacc.Result.
          return PositionedElement2(Parent.PositionMarkup, "VariableDeclaration",

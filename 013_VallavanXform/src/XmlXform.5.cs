@@ -176,7 +176,7 @@ namespace Vallavan.Xform {
                     ProcedureScopeMarkup(header.PositionMarkup, ps),
                     FSharpFunc<TContext, Identifier>.InvokeFast<ls>(combiners.fIdentifier, ctx, id),
                     pdacc.Result,
-                    my<TContext>(header.PositionMarkup, header.ExpCombiners, ctx, rtacc.Source),
+                    ReturnTypeMarkup<TContext>(header.PositionMarkup, header.ExpCombiners, ctx, rtacc.Source),
                     p);
             }
         }

@@ -357,7 +357,7 @@ public static partial class XmlXform
         // no position.
         return pe switch
         {
-            var x when x.IsByReference =>
+            ParameterEvaluation.ByReference x =>
                 mi(PositionMarkup, "ByReference", x.Item),
             _ => // is By Value
                 M.ls.NewElement("ByValue", M.ls.Empty)

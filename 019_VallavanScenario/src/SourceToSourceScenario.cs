@@ -3,8 +3,8 @@ using Vallavan.Basis;
 using Vallavan.IO.FS;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
+using ObjectDescriptor = Vallavan.Syntax.ObjectDescriptor;
 using Vallavan.Xform;
-using System.Collections.Generic;
 using Microsoft.FSharp.Core;
 using FSharp.Control;
 
@@ -17,7 +17,7 @@ public static class SourceToSourceScenario
     /// Copies each filtered object from source to target as its stored string, and streams back
     /// every scanned descriptor.
     /// </summary>
-    public static IAsyncEnumerable<ObjectDescriptor> sourceToSourceAsync(ObjectStore source, ObjectStore target, FSharpFunc<ObjectDescriptor, bool> filter, IProgress<ProgressInfo> progress) => AsyncSeq.delay<ObjectDescriptor>(FSharpFunc<Unit, IAsyncEnumerable<ObjectDescriptor>>.FromConverter((Unit unitVar) =>
+    public static IAsyncEnumerable<ObjectDescriptor> sourceToSourceAsync(ObjectStore source, ObjectStore target, FSharpFunc<ObjectDescriptor, bool> filter, IProgress<ProgressInfo> progress) => AsyncSeqExtensions.asyncSeq.Delay<ObjectDescriptor>(FSharpFunc<Unit, IAsyncEnumerable<ObjectDescriptor>>.FromConverter((Unit unitVar) =>
     {
     ObservableProgressInfo observableProgressInfo = new global::Vallavan.Basis.ObservableProgressInfo();
     observableProgressInfo.Progress = progress;
@@ -45,7 +45,7 @@ public static class SourceToSourceScenario
             asyncEnumerableSource = AsyncSeq.empty<ObjectDescriptor>();
         }
         // Every descriptor is yielded after its copy, whether or not it passed the filter.
-        return asyncSeq.Combine<ObjectDescriptor>(asyncEnumerableSource, AsyncSeq.delay<ObjectDescriptor>(FSharpFunc<Unit, IAsyncEnumerable<ObjectDescriptor>>.FromConverter((Unit unitVar) => AsyncSeq.singleton<ObjectDescriptor>(oDesc))));
+        return asyncSeq.Combine<ObjectDescriptor>(asyncEnumerableSource, AsyncSeqExtensions.asyncSeq.Delay<ObjectDescriptor>(FSharpFunc<Unit, IAsyncEnumerable<ObjectDescriptor>>.FromConverter((Unit unitVar) => AsyncSeq.singleton<ObjectDescriptor>(oDesc))));
     }), source.Scan());
     }));
 }

@@ -4,9 +4,9 @@ using Vallavan.Basis;
 using Vallavan.IO.FS;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
+using ObjectDescriptor = Vallavan.Syntax.ObjectDescriptor;
 using Vallavan.Xform;
-using Vallavan.Xform.Markup;
-using System.Collections.Generic;
+using Markup;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using FSharp.Control;
@@ -20,7 +20,7 @@ public static class SourceToXmlScenario
     /// Lazily streams every scanned descriptor back, and writes each one that passes the filter as
     /// an XML file in the target root before yielding it.
     /// </summary>
-    public static IAsyncEnumerable<ObjectDescriptor> sourceToXmlAsync(ObjectStore store, IFileSystem target, FSharpFunc<ObjectDescriptor, bool> filter, IProgress<ProgressInfo> progress) => AsyncSeq.delay<ObjectDescriptor>(FSharpFunc<Unit, IAsyncEnumerable<ObjectDescriptor>>.FromConverter((Unit unitVar) =>
+    public static IAsyncEnumerable<ObjectDescriptor> sourceToXmlAsync(ObjectStore store, IFileSystem target, FSharpFunc<ObjectDescriptor, bool> filter, IProgress<ProgressInfo> progress) => AsyncSeqExtensions.asyncSeq.Delay<ObjectDescriptor>(FSharpFunc<Unit, IAsyncEnumerable<ObjectDescriptor>>.FromConverter((Unit unitVar) =>
     {
     // Delay runs this once per enumeration, so each enumeration gets its own progress wrapper.
     ObservableProgressInfo observableProgressInfo = new global::Vallavan.Basis.ObservableProgressInfo();
@@ -37,11 +37,11 @@ public static class SourceToXmlScenario
             progressInfo.Title = "Load";
             var navObject = store.Load(reference);
             progressInfo.Title = "Transform";
-            Markup doc = global::Vallavan.Xform.XmlXform.toXml(navObject);
+            ls doc = global::Vallavan.Xform.XmlXform.toXml(navObject);
             progressInfo.Title = "Save";
             // Dividing by an empty list yields the root of the target file system.
             FileSystemResource data = global::Vallavan.IO.FS.FileSystemExtensions.op_Divide(target, ListModule.Empty<string>());
-            FileSystemResource file = data / reference.Name;
+            FileSystemResource file = data / oDesc.Name;
 
             // The resource is allocated before the write stream is opened.
             target.Alloc(file);
@@ -61,7 +61,7 @@ public static class SourceToXmlScenario
         }
         // The descriptor is yielded only after its file is written, and is yielded for
         // filtered-out objects too.
-        return asyncSeq.Combine<ObjectDescriptor>(asyncEnumerableSource, AsyncSeq.delay<ObjectDescriptor>(FSharpFunc<Unit, IAsyncEnumerable<ObjectDescriptor>>.FromConverter((Unit unitVar) => AsyncSeq.singleton<ObjectDescriptor>(oDesc))));
-    }), global::Vallavan.Workspace.Storage.scan(store));
+        return asyncSeq.Combine<ObjectDescriptor>(asyncEnumerableSource, AsyncSeqExtensions.asyncSeq.Delay<ObjectDescriptor>(FSharpFunc<Unit, IAsyncEnumerable<ObjectDescriptor>>.FromConverter((Unit unitVar) => AsyncSeq.singleton<ObjectDescriptor>(oDesc))));
+    }), store.Scan());
     }));
 }

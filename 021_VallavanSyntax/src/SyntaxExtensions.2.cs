@@ -215,3 +215,54 @@ public static partial class SyntaxExtensions
                 yield return id.Item;
     }
 }
+
+public static partial class SyntaxExtensions
+{
+    /// <summary>
+    /// The Locked, Comment and MaxLength settings of a label, read from its properties (names
+    /// ignoring case); None when none of them is given.
+    /// </summary>
+    public static FSharpOption<LabelAttributes> ToLabelAttributes(IEnumerable<Property> properties)
+    {
+        FSharpOption<bool> locked = null;
+        FSharpOption<string> comment = null;
+        FSharpOption<int> maxLength = null;
+        foreach (var property in properties)
+        {
+            if (property is null || TryGetIdentifier(property) is not { IsSome: true } id)
+                continue;
+            var name = id.Item.Name;
+            if (string.Equals(name, "Locked", StringComparison.OrdinalIgnoreCase))
+            {
+                var value = property switch
+                {
+                    Property.BooleanProperty b => (bool?)b.Item.Item2,
+                    Property.EnumLiteralProperty e when bool.TryParse(e.Item.Item2, out var v) => v,
+                    Property.StringProperty s when bool.TryParse(s.Item.Item2, out var v) => v,
+                    Property.LiteralOrEnumLiteralProperty l when l.Item.Item2.IsTrue || l.Item.Item2.IsFalse => l.Item.Item2.IsTrue,
+                    Property.ExpressionProperty x when x.Item.Item2.IsTrue || x.Item.Item2.IsFalse => x.Item.Item2.IsTrue,
+                    _ => null,
+                };
+                if (value is { } v2)
+                    locked = FSharpOption<bool>.Some(v2);
+            }
+            else if (string.Equals(name, "Comment", StringComparison.OrdinalIgnoreCase))
+            {
+                if (property is Property.StringProperty s)
+                    comment = FSharpOption<string>.Some(s.Item.Item2);
+                else if (property is Property.LabelProperty l)
+                    comment = FSharpOption<string>.Some(l.Item.Item2);
+            }
+            else if (string.Equals(name, "MaxLength", StringComparison.OrdinalIgnoreCase))
+            {
+                if (property is Property.IntProperty i)
+                    maxLength = FSharpOption<int>.Some(i.Item.Item2);
+                else if (property is Property.StringProperty s && int.TryParse(s.Item.Item2, out var n))
+                    maxLength = FSharpOption<int>.Some(n);
+            }
+        }
+        return locked is null && comment is null && maxLength is null
+            ? null
+            : FSharpOption<LabelAttributes>.Some(new LabelAttributes(locked, comment, maxLength));
+    }
+}

@@ -709,36 +709,36 @@ public static class CommonTypes {
   /// </summary>
   public static TypeDefinition ParseSizedType(Identifier typ,FSharpOption<int> lenOpt) {
     string typeName = typ.Name;
-    bool isCode = string.Equals("code",typeName,StringComparison.Ordinal);
+    bool isCode = string.Equals("code",typeName,StringComparison.OrdinalIgnoreCase);
     if (isCode && !(lenOpt is null)) {
       int len = lenOpt.Value;
       return TypeDefinition.NewTypeCode(len, ImmutableArray<Position>.Empty);
     }
-    bool isCodeUnsized = string.Equals("code",typeName,StringComparison.Ordinal);
+    bool isCodeUnsized = string.Equals("code",typeName,StringComparison.OrdinalIgnoreCase);
     if (isCodeUnsized && lenOpt is null) {
       // A bare "code" keyword is a hard failure, unlike an unknown simple type, which only logs a
       // warning.
       throw new Exception("Code type is expected to have a length");
     }
-    bool isText = string.Equals("text",typeName,StringComparison.Ordinal);
+    bool isText = string.Equals("text",typeName,StringComparison.OrdinalIgnoreCase);
     if (isText && !(lenOpt is null)) {
       // The option itself is passed on, so Some 50 stays Some 50 in the resulting text type.
       return TypeDefinition.NewTypeText(lenOpt, ImmutableArray<Position>.Empty);
     }
-    bool isTextUnsized = string.Equals("text",typeName,StringComparison.Ordinal);
+    bool isTextUnsized = string.Equals("text",typeName,StringComparison.OrdinalIgnoreCase);
     if (isTextUnsized && lenOpt is null) {
       return TypeDefinition.NewTypeText(null, ImmutableArray<Position>.Empty);
     }
-    bool isSecretText = string.Equals("secrettext",typeName,StringComparison.Ordinal);
+    bool isSecretText = string.Equals("secrettext",typeName,StringComparison.OrdinalIgnoreCase);
     if (isSecretText && !(lenOpt is null)) {
       return TypeDefinition.NewTypeSecretText(lenOpt, ImmutableArray<Position>.Empty);
     }
-    bool isSecretTextUnsized = string.Equals("secrettext",typeName,StringComparison.Ordinal);
+    bool isSecretTextUnsized = string.Equals("secrettext",typeName,StringComparison.OrdinalIgnoreCase);
     if (isSecretTextUnsized && lenOpt is null) {
       return TypeDefinition.NewTypeSecretText(null, ImmutableArray<Position>.Empty);
     }
-    // Reached for any other name, including PascalCase "Code" or "Text". failwithf throws
-    // System.Exception with this message.
+    // AL type names are matched in any case ("Code", "code"); any other name ends here, and
+    // failwithf throws System.Exception with this message.
     return PrintfModule.PrintFormatToStringThenFail<TypeDefinition, TypeDefinition>(new PrintfFormat<TypeDefinition, Unit, string, TypeDefinition, string>("Unknown type of sized data type: %s%P()", new object[]{ typ.Name }, null));
   }
 
@@ -748,7 +748,7 @@ public static class CommonTypes {
   /// trimmed or padded, and an unknown generic name also throws.
   /// </summary>
   public static TypeDefinition ParseGenericType(string typ,FSharpList<TypeDefinition> arguments) {
-    bool isDictionary = string.Equals("dictionary",typ,StringComparison.Ordinal);
+    bool isDictionary = string.Equals("dictionary",typ,StringComparison.OrdinalIgnoreCase);
     if (isDictionary) {
       // The count is checked before indexing, so the two index reads below always find an element.
       if (arguments.Length != 2) {
@@ -759,7 +759,7 @@ public static class CommonTypes {
       // Swapping them changes the declared type.
       return TypeDefinition.NewTypeDictionary(arguments[0], arguments[1], ImmutableArray<Position>.Empty);
     }
-    bool isList = string.Equals("list",typ,StringComparison.Ordinal);
+    bool isList = string.Equals("list",typ,StringComparison.OrdinalIgnoreCase);
     if (isList) {
       if (arguments.Length == 1) {
         // The length test comes first, so Head is never taken on an empty list.

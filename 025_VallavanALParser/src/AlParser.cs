@@ -32,9 +32,14 @@ public static class AlParser
         int at = lexbuf.StartPos.pos_cnum;
         FSharpOption<string> token = lexbuf.LexemeLength > 0 ? FSharpOption<string>.Some(LexBuffer<char>.LexemeString(lexbuf)) : null;
         return e is ParserHelper.ParseException<Parser.token> pe
-            ? new ALLexYacc.ALLexYacc.LexYaccParseError(token, $"Syntax error at line {lexbuf.StartPos.pos_lnum}, column {lexbuf.StartPos.Column}", null, at, pe.Context.ToString())
+            ? new ALLexYacc.ALLexYacc.LexYaccParseError(token, $"Syntax error at line {lexbuf.StartPos.pos_lnum}, column {lexbuf.StartPos.Column}", null, at, Diagnostic(pe.Context))
             : new ALLexYacc.ALLexYacc.LexYaccParseError(token, e.Message, FSharpOption<Exception>.Some(e), at, e.ToString());
     }
+
+    /// <summary>The parser's view of a syntax error: the token met and the token tags it could have taken.</summary>
+    private static string Diagnostic(FSharp.Text.Parsing.ParseErrorContext<Parser.token> context) =>
+        $"{context.Message}: {(context.CurrentToken == null ? "end of input" : Parser.token_to_string(context.CurrentToken.Value))} met; " +
+        $"expected token tags [{string.Join("; ", context.ShiftTokens)}]; state stack [{string.Join("; ", context.StateStack)}]";
 
     /// <summary>Parses one AL file into its objects; a syntax error comes back as a Failure.</summary>
     public static ParseResult Parse(string src, FSharpOption<string> fileName, FSharpOption<int> offset, ParserHelper.AlParseState st)
@@ -76,13 +81,13 @@ public static class AlParser
     }
 
     /// <summary>
-    /// Parses a property from its name and value text, as "Name = value;"; valueOffset is where the
-    /// value stands in its file.
+    /// Parses a property from its name and value text, as the property block "{ Name = value; }" that
+    /// the start rule takes; valueOffset is where the value stands in its file.
     /// </summary>
     public static Property ParseProperty(Identifier id, string formattedValue, int valueOffset)
     {
-        string head = id.Name + " = ";
-        if (ParseFragment(head + formattedValue + ";", valueOffset - head.Length) is ParserHelper.ParseResultContainer.Property p)
+        string head = "{ " + id.Name + " = ";
+        if (ParseFragment(head + formattedValue + "; }", valueOffset - head.Length) is ParserHelper.ParseResultContainer.Property p)
             return p.Item;
         throw new Exception($"'{id.Name}' with the value {formattedValue} is not a property");
     }

@@ -79,6 +79,53 @@ public static partial class ObjectLexer
         return closed ? ObjectParser.token.NewT_ITEM(header) : ObjectParser.token.NewT_ITEMHEADER(header);
     }
 
+    /// <summary>
+    /// After a token whose text may span lines (a property value, a multi-line string, the report layouts), moves
+    /// the end position to the line where the token ends, so that later positions keep the right line.
+    /// </summary>
+    public static ObjectParser.token AdvanceLines(ObjectParser.token token, LexBuffer<char> lexbuf)
+    {
+        switch (token.Tag)
+        {
+        case ObjectParser.token.Tags.T_STRINGPROPERTY:
+        case ObjectParser.token.Tags.T_TABLERELATIONPROPERTY:
+        case ObjectParser.token.Tags.T_VIEWPROPERTY:
+        case ObjectParser.token.Tags.T_LINKPROPERTY:
+        case ObjectParser.token.Tags.T_CALCFORMULAPROPERTY:
+        case ObjectParser.token.Tags.T_FIELDLISTPROPERTY:
+        case ObjectParser.token.Tags.T_INTPROPERTY:
+        case ObjectParser.token.Tags.T_EXPRESSIONPROPERTY:
+        case ObjectParser.token.Tags.T_OPTIONSTRINGPROPERTY:
+        case ObjectParser.token.Tags.T_IDENTIFIERPROPERTY:
+        case ObjectParser.token.Tags.T_OBJECTREFERENCEPROPERTY:
+        case ObjectParser.token.Tags.T_SOURCEFIELDPROPERTY:
+        case ObjectParser.token.Tags.T_RDLDATA:
+        case ObjectParser.token.Tags.T_WORDLAYOUT:
+        case ObjectParser.token.Tags.T_MULTILINESTRING:
+            break;
+        default:
+            return token;
+        }
+        string text = LexBuffer<char>.LexemeString(lexbuf);
+        int lines = 0, lineStart = -1;
+        for (int i = 0; i < text.Length; i++)
+        {
+            if (text[i] == '\r' && i + 1 < text.Length && text[i + 1] == '\n')
+                i++;
+            if (text[i] == '\n' || text[i] == '\r')
+            {
+                lines++;
+                lineStart = i + 1;
+            }
+        }
+        if (lines > 0)
+        {
+            FSharp.Text.Lexing.Position end = lexbuf.EndPos;
+            lexbuf.EndPos = new FSharp.Text.Lexing.Position(end.pos_lnum + lines, lexbuf.StartPos.pos_cnum + lineStart, end.pos_cnum);
+        }
+        return token;
+    }
+
     private static bool LexerNewline(LexBuffer<char> lexbuf)
     {
         string s = LexBuffer<char>.LexemeString(lexbuf);

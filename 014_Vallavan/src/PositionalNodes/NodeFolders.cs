@@ -19,7 +19,7 @@ namespace PositionalNodes
         internal sealed partial class PositionalResultFunc : FSharpFunc<ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
         {
             [DebuggerNonUserCode]
-            internal PositionalResultFunc(FoldDefinitions owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Vallavan.Syntax.ObjectReference reference, Vallavan.Folder.Folded<Tuple<Vallavan.Syntax.Property, Vallavan.Syntax.Fields, Vallavan.Syntax.Keys, FSharpOption<Vallavan.Syntax.FieldGroups>, Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, ImmutableArray<Vallavan.Syntax.Position>>>, IEnumerable<Vallavan.Semantics.PositionalNode>> tbacc)
+            internal PositionalResultFunc(object owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Vallavan.Syntax.ObjectReference reference, Vallavan.Folder.Folded<Tuple<Vallavan.Syntax.Property, Vallavan.Syntax.Fields, Vallavan.Syntax.Keys, FSharpOption<Vallavan.Syntax.FieldGroups>, Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, ImmutableArray<Vallavan.Syntax.Position>>>, IEnumerable<Vallavan.Semantics.PositionalNode>> tbacc)
             {
                 Owner = owner;
                 this.ctx = ctx;

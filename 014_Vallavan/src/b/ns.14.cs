@@ -163,24 +163,24 @@ namespace b {
         /// nothing beyond what the fold produced.
         /// </summary>
         [Serializable]
-        internal sealed class PageNodes : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>> {
+        internal sealed class PageObjectNodes : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>> {
             [DebuggerNonUserCode]
-            internal PageNodes() {
+            internal PageObjectNodes() {
             }
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, int id, string name, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> pbacc, ImmutableArray<Position> p) {
                 var patternInput = pbacc.Result;
                 return ns.cvy(ctx, p, patternInput);
             }
-            internal static readonly PageNodes Instance = new PageNodes();
+            internal static readonly PageObjectNodes Instance = new PageObjectNodes();
         }
         /// <summary>
         /// Curried callback for a page extension. The extended object reference is captured but
         /// only the body fold and context shape the nodes.
         /// </summary>
         [Serializable]
-        internal sealed class PageExtensionNodes : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, ObjectReference, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>> {
+        internal sealed class PageExtensionObjectNodes : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, ObjectReference, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>> {
             [DebuggerNonUserCode]
-            internal PageExtensionNodes() {
+            internal PageExtensionObjectNodes() {
             }
             /// <summary>
             /// Returns a closure rather than nodes, so pebacc.Result is not read until positions
@@ -190,23 +190,23 @@ namespace b {
             public override FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>> Invoke(SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference oref, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> pebacc) {
                 return new PageExtensionNodesAt(this, ctx, id, name, oref, pebacc);
             }
-            internal static readonly PageExtensionNodes Instance = new PageExtensionNodes();
+            internal static readonly PageExtensionObjectNodes Instance = new PageExtensionObjectNodes();
         }
         /// <summary>
-        /// Closure over the PageExtensionNodes arguments, invoked once the extension's positions
+        /// Closure over the PageExtensionObjectNodes arguments, invoked once the extension's positions
         /// are known.
         /// </summary>
         [Serializable]
         internal sealed class PageExtensionNodesAt : FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>> {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public PageExtensionNodes owner;
+            public PageExtensionObjectNodes owner;
             public SemanticAnalysis.NodePath ctx;
             public int id;
             public string name;
             public ObjectReference oref;
             public Vallavan.Folder.Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> pebacc;
             [DebuggerNonUserCode]
-            internal PageExtensionNodesAt(PageExtensionNodes a, SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference oref, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> pebacc) {
+            internal PageExtensionNodesAt(PageExtensionObjectNodes a, SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference oref, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> pebacc) {
                 owner = a;
                 this.ctx = ctx;
                 this.id = id;

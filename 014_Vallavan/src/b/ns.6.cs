@@ -6,6 +6,7 @@ using System.Linq;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan;
+using Folder = Vallavan.Folder;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
 

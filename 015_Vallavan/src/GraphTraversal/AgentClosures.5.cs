@@ -9,6 +9,7 @@ using Vallavan.Basis;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
+using Unit = Microsoft.FSharp.Core.Unit;
 
 namespace GraphTraversal
 {

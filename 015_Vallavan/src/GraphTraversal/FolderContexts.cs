@@ -24,10 +24,10 @@ internal static class FolderContexts
     /// flood the watch window.
     /// </summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly ContextBuilder<FSharpList<Identifier>> DependencyContext;
+    internal static readonly SyntaxFolder<FSharpList<Identifier>> DependencyContext;
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly ContextBuilder<FSharpList<Identifier>> IdentityContext;
+    internal static readonly SyntaxFolder<FSharpList<Identifier>> IdentityContext;
 
     /// <summary>
     /// IdentityContext and the builder used for DependencyContext come from two separate
@@ -40,12 +40,12 @@ internal static class FolderContexts
         // Every handler but the first is copied from this identity builder, so DependencyContext
         // folds statements, declarations, pages, reports and every other construct exactly as the
         // identity context does.
-        ContextBuilder<FSharpList<Identifier>> identity = ContextBuilder.IdentityContextBuilder<FSharpList<Identifier>>();
+        SyntaxFolder<FSharpList<Identifier>> identity = ContextBuilder.IdentityContextBuilder<FSharpList<Identifier>>();
         // The first argument replaces only the binary-operation handler with
         // BinaryOpIdentifierExtractor, which makes this context collect identifiers from binary
         // expressions. The argument order must match the ContextBuilder constructor; swapping two
         // handlers of the same type still compiles.
-        DependencyContext = new ContextBuilder<FSharpList<Identifier>>(
+        DependencyContext = new SyntaxFolder<FSharpList<Identifier>>(
             ObjectDependencyIndexer.BinaryOpIdentifierExtractor.Instance,
             identity.fStatement,
             identity.fCase,

@@ -300,7 +300,7 @@ namespace GraphTraversal
             }
         }
         [Serializable]
-        internal sealed class TripleToNodeMapper : FSharpFunc<ObjectGraphTriple, Graph.Triple<ObjectGraphNode, ObjectDependencyType>>
+        internal sealed class TripleToNodeMapper : FSharpFunc<ObjectGraphTriple, Vallavan.Basis.Graph.Triple<ObjectGraphNode, ObjectDependencyType>>
         {
             [DebuggerNonUserCode]
             internal TripleToNodeMapper()
@@ -311,15 +311,15 @@ namespace GraphTraversal
             /// Forward edge: the symbol id becomes the source node and the stored node stays the
             /// target, so a triple (5, t, n) maps to Symbolic 5 -&gt; n.
             /// </summary>
-            public override Graph.Triple<ObjectGraphNode, ObjectDependencyType> Invoke(ObjectGraphTriple t)
+            public override Vallavan.Basis.Graph.Triple<ObjectGraphNode, ObjectDependencyType> Invoke(ObjectGraphTriple t)
             {
-                return new Graph.Triple<ObjectGraphNode, ObjectDependencyType>(ObjectGraphNode.NewSymbolic(t.SourceId), t.DependencyType, t.TargetNode);
+                return new Vallavan.Basis.Graph.Triple<ObjectGraphNode, ObjectDependencyType>(ObjectGraphNode.NewSymbolic(t.SourceId), t.DependencyType, t.TargetNode);
             }
 
             internal static readonly GraphSequences.TripleToNodeMapper Instance = new GraphSequences.TripleToNodeMapper();
         }
         [Serializable]
-        internal sealed class TripleReversedMapper : FSharpFunc<ObjectGraphTriple, Graph.Triple<ObjectGraphNode, ObjectDependencyType>>
+        internal sealed class TripleReversedMapper : FSharpFunc<ObjectGraphTriple, Vallavan.Basis.Graph.Triple<ObjectGraphNode, ObjectDependencyType>>
         {
             [DebuggerNonUserCode]
             internal TripleReversedMapper()
@@ -330,9 +330,9 @@ namespace GraphTraversal
             /// Reversed edge: the source and target swap while the dependency type is kept, so (5,
             /// t, n) maps to n -&gt; Symbolic 5. This is used to build the inverse index.
             /// </summary>
-            public override Graph.Triple<ObjectGraphNode, ObjectDependencyType> Invoke(ObjectGraphTriple t)
+            public override Vallavan.Basis.Graph.Triple<ObjectGraphNode, ObjectDependencyType> Invoke(ObjectGraphTriple t)
             {
-                return new Graph.Triple<ObjectGraphNode, ObjectDependencyType>(t.TargetNode, t.DependencyType, ObjectGraphNode.NewSymbolic(t.SourceId));
+                return new Vallavan.Basis.Graph.Triple<ObjectGraphNode, ObjectDependencyType>(t.TargetNode, t.DependencyType, ObjectGraphNode.NewSymbolic(t.SourceId));
             }
 
             internal static readonly GraphSequences.TripleReversedMapper Instance = new GraphSequences.TripleReversedMapper();

@@ -220,7 +220,7 @@ namespace GraphTraversal {
             /// <summary>
             /// Each call freezes a module builder into an immutable index.
             /// </summary>
-            internal static ModuleSymbolIndex Invoke(KeyValuePair<Guid, ModuleSymbolIndexBuilder> pair) {
+            internal static ModuleSymbolIndex<SymbolContext> Invoke(KeyValuePair<Guid, ModuleSymbolIndexBuilder> pair) {
                 return pair.Value.ToImmutable();
             }
         }

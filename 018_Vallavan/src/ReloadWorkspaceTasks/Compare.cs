@@ -6,6 +6,7 @@ using Vallavan.Services.ModelContextProtocol.Data;
 using Vallavan.Services.ModelContextProtocol.Resources;
 using Vallavan.Services.ModelContextProtocol.Tools;
 using Vallavan.Syntax;
+using ObjectDescriptor = Vallavan.Syntax.ObjectDescriptor;
 
 namespace ReloadWorkspaceTasks;
 

@@ -293,6 +293,12 @@ namespace ReloadWorkspaceTasks
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public ResumptionFunc<CancellableTaskBase.CancellableTaskBaseStateMachineData<McpData.Result<ListResourcesMcpData.ListResourcesResult>, AsyncTaskMethodBuilder<McpData.Result<ListResourcesMcpData.ListResourcesResult>>>> initialResumptionFunc;
 
+            public ListResourcesResumption(ResumptionFunc<CancellableTaskBase.CancellableTaskBaseStateMachineData<McpData.Result<ListResourcesMcpData.ListResourcesResult>, AsyncTaskMethodBuilder<McpData.Result<ListResourcesMcpData.ListResourcesResult>>>> resumptionFunc)
+                : base(resumptionFunc)
+            {
+                initialResumptionFunc = resumptionFunc;
+            }
+
             public override void MoveNext(ref ResumableStateMachine<CancellableTaskBase.CancellableTaskBaseStateMachineData<McpData.Result<ListResourcesMcpData.ListResourcesResult>, AsyncTaskMethodBuilder<McpData.Result<ListResourcesMcpData.ListResourcesResult>>>> sm)
             {
                 System.Exception previousException = null;

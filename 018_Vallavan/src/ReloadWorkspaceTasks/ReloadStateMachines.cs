@@ -69,7 +69,7 @@ namespace ReloadWorkspaceTasks
     /// Finishing step that stores a ready result without awaiting anything.
     /// </summary>
     [global::System.Serializable]
-    [global::System.Runtime.CompilerServices.CompilationMapping((global::Microsoft.FSharp.Core.SourceConstructFlags) 6)]
+    [global::Microsoft.FSharp.Core.CompilationMapping((global::Microsoft.FSharp.Core.SourceConstructFlags) 6)]
     internal
     sealed class ResultAssignStep
     {
@@ -155,7 +155,7 @@ namespace ReloadWorkspaceTasks
     /// that moment.
     /// </summary>
     [global::System.Serializable]
-    [global::System.Runtime.CompilerServices.CompilationMapping((global::Microsoft.FSharp.Core.SourceConstructFlags) 6)]
+    [global::Microsoft.FSharp.Core.CompilationMapping((global::Microsoft.FSharp.Core.SourceConstructFlags) 6)]
     internal
     sealed class GeneratorRunStep
     {
@@ -181,7 +181,7 @@ namespace ReloadWorkspaceTasks
     /// Runs task1 and then task2. The outcome of task2 becomes the result.
     /// </summary>
     [global::System.Serializable]
-    [global::System.Runtime.CompilerServices.CompilationMapping((global::Microsoft.FSharp.Core.SourceConstructFlags) 6)]
+    [global::Microsoft.FSharp.Core.CompilationMapping((global::Microsoft.FSharp.Core.SourceConstructFlags) 6)]
     internal
     sealed class CombinedStep
     {

@@ -8,6 +8,11 @@ namespace MirrorSupport {
         [Serializable]
         internal sealed class BasisLoader : FSharpFunc<ObjectReference, NavObject> {
             public Vallavan.Workspace.BasisObjectStore @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal BasisLoader(Vallavan.Workspace.BasisObjectStore @this)
+            {
+                this.@this = @this;
+            }
 
             public override NavObject Invoke(ObjectReference arg00) {
                 return @this.Load(arg00);

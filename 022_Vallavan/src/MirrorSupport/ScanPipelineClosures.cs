@@ -98,6 +98,12 @@ namespace MirrorSupport {
         internal sealed class UnionScanner : FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor>> {
             public Vallavan.Workspace.PrioritizedUnionObjectStore @this;
             public HashSet<ObjectReference> intrinsicTableReferences;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal UnionScanner(Vallavan.Workspace.PrioritizedUnionObjectStore @this, HashSet<ObjectReference> intrinsicTableReferences)
+            {
+                this.@this = @this;
+                this.intrinsicTableReferences = intrinsicTableReferences;
+            }
 
             public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Invoke(Unit unitVar) {
                 var scanned = AsyncSeq.collect<Vallavan.Syntax.ObjectDescriptor, Vallavan.Syntax.ObjectDescriptor>(new IntrinsicReferenceRemover(intrinsicTableReferences), this.@this.store1.Scan());

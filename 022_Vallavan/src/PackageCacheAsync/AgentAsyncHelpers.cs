@@ -110,6 +110,13 @@ internal static partial class AgentAsyncHelpers
        public WorkspacePackageModuleAgent @this;
        public ResolvedModule resolution;
        public Activity mailboxProcessorActivity;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal ModuleErrorLogger(WorkspacePackageModuleAgent @this, ResolvedModule resolution, Activity mailboxProcessorActivity)
+       {
+           this.@this = @this;
+           this.resolution = resolution;
+           this.mailboxProcessorActivity = mailboxProcessorActivity;
+       }
        /// <summary>
        /// The mailbox error event calls this handler. It only records and logs the exception; it
        /// does not change the state or fault completion, so callers waiting on completion are not
@@ -128,6 +135,11 @@ internal static partial class AgentAsyncHelpers
       {
        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
        public WorkspacePackageModuleAgent @this;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal CanceledLogger(WorkspacePackageModuleAgent @this)
+       {
+           this.@this = @this;
+       }
        public override Unit Invoke(Unit unitVar0)
          {
           @this.options.logger.Debug("{agent:l} canceled", @this.agentDescriptor);
@@ -139,6 +151,11 @@ internal static partial class AgentAsyncHelpers
       {
        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
        public WorkspacePackageModuleAgent @this;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal ContinueLoopCondition(WorkspacePackageModuleAgent @this)
+       {
+           this.@this = @this;
+       }
        /// <summary>
        /// The loop keeps receiving messages for every state except tags 2 and 3. StopIfRunning
        /// treats the same two tags as already stopped, so both checks must change together.
@@ -168,6 +185,13 @@ internal static partial class AgentAsyncHelpers
        public WorkspacePackageModuleAgent @this;
        public WorkspacePackageModuleAgentOptions options;
        public Stopwatch clock;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal TranslationsLoadedHandler(WorkspacePackageModuleAgent @this, WorkspacePackageModuleAgentOptions options, Stopwatch clock)
+       {
+           this.@this = @this;
+           this.options = options;
+           this.clock = clock;
+       }
        public override FSharpAsync<Unit> Invoke(FSharpList<TranslationFileMetadata> translationsList)
          {
           // Translations are replaced as a whole, so readers see either the old array or the full
@@ -216,6 +240,13 @@ internal static partial class AgentAsyncHelpers
        public WorkspacePackageModuleAgent @this;
        public FSharpRef<WorkspacePackageModuleAgent> self;
        public WorkspacePackageModuleAgentOptions options;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal LoadTranslationMetadata(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, WorkspacePackageModuleAgentOptions options)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.options = options;
+       }
        public override FSharpAsync<Unit> Invoke(Unit unitVar)
          {
           var clock = Stopwatch.StartNew();
@@ -241,6 +272,16 @@ internal static partial class AgentAsyncHelpers
        public WorkspacePackageModuleAgentOptions options;
        public FilePath searchPath;
        public FSharpOption<FileName> physicalSearchPath;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal FinishEmptyStart(WorkspacePackageModuleAgent @this, IFileProvider packageCacheModuleFileProvider, FilePathPattern searchPattern, WorkspacePackageModuleAgentOptions options, FilePath searchPath, FSharpOption<FileName> physicalSearchPath)
+       {
+           this.@this = @this;
+           this.packageCacheModuleFileProvider = packageCacheModuleFileProvider;
+           this.searchPattern = searchPattern;
+           this.options = options;
+           this.searchPath = searchPath;
+           this.physicalSearchPath = physicalSearchPath;
+       }
        public override FSharpAsync<Unit> Invoke(Unit unitVar)
          {
           // Started is set only briefly; the empty path moves straight on to Completed below.
@@ -303,6 +344,15 @@ internal static partial class AgentAsyncHelpers
        public ResolvedModule resolution;
        public IFileProvider packageCacheModuleFileProvider;
        public WorkspacePackageModuleAgentOptions options;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal CompilationUnitParser(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, ResolvedModule resolution, IFileProvider packageCacheModuleFileProvider, WorkspacePackageModuleAgentOptions options)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.resolution = resolution;
+           this.packageCacheModuleFileProvider = packageCacheModuleFileProvider;
+           this.options = options;
+       }
        public override FSharpAsync<Unit> Invoke(FilePath compilationUnitPath)
          {
           // Each request carries this module's preprocessor symbols and a callback that posts the
@@ -323,6 +373,12 @@ internal static partial class AgentAsyncHelpers
        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
        public WorkspacePackageModuleAgent @this;
        public WorkspacePackageModuleAgentOptions options;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal StartedLogger(WorkspacePackageModuleAgent @this, WorkspacePackageModuleAgentOptions options)
+       {
+           this.@this = @this;
+           this.options = options;
+       }
        public override FSharpAsync<Unit> Invoke(Unit unitVar)
          {
           @this.state = WorkspacePackageModuleAgentState.Started;
@@ -369,6 +425,15 @@ internal static partial class AgentAsyncHelpers
        public ResolvedModule resolution;
        public IFileProvider packageCacheModuleFileProvider;
        public FilePath path;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal ScanModuleFiles(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, ResolvedModule resolution, IFileProvider packageCacheModuleFileProvider, FilePath path)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.resolution = resolution;
+           this.packageCacheModuleFileProvider = packageCacheModuleFileProvider;
+           this.path = path;
+       }
        public override FSharpAsync<Unit> Invoke(Unit unitVar)
          {
           // The module definition file is always the first entry in the file list and the first
@@ -481,6 +546,14 @@ internal static partial class AgentAsyncHelpers
        public FSharpRef<WorkspacePackageModuleAgent> self;
        public ResolvedModule resolution;
        public IPackageCacheModuleAgent packageAgentResult;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal CheckManifestPresence(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, ResolvedModule resolution, IPackageCacheModuleAgent packageAgentResult)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.resolution = resolution;
+           this.packageAgentResult = packageAgentResult;
+       }
        public override FSharpAsync<Unit> Invoke(Unit unitVar)
          {
           // A new file provider is taken after the package is committed, so it reflects the
@@ -531,6 +604,13 @@ internal static partial class AgentAsyncHelpers
        public WorkspacePackageModuleAgent @this;
        public FSharpRef<WorkspacePackageModuleAgent> self;
        public ResolvedModule resolution;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal PackageAgentResolved(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, ResolvedModule resolution)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.resolution = resolution;
+       }
        public override FSharpAsync<Unit> Invoke(IPackageCacheModuleAgent packageAgentResult)
          {
           // The package agent is stored before awaiting it, so a Stop issued while the package is
@@ -569,6 +649,14 @@ internal static partial class AgentAsyncHelpers
        public FSharpRef<WorkspacePackageModuleAgent> self;
        public ResolvedModule resolution;
        public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal GetOrAddPackage(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, ResolvedModule resolution, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.resolution = resolution;
+           this.replyChannel = replyChannel;
+       }
        public override FSharpAsync<Unit> Invoke(Unit unitVar)
          {
           // The Start caller gets its reply right away, before the package is resolved or any file
@@ -592,6 +680,12 @@ internal static partial class AgentAsyncHelpers
        public Exception ex;
        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
        public WorkspacePackageModuleAgent @this;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal HandleStartError(Exception ex, WorkspacePackageModuleAgent @this)
+       {
+           this.ex = ex;
+           this.@this = @this;
+       }
        public override FSharpAsync<Unit> Invoke(Unit unitVar)
          {
           // The error state stops the message loop if its tag is one of the terminal tags checked
@@ -632,6 +726,12 @@ internal static partial class AgentAsyncHelpers
        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
        public WorkspacePackageModuleAgent @this;
        public Activity handleActivity;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal StartErrorRecovery(WorkspacePackageModuleAgent @this, Activity handleActivity)
+       {
+           this.@this = @this;
+           this.handleActivity = handleActivity;
+       }
        /// <summary>
        /// Every exception from the start sequence is handled, so the message loop keeps running
        /// after a failed start.
@@ -647,6 +747,13 @@ internal static partial class AgentAsyncHelpers
        public Activity handleActivity;
        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
        public FSharpAsync<Unit> computation;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal TryStartHandler(WorkspacePackageModuleAgent @this, Activity handleActivity, FSharpAsync<Unit> computation)
+       {
+           this.@this = @this;
+           this.handleActivity = handleActivity;
+           this.computation = computation;
+       }
        /// <summary>
        /// Only the start sequence is wrapped, not the Start reply itself, which has already been
        /// sent before any failure can happen.
@@ -662,6 +769,14 @@ internal static partial class AgentAsyncHelpers
        public FSharpRef<WorkspacePackageModuleAgent> self;
        public ResolvedModule resolution;
        public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal StartMessageHandler(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, ResolvedModule resolution, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.resolution = resolution;
+           this.replyChannel = replyChannel;
+       }
        public override FSharpAsync<Unit> Invoke(Activity handleActivity)
          {
           var computation = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(
@@ -676,6 +791,12 @@ internal static partial class AgentAsyncHelpers
        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
        public WorkspacePackageModuleAgent @this;
        public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal StopCompletion(WorkspacePackageModuleAgent @this, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+       {
+           this.@this = @this;
+           this.replyChannel = replyChannel;
+       }
        public override FSharpAsync<Unit> Invoke(Unit unitVar)
          {
           // The file tally may already hold a total after scanning, so it is cancelled only if
@@ -735,6 +856,12 @@ internal static partial class AgentAsyncHelpers
        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
        public WorkspacePackageModuleAgent @this;
        public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal StopMessageHandler(WorkspacePackageModuleAgent @this, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+       {
+           this.@this = @this;
+           this.replyChannel = replyChannel;
+       }
        public override FSharpAsync<Unit> Invoke(Activity handleActivity)
          {
           var computation = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(
@@ -749,6 +876,11 @@ internal static partial class AgentAsyncHelpers
       {
        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
        public WorkspacePackageModuleAgent @this;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal MarkCompleted(WorkspacePackageModuleAgent @this)
+       {
+           this.@this = @this;
+       }
        public override FSharpAsync<Unit> Invoke(Unit unitVar)
          {
           // Completed is set before the completion task is resolved, so code that continues on
@@ -781,6 +913,11 @@ internal static partial class AgentAsyncHelpers
       {
        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
        public WorkspacePackageModuleAgent @this;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal AwaitTranslations(WorkspacePackageModuleAgent @this)
+       {
+           this.@this = @this;
+       }
        public override FSharpAsync<Unit> Invoke(Unit unitVar)
          {
           var computation = FSharpAsync.AwaitTask(@this.translationsTask);
@@ -811,6 +948,12 @@ internal static partial class AgentAsyncHelpers
        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
        public WorkspacePackageModuleAgent @this;
        public CompilationUnitFile file;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal HandleParseResult(WorkspacePackageModuleAgent @this, CompilationUnitFile file)
+       {
+           this.@this = @this;
+           this.file = file;
+       }
        public override FSharpAsync<Unit> Invoke(Activity activity)
          {
           var compilationUnitFile = WorkspaceFile.NewCompilationUnitFile(file);
@@ -853,6 +996,15 @@ internal static partial class AgentAsyncHelpers
        public ResolvedModule resolution;
        public WorkspacePackageModuleAgentMessage msg;
        public bool canProcessMessage;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal DispatchMessage(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, ResolvedModule resolution, WorkspacePackageModuleAgentMessage msg, bool canProcessMessage)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.resolution = resolution;
+           this.msg = msg;
+           this.canProcessMessage = canProcessMessage;
+       }
        public override FSharpAsync<Unit> Invoke(Unit unitVar)
          {
           // canProcessMessage is captured in ProcessMessage before dispatch, so a state change
@@ -921,6 +1073,13 @@ internal static partial class AgentAsyncHelpers
        public WorkspacePackageModuleAgent @this;
        public FSharpRef<WorkspacePackageModuleAgent> self;
        public ResolvedModule resolution;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal ProcessMessage(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, ResolvedModule resolution)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.resolution = resolution;
+       }
        public override FSharpAsync<Unit> Invoke(WorkspacePackageModuleAgentMessage msg)
          {
           OpenTelemetryExtensions.AddEvent(Activity.Current, "MessageLoop");
@@ -971,6 +1130,14 @@ internal static partial class AgentAsyncHelpers
        public FSharpRef<WorkspacePackageModuleAgent> self;
        public ResolvedModule resolution;
        public FSharpMailboxProcessor<WorkspacePackageModuleAgentMessage> inbox;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal ReceiveMessage(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspacePackageModuleAgentMessage> inbox)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.resolution = resolution;
+           this.inbox = inbox;
+       }
        public override FSharpAsync<Unit> Invoke(Unit unitVar)
          {
           // Receive waits with no timeout, so the loop blocks until a message arrives or the
@@ -986,6 +1153,11 @@ internal static partial class AgentAsyncHelpers
       {
        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
        public WorkspacePackageModuleAgent @this;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal LogExited(WorkspacePackageModuleAgent @this)
+       {
+           this.@this = @this;
+       }
        public override FSharpAsync<Unit> Invoke(Unit unitVar)
          {
           @this.options.logger.Debug("{agent:l} exited", @this.agentDescriptor);
@@ -1030,6 +1202,14 @@ internal static partial class AgentAsyncHelpers
        public FSharpRef<WorkspacePackageModuleAgent> self;
        public ResolvedModule resolution;
        public FSharpMailboxProcessor<WorkspacePackageModuleAgentMessage> inbox;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal MessageLoopBody(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspacePackageModuleAgentMessage> inbox)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.resolution = resolution;
+           this.inbox = inbox;
+       }
        public override FSharpAsync<Unit> Invoke(IDisposable cancelRegistration)
          {
           // The condition is checked before each receive, so a message handler that moves the
@@ -1055,6 +1235,14 @@ internal static partial class AgentAsyncHelpers
        public FSharpRef<WorkspacePackageModuleAgent> self;
        public ResolvedModule resolution;
        public FSharpMailboxProcessor<WorkspacePackageModuleAgentMessage> inbox;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal MessageLoopScope(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspacePackageModuleAgentMessage> inbox)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.resolution = resolution;
+           this.inbox = inbox;
+       }
        public override FSharpAsync<Unit> Invoke(IDisposable cancelRegistration) =>
        ExtraTopLevelOperators.DefaultAsyncBuilder.Using<IDisposable, Unit>(cancelRegistration,
        new MessageLoopBody(@this, self, resolution, inbox));
@@ -1083,6 +1271,14 @@ internal static partial class AgentAsyncHelpers
        public FSharpRef<WorkspacePackageModuleAgent> self;
        public ResolvedModule resolution;
        public FSharpMailboxProcessor<WorkspacePackageModuleAgentMessage> inbox;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal MessageLoopCancel(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspacePackageModuleAgentMessage> inbox)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.resolution = resolution;
+           this.inbox = inbox;
+       }
        public override FSharpAsync<Unit> Invoke(IDisposable errorSubscription)
          {
           // The cancellation handler is registered for the whole loop and disposed by
@@ -1103,6 +1299,15 @@ internal static partial class AgentAsyncHelpers
        public ResolvedModule resolution;
        public FSharpMailboxProcessor<WorkspacePackageModuleAgentMessage> inbox;
        public Activity mailboxProcessorActivity;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal MessageLoopSubscription(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspacePackageModuleAgentMessage> inbox, Activity mailboxProcessorActivity)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.resolution = resolution;
+           this.inbox = inbox;
+           this.mailboxProcessorActivity = mailboxProcessorActivity;
+       }
        /// <summary>
        /// The mailbox error subscription lives for the whole loop and is removed when the loop
        /// ends. Errors that escape a handler are logged with the module and path, not rethrown.
@@ -1152,6 +1357,14 @@ internal static partial class AgentAsyncHelpers
        public FSharpRef<WorkspacePackageModuleAgent> self;
        public ResolvedModule resolution;
        public FSharpMailboxProcessor<WorkspacePackageModuleAgentMessage> inbox;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal RecordResolutionTelemetry(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspacePackageModuleAgentMessage> inbox)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.resolution = resolution;
+           this.inbox = inbox;
+       }
        public override FSharpAsync<Unit> Invoke(Activity mailboxProcessorActivity)
          {
           // Resolution tags are added only when the status holds a resolved module. The scope path
@@ -1191,6 +1404,14 @@ internal static partial class AgentAsyncHelpers
        public FSharpRef<WorkspacePackageModuleAgent> self;
        public ResolvedModule resolution;
        public FSharpMailboxProcessor<WorkspacePackageModuleAgentMessage> inbox;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal RunActivityScope(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspacePackageModuleAgentMessage> inbox)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.resolution = resolution;
+           this.inbox = inbox;
+       }
        /// <summary>
        /// The activity here is null, so this Using has no effect on disposal. Tags in
        /// RecordResolutionTelemetry go to a null activity unless the extension methods handle null.
@@ -1208,6 +1429,13 @@ internal static partial class AgentAsyncHelpers
        public WorkspacePackageModuleAgent @this;
        public FSharpRef<WorkspacePackageModuleAgent> self;
        public ResolvedModule resolution;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal MailboxBody(WorkspacePackageModuleAgent @this, FSharpRef<WorkspacePackageModuleAgent> self, ResolvedModule resolution)
+       {
+           this.@this = @this;
+           this.self = self;
+           this.resolution = resolution;
+       }
        /// <summary>
        /// The mailbox body is delayed, so nothing runs until the mailbox processor starts it.
        /// </summary>
@@ -1260,6 +1488,11 @@ internal static partial class AgentAsyncHelpers
     WorkspacePackageModuleAgentMessage>, FSharpAsync<Unit>>
       {
        public WorkspacePackageModuleAgent @this;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal StopAgent(WorkspacePackageModuleAgent @this)
+       {
+           this.@this = @this;
+       }
        public override FSharpAsync<Unit> Invoke(FSharpMailboxProcessor<
        WorkspacePackageModuleAgentMessage> mailbox)
          {
@@ -1275,6 +1508,11 @@ internal static partial class AgentAsyncHelpers
     internal sealed partial class DisposeMailbox : FSharpFunc<Activity, FSharpAsync<Unit>>
       {
        public WorkspacePackageModuleAgent @this;
+       [global::System.Diagnostics.DebuggerNonUserCode]
+       internal DisposeMailbox(WorkspacePackageModuleAgent @this)
+       {
+           this.@this = @this;
+       }
        /// <summary>
        /// The mailbox is disposed after StopAsync finishes, so the Stop message is handled before
        /// the mailbox goes away.

@@ -241,6 +241,11 @@ namespace PackageCacheAsync {
                 this.codeWorkspace = codeWorkspace;
                 this.userSettings = userSettings;
             }
+
+            /// <summary>Same step as ReadCodeWorkspaceFile: the CodeWorkspace element's children.</summary>
+            public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Core.Unit unitVar) {
+                return new ReadCodeWorkspaceFile(recorder, codeWorkspacePath, codeWorkspace, userSettings).Invoke(unitVar);
+            }
         }
 
         [global::System.Serializable]

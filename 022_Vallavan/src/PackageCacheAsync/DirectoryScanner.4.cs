@@ -152,6 +152,11 @@ namespace PackageCacheAsync
     internal sealed class LoadUserSettingsBody : FSharpFunc<Unit, FSharpAsync<FSharpOption<VsCodeSettings>>>
     {
       public WorkspaceRecorder @this;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal LoadUserSettingsBody(WorkspaceRecorder @this)
+      {
+          this.@this = @this;
+      }
       public override FSharpAsync<FSharpOption<VsCodeSettings>> Invoke(Unit unitVar)
       {
         // The ref cell starts as None and is only filled when the file exists and deserializes, so
@@ -184,6 +189,11 @@ namespace PackageCacheAsync
     internal sealed class EndElementStep : FSharpFunc<Unit, FSharpAsync<Unit>>
     {
       public WorkspaceRecorder @this;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal EndElementStep(WorkspaceRecorder @this)
+      {
+          this.@this = @this;
+      }
       public override FSharpAsync<Unit> Invoke(Unit _arg3)
       {
         @this.writer.WriteEndElement();
@@ -212,6 +222,13 @@ namespace PackageCacheAsync
       public WorkspaceRecorder @this;
       public string name;
       public FSharpAsync<Unit> action;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal WriteElementBody(WorkspaceRecorder @this, string name, FSharpAsync<Unit> action)
+      {
+          this.@this = @this;
+          this.name = name;
+          this.action = action;
+      }
       public override FSharpAsync<Unit> Invoke(Unit unitVar)
       {
         // The start element is written when the delayed body runs, inside the try-with, so a
@@ -261,6 +278,13 @@ namespace PackageCacheAsync
       public WorkspaceRecorder @this;
       public string name;
       public FSharpAsync<Unit> action;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal ElementActivityBody(WorkspaceRecorder @this, string name, FSharpAsync<Unit> action)
+      {
+          this.@this = @this;
+          this.name = name;
+          this.action = action;
+      }
       public override FSharpAsync<Unit> Invoke(Activity elementActivity)
       {
         // Wrapping in Delay makes each run of this async write a fresh start element rather than
@@ -275,6 +299,13 @@ namespace PackageCacheAsync
       public WorkspaceRecorder @this;
       public string name;
       public FSharpAsync<Unit> action;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal WriteElementAsyncBody(WorkspaceRecorder @this, string name, FSharpAsync<Unit> action)
+      {
+          this.@this = @this;
+          this.name = name;
+          this.action = action;
+      }
       public override FSharpAsync<Unit> Invoke(Unit unitVar)
       {
         // Each element gets its own activity, nested under whatever activity is current, and
@@ -287,6 +318,12 @@ namespace PackageCacheAsync
     {
       public WorkspaceRecorder @this;
       public WorkspaceRecorderFileContent content;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal WriteFileContentBody(WorkspaceRecorder @this, WorkspaceRecorderFileContent content)
+      {
+          this.@this = @this;
+          this.content = content;
+      }
       public override Unit Invoke(Unit unitVar0)
       {
         // The hash and encoding attributes must precede WriteString, because XML attributes cannot

@@ -51,6 +51,15 @@ internal static partial class DirectoryScanner {
     public global::Microsoft.FSharp.Core.FSharpValueOption<global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind> directoryKind;
     public global::Vallavan.FileSystem.FilePath filePath;
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind fileKind;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal FileEntryWriter(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, global::Vallavan.Workspace.Recorder.DirectoryContext context, global::Microsoft.FSharp.Core.FSharpValueOption<global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind> directoryKind, global::Vallavan.FileSystem.FilePath filePath, global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind fileKind)
+    {
+        this.@this = @this;
+        this.context = context;
+        this.directoryKind = directoryKind;
+        this.filePath = filePath;
+        this.fileKind = fileKind;
+    }
     /// <summary>
     /// Writes the entry first, then decides whether the file also carries settings or a package
     /// cache path that needs more work. Every branch returns an async, so the caller can sequence
@@ -139,6 +148,13 @@ internal static partial class DirectoryScanner {
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this;
     public global::Vallavan.Workspace.Recorder.DirectoryContext context;
     public global::Microsoft.FSharp.Core.FSharpValueOption<global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind> directoryKind;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal FileKindTupleHandler(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, global::Vallavan.Workspace.Recorder.DirectoryContext context, global::Microsoft.FSharp.Core.FSharpValueOption<global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind> directoryKind)
+    {
+        this.@this = @this;
+        this.context = context;
+        this.directoryKind = directoryKind;
+    }
     /// <summary>
     /// Reads one detected file and hands it to the writer. The read runs as a task awaited inside
     /// the async, so each file is read and recorded before the next one in the loop starts.
@@ -209,6 +225,12 @@ internal static partial class DirectoryScanner {
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this;
     public global::Vallavan.Workspace.Recorder.DirectoryContext subcontext;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal SubdirectoryScanner(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, global::Vallavan.Workspace.Recorder.DirectoryContext subcontext)
+    {
+        this.@this = @this;
+        this.subcontext = subcontext;
+    }
     /// <summary>
     /// A subfolder is scanned only when it holds a file of a tracked kind somewhere below it, which
     /// keeps large unrelated trees from being walked at all. Otherwise the step completes at once
@@ -234,6 +256,14 @@ internal static partial class DirectoryScanner {
     public global::Vallavan.FileSystem.FilePath directoryPath;
     public global::Vallavan.Workspace.Recorder.DirectoryContext context;
     public bool directoryContainsAppJson;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal DirectoryContextScan(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, global::Vallavan.FileSystem.FilePath directoryPath, global::Vallavan.Workspace.Recorder.DirectoryContext context, bool directoryContainsAppJson)
+    {
+        this.@this = @this;
+        this.directoryPath = directoryPath;
+        this.context = context;
+        this.directoryContainsAppJson = directoryContainsAppJson;
+    }
     /// <summary>
     /// Rebuilds the context that the subfolders inherit. The app json flag is sticky: once any
     /// ancestor or this directory holds one, every descendant sees it as set. Path, settings and
@@ -314,6 +344,13 @@ internal static partial class DirectoryScanner {
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this;
     public global::Vallavan.FileSystem.FilePath directoryPath;
     public global::Vallavan.Workspace.Recorder.DirectoryContext context;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal ScanDirectoryActivity(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, global::Vallavan.FileSystem.FilePath directoryPath, global::Vallavan.Workspace.Recorder.DirectoryContext context)
+    {
+        this.@this = @this;
+        this.directoryPath = directoryPath;
+        this.context = context;
+    }
     /// <summary>
     /// Runs inside the traced activity. The files at the top of this directory are all handled
     /// before any subfolder is entered, so settings picked up here are in place before the descent.
@@ -344,6 +381,13 @@ internal static partial class DirectoryScanner {
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this;
     public global::Vallavan.FileSystem.FilePath directoryPath;
     public global::Vallavan.Workspace.Recorder.DirectoryContext context;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal ScanDirectoryContentsAsync(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, global::Vallavan.FileSystem.FilePath directoryPath, global::Vallavan.Workspace.Recorder.DirectoryContext context)
+    {
+        this.@this = @this;
+        this.directoryPath = directoryPath;
+        this.context = context;
+    }
     /// <summary>
     /// Each directory gets its own activity, and Using disposes it when the whole scan below this
     /// directory completes or fails. StartActivity may return null when nothing listens; the scan

@@ -57,6 +57,11 @@ internal static partial class DirectoryScanner{
         internal RecorderCapture(WorkspaceRecorder recorder){
             this.Recorder = recorder;
         }
+
+        /// <summary>Same step as WriteFileContents: the recorder's captured file contents.</summary>
+        public override Unit Invoke(Unit unitVar){
+            return new WriteFileContents(Recorder).Invoke(unitVar);
+        }
     }
 
     /// <summary>
@@ -382,6 +387,16 @@ internal static partial class DirectoryScanner{
         public WorkspaceRecorder Recorder;
         public FilePath directoryPath;
         public FSharpOption<VsCodeSettings> userSettings;
+
+        /// <summary>
+        /// Body of the Directory element: its name, then the Scan element holding the directory's
+        /// entries followed by the package cache.
+        /// </summary>
+        public override FSharpAsync<Unit> Invoke(Unit unitVar){
+            Recorder.writeAttr("name", directoryPath.Name);
+            FSharpAsync<Unit> scanBody = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new ScanUserDirectory(Recorder, directoryPath, userSettings));
+            return Recorder.writeElementAsync("Scan", scanBody);
+        }
     }
 }
 }

@@ -27,6 +27,18 @@ namespace PackageCacheAsync
       public global::System.Collections.Generic.Dictionary<Vallavan.FileSystem.FilePath, Vallavan.Workspace.WorkspaceDiscovery> discoveryMap;
       public global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Microsoft.FSharp.Collections.FSharpList<Vallavan.Workspace.PackagePathSettingResolution>>> processModuleBlock;
       public global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Vallavan.Workspace.PackagePathSettingResolution>> processPackageBlock;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal UsingAgentScope(global::Vallavan.Workspace.WorkspaceDiscoveryAgent @this, global::System.Threading.CancellationTokenSource cts, global::System.Lazy<global::Microsoft.FSharp.Core.Unit> cancelCts, global::System.Collections.Generic.IEqualityComparer<Vallavan.FileSystem.FilePath> keyComparer, global::Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Workspace.WorkspaceDiscoveryAgentMessage> inbox, global::System.Collections.Generic.Dictionary<Vallavan.FileSystem.FilePath, Vallavan.Workspace.WorkspaceDiscovery> discoveryMap, global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Microsoft.FSharp.Collections.FSharpList<Vallavan.Workspace.PackagePathSettingResolution>>> processModuleBlock, global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Vallavan.Workspace.PackagePathSettingResolution>> processPackageBlock)
+      {
+          this.@this = @this;
+          this.cts = cts;
+          this.cancelCts = cancelCts;
+          this.keyComparer = keyComparer;
+          this.inbox = inbox;
+          this.discoveryMap = discoveryMap;
+          this.processModuleBlock = processModuleBlock;
+          this.processPackageBlock = processPackageBlock;
+      }
       
       /// <summary>
       /// Runs the message loop inside the scope of the cancellation hook; every captured value is
@@ -85,6 +97,18 @@ namespace PackageCacheAsync
       public global::System.Collections.Generic.Dictionary<Vallavan.FileSystem.FilePath, Vallavan.Workspace.WorkspaceDiscovery> discoveryMap;
       public global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Microsoft.FSharp.Collections.FSharpList<Vallavan.Workspace.PackagePathSettingResolution>>> processModuleBlock;
       public global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Vallavan.Workspace.PackagePathSettingResolution>> processPackageBlock;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal CancelableScope(global::Vallavan.Workspace.WorkspaceDiscoveryAgent @this, global::System.Threading.CancellationTokenSource cts, global::System.Lazy<global::Microsoft.FSharp.Core.Unit> cancelCts, global::System.Collections.Generic.IEqualityComparer<Vallavan.FileSystem.FilePath> keyComparer, global::Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Workspace.WorkspaceDiscoveryAgentMessage> inbox, global::System.Collections.Generic.Dictionary<Vallavan.FileSystem.FilePath, Vallavan.Workspace.WorkspaceDiscovery> discoveryMap, global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Microsoft.FSharp.Collections.FSharpList<Vallavan.Workspace.PackagePathSettingResolution>>> processModuleBlock, global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Vallavan.Workspace.PackagePathSettingResolution>> processPackageBlock)
+      {
+          this.@this = @this;
+          this.cts = cts;
+          this.cancelCts = cancelCts;
+          this.keyComparer = keyComparer;
+          this.inbox = inbox;
+          this.discoveryMap = discoveryMap;
+          this.processModuleBlock = processModuleBlock;
+          this.processPackageBlock = processPackageBlock;
+      }
       
       public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::System.IDisposable exceptionSubscription)
       {
@@ -122,6 +146,19 @@ namespace PackageCacheAsync
       public global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Microsoft.FSharp.Collections.FSharpList<Vallavan.Workspace.PackagePathSettingResolution>>> processModuleBlock;
       public global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Vallavan.Workspace.PackagePathSettingResolution>> processPackageBlock;
       public global::System.Diagnostics.Activity mailboxProcessorActivity;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal SubscribeExceptionsScope(global::Vallavan.Workspace.WorkspaceDiscoveryAgent @this, global::System.Threading.CancellationTokenSource cts, global::System.Lazy<global::Microsoft.FSharp.Core.Unit> cancelCts, global::System.Collections.Generic.IEqualityComparer<Vallavan.FileSystem.FilePath> keyComparer, global::Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Workspace.WorkspaceDiscoveryAgentMessage> inbox, global::System.Collections.Generic.Dictionary<Vallavan.FileSystem.FilePath, Vallavan.Workspace.WorkspaceDiscovery> discoveryMap, global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Microsoft.FSharp.Collections.FSharpList<Vallavan.Workspace.PackagePathSettingResolution>>> processModuleBlock, global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Vallavan.Workspace.PackagePathSettingResolution>> processPackageBlock, global::System.Diagnostics.Activity mailboxProcessorActivity)
+      {
+          this.@this = @this;
+          this.cts = cts;
+          this.cancelCts = cancelCts;
+          this.keyComparer = keyComparer;
+          this.inbox = inbox;
+          this.discoveryMap = discoveryMap;
+          this.processModuleBlock = processModuleBlock;
+          this.processPackageBlock = processPackageBlock;
+          this.mailboxProcessorActivity = mailboxProcessorActivity;
+      }
       
       public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Core.Unit unitVar)
       {
@@ -190,6 +227,18 @@ namespace PackageCacheAsync
       public global::System.Collections.Generic.Dictionary<Vallavan.FileSystem.FilePath, Vallavan.Workspace.WorkspaceDiscovery> discoveryMap;
       public global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Microsoft.FSharp.Collections.FSharpList<Vallavan.Workspace.PackagePathSettingResolution>>> processModuleBlock;
       public global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Vallavan.Workspace.PackagePathSettingResolution>> processPackageBlock;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal TagSourceActivity(global::Vallavan.Workspace.WorkspaceDiscoveryAgent @this, global::System.Threading.CancellationTokenSource cts, global::System.Lazy<global::Microsoft.FSharp.Core.Unit> cancelCts, global::System.Collections.Generic.IEqualityComparer<Vallavan.FileSystem.FilePath> keyComparer, global::Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Workspace.WorkspaceDiscoveryAgentMessage> inbox, global::System.Collections.Generic.Dictionary<Vallavan.FileSystem.FilePath, Vallavan.Workspace.WorkspaceDiscovery> discoveryMap, global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Microsoft.FSharp.Collections.FSharpList<Vallavan.Workspace.PackagePathSettingResolution>>> processModuleBlock, global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Vallavan.Workspace.PackagePathSettingResolution>> processPackageBlock)
+      {
+          this.@this = @this;
+          this.cts = cts;
+          this.cancelCts = cancelCts;
+          this.keyComparer = keyComparer;
+          this.inbox = inbox;
+          this.discoveryMap = discoveryMap;
+          this.processModuleBlock = processModuleBlock;
+          this.processPackageBlock = processPackageBlock;
+      }
       
       public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::System.Diagnostics.Activity mailboxProcessorActivity)
       {
@@ -245,6 +294,18 @@ namespace PackageCacheAsync
       public global::System.Collections.Generic.Dictionary<Vallavan.FileSystem.FilePath, Vallavan.Workspace.WorkspaceDiscovery> discoveryMap;
       public global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Microsoft.FSharp.Collections.FSharpList<Vallavan.Workspace.PackagePathSettingResolution>>> processModuleBlock;
       public global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Vallavan.Workspace.PackagePathSettingResolution>> processPackageBlock;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal ActivityScope(global::Vallavan.Workspace.WorkspaceDiscoveryAgent @this, global::System.Threading.CancellationTokenSource cts, global::System.Lazy<global::Microsoft.FSharp.Core.Unit> cancelCts, global::System.Collections.Generic.IEqualityComparer<Vallavan.FileSystem.FilePath> keyComparer, global::Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Workspace.WorkspaceDiscoveryAgentMessage> inbox, global::System.Collections.Generic.Dictionary<Vallavan.FileSystem.FilePath, Vallavan.Workspace.WorkspaceDiscovery> discoveryMap, global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Microsoft.FSharp.Collections.FSharpList<Vallavan.Workspace.PackagePathSettingResolution>>> processModuleBlock, global::System.Threading.Tasks.Dataflow.ActionBlock<global::System.Tuple<Vallavan.FileSystem.FilePath, Vallavan.Workspace.PackagePathSettingResolution>> processPackageBlock)
+      {
+          this.@this = @this;
+          this.cts = cts;
+          this.cancelCts = cancelCts;
+          this.keyComparer = keyComparer;
+          this.inbox = inbox;
+          this.discoveryMap = discoveryMap;
+          this.processModuleBlock = processModuleBlock;
+          this.processPackageBlock = processPackageBlock;
+      }
       
       public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Core.Unit unitVar)
       {
@@ -392,6 +453,11 @@ namespace PackageCacheAsync
     internal sealed class DisposeAgent : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Workspace.WorkspaceDiscoveryAgentMessage>, Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>>
     {
       public global::Vallavan.Workspace.WorkspaceDiscoveryAgent @this;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal DisposeAgent(global::Vallavan.Workspace.WorkspaceDiscoveryAgent @this)
+      {
+          this.@this = @this;
+      }
       
       public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Workspace.WorkspaceDiscoveryAgentMessage> agent)
       {
@@ -411,6 +477,11 @@ namespace PackageCacheAsync
     internal sealed class DisposeAgentActivity : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Diagnostics.Activity, Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>>
     {
       public global::Vallavan.Workspace.WorkspaceDiscoveryAgent @this;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal DisposeAgentActivity(global::Vallavan.Workspace.WorkspaceDiscoveryAgent @this)
+      {
+          this.@this = @this;
+      }
       
       /// <summary>
       /// The mailbox processor is bound with Using, so it is disposed after StopAsync finishes,

@@ -442,6 +442,11 @@ namespace PackageCacheAsync {
                 this.versionConstraint = versionConstraint;
                 this.application = application;
             }
+
+            /// <summary>The application's version constraint, traced to the application module.</summary>
+            public override RequiredModuleStatus Invoke(RequiredModuleStatus implicitStatus) {
+                return implicitStatus.AddApplicationMagic(versionConstraint);
+            }
         }
 
         [Serializable]
@@ -462,6 +467,13 @@ namespace PackageCacheAsync {
             public ModuleDefinition moduleDefinition;
             public ModuleSource source;
             public WorkspaceDiscoveryAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal DependencySatisfiabilityCheck(ModuleDefinition moduleDefinition, ModuleSource source, WorkspaceDiscoveryAgent @this)
+            {
+                this.moduleDefinition = moduleDefinition;
+                this.source = source;
+                this.@this = @this;
+            }
 
             /// <summary>
             /// A dependency on a module that is not yet required cannot conflict with anything, so
@@ -487,6 +499,11 @@ namespace PackageCacheAsync {
         [Serializable]
         internal sealed partial class ApplicationVersionCheck : FSharpFunc<ModuleDependency, bool> {
             public WorkspaceDiscoveryAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ApplicationVersionCheck(WorkspaceDiscoveryAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override bool Invoke(ModuleDependency dep) {
                 FSharpOption<VersionConstraint> constraint = ModuleExtensions.ParseDependencyVersionConstraint(dep);

@@ -62,6 +62,15 @@ internal static partial class DiscoveryClosures {
         public long len;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public WorkspaceDiscoveryAgent @this;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal FileInfoDiscoveryStart(FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> inbox, FSharpList<PackagePathSettingResolution> settingResolution, FilePath path, long len, WorkspaceDiscoveryAgent @this)
+        {
+            this.inbox = inbox;
+            this.settingResolution = settingResolution;
+            this.path = path;
+            this.len = len;
+            this.@this = @this;
+        }
         public override FSharpAsync<Unit> Invoke(Unit unitVar) {
             // This only builds the async. The source file is not read until the returned
             // computation is started and bound below.
@@ -230,6 +239,15 @@ internal static partial class DiscoveryClosures {
         public Lazy<Unit> cancelCts;
         public FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> inbox;
         public Dictionary<FilePath, WorkspaceDiscovery> discoveryMap;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal DiscoveryResultHandler(WorkspaceDiscoveryAgent @this, CancellationTokenSource Cts, Lazy<Unit> cancelCts, FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> inbox, Dictionary<FilePath, WorkspaceDiscovery> discoveryMap)
+        {
+            this.@this = @this;
+            this.Cts = Cts;
+            this.cancelCts = cancelCts;
+            this.inbox = inbox;
+            this.discoveryMap = discoveryMap;
+        }
         internal void Invoke(Tuple<FilePath, FSharpList<PackagePathSettingResolution>> delegateArg0) {
             // The tuple from the event is unpacked into the path and its setting resolutions, and
             // handling is passed on along with the agent's shared state.
@@ -250,6 +268,19 @@ internal static partial class DiscoveryClosures {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public WorkspaceDiscoveryAgent agent;
         public FSharpOption<PackageSignature> signature;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal PackageManifestResultHandler(WorkspaceDiscoveryAgent @this, Lazy<Unit> cancelCts, FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> inbox, PackagePathSettingResolution settingResolution, FilePath path, long len, DateTimeOffset timestamp, WorkspaceDiscoveryAgent agent, FSharpOption<PackageSignature> signature)
+        {
+            this.@this = @this;
+            this.cancelCts = cancelCts;
+            this.inbox = inbox;
+            this.settingResolution = settingResolution;
+            this.path = path;
+            this.len = len;
+            this.timestamp = timestamp;
+            this.agent = agent;
+            this.signature = signature;
+        }
         public override FSharpAsync<Unit> Invoke(FSharpResult<Tuple<ModuleDefinition, string>, Exception> manifestResult) {
             // Tag 1 is Error. A failed extraction still posts a PackageModule discovery, with no
             // manifest source and no signature. This way the path is recorded, and a later check

@@ -32,6 +32,18 @@ namespace PackageCacheAsync
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceDiscoveryAgent agent;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal DelayedDiscoveryStep(WorkspaceDiscoveryAgent @this, Lazy<Unit> cancelCts, FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> inbox, PackagePathSettingResolution settingResolution, FilePath path, long len, DateTimeOffset timestamp, WorkspaceDiscoveryAgent agent)
+            {
+                this.@this = @this;
+                this.cancelCts = cancelCts;
+                this.inbox = inbox;
+                this.settingResolution = settingResolution;
+                this.path = path;
+                this.len = len;
+                this.timestamp = timestamp;
+                this.agent = agent;
+            }
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
                 // An empty async comes first and the body is bound after it. The package work
@@ -60,6 +72,17 @@ namespace PackageCacheAsync
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceDiscoveryAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal DiscoveryErrorHandler(Lazy<Unit> cancelCts, FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> inbox, PackagePathSettingResolution settingResolution, FilePath path, long len, DateTimeOffset timestamp, WorkspaceDiscoveryAgent @this)
+            {
+                this.cancelCts = cancelCts;
+                this.inbox = inbox;
+                this.settingResolution = settingResolution;
+                this.path = path;
+                this.len = len;
+                this.timestamp = timestamp;
+                this.@this = @this;
+            }
             public override FSharpOption<FSharpAsync<Unit>> Invoke(Exception x)
             {
                 return FSharpOption<FSharpAsync<Unit>>.Some(DiscoveryClosures.HandlePackageFileFailure(this.@this, cancelCts, inbox, settingResolution, path, len, timestamp, x));
@@ -85,6 +108,18 @@ namespace PackageCacheAsync
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal DiscoveryTryWithActivation(Lazy<Unit> cancelCts, FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> inbox, PackagePathSettingResolution settingResolution, FilePath path, long len, DateTimeOffset timestamp, WorkspaceDiscoveryAgent @this, FSharpAsync<Unit> computation)
+            {
+                this.cancelCts = cancelCts;
+                this.inbox = inbox;
+                this.settingResolution = settingResolution;
+                this.path = path;
+                this.len = len;
+                this.timestamp = timestamp;
+                this.@this = @this;
+                this.computation = computation;
+            }
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
             {
                 return AsyncPrimitives.TryWith<Unit>(ctxt, computation, new DiscoveryClosures.DiscoveryErrorHandler(cancelCts, inbox, settingResolution, path, len, timestamp, this.@this));
@@ -109,6 +144,18 @@ namespace PackageCacheAsync
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceDiscoveryAgent agent;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal DiscoveryLoopStep(WorkspaceDiscoveryAgent @this, Lazy<Unit> cancelCts, FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> inbox, PackagePathSettingResolution settingResolution, FilePath path, long len, DateTimeOffset timestamp, WorkspaceDiscoveryAgent agent)
+            {
+                this.@this = @this;
+                this.cancelCts = cancelCts;
+                this.inbox = inbox;
+                this.settingResolution = settingResolution;
+                this.path = path;
+                this.len = len;
+                this.timestamp = timestamp;
+                this.agent = agent;
+            }
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
                 var computation = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new DiscoveryClosures.DelayedDiscoveryStep(this.@this, cancelCts, inbox, settingResolution, path, len, timestamp, agent));
@@ -345,6 +392,15 @@ namespace PackageCacheAsync
             public Lazy<Unit> cancelCts;
             public FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> inbox;
             public Dictionary<FilePath, WorkspaceDiscovery> discoveryMap;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal PackageDiscoveryHandler(WorkspaceDiscoveryAgent @this, CancellationTokenSource cancellationSource, Lazy<Unit> cancelCts, FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> inbox, Dictionary<FilePath, WorkspaceDiscovery> discoveryMap)
+            {
+                this.@this = @this;
+                this.cancellationSource = cancellationSource;
+                this.cancelCts = cancelCts;
+                this.inbox = inbox;
+                this.discoveryMap = discoveryMap;
+            }
             internal void Invoke(Tuple<FilePath, PackagePathSettingResolution> pathSetting) => DiscoveryClosures.DiscoverPackageFile(this.@this, cancellationSource, cancelCts, inbox, discoveryMap, pathSetting.Item1, pathSetting.Item2);
         }
 
@@ -434,6 +490,12 @@ namespace PackageCacheAsync
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceDiscoveryAgent @this;
             public Activity mailboxProcessorActivity;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal MailboxErrorReporter(WorkspaceDiscoveryAgent @this, Activity mailboxProcessorActivity)
+            {
+                this.@this = @this;
+                this.mailboxProcessorActivity = mailboxProcessorActivity;
+            }
             public override Unit Invoke(Exception ex)
             {
                 OpenTelemetryExtensions.RecordException(mailboxProcessorActivity, ex);
@@ -447,6 +509,11 @@ namespace PackageCacheAsync
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceDiscoveryAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CancellationLogger(WorkspaceDiscoveryAgent @this)
+            {
+                this.@this = @this;
+            }
             public override Unit Invoke(Unit unitVar0)
             {
                 this.@this.options.Logger.Debug<string>("{agent:l} canceled", this.@this.agentDescriptor);
@@ -463,6 +530,11 @@ namespace PackageCacheAsync
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceDiscoveryAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal IsNotStoppedCheck(WorkspaceDiscoveryAgent @this)
+            {
+                this.@this = @this;
+            }
             public override bool Invoke(Unit unitVar)
             {
                 var current = this.@this.state;
@@ -480,6 +552,11 @@ namespace PackageCacheAsync
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceDiscoveryAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CompletionCancelHandler(WorkspaceDiscoveryAgent @this)
+            {
+                this.@this = @this;
+            }
             public override FSharpAsync<Unit> Invoke(EventAgent<WorkspaceDiscovery> _arg21)
             {
                 this.@this.options.Logger.Warning<string>("{agent:l} completion with cancellation.", this.@this.agentDescriptor);
@@ -493,6 +570,11 @@ namespace PackageCacheAsync
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceDiscoveryAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal AgentReferenceHolder(WorkspaceDiscoveryAgent @this)
+            {
+                this.@this = @this;
+            }
         }
     }
 }

@@ -54,6 +54,12 @@ namespace PackageCacheAsync
         public Vallavan.Workspace.WorkspaceDiscoveryAgent @this;
     
         public Lazy<Unit> cancelCts;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal StopDiscoveryAgent(Vallavan.Workspace.WorkspaceDiscoveryAgent @this, Lazy<Unit> cancelCts)
+        {
+            this.@this = @this;
+            this.cancelCts = cancelCts;
+        }
     
         public override
           FSharpAsync<Unit> Invoke(Unit unitVar) {
@@ -142,6 +148,13 @@ namespace PackageCacheAsync
         public Lazy<Unit> cancelCts;
     
         public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal ReplyStopAsync(Vallavan.Workspace.WorkspaceDiscoveryAgent @this, Lazy<Unit> cancelCts, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+        {
+            this.@this = @this;
+            this.cancelCts = cancelCts;
+            this.replyChannel = replyChannel;
+        }
     
         public override
           FSharpAsync<Unit> Invoke(Activity _) {
@@ -159,6 +172,12 @@ namespace PackageCacheAsync
         public Vallavan.Workspace.WorkspaceDiscoveryAgent @this;
     
         public Exception ex;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal FailCompletion(Vallavan.Workspace.WorkspaceDiscoveryAgent @this, Exception ex)
+        {
+            this.@this = @this;
+            this.ex = ex;
+        }
     
         public override
           FSharpAsync<Unit> Invoke(Unit _) {
@@ -196,6 +215,12 @@ namespace PackageCacheAsync
         public Vallavan.Workspace.WorkspaceDiscoveryAgent @this;
     
         public Exception ex;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal LogAndStopFailure(Vallavan.Workspace.WorkspaceDiscoveryAgent @this, Exception ex)
+        {
+            this.@this = @this;
+            this.ex = ex;
+        }
     
         public override
           FSharpAsync<Unit> Invoke(Activity _) {
@@ -315,6 +340,17 @@ namespace PackageCacheAsync
         public ActionBlock<Tuple<FilePath, PackagePathSettingResolution>> processPackageBlock;
     
         public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal StartDiscoveryWorkflow(Vallavan.Workspace.WorkspaceDiscoveryAgent @this, System.Threading.CancellationTokenSource cts, IEqualityComparer<FilePath> keyComparer, FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> inbox, ActionBlock<Tuple<FilePath, FSharpList<PackagePathSettingResolution>>> processModuleBlock, ActionBlock<Tuple<FilePath, PackagePathSettingResolution>> processPackageBlock, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+        {
+            this.@this = @this;
+            this.cts = cts;
+            this.keyComparer = keyComparer;
+            this.inbox = inbox;
+            this.processModuleBlock = processModuleBlock;
+            this.processPackageBlock = processPackageBlock;
+            this.replyChannel = replyChannel;
+        }
     
         public override
           FSharpAsync<Unit> Invoke(Unit unitVar) {
@@ -357,6 +393,13 @@ namespace PackageCacheAsync
         public Lazy<Unit> cancelCts;
     
         public System.Diagnostics.Activity handleStartActivity;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal FailureRecovery(Vallavan.Workspace.WorkspaceDiscoveryAgent @this, Lazy<Unit> cancelCts, System.Diagnostics.Activity handleStartActivity)
+        {
+            this.@this = @this;
+            this.cancelCts = cancelCts;
+            this.handleStartActivity = handleStartActivity;
+        }
     
         public override
           FSharpOption<FSharpAsync<Unit>> Invoke(Exception x) {
@@ -377,6 +420,14 @@ namespace PackageCacheAsync
     
         [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
         public FSharpAsync<Unit> computation;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal TryWithRecovery(Vallavan.Workspace.WorkspaceDiscoveryAgent @this, Lazy<Unit> cancelCts, System.Diagnostics.Activity handleStartActivity, FSharpAsync<Unit> computation)
+        {
+            this.@this = @this;
+            this.cancelCts = cancelCts;
+            this.handleStartActivity = handleStartActivity;
+            this.computation = computation;
+        }
     
         public override
           AsyncReturn Invoke(AsyncActivation<Unit> ctxt) {
@@ -404,6 +455,18 @@ namespace PackageCacheAsync
         public ActionBlock<Tuple<FilePath, PackagePathSettingResolution>> processPackageBlock;
     
         public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal StartDiscoveryActivity(Vallavan.Workspace.WorkspaceDiscoveryAgent @this, System.Threading.CancellationTokenSource cts, Lazy<Unit> cancelCts, IEqualityComparer<FilePath> keyComparer, FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> inbox, ActionBlock<Tuple<FilePath, FSharpList<PackagePathSettingResolution>>> processModuleBlock, ActionBlock<Tuple<FilePath, PackagePathSettingResolution>> processPackageBlock, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+        {
+            this.@this = @this;
+            this.cts = cts;
+            this.cancelCts = cancelCts;
+            this.keyComparer = keyComparer;
+            this.inbox = inbox;
+            this.processModuleBlock = processModuleBlock;
+            this.processPackageBlock = processPackageBlock;
+            this.replyChannel = replyChannel;
+        }
     
         public override
           FSharpAsync<Unit> Invoke(Activity handleStartActivity) {

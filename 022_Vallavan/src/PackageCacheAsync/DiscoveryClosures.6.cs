@@ -26,6 +26,14 @@ namespace PackageCacheAsync
             public Dictionary<FilePath, WorkspaceDiscovery> discoveryMap;
             public FilePath key;
             public WorkspaceDiscovery discovery;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal RecordDiscoveryClosure(WorkspaceDiscoveryAgent @this, Dictionary<FilePath, WorkspaceDiscovery> discoveryMap, FilePath key, WorkspaceDiscovery discovery)
+            {
+                this.@this = @this;
+                this.discoveryMap = discoveryMap;
+                this.key = key;
+                this.discovery = discovery;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -85,6 +93,14 @@ namespace PackageCacheAsync
             public Dictionary<FilePath, WorkspaceDiscovery> discoveryMap;
             public FilePath key;
             public WorkspaceDiscovery discovery;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal HandleDiscoveryActivity(WorkspaceDiscoveryAgent @this, Dictionary<FilePath, WorkspaceDiscovery> discoveryMap, FilePath key, WorkspaceDiscovery discovery)
+            {
+                this.@this = @this;
+                this.discoveryMap = discoveryMap;
+                this.key = key;
+                this.discovery = discovery;
+            }
 
             public override FSharpAsync<Unit> Invoke(Activity handleDiscoveryActivity)
             {
@@ -205,6 +221,14 @@ namespace PackageCacheAsync
             public ModuleRef requiredModuleRef;
             public RequiredModuleStatus requiredModuleStatus;
             public WorkspaceDiscoveryAgent this0;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ResolveFromDiscoveriesActivity(WorkspaceDiscoveryAgent @this, ModuleRef requiredModuleRef, RequiredModuleStatus requiredModuleStatus, WorkspaceDiscoveryAgent this0)
+            {
+                this.@this = @this;
+                this.requiredModuleRef = requiredModuleRef;
+                this.requiredModuleStatus = requiredModuleStatus;
+                this.this0 = this0;
+            }
 
             public override FSharp.Control.IAsyncEnumerable<ResolvedModule> Invoke(Activity activity)
             {
@@ -251,6 +275,13 @@ namespace PackageCacheAsync
             public WorkspaceDiscoveryAgent @this;
             public ModuleRef requiredModuleRef;
             public RequiredModuleStatus requiredModuleStatus;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal MatchingAgentFilter(WorkspaceDiscoveryAgent @this, ModuleRef requiredModuleRef, RequiredModuleStatus requiredModuleStatus)
+            {
+                this.@this = @this;
+                this.requiredModuleRef = requiredModuleRef;
+                this.requiredModuleStatus = requiredModuleStatus;
+            }
 
             public override bool Invoke(IPackageCacheModuleAgent candidateAgent)
             {
@@ -268,6 +299,14 @@ namespace PackageCacheAsync
             public RequiredModuleStatus requiredModuleStatus;
             public WorkspaceDiscoveryAgent @this;
             public FSharpList<IPackageCacheModuleAgent> agentsSortedByHighestVersion;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal UnresolvedCandidatesLogger(ModuleRef requiredModuleRef, RequiredModuleStatus requiredModuleStatus, WorkspaceDiscoveryAgent @this, FSharpList<IPackageCacheModuleAgent> agentsSortedByHighestVersion)
+            {
+                this.requiredModuleRef = requiredModuleRef;
+                this.requiredModuleStatus = requiredModuleStatus;
+                this.@this = @this;
+                this.agentsSortedByHighestVersion = agentsSortedByHighestVersion;
+            }
 
             public override Unit Invoke(ILogCommitter writer)
             {
@@ -363,6 +402,14 @@ namespace PackageCacheAsync
             public ModuleRef requiredModuleRef;
             public RequiredModuleStatus requiredModuleStatus;
             public WorkspaceDiscoveryAgent this0;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal TryFindPackagesActivity(WorkspaceDiscoveryAgent @this, ModuleRef requiredModuleRef, RequiredModuleStatus requiredModuleStatus, WorkspaceDiscoveryAgent this0)
+            {
+                this.@this = @this;
+                this.requiredModuleRef = requiredModuleRef;
+                this.requiredModuleStatus = requiredModuleStatus;
+                this.this0 = this0;
+            }
 
             public override FSharp.Control.IAsyncEnumerable<ResolvedModule> Invoke(Activity activity)
             {

@@ -29,6 +29,12 @@ namespace PackageCacheAsync
             public WorkspaceDiscoveryAgent @this;
 
             public WorkspaceDiscoveryAgent this0;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal RequiredModuleResolver(WorkspaceDiscoveryAgent @this, WorkspaceDiscoveryAgent this0)
+            {
+                this.@this = @this;
+                this.this0 = this0;
+            }
 
             /// <summary>
             /// Modules that already have a resolution contribute nothing. Open ones are resolved,
@@ -54,6 +60,12 @@ namespace PackageCacheAsync
             public WorkspaceDiscoveryAgent @this;
 
             public WorkspaceDiscoveryAgent this0;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ResolveModulesBody(WorkspaceDiscoveryAgent @this, WorkspaceDiscoveryAgent this0)
+            {
+                this.@this = @this;
+                this.this0 = this0;
+            }
 
             /// <summary>
             /// The activity argument is unused here. It only scopes the trace span around the walk.
@@ -74,6 +86,12 @@ namespace PackageCacheAsync
             public WorkspaceDiscoveryAgent @this;
 
             public WorkspaceDiscoveryAgent this0;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ResolveModulesScope(WorkspaceDiscoveryAgent @this, WorkspaceDiscoveryAgent this0)
+            {
+                this.@this = @this;
+                this.this0 = this0;
+            }
 
             public override FSharp.Control.IAsyncEnumerable<ResolvedModule> Invoke(Unit unitVar)
             {
@@ -129,6 +147,12 @@ namespace PackageCacheAsync
             public WorkspaceDiscoveryAgent @this;
 
             public WorkspaceDiscoveryAgent this0;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal FirstResolvedModuleHandler(WorkspaceDiscoveryAgent @this, WorkspaceDiscoveryAgent this0)
+            {
+                this.@this = @this;
+                this.this0 = this0;
+            }
 
             /// <summary>
             /// A None result means no open module could be resolved. The recursion stops there with
@@ -186,6 +210,12 @@ namespace PackageCacheAsync
             public WorkspaceDiscoveryAgent @this;
 
             public WorkspaceDiscoveryAgent this0;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ResolveTransitiveClosureBody(WorkspaceDiscoveryAgent @this, WorkspaceDiscoveryAgent this0)
+            {
+                this.@this = @this;
+                this.this0 = this0;
+            }
 
             /// <summary>
             /// Only the first resolved module is taken per pass. tryFirst stops the sequence early,
@@ -207,6 +237,12 @@ namespace PackageCacheAsync
             public WorkspaceDiscoveryAgent @this;
 
             public WorkspaceDiscoveryAgent this0;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ResolveTransitiveClosureScope(WorkspaceDiscoveryAgent @this, WorkspaceDiscoveryAgent this0)
+            {
+                this.@this = @this;
+                this.this0 = this0;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -335,6 +371,75 @@ namespace PackageCacheAsync
                 // enumerating twice never shares cursor or activity state.
                 return new PropagatedDependencySequence(propagatingModule, @this, null, null, null, null, null, null, 0, null);
             }
+
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal PropagatedDependencySequence(ModuleDefinition propagatingModule, WorkspaceDiscoveryAgent @this, Activity matchValue, ModuleRef propagatingModuleRef, FSharpList<ModuleDependency> magicDependenciesToPropagate, ModuleRef dependentModuleRef, IEnumerator<K> @enum, IEnumerator<ModuleDependency> enum0, int state, Tuple<ModuleRef, ModuleDependency> current)
+            {
+                this.propagatingModule = propagatingModule;
+                this.@this = @this;
+                this.matchValue = matchValue;
+                this.propagatingModuleRef = propagatingModuleRef;
+                this.magicDependenciesToPropagate = magicDependenciesToPropagate;
+                this.dependentModuleRef = dependentModuleRef;
+                this.@enum = @enum;
+                this.enum0 = enum0;
+                this.State = state;
+                this.current = current;
+            }
+
+            /// <summary>
+            /// The plain dependencies of the propagating module become Propagated dependencies of
+            /// every required module that depends on it: one (dependent module, dependency) pair
+            /// each. States: 0 not started, 2 walking the modules, 4 walking one module's pairs,
+            /// 5 done.
+            /// </summary>
+            public override int GenerateNext(ref IEnumerable<Tuple<ModuleRef, ModuleDependency>> next)
+            {
+                if (this.State == 5)
+                    return 0;
+                if (this.State == 0)
+                {
+                    this.matchValue = PrismTelemetry.activitySource.StartActivity("WorkspaceDiscoveryAgent.PropagateDependencies", ActivityKind.Internal);
+                    this.State = 1;
+                    this.propagatingModuleRef = ModuleRef.NewModuleId(this.propagatingModule.Id);
+                    FSharpList<ModuleDependency> propagated = FSharpList<ModuleDependency>.Empty;
+                    foreach (ModuleDependency dep in SeqModule.Filter(ModuleDependencyPredicate.Instance, this.propagatingModule.Dependencies))
+                        propagated = FSharpList<ModuleDependency>.Cons(
+                            new ModuleDependency(dep.Id, dep.Name, dep.Publisher, dep.Version, dep.MinVersion, dep.CompatibilityId, FSharpOption<DependencyMagic>.Some(DependencyMagic.Propagated)),
+                            propagated);
+                    this.magicDependenciesToPropagate = ListModule.Reverse(propagated);
+                    this.@enum = ((IEnumerable<K>)this.@this.requiredModules).GetEnumerator();
+                    this.State = 2;
+                }
+                while (true)
+                {
+                    if (this.State == 3 || this.State == 4)
+                    {
+                        if (this.enum0.MoveNext())
+                        {
+                            this.State = 4;
+                            this.current = new Tuple<ModuleRef, ModuleDependency>(this.dependentModuleRef, this.enum0.Current);
+                            return 1;
+                        }
+                        this.State = 2;
+                        LanguagePrimitives.IntrinsicFunctions.Dispose<IEnumerator<ModuleDependency>>(this.enum0);
+                        this.enum0 = null;
+                    }
+                    if (!this.@enum.MoveNext())
+                        break;
+                    K required = this.@enum.Current;
+                    FSharpValueOption<ResolvedModule> resolution = required.Value.resolution;
+                    if (resolution.IsSome && !required.Key.Equals(this.propagatingModuleRef)
+                        && SeqModule.Exists(FuncConvert.FromFunc((ModuleDependency dep) => dep.Id == this.propagatingModule.Id), resolution.Item.module.Dependencies))
+                    {
+                        this.dependentModuleRef = required.Key;
+                        this.enum0 = ((IEnumerable<ModuleDependency>)this.magicDependenciesToPropagate).GetEnumerator();
+                        this.State = 3;
+                    }
+                }
+                this.Close();
+                return 0;
+            }
         }
         [System.Serializable]
         [CompilationMapping(SourceConstructFlags.Closure)]
@@ -353,6 +458,17 @@ namespace PackageCacheAsync
             public int State;
 
             public Tuple<ModuleRef, ModuleDependency> current;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal GeneratePropagatedDependenciesSequence(WorkspaceDiscoveryAgent @this, WorkspaceDiscoveryAgent this0, Activity matchValue, IEnumerator<K> @enum, IEnumerator<Tuple<ModuleRef, ModuleDependency>> enum0, int State, Tuple<ModuleRef, ModuleDependency> current)
+            {
+                this.@this = @this;
+                this.this0 = this0;
+                this.matchValue = matchValue;
+                this.@enum = @enum;
+                this.enum0 = enum0;
+                this.State = State;
+                this.current = current;
+            }
 
             /// <summary>
             /// Runs the state machine one step. Returns 1 with current set to the next pair, or 0

@@ -68,6 +68,13 @@ internal static partial class DiscoveryClosures
         public WorkspaceDiscoveryAgent @this;
         public Lazy<Unit> cancelCts;
         public Activity handleProcessDependenciesActivity;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal CompleteDiscoveryContinuation(WorkspaceDiscoveryAgent @this, Lazy<Unit> cancelCts, Activity handleProcessDependenciesActivity)
+        {
+            this.@this = @this;
+            this.cancelCts = cancelCts;
+            this.handleProcessDependenciesActivity = handleProcessDependenciesActivity;
+        }
 
         /// <summary>
         /// Runs only after the ModuleResolutionCompleted handlers finish, so waiting callers are
@@ -113,6 +120,15 @@ internal static partial class DiscoveryClosures
         public Activity handleProcessDependenciesActivity;
         public Lazy<Unit> createCausalChain;
         public Lazy<Unit> determineUsedDiscoveries;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal StopDiscoveryContinuation(WorkspaceDiscoveryAgent @this, Lazy<Unit> cancelCts, Activity handleProcessDependenciesActivity, Lazy<Unit> createCausalChain, Lazy<Unit> determineUsedDiscoveries)
+        {
+            this.@this = @this;
+            this.cancelCts = cancelCts;
+            this.handleProcessDependenciesActivity = handleProcessDependenciesActivity;
+            this.createCausalChain = createCausalChain;
+            this.determineUsedDiscoveries = determineUsedDiscoveries;
+        }
 
         public override UnitAsync Invoke(Unit _)
         {
@@ -160,6 +176,16 @@ internal static partial class DiscoveryClosures
         public Activity handleProcessDependenciesActivity;
         public Lazy<Unit> createCausalChain;
         public Lazy<Unit> determineUsedDiscoveries;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal ResolveDiscoveriesContinuation(WorkspaceDiscoveryAgent @this, Lazy<Unit> cancelCts, Dictionary<FilePath, WorkspaceDiscovery> discoveryMap, Activity handleProcessDependenciesActivity, Lazy<Unit> createCausalChain, Lazy<Unit> determineUsedDiscoveries)
+        {
+            this.@this = @this;
+            this.cancelCts = cancelCts;
+            this.discoveryMap = discoveryMap;
+            this.handleProcessDependenciesActivity = handleProcessDependenciesActivity;
+            this.createCausalChain = createCausalChain;
+            this.determineUsedDiscoveries = determineUsedDiscoveries;
+        }
 
         /// <summary>
         /// Happy path: run the resolution passes in order, then start discovery and bind its
@@ -186,6 +212,13 @@ internal static partial class DiscoveryClosures
         public Lazy<Unit> createCausalChain;
         public Lazy<Unit> determineUsedDiscoveries;
         public WorkspaceDiscoveryAgent @this;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal CausalChainContinuation(Lazy<Unit> createCausalChain, Lazy<Unit> determineUsedDiscoveries, WorkspaceDiscoveryAgent @this)
+        {
+            this.createCausalChain = createCausalChain;
+            this.determineUsedDiscoveries = determineUsedDiscoveries;
+            this.@this = @this;
+        }
 
         /// <summary>
         /// Lazy reports: if the success path already forced them before failing, they are not
@@ -204,6 +237,12 @@ internal static partial class DiscoveryClosures
     {
         public WorkspaceDiscoveryAgent @this;
         public Activity exceptionHandlerActivity;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal ResolutionErrorHandler(WorkspaceDiscoveryAgent @this, Activity exceptionHandlerActivity)
+        {
+            this.@this = @this;
+            this.exceptionHandlerActivity = exceptionHandlerActivity;
+        }
 
         /// <summary>
         /// Always returns Some, so every exception is handled here and none reaches the outer
@@ -218,6 +257,13 @@ internal static partial class DiscoveryClosures
         public WorkspaceDiscoveryAgent @this;
         public Activity exceptionHandlerActivity;
         public UnitAsync computation;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal ResolutionTryWithStep(WorkspaceDiscoveryAgent @this, Activity exceptionHandlerActivity, UnitAsync computation)
+        {
+            this.@this = @this;
+            this.exceptionHandlerActivity = exceptionHandlerActivity;
+            this.computation = computation;
+        }
 
         public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
             => AsyncPrimitives.TryWith<Unit>(ctxt, computation, new ResolutionErrorHandler(this.@this, exceptionHandlerActivity));
@@ -228,6 +274,13 @@ internal static partial class DiscoveryClosures
         public Lazy<Unit> cancelCts;
         public Exception ex;
         public WorkspaceDiscoveryAgent @this;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal FailCompletionContinuation(Lazy<Unit> cancelCts, Exception ex, WorkspaceDiscoveryAgent @this)
+        {
+            this.cancelCts = cancelCts;
+            this.ex = ex;
+            this.@this = @this;
+        }
 
         /// <summary>
         /// The original resolution exception goes to callers, not any error raised while building
@@ -262,6 +315,14 @@ internal static partial class DiscoveryClosures
         public Lazy<Unit> cancelCts;
         public Exception ex;
         public WorkspaceDiscoveryAgent agent;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal FailedResolutionContinuation(WorkspaceDiscoveryAgent @this, Lazy<Unit> cancelCts, Exception ex, WorkspaceDiscoveryAgent agent)
+        {
+            this.@this = @this;
+            this.cancelCts = cancelCts;
+            this.ex = ex;
+            this.agent = agent;
+        }
 
         /// <summary>
         /// Mirrors the success stop, with no commit or publish. The state change and event come
@@ -317,6 +378,16 @@ internal static partial class DiscoveryClosures
         public Lazy<Unit> determineUsedDiscoveries;
         public Exception ex;
         public WorkspaceDiscoveryAgent agent;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal ResolutionErrorLogContinuation(WorkspaceDiscoveryAgent @this, Lazy<Unit> cancelCts, Lazy<Unit> createCausalChain, Lazy<Unit> determineUsedDiscoveries, Exception ex, WorkspaceDiscoveryAgent agent)
+        {
+            this.@this = @this;
+            this.cancelCts = cancelCts;
+            this.createCausalChain = createCausalChain;
+            this.determineUsedDiscoveries = determineUsedDiscoveries;
+            this.ex = ex;
+            this.agent = agent;
+        }
 
         /// <summary>
         /// Failure path: log the error, then try to build the causal-chain and usage reports, then
@@ -344,6 +415,15 @@ internal static partial class DiscoveryClosures
         public Activity handleProcessDependenciesActivity;
         public Lazy<Unit> createCausalChain;
         public Lazy<Unit> determineUsedDiscoveries;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal RecoveryErrorHandler(WorkspaceDiscoveryAgent @this, Lazy<Unit> cancelCts, Activity handleProcessDependenciesActivity, Lazy<Unit> createCausalChain, Lazy<Unit> determineUsedDiscoveries)
+        {
+            this.@this = @this;
+            this.cancelCts = cancelCts;
+            this.handleProcessDependenciesActivity = handleProcessDependenciesActivity;
+            this.createCausalChain = createCausalChain;
+            this.determineUsedDiscoveries = determineUsedDiscoveries;
+        }
 
         /// <summary>
         /// Always returns Some, so any failure in the guarded resolution computation is routed to
@@ -361,6 +441,16 @@ internal static partial class DiscoveryClosures
         public Lazy<Unit> createCausalChain;
         public Lazy<Unit> determineUsedDiscoveries;
         public UnitAsync computation;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal RecoveryTryWithStep(WorkspaceDiscoveryAgent @this, Lazy<Unit> cancelCts, Activity handleProcessDependenciesActivity, Lazy<Unit> createCausalChain, Lazy<Unit> determineUsedDiscoveries, UnitAsync computation)
+        {
+            this.@this = @this;
+            this.cancelCts = cancelCts;
+            this.handleProcessDependenciesActivity = handleProcessDependenciesActivity;
+            this.createCausalChain = createCausalChain;
+            this.determineUsedDiscoveries = determineUsedDiscoveries;
+            this.computation = computation;
+        }
 
         public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
             => AsyncPrimitives.TryWith<Unit>(ctxt, computation, new RecoveryErrorHandler(this.@this, cancelCts, handleProcessDependenciesActivity, createCausalChain, determineUsedDiscoveries));
@@ -372,5 +462,13 @@ internal static partial class DiscoveryClosures
         public Lazy<Unit> cancelCts;
         public Dictionary<FilePath, WorkspaceDiscovery> discoveryMap;
         public Activity handleProcessDependenciesActivity;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal DiscoveryMapContinuation(WorkspaceDiscoveryAgent @this, Lazy<Unit> cancelCts, Dictionary<FilePath, WorkspaceDiscovery> discoveryMap, Activity handleProcessDependenciesActivity)
+        {
+            this.@this = @this;
+            this.cancelCts = cancelCts;
+            this.discoveryMap = discoveryMap;
+            this.handleProcessDependenciesActivity = handleProcessDependenciesActivity;
+        }
     }
 }

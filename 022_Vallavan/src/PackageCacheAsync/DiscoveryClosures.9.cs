@@ -45,6 +45,13 @@ namespace PackageCacheAsync {
       public WorkspaceDiscoveryAgent @this;
       public Lazy<Unit> cancelCts;
       public Dictionary<FilePath, WorkspaceDiscovery> discoveryMap;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal ProcessDependenciesHandler(WorkspaceDiscoveryAgent @this, Lazy<Unit> cancelCts, Dictionary<FilePath, WorkspaceDiscovery> discoveryMap)
+      {
+          this.@this = @this;
+          this.cancelCts = cancelCts;
+          this.discoveryMap = discoveryMap;
+      }
       public override FSharpAsync<Unit> Invoke(Activity handleProcessDependenciesActivity) {
         // The ModuleDiscoveryCompleted event is raised and awaited before the discovery map is
         // read, so subscribers see module discovery as finished before dependency resolution
@@ -66,6 +73,19 @@ namespace PackageCacheAsync {
       public ActionBlock<Tuple<FilePath, FSharpList<PackagePathSettingResolution>>> processModuleBlock;
       public ActionBlock<Tuple<FilePath, PackagePathSettingResolution>> processPackageBlock;
       public WorkspaceDiscoveryAgentMessage msg;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal MessageDispatcher(WorkspaceDiscoveryAgent @this, CancellationTokenSource cts, Lazy<Unit> cancelCts, IEqualityComparer<FilePath> keyComparer, FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> inbox, Dictionary<FilePath, WorkspaceDiscovery> discoveryMap, ActionBlock<Tuple<FilePath, FSharpList<PackagePathSettingResolution>>> processModuleBlock, ActionBlock<Tuple<FilePath, PackagePathSettingResolution>> processPackageBlock, WorkspaceDiscoveryAgentMessage msg)
+      {
+          this.@this = @this;
+          this.cts = cts;
+          this.cancelCts = cancelCts;
+          this.keyComparer = keyComparer;
+          this.inbox = inbox;
+          this.discoveryMap = discoveryMap;
+          this.processModuleBlock = processModuleBlock;
+          this.processPackageBlock = processPackageBlock;
+          this.msg = msg;
+      }
       public override FSharpAsync<Unit> Invoke(Unit unitVar) {
         // The state is checked again here although MessageLoopHandler already checked it; a
         // message the current state cannot handle is dropped without a reply, so callers of Start
@@ -140,6 +160,18 @@ namespace PackageCacheAsync {
       public Dictionary<FilePath, WorkspaceDiscovery> discoveryMap;
       public ActionBlock<Tuple<FilePath, FSharpList<PackagePathSettingResolution>>> processModuleBlock;
       public ActionBlock<Tuple<FilePath, PackagePathSettingResolution>> processPackageBlock;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal MessageLoopHandler(WorkspaceDiscoveryAgent @this, CancellationTokenSource cts, Lazy<Unit> cancelCts, IEqualityComparer<FilePath> keyComparer, FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> inbox, Dictionary<FilePath, WorkspaceDiscovery> discoveryMap, ActionBlock<Tuple<FilePath, FSharpList<PackagePathSettingResolution>>> processModuleBlock, ActionBlock<Tuple<FilePath, PackagePathSettingResolution>> processPackageBlock)
+      {
+          this.@this = @this;
+          this.cts = cts;
+          this.cancelCts = cancelCts;
+          this.keyComparer = keyComparer;
+          this.inbox = inbox;
+          this.discoveryMap = discoveryMap;
+          this.processModuleBlock = processModuleBlock;
+          this.processPackageBlock = processPackageBlock;
+      }
       public override FSharpAsync<Unit> Invoke(WorkspaceDiscoveryAgentMessage msg) {
         // Renames whatever Activity is current, if any, so the loop's span reads as MessageLoop;
         // per-message spans are started later inside MessageDispatcher.
@@ -187,6 +219,18 @@ namespace PackageCacheAsync {
       public Dictionary<FilePath, WorkspaceDiscovery> discoveryMap;
       public ActionBlock<Tuple<FilePath, FSharpList<PackagePathSettingResolution>>> processModuleBlock;
       public ActionBlock<Tuple<FilePath, PackagePathSettingResolution>> processPackageBlock;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal ReceiveLoopBody(WorkspaceDiscoveryAgent @this, CancellationTokenSource cts, Lazy<Unit> cancelCts, IEqualityComparer<FilePath> keyComparer, FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> inbox, Dictionary<FilePath, WorkspaceDiscovery> discoveryMap, ActionBlock<Tuple<FilePath, FSharpList<PackagePathSettingResolution>>> processModuleBlock, ActionBlock<Tuple<FilePath, PackagePathSettingResolution>> processPackageBlock)
+      {
+          this.@this = @this;
+          this.cts = cts;
+          this.cancelCts = cancelCts;
+          this.keyComparer = keyComparer;
+          this.inbox = inbox;
+          this.discoveryMap = discoveryMap;
+          this.processModuleBlock = processModuleBlock;
+          this.processPackageBlock = processPackageBlock;
+      }
       public override FSharpAsync<Unit> Invoke(Unit unitVar) {
         // Receive with no timeout waits until a message arrives; the loop condition is only
         // re-checked after a message has been handled, so a stopped agent still blocks here until
@@ -200,6 +244,11 @@ namespace PackageCacheAsync {
     internal sealed partial class LogAgentExit : FSharpFunc<Unit, FSharpAsync<Unit>> {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public WorkspaceDiscoveryAgent @this;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal LogAgentExit(WorkspaceDiscoveryAgent @this)
+      {
+          this.@this = @this;
+      }
       public override FSharpAsync<Unit> Invoke(Unit unitVar) {
         this.@this.options.logger.Debug("{agent:l} exited", this.@this.agentDescriptor);
         return (ExtraTopLevelOperators.DefaultAsyncBuilder.Zero());
@@ -243,6 +292,18 @@ namespace PackageCacheAsync {
       public Dictionary<FilePath, WorkspaceDiscovery> discoveryMap;
       public ActionBlock<Tuple<FilePath, FSharpList<PackagePathSettingResolution>>> processModuleBlock;
       public ActionBlock<Tuple<FilePath, PackagePathSettingResolution>> processPackageBlock;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal MessageLoopRunner(WorkspaceDiscoveryAgent @this, CancellationTokenSource cts, Lazy<Unit> cancelCts, IEqualityComparer<FilePath> keyComparer, FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> inbox, Dictionary<FilePath, WorkspaceDiscovery> discoveryMap, ActionBlock<Tuple<FilePath, FSharpList<PackagePathSettingResolution>>> processModuleBlock, ActionBlock<Tuple<FilePath, PackagePathSettingResolution>> processPackageBlock)
+      {
+          this.@this = @this;
+          this.cts = cts;
+          this.cancelCts = cancelCts;
+          this.keyComparer = keyComparer;
+          this.inbox = inbox;
+          this.discoveryMap = discoveryMap;
+          this.processModuleBlock = processModuleBlock;
+          this.processPackageBlock = processPackageBlock;
+      }
       public override FSharpAsync<Unit> Invoke(IDisposable _arg17) {
         // The loop runs while IsNotStoppedCheck holds; each pass receives exactly one message and
         // handles it fully before the next Receive, so handlers never run concurrently and

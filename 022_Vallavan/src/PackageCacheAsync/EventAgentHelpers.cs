@@ -105,6 +105,11 @@ internal static partial class EventAgentHelpers
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public EventAgent<T> @this;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal CriticalErrorLogger(EventAgent<T> @this)
+        {
+            this.@this = @this;
+        }
         internal void Invoke(System.Exception ex)
         {
             // Reports errors from the mailbox itself, not from subscribers, which are logged per
@@ -132,6 +137,11 @@ internal static partial class EventAgentHelpers
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public EventAgent<T> @this;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal DebugLogAction(EventAgent<T> @this)
+        {
+            this.@this = @this;
+        }
         public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
         {
             // Runs only when the receive loop is cancelled.
@@ -220,6 +230,12 @@ internal static partial class EventAgentHelpers
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public EventAgent<T> @this;
         public int handlerId;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal SubscriptionFailureHandler(EventAgent<T> @this, int handlerId)
+        {
+            this.@this = @this;
+            this.handlerId = handlerId;
+        }
         public override FSharpOption<Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> Invoke(System.Exception x)
         {
             return FSharpOption<Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>.Some(EventAgentHelpers.HandleSyncObserverFailure<T>(this.@this, handlerId, x));
@@ -233,6 +249,13 @@ internal static partial class EventAgentHelpers
         public int handlerId;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> computation;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal TryWithSubscriptionHandler(EventAgent<T> @this, int handlerId, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> computation)
+        {
+            this.@this = @this;
+            this.handlerId = handlerId;
+            this.computation = computation;
+        }
         public override Microsoft.FSharp.Control.AsyncReturn Invoke(Microsoft.FSharp.Control.AsyncActivation<Microsoft.FSharp.Core.Unit> ctxt)
         {
             // The failure is logged with the subscription id and then swallowed by returning Some.
@@ -246,6 +269,12 @@ internal static partial class EventAgentHelpers
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public EventAgent<T> @this;
         public T @event;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal TriggerAllHandlersFunc(EventAgent<T> @this, T @event)
+        {
+            this.@this = @this;
+            this.@event = @event;
+        }
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(KeyValuePair<int, EventHandlerChoice<T>> handlerKV)
         {
             int handlerId = handlerKV.Key;
@@ -336,6 +365,12 @@ internal static partial class EventAgentHelpers
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public EventAgent<T> @this;
         public int handlerId;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal SubscriptionErrorFallback(EventAgent<T> @this, int handlerId)
+        {
+            this.@this = @this;
+            this.handlerId = handlerId;
+        }
         public override FSharpOption<Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> Invoke(System.Exception x)
         {
             return FSharpOption<Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>.Some(EventAgentHelpers.HandleAsyncObserverFailure<T>(this.@this, handlerId, x));
@@ -349,6 +384,13 @@ internal static partial class EventAgentHelpers
         public int handlerId;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> computation;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal TryWithDispatch(EventAgent<T> @this, int handlerId, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> computation)
+        {
+            this.@this = @this;
+            this.handlerId = handlerId;
+            this.computation = computation;
+        }
         public override Microsoft.FSharp.Control.AsyncReturn Invoke(Microsoft.FSharp.Control.AsyncActivation<Microsoft.FSharp.Core.Unit> ctxt)
         {
             // Same rule as the synchronous path: log with the subscription id, then continue with
@@ -362,6 +404,12 @@ internal static partial class EventAgentHelpers
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public EventAgent<T> @this;
         public T @event;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal DispatchHandlerEntry(EventAgent<T> @this, T @event)
+        {
+            this.@this = @this;
+            this.@event = @event;
+        }
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(KeyValuePair<int, EventHandlerChoice<T>> handlerKV)
         {
             int handlerId = handlerKV.Key;
@@ -379,6 +427,13 @@ internal static partial class EventAgentHelpers
         public EventAgent<T> @this;
         public FSharpRef<FSharpMap<int, EventHandlerChoice<T>>> handlers;
         public T @event;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal TriggerForEachHandler(EventAgent<T> @this, FSharpRef<FSharpMap<int, EventHandlerChoice<T>>> handlers, T @event)
+        {
+            this.@this = @this;
+            this.handlers = handlers;
+            this.@event = @event;
+        }
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
             // handlers.contents is read only when the delayed computation starts. The map used is
@@ -461,6 +516,14 @@ internal static partial class EventAgentHelpers
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox;
         public FSharpRef<FSharpMap<int, EventHandlerChoice<T>>> handlers;
         public EventAgentMessage<T> msg;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal ProcessMessageComputation(EventAgent<T> @this, Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox, FSharpRef<FSharpMap<int, EventHandlerChoice<T>>> handlers, EventAgentMessage<T> msg)
+        {
+            this.@this = @this;
+            this.inbox = inbox;
+            this.handlers = handlers;
+            this.msg = msg;
+        }
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
             switch (msg.Tag)
@@ -599,6 +662,14 @@ internal static partial class EventAgentHelpers
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox;
         public FSharpRef<FSharpMap<int, EventHandlerChoice<T>>> handlers;
         public FSharpRef<bool> isTerminal;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal MessageHandlerFunc(EventAgent<T> @this, Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox, FSharpRef<FSharpMap<int, EventHandlerChoice<T>>> handlers, FSharpRef<bool> isTerminal)
+        {
+            this.@this = @this;
+            this.inbox = inbox;
+            this.handlers = handlers;
+            this.isTerminal = isTerminal;
+        }
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(EventAgentMessage<T> msg)
         {
             Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> stopCheck;
@@ -647,6 +718,14 @@ internal static partial class EventAgentHelpers
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox;
         public FSharpRef<FSharpMap<int, EventHandlerChoice<T>>> handlers;
         public FSharpRef<bool> isTerminal;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal ReceiveLoopStep(EventAgent<T> @this, Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox, FSharpRef<FSharpMap<int, EventHandlerChoice<T>>> handlers, FSharpRef<bool> isTerminal)
+        {
+            this.@this = @this;
+            this.inbox = inbox;
+            this.handlers = handlers;
+            this.isTerminal = isTerminal;
+        }
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(IDisposable cancelRegistration)
         {
             // Receive is given no timeout, so the loop waits indefinitely for the next message.
@@ -663,6 +742,14 @@ internal static partial class EventAgentHelpers
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox;
         public FSharpRef<FSharpMap<int, EventHandlerChoice<T>>> handlers;
         public FSharpRef<bool> isTerminal;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal UsingReceiveLoop(EventAgent<T> @this, Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox, FSharpRef<FSharpMap<int, EventHandlerChoice<T>>> handlers, FSharpRef<bool> isTerminal)
+        {
+            this.@this = @this;
+            this.inbox = inbox;
+            this.handlers = handlers;
+            this.isTerminal = isTerminal;
+        }
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(IDisposable cancelRegistration)
         {
             return Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Using<IDisposable, Microsoft.FSharp.Core.Unit>(cancelRegistration, new ReceiveLoopStep<T>(this.@this, inbox, handlers, isTerminal));
@@ -694,6 +781,14 @@ internal static partial class EventAgentHelpers
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox;
         public FSharpRef<FSharpMap<int, EventHandlerChoice<T>>> handlers;
         public FSharpRef<bool> isTerminal;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal ObserveCancelLoop(EventAgent<T> @this, Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox, FSharpRef<FSharpMap<int, EventHandlerChoice<T>>> handlers, FSharpRef<bool> isTerminal)
+        {
+            this.@this = @this;
+            this.inbox = inbox;
+            this.handlers = handlers;
+            this.isTerminal = isTerminal;
+        }
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
             // A cancellation callback is registered for each iteration. The Using below disposes
@@ -710,6 +805,12 @@ internal static partial class EventAgentHelpers
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public EventAgent<T> @this;
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal WhileLoopStart(EventAgent<T> @this, Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox)
+        {
+            this.@this = @this;
+            this.inbox = inbox;
+        }
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(IDisposable errorSubscription)
         {
             // The handler map and the terminal flag are created once per agent body. Every closure
@@ -728,6 +829,12 @@ internal static partial class EventAgentHelpers
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public EventAgent<T> @this;
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal SubscribeEventStream(EventAgent<T> @this, Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox)
+        {
+            this.@this = @this;
+            this.inbox = inbox;
+        }
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
             // Exceptions raised by the mailbox's own Error event are turned into an observable and
@@ -741,6 +848,11 @@ internal static partial class EventAgentHelpers
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public EventAgent<T> @this;
+        [DebuggerNonUserCode]
+        internal AgentBodyFactory(EventAgent<T> @this)
+        {
+            this.@this = @this;
+        }
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox)
         {
             return Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Microsoft.FSharp.Core.Unit>(new SubscribeEventStream<T>(this.@this, inbox));

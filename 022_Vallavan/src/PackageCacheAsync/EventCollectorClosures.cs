@@ -183,6 +183,16 @@ internal static class EventCollectorClosures
     public FSharpRef<bool> isTerminal;
     public FSharpRef<IDisposable> subscription;
     public FSharpRef<TAcc> value;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal MessageHandler(EventCollector<TEvent, TAcc, TSnapshot> @this, EventCollectorOptions<TEvent, TAcc, TSnapshot> options, FSharpMailboxProcessor<EventCollectorMessage<TEvent, TSnapshot>> inbox, FSharpRef<bool> isTerminal, FSharpRef<IDisposable> subscription, FSharpRef<TAcc> value)
+    {
+        this.@this = @this;
+        this.options = options;
+        this.inbox = inbox;
+        this.isTerminal = isTerminal;
+        this.subscription = subscription;
+        this.value = value;
+    }
     public override FSharpAsync<Unit> Invoke(
       EventCollectorMessage<TEvent, TSnapshot> _arg4)
     {
@@ -276,6 +286,16 @@ internal static class EventCollectorClosures
     public FSharpRef<bool> isTerminal;
     public FSharpRef<IDisposable> subscription;
     public FSharpRef<TAcc> value;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal ReceiveLoopBody(EventCollector<TEvent, TAcc, TSnapshot> @this, EventCollectorOptions<TEvent, TAcc, TSnapshot> options, FSharpMailboxProcessor<EventCollectorMessage<TEvent, TSnapshot>> inbox, FSharpRef<bool> isTerminal, FSharpRef<IDisposable> subscription, FSharpRef<TAcc> value)
+    {
+        this.@this = @this;
+        this.options = options;
+        this.inbox = inbox;
+        this.isTerminal = isTerminal;
+        this.subscription = subscription;
+        this.value = value;
+    }
     public override FSharpAsync<Unit> Invoke(Unit unitVar)
     {
       return AsyncPrimitives.MakeAsync<Unit>(
@@ -301,6 +321,13 @@ internal static class EventCollectorClosures
     public EventCollector<TEvent, TAcc, TSnapshot> @this;
     public EventCollectorOptions<TEvent, TAcc, TSnapshot> options;
     public FSharpMailboxProcessor<EventCollectorMessage<TEvent, TSnapshot>> inbox;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal SubscriptionLoop(EventCollector<TEvent, TAcc, TSnapshot> @this, EventCollectorOptions<TEvent, TAcc, TSnapshot> options, FSharpMailboxProcessor<EventCollectorMessage<TEvent, TSnapshot>> inbox)
+    {
+        this.@this = @this;
+        this.options = options;
+        this.inbox = inbox;
+    }
     public override FSharpAsync<Unit> Invoke(IDisposable _arg3)
     {
       // Per-run state lives in these references, shared by the loop predicate and the message
@@ -321,6 +348,13 @@ internal static class EventCollectorClosures
     public EventCollector<TEvent, TAcc, TSnapshot> @this;
     public EventCollectorOptions<TEvent, TAcc, TSnapshot> options;
     public FSharpMailboxProcessor<EventCollectorMessage<TEvent, TSnapshot>> inbox;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal SubscribeScope(EventCollector<TEvent, TAcc, TSnapshot> @this, EventCollectorOptions<TEvent, TAcc, TSnapshot> options, FSharpMailboxProcessor<EventCollectorMessage<TEvent, TSnapshot>> inbox)
+    {
+        this.@this = @this;
+        this.options = options;
+        this.inbox = inbox;
+    }
     public override FSharpAsync<Unit> Invoke(Unit unitVar)
     {
       // Agent errors are logged for the whole life of the loop; the logging subscription is

@@ -107,6 +107,13 @@ namespace PackageCacheAsync
       public WorkspacePackageCacheModuleAgent @this;
       public ResolvedModule resolution;
       public Activity mailboxProcessorActivity;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal CriticalErrorLogger(WorkspacePackageCacheModuleAgent @this, ResolvedModule resolution, Activity mailboxProcessorActivity)
+      {
+          this.@this = @this;
+          this.resolution = resolution;
+          this.mailboxProcessorActivity = mailboxProcessorActivity;
+      }
 
       /// <summary>
       /// Fires for errors raised by the mailbox itself, outside the start path. It records the
@@ -126,6 +133,11 @@ namespace PackageCacheAsync
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public WorkspacePackageCacheModuleAgent @this;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal CancelLogger(WorkspacePackageCacheModuleAgent @this)
+      {
+          this.@this = @this;
+      }
 
       /// <summary>
       /// Runs only if the agent's async work is cancelled. A Stop message does not run it, because
@@ -142,6 +154,11 @@ namespace PackageCacheAsync
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public WorkspacePackageCacheModuleAgent @this;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal RunningStateCondition(WorkspacePackageCacheModuleAgent @this)
+      {
+          this.@this = @this;
+      }
 
       /// <summary>
       /// The receive loop keeps running in every state except Error and Completed. Started must
@@ -166,6 +183,12 @@ namespace PackageCacheAsync
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public WorkspacePackageCacheModuleAgent @this;
       public Stopwatch clock;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal TranslationMetadataStore(WorkspacePackageCacheModuleAgent @this, Stopwatch clock)
+      {
+          this.@this = @this;
+          this.clock = clock;
+      }
 
       public override FSharpAsync<Unit> Invoke(FSharpList<TranslationFileMetadata> translationsList) {
         // Replaces the translations array as a whole, so readers see either the old set or the
@@ -214,6 +237,12 @@ namespace PackageCacheAsync
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public WorkspacePackageCacheModuleAgent @this;
       public FSharpRef<WorkspacePackageCacheModuleAgent> self;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal LoadTranslationMetadataStep(WorkspacePackageCacheModuleAgent @this, FSharpRef<WorkspacePackageCacheModuleAgent> self)
+      {
+          this.@this = @this;
+          this.self = self;
+      }
 
       /// <summary>
       /// Reads metadata only, not full content, for every accepted language in both language
@@ -246,6 +275,13 @@ namespace PackageCacheAsync
       public WorkspacePackageCacheModuleAgent @this;
       public FilePath searchPath;
       public FSharpOption<FileName> physicalSearchPath;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal FinishStartupStep(WorkspacePackageCacheModuleAgent @this, FilePath searchPath, FSharpOption<FileName> physicalSearchPath)
+      {
+          this.@this = @this;
+          this.searchPath = searchPath;
+          this.physicalSearchPath = physicalSearchPath;
+      }
 
       /// <summary>
       /// Completion path when the package has no source or symbol files. The state moves through
@@ -322,6 +358,13 @@ namespace PackageCacheAsync
       public WorkspacePackageCacheModuleAgent @this;
       public FSharpRef<WorkspacePackageCacheModuleAgent> self;
       public ResolvedModule resolution;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal ParseFileStep(WorkspacePackageCacheModuleAgent @this, FSharpRef<WorkspacePackageCacheModuleAgent> self, ResolvedModule resolution)
+      {
+          this.@this = @this;
+          this.self = self;
+          this.resolution = resolution;
+      }
 
       /// <summary>
       /// Only queues the file with the parser and returns at once. The result comes back later
@@ -344,6 +387,11 @@ namespace PackageCacheAsync
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public WorkspacePackageCacheModuleAgent @this;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal LogStartedStep(WorkspacePackageCacheModuleAgent @this)
+      {
+          this.@this = @this;
+      }
 
       /// <summary>
       /// Runs after every parse request has been queued. Completion is left to
@@ -403,6 +451,14 @@ namespace PackageCacheAsync
       public FSharpRef<WorkspacePackageCacheModuleAgent> self;
       public ResolvedModule resolution;
       public FilePath path;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal AddModuleFileStep(WorkspacePackageCacheModuleAgent @this, FSharpRef<WorkspacePackageCacheModuleAgent> self, ResolvedModule resolution, FilePath path)
+      {
+          this.@this = @this;
+          this.self = self;
+          this.resolution = resolution;
+          this.path = path;
+      }
 
       /// <summary>
       /// Second part of the start sequence. It registers the module definition itself as the first
@@ -511,6 +567,14 @@ namespace PackageCacheAsync
       public FSharpRef<WorkspacePackageCacheModuleAgent> self;
       public ResolvedModule resolution;
       public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal CheckManifestStep(WorkspacePackageCacheModuleAgent @this, FSharpRef<WorkspacePackageCacheModuleAgent> self, ResolvedModule resolution, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+      {
+          this.@this = @this;
+          this.self = self;
+          this.resolution = resolution;
+          this.replyChannel = replyChannel;
+      }
 
       /// <summary>
       /// First step of Start. The caller is told Ok before any work is done, so a start failure
@@ -544,6 +608,12 @@ namespace PackageCacheAsync
       public Exception Error;
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public WorkspacePackageCacheModuleAgent @this;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal StartFailureHandler(Exception Error, WorkspacePackageCacheModuleAgent @this)
+      {
+          this.Error = Error;
+          this.@this = @this;
+      }
 
       /// <summary>
       /// Moves the agent to Error, which also ends the receive loop. fileTally uses TrySetException
@@ -582,6 +652,11 @@ namespace PackageCacheAsync
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public WorkspacePackageCacheModuleAgent @this;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal StartErrorRecovery(WorkspacePackageCacheModuleAgent @this)
+      {
+          this.@this = @this;
+      }
 
       /// <summary>
       /// Turns every exception from the start sequence into the error-reporting computation. No
@@ -599,6 +674,12 @@ namespace PackageCacheAsync
       public WorkspacePackageCacheModuleAgent @this;
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FSharpAsync<Unit> computation;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal TryStartStep(WorkspacePackageCacheModuleAgent @this, FSharpAsync<Unit> computation)
+      {
+          this.@this = @this;
+          this.computation = computation;
+      }
 
       public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) {
         return AsyncPrimitives.TryWith<Unit>(ctxt, computation, new StartErrorRecovery(@this));
@@ -613,6 +694,14 @@ namespace PackageCacheAsync
       public FSharpRef<WorkspacePackageCacheModuleAgent> self;
       public ResolvedModule resolution;
       public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal StartMessageHandler(WorkspacePackageCacheModuleAgent @this, FSharpRef<WorkspacePackageCacheModuleAgent> self, ResolvedModule resolution, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+      {
+          this.@this = @this;
+          this.self = self;
+          this.resolution = resolution;
+          this.replyChannel = replyChannel;
+      }
 
       /// <summary>
       /// Wraps the whole start sequence in a try-with. Any failure in the manifest check, file
@@ -629,6 +718,11 @@ namespace PackageCacheAsync
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public WorkspacePackageCacheModuleAgent @this;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal CancelStep(WorkspacePackageCacheModuleAgent @this)
+      {
+          this.@this = @this;
+      }
 
       /// <summary>
       /// Cancels both tasks and marks the agent Completed, which ends the receive loop after this
@@ -694,6 +788,12 @@ namespace PackageCacheAsync
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public WorkspacePackageCacheModuleAgent @this;
       public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal StopMessageHandler(WorkspacePackageCacheModuleAgent @this, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+      {
+          this.@this = @this;
+          this.replyChannel = replyChannel;
+      }
 
       /// <summary>
       /// AsyncReply.DoAsync sends the result of CancelStep back on the Stop caller's reply channel.
@@ -711,6 +811,11 @@ namespace PackageCacheAsync
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public WorkspacePackageCacheModuleAgent @this;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal MarkCompletedStep(WorkspacePackageCacheModuleAgent @this)
+      {
+          this.@this = @this;
+      }
 
       /// <summary>
       /// Final step of the path with files. It must run only once, because SetResult throws if
@@ -747,6 +852,11 @@ namespace PackageCacheAsync
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public WorkspacePackageCacheModuleAgent @this;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal AwaitTranslationsStep(WorkspacePackageCacheModuleAgent @this)
+      {
+          this.@this = @this;
+      }
 
       public override FSharpAsync<Unit> Invoke(Unit unit) {
         var computation1 = FSharpAsync.AwaitTask(@this.translationsTask);
@@ -780,6 +890,12 @@ namespace PackageCacheAsync
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public WorkspacePackageCacheModuleAgent @this;
       public CompilationUnitFile @file;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal HandleParseResultStep(WorkspacePackageCacheModuleAgent @this, CompilationUnitFile @file)
+      {
+          this.@this = @this;
+          this.@file = @file;
+      }
 
       /// <summary>
       /// Handles one parsed file on the mailbox thread, so updates to files and progress are never
@@ -816,6 +932,15 @@ namespace PackageCacheAsync
       public ResolvedModule resolution;
       public WorkspacePackageCacheModuleAgentMessage msg;
       public bool canProcessMessage;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal ProcessMessageStep(WorkspacePackageCacheModuleAgent @this, FSharpRef<WorkspacePackageCacheModuleAgent> self, ResolvedModule resolution, WorkspacePackageCacheModuleAgentMessage msg, bool canProcessMessage)
+      {
+          this.@this = @this;
+          this.self = self;
+          this.resolution = resolution;
+          this.msg = msg;
+          this.canProcessMessage = canProcessMessage;
+      }
 
       public override FSharpAsync<Unit> Invoke(Unit unit) {
         // Dropped messages were already answered in ProcessIncomingMessageStep, so here they only
@@ -887,6 +1012,13 @@ namespace PackageCacheAsync
       public WorkspacePackageCacheModuleAgent @this;
       public FSharpRef<WorkspacePackageCacheModuleAgent> self;
       public ResolvedModule resolution;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal ProcessIncomingMessageStep(WorkspacePackageCacheModuleAgent @this, FSharpRef<WorkspacePackageCacheModuleAgent> self, ResolvedModule resolution)
+      {
+          this.@this = @this;
+          this.self = self;
+          this.resolution = resolution;
+      }
 
       /// <summary>
       /// Each received message is first checked against the current state. A message the state
@@ -938,6 +1070,14 @@ namespace PackageCacheAsync
       public FSharpRef<WorkspacePackageCacheModuleAgent> self;
       public ResolvedModule resolution;
       public FSharpMailboxProcessor<WorkspacePackageCacheModuleAgentMessage> inbox;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal ReceiveLoopStep(WorkspacePackageCacheModuleAgent @this, FSharpRef<WorkspacePackageCacheModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspacePackageCacheModuleAgentMessage> inbox)
+      {
+          this.@this = @this;
+          this.self = self;
+          this.resolution = resolution;
+          this.inbox = inbox;
+      }
 
       /// <summary>
       /// Receives without a timeout, so each loop pass blocks until a message arrives.
@@ -953,6 +1093,11 @@ namespace PackageCacheAsync
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public WorkspacePackageCacheModuleAgent @this;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal LogExitedStep(WorkspacePackageCacheModuleAgent @this)
+      {
+          this.@this = @this;
+      }
 
       public override FSharpAsync<Unit> Invoke(Unit unit) {
         @this.options.logger.Debug<string>("{agent:l} exited", @this.agentDescriptor);
@@ -1003,6 +1148,14 @@ namespace PackageCacheAsync
       public FSharpRef<WorkspacePackageCacheModuleAgent> self;
       public ResolvedModule resolution;
       public FSharpMailboxProcessor<WorkspacePackageCacheModuleAgentMessage> inbox;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal RunMessageLoopStep(WorkspacePackageCacheModuleAgent @this, FSharpRef<WorkspacePackageCacheModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspacePackageCacheModuleAgentMessage> inbox)
+      {
+          this.@this = @this;
+          this.self = self;
+          this.resolution = resolution;
+          this.inbox = inbox;
+      }
 
       /// <summary>
       /// Runs the receive loop until a terminal state is reached, then logs the exit. The cancel
@@ -1024,6 +1177,14 @@ namespace PackageCacheAsync
       public FSharpRef<WorkspacePackageCacheModuleAgent> self;
       public ResolvedModule resolution;
       public FSharpMailboxProcessor<WorkspacePackageCacheModuleAgentMessage> inbox;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal DisposeMessageLoopStep(WorkspacePackageCacheModuleAgent @this, FSharpRef<WorkspacePackageCacheModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspacePackageCacheModuleAgentMessage> inbox)
+      {
+          this.@this = @this;
+          this.self = self;
+          this.resolution = resolution;
+          this.inbox = inbox;
+      }
 
       public override FSharpAsync<Unit> Invoke(IDisposable cancelHandler) {
         return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<IDisposable, Unit>(cancelHandler, new RunMessageLoopStep(@this, self, resolution, inbox));
@@ -1057,6 +1218,14 @@ namespace PackageCacheAsync
       public FSharpRef<WorkspacePackageCacheModuleAgent> self;
       public ResolvedModule resolution;
       public FSharpMailboxProcessor<WorkspacePackageCacheModuleAgentMessage> inbox;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal RunWithCancellationStep(WorkspacePackageCacheModuleAgent @this, FSharpRef<WorkspacePackageCacheModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspacePackageCacheModuleAgentMessage> inbox)
+      {
+          this.@this = @this;
+          this.self = self;
+          this.resolution = resolution;
+          this.inbox = inbox;
+      }
 
       /// <summary>
       /// Registers the cancellation log for the lifetime of the message loop.
@@ -1076,6 +1245,14 @@ namespace PackageCacheAsync
       public FSharpRef<WorkspacePackageCacheModuleAgent> self;
       public ResolvedModule resolution;
       public FSharpMailboxProcessor<WorkspacePackageCacheModuleAgentMessage> inbox;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal SubscribeErrorsStep(WorkspacePackageCacheModuleAgent @this, FSharpRef<WorkspacePackageCacheModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspacePackageCacheModuleAgentMessage> inbox)
+      {
+          this.@this = @this;
+          this.self = self;
+          this.resolution = resolution;
+          this.inbox = inbox;
+      }
 
       /// <summary>
       /// Tags the mailbox activity with the module's identity. Errors recorded on it by
@@ -1107,6 +1284,14 @@ namespace PackageCacheAsync
       public FSharpRef<WorkspacePackageCacheModuleAgent> self;
       public ResolvedModule resolution;
       public FSharpMailboxProcessor<WorkspacePackageCacheModuleAgentMessage> inbox;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal StartMailboxStep(WorkspacePackageCacheModuleAgent @this, FSharpRef<WorkspacePackageCacheModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspacePackageCacheModuleAgentMessage> inbox)
+      {
+          this.@this = @this;
+          this.self = self;
+          this.resolution = resolution;
+          this.inbox = inbox;
+      }
 
       public override FSharpAsync<Unit> Invoke(Unit unit) {
         return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<Activity, Unit>(null, new SubscribeErrorsStep(@this, self, resolution, inbox));

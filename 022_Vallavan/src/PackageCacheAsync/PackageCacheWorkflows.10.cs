@@ -73,6 +73,13 @@ namespace PackageCacheAsync
             public FilePath path;
 
             public FileName commitFileName;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CommitOnceClosure(PackageCacheAgent @this, FilePath path, FileName commitFileName)
+            {
+                this.@this = @this;
+                this.path = path;
+                this.commitFileName = commitFileName;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -153,6 +160,15 @@ namespace PackageCacheAsync
             public int maxAttempts;
 
             public int attempt;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal RetryCommitClosure(PackageCacheAgent @this, FilePath path, FileName commitFileName, int maxAttempts, int attempt)
+            {
+                this.@this = @this;
+                this.path = path;
+                this.commitFileName = commitFileName;
+                this.maxAttempts = maxAttempts;
+                this.attempt = attempt;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -200,6 +216,15 @@ namespace PackageCacheAsync
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public PackageCacheAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal RetryExceptionHandler(FilePath path, FileName commitFileName, int attempt, int maxAttempts, PackageCacheAgent @this)
+            {
+                this.path = path;
+                this.commitFileName = commitFileName;
+                this.attempt = attempt;
+                this.maxAttempts = maxAttempts;
+                this.@this = @this;
+            }
 
             public override FSharpOption<FSharpAsync<Unit>> Invoke(Exception x)
             {
@@ -227,6 +252,16 @@ namespace PackageCacheAsync
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal TryWithRetryClosure(FilePath path, FileName commitFileName, int attempt, int maxAttempts, PackageCacheAgent @this, FSharpAsync<Unit> computation)
+            {
+                this.path = path;
+                this.commitFileName = commitFileName;
+                this.attempt = attempt;
+                this.maxAttempts = maxAttempts;
+                this.@this = @this;
+                this.computation = computation;
+            }
 
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
             {
@@ -252,6 +287,16 @@ namespace PackageCacheAsync
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public PackageCacheAgent this0;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal DelayedWipeCleanBody(PackageCacheAgent @this, FilePath path, FileName commitFileName, int attempt, int maxAttempts, PackageCacheAgent this0)
+            {
+                this.@this = @this;
+                this.path = path;
+                this.commitFileName = commitFileName;
+                this.attempt = attempt;
+                this.maxAttempts = maxAttempts;
+                this.this0 = this0;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -345,6 +390,13 @@ namespace PackageCacheAsync
             public FilePath path;
 
             public FileName commitFileName;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CommitWithRetryClosure(PackageCacheAgent @this, FilePath path, FileName commitFileName)
+            {
+                this.@this = @this;
+                this.path = path;
+                this.commitFileName = commitFileName;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -361,6 +413,11 @@ namespace PackageCacheAsync
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public PackageCacheAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CommitErrorHandler(PackageCacheAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharpOption<FSharpAsync<Unit>> Invoke(Exception x)
             {
@@ -379,6 +436,12 @@ namespace PackageCacheAsync
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal TryWithCommitClosure(PackageCacheAgent @this, FSharpAsync<Unit> computation)
+            {
+                this.@this = @this;
+                this.computation = computation;
+            }
 
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
             {

@@ -49,6 +49,14 @@ namespace PackageCacheAsync
             public CancellationToken cancellationToken;
             public Channel<IPackageCacheModuleAgent> replyChannel;
             public ModuleRef moduleRef;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal LoadModuleAgentStep(PackageCacheAgent @this, CancellationToken cancellationToken, Channel<IPackageCacheModuleAgent> replyChannel, ModuleRef moduleRef)
+            {
+                this.@this = @this;
+                this.cancellationToken = cancellationToken;
+                this.replyChannel = replyChannel;
+                this.moduleRef = moduleRef;
+            }
             public override FSharpAsync<Empty> Invoke(Activity handleActivity)
             {
                 // Delay defers building ProcessorBroadcastAsync until the async runs, so its
@@ -63,6 +71,13 @@ namespace PackageCacheAsync
             public PackageCacheAgent @this;
             public FSharpAsyncReplyChannel<FSharpOption<IPackageCacheModuleAgent>> replyChannel;
             public FilePath path;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal FindAgentByPathStep(PackageCacheAgent @this, FSharpAsyncReplyChannel<FSharpOption<IPackageCacheModuleAgent>> replyChannel, FilePath path)
+            {
+                this.@this = @this;
+                this.replyChannel = replyChannel;
+                this.path = path;
+            }
             public override FSharpAsync<Empty> Invoke(Activity activity)
             {
                 FSharpOption<IPackageCacheModuleAgent> result;
@@ -95,6 +110,13 @@ namespace PackageCacheAsync
             public PackageCacheAgent @this;
             public FilePath agentKey;
             public IPackageCacheModuleAgent agent;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal RemoveDisposedAgentStep(PackageCacheAgent @this, FilePath agentKey, IPackageCacheModuleAgent agent)
+            {
+                this.@this = @this;
+                this.agentKey = agentKey;
+                this.agent = agent;
+            }
             public override FSharpAsync<Empty> Invoke(Empty unitValue)
             {
                 // The key can already be gone by the time the agent completes. In that case the
@@ -137,6 +159,13 @@ namespace PackageCacheAsync
             public PackageCacheAgent @this;
             public FilePath agentKey;
             public IPackageCacheModuleAgent agent;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal StopAgentCompletionStep(PackageCacheAgent @this, FilePath agentKey, IPackageCacheModuleAgent agent)
+            {
+                this.@this = @this;
+                this.agentKey = agentKey;
+                this.agent = agent;
+            }
             public override FSharpAsync<Empty> Invoke(Empty unitValue)
             {
                 // The PackageCommit result is discarded. Awaiting a faulted or cancelled task
@@ -185,6 +214,12 @@ namespace PackageCacheAsync
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public PackageCacheAgent @this;
             public FSharpAsyncReplyChannel<FSharpResult<Empty, Exception>> replyChannel;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal MarkStoppedStep(PackageCacheAgent @this, FSharpAsyncReplyChannel<FSharpResult<Empty, Exception>> replyChannel)
+            {
+                this.@this = @this;
+                this.replyChannel = replyChannel;
+            }
             public override FSharpAsync<Empty> Invoke(Empty unitValue)
             {
                 // The state is set before the reply, so a caller that resumes on the reply already
@@ -231,6 +266,12 @@ namespace PackageCacheAsync
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public PackageCacheAgent @this;
             public FSharpAsyncReplyChannel<FSharpResult<Empty, Exception>> replyChannel;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal StopAllAgentsStep(PackageCacheAgent @this, FSharpAsyncReplyChannel<FSharpResult<Empty, Exception>> replyChannel)
+            {
+                this.@this = @this;
+                this.replyChannel = replyChannel;
+            }
             public override FSharpAsync<Empty> Invoke(Empty unitValue)
             {
                 // The keys are copied to an array before the loop because each stopped agent is
@@ -252,6 +293,13 @@ namespace PackageCacheAsync
             public PackageCacheAgent @this;
             public FSharpAsyncReplyChannel<FSharpResult<Empty, Exception>> replyChannel;
             public Activity handleActivity;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal StopFailureHandler(PackageCacheAgent @this, FSharpAsyncReplyChannel<FSharpResult<Empty, Exception>> replyChannel, Activity handleActivity)
+            {
+                this.@this = @this;
+                this.replyChannel = replyChannel;
+                this.handleActivity = handleActivity;
+            }
             public override FSharpOption<FSharpAsync<Empty>> Invoke(Exception x)
             {
                 // Any exception from stopping agents is handled by ReportStopFailure with the same
@@ -267,6 +315,14 @@ namespace PackageCacheAsync
             public Activity handleActivity;
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpAsync<Empty> computation;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal StopAllWithErrorStep(PackageCacheAgent @this, FSharpAsyncReplyChannel<FSharpResult<Empty, Exception>> replyChannel, Activity handleActivity, FSharpAsync<Empty> computation)
+            {
+                this.@this = @this;
+                this.replyChannel = replyChannel;
+                this.handleActivity = handleActivity;
+                this.computation = computation;
+            }
             public override AsyncReturn Invoke(AsyncActivation<Empty> ctxt)
             {
                 return AsyncPrimitives.TryWith<Empty>(ctxt, computation, new StopFailureHandler(@this, replyChannel, handleActivity));
@@ -277,6 +333,12 @@ namespace PackageCacheAsync
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public PackageCacheAgent @this;
             public FSharpAsyncReplyChannel<FSharpResult<Empty, Exception>> replyChannel;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal StopAllStartStep(PackageCacheAgent @this, FSharpAsyncReplyChannel<FSharpResult<Empty, Exception>> replyChannel)
+            {
+                this.@this = @this;
+                this.replyChannel = replyChannel;
+            }
             public override FSharpAsync<Empty> Invoke(Activity handleActivity)
             {
                 // Delay builds the stop sequence only when it runs, so anything thrown while
@@ -292,6 +354,13 @@ namespace PackageCacheAsync
             public PackageCacheAgent @this;
             public PackageCacheScanResult result;
             public Exception cex;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal DeleteFaultedPackageStep(PackageCacheAgent @this, PackageCacheScanResult result, Exception cex)
+            {
+                this.@this = @this;
+                this.result = result;
+                this.cex = cex;
+            }
             public override FSharpAsync<Empty> Invoke(Empty unitValue)
             {
                 // The commit exception is logged with the path before deletion, so the cause
@@ -308,6 +377,12 @@ namespace PackageCacheAsync
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public PackageCacheAgent @this;
             public PackageCacheScanResult result;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal DeleteFaultedPackageHandler(PackageCacheAgent @this, PackageCacheScanResult result)
+            {
+                this.@this = @this;
+                this.result = result;
+            }
             public override FSharpOption<FSharpAsync<Empty>> Invoke(Exception x)
             {
                 // A failed delete is reported through WarnInvalidCacheDirectory and is not
@@ -322,6 +397,13 @@ namespace PackageCacheAsync
             public PackageCacheScanResult result;
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpAsync<Empty> computation;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal DeleteFaultedPackageTryStep(PackageCacheAgent @this, PackageCacheScanResult result, FSharpAsync<Empty> computation)
+            {
+                this.@this = @this;
+                this.result = result;
+                this.computation = computation;
+            }
             public override AsyncReturn Invoke(AsyncActivation<Empty> ctxt)
             {
                 // Only failures inside the computation reach the handler.

@@ -42,6 +42,13 @@ namespace PackageCacheAsync
             public PackageCacheAgent @this;
             public PackageCacheScanResult result;
             public IPackageCacheModuleAgent newInstance;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal AddPackageAgentStep(PackageCacheAgent @this, PackageCacheScanResult result, IPackageCacheModuleAgent newInstance)
+            {
+                this.@this = @this;
+                this.result = result;
+                this.newInstance = newInstance;
+            }
 
             public override UnitAsync Invoke(Unit unitValue)
             {
@@ -83,6 +90,13 @@ namespace PackageCacheAsync
             public PackageCacheAgent @this;
             public FSharpRef<int> packageCount;
             public PackageCacheScanResult result;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal StartPackageCacheModule(PackageCacheAgent @this, FSharpRef<int> packageCount, PackageCacheScanResult result)
+            {
+                this.@this = @this;
+                this.packageCount = packageCount;
+                this.result = result;
+            }
 
             public override UnitAsync Invoke(Unit unitValue)
             {
@@ -130,6 +144,13 @@ namespace PackageCacheAsync
             public PackageCacheAgent @this;
             public UnitResultReplyChannel replyChannel;
             public FSharpRef<int> packageCount;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal FinishScanReply(PackageCacheAgent @this, UnitResultReplyChannel replyChannel, FSharpRef<int> packageCount)
+            {
+                this.@this = @this;
+                this.replyChannel = replyChannel;
+                this.packageCount = packageCount;
+            }
 
             public override UnitAsync Invoke(Unit unitValue)
             {
@@ -167,6 +188,12 @@ namespace PackageCacheAsync
         {
             public PackageCacheAgent @this;
             public UnitResultReplyChannel replyChannel;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ScanPackagesBody(PackageCacheAgent @this, UnitResultReplyChannel replyChannel)
+            {
+                this.@this = @this;
+                this.replyChannel = replyChannel;
+            }
 
             public override UnitAsync Invoke(Unit unitValue)
             {
@@ -186,6 +213,13 @@ namespace PackageCacheAsync
             public PackageCacheAgent @this;
             public UnitResultReplyChannel replyChannel;
             public Activity handleActivity;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ScanErrorHandler(PackageCacheAgent @this, UnitResultReplyChannel replyChannel, Activity handleActivity)
+            {
+                this.@this = @this;
+                this.replyChannel = replyChannel;
+                this.handleActivity = handleActivity;
+            }
 
             public override FSharpOption<UnitAsync> Invoke(Exception error)
             {
@@ -201,6 +235,14 @@ namespace PackageCacheAsync
             public UnitResultReplyChannel replyChannel;
             public Activity handleActivity;
             public UnitAsync computation;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ScanWithErrorHandling(PackageCacheAgent @this, UnitResultReplyChannel replyChannel, Activity handleActivity, UnitAsync computation)
+            {
+                this.@this = @this;
+                this.replyChannel = replyChannel;
+                this.handleActivity = handleActivity;
+                this.computation = computation;
+            }
 
             public override AsyncReturn Invoke(UnitActivation ctxt)
             {
@@ -212,6 +254,12 @@ namespace PackageCacheAsync
         {
             public PackageCacheAgent @this;
             public UnitResultReplyChannel replyChannel;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal HandleActivityContinuation(PackageCacheAgent @this, UnitResultReplyChannel replyChannel)
+            {
+                this.@this = @this;
+                this.replyChannel = replyChannel;
+            }
 
             /// <summary>
             /// The activity is passed to the error handler so that a failure is recorded against

@@ -190,6 +190,13 @@ namespace PackageCacheAsync
             /// </summary>
             public global::Microsoft.FSharp.Core.FSharpRef<global::Vallavan.Workspace.PackageCacheAgent> self;
             public global::Vallavan.Workspace.IPackageCacheModuleAgent newInstance;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CacheFailureHandler(global::Vallavan.Workspace.PackageCacheAgent @this, global::Microsoft.FSharp.Core.FSharpRef<global::Vallavan.Workspace.PackageCacheAgent> self, global::Vallavan.Workspace.IPackageCacheModuleAgent newInstance)
+            {
+                this.@this = @this;
+                this.self = self;
+                this.newInstance = newInstance;
+            }
             public override global::Microsoft.FSharp.Core.FSharpOption<global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> Invoke(global::System.Exception x)
             {
                 // The handler always returns Some, so every exception is taken over by the
@@ -208,6 +215,14 @@ namespace PackageCacheAsync
             public global::Vallavan.Workspace.IPackageCacheModuleAgent newInstance;
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> computation;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal TryWithCacheAgent(global::Vallavan.Workspace.PackageCacheAgent @this, global::Microsoft.FSharp.Core.FSharpRef<global::Vallavan.Workspace.PackageCacheAgent> self, global::Vallavan.Workspace.IPackageCacheModuleAgent newInstance, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> computation)
+            {
+                this.@this = @this;
+                this.self = self;
+                this.newInstance = newInstance;
+                this.computation = computation;
+            }
             public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.Unit> ctxt)
             {
                 // Any exception raised while awaiting the agent's completion goes to
@@ -228,6 +243,13 @@ namespace PackageCacheAsync
             public global::Microsoft.FSharp.Core.FSharpRef<global::Vallavan.Workspace.PackageCacheAgent> self;
 
             public global::Vallavan.Workspace.IPackageCacheModuleAgent newInstance;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal DelayedAgentCompletion(global::Vallavan.Workspace.PackageCacheAgent @this, global::Microsoft.FSharp.Core.FSharpRef<global::Vallavan.Workspace.PackageCacheAgent> self, global::Vallavan.Workspace.IPackageCacheModuleAgent newInstance)
+            {
+                this.@this = @this;
+                this.self = self;
+                this.newInstance = newInstance;
+            }
             public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Core.Unit unitVar)
             {
                 // Delay makes sure the agent's Completion task is awaited only when this
@@ -313,6 +335,14 @@ namespace PackageCacheAsync
             public global::Microsoft.FSharp.Control.FSharpAsyncReplyChannel<global::Microsoft.FSharp.Core.FSharpResult<global::Vallavan.Workspace.IPackageCacheModuleAgent, global::System.Exception>> replyChannel;
 
             public global::Vallavan.Workspace.IPackageCacheModuleAgent newInstance;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ReplyAndNotifyCreated(global::Vallavan.Workspace.PackageCacheAgent @this, global::Microsoft.FSharp.Core.FSharpRef<global::Vallavan.Workspace.PackageCacheAgent> self, global::Microsoft.FSharp.Control.FSharpAsyncReplyChannel<global::Microsoft.FSharp.Core.FSharpResult<global::Vallavan.Workspace.IPackageCacheModuleAgent, global::System.Exception>> replyChannel, global::Vallavan.Workspace.IPackageCacheModuleAgent newInstance)
+            {
+                this.@this = @this;
+                this.self = self;
+                this.replyChannel = replyChannel;
+                this.newInstance = newInstance;
+            }
             public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Core.Unit _arg34)
             {
                 // The caller gets its reply only after StartAsync has finished, because this step
@@ -385,6 +415,18 @@ namespace PackageCacheAsync
             public global::Vallavan.FileSystem.FilePath pathToPackageDirectory;
             public global::Vallavan.FileSystem.IFileProvider restrictedProvider;
             public global::Microsoft.FSharp.Core.FSharpRef<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Workspace.ModuleDefinition>> moduleDefinitionOpt;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CreatePackageModule(global::Vallavan.Workspace.PackageCacheAgent @this, global::Microsoft.FSharp.Core.FSharpRef<global::Vallavan.Workspace.PackageCacheAgent> self, global::Microsoft.FSharp.Control.FSharpAsyncReplyChannel<global::Microsoft.FSharp.Core.FSharpResult<global::Vallavan.Workspace.IPackageCacheModuleAgent, global::System.Exception>> replyChannel, global::Vallavan.FileSystem.IFileAccessor packageAccessor, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Workspace.PackageSignature> signature, global::Vallavan.FileSystem.FilePath pathToPackageDirectory, global::Vallavan.FileSystem.IFileProvider restrictedProvider, global::Microsoft.FSharp.Core.FSharpRef<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Workspace.ModuleDefinition>> moduleDefinitionOpt)
+            {
+                this.@this = @this;
+                this.self = self;
+                this.replyChannel = replyChannel;
+                this.packageAccessor = packageAccessor;
+                this.signature = signature;
+                this.pathToPackageDirectory = pathToPackageDirectory;
+                this.restrictedProvider = restrictedProvider;
+                this.moduleDefinitionOpt = moduleDefinitionOpt;
+            }
             public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Core.Unit unitVar)
             {
                 // The initial state joins the package-specific inputs with two values taken from

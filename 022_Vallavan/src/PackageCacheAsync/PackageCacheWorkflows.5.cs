@@ -96,6 +96,14 @@ internal static partial class PackageCacheWorkflows
 		public FSharpAsyncReplyChannel<FSharpResult<IPackageCacheModuleAgent, Exception>> replyChannel;
 		public IFileAccessor packageAccessor;
 		public Activity handleActivity;
+		[global::System.Diagnostics.DebuggerNonUserCode]
+		internal HandleAddPackageFailure(PackageCacheAgent @this, FSharpAsyncReplyChannel<FSharpResult<IPackageCacheModuleAgent, Exception>> replyChannel, IFileAccessor packageAccessor, Activity handleActivity)
+		{
+		    this.@this = @this;
+		    this.replyChannel = replyChannel;
+		    this.packageAccessor = packageAccessor;
+		    this.handleActivity = handleActivity;
+		}
 
 		public override FSharpOption<FSharpAsync<Unit>> Invoke(Exception x)
 		{
@@ -112,6 +120,15 @@ internal static partial class PackageCacheWorkflows
 		public IFileAccessor packageAccessor;
 		public Activity handleActivity;
 		public FSharpAsync<Unit> computation;
+		[global::System.Diagnostics.DebuggerNonUserCode]
+		internal AddPackageWithErrorHandling(PackageCacheAgent @this, FSharpAsyncReplyChannel<FSharpResult<IPackageCacheModuleAgent, Exception>> replyChannel, IFileAccessor packageAccessor, Activity handleActivity, FSharpAsync<Unit> computation)
+		{
+		    this.@this = @this;
+		    this.replyChannel = replyChannel;
+		    this.packageAccessor = packageAccessor;
+		    this.handleActivity = handleActivity;
+		    this.computation = computation;
+		}
 
 		public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
 		{
@@ -129,6 +146,16 @@ internal static partial class PackageCacheWorkflows
 		public FSharpAsyncReplyChannel<FSharpResult<IPackageCacheModuleAgent, Exception>> replyChannel;
 		public IFileAccessor packageAccessor;
 		public FSharpOption<ModuleDefinition> moduleDefinitionOpt;
+		[global::System.Diagnostics.DebuggerNonUserCode]
+		internal AddPackageActivityHandler(PackageCacheAgent @this, FSharpRef<PackageCacheAgent> self, FSharpOption<PackageSignature> signatureOpt, FSharpAsyncReplyChannel<FSharpResult<IPackageCacheModuleAgent, Exception>> replyChannel, IFileAccessor packageAccessor, FSharpOption<ModuleDefinition> moduleDefinitionOpt)
+		{
+		    this.@this = @this;
+		    this.self = self;
+		    this.signatureOpt = signatureOpt;
+		    this.replyChannel = replyChannel;
+		    this.packageAccessor = packageAccessor;
+		    this.moduleDefinitionOpt = moduleDefinitionOpt;
+		}
 
 		public override FSharpAsync<Unit> Invoke(Activity handleActivity)
 		{
@@ -190,6 +217,13 @@ internal static partial class PackageCacheWorkflows
 		public PackageCacheAgent @this;
 		public FilePath packagePath;
 		public FilePath key;
+		[global::System.Diagnostics.DebuggerNonUserCode]
+		internal WipeCleanPackageStep(PackageCacheAgent @this, FilePath packagePath, FilePath key)
+		{
+		    this.@this = @this;
+		    this.packagePath = packagePath;
+		    this.key = key;
+		}
 
 		public override FSharpAsync<Unit> Invoke(Unit unitVar)
 		{
@@ -223,6 +257,13 @@ internal static partial class PackageCacheWorkflows
 		public PackageCacheAgent @this;
 		public FilePath packagePath;
 		public FilePath key;
+		[global::System.Diagnostics.DebuggerNonUserCode]
+		internal RemoveAgentStep(PackageCacheAgent @this, FilePath packagePath, FilePath key)
+		{
+		    this.@this = @this;
+		    this.packagePath = packagePath;
+		    this.key = key;
+		}
 
 		public override FSharpAsync<Unit> Invoke(Unit unitVar)
 		{
@@ -304,6 +345,13 @@ internal static partial class PackageCacheWorkflows
 		public PackageCacheAgent @this;
 		public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
 		public FilePath packagePath;
+		[global::System.Diagnostics.DebuggerNonUserCode]
+		internal WipePackagePathWorkflow(PackageCacheAgent @this, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel, FilePath packagePath)
+		{
+		    this.@this = @this;
+		    this.replyChannel = replyChannel;
+		    this.packagePath = packagePath;
+		}
 
 		public override FSharpAsync<Unit> Invoke(Unit unitVar)
 		{

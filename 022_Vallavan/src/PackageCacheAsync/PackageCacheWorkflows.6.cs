@@ -93,6 +93,14 @@ namespace PackageCacheAsync
             public global::Vallavan.FileSystem.FilePath packagePath;
 
             public global::System.Diagnostics.Activity handleActivity;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal PackageErrorFilter(global::Vallavan.Workspace.PackageCacheAgent @this, global::Microsoft.FSharp.Control.FSharpAsyncReplyChannel<global::Microsoft.FSharp.Core.FSharpResult<global::Microsoft.FSharp.Core.Unit, global::System.Exception>> replyChannel, global::Vallavan.FileSystem.FilePath packagePath, global::System.Diagnostics.Activity handleActivity)
+            {
+                this.@this = @this;
+                this.replyChannel = replyChannel;
+                this.packagePath = packagePath;
+                this.handleActivity = handleActivity;
+            }
 
             public override global::Microsoft.FSharp.Core.FSharpOption<global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> Invoke(global::System.Exception x)
             {
@@ -118,6 +126,15 @@ namespace PackageCacheAsync
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> computation;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal PackageTryWithAsync(global::Vallavan.Workspace.PackageCacheAgent @this, global::Microsoft.FSharp.Control.FSharpAsyncReplyChannel<global::Microsoft.FSharp.Core.FSharpResult<global::Microsoft.FSharp.Core.Unit, global::System.Exception>> replyChannel, global::Vallavan.FileSystem.FilePath packagePath, global::System.Diagnostics.Activity handleActivity, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> computation)
+            {
+                this.@this = @this;
+                this.replyChannel = replyChannel;
+                this.packagePath = packagePath;
+                this.handleActivity = handleActivity;
+                this.computation = computation;
+            }
 
             public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.Unit> ctxt)
             {
@@ -137,6 +154,13 @@ namespace PackageCacheAsync
             public global::Microsoft.FSharp.Control.FSharpAsyncReplyChannel<global::Microsoft.FSharp.Core.FSharpResult<global::Microsoft.FSharp.Core.Unit, global::System.Exception>> replyChannel;
 
             public global::Vallavan.FileSystem.FilePath packagePath;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal PackageActivityStarter(global::Vallavan.Workspace.PackageCacheAgent @this, global::Microsoft.FSharp.Control.FSharpAsyncReplyChannel<global::Microsoft.FSharp.Core.FSharpResult<global::Microsoft.FSharp.Core.Unit, global::System.Exception>> replyChannel, global::Vallavan.FileSystem.FilePath packagePath)
+            {
+                this.@this = @this;
+                this.replyChannel = replyChannel;
+                this.packagePath = packagePath;
+            }
 
             /// <summary>
             /// Called with the activity for the request being handled, and builds the guarded wipe
@@ -228,6 +252,13 @@ namespace PackageCacheAsync
             public global::Vallavan.FileSystem.FilePath key;
 
             public global::Vallavan.Workspace.IPackageCacheModuleAgent agent;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal WipedCleanPackageNotifier(global::Vallavan.Workspace.PackageCacheAgent @this, global::Vallavan.FileSystem.FilePath key, global::Vallavan.Workspace.IPackageCacheModuleAgent agent)
+            {
+                this.@this = @this;
+                this.key = key;
+                this.agent = agent;
+            }
 
             public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Core.Unit unitVar)
             {
@@ -281,6 +312,13 @@ namespace PackageCacheAsync
             public global::Vallavan.FileSystem.FilePath key;
 
             public global::Vallavan.Workspace.IPackageCacheModuleAgent agent;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal RemovePackageAgentAsync(global::Vallavan.Workspace.PackageCacheAgent @this, global::Vallavan.FileSystem.FilePath key, global::Vallavan.Workspace.IPackageCacheModuleAgent agent)
+            {
+                this.@this = @this;
+                this.key = key;
+                this.agent = agent;
+            }
 
             /// <summary>
             /// Second step of a wipe, running after the worker has stopped: unmap, remove the
@@ -338,6 +376,13 @@ namespace PackageCacheAsync
             public global::Vallavan.FileSystem.FilePath key;
 
             public global::Vallavan.Workspace.IPackageCacheModuleAgent agent;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal StopPackageAgentAsync(global::Vallavan.Workspace.PackageCacheAgent @this, global::Vallavan.FileSystem.FilePath key, global::Vallavan.Workspace.IPackageCacheModuleAgent agent)
+            {
+                this.@this = @this;
+                this.key = key;
+                this.agent = agent;
+            }
 
             /// <summary>
             /// First step of a wipe, shared by a single wipe and by shutdown. The commit record is
@@ -366,6 +411,13 @@ namespace PackageCacheAsync
             public global::System.Collections.Generic.List<global::System.Exception> errors;
 
             public global::Vallavan.Workspace.IPackageCacheModuleAgent agent;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CollectAgentErrorFilter(global::Vallavan.Workspace.PackageCacheAgent @this, global::System.Collections.Generic.List<global::System.Exception> errors, global::Vallavan.Workspace.IPackageCacheModuleAgent agent)
+            {
+                this.@this = @this;
+                this.errors = errors;
+                this.agent = agent;
+            }
 
             public override global::Microsoft.FSharp.Core.FSharpOption<global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> Invoke(global::System.Exception x)
             {
@@ -389,6 +441,14 @@ namespace PackageCacheAsync
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> computation;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CollectAgentErrorsTryWith(global::Vallavan.Workspace.PackageCacheAgent @this, global::System.Collections.Generic.List<global::System.Exception> errors, global::Vallavan.Workspace.IPackageCacheModuleAgent agent, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> computation)
+            {
+                this.@this = @this;
+                this.errors = errors;
+                this.agent = agent;
+                this.computation = computation;
+            }
 
             public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.Unit> ctxt)
             {
@@ -406,6 +466,12 @@ namespace PackageCacheAsync
             public global::Vallavan.Workspace.PackageCacheAgent @this;
 
             public global::System.Collections.Generic.List<global::System.Exception> errors;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ShutdownAgentEntryAsync(global::Vallavan.Workspace.PackageCacheAgent @this, global::System.Collections.Generic.List<global::System.Exception> errors)
+            {
+                this.@this = @this;
+                this.errors = errors;
+            }
 
             /// <summary>
             /// Turns one map entry into a guarded stop-and-wipe. An error is recorded against that
@@ -434,6 +500,12 @@ namespace PackageCacheAsync
             public global::Vallavan.Workspace.PackageCacheAgent @this;
 
             public global::System.Collections.Generic.List<global::System.Exception> errors;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ErrorCollector(global::Vallavan.Workspace.PackageCacheAgent @this, global::System.Collections.Generic.List<global::System.Exception> errors)
+            {
+                this.@this = @this;
+                this.errors = errors;
+            }
 
             /// <summary>
             /// Shutdown body. All entries share one errors list, so after the walk it holds every
@@ -460,6 +532,13 @@ namespace PackageCacheAsync
             public global::System.Diagnostics.Activity handleActivity;
 
             public global::System.Collections.Generic.List<global::System.Exception> errors;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ActivityErrorFilter(global::Vallavan.Workspace.PackageCacheAgent @this, global::System.Diagnostics.Activity handleActivity, global::System.Collections.Generic.List<global::System.Exception> errors)
+            {
+                this.@this = @this;
+                this.handleActivity = handleActivity;
+                this.errors = errors;
+            }
 
             public override global::Microsoft.FSharp.Core.FSharpOption<global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> Invoke(global::System.Exception x)
             {
@@ -482,6 +561,14 @@ namespace PackageCacheAsync
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> computation;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ActivityErrorTryWith(global::Vallavan.Workspace.PackageCacheAgent @this, global::System.Diagnostics.Activity handleActivity, global::System.Collections.Generic.List<global::System.Exception> errors, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> computation)
+            {
+                this.@this = @this;
+                this.handleActivity = handleActivity;
+                this.errors = errors;
+                this.computation = computation;
+            }
 
             public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.Unit> ctxt)
             {

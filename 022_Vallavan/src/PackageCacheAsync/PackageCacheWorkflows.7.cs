@@ -66,6 +66,11 @@ namespace PackageCacheAsync
             /// </summary>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public PackageCacheAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal WipeCleanEventStep(PackageCacheAgent @this)
+            {
+                this.@this = @this;
+            }
 
             /// <summary>
             /// Triggers the WipedClean event with no extra payload and finishes once the trigger
@@ -145,6 +150,13 @@ namespace PackageCacheAsync
             public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
 
             public List<Exception> errors;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal WipeCleanReplyStep(PackageCacheAgent @this, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel, List<Exception> errors)
+            {
+                this.@this = @this;
+                this.replyChannel = replyChannel;
+                this.errors = errors;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -246,6 +258,12 @@ namespace PackageCacheAsync
             public PackageCacheAgent @this;
 
             public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal WipeCleanActivityHandler(PackageCacheAgent @this, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+            {
+                this.@this = @this;
+                this.replyChannel = replyChannel;
+            }
 
             public override FSharpAsync<Unit> Invoke(Activity handleActivity)
             {
@@ -290,6 +308,15 @@ namespace PackageCacheAsync
             public PackageCacheAgentMessage msg;
 
             public bool canProcessMessage;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal MessageDispatchStep(PackageCacheAgent @this, FSharpRef<PackageCacheAgent> self, CancellationToken cancellationToken, PackageCacheAgentMessage msg, bool canProcessMessage)
+            {
+                this.@this = @this;
+                this.self = self;
+                this.cancellationToken = cancellationToken;
+                this.msg = msg;
+                this.canProcessMessage = canProcessMessage;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -471,6 +498,13 @@ namespace PackageCacheAsync
             public FSharpRef<PackageCacheAgent> self;
 
             public CancellationToken cancellationToken;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal MessageLoopStep(PackageCacheAgent @this, FSharpRef<PackageCacheAgent> self, CancellationToken cancellationToken)
+            {
+                this.@this = @this;
+                this.self = self;
+                this.cancellationToken = cancellationToken;
+            }
 
             public override FSharpAsync<Unit> Invoke(PackageCacheAgentMessage msg)
             {

@@ -34,6 +34,14 @@ namespace PackageCacheAsync
             public FSharpRef<Vallavan.Workspace.PackageCacheAgent> self;
             public FSharpMailboxProcessor<PackageCacheAgentMessage> inbox;
             public CancellationToken cancellationToken;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ReceiveLoopBody(Vallavan.Workspace.PackageCacheAgent @this, FSharpRef<Vallavan.Workspace.PackageCacheAgent> self, FSharpMailboxProcessor<PackageCacheAgentMessage> inbox, CancellationToken cancellationToken)
+            {
+                this.@this = @this;
+                this.self = self;
+                this.inbox = inbox;
+                this.cancellationToken = cancellationToken;
+            }
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
                 // A null timeout waits indefinitely; the loop only advances when a message
@@ -54,6 +62,11 @@ namespace PackageCacheAsync
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Vallavan.Workspace.PackageCacheAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal LogAgentExited(Vallavan.Workspace.PackageCacheAgent @this)
+            {
+                this.@this = @this;
+            }
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
                 // The ":l" format writes the descriptor as a literal, without quotes.
@@ -117,6 +130,13 @@ namespace PackageCacheAsync
             public Vallavan.Workspace.PackageCacheAgent @this;
             public FSharpRef<Vallavan.Workspace.PackageCacheAgent> self;
             public FSharpMailboxProcessor<PackageCacheAgentMessage> inbox;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal AgentLoopRunner(Vallavan.Workspace.PackageCacheAgent @this, FSharpRef<Vallavan.Workspace.PackageCacheAgent> self, FSharpMailboxProcessor<PackageCacheAgentMessage> inbox)
+            {
+                this.@this = @this;
+                this.self = self;
+                this.inbox = inbox;
+            }
             public override FSharpAsync<Unit> Invoke(CancellationToken cancellationToken)
             {
                 // Re-checks IsNotStopped before each receive, so a message already taken is still
@@ -164,6 +184,13 @@ namespace PackageCacheAsync
             public Vallavan.Workspace.PackageCacheAgent @this;
             public FSharpRef<Vallavan.Workspace.PackageCacheAgent> self;
             public FSharpMailboxProcessor<PackageCacheAgentMessage> inbox;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal DisposableScopeBody(Vallavan.Workspace.PackageCacheAgent @this, FSharpRef<Vallavan.Workspace.PackageCacheAgent> self, FSharpMailboxProcessor<PackageCacheAgentMessage> inbox)
+            {
+                this.@this = @this;
+                this.self = self;
+                this.inbox = inbox;
+            }
             public override FSharpAsync<Unit> Invoke(IDisposable _arg9)
             {
                 // Reads the token of the running async, not a stored one, so the loop observes the
@@ -181,6 +208,13 @@ namespace PackageCacheAsync
             public Vallavan.Workspace.PackageCacheAgent @this;
             public FSharpRef<Vallavan.Workspace.PackageCacheAgent> self;
             public FSharpMailboxProcessor<PackageCacheAgentMessage> inbox;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal DisposableScope(Vallavan.Workspace.PackageCacheAgent @this, FSharpRef<Vallavan.Workspace.PackageCacheAgent> self, FSharpMailboxProcessor<PackageCacheAgentMessage> inbox)
+            {
+                this.@this = @this;
+                this.self = self;
+                this.inbox = inbox;
+            }
             public override FSharpAsync<Unit> Invoke(IDisposable __)
             {
                 // Keeps the OnCancel registration alive until the message loop finishes, then
@@ -219,6 +253,13 @@ namespace PackageCacheAsync
             public Vallavan.Workspace.PackageCacheAgent @this;
             public FSharpRef<Vallavan.Workspace.PackageCacheAgent> self;
             public FSharpMailboxProcessor<PackageCacheAgentMessage> inbox;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal OnCancelScope(Vallavan.Workspace.PackageCacheAgent @this, FSharpRef<Vallavan.Workspace.PackageCacheAgent> self, FSharpMailboxProcessor<PackageCacheAgentMessage> inbox)
+            {
+                this.@this = @this;
+                this.self = self;
+                this.inbox = inbox;
+            }
             public override FSharpAsync<Unit> Invoke(IDisposable _arg7)
             {
                 // OnCancel registers CancelLogger for the rest of the scope; the disposable it
@@ -240,6 +281,13 @@ namespace PackageCacheAsync
             public Vallavan.Workspace.PackageCacheAgent @this;
             public FSharpRef<Vallavan.Workspace.PackageCacheAgent> self;
             public FSharpMailboxProcessor<PackageCacheAgentMessage> inbox;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal UnhandledExceptionScope(Vallavan.Workspace.PackageCacheAgent @this, FSharpRef<Vallavan.Workspace.PackageCacheAgent> self, FSharpMailboxProcessor<PackageCacheAgentMessage> inbox)
+            {
+                this.@this = @this;
+                this.self = self;
+                this.inbox = inbox;
+            }
             public override FSharpAsync<Unit> Invoke(Activity mailboxProcessorActivity)
             {
                 // Subscribes to the mailbox Error event for as long as the Using scope lives, so
@@ -257,6 +305,13 @@ namespace PackageCacheAsync
             public Vallavan.Workspace.PackageCacheAgent @this;
             public FSharpRef<Vallavan.Workspace.PackageCacheAgent> self;
             public FSharpMailboxProcessor<PackageCacheAgentMessage> inbox;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ActivityScope(Vallavan.Workspace.PackageCacheAgent @this, FSharpRef<Vallavan.Workspace.PackageCacheAgent> self, FSharpMailboxProcessor<PackageCacheAgentMessage> inbox)
+            {
+                this.@this = @this;
+                this.self = self;
+                this.inbox = inbox;
+            }
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
                 // Binds a null Activity: Using accepts null and skips Dispose, so no span is
@@ -436,6 +491,44 @@ namespace PackageCacheAsync
                 get => Data;
                 set => Data = value;
             }
+
+            /// <summary>
+            /// Disposal under an activity: stop the agent, await the stop, then dispose the mailbox
+            /// and the activity.
+            /// </summary>
+            public void MoveNext()
+            {
+                try
+                {
+                    if (ResumptionPoint == 0)
+                    {
+                        resource = Vallavan.Basis.PrismTelemetry.activitySource.StartActivity("PackageCacheAgent.DisposeAsync", ActivityKind.Internal);
+                        resource0 = Agent.agent;
+                        awaiter = FSharpAsync.StartAsTask(((Vallavan.Workspace.IPackageCacheAgent)Agent).StopAsync(), null, null).GetAwaiter();
+                        if (!awaiter.IsCompleted)
+                        {
+                            ResumptionPoint = 1;
+                            Data.MethodBuilder.AwaitUnsafeOnCompleted(ref awaiter, ref this);
+                            return;
+                        }
+                    }
+                    awaiter.GetResult();
+                    ResumptionPoint = -1;
+                    ((IDisposable)resource0)?.Dispose();
+                    resource?.Dispose();
+                    Data.MethodBuilder.SetResult(null);
+                }
+                catch (Exception e)
+                {
+                    ResumptionPoint = -1;
+                    ((IDisposable)resource0)?.Dispose();
+                    resource?.Dispose();
+                    Data.MethodBuilder.SetException(e);
+                }
+            }
+
+            public void SetStateMachine(IAsyncStateMachine machine) =>
+                Data.MethodBuilder.SetStateMachine(machine);
         }
     }
 }

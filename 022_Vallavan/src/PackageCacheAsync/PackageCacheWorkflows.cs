@@ -136,6 +136,12 @@ internal static partial class PackageCacheWorkflows {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public PackageCacheAgent @this;
         public Activity mailboxProcessorActivity;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal ProcessorErrorLogger(PackageCacheAgent @this, Activity mailboxProcessorActivity)
+        {
+            this.@this = @this;
+            this.mailboxProcessorActivity = mailboxProcessorActivity;
+        }
 
         public override Unit Invoke(Exception ex) {
             mailboxProcessorActivity.RecordException(ex);
@@ -148,6 +154,11 @@ internal static partial class PackageCacheWorkflows {
     internal sealed class CancelLogger : FSharpFunc<Unit, Unit> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public PackageCacheAgent @this;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal CancelLogger(PackageCacheAgent @this)
+        {
+            this.@this = @this;
+        }
 
         public override Unit Invoke(Unit unitVar0) {
             this.@this.Options.Logger.Debug("{agent:l} canceled", this.@this.agentDescriptor);
@@ -159,6 +170,11 @@ internal static partial class PackageCacheWorkflows {
     internal sealed class IsNotStopped : FSharpFunc<Unit, bool> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public PackageCacheAgent @this;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal IsNotStopped(PackageCacheAgent @this)
+        {
+            this.@this = @this;
+        }
 
         public override bool Invoke(Unit unitVar) {
             PackageCacheAgentState state = this.@this.state;
@@ -366,6 +382,14 @@ internal static partial class PackageCacheWorkflows {
         public CancellationToken cancellationToken;
         public Channel<IPackageCacheModuleAgent> replyChannel;
         public ModuleRef moduleRef;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal ProcessorBroadcastAsync(PackageCacheAgent @this, CancellationToken cancellationToken, Channel<IPackageCacheModuleAgent> replyChannel, ModuleRef moduleRef)
+        {
+            this.@this = @this;
+            this.cancellationToken = cancellationToken;
+            this.replyChannel = replyChannel;
+            this.moduleRef = moduleRef;
+        }
 
         public override FSharpAsync<Unit> Invoke(Unit unitVar) {
             // The walk over packageAgentsByFilePath.Values runs first, and the channel is

@@ -461,6 +461,12 @@ internal static partial class PackageCommitOperations
         public PackageCommit @this;
 
         public Stream stream;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal WriteCommitJson(PackageCommit @this, Stream stream)
+        {
+            this.@this = @this;
+            this.stream = stream;
+        }
 
         public override FSharpAsync<Unit> Invoke(CancellationToken cancellationToken)
         {
@@ -494,6 +500,12 @@ internal static partial class PackageCommitOperations
         public PackageCommit @this;
 
         public Stream stream;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal WriteCommitActivity(PackageCommit @this, Stream stream)
+        {
+            this.@this = @this;
+            this.stream = stream;
+        }
 
         public override FSharpAsync<Unit> Invoke(Activity? _arg1)
         {
@@ -508,6 +520,12 @@ internal static partial class PackageCommitOperations
         public PackageCommit @this;
 
         public Stream stream;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal SaveToStreamScope(PackageCommit @this, Stream stream)
+        {
+            this.@this = @this;
+            this.stream = stream;
+        }
 
         public override FSharpAsync<Unit> Invoke(Unit unitVar)
         {

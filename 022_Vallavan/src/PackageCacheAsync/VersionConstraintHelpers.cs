@@ -582,6 +582,14 @@ namespace PackageCacheAsync
                 this.writer = writer;
                 this.versions = versions;
             }
+
+            /// <summary>Writes each constraint of the set in turn.</summary>
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
+            {
+                foreach (Vallavan.Workspace.TraceableVersionConstraint version in this.versions)
+                    version.Write(this.writer);
+                return null;
+            }
         }
 
 
@@ -626,6 +634,12 @@ namespace PackageCacheAsync
             public Vallavan.Workspace.ResolvableVersionConstraints @this;
 
             public Vallavan.Basis.ILogWriter writer;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal WriteVersionConflictAction(Vallavan.Workspace.ResolvableVersionConstraints @this, Vallavan.Basis.ILogWriter writer)
+            {
+                this.@this = @this;
+                this.writer = writer;
+            }
 
             /// <summary>
             /// Writes the outcome of Resolve. Tag 0 is success, and the resolved requirement is
@@ -976,6 +990,12 @@ namespace PackageCacheAsync
             public Vallavan.Workspace.UnresolvableVersionConstraintException @this;
 
             public Vallavan.Basis.ILogWriter writer;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal WriteUnresolvableTargetAction(Vallavan.Workspace.UnresolvableVersionConstraintException @this, Vallavan.Basis.ILogWriter writer)
+            {
+                this.@this = @this;
+                this.writer = writer;
+            }
 
             public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
             {
@@ -993,6 +1013,12 @@ namespace PackageCacheAsync
             public Vallavan.Workspace.UnresolvableVersionConstraintException @this;
 
             public Vallavan.Basis.ILogWriter writer;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal WriteUnresolvableConstraintAction(Vallavan.Workspace.UnresolvableVersionConstraintException @this, Vallavan.Basis.ILogWriter writer)
+            {
+                this.@this = @this;
+                this.writer = writer;
+            }
 
             public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
             {
@@ -1010,6 +1036,13 @@ namespace PackageCacheAsync
             public Vallavan.Workspace.UnsatisfiableVersionConstraintException @this;
 
             public Vallavan.Basis.ILogWriter writer;
+
+            [System.Diagnostics.DebuggerNonUserCode()]
+            internal WriteUnsatisfiableConstraintAction(Vallavan.Workspace.UnsatisfiableVersionConstraintException @this, Vallavan.Basis.ILogWriter writer)
+            {
+                this.@this = @this;
+                this.writer = writer;
+            }
 
             public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
             {

@@ -415,6 +415,11 @@ namespace PackageCacheAsync
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CriticalErrorLogger(WorkspaceAgent @this)
+            {
+                this.@this = @this;
+            }
             internal void Invoke(Exception ex)
             {
                 ILoggerExtensions.LogError(this.@this.options.logger, ex, "{agent:l} experienced possibly critical internal error.", new object[] { this.@this.agentDescriptor });
@@ -425,6 +430,11 @@ namespace PackageCacheAsync
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CancellationLogger(WorkspaceAgent @this)
+            {
+                this.@this = @this;
+            }
             public override Unit Invoke(Unit unitVar0)
             {
                 this.@this.options.logger.Debug<string>("{agent:l} canceled", this.@this.agentDescriptor);
@@ -1585,6 +1595,16 @@ namespace PackageCacheAsync
             public FSharpAsync<Unit> stopDependentModules;
             public WorkspaceAgentMessage msg;
             public bool canProcessMessage;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal MessageHandler(WorkspaceAgent @this, FSharpMailboxProcessor<WorkspaceAgentMessage> inbox, Dictionary<FilePath, IWorkspaceModuleAgent> moduleAgents, FSharpAsync<Unit> stopDependentModules, WorkspaceAgentMessage msg, bool canProcessMessage)
+            {
+                this.@this = @this;
+                this.inbox = inbox;
+                this.moduleAgents = moduleAgents;
+                this.stopDependentModules = stopDependentModules;
+                this.msg = msg;
+                this.canProcessMessage = canProcessMessage;
+            }
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
                 // The handler is still built for refused messages but does nothing. The drop reply
@@ -1735,6 +1755,14 @@ namespace PackageCacheAsync
             public FSharpMailboxProcessor<WorkspaceAgentMessage> inbox;
             public Dictionary<FilePath, IWorkspaceModuleAgent> moduleAgents;
             public FSharpAsync<Unit> stopDependentModules;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ReceiveLoopBody(WorkspaceAgent @this, FSharpMailboxProcessor<WorkspaceAgentMessage> inbox, Dictionary<FilePath, IWorkspaceModuleAgent> moduleAgents, FSharpAsync<Unit> stopDependentModules)
+            {
+                this.@this = @this;
+                this.inbox = inbox;
+                this.moduleAgents = moduleAgents;
+                this.stopDependentModules = stopDependentModules;
+            }
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
                 // The receive has no timeout. The loop waits until a message arrives or its token
@@ -1749,6 +1777,11 @@ namespace PackageCacheAsync
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ExitedLogger(WorkspaceAgent @this)
+            {
+                this.@this = @this;
+            }
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
                 this.@this.options.logger.Debug<string>("{agent:l} exited", this.@this.agentDescriptor);

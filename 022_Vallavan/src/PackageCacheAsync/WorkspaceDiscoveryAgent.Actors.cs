@@ -32,6 +32,12 @@ namespace PackageCacheAsync
             public WorkspaceDiscoveryAgent @this;
             
             public FSharp.Control.IAsyncEnumerable<ResolvedModule> resolveFromPackageCache;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CacheEnabledGate(WorkspaceDiscoveryAgent @this, FSharp.Control.IAsyncEnumerable<ResolvedModule> resolveFromPackageCache)
+            {
+                this.@this = @this;
+                this.resolveFromPackageCache = resolveFromPackageCache;
+            }
 
             public override FSharp.Control.IAsyncEnumerable<ResolvedModule> Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
@@ -55,6 +61,13 @@ namespace PackageCacheAsync
             public FSharp.Control.IAsyncEnumerable<ResolvedModule> resolveFromPackageDiscoveries;
             
             public FSharp.Control.IAsyncEnumerable<ResolvedModule> resolveFromPackageCache;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CombineDiscoveriesAndCache(WorkspaceDiscoveryAgent @this, FSharp.Control.IAsyncEnumerable<ResolvedModule> resolveFromPackageDiscoveries, FSharp.Control.IAsyncEnumerable<ResolvedModule> resolveFromPackageCache)
+            {
+                this.@this = @this;
+                this.resolveFromPackageDiscoveries = resolveFromPackageDiscoveries;
+                this.resolveFromPackageCache = resolveFromPackageCache;
+            }
 
             public override FSharp.Control.IAsyncEnumerable<ResolvedModule> Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
@@ -153,6 +166,11 @@ namespace PackageCacheAsync
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public WorkspaceDiscoveryAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal RequiredStatusJoiner(WorkspaceDiscoveryAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override QuerySource<Tuple<ResolvedModule, RequiredModuleStatus>, object> Invoke(ResolvedModule resolution)
             {
@@ -169,6 +187,11 @@ namespace PackageCacheAsync
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public WorkspaceDiscoveryAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal WorkspaceConstraintPredicate(WorkspaceDiscoveryAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override bool Invoke(TraceableVersionConstraint tvc)
             {
@@ -191,6 +214,11 @@ namespace PackageCacheAsync
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public WorkspaceDiscoveryAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal IsResolutionAcceptable(WorkspaceDiscoveryAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override bool Invoke(Tuple<ResolvedModule, RequiredModuleStatus> tupledArg)
             {
@@ -283,6 +311,11 @@ namespace PackageCacheAsync
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public WorkspaceDiscoveryAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal SortedResolutionsBinder(WorkspaceDiscoveryAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharpAsync<FSharpOption<ResolvedModule>> Invoke(FSharpList<ResolvedModule> resolutions)
             {
@@ -333,6 +366,13 @@ namespace PackageCacheAsync
             public FSharp.Control.IAsyncEnumerable<ResolvedModule> resolveFromPackageDiscoveries;
             
             public FSharp.Control.IAsyncEnumerable<ResolvedModule> resolveFromPackageCache;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ResolvePackageBody(WorkspaceDiscoveryAgent @this, FSharp.Control.IAsyncEnumerable<ResolvedModule> resolveFromPackageDiscoveries, FSharp.Control.IAsyncEnumerable<ResolvedModule> resolveFromPackageCache)
+            {
+                this.@this = @this;
+                this.resolveFromPackageDiscoveries = resolveFromPackageDiscoveries;
+                this.resolveFromPackageCache = resolveFromPackageCache;
+            }
 
             public override FSharpAsync<FSharpOption<ResolvedModule>> Invoke(Activity activity)
             {
@@ -418,6 +458,11 @@ namespace PackageCacheAsync
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public WorkspaceDiscoveryAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ResolvedModuleSingleton(WorkspaceDiscoveryAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharp.Control.IAsyncEnumerable<ResolvedModule> Invoke(FSharpOption<ResolvedModule> resolution)
             {

@@ -314,6 +314,12 @@ internal static partial class DirectoryScanner
         {
             this.Recorder = recorder;
         }
+
+        /// <summary>Same step as WriteFileContents: the recorder's captured file contents.</summary>
+        public override Unit Invoke(Unit unitVar)
+        {
+            return new WriteFileContents(Recorder).Invoke(unitVar);
+        }
     }
 }
 

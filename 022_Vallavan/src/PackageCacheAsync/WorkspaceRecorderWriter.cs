@@ -33,6 +33,13 @@ internal sealed class DirectoryScanBody : global::Microsoft.FSharp.Core.FSharpFu
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this;
     public global::Vallavan.FileSystem.FilePath directoryPath;
     public global::Vallavan.Workspace.Recorder.DirectoryContext context;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal DirectoryScanBody(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, global::Vallavan.FileSystem.FilePath directoryPath, global::Vallavan.Workspace.Recorder.DirectoryContext context)
+    {
+        this.@this = @this;
+        this.directoryPath = directoryPath;
+        this.context = context;
+    }
     public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(Unit unitVar) {
         global::Vallavan.Workspace.Recorder.WorkspaceRecorder recorder = this.@this;
         string attrName = "name";
@@ -109,6 +116,13 @@ internal sealed class DirectoryElementActivity : global::Microsoft.FSharp.Core.F
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this;
     public global::Vallavan.FileSystem.FilePath directoryPath;
     public global::Vallavan.Workspace.Recorder.DirectoryContext context;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal DirectoryElementActivity(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, global::Vallavan.FileSystem.FilePath directoryPath, global::Vallavan.Workspace.Recorder.DirectoryContext context)
+    {
+        this.@this = @this;
+        this.directoryPath = directoryPath;
+        this.context = context;
+    }
     public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::System.Diagnostics.Activity activity) {
         global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> element;
         // Wrapping the body in a delay keeps the name attribute and the scan from running until
@@ -126,6 +140,13 @@ internal sealed class ScanDirectoryTraced : global::Microsoft.FSharp.Core.FSharp
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this;
     public global::Vallavan.FileSystem.FilePath directoryPath;
     public global::Vallavan.Workspace.Recorder.DirectoryContext context;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal ScanDirectoryTraced(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, global::Vallavan.FileSystem.FilePath directoryPath, global::Vallavan.Workspace.Recorder.DirectoryContext context)
+    {
+        this.@this = @this;
+        this.directoryPath = directoryPath;
+        this.context = context;
+    }
     public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(Unit unitVar) {
         // The activity is started eagerly and disposed by Using when the Directory element
         // computation finishes or fails, so its span covers the entire scan including nested
@@ -143,6 +164,12 @@ internal sealed class WritePathAttribute2 : global::Microsoft.FSharp.Core.FSharp
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this;
     public string path;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal WritePathAttribute2(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, string path)
+    {
+        this.@this = @this;
+        this.path = path;
+    }
     public override global::Microsoft.FSharp.Core.Unit Invoke(global::Microsoft.FSharp.Core.Unit unitVar0) {
         this.@this.writeAttr("name", this.path);
         return null;
@@ -154,6 +181,12 @@ internal sealed class WritePathElements : global::Microsoft.FSharp.Core.FSharpFu
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this;
     public global::Vallavan.Workspace.AlPackageCachePathSetting setting;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal WritePathElements(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, global::Vallavan.Workspace.AlPackageCachePathSetting setting)
+    {
+        this.@this = @this;
+        this.setting = setting;
+    }
     public override global::Microsoft.FSharp.Core.Unit Invoke(global::Microsoft.FSharp.Core.Unit unitVar0) {
         global::Microsoft.FSharp.Collections.FSharpList<string> paths = this.setting.pathsValue;
         global::Microsoft.FSharp.Collections.FSharpList<string> tail = paths.TailOrNull;
@@ -181,6 +214,12 @@ internal sealed class WriteVsCodeSettingsEntry : global::Microsoft.FSharp.Core.F
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this;
     public global::Vallavan.Workspace.VsCodeSettings settings;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal WriteVsCodeSettingsEntry(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, global::Vallavan.Workspace.VsCodeSettings settings)
+    {
+        this.@this = @this;
+        this.settings = settings;
+    }
     public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileEntry userSettingsFileEntry) {
         // The file entry is written before the package cache paths, so the AlPackageCachePaths
         // element always follows the settings file entry inside UserSettings.
@@ -221,6 +260,12 @@ internal sealed class ReadUserSettingsEntry : global::Microsoft.FSharp.Core.FSha
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this;
     public global::Vallavan.Workspace.VsCodeSettings settings;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal ReadUserSettingsEntry(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, global::Vallavan.Workspace.VsCodeSettings settings)
+    {
+        this.@this = @this;
+        this.settings = settings;
+    }
     public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(Unit unitVar) {
         global::Vallavan.FileSystem.FilePath userSettingsPath = this.@this.options.UserSettingsPath;
         // The read is awaited as a task; its entry is then passed to the writer that records the
@@ -238,6 +283,11 @@ internal sealed class RecordErrorAttribute : global::Microsoft.FSharp.Core.FShar
 {
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal RecordErrorAttribute(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this)
+    {
+        this.@this = @this;
+    }
     /// <summary>
     /// Any exception raised while reading or writing the user settings is caught here and recorded
     /// as an "error" attribute on the UserSettings element, and returning Some of an empty
@@ -257,6 +307,12 @@ internal sealed class TryWriteUserSettings : global::Microsoft.FSharp.Core.FShar
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this;
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> computation;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal TryWriteUserSettings(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> computation)
+    {
+        this.@this = @this;
+        this.computation = computation;
+    }
     public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.Unit> ctxt) {
         // Only failures inside the delayed body are caught; the UserSettings element itself and
         // the telemetry activity lie outside this handler.
@@ -269,6 +325,12 @@ internal sealed class WriteUserSettingsBody : global::Microsoft.FSharp.Core.FSha
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this;
     public global::Vallavan.Workspace.VsCodeSettings settings;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal WriteUserSettingsBody(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, global::Vallavan.Workspace.VsCodeSettings settings)
+    {
+        this.@this = @this;
+        this.settings = settings;
+    }
     public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(Unit unitVar) {
         // The delay means the settings path is read and the file opened only when the protected
         // computation runs, so errors from that read fall inside the try-with rather than escaping
@@ -325,6 +387,12 @@ internal sealed class UserSettingsActivity : global::Microsoft.FSharp.Core.FShar
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this;
     public global::Vallavan.Workspace.VsCodeSettings settings;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal UserSettingsActivity(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, global::Vallavan.Workspace.VsCodeSettings settings)
+    {
+        this.@this = @this;
+        this.settings = settings;
+    }
     public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::System.Diagnostics.Activity activity) {
         global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> element;
         global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> body = global::Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<global::Microsoft.FSharp.Core.Unit>(new DirectoryScanner.WriteUserSettingsBody(this.@this, this.settings));
@@ -341,6 +409,12 @@ internal sealed class WriteUserSettingsTraced : global::Microsoft.FSharp.Core.FS
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this;
     public global::Vallavan.Workspace.VsCodeSettings settings;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal WriteUserSettingsTraced(global::Vallavan.Workspace.Recorder.WorkspaceRecorder @this, global::Vallavan.Workspace.VsCodeSettings settings)
+    {
+        this.@this = @this;
+        this.settings = settings;
+    }
     public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(Unit unitVar) {
         // The activity spans the whole UserSettings element, including the file read and any
         // recorded error, and is disposed once that element finishes.

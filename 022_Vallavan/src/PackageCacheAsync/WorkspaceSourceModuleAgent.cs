@@ -87,6 +87,13 @@ internal sealed partial class CriticalErrorLogger : FSharpFunc<Exception, Unit> 
 public WorkspaceSourceModuleAgent @this;
 public ResolvedModule resolution;
 public Activity mailboxProcessorActivity;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal CriticalErrorLogger(WorkspaceSourceModuleAgent @this, ResolvedModule resolution, Activity mailboxProcessorActivity)
+{
+    this.@this = @this;
+    this.resolution = resolution;
+    this.mailboxProcessorActivity = mailboxProcessorActivity;
+}
 public override Unit Invoke(Exception ex) {
 OpenTelemetryExtensions.RecordException(mailboxProcessorActivity, ex);
 // The module and file come from the resolution captured when the loop was built, not from the
@@ -98,6 +105,11 @@ return null;
 
 internal sealed partial class CancelLogger : FSharpFunc<Unit, Unit> {
 public WorkspaceSourceModuleAgent @this;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal CancelLogger(WorkspaceSourceModuleAgent @this)
+{
+    this.@this = @this;
+}
 public override Unit Invoke(Unit _) {
 @this.options.logger.Debug<string>("{agent:l} canceled", @this.agentDescriptor);
 return null;
@@ -106,6 +118,11 @@ return null;
 
 internal sealed partial class ContinueLoopCondition : FSharpFunc<Unit, bool> {
 public WorkspaceSourceModuleAgent @this;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal ContinueLoopCondition(WorkspaceSourceModuleAgent @this)
+{
+    this.@this = @this;
+}
 public override bool Invoke(Unit _) {
 int tag = @this.state.Tag;
 // The receive loop keeps going while the state tag is neither 2 nor 3. StopStepDispatcher treats
@@ -117,6 +134,12 @@ return tag != 2 && tag != 3;
 internal sealed partial class TranslationsLoadedHandler : FSharpFunc<FSharpList<TranslationFileMetadata>, FSharpAsync<Unit>> {
 public WorkspaceSourceModuleAgent @this;
 public Stopwatch clock;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal TranslationsLoadedHandler(WorkspaceSourceModuleAgent @this, Stopwatch clock)
+{
+    this.@this = @this;
+    this.clock = clock;
+}
 public override FSharpAsync<Unit> Invoke(FSharpList<TranslationFileMetadata> translationsList) {
 // Replaces any previously loaded metadata as a whole.
 @this.translations = ImmutableArray.CreateRange<TranslationFileMetadata>(translationsList);
@@ -145,6 +168,12 @@ return AsyncPrimitives.Bind<Unit, FSharpList<TranslationFileMetadata>>(ctxt, com
 internal sealed partial class LoadTranslationsStep : FSharpFunc<Unit, FSharpAsync<Unit>> {
 public WorkspaceSourceModuleAgent @this;
 public FSharpRef<WorkspaceSourceModuleAgent> self;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal LoadTranslationsStep(WorkspaceSourceModuleAgent @this, FSharpRef<WorkspaceSourceModuleAgent> self)
+{
+    this.@this = @this;
+    this.self = self;
+}
 public override FSharpAsync<Unit> Invoke(Unit _) {
 Stopwatch clock = Stopwatch.StartNew();
 // Only metadata is loaded, for all languages on both language filters.
@@ -157,6 +186,13 @@ internal sealed partial class ZeroFilesCompletion : FSharpFunc<Unit, FSharpAsync
 public WorkspaceSourceModuleAgent @this;
 public FilePath searchPath;
 public FSharpOption<FileName> physicalSearchPath;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal ZeroFilesCompletion(WorkspaceSourceModuleAgent @this, FilePath searchPath, FSharpOption<FileName> physicalSearchPath)
+{
+    this.@this = @this;
+    this.searchPath = searchPath;
+    this.physicalSearchPath = physicalSearchPath;
+}
 public override FSharpAsync<Unit> Invoke(Unit _) {
 // The state is set before logging, so "started" is logged from the Started state.
 @this.state = WorkspaceSourceModuleAgentState.Started;
@@ -205,6 +241,13 @@ internal sealed partial class ParseCompilationUnitStep : FSharpFunc<FilePath, FS
 public WorkspaceSourceModuleAgent @this;
 public FSharpRef<WorkspaceSourceModuleAgent> self;
 public ResolvedModule resolution;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal ParseCompilationUnitStep(WorkspaceSourceModuleAgent @this, FSharpRef<WorkspaceSourceModuleAgent> self, ResolvedModule resolution)
+{
+    this.@this = @this;
+    this.self = self;
+    this.resolution = resolution;
+}
 public override FSharpAsync<Unit> Invoke(FilePath compilationUnitPath) {
 // The callback goes through the `self` reference, so parse results are routed back to this agent
 // instance. CheckThis guards against the reference not yet being initialised.
@@ -216,6 +259,11 @@ return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
 
 internal sealed partial class StartedLogger : FSharpFunc<Unit, FSharpAsync<Unit>> {
 public WorkspaceSourceModuleAgent @this;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal StartedLogger(WorkspaceSourceModuleAgent @this)
+{
+    this.@this = @this;
+}
 public override FSharpAsync<Unit> Invoke(Unit _) {
 @this.state = WorkspaceSourceModuleAgentState.Started;
 @this.options.logger.Information<string>("{agent:l} started.", @this.agentDescriptor);
@@ -254,6 +302,14 @@ public WorkspaceSourceModuleAgent @this;
 public FSharpRef<WorkspaceSourceModuleAgent> self;
 public ResolvedModule resolution;
 public FilePath path;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal ScanFilesStep(WorkspaceSourceModuleAgent @this, FSharpRef<WorkspaceSourceModuleAgent> self, ResolvedModule resolution, FilePath path)
+{
+    this.@this = @this;
+    this.self = self;
+    this.resolution = resolution;
+    this.path = path;
+}
 public override FSharpAsync<Unit> Invoke(Unit _) {
 // The definition file is recorded as parsed successfully from the resolved module, before any
 // source file is listed.
@@ -324,6 +380,14 @@ public WorkspaceSourceModuleAgent @this;
 public FSharpRef<WorkspaceSourceModuleAgent> self;
 public ResolvedModule resolution;
 public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal ModuleExistenceCheck(WorkspaceSourceModuleAgent @this, FSharpRef<WorkspaceSourceModuleAgent> self, ResolvedModule resolution, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+{
+    this.@this = @this;
+    this.self = self;
+    this.resolution = resolution;
+    this.replyChannel = replyChannel;
+}
 public override FSharpAsync<Unit> Invoke(Unit _) {
 // The Start caller is answered with Ok before any scanning happens, so a successful reply only
 // means the request was accepted. Any exception thrown later in this body is still caught by
@@ -350,6 +414,12 @@ return AsyncPrimitives.MakeAsync<Unit>(new SequenceStep2(check, new ContinueWith
 internal sealed partial class StartErrorHandler : FSharpFunc<Unit, FSharpAsync<Unit>> {
 public Exception ex;
 public WorkspaceSourceModuleAgent @this;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal StartErrorHandler(Exception ex, WorkspaceSourceModuleAgent @this)
+{
+    this.ex = ex;
+    this.@this = @this;
+}
 public override FSharpAsync<Unit> Invoke(Unit _) {
 // The error state carries the exception itself.
 @this.state = WorkspaceSourceModuleAgentState.NewError(ex);
@@ -378,6 +448,12 @@ return AsyncPrimitives.Bind<Unit, Unit>(ctxt, computation, binder);
 internal sealed partial class StartErrorOption : FSharpFunc<Exception, FSharpOption<FSharpAsync<Unit>>> {
 public WorkspaceSourceModuleAgent @this;
 public Activity handleStartActivity;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal StartErrorOption(WorkspaceSourceModuleAgent @this, Activity handleStartActivity)
+{
+    this.@this = @this;
+    this.handleStartActivity = handleStartActivity;
+}
 public override FSharpOption<FSharpAsync<Unit>> Invoke(Exception error) {
 // Always handles the exception; the start failure is never rethrown to the mailbox.
 return FSharpOption<FSharpAsync<Unit>>.Some(HandleStartFailure(@this, handleStartActivity, error));
@@ -388,6 +464,13 @@ internal sealed partial class TryWithStart : FSharpFunc<AsyncActivation<Unit>, A
 public WorkspaceSourceModuleAgent @this;
 public Activity handleStartActivity;
 public FSharpAsync<Unit> computation;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal TryWithStart(WorkspaceSourceModuleAgent @this, Activity handleStartActivity, FSharpAsync<Unit> computation)
+{
+    this.@this = @this;
+    this.handleStartActivity = handleStartActivity;
+    this.computation = computation;
+}
 public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) {
 return AsyncPrimitives.TryWith<Unit>(ctxt, computation, new StartErrorOption(@this, handleStartActivity));
 }
@@ -398,6 +481,14 @@ public WorkspaceSourceModuleAgent @this;
 public FSharpRef<WorkspaceSourceModuleAgent> self;
 public ResolvedModule resolution;
 public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal StartMessageHandler(WorkspaceSourceModuleAgent @this, FSharpRef<WorkspaceSourceModuleAgent> self, ResolvedModule resolution, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+{
+    this.@this = @this;
+    this.self = self;
+    this.resolution = resolution;
+    this.replyChannel = replyChannel;
+}
 public override FSharpAsync<Unit> Invoke(Activity handleStartActivity) {
 FSharpAsync<Unit> body = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new ModuleExistenceCheck(@this, self, resolution, replyChannel));
 return AsyncPrimitives.MakeAsync<Unit>(new TryWithStart(@this, handleStartActivity, body));
@@ -407,6 +498,12 @@ return AsyncPrimitives.MakeAsync<Unit>(new TryWithStart(@this, handleStartActivi
 internal sealed partial class StoppedHandler : FSharpFunc<Unit, FSharpAsync<Unit>> {
 public WorkspaceSourceModuleAgent @this;
 public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal StoppedHandler(WorkspaceSourceModuleAgent @this, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+{
+    this.@this = @this;
+    this.replyChannel = replyChannel;
+}
 public override FSharpAsync<Unit> Invoke(Unit _) {
 // TrySetCanceled because `fileTally` may already hold the tally from a completed scan.
 @this.fileTally.TrySetCanceled();
@@ -451,6 +548,12 @@ return AsyncPrimitives.TryWith<Unit>(ctxt, computation, new StopErrorHandler(rep
 internal sealed partial class StopMessageHandler : FSharpFunc<Activity, FSharpAsync<Unit>> {
 public WorkspaceSourceModuleAgent @this;
 public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal StopMessageHandler(WorkspaceSourceModuleAgent @this, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+{
+    this.@this = @this;
+    this.replyChannel = replyChannel;
+}
 public override FSharpAsync<Unit> Invoke(Activity handleStopActivity) {
 FSharpAsync<Unit> body = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new StoppedHandler(@this, replyChannel));
 return AsyncPrimitives.MakeAsync<Unit>(new TryWithStop(replyChannel, handleStopActivity, body));
@@ -459,6 +562,11 @@ return AsyncPrimitives.MakeAsync<Unit>(new TryWithStop(replyChannel, handleStopA
 
 internal sealed partial class CompletedStateSetter : FSharpFunc<Unit, FSharpAsync<Unit>> {
 public WorkspaceSourceModuleAgent @this;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal CompletedStateSetter(WorkspaceSourceModuleAgent @this)
+{
+    this.@this = @this;
+}
 public override FSharpAsync<Unit> Invoke(Unit _) {
 @this.state = WorkspaceSourceModuleAgentState.Completed;
 // Only reached after the translations are loaded and the last parse result has been broadcast.
@@ -481,6 +589,11 @@ return AsyncPrimitives.Bind<Unit, Unit>(ctxt, computation, binder);
 
 internal sealed partial class AwaitTranslationsStep : FSharpFunc<Unit, FSharpAsync<Unit>> {
 public WorkspaceSourceModuleAgent @this;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal AwaitTranslationsStep(WorkspaceSourceModuleAgent @this)
+{
+    this.@this = @this;
+}
 public override FSharpAsync<Unit> Invoke(Unit _) {
 FSharpAsync<Unit> awaitTranslations = FSharpAsync.AwaitTask(@this.translationsTask);
 return AsyncPrimitives.MakeAsync<Unit>(new BindStep3(awaitTranslations, new CompletedStateSetter(@this)));
@@ -502,6 +615,12 @@ return AsyncPrimitives.Bind<Unit, Unit>(ctxt, computation, binder);
 internal sealed partial class CompilationUnitParseResultHandler : FSharpFunc<Activity, FSharpAsync<Unit>> {
 public WorkspaceSourceModuleAgent @this;
 public CompilationUnitFile @file;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal CompilationUnitParseResultHandler(WorkspaceSourceModuleAgent @this, CompilationUnitFile @file)
+{
+    this.@this = @this;
+    this.@file = @file;
+}
 public override FSharpAsync<Unit> Invoke(Activity _) {
 WorkspaceFile parsedFile = WorkspaceFile.NewCompilationUnitFile(@file);
 WorkspaceFile storedFile;
@@ -533,6 +652,15 @@ public FSharpRef<WorkspaceSourceModuleAgent> self;
 public ResolvedModule resolution;
 public WorkspaceSourceModuleAgentMessage msg;
 public bool canProcessMessage;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal MessageDispatcher(WorkspaceSourceModuleAgent @this, FSharpRef<WorkspaceSourceModuleAgent> self, ResolvedModule resolution, WorkspaceSourceModuleAgentMessage msg, bool canProcessMessage)
+{
+    this.@this = @this;
+    this.self = self;
+    this.resolution = resolution;
+    this.msg = msg;
+    this.canProcessMessage = canProcessMessage;
+}
 public override FSharpAsync<Unit> Invoke(Unit _) {
 if (canProcessMessage) {
 if (msg is WorkspaceSourceModuleAgentMessage.Stop stop) {
@@ -577,6 +705,13 @@ internal sealed partial class MessageLoopHandler : FSharpFunc<WorkspaceSourceMod
 public WorkspaceSourceModuleAgent @this;
 public FSharpRef<WorkspaceSourceModuleAgent> self;
 public ResolvedModule resolution;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal MessageLoopHandler(WorkspaceSourceModuleAgent @this, FSharpRef<WorkspaceSourceModuleAgent> self, ResolvedModule resolution)
+{
+    this.@this = @this;
+    this.self = self;
+    this.resolution = resolution;
+}
 public override FSharpAsync<Unit> Invoke(WorkspaceSourceModuleAgentMessage msg) {
 // Renames whatever activity is current for this message.
 OpenTelemetryExtensions.SetActivityName(Activity.Current, "MessageLoop");
@@ -615,6 +750,14 @@ public WorkspaceSourceModuleAgent @this;
 public FSharpRef<WorkspaceSourceModuleAgent> self;
 public ResolvedModule resolution;
 public FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage> inbox;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal ReceiveLoopStep(WorkspaceSourceModuleAgent @this, FSharpRef<WorkspaceSourceModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage> inbox)
+{
+    this.@this = @this;
+    this.self = self;
+    this.resolution = resolution;
+    this.inbox = inbox;
+}
 public override FSharpAsync<Unit> Invoke(Unit _) {
 // Waits with no timeout.
 FSharpAsync<WorkspaceSourceModuleAgentMessage> receive = inbox.Receive(null);
@@ -624,6 +767,11 @@ return AsyncPrimitives.MakeAsync<Unit>(new BindMessage(receive, new MessageLoopH
 
 internal sealed partial class ExitedLogger : FSharpFunc<Unit, FSharpAsync<Unit>> {
 public WorkspaceSourceModuleAgent @this;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal ExitedLogger(WorkspaceSourceModuleAgent @this)
+{
+    this.@this = @this;
+}
 public override FSharpAsync<Unit> Invoke(Unit _) {
 @this.options.logger.Debug<string>("{agent:l} exited", @this.agentDescriptor);
 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
@@ -657,6 +805,14 @@ public WorkspaceSourceModuleAgent @this;
 public FSharpRef<WorkspaceSourceModuleAgent> self;
 public ResolvedModule resolution;
 public FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage> inbox;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal MessageLoop(WorkspaceSourceModuleAgent @this, FSharpRef<WorkspaceSourceModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage> inbox)
+{
+    this.@this = @this;
+    this.self = self;
+    this.resolution = resolution;
+    this.inbox = inbox;
+}
 public override FSharpAsync<Unit> Invoke(IDisposable _) {
 // Each pass receives exactly one message. The condition is checked between messages, so a handler
 // that moves the state to a finished tag ends the loop after that message.
@@ -672,6 +828,14 @@ public WorkspaceSourceModuleAgent @this;
 public FSharpRef<WorkspaceSourceModuleAgent> self;
 public ResolvedModule resolution;
 public FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage> inbox;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal UsingMessageLoop(WorkspaceSourceModuleAgent @this, FSharpRef<WorkspaceSourceModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage> inbox)
+{
+    this.@this = @this;
+    this.self = self;
+    this.resolution = resolution;
+    this.inbox = inbox;
+}
 public override FSharpAsync<Unit> Invoke(IDisposable cancellation) {
 return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<IDisposable, Unit>(cancellation, new MessageLoop(@this, self, resolution, inbox));
 }
@@ -694,6 +858,14 @@ public WorkspaceSourceModuleAgent @this;
 public FSharpRef<WorkspaceSourceModuleAgent> self;
 public ResolvedModule resolution;
 public FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage> inbox;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal OnCancelStep(WorkspaceSourceModuleAgent @this, FSharpRef<WorkspaceSourceModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage> inbox)
+{
+    this.@this = @this;
+    this.self = self;
+    this.resolution = resolution;
+    this.inbox = inbox;
+}
 public override FSharpAsync<Unit> Invoke(IDisposable _) {
 // Registers a log line that fires only if the loop is cancelled. The registration is released when
 // the loop ends.
@@ -708,6 +880,15 @@ public FSharpRef<WorkspaceSourceModuleAgent> self;
 public ResolvedModule resolution;
 public FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage> inbox;
 public Activity mailboxProcessorActivity;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal ActivityStep(WorkspaceSourceModuleAgent @this, FSharpRef<WorkspaceSourceModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage> inbox, Activity mailboxProcessorActivity)
+{
+    this.@this = @this;
+    this.self = self;
+    this.resolution = resolution;
+    this.inbox = inbox;
+    this.mailboxProcessorActivity = mailboxProcessorActivity;
+}
 public override FSharpAsync<Unit> Invoke(Unit _) {
 // Wraps the mailbox Error event as an observable. The handler is added on subscribe and removed
 // when the subscription is disposed.
@@ -746,6 +927,14 @@ public WorkspaceSourceModuleAgent @this;
 public FSharpRef<WorkspaceSourceModuleAgent> self;
 public ResolvedModule resolution;
 public FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage> inbox;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal ScopeTagger(WorkspaceSourceModuleAgent @this, FSharpRef<WorkspaceSourceModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage> inbox)
+{
+    this.@this = @this;
+    this.self = self;
+    this.resolution = resolution;
+    this.inbox = inbox;
+}
 public override FSharpAsync<Unit> Invoke(Activity mailboxProcessorActivity) {
 // Tags the scope path always. The resolution tags below are added only when the module context
 // holds a resolved module.
@@ -774,6 +963,14 @@ public WorkspaceSourceModuleAgent @this;
 public FSharpRef<WorkspaceSourceModuleAgent> self;
 public ResolvedModule resolution;
 public FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage> inbox;
+[global::System.Diagnostics.DebuggerNonUserCode]
+internal UsingActivity(WorkspaceSourceModuleAgent @this, FSharpRef<WorkspaceSourceModuleAgent> self, ResolvedModule resolution, FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage> inbox)
+{
+    this.@this = @this;
+    this.self = self;
+    this.resolution = resolution;
+    this.inbox = inbox;
+}
 public override FSharpAsync<Unit> Invoke(Unit _) {
 // No activity is started here, so the tagger receives null as its activity.
 return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<Activity, Unit>(null, new ScopeTagger(@this, self, resolution, inbox));

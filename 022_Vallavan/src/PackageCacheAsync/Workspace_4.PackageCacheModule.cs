@@ -133,6 +133,12 @@ namespace PackageCacheAsync
         {
             public PackageCacheModuleAgent @this;
             public Activity mailboxProcessorActivity;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CriticalErrorReporter(PackageCacheModuleAgent @this, Activity mailboxProcessorActivity)
+            {
+                this.@this = @this;
+                this.mailboxProcessorActivity = mailboxProcessorActivity;
+            }
 
             internal void Invoke(Exception ex)
             {
@@ -146,6 +152,11 @@ namespace PackageCacheAsync
         internal sealed partial class CanceledLogger : FSharpFunc<Unit, Unit>
         {
             public PackageCacheModuleAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CanceledLogger(PackageCacheModuleAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override Unit Invoke(Unit unitVar)
             {
@@ -157,6 +168,11 @@ namespace PackageCacheAsync
         internal sealed partial class ContinueRunningCheck : FSharpFunc<Unit, bool>
         {
             public PackageCacheModuleAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ContinueRunningCheck(PackageCacheModuleAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override bool Invoke(Unit unitVar)
             {
@@ -173,6 +189,14 @@ namespace PackageCacheAsync
             public CancellationTokenSource packageCancellationTokenSource;
             public FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox;
             public InitialPackageOptions opt;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal PackageProcessingRunner(PackageCacheModuleAgent @this, CancellationTokenSource packageCancellationTokenSource, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox, InitialPackageOptions opt)
+            {
+                this.@this = @this;
+                this.packageCancellationTokenSource = packageCancellationTokenSource;
+                this.inbox = inbox;
+                this.opt = opt;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -214,6 +238,13 @@ namespace PackageCacheAsync
             public PackageCacheModuleAgent @this;
             public CancellationTokenSource packageCancellationTokenSource;
             public FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal PackageProcessingStarter(PackageCacheModuleAgent @this, CancellationTokenSource packageCancellationTokenSource, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox)
+            {
+                this.@this = @this;
+                this.packageCancellationTokenSource = packageCancellationTokenSource;
+                this.inbox = inbox;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -291,6 +322,14 @@ namespace PackageCacheAsync
             public CancellationTokenSource packageCancellationTokenSource;
             public FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox;
             public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal StartReplyHandler(PackageCacheModuleAgent @this, CancellationTokenSource packageCancellationTokenSource, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+            {
+                this.@this = @this;
+                this.packageCancellationTokenSource = packageCancellationTokenSource;
+                this.inbox = inbox;
+                this.replyChannel = replyChannel;
+            }
 
             public override FSharpAsync<Unit> Invoke(Activity activity)
             {
@@ -394,6 +433,11 @@ namespace PackageCacheAsync
         internal sealed partial class PackageCommitResultHandler : FSharpFunc<FSharpResult<PackageCommit, Exception>, FSharpAsync<Unit>>
         {
             public PackageCacheModuleAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal PackageCommitResultHandler(PackageCacheModuleAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharpAsync<Unit> Invoke(FSharpResult<PackageCommit, Exception> commitResult)
             {
@@ -438,6 +482,11 @@ namespace PackageCacheAsync
         internal sealed partial class PackageDirectoryProcessor : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public PackageCacheModuleAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal PackageDirectoryProcessor(PackageCacheModuleAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -503,6 +552,11 @@ namespace PackageCacheAsync
         internal sealed partial class TryWithErrorHandler : FSharpFunc<Exception, FSharpOption<FSharpAsync<Unit>>>
         {
             public PackageCacheModuleAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal TryWithErrorHandler(PackageCacheModuleAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharpOption<FSharpAsync<Unit>> Invoke(Exception x)
             {
@@ -514,6 +568,12 @@ namespace PackageCacheAsync
         {
             public PackageCacheModuleAgent @this;
             public FSharpAsync<Unit> computation;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal TryWithStarter(PackageCacheModuleAgent @this, FSharpAsync<Unit> computation)
+            {
+                this.@this = @this;
+                this.computation = computation;
+            }
 
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
             {
@@ -524,6 +584,11 @@ namespace PackageCacheAsync
         internal sealed partial class ProcessDirectoryActivity : FSharpFunc<Activity, FSharpAsync<Unit>>
         {
             public PackageCacheModuleAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ProcessDirectoryActivity(PackageCacheModuleAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharpAsync<Unit> Invoke(Activity activity)
             {
@@ -583,6 +648,12 @@ namespace PackageCacheAsync
         {
             public PackageCacheModuleAgent @this;
             public CancellationTokenSource packageCancellationTokenSource;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal PackageCancellationHandler(PackageCacheModuleAgent @this, CancellationTokenSource packageCancellationTokenSource)
+            {
+                this.@this = @this;
+                this.packageCancellationTokenSource = packageCancellationTokenSource;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -644,6 +715,13 @@ namespace PackageCacheAsync
             public PackageCacheModuleAgent @this;
             public CancellationTokenSource packageCancellationTokenSource;
             public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal StopReplyHandler(PackageCacheModuleAgent @this, CancellationTokenSource packageCancellationTokenSource, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+            {
+                this.@this = @this;
+                this.packageCancellationTokenSource = packageCancellationTokenSource;
+                this.replyChannel = replyChannel;
+            }
 
             public override FSharpAsync<Unit> Invoke(Activity activity)
             {
@@ -659,6 +737,15 @@ namespace PackageCacheAsync
             public FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox;
             public PackageCacheModuleAgentMessage msg;
             public bool canProcessMessage;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal MessageHandlerRunner(PackageCacheModuleAgent @this, CancellationTokenSource packageCancellationTokenSource, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox, PackageCacheModuleAgentMessage msg, bool canProcessMessage)
+            {
+                this.@this = @this;
+                this.packageCancellationTokenSource = packageCancellationTokenSource;
+                this.inbox = inbox;
+                this.msg = msg;
+                this.canProcessMessage = canProcessMessage;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -720,6 +807,13 @@ namespace PackageCacheAsync
             public PackageCacheModuleAgent @this;
             public CancellationTokenSource packageCancellationTokenSource;
             public FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal MessageLoopHandler(PackageCacheModuleAgent @this, CancellationTokenSource packageCancellationTokenSource, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox)
+            {
+                this.@this = @this;
+                this.packageCancellationTokenSource = packageCancellationTokenSource;
+                this.inbox = inbox;
+            }
 
             public override FSharpAsync<Unit> Invoke(PackageCacheModuleAgentMessage msg)
             {
@@ -764,6 +858,13 @@ namespace PackageCacheAsync
             public PackageCacheModuleAgent @this;
             public CancellationTokenSource packageCancellationTokenSource;
             public FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ReceiveMessageStep(PackageCacheModuleAgent @this, CancellationTokenSource packageCancellationTokenSource, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox)
+            {
+                this.@this = @this;
+                this.packageCancellationTokenSource = packageCancellationTokenSource;
+                this.inbox = inbox;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -775,6 +876,11 @@ namespace PackageCacheAsync
         internal sealed partial class ExitedLogger : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public PackageCacheModuleAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ExitedLogger(PackageCacheModuleAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -820,6 +926,13 @@ namespace PackageCacheAsync
             public PackageCacheModuleAgent @this;
             public CancellationTokenSource packageCancellationTokenSource;
             public FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal MailboxLoopDisposer(PackageCacheModuleAgent @this, CancellationTokenSource packageCancellationTokenSource, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox)
+            {
+                this.@this = @this;
+                this.packageCancellationTokenSource = packageCancellationTokenSource;
+                this.inbox = inbox;
+            }
 
             public override FSharpAsync<Unit> Invoke(IDisposable cancelRegistration)
             {
@@ -834,6 +947,13 @@ namespace PackageCacheAsync
             public PackageCacheModuleAgent @this;
             public CancellationTokenSource packageCancellationTokenSource;
             public FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal MailboxUsingStep(PackageCacheModuleAgent @this, CancellationTokenSource packageCancellationTokenSource, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox)
+            {
+                this.@this = @this;
+                this.packageCancellationTokenSource = packageCancellationTokenSource;
+                this.inbox = inbox;
+            }
 
             public override FSharpAsync<Unit> Invoke(IDisposable cancelRegistration)
             {
@@ -863,6 +983,13 @@ namespace PackageCacheAsync
             public PackageCacheModuleAgent @this;
             public CancellationTokenSource packageCancellationTokenSource;
             public FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CancelOnExitStep(PackageCacheModuleAgent @this, CancellationTokenSource packageCancellationTokenSource, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox)
+            {
+                this.@this = @this;
+                this.packageCancellationTokenSource = packageCancellationTokenSource;
+                this.inbox = inbox;
+            }
 
             public override FSharpAsync<Unit> Invoke(IDisposable errorSubscription)
             {
@@ -876,6 +1003,13 @@ namespace PackageCacheAsync
             public PackageCacheModuleAgent @this;
             public CancellationTokenSource packageCancellationTokenSource;
             public FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ActivityTagger(PackageCacheModuleAgent @this, CancellationTokenSource packageCancellationTokenSource, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox)
+            {
+                this.@this = @this;
+                this.packageCancellationTokenSource = packageCancellationTokenSource;
+                this.inbox = inbox;
+            }
 
             public override FSharpAsync<Unit> Invoke(Activity mailboxProcessorActivity)
             {
@@ -900,6 +1034,13 @@ namespace PackageCacheAsync
             public PackageCacheModuleAgent @this;
             public CancellationTokenSource packageCancellationTokenSource;
             public FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal MailboxActivityStarter(PackageCacheModuleAgent @this, CancellationTokenSource packageCancellationTokenSource, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox)
+            {
+                this.@this = @this;
+                this.packageCancellationTokenSource = packageCancellationTokenSource;
+                this.inbox = inbox;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -968,6 +1109,11 @@ namespace PackageCacheAsync
         internal sealed partial class MailboxStopper : FSharpFunc<FSharpMailboxProcessor<PackageCacheModuleAgentMessage>, FSharpAsync<Unit>>
         {
             public PackageCacheModuleAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal MailboxStopper(PackageCacheModuleAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharpAsync<Unit> Invoke(FSharpMailboxProcessor<PackageCacheModuleAgentMessage> agent)
             {
@@ -979,6 +1125,11 @@ namespace PackageCacheAsync
         internal sealed partial class StopActivityHandler : FSharpFunc<Activity, FSharpAsync<Unit>>
         {
             public PackageCacheModuleAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal StopActivityHandler(PackageCacheModuleAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharpAsync<Unit> Invoke(Activity activity)
             {
@@ -1273,6 +1424,11 @@ namespace PackageCacheAsync
         internal sealed partial class CompletionSetter : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public PackageCacheModuleAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CompletionSetter(PackageCacheModuleAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -1304,6 +1460,12 @@ namespace PackageCacheAsync
         {
             public PackageCacheModuleAgent @this;
             public PackageCacheModuleAgentFailure err;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CompletionFailureSetter(PackageCacheModuleAgent @this, PackageCacheModuleAgentFailure err)
+            {
+                this.@this = @this;
+                this.err = err;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -1334,6 +1496,11 @@ namespace PackageCacheAsync
         internal sealed partial class CompletionCancelSetter : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public PackageCacheModuleAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CompletionCancelSetter(PackageCacheModuleAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -1365,6 +1532,12 @@ namespace PackageCacheAsync
         {
             public PackageCacheModuleAgent @this;
             public PackageCacheModuleAgentState newState;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal WorkStateChangeHandler(PackageCacheModuleAgent @this, PackageCacheModuleAgentState newState)
+            {
+                this.@this = @this;
+                this.newState = newState;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -1397,6 +1570,11 @@ namespace PackageCacheAsync
         internal sealed partial class TryWithCompletionHandler : FSharpFunc<Exception, FSharpOption<FSharpAsync<Unit>>>
         {
             public PackageCacheModuleAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal TryWithCompletionHandler(PackageCacheModuleAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharpOption<FSharpAsync<Unit>> Invoke(Exception x)
             {
@@ -1408,6 +1586,12 @@ namespace PackageCacheAsync
         {
             public PackageCacheModuleAgent @this;
             public FSharpAsync<Unit> computation;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal TryWithStateStep(PackageCacheModuleAgent @this, FSharpAsync<Unit> computation)
+            {
+                this.@this = @this;
+                this.computation = computation;
+            }
 
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
             {
@@ -1420,6 +1604,13 @@ namespace PackageCacheAsync
             public PackageCacheModuleAgent @this;
             public PackageCacheModuleAgentState newState;
             public PackageCacheModuleAgentState oldState;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal StateChangeLogger(PackageCacheModuleAgent @this, PackageCacheModuleAgentState newState, PackageCacheModuleAgentState oldState)
+            {
+                this.@this = @this;
+                this.newState = newState;
+                this.oldState = oldState;
+            }
 
             /// <summary>
             /// When either the old or the new state has tag 1, only the new state is logged.
@@ -1474,6 +1665,13 @@ namespace PackageCacheAsync
             public PackageCacheModuleAgent @this;
             public PackageCacheModuleAgentState newState;
             public PackageCacheModuleAgentState oldState;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal StateSetter(PackageCacheModuleAgent @this, PackageCacheModuleAgentState newState, PackageCacheModuleAgentState oldState)
+            {
+                this.@this = @this;
+                this.newState = newState;
+                this.oldState = oldState;
+            }
 
             /// <summary>
             /// The field is assigned before listeners run, so a listener reading the agent's state
@@ -1527,6 +1725,13 @@ namespace PackageCacheAsync
             public PackageCacheModuleAgent @this;
             public PackageCacheModuleAgentState newState;
             public PackageCacheModuleAgentState oldState;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal TerminalStateLogger(PackageCacheModuleAgent @this, PackageCacheModuleAgentState newState, PackageCacheModuleAgentState oldState)
+            {
+                this.@this = @this;
+                this.newState = newState;
+                this.oldState = oldState;
+            }
 
             public override FSharpAsync<Unit> Invoke(Activity activity)
             {
@@ -1546,6 +1751,12 @@ namespace PackageCacheAsync
         {
             public PackageCacheModuleAgent @this;
             public PackageCacheModuleAgentState newState;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal StateEqualityGuard(PackageCacheModuleAgent @this, PackageCacheModuleAgentState newState)
+            {
+                this.@this = @this;
+                this.newState = newState;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -1611,6 +1822,12 @@ namespace PackageCacheAsync
         {
             public PackageCacheModuleAgent @this;
             public PackageCachingStatus status;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ProcessingStatusUpdater(PackageCacheModuleAgent @this, PackageCachingStatus status)
+            {
+                this.@this = @this;
+                this.status = status;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -1655,6 +1872,12 @@ namespace PackageCacheAsync
         {
             public PackageCacheModuleAgent @this;
             public PackageCachingStatus status;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal PackageProgressHandler(PackageCacheModuleAgent @this, PackageCachingStatus status)
+            {
+                this.@this = @this;
+                this.status = status;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -1691,6 +1914,11 @@ namespace PackageCacheAsync
         internal sealed partial class PackageProgressForwarder : FSharpFunc<PackageCachingStatus, FSharpAsync<Unit>>
         {
             public PackageCacheModuleAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal PackageProgressForwarder(PackageCacheModuleAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharpAsync<Unit> Invoke(PackageCachingStatus status)
             {
@@ -1746,6 +1974,11 @@ namespace PackageCacheAsync
         internal sealed partial class ExtractionProgressForwarder : FSharpFunc<PackageCachingStatus, FSharpAsync<Unit>>
         {
             public PackageCacheModuleAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ExtractionProgressForwarder(PackageCacheModuleAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharpAsync<Unit> Invoke(PackageCachingStatus status)
             {
@@ -1756,6 +1989,11 @@ namespace PackageCacheAsync
         internal sealed partial class SymbolProgressForwarder : FSharpFunc<PackageCachingStatus, FSharpAsync<Unit>>
         {
             public PackageCacheModuleAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal SymbolProgressForwarder(PackageCacheModuleAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharpAsync<Unit> Invoke(PackageCachingStatus status)
             {
@@ -1862,6 +2100,14 @@ namespace PackageCacheAsync
             public IFileAccessor packageAccessor;
             public FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox;
             public bool allowCode;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CommitResultHandler(PackageCacheModuleAgent @this, IFileAccessor packageAccessor, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox, bool allowCode)
+            {
+                this.@this = @this;
+                this.packageAccessor = packageAccessor;
+                this.inbox = inbox;
+                this.allowCode = allowCode;
+            }
 
             public override FSharpAsync<Unit> Invoke(bool commitOk)
             {
@@ -1918,6 +2164,17 @@ namespace PackageCacheAsync
             public ZipArchive packageArchive;
             public bool allowCode;
             public FileName specificPackageCacheDir;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal CommitPackageCacheHandler(PackageCacheModuleAgent @this, IFileAccessor packageAccessor, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox, PackageSignature signature, ZipArchive packageArchive, bool allowCode, FileName specificPackageCacheDir)
+            {
+                this.@this = @this;
+                this.packageAccessor = packageAccessor;
+                this.inbox = inbox;
+                this.signature = signature;
+                this.packageArchive = packageArchive;
+                this.allowCode = allowCode;
+                this.specificPackageCacheDir = specificPackageCacheDir;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -1969,6 +2226,15 @@ namespace PackageCacheAsync
             public FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox;
             public PackageSignature signature;
             public ZipArchive packageArchive;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ExtractPackageHandler(PackageCacheModuleAgent @this, IFileAccessor packageAccessor, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox, PackageSignature signature, ZipArchive packageArchive)
+            {
+                this.@this = @this;
+                this.packageAccessor = packageAccessor;
+                this.inbox = inbox;
+                this.signature = signature;
+                this.packageArchive = packageArchive;
+            }
 
             public override FSharpAsync<Unit> Invoke(ZipArchive archive)
             {
@@ -2094,6 +2360,11 @@ namespace PackageCacheAsync
         internal sealed partial class OpenFailureHandler : FSharpFunc<Exception, FSharpOption<FSharpAsync<Unit>>>
         {
             public PackageCacheModuleAgent @this;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal OpenFailureHandler(PackageCacheModuleAgent @this)
+            {
+                this.@this = @this;
+            }
 
             public override FSharpOption<FSharpAsync<Unit>> Invoke(Exception x)
             {
@@ -2105,6 +2376,12 @@ namespace PackageCacheAsync
         {
             public PackageCacheModuleAgent @this;
             public FSharpAsync<Unit> computation;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ProcessPackageTryWith(PackageCacheModuleAgent @this, FSharpAsync<Unit> computation)
+            {
+                this.@this = @this;
+                this.computation = computation;
+            }
 
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
             {
@@ -2117,6 +2394,13 @@ namespace PackageCacheAsync
             public PackageCacheModuleAgent @this;
             public IFileAccessor packageAccessor;
             public FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ProcessPackageActivityStarter(PackageCacheModuleAgent @this, IFileAccessor packageAccessor, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox)
+            {
+                this.@this = @this;
+                this.packageAccessor = packageAccessor;
+                this.inbox = inbox;
+            }
 
             public override FSharpAsync<Unit> Invoke(Activity activity)
             {
@@ -2130,6 +2414,13 @@ namespace PackageCacheAsync
             public PackageCacheModuleAgent @this;
             public IFileAccessor packageAccessor;
             public FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal ProcessPackageWorker(PackageCacheModuleAgent @this, IFileAccessor packageAccessor, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox)
+            {
+                this.@this = @this;
+                this.packageAccessor = packageAccessor;
+                this.inbox = inbox;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {

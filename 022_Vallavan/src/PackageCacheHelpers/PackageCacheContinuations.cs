@@ -58,6 +58,13 @@ namespace PackageCacheHelpers
       public TempPackageCacheHelper @this;
       public FSharpList<AccessControl> additionalAccess;
       public IPackageCacheModuleAgent agent;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal RevokeAccessContinuation(TempPackageCacheHelper @this, FSharpList<AccessControl> additionalAccess, IPackageCacheModuleAgent agent)
+      {
+          this.@this = @this;
+          this.additionalAccess = additionalAccess;
+          this.agent = agent;
+      }
 
       /// <summary>
       /// Runs only after the agent's completion task finishes. It removes the extra rights granted
@@ -99,6 +106,12 @@ namespace PackageCacheHelpers
     {
       public TempPackageCacheHelper @this;
       public FSharpList<AccessControl> additionalAccess;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal AwaitCompletionContinuation(TempPackageCacheHelper @this, FSharpList<AccessControl> additionalAccess)
+      {
+          this.@this = @this;
+          this.additionalAccess = additionalAccess;
+      }
 
       /// <summary>
       /// The commit result is discarded, since only the fact that the load finished matters here.
@@ -181,6 +194,11 @@ namespace PackageCacheHelpers
     internal sealed partial class LogEventHandler : FSharpFunc<PackageCacheAgentEvent, Unit>
     {
       public TempPackageCacheHelper @this;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal LogEventHandler(TempPackageCacheHelper @this)
+      {
+          this.@this = @this;
+      }
 
       /// <summary>
       /// Logs each cache agent event at Verbose level under the structured property "event".
@@ -196,6 +214,11 @@ namespace PackageCacheHelpers
     internal sealed partial class SetLoggerContinuation : FSharpFunc<IDisposable, FSharpAsync<Unit>>
     {
       public TempPackageCacheHelper @this;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal SetLoggerContinuation(TempPackageCacheHelper @this)
+      {
+          this.@this = @this;
+      }
 
       /// <summary>
       /// Keeps the subscription handle. A non-null handle is what stops later calls from

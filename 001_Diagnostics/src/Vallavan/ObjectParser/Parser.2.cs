@@ -1,6 +1,7 @@
 namespace Vallavan.ObjectParser;
 
 using System;
+using System.Text;
 
 public static partial class Parser
 {
@@ -17,5 +18,17 @@ public static partial class Parser
         }
 
         public Parser.ParseError ParseError => parseError;
+    }
+
+    public sealed partial class ObjectParser
+    {
+        /// <summary>A parser of object files written in the given encoding (C/AL exports use the OEM code page).</summary>
+        public ObjectParser(Encoding encoding)
+        {
+            this.encoding = encoding;
+        }
+
+        /// <summary>The encoding object files are read and written in.</summary>
+        public Encoding Encoding => encoding;
     }
 }

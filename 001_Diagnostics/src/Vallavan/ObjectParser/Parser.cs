@@ -182,7 +182,7 @@ public static partial class Parser
     [Serializable]
     [Microsoft.FSharp.Core.SealedAttribute]
     [CompilationMapping(SourceConstructFlags.ObjectType)]
-    public sealed class ObjectParser
+    public sealed partial class ObjectParser
     {
         internal Encoding encoding;
 
@@ -225,7 +225,7 @@ public static partial class Parser
 
         public override global::ObjectParser.token Invoke(LexBuffer<char> lexbuf)
         {
-            return ObjectLexer.tokenize(lexbuf);
+            return ObjectLexer.AdvanceLines(ObjectLexer.tokenize(lexbuf), lexbuf);
         }
     }
 

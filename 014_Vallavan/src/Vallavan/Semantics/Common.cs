@@ -313,7 +313,7 @@ namespace Vallavan.Semantics {
   [CompilationMapping(SourceConstructFlags.RecordType)]
   public sealed class DeclarationReferenceSearchOptions {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal Vallavan.Semantics.DeclarationTarget targetDeclarations;
+    internal Vallavan.Semantics.DeclarationSearch targetDeclarations;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal FSharpValueOption<int> targetObject;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -323,7 +323,7 @@ namespace Vallavan.Semantics {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal FSharpFunc<Vallavan.Semantics.SemanticAnalysis.Link, bool> resultFilter;
     [CompilationMapping(SourceConstructFlags.Field, 0)]
-    public Vallavan.Semantics.DeclarationTarget TargetDeclarations { [DebuggerNonUserCode] get { return this.targetDeclarations; } }
+    public Vallavan.Semantics.DeclarationSearch TargetDeclarations { [DebuggerNonUserCode] get { return this.targetDeclarations; } }
     [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpValueOption<int> TargetObject { [DebuggerNonUserCode] get { return this.targetObject; } }
     [CompilationMapping(SourceConstructFlags.Field, 2)]
@@ -333,7 +333,7 @@ namespace Vallavan.Semantics {
     [CompilationMapping(SourceConstructFlags.Field, 4)]
     public FSharpFunc<Vallavan.Semantics.SemanticAnalysis.Link, bool> ResultFilter { [DebuggerNonUserCode] get { return this.resultFilter; } }
     [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Vallavan.Semantics.DeclarationReferenceSearchOptions))]
-    public DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationTarget targetDeclarations, FSharpValueOption<int> targetObject, Vallavan.Semantics.SearchObjectFilter objectFilter, FSharpValueOption<bool> useCandidateObjectSelection, FSharpFunc<Vallavan.Semantics.SemanticAnalysis.Link, bool> resultFilter) : base() {
+    public DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch targetDeclarations, FSharpValueOption<int> targetObject, Vallavan.Semantics.SearchObjectFilter objectFilter, FSharpValueOption<bool> useCandidateObjectSelection, FSharpFunc<Vallavan.Semantics.SemanticAnalysis.Link, bool> resultFilter) : base() {
       this.targetDeclarations = targetDeclarations;
       this.targetObject = targetObject;
       this.objectFilter = objectFilter;
@@ -348,12 +348,12 @@ namespace Vallavan.Semantics {
     /// it fails in the same way GetTargetObject does when no object can be found.
     /// </summary>
     public Vallavan.Semantics.SemanticAnalysis.DeclarationReference GetTargetDeclaration(Vallavan.Index.WorkspaceSymbolIndex symbols) {
-      Vallavan.Semantics.DeclarationTarget declarations = this.targetDeclarations;
+      Vallavan.Semantics.DeclarationSearch declarations = this.targetDeclarations;
       // Only BuiltInFunctions resolves through the index; every other case is cast to
-      // DeclarationTarget.Single, so a new non-Single case would throw InvalidCastException here
+      // DeclarationSearch.Single, so a new non-Single case would throw InvalidCastException here
       // instead of reaching the object lookup.
-      if (!(declarations is Vallavan.Semantics.DeclarationTarget.BuiltInFunctions)) {
-        return ((Vallavan.Semantics.DeclarationTarget.Single)declarations).item;
+      if (!(declarations is Vallavan.Semantics.DeclarationSearch.SystemFunctions)) {
+        return ((Vallavan.Semantics.DeclarationSearch.Single)declarations).item;
       }
       int targetObjectSymbol = this.GetTargetObject(symbols);
       return Vallavan.Semantics.SemanticAnalysis.DeclarationReference.NewObjectReference(symbols.Object(targetObjectSymbol).QualifiedNameReference);

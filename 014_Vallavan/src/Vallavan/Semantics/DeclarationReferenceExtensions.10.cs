@@ -5,7 +5,7 @@ namespace Vallavan.Semantics
     using global::System.Runtime.CompilerServices;
     using global::System.Runtime.InteropServices;
     using global::Microsoft.FSharp.Core;
-    using global::SemanticAnalysis;
+    using static Vallavan.Semantics.SemanticAnalysis;
     using global::Microsoft.FSharp.Collections;
     using global::Microsoft.FSharp.Reflection;
     using global::System.Collections.Immutable;

@@ -4,7 +4,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan;
 using Vallavan.Syntax;
-using NodePath = SemanticAnalysis.NodePath;
+using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
 
 namespace Vallavan.Semantics
 {

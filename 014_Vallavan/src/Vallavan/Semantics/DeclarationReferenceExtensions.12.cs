@@ -5,8 +5,8 @@ using System.Collections.Immutable;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
-using static Folder;
-using static SemanticAnalysis;
+using Vallavan.Folder; using static Vallavan.Folder.Folder;
+using static Vallavan.Semantics.SemanticAnalysis;
 
 public static partial class DeclarationReferenceExtensions
 {

@@ -4,7 +4,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
 
-using static SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 
 namespace Vallavan.Semantics;
 

@@ -3,7 +3,7 @@ namespace Vallavan.Semantics {
     using System.Collections.Immutable;
     using Vallavan.Syntax;
     using Vallavan.Folder;
-    using SemanticAnalysis;
+    using static Vallavan.Semantics.SemanticAnalysis;
     using Microsoft.FSharp.Core;
     using Microsoft.FSharp.Collections;
 

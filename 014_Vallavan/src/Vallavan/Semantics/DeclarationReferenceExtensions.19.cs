@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Immutable;
 using Microsoft.FSharp.Core;
-using SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Folder;
 using Vallavan.Syntax;
 

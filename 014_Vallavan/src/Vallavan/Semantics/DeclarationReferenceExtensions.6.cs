@@ -7,7 +7,7 @@ namespace Vallavan.Semantics;
 
 public static partial class DeclarationReferenceExtensions
 {
-  internal sealed partial class FirstExpressionPropertyClosure : OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<global::SemanticAnalysis.NodePath>>, global::Vallavan.Syntax.Position, FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>>>
+  internal sealed partial class FirstExpressionPropertyClosure : OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, global::Vallavan.Syntax.Position, FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>>
   {
     /// <summary>
     /// Takes the first five curried arguments and returns a function that still waits for the
@@ -15,7 +15,7 @@ public static partial class DeclarationReferenceExtensions
     /// can apply the positions separately.
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCode]
-    public override FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>> Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<global::SemanticAnalysis.NodePath>> eacc, global::Vallavan.Syntax.Position epos)
+    public override FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> eacc, global::Vallavan.Syntax.Position epos)
     {
       // The new closure captures the arguments. Only eacc is read when it is finally invoked.
       return new global::Vallavan.Semantics.DeclarationReferenceExtensions.FirstExpressionResultClosure(this, ctx, node, k, eacc, epos);
@@ -28,23 +28,23 @@ public static partial class DeclarationReferenceExtensions
   }
 
   [Serializable]
-  internal sealed class FirstExpressionResultClosure : FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>>
+  internal sealed class FirstExpressionResultClosure : FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>
   {
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::Vallavan.Semantics.DeclarationReferenceExtensions.FirstExpressionPropertyClosure Parent;
 
-    public global::SemanticAnalysis.NodePath ctx;
+    public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
     public global::Vallavan.Syntax.Property node;
 
     public global::Vallavan.Syntax.Identifier k;
 
-    public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<global::SemanticAnalysis.NodePath>> eacc;
+    public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> eacc;
 
     public global::Vallavan.Syntax.Position epos;
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal FirstExpressionResultClosure(global::Vallavan.Semantics.DeclarationReferenceExtensions.FirstExpressionPropertyClosure parent, global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<global::SemanticAnalysis.NodePath>> eacc, global::Vallavan.Syntax.Position epos)
+    internal FirstExpressionResultClosure(global::Vallavan.Semantics.DeclarationReferenceExtensions.FirstExpressionPropertyClosure parent, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> eacc, global::Vallavan.Syntax.Position epos)
     {
       this.Parent = parent;
       this.ctx = ctx;
@@ -58,14 +58,14 @@ public static partial class DeclarationReferenceExtensions
     /// The positions are not used. The answer is always whatever the expression fold already found,
     /// ValueNone included.
     /// </summary>
-    public override FSharpValueOption<global::SemanticAnalysis.NodePath> Invoke(ImmutableArray<global::Vallavan.Syntax.Position> p)
+    public override FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> Invoke(ImmutableArray<global::Vallavan.Syntax.Position> p)
     {
       return this.eacc.Result;
     }
   }
 
   [Serializable]
-  internal sealed class SecondExpressionPropertyClosure : OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<global::SemanticAnalysis.NodePath>>, global::Vallavan.Syntax.Position, FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>>>
+  internal sealed class SecondExpressionPropertyClosure : OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, global::Vallavan.Syntax.Position, FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>>
   {
     [global::System.Diagnostics.DebuggerNonUserCode]
     internal SecondExpressionPropertyClosure()
@@ -77,7 +77,7 @@ public static partial class DeclarationReferenceExtensions
     /// expression-valued property has its own shared instance.
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCode]
-    public override FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>> Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<global::SemanticAnalysis.NodePath>> eacc, global::Vallavan.Syntax.Position epos)
+    public override FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> eacc, global::Vallavan.Syntax.Position epos)
     {
       return new global::Vallavan.Semantics.DeclarationReferenceExtensions.SecondExpressionResultClosure(this, ctx, node, k, eacc, epos);
     }
@@ -89,23 +89,23 @@ public static partial class DeclarationReferenceExtensions
   }
 
   [Serializable]
-  internal sealed class SecondExpressionResultClosure : FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>>
+  internal sealed class SecondExpressionResultClosure : FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>
   {
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::Vallavan.Semantics.DeclarationReferenceExtensions.SecondExpressionPropertyClosure Parent;
 
-    public global::SemanticAnalysis.NodePath ctx;
+    public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
     public global::Vallavan.Syntax.Property node;
 
     public global::Vallavan.Syntax.Identifier k;
 
-    public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<global::SemanticAnalysis.NodePath>> eacc;
+    public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> eacc;
 
     public global::Vallavan.Syntax.Position epos;
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal SecondExpressionResultClosure(global::Vallavan.Semantics.DeclarationReferenceExtensions.SecondExpressionPropertyClosure parent, global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<global::SemanticAnalysis.NodePath>> eacc, global::Vallavan.Syntax.Position epos)
+    internal SecondExpressionResultClosure(global::Vallavan.Semantics.DeclarationReferenceExtensions.SecondExpressionPropertyClosure parent, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> eacc, global::Vallavan.Syntax.Position epos)
     {
       this.Parent = parent;
       this.ctx = ctx;
@@ -118,14 +118,14 @@ public static partial class DeclarationReferenceExtensions
     /// <summary>
     /// Ignores the positions and passes on the expression fold's result unchanged.
     /// </summary>
-    public override FSharpValueOption<global::SemanticAnalysis.NodePath> Invoke(ImmutableArray<global::Vallavan.Syntax.Position> p)
+    public override FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> Invoke(ImmutableArray<global::Vallavan.Syntax.Position> p)
     {
       return this.eacc.Result;
     }
   }
 
   [Serializable]
-  internal sealed class TableRelationsPropertyClosure : OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.TableRelation>, FSharpValueOption<global::SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>>
+  internal sealed class TableRelationsPropertyClosure : OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.TableRelation>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>
   {
     [global::System.Diagnostics.DebuggerNonUserCode]
     internal TableRelationsPropertyClosure()
@@ -136,7 +136,7 @@ public static partial class DeclarationReferenceExtensions
     /// A property with a table-relation list reports whatever the list fold found. The context,
     /// property, name and positions do not affect the result.
     /// </summary>
-    public override FSharpValueOption<global::SemanticAnalysis.NodePath> Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.TableRelation>, FSharpValueOption<global::SemanticAnalysis.NodePath>> trsacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
+    public override FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.TableRelation>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> trsacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
     {
       return trsacc.Result;
     }
@@ -148,7 +148,7 @@ public static partial class DeclarationReferenceExtensions
   }
 
   [Serializable]
-  internal sealed class ViewExpressionPropertyClosure : OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewExpression, FSharpValueOption<global::SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>>
+  internal sealed class ViewExpressionPropertyClosure : OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewExpression, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>
   {
     [global::System.Diagnostics.DebuggerNonUserCode]
     internal ViewExpressionPropertyClosure()
@@ -159,7 +159,7 @@ public static partial class DeclarationReferenceExtensions
     /// Passes on the view expression's fold result. A ValueNone there means the property has no
     /// reference.
     /// </summary>
-    public override FSharpValueOption<global::SemanticAnalysis.NodePath> Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier s, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewExpression, FSharpValueOption<global::SemanticAnalysis.NodePath>> veacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
+    public override FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier s, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewExpression, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> veacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
     {
       return veacc.Result;
     }
@@ -168,7 +168,7 @@ public static partial class DeclarationReferenceExtensions
   }
 
   [Serializable]
-  internal sealed class OrderByPropertyClosure : OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.OrderByExpression>, FSharpValueOption<global::SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>>
+  internal sealed class OrderByPropertyClosure : OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.OrderByExpression>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>
   {
     [global::System.Diagnostics.DebuggerNonUserCode]
     internal OrderByPropertyClosure()
@@ -179,7 +179,7 @@ public static partial class DeclarationReferenceExtensions
     /// The order-by list's fold result is passed on unchanged. An empty list gives whatever the
     /// fold produced for it.
     /// </summary>
-    public override FSharpValueOption<global::SemanticAnalysis.NodePath> Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier s, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.OrderByExpression>, FSharpValueOption<global::SemanticAnalysis.NodePath>> obesacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
+    public override FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier s, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.OrderByExpression>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> obesacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
     {
       return obesacc.Result;
     }
@@ -188,7 +188,7 @@ public static partial class DeclarationReferenceExtensions
   }
 
   [Serializable]
-  internal sealed class ConditionsPropertyClosure : OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Condition>, FSharpValueOption<global::SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>>
+  internal sealed class ConditionsPropertyClosure : OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Condition>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>
   {
     [global::System.Diagnostics.DebuggerNonUserCode]
     internal ConditionsPropertyClosure()
@@ -199,7 +199,7 @@ public static partial class DeclarationReferenceExtensions
     /// Passes on the result of folding the condition list, with no further check on the property
     /// itself.
     /// </summary>
-    public override FSharpValueOption<global::SemanticAnalysis.NodePath> Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier s, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Condition>, FSharpValueOption<global::SemanticAnalysis.NodePath>> leacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
+    public override FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier s, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Condition>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> leacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
     {
       return leacc.Result;
     }
@@ -208,7 +208,7 @@ public static partial class DeclarationReferenceExtensions
   }
 
   [Serializable]
-  internal sealed class CalcFormulaPropertyClosure : OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.CalcFormula, FSharpValueOption<global::SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>>
+  internal sealed class CalcFormulaPropertyClosure : OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.CalcFormula, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>
   {
     [global::System.Diagnostics.DebuggerNonUserCode]
     internal CalcFormulaPropertyClosure()
@@ -218,7 +218,7 @@ public static partial class DeclarationReferenceExtensions
     /// <summary>
     /// The calc formula's fold result is the whole answer for this property.
     /// </summary>
-    public override FSharpValueOption<global::SemanticAnalysis.NodePath> Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.CalcFormula, FSharpValueOption<global::SemanticAnalysis.NodePath>> cfacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
+    public override FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.CalcFormula, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> cfacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
     {
       return cfacc.Result;
     }
@@ -227,7 +227,7 @@ public static partial class DeclarationReferenceExtensions
   }
 
   [Serializable]
-  internal sealed class FieldListPropertyClosure : OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Identifier>, FSharpValueOption<global::SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>>
+  internal sealed class FieldListPropertyClosure : OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Identifier>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>
   {
     [global::System.Diagnostics.DebuggerNonUserCode]
     internal FieldListPropertyClosure()
@@ -237,7 +237,7 @@ public static partial class DeclarationReferenceExtensions
     /// <summary>
     /// Passes on the result of folding the field list. The name s does not take part.
     /// </summary>
-    public override FSharpValueOption<global::SemanticAnalysis.NodePath> Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier s, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Identifier>, FSharpValueOption<global::SemanticAnalysis.NodePath>> fieldsacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
+    public override FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier s, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Identifier>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> fieldsacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
     {
       return fieldsacc.Result;
     }
@@ -246,7 +246,7 @@ public static partial class DeclarationReferenceExtensions
   }
 
   [Serializable]
-  internal sealed class IdentifierPropertyClosure : OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, FSharpValueOption<global::SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>>
+  internal sealed class IdentifierPropertyClosure : OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>
   {
     [global::System.Diagnostics.DebuggerNonUserCode]
     internal IdentifierPropertyClosure()
@@ -256,7 +256,7 @@ public static partial class DeclarationReferenceExtensions
     /// <summary>
     /// A property whose value is a single identifier reports that identifier's fold result.
     /// </summary>
-    public override FSharpValueOption<global::SemanticAnalysis.NodePath> Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier s, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, FSharpValueOption<global::SemanticAnalysis.NodePath>> idacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
+    public override FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier s, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> idacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
     {
       return idacc.Result;
     }
@@ -265,7 +265,7 @@ public static partial class DeclarationReferenceExtensions
   }
 
   [Serializable]
-  internal sealed class ProcedureClosure : OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Annotation>, FSharpValueOption<global::SemanticAnalysis.NodePath>>, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ParameterDeclaration, FSharpValueOption<global::SemanticAnalysis.NodePath>>, FSharpFunc<global::Vallavan.Folder.Folded<FSharpOption<global::Vallavan.Syntax.ReturnType>, FSharpValueOption<global::SemanticAnalysis.NodePath>>, FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, ImmutableArray<global::Vallavan.Syntax.Position>>, FSharpValueOption<global::SemanticAnalysis.NodePath>>, FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>>>>>
+  internal sealed class ProcedureClosure : OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Annotation>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ParameterDeclaration, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, FSharpFunc<global::Vallavan.Folder.Folded<FSharpOption<global::Vallavan.Syntax.ReturnType>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, ImmutableArray<global::Vallavan.Syntax.Position>>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>>>>
   {
     [global::System.Diagnostics.DebuggerNonUserCode]
     internal ProcedureClosure()
@@ -279,7 +279,7 @@ public static partial class DeclarationReferenceExtensions
     /// is invoked.
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCode]
-    public override FSharpFunc<global::Vallavan.Folder.Folded<FSharpOption<global::Vallavan.Syntax.ReturnType>, FSharpValueOption<global::SemanticAnalysis.NodePath>>, FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, ImmutableArray<global::Vallavan.Syntax.Position>>, FSharpValueOption<global::SemanticAnalysis.NodePath>>, FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>>>> Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Annotation>, FSharpValueOption<global::SemanticAnalysis.NodePath>> annosacc, global::Vallavan.Syntax.Identifier n, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ParameterDeclaration, FSharpValueOption<global::SemanticAnalysis.NodePath>> paramacc)
+    public override FSharpFunc<global::Vallavan.Folder.Folded<FSharpOption<global::Vallavan.Syntax.ReturnType>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, ImmutableArray<global::Vallavan.Syntax.Position>>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Annotation>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> annosacc, global::Vallavan.Syntax.Identifier n, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ParameterDeclaration, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> paramacc)
     {
       return new global::Vallavan.Semantics.DeclarationReferenceExtensions.ProcedureResultClosure(this, ctx, node, annosacc, n, paramacc);
     }
@@ -291,23 +291,23 @@ public static partial class DeclarationReferenceExtensions
   }
 
   [Serializable]
-  internal sealed class ProcedureResultClosure : OptimizedClosures.FSharpFunc<global::Vallavan.Folder.Folded<FSharpOption<global::Vallavan.Syntax.ReturnType>, FSharpValueOption<global::SemanticAnalysis.NodePath>>, global::Vallavan.Folder.Folded<global::System.Tuple<FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, ImmutableArray<global::Vallavan.Syntax.Position>>, FSharpValueOption<global::SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>>
+  internal sealed class ProcedureResultClosure : OptimizedClosures.FSharpFunc<global::Vallavan.Folder.Folded<FSharpOption<global::Vallavan.Syntax.ReturnType>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, global::Vallavan.Folder.Folded<global::System.Tuple<FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, ImmutableArray<global::Vallavan.Syntax.Position>>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>
   {
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::Vallavan.Semantics.DeclarationReferenceExtensions.ProcedureClosure Parent;
 
-    public global::SemanticAnalysis.NodePath ctx;
+    public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
     public global::Vallavan.Syntax.Property node;
 
-    public global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Annotation>, FSharpValueOption<global::SemanticAnalysis.NodePath>> annosacc;
+    public global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Annotation>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> annosacc;
 
     public global::Vallavan.Syntax.Identifier n;
 
-    public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ParameterDeclaration, FSharpValueOption<global::SemanticAnalysis.NodePath>> paramacc;
+    public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ParameterDeclaration, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> paramacc;
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal ProcedureResultClosure(global::Vallavan.Semantics.DeclarationReferenceExtensions.ProcedureClosure parent, global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Annotation>, FSharpValueOption<global::SemanticAnalysis.NodePath>> annosacc, global::Vallavan.Syntax.Identifier n, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ParameterDeclaration, FSharpValueOption<global::SemanticAnalysis.NodePath>> paramacc)
+    internal ProcedureResultClosure(global::Vallavan.Semantics.DeclarationReferenceExtensions.ProcedureClosure parent, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Annotation>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> annosacc, global::Vallavan.Syntax.Identifier n, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ParameterDeclaration, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> paramacc)
     {
       this.Parent = parent;
       this.ctx = ctx;
@@ -323,11 +323,11 @@ public static partial class DeclarationReferenceExtensions
     /// an annotation is reported ahead of one in the body even when both exist. Swapping the
     /// branches below changes which location the analyzer reports.
     /// </summary>
-    public override FSharpValueOption<global::SemanticAnalysis.NodePath> Invoke(global::Vallavan.Folder.Folded<FSharpOption<global::Vallavan.Syntax.ReturnType>, FSharpValueOption<global::SemanticAnalysis.NodePath>> retOpt, global::Vallavan.Folder.Folded<global::System.Tuple<FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, ImmutableArray<global::Vallavan.Syntax.Position>>, FSharpValueOption<global::SemanticAnalysis.NodePath>> pbacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
+    public override FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> Invoke(global::Vallavan.Folder.Folded<FSharpOption<global::Vallavan.Syntax.ReturnType>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> retOpt, global::Vallavan.Folder.Folded<global::System.Tuple<FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, ImmutableArray<global::Vallavan.Syntax.Position>>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> pbacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
     {
-      FSharpValueOption<global::SemanticAnalysis.NodePath> a = this.annosacc.Result;
-      FSharpValueOption<global::SemanticAnalysis.NodePath> b = this.paramacc.Result;
-      FSharpValueOption<global::SemanticAnalysis.NodePath> directAnnoRet;
+      FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> a = this.annosacc.Result;
+      FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> b = this.paramacc.Result;
+      FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> directAnnoRet;
       // FSharpValueOption's Tag is 1 for ValueSome and 0 for ValueNone, so this keeps the
       // annotation result when one was found and otherwise falls back to the parameter result.
       if (a.Tag == 1)
@@ -338,8 +338,8 @@ public static partial class DeclarationReferenceExtensions
       {
         directAnnoRet = b;
       }
-      FSharpValueOption<global::SemanticAnalysis.NodePath> andArg = pbacc.Result;
-      FSharpValueOption<global::SemanticAnalysis.NodePath> andLhs2;
+      FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> andArg = pbacc.Result;
+      FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> andLhs2;
       // Only when neither annotations nor parameters gave a result does the body's result count.
       // If all three are ValueNone, ValueNone is returned. For example, with annotations
       // ValueNone, parameters ValueSome(A) and body ValueSome(B), the answer is A.
@@ -356,7 +356,7 @@ public static partial class DeclarationReferenceExtensions
   }
 
   [Serializable]
-  internal sealed class PropertyClosure : OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, FSharpValueOption<global::SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::SemanticAnalysis.NodePath>>
+  internal sealed class PropertyClosure : OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>
   {
     [global::System.Diagnostics.DebuggerNonUserCode]
     internal PropertyClosure()
@@ -367,7 +367,7 @@ public static partial class DeclarationReferenceExtensions
     /// A property node adds nothing of its own, so its result is exactly the inner property's fold
     /// result.
     /// </summary>
-    public override FSharpValueOption<global::SemanticAnalysis.NodePath> Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, FSharpValueOption<global::SemanticAnalysis.NodePath>> pacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
+    public override FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> pacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
     {
       return pacc.Result;
     }
@@ -379,7 +379,7 @@ public static partial class DeclarationReferenceExtensions
   }
 
   [Serializable]
-  internal sealed class TableRelationClosure : OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TableRelation, FSharpValueOption<global::SemanticAnalysis.NodePath>>, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.TableRelation>, FSharpValueOption<global::SemanticAnalysis.NodePath>>, FSharpValueOption<global::SemanticAnalysis.NodePath>>
+  internal sealed class TableRelationClosure : OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TableRelation, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.TableRelation>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>
   {
     [global::System.Diagnostics.DebuggerNonUserCode]
     internal TableRelationClosure()
@@ -391,10 +391,10 @@ public static partial class DeclarationReferenceExtensions
     /// relations, the earliest relation with a reference decides the result, and an empty result
     /// from every relation yields ValueNone.
     /// </summary>
-    public override FSharpValueOption<global::SemanticAnalysis.NodePath> Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TableRelation, FSharpValueOption<global::SemanticAnalysis.NodePath>> tracc, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.TableRelation>, FSharpValueOption<global::SemanticAnalysis.NodePath>> trsacc)
+    public override FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TableRelation, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> tracc, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.TableRelation>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> trsacc)
     {
-      FSharpValueOption<global::SemanticAnalysis.NodePath> andLhs = tracc.Result;
-      FSharpValueOption<global::SemanticAnalysis.NodePath> andArg = trsacc.Result;
+      FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> andLhs = tracc.Result;
+      FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> andArg = trsacc.Result;
       // Tag 1 is ValueSome. Both results are read before the test, but only the first present one
       // is returned.
       if (andLhs.Tag == 1)
@@ -411,7 +411,7 @@ public static partial class DeclarationReferenceExtensions
   }
 
   [Serializable]
-  internal sealed class ConditionalTableRelationClosure : OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Condition>, FSharpValueOption<global::SemanticAnalysis.NodePath>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QualifiedName, FSharpValueOption<global::SemanticAnalysis.NodePath>>, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Condition>, FSharpValueOption<global::SemanticAnalysis.NodePath>>, FSharpValueOption<global::SemanticAnalysis.NodePath>>
+  internal sealed class ConditionalTableRelationClosure : OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Condition>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QualifiedName, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Condition>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>>
   {
     [global::System.Diagnostics.DebuggerNonUserCode]
     internal ConditionalTableRelationClosure()
@@ -423,11 +423,11 @@ public static partial class DeclarationReferenceExtensions
     /// then the qualified table field, then the trailing conditions. A hit in an earlier part hides
     /// any hit in a later one. When none hold a value, the result is ValueNone.
     /// </summary>
-    public override FSharpValueOption<global::SemanticAnalysis.NodePath> Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Condition>, FSharpValueOption<global::SemanticAnalysis.NodePath>> cacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QualifiedName, FSharpValueOption<global::SemanticAnalysis.NodePath>> tablefieldacc, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Condition>, FSharpValueOption<global::SemanticAnalysis.NodePath>> facc)
+    public override FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Condition>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> cacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QualifiedName, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> tablefieldacc, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Condition>, FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath>> facc)
     {
-      FSharpValueOption<global::SemanticAnalysis.NodePath> directAnnoRet = cacc.Result;
-      FSharpValueOption<global::SemanticAnalysis.NodePath> tableFieldResult = tablefieldacc.Result;
-      FSharpValueOption<global::SemanticAnalysis.NodePath> andLhs;
+      FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> directAnnoRet = cacc.Result;
+      FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> tableFieldResult = tablefieldacc.Result;
+      FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> andLhs;
       // Tag 1 means ValueSome. The condition result takes priority over the table-field result.
       if (directAnnoRet.Tag == 1)
       {
@@ -437,8 +437,8 @@ public static partial class DeclarationReferenceExtensions
       {
         andLhs = tableFieldResult;
       }
-      FSharpValueOption<global::SemanticAnalysis.NodePath> andArg = facc.Result;
-      FSharpValueOption<global::SemanticAnalysis.NodePath> andLhs2;
+      FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> andArg = facc.Result;
+      FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.NodePath> andLhs2;
       // The trailing conditions are consulted only when both earlier parts came back empty.
       if (andLhs.Tag == 1)
       {

@@ -69,16 +69,16 @@ namespace Vallavan.Semantics
         /// unused and return the single child result unchanged.
         /// </summary>
         [Serializable]
-        internal sealed class ExpressionResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folded<Expression, FSharpValueOption<SemanticAnalysis.NodePath>>, FSharpValueOption<SemanticAnalysis.NodePath>>
+        internal sealed class ExpressionPassResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folded<Expression, FSharpValueOption<SemanticAnalysis.NodePath>>, FSharpValueOption<SemanticAnalysis.NodePath>>
         {
-            internal ExpressionResult() { }
+            internal ExpressionPassResult() { }
             
             public override FSharpValueOption<SemanticAnalysis.NodePath> Invoke(SemanticAnalysis.NodePath ctx, Folded<Expression, FSharpValueOption<SemanticAnalysis.NodePath>> eacc)
             {
                 return eacc.Result;
             }
             
-            internal static readonly ExpressionResult relation = new ExpressionResult();
+            internal static readonly ExpressionPassResult relation = new ExpressionPassResult();
         }
         
         [Serializable]

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Immutable;
 using Microsoft.FSharp.Core;
-using Microsoft.FSharp.Core.OptimizedClosures;
-using SemanticAnalysis;
+using static Microsoft.FSharp.Core.OptimizedClosures;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 
 namespace Vallavan.Semantics;

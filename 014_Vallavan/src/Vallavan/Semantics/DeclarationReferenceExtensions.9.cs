@@ -1,5 +1,5 @@
 using System.Collections.Immutable;
-using SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Folder;
 using Vallavan.Syntax;
 using System;

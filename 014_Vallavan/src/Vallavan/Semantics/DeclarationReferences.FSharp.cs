@@ -2,7 +2,7 @@ using Vallavan;
 using Vallavan.Syntax;
 using Vallavan.Folder;
 using System.Collections.Immutable;
-using SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 

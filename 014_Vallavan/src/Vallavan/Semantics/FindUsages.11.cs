@@ -2,7 +2,7 @@ using System.Collections.Immutable;
 using Microsoft.FSharp.Core;
 using Serilog;
 using Serilog.Core;
-using SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Base;
 using Vallavan.Folder;
 using Vallavan.Syntax;

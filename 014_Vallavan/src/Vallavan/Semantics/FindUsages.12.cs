@@ -3,7 +3,7 @@ namespace Vallavan.Semantics;
 using Vallavan.Syntax;
 using Microsoft.FSharp.Collections;
 using Vallavan.Folder;
-using SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Workspace;
 using System.Collections.Immutable;
 using Microsoft.FSharp.Core;
@@ -12,8 +12,8 @@ using Microsoft.FSharp.Reflection;
 using System;
 public static partial class FindUsages
 {
-    internal sealed partial class aqk : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.CalcFormula, global::Microsoft.FSharp.Core.Unit>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, Microsoft.FSharp.Core.Unit> {
-        public override global::Microsoft.FSharp.Core.Unit Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.CalcFormula, global::Microsoft.FSharp.Core.Unit> cfacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) {
+    internal sealed partial class aqk : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.CalcFormula, global::Microsoft.FSharp.Core.Unit>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, Microsoft.FSharp.Core.Unit> {
+        public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.CalcFormula, global::Microsoft.FSharp.Core.Unit> cfacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) {
             global::Microsoft.FSharp.Core.FSharpValueOption<int> objSym;
             // The calculated formula names its source table by name, so the name is wrapped as a
             // Table object reference and resolved from the enclosing object's symbol in ctx. This
@@ -26,7 +26,7 @@ public static partial class FindUsages
             if ((objSym.Tag == 1) && (objSym.Item == targetSymbol))
             {
                 Vallavan.Syntax.Identifier item = id;
-                global::SemanticAnalysis.Link linkTo;
+                global::Vallavan.Semantics.SemanticAnalysis.Link linkTo;
                 var item1 = cfacc.Source.Table;
                 ImmutableArray<Vallavan.Syntax.Identifier> identifiers = item1.Identifiers;
                 ImmutableArray<Vallavan.Syntax.Identifier> identifiers1 = item1.Identifiers;
@@ -34,13 +34,13 @@ public static partial class FindUsages
                 // identifier of the table name. If the name has no identifiers, the index becomes
                 // -1 and the ImmutableArray indexer throws, so a table name is expected to have at
                 // least one identifier.
-                linkTo = global::SemanticAnalysis.Link.NewPropertyLink(item, FSharpValueOption<Syntax.Identifier>.NewValueSome(identifiers[identifiers1.Length - 1]));
+                linkTo = global::Vallavan.Semantics.SemanticAnalysis.Link.NewPropertyLink(item, FSharpValueOption<Syntax.Identifier>.NewValueSome(identifiers[identifiers1.Length - 1]));
                 var info = LinkInfo.Create(sourceObjectRef, linkTo, null, null);
                 // The LinkInfo from Create is rebuilt with every field kept except the third,
                 // which becomes ctx's declaration references. The link then points at the
                 // declaration path where the use was found. The other closures repeat this
                 // pattern.
-                results.Add(global::SemanticAnalysis.Link.NewExternalReferenceLink(new LinkInfo(info.eux, info.euy, ctx.DeclarationReferences(options.dkb), info.eva, info.evb, info.evc, info.evd, info.eve)));
+                results.Add(global::Vallavan.Semantics.SemanticAnalysis.Link.NewExternalReferenceLink(new LinkInfo(info.eux, info.euy, ctx.DeclarationReferences(options.dkb), info.eva, info.evb, info.evc, info.evd, info.eve)));
                 // F# Unit is represented as null, so every path returns null. Links are only ever
                 // appended to the shared results list, never removed.
                 return null;
@@ -50,27 +50,27 @@ public static partial class FindUsages
     }
 
     [global::System.Serializable]
-    internal sealed class aql : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> {
+    internal sealed class aql : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> {
         public FindUsages.FindUsageOptions options;
-        public global::System.Collections.Generic.List<global::SemanticAnalysis.Link> results;
+        public global::System.Collections.Generic.List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
         public global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef;
         public int targetSymbol;
 
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        internal aql(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
+        internal aql(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
             this.options = options;
             this.results = results;
             this.sourceObjectRef = sourceObjectRef;
             this.targetSymbol = targetSymbol;
         }
 
-        public override global::Microsoft.FSharp.Core.Unit Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier pid, global::Vallavan.Syntax.ObjectReference pageRef, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pacc) {
+        public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier pid, global::Vallavan.Syntax.ObjectReference pageRef, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pacc) {
             global::Microsoft.FSharp.Core.FSharpValueOption<int> objSym = options.dkb.TryObjectSymbol(ctx.ObjectSymbol, pageRef);
             if ((objSym.Tag == 1) && (objSym.Item == targetSymbol)) {
-                global::SemanticAnalysis.Link linkTo = global::SemanticAnalysis.Link.NewPageControlLink(pid, FSharpValueOption<Syntax.Identifier>.ValueNone);
+                global::Vallavan.Semantics.SemanticAnalysis.Link linkTo = global::Vallavan.Semantics.SemanticAnalysis.Link.NewPageControlLink(pid, FSharpValueOption<Syntax.Identifier>.ValueNone);
                 var info = LinkInfo.Create(sourceObjectRef, linkTo, null, null);
-                results.Add(global::SemanticAnalysis.Link.NewExternalReferenceLink(new LinkInfo(info.eux, info.euy, ctx.DeclarationReferences(options.dkb), info.eva, info.evb, info.evc, info.evd, info.eve)));
+                results.Add(global::Vallavan.Semantics.SemanticAnalysis.Link.NewExternalReferenceLink(new LinkInfo(info.eux, info.euy, ctx.DeclarationReferences(options.dkb), info.eva, info.evb, info.evc, info.evd, info.eve)));
                 return null;
             }
             return null;
@@ -78,15 +78,15 @@ public static partial class FindUsages
     }
 
     [global::System.Serializable]
-    internal sealed class aqm : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
+    internal sealed class aqm : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
         public FindUsages.FindUsageOptions options;
-        public List<global::SemanticAnalysis.Link> results;
+        public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
         public QualifiedObjectReference sourceObjectRef;
         public int targetSymbol;
 
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        internal aqm(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
+        internal aqm(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
             this.options = options;
             this.results = results;
             this.sourceObjectRef = sourceObjectRef;
@@ -104,12 +104,12 @@ public static partial class FindUsages
     [global::System.Serializable]
 internal sealed class aqn : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit> {
         public FindUsages.FindUsageOptions options;
-        public global::System.Collections.Generic.List<global::SemanticAnalysis.Link> results;
+        public global::System.Collections.Generic.List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
         public global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef;
         public int targetSymbol;
         [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         public FindUsages.aqm outer;
-        public global::SemanticAnalysis.NodePath ctx;
+        public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
         public global::Vallavan.Syntax.Identifier id;
         public global::Vallavan.Syntax.ObjectReference tableRef;
         public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::Microsoft.FSharp.Core.Unit> rdieacc;
@@ -117,7 +117,7 @@ internal sealed class aqn : global::Microsoft.FSharp.Core.FSharpFunc<global::Sys
 
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal aqn(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol, FindUsages.aqm outer, NodePath ctx, Identifier id, ObjectReference tableRef, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::Microsoft.FSharp.Core.Unit> rdieacc, Folded<Property, Unit> pacc) {
+internal aqn(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol, FindUsages.aqm outer, NodePath ctx, Identifier id, ObjectReference tableRef, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::Microsoft.FSharp.Core.Unit> rdieacc, Folded<Property, Unit> pacc) {
             this.options = options;
             this.results = results;
             this.sourceObjectRef = sourceObjectRef;
@@ -136,8 +136,8 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.
         /// </summary>
         public override global::Microsoft.FSharp.Core.Unit Invoke(global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) {
             global::Microsoft.FSharp.Core.FSharpValueOption<int> objSym;
-            global::SemanticAnalysis.Link linkTo;
-            global::SemanticAnalysis.LinkInfo info;
+            global::Vallavan.Semantics.SemanticAnalysis.Link linkTo;
+            global::Vallavan.Semantics.SemanticAnalysis.LinkInfo info;
 
             var tupledArg = this.outer;
             var ctx = this.ctx;
@@ -149,9 +149,9 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.
             // resolve differently in different objects.
             objSym = tupledArg.options.dkb.TryObjectSymbol(ctx.ObjectSymbol, tableRef);
             if ((objSym.Tag == 1) && (objSym.Item == tupledArg.targetSymbol)) {
-                linkTo = global::SemanticAnalysis.Link.NewReportDataItemLink(id);
+                linkTo = global::Vallavan.Semantics.SemanticAnalysis.Link.NewReportDataItemLink(id);
                 info = LinkInfo.Create(tupledArg.sourceObjectRef, linkTo, null, null);
-                tupledArg.results.Add(global::SemanticAnalysis.Link.NewExternalReferenceLink(new LinkInfo(info.eux, info.euy, ctx.DeclarationReferences(tupledArg.options.dkb), info.eva, info.evb, info.evc, info.evd, info.eve)));
+                tupledArg.results.Add(global::Vallavan.Semantics.SemanticAnalysis.Link.NewExternalReferenceLink(new LinkInfo(info.eux, info.euy, ctx.DeclarationReferences(tupledArg.options.dkb), info.eva, info.evb, info.evc, info.evd, info.eve)));
                 return null;
             }
             return null;
@@ -159,22 +159,22 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.
     }
 
     [global::System.Serializable]
-    internal sealed class aqo : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::System.Tuple<int, bool, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.TypeDefinition>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<Position>, Microsoft.FSharp.Core.Unit> {
+    internal sealed class aqo : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Tuple<int, bool, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.TypeDefinition>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<Position>, Microsoft.FSharp.Core.Unit> {
             public FindUsages.FindUsageOptions options;
-            public List<global::SemanticAnalysis.Link> results;
+            public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public QualifiedObjectReference sourceObjectRef;
             public int targetSymbol;
 
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal aqo(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
+            internal aqo(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
                 this.options = options;
                 this.results = results;
                 this.sourceObjectRef = sourceObjectRef;
                 this.targetSymbol = targetSymbol;
             }
 
-            public override global::Microsoft.FSharp.Core.Unit Invoke(global::SemanticAnalysis.NodePath ctx, global::System.Tuple<int, bool, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.TypeDefinition> fh, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Core.Unit> tdacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) {
+            public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::System.Tuple<int, bool, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.TypeDefinition> fh, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Core.Unit> tdacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) {
                 var index = fh.Item4;
                 var id = fh.Item3;
                 // This call yields null when the type definition names no object. Such fields
@@ -188,9 +188,9 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.
                     {
                         // The field link carries only the field id. The matched type itself is
                         // implied by targetSymbol.
-                        global::SemanticAnalysis.Link linkTo = global::SemanticAnalysis.Link.NewFieldLink(id);
+                        global::Vallavan.Semantics.SemanticAnalysis.Link linkTo = global::Vallavan.Semantics.SemanticAnalysis.Link.NewFieldLink(id);
                         var info = LinkInfo.Create(sourceObjectRef, linkTo, null, null);
-                        results.Add(global::SemanticAnalysis.Link.NewExternalReferenceLink(new LinkInfo(info.eux, info.euy, ctx.DeclarationReferences(options.dkb), info.eva, info.evb, info.evc, info.evd, info.eve)));
+                        results.Add(global::Vallavan.Semantics.SemanticAnalysis.Link.NewExternalReferenceLink(new LinkInfo(info.eux, info.euy, ctx.DeclarationReferences(options.dkb), info.eva, info.evb, info.evc, info.evd, info.eve)));
                         return null;
                     }
                     return null;
@@ -200,53 +200,53 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.
         }
 
         [global::System.Serializable]
-        internal sealed class aqp : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElement, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> {
+        internal sealed class aqp : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElement, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> {
             public FindUsages.FindUsageOptions options;
-            public List<global::SemanticAnalysis.Link> results;
+            public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public QualifiedObjectReference sourceObjectRef;
             public int targetSymbol;
 
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal aqp(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
+            internal aqp(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
                 this.options = options;
                 this.results = results;
                 this.sourceObjectRef = sourceObjectRef;
                 this.targetSymbol = targetSymbol;
             }
 
-            public override global::Microsoft.FSharp.Core.Unit Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tableRef, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElement, global::Microsoft.FSharp.Core.Unit> qeacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pacc) {
+            public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tableRef, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElement, global::Microsoft.FSharp.Core.Unit> qeacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pacc) {
                 global::Microsoft.FSharp.Core.FSharpValueOption<int> objSym = options.dkb.TryObjectSymbol(ctx.ObjectSymbol, tableRef);
                 if ((objSym.Tag == 1) && (objSym.Item == targetSymbol))
                 {
-                    global::SemanticAnalysis.Link linkTo = global::SemanticAnalysis.Link.NewQueryDataItemLink(id);
+                    global::Vallavan.Semantics.SemanticAnalysis.Link linkTo = global::Vallavan.Semantics.SemanticAnalysis.Link.NewQueryDataItemLink(id);
                     var info = LinkInfo.Create(sourceObjectRef, linkTo, null, null);
-                    results.Add(global::SemanticAnalysis.Link.NewExternalReferenceLink(new LinkInfo(info.eux, info.euy, ctx.DeclarationReferences(options.dkb), info.eva, info.evb, info.evc, info.evd, info.eve)));
+                    results.Add(global::Vallavan.Semantics.SemanticAnalysis.Link.NewExternalReferenceLink(new LinkInfo(info.eux, info.euy, ctx.DeclarationReferences(options.dkb), info.eva, info.evb, info.evc, info.evd, info.eve)));
                     return null;
                 }
                 return null;
             }
         }
         [global::System.Serializable]
-        internal sealed class aqq : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.XmlPortNode, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> {
+        internal sealed class aqq : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.XmlPortNode, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> {
             public FindUsages.FindUsageOptions options;
-            public List<global::SemanticAnalysis.Link> results;
+            public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public QualifiedObjectReference sourceObjectRef;
             public int targetSymbol;
 
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal aqq(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
+            internal aqq(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
                 this.options = options;
                 this.results = results;
                 this.sourceObjectRef = sourceObjectRef;
                 this.targetSymbol = targetSymbol;
             }
 
-            public override global::Microsoft.FSharp.Core.Unit Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tableRef, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.XmlPortNode, global::Microsoft.FSharp.Core.Unit> nacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pacc) {
+            public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tableRef, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.XmlPortNode, global::Microsoft.FSharp.Core.Unit> nacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pacc) {
                 global::Microsoft.FSharp.Core.FSharpValueOption<int> objSym = options.dkb.TryObjectSymbol(ctx.ObjectSymbol, tableRef);
                 if ((objSym.Tag == 1) && (objSym.Item == targetSymbol)) {
-                    global::SemanticAnalysis.Link linkTo = global::SemanticAnalysis.Link.NewXmlPortTableElementLink(id);
+                    global::Vallavan.Semantics.SemanticAnalysis.Link linkTo = global::Vallavan.Semantics.SemanticAnalysis.Link.NewXmlPortTableElementLink(id);
                     var info = LinkInfo.Create(sourceObjectRef, linkTo, null, null);
                     results.Add(SemanticAnalysis.Link.NewExternalReferenceLink(new LinkInfo(info.eux, info.euy, ctx.DeclarationReferences(options.dkb), info.eva, info.evb, info.evc, info.evd, info.eve)));
                     return null;
@@ -255,15 +255,15 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.
             }
         }
         [global::System.Serializable]
-        internal sealed class aqr : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, int, string, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference>, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
+        internal sealed class aqr : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, int, string, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference>, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
             public FindUsages.FindUsageOptions options;
-            public List<global::SemanticAnalysis.Link> results;
+            public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public QualifiedObjectReference sourceObjectRef;
             public int targetSymbol;
 
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal aqr(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
+            internal aqr(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
                 this.options = options;
                 this.results = results;
                 this.sourceObjectRef = sourceObjectRef;
@@ -279,18 +279,18 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.
         [global::System.Serializable]
 internal sealed class aqs : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit> {
             public FindUsages.FindUsageOptions options;
-            public global::System.Collections.Generic.List<global::SemanticAnalysis.Link> results;
+            public global::System.Collections.Generic.List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef;
             public int targetSymbol;
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public FindUsages.aqr outer;
-            public global::SemanticAnalysis.NodePath ctx;
+            public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
             public int id;
             public string name;
             public global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference> interfaces;
             public global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Microsoft.FSharp.Core.Unit> cbacc;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal aqs(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol, FindUsages.aqr outer, NodePath ctx, int id, string name, FSharpList<ObjectReference> interfaces, Folded<Tuple<Property, Tuple<FSharpList<Syntax.VariableDeclarations>, Syntax.ProcedureDeclaration, Syntax.EventDeclaration, ImmutableArray<Position>>>, Unit> cbacc) {
+internal aqs(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol, FindUsages.aqr outer, NodePath ctx, int id, string name, FSharpList<ObjectReference> interfaces, Folded<Tuple<Property, Tuple<FSharpList<Syntax.VariableDeclarations>, Syntax.ProcedureDeclaration, Syntax.EventDeclaration, ImmutableArray<Position>>>, Unit> cbacc) {
                 this.options = options;
                 this.results = results;
                 this.sourceObjectRef = sourceObjectRef;
@@ -323,7 +323,7 @@ internal aqs(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.
                         // Each matching interface entry adds an Implements object link. If the
                         // same interface is listed twice, two links are added; nothing removes
                         // duplicates.
-                        tupledArg.results.Add(global::SemanticAnalysis.Link.NewExternalObjectLink(tupledArg.sourceObjectRef, FSharpValueOption<ObjectUsageMetadata>.NewValueSome(ObjectUsageMetadata.Implements)));
+                        tupledArg.results.Add(global::Vallavan.Semantics.SemanticAnalysis.Link.NewExternalObjectLink(tupledArg.sourceObjectRef, FSharpValueOption<ObjectUsageMetadata>.NewValueSome(ObjectUsageMetadata.Implements)));
                     }
                     l = l2;
                     l2 = l.TailOrNull;
@@ -332,22 +332,22 @@ internal aqs(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.
             }
         }
         [global::System.Serializable]
-        internal sealed class aqt : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, string, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference>, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.ProcedureDeclaration>, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<Position>, Microsoft.FSharp.Core.Unit> {
+        internal sealed class aqt : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, string, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference>, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.ProcedureDeclaration>, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<Position>, Microsoft.FSharp.Core.Unit> {
             public FindUsages.FindUsageOptions options;
-            public List<global::SemanticAnalysis.Link> results;
+            public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public QualifiedObjectReference sourceObjectRef;
             public int targetSymbol;
 
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal aqt(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
+            internal aqt(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
                 this.options = options;
                 this.results = results;
                 this.sourceObjectRef = sourceObjectRef;
                 this.targetSymbol = targetSymbol;
             }
 
-            public override global::Microsoft.FSharp.Core.Unit Invoke(global::SemanticAnalysis.NodePath ctx, string name, FSharpList<ObjectReference> interfaces, Folded<Tuple<Property, Syntax.ProcedureDeclaration>, Unit> cbacc, ImmutableArray<Position> p) {
+            public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string name, FSharpList<ObjectReference> interfaces, Folded<Tuple<Property, Syntax.ProcedureDeclaration>, Unit> cbacc, ImmutableArray<Position> p) {
                 var interfaces2 = interfaces;
                 FSharpList<ObjectReference> l = interfaces2;
                 // The loop works the same way as in aqs: it stops when the current node's tail is
@@ -359,7 +359,7 @@ internal aqs(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.
                     var objSym = options.dkb.TryObjectSymbol(ctx.ObjectSymbol, objRef);
                     if ((objSym.Tag == 1) && (objSym.Item == targetSymbol))
                     {
-                        results.Add(global::SemanticAnalysis.Link.NewExternalObjectLink(sourceObjectRef, FSharpValueOption<ObjectUsageMetadata>.NewValueSome(ObjectUsageMetadata.Extends)));
+                        results.Add(global::Vallavan.Semantics.SemanticAnalysis.Link.NewExternalObjectLink(sourceObjectRef, FSharpValueOption<ObjectUsageMetadata>.NewValueSome(ObjectUsageMetadata.Extends)));
                     }
                     l = l2;
                     l2 = l.TailOrNull;
@@ -368,15 +368,15 @@ internal aqs(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.
             }
         }
         [global::System.Serializable]
-        internal sealed class aqu : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, int, string, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionLayout>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionActions>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionViews>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
+        internal sealed class aqu : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, int, string, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionLayout>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionActions>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionViews>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
             public FindUsages.FindUsageOptions options;
-            public List<global::SemanticAnalysis.Link> results;
+            public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public QualifiedObjectReference sourceObjectRef;
             public int targetSymbol;
 
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal aqu(FindUsages.FindUsageOptions options, List<global::SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
+            internal aqu(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
                 this.options = options;
                 this.results = results;
                 this.sourceObjectRef = sourceObjectRef;

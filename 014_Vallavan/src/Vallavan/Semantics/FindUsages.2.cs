@@ -6,7 +6,6 @@ using Vallavan.Workspace;
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
-using static Vallavan.Semantics.ReferenceResolvers;
 using static Vallavan.Semantics.SemanticAnalysis;
 using System.Linq;
 

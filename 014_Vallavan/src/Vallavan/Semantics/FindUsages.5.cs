@@ -139,10 +139,10 @@ public static partial class FindUsages
   /// Dispatches on the kind of declaration being searched for. The cast assumes the target is a
   /// single declaration; any other target kind fails the cast.
   /// </summary>
-  internal static void FindDeclarationTargetUsages(FindUsages.FindUsageOptions options, SemanticAnalysis.NodePath top, Combiners<SemanticAnalysis.NodePath, Unit> NodePathUnitCombiners, bool isQueryObject, List<SemanticAnalysis.Link> results, DeclarationTarget matchValue, Unit unitVar)
+  internal static void FindDeclarationTargetUsages(FindUsages.FindUsageOptions options, SemanticAnalysis.NodePath top, Combiners<SemanticAnalysis.NodePath, Unit> NodePathUnitCombiners, bool isQueryObject, List<SemanticAnalysis.Link> results, DeclarationSearch matchValue, Unit unitVar)
   {
-    DeclarationTarget.Single single;
-    SemanticAnalysis.DeclarationReference declaration = ((single = (DeclarationTarget.Single)(object)matchValue)).item;
+    DeclarationSearch.Single single;
+    SemanticAnalysis.DeclarationReference declaration = ((single = (DeclarationSearch.Single)(object)matchValue)).item;
     SemanticAnalysis.DeclarationReference decl;
     // An external reference is unwrapped to its inner declaration only to choose the branch.
     if ((declaration).Tag == SemanticAnalysis.DeclarationReference.Tags.ExternalReference)
@@ -174,10 +174,10 @@ public static partial class FindUsages
       {
         // Built-in functions cannot be searched for from here, so this formats the target into the
         // message and fails.
-        PrintfModule.PrintFormatToStringThenFail<Unit, Unit>(new PrintfFormat<Unit, Unit, string, Unit, DeclarationTarget>("Invalid declaration reference type for specified search scenario %A%P()", new object[]{
+        PrintfModule.PrintFormatToStringThenFail<Unit, Unit>(new PrintfFormat<Unit, Unit, string, Unit, DeclarationSearch>("Invalid declaration reference type for specified search scenario %A%P()", new object[]{
                       options.target
           }, new Type[]{
-                      typeof(DeclarationTarget)
+                      typeof(DeclarationSearch)
           }))
         ;
         return;

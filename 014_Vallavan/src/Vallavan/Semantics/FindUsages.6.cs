@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Folder;
 using Vallavan.Syntax;
 using Positions = System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>;
@@ -22,7 +22,7 @@ public static partial class FindUsages
         // Every search starts from a single top path built from the requested object's type and
         // id. All NodePath values passed to the combiners descend from this root, so results can
         // be tied back to that object.
-        var topNodePath = NodePath.NewTop(new ObjectMetadataStep(options.objectType, options.objectId));
+        var topNodePath = NodePath.NewTop(new ObjectMetadataStep(options.sourceModuleGuid, options.sourceObjectSymbolId));
 
         /* combiners that only drive the traversal of the syntax tree; every visited node yields unit */
 
@@ -339,7 +339,7 @@ public static partial class FindUsages
         var target = options.target;
         // Built-in function searches take a separate branch. Any other target kind goes to the
         // declaration search.
-        if (target is DeclarationTarget.BuiltInFunctions builtInFunctions)
+        if (target is DeclarationSearch.SystemFunctions builtInFunctions)
         {
             var functions = builtInFunctions.Item;
             // Both checks below run before any traversal. If either throws, the usages list is

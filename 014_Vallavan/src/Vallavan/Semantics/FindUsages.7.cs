@@ -5,7 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using Microsoft.FSharp.Core;
 using Vallavan.Index;
 using Vallavan.Syntax;
-using static Vallavan.Folder;
+using Vallavan.Folder; using static Vallavan.Folder.Folder;
 using Unit = Microsoft.FSharp.Core.Unit;
 
 namespace Vallavan.Semantics
@@ -17,7 +17,7 @@ namespace Vallavan.Semantics
         /// </summary>
         [Serializable]
         [CompilationMapping(SourceConstructFlags.RecordType)]
-        public sealed class FindUsageOptions
+        public sealed partial class FindUsageOptions
         {
             /// <summary>
             /// Holds a value option rather than a nullable int; ValueNone means no single target
@@ -42,13 +42,13 @@ namespace Vallavan.Semantics
             }
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal DeclarationTarget targetDeclarations;
+            internal DeclarationSearch targetDeclarations;
 
             /// <summary>
             /// The target declaration reference(s) to find.
             /// </summary>
             [CompilationMapping(SourceConstructFlags.Field, 1)]
-            public DeclarationTarget TargetDeclarationReferences
+            public DeclarationSearch TargetDeclarationReferences
             {
                 [DebuggerNonUserCode]
                 get
@@ -135,7 +135,7 @@ namespace Vallavan.Semantics
             /// <param name="sourceModuleId">The module id in the source object.</param>
             /// <param name="symbols">The workspace symbol index.</param>
             [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(FindUsageOptions))]
-            public FindUsageOptions(FSharpValueOption<int> targetObject, DeclarationTarget targetDeclarationReferences, AlObject sourceObject, int sourceObjectSymbol, Guid sourceModuleId, WorkspaceSymbolIndex symbols)
+            public FindUsageOptions(FSharpValueOption<int> targetObject, DeclarationSearch targetDeclarationReferences, AlObject sourceObject, int sourceObjectSymbol, Guid sourceModuleId, WorkspaceSymbolIndex symbols)
             {
                 // The record keeps exactly the six values passed in, with no checks; null
                 // references and an empty Guid are stored unchanged.

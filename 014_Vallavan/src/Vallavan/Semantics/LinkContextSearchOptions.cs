@@ -20,7 +20,7 @@ namespace Vallavan.Semantics
     public sealed class LinkContextSearchOptions
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal FSharpList<global::SemanticAnalysis.Link> _links;
+        internal FSharpList<global::Vallavan.Semantics.SemanticAnalysis.Link> _links;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal Guid _sourceModuleId;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -32,7 +32,7 @@ namespace Vallavan.Semantics
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal global::Serilog.ILogger _logger;
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public FSharpList<global::SemanticAnalysis.Link> Links { [DebuggerNonUserCode] get { return _links; } }
+        public FSharpList<global::Vallavan.Semantics.SemanticAnalysis.Link> Links { [DebuggerNonUserCode] get { return _links; } }
         [CompilationMapping(SourceConstructFlags.Field, 1)]
         public Guid SourceModuleId { [DebuggerNonUserCode] get { return _sourceModuleId; } }
         [CompilationMapping(SourceConstructFlags.Field, 2)]
@@ -49,7 +49,7 @@ namespace Vallavan.Semantics
         /// and serialization still find them.
         /// </summary>
         [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(LinkContextSearchOptions))]
-        public LinkContextSearchOptions(FSharpList<global::SemanticAnalysis.Link> links, Guid sourceModuleId, global::Vallavan.Syntax.AlObject sourceObject, int sourceObjectSymbol, global::Vallavan.Index.WorkspaceSymbolIndex symbolIndex, global::Serilog.ILogger logger)
+        public LinkContextSearchOptions(FSharpList<global::Vallavan.Semantics.SemanticAnalysis.Link> links, Guid sourceModuleId, global::Vallavan.Syntax.AlObject sourceObject, int sourceObjectSymbol, global::Vallavan.Index.WorkspaceSymbolIndex symbolIndex, global::Serilog.ILogger logger)
         {
             this._links = links;
             this._sourceModuleId = sourceModuleId;

@@ -10,7 +10,7 @@ namespace Vallavan.Semantics
   using Serilog;
   using Serilog.Events;
   using Vallavan.Syntax;
-  using static SemanticAnalysis;
+  using static Vallavan.Semantics.SemanticAnalysis;
 
   internal static partial class NodeFolders
   {

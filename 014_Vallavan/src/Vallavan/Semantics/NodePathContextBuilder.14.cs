@@ -14,7 +14,7 @@ namespace Vallavan.Semantics {
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
-    public sealed class NodePathContextBuilderOptions {
+    public sealed partial class NodePathContextBuilderOptions {
       [CompilationMapping(SourceConstructFlags.Field, 0)]
       public bool InjectRootPropertyStep { get; }
       [CompilationMapping(SourceConstructFlags.Field, 1)]

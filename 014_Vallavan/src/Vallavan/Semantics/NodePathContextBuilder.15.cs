@@ -2,9 +2,9 @@ using System;
 using System.Collections.Immutable;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
-using NodePath = SemanticAnalysis.NodePath;
+using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
 using ObjectReference = Vallavan.Syntax.ObjectReference;
 using PageActionArea = Vallavan.Syntax.PageActionArea;
 using PageControlArea = Vallavan.Syntax.PageControlArea;
@@ -15,7 +15,7 @@ namespace Vallavan.Semantics
 {
     public static partial class NodePathContextBuilder
     {
-        internal sealed partial class bss : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.Property, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
+        internal sealed partial class PropertyNodePathStep : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.Property, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
         {
             /// <summary>
             /// Builds the path step for a single property. An optional root step is added first,

@@ -242,10 +242,10 @@ namespace Vallavan.Semantics
 
         static SemanticAnalysis.NodePath doQueryElement(QueryElement queryElement, SemanticAnalysis.NodePath nodePath, NodePathContextBuilderOptions options)
         {
-            // Only the QueryElement case builds a step, through egf. egf's third argument is
+            // Only the QueryElement case builds a step, through discoverQueryElement. Its third argument is
             // passed as null, and any other case keeps the parent path.
             var nodePath_ = queryElement.IsQueryElement
-                ? egf(queryElement, nodePath, null)
+                ? discoverQueryElement(queryElement, nodePath, null)
                 : nodePath;
 
             updater(options.epm, nodePath, nodePath_)?.Invoke(nodePath_);

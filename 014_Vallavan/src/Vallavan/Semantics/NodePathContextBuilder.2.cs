@@ -1,6 +1,8 @@
 using Vallavan.Folder;
 using Vallavan.Syntax;
+using System;
 using System.Collections.Immutable;
+using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using static Vallavan.Folder.ContextBuilder;
 
@@ -77,93 +79,97 @@ public static partial class NodePathContextBuilder
     /// to the path. Every other node kind keeps its parent's path unchanged through the identity
     /// builder.
     /// </summary>
-    public static ContextBuilder<SemanticAnalysis.NodePath> nodePathContextBuilder(NodePathContextBuilderOptions options)
+    public static SyntaxFolder<SemanticAnalysis.NodePath> nodePathContextBuilder(NodePathContextBuilderOptions options)
     {
         // The identity builder supplies the pass-through handlers for node kinds that add no step
         // of their own.
-        ContextBuilder<SemanticAnalysis.NodePath> identity = IdentityContextBuilder<SemanticAnalysis.NodePath>();
+        SyntaxFolder<SemanticAnalysis.NodePath> identity = IdentityContextBuilder<SemanticAnalysis.NodePath>();
         // The arguments are positional and must follow the constructor's parameter order exactly.
         // Swapping two arguments of the same delegate type would still compile but attach a
         // handler to the wrong node kind.
-        return new ContextBuilder<SemanticAnalysis.NodePath>(
-            new ExpressionContext(options),
-            new StatementContext(options),
+        return new SyntaxFolder<SemanticAnalysis.NodePath>(
+            new ExpressionNodePathStep(options),
+            new StatementNodePathStep(options),
             identity.fCase,
             identity.fCaseElse,
-            new TypeDefinitionContext(options),
-            new VariableDeclarationContext(options),
-            new VariableDeclarationsContext(options),
-            new ParameterDeclarationContext(options),
+            new TypeDefinitionNodePathStep(options),
+            identity.fOptionValue,
+            new VariableDeclarationNodePathStep(options),
+            new VariableDeclarationsNodePathStep(options),
+            new ParameterDeclarationNodePathStep(options),
             identity.fProcedureBody,
             identity.fReturnType,
             identity.fProcedureHeader,
-            new ProcedureDeclarationContext(options),
+            new ProcedureDeclarationNodePathStep(options),
             identity.fEventHeader,
-            new EventDeclarationContext(options),
+            new EventDeclarationNodePathStep(options),
             identity.fCode,
             identity.fPermission,
-            new PropertyContext(options),
-            new TableRelationContext(options),
-            new ConditionContext(options),
+            new PropertyNodePathStep(options),
+            new bst(options),
+            new bsu(options),
             identity.fConditionExpression,
             identity.fOrderByExpression,
             identity.fViewExpression,
             identity.fCodeunitBody,
             identity.fInterfaceBody,
             identity.fPageControl,
-            new PageControlAreaContext(options),
+            new bsv(options),
             identity.fPageLayout,
-            new PageControlContext(options),
-            new ControlChangeContext(options),
+            new bsw(options),
+            new bsx(options),
             identity.fPageActions,
             identity.fPageAction,
-            new PageActionAreaContext(options),
-            new PageActionContext(options),
-            new ActionChangeContext(options),
-            new PageViewContext(options),
-            new ViewChangeContext(options),
+            new bsy(options),
+            new bsz(options),
+            new bta(options),
+            new btb(options),
+            identity.fAnalysisView,
+            new btc(options),
             identity.fControlChange,
             identity.fActionChange,
             identity.fViewChange,
+            identity.fAnalysisViewChange,
             identity.fPageBody,
             identity.fPageExtensionBody,
-            new KeyContext(options),
+            new btd(options),
             identity.fKeys,
-            new FieldContext(options),
+            new NodeStepContext<Field>(options, doField),
+            identity.fSystemField,
             identity.fFields,
-            new FieldGroupContext(options),
+            new NodeStepContext<FieldGroup>(options, doFieldGroup),
             identity.fFieldGroups,
             identity.fTableBody,
-            new PageContext(options),
-            new PageExtensionContext(options),
+            new NodeStepContext<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>>(options, doRequestPage),
+            new NodeStepContext<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>>(options, doRequestPageExtensionSnippet),
             identity.fDataSet,
-            new ReportDataItemContext(options),
+            new NodeStepContext<ReportDataItem>(options, doReportDataItem),
             identity.fReportDataItems,
             identity.fReportDataItemElement,
-            new ReportColumnContext(options),
+            new NodeStepContext<ReportColumn>(options, doReportColumn),
             identity.fReportElement,
             identity.fRendering,
-            new ReportLayoutContext(options),
+            new NodeStepContext<ReportLayout>(options, doReportLayout),
             identity.fLabels,
-            new ReportLabelContext(options),
+            new NodeStepContext<ReportLabel>(options, doReportLabel),
             identity.fReportBody,
             identity.fReportExtensionBody,
             identity.fDataSetChange,
-            new DataSetChangeContext(options),
+            new NodeStepContext<ConcreteDataSetChange>(options, doConcreteDataSetChange),
             identity.fQueryElements,
-            new QueryElementContext(options),
+            new NodeStepContext<QueryElement>(options, doQueryElement),
             identity.fXmlPortSchema,
-            new XmlPortNodeContext(options),
+            new NodeStepContext<XmlPortNode>(options, doXmlPortNode),
             identity.fQueryBody,
             identity.fXmlPortBody,
-            new EnumValueContext(options),
+            identity.fEnumValue,
             identity.fEnumBody,
             identity.fControlAddInBody,
             identity.fDotNetBody,
-            new DotNetAssemblyContext(options),
-            new DotNetTypeDeclarationContext(options),
-            new AnnotationContext(options),
-            new AlObjectContext(options)
+            identity.fDotNetAssembly,
+            identity.fDotNetTypeDeclaration,
+            identity.fAnnotation,
+            new NodeStepContext<AlObject>(options, doAlObject)
         );
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.Immutable;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
-using SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 
 namespace Vallavan.Semantics
 {

@@ -7,7 +7,7 @@ using Microsoft.FSharp.Collections;
 using Vallavan.Syntax;
 using Vallavan.Semantics;
 using Vallavan.Folder;
-using SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 
 namespace Vallavan.Semantics {
 	public static partial class NodePathContextBuilder {

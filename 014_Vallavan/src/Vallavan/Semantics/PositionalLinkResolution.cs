@@ -17,13 +17,13 @@ namespace Vallavan.Semantics
     public sealed class PositionalLinkResolution
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal global::SemanticAnalysis.Link _search;
+        internal global::Vallavan.Semantics.SemanticAnalysis.Link _search;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal PositionalNode _root;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal PositionalNode _local;
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public global::SemanticAnalysis.Link Search { [DebuggerNonUserCode] get { return _search; } }
+        public global::Vallavan.Semantics.SemanticAnalysis.Link Search { [DebuggerNonUserCode] get { return _search; } }
         [CompilationMapping(SourceConstructFlags.Field, 1)]
         public PositionalNode Root { [DebuggerNonUserCode] get { return _root; } }
         [CompilationMapping(SourceConstructFlags.Field, 2)]
@@ -34,7 +34,7 @@ namespace Vallavan.Semantics
         /// them by reflection.
         /// </summary>
         [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(PositionalLinkResolution))]
-        public PositionalLinkResolution(global::SemanticAnalysis.Link search, PositionalNode root, PositionalNode local)
+        public PositionalLinkResolution(global::Vallavan.Semantics.SemanticAnalysis.Link search, PositionalNode root, PositionalNode local)
         {
             this._search = search;
             this._root = root;

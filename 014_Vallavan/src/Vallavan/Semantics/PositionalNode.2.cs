@@ -22,16 +22,15 @@ public readonly partial struct PositionalNode
             SemanticAnalysis.NodePath.NewTop(new SemanticAnalysis.ObjectMetadataStep(moduleId,
                 objectSymbol));
 
-        // Object metadata and identifier kinds are kept in the context because nodes carry the
-        // symbol meaning. Operator kinds and property-access differentiation are left out, and no
-        // document path or reference solutions are given, so the context comes only from the
-        // object itself.
-        var contextBuilder = NodePathContextBuilder.BuildContext(new NodePathContextBuilder.NodePathContextBuilderOptions(differentiatePropertyAccesses: false,
-            includeObjectMetadata: true,
-            includeIdentifierKind: true,
-            includeOperatorKind: false,
-            currentDocumentPath: null,
-            allReferenceSolutions: null));
+        // All properties and declarations get steps, so every node of the object has its own
+        // path. No root property step is injected, semantic details are left out and no symbol
+        // index or callback is given, so the context comes only from the object itself.
+        var contextBuilder = NodePathContextBuilder.BuildContext(new NodePathContextBuilder.NodePathContextBuilderOptions(injectRootPropertyStep: false,
+            includeAllProperties: true,
+            includeAllDeclarations: true,
+            includeSemanticDetails: false,
+            symbolIndex: null,
+            onNodePath: null));
 
         // A shared empty sequence, handed to every combiner that never produces children.
         var empty = SeqModule.Empty<PositionalNode>();

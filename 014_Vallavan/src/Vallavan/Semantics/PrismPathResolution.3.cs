@@ -103,7 +103,7 @@ public static partial class PrismPathResolution
         }
     }
 
-    public static FSharpOption<PrismPath> tryLinkPrismPath(
+    public static FSharpOption<Vallavan.Syntax.PrismPath> tryLinkPrismPath(
             SemanticAnalysis.Link link,
             FSharpFunc<ObjectReference, string> resolveObjectName,
             FSharpOption<Tuple<ObjectReference, string>> ownerFallback)

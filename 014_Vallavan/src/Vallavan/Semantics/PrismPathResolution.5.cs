@@ -867,7 +867,7 @@ namespace Vallavan.Semantics
 
             public string s;
 
-            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Action, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>> aacc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageAction, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>> aacc;
 
             public global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p;
 

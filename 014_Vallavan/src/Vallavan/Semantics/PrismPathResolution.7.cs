@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using static SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Folder;
 using Vallavan.Index;
 using Vallavan.Syntax;

@@ -52,16 +52,16 @@ namespace Vallavan.Semantics
         }
 
         // Appends one (kind, name) step to a path.
-        private static PrismPath addStep(PrismPath path, Tuple<PrismPathStepKind, string> step)
+        private static Vallavan.Syntax.PrismPath addStep(Vallavan.Syntax.PrismPath path, Tuple<PrismPathStepKind, string> step)
         {
             return path.Add(step.Item1, step.Item2);
         }
 
         // Builds a path by appending every step to the object path in order.
-        private static PrismPath buildPath(PrismPath objectPath, FSharpList<Tuple<PrismPathStepKind, string>> steps)
+        private static Vallavan.Syntax.PrismPath buildPath(Vallavan.Syntax.PrismPath objectPath, FSharpList<Tuple<PrismPathStepKind, string>> steps)
         {
             // With an empty step list the object path comes back unchanged.
-            PrismPath path = objectPath;
+            Vallavan.Syntax.PrismPath path = objectPath;
             // Order matters: steps are appended in list order, so the first step sits directly
             // under the object path.
             foreach (Tuple<PrismPathStepKind, string> step in steps)

@@ -14,7 +14,7 @@ using Vallavan.Syntax;
 #nullable disable
 namespace Vallavan.Semantics;
 
-using NodePath = SemanticAnalysis.NodePath;
+using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
 
 public static partial class NodePathContextBuilder
 {

@@ -3,10 +3,10 @@ using System.Collections.Immutable;
 using System.Diagnostics;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Microsoft.FSharp.Core.OptimizedClosures;
-using SemanticAnalysis;
+using static Microsoft.FSharp.Core.OptimizedClosures;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
-using static Vallavan.Folder;
+using Vallavan.Folder; using static Vallavan.Folder.Folder;
 
 namespace Vallavan.Semantics
 {

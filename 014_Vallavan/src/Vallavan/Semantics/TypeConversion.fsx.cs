@@ -17,7 +17,7 @@ namespace Vallavan.Semantics;
 /// implicit name-mangling.)
 /// </summary>
 [AutoOpen]
-public static class TypeConversion
+public static partial class TypeConversion
 {
     /// <summary>
     /// Use this function to check whether the given source object reference can be

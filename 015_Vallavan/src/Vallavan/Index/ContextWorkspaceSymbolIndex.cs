@@ -5,7 +5,6 @@ using System.Linq;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
-using static Vallavan.Index.ObjectIndexNode;
 
 namespace Vallavan.Index;
 
@@ -227,19 +226,29 @@ public class ContextWorkspaceSymbolIndex<c>
         return id is null ? oref.ToString() : id.Value.ToString();
     }
 
-    public FSharpOption<ProcedureIndexNode<c>> SearchProcedure(ObjectReference oref, string name)
+    /// <summary>The translation tally of every parsed object, in index order.</summary>
+    public IEnumerable<Tuple<ObjectReference, TranslationOracle.LangTally>> TranslationTallies() =>
+        from d in descriptors
+        where nodes.ContainsKey(d.Reference) && nodes[d.Reference].source is not null
+        select Tuple.Create(d.Reference, TranslationOracle.scan(nodes[d.Reference].source.Value));
+
+    /// <summary>The tallies of all parsed objects added up.</summary>
+    public TranslationOracle.LangTally TranslationCoverage() =>
+        TranslationTallies().Aggregate(TranslationOracle.empty, (acc, t) => TranslationOracle.combine(acc, t.Item2));
+
+    public FSharpOption<ObjectIndexNode.ProcedureIndexNode<c>> SearchProcedure(ObjectReference oref, string name)
     {
         var node = Lookup(oref);
         if (node is null) return null;
         var found = node.Value.Procedures.FirstOrDefault(p => string.Equals(p.identifier.Name, name, StringComparison.OrdinalIgnoreCase));
-        return found is null ? null : FSharpOption<ProcedureIndexNode<c>>.Some(found);
+        return found is null ? null : FSharpOption<ObjectIndexNode.ProcedureIndexNode<c>>.Some(found);
     }
 
-    public FSharpOption<TriggerIndexNode<c>> SearchTrigger(ObjectReference oref, string name)
+    public FSharpOption<ObjectIndexNode.TriggerIndexNode<c>> SearchTrigger(ObjectReference oref, string name)
     {
         var node = Lookup(oref);
         if (node is null) return null;
         var found = node.Value.Triggers.FirstOrDefault(t => string.Equals(t.identifier.Name, name, StringComparison.OrdinalIgnoreCase));
-        return found is null ? null : FSharpOption<TriggerIndexNode<c>>.Some(found);
+        return found is null ? null : FSharpOption<ObjectIndexNode.TriggerIndexNode<c>>.Some(found);
     }
 }

@@ -3,8 +3,6 @@ namespace Vallavan.Index;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
 using Vallavan.Syntax.Extensions;
-using Vallavan.Collections.Extensions;
-using Vallavan.Collections.MutableDependencyGraph;
 using Vallavan.Basis.Graph;
 using System.Collections.Generic;
 using System.Collections.Immutable;

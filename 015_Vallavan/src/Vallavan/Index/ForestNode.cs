@@ -179,7 +179,7 @@ namespace Vallavan.Index
       return false;
     }
     
-    public override String ToString()
+    public override string ToString()
     {
       ForestNode<TKey, TNode> forestNode = this;
       System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();

@@ -14,9 +14,9 @@ namespace Vallavan.Index
     public sealed class ObjectSymbolIndexOptions<c>
     {
         internal Guid moduleGuid;
-        internal Vallavan.Syntax.NavObject sourceNav;
+        internal NavObject sourceNav;
         internal c contextValue;
-        internal Vallavan.Folder.ContextBuilder.ContextBuilder<c> contextBuilderValue;
+        internal Vallavan.Folder.ContextBuilder.SyntaxFolder<c> contextBuilderValue;
         /// <summary>
         /// Decides which container levels are indexed. The indexer invokes it, so a null function
         /// fails only once it is called.
@@ -27,18 +27,18 @@ namespace Vallavan.Index
         public Guid SourceModuleId => moduleGuid;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
-        public Vallavan.Syntax.NavObject SourceObject => sourceNav;
+        public NavObject SourceObject => sourceNav;
 
         [CompilationMapping(SourceConstructFlags.Field, 2)]
         public c Context => contextValue;
 
         [CompilationMapping(SourceConstructFlags.Field, 3)]
-        public Vallavan.Folder.ContextBuilder.ContextBuilder<c> ContextBuilder => contextBuilderValue;
+        public Vallavan.Folder.ContextBuilder.SyntaxFolder<c> ContextBuilder => contextBuilderValue;
 
         [CompilationMapping(SourceConstructFlags.Field, 4)]
         public FSharpFunc<ContainerLevel, bool> AcceptContainerLevel => containerLevelFilter;
 
-        public ObjectSymbolIndexOptions(Guid sourceModuleId, Vallavan.Syntax.NavObject sourceObject, c context, Vallavan.Folder.ContextBuilder.ContextBuilder<c> contextBuilder, FSharpFunc<ContainerLevel, bool> acceptContainerLevel)
+        public ObjectSymbolIndexOptions(Guid sourceModuleId, NavObject sourceObject, c context, Vallavan.Folder.ContextBuilder.SyntaxFolder<c> contextBuilder, FSharpFunc<ContainerLevel, bool> acceptContainerLevel)
         {
             moduleGuid = sourceModuleId;
             sourceNav = sourceObject;

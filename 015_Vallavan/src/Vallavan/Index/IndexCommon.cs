@@ -3,9 +3,8 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using AlParser.Common;
+using Vallavan.ALParser.Common;
 using Vallavan.Basis;
-using Vallavan.Folding;
 using Vallavan.Syntax;
 
 namespace Vallavan.Index {

@@ -55,23 +55,23 @@ namespace Vallavan.Index
             // at all. If none matches, the result is None.
             return Microsoft.FSharp.Collections.SeqModule.TryHead<ObjectIndexSearchResult<SymbolContext>>(Microsoft.FSharp.Collections.SeqModule.Map<FSharpOption<ObjectIndexSearchResult<SymbolContext>>, ObjectIndexSearchResult<SymbolContext>>(DependencyClosures.SearchClosures.OptionUnwrapper.Instance, Microsoft.FSharp.Collections.SeqModule.Filter<FSharpOption<ObjectIndexSearchResult<SymbolContext>>>(DependencyClosures.SearchClosures.HasSearchResult.Instance, Microsoft.FSharp.Collections.SeqModule.Map<ObjectSymbolIndexNode, FSharpOption<ObjectIndexSearchResult<SymbolContext>>>(new DependencyClosures.SearchClosures.SearchHeadSelector(search), index.SearchNodes(sourceModuleRef, scope)))));
         }
-        public IEnumerable<ProcedureIndexNode<SymbolContext>> SearchProcedures(Guid sourceModuleRef, String name)
+        public IEnumerable<ProcedureIndexNode<SymbolContext>> SearchProcedures(Guid sourceModuleRef, string name)
         {
             // Unlike the single-result searches, this gathers matching procedures from every node
             // in scope, so overloads or same-named procedures from several objects all come back.
             return Microsoft.FSharp.Collections.SeqModule.Concat<IReadOnlyList<ProcedureIndexNode<SymbolContext>>, ProcedureIndexNode<SymbolContext>>(Microsoft.FSharp.Collections.SeqModule.Map<ObjectSymbolIndexNode, IReadOnlyList<ProcedureIndexNode<SymbolContext>>>(new DependencyClosures.SearchClosures.ProcedureNodesByName(name), index.SearchNodes(sourceModuleRef, scope)));
         }
-        public FSharpOption<PropertyIndexNode<SymbolContext>> SearchProperty(Guid sourceModuleRef, String name)
+        public FSharpOption<PropertyIndexNode<SymbolContext>> SearchProperty(Guid sourceModuleRef, string name)
         {
             // First match in node order, as in Search; None when no node in scope holds the
             // property.
             return Microsoft.FSharp.Collections.SeqModule.TryHead<PropertyIndexNode<SymbolContext>>(Microsoft.FSharp.Collections.SeqModule.Map<FSharpOption<PropertyIndexNode<SymbolContext>>, PropertyIndexNode<SymbolContext>>(DependencyClosures.SearchClosures.PropertyUnwrapper.Instance, Microsoft.FSharp.Collections.SeqModule.Filter<FSharpOption<PropertyIndexNode<SymbolContext>>>(DependencyClosures.SearchClosures.HasProperty.Instance, Microsoft.FSharp.Collections.SeqModule.Map<ObjectSymbolIndexNode, FSharpOption<PropertyIndexNode<SymbolContext>>>(new DependencyClosures.SearchClosures.PropertyByName(name), index.SearchNodes(sourceModuleRef, scope)))));
         }
-        public FSharpOption<TriggerIndexNode<SymbolContext>> SearchTrigger(Guid sourceModuleRef, String name)
+        public FSharpOption<TriggerIndexNode<SymbolContext>> SearchTrigger(Guid sourceModuleRef, string name)
         {
             return Microsoft.FSharp.Collections.SeqModule.TryHead<TriggerIndexNode<SymbolContext>>(Microsoft.FSharp.Collections.SeqModule.Map<FSharpOption<TriggerIndexNode<SymbolContext>>, TriggerIndexNode<SymbolContext>>(DependencyClosures.SearchClosures.TriggerUnwrapper.Instance, Microsoft.FSharp.Collections.SeqModule.Filter<FSharpOption<TriggerIndexNode<SymbolContext>>>(DependencyClosures.SearchClosures.HasTrigger.Instance, Microsoft.FSharp.Collections.SeqModule.Map<ObjectSymbolIndexNode, FSharpOption<TriggerIndexNode<SymbolContext>>>(new DependencyClosures.SearchClosures.TriggerByName(name), index.SearchNodes(sourceModuleRef, scope)))));
         }
-        public FSharpOption<PageControlIndexNode<SymbolContext>> SearchPageControl(Guid sourceModuleRef, String name)
+        public FSharpOption<PageControlIndexNode<SymbolContext>> SearchPageControl(Guid sourceModuleRef, string name)
         {
             return Microsoft.FSharp.Collections.SeqModule.TryHead<PageControlIndexNode<SymbolContext>>(Microsoft.FSharp.Collections.SeqModule.Map<FSharpOption<PageControlIndexNode<SymbolContext>>, PageControlIndexNode<SymbolContext>>(DependencyClosures.SearchClosures.PageControlUnwrapper.Instance, Microsoft.FSharp.Collections.SeqModule.Filter<FSharpOption<PageControlIndexNode<SymbolContext>>>(DependencyClosures.SearchClosures.HasPageControl.Instance, Microsoft.FSharp.Collections.SeqModule.Map<ObjectSymbolIndexNode, FSharpOption<PageControlIndexNode<SymbolContext>>>(new DependencyClosures.SearchClosures.PageControlByName(name), index.SearchNodes(sourceModuleRef, scope)))));
         }
@@ -87,7 +87,7 @@ namespace Vallavan.Index
         }
     }
     [Serializable]
-    public sealed class IndexAwareObjectReferenceEqualityComparer : EqualityComparer<ObjectReference>
+    public sealed partial class IndexAwareObjectReferenceEqualityComparer : EqualityComparer<ObjectReference>
     {
         internal WorkspaceSymbolIndex index;
         internal IEqualityComparer<ObjectReference> orefComparer;
@@ -100,7 +100,7 @@ namespace Vallavan.Index
         }
     }
     [Serializable]
-    public sealed class IndexAwareQualifiedObjectReferenceEqualityComparer : EqualityComparer<QualifiedObjectReference>
+    public sealed partial class IndexAwareQualifiedObjectReferenceEqualityComparer : EqualityComparer<QualifiedObjectReference>
     {
         internal WorkspaceSymbolIndex index;
         internal IEqualityComparer<QualifiedObjectReference> qorefComparer;

@@ -6,7 +6,7 @@ using Microsoft.FSharp.Core;
 [Serializable]
 [Sealed]
 [CompilationMapping(SourceConstructFlags.ObjectType)]
-internal sealed class LoadProgressTracker
+internal sealed partial class LoadProgressTracker
 {
 	internal System.IProgress<LoadProgress> progress;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Immutable;
 using Vallavan.Syntax;
-using ObjectDescriptor = Vallavan.Syntax.ObjectDescriptor;
 
 namespace Vallavan.Index;
 
@@ -29,7 +28,7 @@ public abstract class LoadedObject : IEquatable<LoadedObject>, IStructuralEquata
     /// </summary>
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
     [System.Diagnostics.DebuggerNonUserCode]
-    public static LoadedObject NewSource(ObjectDescriptor _descriptor, string _source)
+    public static LoadedObject NewSource(Vallavan.Syntax.ObjectDescriptor _descriptor, string _source)
     {
         return new LoadedObject.Source(_descriptor, _source);
     }
@@ -47,7 +46,7 @@ public abstract class LoadedObject : IEquatable<LoadedObject>, IStructuralEquata
 
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
     [System.Diagnostics.DebuggerNonUserCode]
-    public static LoadedObject NewUnsupported(ObjectDescriptor _descriptor)
+    public static LoadedObject NewUnsupported(Vallavan.Syntax.ObjectDescriptor _descriptor)
     {
         return new LoadedObject.Unsupported(_descriptor);
     }
@@ -190,7 +189,7 @@ public abstract class LoadedObject : IEquatable<LoadedObject>, IStructuralEquata
                         case LoadedObject.Source _:
                             LoadedObject.Source thisSource = (LoadedObject.Source) this;
                             LoadedObject.Source otherSource = (LoadedObject.Source) obj;
-                            ObjectDescriptor descriptor = thisSource._descriptor;
+                            Vallavan.Syntax.ObjectDescriptor descriptor = thisSource._descriptor;
                             // The descriptor goes through the comparer, but the source text uses
                             // ordinal string equality, so text comparison ignores the comparer
                             // entirely.
@@ -292,14 +291,14 @@ public abstract class LoadedObject : IEquatable<LoadedObject>, IStructuralEquata
     public class Source : LoadedObject
     {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal readonly ObjectDescriptor _descriptor;
+        internal readonly Vallavan.Syntax.ObjectDescriptor _descriptor;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal readonly string _source;
 
         [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(LoadedObject))]
         [System.Diagnostics.DebuggerNonUserCode]
-        internal Source(ObjectDescriptor _descriptor, string _source) : base()
+        internal Source(Vallavan.Syntax.ObjectDescriptor _descriptor, string _source) : base()
         {
             this._descriptor = _descriptor;
             this._source = _source;
@@ -307,7 +306,7 @@ public abstract class LoadedObject : IEquatable<LoadedObject>, IStructuralEquata
 
         [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 0, 0)]
         [System.Diagnostics.DebuggerNonUserCode]
-        public ObjectDescriptor descriptor
+        public Vallavan.Syntax.ObjectDescriptor descriptor
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get
@@ -339,18 +338,18 @@ public abstract class LoadedObject : IEquatable<LoadedObject>, IStructuralEquata
     public class Unsupported : LoadedObject
     {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal readonly ObjectDescriptor _descriptor;
+        internal readonly Vallavan.Syntax.ObjectDescriptor _descriptor;
 
         [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(LoadedObject))]
         [System.Diagnostics.DebuggerNonUserCode]
-        internal Unsupported(ObjectDescriptor _descriptor) : base()
+        internal Unsupported(Vallavan.Syntax.ObjectDescriptor _descriptor) : base()
         {
             this._descriptor = _descriptor;
         }
 
         [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
         [System.Diagnostics.DebuggerNonUserCode]
-        public ObjectDescriptor descriptor
+        public Vallavan.Syntax.ObjectDescriptor descriptor
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get
@@ -411,7 +410,7 @@ public abstract class LoadedObject : IEquatable<LoadedObject>, IStructuralEquata
 
         [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 0, 0)]
         [System.Diagnostics.DebuggerNonUserCode]
-        public ObjectDescriptor descriptor
+        public Vallavan.Syntax.ObjectDescriptor descriptor
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get
@@ -447,7 +446,7 @@ public abstract class LoadedObject : IEquatable<LoadedObject>, IStructuralEquata
 
         [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
         [System.Diagnostics.DebuggerNonUserCode]
-        public ObjectDescriptor descriptor
+        public Vallavan.Syntax.ObjectDescriptor descriptor
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get

@@ -10,26 +10,6 @@ using Vallavan.Syntax;
 namespace Vallavan.Index
 {
     /// <summary>
-    /// A basic node in a semantic index structure.
-    /// </summary>
-    /// <typeparam name="c">
-    /// The context type.
-    /// </typeparam>
-    public interface IIndexNode<c> : ILanguageNode<c>
-    {
-    }
-
-    /// <summary>
-    /// An index node associated with a declaration.
-    /// </summary>
-    /// <typeparam name="c">
-    /// The context type.
-    /// </typeparam>
-    public interface IDeclarationIndexNode<c> : IIndexNode<c>, IIdentifiable
-    {
-    }
-
-    /// <summary>
     /// Base for declaration nodes. The identifier and context are exposed only through explicit
     /// interface members, so the fields stay internal.
     /// </summary>
@@ -48,21 +28,11 @@ namespace Vallavan.Index
             this.context = context;
         }
 
-        Identifier IIdentifiable.Identifier => this.identifier;
+        Identifier IDeclarationIndexNode<c>.Identifier => this.identifier;
 
-        FSharpOption<c> ILanguageNode<c>.Context => this.context;
+        FSharpOption<c> IIndexNode<c>.Context => this.context;
     }
 
-    /// <summary>
-    /// An index node associated with a meta-declaration (i.e. a declaration that may be nested in other
-    /// declarations, like a table with fields, or a page with controls).
-    /// </summary>
-    /// <typeparam name="c">
-    /// The context type.
-    /// </typeparam>
-    public interface IMetaContainerIndexNode<c> : IDeclarationIndexNode<c>
-    {
-    }
 
     /// <summary>
     /// Base for declarations that hold properties. Properties declared directly and properties
@@ -76,6 +46,8 @@ namespace Vallavan.Index
         /// </summary>
         internal FSharpList<PropertyIndexNode<c>> properties = FSharpList<PropertyIndexNode<c>>.Empty;
         internal FSharpList<PropertyIndexNode<c>> extensionProperties = FSharpList<PropertyIndexNode<c>>.Empty;
+
+        FSharpList<PropertyIndexNode<c>> IMetaContainerIndexNode<c>.Properties => properties;
 
         internal AbstractMetaContainerIndexNode(Identifier id, FSharpOption<c> context)
             : base(id, context)
@@ -91,6 +63,8 @@ namespace Vallavan.Index
     {
         internal FSharpList<TriggerIndexNode<c>> triggers = FSharpList<TriggerIndexNode<c>>.Empty;
         internal FSharpList<TriggerIndexNode<c>> extensionTriggers = FSharpList<TriggerIndexNode<c>>.Empty;
+
+        FSharpList<TriggerIndexNode<c>> IContainerIndexNode<c>.Triggers => triggers;
 
         internal AbstractContainerIndexNode(Identifier id, FSharpOption<c> context)
             : base(id, context)
@@ -115,7 +89,7 @@ namespace Vallavan.Index
             this.context = context;
         }
 
-        FSharpOption<c> ILanguageNode<c>.Context => this.context;
+        FSharpOption<c> IIndexNode<c>.Context => this.context;
     }
 
     /// <summary>
@@ -216,38 +190,6 @@ namespace Vallavan.Index
         bool IPageControlContainer<c>.AddControl(ConcretePositioning<PageControlIndexNode<c>> positioning) => this.AddControl(positioning);
 
         void IPageControlContainer<c>.RemoveControl(PageControlIndexNode<c> control) => this.RemoveControl(control);
-    }
-
-    /// <summary>
-    /// An index node associated with a page part.
-    /// </summary>
-    /// <typeparam name="c">
-    /// The context type.
-    /// </typeparam>
-    public sealed class PageViewIndexNode<c> : IIndexNode<c>
-    {
-        /// <summary>
-        /// A view may be unnamed, so the identifier is optional while the keyword is always
-        /// present.
-        /// </summary>
-        internal FSharpOption<Identifier> identifierOpt;
-        internal Identifier keywordId;
-        internal FSharpList<PageControlIndexNode<c>> controls;
-        internal FSharpOption<c> context;
-
-        internal PageViewIndexNode(
-            FSharpOption<Identifier> identifierOpt,
-            Identifier keyword,
-            FSharpList<PageControlIndexNode<c>> controls,
-            FSharpOption<c> context)
-        {
-            this.identifierOpt = identifierOpt;
-            this.keywordId = keyword;
-            this.controls = controls;
-            this.context = context;
-        }
-
-        FSharpOption<c> ILanguageNode<c>.Context => this.context;
     }
 
     /// <summary>
@@ -423,7 +365,7 @@ namespace Vallavan.Index
             this.context = context;
         }
 
-        FSharpOption<c> ILanguageNode<c>.Context => this.context;
+        FSharpOption<c> IIndexNode<c>.Context => this.context;
     }
 
     public sealed class AddReportColumnsChangeIndexNode<c> : AbstractDeclarationIndexNode<c>

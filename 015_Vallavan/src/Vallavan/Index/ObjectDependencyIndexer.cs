@@ -19,12 +19,12 @@ public static class ObjectDependencyIndexer
     /// Context builder handed to the fold in BuildResults, so it decides which identifier list each
     /// combiner receives as ctx.
     /// </summary>
-    public static Folder.ContextBuilder.ContextBuilder<FSharpList<Identifier>> contextBuilder => GraphTraversal.FolderContexts.DependencyContext;
+    public static Folder.ContextBuilder.SyntaxFolder<FSharpList<Identifier>> contextBuilder => GraphTraversal.FolderContexts.DependencyContext;
 
     /// <summary>
     /// Alternative context builder exposed to other callers; BuildResults itself never uses it.
     /// </summary>
-    internal static Folder.ContextBuilder.ContextBuilder<FSharpList<Identifier>> SecondaryContextBuilder => GraphTraversal.FolderContexts.IdentityContext;
+    internal static Folder.ContextBuilder.SyntaxFolder<FSharpList<Identifier>> SecondaryContextBuilder => GraphTraversal.FolderContexts.IdentityContext;
 
     /// <summary>
     /// Computes the identifier context for a child expression from its parent. A `::` operator

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using AlParser;
+using Vallavan.ALParser.Common;
 using Microsoft.FSharp.Core;
 
 namespace Vallavan.Index;

@@ -6,7 +6,6 @@ using System.Collections.Immutable;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
-using Vallavan.Folding;
 
 namespace Vallavan.Index
 {

@@ -326,7 +326,7 @@ public static partial class ObjectIndexNode
                         this.@enum = null;
                         // Procedures are searched with scope All here; the narrower sequence in se
                         // uses Global instead.
-                        this.enum0 = this.@this.Search(ObjectIndexNode.ObjectIndexSearch.NewProcedureSearch(this.name, ObjectIndexNode.ProcedureSearchScope.All)).GetEnumerator();
+                        this.enum0 = this.@this.Search(ObjectIndexNode.ObjectIndexSearch.NewProcedureSearch(this.name, ProcedureSearchScope.All)).GetEnumerator();
                         this.pc = 3;
                         step = 4;
                         break;
@@ -685,7 +685,7 @@ public static partial class ObjectIndexNode
                     default:
                         // Only procedures with Global scope are searched, so local procedures with
                         // the same name are not included in this chain.
-                        this.@enum = this.@this.Search(ObjectIndexNode.ObjectIndexSearch.NewProcedureSearch(this.name, ObjectIndexNode.ProcedureSearchScope.Global)).GetEnumerator();
+                        this.@enum = this.@this.Search(ObjectIndexNode.ObjectIndexSearch.NewProcedureSearch(this.name, ProcedureSearchScope.Global)).GetEnumerator();
                         this.pc = 1;
                         step = 2;
                         break;

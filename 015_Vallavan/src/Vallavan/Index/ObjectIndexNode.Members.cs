@@ -161,6 +161,33 @@ namespace Vallavan.Index
 
             public int Tag => _tag;
 
+            public static ObjectIndexSearchResult<c> NewProcedureIndex(ProcedureIndexNode<c> item) => new ProcedureIndex(item);
+            public static ObjectIndexSearchResult<c> NewEventIndex(EventIndexNode<c> item) => new EventIndex(item);
+            public static ObjectIndexSearchResult<c> NewVariableIndex(VariableIndexNode<c> item) => new VariableIndex(item);
+            public static ObjectIndexSearchResult<c> NewPropertyIndex(PropertyIndexNode<c> item) => new PropertyIndex(item);
+            public static ObjectIndexSearchResult<c> NewTriggerIndex(TriggerIndexNode<c> item) => new TriggerIndex(item);
+            public static ObjectIndexSearchResult<c> NewMenuItemIndex(MenuItemIndexNode<c> item) => new MenuItemIndex(item);
+            public static ObjectIndexSearchResult<c> NewFieldIndex(FieldIndexNode<c> item) => new FieldIndex(item);
+            public static ObjectIndexSearchResult<c> NewKeyIndex(KeyIndexNode<c> item) => new KeyIndex(item);
+            public static ObjectIndexSearchResult<c> NewFormControlIndex(FormControlIndexNode<c> item) => new FormControlIndex(item);
+            public static ObjectIndexSearchResult<c> NewPageControlIndex(PageControlIndexNode<c> item) => new PageControlIndex(item);
+            public static ObjectIndexSearchResult<c> NewDataItemIndex(DataItemIndexNode<c> item) => new DataItemIndex(item);
+            public static ObjectIndexSearchResult<c> NewSectionIndex(SectionIndexNode<c> item) => new SectionIndex(item);
+            public static ObjectIndexSearchResult<c> NewSectionControlIndex(SectionControlIndexNode<c> item) => new SectionControlIndex(item);
+            public static ObjectIndexSearchResult<c> NewRequestFormIndex(RequestFormIndexNode<c> item) => new RequestFormIndex(item);
+            public static ObjectIndexSearchResult<c> NewRequestPageIndex(RequestPageIndexNode<c> item) => new RequestPageIndex(item);
+            public static ObjectIndexSearchResult<c> NewDataSetItemIndex(DataSetItemIndexNode<c> item) => new DataSetItemIndex(item);
+            public static ObjectIndexSearchResult<c> NewLabelItemIndex(LabelItemIndexNode<c> item) => new LabelItemIndex(item);
+            public static ObjectIndexSearchResult<c> NewElementIndex(ElementIndexNode<c> item) => new ElementIndex(item);
+            public static ObjectIndexSearchResult<c> NewXmlPortElementIndex(XmlPortElementIndexNode<c> item) => new XmlPortElementIndex(item);
+            public static ObjectIndexSearchResult<c> NewXmlPortEventIndex(XmlPortEventIndexNode<c> item) => new XmlPortEventIndex(item);
+            public static ObjectIndexSearchResult<c> NewDataportDataItemIndex(DataportDataItemIndexNode<c> item) => new DataportDataItemIndex(item);
+            public static ObjectIndexSearchResult<c> NewDataportFieldIndex(DataportFieldIndexNode<c> item) => new DataportFieldIndex(item);
+            public static ObjectIndexSearchResult<c> NewActionIndex(ActionIndexNode<c> item) => new ActionIndex(item);
+            public static ObjectIndexSearchResult<c> NewPermissionIndex(PermissionIndexNode<c> item) => new PermissionIndex(item);
+            public static ObjectIndexSearchResult<c> NewMenuNodeIndex(MenuNodeIndexNode<c> item) => new MenuNodeIndex(item);
+            public static ObjectIndexSearchResult<c> NewTriggerHostIndex(TriggerHostIndexNode<c> item) => new TriggerHostIndex(item);
+
             /// <summary>Compares two results of the same case by their nodes; a missing comparer means F# generic equality.</summary>
             internal static bool EqualsSameCase(ObjectIndexSearchResult<c> x, ObjectIndexSearchResult<c> y, System.Collections.IEqualityComparer comp) =>
                 SearchResultEquals(x, y, comp ?? LanguagePrimitives.GenericEqualityComparer, null);
@@ -171,6 +198,11 @@ namespace Vallavan.Index
             public int GetHashCode(System.Collections.IEqualityComparer comp) => GetSearchResultHashCode(comp, this, null);
 
             public sealed override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+        }
+
+        internal sealed partial class rp<c>
+        {
+            public override ObjectIndexSearchResult<c> Invoke(EventIndexNode<c> Item) => ObjectIndexSearchResult<c>.NewEventIndex(Item);
         }
     }
 }

@@ -2,10 +2,6 @@ using System;
 
 namespace Vallavan.Index
 {
-    [System.Serializable]
-    [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
-    [System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
-    [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
     public abstract partial class ObjectIndexSearchResult<c> : System.IEquatable<ObjectIndexSearchResult<c>>, System.Collections.IStructuralEquatable
     {
         /// <summary>

@@ -1,6 +1,6 @@
 using System.Diagnostics;
 using Microsoft.FSharp.Core;
-using Vallavan.Folder.ContextBuilder;
+using static Vallavan.Folder.ContextBuilder;
 using Vallavan.Syntax;
 
 namespace Vallavan.Index;
@@ -19,9 +19,9 @@ public sealed class ObjectSnapshotIndexOptions<c>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal c context;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal ContextBuilder<c> contextBuilder;
+    internal SyntaxFolder<c> contextBuilder;
 
-    public ObjectSnapshotIndexOptions(AlObject sourceObject, c context, ContextBuilder<c> contextBuilder)
+    public ObjectSnapshotIndexOptions(AlObject sourceObject, c context, SyntaxFolder<c> contextBuilder)
     {
         this.sourceObject = sourceObject;
         this.context = context;
@@ -30,7 +30,7 @@ public sealed class ObjectSnapshotIndexOptions<c>
 
     public AlObject SourceObject => sourceObject;
     public c Context => context;
-    public ContextBuilder<c> ContextBuilder => contextBuilder;
+    public SyntaxFolder<c> ContextBuilder => contextBuilder;
 
     /// <summary>
     /// Uses F#'s %+A structural printing, which includes the field names.

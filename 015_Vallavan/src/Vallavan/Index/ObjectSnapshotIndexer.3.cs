@@ -13,13 +13,13 @@ namespace Vallavan.Index;
 
 public static partial class ObjectSnapshotIndexer
 {
-    internal sealed partial class PositionSearchFunc<TContext> : FSharpFunc<ImmutableArray<Position>, IEnumerable<ObjectIndexSearchResult<TContext>>>
+    internal sealed partial class PositionSearchFunc<c> : FSharpFunc<ImmutableArray<Position>, IEnumerable<ObjectIndexSearchResult<c>>>
     {
         /// <summary>
         /// Wraps the last stage of the curried condition search, which maps positions to search
         /// results.
         /// </summary>
-        internal PositionSearchFunc(FSharpFunc<ImmutableArray<Position>, IEnumerable<ObjectIndexSearchResult<TContext>>> inner)
+        internal PositionSearchFunc(FSharpFunc<ImmutableArray<Position>, IEnumerable<ObjectIndexSearchResult<c>>> inner)
         {
             Inner = inner;
         }
@@ -28,7 +28,7 @@ public static partial class ObjectSnapshotIndexer
         /// Forwards positions unchanged. Results are whatever the inner search yields, including an
         /// empty sequence.
         /// </summary>
-        public override IEnumerable<ObjectIndexSearchResult<TContext>> Invoke(ImmutableArray<Position> positions)
+        public override IEnumerable<ObjectIndexSearchResult<c>> Invoke(ImmutableArray<Position> positions)
         {
             return Inner.Invoke(positions);
         }

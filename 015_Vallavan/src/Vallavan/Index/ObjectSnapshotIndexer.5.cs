@@ -11,26 +11,26 @@ namespace Vallavan.Index
 	public static partial class ObjectSnapshotIndexer
 	{
 		[Serializable]
-		internal sealed partial class EmptyIndexFunc<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Vallavan.Folder.Folded<Property, IEnumerable<ObjectIndexSearchResult<TContext>>>, IEnumerable<ObjectIndexSearchResult<TContext>>> {
+		internal sealed partial class EmptyIndexFunc<c> : OptimizedClosures.FSharpFunc<c, Identifier, Vallavan.Folder.Folded<Property, IEnumerable<ObjectIndexSearchResult<c>>>, IEnumerable<ObjectIndexSearchResult<c>>> {
 			/// <summary>
 			/// Builds the Label page-control entry. Every indexer here returns exactly one entry,
 			/// created with SeqModule.Singleton. Child results are absorbed into the node's own
 			/// lists rather than appended beside it.
 			/// </summary>
-			public override IEnumerable<ObjectIndexSearchResult<TContext>> Invoke(TContext ctx, Identifier lid, Vallavan.Folder.Folded<Property, IEnumerable<ObjectIndexSearchResult<TContext>>> pacc) {
+			public override IEnumerable<ObjectIndexSearchResult<c>> Invoke(c ctx, Identifier lid, Vallavan.Folder.Folded<Property, IEnumerable<ObjectIndexSearchResult<c>>> pacc) {
 				// findProperties and findTriggers both scan the same property fold. One list of
 				// results supplies both the properties and the triggers.
-				FSharpList<PropertyIndexNode<TContext>> properties = findProperties<TContext>(pacc.Result);
-				FSharpList<TriggerIndexNode<TContext>> triggers = findTriggers<TContext>(pacc.Result);
+				FSharpList<PropertyIndexNode<c>> properties = findProperties<c>(pacc.Result);
+				FSharpList<TriggerIndexNode<c>> triggers = findTriggers<c>(pacc.Result);
 				// The context is always wrapped in Some, so entries built here never have an empty
 				// context.
-				return SeqModule.Singleton<ObjectIndexSearchResult<TContext>>(ObjectIndexSearchResult<TContext>.NewPageControlIndex(PageControlIndexNode<TContext>.NewLabel(new LabelControlIndexNode<TContext>(FSharpOption<TContext>.Some(ctx), lid, properties, triggers))));
+				return SeqModule.Singleton<ObjectIndexSearchResult<c>>(ObjectIndexSearchResult<c>.NewPageControlIndex(PageControlIndexNode<c>.NewLabel(new LabelControlIndexNode<c>(FSharpOption<c>.Some(ctx), lid, properties, triggers))));
 			}
 			/// <summary>
-			/// The function is stateless, so there is one shared instance for each TContext, and it
+			/// The function is stateless, so there is one shared instance for each c, and it
 			/// can be reused across calls and threads.
 			/// </summary>
-			internal static readonly EmptyIndexFunc<TContext> SharedLabel = new EmptyIndexFunc<TContext>();
+			internal static readonly EmptyIndexFunc<c> SharedLabel = new EmptyIndexFunc<c>();
 		}
 		[Serializable]
 		internal sealed class FieldIndexer<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Vallavan.Folder.Folded<Expression, IEnumerable<ObjectIndexSearchResult<TContext>>>, Vallavan.Folder.Folded<Property, IEnumerable<ObjectIndexSearchResult<TContext>>>, Position, IEnumerable<ObjectIndexSearchResult<TContext>>> {

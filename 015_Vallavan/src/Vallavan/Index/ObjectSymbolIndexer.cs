@@ -1,7 +1,6 @@
 using Vallavan;
 using Vallavan.Folder;
-using Vallavan.Folder.ContextBuilder;
-using Vallavan.Folder.Core;
+using static Vallavan.Folder.ContextBuilder;
 using Vallavan.Syntax;
 using System;
 using System.Collections;
@@ -23,18 +22,18 @@ namespace Vallavan.Index
     /// identity builder, so the two can give different contexts.
     /// </summary>
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-    public static global::Vallavan.Folder.ContextBuilder.ContextBuilder<global::Vallavan.Folder.Core.ContainerLevel> ContainerLevelContextBuilder { get { return global::GraphTraversal.DefaultContextBuilder.ConfiguredBuilder; } }
+    public static global::Vallavan.Folder.ContextBuilder.SyntaxFolder<global::Vallavan.Index.ContainerLevel> ContainerLevelContextBuilder { get { return global::GraphTraversal.DefaultContextBuilder.ConfiguredBuilder; } }
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-    internal static global::Vallavan.Folder.ContextBuilder.ContextBuilder<global::Vallavan.Folder.Core.ContainerLevel> ContainerLevelContextBuilderInternal { get { return global::GraphTraversal.DefaultContextBuilder.IdentityBuilder; } }
+    internal static global::Vallavan.Folder.ContextBuilder.SyntaxFolder<global::Vallavan.Index.ContainerLevel> ContainerLevelContextBuilderInternal { get { return global::GraphTraversal.DefaultContextBuilder.IdentityBuilder; } }
     /// <summary>
     /// The container context is handed to the generator, so results can carry it. The
     /// SearchProperty variant below does not pass it.
     /// </summary>
-    internal static global::System.Collections.Generic.IEnumerable<global::Vallavan.Index.ObjectIndexSearchResult<global::Vallavan.Index.SymbolContext>> SearchPropertyInContext(global::Vallavan.Index.ObjectSymbolIndexOptions options, global::Vallavan.Folder.Core.ContainerLevel ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) { return new global::Vallavan.Index.ObjectSymbolIndexer.PropertyIndexSearchGenerator(options, ctx, node, k, 0, null); }
+    internal static global::System.Collections.Generic.IEnumerable<global::Vallavan.Index.ObjectIndexSearchResult<global::Vallavan.Index.SymbolContext>> SearchPropertyInContext(global::Vallavan.Index.ObjectSymbolIndexOptions options, global::Vallavan.Index.ContainerLevel ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) { return new global::Vallavan.Index.ObjectSymbolIndexer.PropertyIndexSearchGenerator(options, ctx, node, k, 0, null); }
     /// <summary>
     /// Unlike SearchPropertyInContext, this builds its generator without the container context.
     /// </summary>
-    internal static global::System.Collections.Generic.IEnumerable<global::Vallavan.Index.ObjectIndexSearchResult<global::Vallavan.Index.SymbolContext>> SearchProperty(global::Vallavan.Index.ObjectSymbolIndexOptions options, global::Vallavan.Folder.Core.ContainerLevel ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) { return new global::Vallavan.Index.ObjectSymbolIndexer.PropertyIndexSingleGenerator(options, node, k, 0, null); }
+    internal static global::System.Collections.Generic.IEnumerable<global::Vallavan.Index.ObjectIndexSearchResult<global::Vallavan.Index.SymbolContext>> SearchProperty(global::Vallavan.Index.ObjectSymbolIndexOptions options, global::Vallavan.Index.ContainerLevel ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) { return new global::Vallavan.Index.ObjectSymbolIndexer.PropertyIndexSingleGenerator(options, node, k, 0, null); }
     /// <summary>
     /// SeqModule.ToList enumerates the whole input at call time, so every search result is visited
     /// before this returns, not lazily.

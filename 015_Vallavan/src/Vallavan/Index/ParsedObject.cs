@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Microsoft.FSharp.Core;
 using Vallavan.Index;
 using Vallavan.Syntax;
-using ObjectDescriptor = Vallavan.Syntax.ObjectDescriptor;
 namespace Vallavan.Index;
 
 /// <summary>
@@ -32,7 +31,7 @@ public abstract class ParsedObject :
   /// </summary>
   [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
   [global::System.Diagnostics.DebuggerNonUserCode]
-  public static ParsedObject NewOk(ObjectDescriptor _descriptor, NavObject _object) =>
+  public static ParsedObject NewOk(Vallavan.Syntax.ObjectDescriptor _descriptor, NavObject _object) =>
     new Ok(_descriptor, _object);
 
   [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -41,7 +40,7 @@ public abstract class ParsedObject :
 
   [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
   [global::System.Diagnostics.DebuggerNonUserCode]
-  public static ParsedObject NewUnsupported(ObjectDescriptor _descriptor) =>
+  public static ParsedObject NewUnsupported(Vallavan.Syntax.ObjectDescriptor _descriptor) =>
     new Unsupported(_descriptor);
 
   [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -97,13 +96,13 @@ public abstract class ParsedObject :
   public class Ok : ParsedObject
   {
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly ObjectDescriptor _descriptor;
+    internal readonly Vallavan.Syntax.ObjectDescriptor _descriptor;
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly NavObject _object;
 
     [global::System.Diagnostics.CodeAnalysis.DynamicDependency(global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ParsedObject))]
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal Ok(ObjectDescriptor _descriptor, NavObject _object) : base()
+    internal Ok(Vallavan.Syntax.ObjectDescriptor _descriptor, NavObject _object) : base()
     {
       this._descriptor = _descriptor;
       this._object = _object;
@@ -111,7 +110,7 @@ public abstract class ParsedObject :
 
     [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
     [global::System.Diagnostics.DebuggerNonUserCode]
-    public ObjectDescriptor descriptor =>
+    public Vallavan.Syntax.ObjectDescriptor descriptor =>
       _descriptor;
 
     [CompilationMapping(SourceConstructFlags.Field, 0, 1)]
@@ -130,18 +129,18 @@ public abstract class ParsedObject :
   public class Unsupported : ParsedObject
   {
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly ObjectDescriptor _descriptor;
+    internal readonly Vallavan.Syntax.ObjectDescriptor _descriptor;
 
     [global::System.Diagnostics.CodeAnalysis.DynamicDependency(global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ParsedObject))]
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal Unsupported(ObjectDescriptor _descriptor) : base()
+    internal Unsupported(Vallavan.Syntax.ObjectDescriptor _descriptor) : base()
     {
       this._descriptor = _descriptor;
     }
 
     [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
     [global::System.Diagnostics.DebuggerNonUserCode]
-    public ObjectDescriptor descriptor =>
+    public Vallavan.Syntax.ObjectDescriptor descriptor =>
       _descriptor;
   }
 
@@ -190,7 +189,7 @@ public abstract class ParsedObject :
 
     [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
     [global::System.Diagnostics.DebuggerNonUserCode]
-    public ObjectDescriptor descriptor =>
+    public Vallavan.Syntax.ObjectDescriptor descriptor =>
       _obj._descriptor;
 
     [CompilationMapping(SourceConstructFlags.Field, 0, 1)]
@@ -214,7 +213,7 @@ public abstract class ParsedObject :
 
     [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
     [global::System.Diagnostics.DebuggerNonUserCode]
-    public ObjectDescriptor descriptor =>
+    public Vallavan.Syntax.ObjectDescriptor descriptor =>
       _obj._descriptor;
   }
 

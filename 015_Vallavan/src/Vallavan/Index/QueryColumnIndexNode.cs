@@ -7,7 +7,7 @@ namespace Vallavan.Index;
 /// <summary>
 /// A column.
 /// </summary>
-public sealed class QueryColumnIndexNode<TMetadata> : AbstractContainerIndexNode<TMetadata>, IAbstractQueryElementIndexNode<TMetadata>
+public sealed partial class QueryColumnIndexNode<TMetadata> : AbstractContainerIndexNode<TMetadata>, IAbstractQueryElementIndexNode<TMetadata>
 {
     internal FSharpList<PropertyIndexNode<TMetadata>> properties;
     internal FSharpOption<Identifier> field;

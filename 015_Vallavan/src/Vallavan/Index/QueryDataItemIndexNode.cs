@@ -7,7 +7,7 @@ namespace Vallavan.Index;
 /// <summary>
 /// A report data item.
 /// </summary>
-public sealed class QueryDataItemIndexNode<TMetadata> : AbstractContainerIndexNode<TMetadata>, IAbstractQueryElementIndexNode<TMetadata>
+public sealed partial class QueryDataItemIndexNode<TMetadata> : AbstractContainerIndexNode<TMetadata>, IAbstractQueryElementIndexNode<TMetadata>
 {
     /// <summary>
     /// Columns, filters and nested data items share this one list, and the properties below filter

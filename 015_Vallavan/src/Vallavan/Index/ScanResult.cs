@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Immutable;
 using Vallavan.Syntax;
-using ObjectDescriptor = Vallavan.Syntax.ObjectDescriptor;
 
 namespace Vallavan.Index;
 
@@ -14,13 +13,13 @@ namespace Vallavan.Index;
 public sealed class ScanResult : IEquatable<ScanResult>, System.Collections.IStructuralEquatable, IComparable<ScanResult>, IComparable, System.Collections.IStructuralComparable
 {
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly ImmutableArray<ObjectDescriptor> _descriptors;
+    internal readonly ImmutableArray<Vallavan.Syntax.ObjectDescriptor> _descriptors;
 
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly ImmutableArray<ObjectDescriptor> _unsupported;
+    internal readonly ImmutableArray<Vallavan.Syntax.ObjectDescriptor> _unsupported;
 
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
-    public ImmutableArray<ObjectDescriptor> Descriptors
+    public ImmutableArray<Vallavan.Syntax.ObjectDescriptor> Descriptors
     {
         [System.Diagnostics.DebuggerNonUserCode]
         get
@@ -30,7 +29,7 @@ public sealed class ScanResult : IEquatable<ScanResult>, System.Collections.IStr
     }
 
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
-    public ImmutableArray<ObjectDescriptor> Unsupported
+    public ImmutableArray<Vallavan.Syntax.ObjectDescriptor> Unsupported
     {
         [System.Diagnostics.DebuggerNonUserCode]
         get
@@ -44,7 +43,7 @@ public sealed class ScanResult : IEquatable<ScanResult>, System.Collections.IStr
     /// the other or both, and this type never checks for overlap or duplicates.
     /// </summary>
     [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ScanResult))]
-    public ScanResult(ImmutableArray<ObjectDescriptor> descriptors, ImmutableArray<ObjectDescriptor> unsupported)
+    public ScanResult(ImmutableArray<Vallavan.Syntax.ObjectDescriptor> descriptors, ImmutableArray<Vallavan.Syntax.ObjectDescriptor> unsupported)
     {
         this._descriptors = descriptors;
         this._unsupported = unsupported;

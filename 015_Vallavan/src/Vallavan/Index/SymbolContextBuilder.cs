@@ -1,5 +1,5 @@
 using Microsoft.FSharp.Core;
-using Vallavan.Folder.ContextBuilder;
+using static Vallavan.Folder.ContextBuilder;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
 
@@ -8,10 +8,10 @@ namespace Vallavan.Index {
     /// Supplies the context builders that produce SymbolContext values during indexing.
     /// </summary>
     public static class SymbolContextBuilder {
-        public static ContextBuilder<SymbolContext> DefaultBuilder =>
+        public static SyntaxFolder<SymbolContext> DefaultBuilder =>
             DependencyClosures.aot.brn;
 
-        internal static ContextBuilder<SymbolContext> InternalBuilder =>
+        internal static SyntaxFolder<SymbolContext> InternalBuilder =>
             DependencyClosures.aot.bro;
 
         /// <summary>

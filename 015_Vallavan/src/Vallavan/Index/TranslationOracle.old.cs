@@ -98,7 +98,7 @@ namespace Vallavan.Index
 
             // The default combiners fold every node to zero and merge children with combine. Only
             // the string-property case is replaced below.
-            Combiners<Unit, TranslationOracle.LangTally> combiners = SuperCombiner.SuperCombiner<Unit, TranslationOracle.LangTally>(
+            Combiners<Unit, TranslationOracle.LangTally> combiners = SuperCombiner.CreateCombiners<Unit, TranslationOracle.LangTally>(
                 null, TranslationOracle.zero, fSharpFunc);
 
             StmtCombiners<Unit, LangTally> stmtCombiners = combiners.StmtCombiners;
@@ -164,7 +164,7 @@ namespace Vallavan.Index
             // passes the folded tally through unchanged.
             return Vallavan.Folder.Folder.LoopNavObject<Unit, TranslationOracle.LangTally, TranslationOracle.LangTally>(
                 null,
-                IdentityContextBuilderDefinition.IdentityContextBuilder<Unit>(),
+                ContextBuilder.IdentityContextBuilder<Unit>(),
                 RecursionControl.FullyRecursive<Unit>(),
                 TranslationOracle.zero,
                 foldConfigProperty.StmtCombiners,

@@ -73,7 +73,7 @@ namespace Vallavan.Index
       this.items = items;
     }
   
-    public override String ToString()
+    public override string ToString()
     {
       return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TreeNode<TKey, TNode>, String>>(new PrintfFormat<FSharpFunc<TreeNode<TKey, TNode>, String>, Unit, String, String, TreeNode<TKey, TNode>>("%+A")).Invoke(this);
     }

@@ -1,5 +1,5 @@
 using System;
-using AlParser;
+using Vallavan.ALParser.Common;
 using Microsoft.FSharp.Collections;
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;

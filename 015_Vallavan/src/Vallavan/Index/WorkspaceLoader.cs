@@ -9,7 +9,6 @@ using Vallavan.Workspace;
 using FSharp.Control;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using ObjectDescriptor = Vallavan.Syntax.ObjectDescriptor;
 
 namespace Vallavan.Index;
 
@@ -39,9 +38,9 @@ public static class WorkspaceLoader
     /// <paramref name="lookup"/> when it has none. A descriptor that already has a
     /// Name, or one the lookup cannot name or fails on, is returned untouched.
     /// </summary>
-    internal static ObjectDescriptor ensureDescriptor(
-        FSharpFunc<Unit, FSharpOption<ObjectDescriptor>> lookup,
-        ObjectDescriptor descriptor)
+    internal static Vallavan.Syntax.ObjectDescriptor ensureDescriptor(
+        FSharpFunc<Unit, FSharpOption<Vallavan.Syntax.ObjectDescriptor>> lookup,
+        Vallavan.Syntax.ObjectDescriptor descriptor)
     {
         // A descriptor that already has a Name skips the lookup entirely, so a store or parser
         // call is made only when the Name is missing.
@@ -65,11 +64,11 @@ public static class WorkspaceLoader
     }
 
     /// <summary>Resolves a descriptor's Name from a store's own metadata.</summary>
-    internal static ObjectDescriptor descriptorFromStore(ObjectStore store, ObjectDescriptor descriptor) =>
+    internal static Vallavan.Syntax.ObjectDescriptor descriptorFromStore(ObjectStore store, Vallavan.Syntax.ObjectDescriptor descriptor) =>
         ensureDescriptor(FuncConvert.FromFunc((Unit _) => store.Descriptor(descriptor.Reference)), descriptor);
 
     /// <summary>Resolves a descriptor's Name by parsing the start of its source.</summary>
-    internal static ObjectDescriptor descriptorFromSource(Vallavan.ObjectParser.Parser.ObjectParser parser, string source, ObjectDescriptor descriptor) =>
+    internal static Vallavan.Syntax.ObjectDescriptor descriptorFromSource(Vallavan.ObjectParser.Parser.ObjectParser parser, string source, Vallavan.Syntax.ObjectDescriptor descriptor) =>
         ensureDescriptor(FuncConvert.FromFunc((Unit _) => parser.ObjectDescriptorFromSource(source.Substring(0, Math.Min(source.Length, 500)))), descriptor);
 
     /// <summary>
@@ -117,17 +116,17 @@ public static class WorkspaceLoader
     /// </summary>
     internal static FSharpAsync<ScanResult> scanAsync(
         ObjectStore store,
-        ChannelWriter<ObjectDescriptor> writer,
+        ChannelWriter<Vallavan.Syntax.ObjectDescriptor> writer,
         LoadProgressTracker tracker) =>
         fromTask(async ct =>
         {
-            var supported = ImmutableArray.CreateBuilder<ObjectDescriptor>();
-            var unsupported = ImmutableArray.CreateBuilder<ObjectDescriptor>();
+            var supported = ImmutableArray.CreateBuilder<Vallavan.Syntax.ObjectDescriptor>();
+            var unsupported = ImmutableArray.CreateBuilder<Vallavan.Syntax.ObjectDescriptor>();
 
             try
             {
                 var enumerate = AsyncSeq.iterAsync(
-                    FuncConvert.FromFunc((ObjectDescriptor descriptor) => fromTask<Unit>(async _ =>
+                    FuncConvert.FromFunc((Vallavan.Syntax.ObjectDescriptor descriptor) => fromTask<Unit>(async _ =>
                     {
                         // Unsupported descriptors are still written to the channel, so loadOne
                         // turns them into Unsupported items that reach the index as errors.
@@ -162,7 +161,7 @@ public static class WorkspaceLoader
         });
 
     /// <summary>Loads one source from its store, turning any failure into a load error.</summary>
-    internal static LoadedObject loadOne(ObjectStore store, ObjectDescriptor descriptor)
+    internal static LoadedObject loadOne(ObjectStore store, Vallavan.Syntax.ObjectDescriptor descriptor)
     {
         // Unsupported objects are never fetched from the store; only their Name is resolved for
         // the error report.
@@ -365,13 +364,13 @@ public static class WorkspaceLoader
                 // The descriptor channel is unbounded so the scan never waits on the loaders. The
                 // loaded and parsed channels are bounded by capacity, which caps how many sources
                 // and parse results sit in memory at once.
-                var descriptors = Channel.CreateUnbounded<ObjectDescriptor>();
+                var descriptors = Channel.CreateUnbounded<Vallavan.Syntax.ObjectDescriptor>();
                 var loaded = Channel.CreateBounded<LoadedObject>(capacity);
                 var parsed = Channel.CreateBounded<ParsedObject>(capacity);
 
                 var scanTask = startChild(scanAsync(store, descriptors.Writer, tracker), ct);
 
-                var loadTask = startChild(stageAsync(descriptorBound, descriptors.Reader, loaded.Writer, FuncConvert.FromFunc((ObjectDescriptor descriptor) => loadOne(store, descriptor))), ct);
+                var loadTask = startChild(stageAsync(descriptorBound, descriptors.Reader, loaded.Writer, FuncConvert.FromFunc((Vallavan.Syntax.ObjectDescriptor descriptor) => loadOne(store, descriptor))), ct);
                 var parseTask = startChild(stageAsync(parseParallelism, loaded.Reader, parsed.Writer, FuncConvert.FromFunc((LoadedObject item) => parseOne(store, tracker, item))), ct);
 
                 async Task<ImmutableArray<LoadError>> indexAsync()
@@ -405,7 +404,7 @@ public static class WorkspaceLoader
 
                 log.Information(
                     "Loaded {Objects} object(s) from {Address}; {Errors} error(s)",
-                    scan.SupportedObjectDescriptors.Length + scan.UnsupportedObjectDescriptors.Length,
+                    scan.Descriptors.Length + scan.Unsupported.Length,
                     store.Address,
                     errors.Length);
 

@@ -1,6 +1,6 @@
 using System.Diagnostics;
 using Microsoft.FSharp.Core;
-using Vallavan.Folder.ContextBuilder;
+using static Vallavan.Folder.ContextBuilder;
 using Vallavan.Workspace;
 
 namespace Vallavan.Index;
@@ -19,12 +19,12 @@ public sealed class WorkspaceSnapshotContextIndexOptions<TContext>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal TContext context;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal ContextBuilder<TContext> builder;
+    internal SyntaxFolder<TContext> builder;
 
     /// <summary>
     /// Stores the arguments as given, without null checks.
     /// </summary>
-    public WorkspaceSnapshotContextIndexOptions(IWorkspaceAgent workspace, TContext context, ContextBuilder<TContext> builder)
+    public WorkspaceSnapshotContextIndexOptions(IWorkspaceAgent workspace, TContext context, SyntaxFolder<TContext> builder)
     {
         workspaceAgent = workspace;
         this.context = context;
@@ -33,7 +33,7 @@ public sealed class WorkspaceSnapshotContextIndexOptions<TContext>
 
     public IWorkspaceAgent Workspace => workspaceAgent;
     public TContext Context => context;
-    public ContextBuilder<TContext> Builder => builder;
+    public SyntaxFolder<TContext> Builder => builder;
 
     /// <summary>
     /// Formatted with F#'s %+A, so the result shows fields by name.

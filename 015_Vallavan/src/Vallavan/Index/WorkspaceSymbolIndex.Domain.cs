@@ -9,7 +9,7 @@ using Vallavan.Basis;
 using Vallavan.Workspace;
 using Vallavan.Syntax;
 using Vallavan.FileSystem;
-using Vallavan.Collections;
+using Vallavan.Basis.Graph;
 namespace Vallavan.Index
 {
     /// <summary>

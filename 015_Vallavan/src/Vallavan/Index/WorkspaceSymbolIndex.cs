@@ -43,7 +43,7 @@ namespace Vallavan.Index
 
         internal NamespaceSymbolIndex namespaces;
 
-        internal FrozenDictionary<Guid, ModuleSymbolIndex> moduleScopes;
+        internal FrozenDictionary<Guid, ModuleSymbolIndex<SymbolContext>> moduleScopes;
 
         internal FrozenDictionary<Guid, ModuleDefinition> modulesByGuid;
 
@@ -212,14 +212,14 @@ namespace Vallavan.Index
 
         public IEnumerable<Triple<Guid, DependsOn>> ModuleTriples => moduleDependencyGraph.SequentialTriples();
 
-        public FSharpValueOption<ModuleSymbolIndex> FindModuleScope(Guid moduleId)
+        public FSharpValueOption<ModuleSymbolIndex<SymbolContext>> FindModuleScope(Guid moduleId)
         {
-            if (moduleScopes.TryGetValue(moduleId, out ModuleSymbolIndex rscope))
+            if (moduleScopes.TryGetValue(moduleId, out ModuleSymbolIndex<SymbolContext> rscope))
             {
-                return FSharpValueOption<ModuleSymbolIndex>.NewValueSome(rscope);
+                return FSharpValueOption<ModuleSymbolIndex<SymbolContext>>.NewValueSome(rscope);
             }
 
-            return FSharpValueOption<ModuleSymbolIndex>.ValueNone;
+            return FSharpValueOption<ModuleSymbolIndex<SymbolContext>>.ValueNone;
         }
 
         public bool IsThisKeywordResolutionEnabled(Guid moduleId)

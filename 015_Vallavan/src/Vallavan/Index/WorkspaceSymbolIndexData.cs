@@ -32,7 +32,7 @@ public sealed class WorkspaceSymbolIndexData : IEquatable<WorkspaceSymbolIndexDa
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal FrozenDictionary<FilePath, Guid> compilationUnitModuleRelationship;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal FrozenDictionary<Guid, ModuleSymbolIndex> moduleScopes;
+    internal FrozenDictionary<Guid, ModuleSymbolIndex<SymbolContext>> moduleScopes;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal FrozenDictionary<Guid, ModuleDefinition> modulesByGuid;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -102,7 +102,7 @@ public sealed class WorkspaceSymbolIndexData : IEquatable<WorkspaceSymbolIndexDa
         }
     }
     [CompilationMapping(SourceConstructFlags.Field, 3)]
-    public FrozenDictionary<Guid, ModuleSymbolIndex> ModuleScopes
+    public FrozenDictionary<Guid, ModuleSymbolIndex<SymbolContext>> ModuleScopes
     {
         [DebuggerNonUserCode]
         get
@@ -285,7 +285,7 @@ public sealed class WorkspaceSymbolIndexData : IEquatable<WorkspaceSymbolIndexDa
     /// structural equality reach them by reflection.
     /// </summary>
     [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(WorkspaceSymbolIndexData))]
-    public WorkspaceSymbolIndexData(FrozenDictionary<FilePath, CompilationUnitInfo> compilationUnitsByFilePath, FrozenDictionary<int, CompilationUnitInfo> compilationUnitsByObject, FrozenDictionary<FilePath, Guid> compilationUnitModuleRelationship, FrozenDictionary<Guid, ModuleSymbolIndex> moduleScopes, FrozenDictionary<Guid, ModuleDefinition> modulesByGuid, FrozenDictionary<Guid, int> moduleTopologyMap, MutableDirectedLabeledGraph<Guid, DependsOn> moduleDependencyGraph, NamespaceSymbolIndex namespaces, FrozenDictionary<int, ObjectSymbolIndexNode> objectNodes, IReadOnlyMultiMap<QualifiableObjectReference, int> objectSymbolsByQualifiableRef, IReadOnlyMultiMap<QualifiedObjectReference, int> objectSymbolsByQualifiedRef, ObjectDependencyGraph objectGraph, FrozenDictionary<int, int> objectTopologyMap, IReadOnlyMultiMap<string, DotNetTypeIndexNode<SymbolContext>> dotNetTypesByName, FrozenDictionary<int, FSharpList<FieldDependency>> databaseFieldTriggerEvents, FrozenDictionary<int, FSharpList<FieldDependency>> pageFieldTriggerEvents, FrozenDictionary<int, FrozenSet<int>> incomingPotentialTwoStepUsages, FrozenDictionary<int, FrozenSet<int>> lookupPageIdUsage, FrozenSet<int> objectsUsingPageRun0, FrozenDictionary<string, FrozenSet<int>> objectsWithPotentialEnumReferences, FrozenDictionary<FilePath, Exception> indexFileErrorByFilePath, FrozenDictionary<string, string> objectNameByTranslationHash)
+    public WorkspaceSymbolIndexData(FrozenDictionary<FilePath, CompilationUnitInfo> compilationUnitsByFilePath, FrozenDictionary<int, CompilationUnitInfo> compilationUnitsByObject, FrozenDictionary<FilePath, Guid> compilationUnitModuleRelationship, FrozenDictionary<Guid, ModuleSymbolIndex<SymbolContext>> moduleScopes, FrozenDictionary<Guid, ModuleDefinition> modulesByGuid, FrozenDictionary<Guid, int> moduleTopologyMap, MutableDirectedLabeledGraph<Guid, DependsOn> moduleDependencyGraph, NamespaceSymbolIndex namespaces, FrozenDictionary<int, ObjectSymbolIndexNode> objectNodes, IReadOnlyMultiMap<QualifiableObjectReference, int> objectSymbolsByQualifiableRef, IReadOnlyMultiMap<QualifiedObjectReference, int> objectSymbolsByQualifiedRef, ObjectDependencyGraph objectGraph, FrozenDictionary<int, int> objectTopologyMap, IReadOnlyMultiMap<string, DotNetTypeIndexNode<SymbolContext>> dotNetTypesByName, FrozenDictionary<int, FSharpList<FieldDependency>> databaseFieldTriggerEvents, FrozenDictionary<int, FSharpList<FieldDependency>> pageFieldTriggerEvents, FrozenDictionary<int, FrozenSet<int>> incomingPotentialTwoStepUsages, FrozenDictionary<int, FrozenSet<int>> lookupPageIdUsage, FrozenSet<int> objectsUsingPageRun0, FrozenDictionary<string, FrozenSet<int>> objectsWithPotentialEnumReferences, FrozenDictionary<FilePath, Exception> indexFileErrorByFilePath, FrozenDictionary<string, string> objectNameByTranslationHash)
     {
         // Every argument is stored by reference without a null check or copy, so a null argument
         // surfaces later when that member is read or compared.

@@ -6,7 +6,7 @@ using Microsoft.FSharp.Collections;
 using System.Collections.Immutable;
 using System;
 using System.Collections.Generic;
-using AlParser.Common;
+using Vallavan.ALParser.Common;
 using Microsoft.FSharp.Reflection;
 using Microsoft.FSharp.Control;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;

@@ -142,11 +142,11 @@ namespace Vallavan.Services
     public Uri Root() {
       if ( Tag == 1 )
       {
-        return new Uri("https://www.vendor-site.example/");
+        return SiteAddress.Root;
       }
       else
       {
-        return new Uri("https://staging.vendor-site.example/");
+        return new Uri( SiteAddress.Root, "staging/" );
       }
     }
 

@@ -75,7 +75,7 @@ public sealed class EventAgentOptions : IEquatable<EventAgentOptions>, IStructur
 }
 
 [Serializable]
-public sealed class EventAgent<T> : IEventAgent<T>, IObservable<T>, IDisposable
+public sealed partial class EventAgent<T> : IEventAgent<T>, IObservable<T>, IDisposable
 {
     internal EventAgentOptions options;
     internal static int lastHandlerId = 0;

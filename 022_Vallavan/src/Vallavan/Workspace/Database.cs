@@ -304,6 +304,9 @@ typeof(Guid)
       }
       return false;
     }
+
+    /// <summary>Hashes the same parts Equals compares: the module and the object.</summary>
+    public override int GetHashCode(QualifiedObjectReference node) => HashCode.Combine<Guid, int>(node.Module, this.objectRefEqComparer.GetHashCode(node.Object));
   }
   [Serializable]
   [CompilationMapping(SourceConstructFlags.ObjectType)]

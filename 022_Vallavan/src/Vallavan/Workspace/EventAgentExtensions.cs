@@ -301,6 +301,11 @@ public static partial class EventAgentExtensions
         /// collector.
         /// </summary>
         public global::Vallavan.Workspace.IEventAgent<TEvent> @this;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal ChannelReaderCollectorStarter(global::Vallavan.Workspace.IEventAgent<TEvent> @this)
+        {
+            this.@this = @this;
+        }
 
         public override global::Microsoft.FSharp.Control.FSharpAsync<global::Vallavan.Workspace.IEventAccumulator<global::System.Threading.Channels.ChannelReader<TEvent>>> Invoke(global::Microsoft.FSharp.Core.Unit unitVar)
         {

@@ -12,7 +12,7 @@ namespace Vallavan.Workspace;
 /// </summary>
 [Serializable]
 [DebuggerDisplay("{Path}")]
-public sealed class FileStamp : IEquatable<FileStamp>, IStructuralEquatable, IComparable<FileStamp>, IComparable, IStructuralComparable {
+public sealed partial class FileStamp : IEquatable<FileStamp>, IStructuralEquatable, IComparable<FileStamp>, IComparable, IStructuralComparable {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal FilePath filePath;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]

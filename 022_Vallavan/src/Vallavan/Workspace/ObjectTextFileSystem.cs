@@ -13,7 +13,8 @@ public partial class ObjectTextFileSystem
 {
     Stream IFileSystem.Read(FileSystemResource resource)
     {
-        _ = EnsureIndex;
+        if (!Indexed)
+            BuildIndex();
         FSharpOption<ObjectReference> reference = PathToObjectReference(resource);
         if (reference == null || !ResourceIndex.TryGetValue(reference.Value, out ObjectReferenceIndex index))
             throw new FileNotFoundException($"No object at {resource} in {textResource}");

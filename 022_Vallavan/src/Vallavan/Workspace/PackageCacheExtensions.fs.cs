@@ -23,6 +23,15 @@ namespace Vallavan.Workspace {
       public int state;
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Vallavan.Workspace.IPackageCacheModuleAgent current;
+      [global::System.Diagnostics.DebuggerNonUserCode]
+      internal PackageCacheModuleSequence(global::Vallavan.Workspace.IPackageCacheAgent @this, global::System.Version version, global::System.Collections.Generic.IEnumerator<global::Vallavan.Workspace.IPackageCacheModuleAgent> @enum, int state, global::Vallavan.Workspace.IPackageCacheModuleAgent current)
+      {
+          this.@this = @this;
+          this.version = version;
+          this.@enum = @enum;
+          this.state = state;
+          this.current = current;
+      }
       /// <summary>
       /// State machine: 0 means not started, 1 means the enumerator is open, 2 and 3 mean paused
       /// after a yield, and 4 means finished. Returning 1 yields current; returning 0 ends the

@@ -10,7 +10,7 @@ namespace Vallavan.Workspace
 
     [Serializable]
     [DebuggerDisplay("{Name}")]
-    public abstract class PackagePathSettingResolution : IEquatable<PackagePathSettingResolution>, IStructuralEquatable, IComparable<PackagePathSettingResolution>, IComparable, IStructuralComparable
+    public abstract partial class PackagePathSettingResolution : IEquatable<PackagePathSettingResolution>, IStructuralEquatable, IComparable<PackagePathSettingResolution>, IComparable, IStructuralComparable
     {
         /// <summary>
         /// The tag fixes the case: 0 special override, 1 module settings, 2 workspace file, 3 user

@@ -362,5 +362,15 @@ public static partial class Packages
     {
         public FSharpFunc<PackageCachingStatus, FSharpAsync<Unit>> progress;
         public FSharpAsync<FSharpResult<Tuple<ModuleDefinition, string>, Exception>> computation;
+
+        internal ManifestAsyncStep(FSharpFunc<PackageCachingStatus, FSharpAsync<Unit>> progress, FSharpAsync<FSharpResult<Tuple<ModuleDefinition, string>, Exception>> computation)
+        {
+            this.progress = progress;
+            this.computation = computation;
+        }
+
+        /// <summary>Runs the manifest computation; any exception it throws becomes a reported Error result.</summary>
+        public override AsyncReturn Invoke(AsyncActivation<FSharpResult<Tuple<ModuleDefinition, string>, Exception>> ctxt)
+            => AsyncPrimitives.TryWith(ctxt, computation, new ManifestExceptionHandler(progress));
     }
 }

@@ -394,6 +394,13 @@ namespace Vallavan.Workspace
       {
       }
 
+      /// <summary>
+      /// A character is safe in a file name when no file system rejects it: no control
+      /// characters, no path separators, no drive colon, nothing the platform forbids.
+      /// </summary>
+      public override bool Invoke(char c) =>
+        !char.IsControl(c) && c != '/' && c != '\\' && c != ':' && System.Array.IndexOf(System.IO.Path.GetInvalidFileNameChars(), c) < 0;
+
       internal static readonly CharPredicate Instance = new CharPredicate();
     }
   }

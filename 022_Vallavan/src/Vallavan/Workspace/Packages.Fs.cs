@@ -279,6 +279,26 @@ namespace Vallavan.Workspace
                 this.progressIndex = progressIndex;
                 this.usedNames = usedNames;
             }
+
+            /// <summary>
+            /// Each object symbol goes to its own file in the partition folder, named after the
+            /// object when the name is safe for a file name, else after its index.
+            /// </summary>
+            public override FSharpAsync<Unit> Invoke(SymbolStructure symbol)
+            {
+                if (!(symbol is SymbolStructure.Object obj))
+                    return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                SymbolReferenceObject symObj = obj.Item;
+                string name = symObj.Element.ValueKind == JsonValueKind.Object && symObj.Element.TryGetProperty("Name", out JsonElement nameElement) && nameElement.ValueKind == JsonValueKind.String
+                    ? nameElement.GetString()
+                    : null;
+                string fileName = name != null && IsSafePackageName(name)
+                    ? GetUniqueSymbolName(usedNames, symObj.Type.ToString(), name)
+                    : FormatProgressSymbolName(progressIndex, null);
+                FilePath objectPath = symbolReferencePartitionPath.Combine(fileName);
+                return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(
+                    new OpenPartitionFileAndWrite(localFileProvider, progress, jsonWriterOptions, progressIndex, symObj, objectPath));
+            }
         }
 
         /// <summary>
@@ -446,6 +466,13 @@ namespace Vallavan.Workspace
             public FSharpFunc<PackageCachingStatus, FSharpAsync<Unit>> progress;
             public ILogger logger;
             public FilePath symbolReferencePartitionPath;
+
+            public override FSharpAsync<Unit> Invoke(JsonDocument document) =>
+                new ProcessSymbolDocument(localFileProvider, globalScope, calculateProgress, progress, logger, symbolReferencePartitionPath).Invoke(document);
         }
+
+        /// <summary>A partition file holds the object's own JSON element, as the package wrote it.</summary>
+        internal static void WriteSymbolReferenceObject(Utf8JsonWriter writer, SymbolReferenceObject symObj) =>
+            symObj.Element.WriteTo(writer);
     }
 }

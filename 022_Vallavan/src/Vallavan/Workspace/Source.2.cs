@@ -290,7 +290,7 @@ namespace Vallavan.Workspace
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
-    public sealed class WorkspaceSourceModuleAgentOptions
+    public sealed partial class WorkspaceSourceModuleAgentOptions
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal RequiredModuleStatus moduleStatus;

@@ -26,7 +26,7 @@ public static partial class TempPackageCache
             return true;
         try
         {
-            using Process process = Process.GetProcessById(processId);
+            using System.Diagnostics.Process process = System.Diagnostics.Process.GetProcessById(processId);
             return !process.HasExited;
         }
         catch (ArgumentException)

@@ -25,7 +25,7 @@ public partial class UnsatisfiableVersionConstraintException : global::System.Ex
 
 [global::System.Serializable]
 [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
-public class UnresolvableVersionConstraintException : global::System.Exception, global::Vallavan.Basis.IPrismException
+public partial class UnresolvableVersionConstraintException : global::System.Exception, global::Vallavan.Basis.IPrismException
 {
     /// <summary>
     /// The constraint that could not be resolved. Source and the log writer both depend on it.

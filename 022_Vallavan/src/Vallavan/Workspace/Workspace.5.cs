@@ -18,6 +18,11 @@ public enum TraceableVersionConstraintEqualityComparerCriteria {
 /// </summary>
 public sealed class TraceableVersionConstraintEqualityComparer : EqualityComparer<TraceableVersionConstraint> {
     internal bool strict;
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal TraceableVersionConstraintEqualityComparer(bool strict)
+    {
+        this.strict = strict;
+    }
     internal static TraceableVersionConstraintEqualityComparer strictInstance;
     internal static TraceableVersionConstraintEqualityComparer justVersionConstraintsInstance;
 

@@ -16,7 +16,7 @@ namespace Vallavan.Workspace;
 /// </summary>
 [Serializable]
 [CompilationMapping(SourceConstructFlags.RecordType)]
-public sealed class WorkspacePackageCacheModuleAgentOptions
+public sealed partial class WorkspacePackageCacheModuleAgentOptions
 {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly IPackageCacheAgent PackageCacheAgent;

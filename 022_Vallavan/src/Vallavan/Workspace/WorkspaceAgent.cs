@@ -22,7 +22,7 @@ namespace Vallavan.Workspace
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
-    public sealed class WorkspaceAgentOptions {
+    public sealed partial class WorkspaceAgentOptions {
 
         public IFileProvider FileProvider => fileSource;
         public FSharpFunc<Tuple<SourceFileInfo, FSharpSet<PreprocessorSymbol>, FSharpList<CompilerDirective>>, CompilationUnitFile> CompilationUnitParser => unitParser;

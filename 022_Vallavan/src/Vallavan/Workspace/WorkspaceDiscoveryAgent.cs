@@ -22,31 +22,31 @@ public sealed partial class WorkspaceDiscoveryAgent : IWorkspaceDiscoveryAgent, 
     public static IWorkspaceDiscoveryAgent New(WorkspaceDiscoveryOptions options) =>
         new WorkspaceDiscoveryAgent(options);
 
-    WorkspaceDiscoveryOptions options;
+    internal WorkspaceDiscoveryOptions options;
 
-    static int lastId;
-    string agentDescriptor;
-    AtomicBool disposed;
-    EventAgent<WorkspaceDiscovery> onDiscovery;
+    internal static int lastId;
+    internal string agentDescriptor;
+    internal AtomicBool disposed;
+    internal EventAgent<WorkspaceDiscovery> onDiscovery;
 
-    WorkspaceDiscoveryAgentState state;
-    ProgressIndex progress;
+    internal WorkspaceDiscoveryAgentState state;
+    internal ProgressIndex progress;
 
-    FSharpList<WorkspaceResolutionStep> reverseCausalChain;
-    FSharpMap<int, WorkspaceResolutionStep> causalChain;
+    internal FSharpList<WorkspaceResolutionStep> reverseCausalChain;
+    internal FSharpMap<int, WorkspaceResolutionStep> causalChain;
 
-    FSharpMap<ModuleRef, RequiredModuleStatus> requiredModules;
-    FSharpList<ModuleError> moduleErrors;
-    FSharpList<CriticalModuleError> criticalModuleErrors;
-    FSharpList<WorkspaceDiscovery> discoveries;
+    internal FSharpMap<ModuleRef, RequiredModuleStatus> requiredModules;
+    internal FSharpList<ModuleError> moduleErrors;
+    internal FSharpList<CriticalModuleError> criticalModuleErrors;
+    internal FSharpList<WorkspaceDiscovery> discoveries;
 
-    ImmutableDictionary<FilePath, bool> discoveryUsageMap;
-    int lastResolvedOrder;
-    bool outOfMemoryIssue;
+    internal ImmutableDictionary<FilePath, bool> discoveryUsageMap;
+    internal int lastResolvedOrder;
+    internal bool outOfMemoryIssue;
 
-    bool isDebugCausalChainEnabled = false;
+    internal bool isDebugCausalChainEnabled = false;
 
-    SafeTaskCompletionSource<FSharpUnit> completion;
+    internal SafeTaskCompletionSource<FSharpUnit> completion;
 
     void IDisposable.Dispose()
     {
@@ -54,7 +54,7 @@ public sealed partial class WorkspaceDiscoveryAgent : IWorkspaceDiscoveryAgent, 
         FSharpAsync.RunSynchronously(FDeferred.send(this, StopMessage.start), null, null);
     }
 
-    FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> agent;
+    internal FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> agent;
 
     string IProcessAgent<FSharpUnit>.Descriptor => agentDescriptor;
     Task<FSharpUnit> IProcessAgent<FSharpUnit>.Completion => completion.Task;

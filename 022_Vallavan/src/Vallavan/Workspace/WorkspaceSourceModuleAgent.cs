@@ -16,23 +16,23 @@ namespace Vallavan.Workspace
     /// </summary>
     public sealed partial class WorkspaceSourceModuleAgent : IWorkspaceModuleAgent, IProcessAgent<Unit>, IWorkspaceFileScope, IDisposable
     {
-        WorkspaceSourceModuleAgentOptions options;
-        Guid _moduleId;
-        string _agentDescriptor;
+        internal WorkspaceSourceModuleAgentOptions options;
+        internal Guid _moduleId;
+        internal string _agentDescriptor;
 
-        AtomicBool _disposed;
-        SafeTaskCompletionSource<Unit> _completion;
-        WorkspaceSourceModuleAgentState _state;
+        internal AtomicBool _disposed;
+        internal SafeTaskCompletionSource<Unit> _completion;
+        internal WorkspaceSourceModuleAgentState _state;
 
-        FSharpList<WorkspaceFile> _files;
-        ImmutableArray<TranslationFileMetadata> _translations;
-        Task _translationsTask;
+        internal FSharpList<WorkspaceFile> _files;
+        internal ImmutableArray<TranslationFileMetadata> _translations;
+        internal Task _translationsTask;
 
-        SafeTaskCompletionSource<uint> _fileTally;
-        ProgressIndex _progress;
-        EventAgent<WorkspaceFile> _fileUpdated;
+        internal SafeTaskCompletionSource<uint> _fileTally;
+        internal ProgressIndex _progress;
+        internal EventAgent<WorkspaceFile> _fileUpdated;
 
-        FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage> _agent;
+        internal FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage> _agent;
 
         /// <summary>Create new <see cref="IWorkspaceModuleAgent"/> object.</summary>
         public static IWorkspaceModuleAgent New(WorkspaceSourceModuleAgentOptions options) =>

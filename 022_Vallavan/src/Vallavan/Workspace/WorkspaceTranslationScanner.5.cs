@@ -747,6 +747,54 @@ namespace Vallavan.Workspace
                 global::System.Diagnostics.DebuggerBrowsableState.Never
             )]
             public FilePath current;
+
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal TranslationFileEnumerator(IFileProvider fileProvider, FilePath translationsPath, global::Vallavan.Workspace.WorkspaceTranslationScanner.LocationKind locationKind, FSharpOption<PathRecursionDepth> overrideDepth, Activity activity, global::System.Collections.Generic.IEnumerator<FilePath> @enum, int pc, FilePath current)
+            {
+                this.fileProvider = fileProvider;
+                this.translationsPath = translationsPath;
+                this.locationKind = locationKind;
+                this.overrideDepth = overrideDepth;
+                this.activity = activity;
+                this.@enum = @enum;
+                this.ProgramCounter = pc;
+                this.current = current;
+            }
+
+            /// <summary>Walks the translation files one by one: 1 gives the next path, 0 ends.</summary>
+            public override int GenerateNext(ref global::System.Collections.Generic.IEnumerable<FilePath> next)
+            {
+                if (ProgramCounter == 2)
+                    return 0;
+                if (ProgramCounter == 0)
+                {
+                    @enum = EnumerateTranslationFiles(fileProvider, translationsPath, locationKind,
+                        overrideDepth == null ? null : overrideDepth.Value).GetEnumerator();
+                    ProgramCounter = 1;
+                }
+                if (@enum.MoveNext())
+                {
+                    current = @enum.Current;
+                    return 1;
+                }
+                Close();
+                return 0;
+            }
+
+            public override void Close()
+            {
+                @enum?.Dispose();
+                @enum = null;
+                ProgramCounter = 2;
+                current = default(FilePath);
+            }
+
+            public override bool CheckClose => ProgramCounter == 1;
+
+            public override FilePath LastGenerated => current;
+
+            public override global::System.Collections.Generic.IEnumerator<FilePath> GetFreshEnumerator() =>
+                new TranslationFileEnumerator(fileProvider, translationsPath, locationKind, overrideDepth, null, null, 0, default(FilePath));
         }
     }
 }

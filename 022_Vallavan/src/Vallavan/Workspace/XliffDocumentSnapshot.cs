@@ -20,6 +20,9 @@ namespace Vallavan.Workspace;
 [global::Microsoft.FSharp.Core.CompilationMapping(SourceConstructFlags.Module)]
 public static partial class XliffDocumentSnapshot
 {
+    /// <summary>Format version written into each snapshot.</summary>
+    internal const string SnapshotFormatVersion = "1";
+
     /// <summary>
     /// Writes the parsed document as a nested "document" object whose property names must match
     /// ParseDocument and ParseFile exactly, or a verified save's read-back fails.
@@ -311,6 +314,24 @@ public static partial class XliffDocumentSnapshot
             this.metadata = metadata;
             this.cancellationToken = cancellationToken;
         }
+
+        /// <summary>
+        /// Writes the snapshot object that ParseMetadata reads: "version", "file", "module", then
+        /// the document, or the error message when the file did not parse.
+        /// </summary>
+        public override FSharpAsync<Unit> Invoke(Utf8JsonWriter writer)
+        {
+            writer.WriteStartObject();
+            writer.WriteString("version", SnapshotFormatVersion);
+            writer.WriteString("file", metadata.File.Item);
+            writer.WriteString("module", metadata.ModuleId);
+            if (metadata.DocumentMetadata.IsOk)
+                XliffDocumentSnapshot.WriteDocument(writer, metadata.DocumentMetadata, null);
+            else
+                writer.WriteString("error", metadata.DocumentMetadata.ErrorValue.Message);
+            writer.WriteEndObject();
+            return FSharpAsync.AwaitTask(writer.FlushAsync(cancellationToken));
+        }
     }
 
     [global::System.Serializable]
@@ -568,6 +589,14 @@ public static partial class XliffDocumentSnapshot
             this.diff = diff;
             this.sb = sb;
         }
+
+        /// <summary>Writes one line per difference.</summary>
+        public override Unit Invoke(Unit unitVar)
+        {
+            foreach (MetadataDifference difference in diff)
+                sb.AppendLine(difference.ToString());
+            return null;
+        }
     }
 
     /// <summary>
@@ -716,6 +745,18 @@ public static partial class XliffDocumentSnapshot
             this.metadata = metadata;
             this.cancellationToken = cancellationToken;
             this.memory = memory;
+        }
+
+        /// <summary>
+        /// The snapshot reaches the target only when it reads back equal to what was saved;
+        /// otherwise the save fails and the target is left untouched.
+        /// </summary>
+        public override FSharpAsync<Unit> Invoke(TranslationFileMetadata reloaded)
+        {
+            List<MetadataDifference> differences = new List<MetadataDifference>(Diff(metadata, reloaded, EqualityComparer<FilePath>.Default));
+            if (differences.Count > 0)
+                throw new InvalidDataException("Translation file snapshot does not read back as written:" + Environment.NewLine + string.Join(Environment.NewLine, differences));
+            return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new CopyMemoryToStream(stream, cancellationToken, memory));
         }
     }
 

@@ -1,4 +1,6 @@
 namespace Vallavan.Semantics.PrismPath;
+using PrismPath = Vallavan.Syntax.AlPrismPath.PrismPath;
+using PrismPathStep = Vallavan.Syntax.AlPrismPath.PrismPathStep;
 
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using System;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 
 namespace Vallavan.Semantics.PrismPath;
 

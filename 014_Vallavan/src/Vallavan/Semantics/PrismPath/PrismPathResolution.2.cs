@@ -4,23 +4,20 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using Vallavan.Edit;
 using Vallavan.Folder;
 using Vallavan.Index;
 using Vallavan.Syntax;
 using Vallavan.Syntax.AlPrismPath;
 using Vallavan.Workspace;
-using static QueryPrograms;
-using static Vallavan.Edit.QueryPrograms;
 using static Vallavan.Folder.Folder;
-using static Vallavan.Folder.FolderUtil;
-using static Vallavan.Folder.Fold;
-using static SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using static Vallavan.Syntax.Statement;
 using static Vallavan.Syntax.Expression;
 
 namespace Vallavan.Semantics.PrismPath
 {
+using PrismPath = Vallavan.Syntax.AlPrismPath.PrismPath;
+using PrismPathStep = Vallavan.Syntax.AlPrismPath.PrismPathStep;
     [RequireQualifiedAccess]
     public static partial class PrismPathResolution
     {

@@ -6,11 +6,11 @@ using Vallavan.Syntax;
 using Vallavan.Folder;
 using Vallavan.Semantics;
 using Identifier = Vallavan.Syntax.Identifier;
-using NodePath = SemanticAnalysis.NodePath;
+using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
 
 namespace Vallavan.Semantics.PrismPath
 {
-    [Microsoft.FSharp.Core.RequireQualifiedAccessAttribute]
+    // RequireQualifiedAccess stands on the PrismPathResolution.2.cs half
     [Microsoft.FSharp.Core.CompilationMappingAttribute(Microsoft.FSharp.Core.SourceConstructFlags.Module)]
     public static partial class PrismPathResolution
     {

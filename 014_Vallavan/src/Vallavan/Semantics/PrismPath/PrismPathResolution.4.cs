@@ -2,7 +2,7 @@ namespace Vallavan.Semantics.PrismPath;
 
 using System;
 using System.Collections.Immutable;
-using Folder;
+using Vallavan.Folder;
 using Syntax;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;

@@ -7,7 +7,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Reflection;
 using Microsoft.FSharp.Linq.RuntimeHelpers;
-using SemanticAnalysis = global::Vallavan.Semantics;
+using SemanticAnalysis = global::Vallavan.Semantics.SemanticAnalysis;
 namespace Vallavan.Semantics.PrismPath
 {
   public static partial class PrismPathResolution

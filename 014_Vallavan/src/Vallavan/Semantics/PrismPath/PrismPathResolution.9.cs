@@ -6,6 +6,8 @@ using Vallavan.Syntax.AlPrismPath;
 
 namespace Vallavan.Semantics.PrismPath
 {
+using PrismPath = Vallavan.Syntax.AlPrismPath.PrismPath;
+using PrismPathStep = Vallavan.Syntax.AlPrismPath.PrismPathStep;
     public static partial class PrismPathResolution
     {
         internal sealed partial class mb : GeneratedSequenceBase<PrismPathStep>

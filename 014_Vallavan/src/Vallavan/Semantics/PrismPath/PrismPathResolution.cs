@@ -2,7 +2,7 @@ using System;
 using Microsoft.FSharp.Core;
 using Vallavan.Folder;
 using Vallavan.Syntax;
-using static Vallavan.Semantics.PrismPath.NodePathContextBuilder;
+using static Vallavan.Semantics.NodePathContextBuilder;
 using static Vallavan.Folder.Folder;
 using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
 using ObjectMetadataStep = Vallavan.Semantics.SemanticAnalysis.ObjectMetadataStep;
@@ -19,9 +19,9 @@ namespace Vallavan.Semantics.PrismPath
         /// </summary>
         public static void IterNodePath(FSharpFunc<NodePath, Unit> action, AlObject alObject, Guid moduleId, int objectSymbol)
         {
-            // The arguments are positional and follow the field order read back below. The path
-            // stack is not calculated, extendable optimization is on, key optimization is on,
-            // debug is off, and there is no access guard. The last slot stays empty here. The
+            // The arguments are positional and follow the field order read back below. No root
+            // property step is injected, all properties and all declarations get steps, semantic
+            // details are off and there is no symbol index. The last slot stays empty here. The
             // callback is added only in the copy that follows.
             var options = new NodePathContextBuilderOptions(false, true, true, false, null, null);
 
@@ -31,18 +31,18 @@ namespace Vallavan.Semantics.PrismPath
             // first value. Changing it here would break the one-to-one copy.
             var options1 = new NodePathContextBuilderOptions
             (
-                options.CalculateStackOfNodePath,
-                options.ExtendableOptimization,
-                options.KeyOptimization,
-                options.Debug,
-                options.GuardForAccess,
+                options.InjectRootPropertyStep,
+                options.IncludeAllProperties,
+                options.IncludeAllDeclarations,
+                options.IncludeSemanticDetails,
+                options.SymbolIndex,
                 FSharpOption<FSharpFunc<NodePath, Unit>>.Some(action)
             );
 
             // The builder must be created from the copy that holds the callback. Built from the
             // first options value, it would get an empty callback slot, and the walk would run
             // without reporting a single path.
-            var contextBuilder = mkNodePathContextBuilder(options1);
+            var contextBuilder = nodePathContextBuilder(options1);
 
             // Every path the walk reports grows from this top entry. It pairs the module id with
             // the object symbol, so two objects with the same symbol in different modules start

@@ -10,11 +10,11 @@ namespace Vallavan.Semantics.PrismPath
   public static partial class PrismPathResolution
   {
     [Serializable]
-    internal sealed class OnModuleNameSpace : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, string, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
+    internal sealed class OnModuleNameSpace : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, string, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
       internal OnModuleNameSpace(){ }
-      public override global::Microsoft.FSharp.Core.Unit Invoke(global::SemanticAnalysis.NodePath ctx, string name, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pracc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+      public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string name, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pracc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
       {
         return pracc.Result;
       }
@@ -23,11 +23,11 @@ namespace Vallavan.Semantics.PrismPath
     }
 
     [Serializable]
-    internal sealed class OnModuleName : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, string, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
+    internal sealed class OnModuleName : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, string, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
       internal OnModuleName(){ }
-      public override global::Microsoft.FSharp.Core.Unit Invoke(global::SemanticAnalysis.NodePath ctx, string name, global::Vallavan.Syntax.ObjectReference oref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pracc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+      public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string name, global::Vallavan.Syntax.ObjectReference oref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pracc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
       {
         return pracc.Result;
       }
@@ -36,11 +36,11 @@ namespace Vallavan.Semantics.PrismPath
     }
 
     [Serializable]
-    internal sealed class OnDotNetModuleQualifiedName : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, int, string, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
+    internal sealed class OnDotNetModuleQualifiedName : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, int, string, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
       internal OnDotNetModuleQualifiedName(){ }
-      public override global::Microsoft.FSharp.Core.Unit Invoke(global::SemanticAnalysis.NodePath ctx, int id, string name, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pracc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+      public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pracc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
       {
         return pracc.Result;
       }
@@ -49,12 +49,12 @@ namespace Vallavan.Semantics.PrismPath
     }
 
     [Serializable]
-    internal sealed class OnDotNetModuleReference : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, int, string, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>>
+    internal sealed class OnDotNetModuleReference : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, int, string, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
       internal OnDotNetModuleReference(){ }
       [global::System.Diagnostics.DebuggerNonUserCode]
-      public override global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit> Invoke(global::SemanticAnalysis.NodePath ctx, int id, string name, global::Vallavan.Syntax.ObjectReference oref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pracc)
+      public override global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, global::Vallavan.Syntax.ObjectReference oref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pracc)
       {
         return new global::Vallavan.Semantics.PrismPath.PrismPathResolution.OnDotNetModuleReferenceAt(this, ctx, id, name, oref, pracc);
       }
@@ -67,13 +67,13 @@ namespace Vallavan.Semantics.PrismPath
     {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Vallavan.Semantics.PrismPath.PrismPathResolution.OnDotNetModuleReference parent;
-      public global::SemanticAnalysis.NodePath ctx;
+      public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
       public int id;
       public string name;
       public global::Vallavan.Syntax.ObjectReference oref;
       public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pracc;
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal OnDotNetModuleReferenceAt(global::Vallavan.Semantics.PrismPath.PrismPathResolution.OnDotNetModuleReference parent, global::SemanticAnalysis.NodePath ctx, int id, string name, global::Vallavan.Syntax.ObjectReference oref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pracc)
+      internal OnDotNetModuleReferenceAt(global::Vallavan.Semantics.PrismPath.PrismPathResolution.OnDotNetModuleReference parent, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, global::Vallavan.Syntax.ObjectReference oref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pracc)
       {
         this.parent = parent;
         this.ctx = ctx;
@@ -90,11 +90,11 @@ namespace Vallavan.Semantics.PrismPath
     }
 
     [Serializable]
-    internal sealed class OnNameSpace : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, string, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
+    internal sealed class OnNameSpace : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, string, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
       internal OnNameSpace(){ }
-      public override global::Microsoft.FSharp.Core.Unit Invoke(global::SemanticAnalysis.NodePath ctx, string name, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pracc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+      public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string name, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pracc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
       {
         return pracc.Result;
       }
@@ -103,11 +103,11 @@ namespace Vallavan.Semantics.PrismPath
     }
 
     [Serializable]
-    internal sealed class OnDotNetType : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.DotNetAssembly, global::Microsoft.FSharp.Core.Unit>, global::Microsoft.FSharp.Core.Unit>
+    internal sealed class OnDotNetType : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.DotNetAssembly, global::Microsoft.FSharp.Core.Unit>, global::Microsoft.FSharp.Core.Unit>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
       internal OnDotNetType(){ }
-      public override global::Microsoft.FSharp.Core.Unit Invoke(global::SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.DotNetAssembly, global::Microsoft.FSharp.Core.Unit> dnaacc)
+      public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.DotNetAssembly, global::Microsoft.FSharp.Core.Unit> dnaacc)
       {
         return null;
       }
@@ -116,11 +116,11 @@ namespace Vallavan.Semantics.PrismPath
     }
 
     [Serializable]
-    internal sealed class OnDotNetAssembly : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::SemanticAnalysis.NodePath, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.DotNetAssembly>, global::Microsoft.FSharp.Core.Unit>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
+    internal sealed class OnDotNetAssembly : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.DotNetAssembly>, global::Microsoft.FSharp.Core.Unit>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
       internal OnDotNetAssembly(){ }
-      public override global::Microsoft.FSharp.Core.Unit Invoke(global::SemanticAnalysis.NodePath ctx, string name, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.DotNetAssembly>, global::Microsoft.FSharp.Core.Unit> bacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+      public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string name, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.DotNetAssembly>, global::Microsoft.FSharp.Core.Unit> bacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
       {
         return bacc.Result;
       }
@@ -129,16 +129,16 @@ namespace Vallavan.Semantics.PrismPath
     }
 
     [Serializable]
-    internal sealed class AddToBuilder : global::Microsoft.FSharp.Core.FSharpFunc<global::SemanticAnalysis.NodePath, global::Microsoft.FSharp.Core.Unit>
+    internal sealed class AddToBuilder : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Microsoft.FSharp.Core.Unit>
     {
-      public global::System.Collections.Immutable.ImmutableArray<global::SemanticAnalysis.NodePath>.Builder builder;
+      public global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Semantics.SemanticAnalysis.NodePath>.Builder builder;
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal AddToBuilder(global::System.Collections.Immutable.ImmutableArray<global::SemanticAnalysis.NodePath>.Builder builder)
+      internal AddToBuilder(global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Semantics.SemanticAnalysis.NodePath>.Builder builder)
       {
         this.builder = builder;
       }
 
-      public override global::Microsoft.FSharp.Core.Unit Invoke(global::SemanticAnalysis.NodePath item)
+      public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath item)
       {
         builder.Add(item);
         return null;
@@ -151,16 +151,16 @@ namespace Vallavan.Semantics.PrismPath
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
     internal sealed partial class mb : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Syntax.AlPrismPath.PrismPathStep>
     {
-      public global::SemanticAnalysis.NodePath nodePath;
-      public global::QNaming qnaming;
+      public global::Vallavan.Semantics.SemanticAnalysis.NodePath nodePath;
+      public global::Vallavan.Semantics.PrismPath.QNaming qnaming;
       public global::Microsoft.FSharp.Core.FSharpOption<int> overloadIndex;
       public global::Vallavan.Index.WorkspaceSymbolIndex symbols;
-      public global::SemanticAnalysis.NodePath subpath;
+      public global::Vallavan.Semantics.SemanticAnalysis.NodePath subpath;
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public int pc;
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Vallavan.Syntax.AlPrismPath.PrismPathStep current;
-      public mb(global::SemanticAnalysis.NodePath nodePath, global::QNaming qnaming, global::Microsoft.FSharp.Core.FSharpOption<int> overloadIndex, global::Vallavan.Index.WorkspaceSymbolIndex symbols, global::SemanticAnalysis.NodePath subpath, int pc, global::Vallavan.Syntax.AlPrismPath.PrismPathStep current)
+      public mb(global::Vallavan.Semantics.SemanticAnalysis.NodePath nodePath, global::Vallavan.Semantics.PrismPath.QNaming qnaming, global::Microsoft.FSharp.Core.FSharpOption<int> overloadIndex, global::Vallavan.Index.WorkspaceSymbolIndex symbols, global::Vallavan.Semantics.SemanticAnalysis.NodePath subpath, int pc, global::Vallavan.Syntax.AlPrismPath.PrismPathStep current)
       {
         this.nodePath = nodePath;
         this.qnaming = qnaming;

@@ -264,11 +264,11 @@ namespace Vallavan.Semantics.Xliff
     internal static void CollectSourceIds(ImmutableArray<TranslationNodeSourceId>.Builder resultBuilder, SemanticAnalysis.NodePath cursor)
     {
       {
-        // Tag 1 is the Some case of TryUp. The root has no parent and stops the recursion.
+        // TryUp is None at the root, which has no parent; that stops the recursion.
         var matchValue = cursor.TryUp;
-        if (matchValue.Tag == 1)
+        if (matchValue != null)
         {
-          CollectSourceIds(resultBuilder, matchValue.Item);
+          CollectSourceIds(resultBuilder, matchValue.Value);
         }
       }
       {
@@ -540,9 +540,9 @@ namespace Vallavan.Semantics.Xliff
     {
       {
         var matchValue = cursor.TryUp;
-        if (matchValue.Tag == 1)
+        if (matchValue != null)
         {
-          AppendPath(@this, matchValue.Item);
+          AppendPath(@this, matchValue.Value);
         }
       }
       {

@@ -3,7 +3,7 @@ namespace Vallavan.Semantics.Xliff;
 using System;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Index;
 using Vallavan.Syntax;
 using Vallavan.Syntax.Xliff;
@@ -30,7 +30,7 @@ public static partial class XliffId
         // Scans the descriptors in index order and stops at the first one whose type and hash both
         // match, so when two objects share a kind and hash, the earlier one wins. The cost grows
         // with the number of descriptors, because the hash is computed again for each candidate.
-        var found = SeqModule.TryFind<ObjectDescriptor>(new ObjectDescriptorMatcher(objectType, objectHash), index.ObjectDescriptors);
+        var found = SeqModule.TryFind<Vallavan.Index.ObjectDescriptor>(new ObjectDescriptorMatcher(objectType, objectHash), index.ObjectDescriptors);
         // An F# None option is represented as null, so this null check is how a missing match is
         // detected. Callers receive null, not an exception, when nothing matches or the index is
         // empty.
@@ -357,7 +357,7 @@ public static partial class XliffId
     /// the instance can change what it matches between calls.
     /// </summary>
     [Serializable]
-    internal sealed class ObjectDescriptorMatcher : FSharpFunc<ObjectDescriptor, bool>
+    internal sealed class ObjectDescriptorMatcher : FSharpFunc<Vallavan.Index.ObjectDescriptor, bool>
     {
         public ObjectType objectType;
         public string? objectHash;
@@ -369,7 +369,7 @@ public static partial class XliffId
             this.objectHash = objectHash;
         }
 
-        public override bool Invoke(ObjectDescriptor od)
+        public override bool Invoke(Vallavan.Index.ObjectDescriptor od)
         {
             // The type is compared before hashing, so the name is hashed only for descriptors of
             // the requested kind.

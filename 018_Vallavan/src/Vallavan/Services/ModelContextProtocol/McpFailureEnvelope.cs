@@ -18,6 +18,13 @@ public static class McpFailureEnvelope
   /// <summary>
   /// Build a detailed failure envelope as a CallToolResult with structured content.
   /// </summary>
+  /// <summary>
+  /// Build a failure envelope whose retry advice follows the error: transient errors are
+  /// retryable, the rest permanent.
+  /// </summary>
+  public static CallToolResult build ( McpError error, string details ) =>
+    buildDetailed ( McpErrorModule.isTransient ( error ) ? McpErrorModule.Retry.Retryable : new McpErrorModule.Retry ( true, null, null ), error, details );
+
   public static CallToolResult buildDetailed ( McpErrorModule.Retry retry, McpError error, string details )
   {
     // The details string is always wrapped as Some, so the envelope carries it even when it is

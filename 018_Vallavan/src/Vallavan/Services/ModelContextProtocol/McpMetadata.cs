@@ -12,7 +12,7 @@ using Microsoft.FSharp.Collections;
 
 namespace Vallavan.Services.ModelContextProtocol;
 
-public static class McpMetadata
+public static partial class McpMetadata
 {
     // Identifies parameters the MCP SDK injects; these are excluded from the caller
     // facing request shape because the SDK supplies them from ambient context.

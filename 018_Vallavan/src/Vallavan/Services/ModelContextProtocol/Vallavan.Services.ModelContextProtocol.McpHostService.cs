@@ -1,3 +1,4 @@
+using System;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
@@ -46,7 +47,7 @@ public sealed partial class McpHostService : IAsyncDisposable, IMcpHostService
   ) => new McpHostService(workspaceProvider, licenseProvider, logger);
 
   // IMcpHostService Methods
-  bool IMcpHostService.IsRunning => status.IsRunning;
+  bool IMcpHostService.IsRunning => status == McpHostServiceStatus.Started;
 
   /// <summary>
   /// Holds a value only while a port is active, so callers never read a stale port when nothing is

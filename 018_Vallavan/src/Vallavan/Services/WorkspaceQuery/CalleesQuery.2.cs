@@ -7,7 +7,7 @@ using Microsoft.FSharp.Core;
 using Vallavan.Folder;
 using Vallavan.Index;
 using Vallavan.Semantics;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
 
@@ -67,23 +67,23 @@ namespace Vallavan.Services.WorkspaceQuery
                 var name = step.Name;
                 switch (head.Kind) {
                     case PrismPathStepKind.Codeunit:
-                        return FSharpResult<ObjectReference, string>.NewOk(ObjectReference.NewCodeunitRef(Reference.NewNameReference(name)));
+                        return FSharpResult<ObjectReference, string>.NewOk(new ObjectReference(ObjectType.Codeunit, Reference.NewNameReference(name)));
                     case PrismPathStepKind.Table:
-                        return FSharpResult<ObjectReference, string>.NewOk(ObjectReference.NewTableRef(Reference.NewNameReference(name)));
+                        return FSharpResult<ObjectReference, string>.NewOk(new ObjectReference(ObjectType.Table, Reference.NewNameReference(name)));
                     case PrismPathStepKind.Form:
-                        return FSharpResult<ObjectReference, string>.NewOk(ObjectReference.NewFormRef(Reference.NewNameReference(name)));
+                        return FSharpResult<ObjectReference, string>.NewOk(new ObjectReference(ObjectType.Form, Reference.NewNameReference(name)));
                     case PrismPathStepKind.Page:
-                        return FSharpResult<ObjectReference, string>.NewOk(ObjectReference.NewPageRef(Reference.NewNameReference(name)));
+                        return FSharpResult<ObjectReference, string>.NewOk(new ObjectReference(ObjectType.Page, Reference.NewNameReference(name)));
                     case PrismPathStepKind.Report:
-                        return FSharpResult<ObjectReference, string>.NewOk(ObjectReference.NewReportRef(Reference.NewNameReference(name)));
+                        return FSharpResult<ObjectReference, string>.NewOk(new ObjectReference(ObjectType.Report, Reference.NewNameReference(name)));
                     case PrismPathStepKind.Menusuite:
-                        return FSharpResult<ObjectReference, string>.NewOk(ObjectReference.NewMenuSuiteRef(Reference.NewNameReference(name)));
+                        return FSharpResult<ObjectReference, string>.NewOk(new ObjectReference(ObjectType.MenuSuite, Reference.NewNameReference(name)));
                     case PrismPathStepKind.Query:
-                        return FSharpResult<ObjectReference, string>.NewOk(ObjectReference.NewQueryRef(Reference.NewNameReference(name)));
+                        return FSharpResult<ObjectReference, string>.NewOk(new ObjectReference(ObjectType.Query, Reference.NewNameReference(name)));
                     case PrismPathStepKind.Xmlport:
-                        return FSharpResult<ObjectReference, string>.NewOk(ObjectReference.NewXmlPortRef(Reference.NewNameReference(name)));
+                        return FSharpResult<ObjectReference, string>.NewOk(new ObjectReference(ObjectType.XmlPort, Reference.NewNameReference(name)));
                     case PrismPathStepKind.Dataport:
-                        return FSharpResult<ObjectReference, string>.NewOk(ObjectReference.NewDataportRef(Reference.NewNameReference(name)));
+                        return FSharpResult<ObjectReference, string>.NewOk(new ObjectReference(ObjectType.Dataport, Reference.NewNameReference(name)));
                     default:
                         return FSharpResult<ObjectReference, string>.NewError("Unsupported Prism Path step kind.");
                 }
@@ -185,12 +185,12 @@ namespace Vallavan.Services.WorkspaceQuery
             switch (scope) {
                 case Scope.TypedScope typedScope: {
                     var matchValue = typedScope.Item1.ObjectReference;
-                    if (matchValue is { Value: ObjectReference.CodeunitRef codeunitRef })
+                    if (matchValue is { Value: { Type: ObjectType.Codeunit } codeunitRef })
                         return FSharpOption<ObjectReference>.Some(codeunitRef);
 
                     return null;
                 }
-                case Scope.ObjectReferenceScope objectRefScope when objectRefScope.Item is ObjectReference.CodeunitRef:
+                case Scope.ObjectReferenceScope objectRefScope when objectRefScope.Item.Type == ObjectType.Codeunit:
                     return FSharpOption<ObjectReference>.Some(objectRefScope.Item);
 
                 // In the namespace form, the target comes from the first argument: either an

@@ -196,7 +196,7 @@ namespace Vallavan.Services.WorkspaceQuery
       internal global::Vallavan.Syntax.ObjectReference objectReference;
 
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal global::Vallavan.Syntax.NavObject navBody;
+      internal NavObject navBody;
 
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       internal string sourceText;
@@ -215,7 +215,7 @@ namespace Vallavan.Services.WorkspaceQuery
       }
 
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
-      public global::Vallavan.Syntax.NavObject Body
+      public NavObject Body
       {
         [global::System.Diagnostics.DebuggerNonUserCode()]
         get
@@ -245,7 +245,7 @@ namespace Vallavan.Services.WorkspaceQuery
       }
 
       [global::System.Diagnostics.CodeAnalysis.DynamicDependency(global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(global::Vallavan.Services.WorkspaceQuery.CodeColoring.LoadedObject))]
-      public LoadedObject(global::Vallavan.Syntax.ObjectReference reference, global::Vallavan.Syntax.NavObject body, string source, int[] lineStarts)
+      public LoadedObject(global::Vallavan.Syntax.ObjectReference reference, NavObject body, string source, int[] lineStarts)
       {
         this.objectReference = reference;
         this.navBody = body;

@@ -82,23 +82,23 @@ namespace Vallavan.Services.WorkspaceQuery {
         string name = nameValue.Name;
         switch (step.Kind) {
           case PrismPathStepKind.CodeunitObject:
-            return FSharpOption<ObjectReference>.Some(ObjectReference.NewCodeunitRef(Reference.NewNameReference(name)));
+            return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Codeunit, Reference.NewNameReference(name)));
           case PrismPathStepKind.TableObject:
-            return FSharpOption<ObjectReference>.Some(ObjectReference.NewTableRef(Reference.NewNameReference(name)));
+            return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Table, Reference.NewNameReference(name)));
           case PrismPathStepKind.FormObject:
-            return FSharpOption<ObjectReference>.Some(ObjectReference.NewFormRef(Reference.NewNameReference(name)));
+            return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Form, Reference.NewNameReference(name)));
           case PrismPathStepKind.PageObject:
-            return FSharpOption<ObjectReference>.Some(ObjectReference.NewPageRef(Reference.NewNameReference(name)));
+            return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Page, Reference.NewNameReference(name)));
           case PrismPathStepKind.ReportObject:
-            return FSharpOption<ObjectReference>.Some(ObjectReference.NewReportRef(Reference.NewNameReference(name)));
+            return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Report, Reference.NewNameReference(name)));
           case PrismPathStepKind.MenuSuiteObject:
-            return FSharpOption<ObjectReference>.Some(ObjectReference.NewMenuSuiteRef(Reference.NewNameReference(name)));
+            return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.MenuSuite, Reference.NewNameReference(name)));
           case PrismPathStepKind.QueryObject:
-            return FSharpOption<ObjectReference>.Some(ObjectReference.NewQueryRef(Reference.NewNameReference(name)));
+            return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Query, Reference.NewNameReference(name)));
           case PrismPathStepKind.XmlPortObject:
-            return FSharpOption<ObjectReference>.Some(ObjectReference.NewXmlPortRef(Reference.NewNameReference(name)));
+            return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.XmlPort, Reference.NewNameReference(name)));
           case PrismPathStepKind.DataportObject:
-            return FSharpOption<ObjectReference>.Some(ObjectReference.NewDataportRef(Reference.NewNameReference(name)));
+            return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Dataport, Reference.NewNameReference(name)));
           default:
             return null;
         }

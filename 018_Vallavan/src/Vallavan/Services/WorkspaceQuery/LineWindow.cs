@@ -44,6 +44,13 @@ namespace Vallavan.Services.WorkspaceQuery
             return offset;
         }
 
+        /// <summary>The 0-based line holding the offset: the last line start at or before it.</summary>
+        public static int lineOfOffset(int[] lineStarts, int offset)
+        {
+            int i = System.Array.BinarySearch(lineStarts, offset);
+            return i >= 0 ? i : System.Math.Max(~i - 1, 0);
+        }
+
         public static int[] lineStarts(string text)
         {
             // The result always has count(text) entries.

@@ -50,47 +50,47 @@ public static partial class ObjectDependencyQuery
             {
                 // Each supported kind wraps the step's name in a NameReference of the matching
                 // object type. The name is passed through unchanged.
-                FSharpOption<ObjectReference> some = new(ObjectReference.NewCodeunitRef(Reference.NewNameReference(name)));
+                FSharpOption<ObjectReference> some = new(new ObjectReference(ObjectType.Codeunit, Reference.NewNameReference(name)));
                 return some;
             }
             else if (kind is PrismPathStepKind.Table)
             {
-                FSharpOption<ObjectReference> some2 = new(ObjectReference.NewTableRef(Reference.NewNameReference(name)));
+                FSharpOption<ObjectReference> some2 = new(new ObjectReference(ObjectType.Table, Reference.NewNameReference(name)));
                 return some2;
             }
             else if (kind is PrismPathStepKind.Form)
             {
-                FSharpOption<ObjectReference> some3 = new(ObjectReference.NewFormRef(Reference.NewNameReference(name)));
+                FSharpOption<ObjectReference> some3 = new(new ObjectReference(ObjectType.Form, Reference.NewNameReference(name)));
                 return some3;
             }
             else if (kind is PrismPathStepKind.Page)
             {
-                FSharpOption<ObjectReference> some4 = new(ObjectReference.NewPageRef(Reference.NewNameReference(name)));
+                FSharpOption<ObjectReference> some4 = new(new ObjectReference(ObjectType.Page, Reference.NewNameReference(name)));
                 return some4;
             }
             else if (kind is PrismPathStepKind.Report)
             {
-                FSharpOption<ObjectReference> some5 = new(ObjectReference.NewReportRef(Reference.NewNameReference(name)));
+                FSharpOption<ObjectReference> some5 = new(new ObjectReference(ObjectType.Report, Reference.NewNameReference(name)));
                 return some5;
             }
             else if (kind is PrismPathStepKind.MenuSuite)
             {
-                FSharpOption<ObjectReference> some6 = new(ObjectReference.NewMenuSuiteRef(Reference.NewNameReference(name)));
+                FSharpOption<ObjectReference> some6 = new(new ObjectReference(ObjectType.MenuSuite, Reference.NewNameReference(name)));
                 return some6;
             }
             else if (kind is PrismPathStepKind.Query)
             {
-                FSharpOption<ObjectReference> some7 = new(ObjectReference.NewQueryRef(Reference.NewNameReference(name)));
+                FSharpOption<ObjectReference> some7 = new(new ObjectReference(ObjectType.Query, Reference.NewNameReference(name)));
                 return some7;
             }
             else if (kind is PrismPathStepKind.XmlPort)
             {
-                FSharpOption<ObjectReference> some8 = new(ObjectReference.NewXmlPortRef(Reference.NewNameReference(name)));
+                FSharpOption<ObjectReference> some8 = new(new ObjectReference(ObjectType.XmlPort, Reference.NewNameReference(name)));
                 return some8;
             }
             else if (kind is PrismPathStepKind.Dataport)
             {
-                FSharpOption<ObjectReference> some9 = new(ObjectReference.NewDataportRef(Reference.NewNameReference(name)));
+                FSharpOption<ObjectReference> some9 = new(new ObjectReference(ObjectType.Dataport, Reference.NewNameReference(name)));
                 return some9;
             }
             else

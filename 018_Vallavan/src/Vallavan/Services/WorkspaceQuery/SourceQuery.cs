@@ -4,7 +4,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Index;
 using Vallavan.Semantics;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
 
@@ -45,23 +45,23 @@ public static partial class SourceQuery
             switch (path.First.Kind)
             {
                 case PrismPathStepKind.Codeunit:
-                    return FSharpOption<ObjectReference>.Some(ObjectReference.NewCodeunitRef(Reference.NewNameReference(name)));
+                    return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Codeunit, Reference.NewNameReference(name)));
                 case PrismPathStepKind.Table:
-                    return FSharpOption<ObjectReference>.Some(ObjectReference.NewTableRef(Reference.NewNameReference(name)));
+                    return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Table, Reference.NewNameReference(name)));
                 case PrismPathStepKind.Form:
-                    return FSharpOption<ObjectReference>.Some(ObjectReference.NewFormRef(Reference.NewNameReference(name)));
+                    return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Form, Reference.NewNameReference(name)));
                 case PrismPathStepKind.Page:
-                    return FSharpOption<ObjectReference>.Some(ObjectReference.NewPageRef(Reference.NewNameReference(name)));
+                    return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Page, Reference.NewNameReference(name)));
                 case PrismPathStepKind.Report:
-                    return FSharpOption<ObjectReference>.Some(ObjectReference.NewReportRef(Reference.NewNameReference(name)));
+                    return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Report, Reference.NewNameReference(name)));
                 case PrismPathStepKind.MenuSuite:
-                    return FSharpOption<ObjectReference>.Some(ObjectReference.NewMenuSuiteRef(Reference.NewNameReference(name)));
+                    return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.MenuSuite, Reference.NewNameReference(name)));
                 case PrismPathStepKind.Query:
-                    return FSharpOption<ObjectReference>.Some(ObjectReference.NewQueryRef(Reference.NewNameReference(name)));
+                    return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Query, Reference.NewNameReference(name)));
                 case PrismPathStepKind.Xmlport:
-                    return FSharpOption<ObjectReference>.Some(ObjectReference.NewXmlPortRef(Reference.NewNameReference(name)));
+                    return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.XmlPort, Reference.NewNameReference(name)));
                 case PrismPathStepKind.Dataport:
-                    return FSharpOption<ObjectReference>.Some(ObjectReference.NewDataportRef(Reference.NewNameReference(name)));
+                    return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Dataport, Reference.NewNameReference(name)));
             }
 
             // A named first step of a kind that is not an object kind, such as a declaration step,
@@ -129,14 +129,14 @@ public static partial class SourceQuery
         // references.
         var objType = targetRef switch
         {
-            var matchValue when matchValue.IsCodeunitRef => ObjectType.Codeunit,
-            var matchValue when matchValue.IsFormRef => ObjectType.Form,
-            var matchValue when matchValue.IsPageRef => ObjectType.Page,
-            var matchValue when matchValue.IsReportRef => ObjectType.Report,
-            var matchValue when matchValue.IsMenuSuiteRef => ObjectType.MenuSuite,
-            var matchValue when matchValue.IsXmlPortRef => ObjectType.Xmlport,
-            var matchValue when matchValue.IsDataportRef => ObjectType.Dataport,
-            var matchValue when matchValue.IsQueryRef => ObjectType.Query,
+            var matchValue when matchValue.Type == ObjectType.Codeunit => ObjectType.Codeunit,
+            var matchValue when matchValue.Type == ObjectType.Form => ObjectType.Form,
+            var matchValue when matchValue.Type == ObjectType.Page => ObjectType.Page,
+            var matchValue when matchValue.Type == ObjectType.Report => ObjectType.Report,
+            var matchValue when matchValue.Type == ObjectType.MenuSuite => ObjectType.MenuSuite,
+            var matchValue when matchValue.Type == ObjectType.XmlPort => ObjectType.XmlPort,
+            var matchValue when matchValue.Type == ObjectType.Dataport => ObjectType.Dataport,
+            var matchValue when matchValue.Type == ObjectType.Query => ObjectType.Query,
             _ => ObjectType.Table,
         };
         var lookup = symbols.Lookup(targetRef);

@@ -3107,6 +3107,13 @@ public static partial class DataTypes
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public DirectoryContent current;
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        internal DirectoryContentsSequence(DirectoryContent @this, int state, DirectoryContent current)
+        {
+            this.@this = @this;
+            this.state = state;
+            this.current = current;
+        }
 
         public override int GenerateNext(ref IEnumerable<DirectoryContent> next)
         {

@@ -10,7 +10,7 @@ namespace Vallavan.Services.Dump.Canonical
   using System.Diagnostics.CodeAnalysis;
   
   [CompilationMapping(SourceConstructFlags.Module)]
-  public static class Runner
+  public static partial class Runner
   {
     /// <summary>
     /// Immutable record for one export request. Equality, hashing and ordering cover all three

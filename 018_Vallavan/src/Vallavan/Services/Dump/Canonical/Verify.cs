@@ -135,16 +135,16 @@ namespace Vallavan.Services.Dump.Canonical {
         foreach (var entry in sectionEntry.streams) {
           // Manifest paths always use '/', and they are mapped to the platform separator so the
           // file can be found on disk.
-          var path = System.IO.Path.Combine(dumpRoot, entry.streamPath.Replace('/', System.IO.Path.DirectorySeparatorChar) + ".ndjson");
+          var path = System.IO.Path.Combine(dumpRoot, entry.stream.Replace('/', System.IO.Path.DirectorySeparatorChar) + ".ndjson");
           // This is the reported path. It keeps '/' regardless of platform, so reports compare the
           // same everywhere.
-          var relativePath = entry.streamPath + ".ndjson";
+          var relativePath = entry.stream + ".ndjson";
           if (!System.IO.File.Exists(path)) {
-            processed.Add(new StreamReport(sectionEntry.name, entry.streamPath, relativePath, FSharpOption<StreamIssue>.Some(StreamIssue.StreamMissing)));
+            processed.Add(new StreamReport(sectionEntry.name, entry.stream, relativePath, FSharpOption<StreamIssue>.Some(StreamIssue.StreamMissing)));
             // A missing stream contributes the manifest's own count and hash. Its absence then
             // does not move the recomputed root, and it is reported only through the StreamMissing
             // issue.
-            counts[entry.streamPath] = (entry.count, entry.sha256);
+            counts[entry.stream] = (entry.count, entry.sha256);
             continue;
           }
 
@@ -153,10 +153,10 @@ namespace Vallavan.Services.Dump.Canonical {
           var actualSha = Hashing.sha256HexNdjsonBody(path);
           var actualCount = countNdjsonBodyLines(path);
           var issue = streamIssue(entry.count, actualCount, entry.sha256, actualSha);
-          processed.Add(new StreamReport(sectionEntry.name, entry.streamPath, relativePath, issue));
+          processed.Add(new StreamReport(sectionEntry.name, entry.stream, relativePath, issue));
           // Actual values go into the recomputed section. Any change in content or count therefore
           // shows up in the recomputed root as well as in the per-stream issue.
-          counts[entry.streamPath] = (actualCount, actualSha);
+          counts[entry.stream] = (actualCount, actualSha);
         }
 
         // Sections are rebuilt in manifest order, using the same builder that produces manifest
@@ -175,7 +175,7 @@ namespace Vallavan.Services.Dump.Canonical {
       var manifestStreams = new HashSet<string>(StringComparer.Ordinal);
       foreach (var s in doc.sections) {
         foreach (var entry in s.streams) {
-          manifestStreams.Add(entry.streamPath);
+          manifestStreams.Add(entry.stream);
         }
       }
 

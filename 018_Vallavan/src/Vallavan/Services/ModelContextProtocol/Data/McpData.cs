@@ -11,7 +11,6 @@ using System.Text.Json.Serialization.Metadata;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Reflection;
 using Vallavan.Syntax;
-using Vallavan.Services.ModelContextProtocol.ModelContextProtocol;
 using Vallavan.Services.ModelContextProtocol.Tools;
 
 namespace Vallavan.Services.ModelContextProtocol.Data

@@ -35,7 +35,7 @@ public static class McpDuSchema
     /// Returns null rather than None when the type has no matching converter, so callers must test
     /// for null before using the option.
     /// </summary>
-    internal static FSharpOption<FSharpFunc<FSharpFunc<Type, JsonNode>, JsonArray>>? TryGetJsonConverterSchema(Type t)
+    internal static FSharpOption<FSharpFunc<FSharpFunc<Type, JsonNode>, JsonArray>>? tryGetSchemaBuilder(Type t)
     {
         if (t.GetCustomAttributes(typeof(JsonConverterAttribute), false)
                 .FirstOrDefault() is not JsonConverterAttribute attr)

@@ -4,7 +4,7 @@ using Microsoft.FSharp.Core;
 
 namespace Vallavan.Services.ModelContextProtocol.Data
 {
-    public static class McpErrorModule
+    public static partial class McpErrorModule
     {
         // Determines the retry strategy for an error.
         // Transient errors: Retry-After header, retryAfterSeconds, polling URI.

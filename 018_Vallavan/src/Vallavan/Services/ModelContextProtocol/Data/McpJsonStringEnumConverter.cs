@@ -94,6 +94,8 @@ public sealed class McpJsonStringEnumConverter<T> : JsonConverter<T>
 /// </summary>
 public class ValidatingJsonStringEnumConverterFactory : JsonConverterFactory
 {
+    public override bool CanConvert(Type typeToConvert) => typeToConvert.IsEnum;
+
     /// <summary>
     /// Every requested type is passed to MakeGenericType, which throws for a type that is not an
     /// enum.

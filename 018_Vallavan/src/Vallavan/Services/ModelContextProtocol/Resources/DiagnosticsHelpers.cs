@@ -7,6 +7,7 @@ using ReloadWorkspaceTasks;
 using Vallavan.Index;
 using Vallavan.Services.ModelContextProtocol.Tools;
 using Vallavan.Syntax;
+using static Vallavan.Services.ModelContextProtocol.Tools.PrismToolServiceHelper;
 
 namespace Vallavan.Services.ModelContextProtocol.Resources;
 
@@ -20,17 +21,17 @@ internal static partial class DiagnosticsHelpers
 
     internal static string objectKindString(ObjectReference oref)
     {
-        switch (oref.Tag)
+        switch (oref.Type)
         {
-            case ObjectReference.Tags.Table: return "table";
-            case ObjectReference.Tags.Form: return "form";
-            case ObjectReference.Tags.Page: return "page";
-            case ObjectReference.Tags.Report: return "report";
-            case ObjectReference.Tags.Codeunit: return "codeunit";
-            case ObjectReference.Tags.Dataport: return "dataport";
-            case ObjectReference.Tags.XmlPort: return "xmlport";
-            case ObjectReference.Tags.MenuSuite: return "menusuite";
-            case ObjectReference.Tags.Query: return "query";
+            case ObjectType.Table: return "table";
+            case ObjectType.Form: return "form";
+            case ObjectType.Page: return "page";
+            case ObjectType.Report: return "report";
+            case ObjectType.Codeunit: return "codeunit";
+            case ObjectType.Dataport: return "dataport";
+            case ObjectType.XmlPort: return "xmlport";
+            case ObjectType.MenuSuite: return "menusuite";
+            case ObjectType.Query: return "query";
         }
 
         // Any tag not listed above falls back to "table" rather than failing, so an unexpected
@@ -50,14 +51,14 @@ internal static partial class DiagnosticsHelpers
                     (ObjectDescriptor d) =>
                         {
                             ObjectReference reference = d.Reference;
-                            FSharpOption<Vallavan.Index.ObjectIndexNode.ObjectIndexNode<Unit>> lookupResult = symbols.Lookup(reference);
+                            FSharpOption<Vallavan.Index.ObjectIndexNode<Unit>> lookupResult = symbols.Lookup(reference);
                             // A descriptor with no index entry is skipped rather than reported, so
                             // it counts neither as an error nor as parsed.
                             if (lookupResult is { } entryOpt)
                             {
                                 if (entryOpt.Value.ParseError)
                                 {
-                                    Vallavan.Index.ObjectIndexNode.ObjectIndexNode<Unit> entry = entryOpt.Value;
+                                    Vallavan.Index.ObjectIndexNode<Unit> entry = entryOpt.Value;
 
                                     string nameToOut = d.Name;
 
@@ -105,7 +106,7 @@ internal static partial class DiagnosticsHelpers
         int parsed = ListModule.Filter(
             FuncConvert.FromFunc((ObjectDescriptor d) =>
             {
-                FSharpOption<Vallavan.Index.ObjectIndexNode.ObjectIndexNode<Unit>> entryOpt = symbols.Lookup(d.Reference);
+                FSharpOption<Vallavan.Index.ObjectIndexNode<Unit>> entryOpt = symbols.Lookup(d.Reference);
                 return entryOpt is not null && !entryOpt.Value.ParseError;
             }),
             scan
@@ -114,7 +115,7 @@ internal static partial class DiagnosticsHelpers
         int parseErrors = ListModule.Filter(
             FuncConvert.FromFunc((ObjectDescriptor d) =>
             {
-                FSharpOption<Vallavan.Index.ObjectIndexNode.ObjectIndexNode<Unit>> entryOpt = symbols.Lookup(d.Reference);
+                FSharpOption<Vallavan.Index.ObjectIndexNode<Unit>> entryOpt = symbols.Lookup(d.Reference);
                 return entryOpt is not null && entryOpt.Value.ParseError;
             }),
             scan

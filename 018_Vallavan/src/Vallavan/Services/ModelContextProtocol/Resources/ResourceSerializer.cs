@@ -21,6 +21,9 @@ namespace Vallavan.Services.ModelContextProtocol.Resources
             get => ReloadWorkspaceTasks.JsonOptionsState.ActiveJsonOptionsField;
             set => ReloadWorkspaceTasks.JsonOptionsState.ActiveJsonOptionsField = value;
         }
+
+        /// <summary>Serializes a resource body with the shared resource options (indented, nulls left out).</summary>
+        public static string toJson<T>(T value) => JsonSerializer.Serialize<T>(value, jsonSerializerOptions);
     }
 }
 

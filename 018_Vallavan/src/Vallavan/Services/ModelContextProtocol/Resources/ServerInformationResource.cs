@@ -13,6 +13,8 @@ public sealed class ServerInformationResource
 {
     internal IMcpWorkspaceProvider workspaceProvider;
 
+    public ServerInformationResource(IMcpWorkspaceProvider workspaceProvider) => this.workspaceProvider = workspaceProvider;
+
     [McpServerResource(UriTemplate = "mcp://server/information", Name = "server_information", Title = "Server Information", MimeType = "application/json", IconSource = "data:image/svg+xml;base64,PHN2ZyB4bWxucz0iaHR0cDovL3d3dy53My5vcmcvMjAwMC9zdmciIHdpZHRoPSI2NCIgaGVpZ2h0PSI2NCIgdmlld0JveD0iMCAwIDY0IDY0Ij48Y2lyY2xlIGN4PSIzMiIgY3k9IjMyIiByPSIzMCIgZmlsbD0iIzAwNzhENCIvPjxyZWN0IHg9IjMwIiB5PSIyOCIgd2lkdGg9IjQiIGhlaWdodD0iMTgiIGZpbGw9IiNmZmZmZmYiLz48Y2lyY2xlIGN4PSIzMiIgY3k9IjIwIiByPSIzIiBmaWxsPSIjZmZmZmZmIi8+PC9zdmc+")]
     [System.ComponentModel.Description("Server identity and version: company, product, version, git SHA, wire schema version, publisher hash, build timestamp, and workspace snapshot timestamp. Use this to confirm which build is answering.")]
     public string GetServerInfo()

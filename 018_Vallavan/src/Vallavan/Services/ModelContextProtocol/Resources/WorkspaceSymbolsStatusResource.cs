@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using Microsoft.FSharp.Core;
 using ModelContextProtocol.Server;
@@ -20,6 +21,8 @@ public sealed class WorkspaceSymbolsStatusResource
     /// before it is assigned.
     /// </summary>
     internal IMcpWorkspaceProvider workspaceProvider = null!;
+
+    public WorkspaceSymbolsStatusResource(IMcpWorkspaceProvider workspaceProvider) => this.workspaceProvider = workspaceProvider;
     [McpServerResource(
         UriTemplate = "mcp://workspace/symbols/status",
         Name = "workspace_symbols_status",

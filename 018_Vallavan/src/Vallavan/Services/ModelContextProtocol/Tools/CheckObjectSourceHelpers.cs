@@ -5,7 +5,7 @@ using System.Text;
 
 namespace Vallavan.Services.ModelContextProtocol.Tools
 {
-    internal static class CheckObjectSourceHelpers
+    internal static partial class CheckObjectSourceHelpers
     {
         /// <summary>
         /// Inserts '\r' before every '\n' not already preceded by one. Example: "a\nb\r\nc" becomes

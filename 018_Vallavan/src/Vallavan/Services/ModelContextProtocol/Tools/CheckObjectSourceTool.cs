@@ -39,9 +39,9 @@ namespace Vallavan.Services.ModelContextProtocol.Tools
             // A request that was cancelled before the parse begins fails here instead of parsing
             // source text nobody is waiting for.
             ct.ThrowIfCancellationRequested();
-            // WithCancellation ends the wait when the token fires; the parse itself does not
+            // WaitAsync ends the wait when the token fires; the parse itself does not
             // receive the token.
-            return await CheckObjectSource.Check(request).WithCancellation(ct);
+            return await CheckObjectSource.Check(request).WaitAsync(ct);
         }
     }
 }

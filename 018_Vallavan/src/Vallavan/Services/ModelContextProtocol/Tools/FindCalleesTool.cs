@@ -17,6 +17,8 @@ public sealed class FindCalleesTool
     /// </summary>
     internal IMcpWorkspaceProvider workspaceProvider;
 
+    public FindCalleesTool(IMcpWorkspaceProvider workspaceProvider) => this.workspaceProvider = workspaceProvider;
+
     /// <summary>
     /// GIVEN a declaration-level Prism Path URI (e.g. prism:Codeunit/Sales-Post/Procedure/PostCustomerEntry),
     /// RETURNS all procedures, triggers, and (optionally) system functions called from that procedure or

@@ -19,6 +19,8 @@ namespace Vallavan.Services.ModelContextProtocol.Tools
         /// </summary>
         internal IMcpWorkspaceProvider workspaceProvider = default!;
 
+        public FindDependencyPathsTool(IMcpWorkspaceProvider workspaceProvider) => this.workspaceProvider = workspaceProvider;
+
         /// <summary>
         /// The hints mark the call as a read-only query over the loaded workspace that can be
         /// repeated with the same request and the same result, which lets clients call it without
@@ -50,9 +52,9 @@ namespace Vallavan.Services.ModelContextProtocol.Tools
             // Checking for cancellation before the query starts means a request that was cancelled
             // while queued does no work at all.
             ct.ThrowIfCancellationRequested();
-            // WithCancellation lets the caller stop waiting for the query result; the query is not
+            // WaitAsync lets the caller stop waiting for the query result; the query is not
             // handed the token itself.
-            return await Query.FindDependencyPaths(this.workspaceProvider, request).WithCancellation(ct);
+            return await Query.FindDependencyPaths(this.workspaceProvider, request).WaitAsync(ct);
         }
     }
 }

@@ -17,6 +17,8 @@ public sealed class FindObjectDependenciesTool
     /// </summary>
     internal IMcpWorkspaceProvider workspaceProvider;
 
+    public FindObjectDependenciesTool(IMcpWorkspaceProvider workspaceProvider) => this.workspaceProvider = workspaceProvider;
+
     /// <summary>
     /// GIVEN an object-level Prism Path URI (e.g. prism:codeunit/Sales-Post),
     /// RETURNS the objects this object depends on (direction 'out', the default — via variables,

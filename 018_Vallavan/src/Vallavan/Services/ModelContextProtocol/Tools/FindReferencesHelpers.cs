@@ -6,9 +6,8 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using Vallavan.Index;
-using Vallavan.Index.ObjectIndexNode;
 using Vallavan.Semantics;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Services.ModelContextProtocol.Data;
 using Vallavan.Services.WorkspaceQuery;
 using Vallavan.Syntax;
@@ -350,15 +349,15 @@ internal static class FindReferencesHelpers
         var path2 = path;
         var step2 = path2.First;
         switch (step2.Kind) {
-            case PrismPathStepKind.Codeunit: return FSharpOption<ObjectReference>.Some(ObjectReference.NewCodeunitRef(Reference.NewNameReference(name)));
-            case PrismPathStepKind.Table: return FSharpOption<ObjectReference>.Some(ObjectReference.NewTableRef(Reference.NewNameReference(name)));
-            case PrismPathStepKind.Form: return FSharpOption<ObjectReference>.Some(ObjectReference.NewFormRef(Reference.NewNameReference(name)));
-            case PrismPathStepKind.Page: return FSharpOption<ObjectReference>.Some(ObjectReference.NewPageRef(Reference.NewNameReference(name)));
-            case PrismPathStepKind.Report: return FSharpOption<ObjectReference>.Some(ObjectReference.NewReportRef(Reference.NewNameReference(name)));
-            case PrismPathStepKind.Menusuite: return FSharpOption<ObjectReference>.Some(ObjectReference.NewMenuSuiteRef(Reference.NewNameReference(name)));
-            case PrismPathStepKind.Query: return FSharpOption<ObjectReference>.Some(ObjectReference.NewQueryRef(Reference.NewNameReference(name)));
-            case PrismPathStepKind.XMLPort: return FSharpOption<ObjectReference>.Some(ObjectReference.NewXmlPortRef(Reference.NewNameReference(name)));
-            case PrismPathStepKind.Dataport: return FSharpOption<ObjectReference>.Some(ObjectReference.NewDataportRef(Reference.NewNameReference(name)));
+            case PrismPathStepKind.Codeunit: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Codeunit, Reference.NewNameReference(name)));
+            case PrismPathStepKind.Table: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Table, Reference.NewNameReference(name)));
+            case PrismPathStepKind.Form: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Form, Reference.NewNameReference(name)));
+            case PrismPathStepKind.Page: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Page, Reference.NewNameReference(name)));
+            case PrismPathStepKind.Report: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Report, Reference.NewNameReference(name)));
+            case PrismPathStepKind.Menusuite: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.MenuSuite, Reference.NewNameReference(name)));
+            case PrismPathStepKind.Query: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Query, Reference.NewNameReference(name)));
+            case PrismPathStepKind.XMLPort: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.XmlPort, Reference.NewNameReference(name)));
+            case PrismPathStepKind.Dataport: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Dataport, Reference.NewNameReference(name)));
             default: return null;
         }
     }

@@ -308,6 +308,27 @@ internal static class FindSymbolsHelpers
         return false;
     }
 
+    /// <summary>A symbol without a version list matches no version-list filter.</summary>
+    internal static bool matchesVersionListFilter(
+        SymbolMcpData.VersionListFilter f,
+        FSharpOption<VersionList.VersionList> versionList) =>
+        versionList != null && MatchesVersionFilter(f, versionList);
+
+    /// <summary>
+    /// No role filter accepts every symbol; a role filter accepts only procedures with that role,
+    /// and Either accepts publishers and subscribers alike.
+    /// </summary>
+    internal static bool eventRoleAccepts(FSharpOption<McpEventRole> filter, FSharpOption<FSharpList<McpEventRole>> roles)
+    {
+        if (filter == null)
+            return true;
+        if (roles == null)
+            return false;
+        return filter.Value == McpEventRole.Either
+            ? ContainsEventRole(McpEventRole.Publisher, roles.Value) || ContainsEventRole(McpEventRole.Subscriber, roles.Value)
+            : ContainsEventRole(filter.Value, roles.Value);
+    }
+
     /// <summary>True iff every set criterion of the filter is met by at least
     /// one tag of the version list.</summary>
     internal static bool MatchesVersionFilter(

@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Threading;
 using System.Threading.Tasks;
@@ -31,13 +32,11 @@ public sealed class ListResourcesTool
         CancellationToken ct
     )
     {
-        // The only cancellation check happens before the listing starts; the listing call itself
-        // takes no token.
+        // A token cancelled before the listing starts throws here; otherwise it goes to the
+        // listing's state machine.
         ct.ThrowIfCancellationRequested();
-        // Always wraps the listing in a success result; failures from the listing surface as
-        // exceptions rather than an error result.
-        return Result<ListResourcesMcpData.ListResourcesResult>.ok(
-            await AxlMcpTools.listResourcesAsync()
-        );
+        // The listing comes back as a success result; an exception while building it becomes a
+        // failure result.
+        return await AxlMcpTools.listResourcesAsync(ct);
     }
 }

@@ -195,6 +195,12 @@ public sealed class FeedbackThrottle : IFeedbackThrottle {
   internal Queue<DateTime> recentTimes;
   internal Queue<Tuple<string,DateTime>> recentDigests;
   internal int totalAccepted;
+  public FeedbackThrottle(TimeProvider timeProvider) {
+    this.timeProvider = timeProvider;
+    gate = new Lock();
+    recentTimes = new Queue<DateTime>();
+    recentDigests = new Queue<Tuple<string, DateTime>>();
+  }
   FSharpResult<Microsoft.FSharp.Core.Unit,string> IFeedbackThrottle.CheckAndRecord(SubmitMcpFeedbackRequest request){
     // Limits checked in order: 50 accepted per throttle instance (never expires), then 10 within
     // the last hour, then 15 seconds since the newest accepted submission, then a duplicate check.
@@ -361,6 +367,10 @@ public sealed class FeedbackSender : IFeedbackSender {
 public sealed class SubmitMcpFeedbackTool {
   internal IFeedbackThrottle throttle;
   internal IFeedbackSender sender;
+  public SubmitMcpFeedbackTool(IFeedbackThrottle throttle, IFeedbackSender sender) {
+    this.throttle = throttle;
+    this.sender = sender;
+  }
   /// <summary>
   /// The tool is marked open-world and non-idempotent because each accepted call posts to an
   /// external web endpoint and records a throttle entry.

@@ -3,6 +3,7 @@ using System.Reflection;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using ReloadWorkspaceTasks;
+using Vallavan.Services.ModelContextProtocol;
 
 namespace Vallavan.Services.ModelContextProtocol.Tools
 {

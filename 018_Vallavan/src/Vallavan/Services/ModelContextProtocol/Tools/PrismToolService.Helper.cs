@@ -12,21 +12,12 @@ namespace Vallavan.Services.ModelContextProtocol.Tools
     {
         public static ObjectType objectTypeOfRef(ObjectReference oref)
         {
-            switch (oref.Tag)
-            {
-                case ObjectReference.Tags.CaseReference: return ObjectType.Case;
-                case ObjectReference.Tags.AppReference: return ObjectType.App;
-                case ObjectReference.Tags.ActionReference: return ObjectType.Action;
-                case ObjectReference.Tags.CatalogReference: return ObjectType.Catalog;
-                case ObjectReference.Tags.ExtensionReference: return ObjectType.Extension;
-                case ObjectReference.Tags.TableReference: return ObjectType.Table;
-                case ObjectReference.Tags.FormReference: return ObjectType.Form;
-                case ObjectReference.Tags.ViewReference: return ObjectType.View;
-                // Any tag not listed above, including kinds added later, maps to Media rather than
-                // failing.
-                default: return ObjectType.Media;
-            }
+            return oref.Type;
         }
+
+        /// <summary>The numeric id of an id reference; a name reference has none.</summary>
+        public static FSharpOption<int> tryObjectId(ObjectReference oref) =>
+            oref.Reference is Reference.IdReference idRef ? FSharpOption<int>.Some(idRef.Item) : null;
 
         public static Tuple<int, int, ObjectReference> objectSortKey(ObjectReference oref)
         {

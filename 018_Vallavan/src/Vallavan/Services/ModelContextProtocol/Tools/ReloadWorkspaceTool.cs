@@ -10,8 +10,8 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using ReloadWorkspaceTasks;
 using Vallavan.Services.ModelContextProtocol.Data;
-using ReloadWorkspaceMcpData = Vallavan.Services.ModelContextProtocol.Data.ReloadWorkspaceMcpData;
-using ReloadResultValue = Vallavan.Services.ModelContextProtocol.Data.McpData.Result<Vallavan.Services.ModelContextProtocol.Data.ReloadWorkspaceMcpData.ReloadResult>;
+using ReloadWorkspaceMcpData = Vallavan.Services.ModelContextProtocol.Tools.ReloadWorkspaceMcpData;
+using ReloadResultValue = Vallavan.Services.ModelContextProtocol.Data.McpData.Result<Vallavan.Services.ModelContextProtocol.Tools.ReloadWorkspaceMcpData.ReloadResult>;
 namespace Vallavan.Services.ModelContextProtocol.Tools;
 
 using ReloadMachineData = global::IcedTasks.CancellableTaskBase.CancellableTaskBaseStateMachineData<ReloadResultValue, System.Runtime.CompilerServices.AsyncTaskMethodBuilder<ReloadResultValue>>;
@@ -24,6 +24,12 @@ using ReloadMachineData = global::IcedTasks.CancellableTaskBase.CancellableTaskB
 {
     internal IMcpWorkspaceProvider workspaceProvider;
     internal ILogger logger;
+
+    public ReloadWorkspaceTool(IMcpWorkspaceProvider workspaceProvider, ILogger logger)
+    {
+      this.workspaceProvider = workspaceProvider;
+      this.logger = logger;
+    }
     
     [McpServerTool(Name = "reload_workspace", ReadOnly = false, Destructive = false, Idempotent = true, OpenWorld = false, UseStructuredContent = true, IconSource = "data:image/svg+xml;base64,PHN2ZyB3aWR0aD0iMTYiIGhlaWdodD0iMTYiIHZpZXdCb3g9IjAgMCAxNiAxNiIgZmlsbD0ibm9uZSIgeG1sbnM9Imh0dHA6Ly93d3cudzMub3JnLzIwMDAvc3ZnIj48cGF0aCBkPSJNMyA4QzMgNS4yMzg1OCA1LjIzODU4IDMgOCAzQzkuNjM1MjcgMyAxMS4wODc4IDMuNzg0OTUgMTIuMDAwNSA1SDEwQzkuNzIzODYgNSA5LjUgNS4yMjM4NiA5LjUgNS41QzkuNSA1Ljc3NjE0IDkuNzIzODYgNiAxMCA2SDEyLjg5MDRDMTIuODk3MyA2LjAwMDE0IDEyLjkwNDEgNi4wMDAxNCAxMi45MTEgNkgxM0MxMy4yNzYxIDYgMTMuNSA1Ljc3NjE0IDEzLjUgNS41VjIuNUMxMy41IDIuMjIzODYgMTMuMjc2MSAyIDEzIDJDMTIuNzIzOSAyIDEyLjUgMi4yMjM4NiAxMi41IDIuNVY0LjAzMTM4QzExLjQwMDkgMi43ODYxMyA5Ljc5MjUzIDIgOCAyQzQuNjg2MjkgMiAyIDQuNjg2MjkgMiA4QzIgMTEuMzEzNyA0LjY4NjI5IDE0IDggMTRDMTEuMTMwMSAxNCAxMy42OTk5IDExLjYwMzUgMTMuOTc1NiA4LjU0NDg4QzE0LjAwMDMgOC4yNjk4NSAxMy43OTc1IDguMDI2OCAxMy41MjI1IDguMDAyMDJDMTMuMjQ3NCA3Ljk3NzIzIDEzLjAwNDQgOC4xODAxIDEyLjk3OTYgOC40NTUxMkMxMi43NSAxMS4wMDMgMTAuNjA3OSAxMyA4IDEzQzUuMjM4NTggMTMgMyAxMC43NjE0IDMgOFoiIGZpbGw9IiNGN0JBODAiLz48L3N2Zz4=")]
     [Description("Reloads the workspace from disk, rebuilding the symbol index with fresh metadata. Use this after C/AL source files have been modified on disk. The request body is optional — call with no arguments or with an empty object ({}); pass a 'reason' to record one in the server log. Returns updated workspace statistics and a diff of metrics compared to the previous load. A reload still running after 20 s answers workspace_reloading and carries on; the identical call made while it runs waits for that same reload. When the client opts into the tasks extension, this call returns a task handle immediately and the reload runs in the background — poll the task for the result. Clients that pass a progressToken in the request metadata receive progress notifications while the reload runs.")]

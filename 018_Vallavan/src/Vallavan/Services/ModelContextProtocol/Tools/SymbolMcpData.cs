@@ -15,7 +15,7 @@ namespace Vallavan.Services.ModelContextProtocol.Tools;
 /// from clashing with same-named types in other tool data classes.
 /// </summary>
 [RequireQualifiedAccess]
-public static class SymbolMcpData
+public static partial class SymbolMcpData
 {
     /// <summary>
     /// A compile-time constant, so its value is copied into any caller that reads it; it must stay
@@ -54,7 +54,7 @@ public static class SymbolMcpData
     /// </summary>
     [Description("Request to search for symbols in C/AL objects.")]
     [method: DynamicDependencyAttribute(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Request))]
-    public sealed record Request(
+    public sealed partial record Request(
         [property: JsonPropertyOrder(0), JsonPropertyName("queryRegex"), Description("Case-insensitive RE2 regular expression matched against C/AL object names AND member names. Not auto-anchored — omit ^ / $ for substring matching: \"Cust\" (substring anywhere in the name), \"^Sales\" (prefix), \"^Customer$\" (exact name). Escape metacharacters to match them literally: \"Sales-Post \\(Yes/No\\)\". \".*\" matches every name (the catalog dump, bounded by paging).")] string QueryRegex,
         [property: JsonPropertyOrder(1), JsonPropertyName("objectIdRanges"), Description("Optional: restrict to objects whose numeric ID falls in one of these inclusive ranges, e.g. {start: 50000, end: 50999} for a custom range. A single object is {start: N, end: N}; omit start or end for an open-ended range. Applies to object headers and their members.")] FSharpOption<FSharpList<ObjectIdRange>>? ObjectIdRanges,
         [property: JsonPropertyOrder(2), JsonPropertyName("kinds"), ExcludedEnumValues(new[] { McpSymbolKind.Variable, McpSymbolKind.Parameter, McpSymbolKind.FieldGroup, McpSymbolKind.RequestPage, McpSymbolKind.RequestForm, McpSymbolKind.DataItem, McpSymbolKind.Column, McpSymbolKind.Control, McpSymbolKind.Action, McpSymbolKind.Area, McpSymbolKind.Section, McpSymbolKind.TableElement, McpSymbolKind.TextElement, McpSymbolKind.FieldElement, McpSymbolKind.TextAttribute, McpSymbolKind.FieldAttribute }), Description("Optional: Restrict results to symbols of these kinds.")] FSharpOption<FSharpList<McpSymbolKind>>? Kinds,

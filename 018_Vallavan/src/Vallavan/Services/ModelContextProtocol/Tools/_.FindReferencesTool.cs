@@ -17,6 +17,8 @@ public sealed partial class FindReferencesTool {
   /// This is the source the references are resolved against.
   /// </summary>
   internal IMcpWorkspaceProvider workspaceProvider;
+
+  public FindReferencesTool(IMcpWorkspaceProvider workspaceProvider) => this.workspaceProvider = workspaceProvider;
   /// <summary>
   /// The tool is declared read-only, idempotent and closed-world, so clients may repeat the call
   /// freely. Results go out as structured content, so the result type's shape is what clients see.

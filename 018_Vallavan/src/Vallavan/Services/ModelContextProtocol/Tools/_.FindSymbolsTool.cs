@@ -17,6 +17,8 @@ public sealed partial class FindSymbolsTool {
   /// This is the source of the catalog that symbol queries search.
   /// </summary>
   internal IMcpWorkspaceProvider workspaceProvider;
+
+  public FindSymbolsTool(IMcpWorkspaceProvider workspaceProvider) => this.workspaceProvider = workspaceProvider;
   /// <summary>
   /// The flags tell clients the search has no side effects and repeats give the same result.
   /// Structured content makes the result type the wire format.

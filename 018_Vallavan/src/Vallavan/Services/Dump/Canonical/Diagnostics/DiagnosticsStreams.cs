@@ -5,6 +5,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Index;
 using Vallavan.Syntax;
+using ObjectDescriptor = Vallavan.Syntax.ObjectDescriptor;
 
 namespace Vallavan.Services.Dump.Canonical.Diagnostics;
 
@@ -749,9 +750,9 @@ public static partial class DiagnosticsStreams
         public override bool Invoke(ObjectDescriptor d)
         {
             // A descriptor with no index node counts as neither parsed nor failed.
-            if (ctx.index.Lookup(d.Reference) is FSharpOption<ObjectIndexNode.ObjectIndexNode<Unit>> fSharpOption) {
-                FSharpOption<ObjectIndexNode.ObjectIndexNode<Unit>> fSharpOption2 = fSharpOption;
-                ObjectIndexNode.ObjectIndexNode<Unit> value = fSharpOption2.Value;
+            if (ctx.index.Lookup(d.Reference) is FSharpOption<ObjectIndexNode<Unit>> fSharpOption) {
+                FSharpOption<ObjectIndexNode<Unit>> fSharpOption2 = fSharpOption;
+                ObjectIndexNode<Unit> value = fSharpOption2.Value;
                 return !value.ParseError;
             }
             return false;
@@ -771,8 +772,8 @@ public static partial class DiagnosticsStreams
 
         public override bool Invoke(ObjectDescriptor d)
         {
-            if (ctx.index.Lookup(d.Reference) is FSharpOption<ObjectIndexNode.ObjectIndexNode<Unit>> fSharpOption) {
-                FSharpOption<ObjectIndexNode.ObjectIndexNode<Unit>> fSharpOption2 = fSharpOption;
+            if (ctx.index.Lookup(d.Reference) is FSharpOption<ObjectIndexNode<Unit>> fSharpOption) {
+                FSharpOption<ObjectIndexNode<Unit>> fSharpOption2 = fSharpOption;
                 return fSharpOption2.Value.ParseError;
             }
             return false;
@@ -795,7 +796,7 @@ public static partial class DiagnosticsStreams
             ObjectReference oref = d.Reference;
             // A node that is present but parsed gives None, the same as a missing node. Only
             // ParseError decides whether a row is written.
-            if (ctx.index.Lookup(oref) is FSharpOption<ObjectIndexNode.ObjectIndexNode<Unit>> found && found.Value.ParseError) {
+            if (ctx.index.Lookup(oref) is FSharpOption<ObjectIndexNode<Unit>> found && found.Value.ParseError) {
                 return CreateParseFailure(d, oref, found.Value, null);
             }
             return null;
@@ -816,7 +817,7 @@ public static partial class DiagnosticsStreams
     /// ParseError set. The row key equals objectKey, so two references with the same type name and
     /// canonical ref give rows with the same key.
     /// </summary>
-    internal static FSharpOption<Tuple<ParseFailureRecord, string[]>> CreateParseFailure(ObjectDescriptor d, ObjectReference oref, ObjectIndexNode.ObjectIndexNode<Unit> node, Unit unitVar1)
+    internal static FSharpOption<Tuple<ParseFailureRecord, string[]>> CreateParseFailure(ObjectDescriptor d, ObjectReference oref, ObjectIndexNode<Unit> node, Unit unitVar1)
     {
         string objectKey = Identity.composeObjectKey(oref.TypeName, Producer.canonicalRef(oref)).item.item;
         string objectName;

@@ -7,10 +7,6 @@ using System.Text.Json.Serialization;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Services;
-using Vallavan.Services.Dump.Canonical.Fields;
-using Vallavan.Services.Dump.Canonical.Fold;
-using Vallavan.Services.Dump.Canonical.Validation;
-using Vallavan.Services.Dump.Canonical.Walker;
 
 namespace Vallavan.Services.Dump.Canonical.Diff
 {

@@ -14,7 +14,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
     /// Turns 64-character lowercase hex hash keys into readable labels for dump diffs; any other
     /// text passes through unchanged.
     /// </summary>
-    public static class LabelResolver
+    public static partial class LabelResolver
     {
         /// <summary>
         /// Only lowercase a-f count, so an uppercase hash is not treated as a key. An empty string

@@ -9,7 +9,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 using static Microsoft.FSharp.Core.LanguagePrimitives;
-using Vallavan.Services.Dump.Canonical.Manifest;
+using static Vallavan.Services.Dump.Canonical.Manifest;
 using fsdiff = Vallavan.Services.Dump.Canonical.Diff.ManifestDiff;
 
 namespace Vallavan.Services.Dump.Canonical.Diff;

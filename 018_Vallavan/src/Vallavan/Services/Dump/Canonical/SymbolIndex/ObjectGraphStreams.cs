@@ -13,7 +13,7 @@ namespace Vallavan.Services.Dump.Canonical.SymbolIndex {
     /// Helpers for streamable object graph edge outputs.
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Module)]
-    public static class ObjectGraphStreams
+    public static partial class ObjectGraphStreams
     {
         internal static int CompareEdges(ObjectGraphEdgeRecord @this, ObjectGraphEdgeRecord obj, Unit unitVar)
         {

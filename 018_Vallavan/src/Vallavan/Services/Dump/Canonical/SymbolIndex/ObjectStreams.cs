@@ -7,7 +7,6 @@ using System.Linq;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Index;
-using Vallavan.Index.ObjectIndexNode;
 using Vallavan.Syntax;
 using Vallavan.Syntax.Extensions;
 

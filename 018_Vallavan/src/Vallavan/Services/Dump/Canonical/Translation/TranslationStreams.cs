@@ -1188,7 +1188,7 @@ public static partial class TranslationStreams
             // used for objectKey and as the stream key.
             var key = Identity.composeObjectKey(oref.TypeName, Producer.canonicalRef(oref)).item.item;
             // An object missing from the index gets an empty name rather than being dropped.
-            var name = ctx.index.Lookup(oref) is FSharpOption<ObjectIndexNode.ObjectIndexNode<Unit>> opt1
+            var name = ctx.index.Lookup(oref) is FSharpOption<ObjectIndexNode<Unit>> opt1
                ? opt1.Value.Name
                : "";
 

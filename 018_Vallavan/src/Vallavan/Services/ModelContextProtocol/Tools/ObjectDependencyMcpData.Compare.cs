@@ -1,0 +1,25 @@
+using System.Collections;
+using Microsoft.FSharp.Core;
+
+namespace Vallavan.Services.ModelContextProtocol.Tools
+{
+    public static partial class ObjectDependencyMcpData
+    {
+        /// <summary>Orders results by pagination, direction, dependencies, then reachability.</summary>
+        internal static int bnu(FindObjectDependenciesResult @this, FindObjectDependenciesResult obj, Unit _) =>
+            bnv(LanguagePrimitives.GenericComparer, @this, obj, obj, null);
+
+        internal static int bnv(IComparer comp, FindObjectDependenciesResult @this, object obj, FindObjectDependenciesResult other, Unit _)
+        {
+            if (other is null)
+                return 1;
+            int c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, @this.pagination, other.pagination);
+            if (c != 0) return c;
+            c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, @this.direction, other.direction);
+            if (c != 0) return c;
+            c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, @this.dependencies, other.dependencies);
+            if (c != 0) return c;
+            return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, @this.reachability, other.reachability);
+        }
+    }
+}

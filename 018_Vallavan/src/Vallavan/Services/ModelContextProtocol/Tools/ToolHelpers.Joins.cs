@@ -1,0 +1,47 @@
+using System;
+using System.Linq;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Vallavan.Index;
+using Vallavan.Semantics;
+using Vallavan.Syntax;
+using static Vallavan.Semantics.SemanticAnalysis;
+
+namespace Vallavan.Services.ModelContextProtocol.Tools
+{
+    internal static partial class CheckObjectSourceHelpers
+    {
+        /// <summary>An offset in the normalised text mapped back to the caller's text: the inserted '\r's before it are taken off.</summary>
+        internal static int callerOffset(NormalisedSource source, int offset) =>
+            offset - source.insertedPositions.Count(p => p < offset);
+    }
+
+    public static partial class PrismToolServiceHelper
+    {
+        /// <summary>The Prism Path step (kind and label) that names a declaration inside its object, when it has one.</summary>
+        public static FSharpValueOption<Tuple<PrismPathStepKind, string>> tryDeclPrismPathStep(DeclarationReference decl) =>
+            PrismPathResolution.tryDeclPrismPathStep(decl);
+    }
+
+    internal static partial class FindCalleesHelpers
+    {
+        /// <summary>The Prism Path URI of a callee, when its object is in the workspace.</summary>
+        internal static FSharpOption<string> calleePrismPath(WorkspaceSymbolIndex symbols, DeclarationReference calleeDecl)
+        {
+            FSharpOption<ObjectReference> oref = calleeObjectReference(calleeDecl);
+            return oref == null ? null : PrismPathForCallee(symbols, calleeDecl, oref, null);
+        }
+
+        /// <summary>One call site as a code line: its line number and, when asked for, its trimmed text.</summary>
+        internal static FindReferencesMcpData.CodeLineNode toCodeLineNode(WorkspaceQuery.CalleeSite s, bool includeLineText) =>
+            new FindReferencesMcpData.CodeLineNode(FSharpOption<int>.Some(s.CallLineNo), includeLineText ? (s.CallLineText ?? "").Trim() : "", null);
+    }
+}
+
+namespace Vallavan.Services.WorkspaceQuery
+{
+    public static partial class ObjectDependencyQuery
+    {
+        internal static bool passesTypeFilter(FSharpSet<ObjectDependencyType> filter, ObjectDependencyType usageType) => filter.Contains(usageType);
+    }
+}
