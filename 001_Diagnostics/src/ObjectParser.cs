@@ -243,7 +243,7 @@ public static partial class ObjectParser
         internal ProcedureDeclaration Procedures = ProcedureDeclaration.ProcedureDeclarationEmpty;
     }
 
-    private static Lazy<ParserTables> generated = new Lazy<ParserTables>(() =>
+    private static readonly Lazy<ParserTables> generated = new Lazy<ParserTables>(() =>
     {
         using Stream stream = typeof(ObjectParser).Assembly.GetManifestResourceStream("ObjectParser.fsy")
             ?? throw new InvalidDataException("The resource ObjectParser.fsy is missing");
@@ -733,7 +733,8 @@ public static partial class ObjectParser
         var elements = node.Children.Select(c => ReportDataItemElement.NewReportDataItemElement(Part(c.Item.Header, 2) == "Column"
             ? ReportElement.NewColumn(ColumnOf(c.Item))
             : ReportElement.NewDataItem(DataItemOf(c))));
-        return new ReportDataItem(new Identifier(Part(h, 3), h.Position), reference,
+        string name = Part(h, 3).Length > 0 ? Part(h, 3) : "DataItem" + Part(h, 0);
+        return new ReportDataItem(new Identifier(name, h.Position), reference,
             Fold(elements, ReportDataItemElement.ReportDataItemElementEmpty, (a, b) => ReportDataItemElement.NewReportDataItemElementSequence((a, b))),
             props, ImmutableArray.Create(h.Position));
     }

@@ -81,13 +81,14 @@ public static class AlParser
     }
 
     /// <summary>
-    /// Parses a property from its name and value text, as the property block "{ Name = value; }" that
-    /// the start rule takes; valueOffset is where the value stands in its file.
+    /// Parses a property from its name and value text, as the property block that
+    /// the start rule takes ("{ Name = value }", so the block holds the one property); valueOffset is
+    /// where the value stands in its file.
     /// </summary>
     public static Property ParseProperty(Identifier id, string formattedValue, int valueOffset)
     {
         string head = "{ " + id.Name + " = ";
-        if (ParseFragment(head + formattedValue + "; }", valueOffset - head.Length) is ParserHelper.ParseResultContainer.Property p)
+        if (ParseFragment(head + formattedValue + " }", valueOffset - head.Length) is ParserHelper.ParseResultContainer.Property p)
             return p.Item;
         throw new Exception($"'{id.Name}' with the value {formattedValue} is not a property");
     }

@@ -26,7 +26,7 @@ namespace IxdaRio.Reporting
   [Serializable]
   [AbstractClass]
   [CompilationMapping(SourceConstructFlags.ObjectType)]
-  public abstract class DatabaseReportWriter<RowType> : IPrismReportWriter
+  public abstract partial class DatabaseReportWriter<RowType> : IPrismReportWriter
   {
     internal string exportType;
 

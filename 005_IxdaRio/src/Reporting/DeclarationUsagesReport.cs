@@ -1,3 +1,4 @@
+using Syntax = Vallavan.Syntax;
 namespace IxdaRio.Reporting {
 #nullable enable
 
@@ -5,17 +6,17 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
-using Basis;
-using Folder;
-using Index;
+using Vallavan.Basis;
+using Vallavan.Folder;
+using Vallavan.Index;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using Semantics;
-using Semantics.SemanticAnalysis;
-using Workspace;
-using Syntax;
-using Refs = System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.DeclarationReference>;
+using Vallavan.Semantics;
+using static Vallavan.Semantics.SemanticAnalysis;
+using Vallavan.Workspace;
+using Vallavan.Syntax;
+using Refs = System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.DeclarationReference>;
 using Positions = System.Collections.Immutable.ImmutableArray<Syntax.Position>;
 using FieldHeaderTuple = System.Tuple<int, bool, Syntax.Identifier, Syntax.TypeDefinition>;
 using ProcedureHeaderTuple = System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.Annotation>, Syntax.ProcedureScope, Syntax.Identifier, Syntax.ParameterDeclaration, Microsoft.FSharp.Core.FSharpOption<Syntax.ReturnType>, System.Collections.Immutable.ImmutableArray<Syntax.Position>>;

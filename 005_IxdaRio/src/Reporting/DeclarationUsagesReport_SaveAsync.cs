@@ -2,16 +2,16 @@ namespace IxdaRio.Reporting {
 #nullable enable
 
 using System;
-using Basis;
-using Index;
-using License;
+using Vallavan.Basis;
+using Vallavan.Index;
+using Vallavan.License;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using Semantics;
-using Semantics.SemanticAnalysis;
-using Syntax;
-using Workspace;
+using Vallavan.Semantics;
+using static Vallavan.Semantics.SemanticAnalysis;
+using Vallavan.Syntax;
+using Vallavan.Workspace;
 
 public static partial class DeclarationUsagesReport {
     /// <summary>

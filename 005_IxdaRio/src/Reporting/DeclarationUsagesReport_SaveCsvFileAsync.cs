@@ -5,10 +5,10 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Text;
-using Basis;
+using Vallavan.Basis;
 using CsvHelper;
 using CsvHelper.Configuration;
-using License;
+using Vallavan.License;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 

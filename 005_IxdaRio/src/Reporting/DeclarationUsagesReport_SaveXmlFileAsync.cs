@@ -4,8 +4,8 @@ namespace IxdaRio.Reporting {
 using System;
 using System.Text;
 using System.Xml;
-using Basis;
-using License;
+using Vallavan.Basis;
+using Vallavan.License;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 

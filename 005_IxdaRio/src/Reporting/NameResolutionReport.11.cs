@@ -1,3 +1,4 @@
+using Folder = Vallavan.Folder;
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;

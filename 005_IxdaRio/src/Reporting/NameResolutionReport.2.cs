@@ -12,7 +12,7 @@ using Microsoft.FSharp.Core;
 using Vallavan.Basis;
 using Vallavan.Folder;
 using Vallavan.Semantics;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
 using Vallavan.Index;

@@ -8,7 +8,7 @@ using System.Linq;
 using System;
 
 using static Vallavan.Semantics.SemanticAnalysis;
-using static Vallavan.Folder;
+using Vallavan.Folder;
 
 using ini = System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>;
 

@@ -5,7 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using Vallavan.Index;
 using Vallavan.Workspace;
 
-public static class ObjectDependenciesReport
+public static partial class ObjectDependenciesReport
 {
     [Serializable]
     public sealed record Options

@@ -5,7 +5,7 @@ using Vallavan.Basis.Graph;
 using Vallavan.Workspace;
 using Vallavan.Index;
 using Vallavan.Semantics;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 
 namespace IxdaRio.Reporting
 {

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using SingleInstance;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 
 namespace IxdaRio.Reporting;
 
@@ -17,7 +17,7 @@ namespace IxdaRio.Reporting;
 [Serializable]
 [Microsoft.FSharp.Core.NoComparison]
 [Microsoft.FSharp.Core.NoEquality]
-public sealed class UsageData
+public sealed partial class UsageData
 {
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]
   public string targetObjectTypeValue;

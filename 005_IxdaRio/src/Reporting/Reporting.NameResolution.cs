@@ -1,3 +1,5 @@
+using Folder = Vallavan.Folder;
+using Syntax = Vallavan.Syntax;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,6 +11,7 @@ using Microsoft.FSharp.Collections;
 
 namespace IxdaRio.Reporting
 {
+  using Semantics = Vallavan.Semantics;
   public static partial class NameResolutionReport
   {
     /// <summary>

@@ -18,7 +18,7 @@ namespace IxdaRio.Reporting
   [Serializable]
   [CompilationMapping(SourceConstructFlags.ObjectType)]
   [Sealed]
-  public sealed class XmlUsageWriter : XmlReportWriter, IUsageWriter
+  public sealed partial class XmlUsageWriter : XmlReportWriter, IUsageWriter
   {
     internal XmlWriter writer;
 

@@ -2,7 +2,7 @@ using Microsoft.FSharp.Core;
 
 using Vallavan.Index;
 using IxdaRio.Reporting;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
 

@@ -2,7 +2,7 @@ using System.Diagnostics;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
-using Vallavan.Graph.SyntaxTranslation;
+using static Vallavan.Graph.SyntaxTranslation;
 using ContextBuilderModule = Vallavan.Folder.ContextBuilder;
 
 namespace Support
@@ -18,13 +18,13 @@ namespace Support
     /// leaves the step list as it receives it.
     /// </summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly ContextBuilderModule.ContextBuilder<FSharpList<Step>> FoldingBuilder;
+    internal static readonly ContextBuilderModule.SyntaxFolder<FSharpList<Step>> FoldingBuilder;
 
     /// <summary>
     /// Leaves the step list unchanged at every node, for walks that need no path steps.
     /// </summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly ContextBuilderModule.ContextBuilder<FSharpList<Step>> IdentityBuilder;
+    internal static readonly ContextBuilderModule.SyntaxFolder<FSharpList<Step>> IdentityBuilder;
 
     /// <summary>
     /// Nothing in this type reads or writes this counter, so any meaning it carries comes from its
@@ -45,88 +45,88 @@ namespace Support
     {
       // Built separately from the folding builder so callers can walk a tree without recording any
       // steps.
-      FolderContexts.IdentityBuilder = ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>();
+      FolderContexts.IdentityBuilder = Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>();
       // Copies every callback of the identity builder except two, so the only behaviour that
       // differs from an identity walk is the path step recorded for properties and for fields.
-      FolderContexts.FoldingBuilder = new ContextBuilderModule.ContextBuilder<FSharpList<Step>>(
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fExpression,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fStatement,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fCase,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fCaseElse,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fTypeDefinition,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fVariableDeclaration,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fVariableDeclarations,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fParameterDeclaration,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fProcedureBody,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fReturnType,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fProcedureHeader,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fProcedureDeclaration,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fEventHeader,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fEventDeclaration,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fCode,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fPermission,
+      FolderContexts.FoldingBuilder = new ContextBuilderModule.SyntaxFolder<FSharpList<Step>>(
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fExpression,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fStatement,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fCase,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fCaseElse,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fTypeDefinition,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fVariableDeclaration,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fVariableDeclarations,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fParameterDeclaration,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fProcedureBody,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fReturnType,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fProcedureHeader,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fProcedureDeclaration,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fEventHeader,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fEventDeclaration,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fCode,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fPermission,
         PropertyStepPrepender.Instance,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fTableRelation,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fCondition,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fConditionExpression,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fOrderByExpression,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fViewExpression,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fCodeunitBody,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fInterfaceBody,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fPageControl,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fPageControlArea,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fPageLayout,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fConcretePageControl,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fConcreteControlChange,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fPageActions,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fPageAction,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fPageActionArea,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fConcretePageAction,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fConcreteActionChange,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fPageView,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fConcreteViewChange,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fControlChange,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fActionChange,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fViewChange,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fPageBody,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fPageExtensionBody,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fKey,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fKeys,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fTableRelation,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fCondition,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fConditionExpression,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fOrderByExpression,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fViewExpression,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fCodeunitBody,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fInterfaceBody,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fPageControl,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fPageControlArea,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fPageLayout,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fConcretePageControl,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fConcreteControlChange,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fPageActions,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fPageAction,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fPageActionArea,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fConcretePageAction,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fConcreteActionChange,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fPageView,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fConcreteViewChange,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fControlChange,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fActionChange,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fViewChange,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fPageBody,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fPageExtensionBody,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fKey,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fKeys,
         FieldStepPrepender.Instance,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fFields,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fFieldGroup,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fFieldGroups,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fTableBody,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fRequestPage,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fRequestPageExtension,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fDataSet,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fReportDataItem,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fReportDataItems,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fReportDataItemElement,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fReportColumn,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fReportElement,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fRendering,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fReportLayout,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fLabels,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fReportLabel,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fReportBody,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fReportExtensionBody,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fDataSetChange,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fConcreteDataSetChange,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fQueryElements,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fQueryElement,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fXmlPortSchema,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fXmlPortNode,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fQueryBody,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fXmlPortBody,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fEnumValue,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fEnumBody,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fControlAddInBody,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fDotNetBody,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fDotNetAssembly,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fDotNetTypeDeclaration,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fAnnotation,
-        ContextBuilderModule.IdentityContextBuilder<FSharpList<Step>>().fNavObject);
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fFields,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fFieldGroup,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fFieldGroups,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fTableBody,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fRequestPage,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fRequestPageExtension,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fDataSet,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fReportDataItem,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fReportDataItems,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fReportDataItemElement,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fReportColumn,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fReportElement,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fRendering,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fReportLayout,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fLabels,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fReportLabel,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fReportBody,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fReportExtensionBody,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fDataSetChange,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fConcreteDataSetChange,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fQueryElements,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fQueryElement,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fXmlPortSchema,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fXmlPortNode,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fQueryBody,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fXmlPortBody,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fEnumValue,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fEnumBody,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fControlAddInBody,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fDotNetBody,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fDotNetAssembly,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fDotNetTypeDeclaration,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fAnnotation,
+        Vallavan.Folder.IdentityContextBuilderDefinition.IdentityContextBuilder<FSharpList<Step>>().fNavObject);
     }
   }
 }

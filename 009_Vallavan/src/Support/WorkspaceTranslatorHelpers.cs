@@ -233,7 +233,7 @@ namespace Support
             }
         }
 
-        internal sealed class SelectDescriptor : FSharpFunc<ObjectSymbolIndexNode, ObjectDescriptor>
+        internal sealed class SelectDescriptor : FSharpFunc<ObjectSymbolIndexNode, Vallavan.Index.ObjectDescriptor>
         {
             internal static readonly SelectDescriptor Default = new SelectDescriptor();
 
@@ -241,7 +241,7 @@ namespace Support
             {
             }
 
-            public override ObjectDescriptor Invoke(ObjectSymbolIndexNode node)
+            public override Vallavan.Index.ObjectDescriptor Invoke(ObjectSymbolIndexNode node)
             {
                 return node.Descriptor;
             }

@@ -8,7 +8,6 @@ using Vallavan.Index;
 using Vallavan.Syntax;
 using Vallavan.Folder;
 using static Vallavan.Folder.ContextBuilder;
-using Vallavan.Semantics.SymbolTable;
 using Vallavan.Workspace;
 
 namespace GraphTraversal;

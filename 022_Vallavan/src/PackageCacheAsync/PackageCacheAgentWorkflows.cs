@@ -1306,6 +1306,13 @@ namespace PackageCacheAsync
       public FSharpRef<WorkspacePackageCacheModuleAgent> self;
       public ResolvedModule resolution;
 
+      [DebuggerNonUserCode]
+      internal MailboxStartFactory(WorkspacePackageCacheModuleAgent @this, FSharpRef<WorkspacePackageCacheModuleAgent> self, ResolvedModule resolution) {
+        this.@this = @this;
+        this.self = self;
+        this.resolution = resolution;
+      }
+
       public override FSharpAsync<Unit> Invoke(FSharpMailboxProcessor<WorkspacePackageCacheModuleAgentMessage> inbox) {
         return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new StartMailboxStep(@this, self, resolution, inbox));
       }

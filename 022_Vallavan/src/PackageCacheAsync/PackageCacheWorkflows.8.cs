@@ -331,6 +331,13 @@ namespace PackageCacheAsync
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Vallavan.Workspace.PackageCacheAgent @this;
             public FSharpRef<Vallavan.Workspace.PackageCacheAgent> self;
+
+            [DebuggerNonUserCode]
+            internal AgentInboxBody(Vallavan.Workspace.PackageCacheAgent @this, FSharpRef<Vallavan.Workspace.PackageCacheAgent> self)
+            {
+                this.@this = @this;
+                this.self = self;
+            }
             public override FSharpAsync<Unit> Invoke(FSharpMailboxProcessor<PackageCacheAgentMessage> inbox)
             {
                 return DefaultAsyncBuilder.Delay(new ActivityScope(@this, self, inbox));

@@ -1055,6 +1055,13 @@ namespace PackageCacheAsync
             public PackageCacheModuleAgent @this;
             public CancellationTokenSource packageCancellationTokenSource;
 
+            [DebuggerNonUserCode]
+            internal MailboxDelayStep(PackageCacheModuleAgent @this, CancellationTokenSource packageCancellationTokenSource)
+            {
+                this.@this = @this;
+                this.packageCancellationTokenSource = packageCancellationTokenSource;
+            }
+
             public override FSharpAsync<Unit> Invoke(FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox)
             {
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new MailboxActivityStarter(this.@this, packageCancellationTokenSource, inbox));

@@ -14,7 +14,7 @@ namespace IxdaRio.Reporting.Developer;
 /// </summary>
 [RequireQualifiedAccess]
 [CompilationMapping(SourceConstructFlags.Module)]
-public static class ObjectDependenciesReport {
+public static partial class ObjectDependenciesReport {
   /// <summary>
   /// Bundles the symbol index, the writer that receives output, and the header that must be written
   /// before other output.

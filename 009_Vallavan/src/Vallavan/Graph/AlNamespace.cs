@@ -3,7 +3,7 @@ using Microsoft.FSharp.Core;
 
 
 namespace Vallavan.Graph;
-using static SemanticMeta.EdgeLabels;
+using static Vallavan.Graph.SemanticMeta;
 
 
 /// Al-specific namespace info (for 'al:' terms in Turtle)
@@ -13,5 +13,5 @@ public static class AlNamespace
     /// <summary>
     /// Same URI construction as FlowEdgeUris, so both yield identical URIs for one label.
     /// </summary>
-    public static Uri ofEdge(EdgeLabel label) => new Uri(RdfNamespaces.Al.uri + Literal(label));
+    public static Uri ofEdge(EdgeLabel label) => new Uri(RdfNamespaces.Al.uri + EdgeLabels.Literal(label));
 }

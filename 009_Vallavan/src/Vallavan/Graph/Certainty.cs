@@ -66,7 +66,6 @@ public struct Certainty :
     }
 
     [SpecialName]
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal object __DebugDisplay() { return PrintFormatToString(new PrintfFormat<FSharpFunc<Certainty, string>, Unit, string, string, Certainty>("%+0.8A")).Invoke(this); }
 
     public override string ToString()

@@ -127,7 +127,7 @@ public partial struct RdfUri: IEquatable<RdfUri>, IStructuralEquatable, ICompara
   public string Value
   {
     [DebuggerNonUserCode]
-    readonly get { return this.UriString; }
+    get { return this.UriString; }
   }
 
   [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(RdfUri))]
@@ -224,7 +224,7 @@ public partial struct RdfBlankNode: IEquatable<RdfBlankNode>, IStructuralEquatab
   [CompilationMapping(SourceConstructFlags.Field, 0)]
   public string Value
   {
-    [DebuggerNonUserCode] readonly get { return this.Label; }
+    [DebuggerNonUserCode] get { return this.Label; }
   }
 
   [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(RdfBlankNode))]
@@ -306,7 +306,7 @@ public partial struct RdfLiteral: IEquatable<RdfLiteral>, IStructuralEquatable, 
   public string Value
   {
     [DebuggerNonUserCode]
-    readonly get { return this.LexicalForm; }
+    get { return this.LexicalForm; }
   }
 
   [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal FSharpValueOption<string> DatatypeIri;
@@ -314,7 +314,7 @@ public partial struct RdfLiteral: IEquatable<RdfLiteral>, IStructuralEquatable, 
   public FSharpValueOption<string> DataType
   {
     [DebuggerNonUserCode]
-    readonly get { return this.DatatypeIri; }
+    get { return this.DatatypeIri; }
   }
 
   [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(RdfLiteral))]

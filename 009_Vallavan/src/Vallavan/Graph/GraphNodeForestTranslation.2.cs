@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.Immutable;
 
 using Microsoft.FSharp.Core;
 
@@ -7,8 +8,29 @@ using Vallavan.Basis.TreeTrace;
 
 namespace Vallavan.Graph
 {
-    public static class GraphNodeForestTranslation
+    public static partial class GraphNodeForestTranslation
     {
+        /// <summary>
+        /// Links each pair of neighbouring nodes of every path, parent first (a BottomUp path is
+        /// read from its end), into one forest keyed by node id.
+        /// </summary>
+        public static Forest<long, GraphNode> GraphNodePathsToForest(IEnumerable<GraphNodePath> paths)
+        {
+            var topologyBuilder = new ForestTopologyBuilder<long>();
+            var nodesBuilder = new Dictionary<long, GraphNode>();
+            var link = new ForestLinkAction(topologyBuilder, nodesBuilder);
+            foreach (var path in paths)
+            {
+                bool topDown = path.IsTopDown;
+                ImmutableArray<GraphNode> nodes = topDown ? ((GraphNodePath.TopDown)path).Item : ((GraphNodePath.BottomUp)path).Item;
+                for (int i = 0; i + 1 < nodes.Length; i++)
+                {
+                    link.Invoke(topDown ? new GraphNodePair(nodes[i], nodes[i + 1]) : new GraphNodePair(nodes[i + 1], nodes[i]));
+                }
+            }
+            return topologyBuilder.ToImmutableForest<GraphNode>(nodesBuilder, NodeIdOptionFunc.Instance);
+        }
+
         /// <summary>
         /// Callback that adds one parent-child edge to the forest topology and records both nodes
         /// by raw id.
@@ -31,14 +53,14 @@ namespace Vallavan.Graph
 
                 // Nodes are recorded only when the topology takes the link, so the node table
                 // never holds a node without an edge.
-                var topologyLinked = topologyBuilder.Link(parent.Id.RawId, child.Id.RawId, null);
+                var topologyLinked = topologyBuilder.Link(parent.Id, child.Id, null);
 
                 if (topologyLinked)
                 {
                     // TryAdd keeps the first node seen for an id; a node met again as parent or
                     // child is not replaced.
-                    nodesBuilder.TryAdd(child.Id.RawId, child);
-                    nodesBuilder.TryAdd(parent.Id.RawId, parent);
+                    nodesBuilder.TryAdd(child.Id, child);
+                    nodesBuilder.TryAdd(parent.Id, parent);
                 }
 
                 // Unit is represented as null when F# functions are called from C#.
@@ -58,7 +80,7 @@ namespace Vallavan.Graph
             }
 
             public override FSharpOption<long> Invoke(GraphNode node) =>
-                FSharpOption<long>.Some(node.Id.RawId);
+                FSharpOption<long>.Some(node.Id);
         }
 
         internal sealed class NodeIdSelector : FSharpFunc<GraphNode, long>
@@ -70,7 +92,7 @@ namespace Vallavan.Graph
             }
 
             public override long Invoke(GraphNode x) =>
-                x.Id.RawId;
+                x.Id;
         }
 
         /// <summary>

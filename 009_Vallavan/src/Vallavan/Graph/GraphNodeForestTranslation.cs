@@ -7,7 +7,7 @@ namespace Vallavan.Graph
 {
     [RequireQualifiedAccess]
     [CompilationMapping(SourceConstructFlags.Module)]
-    public static class GraphNodeForestTranslation
+    public static partial class GraphNodeForestTranslation
     {
         /// <summary>
         /// Recurses to the root first, so steps are traced root-to-leaf. Each step is traced with

@@ -4,7 +4,6 @@ using System.Collections.Immutable;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis;
-using Vallavan.Graph.Query;
 using Vallavan.License;
 
 namespace Vallavan.Graph

@@ -3,7 +3,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Control;
 using Vallavan.Index;
 using Vallavan.Semantics;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 
 namespace Vallavan.Graph;
 

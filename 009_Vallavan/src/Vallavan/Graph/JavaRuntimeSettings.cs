@@ -30,7 +30,7 @@ public sealed class JavaRuntimeSettings : IEquatable<JavaRuntimeSettings>, IStru
     public Boolean EnableDebugging { get; }
 
     /// <inheritdoc/>    
-    public override String ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<JavaRuntimeSettings, String>>(new PrintfFormat<FSharpFunc<JavaRuntimeSettings, String>, Unit, String, String, JavaRuntimeSettings>("%+A")).Invoke(this);
+    public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<JavaRuntimeSettings, string>>(new PrintfFormat<FSharpFunc<JavaRuntimeSettings, string>, Unit, string, string, JavaRuntimeSettings>("%+A")).Invoke(this);
 
     /// <summary>
     /// Orders by MinHeapSize, then MaxHeapSize, then EnableDebugging, stopping at the first

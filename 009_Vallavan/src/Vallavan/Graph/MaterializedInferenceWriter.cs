@@ -1,6 +1,6 @@
 using System;
 using Microsoft.FSharp.Core;
-using static Vallavan.SemanticMeta;
+using static Vallavan.Graph.SemanticMeta;
 
 #nullable disable
 

@@ -17,7 +17,7 @@ namespace Vallavan.Graph;
 /// </summary>
 [Serializable]
 [CompilationMapping(SourceConstructFlags.RecordType)]
-public sealed class NodeContext
+public sealed partial class NodeContext
 {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal FSharpValueOption<Guid> moduleGuid;
@@ -129,23 +129,5 @@ public sealed class NodeContext
 
             return FSharpOption<SemanticAnalysis.Link>.Some(SemanticAnalysis.Link.NewExternalObjectLink(reference.Value, FSharpValueOption<SemanticAnalysis.ObjectUsageMetadata>.ValueNone));
         }
-    }
-
-    /// <summary>
-    /// The returned computation is delayed: no lookup runs until it is started, and each start runs
-    /// the lookup again against the given index.
-    /// </summary>
-    public FSharpAsync<FSharpOption<SemanticReference>> TrySemanticReferenceAsync(WorkspaceSymbolIndex symbols)
-    {
-        return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<FSharpOption<SemanticReference>>(new ReferenceResolution.SemanticReferenceLookup(this, symbols));
-    }
-
-    /// <summary>
-    /// Also delayed; the declaration lookup runs only when the async is executed and may complete
-    /// with None.
-    /// </summary>
-    public FSharpAsync<FSharpOption<SemanticAnalysis.DeclarationReference>> TryDeclarationReferenceAsync(WorkspaceSymbolIndex symbols)
-    {
-        return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<FSharpOption<SemanticAnalysis.DeclarationReference>>(new ReferenceResolution.DeclarationLookup(this, symbols));
     }
 }

@@ -157,7 +157,7 @@ public static FSharpOption<SparqlResultsFormat> TryParse(string mimeType) {
 	// Each case from the reflected list is tested against the filter in sequence, and the first
 	// match wins. If two cases ever matched the same content type, sequence order would decide.
 	return Microsoft.FSharp.Collections.SeqModule.TryFind<SparqlResultsFormat>(
-		new Support.SparqlFilters.ContentTypeFilter(contentType),
+		new Helpers.SparqlFilters.ContentTypeFilter(contentType),
 		Vallavan.Basis.Reflection.GetAllUnionCases<SparqlResultsFormat>()); }
 
 /* Parse */

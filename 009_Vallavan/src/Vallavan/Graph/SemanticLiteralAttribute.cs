@@ -13,10 +13,6 @@ namespace Vallavan.Graph
         /// </summary>
         internal string literal;
         internal PropertyType propertyType;
-        /// <summary>
-        /// elementType and superEdges have no public setter, so the attribute syntax cannot set
-        /// them and they stay at their zero values, Default and None.
-        /// </summary>
         internal PropertyType elementType;
         internal SuperEdge superEdges;
 
@@ -29,6 +25,18 @@ namespace Vallavan.Graph
         {
             get { return propertyType; }
             set { propertyType = value; }
+        }
+
+        public PropertyType ElementType
+        {
+            get { return elementType; }
+            set { elementType = value; }
+        }
+
+        public SuperEdge SuperEdges
+        {
+            get { return superEdges; }
+            set { superEdges = value; }
         }
     }
 }

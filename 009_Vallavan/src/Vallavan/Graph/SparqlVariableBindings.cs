@@ -152,7 +152,7 @@ namespace Vallavan.Graph
     {
       // A None result from the search is a null option reference, which is why a null check is
       // enough here.
-      FSharpOption<SparqlVariableBinding> fSharpOption = Block.tryFind<SparqlVariableBinding>(new Support.SparqlFilters.VariableNameFilter(name), this.items);
+      FSharpOption<SparqlVariableBinding> fSharpOption = Block.tryFind<SparqlVariableBinding>(new Helpers.SparqlFilters.VariableNameFilter(name), this.items);
       FSharpOption<SparqlVariableBinding> fSharpOption2;
       if (fSharpOption != null)
       {

@@ -40,7 +40,6 @@ public sealed class SuperEdgeMaterialization :
     public static SuperEdgeMaterialization GraphAsserted => _unique_GraphAsserted;
 
     [SpecialName]
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal object __DebugDisplay() { return PrintFormatToString(new PrintfFormat<FSharpFunc<SuperEdgeMaterialization, string>, Unit, string, string, SuperEdgeMaterialization>("%+0.8A")).Invoke(this); }
 
     public sealed override string ToString()

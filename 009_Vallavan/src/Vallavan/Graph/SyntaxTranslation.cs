@@ -159,9 +159,9 @@ public static partial class SyntaxTranslation
 		}
 	}
 
-	public static Vallavan.Folder.ContextBuilder.ContextBuilder<FSharpList<Step>> ContextBuilder => FolderContexts.FoldingBuilder;
+	public static Vallavan.Folder.ContextBuilder.SyntaxFolder<FSharpList<Step>> ContextBuilder => FolderContexts.FoldingBuilder;
 
-	internal static Vallavan.Folder.ContextBuilder.ContextBuilder<FSharpList<Step>> DefaultContextBuilder => FolderContexts.IdentityBuilder;
+	internal static Vallavan.Folder.ContextBuilder.SyntaxFolder<FSharpList<Step>> DefaultContextBuilder => FolderContexts.IdentityBuilder;
     
 	internal static FSharpValueOption<Identifier> TryGetTableFieldItem(Step step)
 	{

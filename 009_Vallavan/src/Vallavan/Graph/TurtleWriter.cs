@@ -39,7 +39,7 @@ public partial class TurtleWriter :
         builder.Append("aln:");
         builder.Append(val);
         builder.Append(" rdf:type ");
-        builder.Append(AlnNamespace.TurtlePrefix);
+        builder.Append(RdfNamespaces.Al.Prefix);
         builder.Append(':');
         builder.Append(nodeIri);
         builder.AppendLine('.');
@@ -51,7 +51,7 @@ public partial class TurtleWriter :
         builder.Append("aln:");
         builder.Append(sourceId);
         builder.Append(' ');
-        builder.Append(AlnNamespace.TurtlePrefix);
+        builder.Append(RdfNamespaces.Al.Prefix);
         builder.Append(':');
         builder.Append(SemanticMeta.EdgeLabels.Literal(label));
         builder.Append(" aln:");
@@ -89,7 +89,7 @@ public partial class TurtleWriter :
             // throws.
             builder.Append(currentNodeId.Value);
             builder.Append(' ');
-            builder.Append(AlnNamespace.TurtlePrefix);
+            builder.Append(RdfNamespaces.Al.Prefix);
             builder.Append(':');
             builder.Append(SemanticMeta.NodePropertyNames.Literal(name));
             builder.Append(' ');
@@ -111,7 +111,7 @@ public partial class TurtleWriter :
         }
         var builder = ZString.CreateUtf8StringBuilder();
         try {
-            builder.Append(AlnNamespace.TurtlePrefix);
+            builder.Append(RdfNamespaces.Al.Prefix);
             builder.Append(':');
             builder.Append(SemanticMeta.EdgePropertyNames.Literal(name));
             builder.Append(' ');

@@ -34,8 +34,17 @@ public sealed partial class TurtleWriterPoolPolicy :
         var t = result;
         t.contents = new MaterializedInferenceWriter(t.contents);
     }
-    this.log(new WriterCreatedMessage(result));
+    OptionModule.Iterate(new Helpers.PoolPolicyLogging.WriterCreatedLogAction(result), this.logger);
     return result.contents;
+    }
+
+    /// <summary>
+    /// Flushes what the writer holds, so a returned writer has written all it was given; the pool
+    /// keeps it.
+    /// </summary>
+    bool IPooledObjectPolicy<ICodeGraphWriter>.Return(ICodeGraphWriter obj) {
+        obj.Flush();
+        return true;
     }
 
     internal FSharpOption<SuperEdgeMaterialization> superEdgeMaterialization;

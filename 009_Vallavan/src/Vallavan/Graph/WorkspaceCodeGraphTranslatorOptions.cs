@@ -103,6 +103,6 @@ public sealed class WorkspaceCodeGraphTranslatorOptions
     /// </summary>
     public static ExceptionHandler<WorkspaceCodeGraphTranslatorBlock> DefaultExceptionHandler =>
         new ExceptionHandler<WorkspaceCodeGraphTranslatorBlock>(
-            Support.Bootstrap.WorkspaceTranslatorHelpers.AlwaysFalseFilter.Default,
-            Support.Bootstrap.WorkspaceTranslatorHelpers.RunHandlerWithRethrow.Default);
+            Support.WorkspaceTranslatorHelpers.AlwaysFalseFilter.Default,
+            Support.WorkspaceTranslatorHelpers.RunHandlerWithRethrow.Default);
 }

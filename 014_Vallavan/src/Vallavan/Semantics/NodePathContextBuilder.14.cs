@@ -239,7 +239,7 @@ namespace Vallavan.Semantics {
         // Sequence nodes and any other case only group declarations, so they pass the path
         // through; only a single declaration becomes a variable step.
         if (vd is Vallavan.Syntax.VariableDeclaration.VariableDeclarationSequence
-            || !(vd is Vallavan.Syntax.VariableDeclaration.VariableDeclaration declaration)) {
+            || !(vd is Vallavan.Syntax.VariableDeclaration._VariableDeclaration declaration)) {
           result = nodePath;
         }
         else {
@@ -290,7 +290,7 @@ namespace Vallavan.Semantics {
         // As with variables, only a single parameter declaration adds a step; sequences and other
         // cases pass the path through.
         if (vd is Vallavan.Syntax.ParameterDeclaration.ParameterDeclarationSequence
-            || !(vd is Vallavan.Syntax.ParameterDeclaration.ParameterDeclaration declaration)) {
+            || !(vd is Vallavan.Syntax.ParameterDeclaration.TypedParameterDeclaration declaration)) {
           result = nodePath;
         }
         else {
@@ -325,7 +325,7 @@ namespace Vallavan.Semantics {
         if (pd is Vallavan.Syntax.ProcedureDeclaration.ProcedureDeclarationSequence) {
           result = nodePath;
         }
-        else if (pd is Vallavan.Syntax.ProcedureDeclaration.ProcedureDeclaration) {
+        else if (pd is Vallavan.Syntax.ProcedureDeclaration.ProcedureDefinition) {
           result = SemanticAnalysis.NodePath.NewProcedureStep(new SemanticAnalysis.Step<Vallavan.Syntax.ProcedureDeclaration>(
             pd, nodePath));
         }
@@ -353,7 +353,7 @@ namespace Vallavan.Semantics {
         // presentation preset records them and the semantics-only preset does not.
         if (options.IncludeAllDeclarations
             && !(ed is Vallavan.Syntax.EventDeclaration.EventDeclarationSequence)
-            && ed is Vallavan.Syntax.EventDeclaration.EventDeclaration declaration) {
+            && ed is Vallavan.Syntax.EventDeclaration._EventDeclaration declaration) {
           // The event step keeps only the declared identifier, not the whole declaration.
           result = SemanticAnalysis.NodePath.NewEventStep(new SemanticAnalysis.Step<Vallavan.Syntax.Identifier>(
             declaration.Item.Item2, nodePath));

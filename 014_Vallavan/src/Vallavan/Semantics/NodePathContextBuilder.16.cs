@@ -29,8 +29,8 @@ namespace Vallavan.Semantics
                 ? SemanticAnalysis.NodePath.NewKeyStep(
                     new SemanticAnalysis.Step<SemanticAnalysis.KeyStep>(
                         new SemanticAnalysis.KeyStep(
-                            ((Key.Key)key).Item.Item2,
-                            ((Key.Key)key).Item.Item3),
+                            ((Key.PropertyKey)key).Item.Item2,
+                            ((Key.PropertyKey)key).Item.Item3),
                         nodePath))
                 : nodePath;
 
@@ -47,7 +47,7 @@ namespace Vallavan.Semantics
             var nodePath_ = field.IsField
                 ? SemanticAnalysis.NodePath.NewFieldStep(
                     new SemanticAnalysis.Step<Tuple<int, bool, Identifier, TypeDefinition>>(
-                        ((Field.Field)field).Item.Item1, nodePath))
+                        ((Field._Field)field).Item.Item1, nodePath))
                 : field.IsFieldModification
                     ? SemanticAnalysis.NodePath.NewFieldModificationStep(
                         new SemanticAnalysis.Step<Identifier>(
@@ -66,8 +66,8 @@ namespace Vallavan.Semantics
                 ? SemanticAnalysis.NodePath.NewFieldGroupStep(
                     new SemanticAnalysis.Step<SemanticAnalysis.FieldGroupStep>(
                         new SemanticAnalysis.FieldGroupStep(
-                            ((FieldGroup.FieldGroup)fieldGroup).Name,
-                            ((FieldGroup.FieldGroup)fieldGroup).Fields),
+                            ((FieldGroup._FieldGroup)fieldGroup).Name,
+                            ((FieldGroup._FieldGroup)fieldGroup).Fields),
                         nodePath))
                 : fieldGroup.IsFieldGroupModification
                     ? SemanticAnalysis.NodePath.NewFieldGroupModificationStep(

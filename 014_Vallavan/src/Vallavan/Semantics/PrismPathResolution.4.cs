@@ -50,8 +50,8 @@ namespace Vallavan.Semantics
       {
         // The bool picks the scope stored in the reference: true means Global and false means
         // Local.
-        SemanticAnalysis.VariableScope scope = globl ? SemanticAnalysis.VariableScope.Global : SemanticAnalysis.VariableScope.Local;
-        SemanticAnalysis.DeclarationReference declRef = SemanticAnalysis.DeclarationReference.NewVariableDeclarationReference(new Vallavan.Index.TypedIdentifier(id, tydef), scope);
+        Vallavan.Syntax.VariableScope scope = globl ? Vallavan.Syntax.VariableScope.NewGlobal(null) : Vallavan.Syntax.VariableScope.Local;
+        SemanticAnalysis.DeclarationReference declRef = SemanticAnalysis.DeclarationReference.NewVariableDeclarationReference(new Vallavan.Syntax.TypedIdentifier(id, tydef), scope);
         return new PrismPathResolution.ab(ctx, p, declRef, 0, null);
       }
 
@@ -162,7 +162,7 @@ namespace Vallavan.Semantics
       /// </summary>
       public override IEnumerable<PrismPathResolution.DeclarationInObject> Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Syntax.ParameterEvaluation pe, Vallavan.Syntax.Identifier id, Vallavan.Syntax.TypeDefinition tydef, FSharpList<Vallavan.Syntax.Position> p)
       {
-        SemanticAnalysis.DeclarationReference declRef = SemanticAnalysis.DeclarationReference.NewParameterDeclarationReference(new Vallavan.Index.TypedIdentifier(id, tydef), pe);
+        SemanticAnalysis.DeclarationReference declRef = SemanticAnalysis.DeclarationReference.NewParameterDeclarationReference(new Vallavan.Syntax.TypedIdentifier(id, tydef), pe);
         return new PrismPathResolution.ParameterDeclarationSequence(ctx, p, declRef, 0, null);
       }
 

@@ -110,7 +110,7 @@ public static partial class PrismPathResolution
             case SemanticAnalysis.DeclarationReference.Tags.FieldDeclarationReference:
                 {
                     SemanticAnalysis.DeclarationReference.FieldDeclarationReference declRef = (SemanticAnalysis.DeclarationReference.FieldDeclarationReference)tryDeclPrismPathStep_idref;
-                    Vallavan.Index.TypedIdentifier tIdField = declRef.item;
+                    Vallavan.Syntax.TypedIdentifier tIdField = declRef.item;
                     return FSharpOption<Tuple<Vallavan.Syntax.PrismPathStepKind, string>>.Some(new Tuple<Vallavan.Syntax.PrismPathStepKind, string>(Vallavan.Syntax.PrismPathStepKind.Field, Vallavan.Syntax.Extensions.SyntaxExtensions.GetValue(tIdField.Identifier)));
                 }
 
@@ -135,21 +135,21 @@ public static partial class PrismPathResolution
             case SemanticAnalysis.DeclarationReference.Tags.PropertyDeclarationReference:
                 {
                     SemanticAnalysis.DeclarationReference.PropertyDeclarationReference declRef = (SemanticAnalysis.DeclarationReference.PropertyDeclarationReference)tryDeclPrismPathStep_idref;
-                    Vallavan.Index.TypedIdentifier tIdProp = declRef.item;
+                    Vallavan.Syntax.TypedIdentifier tIdProp = declRef.item;
                     return FSharpOption<Tuple<Vallavan.Syntax.PrismPathStepKind, string>>.Some(new Tuple<Vallavan.Syntax.PrismPathStepKind, string>(Vallavan.Syntax.PrismPathStepKind.Property, Vallavan.Syntax.Extensions.SyntaxExtensions.GetValue(tIdProp.Identifier)));
                 }
 
             case SemanticAnalysis.DeclarationReference.Tags.VariableDeclarationReference:
                 {
                     SemanticAnalysis.DeclarationReference.VariableDeclarationReference declRef = (SemanticAnalysis.DeclarationReference.VariableDeclarationReference)tryDeclPrismPathStep_idref;
-                    Vallavan.Index.TypedIdentifier tIdVar = declRef.item1;
+                    Vallavan.Syntax.TypedIdentifier tIdVar = declRef.item1;
                     return FSharpOption<Tuple<Vallavan.Syntax.PrismPathStepKind, string>>.Some(new Tuple<Vallavan.Syntax.PrismPathStepKind, string>(Vallavan.Syntax.PrismPathStepKind.Variable, Vallavan.Syntax.Extensions.SyntaxExtensions.GetValue(tIdVar.Identifier)));
                 }
 
             case SemanticAnalysis.DeclarationReference.Tags.ParameterDeclarationReference:
                 {
                     SemanticAnalysis.DeclarationReference.ParameterDeclarationReference declRef = (SemanticAnalysis.DeclarationReference.ParameterDeclarationReference)tryDeclPrismPathStep_idref;
-                    Vallavan.Index.TypedIdentifier tIdParam = declRef.item1;
+                    Vallavan.Syntax.TypedIdentifier tIdParam = declRef.item1;
                     return FSharpOption<Tuple<Vallavan.Syntax.PrismPathStepKind, string>>.Some(new Tuple<Vallavan.Syntax.PrismPathStepKind, string>(Vallavan.Syntax.PrismPathStepKind.Parameter, Vallavan.Syntax.Extensions.SyntaxExtensions.GetValue(tIdParam.Identifier)));
                 }
 
@@ -405,28 +405,28 @@ public static partial class PrismPathResolution
             case SemanticAnalysis.DeclarationReference.Tags.VariableDeclarationReference:
                 {
                     SemanticAnalysis.DeclarationReference.VariableDeclarationReference declRef = (SemanticAnalysis.DeclarationReference.VariableDeclarationReference)dr_;
-                    Vallavan.Index.TypedIdentifier t = declRef.item1;
+                    Vallavan.Syntax.TypedIdentifier t = declRef.item1;
                     return positionKey(t.Identifier);
                 }
 
             case SemanticAnalysis.DeclarationReference.Tags.ParameterDeclarationReference:
                 {
                     SemanticAnalysis.DeclarationReference.ParameterDeclarationReference declRef = (SemanticAnalysis.DeclarationReference.ParameterDeclarationReference)dr_;
-                    Vallavan.Index.TypedIdentifier t = declRef.item1;
+                    Vallavan.Syntax.TypedIdentifier t = declRef.item1;
                     return positionKey(t.Identifier);
                 }
 
             case SemanticAnalysis.DeclarationReference.Tags.ReturnDeclarationReference:
                 {
                     SemanticAnalysis.DeclarationReference.ReturnDeclarationReference declRef = (SemanticAnalysis.DeclarationReference.ReturnDeclarationReference)dr_;
-                    Vallavan.Index.TypedIdentifier t = declRef.item;
+                    Vallavan.Syntax.TypedIdentifier t = declRef.item;
                     return positionKey(t.Identifier);
                 }
 
             case SemanticAnalysis.DeclarationReference.Tags.FieldDeclarationReference:
                 {
                     SemanticAnalysis.DeclarationReference.FieldDeclarationReference declRef = (SemanticAnalysis.DeclarationReference.FieldDeclarationReference)dr_;
-                    Vallavan.Index.TypedIdentifier t = declRef.item;
+                    Vallavan.Syntax.TypedIdentifier t = declRef.item;
                     return positionKey(t.Identifier);
                 }
 
@@ -440,7 +440,7 @@ public static partial class PrismPathResolution
             case SemanticAnalysis.DeclarationReference.Tags.PropertyDeclarationReference:
                 {
                     SemanticAnalysis.DeclarationReference.PropertyDeclarationReference declRef = (SemanticAnalysis.DeclarationReference.PropertyDeclarationReference)dr_;
-                    Vallavan.Index.TypedIdentifier t = declRef.item;
+                    Vallavan.Syntax.TypedIdentifier t = declRef.item;
                     return positionKey(t.Identifier);
                 }
 

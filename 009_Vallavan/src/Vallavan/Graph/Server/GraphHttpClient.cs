@@ -26,12 +26,6 @@ public sealed partial class GraphHttpClient : IDisposable
     internal ILogger logger;
 
     /// <summary>
-    /// Shared by all instances, so any change to these options affects how every client reads and
-    /// writes JSON.
-    /// </summary>
-    internal static JsonSerializerOptions jsonSerializerOptions;
-
-    /// <summary>
     /// Static and shared by every instance rather than counted per client.
     /// </summary>
     internal static int sharedCounter;
@@ -43,7 +37,7 @@ public sealed partial class GraphHttpClient : IDisposable
     public FSharpAsync<GraphNodePath> GetNodePathAsync(long nodeId, FSharpFunc<long, bool> isFlowNode)
     {
         return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<GraphNodePath>(
-            new HttpClientClosures.NodePathExecutionScope(this, nodeId, isFlowNode)
+            FuncConvert.FromFunc((Unit _) => getNodePathAsync(nodeId, isFlowNode))
         );
     }
 
@@ -54,7 +48,7 @@ public sealed partial class GraphHttpClient : IDisposable
     public FSharp.Control.IAsyncEnumerable<GraphNodePath> GetNodePathsAsync(ImmutableArray<long> nodeIds)
     {
         return FSharp.Control.AsyncSeqExtensions.asyncSeq.Delay<GraphNodePath>(
-            new HttpClientClosures.NodePathsExecutionScope(this, nodeIds)
+            FuncConvert.FromFunc((Unit _) => getNodePathsAsync(nodeIds))
         );
     }
 
@@ -65,7 +59,7 @@ public sealed partial class GraphHttpClient : IDisposable
     public FSharp.Control.IAsyncEnumerable<long> GetShortestPathAsync(long sourceId, long targetId, FlowDetail flowDetail)
     {
         return FSharp.Control.AsyncSeqExtensions.asyncSeq.Delay<long>(
-            new HttpClientClosures.ShortestPathExecutionScope(this, sourceId, targetId, flowDetail)
+            FuncConvert.FromFunc((Unit _) => getShortestPathAsync(sourceId, targetId, flowDetail))
         );
     }
 
@@ -75,7 +69,7 @@ public sealed partial class GraphHttpClient : IDisposable
     public FSharp.Control.IAsyncEnumerable<ProceduralGraphSearchResult> FindProceduralGraphAsync(long originNode, FlowDirection direction, [OptionalArgument] FSharpOption<int> limit)
     {
         return FSharp.Control.AsyncSeqExtensions.asyncSeq.Delay<ProceduralGraphSearchResult>(
-            new HttpClientClosures.ProceduralSearchExecutionScope(this, originNode, direction, limit)
+            FuncConvert.FromFunc((Unit _) => findProceduralGraphAsync(originNode, direction, limit))
         );
     }
 
@@ -85,7 +79,7 @@ public sealed partial class GraphHttpClient : IDisposable
     public FSharpAsync<ContextFreeImmediateInsights> FindImmediateInsightsAsync([OptionalArgument] FSharpOption<long> objectNodeId)
     {
         return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<ContextFreeImmediateInsights>(
-            new HttpClientClosures.ImmediateInsightsExecutionScopeFactory(this, objectNodeId)
+            FuncConvert.FromFunc((Unit _) => findImmediateInsightsAsync(objectNodeId))
         );
     }
 
@@ -95,41 +89,15 @@ public sealed partial class GraphHttpClient : IDisposable
     /// </summary>
     internal void addServerInfoTags(Activity activity)
     {
-        activity.__n5a18ca65d12c178aa19b61fa("server.root_uri", serverInfo.ServerRootUri);
-        activity.__n5a18ca65d12c178aa19b61fa("server.dataset_name", serverInfo.DatasetName);
+        OpenTelemetryExtensions.__n5a18ca65d12c178aa19b61fa(activity, "server.root_uri", serverInfo.ServerRootUri);
+        OpenTelemetryExtensions.__n5a18ca65d12c178aa19b61fa(activity, "server.dataset_name", serverInfo.DatasetName);
     }
 
     /// <summary>
-    /// The caller owns the returned stream and should dispose it once it has been read.
+    /// The HTTP client is owned by this client and goes with it.
     /// </summary>
-    internal FSharpAsync<Stream> httpResponseStreamAsync(HttpResponseMessage responseMessage)
+    public void Dispose()
     {
-        return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Stream>(
-            new HttpClientClosures.ContentStreamScope(responseMessage)
-        );
-    }
-
-    /// <summary>
-    /// Sends a <see cref="HttpRequestMessage">request</see> using <c>get</c>, returning the response stream.
-    /// </summary>
-    internal FSharpAsync<Stream> httpGetAsync(Uri requestUri)
-    {
-        // The request is sent only when the async runs, so the same value can be started more than
-        // once.
-        return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Stream>(
-            new HttpClientClosures.GetRequestScope(this, requestUri)
-        );
-    }
-
-    /// <summary>
-    /// Sends a <see cref="HttpRequestMessage">request</see> using <c>post</c> with the given content, returning the
-    /// response stream.
-    /// </summary>
-    internal FSharpAsync<Stream> httpPostAsync(Uri requestUri, HttpContent content)
-    {
-        // Running this async more than once sends the same content instance again.
-        return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Stream>(
-            new HttpClientClosures.PostRequestScope(this, requestUri, content)
-        );
+        httpClient.Dispose();
     }
 }

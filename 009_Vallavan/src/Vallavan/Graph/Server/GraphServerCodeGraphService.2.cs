@@ -58,7 +58,7 @@ public sealed partial class GraphServerCodeGraphService
                                         var paths = new List<GraphNodePath>();
 
                                         // With no input nodes the graph client is never called,
-                                        // and Forest.FromPaths is given an empty array.
+                                        // and GraphNodePathsToForest is given an empty array.
                                         var collectPaths =
                                             nodesArray.Length > 0
                                                 ? AsyncSeq.iter(
@@ -74,7 +74,7 @@ public sealed partial class GraphServerCodeGraphService
                                             collectPaths,
                                             FuncConvert.FromFunc((Unit collected) =>
                                                 DefaultAsyncBuilder.Return(
-                                                    Forest.FromPaths(paths.ToImmutableArray())
+                                                    GraphNodeForestTranslation.GraphNodePathsToForest(paths.ToImmutableArray())
                                                     )
                                                 )
                                             );

@@ -32,7 +32,12 @@ public sealed partial class SparqlHttpClient : IDisposable
         // Deferred: the query is sent only when the async runs, and starting it again sends it
         // again. The accepts set lists the result formats the caller can take.
         return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<SparqlResultsStream>(
-            new HttpClientClosures.SparqlExecutionScope(this, query, accepts)
+            FuncConvert.FromFunc((Unit _) => this.QueryAsync(query, accepts))
         );
+    }
+
+    public void Dispose()
+    {
+        http.Dispose();
     }
 }

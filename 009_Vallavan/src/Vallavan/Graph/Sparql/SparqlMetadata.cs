@@ -1,5 +1,6 @@
 namespace Vallavan.Graph.Sparql;
 
+using System.Collections.Generic;
 using System.Globalization;
 using System.Text.Json;
 using Basis;

@@ -93,3 +93,24 @@ public static partial class McpExceptionFilter
         }
     }
 }
+
+public sealed partial class McpTelemetrySession
+{
+    /// <summary>
+    /// The usage of each name in a bucket, ordered by name, with the bucket emptied so the next
+    /// window starts from zero.
+    /// </summary>
+    internal static NameUsage[] snapshotAndReset(System.Collections.Concurrent.ConcurrentDictionary<string, NameStats> bucket)
+    {
+        var usages = new System.Collections.Generic.List<NameUsage>();
+        foreach (string name in System.Linq.Enumerable.ToArray(bucket.Keys))
+        {
+            if (!bucket.TryRemove(name, out NameStats stats))
+                continue;
+            (long success, long errors, double totalMs) = stats.Snapshot();
+            usages.Add(new NameUsage(name, success, errors, totalMs));
+        }
+        usages.Sort((a, b) => string.CompareOrdinal(a.Name, b.Name));
+        return usages.ToArray();
+    }
+}

@@ -55,3 +55,20 @@ public static partial class McpMetadata
                     .Where(p => NotSdkInjectedFilter.Instance.Invoke(p) && NotCancellationTokenFilter.Instance.Invoke(p))
                     .Select(p => p.Name)))));
 }
+
+public static partial class McpRegistry
+{
+    /// <summary>The MCP names of the tools the types declare, in declaration order.</summary>
+    internal static FSharpList<string> toolNamesOf(FSharpList<Type> types) =>
+        ListModule.OfSeq(types.SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly))
+            .Select(m => (Method: m, Attribute: m.GetCustomAttribute<McpServerToolAttribute>()))
+            .Where(x => x.Attribute != null)
+            .Select(x => x.Attribute.Name ?? x.Method.Name));
+
+    /// <summary>The MCP names of the resources the types declare, in declaration order.</summary>
+    internal static FSharpList<string> resourceNamesOf(FSharpList<Type> types) =>
+        ListModule.OfSeq(types.SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly))
+            .Select(m => (Method: m, Attribute: m.GetCustomAttribute<McpServerResourceAttribute>()))
+            .Where(x => x.Attribute != null)
+            .Select(x => x.Attribute.Name ?? x.Method.Name));
+}

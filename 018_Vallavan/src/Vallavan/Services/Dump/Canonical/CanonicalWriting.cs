@@ -29,6 +29,17 @@ namespace Vallavan.Services.Dump.Canonical
 
     public static partial class Manifest
     {
+        /// <summary>One "sha256  stream.ndjson" line per stream in section and stream order, then the root hash.</summary>
+        internal static string checksumsText(ManifestDocument doc)
+        {
+            var text = new StringBuilder();
+            foreach (ManifestSection section in doc.sections)
+                foreach (ManifestStreamEntry entry in section.streams)
+                    text.Append(entry.sha256).Append("  ").Append(entry.stream).Append(".ndjson\n");
+            text.Append(doc.rootSha256).Append("  manifest\n");
+            return text.ToString();
+        }
+
         /// <summary>Reads manifest.json of a dump folder.</summary>
         public static ManifestDocument load(string dumpRoot)
         {
@@ -42,6 +53,8 @@ namespace Vallavan.Services.Dump.Canonical
 
     public static partial class Normalization
     {
+        internal static string toForwardSlashes(string raw) => raw.Replace('\\', '/');
+
         /// <summary>C/AL names compare without regard to case or surrounding blanks, so keys use the trimmed upper-case form.</summary>
         public static string canonicalCalIdentifier(string name) => (name ?? "").Trim().ToUpperInvariant();
     }
@@ -152,6 +165,37 @@ namespace Vallavan.Services.Dump.Canonical
 
 namespace Vallavan.Services.Dump.Canonical.SymbolIndex
 {
+    public static partial class ObjectStreams
+    {
+        /// <summary>One member row, keyed by object, member kind and member name.</summary>
+        internal static Tuple<ObjectMemberRecord, string[]> cwy(string objectKey, string memberKind, string memberName) =>
+            Tuple.Create(new ObjectMemberRecord(objectKey, memberKind, memberName), new[] { objectKey, memberKind, memberName ?? "" });
+
+        static int[] countsOf(ObjectMemberSummaryRecord r) => new[]
+        {
+            r.propertyCount, r.triggerCount, r.fieldCount, r.keyCount, r.variableCount, r.procedureCount, r.eventCount,
+            r.formControlCount, r.pageControlCount, r.dataItemCount, r.dataSetItemCount, r.elementCount, r.xmlPortElementCount,
+            r.xmlPortEventCount, r.dataportDataItemCount,
+        };
+
+        /// <summary>Orders summaries by object key (ordinal), then by each count in declaration order.</summary>
+        internal static int cwl(ObjectMemberSummaryRecord @this, ObjectMemberSummaryRecord obj, Microsoft.FSharp.Core.Unit _)
+        {
+            int c = string.CompareOrdinal(@this.objectKey, obj.objectKey);
+            if (c != 0) return c;
+            int[] a = countsOf(@this), b = countsOf(obj);
+            for (int i = 0; i < a.Length; i++)
+                if (a[i] != b[i]) return a[i].CompareTo(b[i]);
+            return 0;
+        }
+
+        internal static int cwq(ObjectMemberSummaryRecord @this, ObjectMemberSummaryRecord obj, Microsoft.FSharp.Core.Unit _) => cwl(@this, obj, null);
+
+        internal static bool cwt(ObjectMemberSummaryRecord @this, ObjectMemberSummaryRecord obj, Microsoft.FSharp.Core.Unit _) => cwl(@this, obj, null) == 0;
+
+        internal static bool cwv(ObjectMemberSummaryRecord @this, ObjectMemberSummaryRecord obj, Microsoft.FSharp.Core.Unit _) => cwl(@this, obj, null) == 0;
+    }
+
     public static partial class IdentityStreams
     {
         internal static (int, string) writeStream<T>(Producer.WorkspaceContext ctx, string name, string[] sortKey, IEnumerable<Tuple<T, string[]>> records) =>
@@ -191,6 +235,19 @@ namespace Vallavan.Services.Dump.Canonical.Diagnostics
 {
     public static partial class DiagnosticsStreams
     {
+        /// <summary>Orders by objectCount, parsedCount, failedCount, then edgeCount.</summary>
+        internal static int cvg(WorkspaceDiagnosticsRecord @this, WorkspaceDiagnosticsRecord obj, Microsoft.FSharp.Core.Unit _)
+        {
+            int c = @this.objectCount.CompareTo(obj.objectCount);
+            if (c != 0) return c;
+            c = @this.parsedCount.CompareTo(obj.parsedCount);
+            if (c != 0) return c;
+            c = @this.failedCount.CompareTo(obj.failedCount);
+            return c != 0 ? c : @this.edgeCount.CompareTo(obj.edgeCount);
+        }
+
+        internal static int cvh(WorkspaceDiagnosticsRecord @this, WorkspaceDiagnosticsRecord obj, Microsoft.FSharp.Core.Unit _) => cvg(@this, obj, null);
+
         internal static (int, string) writeStream<T>(Producer.WorkspaceContext ctx, string name, string[] sortKey, IEnumerable<Tuple<T, string[]>> records) =>
             StreamWriter.writeRecords(ctx.dumpRoot, name, sortKey, DiagnosticsSchema, records);
     }

@@ -146,3 +146,38 @@ namespace Vallavan.Services.Dump.Canonical.Diff
     }
   }
 }
+
+namespace Vallavan.Services.Dump.Canonical.Diff
+{
+  public static partial class DiffReport
+  {
+    /// <summary>The fields of a record body, flattened to paths, each value in the after slot with keys resolved to labels.</summary>
+    internal static JsonFieldChange[] bodyToFields(LabelResolver.Resolver resolver, string json) =>
+      FieldDiff.diffRecords("{}", json)
+        .Select(c => c is FieldDiff.FieldChange.FieldAdded added
+          ? new JsonFieldChange(added._path, null, resolver.Format(added._after))
+          : null)
+        .Where(f => f != null)
+        .ToArray();
+
+    /// <summary>The input changes of the provenance section, one line each.</summary>
+    internal static void appendInputsText(StringBuilder sb, ProvenanceDiff.InputDelta[] inputs, Microsoft.FSharp.Core.Unit _)
+    {
+      sb.Append("  inputs:").Append('\n');
+      foreach (ProvenanceDiff.InputDelta d in inputs)
+      {
+        string line = d switch
+        {
+          ProvenanceDiff.InputDelta.InputAdded a => $"    + {a.relPath} ({a.kind})",
+          ProvenanceDiff.InputDelta.InputRemoved r => $"    - {r.relPath} ({r.kind})",
+          ProvenanceDiff.InputDelta.InputKindChanged k => $"    ~ {k.relPath} : kind {k.before} -> {k.after}",
+          ProvenanceDiff.InputDelta.InputContentChanged c => $"    ~ {c.relPath} : content changed",
+          ProvenanceDiff.InputDelta.InputBytesOnlyChanged b => $"    ~ {b.relPath} : bytes only (same content after normalization)",
+          ProvenanceDiff.InputDelta.InputNormalizationChanged n => $"    ~ {n.relPath} : normalization changed",
+          _ => $"    ~ {d}",
+        };
+        sb.Append(line).Append('\n');
+      }
+    }
+  }
+}
