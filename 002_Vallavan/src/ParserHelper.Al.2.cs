@@ -226,7 +226,7 @@ public static partial class ParserHelper
     }
 
     /// <summary>The text of a literal as written in a comma list.</summary>
-    private static string LiteralText(Expression e) => e switch
+    internal static string LiteralText(Expression e) => e switch
     {
         Expression.String s => s.Item.Item1,
         Expression.Identifier i => i.Item.Name,

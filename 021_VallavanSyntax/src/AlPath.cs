@@ -83,4 +83,9 @@ public static class AlPositions
 
       return builder.MoveToImmutable();
    }
+
+   /// <summary>
+   /// The two positions a and b, in that order.
+   /// </summary>
+   public static ImmutableArray<Position> Of(Position a, Position b) => ImmutableArray.Create(a, b);
 }

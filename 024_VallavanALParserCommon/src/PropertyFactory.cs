@@ -25,11 +25,10 @@ public static class PropertyFactory
         {
             Expression.String { Item: var (value, _) } => Property.NewStringProperty((id, value, pos)),
             Expression.Integer { Item: var (value, _) } => Property.NewIntProperty((id, value, pos)),
-            { IsBoolean: true } => Property.NewBooleanProperty((id, true, pos)),
-            { IsBoolean2: true } => Property.NewBooleanProperty((id, false, pos)),
-            { IsBoolean3: true } => Property.NewBooleanProperty((id, true, pos)),
+            { IsTrue: true } => Property.NewBooleanProperty((id, true, pos)),
+            { IsFalse: true } => Property.NewBooleanProperty((id, false, pos)),
             Expression.Identifier { Item: var identifier } => Property.NewEnumLiteralProperty((id, identifier.Name, pos)),
-            _ => Property.NewStringProperty((id, exp.AsString(), pos))
+            _ => Property.NewStringProperty((id, ParserHelper.LiteralText(exp), pos))
         };
     
     /// <summary>
@@ -53,7 +52,7 @@ public static class PropertyFactory
             "INCLUDEDPERMISSIONSETS" or "EXCLUDEDPERMISSIONSETS" or "OBJECTENTITLEMENTS" =>
                 Property.NewCommaSeparatedObjectsProperty((id, ListModule.Map(FSharpFunc<Reference, ObjectReference>.FromConverter(r => toObjectReference(r, ObjectType.PermissionSet)), refs), pos)),
             "CUSTOMIZATIONS" =>
-                Property.NewCommaSeparatedObjectsProperty((id, ListModule.Map(FSharpFunc<Reference, ObjectReference>.FromConverter(r => toObjectReference(r, ObjectType.ObjectExtension)), refs), pos)),
+                Property.NewCommaSeparatedObjectsProperty((id, ListModule.Map(FSharpFunc<Reference, ObjectReference>.FromConverter(r => toObjectReference(r, ObjectType.PageCustomization)), refs), pos)),
             _ => throw new Exception($"Unexpected property: {id.Name}")
         };
     }

@@ -21,9 +21,9 @@ internal static class ReportSpecHelpers
 
     public override IxdaRio.Reporting.ReportOutputSpec Invoke(IxdaRio.Reporting.ReportOutputSpec o)
     {
-      // Keeps vr and vt as they are; only the third field is replaced, and the input spec is not
+      // Keeps kind and requiresDeveloperFeature as they are; only the third field is replaced, and the input spec is not
       // changed.
-      return new IxdaRio.Reporting.ReportOutputSpec(o.vr, o.vt, this.reportKind.RequiresGraph);
+      return new IxdaRio.Reporting.ReportOutputSpec(o.kind, o.requiresDeveloperFeature, this.reportKind.RequiresGraph);
     }
   }
 }

@@ -34,6 +34,62 @@ namespace IxdaRio.Reporting
         new ContextualizedGraphUsage(forest.Nodes[usage.Item2], forest.Nodes[usage.Item1], usage.Item3);
     }
 
+    internal sealed partial class FlattenResultsState
+    {
+      /// <summary>
+      /// Each usage becomes a (usage, declaration, object scoped) row of flat nodes, then the rows are sorted and written.
+      /// </summary>
+      public override Microsoft.FSharp.Control.FSharpAsync<Unit> Invoke(Unit unitValue)
+      {
+        Tuple<FlatGraphNode, FlatGraphNode, bool>[] rows = new Tuple<FlatGraphNode, FlatGraphNode, bool>[results.Length];
+        for (int i = 0; i < results.Length; i++)
+          rows[i] = new Tuple<FlatGraphNode, FlatGraphNode, bool>(Flatten(results[i].UsageNode), Flatten(results[i].DeclarationNode), results[i].IsObjectScoped);
+        progress.GoTo(2u, "Sorting usages");
+        return Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync(new BindSortUsagesStep(options.SuspendSignal, new SortUsagesStep(options, progress, rows)));
+      }
+
+      /// <summary>
+      /// Walks up the forest from the node: the module node and the object node above it give the module and object
+      /// columns; the syntax node just below the object is the declaration.
+      /// </summary>
+      internal FlatGraphNode Flatten(GraphNode node)
+      {
+        GraphNode module = null, obj = null, declaration = node;
+        GraphNode current = node;
+        while (true)
+        {
+          if (current is GraphNode.Module)
+            module = current;
+          else if (current is GraphNode.Object)
+            obj = current;
+          else if (obj == null)
+            declaration = current;
+          if (!forest.Topology.Parents.TryGetValue(current.Id, out long parentId))
+            break;
+          current = forest.Nodes[parentId];
+        }
+        Guid moduleId = module is GraphNode.Module m ? m.moduleId : Guid.Empty;
+        FSharpOption<Vallavan.Workspace.ModuleDefinition> definition = options.Symbols.TryGetModule(moduleId);
+        GraphNode.Object o = obj as GraphNode.Object;
+        GraphNode.Syntax d = declaration as GraphNode.Syntax;
+        GraphNode.Syntax n = node as GraphNode.Syntax;
+        return new FlatGraphNode(
+          options.Symbols.TopologicalSortOrder(moduleId, Vallavan.Index.TopologicalDirection.TopDown),
+          moduleId,
+          definition != null ? definition.Value.Publisher : null,
+          definition != null ? definition.Value.Name : null,
+          definition != null ? definition.Value.Version : null,
+          o != null ? o.objectType : default,
+          o?.name,
+          declaration.Label,
+          d != null ? d.name : FSharpValueOption<string>.ValueNone,
+          d != null ? d.position : FSharpValueOption<int>.ValueNone,
+          node.Label,
+          n != null ? n.name : FSharpValueOption<string>.ValueNone,
+          n != null ? n.position : FSharpValueOption<int>.ValueNone);
+      }
+    }
+
     internal sealed partial class WriteUsageRowStep
     {
       /// <summary>

@@ -161,7 +161,7 @@ namespace Vallavan.Syntax
                 // Properties are folded into an optional LabelAttributes by ToLabelAttributes.
                 // ReportLabelAction passes None for the same slot, so both label forms produce the
                 // same node shape.
-                FSharpOption<LabelAttributes> attributes = Extensions.ToLabelAttributes((IEnumerable<Property>)properties);
+                FSharpOption<LabelAttributes> attributes = Vallavan.Syntax.Extensions.SyntaxExtensions.ToLabelAttributes((IEnumerable<Property>)properties);
                 // The semicolon is at index 6 here rather than 4, because the property list at 5
                 // sits between the text and the terminator. Changing the rule's symbol count means
                 // updating this index and the one in ReportLabelAction together.

@@ -431,7 +431,7 @@ namespace Vallavan.Syntax
             Microsoft.FSharp.Collections.FSharpList<Property> _4 = Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Microsoft.FSharp.Collections.FSharpList<Property>>(parseState.GetInput(4));
             // The properties are converted into the optional label attributes before the node is
             // built. An empty list reaches here from EmptyPropertyList.
-            FSharpOption<LabelAttributes> _3 = Extensions.ToLabelAttributes(_4);
+            FSharpOption<LabelAttributes> _3 = Vallavan.Syntax.Extensions.SyntaxExtensions.ToLabelAttributes(_4);
             return TypeDefinition.NewTypeLabel(_2.Trim('\''), _3, ImmutableArray<Position>.Empty);
         }
         internal static readonly Parser.LabelWithPropertiesType Instance = new Parser.LabelWithPropertiesType();

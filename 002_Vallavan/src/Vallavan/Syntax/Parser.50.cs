@@ -265,7 +265,7 @@ public static partial class Parser
  // Both sides are wrapped as identifier expressions. The position list is taken from symbol 2, so
  // it must stay the index of T_COLONCOLON in the rule, or the operator would point at the wrong
  // token.
- return Expression.NewBinaryOp(new ValueTuple_Expression_BinaryOperator_Expression_ImmutableArray_TokenPosition(Expression.NewIdentifier(_1), BinaryOperator.Colon, Expression.NewIdentifier(_3), TokenPositions.Of(2, "T_COLONCOLON", parseState)));
+ return Expression.NewBinaryOp(new ValueTuple_Expression_BinaryOperator_Expression_ImmutableArray_TokenPosition(Expression.NewIdentifier(_1), BinaryOperator.Scope, Expression.NewIdentifier(_3), TokenPositions.Of(2, "T_COLONCOLON", parseState)));
          }
 
          internal static readonly IdentifierColonColonBinaryOp IdentifierColonColonBinaryOpInstance = new IdentifierColonColonBinaryOp();
@@ -280,7 +280,7 @@ public static partial class Parser
           Identifier _3 = ((Identifier)(parseState.GetInput(3)));
  // The left side may already be a member access, so a.b.c builds as ((a . b) . c). The right side
  // is always a single identifier.
- return Expression.NewBinaryOp(new ValueTuple_Expression_BinaryOperator_Expression_ImmutableArray_TokenPosition(_1, BinaryOperator.Period, Expression.NewIdentifier(_3), TokenPositions.Of(2, "T_DOT", parseState)));
+ return Expression.NewBinaryOp(new ValueTuple_Expression_BinaryOperator_Expression_ImmutableArray_TokenPosition(_1, BinaryOperator.Dot, Expression.NewIdentifier(_3), TokenPositions.Of(2, "T_DOT", parseState)));
          }
 
          internal static readonly DotBinaryOp DotBinaryOpInstance = new DotBinaryOp();
@@ -294,7 +294,7 @@ public static partial class Parser
           Expression _2 = ((Expression)(IntrinsicFunctions.UnboxGeneric<Expression>((parseState.GetInput(2)))));
  // The minus token is at position 1 and the operand at 2. If the rule is reordered, both indexes
  // have to change together.
- return Expression.NewUnaryOp(new ValueTuple_UnaryOperator_Expression_ImmutableArray_TokenPosition(UnaryOperator.Minus, _2, TokenPositions.Of(1, "T_MINUS", parseState)));
+ return Expression.NewUnaryOp(new ValueTuple_UnaryOperator_Expression_ImmutableArray_TokenPosition(UnaryOperator.Neg, _2, TokenPositions.Of(1, "T_MINUS", parseState)));
          }
 
          internal static readonly NegateUnaryOp NegateUnaryOpInstance = new NegateUnaryOp();

@@ -495,7 +495,7 @@ namespace Vallavan.Syntax
       {
         string t = (string)parseState.GetInput(1);
         // The keyword text is ignored; the rule alone selects the upward direction.
-        return ForDirection.ForUp;
+        return ForDirection.To;
       }
 
       internal static readonly ForDirectionUpAction ForDirectionUpInstance = new ForDirectionUpAction();
@@ -512,7 +512,7 @@ namespace Vallavan.Syntax
       public override object Invoke(IParseState parseState)
       {
         string t = (string)parseState.GetInput(1);
-        return ForDirection.ForDownTo;
+        return ForDirection.DownTo;
       }
 
       internal static readonly ForDirectionDownAction ForDirectionDownInstance = new ForDirectionDownAction();
@@ -671,7 +671,7 @@ namespace Vallavan.Syntax
 
       public override object Invoke(IParseState parseState)
       {
-        return AssignOperator.AssignPlus;
+        return AssignOperator.PlusAssign;
       }
 
       internal static readonly AssignOperatorTwoAction AssignOperatorTwoInstance = new AssignOperatorTwoAction();
@@ -687,7 +687,7 @@ namespace Vallavan.Syntax
 
       public override object Invoke(IParseState parseState)
       {
-        return AssignOperator.AssignMinus;
+        return AssignOperator.MinusAssign;
       }
 
       internal static readonly AssignOperatorThreeAction AssignOperatorThreeInstance = new AssignOperatorThreeAction();
@@ -703,7 +703,7 @@ namespace Vallavan.Syntax
 
       public override object Invoke(IParseState parseState)
       {
-        return AssignOperator.AssignMul;
+        return AssignOperator.MultAssign;
       }
 
       internal static readonly AssignOperatorFourAction AssignOperatorFourInstance = new AssignOperatorFourAction();
@@ -719,7 +719,7 @@ namespace Vallavan.Syntax
 
       public override object Invoke(IParseState parseState)
       {
-        return AssignOperator.AssignDiv;
+        return AssignOperator.DivAssign;
       }
 
       internal static readonly AssignOperatorFiveAction AssignOperatorFiveInstance = new AssignOperatorFiveAction();

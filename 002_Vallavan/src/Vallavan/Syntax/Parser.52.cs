@@ -402,7 +402,7 @@ namespace Vallavan.Syntax {
             public override object Invoke(FSharp.Text.Parsing.IParseState parseState)
             {
                 Expression a1 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Expression>(parseState.GetInput(2));
-                return Expression.NewUnaryOp((UnaryOperator.Positive, a1, TokenPositions.Of(1, "T_PLUS", parseState)));
+                return Expression.NewUnaryOp((UnaryOperator.Pos, a1, TokenPositions.Of(1, "T_PLUS", parseState)));
             }
             internal static readonly UnaryPlusExpression Instance = new UnaryPlusExpression();
         }
@@ -419,7 +419,7 @@ namespace Vallavan.Syntax {
             public override object Invoke(FSharp.Text.Parsing.IParseState parseState)
             {
                 Expression a1 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Expression>(parseState.GetInput(2));
-                return Expression.NewUnaryOp((UnaryOperator.Negative, a1, TokenPositions.Of(1, "T_MINUS", parseState)));
+                return Expression.NewUnaryOp((UnaryOperator.Neg, a1, TokenPositions.Of(1, "T_MINUS", parseState)));
             }
             internal static readonly UnaryMinusExpression Instance = new UnaryMinusExpression();
         }
@@ -442,7 +442,7 @@ namespace Vallavan.Syntax {
                 Expression a2 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Expression>(parseState.GetInput(3));
                 // The operands are stored in source order. Swapping them would reverse
                 // non-commutative operators such as subtraction and division.
-                return Expression.NewBinaryOp((a1, BinaryOperator.Add, a2, TokenPositions.Of(2, "T_PLUS", parseState)));
+                return Expression.NewBinaryOp((a1, BinaryOperator.Plus, a2, TokenPositions.Of(2, "T_PLUS", parseState)));
             }
             internal static readonly AddExpression Instance = new AddExpression();
         }
@@ -460,7 +460,7 @@ namespace Vallavan.Syntax {
                 Expression a2 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Expression>(parseState.GetInput(3));
                 // Example: a - b gives BinaryOp(a, Subtract, b), with the position of the minus
                 // token between them.
-                return Expression.NewBinaryOp((a1, BinaryOperator.Subtract, a2, TokenPositions.Of(2, "T_MINUS", parseState)));
+                return Expression.NewBinaryOp((a1, BinaryOperator.Minus, a2, TokenPositions.Of(2, "T_MINUS", parseState)));
             }
             internal static readonly SubtractExpression Instance = new SubtractExpression();
         }
@@ -478,7 +478,7 @@ namespace Vallavan.Syntax {
                 Expression a2 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Expression>(parseState.GetInput(3));
                 // Grouping between operators is decided by the grammar's precedence rules, not
                 // here. This action only joins the two subtrees it receives.
-                return Expression.NewBinaryOp((a1, BinaryOperator.Multiply, a2, TokenPositions.Of(2, "T_MULT", parseState)));
+                return Expression.NewBinaryOp((a1, BinaryOperator.Mult, a2, TokenPositions.Of(2, "T_MULT", parseState)));
             }
             internal static readonly MultiplyExpression Instance = new MultiplyExpression();
         }
@@ -496,7 +496,7 @@ namespace Vallavan.Syntax {
                 Expression a2 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Expression>(parseState.GetInput(3));
                 // The operator is Divide for the slash token. Integer division is a separate
                 // operator that comes from the T_DIV token.
-                return Expression.NewBinaryOp((a1, BinaryOperator.Divide, a2, TokenPositions.Of(2, "T_FSLASH", parseState)));
+                return Expression.NewBinaryOp((a1, BinaryOperator.DDiv, a2, TokenPositions.Of(2, "T_FSLASH", parseState)));
             }
             internal static readonly DivideExpression Instance = new DivideExpression();
         }
@@ -512,7 +512,7 @@ namespace Vallavan.Syntax {
                 string a2 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<string>(parseState.GetInput(2));
                 Expression a3 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Expression>(parseState.GetInput(3));
                 // The right operand is taken from slot 3, because slot 2 is the operator keyword.
-                return Expression.NewBinaryOp((a1, BinaryOperator.IntegerDivide, a3, TokenPositions.Of(2, "T_DIV", parseState)));
+                return Expression.NewBinaryOp((a1, BinaryOperator.IDiv, a3, TokenPositions.Of(2, "T_DIV", parseState)));
             }
             internal static readonly IntegerDivideExpression Instance = new IntegerDivideExpression();
         }
@@ -529,7 +529,7 @@ namespace Vallavan.Syntax {
                 Expression a3 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Expression>(parseState.GetInput(3));
                 // The same slot layout as the other binary operators: left operand 1, keyword 2,
                 // right operand 3.
-                return Expression.NewBinaryOp((a1, BinaryOperator.Modulo, a3, TokenPositions.Of(2, "T_MOD", parseState)));
+                return Expression.NewBinaryOp((a1, BinaryOperator.Mod, a3, TokenPositions.Of(2, "T_MOD", parseState)));
             }
             internal static readonly ModuloExpression Instance = new ModuloExpression();
         }
@@ -595,7 +595,7 @@ namespace Vallavan.Syntax {
                 Expression a2 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Expression>(parseState.GetInput(3));
                 // The comparison nodes use the same left/op/right layout. The position is that of
                 // the comparison token at symbol 2.
-                return Expression.NewBinaryOp((a1, BinaryOperator.LessThan, a2, TokenPositions.Of(2, "T_LT", parseState)));
+                return Expression.NewBinaryOp((a1, BinaryOperator.Lt, a2, TokenPositions.Of(2, "T_LT", parseState)));
             }
             internal static readonly LessThanExpression Instance = new LessThanExpression();
         }
@@ -609,7 +609,7 @@ namespace Vallavan.Syntax {
             {
                 Expression a1 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Expression>(parseState.GetInput(1));
                 Expression a2 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Expression>(parseState.GetInput(3));
-                return Expression.NewBinaryOp((a1, BinaryOperator.GreaterThan, a2, TokenPositions.Of(2, "T_GT", parseState)));
+                return Expression.NewBinaryOp((a1, BinaryOperator.Gt, a2, TokenPositions.Of(2, "T_GT", parseState)));
             }
             internal static readonly GreaterThanExpression Instance = new GreaterThanExpression();
         }
@@ -625,7 +625,7 @@ namespace Vallavan.Syntax {
                 Expression a2 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Expression>(parseState.GetInput(3));
                 // The equality node keeps its operands in source order, and the position comes
                 // from the T_EQUAL token.
-                return Expression.NewBinaryOp((a1, BinaryOperator.Equal, a2, TokenPositions.Of(2, "T_EQUAL", parseState)));
+                return Expression.NewBinaryOp((a1, BinaryOperator.Eq, a2, TokenPositions.Of(2, "T_EQUAL", parseState)));
             }
             internal static readonly EqualExpression Instance = new EqualExpression();
         }
@@ -641,7 +641,7 @@ namespace Vallavan.Syntax {
                 Expression a2 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Expression>(parseState.GetInput(3));
                 // The T_LE token maps to LessThanEqual, so the two-character operator is a single
                 // token at symbol 2.
-                return Expression.NewBinaryOp((a1, BinaryOperator.LessThanEqual, a2, TokenPositions.Of(2, "T_LE", parseState)));
+                return Expression.NewBinaryOp((a1, BinaryOperator.Le, a2, TokenPositions.Of(2, "T_LE", parseState)));
             }
             internal static readonly LessOrEqualExpression Instance = new LessOrEqualExpression();
         }
@@ -657,7 +657,7 @@ namespace Vallavan.Syntax {
                 Expression a2 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Expression>(parseState.GetInput(3));
                 // The T_GE token maps to GreaterThanEqual, with the same slot layout as the other
                 // comparisons.
-                return Expression.NewBinaryOp((a1, BinaryOperator.GreaterThanEqual, a2, TokenPositions.Of(2, "T_GE", parseState)));
+                return Expression.NewBinaryOp((a1, BinaryOperator.Ge, a2, TokenPositions.Of(2, "T_GE", parseState)));
             }
             internal static readonly GreaterOrEqualExpression Instance = new GreaterOrEqualExpression();
         }

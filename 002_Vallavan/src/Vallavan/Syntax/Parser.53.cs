@@ -22,7 +22,7 @@ namespace Vallavan.Syntax
         Expression expression2 = (Expression)parseState.GetInput(3);
         // The position list holds only the operator token at slot 2. The operands carry their own
         // positions inside their nodes.
-        return Expression.NewBinaryOp(new ValueTuple<Expression, BinaryOperator, Expression, ImmutableArray<Position>>(expression, BinaryOperator.NotEqual, expression2, TokenPositions.Of(2, "T_NOTEQUAL", parseState)));
+        return Expression.NewBinaryOp(new ValueTuple<Expression, BinaryOperator, Expression, ImmutableArray<Position>>(expression, BinaryOperator.NotEq, expression2, TokenPositions.Of(2, "T_NOTEQUAL", parseState)));
       }
 
       /// <summary>
@@ -46,7 +46,7 @@ namespace Vallavan.Syntax
       {
         Expression expression = (Expression)parseState.GetInput(1);
         Expression expression2 = (Expression)parseState.GetInput(3);
-        return Expression.NewBinaryOp(new ValueTuple<Expression, BinaryOperator, Expression, ImmutableArray<Position>>(expression, BinaryOperator.ColonColon, expression2, TokenPositions.Of(2, "T_COLONCOLON", parseState)));
+        return Expression.NewBinaryOp(new ValueTuple<Expression, BinaryOperator, Expression, ImmutableArray<Position>>(expression, BinaryOperator.Scope, expression2, TokenPositions.Of(2, "T_COLONCOLON", parseState)));
       }
 
       internal static readonly DoubleColonRule Instance = new DoubleColonRule();
@@ -69,7 +69,7 @@ namespace Vallavan.Syntax
         Identifier identifier = (Identifier)parseState.GetInput(3);
         // The member name comes in as an Identifier and is wrapped as an expression. That lets it
         // sit as the right operand of the same BinaryOp node used for other operators.
-        return Expression.NewBinaryOp(new ValueTuple<Expression, BinaryOperator, Expression, ImmutableArray<Position>>(expression, BinaryOperator.DotReference, Expression.NewIdentifier(identifier), TokenPositions.Of(2, "T_DOT", parseState)));
+        return Expression.NewBinaryOp(new ValueTuple<Expression, BinaryOperator, Expression, ImmutableArray<Position>>(expression, BinaryOperator.Dot, Expression.NewIdentifier(identifier), TokenPositions.Of(2, "T_DOT", parseState)));
       }
 
       internal static readonly MemberAccessRule Instance = new MemberAccessRule();
@@ -95,7 +95,7 @@ namespace Vallavan.Syntax
         // then becomes the right side of a DotReference. So a.f(x) has the same shape as a.b, with
         // the call in place of the member name.
         Expression argument = Expression.NewCall(new ValueTuple<Identifier, Expression, ImmutableArray<Position>>(name, expression2, TokenPositions.Of(4, "T_LPAR", 6, "T_RPAR", parseState)));
-        return Expression.NewBinaryOp(new ValueTuple<Expression, BinaryOperator, Expression, ImmutableArray<Position>>(expression, BinaryOperator.DotReference, argument, TokenPositions.Of(2, "T_DOT", parseState)));
+        return Expression.NewBinaryOp(new ValueTuple<Expression, BinaryOperator, Expression, ImmutableArray<Position>>(expression, BinaryOperator.Dot, argument, TokenPositions.Of(2, "T_DOT", parseState)));
       }
 
       internal static readonly MemberCallAccessRule Instance = new MemberCallAccessRule();
@@ -116,7 +116,7 @@ namespace Vallavan.Syntax
       {
         Expression expression = (Expression)parseState.GetInput(1);
         Expression expression2 = (Expression)parseState.GetInput(3);
-        return Expression.NewBinaryOp(new ValueTuple<Expression, BinaryOperator, Expression, ImmutableArray<Position>>(expression, BinaryOperator.Range, expression2, TokenPositions.Of(2, "T_DOTDOT", parseState)));
+        return Expression.NewBinaryOp(new ValueTuple<Expression, BinaryOperator, Expression, ImmutableArray<Position>>(expression, BinaryOperator.DotDot, expression2, TokenPositions.Of(2, "T_DOTDOT", parseState)));
       }
 
       internal static readonly RangeRule Instance = new RangeRule();

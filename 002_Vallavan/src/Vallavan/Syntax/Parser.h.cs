@@ -63,7 +63,7 @@ namespace Vallavan.Syntax
                 Identifier identifier = (Identifier)parseState.GetInput(1);
                 // A present name is wrapped as Some so it can sit beside omitted names in one
                 // list.
-                return (object?)FSharpOption<Identifier?>.Some(identifier);
+                return (object?)FSharpOption<Identifier>.Some(identifier);
             }
 
             internal static readonly WrapIdentifierAsOption SharedWrapIdentifierAsOption = new WrapIdentifierAsOption();
@@ -160,7 +160,7 @@ namespace Vallavan.Syntax
                 // The name is always wrapped as Some here, which is what tells this pair apart
                 // from the bare-string form below. Positions are taken for the equals sign and the
                 // string, in that order.
-                return (object?)new IdentifierEqualsString(FSharpOption<Identifier?>.Some
+                return (object?)new IdentifierEqualsString(FSharpOption<Identifier>.Some
                   (identifier), __, ParserHelper.TokenPositions.Of(2, @"T_EQ", 3, @"T_STRING", parseState));
             }
 
@@ -234,8 +234,8 @@ namespace Vallavan.Syntax
             public override object?
               Invoke(IParseState parseState)
             {
-                FSharpList<Identifier?> __ = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Identifier?>>(parseState.GetInput(1));
-                FSharpList<Identifier?> __2 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Identifier?>>(parseState.GetInput(3));
+                FSharpList<Identifier> __ = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Identifier>>(parseState.GetInput(1));
+                FSharpList<Identifier> __2 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Identifier>>(parseState.GetInput(3));
                 // Both sides become QualifiedName values built from copies of the identifier
                 // lists, and only the equals sign's position is stored; the names carry their own
                 // positions through their identifiers.
@@ -314,7 +314,7 @@ namespace Vallavan.Syntax
             public override object? Invoke(IParseState parseState)
             {
                 Identifier identifier = (Identifier)parseState.GetInput(1);
-                return (object?)FSharpList<Identifier?>.Cons(identifier, FSharpList<Identifier?>.Empty);
+                return (object?)FSharpList<Identifier>.Cons(identifier, FSharpList<Identifier>.Empty);
             }
 
             internal static readonly SingleIdentifierList SharedSingleIdentifierList = new SingleIdentifierList();
@@ -329,8 +329,8 @@ namespace Vallavan.Syntax
             {
                 Identifier identifier = (Identifier)parseState.GetInput(1);
                 // Input 2 is the dot or comma between names and is not kept.
-                FSharpList<Identifier?> __ = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Identifier?>>(parseState.GetInput(3));
-                return (object?)FSharpList<Identifier?>.Cons(identifier, __);
+                FSharpList<Identifier> __ = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Identifier>>(parseState.GetInput(3));
+                return (object?)FSharpList<Identifier>.Cons(identifier, __);
             }
 
             internal static readonly PrependIdentifierList SharedPrependIdentifierList = new PrependIdentifierList();
@@ -361,7 +361,7 @@ namespace Vallavan.Syntax
             {
                 // The dotted name list is copied into an immutable array, keeping source order, so
                 // a.b.c yields a name with three parts a, b, c.
-                return Reference.NewNameReference(new QualifiedName(ImmutableArray.CreateRange(LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Identifier?>>(parseState.GetInput(1)))));
+                return Reference.NewNameReference(new QualifiedName(ImmutableArray.CreateRange(LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Identifier>>(parseState.GetInput(1)))));
             }
 
             internal static readonly NameReferenceFromIdentifiers SharedNameReferenceFromIdentifiers = new NameReferenceFromIdentifiers();

@@ -20,6 +20,9 @@ public sealed class JavaRuntimeSettings : IEquatable<JavaRuntimeSettings>, IStru
     [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(JavaRuntimeSettings))]
     public JavaRuntimeSettings(FSharpOption<UInt32> minHeapSize, FSharpOption<UInt32> maxHeapSize, Boolean enableDebugging) => (this.MinHeapSize, this.MaxHeapSize, this.EnableDebugging) = (minHeapSize, maxHeapSize, enableDebugging);
 
+    /// <summary>Heap sizes only, without a debugger.</summary>
+    public JavaRuntimeSettings(FSharpOption<UInt32> minHeapSize, FSharpOption<UInt32> maxHeapSize) : this(minHeapSize, maxHeapSize, false) { }
+
     /// the minimum heap size in megabytes
     public Microsoft.FSharp.Core.FSharpOption<System.UInt32> MinHeapSize { get; }
     /// the maximum heap size in megabytes

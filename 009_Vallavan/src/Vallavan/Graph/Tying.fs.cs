@@ -381,8 +381,8 @@ namespace Vallavan.Graph
     }
 
     /// <summary>
-    /// Reads a graph node id into a long from a JSON string holding a URI. Only the read path is
-    /// defined here.
+    /// Reads a graph node id into a long from a JSON string holding a URI, and writes it back as
+    /// that URI.
     /// </summary>
     [Serializable]
     [global::Microsoft.FSharp.Core.SealedAttribute()]
@@ -409,6 +409,11 @@ namespace Vallavan.Graph
                 // only JsonException will not catch it.
                 throw new global::System.Exception("Invalid node id " + text);
             }
+        }
+
+        public override void Write(Utf8JsonWriter writer, long value, JsonSerializerOptions options)
+        {
+            writer.WriteStringValue(RdfNamespaces.AlNode.uri + value.ToString(global::System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 

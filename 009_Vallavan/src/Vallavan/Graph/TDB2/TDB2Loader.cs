@@ -148,26 +148,17 @@ public static class TDB2Loader
 
                         builder
                             .Add(
-                                $"-XX:ThreadPriorityPolicy={runtimeSettings.ThreadPriorityPolicy}"
-                            )
-                            .Add(
-                                $"-XX:TieredStopAtLevel={runtimeSettings.TieredStopAtLevel}"
-                            )
-                            .Add(
-                                $"-Xss{runtimeSettings.StackMaxSize}k"
-                            )
-                            .Add(
                                 "-XX:+UseThreadPriorities"
                             );
 
                         // Heap sizes are given in kilobytes; an absent value leaves the JVM
                         // default.
-                        if (runtimeSettings.MinHeap is { } minHeap)
+                        if (runtimeSettings.MinHeapSize is { } minHeap)
                         {
                             builder.Add($"-Xms{minHeap.Value}k");
                         }
 
-                        if (runtimeSettings.MaxHeap is { } maxHeap)
+                        if (runtimeSettings.MaxHeapSize is { } maxHeap)
                         {
                             builder.Add($"-Xmx{maxHeap.Value}k");
                         }
