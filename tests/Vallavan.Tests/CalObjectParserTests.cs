@@ -1,3 +1,4 @@
+using System.Linq;
 using Vallavan.ObjectParser;
 using Vallavan.Syntax;
 using Xunit;
@@ -42,6 +43,86 @@ public class CalObjectParserTests
         }
         """;
 
+    const string Codeunit = """
+        OBJECT Codeunit 50001 Test Mgt.
+        {
+          PROPERTIES
+          {
+            OnRun=BEGIN
+                    Calc(1,2);
+                  END;
+
+          }
+          CODE
+          {
+            VAR
+              Cust@1000 : Record 18;
+
+            PROCEDURE Calc@1(A@1000 : Integer;VAR B@1001 : Decimal) Result : Decimal;
+            VAR
+              i@1002 : Integer;
+            BEGIN
+              FOR i := 1 TO A DO
+                B += i;
+              EXIT(B);
+            END;
+
+            LOCAL PROCEDURE OnCustInsert@2(VAR Rec@1000 : Record 18);
+            VAR
+              x@1002 : Code20;
+            BEGIN
+              x := Rec."No.";
+            END;
+
+            BEGIN
+            END.
+          }
+        }
+        """;
+
+    const string Page = """
+        OBJECT Page 50000 Test Customer Card
+        {
+          PROPERTIES
+          {
+            SourceTable=Table50000;
+            PageType=Card;
+          }
+          CONTROLS
+          {
+            { 1900000001;0;Container;
+                        ContainerType=ContentArea }
+
+            { 2   ;1   ;Group     ;
+                        GroupType=Group }
+
+            { 3   ;2   ;Field     ;
+                        SourceExpr="No." }
+
+          }
+          CODE
+          {
+
+            BEGIN
+            END.
+          }
+        }
+        """;
+
+    [Fact]
+    public void Codeunits_and_pages_parse_with_their_procedures_and_controls()
+    {
+        var codeunit = Assert.IsType<AlObject.Codeunit>(Parser.ParseObjectSource(Codeunit));
+        var members = codeunit.Item4.Item2;
+        Assert.Single(members.Item1);
+        var procedures = Assert.IsType<ProcedureDeclaration.ProcedureDeclarationSequence>(members.Item2);
+        Assert.Equal(new[] { "Calc", "OnCustInsert" },
+            new[] { procedures.Item.Item1, procedures.Item.Item2 }.Select(p => Vallavan.Syntax.Extensions.SyntaxExtensions.get_Name(p).Name));
+        var page = Assert.IsType<AlObject.Page>(Parser.ParseObjectSource(Page));
+        Assert.Equal("Test Customer Card", page.Item2);
+        Assert.NotNull(page.Item3.Item2);
+    }
+
     [Fact]
     public void A_table_object_parses_into_its_fields_properties_and_calc_formula()
     {
@@ -61,6 +142,7 @@ public class CalObjectParserTests
         var error = Assert.Throws<Parser.ParseException>(() => Parser.ParseObjectSource(broken));
         var diagnostic = ParseDiagnosticModule.ofException(broken, error);
         Assert.Equal(11, ParseDiagnosticModule.lineAndColumn(broken, diagnostic.Offset).Item1);
+        Assert.Contains("Expected", diagnostic.Message);
     }
 
     static string PropertyNames(Property p) =>

@@ -28,4 +28,23 @@ public class LicenseTests
         Assert.False(manager.IsEnabled(PrismFeature.CodeGraph));
         manager.Save("");
     }
+
+    [Fact]
+    public void The_domain_logic_tells_an_expired_licence_from_a_running_trial()
+    {
+        var now = TimeProvider.System.GetUtcNow().UtcDateTime;
+        LicenseFacts Facts(LicenseValidationStatus status, Edition edition, bool evaluation, DateTime expires) =>
+            new(status, ProductEdition.NewPrismForCAL(edition), evaluation, 0, true, expires, "code", "user", "company", "user@example.org", LicenseUserType.NamedUser);
+
+        var expired = LicenseDomainLogic.evaluate(Facts(LicenseValidationStatus.Expired, Edition.StandardEdition, false, now.AddDays(-1)), TimeProvider.System).Status;
+        var expiredLicense = Assert.IsType<PrismLicenseStatus.Licensed>(expired).Item;
+        Assert.True(expiredLicense.IsExpired);
+        Assert.False(expiredLicense.IsValid);
+        Assert.False(expired.ActiveApplicationProfile.IsEnabled(PrismFeature.CodeGraph));
+
+        var trial = LicenseDomainLogic.evaluate(Facts(LicenseValidationStatus.Valid, Edition.StandardEditionTrial, true, now.AddDays(10)), TimeProvider.System).Status;
+        var trialLicense = Assert.IsType<PrismLicenseStatus.Licensed>(trial).Item;
+        Assert.True(trialLicense.IsValid);
+        Assert.True(trialLicense.IsTrial);
+    }
 }

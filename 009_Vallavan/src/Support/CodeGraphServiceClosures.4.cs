@@ -184,7 +184,7 @@ internal static partial class CodeGraphServiceClosures
         {
             // Tags are set before any asynchronous work starts, so they are present even if the
             // body fails or is cancelled.
-            OpenTelemetryExtensions.__n5a18ca65d12c178aa19b61fa(activity, "service.id", ((ICodeGraphService)@this).Configuration.id);
+            OpenTelemetryExtensions.__n5a18ca65d12c178aa19b61fa(activity, "service.id", ((ICodeGraphService)@this).Configuration.serviceIdValue);
             // An F# option of None is represented as null, so the symbol tag is added only when a
             // symbol was supplied.
             if (objectSymbol != null)

@@ -28,7 +28,7 @@ public static partial class CodeGraphServiceExtensions {
 	/// <param name="symbol">The symbol to look up.</param>
 	/// <returns>An optional exception for the symbol.</returns>
 	public static FSharpOption<Exception> TryGetSymbolException(this ICodeGraphService theService, int symbol) {
-		var errors = theService.Configuration.Index.syntaxTranslationErrors;
+		var errors = theService.Configuration.WorkspaceGraphIndex.syntaxTranslationErrors;
 		Exception ex = null;
 		if (errors.TryGetValue(symbol, out ex)) {
 			return FSharpOption<Exception>.Some(ex);
@@ -42,7 +42,7 @@ public static partial class CodeGraphServiceExtensions {
 	/// <param name="symbol">The symbol to look up.</param>
 	/// <returns>An optional exception for the symbol.</returns>
 	public static FSharpOption<Exception> TryGetSymbolDiagnostic(this ICodeGraphService theService, int symbol) {
-		var errors = theService.Configuration.Index.nameResolutionTranslationErrors;
+		var errors = theService.Configuration.WorkspaceGraphIndex.nameResolutionTranslationErrors;
 		Exception ex = null;
 		if (errors.TryGetValue(symbol, out ex)) {
 			return FSharpOption<Exception>.Some(ex);
@@ -138,7 +138,7 @@ public static partial class CodeGraphServiceExtensions {
 						               })),
 						               FuncConvert.FromFunc((IDisposable cancelRegistration) =>
 							               asyncSeq.Using(cancelRegistration, FuncConvert.FromFunc((IDisposable registration) => {
-								               var defaultDetail = theService.Configuration.DefaultFlowDetail;
+								               var defaultDetail = theService.Configuration.FlowDetail;
 
 								               FlowDetail effectiveDetail;
 								               // The requested detail is used only when the
@@ -199,7 +199,7 @@ public static partial class CodeGraphServiceExtensions {
 							               // are not recorded.
 							               return asyncSeq.TryWith(
 								               asyncSeq.Delay(FuncConvert.FromFunc((Unit run) => {
-									               var index = theService.Configuration.Index;
+									               var index = theService.Configuration.WorkspaceGraphIndex;
 
 									               // The reverse index is read once per enumeration and
 									               // handed to the mapper, so every row of one run sees
@@ -266,7 +266,7 @@ public static partial class CodeGraphServiceExtensions {
 					               asyncSeq.Delay(FuncConvert.FromFunc((Unit run) => {
 						               var query = SparqlQueries.GetProceduralRimdSparql(baseObjectSymbol);
 
-						               var index = theService.Configuration.Index;
+						               var index = theService.Configuration.WorkspaceGraphIndex;
 
 						               return AsyncSeq.collect(
 							               FuncConvert.FromFunc((JsonShapes.Rimd tempResult) => {

@@ -117,6 +117,15 @@ namespace Vallavan.Graph
         }
 
         /// <summary>
+        /// One runtime setting for both the loader and the server, procedural flow detail and the
+        /// global logger.
+        /// </summary>
+        public CodeGraphServiceConfiguration(global::System.Ulid serviceId, string workspacePath, global::Vallavan.Graph.WorkspaceCodeGraphIndex workspaceGraphIndex, FSharpOption<global::Vallavan.Graph.JavaRuntimeSettings> javaRuntimeSettings, global::Vallavan.Graph.CodeGraphStartupData startupData)
+            : this(serviceId, workspacePath, workspaceGraphIndex, javaRuntimeSettings, javaRuntimeSettings, global::Vallavan.Graph.FlowDetail.Procedural, startupData, global::Serilog.Log.Logger)
+        {
+        }
+
+        /// <summary>
         /// "%+A" prints the record with every field name and value, including the logger and both
         /// optional runtimes. Anything written to a log through this method shows the full
         /// configuration.

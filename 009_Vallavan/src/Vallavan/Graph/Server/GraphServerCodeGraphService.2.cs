@@ -31,7 +31,7 @@ public sealed partial class GraphServerCodeGraphService
                     PrismTelemetry.activitySource.StartActivity("GraphServer.ContextualizeNodesAsync"),
                     FuncConvert.FromFunc((Activity activity) =>
                     {
-                        activity?.SetTag("service.id", ((ICodeGraphService)this).Configuration.Id);
+                        activity?.SetTag("service.id", ((ICodeGraphService)this).Configuration.ServiceId);
 
                         // The input is enumerated exactly once here, so the count tag and the
                         // query both see the same nodes even if the sequence is lazy or one-shot.
@@ -102,7 +102,7 @@ public sealed partial class GraphServerCodeGraphService
                     PrismTelemetry.activitySource.StartActivity("GraphServer.FindContextFreeShortestPathToDeclarationAsync"),
                     FuncConvert.FromFunc((Activity activity) =>
                     {
-                        activity?.SetTag("service.id", ((ICodeGraphService)this).Configuration.Id);
+                        activity?.SetTag("service.id", ((ICodeGraphService)this).Configuration.ServiceId);
                         activity?.SetTag("source.id", fromNode);
                         activity?.SetTag("target.id", toNode);
                         activity?.SetTag("requested_flow_detail", flowDetail);
@@ -148,7 +148,7 @@ public sealed partial class GraphServerCodeGraphService
                     PrismTelemetry.activitySource.StartActivity("GraphServer.FindShortestPathToDeclarationAsync"),
                     FuncConvert.FromFunc((Activity activity) =>
                     {
-                        activity?.SetTag("service.id", ((ICodeGraphService)this).Configuration.Id);
+                        activity?.SetTag("service.id", ((ICodeGraphService)this).Configuration.ServiceId);
                         activity?.SetTag("source.id", fromNode);
                         activity?.SetTag("target.id", toNode);
                         activity?.SetTag("requested_flow_detail", flowDetail);
@@ -240,7 +240,7 @@ public sealed partial class GraphServerCodeGraphService
                     PrismTelemetry.activitySource.StartActivity("GraphServer.FindProceduralGraphAsync"),
                     FuncConvert.FromFunc((Activity activity) =>
                     {
-                        activity?.SetTag("service.id", ((ICodeGraphService)this).Configuration.Id);
+                        activity?.SetTag("service.id", ((ICodeGraphService)this).Configuration.ServiceId);
                         activity?.SetTag("origin.id", originNode);
                         activity?.SetTag("direction", direction);
                         activity?.SetTag("limit", limit);
@@ -301,7 +301,7 @@ public sealed partial class GraphServerCodeGraphService
                                                 // the log line below.
                                                 var resolution = this.LuckyResolution;
 
-                                                activity?.SetTag("using_service", ((ICodeGraphService)this).Configuration.Id);
+                                                activity?.SetTag("using_service", ((ICodeGraphService)this).Configuration.ServiceId);
 
                                                 this.logger.Debug(
                                                     "{Descriptor:l} finding immediate insights into node {Node} (version : {Resolution})",

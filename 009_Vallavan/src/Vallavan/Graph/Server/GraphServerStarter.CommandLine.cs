@@ -36,9 +36,9 @@ namespace Vallavan.Graph.Server
             {
               JavaRuntimeSettings settings = options.javaRuntimeSettings.Value;
               if (settings.MinHeapSize != null)
-                builder.Add($"-Xms{settings.MinHeapSize.Value}k");
+                builder.Add($"-Xms{settings.MinHeapSize.Value}m");
               if (settings.MaxHeapSize != null)
-                builder.Add($"-Xmx{settings.MaxHeapSize.Value}k");
+                builder.Add($"-Xmx{settings.MaxHeapSize.Value}m");
               // A suspended debugger waits on the loopback interface only.
               if (settings.EnableDebugging)
                 builder.Add("-agentlib:jdwp=transport=dt_socket,server=y,suspend=y,address=localhost:5005");

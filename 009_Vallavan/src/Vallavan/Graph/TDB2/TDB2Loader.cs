@@ -151,16 +151,16 @@ public static class TDB2Loader
                                 "-XX:+UseThreadPriorities"
                             );
 
-                        // Heap sizes are given in kilobytes; an absent value leaves the JVM
+                        // Heap sizes are given in megabytes; an absent value leaves the JVM
                         // default.
                         if (runtimeSettings.MinHeapSize is { } minHeap)
                         {
-                            builder.Add($"-Xms{minHeap.Value}k");
+                            builder.Add($"-Xms{minHeap.Value}m");
                         }
 
                         if (runtimeSettings.MaxHeapSize is { } maxHeap)
                         {
-                            builder.Add($"-Xmx{maxHeap.Value}k");
+                            builder.Add($"-Xmx{maxHeap.Value}m");
                         }
                     }
 
