@@ -1,0 +1,40 @@
+using System.IO;
+using System.Text;
+using Microsoft.FSharp.Control;
+using Vallavan.Syntax.Xliff;
+using Xunit;
+
+namespace Vallavan.Tests;
+
+public class XliffTests
+{
+    const string Document = """
+        <?xml version="1.0" encoding="utf-8"?>
+        <xliff version="1.2" xmlns="urn:oasis:names:tc:xliff:document:1.2">
+          <file datatype="xml" source-language="en-US" target-language="da-DK" original="Sales">
+            <body>
+              <group id="body">
+                <trans-unit id="Table 2328808854 - Property 2879900210" translate="yes" xml:space="preserve">
+                  <source>Customer</source>
+                  <target>Debitor</target>
+                </trans-unit>
+              </group>
+            </body>
+          </file>
+        </xliff>
+        """;
+
+    [Fact]
+    public void The_metadata_of_a_translation_file_is_read_by_the_streaming_and_the_dom_reader()
+    {
+        var streamed = FSharpAsync.RunSynchronously(XliffStreamingParserU8.LoadDocumentMetadataFromStreamAsync(
+            new MemoryStream(Encoding.UTF8.GetBytes(Document)), AcceptedLanguages.All, AcceptedLanguages.All), null, null);
+        var file = Assert.Single(streamed.Files);
+        Assert.Equal(("1.2", "Sales"), (streamed.Version, file.Original));
+        Assert.Equal("da-DK", file.TargetLanguage.Item.Name);
+
+        var dom = FSharpAsync.RunSynchronously(XliffDomParser.LoadDocumentFromStreamAsync(
+            new MemoryStream(Encoding.UTF8.GetBytes(Document)), AcceptedLanguages.All, AcceptedLanguages.All), null, null);
+        Assert.Equal("en-US", Assert.Single(dom.Files).SourceLanguage.Name);
+    }
+}
