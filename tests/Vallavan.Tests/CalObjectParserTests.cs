@@ -1,5 +1,6 @@
 using System.Linq;
 using Vallavan.ObjectParser;
+using Parser = Vallavan.ObjectParser.Parser;
 using Vallavan.Syntax;
 using Xunit;
 

@@ -440,7 +440,7 @@ internal static partial class AgentAsyncHelpers
           // progress step. It is recorded with the module that was already resolved, so the
           // manifest is not parsed again here.
           var mainModuleFile = WorkspaceFile.NewModuleFile(new ModuleDefinitionFile(
-          Vallavan.Workspace.IFileProviderExtensions.GetFile(packageCacheModuleFileProvider, path),
+          Vallavan.Workspace.IFileProviderExtensions.GetFileStamp(packageCacheModuleFileProvider, path),
           FSharpResult<ModuleDefinition, Exception>.NewOk(resolution.module), false));
           // Files are prepended, so the list holds the newest file first.
           @this.files = FSharpList<WorkspaceFile>.Cons(mainModuleFile, @this.files);

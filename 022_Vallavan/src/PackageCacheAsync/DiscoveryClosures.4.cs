@@ -310,7 +310,7 @@ namespace PackageCacheAsync
                     // Length sentinels: a missing length (the provider returns nothing) becomes
                     // -1, and a length read that throws becomes -2, so the two outcomes stay
                     // distinguishable further on.
-                    var fileLength = IFileProviderExtensions.TryGetFileLength(this.@this.options.FileProvider, path);
+                    var fileLength = Vallavan.FileSystem.IFileProviderExtensions.TryGetFileLength(this.@this.options.FileProvider, path);
                     if (fileLength != null) {
                         var value = fileLength.Value;
                         len = value;
@@ -325,7 +325,7 @@ namespace PackageCacheAsync
                 }
                 DateTimeOffset timestamp;
                 try {
-                    var lastWrite = IFileProviderExtensions.TryGetLastWriteTime(this.@this.options.FileProvider, path);
+                    var lastWrite = Vallavan.FileSystem.IFileProviderExtensions.TryGetLastWriteTime(this.@this.options.FileProvider, path);
                     // When no last-write time is available, today's local midnight is used. As a
                     // result, files without a readable timestamp all share one value for the day.
                     var arg = new DateTimeOffset(DateTime.Today);

@@ -29,7 +29,7 @@ internal static partial class PackageCacheWorkflows
 			FilePath tempDirectory = pathToPackageDirectory.Combine(new string[] { "temp" });
 			// The temp subfolder is created before the restricted provider is built, so the
 			// package's file provider can see it from the start.
-			IFileProviderExtensions.EnsureDirectory(@this.Options.FileProvider, tempDirectory, ".");
+			Vallavan.FileSystem.IFileProviderExtensions.EnsureDirectory(@this.Options.FileProvider, tempDirectory, ".");
 			IFileProvider packageFileProvider = new PathRestrictedFileProvider(@this.Options.FileProvider, pathToPackageDirectory);
 			// A mutable cell is used so the manifest handler can fill in the definition and the
 			// module step, created later, reads the filled value rather than the original option.

@@ -1003,7 +1003,7 @@ namespace PackageCacheAsync
                 this.@this.scanningCompletion.SetResult((Unit)null);
                 // Providers are logged only after a successful start, so a start failure leaves no
                 // provider listing.
-                IFileProviderExtensions.LogProviders((IFileProvider)this.@this.fileProvider, this.@this.options.logger, Serilog.Events.LogEventLevel.Verbose, FSharpOption<string>.Some(this.@this.agentDescriptor));
+                Vallavan.FileSystem.IFileProviderExtensions.LogProviders((IFileProvider)this.@this.fileProvider, this.@this.options.logger, Serilog.Events.LogEventLevel.Verbose, FSharpOption<string>.Some(this.@this.agentDescriptor));
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
             }
         }

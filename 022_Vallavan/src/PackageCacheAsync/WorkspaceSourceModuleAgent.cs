@@ -313,7 +313,7 @@ internal ScanFilesStep(WorkspaceSourceModuleAgent @this, FSharpRef<WorkspaceSour
 public override FSharpAsync<Unit> Invoke(Unit _) {
 // The definition file is recorded as parsed successfully from the resolved module, before any
 // source file is listed.
-WorkspaceFile moduleFile = WorkspaceFile.NewModuleFile(new ModuleDefinitionFile(Vallavan.Workspace.IFileProviderExtensions.GetFileEntry(@this.options.fileProvider, path), FSharpResult<ModuleDefinition, Exception>.NewOk(resolution.module), false));
+WorkspaceFile moduleFile = WorkspaceFile.NewModuleFile(new ModuleDefinitionFile(Vallavan.Workspace.IFileProviderExtensions.GetFileStamp(@this.options.fileProvider, path), FSharpResult<ModuleDefinition, Exception>.NewOk(resolution.module), false));
 @this.files = FSharpList<WorkspaceFile>.Cons(moduleFile, @this.files);
 // This increment accounts for the definition file counted in the tally below.
 @this.progress = @this.progress.Increment;

@@ -92,7 +92,7 @@ namespace Vallavan.Syntax
         Identifier name = (Identifier)parseState.GetInput(3);
         Expression expression2 = (Expression)parseState.GetInput(5);
         // The call node is built first, and its positions are the parentheses at slots 4 and 6. It
-        // then becomes the right side of a DotReference. So a.f(x) has the same shape as a.b, with
+        // then becomes the right side of a Dot. So a.f(x) has the same shape as a.b, with
         // the call in place of the member name.
         Expression argument = Expression.NewCall(new ValueTuple<Identifier, Expression, ImmutableArray<Position>>(name, expression2, TokenPositions.Of(4, "T_LPAR", 6, "T_RPAR", parseState)));
         return Expression.NewBinaryOp(new ValueTuple<Expression, BinaryOperator, Expression, ImmutableArray<Position>>(expression, BinaryOperator.Dot, argument, TokenPositions.Of(2, "T_DOT", parseState)));

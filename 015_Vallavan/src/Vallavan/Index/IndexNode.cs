@@ -36,6 +36,9 @@ public interface IContainerIndexNode<c> : IMetaContainerIndexNode<c>, IIndexNode
 public interface IPageControlContainer<c>
 {
     IEnumerable<PageControlIndexNode<c>> Items { get; }
+    FSharpOption<ObjectReference> TryGetContentObject { get; }
+    bool AddControl(ConcretePositioning<PageControlIndexNode<c>> positioning);
+    void RemoveControl(PageControlIndexNode<c> control);
 }
 
 /// <summary>

@@ -190,6 +190,11 @@ namespace Vallavan.Index
         bool IPageControlContainer<c>.AddControl(ConcretePositioning<PageControlIndexNode<c>> positioning) => this.AddControl(positioning);
 
         void IPageControlContainer<c>.RemoveControl(PageControlIndexNode<c> control) => this.RemoveControl(control);
+
+        /// <summary>
+        /// A control without children has no items; areas and groups implement Items themselves.
+        /// </summary>
+        IEnumerable<PageControlIndexNode<c>> IPageControlContainer<c>.Items => FSharpList<PageControlIndexNode<c>>.Empty;
     }
 
     /// <summary>

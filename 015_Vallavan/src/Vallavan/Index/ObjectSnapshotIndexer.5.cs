@@ -10,7 +10,6 @@ namespace Vallavan.Index
 {
 	public static partial class ObjectSnapshotIndexer
 	{
-		[Serializable]
 		internal sealed partial class EmptyIndexFunc<c> : OptimizedClosures.FSharpFunc<c, Identifier, Vallavan.Folder.Folded<Property, IEnumerable<ObjectIndexSearchResult<c>>>, IEnumerable<ObjectIndexSearchResult<c>>> {
 			/// <summary>
 			/// Builds the Label page-control entry. Every indexer here returns exactly one entry,

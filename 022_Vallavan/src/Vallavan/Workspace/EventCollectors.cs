@@ -98,6 +98,17 @@ namespace Vallavan.Workspace
         internal AtomicBool disposed;
         internal TSnapshot finalValue;
         internal FSharpMailboxProcessor<EventCollectorMessage<TEvent, TSnapshot>> agent;
+
+        /// <summary>The mailbox runs at once; StartAsync then subscribes it to the event agent.</summary>
+        public EventCollector(EventCollectorOptions<TEvent, TAcc, TSnapshot> options)
+        {
+            disposed = new AtomicBool();
+            finalValue = options.snapshotFunc.Invoke(options.zeroValue);
+            agent = new FSharpMailboxProcessor<EventCollectorMessage<TEvent, TSnapshot>>(
+                new EventCollectorClosures.AgentBody<TEvent, TAcc, TSnapshot> { @this = this, options = options }, null);
+            agent.Start();
+        }
+
         public FSharpAsync<Unit> StartAsync()
         {
             // Subscribing goes through the mailbox, so it is ordered with the other messages. The

@@ -34,10 +34,10 @@ public static class IFileProviderExtensions
             src = Source.NewText(@this.ReadAllText(path));
         }
         return new SourceFileInfo(
-            fileStamp: GetFileStamp(@this, path),
+            filestamp: GetFileStamp(@this, path),
             source: src,
-            nestedLevel: 0,
-            insertedSymbol: FSharpValueOption<SymbolRef>.ValueNone,
+            offset: 0,
+            symbol: FSharpValueOption<SymbolRef>.ValueNone,
             moduleId: moduleId);
     }
 
@@ -69,10 +69,10 @@ public static class IFileProviderExtensions
             // it is after the read.
             return builder.Bind(src, FuncConvert.FromFunc<Source, FSharpAsync<SourceFileInfo>>(source =>
                 builder.Return(new SourceFileInfo(
-                    fileStamp: GetFileStamp(@this, path),
+                    filestamp: GetFileStamp(@this, path),
                     source: source,
-                    nestedLevel: 0,
-                    insertedSymbol: FSharpValueOption<SymbolRef>.ValueNone,
+                    offset: 0,
+                    symbol: FSharpValueOption<SymbolRef>.ValueNone,
                     moduleId: moduleId))));
         }));
     }
@@ -95,7 +95,7 @@ public static class IFileProviderExtensions
             FilePath path = fileInfo.Path;
             FSharpOption<FilePath> physicalPath = fileInfo.PhysicalPath;
             long length = fileInfo.Length;
-            FSharpOption<DateTimeOffset> lastWrite = fileInfo.LastWrite;
+            DateTimeOffset lastWrite = fileInfo.LastWrite;
             // The stamp records when it was taken, so two stamps of an unchanged file still differ
             // in that field.
             return new FileStamp(path, physicalPath, DateTimeOffset.Now, length, lastWrite);
@@ -103,6 +103,15 @@ public static class IFileProviderExtensions
         // A missing file also fails, with the file name in the message.
         return PrintfModule.PrintFormatToStringThenFail<FileStamp, FileStamp>(
             new PrintfFormat<FileStamp, Unit, string, FileStamp, string>("File does not exist %s%P()", new object[] { name.Name }, null));
+    }
+
+    /// <summary>
+    /// The stamp of the file, or a dummy stamp (length -1, taken now) when the file cannot be read.
+    /// </summary>
+    public static FileStamp GetLastWriteTimeUtcSafe(IFileProvider @this, FilePath filePath)
+    {
+        FSharpOption<FileStamp> stamp = TryGetFileStamp(@this, filePath);
+        return stamp != null ? stamp.Value : FileStamp.Dummy(filePath);
     }
 
     public static FSharpOption<FileStamp> TryGetFileStamp(IFileProvider @this, FilePath filePath)

@@ -308,7 +308,7 @@ public static partial class IWorkspaceAgentExtensions
         // which the slicing in GetSourceFileInfoAsync relies on. The object must have at least one
         // range.
         var range = Vallavan.Syntax.Extensions.FormattableRanges(no);
-        return new AlObjectInfo(no.IdReference, no.NameReference, IFileProviderExtensions.CreateFileStamp(((IWorkspaceFileScope)@this).FileProvider, path),
+        return new AlObjectInfo(no.IdReference, no.NameReference, IFileProviderExtensions.GetFileStamp(((IWorkspaceFileScope)@this).FileProvider, path),
             range[0], Block.last(range), FSharpOption<Vallavan.Syntax.AlObject>.Some(no)); }
 
     public static FSharpOption<FilePath> TryGetModuleFilePath(IWorkspaceModuleAgent @this) {

@@ -220,7 +220,7 @@ public sealed class ObjectStart : IEquatable<ObjectStart>, IStructuralEquatable,
 [CompilationMapping(SourceConstructFlags.ObjectType)]
 public partial class StreamObjectEnumerator {
   internal readonly Stream stream;
-  internal readonly Parser.ObjectParser parser;
+  internal readonly Vallavan.ObjectParser.Parser.ObjectParser parser;
   internal long position;
   internal bool eos;
   internal FSharpOption<ObjectStart> objectStart;
@@ -236,7 +236,7 @@ public partial class StreamObjectEnumerator {
   // ReadLine consumes a line. On the first search that line must be an object header, or the
   // stream is rejected.
   var s = _this.ReadLine;
-  var optDescriptor = Parser.ParseObjectHeaderLine(s);
+  var optDescriptor = Vallavan.ObjectParser.Parser.ParseObjectHeaderLine(s);
   if (optDescriptor == null) {
   throw new Exception("Expected to find NAV object starting at this position");
   } else {
@@ -259,7 +259,7 @@ public partial class StreamObjectEnumerator {
 [CompilationMapping(SourceConstructFlags.ObjectType)]
 public partial class ObjectTextFileSystem : IFileSystem {
   internal readonly FileSystemResource textResource;
-  internal readonly Parser.ObjectParser parser;
+  internal readonly Vallavan.ObjectParser.Parser.ObjectParser parser;
   internal readonly Dictionary<ObjectReference, ObjectReferenceIndex> ResourceIndex;
   internal bool Indexed;
   internal readonly FSharpList<string> TypeNames;
@@ -375,7 +375,7 @@ public abstract partial class BasisObjectStore : ObjectStore {
 [Sealed]
 [CompilationMapping(SourceConstructFlags.ObjectType)]
 public sealed partial class NullObjectStoreSingleton : BasisObjectStore {
-  internal readonly Parser.ObjectParser parser;
+  internal readonly Vallavan.ObjectParser.Parser.ObjectParser parser;
   public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Scan() {
   return AsyncSeq.delay<Vallavan.Syntax.ObjectDescriptor>(NullObjectStores.EmptyDescriptorSource.Instance);
   }

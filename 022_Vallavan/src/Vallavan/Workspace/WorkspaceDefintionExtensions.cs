@@ -31,7 +31,7 @@ public static class WorkspaceDefintionExtensions
             var options = new PhysicalFileProviderOptions(@this.absolutePath, false, false, filter, 
                 FSharpOption<FileStreamOptions>.Some(StreamOptions.SequentialReadOnlyFileStreamOptions(loading)), null, accessToken, logger);
             IFileProvider innerFileProvider = new PhysicalFileProvider(options);
-            if (!IFileProviderExtensions.__n5c544cf3d3d9221825c61cd5(innerFileProvider))
+            if (!Vallavan.FileSystem.IFileProviderExtensions.__n5c544cf3d3d9221825c61cd5(innerFileProvider))
             {
                 result = null;
             }

@@ -195,7 +195,7 @@ namespace Vallavan.Workspace
                 // Using disposes it when the save computation completes or fails, so the saver
                 // must not keep the stream beyond its own computation.
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<Stream, Unit>(
-                    IFileProviderExtensions.OpenRead(fileProvider, fileName),
+                    Vallavan.FileSystem.IFileProviderExtensions.OpenRead(fileProvider, fileName),
                     new global::Vallavan.Workspace.WorkspaceTranslationScanner.TranslationStreamSaver(metadata)
                 );
             }

@@ -107,6 +107,16 @@ public sealed partial class WorkspaceLanguageTranslationIndexAgent : IDisposable
                                              .RemoveHandler(value);
   }
 
+  /// <summary>
+  /// Marks the agent disposed once and posts the Dispose message, whose handler tears down every
+  /// object agent; the mailbox loop ends after it.
+  /// </summary>
+  public void Dispose() {
+    if (disposed.TrySet()) {
+      agent.Post(WorkspaceLanguageTranslationIndexAgentMessage.Dispose);
+    }
+  }
+
   internal ILogger logger = null!;
   /// <summary>
   /// Replaced as a whole rather than mutated, which lets readers use it without locking.

@@ -1,0 +1,116 @@
+using System.Linq;
+using Microsoft.FSharp.Core;
+using Vallavan.ALParser;
+using Vallavan.ALParser.Common;
+using Vallavan.Syntax;
+using Xunit;
+
+namespace Vallavan.Tests;
+
+public class AlParserTests
+{
+    static ParseResult Parse(string source) =>
+        AlParser.Parse(source, FSharpOption<string>.None, FSharpOption<int>.None, ParserHelper.AlParseState.Create(0));
+
+    const string Source = """
+        table 50100 "Test Customer"
+        {
+            fields
+            {
+                field(1; "No."; Code[20]) { Caption = 'No.'; }
+                field(2; Balance; Decimal)
+                {
+                    trigger OnValidate()
+                    begin
+                        if Balance < 0 then
+                            Error('negative');
+                    end;
+                }
+            }
+            keys
+            {
+                key(PK; "No.") { Clustered = true; }
+            }
+        }
+
+        codeunit 50101 "Test Mgt."
+        {
+            trigger OnRun()
+            begin
+                Count(3);
+            end;
+
+            procedure Count(n: Integer) total: Integer
+            var
+                i: Integer;
+            begin
+                for i := 1 to n do
+                    total += i;
+                repeat
+                    n -= 1;
+                until n <= 0;
+                case total of
+                    0: exit(0);
+                    else
+                        exit(total * 2);
+                end;
+            end;
+        }
+
+        page 50102 "Test Card"
+        {
+            PageType = Card;
+            SourceTable = "Test Customer";
+            layout
+            {
+                area(Content)
+                {
+                    field("No."; Rec."No.") { }
+                }
+            }
+            actions
+            {
+                area(Processing)
+                {
+                    action(Recalculate) { trigger OnAction() begin end; }
+                }
+            }
+        }
+        """;
+
+    [Fact]
+    public void Objects_of_several_kinds_parse_with_their_members_and_positions()
+    {
+        var unit = Assert.IsType<ParseResult.Success>(Parse(Source)).Item;
+        var objects = unit.Objects.ToArray();
+        Assert.Equal(3, objects.Length);
+        var table = Assert.IsType<AlObject.Table>(objects[0]);
+        Assert.Equal((50100, "Test Customer"), (table.Item1, table.Item2));
+        Assert.Equal(1, table.Item4[0].Line);
+        var codeunit = Assert.IsType<AlObject.Codeunit>(objects[1]);
+        Assert.Equal("Count", Vallavan.Syntax.Extensions.SyntaxExtensions.get_Name(codeunit.Item4.Item2.Item2).Name);
+        var page = Assert.IsType<AlObject.Page>(objects[2]);
+        Assert.True(page.Item3.Item2 is not null && page.Item3.Item3 is not null);
+    }
+
+    [Fact]
+    public void A_syntax_error_comes_back_with_its_position()
+    {
+        var error = Assert.IsType<ParseResult.Failure>(Parse("codeunit 50101 Broken\n{\n    procedure Hello()\n    begin\n        x := ;\n    end;\n}\n")).Item;
+        Assert.Equal("Syntax error at line 5, column 13 (offset 69)", error.ShortMessage());
+        var comment = Assert.IsType<ParseResult.Failure>(Parse("codeunit 50102 C\n{\n    /* never closed\n}\n")).Item;
+        Assert.StartsWith("Unterminated block comment", comment.ShortMessage());
+    }
+
+    [Fact]
+    public void Expressions_keep_operator_precedence_and_skipped_code_is_recorded()
+    {
+        var sum = Assert.IsType<Expression.BinaryOp>(AlParser.ParseExpression("a + 2 * b", 0));
+        Assert.Equal(BinaryOperator.Plus, sum.Item.Item2);
+        Assert.Equal(BinaryOperator.Mult, Assert.IsType<Expression.BinaryOp>(sum.Item.Item3).Item.Item2);
+
+        var unit = Assert.IsType<ParseResult.Success>(Parse("codeunit 50103 D\n{\n#if CLEAN\n    procedure Gone() begin end;\n#endif\n    procedure Kept()\n    begin\n    end;\n}\n")).Item;
+        Assert.Single(unit.SkippedCode);
+        Assert.Equal("Kept", Vallavan.Syntax.Extensions.SyntaxExtensions.get_Name(Assert.IsType<AlObject.Codeunit>(unit.Objects.Head).Item4.Item2.Item2).Name);
+    }
+}
