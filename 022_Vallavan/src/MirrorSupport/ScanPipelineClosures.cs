@@ -62,7 +62,7 @@ namespace MirrorSupport {
                 }
 
                 // The descriptor itself is always emitted, whatever its tag.
-                return builder.Combine<Vallavan.Syntax.ObjectDescriptor>(head, AsyncSeq.delay<Vallavan.Syntax.ObjectDescriptor>(new SingletonDescriptorSeq(odesc)));
+                return builder.Combine<Vallavan.Syntax.ObjectDescriptor>(head, AsyncSeqExtensions.asyncSeq.Delay<Vallavan.Syntax.ObjectDescriptor>(new SingletonDescriptorSeq(odesc)));
             }
         }
 
@@ -109,7 +109,7 @@ namespace MirrorSupport {
                 var scanned = AsyncSeq.collect<Vallavan.Syntax.ObjectDescriptor, Vallavan.Syntax.ObjectDescriptor>(new IntrinsicReferenceRemover(intrinsicTableReferences), this.@this.store1.Scan());
                 // Delay defers reading the set until the scan ahead of it has emptied out
                 // duplicates; evaluating it eagerly would repeat them.
-                return AsyncSeqExtensions.asyncSeq.Combine<Vallavan.Syntax.ObjectDescriptor>(scanned, AsyncSeq.delay<Vallavan.Syntax.ObjectDescriptor>(new IntrinsicReferenceSeq(intrinsicTableReferences)));
+                return AsyncSeqExtensions.asyncSeq.Combine<Vallavan.Syntax.ObjectDescriptor>(scanned, AsyncSeqExtensions.asyncSeq.Delay<Vallavan.Syntax.ObjectDescriptor>(new IntrinsicReferenceSeq(intrinsicTableReferences)));
             }
         }
     }

@@ -6,6 +6,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Vallavan.Workspace;
+using Vallavan.Syntax;
 
 namespace PackageCacheAsync
 {

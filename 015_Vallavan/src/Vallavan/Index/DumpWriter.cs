@@ -17,6 +17,15 @@ namespace Vallavan.Index
 
         internal TripleDumpComparer<Guid, string> moduleIdStringComparer;
 
+        /// <summary>
+        /// Flushes the dump and closes the file under it.
+        /// </summary>
+        public void Dispose()
+        {
+            writer.Flush();
+            writer.Dispose();
+        }
+
         public void Dump(WorkspaceSymbolIndexDumpInfo info)
         {
             writer.WriteLine($"Path = {info.filePath}");

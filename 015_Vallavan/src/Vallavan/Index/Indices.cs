@@ -18,6 +18,7 @@ namespace Vallavan.Index
         /// matching object.
         /// </summary>
         internal IMultiMap<ObjectReference, ObjectSymbolIndexNode> inScopeObjects;
+        internal NamespaceSymbolIndex inScopeNamespaces;
         public Boolean AddInScopeObject(ObjectReference oref, ObjectSymbolIndexNode node)
         {
             // An entry already present for this object and node is not added again, so repeated

@@ -113,8 +113,79 @@ public sealed class NamespaceSymbolIndexBuilder
     /// <summary>
     /// Filling of the sets and maps is left to NamespaceIndexHelpers.
     /// </summary>
+    public NamespaceSymbolIndexBuilder()
+    {
+        all = new System.Collections.Generic.HashSet<NamespaceName>();
+        roots = new System.Collections.Generic.HashSet<NamespaceName>();
+        children = new System.Collections.Generic.Dictionary<NamespaceName, System.Collections.Generic.HashSet<NamespaceName>>();
+        unqualifiedChildren = new System.Collections.Generic.Dictionary<NamespaceName, System.Collections.Generic.HashSet<NamespaceNameSegment>>();
+        objects = new System.Collections.Generic.HashSet<int>();
+        modules = new System.Collections.Generic.Dictionary<NamespaceName, System.Collections.Generic.HashSet<Guid>>();
+        localObjects = new System.Collections.Generic.Dictionary<NamespaceName, System.Collections.Generic.HashSet<int>>();
+        globalObjects = new System.Collections.Generic.HashSet<int>();
+    }
+
     public void AddNamespace(NamespaceName namespaceName)
     {
         GraphTraversal.NamespaceIndexHelpers.AddNamespace(this, namespaceName);
+    }
+
+    /// <summary>
+    /// Freezes every set into a NamespaceSymbolIndex; later changes to this builder do not reach it.
+    /// </summary>
+    public NamespaceSymbolIndex ToImmutable()
+    {
+        return new NamespaceSymbolIndex
+        {
+            all = System.Collections.Frozen.FrozenSet.ToFrozenSet(all),
+            roots = System.Collections.Frozen.FrozenSet.ToFrozenSet(roots),
+            children = Freeze(children),
+            unqualifiedChildren = Freeze(unqualifiedChildren),
+            modules = Freeze(modules),
+            objects = System.Collections.Frozen.FrozenSet.ToFrozenSet(objects),
+            localObjects = Freeze(localObjects),
+            globalObjects = System.Collections.Frozen.FrozenSet.ToFrozenSet(globalObjects),
+        };
+    }
+
+    private static System.Collections.Frozen.FrozenDictionary<NamespaceName, System.Collections.Frozen.FrozenSet<T>> Freeze<T>(
+        System.Collections.Generic.Dictionary<NamespaceName, System.Collections.Generic.HashSet<T>> map)
+    {
+        return System.Collections.Frozen.FrozenDictionary.ToFrozenDictionary(map, kv => kv.Key, kv => System.Collections.Frozen.FrozenSet.ToFrozenSet(kv.Value));
+    }
+}
+
+/// <summary>
+/// The mutable scope of one module while the workspace index is built: the modules it depends on,
+/// the objects it can see and the namespaces they live in.
+/// </summary>
+[Serializable]
+public sealed class ModuleSymbolIndexBuilder
+{
+    internal Vallavan.Workspace.ModuleDefinition moduleDef;
+    internal System.Collections.Generic.HashSet<Guid> dependsOnModules;
+    internal Vallavan.Basis.IMultiMap<ObjectReference, ObjectSymbolIndexNode> inScopeObjects;
+    internal NamespaceSymbolIndexBuilder inScopeNamespaces;
+
+    public ModuleSymbolIndexBuilder(Vallavan.Workspace.ModuleDefinition moduleDef)
+    {
+        this.moduleDef = moduleDef;
+        dependsOnModules = new System.Collections.Generic.HashSet<Guid>();
+        inScopeObjects = Vallavan.Basis.MultiMap<ObjectReference, ObjectSymbolIndexNode>.New();
+        inScopeNamespaces = new NamespaceSymbolIndexBuilder();
+    }
+
+    /// <summary>
+    /// Freezes the namespaces; the dependency set and the object map are handed over as they are.
+    /// </summary>
+    public ModuleSymbolIndex<SymbolContext> ToImmutable()
+    {
+        return new ModuleSymbolIndex<SymbolContext>
+        {
+            moduleDef = moduleDef,
+            dependsOnModules = dependsOnModules,
+            inScopeObjects = inScopeObjects,
+            inScopeNamespaces = inScopeNamespaces.ToImmutable(),
+        };
     }
 }

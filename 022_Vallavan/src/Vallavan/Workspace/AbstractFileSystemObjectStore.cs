@@ -89,18 +89,18 @@ namespace Vallavan.Workspace
         public override void Delete(ObjectReference reference)
         {
             var resource = Resolve(reference);
-            _ = resource.Delete;
+            resource.Delete();
         }
 
         public override ObjectReference Put(string source)
         {
             // The reference comes from the source text itself, so the target file is decided by
             // what the text declares, and an existing file for that reference is overwritten.
-            var reference = Vallavan.ObjectParser.Parser.ParseObjectReference(source);
+            var reference = parser.ObjectDescriptorFromSource(source).Value.Reference;
             var resource = Resolve(reference);
             // The type folder is allocated before writing so that the first object of a type can
             // be stored into a fresh tree.
-            _ = resource.Parent.Alloc;
+            resource.Parent.Alloc();
             resource.WriteString(source, parser.Encoding);
             return reference;
         }
@@ -110,12 +110,12 @@ namespace Vallavan.Workspace
             // Delayed so that nothing is scanned until enumeration starts, and each enumeration
             // rescans the file system; directories are dropped before interpretation and resources
             // the layout cannot interpret are silently skipped.
-            return AsyncSeq.delay(FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor>>.FromConverter(_ =>
+            return AsyncSeqExtensions.asyncSeq.Delay(FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor>>.FromConverter(_ =>
                 AsyncSeq.choose(
                     FSharpFunc<FileSystemResource, FSharpOption<Vallavan.Syntax.ObjectDescriptor>>.FromConverter(InterpretResource),
                     AsyncSeq.filter(
                         FSharpFunc<FileSystemResource, bool>.FromConverter(res => !res.IsDirectory),
-                        system.Scan()))));
+                        system.Scan(FileSystemExtensions.Resource(system, FSharpList<string>.Empty))))));
         }
     }
 }

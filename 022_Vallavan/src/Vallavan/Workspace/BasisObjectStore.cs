@@ -25,7 +25,8 @@ public abstract partial class BasisObjectStore
         FSharpOption<Stream> stream = Read(oref);
         if (stream == null)
             throw new FileNotFoundException($"Object {oref} not found in {Address}");
-        return Parser.Load(stream.Value);
+        using StreamReader reader = new StreamReader(stream.Value, Parser.Encoding);
+        return Vallavan.ObjectParser.Parser.ParseObjectSource(reader.ReadToEnd());
     }
 
     public override string Get(ObjectReference oref)

@@ -39,7 +39,7 @@ public sealed partial class PrioritizedUnionObjectStore : BasisObjectStore
 
     // Delayed so the combined sequence is only built when it is enumerated, by which time seen is
     // filled.
-    return AsyncSeq.delay<Vallavan.Syntax.ObjectDescriptor>(
+    return AsyncSeqExtensions.asyncSeq.Delay<Vallavan.Syntax.ObjectDescriptor>(
       new ScanPipelineClosures.UnionScanner(this, seen)
     );
   }

@@ -290,6 +290,7 @@ typeof(Guid)
   [Sealed]
   public sealed class QualifiedObjectReferenceEqualityComparer : EqualityComparer<QualifiedObjectReference> {
     internal IEqualityComparer<ObjectReference> objectRefEqComparer;
+    public QualifiedObjectReferenceEqualityComparer(IEqualityComparer<ObjectReference> objectRefEqComparer) => this.objectRefEqComparer = objectRefEqComparer;
     /// <summary>
     /// Compares the module Guid before the object, so the object comparer is called only for
     /// references from the same module.

@@ -93,7 +93,8 @@ namespace Vallavan.Workspace
         public override NavObject Load(ObjectReference reference)
         {
             var resource = Resolve(reference);
-            return parser.Load(system.Read(resource));
+            using StreamReader reader = new StreamReader(system.Read(resource), parser.Encoding);
+            return Vallavan.ObjectParser.Parser.ParseObjectSource(reader.ReadToEnd());
         }
 
         /// <summary>
@@ -113,7 +114,7 @@ namespace Vallavan.Workspace
         public override void Delete(ObjectReference reference)
         {
             var resource = Resolve(reference);
-            _ = resource.Delete;
+            resource.Delete();
         }
 
         public override string Get(ObjectReference reference)
@@ -124,11 +125,11 @@ namespace Vallavan.Workspace
 
         public override ObjectReference Put(string source)
         {
-            var reference = Vallavan.ObjectParser.Parser.ParseObjectReference(source);
+            var reference = parser.ObjectDescriptorFromSource(source).Value.Reference;
             var resource = Resolve(reference);
             // The parent folder is allocated first so that writing the first object of a type does
             // not fail on a missing folder.
-            _ = resource.Parent.Alloc;
+            resource.Parent.Alloc();
             resource.WriteString(source, parser.Encoding);
             return reference;
         }
@@ -139,12 +140,12 @@ namespace Vallavan.Workspace
         /// </summary>
         public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Scan()
         {
-            return AsyncSeq.delay(FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor>>.FromConverter(_ =>
+            return AsyncSeqExtensions.asyncSeq.Delay(FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor>>.FromConverter(_ =>
                 AsyncSeq.choose(
                     FSharpFunc<FileSystemResource, FSharpOption<Vallavan.Syntax.ObjectDescriptor>>.FromConverter(InterpretResource),
                     AsyncSeq.filter(
                         FSharpFunc<FileSystemResource, bool>.FromConverter(res => !res.IsDirectory),
-                        system.Scan()))));
+                        system.Scan(FileSystemExtensions.Resource(system, FSharpList<string>.Empty))))));
         }
 
         /// <summary>

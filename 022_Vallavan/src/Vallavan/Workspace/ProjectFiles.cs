@@ -345,7 +345,7 @@ public partial class ObjectTextFileSystem : IFileSystem {
   /// </summary>
   Uri IFileSystem.Address => new Uri(this.textResource.System.Address.ToString() + "/" + this.textResource.ToString());
   FSharp.Control.IAsyncEnumerable<FileSystemResource> IFileSystem.Scan(FileSystemResource resource) {
-  return AsyncSeq.delay<FileSystemResource>(new ObjectPaths.ScanSequence(this, resource));
+  return AsyncSeqExtensions.asyncSeq.Delay<FileSystemResource>(new ObjectPaths.ScanSequence(this, resource));
   }
   /// <summary>
   /// Takes the trimmed text before the first dot, so "50000.txt" gives 50000. Text that is empty,
@@ -377,9 +377,9 @@ public abstract partial class BasisObjectStore : ObjectStore {
 public sealed partial class NullObjectStoreSingleton : BasisObjectStore {
   internal readonly Vallavan.ObjectParser.Parser.ObjectParser parser;
   public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Scan() {
-  return AsyncSeq.delay<Vallavan.Syntax.ObjectDescriptor>(NullObjectStores.EmptyDescriptorSource.Instance);
+  return AsyncSeqExtensions.asyncSeq.Delay<Vallavan.Syntax.ObjectDescriptor>(NullObjectStores.EmptyDescriptorSource.Instance);
   }
   public override FSharp.Control.IAsyncEnumerable<NavObject> All() {
-  return AsyncSeq.delay<NavObject>(NullObjectStores.EmptyNavObjectSource.Instance);
+  return AsyncSeqExtensions.asyncSeq.Delay<NavObject>(NullObjectStores.EmptyNavObjectSource.Instance);
   }
 }
