@@ -340,5 +340,20 @@ static partial class DependencyGraphOps {
     [global::System.Serializable]
     internal sealed partial class DependentsFromNodeFunc<T> : global::Microsoft.FSharp.Core.FSharpFunc<NamespaceName, IEnumerable<T>> {
         public global::Vallavan.Index.NamespaceDependencyGraph @this;
+
+        internal DependentsFromNodeFunc(global::Vallavan.Index.NamespaceDependencyGraph @this) {
+            this.@this = @this;
+        }
+
+        /// <summary>
+        /// The namespaces recorded as using the node (its usages); a node without any gives an empty
+        /// sequence. T is the element type of the graph, NamespaceName.
+        /// </summary>
+        public override IEnumerable<T> Invoke(NamespaceName node) {
+            FrozenSet<NamespaceName> dependents;
+            if (this.@this.usageMap.TryGetValue(node, out dependents))
+                return (IEnumerable<T>)(object)dependents;
+            return global::System.Linq.Enumerable.Empty<T>();
+        }
     }
 }

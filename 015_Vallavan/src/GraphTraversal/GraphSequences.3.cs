@@ -690,5 +690,46 @@ internal static partial class GraphSequences
                 }
             }
         }
+
+        /// <summary>
+        /// Disposes the open enumerators, inner first, and ends in state 4; the last exception met is
+        /// rethrown after both are disposed.
+        /// </summary>
+        public override void Close()
+        {
+            Exception ex = null;
+            while (this.State != 4)
+            {
+                try
+                {
+                    if (this.State >= 2)
+                    {
+                        this.State = 1;
+                        LanguagePrimitives.IntrinsicFunctions.Dispose(this.enum0);
+                        this.enum0 = null;
+                    }
+                    this.State = 4;
+                    LanguagePrimitives.IntrinsicFunctions.Dispose(this.@enum);
+                    this.@enum = null;
+                    this.current = default(ObjectGraphUsing);
+                }
+                catch (Exception ex1)
+                {
+                    ex = ex1;
+                }
+            }
+            if (ex != null)
+                throw ex;
+        }
+
+        /// <summary>True while an enumerator is open (states 1 to 3).</summary>
+        public override bool CheckClose => this.State >= 1 && this.State <= 3;
+
+        public override ObjectGraphUsing LastGenerated => this.current;
+
+        public override IEnumerator<ObjectGraphUsing> GetFreshEnumerator()
+        {
+            return new FilteredUsingSequence(this.Graph, this.source, this.graph, default(ObjectDependencyType), null, null, 0, default(ObjectGraphUsing));
+        }
     }
 }

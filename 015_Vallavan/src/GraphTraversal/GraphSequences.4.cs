@@ -232,6 +232,17 @@ namespace GraphTraversal
             {
             }
 
+            /// <summary>
+            /// The object type, then the quoted name, or the id when the reference has no name.
+            /// </summary>
+            public override string Invoke(IFormattableObjectReference reference)
+            {
+                string target = reference.Name.IsSome
+                    ? global::Vallavan.Basis.StringTypeExtensions.Quoted(reference.Name.Value, global::Vallavan.Basis.Quoting.DoubleQuoted, null)
+                    : reference.Id.Value.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
+                return reference.Type.ToString() + " " + target;
+            }
+
             internal static readonly GraphSequences.FormattableReferenceToString Instance = new GraphSequences.FormattableReferenceToString();
         }
         [Serializable]

@@ -524,6 +524,22 @@ namespace GraphTraversal {
         if (ex != null)
           throw ex;
       }
+
+      /// <summary>
+      /// True while any enumerator is open (states 1 to 5).
+      /// </summary>
+      public override bool CheckClose => this.StateIndex >= 1 && this.StateIndex <= 5;
+
+      public override TResult LastGenerated {
+        [System.Diagnostics.DebuggerNonUserCode]
+        get { return this.current; }
+      }
+
+      [System.Diagnostics.DebuggerNonUserCode]
+      public override IEnumerator<TResult> GetFreshEnumerator() {
+        return new GraphSequences.EdgeFilterMapSequence<TResult>(this.graph, this.source, this.filter, this.map, this.dependencyType,
+          default(Vallavan.Index.ObjectDependencyType), default(Vallavan.Index.ObjectDependencyType), null, null, null, 0, default(TResult));
+      }
     }
   }
 }

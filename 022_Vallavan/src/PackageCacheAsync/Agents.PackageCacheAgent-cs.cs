@@ -202,7 +202,7 @@ namespace PackageCacheAsync
         /// </summary>
         internal static FSharpAsync<Unit> CompleteChannelWithError(Channel<IPackageCacheModuleAgent> replyChannel, Activity handleActivity, Exception ex)
         {
-            handleActivity.Failed(ex);
+            handleActivity.RecordException(ex);
             replyChannel.Writer.Complete(ex);
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
         }
@@ -214,7 +214,7 @@ namespace PackageCacheAsync
         internal static FSharpAsync<Unit> ReportStopFailure(PackageCacheAgent @this, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel, Activity handleActivity, Exception ex)
         {
             PackageCacheAgent @this_ = @this;
-            handleActivity.Failed(ex);
+            handleActivity.RecordException(ex);
             ILoggerExtensions.Error(@this_.Options.Logger, ex, "{agent:l} could not completely stop.", new object[]{@this_.agentDescriptor});
             replyChannel.Reply(FSharpResult<Unit, Exception>.NewError(ex));
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
@@ -239,7 +239,7 @@ namespace PackageCacheAsync
         internal static FSharpAsync<Unit> ReportProcessingFailure(PackageCacheAgent @this, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel, Activity handleActivity, Exception ex)
         {
             PackageCacheAgent @this_ = @this;
-            handleActivity.Failed(ex);
+            handleActivity.RecordException(ex);
             ILoggerExtensions.Error(@this_.Options.Logger, ex, "{agent:l} failed processing.", new object[]{@this_.agentDescriptor});
             replyChannel.Reply(FSharpResult<Unit, Exception>.NewError(ex));
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
@@ -298,7 +298,7 @@ namespace PackageCacheAsync
         internal static FSharpAsync<Unit> ReportGetOrAddFailure(PackageCacheAgent @this, FSharpAsyncReplyChannel<FSharpResult<IPackageCacheModuleAgent, Exception>> replyChannel, IFileAccessor packageAccessor, Activity handleActivity, Exception ex)
         {
             PackageCacheAgent @this_ = @this;
-            handleActivity.Failed(ex);
+            handleActivity.RecordException(ex);
             ILoggerExtensions.Error(@this_.Options.Logger, ex, "{agent:l} failed to get or add package from {path}.", new object[]{@this_.agentDescriptor, packageAccessor.Path.Name});
             replyChannel.Reply(FSharpResult<IPackageCacheModuleAgent, Exception>.NewError(ex));
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
@@ -311,7 +311,7 @@ namespace PackageCacheAsync
         internal static FSharpAsync<Unit> ReportWipeCleanPackageFailure(PackageCacheAgent @this, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel, FilePath packagePath, Activity handleActivity, Exception ex)
         {
             PackageCacheAgent @this_ = @this;
-            handleActivity.Failed(ex);
+            handleActivity.RecordException(ex);
             ILoggerExtensions.Error(@this_.Options.Logger, ex, "{agent:l} failed to wipe clean package from {path}.", new object[]{@this_.agentDescriptor, packagePath.Name});
             replyChannel.Reply(FSharpResult<Unit, Exception>.NewError(ex));
             FSharpAsync<Unit> machS;
@@ -341,7 +341,7 @@ namespace PackageCacheAsync
         internal static FSharpAsync<Unit> RecordFinalWipeCleanFailure(PackageCacheAgent @this, Activity handleActivity, List<Exception> errors, Exception ex)
         {
             PackageCacheAgent @this_ = @this;
-            handleActivity.Failed(ex);
+            handleActivity.RecordException(ex);
             errors.Add(ex);
             ILoggerExtensions.Error(@this_.Options.Logger, ex, "{agent:l} failed to wipe clean cache; {count} packages still not wiped.", new object[]{@this_.agentDescriptor, @this_.packageAgentsByFilePath.Count});
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();

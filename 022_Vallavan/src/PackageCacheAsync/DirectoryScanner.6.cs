@@ -71,7 +71,7 @@ internal static partial class DirectoryScanner {
       // Applies only when the directory that holds this file is itself detected as a code
       // workspace and the file is a settings file. The file entry has already been written at this
       // point, so settings are read after the record exists, not instead of it.
-      if (directoryKind.IsValueSome && directoryKind.Item.Tag == global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind.Tags.CodeWorkspace && fileKind.Tag == global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind.Tags.SettingsJson) {
+      if (directoryKind.IsValueSome && directoryKind.Item.Tag == global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind.Tags.VsCodeWorkspace && fileKind.Tag == global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind.Tags.VsCodeSettings) {
         // Settings are deserialized and applied only inside a workspace context; a settings file
         // met under a plain directory context is recorded and then ignored.
         if (context.Tag == global::Vallavan.Workspace.Recorder.DirectoryContext.Tags.Workspace) {
@@ -83,7 +83,7 @@ internal static partial class DirectoryScanner {
       }
       // Every other pairing ends here with an empty async: only a code workspace file reached in a
       // workspace context goes on to resolve a package cache path.
-      if (fileKind.Tag != global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind.Tags.CodeWorkspace || context.Tag != global::Vallavan.Workspace.Recorder.DirectoryContext.Tags.Workspace) {
+      if (fileKind.Tag != global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind.Tags.VsCodeWorkspace || context.Tag != global::Vallavan.Workspace.Recorder.DirectoryContext.Tags.Workspace) {
         return global::Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
       }
       var item = (global::Vallavan.Workspace.Recorder.DirectoryContext.Workspace)context;

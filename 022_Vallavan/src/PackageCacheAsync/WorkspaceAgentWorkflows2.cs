@@ -1724,7 +1724,7 @@ namespace PackageCacheAsync
                 }
 
                 var part2 = part;
-                var part3 = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>((FSharpFunc<Unit, FSharpAsync<Unit>>)new MessageHandler { @this = this.@this, inbox = inbox, moduleAgents = moduleAgents, stopDependentModules = stopDependentModules, msg = msg, canProcessMessage = canProcess });
+                var part3 = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>((FSharpFunc<Unit, FSharpAsync<Unit>>)new MessageHandler(this.@this, inbox, moduleAgents, stopDependentModules, msg, canProcess));
                 FSharpFunc<Unit, FSharpAsync<Unit>> part4 = new ReturnMessageStep(part3);
                 return AsyncPrimitives.MakeAsync<Unit>((FSharpFunc<Microsoft.FSharp.Control.AsyncActivation<Unit>, Microsoft.FSharp.Control.AsyncReturn>)new BindMessageStep(part2, part4));
             }
@@ -1833,8 +1833,8 @@ namespace PackageCacheAsync
             {
                 // The loop checks the state before each receive. A handler that sets Stopped ends
                 // the loop once that message is done, and messages still queued are never read.
-                var part1 = ExtraTopLevelOperators.DefaultAsyncBuilder.While((FSharpFunc<Unit, bool>)new NotStoppedCondition { @this = this.@this }, ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>((FSharpFunc<Unit, FSharpAsync<Unit>>)new ReceiveLoopBody { @this = this.@this, inbox = inbox, moduleAgents = moduleAgents, stopDependentModules = stopDependentModules }));
-                var part2 = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>((FSharpFunc<Unit, FSharpAsync<Unit>>)new ExitedLogger { @this = this.@this });
+                var part1 = ExtraTopLevelOperators.DefaultAsyncBuilder.While((FSharpFunc<Unit, bool>)new NotStoppedCondition { @this = this.@this }, ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>((FSharpFunc<Unit, FSharpAsync<Unit>>)new ReceiveLoopBody(this.@this, inbox, moduleAgents, stopDependentModules)));
+                var part2 = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>((FSharpFunc<Unit, FSharpAsync<Unit>>)new ExitedLogger(this.@this));
                 FSharpFunc<Unit, FSharpAsync<Unit>> part = new ReturnExitStep(part2);
                 return AsyncPrimitives.MakeAsync<Unit>((FSharpFunc<Microsoft.FSharp.Control.AsyncActivation<Unit>, Microsoft.FSharp.Control.AsyncReturn>)new BindExitStep(part1, part));
             }
@@ -1900,7 +1900,7 @@ namespace PackageCacheAsync
             {
                 // The cancellation log is tied to the loop's token and fires only if the loop is
                 // canceled, not when it exits through the Stopped state.
-                var part1 = FSharpAsync.OnCancel((FSharpFunc<Unit, Unit>)new CancellationLogger { @this = this.@this });
+                var part1 = FSharpAsync.OnCancel((FSharpFunc<Unit, Unit>)new CancellationLogger(this.@this));
                 var binder = (FSharpFunc<IDisposable, FSharpAsync<Unit>>)new ParserUsingStep { @this = this.@this, inbox = inbox, moduleAgents = moduleAgents, stopDependentModules = stopDependentModules };
                 return AsyncPrimitives.MakeAsync<Unit>((FSharpFunc<Microsoft.FSharp.Control.AsyncActivation<Unit>, Microsoft.FSharp.Control.AsyncReturn>)new BindDisposableStep(part1, binder));
             }
@@ -1918,7 +1918,7 @@ namespace PackageCacheAsync
                 // Errors raised by the mailbox are logged through this subscription for as long as
                 // the loop runs. The subscription is removed when the loop exits.
                 var errors = (IObservable<Exception>)Microsoft.FSharp.Core.CompilerServices.RuntimeHelpers.CreateEvent<FSharpHandler<Exception>, Exception>((FSharpFunc<FSharpHandler<Exception>, Unit>)new InboxErrorAddHandler(inbox), (FSharpFunc<FSharpHandler<Exception>, Unit>)new InboxErrorRemoveHandler(inbox), (FSharpFunc<FSharpFunc<object, FSharpFunc<Exception, Unit>>, FSharpHandler<Exception>>)ErrorEventHandlerFactory.Instance);
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<IDisposable, Unit>(ObservableExtensions.Subscribe<Exception>(errors, new Action<Exception>(new CriticalErrorLogger { @this = this.@this }.Invoke)), (FSharpFunc<IDisposable, FSharpAsync<Unit>>)new CancelHandlerStep { @this = this.@this, inbox = inbox, moduleAgents = moduleAgents, stopDependentModules = stopDependentModules });
+                return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<IDisposable, Unit>(ObservableExtensions.Subscribe<Exception>(errors, new Action<Exception>(new CriticalErrorLogger(this.@this).Invoke)), (FSharpFunc<IDisposable, FSharpAsync<Unit>>)new CancelHandlerStep { @this = this.@this, inbox = inbox, moduleAgents = moduleAgents, stopDependentModules = stopDependentModules });
             }
         }
         [Serializable]

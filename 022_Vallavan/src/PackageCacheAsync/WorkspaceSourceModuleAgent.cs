@@ -1034,7 +1034,7 @@ public WorkspaceSourceModuleAgent @this;
 public override FSharpAsync<Unit> Invoke(Activity _) {
 // The mailbox is disposed only after StopAsync has finished, so the Stop message can still be
 // processed.
-return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage>, Unit>(@this.agent, new StopAgentStep(@this));
+return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<FSharpMailboxProcessor<WorkspaceSourceModuleAgentMessage>, Unit>(@this.agent, new StopAgentStep { @this = @this });
 }
 }
 
@@ -1044,7 +1044,7 @@ public override FSharpAsync<Unit> Invoke(Unit _) {
 // `disposed` can be set only once, so only the first dispose stops the agent and disposes the
 // mailbox. Later calls return at once.
 if (@this.disposed.TrySet()) {
-return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<Activity, Unit>(PrismTelemetry.activitySource.StartActivity("WorkspaceSourceModuleAgent.Dispose", ActivityKind.Internal), new DisposeAgentStep(@this));
+return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<Activity, Unit>(PrismTelemetry.activitySource.StartActivity("WorkspaceSourceModuleAgent.Dispose", ActivityKind.Internal), new DisposeAgentStep { @this = @this });
 }
 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
 }

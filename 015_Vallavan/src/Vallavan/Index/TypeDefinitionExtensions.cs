@@ -56,6 +56,11 @@ namespace Vallavan.Index
             {
             }
 
+            public override string Invoke(int index)
+            {
+                return index.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            }
+
             internal static readonly FormatIndex Instance = new FormatIndex();
         }
 

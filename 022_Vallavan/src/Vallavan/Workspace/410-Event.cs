@@ -22,6 +22,7 @@ public sealed class EventAgentOptions : IEquatable<EventAgentOptions>, IStructur
 
     public string Name => name;
     public ILogger Logger => logger;
+    internal ILogger chu => logger;
 
     public override string ToString()
     {
@@ -103,7 +104,7 @@ public sealed partial class EventAgent<T> : IEventAgent<T>, IObservable<T>, IDis
         {
             agent.TryPostAndReply(
                 FSharpFunc<FSharpAsyncReplyChannel<Unit>, EventAgentMessage<T>>.FromConverter(
-                    channel => EventAgentMessage<T>.NewTriggerSync(channel, data)),
+                    channel => EventAgentMessage<T>.NewTriggerAsync(data, channel)),
                 FSharpOption<int>.Some((int)timeout.Value.TotalMilliseconds));
         }
         else
@@ -121,7 +122,7 @@ public sealed partial class EventAgent<T> : IEventAgent<T>, IObservable<T>, IDis
             return FSharpAsync.Ignore(
                 agent.PostAndTryAsyncReply(
                     FSharpFunc<FSharpAsyncReplyChannel<Unit>, EventAgentMessage<T>>.FromConverter(
-                        channel => EventAgentMessage<T>.NewTriggerSync(channel, data)),
+                        channel => EventAgentMessage<T>.NewTriggerAsync(data, channel)),
                     FSharpOption<int>.Some((int)timeout.Value.TotalMilliseconds)));
         }
         else
@@ -130,7 +131,7 @@ public sealed partial class EventAgent<T> : IEventAgent<T>, IObservable<T>, IDis
             // does not wait at all.
             return agent.PostAndAsyncReply(
                 FSharpFunc<FSharpAsyncReplyChannel<Unit>, EventAgentMessage<T>>.FromConverter(
-                    channel => EventAgentMessage<T>.NewTriggerSync(channel, data)),
+                    channel => EventAgentMessage<T>.NewTriggerAsync(data, channel)),
                 null);
         }
     }
@@ -141,7 +142,7 @@ public sealed partial class EventAgent<T> : IEventAgent<T>, IObservable<T>, IDis
     {
         return agent.PostAndAsyncReply(
             FSharpFunc<FSharpAsyncReplyChannel<IDisposable>, EventAgentMessage<T>>.FromConverter(
-                channel => EventAgentMessage<T>.NewHandler(channel, handler)),
+                channel => EventAgentMessage<T>.NewSubscribe(EventHandlerChoice<T>.NewSync(handler), channel)),
             null);
     }
 
@@ -149,7 +150,7 @@ public sealed partial class EventAgent<T> : IEventAgent<T>, IObservable<T>, IDis
     {
         return agent.PostAndAsyncReply(
             FSharpFunc<FSharpAsyncReplyChannel<IDisposable>, EventAgentMessage<T>>.FromConverter(
-                channel => EventAgentMessage<T>.NewHandlerAsync(channel, handler)),
+                channel => EventAgentMessage<T>.NewSubscribe(EventHandlerChoice<T>.NewAsync(handler), channel)),
             null);
     }
 

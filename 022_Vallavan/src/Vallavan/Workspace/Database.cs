@@ -183,9 +183,9 @@ typeof(Guid)
       }
     }
     /// <summary>
-    /// The qualify helper receives the item's name reference and the module id in that order.
+    /// Qualifies the item's name reference with its module id.
     /// </summary>
-    public static QualifiedObjectReference OfModuleItem(ModuleItem<AlObject> mi) => ObjectReferenceExtensions.qualify(mi.Item.NameReference, mi.ModuleId);
+    public static QualifiedObjectReference OfModuleItem(ModuleItem<AlObject> mi) => new QualifiedObjectReference(mi.ModuleId, mi.Item.NameReference);
   }
   ///<summary>
   /// An object together with an optional module guid used to qualify it.

@@ -59,6 +59,16 @@ namespace Vallavan.Workspace
         internal static EventAgentMessage<T> NewStop(Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> item) => new EventAgentMessage<T>.Stop(item);
         internal bool IsStop => Tag == 5;
         internal int Tag => _tag;
+
+        internal static class Tags
+        {
+            internal const int Cycle = 0;
+            internal const int Trigger = 1;
+            internal const int TriggerAsync = 2;
+            internal const int Subscribe = 3;
+            internal const int Unsubscribe = 4;
+            internal const int Stop = 5;
+        }
         /// <summary>
         /// Debugger text uses the F# structured format "%+0.8A", while ToString uses "%+A"; both
         /// walk the case's fields, so a large T payload makes these strings expensive.

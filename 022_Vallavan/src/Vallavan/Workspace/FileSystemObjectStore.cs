@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 
 using FSharp.Control;
+using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 
 using Vallavan.IO.FS;

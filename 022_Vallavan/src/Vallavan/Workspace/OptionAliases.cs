@@ -13,6 +13,8 @@ namespace Vallavan.Workspace
         internal IFileProvider fileProvider => fileSource;
         internal IPackageCacheAgent packageCache => packageAgent;
         internal bool keepConnected => keepInMemory;
+        /// <summary>The discovery agent holds the required modules the workspace starts agents for.</summary>
+        internal IWorkspaceDiscoveryAgent manifest => discoveryAgent;
         internal ILogger logger => logSink;
         internal FSharpFunc<Operation<PrismEvent>, FSharpAsync<Unit>> reactor => reactorHandler;
     }

@@ -131,7 +131,7 @@ public sealed partial class PackageCacheAgent : IPackageCacheAgent, IAsyncDispos
         return MailboxProcessorExtensions.PostAndAsyncReplyResult(
             this.agent,
             FuncConvert.FromFunc<FSharpAsyncReplyChannel<FSharpResult<IPackageCacheModuleAgent, Exception>>, PackageCacheAgentMessage>(
-                reply => PackageCacheAgentMessage.NewAddPackage(package, moduleDefinitionOpt, packageSignatureOpt, reply)),
+                reply => PackageCacheAgentMessage.NewGetOrAdd(package, moduleDefinitionOpt, packageSignatureOpt, reply)),
             FSharpOption<TimeSpan>.None);
     }
 
@@ -155,7 +155,7 @@ public sealed partial class PackageCacheAgent : IPackageCacheAgent, IAsyncDispos
         return MailboxProcessorExtensions.PostAndAsyncReplyResult(
             agent,
             FuncConvert.FromFunc<FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>>, PackageCacheAgentMessage>(
-                reply => PackageCacheAgentMessage.NewWipeCleanPackageAll(reply)),
+                reply => PackageCacheAgentMessage.NewWipeClean(reply)),
             FSharpOption<TimeSpan>.None);
     }
 

@@ -275,7 +275,7 @@ public partial class ObjectTextFileSystem : IFileSystem {
   /// gives None, and so does an entry whose name is null.
   /// </summary>
   public FSharpOption<string> GetObjectName(ObjectReference reference) {
-  var optIndex = IDictionaryExtensions.TryFind<ObjectReference, ObjectReferenceIndex>((IReadOnlyDictionary<ObjectReference, ObjectReferenceIndex>)this.ResourceIndex, reference);
+  var optIndex = IDictionaryExtensions.TryFindReadOnly<ObjectReference, ObjectReferenceIndex>((IReadOnlyDictionary<ObjectReference, ObjectReferenceIndex>)this.ResourceIndex, reference);
   if (optIndex != null) {
   var index = optIndex.Value;
   return index.name == null ? null : FSharpOption<string>.Some(index.name);
@@ -287,7 +287,7 @@ public partial class ObjectTextFileSystem : IFileSystem {
   /// Same lookup as GetObjectName. None means the reference is not in the index.
   /// </summary>
   public FSharpOption<long> GetObjectLength(ObjectReference reference) {
-  var optIndex = IDictionaryExtensions.TryFind<ObjectReference, ObjectReferenceIndex>((IReadOnlyDictionary<ObjectReference, ObjectReferenceIndex>)this.ResourceIndex, reference);
+  var optIndex = IDictionaryExtensions.TryFindReadOnly<ObjectReference, ObjectReferenceIndex>((IReadOnlyDictionary<ObjectReference, ObjectReferenceIndex>)this.ResourceIndex, reference);
   if (optIndex != null) {
   var index = optIndex.Value;
   return FSharpOption<long>.Some(index.length);
@@ -296,7 +296,7 @@ public partial class ObjectTextFileSystem : IFileSystem {
   }
   }
   public FSharpOption<long> GetObjectPosition(ObjectReference reference) {
-  var optIndex = IDictionaryExtensions.TryFind<ObjectReference, ObjectReferenceIndex>((IReadOnlyDictionary<ObjectReference, ObjectReferenceIndex>)this.ResourceIndex, reference);
+  var optIndex = IDictionaryExtensions.TryFindReadOnly<ObjectReference, ObjectReferenceIndex>((IReadOnlyDictionary<ObjectReference, ObjectReferenceIndex>)this.ResourceIndex, reference);
   if (optIndex != null) {
   var index = optIndex.Value;
   return FSharpOption<long>.Some(index.position);

@@ -54,7 +54,7 @@ public abstract class TraceableVersionConstraint : IEquatable<TraceableVersionCo
 
     // Debug display: %+0.8A formatting
     [CompilerGenerated]
-    internal object __DebugDisplay() => PrintfModule.PrintFormatToString(
+    internal object __DebugDisplay() => ExtraTopLevelOperators.PrintFormatToString(
         new PrintfFormat<FSharpFunc<TraceableVersionConstraint, string>, Unit, string, string>("%+0.8A")
     ).Invoke(this);
 
@@ -62,7 +62,7 @@ public abstract class TraceableVersionConstraint : IEquatable<TraceableVersionCo
     /// The %+A format prints the case name with all its fields, which is what logs and the debugger
     /// show for these records.
     /// </summary>
-    public override string ToString() => PrintfModule.PrintFormatToString(
+    public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(
         new PrintfFormat<FSharpFunc<TraceableVersionConstraint, string>, Unit, string, string, TraceableVersionConstraint>("%+A")
     ).Invoke(this);
 

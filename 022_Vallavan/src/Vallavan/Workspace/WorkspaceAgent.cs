@@ -61,7 +61,7 @@ namespace Vallavan.Workspace
             }
 
         public override string ToString() => 
-            PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<WorkspaceAgentOptions, string>, Unit, string, string, WorkspaceAgentOptions>("%+A")).Invoke(this);
+            ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<WorkspaceAgentOptions, string>, Unit, string, string, WorkspaceAgentOptions>("%+A")).Invoke(this);
 
         internal IFileProvider fileSource;
         internal FSharpFunc<Tuple<SourceFileInfo, FSharpSet<PreprocessorSymbol>, FSharpList<CompilerDirective>>, CompilationUnitFile> unitParser;
@@ -212,10 +212,10 @@ namespace Vallavan.Workspace
 
         [SpecialName]
         internal object __DebugDisplay() =>
-            PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<ObjectLookupAction, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
+            ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<ObjectLookupAction, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
 
         public override string ToString() =>
-            PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<ObjectLookupAction, string>, Unit, string, string, ObjectLookupAction>("%+A")).Invoke(this);
+            ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<ObjectLookupAction, string>, Unit, string, string, ObjectLookupAction>("%+A")).Invoke(this);
 
         [Serializable]
         [SpecialName]
@@ -269,7 +269,7 @@ namespace Vallavan.Workspace
         public FSharpValueOption<SourceFileInfo> SourceCode => sourceOption;
 
         public override string ToString() =>
-            PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<ObjectLookupResult, string>, Unit, string, string, ObjectLookupResult>("%+A")).Invoke(this);
+            ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<ObjectLookupResult, string>, Unit, string, string, ObjectLookupResult>("%+A")).Invoke(this);
 
         public ObjectLookupResult(Guid moduleId, AlObjectInfo objectInfo, FSharpValueOption<SourceFileInfo> sourceCode) {
             moduleKey = moduleId;

@@ -1,6 +1,7 @@
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
+using PackageCacheAsync;
 using Vallavan.Basis;
 using Vallavan.FileSystem;
 using Vallavan.Syntax;
@@ -55,29 +56,8 @@ namespace Vallavan.Workspace
         /// Releases the resources used by current agent.
         /// </summary>
         public void Dispose() =>
-            FSharpAsync.RunSynchronously(Delay(async () =>
-            {
-                // The dispose flag is claimed once, so repeated or concurrent calls run the
-                // shutdown at most one time.
-                if (ManagedCondition.OkToDispose(_disposed))
-                {
-                    // A module already in a terminal state has nothing left to cancel, so disposal
-                    // returns without posting a fault.
-                    if (_state.IsTerminal)
-                        return;
-
-                    var diag = AgentDiagnostic.NewCancellation();
-                    // Details are reported only when work had begun, so an agent never started
-                    // faults with a bare cancellation.
-                    var details = _state.IsInProgress || _state.IsStarted;
-
-                    // Complete agent
-                    await Msg.PostFault(true, this, details, diag, _completion, _progress);
-                    // The mailbox is disposed only after the fault has been posted and awaited, so
-                    // the completion and progress are settled first.
-                    _agent?.Dispose();
-                }
-            }), null, null);
+            // Only the first call stops the agent and disposes the mailbox (DisposeStep claims the flag).
+            FSharpAsync.RunSynchronously(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new WorkspaceAgentWorkflows.DisposeStep { @this = this }), null, null);
 
         void IDisposable.Dispose() =>
             Dispose();
@@ -121,16 +101,10 @@ namespace Vallavan.Workspace
             _progress;
 
         FSharpAsync<Unit> IProcessAgent<Unit>.StartAsync() =>
-            Delay(async () =>
-            {
-                await Msg.Enqueue(WorkspaceSourceModuleAgentMessage.NewStart(), _agent);
-            });
+            ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new WorkspaceAgentWorkflows.StartActivityStep(this));
 
         FSharpAsync<Unit> IProcessAgent<Unit>.StopAsync() =>
-            Delay(async () =>
-            {
-                await Msg.Stop(this, _completion, _progress);
-            });
+            ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new WorkspaceAgentWorkflows.StopActivityStep(this));
 
 
         //

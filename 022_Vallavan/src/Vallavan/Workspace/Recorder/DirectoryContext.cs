@@ -104,6 +104,14 @@ namespace Vallavan.Workspace.Recorder
         [DebuggerNonUserCode]
         internal int Tag { get { return _tag; } }
 
+        internal static class Tags
+        {
+            internal const int Directory = 0;
+            internal const int Workspace = 1;
+            internal const int PackageCache = 2;
+            internal const int PrismPackageCache = 3;
+        }
+
         /// <summary>
         /// Keeps fields, nested case types and properties from being removed by trimming, since
         /// printing and structural operations reach them by reflection.

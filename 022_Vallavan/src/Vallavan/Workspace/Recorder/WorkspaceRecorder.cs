@@ -92,6 +92,16 @@ public sealed class WorkspaceRecorderFileKind : IEquatable<WorkspaceRecorderFile
   /// Checks if this value represents 'VsCodeSettings'
   public bool IsVsCodeSettings => _tag == 6;
 
+  public static class Tags {
+    public const int App = 0;
+    public const int AppJson = 1;
+    public const int NavxManifest = 2;
+    public const int PrismPackageCacheCommit = 3;
+    public const int Al = 4;
+    public const int VsCodeWorkspace = 5;
+    public const int VsCodeSettings = 6;
+  }
+
   public int Tag {
     get { return this._tag; }
   }
