@@ -155,7 +155,7 @@ public readonly struct BitVector128 :
   }
 
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public FSharpValueOption<bool> TryItem(Index index)
+  public FSharpValueOption<bool> TryItem(System.Index index)
   {
     // Converts a from-end Index against 128, so ^1 reads bit 127 and ^128 reads bit 0.
     int offset = index.GetOffset(TOTAL_BITS);
@@ -181,7 +181,7 @@ public readonly struct BitVector128 :
   }
 
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public bool Item(Index index)
+  public bool Item(System.Index index)
   {
     int offset = index.GetOffset(TOTAL_BITS);
     return this.Item(index: offset);
@@ -230,7 +230,7 @@ public readonly struct BitVector128 :
   }
 
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public FSharpValueOption<BitVector128> TrySet(Index index, bool value)
+  public FSharpValueOption<BitVector128> TrySet(System.Index index, bool value)
   {
     int offset = index.GetOffset(TOTAL_BITS);
     return this.TrySet(index: offset, _value: value);
@@ -251,7 +251,7 @@ public readonly struct BitVector128 :
   }
 
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public BitVector128 Set(Index index, bool value)
+  public BitVector128 Set(System.Index index, bool value)
   {
     int offset = index.GetOffset(TOTAL_BITS);
     return this.Set(index: offset, value: value);
@@ -270,10 +270,10 @@ public readonly struct BitVector128 :
   }
 
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public BitVector128 On(Index index) => this.Set(index: index, value: true);
+  public BitVector128 On(System.Index index) => this.Set(index: index, value: true);
 
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public BitVector128 Off(Index index) => this.Set(index: index, value: false);
+  public BitVector128 Off(System.Index index) => this.Set(index: index, value: false);
 
   public BitVector128 Not
   {
