@@ -16,12 +16,7 @@ using Microsoft.FSharp.Core;
 public static class LanguageLexer
 {
     private static readonly Lazy<LexTables> tables = new Lazy<LexTables>(() =>
-    {
-        using var stream = typeof(LanguageLexer).Assembly.GetManifestResourceStream("LanguageLexer.fsl")
-            ?? throw new InvalidDataException("The resource LanguageLexer.fsl is missing");
-        using var reader = new StreamReader(stream);
-        return LexGenerator.Generate(reader.ReadToEnd());
-    });
+        LexGenerator.Generate(ParserBootstrap.GrammarResource.ReadText("LanguageLexer.fsl")));
 
     private static readonly Lazy<UnicodeTables> unicodeTables = new Lazy<UnicodeTables>(() => tables.Value.ToUnicodeTables());
 

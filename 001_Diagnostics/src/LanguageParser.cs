@@ -145,12 +145,7 @@ public static partial class LanguageParser
         : throw new ArgumentOutOfRangeException(nameof(tokenIdx), "tokenTagToTokenId: bad token");
 
     private static readonly Lazy<ParserTables> generated = new Lazy<ParserTables>(() =>
-    {
-        using Stream stream = typeof(LanguageParser).Assembly.GetManifestResourceStream("LanguageParser.fsy")
-            ?? throw new InvalidDataException("The resource LanguageParser.fsy is missing");
-        using var reader = new StreamReader(stream);
-        return ParserGenerator.Generate(reader.ReadToEnd());
-    });
+        ParserGenerator.Generate(ParserBootstrap.GrammarResource.ReadText("LanguageParser.fsy")));
 
     private static readonly Lazy<Tables<token>> tablesValue = new Lazy<Tables<token>>(() =>
         generated.Value.ToTables<token>(new Lazy<FSharpFunc<IParseState, object>[]>(Reductions), FuncConvert.FromFunc((token t) => t.Tag),

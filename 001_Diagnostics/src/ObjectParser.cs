@@ -244,12 +244,7 @@ public static partial class ObjectParser
     }
 
     private static readonly Lazy<ParserTables> generated = new Lazy<ParserTables>(() =>
-    {
-        using Stream stream = typeof(ObjectParser).Assembly.GetManifestResourceStream("ObjectParser.fsy")
-            ?? throw new InvalidDataException("The resource ObjectParser.fsy is missing");
-        using var reader = new StreamReader(stream);
-        return ParserGenerator.Generate(reader.ReadToEnd());
-    });
+        ParserGenerator.Generate(ParserBootstrap.GrammarResource.ReadText("ObjectParser.fsy")));
 
     private static readonly Lazy<Tables<token>> tablesValue = new Lazy<Tables<token>>(() =>
         generated.Value.ToTables<token>(new Lazy<FSharpFunc<IParseState, object>[]>(Reductions), FuncConvert.FromFunc((token t) => t.Tag),

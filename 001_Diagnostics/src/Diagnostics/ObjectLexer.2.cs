@@ -24,10 +24,7 @@ namespace Diagnostics
 
         static UnicodeLookup()
         {
-            using var stream = typeof(UnicodeLookup).Assembly.GetManifestResourceStream("ObjectLexer.fsl")
-                ?? throw new InvalidDataException("The resource ObjectLexer.fsl is missing");
-            using var reader = new StreamReader(stream);
-            LexTables tables = LexGenerator.Generate(reader.ReadToEnd(), 47, 38, 27, 12, 8, 0);
+            LexTables tables = LexGenerator.Generate(ParserBootstrap.GrammarResource.ReadText("ObjectLexer.fsl"), 47, 38, 27, 12, 8, 0);
             CharClassRanges = tables.Trans;
             CharClassIndex = tables.Actions;
             UnicodeTable = tables.ToUnicodeTables();

@@ -1,4 +1,3 @@
-using System.IO;
 using FSharp.Text.Lexing;
 using FsLexYacc.Generator;
 
@@ -19,10 +18,7 @@ internal static class LexerStaticData
 
     static LexerStaticData()
     {
-        using var stream = typeof(LexerStaticData).Assembly.GetManifestResourceStream("Lexer.fsl")
-            ?? throw new InvalidDataException("The resource Lexer.fsl is missing");
-        using var reader = new StreamReader(stream);
-        LexTables tables = LexGenerator.Generate(reader.ReadToEnd(), 21, 13, 10, 0);
+        LexTables tables = LexGenerator.Generate(GrammarResource.ReadText("Lexer.fsl"), 21, 13, 10, 0);
         cce = tables.Trans;
         ccf = tables.Actions;
         ccg = tables.ToUnicodeTables();

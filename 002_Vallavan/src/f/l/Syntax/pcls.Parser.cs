@@ -46,12 +46,7 @@ internal static class Parser
     /// </summary>
     static Parser()
     {
-        string grammar;
-        using (Stream stream = typeof(Parser).Assembly.GetManifestResourceStream("Vallavan.Syntax.Parser.fsy")
-            ?? throw new InvalidOperationException("The AL grammar resource Vallavan.Syntax.Parser.fsy is missing."))
-        using (var reader = new StreamReader(stream))
-            grammar = reader.ReadToEnd();
-        ParserTables g = ParserGenerator.Generate(grammar);
+        ParserTables g = ParserGenerator.Generate(ParserBootstrap.GrammarResource.ReadText("Vallavan.Syntax.Parser.fsy"));
         ActionRowOffsets = g.Gotos;
         ActionValues = g.SparseGotoTableRowOffsets;
         GotoRowOffsets = g.StateToProdIdxsTableElements;
