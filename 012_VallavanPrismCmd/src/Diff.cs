@@ -132,7 +132,7 @@ namespace Vallavan.PrismCmd
         // True when every remaining change in the report is covered by the
         // `--fields` globs: no added or removed records, no input or schema
         // changes, and every changed field matches one of the globs.
-        internal static bool onlyIgnoredFieldsChanged(string[] ignoredFields, DiffReport.DiffReport report)
+        internal static bool onlyIgnoredFieldsChanged(string[] ignoredFields, DiffReport.DiffResult report)
         {
             if (ignoredFields == null || ignoredFields.Length == 0)
                 return false;
@@ -155,7 +155,7 @@ namespace Vallavan.PrismCmd
             var prov = report.Provenance;
             // When provenance is present on only one side, the difference is structural and cannot
             // be excused by field globs.
-            if (prov.IsWorkspaceOnly || prov.IsToolingOnly)
+            if (prov.IsOnlyBefore || prov.IsOnlyAfter)
             {
                 provenanceClean = false;
             }

@@ -178,15 +178,15 @@ public static partial class Dump
                 switch (Tag)
                 {
                     case 1:
-                        return DumpScope.SymbolIndexOnly;
+                        return DumpScope.SymbolIndex;
                     case 2:
-                        return DumpScope.ObjectGraphOnly;
+                        return DumpScope.ObjectGraph;
                     case 3:
-                        return DumpScope.WithDiagnostics;
+                        return DumpScope.Diagnostics;
                     case 4:
-                        return DumpScope.WithTranslation;
+                        return DumpScope.Translation;
                     case 5:
-                        return DumpScope.WithProvenance;
+                        return DumpScope.Provenance;
                     default:
                         return DumpScope.All;
                 }

@@ -46,7 +46,7 @@ namespace Vallavan.PrismCmd
                 // Checked before the store is opened, so a token that is already cancelled does no
                 // file-system work.
                 ct.ThrowIfCancellationRequested();
-                ObjectStorePath root = resolveStorePath(workspacePath);
+                ObjectStorePath root = new ObjectStorePath(workspacePath);
                 ObjectStore store = Storage.openStore(Storage.directory(root, settings.Encoding, settings.Filter));
                 IProgress<LoadProgress> onProgress = new PhaseProgress(onPhase);
                 // Index parallelism follows the machine's processor count.

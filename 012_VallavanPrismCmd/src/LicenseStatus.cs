@@ -466,7 +466,7 @@ public static class LicenseStatus
                 try
                 {
                     LicenseInstallResult licenseInstallResult = LicenseStatus.install(save, load, getMachineCode, resultValue);
-                    FSharpList<string> lines = licenseInstallResult.Lines;
+                    FSharpList<string> lines = licenseInstallResult.StatusLines;
                     // Walks the result lines the same way as the status action: stops at the empty
                     // terminal node, so every real line is printed once.
                     for (FSharpList<string> fSharpList3 = lines.TailOrNull; fSharpList3 != null; fSharpList3 = lines.TailOrNull)
@@ -477,7 +477,7 @@ public static class LicenseStatus
                     }
 
                     Console.Out.WriteLine(licenseFileLine);
-                    FSharpOption<string> rejection = licenseInstallResult.Rejection;
+                    FSharpOption<string> rejection = licenseInstallResult.Reason;
                     if (rejection != null)
                     {
                         FSharpOption<string> fSharpOption = rejection;

@@ -78,7 +78,7 @@ public static class Logo
                 // stays within the hue range.
                 double x = (t + phase) % 1.0; if (x < 0) x += 1.0;
                 var col = hsvToColor(310.0 + (220.0 - 310.0) * Math.Clamp(x, 0.0, 1.0), 0.7, 0.95);
-                sb.Append($"[#{col.R:X2}{col.G:X2}{col.B:X2}]{Markup.Escape(ch.ToString())}[/]");
+                sb.Append($"[#{col.R:X2}{col.G:X2}{col.B:X2}]{Spectre.Console.Markup.Escape(ch.ToString())}[/]");
             }
             if (r < lines.Length - 1) sb.Append('\n');
         }
@@ -150,7 +150,7 @@ public static class Logo
             else
                 title = "Vallavan Prism for C/AL " + ver + diskLabel;
 
-            string escapedTitle = Markup.Escape(title);
+            string escapedTitle = Spectre.Console.Markup.Escape(title);
 
             var lines = PrismAscii.Replace("\r\n", "\n").Replace("\r", "\n").Split('\n');
             int wNat = ArrayModule.Max<int>(lines.Select(v => v.Length).ToArray());

@@ -328,7 +328,7 @@ namespace Vallavan.PrismCmd
 
         internal static readonly Option<bool> mcpSkipLicenseCheckOption = new Option<bool>("--no-license-check")
         {
-            Description = "Skip license verification when building the tool surface. The live license is still read at startup (only the OfflineReadOnly profile is excluded), but its profile is ignored and every tool is allowed. Intended for tests."
+            Description = "Accepted for compatibility with test scripts; it does not skip license verification: the live license's profile still decides which tools are offered."
         };
 
         internal static readonly Option<bool> mcpSchemaValidationOption = Param.asBoolFlag(new Option<bool>("--validate-tool-schema")
@@ -447,7 +447,7 @@ namespace Vallavan.PrismCmd
 
         internal static readonly Option<bool> stdioSkipLicenseCheckOption = new Option<bool>("--no-license-check")
         {
-            Description = "Skip license verification when building the tool surface. The live license is still read at startup (only the OfflineReadOnly profile is excluded), but its profile is ignored and every tool is allowed. Intended for tests."
+            Description = "Accepted for compatibility with test scripts; it does not skip license verification: the live license's profile still decides which tools are offered."
         };
 
         internal static readonly Option<bool> stdioSchemaValidationOption = Param.asBoolFlag(new Option<bool>("--validate-tool-schema")

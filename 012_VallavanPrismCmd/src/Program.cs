@@ -534,6 +534,8 @@ public abstract class LicenseKeySource :
 [CompilationMapping(SourceConstructFlags.Module)]
 public static class Program
 {
+    public static int Main(string[] argv) => main(argv);
+
     [EntryPoint]
     public static int main(string[] argv)
     {
@@ -546,7 +548,7 @@ public static class Program
         for (int i = 0; i < argv.Length; i++)
         {
             var arg = argv[i];
-            if (arg == "mcp-server-http" || arg == "mcp-server" || arg == "mcp-server-stdio")
+            if (arg == "mcp" || arg == "stdio")
             {
                 isMcp = true;
                 break;

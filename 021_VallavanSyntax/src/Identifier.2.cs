@@ -8,6 +8,9 @@ public readonly partial struct Identifier
    /// <summary>An identifier that stands at no source position.</summary>
    public Identifier(string name) : this(name, new Position(0, 0, 0, 0)) { }
 
+   /// <summary>The empty identifier (no name, no position), shared by unnamed nodes.</summary>
+   public static readonly Identifier empty = new Identifier(string.Empty);
+
    /// <summary>Orders by name, ignoring case, then by position.</summary>
    public int CompareTo(Identifier other, IComparer comp)
    {

@@ -30,4 +30,12 @@ public sealed class ObjectDescriptor : IEquatable<ObjectDescriptor>
     public override int GetHashCode() => HashCode.Combine(reference, name);
     public int GetHashCode(IEqualityComparer comp) => GetHashCode();
     public override string ToString() => $"{reference} {name}";
+
+    /// <summary>By reference, then by name (ordinal).</summary>
+    public int CompareTo(object obj, IComparer comp)
+    {
+        if (obj is not ObjectDescriptor other) return 1;
+        var c = reference is null ? (other.reference is null ? 0 : -1) : reference.CompareTo(other.reference);
+        return c != 0 ? c : string.CompareOrdinal(name, other.name);
+    }
 }

@@ -30,6 +30,8 @@ namespace Vallavan.Syntax
 
         public static Reference NewIdReference(int item) => new IdReference(item);
         public static Reference NewNameReference(QualifiedName item) => new NameReference(item);
+        /// <summary>A name reference to a plain (unqualified) name.</summary>
+        public static Reference NewNameReference(string name) => new NameReference(QualifiedName.Of(new Identifier(name)));
 
         /// <summary>The unqualified name of a name reference; ValueNone for an id.</summary>
         public FSharpValueOption<string> Name =>
@@ -150,6 +152,8 @@ namespace Vallavan.Syntax
             other is not null && type == other.type && Equals(reference, other.reference);
         public override bool Equals(object obj) => obj is ObjectReference o && Equals(o);
         public override int GetHashCode() => HashCode.Combine(type, reference);
+        public bool Equals(object obj, IEqualityComparer comp) => Equals(obj);
+        public int GetHashCode(IEqualityComparer comp) => GetHashCode();
 
         public int CompareTo(ObjectReference other)
         {

@@ -44,6 +44,16 @@ public abstract class AbstractXmlPortNode
     {
         return new AbstractXmlPortNode.TableElement(item);
     }
+    /// <summary>The case tags, as the Is* properties test them.</summary>
+    public static class Tags
+    {
+        public const int TableElement = 0;
+        public const int TextElement = 1;
+        public const int FieldElement = 2;
+        public const int TextAttribute = 3;
+        public const int FieldAttribute = 4;
+    }
+
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public bool IsTableElement { [DebuggerNonUserCode]

@@ -7,6 +7,25 @@ namespace Vallavan.Syntax
 {
     public static partial class VersionList
     {
+        /// <summary>
+        /// Splits a Version List property ("NAVW17.00,NAVDE7.00,ABC1.0*") on commas into classified tags; blank
+        /// entries are skipped and a trailing '*' on a tag is read as its merge mark.
+        /// </summary>
+        public static ParsedVersionList tokenize(string raw)
+        {
+            var tags = new List<VersionTag>();
+            foreach (var part in (raw ?? "").Split(','))
+            {
+                var text = part.Trim();
+                if (text.Length == 0) continue;
+                bool mergeMark = text.EndsWith('*');
+                var body = mergeMark ? text.AsSpan(0, text.Length - 1).Trim() : text.AsSpan();
+                var c = classifyTag(body);
+                tags.Add(new VersionTag(text, c.Item1, c.Item2, c.Item3, c.Item4, c.Item5, mergeMark));
+            }
+            return new ParsedVersionList(raw ?? "", ListModule.OfSeq(tags));
+        }
+
         /// <summary>"7.00.01" as [7; 00; 01]; None unless digits separated by single dots.</summary>
         private static FSharpList<string> tryVersionParts(ReadOnlySpan<char> text)
         {

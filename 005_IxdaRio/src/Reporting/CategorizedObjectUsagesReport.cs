@@ -70,7 +70,6 @@ namespace IxdaRio.Reporting
                 ObjectDependencyType.OnBeforeActionEventSubscriptionDependency or
                 ObjectDependencyType.OnAfterActionEventSubscriptionDependency => "EventSubscription",
                 ObjectDependencyType.InvocationReturnTypeDependency => "Return Type",
-                ObjectDependencyType.ReferenceDependency => "Subscription",
             };
         }
 
@@ -126,7 +125,6 @@ namespace IxdaRio.Reporting
                 ObjectDependencyType.OnBeforeActionEventSubscriptionDependency => "OnBeforeActionEventSubscription",
                 ObjectDependencyType.OnAfterActionEventSubscriptionDependency => "OnAfterActionEventSubscription",
                 ObjectDependencyType.InvocationReturnTypeDependency => "",
-                ObjectDependencyType.ReferenceDependency => "EventSubscription"
             };
         }
 

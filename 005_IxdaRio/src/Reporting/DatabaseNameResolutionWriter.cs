@@ -31,6 +31,16 @@ namespace IxdaRio.Reporting
 
     internal int InitializationState;
 
+    public DatabaseNameResolutionWriter(SqlConnection connection, WorkspaceSymbolIndex symbols)
+    {
+      this.connection = connection;
+      ((DatabaseReportWriter<NameResolutionResult>)this).connection = connection;
+      this.symbols = symbols;
+      exportType = "NameResolution";
+      self = new FSharpRef<DatabaseNameResolutionWriter>(this);
+      InitializationState = 1;
+    }
+
     /// <summary>
     /// Writes one NameResolution row tied to the current header. headerId is not checked here, so
     /// call this only after the header insert, as WriteNameResolution does through its guard.

@@ -4,6 +4,7 @@ using Microsoft.Data.SqlClient;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis.Graph;
 using Vallavan.Index;
+using Vallavan.Workspace;
 
 namespace IxdaRio.Reporting
 {

@@ -18,7 +18,7 @@ using Vallavan.Workspace;
 using Vallavan.Syntax;
 using Refs = System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.DeclarationReference>;
 using Positions = System.Collections.Immutable.ImmutableArray<Syntax.Position>;
-using FieldHeaderTuple = System.Tuple<int, bool, Syntax.Identifier, Syntax.TypeDefinition>;
+using FieldHeaderTuple = System.Tuple<int, Syntax.Identifier, Syntax.TypeDefinition>;
 using ProcedureHeaderTuple = System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.Annotation>, Syntax.ProcedureScope, Syntax.Identifier, Syntax.ParameterDeclaration, Microsoft.FSharp.Core.FSharpOption<Syntax.ReturnType>, System.Collections.Immutable.ImmutableArray<Syntax.Position>>;
 using ProcedureBodyTuple = System.Tuple<Microsoft.FSharp.Core.FSharpOption<Syntax.VariableDeclarations>, Syntax.Statement, System.Collections.Immutable.ImmutableArray<Syntax.Position>>;
 
@@ -58,7 +58,7 @@ public static partial class DeclarationUsagesReport {
     /// result is ignored by the caller, so local variables are not reported here.
     /// </summary>
     private static IEnumerable<DeclarationReference> ProcedureReferenceSequence(Folded<ProcedureHeaderTuple, Refs> phacc) {
-        yield return DeclarationReference.NewProcedureDeclarationReference(phacc.Source);
+        yield return DeclarationReference.NewProcedureDeclarationReference(phacc.Source.Item3);
         foreach (var reference in phacc.Result) {
             yield return reference;
         }
@@ -73,11 +73,11 @@ public static partial class DeclarationUsagesReport {
     }
 
     /// <summary>
-    /// Only the identifier and type definition are kept; the first two tuple items play no part in
-    /// the reference.
+    /// Only the identifier and type definition are kept; the field number plays no part in the
+    /// reference.
     /// </summary>
     private static IEnumerable<DeclarationReference> FieldReferenceSequence(FieldHeaderTuple fh) {
-        var (_, _, id, tydef) = fh;
+        var (_, id, tydef) = fh;
         yield return DeclarationReference.NewFieldDeclarationReference(new TypedIdentifier(id, tydef));
     }
 
@@ -126,6 +126,9 @@ public static partial class DeclarationUsagesReport {
                 code.fEventDeclaration,
                 code.fCode,
                 code.fTypeDotNet,
+                code.fTypeOption,
+                code.fOptionValue,
+                code.fOptionValues,
                 code.fTypeArray,
                 code.fTypeDictionary,
                 code.fTypeList,
@@ -144,6 +147,8 @@ public static partial class DeclarationUsagesReport {
                 table.fFieldSequence,
                 FuncConvert.FromFunc((NodePath _, FieldHeaderTuple fh, Folded<TypeDefinition, Refs> _, Folded<Property, Refs> _, Positions _) =>
                     FieldReferenceSequence(fh)),
+                table.fSystemField,
+                table.fSystemFields,
                 table.fFieldModification,
                 table.fFields,
                 table.fFieldGroupEmpty,

@@ -45,7 +45,7 @@ public static partial class DeclarationUsagesReport {
                                 options.suspendResume,
                                 AsyncStep<Unit>(_ => {
 
-                            progress.Title = $"{qoref.Object.Category.ToName()} {qoref.Object.Reference.Name}";
+                            progress.Title = $"{Vallavan.Syntax.ObjectReferenceExtensions.__n6e3fa2f8a64381d34ef9bdc9(qoref.Object)} {ReferenceExtensions.Value(qoref.Object.Reference)}";
 
                             options.Writer.WriteTargetObjectStart(qoref);
 
@@ -63,7 +63,7 @@ public static partial class DeclarationUsagesReport {
                                                 // Globalizing ties the local reference to this
                                                 // object so usages can be found across the
                                                 // workspace.
-                                                var declRefGlobalized = declRef.Globalize(qoref);
+                                                var declRefGlobalized = declRef.Globalize(qoref.Module, qoref.Object);
                                                 // Declarations that did not resolve produce no
                                                 // output at all, not even an empty site.
                                                 if (declRef.IsResolvable) {

@@ -350,7 +350,7 @@ namespace IxdaRio.Reporting
       // index.
       string text = symbols.ModuleId(nrr.SourceSymbolValue).ToString();
       int sourceSymbol = nrr.SourceSymbolValue;
-      string text2 = global::Vallavan.Syntax.ObjectTypeExtensions.EvalToStr(symbols.Object(sourceSymbol).ObjectType);
+      string text2 = global::Vallavan.Syntax.ObjectTypeExtensions.GetObjectTypeName(symbols.Object(sourceSymbol).ObjectType);
       string text3 = symbols.Name(nrr.SourceSymbolValue);
       string name = nrr.SourceIdentifier.Name;
       global::Vallavan.Syntax.Position position = nrr.SourceIdentifier.Position;

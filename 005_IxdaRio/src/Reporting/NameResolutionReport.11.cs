@@ -44,7 +44,7 @@ public static partial class NameResolutionReport
     }
 
     [Serializable]
-    internal sealed class ObjectFieldKeysFolder : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, Folder.Folded<TableBody, Results>, Positions, Results>
+    internal sealed class ObjectFieldKeysFolder : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, Folder.Folded<TableBody, Results>, Folder.Folded<FSharpList<SystemField>, Results>, FSharpFunc<Positions, Results>>
     {
         internal ObjectFieldKeysFolder()
         {
@@ -54,9 +54,9 @@ public static partial class NameResolutionReport
         /// A key node adds no results of its own. It forwards the accumulator of the enclosing
         /// table body unchanged, and ctx, id, name and positions are ignored.
         /// </summary>
-        public override Results Invoke(SemanticAnalysis.NodePath ctx, int id, string name, Folder.Folded<TableBody, Results> tbacc, Positions p)
+        public override FSharpFunc<Positions, Results> Invoke(SemanticAnalysis.NodePath ctx, int id, string name, Folder.Folded<TableBody, Results> tbacc, Folder.Folded<FSharpList<SystemField>, Results> sfacc)
         {
-            return tbacc.Result;
+            return FSharpFunc<Positions, Results>.FromConverter(p => System.Linq.Enumerable.Concat(tbacc.Result, sfacc.Result));
         }
 
         /// <summary>

@@ -373,7 +373,7 @@ namespace IxdaRio.Reporting
                 {
                     // The argument list is materialised before resolving, so overload resolution
                     // sees every argument, and an empty argument list still gets resolved.
-                    FSharpList<Expression> arguments = SeqModule.ToList(Vallavan.Syntax.Extensions.Expressions(eacc.Source));
+                    FSharpList<Expression> arguments = SeqModule.ToList(Vallavan.Syntax.Extensions.SyntaxExtensions.Expressions(eacc.Source));
                     SemanticAnalysis.DeclarationReference declRef = nodePath.ResolveCall(id, arguments, index);
                     // A rejected call skips its own result but still falls through, so results
                     // from its arguments are reported either way.

@@ -65,7 +65,7 @@ namespace IxdaRio.Reporting
                 // The title is set before the lookup starts, so it names the object being found or
                 // parsed. The reference is copied to a local because NaturalReference takes it by
                 // ref.
-                progress.Title = string.Concat(ObjectReferenceExtensions.NaturalReference(ref objectReference), " ", ReferenceExtensions.Value(objectReference.Reference));
+                progress.Title = string.Concat(Vallavan.Syntax.ObjectReferenceExtensions.NaturalReference(ref objectReference), " ", ReferenceExtensions.Value(objectReference.Reference));
                 ObjectLookupAction lookupAction = options.symbolIndex.CreateObjectLookupAction(qoref);
                 FSharpAsync<ModuleItem<AlObject>> findObject = options.symbolIndex.Workspace.FindOrParseObjectAsync(qoref, lookupAction);
                 // The processor runs only after the object has been found or parsed.

@@ -409,7 +409,7 @@ public static partial class NameResolutionReport
         /// The optional identifiers in vs are not resolved here. An empty list, or None entries,
         /// give the same output as any other list.
         /// </summary>
-        internal sealed class IdentifierEqualsFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<NameResolutionResult>>
+        internal sealed class IdentifierEqualsFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier>>, System.Collections.Generic.IEnumerable<NameResolutionResult>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<NameResolutionResult>>
         {
             public System.Collections.Generic.IEnumerable<NameResolutionResult> initial;
 
@@ -418,9 +418,9 @@ public static partial class NameResolutionReport
                 this.initial = initial;
             }
 
-            public override System.Collections.Generic.IEnumerable<NameResolutionResult> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier>> vs, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
+            public override System.Collections.Generic.IEnumerable<NameResolutionResult> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier>>, System.Collections.Generic.IEnumerable<NameResolutionResult>> vs, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
             {
-                return this.initial;
+                return System.Linq.Enumerable.Concat(this.initial, vs.Result);
             }
         }
 

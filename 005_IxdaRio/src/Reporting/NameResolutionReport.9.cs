@@ -93,7 +93,7 @@ namespace IxdaRio.Reporting
         /// object's code can be folded after its page parts.
         /// </summary>
         [Serializable]
-        internal sealed class ObjectPageFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, Folded<Property, IEnumerable<NameResolutionResult>>, FSharpOption<Folded<PageLayout, IEnumerable<NameResolutionResult>>>, FSharpOption<Folded<PageActions, IEnumerable<NameResolutionResult>>>, FSharpOption<Folded<PageViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>>
+        internal sealed class ObjectPageFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, Folded<Property, IEnumerable<NameResolutionResult>>, FSharpOption<Folded<PageLayout, IEnumerable<NameResolutionResult>>>, FSharpOption<Folded<PageActions, IEnumerable<NameResolutionResult>>>, FSharpOption<Folded<PageViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<FSharpOption<Folded<AnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
             internal ObjectPageFolder()
@@ -101,11 +101,11 @@ namespace IxdaRio.Reporting
             }
             internal static readonly ObjectPageFolder CreateInstance = new ObjectPageFolder();
             [System.Diagnostics.DebuggerNonUserCode]
-            public override FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>> Invoke(NodePath ctx, Folded<Property, IEnumerable<NameResolutionResult>> pacc, FSharpOption<Folded<PageLayout, IEnumerable<NameResolutionResult>>> placc, FSharpOption<Folded<PageActions, IEnumerable<NameResolutionResult>>> paacc, FSharpOption<Folded<PageViews, IEnumerable<NameResolutionResult>>> pvacc)
+            public override FSharpFunc<FSharpOption<Folded<AnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>> Invoke(NodePath ctx, Folded<Property, IEnumerable<NameResolutionResult>> pacc, FSharpOption<Folded<PageLayout, IEnumerable<NameResolutionResult>>> placc, FSharpOption<Folded<PageActions, IEnumerable<NameResolutionResult>>> paacc, FSharpOption<Folded<PageViews, IEnumerable<NameResolutionResult>>> pvacc)
             {
                 // Captures the partial results. Nothing is combined until the returned function is
                 // invoked with the code-block accumulator.
-                return new PageResultFolder(this, ctx, pacc, placc, paacc, pvacc);
+                return FSharpFunc<FSharpOption<Folded<AnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>>.FromConverter(avacc => new PageResultFolder(this, ctx, pacc, placc, paacc, pvacc, avacc));
             }
         }
         /// <summary>
@@ -116,7 +116,7 @@ namespace IxdaRio.Reporting
         internal sealed class PageResultFolder : Microsoft.FSharp.Core.FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal PageResultFolder(NameResolutionReport.ObjectPageFolder a, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Property, IEnumerable<NameResolutionResult>> pacc, FSharpOption<Folded<PageLayout, IEnumerable<NameResolutionResult>>> placc, FSharpOption<Folded<PageActions, IEnumerable<NameResolutionResult>>> paacc, FSharpOption<Folded<PageViews, IEnumerable<NameResolutionResult>>> pvacc)
+            internal PageResultFolder(NameResolutionReport.ObjectPageFolder a, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Property, IEnumerable<NameResolutionResult>> pacc, FSharpOption<Folded<PageLayout, IEnumerable<NameResolutionResult>>> placc, FSharpOption<Folded<PageActions, IEnumerable<NameResolutionResult>>> paacc, FSharpOption<Folded<PageViews, IEnumerable<NameResolutionResult>>> pvacc, FSharpOption<Folded<AnalysisViews, IEnumerable<NameResolutionResult>>> avacc)
             {
                 Owner = a;
                 this.ctx = ctx;
@@ -124,6 +124,7 @@ namespace IxdaRio.Reporting
                 this.placc = placc;
                 this.paacc = paacc;
                 this.pvacc = pvacc;
+                this.avacc = avacc;
             }
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             public ObjectPageFolder Owner;
@@ -132,6 +133,7 @@ namespace IxdaRio.Reporting
             public FSharpOption<Folded<PageLayout, IEnumerable<NameResolutionResult>>> placc;
             public FSharpOption<Folded<PageActions, IEnumerable<NameResolutionResult>>> paacc;
             public FSharpOption<Folded<PageViews, IEnumerable<NameResolutionResult>>> pvacc;
+            public FSharpOption<Folded<AnalysisViews, IEnumerable<NameResolutionResult>>> avacc;
             /// <summary>
             /// cacc carries the results for the page's variable declarations, procedures and
             /// events. They always come last in the combined sequence.
@@ -152,6 +154,7 @@ namespace IxdaRio.Reporting
                 var b = placc is null ? a : SeqModule.Append(a, placc.Value.Result);
                 var c = paacc is null ? b : SeqModule.Append(b, paacc.Value.Result);
                 var d = pvacc is null ? c : SeqModule.Append(c, pvacc.Value.Result);
+                d = o.avacc is null ? d : SeqModule.Append(d, o.avacc.Value.Result);
                 // Output order is fixed: properties, then layout, actions and views, then the
                 // code-block results. A report that relies on this order changes if the appends
                 // are reordered.
@@ -163,14 +166,14 @@ namespace IxdaRio.Reporting
         /// positions are present only to match the folder's shape.
         /// </summary>
         [Serializable]
-        internal sealed class PropertyBlockSelector : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, int, string, Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>>, ini, IEnumerable<NameResolutionResult>>
+        internal sealed class PropertyBlockSelector : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, int, string, Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, FSharpOption<AnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>>, ini, IEnumerable<NameResolutionResult>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
             internal PropertyBlockSelector()
             {
             }
             internal static readonly PropertyBlockSelector SelectInstance = new PropertyBlockSelector();
-            public override IEnumerable<NameResolutionResult> Invoke(NodePath ctx, int id, string name, Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>> pbacc, ini p)
+            public override IEnumerable<NameResolutionResult> Invoke(NodePath ctx, int id, string name, Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, FSharpOption<AnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>> pbacc, ini p)
             {
                 return pbacc.Result;
             }
@@ -180,7 +183,7 @@ namespace IxdaRio.Reporting
         /// layout, actions and views types.
         /// </summary>
         [Serializable]
-        internal sealed class ExtensionFolderFactory : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, Folded<Property, IEnumerable<NameResolutionResult>>, FSharpOption<Folded<PageExtensionLayout, IEnumerable<NameResolutionResult>>>, FSharpOption<Folded<PageExtensionActions, IEnumerable<NameResolutionResult>>>, FSharpOption<Folded<PageExtensionViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>>
+        internal sealed class ExtensionFolderFactory : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, Folded<Property, IEnumerable<NameResolutionResult>>, FSharpOption<Folded<PageExtensionLayout, IEnumerable<NameResolutionResult>>>, FSharpOption<Folded<PageExtensionActions, IEnumerable<NameResolutionResult>>>, FSharpOption<Folded<PageExtensionViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<FSharpOption<Folded<PageExtensionAnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
             internal ExtensionFolderFactory()
@@ -188,9 +191,9 @@ namespace IxdaRio.Reporting
             }
             internal static readonly ExtensionFolderFactory CreateInstance = new ExtensionFolderFactory();
             [System.Diagnostics.DebuggerNonUserCode]
-            public override FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>> Invoke(NodePath ctx, Folded<Property, IEnumerable<NameResolutionResult>> pacc, FSharpOption<Folded<PageExtensionLayout, IEnumerable<NameResolutionResult>>> pelaccOpt, FSharpOption<Folded<PageExtensionActions, IEnumerable<NameResolutionResult>>> peaaccOpt, FSharpOption<Folded<PageExtensionViews, IEnumerable<NameResolutionResult>>> pvaccOpt)
+            public override FSharpFunc<FSharpOption<Folded<PageExtensionAnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>> Invoke(NodePath ctx, Folded<Property, IEnumerable<NameResolutionResult>> pacc, FSharpOption<Folded<PageExtensionLayout, IEnumerable<NameResolutionResult>>> pelaccOpt, FSharpOption<Folded<PageExtensionActions, IEnumerable<NameResolutionResult>>> peaaccOpt, FSharpOption<Folded<PageExtensionViews, IEnumerable<NameResolutionResult>>> pvaccOpt)
             {
-                return new ExtensionResultFolder(this, ctx, pacc, pelaccOpt, peaaccOpt, pvaccOpt);
+                return FSharpFunc<FSharpOption<Folded<PageExtensionAnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>>.FromConverter(avaccOpt => new ExtensionResultFolder(this, ctx, pacc, pelaccOpt, peaaccOpt, pvaccOpt, avaccOpt));
             }
         }
         /// <summary>
@@ -200,7 +203,7 @@ namespace IxdaRio.Reporting
         internal sealed class ExtensionResultFolder : Microsoft.FSharp.Core.FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal ExtensionResultFolder(NameResolutionReport.ExtensionFolderFactory a, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Property, IEnumerable<NameResolutionResult>> pacc, FSharpOption<Folded<PageExtensionLayout, IEnumerable<NameResolutionResult>>> pelaccOpt, FSharpOption<Folded<PageExtensionActions, IEnumerable<NameResolutionResult>>> peaaccOpt, FSharpOption<Folded<PageExtensionViews, IEnumerable<NameResolutionResult>>> pvaccOpt)
+            internal ExtensionResultFolder(NameResolutionReport.ExtensionFolderFactory a, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Property, IEnumerable<NameResolutionResult>> pacc, FSharpOption<Folded<PageExtensionLayout, IEnumerable<NameResolutionResult>>> pelaccOpt, FSharpOption<Folded<PageExtensionActions, IEnumerable<NameResolutionResult>>> peaaccOpt, FSharpOption<Folded<PageExtensionViews, IEnumerable<NameResolutionResult>>> pvaccOpt, FSharpOption<Folded<PageExtensionAnalysisViews, IEnumerable<NameResolutionResult>>> avaccOpt)
             {
                 Owner = a;
                 this.ctx = ctx;
@@ -208,6 +211,7 @@ namespace IxdaRio.Reporting
                 this.pelaccOpt = pelaccOpt;
                 this.peaaccOpt = peaaccOpt;
                 this.pvaccOpt = pvaccOpt;
+                this.avaccOpt = avaccOpt;
             }
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             public ExtensionFolderFactory Owner;
@@ -216,6 +220,7 @@ namespace IxdaRio.Reporting
             public FSharpOption<Folded<PageExtensionLayout, IEnumerable<NameResolutionResult>>> pelaccOpt;
             public FSharpOption<Folded<PageExtensionActions, IEnumerable<NameResolutionResult>>> peaaccOpt;
             public FSharpOption<Folded<PageExtensionViews, IEnumerable<NameResolutionResult>>> pvaccOpt;
+            public FSharpOption<Folded<PageExtensionAnalysisViews, IEnumerable<NameResolutionResult>>> avaccOpt;
             public override IEnumerable<NameResolutionResult> Invoke(Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>> cacc)
             {
                 var o = this;
@@ -230,6 +235,7 @@ namespace IxdaRio.Reporting
                 var b = pelaccOpt is null ? a : SeqModule.Append(a, pelaccOpt.Value.Result);
                 var c = pvaccOpt is null ? b : SeqModule.Append(b, pvaccOpt.Value.Result);
                 var d = peaaccOpt is null ? c : SeqModule.Append(c, peaaccOpt.Value.Result);
+                d = o.avaccOpt is null ? d : SeqModule.Append(d, o.avaccOpt.Value.Result);
                 return SeqModule.Append(d, cacc.Result);
             }
         }
@@ -239,7 +245,7 @@ namespace IxdaRio.Reporting
         /// applied to positions.
         /// </summary>
         [Serializable]
-        internal sealed class PositionResolver : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, int, string, ObjectReference, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>>, FSharpFunc<ini, IEnumerable<NameResolutionResult>>>
+        internal sealed class PositionResolver : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, int, string, ObjectReference, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>>, FSharpFunc<ini, IEnumerable<NameResolutionResult>>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
             internal PositionResolver()
@@ -247,12 +253,39 @@ namespace IxdaRio.Reporting
             }
             internal static readonly PositionResolver CreateInstance = new PositionResolver();
             [System.Diagnostics.DebuggerNonUserCode]
-            public override FSharpFunc<ini, IEnumerable<NameResolutionResult>> Invoke(NodePath ctx, int id, string name, ObjectReference oref, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>> pebacc)
+            public override FSharpFunc<ini, IEnumerable<NameResolutionResult>> Invoke(NodePath ctx, int id, string name, ObjectReference oref, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>> pebacc)
             {
                 // The object reference and the folded extension block are captured here, and the
                 // result is produced when the returned closure is applied to positions.
                 return new ResolveFromPositions(this, ctx, id, name, oref, pebacc);
             }
+        }
+
+        /// <summary>
+        /// Holds a page extension's folded block until the positions arrive; the extension adds no
+        /// result of its own, so only the block's results are passed on.
+        /// </summary>
+        [Serializable]
+        internal sealed class ResolveFromPositions : Microsoft.FSharp.Core.FSharpFunc<ini, IEnumerable<NameResolutionResult>>
+        {
+            public PositionResolver Owner;
+            public NodePath ctx;
+            public int id;
+            public string name;
+            public ObjectReference oref;
+            public Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>> pebacc;
+
+            internal ResolveFromPositions(PositionResolver owner, NodePath ctx, int id, string name, ObjectReference oref, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>> pebacc)
+            {
+                Owner = owner;
+                this.ctx = ctx;
+                this.id = id;
+                this.name = name;
+                this.oref = oref;
+                this.pebacc = pebacc;
+            }
+
+            public override IEnumerable<NameResolutionResult> Invoke(ini p) => pebacc.Result;
         }
     }
 }

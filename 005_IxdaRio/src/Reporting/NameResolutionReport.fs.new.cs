@@ -62,11 +62,11 @@ namespace IxdaRio.Reporting
         /// type definition) is taken only to match the fold's shape; only the results already
         /// folded from the type definition and the properties are kept.
         /// </summary>
-        internal sealed class FieldSpecFolder : OptimizedClosures.FSharpFunc<NodePath, Tuple<int, bool, Identifier, TypeDefinition>, Folded<TypeDefinition, IEnumerable<NameResolutionResult>>, Folded<Property, IEnumerable<NameResolutionResult>>, ImmutableArray<Position>, IEnumerable<NameResolutionResult>>
+        internal sealed class FieldSpecFolder : OptimizedClosures.FSharpFunc<NodePath, Tuple<int, Identifier, TypeDefinition>, Folded<TypeDefinition, IEnumerable<NameResolutionResult>>, Folded<Property, IEnumerable<NameResolutionResult>>, ImmutableArray<Position>, IEnumerable<NameResolutionResult>>
         {
             internal static readonly FieldSpecFolder Instance = new FieldSpecFolder();
 
-            public override IEnumerable<NameResolutionResult> Invoke(NodePath ctx, Tuple<int, bool, Identifier, TypeDefinition> fh, Folded<TypeDefinition, IEnumerable<NameResolutionResult>> tdacc, Folded<Property, IEnumerable<NameResolutionResult>> pacc, ImmutableArray<Position> p)
+            public override IEnumerable<NameResolutionResult> Invoke(NodePath ctx, Tuple<int, Identifier, TypeDefinition> fh, Folded<TypeDefinition, IEnumerable<NameResolutionResult>> tdacc, Folded<Property, IEnumerable<NameResolutionResult>> pacc, ImmutableArray<Position> p)
             {
                 // Type-definition results come first, then property results.
                 return tdacc.Result.Concat(pacc.Result);
@@ -315,13 +315,13 @@ namespace IxdaRio.Reporting
         /// not turned into results here; only the nested elements' and properties' folded results
         /// are combined, in that order.
         /// </summary>
-        internal sealed class ObjectReferenceAppender : OptimizedClosures.FSharpFunc<NodePath, Identifier, ObjectReference, Folded<QueryElement, IEnumerable<NameResolutionResult>>, Folded<Property, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>
+        internal sealed class ObjectReferenceAppender : OptimizedClosures.FSharpFunc<NodePath, Identifier, ObjectReference, Folded<QueryElement, IEnumerable<NameResolutionResult>>, Folded<Property, IEnumerable<NameResolutionResult>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<NameResolutionResult>>>
         {
             internal static readonly ObjectReferenceAppender Instance = new ObjectReferenceAppender();
 
-            public override IEnumerable<NameResolutionResult> Invoke(NodePath ctx, Identifier id, ObjectReference tref, Folded<QueryElement, IEnumerable<NameResolutionResult>> qeacc, Folded<Property, IEnumerable<NameResolutionResult>> pracc)
+            public override FSharpFunc<ImmutableArray<Position>, IEnumerable<NameResolutionResult>> Invoke(NodePath ctx, Identifier id, ObjectReference tref, Folded<QueryElement, IEnumerable<NameResolutionResult>> qeacc, Folded<Property, IEnumerable<NameResolutionResult>> pracc)
             {
-                return qeacc.Result.Concat(pracc.Result);
+                return FSharpFunc<ImmutableArray<Position>, IEnumerable<NameResolutionResult>>.FromConverter(p => qeacc.Result.Concat(pracc.Result));
             }
         }
 
@@ -330,11 +330,11 @@ namespace IxdaRio.Reporting
         /// empty, its folded results are whatever the fold gives for None, so only the property
         /// results may remain.
         /// </summary>
-        internal sealed class FieldOptionAppender : OptimizedClosures.FSharpFunc<NodePath, Identifier, Folded<FSharpOption<Identifier>, IEnumerable<NameResolutionResult>>, Folded<Property, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>
+        internal sealed class FieldOptionAppender : OptimizedClosures.FSharpFunc<NodePath, Identifier, Folded<FSharpOption<Identifier>, IEnumerable<NameResolutionResult>>, Folded<Property, IEnumerable<NameResolutionResult>>, ImmutableArray<Position>, IEnumerable<NameResolutionResult>>
         {
             internal static readonly FieldOptionAppender Instance = new FieldOptionAppender();
 
-            public override IEnumerable<NameResolutionResult> Invoke(NodePath ctx, Identifier id, Folded<FSharpOption<Identifier>, IEnumerable<NameResolutionResult>> fieldacc, Folded<Property, IEnumerable<NameResolutionResult>> pracc)
+            public override IEnumerable<NameResolutionResult> Invoke(NodePath ctx, Identifier id, Folded<FSharpOption<Identifier>, IEnumerable<NameResolutionResult>> fieldacc, Folded<Property, IEnumerable<NameResolutionResult>> pracc, ImmutableArray<Position> p)
             {
                 return fieldacc.Result.Concat(pracc.Result);
             }
@@ -344,11 +344,11 @@ namespace IxdaRio.Reporting
         /// Same as the optional-field variant, but the field is always present. The name argument
         /// is not used in the output.
         /// </summary>
-        internal sealed class IdentifierFieldAppender : OptimizedClosures.FSharpFunc<NodePath, Identifier, Folded<Identifier, IEnumerable<NameResolutionResult>>, Folded<Property, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>
+        internal sealed class IdentifierFieldAppender : OptimizedClosures.FSharpFunc<NodePath, Identifier, Folded<Identifier, IEnumerable<NameResolutionResult>>, Folded<Property, IEnumerable<NameResolutionResult>>, ImmutableArray<Position>, IEnumerable<NameResolutionResult>>
         {
             internal static readonly IdentifierFieldAppender Instance = new IdentifierFieldAppender();
 
-            public override IEnumerable<NameResolutionResult> Invoke(NodePath ctx, Identifier name, Folded<Identifier, IEnumerable<NameResolutionResult>> fieldacc, Folded<Property, IEnumerable<NameResolutionResult>> pracc)
+            public override IEnumerable<NameResolutionResult> Invoke(NodePath ctx, Identifier name, Folded<Identifier, IEnumerable<NameResolutionResult>> fieldacc, Folded<Property, IEnumerable<NameResolutionResult>> pracc, ImmutableArray<Position> p)
             {
                 return fieldacc.Result.Concat(pracc.Result);
             }

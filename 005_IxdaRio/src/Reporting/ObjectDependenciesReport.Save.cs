@@ -57,10 +57,10 @@ namespace IxdaRio.Reporting
     internal CsvObjectDependency ToRow(Triple<ObjectGraphNode, ObjectDependencyType> dependency) =>
       new CsvObjectDependency(
         dependency.Property.ToString(),
-        ObjectReferenceExtensions.__n6e3fa2f8a64381d34ef9bdc9(CsvDependencyHelpers.ResolveNodeReference(this, dependency.Subject)),
+        Vallavan.Syntax.ObjectReferenceExtensions.__n6e3fa2f8a64381d34ef9bdc9(CsvDependencyHelpers.ResolveNodeReference(this, dependency.Subject)),
         CsvDependencyHelpers.GetNodeNamespaceName(this, dependency.Subject),
         CsvDependencyHelpers.GetNodeIdentifierName(this, dependency.Subject),
-        ObjectReferenceExtensions.__n6e3fa2f8a64381d34ef9bdc9(CsvDependencyHelpers.ResolveNodeReference(this, dependency.Object)),
+        Vallavan.Syntax.ObjectReferenceExtensions.__n6e3fa2f8a64381d34ef9bdc9(CsvDependencyHelpers.ResolveNodeReference(this, dependency.Object)),
         CsvDependencyHelpers.GetNodeNamespaceName(this, dependency.Object),
         CsvDependencyHelpers.GetNodeIdentifierName(this, dependency.Object));
   }

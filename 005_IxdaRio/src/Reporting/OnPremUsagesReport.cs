@@ -34,7 +34,7 @@ public static partial class OnPremUsagesReport
 		if (value is RdfValue.Uri uriValue)
 		{
 			string uriText = uriValue.Item.Value;
-			var uriKind = RdfUriActivePatterns.MatchUriKind(uriText);
+			var uriKind = RdfUriActivePatterns.MatchRdfUri(uriText);
 			if (uriKind is FSharpChoice<string, string, string, string, string, Unit>.Choice5Of6 nodeChoice)
 			{
 				return FSharpOption<long>.Some(long.Parse(nodeChoice.Item, NumberStyles.Integer, null));
@@ -374,9 +374,9 @@ public static partial class OnPremUsagesReport
 			if (result is SparqlResult.Variables variables)
 			{
 				SparqlVariableBindings bindings = variables.Item;
-				RdfValue usage = bindings["usage"];
-				RdfValue declaration = bindings["declaration"];
-				RdfValue isObjectScope = bindings["isObjectScope"];
+				RdfValue usage = bindings.Item("usage");
+				RdfValue declaration = bindings.Item("declaration");
+				RdfValue isObjectScope = bindings.Item("isObjectScope");
 				FSharpOption<long> usageId = ParseNodeIdUri(usage);
 				if (usageId != null)
 				{

@@ -103,7 +103,7 @@ public static partial class SolutionMetricsReport
             FSharpValueOption<int> id = ReferenceExtensions.Id(reference.Reference);
             sheet.Cell(row, ObjectColumn.ModulePublisher.Index).SetValue(module != null ? module.Value.Publisher : string.Empty);
             sheet.Cell(row, ObjectColumn.ModuleName.Index).SetValue(module != null ? module.Value.Name : string.Empty);
-            sheet.Cell(row, ObjectColumn.Type.Index).SetValue(ObjectReferenceExtensions.__n6e3fa2f8a64381d34ef9bdc9(reference));
+            sheet.Cell(row, ObjectColumn.Type.Index).SetValue(Vallavan.Syntax.ObjectReferenceExtensions.__n6e3fa2f8a64381d34ef9bdc9(reference));
             if (id.IsSome)
                 sheet.Cell(row, ObjectColumn.Id.Index).SetValue(id.Item);
             sheet.Cell(row, ObjectColumn.Name.Index).SetValue(symbols.Name(symbol));

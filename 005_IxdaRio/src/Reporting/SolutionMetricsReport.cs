@@ -1018,7 +1018,7 @@ public static partial class SolutionMetricsReport
             Guid moduleId = symbols.ModuleId(s);
             return new Tuple<int, int, string>(
                 symbols.TopologicalSortOrder(moduleId, TopologicalDirection.TopDown),
-                ObjectTypeExtensions.SortOrder(symbols.Object(s).ObjectType),
+                ObjectTypeExtensions.GetSortOrder(symbols.Object(s).ObjectType),
                 symbols.Name(s));
         }
     }

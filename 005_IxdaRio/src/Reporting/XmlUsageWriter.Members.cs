@@ -16,7 +16,7 @@ namespace IxdaRio.Reporting
     public void SetTargetObject(QualifiedObjectReference qoref)
     {
       ObjectReference oref = qoref.Object;
-      TargetObjectType = ObjectReferenceExtensions.__n6e3fa2f8a64381d34ef9bdc9(oref);
+      TargetObjectType = Vallavan.Syntax.ObjectReferenceExtensions.__n6e3fa2f8a64381d34ef9bdc9(oref);
       FSharpValueOption<int> id = ReferenceExtensions.Id(oref.Reference);
       TargetObjectId = id.IsSome ? id.Value : null;
       FSharpValueOption<string> name = ReferenceExtensions.__n75a1764ce15a993845c6235f(oref.Reference);

@@ -173,9 +173,9 @@ namespace IxdaRio.Reporting
 
         public override string ToString()
         {
-            // Null identifier or target prints as null instead of throwing.
+            // A null target prints as null instead of throwing.
             return "{ SourceSymbol = " + SourceSymbolValue + Environment.NewLine
-                + "  Source = " + (SourceIdentifier == null ? "null" : SourceIdentifier.ToString()) + Environment.NewLine
+                + "  Source = " + SourceIdentifier.ToString() + Environment.NewLine
                 + "  Target = " + (TargetReference == null ? "null" : TargetReference.ToString()) + " }";
         }
     }

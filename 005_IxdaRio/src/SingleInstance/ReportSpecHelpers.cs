@@ -10,10 +10,12 @@ internal static class ReportSpecHelpers
         [Serializable]
         internal sealed class ReportOutputSpecMapper : FSharpFunc<ReportOutputSpec, ReportOutputSpec>
         {
-           /// <summary>
-           /// Must be assigned before Invoke; a null value throws on access.
-           /// </summary>
            public ReportKind @this;
+
+           internal ReportOutputSpecMapper(ReportKind @this)
+           {
+               this.@this = @this;
+           }
 
            public override ReportOutputSpec Invoke(ReportOutputSpec o) {
                return new ReportOutputSpec(o.kind, o.requiresDeveloperFeature, this.@this.RequiresGraph);

@@ -13,7 +13,7 @@ namespace SingleInstance;
 /// <summary>
 /// Fills the source fields of a usage record from whichever kind of code link it was built from.
 /// </summary>
-internal static class UsageDataLinkExtensions
+internal static partial class UsageDataLinkExtensions
 {
     /// <summary>
     /// Loops only for ExternalReferenceLink, which sets the source object from the referenced
@@ -200,7 +200,7 @@ internal static class UsageDataLinkExtensions
                         // SourceObjectName is null when no name can be derived.
                         QualifiedObjectReference objectRef = externalObjectLink.objectRef;
                         @this.SourceType = link.Group;
-                        @this.SourceObjectType = ObjectReferenceExtensions.__n6e3fa2f8a64381d34ef9bdc9(objectRef.Object);
+                        @this.SourceObjectType = Vallavan.Syntax.ObjectReferenceExtensions.__n6e3fa2f8a64381d34ef9bdc9(objectRef.Object);
                         ObjectReference objectReference = objectRef.Object;
                         FSharpValueOption<string> objectName = ReferenceExtensions.__n75a1764ce15a993845c6235f(objectReference.Reference);
                         @this.SourceObjectName = objectName.IsSome ? objectName.Item : null;
@@ -211,7 +211,7 @@ internal static class UsageDataLinkExtensions
                         // Unlike the other cases, this one does not set SourceType itself; that
                         // comes from the local link on the next pass.
                         LinkInfo linkInfo = externalReferenceLink.Item;
-                        @this.SourceObjectType = ObjectReferenceExtensions.__n6e3fa2f8a64381d34ef9bdc9(linkInfo.Object.Object);
+                        @this.SourceObjectType = Vallavan.Syntax.ObjectReferenceExtensions.__n6e3fa2f8a64381d34ef9bdc9(linkInfo.Object.Object);
                         ObjectReference objectReference = linkInfo.Object.Object;
                         FSharpValueOption<string> objectName = ReferenceExtensions.__n75a1764ce15a993845c6235f(objectReference.Reference);
                         @this.SourceObjectName = objectName.IsSome ? objectName.Item : null;

@@ -29,7 +29,7 @@ namespace Helpers
                     logger.Debug<string, string>(
                         "{policy} create: {writerTypeNameStack}",
                         "TurtleWriterPoolPolicy",
-                        ICodeGraphWriterStackExtensions.WriterTypeNameStack(result.Value));
+                        ICodeGraphWriterStackExtensions.DescribeWriterChain(result.Value));
                 }
 
                 return null;

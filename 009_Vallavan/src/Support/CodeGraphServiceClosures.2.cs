@@ -19,6 +19,11 @@ internal static partial class CodeGraphServiceClosures
   [Serializable]
   internal sealed class ServiceStartContinuation : FSharpFunc<GraphServerConfiguration, FSharpAsync<ICodeGraphService>>
   {
+      internal ServiceStartContinuation(GraphServerSupervisor @this, CodeGraphServiceConfiguration config, Activity activity, ObservableProgressInfo progress)
+      {
+          this.@this = @this; this.config = config; this.activity = activity; this.progress = progress;
+      }
+
     public GraphServerSupervisor @this;
     public CodeGraphServiceConfiguration config;
     public Activity activity;
@@ -83,6 +88,11 @@ internal static partial class CodeGraphServiceClosures
   [Serializable]
   internal sealed class StartServiceBody : FSharpFunc<Unit, FSharpAsync<ICodeGraphService>>
   {
+      internal StartServiceBody(GraphServerSupervisor @this, CodeGraphServiceConfiguration config, IProgress<ProgressInfo> progress, Activity activity)
+      {
+          this.@this = @this; this.config = config; this.progress = progress; this.activity = activity;
+      }
+
     public GraphServerSupervisor @this;
     public CodeGraphServiceConfiguration config;
     public IProgress<ProgressInfo> progress;
@@ -149,6 +159,11 @@ internal static partial class CodeGraphServiceClosures
   [Serializable]
   internal sealed class StartServiceFailureHandler : FSharpFunc<Exception, FSharpOption<FSharpAsync<ICodeGraphService>>>
   {
+      internal StartServiceFailureHandler(GraphServerSupervisor @this, Activity activity)
+      {
+          this.@this = @this; this.activity = activity;
+      }
+
     public GraphServerSupervisor @this;
     public Activity activity;
 
@@ -161,6 +176,11 @@ internal static partial class CodeGraphServiceClosures
   [Serializable]
   internal sealed class StartServiceTryWith : FSharpFunc<AsyncActivation<ICodeGraphService>, AsyncReturn>
   {
+      internal StartServiceTryWith(GraphServerSupervisor @this, Activity activity, FSharpAsync<ICodeGraphService> computation)
+      {
+          this.@this = @this; this.activity = activity; this.computation = computation;
+      }
+
     public GraphServerSupervisor @this;
     public Activity activity;
     public FSharpAsync<ICodeGraphService> computation;
@@ -174,6 +194,11 @@ internal static partial class CodeGraphServiceClosures
   [Serializable]
   internal sealed class StartServiceActivityBody : FSharpFunc<Activity, FSharpAsync<ICodeGraphService>>
   {
+      internal StartServiceActivityBody(GraphServerSupervisor @this, CodeGraphServiceConfiguration config, IProgress<ProgressInfo> progress)
+      {
+          this.@this = @this; this.config = config; this.progress = progress;
+      }
+
     public GraphServerSupervisor @this;
     public CodeGraphServiceConfiguration config;
     public IProgress<ProgressInfo> progress;
@@ -193,6 +218,11 @@ internal static partial class CodeGraphServiceClosures
   [Serializable]
   internal sealed class StartServiceUsing : FSharpFunc<Unit, FSharpAsync<ICodeGraphService>>
   {
+      internal StartServiceUsing(GraphServerSupervisor @this, CodeGraphServiceConfiguration config, IProgress<ProgressInfo> progress)
+      {
+          this.@this = @this; this.config = config; this.progress = progress;
+      }
+
     public GraphServerSupervisor @this;
     public CodeGraphServiceConfiguration config;
     public IProgress<ProgressInfo> progress;
@@ -438,6 +468,11 @@ internal static partial class CodeGraphServiceClosures
   [Serializable]
   internal sealed class RestartServiceActivityBody : FSharpFunc<Activity, FSharpAsync<ICodeGraphService>>
   {
+      internal RestartServiceActivityBody(GraphServerSupervisor @this, Ulid serviceId, IProgress<ProgressInfo> progress)
+      {
+          this.@this = @this; this.serviceId = serviceId; this.progress = progress;
+      }
+
     public GraphServerSupervisor @this;
     public Ulid serviceId;
     public IProgress<ProgressInfo> progress;
@@ -461,6 +496,11 @@ internal static partial class CodeGraphServiceClosures
   [Serializable]
   internal sealed class RestartServiceUsing : FSharpFunc<Unit, FSharpAsync<ICodeGraphService>>
   {
+      internal RestartServiceUsing(GraphServerSupervisor @this, Ulid serviceId, IProgress<ProgressInfo> progress)
+      {
+          this.@this = @this; this.serviceId = serviceId; this.progress = progress;
+      }
+
     public GraphServerSupervisor @this;
     public Ulid serviceId;
     public IProgress<ProgressInfo> progress;

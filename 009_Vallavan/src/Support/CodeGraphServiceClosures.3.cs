@@ -13,12 +13,23 @@ namespace Support;
 
 internal static partial class CodeGraphServiceClosures
 {
+  /// <summary>The node id of a context-free flow node.</summary>
+  [Serializable]
+  internal sealed class NodeIdSelector : FSharpFunc<CodeGraphServiceExtensions.ContextFreeGraphNode, long>
+  {
+    internal static readonly NodeIdSelector Instance = new NodeIdSelector();
+
+    public override long Invoke (CodeGraphServiceExtensions.ContextFreeGraphNode node) => node.nodeId;
+  }
+
   internal sealed partial class FindFlowsResultReturn : FSharpFunc<AsyncActivation<FindFlowsResultSet>, AsyncReturn>
   {
     /// <summary>
     /// Holds a finished result and hands it to the continuation without any further asynchronous
     /// work.
     /// </summary>
+    public FindFlowsResultSet result;
+
     internal FindFlowsResultReturn (FindFlowsResultSet result)
     {
       this.result = result;
@@ -47,7 +58,7 @@ internal static partial class CodeGraphServiceClosures
     {
       // Progress steps are reported as 1, 2 and 3 out of a total of 2; this step is sent after
       // contextualization finishes, just before the result set is returned.
-      options.progress.Report(new global::Vallavan.Basis.ProgressInfo("Contextualized flows", global::Vallavan.Basis.ProgressIndex.New(3u, FSharpOption<uint>.Some(2u))));
+      options.Progress.Report(new global::Vallavan.Basis.ProgressInfo("Contextualized flows", global::Vallavan.Basis.ProgressIndex.New(3u, FSharpOption<uint>.Some(2u))));
       var resultSet = new FindFlowsResultSet(forest, flowNodeIds, unlimitedTotal);
       return AsyncPrimitives.MakeAsync<FindFlowsResultSet>(new FindFlowsResultReturn(resultSet));
     }
@@ -79,6 +90,11 @@ internal static partial class CodeGraphServiceClosures
   [Serializable]
   internal sealed class ContextualizeFlowNodes : FSharpFunc<Unit, FSharpAsync<FindFlowsResultSet>>
   {
+      internal ContextualizeFlowNodes(GraphServerCodeGraphService @this, FindFlowsOptions options, ImmutableArray<long> flowNodeIds, int unlimitedTotal, bool isLimited)
+      {
+          this.@this = @this; this.options = options; this.flowNodeIds = flowNodeIds; this.unlimitedTotal = unlimitedTotal; this.isLimited = isLimited;
+      }
+
     public GraphServerCodeGraphService @this;
 
     public FindFlowsOptions options;
@@ -91,16 +107,16 @@ internal static partial class CodeGraphServiceClosures
 
     public override FSharpAsync<FindFlowsResultSet> Invoke (Unit unit)
     {
-      // The limit applies only when isLimited is true, which requires options.limit to be set and
+      // The limit applies only when isLimited is true, which requires options.Limit to be set and
       // the flow count to exceed it; otherwise every flow id is kept unchanged. Take keeps the
       // first ids in the order the search produced them.
       ImmutableArray<long> contextualizedIds =
         isLimited
-        ? ImmutableArray.CreateRange<long>(SeqModule.Take<long>(options.limit.Value, flowNodeIds))
+        ? ImmutableArray.CreateRange<long>(SeqModule.Take<long>(options.Limit.Value, flowNodeIds))
         : flowNodeIds;
       // Reported before ContextualizeNodesAsync is started, so consumers see this step while
       // contextualization runs.
-      options.progress.Report(new Vallavan.Basis.ProgressInfo("Contextualizing flows", Vallavan.Basis.ProgressIndex.New(2u, FSharpOption<uint>.Some(2u))));
+      options.Progress.Report(new Vallavan.Basis.ProgressInfo("Contextualizing flows", Vallavan.Basis.ProgressIndex.New(2u, FSharpOption<uint>.Some(2u))));
       var computation = ((ISpecializedCodeGraphService)@this).ContextualizeNodesAsync(contextualizedIds);
       // The builder receives the truncated ids, so the result set lists only the contextualized
       // flows, while unlimitedTotal still carries the full count found before the cap.
@@ -149,6 +165,11 @@ internal static partial class CodeGraphServiceClosures
   [Serializable]
   internal sealed class LogFlowCountAndContinue : FSharpFunc<FSharpList<CodeGraphServiceExtensions.ContextFreeGraphNode>, FSharpAsync<FindFlowsResultSet>>
   {
+      internal LogFlowCountAndContinue(GraphServerCodeGraphService @this, FindFlowsOptions options)
+      {
+          this.@this = @this; this.options = options;
+      }
+
     public GraphServerCodeGraphService @this;
 
     public FindFlowsOptions options;
@@ -160,11 +181,11 @@ internal static partial class CodeGraphServiceClosures
       // A limit equal to the flow count is not treated as limiting, so the warning is logged only
       // when flows are actually dropped. Example: 120 flows with a limit of 100 gives isLimited
       // true and 100 kept ids.
-      var isLimited = options.limit != null && unlimitedTotal > options.limit.Value;
+      var isLimited = options.Limit != null && unlimitedTotal > options.Limit.Value;
       FSharpAsync<Unit> logStep;
       if (isLimited)
       {
-        @this.logger.Warning<int, int>("Found {Total} flows but limiting to {Limit}", unlimitedTotal, options.limit.Value);
+        @this.logger.Warning<int, int>("Found {Total} flows but limiting to {Limit}", unlimitedTotal, options.Limit.Value);
         // Both branches use an empty async step, so logging happens eagerly when the flow list
         // arrives and the sequenced step only exists to chain into contextualization.
         logStep = ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
@@ -210,19 +231,24 @@ internal static partial class CodeGraphServiceClosures
   [Serializable]
   internal sealed class FindInboundFlowNodes : FSharpFunc<IDisposable, FSharpAsync<FindFlowsResultSet>>
   {
+      internal FindInboundFlowNodes(GraphServerCodeGraphService @this, FindFlowsOptions options)
+      {
+          this.@this = @this; this.options = options;
+      }
+
     public GraphServerCodeGraphService @this;
 
     public FindFlowsOptions options;
 
     public override FSharpAsync<FindFlowsResultSet> Invoke (IDisposable cancellation)
     {
-      @this.logger.Information<string, long>("{Descriptor:l} find inbound flow to declaration {NodeId}", @this.Descriptor, options.originNode);
+      @this.logger.Information<string, long>("{Descriptor:l} find inbound flow to declaration {NodeId}", @this.Descriptor, options.OriginNode);
       // First progress step, reported once the flow search is about to begin and before any flow
       // is returned.
-      options.progress.Report(new Vallavan.Basis.ProgressInfo("Finding inbound flow to declaration", Vallavan.Basis.ProgressIndex.New(1u, FSharpOption<uint>.Some(2u))));
+      options.Progress.Report(new Vallavan.Basis.ProgressInfo("Finding inbound flow to declaration", Vallavan.Basis.ProgressIndex.New(1u, FSharpOption<uint>.Some(2u))));
       // The null arguments leave the two optional search parameters unset; the service logger is
       // passed on so the search logs through the same sink.
-      var flowNodesAsync = CodeGraphServiceExtensions.FindContextFreeFlows(@this, options.originNode, options.direction, null, null, FSharpOption<Serilog.ILogger>.Some(@this.logger));
+      var flowNodesAsync = CodeGraphServiceExtensions.FindContextFreeFlows(@this, options.OriginNode, options.Direction, null, null, FSharpOption<Serilog.ILogger>.Some(@this.logger));
       // The whole async sequence is collected into a list before counting, because the total and
       // the limit decision need every flow to be known up front.
       var asyncSeqNodesAsync = global::FSharp.Control.AsyncSeq.toListAsync<CodeGraphServiceExtensions.ContextFreeGraphNode>(flowNodesAsync);
@@ -234,6 +260,11 @@ internal static partial class CodeGraphServiceClosures
   [Serializable]
   internal sealed class UsingFlowSearch : FSharpFunc<IDisposable, FSharpAsync<FindFlowsResultSet>>
   {
+      internal UsingFlowSearch(GraphServerCodeGraphService @this, FindFlowsOptions options)
+      {
+          this.@this = @this; this.options = options;
+      }
+
     public GraphServerCodeGraphService @this;
 
     public FindFlowsOptions options;
@@ -272,6 +303,11 @@ internal static partial class CodeGraphServiceClosures
   [Serializable]
   internal sealed class TraceFindFlows : FSharpFunc<Activity, FSharpAsync<FindFlowsResultSet>>
   {
+      internal TraceFindFlows(GraphServerCodeGraphService @this, FindFlowsOptions options)
+      {
+          this.@this = @this; this.options = options;
+      }
+
     public GraphServerCodeGraphService @this;
 
     public FindFlowsOptions options;
@@ -294,6 +330,11 @@ internal static partial class CodeGraphServiceClosures
   [Serializable]
   internal sealed class StartFindFlowsActivity : FSharpFunc<Unit, FSharpAsync<FindFlowsResultSet>>
   {
+      internal StartFindFlowsActivity(GraphServerCodeGraphService @this, FindFlowsOptions options)
+      {
+          this.@this = @this; this.options = options;
+      }
+
     public GraphServerCodeGraphService @this;
 
     public FindFlowsOptions options;

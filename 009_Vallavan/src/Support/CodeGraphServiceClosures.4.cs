@@ -83,6 +83,11 @@ internal static partial class CodeGraphServiceClosures
 
     internal sealed partial class UsingDisposableContinuation : FSharpFunc<IDisposable, FSharpAsync<ImmediateInsights>>
     {
+        internal UsingDisposableContinuation(GraphServerCodeGraphService @this, FSharpOption<int> objectSymbol, Activity activity, ISpecializedCodeGraphService service)
+        {
+            this.@this = @this; this.objectSymbol = objectSymbol; this.activity = activity; this.service = service;
+        }
+
         public GraphServerCodeGraphService @this;
         public FSharpOption<int> objectSymbol;
         public Activity activity;
@@ -122,6 +127,11 @@ internal static partial class CodeGraphServiceClosures
 
     internal sealed partial class CancelableInsightsBody : FSharpFunc<Unit, FSharpAsync<ImmediateInsights>>
     {
+        internal CancelableInsightsBody(GraphServerCodeGraphService @this, FSharpOption<int> objectSymbol, Activity activity)
+        {
+            this.@this = @this; this.objectSymbol = objectSymbol; this.activity = activity;
+        }
+
         public GraphServerCodeGraphService @this;
         public FSharpOption<int> objectSymbol;
         public Activity activity;
@@ -177,6 +187,11 @@ internal static partial class CodeGraphServiceClosures
 
     internal sealed partial class FindInsightsBody : FSharpFunc<Activity, FSharpAsync<ImmediateInsights>>
     {
+        internal FindInsightsBody(GraphServerCodeGraphService @this, FSharpOption<int> objectSymbol)
+        {
+            this.@this = @this; this.objectSymbol = objectSymbol;
+        }
+
         public GraphServerCodeGraphService @this;
         public FSharpOption<int> objectSymbol;
 
@@ -202,6 +217,11 @@ internal static partial class CodeGraphServiceClosures
 
     internal sealed partial class FindImmediateInsightsStart : FSharpFunc<Unit, FSharpAsync<ImmediateInsights>>
     {
+        internal FindImmediateInsightsStart(GraphServerCodeGraphService @this, FSharpOption<int> objectSymbol)
+        {
+            this.@this = @this; this.objectSymbol = objectSymbol;
+        }
+
         public GraphServerCodeGraphService @this;
         public FSharpOption<int> objectSymbol;
 

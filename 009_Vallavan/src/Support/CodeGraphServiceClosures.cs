@@ -21,19 +21,19 @@ internal static partial class CodeGraphServiceClosures
     )
     {
         // Maps each loader stage to a user-facing title; unlisted stages fall back to a generic
-        // preparing message. Only FinishFile uses the index values in its text, but every stage
+        // preparing message. Only EndFile uses the index values in its text, but every stage
         // passes loaderProgress on to the report.
         var fSharpProgressInfo = loaderStatus.Tag switch
         {
             TDB2LoaderStatus.Tags.StartFiles =>
                 $"Importing {((TDB2LoaderStatus.StartFiles)loaderStatus)._fileCount} files into database",
-            TDB2LoaderStatus.Tags.FinishFile =>
+            TDB2LoaderStatus.Tags.EndFile =>
                 $"Imported {loaderProgress.Index} of {loaderProgress.TotalOrZero} files into database",
-            TDB2LoaderStatus.Tags.Indexing => "Indexing",
-            TDB2LoaderStatus.Tags.IndexedSpo => "Indexed Subject-Predicate-Object triples",
-            TDB2LoaderStatus.Tags.IndexedPos => "Indexed Predicate-Object-Subject triples",
-            TDB2LoaderStatus.Tags.IndexedOsp => "Indexed Object-Subject-Predicate triples",
-            TDB2LoaderStatus.Tags.Finish => "Code graph database is prepared",
+            TDB2LoaderStatus.Tags.CompletedFiles => "Indexing",
+            TDB2LoaderStatus.Tags.CompletedIndexSPO => "Indexed Subject-Predicate-Object triples",
+            TDB2LoaderStatus.Tags.CompletedIndexPOS => "Indexed Predicate-Object-Subject triples",
+            TDB2LoaderStatus.Tags.CompletedIndexOSP => "Indexed Object-Subject-Predicate triples",
+            TDB2LoaderStatus.Tags.ProcessExit => "Code graph database is prepared",
             _ => "Preparing code graph database"
         };
 
@@ -360,6 +360,11 @@ internal static partial class CodeGraphServiceClosures
 
     internal sealed class PortAllocationBody : FSharpFunc<Unit, FSharpAsync<GraphServerConfiguration>>
     {
+        internal PortAllocationBody(GraphServerSupervisor @this, CodeGraphServiceConfiguration config, ObservableProgressInfo progress, PortNumber portNumber)
+        {
+            this.@this = @this; this.config = config; this.progress = progress; this.portNumber = portNumber;
+        }
+
         public GraphServerSupervisor @this;
         public CodeGraphServiceConfiguration config;
         public ObservableProgressInfo progress;

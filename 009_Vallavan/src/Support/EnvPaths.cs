@@ -27,8 +27,8 @@ namespace Support
         static EnvPaths()
         {
             string graphServerDir;
-            // Any environment tag other than Production resolves to the dev solution tree.
-            if (PrismEnv.TargetEnvironment.Tag == PrismEnvTargetEnvironment.Tags.Production)
+            // A Debug build resolves to the dev solution tree; release builds use the installed folder.
+            if (!PrismEnv.TargetEnvironment.IsDebug)
             {
                 graphServerDir = Path.Join(PrismEnv.CommonApplicationDataPath, "GraphServer");
             }

@@ -32,7 +32,7 @@ namespace DependencyClosures {
             /// Matches nodes whose options.arq equals the captured Guid.
             /// </summary>
             public override bool Invoke (ObjectSymbolIndexNode node) =>
-                node.options.arq.Equals(moduleId);
+                node.options.moduleId.Equals(moduleId);
         }
     }
 }

@@ -73,7 +73,7 @@ namespace DependencyClosures {
             /// read-only list.
             /// </summary>
             public override IReadOnlyList<ProcedureIndexNode<SymbolContext>> Invoke (ObjectSymbolIndexNode osin) =>
-                ((IReadOnlyMultiMap<string, ProcedureIndexNode<SymbolContext>>)osin.procedureMap).Get(name);
+                (osin.data.procedureMap.TryGetValue(name, out var procedures) ? procedures : System.Collections.Immutable.ImmutableArray<ProcedureIndexNode<SymbolContext>>.Empty);
         }
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace DependencyClosures {
             }
 
             public override FSharpOption<PageControlIndexNode<SymbolContext>> Invoke (ObjectSymbolIndexNode node) =>
-                ((IReadOnlyMultiMap<string, PageControlIndexNode<SymbolContext>>)node.pageControlsByName).TryFirst(name);
+                (node.data.pageControlsByName.TryGetValue(name, out var controls) && controls.Length > 0 ? FSharpOption<PageControlIndexNode<SymbolContext>>.Some(controls[0]) : null);
         }
 
         /// <summary>

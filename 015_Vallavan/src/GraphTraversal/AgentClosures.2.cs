@@ -49,6 +49,11 @@ namespace GraphTraversal
 
         internal sealed class PostInternalStopIfRunning : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
+            internal PostInternalStopIfRunning(FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox, Exception ex, WorkspaceStartupAgent @this)
+            {
+                this.inbox = inbox; this.ex = ex; this.@this = @this;
+            }
+
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
             public Exception ex;
             public WorkspaceStartupAgent @this;
@@ -107,6 +112,11 @@ namespace GraphTraversal
 
         internal sealed class HandleMessageException : FSharpFunc<Exception, FSharpOption<FSharpAsync<Unit>>>
         {
+            internal HandleMessageException(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox, WorkspaceStartupAgentMessage msg)
+            {
+                this.@this = @this; this.inbox = inbox; this.msg = msg;
+            }
+
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
             public WorkspaceStartupAgentMessage msg;
@@ -121,6 +131,11 @@ namespace GraphTraversal
 
         internal sealed class TryHandleMessage : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
+            internal TryHandleMessage(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox, WorkspaceStartupAgentMessage msg, FSharpAsync<Unit> computation)
+            {
+                this.@this = @this; this.inbox = inbox; this.msg = msg; this.computation = computation;
+            }
+
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
             public WorkspaceStartupAgentMessage msg;
@@ -137,6 +152,11 @@ namespace GraphTraversal
 
         internal sealed class ProcessMessageWorkflow : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
+            internal ProcessMessageWorkflow(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox, WorkspaceStartupAgentMessage msg, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+            {
+                this.@this = @this; this.inbox = inbox; this.msg = msg; this.replyChannel = replyChannel;
+            }
+
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
             public WorkspaceStartupAgentMessage msg;
@@ -151,6 +171,11 @@ namespace GraphTraversal
 
         internal sealed class StartDiscoveryActivity : FSharpFunc<Activity, FSharpAsync<Unit>>
         {
+            internal StartDiscoveryActivity(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox, WorkspaceStartupAgentMessage msg, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+            {
+                this.@this = @this; this.inbox = inbox; this.msg = msg; this.replyChannel = replyChannel;
+            }
+
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
             public WorkspaceStartupAgentMessage msg;
@@ -173,6 +198,11 @@ namespace GraphTraversal
 
         internal sealed class FileUpdatedHandler : FSharpFunc<WorkspaceFile, Unit>
         {
+            internal FileUpdatedHandler(WorkspaceStartupAgent @this)
+            {
+                this.@this = @this;
+            }
+
             public WorkspaceStartupAgent @this;
 
             public override Unit Invoke(WorkspaceFile update)
@@ -186,6 +216,11 @@ namespace GraphTraversal
 
         internal sealed class FileTotalHandler : FSharpFunc<uint, FSharpAsync<Unit>>
         {
+            internal FileTotalHandler(WorkspaceStartupAgent @this)
+            {
+                this.@this = @this;
+            }
+
             public WorkspaceStartupAgent @this;
 
             public override FSharpAsync<Unit> Invoke(uint tally)
@@ -217,6 +252,11 @@ namespace GraphTraversal
 
         internal sealed class AwaitFileTallyWorkflow : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
+            internal AwaitFileTallyWorkflow(WorkspaceStartupAgent @this)
+            {
+                this.@this = @this;
+            }
+
             public WorkspaceStartupAgent @this;
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
@@ -269,6 +309,11 @@ namespace GraphTraversal
 
         internal sealed class CompleteFileUpdatesWorkflow : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
+            internal CompleteFileUpdatesWorkflow(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox)
+            {
+                this.@this = @this; this.inbox = inbox;
+            }
+
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
 
@@ -308,6 +353,11 @@ namespace GraphTraversal
 
         internal sealed class AwaitProcessCompletionWorkflow : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
+            internal AwaitProcessCompletionWorkflow(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox)
+            {
+                this.@this = @this; this.inbox = inbox;
+            }
+
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
 

@@ -14,6 +14,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class AwaitFirstCompletion : FSharpFunc<Task, FSharpAsync<Unit>>
         {
+            internal AwaitFirstCompletion(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox)
+            {
+                this.@this = @this; this.inbox = inbox;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
@@ -57,6 +62,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class AwaitAnyAgentCompletion : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
+            internal AwaitAnyAgentCompletion(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox)
+            {
+                this.@this = @this; this.inbox = inbox;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
@@ -103,6 +113,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class StartAgentsAndWait : FSharpFunc<IDisposable, FSharpAsync<Unit>>
         {
+            internal StartAgentsAndWait(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox)
+            {
+                this.@this = @this; this.inbox = inbox;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
@@ -124,6 +139,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class UsingDisposableScope : FSharpFunc<IDisposable, FSharpAsync<Unit>>
         {
+            internal UsingDisposableScope(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox)
+            {
+                this.@this = @this; this.inbox = inbox;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
@@ -164,6 +184,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class SubscribeFileUpdates : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
+            internal SubscribeFileUpdates(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox)
+            {
+                this.@this = @this; this.inbox = inbox;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
@@ -206,6 +231,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class StartSymbolsAgent : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
+            internal StartSymbolsAgent(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox)
+            {
+                this.@this = @this; this.inbox = inbox;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
@@ -223,6 +253,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class HandleAgentException : FSharpFunc<Exception, FSharpOption<FSharpAsync<Unit>>>
         {
+            internal HandleAgentException(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox, WorkspaceStartupAgentMessage msg)
+            {
+                this.@this = @this; this.inbox = inbox; this.msg = msg;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
@@ -239,6 +274,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class TryProcessMessage : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
+            internal TryProcessMessage(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox, WorkspaceStartupAgentMessage msg, FSharpAsync<Unit> computation)
+            {
+                this.@this = @this; this.inbox = inbox; this.msg = msg; this.computation = computation;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
@@ -255,6 +295,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class ProcessMessageAsync : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
+            internal ProcessMessageAsync(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox, WorkspaceStartupAgentMessage msg)
+            {
+                this.@this = @this; this.inbox = inbox; this.msg = msg;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
@@ -275,6 +320,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class ProcessMessageWithActivity : FSharpFunc<Activity, FSharpAsync<Unit>>
         {
+            internal ProcessMessageWithActivity(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox, WorkspaceStartupAgentMessage msg)
+            {
+                this.@this = @this; this.inbox = inbox; this.msg = msg;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
@@ -297,6 +347,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class CompleteWithResult : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
+            internal CompleteWithResult(WorkspaceStartupAgent @this, DisposableReference<WorkspaceSymbolIndex> result)
+            {
+                this.@this = @this; this.result = result;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceStartupAgent @this;
             public DisposableReference<WorkspaceSymbolIndex> result;
@@ -316,6 +371,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class HandleMessageException2 : FSharpFunc<Exception, FSharpOption<FSharpAsync<Unit>>>
         {
+            internal HandleMessageException2(WorkspaceStartupAgent @this, WorkspaceStartupAgentMessage msg)
+            {
+                this.@this = @this; this.msg = msg;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceStartupAgent @this;
             public WorkspaceStartupAgentMessage msg;
@@ -330,6 +390,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class TryHandleMessage2 : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
+            internal TryHandleMessage2(WorkspaceStartupAgent @this, WorkspaceStartupAgentMessage msg, FSharpAsync<Unit> computation)
+            {
+                this.@this = @this; this.msg = msg; this.computation = computation;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceStartupAgent @this;
             public WorkspaceStartupAgentMessage msg;
@@ -347,6 +412,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class FinishWithResultAsync : FSharpFunc<Activity, FSharpAsync<Unit>>
         {
+            internal FinishWithResultAsync(WorkspaceStartupAgent @this, WorkspaceStartupAgentMessage msg, DisposableReference<WorkspaceSymbolIndex> result)
+            {
+                this.@this = @this; this.msg = msg; this.result = result;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceStartupAgent @this;
             public WorkspaceStartupAgentMessage msg;
@@ -366,6 +436,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class CompleteWithError : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
+            internal CompleteWithError(WorkspaceStartupAgent @this, FSharpOption<Exception> errorOpt)
+            {
+                this.@this = @this; this.errorOpt = errorOpt;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceStartupAgent @this;
             public FSharpOption<Exception> errorOpt;
@@ -389,6 +464,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class ErrorMessageHandler : FSharpFunc<Exception, FSharpOption<FSharpAsync<Unit>>>
         {
+            internal ErrorMessageHandler(WorkspaceStartupAgent @this, WorkspaceStartupAgentMessage msg)
+            {
+                this.@this = @this; this.msg = msg;
+            }
+
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public WorkspaceStartupAgent @this;
             public WorkspaceStartupAgentMessage msg;

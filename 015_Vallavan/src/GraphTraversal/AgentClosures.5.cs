@@ -17,6 +17,11 @@ namespace GraphTraversal
     {
         internal sealed partial class AgentMailboxLoop : FSharpFunc<FSharpMailboxProcessor<global::Vallavan.Index.WorkspaceStartupAgentMessage>, FSharpAsync<Unit>>
         {
+            internal AgentMailboxLoop(global::Vallavan.Index.WorkspaceStartupAgent @this)
+            {
+                this.@this = @this;
+            }
+
             /// <summary>
             /// The mailbox passed in is not used; this step only waits for the indexing agent to
             /// stop. It runs as the body of the Using whose resource is that same mailbox.
@@ -37,6 +42,11 @@ namespace GraphTraversal
         [global::System.Serializable]
         internal sealed class DisposeMailboxUsing : FSharpFunc<global::System.Diagnostics.Activity, FSharpAsync<Unit>>
         {
+            internal DisposeMailboxUsing(global::Vallavan.Index.WorkspaceStartupAgent @this)
+            {
+                this.@this = @this;
+            }
+
             /// <summary>
             /// Filled in after construction rather than through a constructor, so Invoke depends on
             /// the caller setting it first.
@@ -53,6 +63,11 @@ namespace GraphTraversal
         [global::System.Serializable]
         internal sealed class DisposeOnce : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
+            internal DisposeOnce(global::Vallavan.Index.WorkspaceStartupAgent @this)
+            {
+                this.@this = @this;
+            }
+
             public global::Vallavan.Index.WorkspaceStartupAgent @this;
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {

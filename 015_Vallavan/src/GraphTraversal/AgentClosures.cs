@@ -195,6 +195,11 @@ internal static partial class AgentClosures
 
 	internal sealed class ExceptionLogHandler
 	{
+	    internal ExceptionLogHandler(WorkspaceStartupAgent @this, Activity mailboxProcessorActivity)
+	    {
+	        this.@this = @this; this.mailboxProcessorActivity = mailboxProcessorActivity;
+	    }
+
 		public WorkspaceStartupAgent @this;
 
 		public Activity mailboxProcessorActivity;
@@ -210,6 +215,11 @@ internal static partial class AgentClosures
 
 	internal sealed class CancelAgentHandler : FSharpFunc<Unit, Unit>
 	{
+	    internal CancelAgentHandler(WorkspaceStartupAgent @this)
+	    {
+	        this.@this = @this;
+	    }
+
 		public WorkspaceStartupAgent @this;
 
 		public override Unit Invoke(Unit unit)
@@ -238,6 +248,11 @@ internal static partial class AgentClosures
 
 	internal sealed class IsNotStoppedClosure : FSharpFunc<Unit, bool>
 	{
+	    internal IsNotStoppedClosure(WorkspaceStartupAgent @this)
+	    {
+	        this.@this = @this;
+	    }
+
 		public WorkspaceStartupAgent @this;
 
 		public override bool Invoke(Unit unit)
@@ -288,6 +303,11 @@ internal static partial class AgentClosures
 
 	internal sealed class StartDiscoveryAsyncClosure : FSharpFunc<Unit, FSharpAsync<Unit>>
 	{
+	    internal StartDiscoveryAsyncClosure(WorkspaceStartupAgent @this, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+	    {
+	        this.@this = @this; this.replyChannel = replyChannel;
+	    }
+
 		public WorkspaceStartupAgent @this;
 
 		public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
@@ -376,6 +396,11 @@ internal static partial class AgentClosures
 
 	internal sealed class AwaitDiscoveryCompletionClosure : FSharpFunc<Unit, FSharpAsync<Unit>>
 	{
+	    internal AwaitDiscoveryCompletionClosure(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox)
+	    {
+	        this.@this = @this; this.inbox = inbox;
+	    }
+
 		public WorkspaceStartupAgent @this;
 
 		public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;

@@ -211,6 +211,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class NotDisposedCondition : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, bool>
     {
+        internal NotDisposedCondition(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this)
+        {
+            this.@this = @this;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public override bool Invoke (Microsoft.FSharp.Core.Unit unitVar)
@@ -246,6 +251,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class PostCreateCompleted : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal PostCreateCompleted(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this, Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgentMessage> inbox, Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> replyCh, Vallavan.Basis.IMultiMap<Vallavan.Syntax.Xliff.TranslationId, Vallavan.Index.Xliff.ContextualizedXliffTranslationUnit> indexBuilder, System.Collections.Immutable.ImmutableArray<Vallavan.Index.Xliff.ContextualizedXliffTranslationUnit> translations)
+        {
+            this.@this = @this; this.inbox = inbox; this.replyCh = replyCh; this.indexBuilder = indexBuilder; this.translations = translations;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgentMessage> inbox;
@@ -308,6 +318,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class IndexTranslationsStep : Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Index.Xliff.ContextualizedXliffTranslationUnit>, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal IndexTranslationsStep(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this, Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgentMessage> inbox, Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> replyCh, Vallavan.Basis.IMultiMap<Vallavan.Syntax.Xliff.TranslationId, Vallavan.Index.Xliff.ContextualizedXliffTranslationUnit> indexBuilder)
+        {
+            this.@this = @this; this.inbox = inbox; this.replyCh = replyCh; this.indexBuilder = indexBuilder;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgentMessage> inbox;
@@ -347,6 +362,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class LoadTranslationsWorkflow : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal LoadTranslationsWorkflow(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this, System.Collections.Immutable.ImmutableArray<System.Tuple<Vallavan.Index.Xliff.ContextualizedXliffFile, Vallavan.Index.Xliff.TranslationFileMatch>> matchTranslationFiles, Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgentMessage> inbox, Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> replyCh)
+        {
+            this.@this = @this; this.matchTranslationFiles = matchTranslationFiles; this.inbox = inbox; this.replyCh = replyCh;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public System.Collections.Immutable.ImmutableArray<System.Tuple<Vallavan.Index.Xliff.ContextualizedXliffFile, Vallavan.Index.Xliff.TranslationFileMatch>> matchTranslationFiles;
@@ -367,6 +387,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class CreateIndexWorkflow : Microsoft.FSharp.Core.FSharpFunc<System.Diagnostics.Activity, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal CreateIndexWorkflow(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this, System.Collections.Immutable.ImmutableArray<System.Tuple<Vallavan.Index.Xliff.ContextualizedXliffFile, Vallavan.Index.Xliff.TranslationFileMatch>> matchTranslationFiles, Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgentMessage> inbox, Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> replyCh)
+        {
+            this.@this = @this; this.matchTranslationFiles = matchTranslationFiles; this.inbox = inbox; this.replyCh = replyCh;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public System.Collections.Immutable.ImmutableArray<System.Tuple<Vallavan.Index.Xliff.ContextualizedXliffFile, Vallavan.Index.Xliff.TranslationFileMatch>> matchTranslationFiles;
@@ -407,6 +432,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class CompleteCreateWorkflow : Microsoft.FSharp.Core.FSharpFunc<System.Diagnostics.Activity, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal CompleteCreateWorkflow(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this, Vallavan.Basis.FMultiValueDictionary<Vallavan.Syntax.Xliff.TranslationId, Vallavan.Index.Xliff.ContextualizedXliffTranslationUnit> result, Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> replyCh)
+        {
+            this.@this = @this; this.result = result; this.replyCh = replyCh;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public Vallavan.Basis.FMultiValueDictionary<Vallavan.Syntax.Xliff.TranslationId, Vallavan.Index.Xliff.ContextualizedXliffTranslationUnit> result;
@@ -544,6 +574,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class RemoveIndexWorkflow : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal RemoveIndexWorkflow(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this, Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> replyCh)
+        {
+            this.@this = @this; this.replyCh = replyCh;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> replyCh;
@@ -602,6 +637,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class CancelIndexingWorkflow : Microsoft.FSharp.Core.FSharpFunc<System.Diagnostics.Activity, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal CancelIndexingWorkflow(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this, Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> replyCh)
+        {
+            this.@this = @this; this.replyCh = replyCh;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> replyCh;
@@ -647,6 +687,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class HandleMessageStep : Microsoft.FSharp.Core.FSharpFunc<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgentMessage, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal HandleMessageStep(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this, System.Collections.Immutable.ImmutableArray<System.Tuple<Vallavan.Index.Xliff.ContextualizedXliffFile, Vallavan.Index.Xliff.TranslationFileMatch>> matchTranslationFiles, Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgentMessage> inbox)
+        {
+            this.@this = @this; this.matchTranslationFiles = matchTranslationFiles; this.inbox = inbox;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public System.Collections.Immutable.ImmutableArray<System.Tuple<Vallavan.Index.Xliff.ContextualizedXliffFile, Vallavan.Index.Xliff.TranslationFileMatch>> matchTranslationFiles;
@@ -696,6 +741,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class ReceiveLoopStep : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal ReceiveLoopStep(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this, System.Collections.Immutable.ImmutableArray<System.Tuple<Vallavan.Index.Xliff.ContextualizedXliffFile, Vallavan.Index.Xliff.TranslationFileMatch>> matchTranslationFiles, Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgentMessage> inbox)
+        {
+            this.@this = @this; this.matchTranslationFiles = matchTranslationFiles; this.inbox = inbox;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public System.Collections.Immutable.ImmutableArray<System.Tuple<Vallavan.Index.Xliff.ContextualizedXliffFile, Vallavan.Index.Xliff.TranslationFileMatch>> matchTranslationFiles;
@@ -712,6 +762,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class HandleErrorStep : Microsoft.FSharp.Core.FSharpFunc<System.Exception, Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>>
     {
+        internal HandleErrorStep(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this)
+        {
+            this.@this = @this;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public override Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> Invoke (System.Exception x)
@@ -724,6 +779,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class TryHandleErrorStep : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Control.AsyncActivation<Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Control.AsyncReturn>
     {
+        internal TryHandleErrorStep(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> computation)
+        {
+            this.@this = @this; this.computation = computation;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -755,6 +815,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class MessageLoop : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal MessageLoop(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this, System.Collections.Immutable.ImmutableArray<System.Tuple<Vallavan.Index.Xliff.ContextualizedXliffFile, Vallavan.Index.Xliff.TranslationFileMatch>> matchTranslationFiles, Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgentMessage> inbox)
+        {
+            this.@this = @this; this.matchTranslationFiles = matchTranslationFiles; this.inbox = inbox;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public System.Collections.Immutable.ImmutableArray<System.Tuple<Vallavan.Index.Xliff.ContextualizedXliffFile, Vallavan.Index.Xliff.TranslationFileMatch>> matchTranslationFiles;
@@ -770,6 +835,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class CancelOnDisposeStep : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>
     {
+        internal CancelOnDisposeStep(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this)
+        {
+            this.@this = @this;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public override Microsoft.FSharp.Core.Unit Invoke (Microsoft.FSharp.Core.Unit unitVar)
@@ -834,6 +904,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class ProcessTranslationStep : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal ProcessTranslationStep(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this, Vallavan.Syntax.Xliff.TranslationNodeId targetTranslationNodeId, System.Collections.Immutable.ImmutableArray<System.Tuple<Vallavan.Index.Xliff.ContextualizedXliffFile, Vallavan.Index.Xliff.TranslationFileMatch>> matchTranslationFiles, Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgentMessage> inbox)
+        {
+            this.@this = @this; this.targetTranslationNodeId = targetTranslationNodeId; this.matchTranslationFiles = matchTranslationFiles; this.inbox = inbox;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public Vallavan.Syntax.Xliff.TranslationNodeId targetTranslationNodeId;
@@ -1568,6 +1643,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class DestroyAgentStep : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgentMessage>, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal DestroyAgentStep(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this)
+        {
+            this.@this = @this;
+        }
+
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke (Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgentMessage> mailbox)
         {
@@ -1583,6 +1663,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class DestroyAgentActivityStep : Microsoft.FSharp.Core.FSharpFunc<System.Diagnostics.Activity, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal DestroyAgentActivityStep(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this)
+        {
+            this.@this = @this;
+        }
+
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke (System.Diagnostics.Activity activity)
         {
@@ -1686,6 +1771,11 @@ static partial class AgentWorkflows
     [Microsoft.FSharp.Core.CompilationMappingAttribute (Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
     internal sealed partial class WorkspaceAgentErrorLogger
     {
+        internal WorkspaceAgentErrorLogger(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, System.Diagnostics.Activity mailboxProcessorActivity)
+        {
+            this.@this = @this; this.mailboxProcessorActivity = mailboxProcessorActivity;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public System.Diagnostics.Activity mailboxProcessorActivity;
@@ -1701,6 +1791,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class NotifyDestroyedStep : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal NotifyDestroyedStep(System.Collections.Immutable.ImmutableArray<Vallavan.Index.Xliff.ObjectLanguageTranslationKey> keys, Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, Microsoft.FSharp.Core.FSharpRef<System.Int32> pendingCount, Vallavan.Index.Xliff.ObjectLanguageTranslationKey key)
+        {
+            this.keys = keys; this.@this = @this; this.pendingCount = pendingCount; this.key = key;
+        }
+
         public System.Collections.Immutable.ImmutableArray<Vallavan.Index.Xliff.ObjectLanguageTranslationKey> keys;
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
@@ -1746,6 +1841,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class DestroyObjectAgentStep : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal DestroyObjectAgentStep(System.Collections.Immutable.ImmutableArray<Vallavan.Index.Xliff.ObjectLanguageTranslationKey> keys, Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, Microsoft.FSharp.Core.FSharpRef<System.Int32> pendingCount, Vallavan.Index.Xliff.ObjectLanguageTranslationKey key, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent objectAgent)
+        {
+            this.keys = keys; this.@this = @this; this.pendingCount = pendingCount; this.key = key; this.objectAgent = objectAgent;
+        }
+
         public System.Collections.Immutable.ImmutableArray<Vallavan.Index.Xliff.ObjectLanguageTranslationKey> keys;
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
@@ -1767,6 +1867,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class WorkspaceNotDisposedCondition : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, bool>
     {
+        internal WorkspaceNotDisposedCondition(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this)
+        {
+            this.@this = @this;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public override bool Invoke (Microsoft.FSharp.Core.Unit unitVar)
@@ -1781,6 +1886,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class KeyBulletFormatter : Microsoft.FSharp.Core.FSharpFunc<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, System.String>
     {
+        internal KeyBulletFormatter(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this)
+        {
+            this.@this = @this;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public override System.String Invoke (Vallavan.Index.Xliff.ObjectLanguageTranslationKey key)
@@ -1838,6 +1948,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class CreateObjectAgentForKey : Microsoft.FSharp.Core.FSharpFunc<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal CreateObjectAgentForKey(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents, Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> replyCh, System.Collections.Immutable.ImmutableArray<Vallavan.Index.Xliff.ObjectLanguageTranslationKey> keys, Microsoft.FSharp.Core.FSharpRef<System.Int32> pending)
+        {
+            this.@this = @this; this.objectAgents = objectAgents; this.replyCh = replyCh; this.keys = keys; this.pending = pending;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents;
@@ -1884,6 +1999,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class CreateObjectAgentsActivity : Microsoft.FSharp.Core.FSharpFunc<System.Diagnostics.Activity, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal CreateObjectAgentsActivity(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents, Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> replyCh, System.Collections.Immutable.ImmutableArray<Vallavan.Index.Xliff.ObjectLanguageTranslationKey> keys)
+        {
+            this.@this = @this; this.objectAgents = objectAgents; this.replyCh = replyCh; this.keys = keys;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents;
@@ -1905,6 +2025,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class DestroyObjectAgentsActivity : Microsoft.FSharp.Core.FSharpFunc<System.Diagnostics.Activity, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal DestroyObjectAgentsActivity(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents, System.Collections.Immutable.ImmutableArray<Vallavan.Index.Xliff.ObjectLanguageTranslationKey> keys)
+        {
+            this.@this = @this; this.objectAgents = objectAgents; this.keys = keys;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents;
@@ -1920,6 +2045,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class DestroyAllObjectAgentsActivity : Microsoft.FSharp.Core.FSharpFunc<System.Diagnostics.Activity, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal DestroyAllObjectAgentsActivity(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents)
+        {
+            this.@this = @this; this.objectAgents = objectAgents;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents;
@@ -1936,6 +2066,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class DisposeObjectAgentsActivity : Microsoft.FSharp.Core.FSharpFunc<System.Diagnostics.Activity, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal DisposeObjectAgentsActivity(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents)
+        {
+            this.@this = @this; this.objectAgents = objectAgents;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents;
@@ -1954,6 +2089,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class WorkspaceMessageHandler : Microsoft.FSharp.Core.FSharpFunc<Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgentMessage, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal WorkspaceMessageHandler(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents)
+        {
+            this.@this = @this; this.objectAgents = objectAgents;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents;
@@ -2005,6 +2145,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class ReceiveWorkspaceLoopBody : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal ReceiveWorkspaceLoopBody(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgentMessage> inbox, System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents)
+        {
+            this.@this = @this; this.inbox = inbox; this.objectAgents = objectAgents;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgentMessage> inbox;
@@ -2021,6 +2166,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class WorkspaceTryErrorHandler : Microsoft.FSharp.Core.FSharpFunc<System.Exception, Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>>
     {
+        internal WorkspaceTryErrorHandler(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this)
+        {
+            this.@this = @this;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public override Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> Invoke (System.Exception x)
@@ -2033,6 +2183,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class WorkspaceTryWithStep : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Control.AsyncActivation<Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Control.AsyncReturn>
     {
+        internal WorkspaceTryWithStep(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> computation)
+        {
+            this.@this = @this; this.computation = computation;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -2049,6 +2204,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class WorkspaceMessageLoopStep : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal WorkspaceMessageLoopStep(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgentMessage> inbox, System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents)
+        {
+            this.@this = @this; this.inbox = inbox; this.objectAgents = objectAgents;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgentMessage> inbox;
@@ -2064,6 +2224,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class WorkspaceMessageLoop : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal WorkspaceMessageLoop(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgentMessage> inbox, System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents)
+        {
+            this.@this = @this; this.inbox = inbox; this.objectAgents = objectAgents;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgentMessage> inbox;
@@ -2078,6 +2243,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class DisposeAllObjectAgentsStep : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>
     {
+        internal DisposeAllObjectAgentsStep(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents)
+        {
+            this.@this = @this; this.objectAgents = objectAgents;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents;
@@ -2141,6 +2311,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class WorkspaceLifetimeStep : Microsoft.FSharp.Core.FSharpFunc<System.IDisposable, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal WorkspaceLifetimeStep(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgentMessage> inbox)
+        {
+            this.@this = @this; this.inbox = inbox;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgentMessage> inbox;
@@ -2162,6 +2337,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class WorkspaceErrorSubscriptionStep : Microsoft.FSharp.Core.FSharpFunc<System.Diagnostics.Activity, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal WorkspaceErrorSubscriptionStep(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgentMessage> inbox)
+        {
+            this.@this = @this; this.inbox = inbox;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgentMessage> inbox;
@@ -2177,6 +2357,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class WorkspaceRunStep : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal WorkspaceRunStep(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgentMessage> inbox)
+        {
+            this.@this = @this; this.inbox = inbox;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgentMessage> inbox;
@@ -2275,6 +2460,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class CreateObjectKeysActivity : Microsoft.FSharp.Core.FSharpFunc<System.Diagnostics.Activity, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal CreateObjectKeysActivity(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, System.Int32 @object, Vallavan.Basis.LanguageToLanguage languageMapping, System.Boolean isExtended)
+        {
+            this.@this = @this; this.@object = @object; this.languageMapping = languageMapping; this.isExtended = isExtended;
+        }
+
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public System.Int32 @object;
         public Vallavan.Basis.LanguageToLanguage languageMapping;

@@ -4,7 +4,7 @@ using Vallavan.Syntax;
 
 namespace GraphTraversal
 {
-    static class NamespaceIndexHelpers
+    static partial class NamespaceIndexHelpers
     {
         /// <summary>
         /// Combines the hashes of all eight collections through the supplied comparer, so

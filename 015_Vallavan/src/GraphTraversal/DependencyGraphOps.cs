@@ -60,6 +60,11 @@ static partial class DependencyGraphOps {
     [global::System.Runtime.CompilerServices.SpecialName]
     [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
     internal sealed partial class UsingsEnumerator : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Index.NamespaceDependency> {
+        internal UsingsEnumerator(global::Vallavan.Index.NamespaceDependencyGraph @this, KeyValuePair<NamespaceName, FrozenSet<NamespaceName>> kv, IEnumerator<KeyValuePair<NamespaceName, FrozenSet<NamespaceName>>> @enum, IEnumerator<NamespaceName> enum0, int pc, global::Vallavan.Index.NamespaceDependency current)
+        {
+            this.@this = @this; this.kv = kv; this.@enum = @enum; this.enum0 = enum0; this.pc = pc; this.current = current;
+        }
+
         public global::Vallavan.Index.NamespaceDependencyGraph @this;
 
         public KeyValuePair<NamespaceName, FrozenSet<NamespaceName>> kv;

@@ -666,6 +666,10 @@ namespace GraphTraversal {
     internal sealed class IndentScope : global::System.IDisposable {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)] public global::Vallavan.Index.DumpWriter @this;
 
+      internal IndentScope(global::Vallavan.Index.DumpWriter @this) {
+        this.@this = @this;
+      }
+
       void global::System.IDisposable.Dispose() {
         // The step is always -1. Disposing twice removes two levels, so each scope must be
         // disposed exactly once.

@@ -15,6 +15,11 @@ internal static partial class GraphSequences
     [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
     internal sealed partial class UsingTripleSequence : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Index.ObjectGraphTriple>
     {
+        internal UsingTripleSequence(global::Vallavan.Index.ObjectDependencyGraph @this, int source, global::Vallavan.Index.ObjectDependencyType prop, global::System.Collections.Generic.IEnumerator<global::System.Collections.Generic.KeyValuePair<int, global::System.Collections.Frozen.FrozenDictionary<global::Vallavan.Index.ObjectDependencyType, global::System.Collections.Frozen.FrozenSet<global::Vallavan.Index.ObjectGraphNode>>>> @enum, global::System.Collections.Generic.IEnumerator<global::System.Collections.Generic.KeyValuePair<global::Vallavan.Index.ObjectDependencyType, global::System.Collections.Frozen.FrozenSet<global::Vallavan.Index.ObjectGraphNode>>> enum0, global::System.Collections.Generic.IEnumerator<global::Vallavan.Index.ObjectGraphNode> enum1, int state, global::Vallavan.Index.ObjectGraphTriple current)
+        {
+            this.@this = @this; this.source = source; this.prop = prop; this.@enum = @enum; this.enum0 = enum0; this.enum1 = enum1; this.state = state; this.current = current;
+        }
+
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         public global::Vallavan.Index.ObjectDependencyGraph @this;
         public int source;
@@ -211,6 +216,11 @@ internal static partial class GraphSequences
     [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
     internal sealed partial class UsageTripleSequence : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Index.ObjectGraphTriple>
     {
+        internal UsageTripleSequence(global::Vallavan.Index.ObjectDependencyGraph @this, global::Vallavan.Index.ObjectGraphNode target, global::Vallavan.Index.ObjectDependencyType prop, global::System.Collections.Generic.IEnumerator<global::System.Collections.Generic.KeyValuePair<global::Vallavan.Index.ObjectGraphNode, global::System.Collections.Frozen.FrozenDictionary<global::Vallavan.Index.ObjectDependencyType, global::System.Collections.Frozen.FrozenSet<int>>>> @enum, global::System.Collections.Generic.IEnumerator<global::System.Collections.Generic.KeyValuePair<global::Vallavan.Index.ObjectDependencyType, global::System.Collections.Frozen.FrozenSet<int>>> enum0, global::System.Collections.Generic.IEnumerator<int> enum1, int state, global::Vallavan.Index.ObjectGraphTriple current)
+        {
+            this.@this = @this; this.target = target; this.prop = prop; this.@enum = @enum; this.enum0 = enum0; this.enum1 = enum1; this.state = state; this.current = current;
+        }
+
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         public global::Vallavan.Index.ObjectDependencyGraph @this;
 
@@ -417,6 +427,11 @@ internal static partial class GraphSequences
     [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
     internal sealed partial class UsingPairSequence : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<Tuple<int, int>>
     {
+        internal UsingPairSequence(ObjectDependencyGraph @this, IEnumerator<ObjectGraphTriple> @enum, int state, Tuple<int, int> current)
+        {
+            this.@this = @this; this.@enum = @enum; this.state = state; this.current = current;
+        }
+
         public ObjectDependencyGraph @this;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -210,6 +210,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed class SymbolUsagesFunc : FSharpFunc<int, IEnumerable<ObjectGraphNode>>
         {
+            internal SymbolUsagesFunc(ObjectDependencyGraph @this)
+            {
+                this.@this = @this;
+            }
+
             public ObjectDependencyGraph @this;
 
             /// <summary>

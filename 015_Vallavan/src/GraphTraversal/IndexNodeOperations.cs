@@ -896,7 +896,7 @@ namespace GraphTraversal
             public override bool Invoke(Vallavan.Index.AnnotationIndexNode<c> annotationNode)
             {
                 var anno = annotationNode.Annotation;
-                return Vallavan.Syntax.Extensions.__nc800552ce54e35e86cc0d780(anno);
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.__nc800552ce54e35e86cc0d780(anno);
             }
 
             internal static readonly AnnotationFlagFilter<c> AnnotationFlagFilterInstance = new AnnotationFlagFilter<c>();
@@ -1155,6 +1155,7 @@ namespace GraphTraversal
         {
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
             internal IdentifierNameSelector() { }
+            internal static readonly IdentifierNameSelector Instance = new IdentifierNameSelector();
             public override string Invoke(Vallavan.Syntax.Identifier id)
             {
                 return id.Name;

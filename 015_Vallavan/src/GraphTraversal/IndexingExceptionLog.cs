@@ -53,6 +53,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed partial class ModuleExceptionDetailsWriter : FSharpFunc<Unit, Unit>
         {
+            internal ModuleExceptionDetailsWriter(ModuleSymbolIndexingException @this, ILogWriter writer)
+            {
+                this.@this = @this; this.writer = writer;
+            }
+
             public ModuleSymbolIndexingException @this;
 
             public ILogWriter writer;
@@ -97,6 +102,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed class ModuleExceptionDetailsSection : FSharpFunc<Unit, Unit>
         {
+            internal ModuleExceptionDetailsSection(ModuleSymbolIndexingException @this, ILogWriter writer)
+            {
+                this.@this = @this; this.writer = writer;
+            }
+
             public ModuleSymbolIndexingException @this;
 
             public ILogWriter writer;
@@ -116,6 +126,11 @@ namespace GraphTraversal
         [Serializable]
         internal sealed class RedundantObjectDetailsWriter : FSharpFunc<Unit, Unit>
         {
+            internal RedundantObjectDetailsWriter(RedundantObjectSymbolIndexingException @this, ILogWriter writer)
+            {
+                this.@this = @this; this.writer = writer;
+            }
+
             public RedundantObjectSymbolIndexingException @this;
 
             public ILogWriter writer;

@@ -337,12 +337,12 @@ namespace GraphTraversal {
 
             FSharpOption<ObsoleteState> IObjectSymbolizerContext.TryObsoleteState(int symbol) {
                 ObjectSymbolIndexNode node = this.@this.objectNodes[symbol];
-                return node.data.axi;
+                return node.data.obsoleteState;
             }
 
             FSharpOption<CodeunitSubtype> IObjectSymbolizerContext.TryCodeunitSubtype(int symbol) {
                 ObjectSymbolIndexNode node = this.@this.objectNodes[symbol];
-                return node.data.axj;
+                return node.data.codeunitSubtype;
             }
 
             QualifiedObjectReference IObjectSymbolizerContext.ObjectReference(int symbol) {
@@ -394,6 +394,11 @@ namespace GraphTraversal {
         }
 
         internal sealed class ModuleDefinitionReference : IFormattableModuleReference {
+            internal ModuleDefinitionReference(ModuleDefinition moduleDefinition)
+            {
+                this.moduleDefinition = moduleDefinition;
+            }
+
             public ModuleDefinition moduleDefinition;
 
             Guid IFormattableModuleReference.Id => moduleDefinition.Id;
@@ -406,6 +411,11 @@ namespace GraphTraversal {
         }
 
         internal sealed partial class FormattableModuleThunk : FSharpFunc<Unit, FSharpValueOption<IFormattableModuleReference>> {
+            internal FormattableModuleThunk(WorkspaceSymbolIndexBuilder @this, ObjectSymbolIndexNode node)
+            {
+                this.@this = @this; this.node = node;
+            }
+
             public WorkspaceSymbolIndexBuilder @this;
             public ObjectSymbolIndexNode node;
 
@@ -437,6 +447,11 @@ namespace GraphTraversal {
         }
 
         internal sealed partial class SymbolObjectReference : IFormattableObjectReference {
+            internal SymbolObjectReference(ObjectSymbolIndexNode node, Lazy<FSharpValueOption<IFormattableModuleReference>> moduleOpt, Lazy<FSharpValueOption<string>> nameOpt)
+            {
+                this.node = node; this.moduleOpt = moduleOpt; this.nameOpt = nameOpt;
+            }
+
             public ObjectSymbolIndexNode node;
             public Lazy<FSharpValueOption<IFormattableModuleReference>> moduleOpt;
             public Lazy<FSharpValueOption<string>> nameOpt;
@@ -451,7 +466,7 @@ namespace GraphTraversal {
             /// </summary>
             FSharpValueOption<QualifiedName> IFormattableObjectReference.QualifiedName => FSharpValueOption<QualifiedName>.ValueNone;
 
-            FSharpValueOption<int> IFormattableObjectReference.Id => node.options.awz;
+            FSharpValueOption<int> IFormattableObjectReference.Id => node.options.id;
 
             ObjectType IFormattableObjectReference.Type => node.options.awx.Type;
         }
@@ -476,6 +491,11 @@ namespace GraphTraversal {
         }
 
         internal sealed partial class ObjectReferenceAdapter : IFormattableObjectReference {
+            internal ObjectReferenceAdapter(ObjectReference oref, Lazy<FSharpValueOption<string>> nameOpt)
+            {
+                this.oref = oref; this.nameOpt = nameOpt;
+            }
+
             public ObjectReference oref;
             public Lazy<FSharpValueOption<string>> nameOpt;
 

@@ -8,7 +8,7 @@ using Vallavan.Syntax;
 
 namespace GraphTraversal;
 
-internal static class IndexSearchHelpers
+internal static partial class IndexSearchHelpers
 {
     internal static void IndexDataItem (ObjectSymbolIndexNodeBuilderData temp, QueryDataItemIndexNode<SymbolContext> item)
     {

@@ -271,7 +271,7 @@ namespace GraphTraversal
                 }
                 // A bare name (one identifier or fewer) matches a candidate declared without a
                 // namespace regardless of usings.
-                if (reference.qname.Identifiers.Length <= 1 && input.Namespace(candidate) == null)
+                if (((Reference.NameReference)reference).Item.Identifiers.Length <= 1 && input.Namespace(candidate) == null)
                 {
                     return FSharpValueOption<int>.NewValueSome(candidate);
                 }
@@ -413,7 +413,7 @@ namespace GraphTraversal
                 {
                     return true;
                 }
-                if (reference.qname.Identifiers.Length <= 1 && input.Namespace(candidate) == null)
+                if (((Reference.NameReference)reference).Item.Identifiers.Length <= 1 && input.Namespace(candidate) == null)
                 {
                     return true;
                 }

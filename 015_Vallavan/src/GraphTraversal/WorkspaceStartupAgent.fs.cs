@@ -22,6 +22,11 @@ namespace GraphTraversal
     [global::System.Serializable]
     internal sealed partial class MessageTryWithStep : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Control.AsyncActivation<Unit>, Microsoft.FSharp.Control.AsyncReturn>
     {
+        internal MessageTryWithStep(global::Vallavan.Index.WorkspaceStartupAgent @this, global::Vallavan.Index.WorkspaceStartupAgentMessage msg, FSharpAsync<Unit> computation)
+        {
+            this.@this = @this; this.msg = msg; this.computation = computation;
+        }
+
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Vallavan.Index.WorkspaceStartupAgent @this;
 
@@ -41,6 +46,11 @@ namespace GraphTraversal
     [global::System.Serializable]
     internal sealed partial class InternalErrorHandler : Microsoft.FSharp.Core.FSharpFunc<global::System.Diagnostics.Activity, Microsoft.FSharp.Control.FSharpAsync<Unit>>
     {
+        internal InternalErrorHandler(global::Vallavan.Index.WorkspaceStartupAgent @this, global::Vallavan.Index.WorkspaceStartupAgentMessage msg, FSharpOption<Exception> errorOpt)
+        {
+            this.@this = @this; this.msg = msg; this.errorOpt = errorOpt;
+        }
+
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Vallavan.Index.WorkspaceStartupAgent @this;
 
@@ -79,6 +89,11 @@ namespace GraphTraversal
     [global::System.Serializable]
     internal sealed partial class StopReplyHandler : Microsoft.FSharp.Core.FSharpFunc<Unit, Microsoft.FSharp.Control.FSharpAsync<Unit>>
     {
+        internal StopReplyHandler(global::Vallavan.Index.WorkspaceStartupAgent @this, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+        {
+            this.@this = @this; this.replyChannel = replyChannel;
+        }
+
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Vallavan.Index.WorkspaceStartupAgent @this;
 
@@ -104,6 +119,11 @@ namespace GraphTraversal
     [global::System.Serializable]
     internal sealed partial class StopExceptionHandler : Microsoft.FSharp.Core.FSharpFunc<Exception, FSharpOption<Microsoft.FSharp.Control.FSharpAsync<Unit>>>
     {
+        internal StopExceptionHandler(global::Vallavan.Index.WorkspaceStartupAgent @this, global::Vallavan.Index.WorkspaceStartupAgentMessage msg)
+        {
+            this.@this = @this; this.msg = msg;
+        }
+
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Vallavan.Index.WorkspaceStartupAgent @this;
 
@@ -120,6 +140,11 @@ namespace GraphTraversal
     [global::System.Serializable]
     internal sealed partial class StopTryWithStep : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Control.AsyncActivation<Unit>, Microsoft.FSharp.Control.AsyncReturn>
     {
+        internal StopTryWithStep(global::Vallavan.Index.WorkspaceStartupAgent @this, global::Vallavan.Index.WorkspaceStartupAgentMessage msg, FSharpAsync<Unit> computation)
+        {
+            this.@this = @this; this.msg = msg; this.computation = computation;
+        }
+
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Vallavan.Index.WorkspaceStartupAgent @this;
 
@@ -139,6 +164,11 @@ namespace GraphTraversal
     [global::System.Serializable]
     internal sealed partial class StopActivityHandler : Microsoft.FSharp.Core.FSharpFunc<global::System.Diagnostics.Activity, Microsoft.FSharp.Control.FSharpAsync<Unit>>
     {
+        internal StopActivityHandler(global::Vallavan.Index.WorkspaceStartupAgent @this, global::Vallavan.Index.WorkspaceStartupAgentMessage msg, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+        {
+            this.@this = @this; this.msg = msg; this.replyChannel = replyChannel;
+        }
+
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Vallavan.Index.WorkspaceStartupAgent @this;
 
@@ -159,6 +189,11 @@ namespace GraphTraversal
     [global::System.Serializable]
     internal sealed partial class MessageDispatcher : Microsoft.FSharp.Core.FSharpFunc<Unit, Microsoft.FSharp.Control.FSharpAsync<Unit>>
     {
+        internal MessageDispatcher(global::Vallavan.Index.WorkspaceStartupAgent @this, global::Microsoft.FSharp.Control.FSharpMailboxProcessor<global::Vallavan.Index.WorkspaceStartupAgentMessage> inbox, global::Vallavan.Index.WorkspaceStartupAgentMessage msg, bool canProcessMessage)
+        {
+            this.@this = @this; this.inbox = inbox; this.msg = msg; this.canProcessMessage = canProcessMessage;
+        }
+
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Vallavan.Index.WorkspaceStartupAgent @this;
 
@@ -292,6 +327,11 @@ namespace GraphTraversal
     [global::System.Serializable]
     internal sealed partial class MessageLoopHandler : Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Index.WorkspaceStartupAgentMessage, Microsoft.FSharp.Control.FSharpAsync<Unit>>
     {
+        internal MessageLoopHandler(global::Vallavan.Index.WorkspaceStartupAgent @this, global::Microsoft.FSharp.Control.FSharpMailboxProcessor<global::Vallavan.Index.WorkspaceStartupAgentMessage> inbox)
+        {
+            this.@this = @this; this.inbox = inbox;
+        }
+
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Vallavan.Index.WorkspaceStartupAgent @this;
 
@@ -352,6 +392,11 @@ namespace GraphTraversal
     [global::System.Serializable]
     internal sealed partial class ReceiveStep : Microsoft.FSharp.Core.FSharpFunc<Unit, Microsoft.FSharp.Control.FSharpAsync<Unit>>
     {
+        internal ReceiveStep(global::Vallavan.Index.WorkspaceStartupAgent @this, global::Microsoft.FSharp.Control.FSharpMailboxProcessor<global::Vallavan.Index.WorkspaceStartupAgentMessage> inbox)
+        {
+            this.@this = @this; this.inbox = inbox;
+        }
+
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Vallavan.Index.WorkspaceStartupAgent @this;
 
@@ -373,6 +418,11 @@ namespace GraphTraversal
     [global::System.Serializable]
     internal sealed partial class ExitLogger : Microsoft.FSharp.Core.FSharpFunc<Unit, Microsoft.FSharp.Control.FSharpAsync<Unit>>
     {
+        internal ExitLogger(global::Vallavan.Index.WorkspaceStartupAgent @this)
+        {
+            this.@this = @this;
+        }
+
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Vallavan.Index.WorkspaceStartupAgent @this;
 
@@ -425,6 +475,11 @@ namespace GraphTraversal
     [global::System.Serializable]
     internal sealed partial class AgentLoopBody : Microsoft.FSharp.Core.FSharpFunc<global::System.IDisposable, Microsoft.FSharp.Control.FSharpAsync<Unit>>
     {
+        internal AgentLoopBody(global::Vallavan.Index.WorkspaceStartupAgent @this, global::Microsoft.FSharp.Control.FSharpMailboxProcessor<global::Vallavan.Index.WorkspaceStartupAgentMessage> inbox)
+        {
+            this.@this = @this; this.inbox = inbox;
+        }
+
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Vallavan.Index.WorkspaceStartupAgent @this;
 

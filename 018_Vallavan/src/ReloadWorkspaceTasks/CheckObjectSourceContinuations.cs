@@ -113,7 +113,7 @@ namespace ReloadWorkspaceTasks
                 // Success depends only on this call returning without throwing. The returned tree
                 // is not put into the result. Any ParseException escapes to ParseExceptionHandler.
                 // Any other exception escapes further, to UnknownErrorHandler.
-                Vallavan.Syntax.NavObject navigation = Vallavan.ObjectParser.Parser.ParseObjectSource(source.sourceText);
+                global::Vallavan.Syntax.AlObject navigation = Vallavan.ObjectParser.Parser.ParseObjectSource(source.sourceText);
                 // An empty diagnostics list together with true is the shape of a clean check. The
                 // descriptor is included so callers get kind, id and name even on success.
                 Vallavan.Services.ModelContextProtocol.Tools.CheckObjectSourceMcpData.CheckObjectSourceResult result = new Vallavan.Services.ModelContextProtocol.Tools.CheckObjectSourceMcpData.CheckObjectSourceResult(true, descriptorInfo, Microsoft.FSharp.Collections.ListModule.Empty<Vallavan.Services.ModelContextProtocol.Tools.CheckObjectSourceMcpData.DiagnosticInfo>());
@@ -629,6 +629,10 @@ namespace ReloadWorkspaceTasks
             /// </summary>
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Core.CompilerServices.ResumptionFunc<global::IcedTasks.CancellableTaskBase.CancellableTaskBaseStateMachineData<global::Vallavan.Services.ModelContextProtocol.Data.McpData.Result<global::Vallavan.Services.ModelContextProtocol.Tools.CheckObjectSourceMcpData.CheckObjectSourceResult>, global::System.Runtime.CompilerServices.AsyncTaskMethodBuilder<global::Vallavan.Services.ModelContextProtocol.Data.McpData.Result<global::Vallavan.Services.ModelContextProtocol.Tools.CheckObjectSourceMcpData.CheckObjectSourceResult>>>> initialResumptionFunc;
+            internal ResumptionInfo(global::Microsoft.FSharp.Core.CompilerServices.ResumptionFunc<global::IcedTasks.CancellableTaskBase.CancellableTaskBaseStateMachineData<global::Vallavan.Services.ModelContextProtocol.Data.McpData.Result<global::Vallavan.Services.ModelContextProtocol.Tools.CheckObjectSourceMcpData.CheckObjectSourceResult>, global::System.Runtime.CompilerServices.AsyncTaskMethodBuilder<global::Vallavan.Services.ModelContextProtocol.Data.McpData.Result<global::Vallavan.Services.ModelContextProtocol.Tools.CheckObjectSourceMcpData.CheckObjectSourceResult>>>> initialResumptionFunc) : base(initialResumptionFunc)
+            {
+                this.initialResumptionFunc = initialResumptionFunc;
+            }
 
             /// <summary>
             /// A single step of the task. It completes the task, schedules a continuation, or

@@ -183,7 +183,7 @@ internal static class WorkspaceSymbolsStatusComparers
             return result;
         }
 
-        result = @this.refreshInProgress.CompareTo(objTemp.refreshInProgress);
+        result = @this.reloadActive.CompareTo(objTemp.reloadActive);
         if (result != 0)
         {
             return result;

@@ -395,7 +395,7 @@ namespace ReloadWorkspaceTasks
         int totalPaths = pathResult.PathLists.Length;
         // The 200 is the page size used when the request gives no paging. For example, with 30
         // paths found and offset 0, one page holds all 30 paths.
-        PageWindow<int, int> page = Vallavan.Services.ModelContextProtocol.Data.McpPagination.resolveWith(200, request.paging);
+        Vallavan.Services.ModelContextProtocol.Data.PageWindow<int, int> page = Vallavan.Services.ModelContextProtocol.Data.McpPagination.resolveWith(200, request.paging);
         // Paging is applied before the hops are mapped to edges. Only the paths on this page are
         // converted against the symbol index.
         FSharpList<FSharpList<Vallavan.Services.WorkspaceQuery.DependencyPathHop>> pagedPaths = Vallavan.Services.ModelContextProtocol.Data.McpPagination.apply<FSharpList<Vallavan.Services.WorkspaceQuery.DependencyPathHop>>(page.Limit, page.Offset, pathResult.PathLists);
@@ -711,6 +711,10 @@ namespace ReloadWorkspaceTasks
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public ResumptionFunc<CancellableTaskBase.CancellableTaskBaseStateMachineData<Vallavan.Services.ModelContextProtocol.Data.McpData.Result<Vallavan.Services.ModelContextProtocol.Tools.DependencyPathMcpData.FindDependencyPathsResult>, AsyncTaskMethodBuilder<Vallavan.Services.ModelContextProtocol.Data.McpData.Result<Vallavan.Services.ModelContextProtocol.Tools.DependencyPathMcpData.FindDependencyPathsResult>>>> initialResumptionFunc;
+      internal StateMachineResumer(ResumptionFunc<CancellableTaskBase.CancellableTaskBaseStateMachineData<Vallavan.Services.ModelContextProtocol.Data.McpData.Result<Vallavan.Services.ModelContextProtocol.Tools.DependencyPathMcpData.FindDependencyPathsResult>, AsyncTaskMethodBuilder<Vallavan.Services.ModelContextProtocol.Data.McpData.Result<Vallavan.Services.ModelContextProtocol.Tools.DependencyPathMcpData.FindDependencyPathsResult>>>> initialResumptionFunc) : base(initialResumptionFunc)
+      {
+          this.initialResumptionFunc = initialResumptionFunc;
+      }
 
       public override void MoveNext(ref ResumableStateMachine<CancellableTaskBase.CancellableTaskBaseStateMachineData<Vallavan.Services.ModelContextProtocol.Data.McpData.Result<Vallavan.Services.ModelContextProtocol.Tools.DependencyPathMcpData.FindDependencyPathsResult>, AsyncTaskMethodBuilder<Vallavan.Services.ModelContextProtocol.Data.McpData.Result<Vallavan.Services.ModelContextProtocol.Tools.DependencyPathMcpData.FindDependencyPathsResult>>>> sm)
       {

@@ -913,6 +913,10 @@ static partial class FeedbackRequestOps {
   {
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public ResumptionFunc<CancellableTaskBaseStateMachineData<Result<string>, AsyncTaskMethodBuilder<Result<string>>>> initialResumptionFunc;
+    internal ResumableRunner(ResumptionFunc<CancellableTaskBaseStateMachineData<Result<string>, AsyncTaskMethodBuilder<Result<string>>>> initialResumptionFunc) : base(initialResumptionFunc)
+    {
+        this.initialResumptionFunc = initialResumptionFunc;
+    }
     /// <summary>
     /// Runs one resume of the state machine. A true return completes the builder with Data.Result.
     /// A false return with a pending awaiter schedules the next MoveNext. Any exception faults the

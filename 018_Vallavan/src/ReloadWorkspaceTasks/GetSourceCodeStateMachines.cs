@@ -569,6 +569,7 @@ namespace ReloadWorkspaceTasks {
     [CompilationMapping(SourceConstructFlags.Closure)]
     internal sealed class StateMachineResumer : ResumptionDynamicInfo<CancellableTaskBase.CancellableTaskBaseStateMachineData<McpData.Result<GetSourceCodeMcpData.GetSourceCodeResult>, AsyncTaskMethodBuilder<McpData.Result<GetSourceCodeMcpData.GetSourceCodeResult>>>> {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)] public ResumptionFunc<CancellableTaskBase.CancellableTaskBaseStateMachineData<McpData.Result<GetSourceCodeMcpData.GetSourceCodeResult>, AsyncTaskMethodBuilder<McpData.Result<GetSourceCodeMcpData.GetSourceCodeResult>>>> initialResumptionFunc;
+      internal StateMachineResumer(ResumptionFunc<CancellableTaskBase.CancellableTaskBaseStateMachineData<McpData.Result<GetSourceCodeMcpData.GetSourceCodeResult>, AsyncTaskMethodBuilder<McpData.Result<GetSourceCodeMcpData.GetSourceCodeResult>>>> initialResumptionFunc) : base(initialResumptionFunc) { this.initialResumptionFunc = initialResumptionFunc; }
 
       /// <summary>
       /// Drives one step of the resumable code. It completes the builder, schedules a resume on the

@@ -31,9 +31,8 @@ namespace ReloadWorkspaceTasks
             // Cons builds the list front to back, so the order here is the order in which the list
             // is enumerated.
             ExemptToolList = FSharpList<string>.Cons("reload_workspace", FSharpList<string>.Cons("submit_mcp_feedback", FSharpList<string>.Cons("list_resources", FSharpList<string>.Cons("read_resource", FSharpList<string>.Empty))));
-            // The set is filled from McpReadinessFilter.AllowListEntries and not from
-            // ExemptToolList, so a change to one does not change the other.
-            ExemptToolSet = new FSharpSet<string>(McpReadinessFilter.AllowListEntries);
+            // The set holds the same names as ExemptToolList, for membership tests.
+            ExemptToolSet = new FSharpSet<string>(ExemptToolList);
         }
     }
 }

@@ -352,6 +352,9 @@ public partial struct PrismPath : IEquatable<PrismPath>, IStructuralEquatable
 
     public string DebuggerDisplay => this.ToUriString(true);
 
+    /// <summary>Readable form: the steps in debugger form, joined by " › ".</summary>
+    public string PrettyPrinted() => string.Join(" › ", System.Linq.Enumerable.Select(steps, s => s.DebuggerDisplay));
+
     /// <summary>
     /// Uri uses the non-canonical string, while CanonicalUri passes true to ToUriString; the two
     /// may differ for the same path.

@@ -149,5 +149,80 @@ namespace Vallavan.Syntax.Xliff
 
         private static System.Collections.Generic.IEnumerable<XmlNode> Descendants(XmlNode node) =>
             node.Children.SelectMany(c => Descendants(c).Prepend(c));
+
+        /// <summary>
+        /// The translation units of the accepted files whose id and source text pass the options,
+        /// read one at a time as the sequence is pulled. Each unit's file carries no body (Unknown)
+        /// and no object set.
+        /// </summary>
+        public static FSharp.Control.IAsyncEnumerable<XliffTranslationUnitParseResult> ParseTranslationUnitsAsync(System.IO.Stream xliffStream, TranslationSearchOptions options) =>
+            FSharp.Control.AsyncSeq.ofSeq(ReadTranslationUnits(xliffStream, options));
+
+        private static System.Collections.Generic.IEnumerable<XliffTranslationUnitParseResult> ReadTranslationUnits(System.IO.Stream xliffStream, TranslationSearchOptions options)
+        {
+            using var reader = System.Xml.XmlReader.Create(xliffStream, new System.Xml.XmlReaderSettings { DtdProcessing = System.Xml.DtdProcessing.Prohibit });
+            XliffFile file = null;
+            reader.MoveToContent();
+            while (!reader.EOF)
+            {
+                if (reader.NodeType != System.Xml.XmlNodeType.Element || reader.NamespaceURI != XliffTerms.NamespaceUri)
+                {
+                    reader.Read();
+                }
+                else if (reader.LocalName == XliffTerms.File.LocalName)
+                {
+                    file = TryReadFileHeader(reader, options);
+                    // A rejected file is skipped whole, its units included.
+                    if (file is null) reader.Skip(); else reader.Read();
+                }
+                else if (reader.LocalName == XliffTerms.TransUnit.LocalName)
+                {
+                    var unit = XliffDomParser.ParseTranslationUnit((XElement)XNode.ReadFrom(reader));
+                    if (file is not null && AcceptsTranslationId(options.TranslationIds, unit.Id) && options.SourceTexts.Accepts(unit.Source.Text))
+                        yield return new XliffTranslationUnitParseResult(unit, file);
+                }
+                else
+                {
+                    reader.Read();
+                }
+            }
+        }
+
+        private static XliffFile TryReadFileHeader(System.Xml.XmlReader reader, TranslationSearchOptions options)
+        {
+            var original = reader.GetAttribute("original");
+            var sourceLanguage = LanguageTagModule.WithDefault(LanguageTagModule.DefaultXliffSourceLanguage, new LanguageTag(reader.GetAttribute("source-language")));
+            var targetText = reader.GetAttribute("target-language");
+            var targetLanguage = targetText is null ? FSharpValueOption<LanguageTag>.ValueNone : FSharpValueOption<LanguageTag>.NewValueSome(new LanguageTag(targetText));
+            if (!options.Originals.Accepts(original.AsSpan()) || !options.SourceLanguages.Accepts(sourceLanguage) || !options.TargetLanguages.AcceptsOptional(targetLanguage))
+                return null;
+            return new XliffFile(original, sourceLanguage, reader.GetAttribute("datatype"), targetLanguage, SnapshotHashSet<TranslationNodeId>.Empty, XliffBody.Unknown);
+        }
+
+        /// <summary>
+        /// RootChildrenOrSelf accepts the ids whose first (object) node is the given node;
+        /// ChildrenOrSelf the ids that start with the given id. An id that does not parse is not
+        /// accepted by either.
+        /// </summary>
+        private static bool AcceptsTranslationId(AcceptedTranslationIds accepted, string id)
+        {
+            if (accepted.IsAll) return true;
+            if (id is null) return false;
+            try
+            {
+                var nodes = id.Split(" - ");
+                if (accepted is AcceptedTranslationIds.RootChildrenOrSelf root)
+                    return TranslationNodeIdParser.Parse(nodes[0].AsSpan()).Equals(root.Item);
+                var prefix = ((AcceptedTranslationIds.ChildrenOrSelf)accepted).Item.Nodes;
+                if (nodes.Length < prefix.Length) return false;
+                for (int i = 0; i < prefix.Length; i++)
+                    if (!TranslationNodeIdParser.Parse(nodes[i].AsSpan()).Equals(prefix[i])) return false;
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
     }
 }

@@ -51,9 +51,9 @@ namespace MirrorSupport {
             public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Invoke(Vallavan.Syntax.ObjectDescriptor odesc) {
                 var builder = AsyncSeqExtensions.asyncSeq;
                 FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> head;
-                // Tag 0 marks a reference that may also be built in; dropping it from the set
+                // A table reference may also be built in; dropping it from the set
                 // keeps it from being listed a second time.
-                if (odesc.Reference.Tag == 0) {
+                if (odesc.Reference.Type == ObjectType.Table) {
                     intrinsicTableReferences.Remove(odesc.Reference);
                     head = AsyncSeq.empty<Vallavan.Syntax.ObjectDescriptor>();
                 }

@@ -1372,7 +1372,7 @@ internal static partial class AgentAsyncHelpers
           OpenTelemetryExtensions.SetTag(mailboxProcessorActivity, "scope.path",
           @this.options.scopePath.Name);
           FSharpAsync<Unit> computation1;
-          var resolved = @this.options.status.resolvedModule;
+          var resolved = @this.options.status.resolution;
           if (resolved.IsSome)
             {
              var resolvedModule = resolved.Item;

@@ -354,8 +354,8 @@ namespace PackageCacheAsync
         internal static void DeleteCommitArtifacts(PackageCacheAgent @this, FilePath path, FileName commitFileName, Unit unitVar0)
         {
             PackageCacheAgent @this_ = @this;
-            @this_.Options.Runtime.Delete(commitFileName, PathRecursionDepth.Bottom);
-            @this_.Options.Runtime.Delete(FileName.NewDirectory(path), PathRecursionDepth.Bottom);
+            @this_.Options.FileProvider.Delete(commitFileName, PathRecursionDepth.Bottom);
+            @this_.Options.FileProvider.Delete(FileName.NewDirectory(path), PathRecursionDepth.Bottom);
         }
 
         /// <summary>

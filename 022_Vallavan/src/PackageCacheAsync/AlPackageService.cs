@@ -226,7 +226,8 @@ namespace PackageCacheAsync
 				{
 					if (settingsFileAccessor.Exists)
 					{
-						VsCodeSettings settings = VsCodeSettingsSerializer.Deserialize(settingsFileAccessor);
+						using System.IO.Stream settingsStream = settingsFileAccessor.OpenRead();
+						VsCodeSettings settings = VsCodeSettingsSerializer.Deserialize(settingsStream);
 						return settings.alPackageCachePathValue;
 					}
 				}
@@ -234,7 +235,7 @@ namespace PackageCacheAsync
 				{
 					// The message logs only the file name and the resolver's name, not the
 					// exception text in the template.
-					ILoggerExtensions.LogException(resolver.options.logger, e, "{resolver:l} failed trying to process {path}.", new object[] { resolver.name, settingsFilePath.Name });
+					ILoggerExtensions.LogException(resolver.options.LogSink, e, "{resolver:l} failed trying to process {path}.", new object[] { resolver.name, settingsFilePath.Name });
 				}
 				return null;
 			}

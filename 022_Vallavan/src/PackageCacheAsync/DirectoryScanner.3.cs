@@ -336,10 +336,10 @@ namespace PackageCacheAsync {
                 // The copy reads from the current position, so the stream is rewound to the start
                 // here; otherwise it would sit at the end after writing and copy nothing.
                 recorder.tempOutputStream.Position = 0L;
-                // The destination stream comes from options.cni and is wrapped in Using, so it is
+                // The destination stream comes from options.createOutputStream and is wrapped in Using, so it is
                 // disposed once the copy finishes or fails. It is opened only after the whole
                 // CodeWorkspace element has been written and flushed.
-                return global::Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Using<global::System.IO.Stream, global::Microsoft.FSharp.Core.Unit>(recorder.options.cni.Invoke(null), new global::PackageCacheAsync.DirectoryScanner.CopyTempStreamToOutput(recorder));
+                return global::Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Using<global::System.IO.Stream, global::Microsoft.FSharp.Core.Unit>(recorder.options.createOutputStream.Invoke(null), new global::PackageCacheAsync.DirectoryScanner.CopyTempStreamToOutput(recorder));
             }
         }
 

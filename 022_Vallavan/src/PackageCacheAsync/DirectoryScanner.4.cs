@@ -16,7 +16,7 @@ namespace PackageCacheAsync
     {
       public override FSharpAsync<Unit> Invoke(Activity _arg36)
       {
-        var workspaceDefinition = global::Vallavan.Workspace.WorkspaceDefinitionParser.ParseWorkspaceDefinitionFile(codeWorkspacePath);
+        var workspaceDefinition = FSharpAsync.RunSynchronously(global::Vallavan.Workspace.WorkspaceDefinitionParser.ParseWorkspaceDefinitionFileAsync(codeWorkspacePath), null, null);
         var def = workspaceDefinition.workspaceResult;
         FSharpResult<WorkspaceDefinition, Exception> fSharpResult = def;
         // A nonzero tag is the Error case of the F# result; only tag zero carries a workspace

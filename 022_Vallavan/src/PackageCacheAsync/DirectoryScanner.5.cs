@@ -7,6 +7,18 @@ using Vallavan.FileSystem;
 namespace PackageCacheAsync;
 internal static partial class DirectoryScanner
 {
+/// <summary>
+/// The code workspace a context lies in: a workspace context names its own, a package cache
+/// context the one of its parent context, any other context none.
+/// </summary>
+internal static FSharpOption<WorkspaceDefinition> WorkspaceDefinitionOf(DirectoryContext context)
+{
+    if (context is DirectoryContext.Workspace workspace)
+        return FSharpOption<WorkspaceDefinition>.Some(workspace.item.Workspace);
+    if (context is DirectoryContext.PackageCache packageCache && packageCache.item.Parent is { } parent)
+        return WorkspaceDefinitionOf(parent.Value);
+    return null;
+}
 internal sealed partial class AsyncBindStep : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]internal AsyncBindStep(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
@@ -30,6 +42,14 @@ public FilePath source;
 public string contextualPackageCachePath;
 [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]public WorkspaceRecorder @this;
 public FilePath resolvedAlPackagesPath;
+internal PackageWriteStep(DirectoryContext context, FilePath source, string contextualPackageCachePath, WorkspaceRecorder @this, FilePath resolvedAlPackagesPath)
+{
+this.context = context;
+this.source = source;
+this.contextualPackageCachePath = contextualPackageCachePath;
+this.@this = @this;
+this.resolvedAlPackagesPath = resolvedAlPackagesPath;
+}
 public override FSharpAsync<Unit> Invoke(Unit unitVar)
 {
         // These three attributes are written before the coverage and file-kind checks, so every
@@ -38,7 +58,7 @@ public override FSharpAsync<Unit> Invoke(Unit unitVar)
         @this.writeAttr("source", source.Name);
         @this.writeAttr("name", contextualPackageCachePath);
         @this.writeAttr("resolvedName", resolvedAlPackagesPath.Name);
-        var a = context.WorkspaceDefinition;
+        var a = WorkspaceDefinitionOf(context);
         // A null workspace definition means there are no workspace folders to test against, so the
         // path goes straight to the file-kind check.
         if (a is not null)
@@ -56,7 +76,7 @@ public override FSharpAsync<Unit> Invoke(Unit unitVar)
         }
         // A path with none of the configured file kinds, searched recursively, is recorded but not
         // scanned.
-        if (!WorkspaceRecorderUtils.ContainsFileKindsRecurse(resolvedAlPackagesPath, @this.options.cng))
+        if (!WorkspaceRecorderUtils.ContainsFileKindsRecurse(resolvedAlPackagesPath, @this.options.fileKindFilter))
         {
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
         }
@@ -117,6 +137,14 @@ public FilePath filePath;
 public FilePath source;
 public string contextualPackageCachePath;
 [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]public WorkspaceRecorder @this;
+internal WriteCachePathElementStep(DirectoryContext context, FilePath filePath, FilePath source, string contextualPackageCachePath, WorkspaceRecorder @this)
+{
+this.context = context;
+this.filePath = filePath;
+this.source = source;
+this.contextualPackageCachePath = contextualPackageCachePath;
+this.@this = @this;
+}
 public override FSharpAsync<Unit> Invoke(Unit unitVar)
 {
         // This resolves one cache path entry and writes a single "AlPackageCachePath" element for
@@ -184,6 +212,13 @@ internal sealed class ContextualPathStep : FSharpFunc<string, FSharpAsync<Unit>>
 [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]public DirectoryContext context;
 [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]public FilePath filePath;
 public FilePath source;
+internal ContextualPathStep(WorkspaceRecorder @this, DirectoryContext context, FilePath filePath, FilePath source)
+{
+this.@this = @this;
+this.context = context;
+this.filePath = filePath;
+this.source = source;
+}
 /// <summary>
 /// This handles one raw cache path string from the setting. Each entry is processed by
 /// ScanWithCachePath, then reduced to unit.
@@ -204,6 +239,14 @@ internal sealed class ForEachCachePathStep : FSharpFunc<Unit, FSharpAsync<Unit>>
 [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]public FilePath filePath;
 public FilePath source;
 public AlPackageCachePathSetting setting;
+internal ForEachCachePathStep(WorkspaceRecorder @this, DirectoryContext context, FilePath filePath, FilePath source, AlPackageCachePathSetting setting)
+{
+this.@this = @this;
+this.context = context;
+this.filePath = filePath;
+this.source = source;
+this.setting = setting;
+}
 /// <summary>
 /// The async For loop runs the entries one at a time, in the setting's order. An empty list writes
 /// nothing.
@@ -249,6 +292,12 @@ internal sealed class SettingsApplier : FSharpFunc<VsCodeSettings, FSharpAsync<U
 [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]public WorkspaceRecorder @this;
 public DirectoryContext context;
 public FilePath filePath;
+internal SettingsApplier(WorkspaceRecorder @this, DirectoryContext context, FilePath filePath)
+{
+this.@this = @this;
+this.context = context;
+this.filePath = filePath;
+}
 public override FSharpAsync<Unit> Invoke(VsCodeSettings vsCodeSettings)
 {
         // A null value means the editor settings have no package cache path, so nothing is

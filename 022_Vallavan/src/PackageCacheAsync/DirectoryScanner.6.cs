@@ -66,7 +66,7 @@ internal static partial class DirectoryScanner {
     /// it even when nothing further happens.
     /// </summary>
     public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileEntry fileEntry) {
-      var rw = this.@this.options.cnh;
+      var rw = this.@this.options.useRelativePaths;
       this.@this.writeFileEntry(fileEntry, rw);
       // Applies only when the directory that holds this file is itself detected as a code
       // workspace and the file is a settings file. The file entry has already been written at this
@@ -238,7 +238,7 @@ internal static partial class DirectoryScanner {
     /// </summary>
     public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(string subdir) {
       var subdirPath = global::Vallavan.FileSystem.FilePath.New(new string[] { subdir });
-      if (global::Vallavan.Workspace.Recorder.WorkspaceRecorderUtils.ContainsFileKindsRecurse(subdirPath, this.@this.options.cng)) {
+      if (global::Vallavan.Workspace.Recorder.WorkspaceRecorderUtils.ContainsFileKindsRecurse(subdirPath, this.@this.options.fileKindFilter)) {
         var computation = this.@this.scanDirectoryAsync(subdirPath, subcontext);
         var func = global::PackageCacheAsync.DirectoryScanner.ReturnUnitAsync2.Singleton;
         return global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync((global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.Unit>, global::Microsoft.FSharp.Control.AsyncReturn>)new global::PackageCacheAsync.DirectoryScanner.SequenceUnitAsyncStep(computation, func));
@@ -366,7 +366,7 @@ internal static partial class DirectoryScanner {
       // only.
       FSharpOption<global::Vallavan.FileSystem.FilePath> option = directoryPath.TryParent;
       directoryKind = option is null ? FSharpValueOption<global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind>.ValueNone : global::Vallavan.Workspace.Recorder.WorkspaceRecorderUtils.DetectFileKind(option.Value.Name);
-      var topLevelWorkspaceSetupAsync = global::Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.For<global::System.Tuple<global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind, global::Vallavan.FileSystem.FilePath>>(global::Vallavan.Workspace.Recorder.WorkspaceRecorderUtils.ScanFilesTop(this.directoryPath, this.@this.options.cng), (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind, global::Vallavan.FileSystem.FilePath>, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>>)new global::PackageCacheAsync.DirectoryScanner.FileKindTupleHandler(this.@this, this.context, directoryKind));
+      var topLevelWorkspaceSetupAsync = global::Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.For<global::System.Tuple<global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind, global::Vallavan.FileSystem.FilePath>>(global::Vallavan.Workspace.Recorder.WorkspaceRecorderUtils.ScanFilesTop(this.directoryPath, this.@this.options.fileKindFilter), (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Vallavan.Workspace.Recorder.WorkspaceRecorderFileKind, global::Vallavan.FileSystem.FilePath>, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>>)new global::PackageCacheAsync.DirectoryScanner.FileKindTupleHandler(this.@this, this.context, directoryKind));
       // Delayed so the subfolder listing is taken only after the top-level files finish, not when
       // the pipeline is built.
       var part2 = global::Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<global::Microsoft.FSharp.Core.Unit>((global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>>)new global::PackageCacheAsync.DirectoryScanner.DirectoryContextScan(this.@this, directoryPath, context, directoryContainsAppJson));

@@ -97,7 +97,7 @@ internal static partial class DiscoveryClosures {
       // The options' ckp function is invoked eagerly, when the activity body runs, not when the
       // returned async starts. The Started event is therefore reported before the agent's state is
       // read in StartIfInitial.
-      Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> notifyStarted = this.Discovery.options.ckp.Invoke(Vallavan.Basis.Operation<Vallavan.Basis.PrismEvent>.NewStarted(Vallavan.Basis.PrismEvent.WorkspaceDiscoveryAgent));
+      Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> notifyStarted = this.Discovery.options.reactor.Invoke(Vallavan.Basis.Operation<Vallavan.Basis.PrismEvent>.NewStarted(Vallavan.Basis.PrismEvent.WorkspaceDiscoveryAgent));
       Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> startIfInitial = new StartIfInitial(this.Discovery);
       // The order is fixed: report Started first, then possibly send Start. Swapping the order
       // would let the agent run before the event is seen.
@@ -210,7 +210,7 @@ internal static partial class DiscoveryClosures {
       this.Discovery = discovery;
     }
     public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit unit) {
-      Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> notifyStopped = this.Discovery.options.ckp.Invoke(Vallavan.Basis.Operation<Vallavan.Basis.PrismEvent>.NewStopped(Vallavan.Basis.PrismEvent.WorkspaceDiscoveryAgent));
+      Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> notifyStopped = this.Discovery.options.reactor.Invoke(Vallavan.Basis.Operation<Vallavan.Basis.PrismEvent>.NewStopped(Vallavan.Basis.PrismEvent.WorkspaceDiscoveryAgent));
       Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> continuation = ZeroAsyncFactory.ZeroAsyncFunc;
       return Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<Microsoft.FSharp.Core.Unit>((Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Control.AsyncActivation<Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Control.AsyncReturn>) new BindStoppedComputation(notifyStopped, continuation));
     }

@@ -74,7 +74,7 @@ internal static partial class DiscoveryClosures {
         public override FSharpAsync<Unit> Invoke(Unit unitVar) {
             // This only builds the async. The source file is not read until the returned
             // computation is started and bound below.
-            FSharpAsync<SourceFileInfo> computation = @this.options.fileProvider.CreateSourceFileInfoAsync(path, Guid.Empty, FSharpOption<bool>.Some(value: true));
+            FSharpAsync<SourceFileInfo> computation = Vallavan.Workspace.IFileProviderExtensions.CreateSourceFileInfoAsync(@this.options.fileProvider, path, Guid.Empty, FSharpOption<bool>.Some(value: true));
             FSharpFunc<SourceFileInfo, FSharpAsync<Unit>> binder = new ModuleParseContinuation(inbox, settingResolution, path, len);
             // MakeAsync delays the bind, so creating this closure does no I/O. Starting the async
             // twice would read and parse the file twice.
@@ -179,7 +179,7 @@ internal static partial class DiscoveryClosures {
         public override FSharpAsync<Unit> Invoke(Unit unitVar) {
             long v;
             try {
-                FSharpOption<long> fSharpOption = agent.options.fileProvider.TryGetFileLength(path);
+                FSharpOption<long> fSharpOption = Vallavan.FileSystem.IFileProviderExtensions.TryGetFileLength(agent.options.fileProvider, path);
                 // A missing length (None) becomes -1 and a failed lookup becomes -2, so later
                 // checks and the activity tag can tell "no length" apart from "lookup threw".
                 // Neither value is a real file length.

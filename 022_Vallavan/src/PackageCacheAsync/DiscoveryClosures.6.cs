@@ -357,7 +357,7 @@ namespace PackageCacheAsync
                 // The reported version is the highest resolved version, not the raw moduleVersion.
                 Version version = ModuleExtensions.getHighestResolvedVersion(agent.Module);
                 FSharpOption<FileName> packageFile =
-                    agent.FileProvider.TryGetPackageFile(FileName.NewDirectory(agent.LocalPath));
+                    TryGetPackageFile(agent.FileProvider, FileName.NewDirectory(agent.LocalPath));
                 FSharpOption<FilePath> packagePath =
                     packageFile is { } file ? FSharpOption<FilePath>.Some(file.Value.Path) : null;
 

@@ -56,7 +56,7 @@ namespace PackageCacheAsync {
         // The ModuleDiscoveryCompleted event is raised and awaited before the discovery map is
         // read, so subscribers see module discovery as finished before dependency resolution
         // begins.
-        var startImmediate = this.@this.onDiscovery.TriggerAsync(WorkspaceDiscovery.ModuleDiscoveryCompleted, (Unit)null);
+        var startImmediate = this.@this.onDiscovery.TriggerAsync(WorkspaceDiscovery.ModuleDiscoveryCompleted, null);
         FSharpFunc<Unit, FSharpAsync<Unit>> binder = (new DiscoveryMapContinuation(this.@this, cancelCts, discoveryMap, handleProcessDependenciesActivity));
         return AsyncPrimitives.MakeAsync<Unit>(new AsyncBindStep(startImmediate, binder));
       }

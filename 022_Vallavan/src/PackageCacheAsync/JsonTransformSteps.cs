@@ -6,6 +6,29 @@ namespace PackageCacheAsync
   internal static class JsonTransformSteps
   {
     /// <summary>
+    /// Rewrites the "al.packageCachePath" setting of a settings object in place: a single string
+    /// or each string of an array goes through the transform. Other shapes stay as they are.
+    /// </summary>
+    internal static void TransformPackageCachePath(global::System.Text.Json.Nodes.JsonNode settingsNode, FSharpFunc<string, string> transform)
+    {
+      if (settingsNode is not global::System.Text.Json.Nodes.JsonObject settings
+          || !settings.TryGetPropertyValue("al.packageCachePath", out var value) || value is null)
+        return;
+      if (value is global::System.Text.Json.Nodes.JsonValue single && single.TryGetValue<string>(out var path))
+      {
+        settings["al.packageCachePath"] = global::System.Text.Json.Nodes.JsonValue.Create(transform.Invoke(path));
+      }
+      else if (value is global::System.Text.Json.Nodes.JsonArray array)
+      {
+        for (int i = 0; i < array.Count; i++)
+        {
+          if (array[i] is global::System.Text.Json.Nodes.JsonValue item && item.TryGetValue<string>(out var itemPath))
+            array[i] = global::System.Text.Json.Nodes.JsonValue.Create(transform.Invoke(itemPath));
+        }
+      }
+    }
+
+    /// <summary>
     /// A step that completes straight away with unit. It is used as the continuation after the
     /// serializer task, so the write's result is plain unit.
     /// </summary>
@@ -177,7 +200,7 @@ namespace PackageCacheAsync
         {
           // This edits the section in place inside rootNode. That is why the root, not the
           // section, is serialized below, and the output keeps every other property.
-          global::Vallavan.Workspace.AlPackageCachePathJsonTransformer.Transform(settingsNode, transform);
+          TransformPackageCachePath(settingsNode, transform);
         }
         // Zero is a no-op that completes at once. Sequencing it first only defers the write until
         // this async is run, rather than when it is built.

@@ -128,7 +128,7 @@ namespace PackageCacheAsync
                     @this.packageAgentsByFilePath = @this.packageAgentsByFilePath.Remove(agentKey);
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
-                Serilog.ILogger logger = @this.Options.ckv;
+                Serilog.ILogger logger = @this.Options.Logger;
                 string template = "{agent:l} could not remove disposed package cache agent {package}.";
                 string descriptor = @this.agentDescriptor;
                 FileName fileName = agent.FileName;
@@ -197,6 +197,10 @@ namespace PackageCacheAsync
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public PackageCacheAgent @this;
+            internal StopAgentStep(PackageCacheAgent @this)
+            {
+                this.@this = @this;
+            }
             public override FSharpAsync<Empty> Invoke(FilePath agentKey)
             {
                 // The indexer throws if the key is absent. The keys come from the snapshot taken
@@ -365,10 +369,10 @@ namespace PackageCacheAsync
             {
                 // The commit exception is logged with the path before deletion, so the cause
                 // survives even if the delete fails.
-                @this.Options.ckv.Information<string, string>(cex, "{agent:l} detected package with commit error; deleting package cache directory {path}.", @this.agentDescriptor, result.PathValue.Name);
+                @this.Options.Logger.Information<string, string>(cex, "{agent:l} detected package with commit error; deleting package cache directory {path}.", @this.agentDescriptor, result.PathValue.Name);
                 // The directory is deleted recursively down to the bottom level. If this throws,
                 // DeleteFaultedPackageHandler handles the error.
-                @this.Options.cks.Delete(FileName.NewDirectory(result.PathValue), PathRecursionDepth.Bottom);
+                @this.Options.FileProvider.Delete(FileName.NewDirectory(result.PathValue), PathRecursionDepth.Bottom);
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
             }
         }

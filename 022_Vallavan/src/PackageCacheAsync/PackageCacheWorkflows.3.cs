@@ -133,6 +133,12 @@ namespace PackageCacheAsync
             public PackageCacheAgent @this;
             public FSharpRef<int> packageCount;
 
+            internal ScanResultHandler(PackageCacheAgent @this, FSharpRef<int> packageCount)
+            {
+                this.@this = @this;
+                this.packageCount = packageCount;
+            }
+
             public override UnitAsync Invoke(PackageCacheScanResult result)
             {
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new StartPackageCacheModule(@this, packageCount, result));

@@ -70,7 +70,7 @@ namespace PackageCacheAsync
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
                 // The ":l" format writes the descriptor as a literal, without quotes.
-                this.@this.Options.LoggerInstance.Debug("{agent:l} exited", this.@this.agentDescriptor);
+                this.@this.Options.Logger.Debug("{agent:l} exited", this.@this.agentDescriptor);
                 return DefaultAsyncBuilder.Zero();
             }
         }
@@ -293,7 +293,7 @@ namespace PackageCacheAsync
                 // Subscribes to the mailbox Error event for as long as the Using scope lives, so
                 // processor exceptions are logged with the activity captured here; disposing the
                 // subscription unhooks the handler when the body completes.
-                var trigger = CommonExtensions.SubscribeToObservable(RuntimeHelpers.CreateEvent<FSharpHandler<Exception>, Exception>(new ErrorSubscription(inbox), new ErrorUnsubscription(inbox), HandlerFactory.Instance), new ProcessorErrorLogger(@this, mailboxProcessorActivity));
+                var trigger = CommonExtensions.SubscribeToObservable(Microsoft.FSharp.Core.CompilerServices.RuntimeHelpers.CreateEvent<FSharpHandler<Exception>, Exception>(new ErrorSubscription(inbox), new ErrorUnsubscription(inbox), HandlerFactory.Instance), new ProcessorErrorLogger(@this, mailboxProcessorActivity));
                 return DefaultAsyncBuilder.Using(trigger, new OnCancelScope(@this, self, inbox));
             }
         }

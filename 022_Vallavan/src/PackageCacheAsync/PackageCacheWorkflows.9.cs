@@ -109,7 +109,7 @@ namespace PackageCacheAsync
                 // The start message is sent only while the agent is still Initial; any other
                 // state, including Running or Stopped, yields a no-op Zero so a second start does
                 // not post a second Start message.
-                if (a.Equals(b, LanguagePrimitives.GenericEqualityComparer))
+                if (a.Equals(b))
                 {
                     // Posts a Start message carrying a reply channel and waits for the agent's
                     // reply; the null option means no timeout is passed, so this waits as long as
@@ -169,7 +169,7 @@ namespace PackageCacheAsync
             {
                 // The "started" event is published before the state check, so it fires on every
                 // start call even when the agent is not Initial and no Start message is sent.
-                FSharpAsync<Unit> a = Agent.Options.ckw.Invoke(Operation<PrismEvent>.NewStarted(PrismEvent.PackageCacheAgent));
+                FSharpAsync<Unit> a = Agent.Options.Reactor.Invoke(Operation<PrismEvent>.NewStarted(PrismEvent.PackageCacheAgent));
                 FSharpFunc<Unit, FSharpAsync<Unit>> b = new StartAgentIfInitial(Agent);
                 // The state is read only after the started event completes, inside
                 // StartAgentIfInitial, not when this activity begins.
@@ -334,7 +334,7 @@ namespace PackageCacheAsync
             }
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
-                FSharpAsync<Unit> a = Agent.Options.ckw.Invoke(Operation<PrismEvent>.NewStopped(PrismEvent.PackageCacheAgent));
+                FSharpAsync<Unit> a = Agent.Options.Reactor.Invoke(Operation<PrismEvent>.NewStopped(PrismEvent.PackageCacheAgent));
                 FSharpFunc<Unit, FSharpAsync<Unit>> b = UnitAfterStopFactory.UnitAfterStopInstance;
                 return AsyncPrimitives.MakeAsync<Unit>(new BindStoppedComputation(a, b));
             }
@@ -406,7 +406,7 @@ namespace PackageCacheAsync
                 FSharpAsync<Unit> a2;
                 // Stop is sent for every state except Stopped, so stopping an agent that never
                 // started still posts a Stop message and waits for its reply.
-                if (!a.Equals(b, LanguagePrimitives.GenericEqualityComparer))
+                if (!a.Equals(b))
                 {
                     // Same reply-waiting post as on start, with no timeout; the stopped event
                     // below is not published until this reply arrives.

@@ -179,7 +179,7 @@ internal static partial class PackageCacheWorkflows {
         public override bool Invoke(Unit unitVar) {
             PackageCacheAgentState state = this.@this.state;
             PackageCacheAgentState stopped = PackageCacheAgentState.Stopped;
-            return !state.Equals(stopped, LanguagePrimitives.GenericEqualityComparer);
+            return !state.Equals(stopped);
         }
     }
 
@@ -296,7 +296,7 @@ internal static partial class PackageCacheWorkflows {
             // "APPLICATION" also match.
             if (moduleRef is ModuleRef._Application) {
                 ModuleDefinition module = agent.Module;
-                if (String.Equals("Application", module.moduleName, StringComparison.OrdinalIgnoreCase)) {
+                if (string.Equals("Application", module.moduleName, StringComparison.OrdinalIgnoreCase)) {
                     // The write honours the caller's cancellation token. On a bounded, full
                     // channel it waits for room, so a slow reader holds up the whole walk over the
                     // agents.

@@ -351,10 +351,8 @@ namespace PackageCacheAsync
         /// </summary>
         static VersionConstraintHelpers()
         {
-            Vallavan.Workspace.TraceableVersionConstraintEqualityComparer.strictInstance = new Vallavan.Workspace.TraceableVersionConstraintEqualityComparer(Vallavan.Workspace.TraceableVersionConstraintEqualityComparerCriteria.Strict);
-            Vallavan.Workspace.TraceableVersionConstraintEqualityComparer.InitStage = 2;
-            Vallavan.Workspace.TraceableVersionConstraintEqualityComparer.justVersionConstraintsInstance = new Vallavan.Workspace.TraceableVersionConstraintEqualityComparer(Vallavan.Workspace.TraceableVersionConstraintEqualityComparerCriteria.JustVersionConstraints);
-            Vallavan.Workspace.TraceableVersionConstraintEqualityComparer.InitStage = 3;
+            Vallavan.Workspace.TraceableVersionConstraintEqualityComparer.strictInstance = new Vallavan.Workspace.TraceableVersionConstraintEqualityComparer(strict: true);
+            Vallavan.Workspace.TraceableVersionConstraintEqualityComparer.justVersionConstraintsInstance = new Vallavan.Workspace.TraceableVersionConstraintEqualityComparer(strict: false);
         }
         [System.Serializable()]
         internal sealed class WriteConstraintAction : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>
@@ -588,6 +586,29 @@ namespace PackageCacheAsync
             {
                 foreach (Vallavan.Workspace.TraceableVersionConstraint version in this.versions)
                     version.Write(this.writer);
+                return null;
+            }
+        }
+
+
+        [System.Serializable()]
+        internal sealed class WriteConstraintsSection : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>
+        {
+            public Vallavan.Workspace.ResolvableVersionConstraints @this;
+
+            public Vallavan.Basis.ILogWriter writer;
+
+            internal WriteConstraintsSection(Vallavan.Workspace.ResolvableVersionConstraints @this, Vallavan.Basis.ILogWriter writer)
+            {
+                this.@this = @this;
+                this.writer = writer;
+            }
+
+            /// <summary>Writes a heading with the number of constraints, then each constraint in a block.</summary>
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
+            {
+                Vallavan.Basis.ILogWriterExtensions.__n78acb6a3620f13e846893f4c(this.writer, $"Version constraints ({this.@this.item.Count}):");
+                Vallavan.Basis.ILogWriterExtensions.__ndc2204ae12ac5c7603b78f32(this.writer, new VersionConstraintHelpers.WriteVersionsSetAction(this.writer, this.@this.item));
                 return null;
             }
         }
@@ -999,7 +1020,7 @@ namespace PackageCacheAsync
 
             public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
             {
-                this.@this.target.ciy.Write(this.writer);
+                this.@this.target.versionConstraints.Write(this.writer);
                 return null;
             }
         }
@@ -1048,7 +1069,7 @@ namespace PackageCacheAsync
             {
                 // Adds the unsatisfiable constraint to the target before writing, so the log shows
                 // it alongside the target's existing constraints.
-                this.@this.target.ciy.Add(Microsoft.FSharp.Core.FSharpOption<Vallavan.Workspace.TraceableVersionConstraint>.Some(this.@this.versionConstraint)).Write(this.writer);
+                this.@this.target.versionConstraints.Add(Microsoft.FSharp.Core.FSharpOption<Vallavan.Workspace.TraceableVersionConstraint>.Some(this.@this.versionConstraint)).Write(this.writer);
                 return null;
             }
         }

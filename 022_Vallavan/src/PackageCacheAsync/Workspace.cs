@@ -158,6 +158,27 @@ return ListModule.Choose<FSharpOption<AlObject>, AlObject>(OptionIdentityFunc.In
 }
 
 [CompilationArgumentCounts(new int[] { 1, 0 })]
+public static FSharpList<AlObjectInfo> GetAlObjectInfos(WorkspaceFile a)
+{
+// Only a compilation unit that parsed holds objects; modules and failed units hold none.
+if (a is WorkspaceFile.CompilationUnitFile obj && obj.item.unitResult.Tag == 0)
+{
+return obj.item.unitResult.ResultValue.objects;
+}
+
+return FSharpList<AlObjectInfo>.Empty;
+}
+
+/// <summary>
+/// The stored form of an object info: its references, stamp and positions stay, the parsed
+/// object itself is dropped so it is not kept in memory.
+/// </summary>
+public static AlObjectInfo NormalizeAlObjectInfo(AlObjectInfo x)
+{
+return new AlObjectInfo(x.idRef, x.nameRef, x.stamp, x.startPos, x.stopPos, null);
+}
+
+[CompilationArgumentCounts(new int[] { 1, 0 })]
 public static ModuleDefinition GetModuleDefinition(ModuleDefinitionFile a)
 {
 FSharpResult<ModuleDefinition, Exception> result = a.moduleResult;
@@ -511,7 +532,7 @@ return false;
 
 /// <summary>
 /// Maps a path to a source ref only when the file was found. Only ".code-workspace" (relaxed
-/// strictness) and ".app" succeed. A found ".al" file still returns an error carrying ALFile. When
+/// strictness) and ".app" succeed. A found ".al" file still returns an error carrying CompilationUnitFile. When
 /// the file was not found, each known extension returns an error naming its source type, so the
 /// caller can report what was expected. Any other extension gives an error with no type.
 /// </summary>
@@ -531,7 +552,7 @@ return FSharpResult<WorkspaceSourceRef, FSharpOption<WorkspaceSourceType>>.NewOk
 
 if (path.HasExtension(".al", PathComparison.CaseInsensitive))
 {
-return FSharpResult<WorkspaceSourceRef, FSharpOption<WorkspaceSourceType>>.NewError(FSharpOption<WorkspaceSourceType>.Some(WorkspaceSourceType.ALFile));
+return FSharpResult<WorkspaceSourceRef, FSharpOption<WorkspaceSourceType>>.NewError(FSharpOption<WorkspaceSourceType>.Some(WorkspaceSourceType.CompilationUnitFile));
 }
 
 return FSharpResult<WorkspaceSourceRef, FSharpOption<WorkspaceSourceType>>.NewError(null);
@@ -539,17 +560,17 @@ return FSharpResult<WorkspaceSourceRef, FSharpOption<WorkspaceSourceType>>.NewEr
 
 if (path.HasExtension(".code-workspace", PathComparison.CaseInsensitive))
 {
-return FSharpResult<WorkspaceSourceRef, FSharpOption<WorkspaceSourceType>>.NewError(FSharpOption<WorkspaceSourceType>.Some(WorkspaceSourceType.Workspace));
+return FSharpResult<WorkspaceSourceRef, FSharpOption<WorkspaceSourceType>>.NewError(FSharpOption<WorkspaceSourceType>.Some(WorkspaceSourceType.CodeWorkspaceFile));
 }
 
 if (path.HasExtension(".app", PathComparison.CaseInsensitive))
 {
-return FSharpResult<WorkspaceSourceRef, FSharpOption<WorkspaceSourceType>>.NewError(FSharpOption<WorkspaceSourceType>.Some(WorkspaceSourceType.Package));
+return FSharpResult<WorkspaceSourceRef, FSharpOption<WorkspaceSourceType>>.NewError(FSharpOption<WorkspaceSourceType>.Some(WorkspaceSourceType.PackageFile));
 }
 
 if (path.HasExtension(".al", PathComparison.CaseInsensitive))
 {
-return FSharpResult<WorkspaceSourceRef, FSharpOption<WorkspaceSourceType>>.NewError(FSharpOption<WorkspaceSourceType>.Some(WorkspaceSourceType.ALFile));
+return FSharpResult<WorkspaceSourceRef, FSharpOption<WorkspaceSourceType>>.NewError(FSharpOption<WorkspaceSourceType>.Some(WorkspaceSourceType.CompilationUnitFile));
 }
 
 return FSharpResult<WorkspaceSourceRef, FSharpOption<WorkspaceSourceType>>.NewError(null);

@@ -41,9 +41,9 @@ namespace PackageCacheAsync
 
             public override FSharp.Control.IAsyncEnumerable<ResolvedModule> Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
-                // The cache is consulted only when ImportFromCache is set. Otherwise only
+                // The cache is consulted only when resolving with the package cache is on. Otherwise only
                 // discovered packages are candidates.
-                if (@this.options.ImportFromCache)
+                if (@this.options.isResolvingModulesUsingPackageCache)
                 {
                     return resolveFromPackageCache;
                 }
@@ -201,7 +201,7 @@ namespace PackageCacheAsync
                 {
                     // The indexer throws if the source module is not in requiredModules, so every
                     // flagged source module must already be registered.
-                    RequiredModuleStatus sourceStatus = @this.requiredModules[ModuleRef.NewModuleId(tvc.SourceModule.ModuleId)];
+                    RequiredModuleStatus sourceStatus = @this.requiredModules[ModuleRef.NewModuleId(tvc.SourceModule.moduleId)];
                     return sourceStatus.versionConstraints.HasModuleSource(ModuleSource.Workspace);
                 }
 
@@ -232,7 +232,7 @@ namespace PackageCacheAsync
                 // workspace constraint. Tag 2 also accepts one via a propagator constraint whose
                 // source module is itself workspace-constrained. Tag 3 accepts everything, and any
                 // other tag accepts only workspace-sourced candidates.
-                switch (@this.options.workspaceWide.Tag)
+                switch (@this.options.packageResolutionDepth.Tag)
                 {
                     case 1:
                         if (isWorkspaceSource)

@@ -140,7 +140,7 @@ internal static partial class DirectoryScanner
             // Open the output stream only after the snapshot is fully written, so the destination
             // is touched only once the temporary content is complete. The null argument is F#'s
             // unit value.
-            Stream outputStream = Recorder.options.cni.Invoke(null);
+            Stream outputStream = Recorder.options.createOutputStream.Invoke(null);
 
             FSharpFunc<Stream, FSharpAsync<Unit>> copyClosure = new CopyTempStreamClosure(Recorder);
 

@@ -47,7 +47,7 @@ internal sealed class DirectoryScanBody : global::Microsoft.FSharp.Core.FSharpFu
         string name;
         // With this option set, only the last path segment is recorded as the name; otherwise the
         // full name from the path is used.
-        if (this.@this.options.cnh) {
+        if (this.@this.options.useRelativePaths) {
             lastName = directoryPath.LastName;
             name = lastName.ToString();
         }

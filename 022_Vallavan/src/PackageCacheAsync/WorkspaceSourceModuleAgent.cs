@@ -396,7 +396,7 @@ public override FSharpAsync<Unit> Invoke(Unit _) {
 replyChannel.Reply(FSharpResult<Unit, Exception>.NewOk(null));
 // `Value` on an empty ValueOption throws. Start therefore requires the module context to hold a
 // resolved module, and the exception then goes to the start error handler.
-FilePath path = @this.options.moduleContext.resolvedModule.Value.path;
+FilePath path = @this.options.moduleStatus.resolution.Value.path;
 FSharpAsync<Unit> check;
 // A missing module definition file is only logged. Scanning still goes ahead with the resolved
 // module as it stands.
@@ -624,7 +624,7 @@ internal CompilationUnitParseResultHandler(WorkspaceSourceModuleAgent @this, Com
 public override FSharpAsync<Unit> Invoke(Activity _) {
 WorkspaceFile parsedFile = WorkspaceFile.NewCompilationUnitFile(@file);
 WorkspaceFile storedFile;
-if (@this.options.skipNormalization) {
+if (@this.options.keepObjectsInMemory) {
 storedFile = parsedFile;
 } else {
 storedFile = WorkspaceFileExtensions.NormalizeWorkspaceFile(parsedFile);
@@ -939,7 +939,7 @@ public override FSharpAsync<Unit> Invoke(Activity mailboxProcessorActivity) {
 // Tags the scope path always. The resolution tags below are added only when the module context
 // holds a resolved module.
 OpenTelemetryExtensions.TrySetTag(mailboxProcessorActivity, "scope.path", @this.options.scopePath.Name);
-FSharpValueOption<ResolvedModule> resolved = @this.options.moduleContext.resolvedModule;
+FSharpValueOption<ResolvedModule> resolved = @this.options.moduleStatus.resolution;
 FSharpAsync<Unit> tagging;
 if (resolved.IsSome) {
 ResolvedModule resolvedModule = resolved.Item;

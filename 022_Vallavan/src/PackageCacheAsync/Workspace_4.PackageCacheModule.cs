@@ -2266,6 +2266,14 @@ namespace PackageCacheAsync
             public FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox;
             public PackageSignature signature;
 
+            internal OpenArchiveResultHandler(PackageCacheModuleAgent @this, IFileAccessor packageAccessor, FSharpMailboxProcessor<PackageCacheModuleAgentMessage> inbox, PackageSignature signature)
+            {
+                this.@this = @this;
+                this.packageAccessor = packageAccessor;
+                this.inbox = inbox;
+                this.signature = signature;
+            }
+
             public override FSharpAsync<Unit> Invoke(FSharpResult<ZipArchive, Exception> archiveResult)
             {
                 if (archiveResult.IsError)

@@ -205,7 +205,7 @@ namespace PackageCacheHelpers
       /// </summary>
       public override Unit Invoke(PackageCacheAgentEvent ev)
       {
-        @this.options.bxn.Verbose<PackageCacheAgentEvent>("TempPackageCacheHelper.OnEvent: {event}", ev);
+        @this.options.Logger.Verbose<PackageCacheAgentEvent>("TempPackageCacheHelper.OnEvent: {event}", ev);
         return null;
       }
     }

@@ -122,7 +122,7 @@ namespace WorkspaceHelpers
                 if (@this is Vallavan.Workspace.Source.Access)
                 {
                     Vallavan.Workspace.Source.Access _Access = (Vallavan.Workspace.Source.Access)@this;
-                    var accessor = _Access.item;
+                    var accessor = _Access.Item;
                     // The token is read only when the computation runs, so it is whichever token
                     // the computation is eventually started with.
                     var computation = FSharpAsync.CancellationToken;
@@ -131,7 +131,7 @@ namespace WorkspaceHelpers
                     return res;
                 }
                 Vallavan.Workspace.Source.Text _Text = (Vallavan.Workspace.Source.Text)@this;
-                var text = _Text.item;
+                var text = _Text.Item;
                 FSharpFunc<AsyncActivation<string>, AsyncReturn> func = new AsyncSourceReaders.ConstantTextAsync(text);
                 res = AsyncPrimitives.MakeAsync<string>(func);
                 return res;

@@ -106,7 +106,7 @@ namespace IxdaRio.Reporting.Developer
                                     new Tuple<string, object>("TargetModule", record.TargetModule),
                                     new Tuple<string, object>("TargetObjectType", record.TargetObjectType),
                                     new Tuple<string, object>("TargetObjectName", record.TargetObjectName),
-                                    new Tuple<string, object>("TargetDeclRefType", record.TargetDeclarationReferenceType),
+                                    new Tuple<string, object>("TargetDeclRefType", record.TargetDeclRefType),
                                     new Tuple<string, object>("TargetId", record.TargetId),
                                     new Tuple<string, object>("TargetIdKey", record.TargetIdKey),
                                     new Tuple<string, object>("TargetDataType", record.TargetDataType),

@@ -31,6 +31,9 @@ namespace Vallavan.License
         /// fields are not part of the name.
         /// </summary>
         public string ProfileName => source + " " + name + " " + profile;
+
+        /// <summary>The product name, without source or profile.</summary>
+        public string Name => name;
     }
 
     [Serializable]

@@ -1,3 +1,5 @@
+using System.Windows;
+using System.Windows.Controls;
 using System.ComponentModel;
 using System.Windows.Automation;
 using System.Windows.Media;

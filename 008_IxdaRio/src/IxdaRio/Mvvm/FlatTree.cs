@@ -1,3 +1,6 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
 using System.Collections;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Xaml.Behaviors;
 using Serilog;
-using Vallavan.Mvvm;
 using Vallavan.Services;
 
 namespace IxdaRio.Mvvm;
@@ -136,7 +135,7 @@ public sealed class ListViewSelectionBehavior : Behavior<ListView>
     {
         // Compares by type name only. A subclass of TopViewModel does not match, and any other
         // type with that name does.
-        const string topViewModelName = nameof(TopViewModel);
+        const string topViewModelName = "TopViewModel";
 
         if (listViewItem?.DataContext?.GetType()?.Name == topViewModelName)
         {

@@ -1,3 +1,6 @@
+using System.Windows;
+using System.Globalization;
+using System.Windows.Data;
 using IxdaRio.Mvvm.ViewModels.Tree;
 
 namespace IxdaRio.Mvvm;

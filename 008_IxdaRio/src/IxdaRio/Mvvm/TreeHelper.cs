@@ -142,7 +142,7 @@ namespace IxdaRio.Mvvm
         /// Attempt to obtain the descendant element.
         /// http://stackoverflow.com/questions/3366866/finding-a-descendant-control-within-a-control-in-wpf
         /// </summary>
-        public static bool TryVisualDescendant<T>(DependencyObject obj, [NotNullWhen(true)] out T result) where T : DependencyObject
+        public static bool TryVisualDescendant<T>(this DependencyObject obj, [NotNullWhen(true)] out T result) where T : DependencyObject
         {
             result = FindVisualDescendant<T>(obj);
 

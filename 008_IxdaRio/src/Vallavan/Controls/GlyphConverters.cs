@@ -15,7 +15,7 @@ namespace Vallavan.Controls
         public GlyphSelectorConverter(GlyphChecker checker)
         {
             if (checker == null)
-                Log.Error($"GlyphSelectorConverter constructed with null instead of a GlyphChecker instance.");
+                Serilog.Log.Error($"GlyphSelectorConverter constructed with null instead of a GlyphChecker instance.");
 
             _checker = checker;
         }

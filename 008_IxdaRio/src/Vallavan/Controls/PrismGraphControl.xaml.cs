@@ -70,12 +70,12 @@ public partial class PrismGraphControl
             ;
 
     public IObservable<EventPattern<EventArgs>> LayoutStartedObservable =>
-        Observable.FromEventPattern(
+        Observable.FromEventPattern<EventHandler, EventArgs>(
             h => GraphViewer.LayoutStarted += h,
             h => GraphViewer.LayoutStarted -= h );
 
     public IObservable<EventPattern<EventArgs>> LayoutCompleteObservable =>
-        Observable.FromEventPattern(
+        Observable.FromEventPattern<EventHandler, EventArgs>(
             h => GraphViewer.LayoutComplete += h,
             h => GraphViewer.LayoutComplete -= h );
 

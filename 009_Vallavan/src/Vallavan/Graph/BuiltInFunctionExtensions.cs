@@ -393,6 +393,66 @@ namespace Vallavan.Graph
     }
 
     /// <summary>
+    /// The argument at the given position of a call's argument sequence, if there is one.
+    /// </summary>
+    internal static FSharpValueOption<Expression> TryArgument(FSharpValueOption<Expression> argsOpt, int index)
+    {
+      if (argsOpt.IsValueNone)
+        return FSharpValueOption<Expression>.ValueNone;
+      Expression rest = argsOpt.Item;
+      for (int i = 0; ; i++)
+        {
+          Expression current = rest is Expression.ExpressionSequence sequence ? sequence.Item.Item1 : rest;
+          if (i == index)
+            return current.IsExpressionEmpty ? FSharpValueOption<Expression>.ValueNone : FSharpValueOption<Expression>.NewValueSome(current);
+          if (rest is not Expression.ExpressionSequence next)
+            return FSharpValueOption<Expression>.ValueNone;
+          rest = next.Item.Item2;
+        }
+    }
+
+    /// <summary>
+    /// An object named by a literal argument: an id (<c>50000</c>) or a scoped name
+    /// (<c>Codeunit::"Sales-Post"</c>); any other expression is resolved only at run time.
+    /// </summary>
+    internal static FSharpValueOption<ObjectReference> TryObjectArgument(ObjectType objectType, FSharpValueOption<Expression> argsOpt, int index)
+    {
+      FSharpValueOption<Expression> argument = TryArgument(argsOpt, index);
+      if (argument.IsValueNone)
+        return FSharpValueOption<ObjectReference>.ValueNone;
+      Expression expression = argument.Item;
+      while (expression is Expression.BracketedExpression bracketed)
+        expression = bracketed.Item.Item1;
+      if (expression is Expression.Integer id)
+        return FSharpValueOption<ObjectReference>.NewValueSome(new ObjectReference(objectType, Reference.NewIdReference(id.Item.Item1)));
+      if (expression is Expression.BinaryOp { Item.Item2: BinaryOperator.Scope } scoped)
+        {
+          Expression name = scoped.Item.Item3;
+          if (name is Expression.Identifier identifier)
+            return FSharpValueOption<ObjectReference>.NewValueSome(new ObjectReference(objectType, Reference.NewNameReference(identifier.Item.Name)));
+          if (name is Expression.String text)
+            return FSharpValueOption<ObjectReference>.NewValueSome(new ObjectReference(objectType, Reference.NewNameReference(text.Item.Item1)));
+        }
+      return FSharpValueOption<ObjectReference>.ValueNone;
+    }
+
+    /// <summary>EnqueueBackgroundTask(var TaskId, CodeunitId, ...): the codeunit is the second argument.</summary>
+    internal static FSharpValueOption<ObjectReference> TryResolveEnqueueTaskReference(FSharpValueOption<Expression> argsOpt, Unit _) =>
+      TryObjectArgument(ObjectType.Codeunit, argsOpt, 1);
+
+    /// <summary>Codeunit.Run(Codeunit, ...): the codeunit is the first argument.</summary>
+    internal static FSharpValueOption<ObjectReference> TryResolveRunCallReference(FSharpValueOption<Expression> argsOpt, Unit _) =>
+      TryObjectArgument(ObjectType.Codeunit, argsOpt, 0);
+
+    /// <summary>Page.Run/RunModal(Page, ...): the page is the first argument.</summary>
+    internal static FSharpValueOption<ObjectReference> TryResolveRunReportCallReference(FSharpValueOption<Expression> argsOpt, Unit _) =>
+      TryObjectArgument(ObjectType.Page, argsOpt, 0);
+
+    /// <summary>StartSession(var SessionId, CodeunitId, ...): the codeunit is the second argument.</summary>
+    internal static FSharpValueOption<ObjectReference> TryResolveStartSessionReference(FSharpValueOption<Expression> argsOpt, Unit _) =>
+      TryObjectArgument(ObjectType.Codeunit, argsOpt, 1);
+
+    /// <summary>
     /// Resolves the object referenced by a `StartSession` call.
     /// </summary>
     public static FSharpValueOption<ObjectReference> TryResolveStartSession(BuiltInFunctionDefinition @this, FSharpValueOption<Expression> argsOpt)

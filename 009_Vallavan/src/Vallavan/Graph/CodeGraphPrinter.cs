@@ -51,6 +51,36 @@ namespace Vallavan.Graph
         }
 
         /// <summary>
+        /// One line per node, indented two spaces per level: id, label, then the object or syntax
+        /// name and, when asked, the position; the node's children follow it.
+        /// </summary>
+        internal static void PrintNodeTree(WorkspaceSymbolIndex workspaceSymbolIndex, StringBuilder sb, bool includePos, Forest<long, GraphNode> forest, int depth, long nodeId)
+        {
+            var line = new StringBuilder();
+            line.Append(' ', depth * 2);
+            line.Append(nodeId);
+            if (forest.Nodes.TryGetValue(nodeId, out var node))
+            {
+                line.Append(": ").Append(node.Label);
+                if (node.ObjectName.IsValueSome)
+                    line.Append(' ').Append(node.ObjectName.Item);
+                if (node is GraphNode.Syntax syntax)
+                {
+                    if (syntax._name.IsValueSome)
+                        line.Append(' ').Append(syntax._name.Item);
+                    if (includePos && syntax._position.IsValueSome)
+                        line.Append(" @").Append(syntax._position.Item);
+                }
+            }
+            StringBuilderOperators.op_PlusDivideEquals(sb, line.ToString());
+            if (forest.Topology.Children.TryGetValue(nodeId, out var children))
+            {
+                foreach (var child in children)
+                    PrintNodeTree(workspaceSymbolIndex, sb, includePos, forest, depth + 1, child);
+            }
+        }
+
+        /// <summary>
         /// Returns a delayed async workflow, so nothing is written until the caller runs the
         /// result. All arguments are captured in PrintTempFileBody.
         /// </summary>

@@ -83,6 +83,28 @@ public static partial class CodeGraphServiceExtensions {
 	}
 
 	/// <summary>
+	/// Sends the query and asks for the results as JSON.
+	/// </summary>
+	internal static FSharpAsync<SparqlResultsStream> ExecuteQueryStreamAsync(ICodeGraphService theService, string query) =>
+		theService.ExecuteSparqlAsync(query, SetModule.Singleton(SparqlResultsFormat.Json));
+
+	/// <summary>
+	/// The graph node of the declaration (else the identifier) with this local key in the object.
+	/// </summary>
+	public static FSharpValueOption<long> TryGetNodeIdFromKey(this ICodeGraphService theService,
+	                                                          int objectSymbol,
+	                                                          int localKey) {
+		var index = theService.Configuration.WorkspaceGraphIndex;
+		if (index.declarationIndices.TryGetValue(objectSymbol, out var declarations) && declarations.TryGetValue(localKey, out var declarationNode)) {
+			return FSharpValueOption<long>.NewValueSome(declarationNode);
+		}
+		if (index.identifierIndices.TryGetValue(objectSymbol, out var identifiers) && identifiers.TryGetValue(localKey, out var identifierNode)) {
+			return FSharpValueOption<long>.NewValueSome(identifierNode);
+		}
+		return FSharpValueOption<long>.ValueNone;
+	}
+
+	/// <summary>
 	/// Looks up a navigation key to find the corresponding graph node ID.
 	/// </summary>
 	/// <param name="key">The navigation key containing an object reference and optional local key.</param>
@@ -206,7 +228,7 @@ public static partial class CodeGraphServiceExtensions {
 									               // the same snapshot.
 									               var revObjectIndex = index.reverseObjectIndex;
 
-									               var query = SparqlQueries.ProceduralCommitsQuery.Text;
+									               var query = SparqlQueries.ProceduralCommitsQuery.Sparql;
 
 									               // Each commit row may map to zero or more results,
 									               // as decided by CommitShapeMapper.

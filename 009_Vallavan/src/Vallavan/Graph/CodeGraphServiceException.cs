@@ -19,3 +19,25 @@ public class CodeGraphServiceException : Exception
     {
     }
 }
+
+/// <summary>A service of the supervisor could not be started, stopped or restarted.</summary>
+[Serializable]
+[CompilationMapping(SourceConstructFlags.ObjectType)]
+public class CodeGraphServiceSupervisorException : CodeGraphServiceException
+{
+    public CodeGraphServiceSupervisorException(string message, FSharpOption<Exception> innerException)
+        : base(message, innerException)
+    {
+    }
+}
+
+/// <summary>A response came in a media type that is no known SPARQL results format.</summary>
+[Serializable]
+[CompilationMapping(SourceConstructFlags.ObjectType)]
+public class UnknownSparqlResultsFormatException : Exception
+{
+    public UnknownSparqlResultsFormatException(string message, Exception innerException)
+        : base(message, innerException)
+    {
+    }
+}

@@ -22,4 +22,12 @@ public sealed class CodeGraphTracker
     /// Each edge is stored as source id, label, target id, the same order as StartWriteEdge takes.
     /// </summary>
     internal ConcurrentBag<(long, EdgeLabel, long)> edges;
+
+    public CodeGraphTracker()
+    {
+        nodes = new ConcurrentBag<(NodeLabel, long)>();
+        edges = new ConcurrentBag<(long, EdgeLabel, long)>();
+    }
+
+    public void AddNode(NodeLabel label, long nodeId) => nodes.Add((label, nodeId));
 }

@@ -106,9 +106,9 @@ public static partial class CodeGraphWriterExtensions
   {
     @this.StartWriteNode(NodeLabel.Procedure);
     @this.WriteProperty(NodePropertyName.Name, id.Name);
-    // The access modifier is written only for non-private scopes. A private procedure has no
-    // AccessModifier property at all, rather than a "private" value.
-    if (!ps.IsPrivateProcedureScope)
+    // The access modifier is written only for scopes that name one. A global procedure has no
+    // AccessModifier property at all, rather than a "global" value.
+    if (!ps.IsGlobal)
     {
       @this.WriteProperty(NodePropertyName.AccessModifier, NodePropertyValues.ProcedureAccessModifier.ToSemanticString(ps));
     }
@@ -407,28 +407,28 @@ public static partial class CodeGraphWriterExtensions
     NodeLabel label;
     switch (manipulation)
     {
-      case TableManipulation.Create:
+      case TableManipulation.Insert:
         label = runTrigger.Tag switch
         {
-          ThreeValuedLogic.Tags.True => NodeLabel.CreateDispatchRunTrigger,
-          ThreeValuedLogic.Tags.False => NodeLabel.CreateDispatchSkipTrigger,
-          _ => NodeLabel.CreateDispatchUnknownTrigger,
+          ThreeValuedLogic.Tags.True => NodeLabel.InsertTrueDispatch,
+          ThreeValuedLogic.Tags.False => NodeLabel.InsertFalseDispatch,
+          _ => NodeLabel.InsertMaybeDispatch,
         };
         break;
       case TableManipulation.Modify:
         label = runTrigger.Tag switch
         {
-          ThreeValuedLogic.Tags.True => NodeLabel.ModifyDispatchRunTrigger,
-          ThreeValuedLogic.Tags.False => NodeLabel.ModifyDispatchSkipTrigger,
-          _ => NodeLabel.ModifyDispatchUnknownTrigger,
+          ThreeValuedLogic.Tags.True => NodeLabel.ModifyTrueDispatch,
+          ThreeValuedLogic.Tags.False => NodeLabel.ModifyFalseDispatch,
+          _ => NodeLabel.ModifyMaybeDispatch,
         };
         break;
       case TableManipulation.Delete:
         label = runTrigger.Tag switch
         {
-          ThreeValuedLogic.Tags.True => NodeLabel.DeleteDispatchRunTrigger,
-          ThreeValuedLogic.Tags.False => NodeLabel.DeleteDispatchSkipTrigger,
-          _ => NodeLabel.DeleteDispatchUnknownTrigger,
+          ThreeValuedLogic.Tags.True => NodeLabel.DeleteTrueDispatch,
+          ThreeValuedLogic.Tags.False => NodeLabel.DeleteFalseDispatch,
+          _ => NodeLabel.DeleteMaybeDispatch,
         };
         break;
       // Rename has a single label, and it is accepted here only when the trigger value is True.
@@ -455,6 +455,35 @@ public static partial class CodeGraphWriterExtensions
   }
 
   /// <summary>
+  /// A dispatch node has no properties; after it is closed it is linked from its owner by a
+  /// Dispatcher edge.
+  /// </summary>
+  internal static long WriteDispatcherNode(ICodeGraphWriter @this, NodeLabel label, long owner)
+  {
+    @this.StartWriteNode(label);
+    long nodeId = @this.StopWriteNode();
+    @this.StartWriteEdge(owner, EdgeLabel.Dispatcher, nodeId);
+    @this.StopWriteEdge();
+    return nodeId;
+  }
+
+  /// <summary>
+  /// Writes the label attributes that are present on the open node.
+  /// </summary>
+  internal static void WriteLabelAttributes(ICodeGraphWriter @this, FSharpOption<LabelAttributes> attributesOpt)
+  {
+    if (attributesOpt == null)
+      return;
+    LabelAttributes attributes = attributesOpt.Value;
+    if (attributes.Locked != null)
+      @this.WriteProperty(NodePropertyName.Locked, attributes.Locked.Value);
+    if (attributes.Comment != null)
+      @this.WriteProperty(NodePropertyName.Comment, attributes.Comment.Value);
+    if (attributes.MaxLength != null)
+      @this.WriteProperty(NodePropertyName.MaxLength, attributes.MaxLength.Value);
+  }
+
+  /// <summary>
   /// Timing chooses the After or Before label. Any timing that is not After maps to the Before
   /// label.
   /// </summary>
@@ -463,17 +492,17 @@ public static partial class CodeGraphWriterExtensions
     NodeLabel nodeLabel;
     switch (manipulation)
     {
-      case TableManipulation.Create:
-        nodeLabel = timing.IsAfter ? NodeLabel.AfterCreateEventDispatch : NodeLabel.BeforeCreateEventDispatch;
+      case TableManipulation.Insert:
+        nodeLabel = timing.IsAfter ? NodeLabel.OnAfterInsertEventDispatch : NodeLabel.OnBeforeInsertEventDispatch;
         break;
       case TableManipulation.Modify:
-        nodeLabel = timing.IsAfter ? NodeLabel.AfterModifyEventDispatch : NodeLabel.BeforeModifyEventDispatch;
+        nodeLabel = timing.IsAfter ? NodeLabel.OnAfterModifyEventDispatch : NodeLabel.OnBeforeModifyEventDispatch;
         break;
       case TableManipulation.Delete:
-        nodeLabel = timing.IsAfter ? NodeLabel.AfterDeleteEventDispatch : NodeLabel.BeforeDeleteEventDispatch;
+        nodeLabel = timing.IsAfter ? NodeLabel.OnAfterDeleteEventDispatch : NodeLabel.OnBeforeDeleteEventDispatch;
         break;
       case TableManipulation.Rename:
-        nodeLabel = timing.IsAfter ? NodeLabel.AfterRenameEventDispatch : NodeLabel.BeforeRenameEventDispatch;
+        nodeLabel = timing.IsAfter ? NodeLabel.OnAfterRenameEventDispatch : NodeLabel.OnBeforeRenameEventDispatch;
         break;
       default:
         throw new Exception($"Unexpected input: {manipulation} {timing}");

@@ -12,18 +12,18 @@ namespace Vallavan.Graph
     /// </summary>
     public static DatabaseTriggerEvent ToDatabaseTriggerEvent(TableManipulation manipulation, EventPublisherTiming timing)
     {
-      // Each manipulation maps to a Before/After pair. Any timing that is not Post gives the
-      // Before event; for example, Modify with non-Post timing gives OnBeforeModifyTable.
+      // Each manipulation maps to a Before/After pair. Any timing that is not After gives the
+      // Before event; for example, Modify with non-After timing gives OnBeforeModifyTable.
       switch (manipulation)
         {
           case TableManipulation.Insert:
-            return timing.IsPost ? DatabaseTriggerEvent.OnAfterInsertTable : DatabaseTriggerEvent.OnBeforeInsertTable;
+            return timing.IsAfter ? DatabaseTriggerEvent.OnAfterInsertEvent : DatabaseTriggerEvent.OnBeforeInsertEvent;
           case TableManipulation.Modify:
-            return timing.IsPost ? DatabaseTriggerEvent.OnAfterModifyTable : DatabaseTriggerEvent.OnBeforeModifyTable;
+            return timing.IsAfter ? DatabaseTriggerEvent.OnAfterModifyEvent : DatabaseTriggerEvent.OnBeforeModifyEvent;
           case TableManipulation.Delete:
-            return timing.IsPost ? DatabaseTriggerEvent.OnAfterDeleteTable : DatabaseTriggerEvent.OnBeforeDeleteTable;
+            return timing.IsAfter ? DatabaseTriggerEvent.OnAfterDeleteEvent : DatabaseTriggerEvent.OnBeforeDeleteEvent;
           case TableManipulation.Rename:
-            return timing.IsPost ? DatabaseTriggerEvent.OnAfterRenameTable : DatabaseTriggerEvent.OnBeforeRenameTable;
+            return timing.IsAfter ? DatabaseTriggerEvent.OnAfterRenameEvent : DatabaseTriggerEvent.OnBeforeRenameEvent;
           default:
             // Reached only by a manipulation value beyond the four handled cases. It throws
             // instead of guessing an event.

@@ -156,7 +156,7 @@ public sealed class DispatchIndex : IEquatable<DispatchIndex>, IStructuralEquata
             num = -1640531527 + (xmlPortIndex.GetHashCode(comp) + ((num << 6) + (num >> 2)));
             num = -1640531527 + (reportIndex.GetHashCode(comp) + ((num << 6) + (num >> 2)));
             num = -1640531527 + (pageIndex.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (tableIndex.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (tableIndex.GetHashCode() + ((num << 6) + (num >> 2)));
             // The object index is hashed through the F# generic comparer rather than by its own
             // GetHashCode, keeping the hash consistent with the structural Equals below.
             num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, objectIndex) + ((num << 6) + (num >> 2)));
@@ -183,7 +183,7 @@ public sealed class DispatchIndex : IEquatable<DispatchIndex>, IStructuralEquata
                 {
                     TableDispatchIndex left = tableIndex;
                     TableDispatchIndex right = obj.tableIndex;
-                    if (left.Equals(right, comp))
+                    if (left.Equals(right))
                     {
                         PageDispatchIndex left2 = pageIndex;
                         PageDispatchIndex right2 = obj.pageIndex;

@@ -302,5 +302,26 @@ public enum EdgeLabel
     TableAccess = 125,
 
     [SemanticLiteral("databaseTriggerEvent")]
-    DatabaseTriggerEvent = 126
+    DatabaseTriggerEvent = 126,
+
+    [SemanticLiteral("declaresType")]
+    DeclaresType = 131,
+
+    [SemanticLiteral("declaresException")]
+    DeclaresException = 132,
+
+    [SemanticLiteral("declaresInterface")]
+    DeclaresInterface = 133,
+
+    [SemanticLiteral("declaresEnumType")]
+    DeclaresEnumType = 134,
+
+    [SemanticLiteral("declaresApparatus")]
+    DeclaresApparatus = 135,
+
+    [SemanticLiteral("inferredContainmentAndExecution")]
+    InferredContainmentAndExecution = 141,
+
+    [SemanticLiteral("inferredContainmentAndCommittingExecution")]
+    InferredContainmentAndCommittingExecution = 142
 }

@@ -552,7 +552,7 @@ namespace Vallavan.Graph
                                     {
                                         switch (objectKind)
                                         {
-                                            case global::Vallavan.Syntax.ObjectType.DotNetPackage:
+                                            case global::Vallavan.Syntax.ObjectType.DotNet:
                                                 label = NodeLabel.DotNetPackage;
                                                 break;
                                             case global::Vallavan.Syntax.ObjectType.Interface:

@@ -26,7 +26,7 @@ public static partial class ICodeGraphWriterStackExtensions
     }
 
     public static string DescribeWriterChain(this ICodeGraphWriter a) => 
-        string.Join(" |> ", WriterStack(a).Select(w => w.GetType().Name));
+        string.Join(" |> ", WriterChain(a).Select(w => w.GetType().Name));
 
     /// <summary>
     /// Returns the first match in chain order, so the outermost writer of that type wins when
@@ -36,7 +36,7 @@ public static partial class ICodeGraphWriterStackExtensions
         where TWriter : ICodeGraphWriter =>
         SeqModule.TryPick(FuncConvert.FromFunc<ICodeGraphWriter, FSharpOption<TWriter>>(writer =>
             writer is TWriter ? FSharpOption<TWriter>.Some((TWriter)writer) : 
-            null), WriterStack(a));
+            null), WriterChain(a));
 
     /// <summary>
     /// The failure message lists the whole chain to show which writers were present instead.

@@ -207,9 +207,9 @@ public abstract class ImmediateInsight : IEquatable<ImmediateInsight>, IStructur
         get
         {
             ImmediateInsight immediateInsight = this;
-            // Both publisher-type cases feed data to their users; only a user action maps to
-            // Content.
-            return (immediateInsight is EventPublisher || immediateInsight is Rimd) ? FlowDirection.Use : FlowDirection.Content;
+            // Both publisher-type cases feed data out to their users (Out); only a user action maps to
+            // In.
+            return (immediateInsight is EventPublisher || immediateInsight is Rimd) ? FlowDirection.Out : FlowDirection.In;
         }
     }
 

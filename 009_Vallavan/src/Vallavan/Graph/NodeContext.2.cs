@@ -35,7 +35,7 @@ public partial class NodeContext {
         var objectReference = link.ObjectReference;
         var sourceModuleId = objectReference.Module;
         var sourceObjectSymbol = symbols.ContextFreeObjectSymbol(objectReference);
-        var lookupAction = ObjectLookupActionExtensions.LookupAction(symbols, objectReference);
+        var lookupAction = ObjectLookupActionExtensions.ResolveObjectLookupAction(symbols, objectReference);
         // Only the first item version is used. If the object cannot be found, the result stays
         // None.
         var sourceObject =
@@ -66,7 +66,7 @@ public partial class NodeContext {
               DeclarationReference.NewObjectReference(linkOption.Value.ObjectReference)));
         computation1 = builder.Zero();
       } else {
-        if (labelValue.IsSome && labelValue.Item == NodeLabel.AL_LabelName && nameText.IsSome) {
+        if (labelValue.IsSome && labelValue.Item == NodeLabel.Label && nameText.IsSome) {
           // The identifier gets a zero position because only its name is used for the lookup.
           var declaration =
             SemanticAnalysis.TryLocalKeyNameReference(new Identifier(nameText.Item, new Position(0, 0, 0, 0)));

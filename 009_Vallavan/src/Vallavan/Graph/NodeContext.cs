@@ -77,6 +77,47 @@ public sealed partial class NodeContext
         localKeyLabelValue = localKeyLabel;
     }
 
+    /// <summary>
+    /// The context of a node of a forest: module and object come from its nearest ancestors that
+    /// carry them; the local key, its node id and label from the nearest node (itself first) that
+    /// has one. A node missing from the forest gives an empty context.
+    /// </summary>
+    public static NodeContext FromForest(long nodeId, Vallavan.Basis.Forest<long, GraphNode> forest)
+    {
+        var moduleId = FSharpValueOption<Guid>.ValueNone;
+        var objectReference = FSharpValueOption<ObjectReference>.ValueNone;
+        var label = FSharpValueOption<NodeLabel>.ValueNone;
+        var name = FSharpValueOption<string>.ValueNone;
+        var localKey = FSharpValueOption<int>.ValueNone;
+        var localKeyId = FSharpValueOption<long>.ValueNone;
+        var localKeyLabel = FSharpValueOption<NodeLabel>.ValueNone;
+        long current = nodeId;
+        bool isSelf = true;
+        while (forest.Nodes.TryGetValue(current, out var node))
+        {
+            if (isSelf)
+            {
+                label = FSharpValueOption<NodeLabel>.NewValueSome(node.Label);
+                name = node is GraphNode.Syntax syntax ? syntax._name : node.ObjectName;
+            }
+            if (localKey.IsValueNone && node.LocalKey.IsValueSome)
+            {
+                localKey = node.LocalKey;
+                localKeyId = FSharpValueOption<long>.NewValueSome(node.Id);
+                localKeyLabel = FSharpValueOption<NodeLabel>.NewValueSome(node.Label);
+            }
+            if (objectReference.IsValueNone && node.ObjectType.IsValueSome && node.ObjectName.IsValueSome)
+                objectReference = FSharpValueOption<ObjectReference>.NewValueSome(
+                    new ObjectReference(node.ObjectType.Item, Vallavan.Syntax.Reference.NewNameReference(node.ObjectName.Item)));
+            if (moduleId.IsValueNone && node.ModuleId.IsValueSome)
+                moduleId = node.ModuleId;
+            if (!forest.Topology.Parents.TryGetValue(current, out current))
+                break;
+            isSelf = false;
+        }
+        return new NodeContext(moduleId, objectReference, label, localKey, name, localKeyId, localKeyLabel);
+    }
+
     public override string ToString()
     {
         var format = new PrintfFormat<FSharpFunc<NodeContext, string>, Unit, string, string, NodeContext>("%+A");

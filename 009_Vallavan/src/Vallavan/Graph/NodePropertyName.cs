@@ -45,9 +45,8 @@ namespace Vallavan.Graph
         MaxLength = 16,
         [SemanticLiteral("documentation")]
         Documentation = 17,
-        /// <summary>
-        /// Value 18 is unused, so numbering jumps from Documentation at 17 to UpperLimit at 19.
-        /// </summary>
+        [SemanticLiteral("position", PropertyType = PropertyType.Integer)]
+        Position = 18,
         [SemanticLiteral("upperLimit", PropertyType = PropertyType.Boolean)]
         UpperLimit = 19,
         [SemanticLiteral("filter", PropertyType = PropertyType.Boolean)]
@@ -64,5 +63,7 @@ namespace Vallavan.Graph
         Positioning = 25,
         [SemanticLiteral("alias")]
         Alias = 26,
+        [SemanticLiteral("objectName")]
+        ObjectName = 27,
     }
 }

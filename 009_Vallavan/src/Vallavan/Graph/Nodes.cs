@@ -63,10 +63,10 @@ public static class TableManipulationModule
   public static TableExtensionTrigger ToTableExtensionTrigger(TableManipulation manipulation, TableTriggerTiming timing) =>
     manipulation switch
     {
-      TableManipulation.Insert => timing.Tag == TableTriggerTiming.Tags.After ? TableExtensionTrigger.OnAfterInsert : TableExtensionTrigger.OnBeforeInsert,
-      TableManipulation.Modify => timing.Tag == TableTriggerTiming.Tags.After ? TableExtensionTrigger.OnAfterModify : TableExtensionTrigger.OnBeforeModify,
-      TableManipulation.Delete => timing.Tag == TableTriggerTiming.Tags.After ? TableExtensionTrigger.OnAfterDelete : TableExtensionTrigger.OnBeforeDelete,
-      TableManipulation.Rename => timing.Tag == TableTriggerTiming.Tags.After ? TableExtensionTrigger.OnAfterRename : TableExtensionTrigger.OnBeforeRename,
+      TableManipulation.Insert => timing.IsAfter ? TableExtensionTrigger.OnAfterInsert : TableExtensionTrigger.OnBeforeInsert,
+      TableManipulation.Modify => timing.IsAfter ? TableExtensionTrigger.OnAfterModify : TableExtensionTrigger.OnBeforeModify,
+      TableManipulation.Delete => timing.IsAfter ? TableExtensionTrigger.OnAfterDelete : TableExtensionTrigger.OnBeforeDelete,
+      TableManipulation.Rename => timing.IsAfter ? TableExtensionTrigger.OnAfterRename : TableExtensionTrigger.OnBeforeRename,
       _ => throw new Exception($"Unexpected discriminator: {manipulation}")
     };
 }

@@ -9,6 +9,11 @@ namespace Vallavan.Graph;
 public sealed partial class NullCodeGraphWriter : ICodeGraphWriter {
     internal NodeIdGenerator NodeIds;
 
+    /// <summary>Without a generator a writer of its own is used.</summary>
+    public NullCodeGraphWriter(FSharpOption<NodeIdGenerator> nodeIds) {
+        this.NodeIds = nodeIds == null ? new NodeIdGenerator() : nodeIds.Value;
+    }
+
     /// <summary>
     /// The option is passed straight to the constructor; node IDs still come from the generator, so
     /// they stay unique with writers that share it.

@@ -27,6 +27,8 @@ public readonly struct DeclarationNameDispatchKey
 public sealed class DelarationNameDispatchKeyEqualityComparer
   : EqualityComparer<DeclarationNameDispatchKey>
 {
+  internal static IEqualityComparer<DeclarationNameDispatchKey> instance;
+  internal static int initState;
   /// <summary>
   /// Names match case-insensitively with ordinal rules, so "OnInsert" and "ONINSERT" on the same
   /// base object are one key; the comparison is culture-independent.
@@ -72,6 +74,8 @@ public readonly struct DeclarationIdDispatchKey
 public sealed class DelarationIdDispatchKeyEqualityComparer
   : EqualityComparer<DeclarationIdDispatchKey>
 {
+  internal static IEqualityComparer<DeclarationIdDispatchKey> instance;
+  internal static int initState;
   /// <summary>
   /// Two keys are equal when their identifiers start at the same source offset within the same base
   /// object; the identifier's text and end position are ignored, so two identifiers sharing a start
@@ -111,6 +115,8 @@ public readonly struct PageEvent
 
 public sealed class PageEventEqualityComparer : EqualityComparer<PageEvent>
 {
+  internal static IEqualityComparer<PageEvent> instance;
+  internal static int initState;
   public override bool Equals(PageEvent x, PageEvent y)
     => x.Page == y.Page && x.Event == y.Event;
 
@@ -139,6 +145,8 @@ public readonly struct PageFieldEvent
 
 public sealed class PageFieldEventEqualityComparer : EqualityComparer<PageFieldEvent>
 {
+  internal static IEqualityComparer<PageFieldEvent> instance;
+  internal static int initState;
   /// <summary>
   /// Field names compare case-insensitively, while the page number and trigger event must match
   /// exactly.

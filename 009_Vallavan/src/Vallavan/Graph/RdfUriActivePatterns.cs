@@ -23,19 +23,19 @@ public static partial class RdfUriActivePatterns
     {
         // AlNode is checked before Al because its URI starts with the Al URI; reversing the order
         // would report node URIs as Al terms with local names like "node/42".
-        if (InNamespace(uri, AlNode) is { IsValueSome: true } alNodeLocal)
+        if (matchesNamespace(uri, AlNode) is { IsValueSome: true } alNodeLocal)
             return FSharpChoice<string, string, string, string, string, Unit>.NewChoice5Of6(alNodeLocal.Item);
 
-        if (InNamespace(uri, Al) is { IsValueSome: true } alLocal)
+        if (matchesNamespace(uri, Al) is { IsValueSome: true } alLocal)
             return FSharpChoice<string, string, string, string, string, Unit>.NewChoice4Of6(alLocal.Item);
 
-        if (InNamespace(uri, Rdf) is { IsValueSome: true } rdfLocal)
+        if (matchesNamespace(uri, Rdf) is { IsValueSome: true } rdfLocal)
             return FSharpChoice<string, string, string, string, string, Unit>.NewChoice1Of6(rdfLocal.Item);
 
-        if (InNamespace(uri, Xsd) is { IsValueSome: true } xsdLocal)
+        if (matchesNamespace(uri, Xsd) is { IsValueSome: true } xsdLocal)
             return FSharpChoice<string, string, string, string, string, Unit>.NewChoice3Of6(xsdLocal.Item);
 
-        if (InNamespace(uri, Rdfs) is { IsValueSome: true } rdfsLocal)
+        if (matchesNamespace(uri, Rdfs) is { IsValueSome: true } rdfsLocal)
             return FSharpChoice<string, string, string, string, string, Unit>.NewChoice2Of6(rdfsLocal.Item);
 
         // Choice 6 means no known namespace matched; its Unit payload is null.

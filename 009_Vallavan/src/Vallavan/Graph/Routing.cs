@@ -98,6 +98,7 @@ public readonly struct TableManipulationDispatch
 [CompilationMapping(SourceConstructFlags.ObjectType)]
 public sealed class TableManipulationDispatchEqualityComparer : EqualityComparer<TableManipulationDispatch>
 {
+  internal static int initState;
     /// <summary>
     /// A single shared instance is used for all lookups. The comparer holds no state, so one
     /// instance can serve every dictionary and set.
@@ -147,6 +148,7 @@ public readonly struct TableFieldDispatch
 [CompilationMapping(SourceConstructFlags.ObjectType)]
 public sealed class TableFieldDispatchEqualityComparer : EqualityComparer<TableFieldDispatch>
 {
+  internal static int initState;
     internal static IEqualityComparer<TableFieldDispatch> instance = new TableFieldDispatchEqualityComparer();
     public static IEqualityComparer<TableFieldDispatch> Instance => TableFieldDispatchEqualityComparer.instance;
     /// <summary>
@@ -186,6 +188,7 @@ public readonly struct TableEvent
 [CompilationMapping(SourceConstructFlags.ObjectType)]
 public sealed class TableEventEqualityComparer : EqualityComparer<TableEvent>
 {
+  internal static int initState;
     internal static IEqualityComparer<TableEvent> instance = new TableEventEqualityComparer();
     public static IEqualityComparer<TableEvent> Instance => TableEventEqualityComparer.instance;
     /// <summary>
@@ -228,13 +231,14 @@ public readonly struct TableFieldEvent
 [CompilationMapping(SourceConstructFlags.ObjectType)]
 public sealed class TableFieldEventEqualityComparer : EqualityComparer<TableFieldEvent>
 {
+  internal static int initState;
     internal static IEqualityComparer<TableFieldEvent> instance = new TableFieldEventEqualityComparer();
     public static IEqualityComparer<TableFieldEvent> Instance => TableFieldEventEqualityComparer.instance;
     /// <summary>
     /// The field is compared ignoring case, so two events that differ only in the casing of the
     /// field name count as one key.
     /// </summary>
-    public override bool Equals(TableFieldEvent x, TableFieldEvent y) => String.Equals(x.Field, y.Field, StringComparison.OrdinalIgnoreCase) && x.Table == y.Table && x.Event == y.Event;
+    public override bool Equals(TableFieldEvent x, TableFieldEvent y) => string.Equals(x.Field, y.Field, StringComparison.OrdinalIgnoreCase) && x.Table == y.Table && x.Event == y.Event;
     /// <summary>
     /// The hash must take the field name through the case-insensitive comparer to agree with
     /// Equals. Hashing the raw string would put "Amount" and "amount" in different buckets.

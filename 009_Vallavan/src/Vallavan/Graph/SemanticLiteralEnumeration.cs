@@ -95,6 +95,21 @@ namespace Vallavan.Graph
             }), all);
         }
 
+        /// <summary>
+        /// Places each literal at the slot of its raw value, so slot i holds the member whose value
+        /// is i; values no member has stay ValueNone.
+        /// </summary>
+        internal static ImmutableArray<FSharpValueOption<SemanticLiteralInfo<T>>> ToSequential<T>(ImmutableArray<SemanticLiteralInfo<T>> packed)
+        {
+            var length = packed.IsEmpty ? 0 : packed.Max(info => info.rawValue) + 1;
+            var slots = new FSharpValueOption<SemanticLiteralInfo<T>>[length];
+            foreach (var info in packed)
+            {
+                slots[info.rawValue] = FSharpValueOption<SemanticLiteralInfo<T>>.NewValueSome(info);
+            }
+            return ImmutableArray.Create(slots);
+        }
+
         public static IndexedSemanticMetadata<T> Index<T>()
         {
             var all = ToSequential<T>(EnumeratePacked<T>());

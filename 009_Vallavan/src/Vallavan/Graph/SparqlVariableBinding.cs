@@ -179,7 +179,7 @@ namespace Vallavan.Graph
         if (obj != null)
         {
           // String.Equals here is ordinal, matching the ordinal name ordering in CompareTo.
-          if (String.Equals(this.bindingName, obj.bindingName))
+          if (string.Equals(this.bindingName, obj.bindingName))
           {
             RdfValue left = this.bindingValue;
             RdfValue right = obj.bindingValue;
@@ -214,7 +214,7 @@ namespace Vallavan.Graph
       {
         if (obj != null)
         {
-          if (String.Equals(this.bindingName, obj.bindingName))
+          if (string.Equals(this.bindingName, obj.bindingName))
           {
             // Unlike the comparer overload, this uses the value's own equality.
             return this.bindingValue.Equals(obj.bindingValue);

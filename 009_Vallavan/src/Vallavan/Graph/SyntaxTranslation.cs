@@ -10,6 +10,19 @@ using Support;
 public static partial class SyntaxTranslation
 {
 	/// <summary>
+	/// The identifier of the first Property step of the path, if it has one.
+	/// </summary>
+	public static FSharpValueOption<Identifier> TryFindProperty(FSharpList<Step> path)
+	{
+		foreach (var step in path)
+		{
+			if (step is Step.Property property)
+				return FSharpValueOption<Identifier>.NewValueSome(property.Item);
+		}
+		return FSharpValueOption<Identifier>.ValueNone;
+	}
+
+	/// <summary>
 	///  Find the property in a path.
 	/// </summary>
 	public static Identifier FindProperty(FSharpList<Step> path)
@@ -151,9 +164,9 @@ public static partial class SyntaxTranslation
 
 		public override FSharpList<Step> Invoke(Vallavan.Syntax.Field f, FSharpList<Step> path)
 		{
-			// Only the Field.Field case adds a TableField step, taking the identifier from
+			// Only the Field._Field case adds a TableField step, taking the identifier from
 			// Item1.Item3; other field shapes leave the path as is.
-			return f is Vallavan.Syntax.Field.Field a
+			return f is Vallavan.Syntax.Field._Field a
 			    ? Microsoft.FSharp.Collections.FSharpList<Step>.Cons(Step.NewTableField(a.Item.Item1.Item3), path)
 			    : path;
 		}

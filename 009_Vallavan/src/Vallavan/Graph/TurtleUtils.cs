@@ -55,5 +55,21 @@ namespace Vallavan.Graph
 				&& HashCompare.GenericEqualityERIntrinsic(left.cancellationToken, right.cancellationToken)
 				&& HashCompare.GenericEqualityERIntrinsic(left.logger, right.logger);
 		}
+
+		/// <summary>
+		/// The fields after outputPath, compared with the given comparer.
+		/// </summary>
+		internal static bool AreEqualWithComparer(Options left, Options right, IEqualityComparer comp, Unit unitVar)
+		{
+			return left.isStreamAsync == right.isStreamAsync
+				&& HashCompare.GenericEqualityWithComparerIntrinsic(comp, left.counter, right.counter)
+				&& left.maxDegreeOfLoadParallelism == right.maxDegreeOfLoadParallelism
+				&& left.maxDegreeOfTranslateParallelism == right.maxDegreeOfTranslateParallelism
+				&& left.saveMetricsToOutputPath == right.saveMetricsToOutputPath
+				&& HashCompare.GenericEqualityWithComparerIntrinsic(comp, left.superEdgeMaterialization, right.superEdgeMaterialization)
+				&& HashCompare.GenericEqualityWithComparerIntrinsic(comp, left.progress, right.progress)
+				&& HashCompare.GenericEqualityWithComparerIntrinsic(comp, left.cancellationToken, right.cancellationToken)
+				&& HashCompare.GenericEqualityWithComparerIntrinsic(comp, left.logger, right.logger);
+		}
 	}
 }

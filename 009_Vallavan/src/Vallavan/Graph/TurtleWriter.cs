@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using Cysharp.Text;
@@ -128,6 +129,43 @@ public partial class TurtleWriter :
     /// </summary>
     internal string Escape(string str) {
         return str.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n").Replace("\r", "\\r");
+    }
+
+    public TurtleWriter(NodeIdGenerator nodeIds, Stream stream) {
+        this.nodeIds = nodeIds;
+        this.stream = stream;
+        this.currentNodeId = FSharpValueOption<long>.ValueNone;
+    }
+
+    /// <summary>
+    /// Writes a value as a Turtle literal: strings quoted and escaped, booleans and integers bare,
+    /// graph labels and property names as names in the AL namespace, anything else as its quoted
+    /// text.
+    /// </summary>
+    internal void writeLiteralNode(ref Utf8ValueStringBuilder builder, object value) {
+        switch (value) {
+            case string str:
+                builder.Append('"');
+                builder.Append(this.Escape(str));
+                builder.Append('"');
+                return;
+            case bool b:
+                builder.Append(this.FormatBool(b));
+                return;
+            case byte or sbyte or short or ushort or int or uint or long or ulong:
+                builder.Append(Convert.ToString(value, CultureInfo.InvariantCulture));
+                return;
+        }
+        var literal = value == null ? FSharpValueOption<string>.ValueNone : LiteralTranslation.TryOf(value);
+        if (literal.IsValueSome) {
+            builder.Append(RdfNamespaces.Al.Prefix);
+            builder.Append(':');
+            builder.Append(literal.Item);
+            return;
+        }
+        builder.Append('"');
+        builder.Append(this.Escape(Convert.ToString(value, CultureInfo.InvariantCulture) ?? ""));
+        builder.Append('"');
     }
 
     internal string FormatBool(bool b) {

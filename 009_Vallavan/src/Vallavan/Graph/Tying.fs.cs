@@ -383,6 +383,12 @@ namespace Vallavan.Graph
     {
         internal string query;
 
+        public CodeGraphServiceQueryException(string message, string query, FSharpOption<Exception> innerException)
+            : base(message, innerException)
+        {
+            this.query = query;
+        }
+
         public string Query
         {
             get { return query; }

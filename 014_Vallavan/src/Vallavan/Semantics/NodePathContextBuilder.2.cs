@@ -15,9 +15,9 @@ public static partial class NodePathContextBuilder
     /// </summary>
     internal static SemanticAnalysis.NodePath xmlPortNodeStep(XmlPortNode xpn, SemanticAnalysis.NodePath nodePath, Unit unitVar)
     {
-        // This cast assumes XmlPortNode has a single union case. The abstract node is the first
-        // item of its tuple.
-        XmlPortNode.XmlPortNode nn = (XmlPortNode.XmlPortNode)xpn;
+        // This cast assumes the node carries positions (the case the walk hands over). The abstract
+        // node is the first item of its tuple.
+        XmlPortNode.XmlPortNodeWithPositions nn = (XmlPortNode.XmlPortNodeWithPositions)xpn;
         AbstractXmlPortNode n = nn.Item.Item1;
         switch (n.Tag)
         {

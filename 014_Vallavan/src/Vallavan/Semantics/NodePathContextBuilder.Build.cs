@@ -16,6 +16,29 @@ namespace Vallavan.Semantics
         public static ContextBuilder.SyntaxFolder<SemanticAnalysis.NodePath> Build(Vallavan.Index.WorkspaceSymbolIndex symbolIndex) =>
             nodePathContextBuilder(NodePathContextBuilderOptions.SemanticsOnly(symbolIndex));
 
+        /// <summary>The semantics-only context builder over a symbol index (F# name of <see cref="Build(Vallavan.Index.WorkspaceSymbolIndex)"/>).</summary>
+        public static ContextBuilder.SyntaxFolder<SemanticAnalysis.NodePath> create(Vallavan.Index.WorkspaceSymbolIndex symbolIndex) => Build(symbolIndex);
+
+        /// <summary>
+        /// The name a data item is known by: its declared name when it has one, otherwise the name of
+        /// its table as the index knows it; None when the table resolves to no single object.
+        /// </summary>
+        public static FSharpOption<string> dataItemNameOrTableName(Vallavan.Index.WorkspaceSymbolIndex symbols, FSharpOption<string> declaredName, ObjectReference table)
+        {
+            if (declaredName != null)
+                return declaredName;
+            if (table.Reference is Reference.NameReference nameRef)
+                return FSharpOption<string>.Some(nameRef.Item.UnqualifiedId.Name);
+            if (symbols == null)
+                return null;
+            var symbol = symbols.TryContextFreeObjectSymbol(table).TryExactlyOne;
+            return symbol.IsValueSome ? FSharpOption<string>.Some(symbols.UnqualifiedNameString(symbol.Item)) : null;
+        }
+
+        /// <summary>The name a query data item is known by; the same rule as for report data items.</summary>
+        public static FSharpOption<string> queryDataItemName(Vallavan.Index.WorkspaceSymbolIndex symbols, FSharpOption<string> declaredName, ObjectReference table) =>
+            dataItemNameOrTableName(symbols, declaredName, table);
+
         /// <summary>The object itself is the first step under the top of every path.</summary>
         static SemanticAnalysis.NodePath doAlObject(AlObject alObject, SemanticAnalysis.NodePath nodePath, NodePathContextBuilderOptions options)
         {

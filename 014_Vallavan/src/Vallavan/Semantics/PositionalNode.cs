@@ -53,6 +53,12 @@ namespace Vallavan.Semantics {
       this.stopPosition = stopPosition;
       this.children = children;
     }
+    // The same fields under the names the node folders of namespace b read them by.
+    internal Vallavan.Syntax.Position ciz => startPosition;
+    internal FSharpOption<Vallavan.Syntax.Position> cja => codeStartPosition;
+    internal Vallavan.Syntax.Position cjb => stopPosition;
+    internal FSharpList<PositionalNode> cjc => children;
+
     public static IEnumerable<Vallavan.Syntax.Position> Positions(IEnumerable<PositionalNode> nodes) {
       // Flattens the positions of every node given, in the order yielded by NodePositions; the
       // result is lazy, so it is evaluated only when enumerated.

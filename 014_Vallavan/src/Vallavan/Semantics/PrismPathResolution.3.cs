@@ -19,7 +19,7 @@ public static partial class PrismPathResolution
     {
         switch (link.Tag)
         {
-            case 1:
+            case SemanticAnalysis.Link.Tags.FieldLink:
                 {
                     var _fieldLink = (SemanticAnalysis.Link.FieldLink)link;
                     var i = _fieldLink.item;
@@ -28,7 +28,7 @@ public static partial class PrismPathResolution
                             new Tuple<PrismPathStepKind, string>(PrismPathStepKind.Field, SyntaxExtensions.__n9d3aebed79002da700a06ee0(i)),
                             FSharpList<Tuple<PrismPathStepKind, string>>.Empty));
                 }
-            case 8:
+            case SemanticAnalysis.Link.Tags.KeyLink:
                 {
                     var _keyLink = (SemanticAnalysis.Link.KeyLink)link;
                     var i = _keyLink.item;
@@ -37,7 +37,7 @@ public static partial class PrismPathResolution
                             new Tuple<PrismPathStepKind, string>(PrismPathStepKind.Key, SyntaxExtensions.__n9d3aebed79002da700a06ee0(i)),
                             FSharpList<Tuple<PrismPathStepKind, string>>.Empty));
                 }
-            case 5:
+            case SemanticAnalysis.Link.Tags.ProcedureLink:
                 {
                     var _procedureLink = (SemanticAnalysis.Link.ProcedureLink)link;
                     var i = _procedureLink.item1;
@@ -46,7 +46,7 @@ public static partial class PrismPathResolution
                             new Tuple<PrismPathStepKind, string>(PrismPathStepKind.Procedure, SyntaxExtensions.__n9d3aebed79002da700a06ee0(i)),
                             FSharpList<Tuple<PrismPathStepKind, string>>.Empty));
                 }
-            case 2:
+            case SemanticAnalysis.Link.Tags.TriggerLink:
                 {
                     var _triggerLink = (SemanticAnalysis.Link.TriggerLink)link;
                     var i = _triggerLink.item1;
@@ -55,7 +55,7 @@ public static partial class PrismPathResolution
                             new Tuple<PrismPathStepKind, string>(PrismPathStepKind.Trigger, SyntaxExtensions.__n9d3aebed79002da700a06ee0(i)),
                             FSharpList<Tuple<PrismPathStepKind, string>>.Empty));
                 }
-            case 3:
+            case SemanticAnalysis.Link.Tags.VariableLink:
                 {
                     var _variableLink = (SemanticAnalysis.Link.VariableLink)link;
                     var i = _variableLink.item;
@@ -64,7 +64,7 @@ public static partial class PrismPathResolution
                             new Tuple<PrismPathStepKind, string>(PrismPathStepKind.Variable, SyntaxExtensions.__n9d3aebed79002da700a06ee0(i)),
                             FSharpList<Tuple<PrismPathStepKind, string>>.Empty));
                 }
-            case 9:
+            case SemanticAnalysis.Link.Tags.ParameterLink:
                 {
                     var _parameterLink = (SemanticAnalysis.Link.ParameterLink)link;
                     var i = _parameterLink.item;
@@ -73,7 +73,7 @@ public static partial class PrismPathResolution
                             new Tuple<PrismPathStepKind, string>(PrismPathStepKind.Parameter, SyntaxExtensions.__n9d3aebed79002da700a06ee0(i)),
                             FSharpList<Tuple<PrismPathStepKind, string>>.Empty));
                 }
-            case 10:
+            case SemanticAnalysis.Link.Tags.PropertyLink:
                 {
                     var _propertyLink = (SemanticAnalysis.Link.PropertyLink)link;
                     var i = _propertyLink.item1;
@@ -84,7 +84,7 @@ public static partial class PrismPathResolution
                 }
             // An event link becomes two steps, the variable first and then the event on it. This
             // is the only case here that yields more than one step.
-            case 4:
+            case SemanticAnalysis.Link.Tags.EventLink:
                 {
                     var _eventLink = (SemanticAnalysis.Link.EventLink)link;
                     var i = _eventLink.item1;
@@ -112,20 +112,20 @@ public static partial class PrismPathResolution
         {
             // An external object link needs no owner. The path is built from the object alone,
             // using its resolved name.
-            case 18:
+            case SemanticAnalysis.Link.Tags.ExternalObjectLink:
                 {
                     var _externalObjectLink = (SemanticAnalysis.Link.ExternalObjectLink)link;
-                    var objRef = _externalObjectLink.item;
+                    var objRef = _externalObjectLink.item1.Object;
                     return tryObjectPrismPath(objRef, resolveObjectName.Invoke(objRef));
                 }
-            case 19:
+            case SemanticAnalysis.Link.Tags.ExternalReferenceLink:
                 {
                     var _externalReferenceLink = (SemanticAnalysis.Link.ExternalReferenceLink)link;
-                    var extObj = _externalReferenceLink.item1;
+                    var extObj = _externalReferenceLink.item.eux.Object;
                     var name = resolveObjectName.Invoke(extObj);
                     // The inner link is resolved under the external object, not under the fallback
                     // owner.
-                    var innerLink = _externalReferenceLink.item3;
+                    var innerLink = _externalReferenceLink.item.euy;
                     return ry(extObj, name, innerLink);
                 }
             // Non-external links can be placed only under a known owner. Without ownerFallback the
@@ -223,7 +223,7 @@ public static partial class PrismPathResolution
             else
             {
                 var _r = (PrismPathStepValue.Name)rPrismPathStepValue;
-                var n = _r.Name;
+                var n = _r.Value;
                 var p = d;
                 return rl(
                     FSharpList<Tuple<PrismPathStepKind, string>>.Cons(new Tuple<PrismPathStepKind, string>(p.Kind, n), acc),
@@ -269,7 +269,7 @@ public static partial class PrismPathResolution
     {
         switch (ctx.Tag)
         {
-            case 17:
+            case 36:
                 {
                     var _reportColumnStep = (SemanticAnalysis.NodePath.ReportColumnStep)ctx;
                     var column = _reportColumnStep.item;
@@ -277,14 +277,14 @@ public static partial class PrismPathResolution
                     // it matches only a column whose name is also None.
                     return string.Equals(kind, "Column")
                         && LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(
-                            column.abu.acl,
+                            FSharpOption<string>.Some(column.Node.Name),
                             nameOpt is null ? null : FSharpOption<string>.Some(SyntaxExtensions.__n9d3aebed79002da700a06ee0(nameOpt.Value)));
                 }
-            case 13:
+            case 35:
                 {
                     var _reportDataItemStep = (SemanticAnalysis.NodePath.ReportDataItemStep)ctx;
                     var dataItem = _reportDataItemStep.item;
-                    var dataItem_ = dataItem.abu;
+                    var dataItem_ = dataItem.Node;
                     var name = nameOpt is null ? null : FSharpOption<string>.Some(SyntaxExtensions.__n9d3aebed79002da700a06ee0(nameOpt.Value));
                     // When a DataItemTable property is present, the expected name is resolved from
                     // the table through the index. Without it, the declared name is used as given.
@@ -294,8 +294,8 @@ public static partial class PrismPathResolution
                         : NodePathContextBuilder.dataItemNameOrTableName(index, name, dataItemTable.Value);
                     // A data item must match the kind, the nesting level and the resolved name. A
                     // level of None matches only an item whose level is also None.
-                    return string.Equals(kind, "DataItem") && LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(dataItem_.acf, level)
-                        && LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(dataItem_.acd, dataItemTable_);
+                    return string.Equals(kind, "DataItem") && LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<FSharpOption<int>>(null, level)
+                        && LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(FSharpOption<string>.Some(dataItem_.Identifier.Name), dataItemTable_);
                 }
             default:
                 return
@@ -329,7 +329,7 @@ public static partial class PrismPathResolution
 
         switch (dr_.Tag)
         {
-            case 17:
+            case SemanticAnalysis.DeclarationReference.Tags.ReportDataItemDeclarationReference:
                 {
                     var _dr1 = (SemanticAnalysis.DeclarationReference.ReportDataItemDeclarationReference)dr_;
                     var name = _dr1.item1;
@@ -345,7 +345,7 @@ public static partial class PrismPathResolution
                             NodePathContextBuilder.dataItemNameOrTableName(index, null, objRef.Value),
                             FSharpOption<string>.Some(name.Value));
                 }
-            case 21:
+            case SemanticAnalysis.DeclarationReference.Tags.DataportDataItemDeclarationReference:
                 {
                     var _dr1 = (SemanticAnalysis.DeclarationReference.DataportDataItemDeclarationReference)dr_;
                     var name = _dr1.item1;
@@ -358,7 +358,7 @@ public static partial class PrismPathResolution
                             NodePathContextBuilder.dataItemNameOrTableName(index, null, objRef.Value),
                             FSharpOption<string>.Some(name.Value));
                 }
-            case 18:
+            case SemanticAnalysis.DeclarationReference.Tags.QueryDataItemDeclarationReference:
                 {
                     var _dr1 = (SemanticAnalysis.DeclarationReference.QueryDataItemDeclarationReference)dr_;
                     var name = _dr1.item1;
@@ -450,9 +450,9 @@ public static partial class PrismPathResolution
                 ? ((SemanticAnalysis.DeclarationReference.ExternalReference)dr).item2
                 : dr;
 
-        // True only for a declaration with tag 15, after any ExternalReference is unwrapped, that
+        // True only for a variable declaration, after any ExternalReference is unwrapped, that
         // is emitted as a Variable step.
-        return dr_.Tag == 15 && kind == PrismPathStepKind.Variable;
+        return dr_.Tag == SemanticAnalysis.DeclarationReference.Tags.VariableDeclarationReference && kind == PrismPathStepKind.Variable;
     }
 #nullable restore
 }

@@ -24,7 +24,7 @@ namespace Vallavan.Semantics
         {
             // A missing chain drops the declaration before any matching is attempted.
             FSharpOption<FSharpList<Tuple<SemanticAnalysis.DeclarationReference, Tuple<PrismPathStepKind, string>>>> chain =
-                tryDeclStepChain(declaration.source, declaration.declarationReference);
+                tryDeclStepChain(declaration.Context, declaration.Declaration);
             if (chain == null)
             {
                 return null;
@@ -74,7 +74,7 @@ namespace Vallavan.Semantics
         private static bool isResolvable(SemanticAnalysis.DeclarationReference declarationReference)
         {
             // Any reference other than DRUndefined counts as resolvable.
-            return declarationReference.Tag != SemanticAnalysis.DeclarationReference.Tags.DRUndefined;
+            return declarationReference.Tag != SemanticAnalysis.DeclarationReference.Tags.UnresolvableReference;
         }
 
         // Steps without a name have no token of their own and are skipped.

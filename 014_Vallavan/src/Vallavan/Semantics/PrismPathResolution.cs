@@ -1,6 +1,7 @@
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;
+using Vallavan.Syntax;
 
 namespace Vallavan.Semantics;
 
@@ -25,30 +26,33 @@ public static partial class PrismPathResolution
         if (objectReferenceFromStep_value is Vallavan.Syntax.PrismPathStepValue.Name)
         {
             Vallavan.Syntax.PrismPathStepValue.Name nameValue = (Vallavan.Syntax.PrismPathStepValue.Name)objectReferenceFromStep_value;
-            string name = nameValue.Name;
+            string name = nameValue.Value;
             Vallavan.Syntax.PrismPathStep s = step;
             // The step kind picks the object type, and the name becomes a by-name reference. For
             // example, a Table step named "Customer" gives a table reference to "Customer".
             switch (s.Kind)
                 {
                 case Vallavan.Syntax.PrismPathStepKind.Codeunit:
-                    return FSharpOption<Vallavan.Syntax.ObjectReference>.Some(Vallavan.Syntax.ObjectReference.NewCodeunitRef(Vallavan.Syntax.Reference.NewNameReference(name)));
+                    return FSharpOption<Vallavan.Syntax.ObjectReference>.Some(new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Codeunit, Vallavan.Syntax.Reference.NewNameReference(name)));
                 case Vallavan.Syntax.PrismPathStepKind.Table:
-                    return FSharpOption<Vallavan.Syntax.ObjectReference>.Some(Vallavan.Syntax.ObjectReference.NewTableRef(Vallavan.Syntax.Reference.NewNameReference(name)));
+                    return FSharpOption<Vallavan.Syntax.ObjectReference>.Some(new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Table, Vallavan.Syntax.Reference.NewNameReference(name)));
                 case Vallavan.Syntax.PrismPathStepKind.Form:
-                    return FSharpOption<Vallavan.Syntax.ObjectReference>.Some(Vallavan.Syntax.ObjectReference.NewFormRef(Vallavan.Syntax.Reference.NewNameReference(name)));
+                    // No AL object type stands for this C/AL kind.
+                    return null;
                 case Vallavan.Syntax.PrismPathStepKind.Page:
-                    return FSharpOption<Vallavan.Syntax.ObjectReference>.Some(Vallavan.Syntax.ObjectReference.NewPageRef(Vallavan.Syntax.Reference.NewNameReference(name)));
+                    return FSharpOption<Vallavan.Syntax.ObjectReference>.Some(new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Page, Vallavan.Syntax.Reference.NewNameReference(name)));
                 case Vallavan.Syntax.PrismPathStepKind.Report:
-                    return FSharpOption<Vallavan.Syntax.ObjectReference>.Some(Vallavan.Syntax.ObjectReference.NewReportRef(Vallavan.Syntax.Reference.NewNameReference(name)));
+                    return FSharpOption<Vallavan.Syntax.ObjectReference>.Some(new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Report, Vallavan.Syntax.Reference.NewNameReference(name)));
                 case Vallavan.Syntax.PrismPathStepKind.MenuSuite:
-                    return FSharpOption<Vallavan.Syntax.ObjectReference>.Some(Vallavan.Syntax.ObjectReference.NewMenuSuiteRef(Vallavan.Syntax.Reference.NewNameReference(name)));
+                    // No AL object type stands for this C/AL kind.
+                    return null;
                 case Vallavan.Syntax.PrismPathStepKind.Query:
-                    return FSharpOption<Vallavan.Syntax.ObjectReference>.Some(Vallavan.Syntax.ObjectReference.NewQueryRef(Vallavan.Syntax.Reference.NewNameReference(name)));
+                    return FSharpOption<Vallavan.Syntax.ObjectReference>.Some(new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Query, Vallavan.Syntax.Reference.NewNameReference(name)));
                 case Vallavan.Syntax.PrismPathStepKind.XmlPort:
-                    return FSharpOption<Vallavan.Syntax.ObjectReference>.Some(Vallavan.Syntax.ObjectReference.NewXmlPortRef(Vallavan.Syntax.Reference.NewNameReference(name)));
+                    return FSharpOption<Vallavan.Syntax.ObjectReference>.Some(new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.XmlPort, Vallavan.Syntax.Reference.NewNameReference(name)));
                 case Vallavan.Syntax.PrismPathStepKind.Dataport:
-                    return FSharpOption<Vallavan.Syntax.ObjectReference>.Some(Vallavan.Syntax.ObjectReference.NewDataportRef(Vallavan.Syntax.Reference.NewNameReference(name)));
+                    // No AL object type stands for this C/AL kind.
+                    return null;
                 // Steps whose kind is not an object type, such as Field, Variable or Control, have
                 // no object reference and yield None. In C#, returning null is how F# None is
                 // expressed.
@@ -127,9 +131,8 @@ public static partial class PrismPathResolution
             case SemanticAnalysis.DeclarationReference.Tags.ProcedureDeclarationReference:
                 {
                     SemanticAnalysis.DeclarationReference.ProcedureDeclarationReference declRef = (SemanticAnalysis.DeclarationReference.ProcedureDeclarationReference)tryDeclPrismPathStep_idref;
-                    Tuple<Vallavan.Syntax.IApplicationObject, FSharpOption<string>, Vallavan.Syntax.Identifier> tuple = declRef.item;
-                    Vallavan.Syntax.Identifier procId0 = tuple.Item3;
-                    return FSharpOption<Tuple<Vallavan.Syntax.PrismPathStepKind, string>>.Some(new Tuple<Vallavan.Syntax.PrismPathStepKind, string>(Vallavan.Syntax.PrismPathStepKind.LocalProcedure, Vallavan.Syntax.Extensions.SyntaxExtensions.GetValue(procId0)));
+                    Vallavan.Syntax.Identifier procId0 = declRef.item;
+                    return FSharpOption<Tuple<Vallavan.Syntax.PrismPathStepKind, string>>.Some(new Tuple<Vallavan.Syntax.PrismPathStepKind, string>(Vallavan.Syntax.PrismPathStepKind.Procedure, Vallavan.Syntax.Extensions.SyntaxExtensions.GetValue(procId0)));
                 }
 
             case SemanticAnalysis.DeclarationReference.Tags.PropertyDeclarationReference:
@@ -202,7 +205,7 @@ public static partial class PrismPathResolution
             case SemanticAnalysis.DeclarationReference.Tags.FieldGroupDeclarationReference:
                 {
                     SemanticAnalysis.DeclarationReference.FieldGroupDeclarationReference declRef = (SemanticAnalysis.DeclarationReference.FieldGroupDeclarationReference)tryDeclPrismPathStep_idref;
-                    Vallavan.Syntax.Identifier gnId0 = declRef.item1;
+                    Vallavan.Syntax.Identifier gnId0 = declRef.item;
                     return FSharpOption<Tuple<Vallavan.Syntax.PrismPathStepKind, string>>.Some(new Tuple<Vallavan.Syntax.PrismPathStepKind, string>(Vallavan.Syntax.PrismPathStepKind.FieldGroup, Vallavan.Syntax.Extensions.SyntaxExtensions.GetValue(gnId0)));
                 }
 
@@ -433,8 +436,7 @@ public static partial class PrismPathResolution
             case SemanticAnalysis.DeclarationReference.Tags.ProcedureDeclarationReference:
                 {
                     SemanticAnalysis.DeclarationReference.ProcedureDeclarationReference declRef = (SemanticAnalysis.DeclarationReference.ProcedureDeclarationReference)dr_;
-                    Tuple<Vallavan.Syntax.IApplicationObject, FSharpOption<string>, Vallavan.Syntax.Identifier> tuple = declRef.item;
-                    return positionKey(tuple.Item3);
+                    return positionKey(declRef.item);
                 }
 
             case SemanticAnalysis.DeclarationReference.Tags.PropertyDeclarationReference:
@@ -484,8 +486,9 @@ public static partial class PrismPathResolution
             case SemanticAnalysis.DeclarationReference.Tags.SystemFunctionDeclarationReference:
                 {
                     SemanticAnalysis.DeclarationReference.SystemFunctionDeclarationReference declRef = (SemanticAnalysis.DeclarationReference.SystemFunctionDeclarationReference)dr_;
-                    Vallavan.Syntax.SystemFunction.SystemFunction fn = declRef.item1;
-                    return positionKey(fn.Identifier);
+                    // A built-in function has no source position; its key is its name at index 0.
+                    BuiltInFunctionDefinition fn = declRef.item1;
+                    return FSharpValueOption<(string, int)>.NewValueSome((fn.Name, 0));
                 }
 
             case SemanticAnalysis.DeclarationReference.Tags.EventDeclarationReference:
@@ -507,7 +510,7 @@ public static partial class PrismPathResolution
             case SemanticAnalysis.DeclarationReference.Tags.FieldGroupDeclarationReference:
                 {
                     SemanticAnalysis.DeclarationReference.FieldGroupDeclarationReference declRef = (SemanticAnalysis.DeclarationReference.FieldGroupDeclarationReference)dr_;
-                    Vallavan.Syntax.Identifier gnId1 = declRef.item1;
+                    Vallavan.Syntax.Identifier gnId1 = declRef.item;
                     return positionKey(gnId1);
                 }
 
@@ -517,6 +520,10 @@ public static partial class PrismPathResolution
                 return FSharpValueOption<(string, int)>.ValueNone;
         }
     }
+
+    /// <summary>The identifier's name and its start index in the source.</summary>
+    internal static FSharpValueOption<(string, int)> positionKey(Vallavan.Syntax.Identifier id) =>
+        FSharpValueOption<(string, int)>.NewValueSome((id.Name, id.Position.StartIndex));
 
     /// <summary>
     /// The kind-tagged member steps of a local path; None for an empty path.
@@ -533,7 +540,7 @@ public static partial class PrismPathResolution
         {
             // A non-empty path is passed to the two-argument overload, starting from an empty
             // accumulator.
-            return PrismPathResolution.memberStepsOf(Microsoft.FSharp.Collections.FSharpList<Tuple<Vallavan.Syntax.PrismPathStepKind, string>>.Empty, fullItems);
+            return PrismPathResolution.rl(Microsoft.FSharp.Collections.FSharpList<Tuple<Vallavan.Syntax.PrismPathStepKind, string>>.Empty, fullItems);
         }
     }
 }

@@ -415,33 +415,33 @@ namespace Vallavan.Semantics
         public override int Tag => Tags.RequestPageDeclarationReference;
       }
 
-      public static DeclarationReference NewReportDataItemDeclarationReference(FSharpOption<string> item1, FSharpOption<ObjectReference> item2) => new ReportDataItemDeclarationReference(item1, item2);
+      public static DeclarationReference NewReportDataItemDeclarationReference(FSharpOption<string> item1, FSharpOption<Vallavan.Syntax.ObjectReference> item2) => new ReportDataItemDeclarationReference(item1, item2);
       public bool IsReportDataItemDeclarationReference => this is ReportDataItemDeclarationReference;
       [Serializable] public sealed class ReportDataItemDeclarationReference : DeclarationReference
       {
-        internal readonly FSharpOption<string> item1; internal readonly FSharpOption<ObjectReference> item2;
-        public ReportDataItemDeclarationReference(FSharpOption<string> item1, FSharpOption<ObjectReference> item2) { this.item1 = item1; this.item2 = item2; }
-        public FSharpOption<string> Item1 => item1; public FSharpOption<ObjectReference> Item2 => item2; public FSharpOption<string> Item => item1;
+        internal readonly FSharpOption<string> item1; internal readonly FSharpOption<Vallavan.Syntax.ObjectReference> item2;
+        public ReportDataItemDeclarationReference(FSharpOption<string> item1, FSharpOption<Vallavan.Syntax.ObjectReference> item2) { this.item1 = item1; this.item2 = item2; }
+        public FSharpOption<string> Item1 => item1; public FSharpOption<Vallavan.Syntax.ObjectReference> Item2 => item2; public FSharpOption<string> Item => item1;
         public override int Tag => Tags.ReportDataItemDeclarationReference;
       }
 
-      public static DeclarationReference NewQueryDataItemDeclarationReference(FSharpOption<string> item1, FSharpOption<ObjectReference> item2) => new QueryDataItemDeclarationReference(item1, item2);
+      public static DeclarationReference NewQueryDataItemDeclarationReference(FSharpOption<string> item1, FSharpOption<Vallavan.Syntax.ObjectReference> item2) => new QueryDataItemDeclarationReference(item1, item2);
       public bool IsQueryDataItemDeclarationReference => this is QueryDataItemDeclarationReference;
       [Serializable] public sealed class QueryDataItemDeclarationReference : DeclarationReference
       {
-        internal readonly FSharpOption<string> item1; internal readonly FSharpOption<ObjectReference> item2;
-        public QueryDataItemDeclarationReference(FSharpOption<string> item1, FSharpOption<ObjectReference> item2) { this.item1 = item1; this.item2 = item2; }
-        public FSharpOption<string> Item1 => item1; public FSharpOption<ObjectReference> Item2 => item2; public FSharpOption<string> Item => item1;
+        internal readonly FSharpOption<string> item1; internal readonly FSharpOption<Vallavan.Syntax.ObjectReference> item2;
+        public QueryDataItemDeclarationReference(FSharpOption<string> item1, FSharpOption<Vallavan.Syntax.ObjectReference> item2) { this.item1 = item1; this.item2 = item2; }
+        public FSharpOption<string> Item1 => item1; public FSharpOption<Vallavan.Syntax.ObjectReference> Item2 => item2; public FSharpOption<string> Item => item1;
         public override int Tag => Tags.QueryDataItemDeclarationReference;
       }
 
-      public static DeclarationReference NewDataportDataItemDeclarationReference(FSharpOption<string> item1, FSharpOption<ObjectReference> item2) => new DataportDataItemDeclarationReference(item1, item2);
+      public static DeclarationReference NewDataportDataItemDeclarationReference(FSharpOption<string> item1, FSharpOption<Vallavan.Syntax.ObjectReference> item2) => new DataportDataItemDeclarationReference(item1, item2);
       public bool IsDataportDataItemDeclarationReference => this is DataportDataItemDeclarationReference;
       [Serializable] public sealed class DataportDataItemDeclarationReference : DeclarationReference
       {
-        internal readonly FSharpOption<string> item1; internal readonly FSharpOption<ObjectReference> item2;
-        public DataportDataItemDeclarationReference(FSharpOption<string> item1, FSharpOption<ObjectReference> item2) { this.item1 = item1; this.item2 = item2; }
-        public FSharpOption<string> Item1 => item1; public FSharpOption<ObjectReference> Item2 => item2; public FSharpOption<string> Item => item1;
+        internal readonly FSharpOption<string> item1; internal readonly FSharpOption<Vallavan.Syntax.ObjectReference> item2;
+        public DataportDataItemDeclarationReference(FSharpOption<string> item1, FSharpOption<Vallavan.Syntax.ObjectReference> item2) { this.item1 = item1; this.item2 = item2; }
+        public FSharpOption<string> Item1 => item1; public FSharpOption<Vallavan.Syntax.ObjectReference> Item2 => item2; public FSharpOption<string> Item => item1;
         public override int Tag => Tags.DataportDataItemDeclarationReference;
       }
 
@@ -455,13 +455,13 @@ namespace Vallavan.Semantics
         public override int Tag => Tags.ReportColumnDeclarationReference;
       }
 
-      public static DeclarationReference NewQueryColumnDeclarationReference(FSharpOption<string> item1, FSharpOption<ObjectReference> item2) => new QueryColumnDeclarationReference(item1, item2);
+      public static DeclarationReference NewQueryColumnDeclarationReference(FSharpOption<string> item1, FSharpOption<Vallavan.Syntax.ObjectReference> item2) => new QueryColumnDeclarationReference(item1, item2);
       public bool IsQueryColumnDeclarationReference => this is QueryColumnDeclarationReference;
       [Serializable] public sealed class QueryColumnDeclarationReference : DeclarationReference
       {
-        internal readonly FSharpOption<string> item1; internal readonly FSharpOption<ObjectReference> item2;
-        public QueryColumnDeclarationReference(FSharpOption<string> item1, FSharpOption<ObjectReference> item2) { this.item1 = item1; this.item2 = item2; }
-        public FSharpOption<string> Item1 => item1; public FSharpOption<ObjectReference> Item2 => item2; public FSharpOption<string> Item => item1;
+        internal readonly FSharpOption<string> item1; internal readonly FSharpOption<Vallavan.Syntax.ObjectReference> item2;
+        public QueryColumnDeclarationReference(FSharpOption<string> item1, FSharpOption<Vallavan.Syntax.ObjectReference> item2) { this.item1 = item1; this.item2 = item2; }
+        public FSharpOption<string> Item1 => item1; public FSharpOption<Vallavan.Syntax.ObjectReference> Item2 => item2; public FSharpOption<string> Item => item1;
         public override int Tag => Tags.QueryColumnDeclarationReference;
       }
 
@@ -535,13 +535,13 @@ namespace Vallavan.Semantics
         public override int Tag => Tags.SectionControlDeclarationReference;
       }
 
-      public static DeclarationReference NewXmlPortElementDeclarationReference(XmlPortElementKind item1, XmlPortSourceKind item2, FSharpOption<ObjectReference> item3, QualifiedStepName item4) => new XmlPortElementDeclarationReference(item1, item2, item3, item4);
+      public static DeclarationReference NewXmlPortElementDeclarationReference(XmlPortElementKind item1, XmlPortSourceKind item2, FSharpOption<Vallavan.Syntax.ObjectReference> item3, QualifiedStepName item4) => new XmlPortElementDeclarationReference(item1, item2, item3, item4);
       public bool IsXmlPortElementDeclarationReference => this is XmlPortElementDeclarationReference;
       [Serializable] public sealed class XmlPortElementDeclarationReference : DeclarationReference
       {
-        internal readonly XmlPortElementKind item1; internal readonly XmlPortSourceKind item2; internal readonly FSharpOption<ObjectReference> item3; internal readonly QualifiedStepName item4;
-        public XmlPortElementDeclarationReference(XmlPortElementKind item1, XmlPortSourceKind item2, FSharpOption<ObjectReference> item3, QualifiedStepName item4) { this.item1 = item1; this.item2 = item2; this.item3 = item3; this.item4 = item4; }
-        public XmlPortElementKind Item1 => item1; public XmlPortSourceKind Item2 => item2; public FSharpOption<ObjectReference> Item3 => item3; public QualifiedStepName Item4 => item4; public XmlPortElementKind Item => item1;
+        internal readonly XmlPortElementKind item1; internal readonly XmlPortSourceKind item2; internal readonly FSharpOption<Vallavan.Syntax.ObjectReference> item3; internal readonly QualifiedStepName item4;
+        public XmlPortElementDeclarationReference(XmlPortElementKind item1, XmlPortSourceKind item2, FSharpOption<Vallavan.Syntax.ObjectReference> item3, QualifiedStepName item4) { this.item1 = item1; this.item2 = item2; this.item3 = item3; this.item4 = item4; }
+        public XmlPortElementKind Item1 => item1; public XmlPortSourceKind Item2 => item2; public FSharpOption<Vallavan.Syntax.ObjectReference> Item3 => item3; public QualifiedStepName Item4 => item4; public XmlPortElementKind Item => item1;
         public override int Tag => Tags.XmlPortElementDeclarationReference;
       }
 

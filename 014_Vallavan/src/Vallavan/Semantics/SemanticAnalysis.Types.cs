@@ -151,6 +151,13 @@ namespace Vallavan.Semantics
     public sealed record QualifiedStepName(FSharpList<string> Names)
     {
       public string Name => Names.IsEmpty ? "" : ListModule.Last(Names);
+      /// <summary>The path-step value: the names joined by dots.</summary>
+      public string Value => ToString();
+      /// <summary>The step's own name.</summary>
+      public string aap => Name;
+      /// <summary>The qualifying names before the step's own name; ValueSome only when there are any.</summary>
+      public FSharpValueOption<FSharpList<string>> aaq =>
+        Names.Length > 1 ? FSharpValueOption<FSharpList<string>>.NewValueSome(ListModule.Take(Names.Length - 1, Names)) : FSharpValueOption<FSharpList<string>>.ValueNone;
       public override string ToString() => string.Join(".", Names);
     }
 

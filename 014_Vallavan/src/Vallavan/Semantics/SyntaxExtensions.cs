@@ -10,6 +10,9 @@ namespace Vallavan.Semantics;
 /// </summary>
 public static class SyntaxExtensions
 {
+    /// <summary>The identifier's spelling (the syntax helper of the same name, reachable under this class's name).</summary>
+    public static string __n9d3aebed79002da700a06ee0(Identifier id) => Vallavan.Syntax.Extensions.SyntaxExtensions.__n9d3aebed79002da700a06ee0(id);
+
     /// <summary>
     /// Reports how the target identifier occurs in this expression: SingleIdentifier when it stands
     /// alone, ScopeDotsExpression when it sits under a Dot or Scope operator, or none when it is

@@ -165,7 +165,7 @@ public abstract class ConcretePositioning<T> : IEquatable<ConcretePositioning<T>
         // values.
         if (num == num2)
         {
-            return Delegates.IndexNodeOperations.CompareConcretePositioning(this, obj, null);
+            return global::GraphTraversal.IndexNodeOperations.CompareConcretePositioning(this, obj, null);
         }
 
         // Tags differ, so the case order First < Last < Before < After decides the result before
@@ -210,7 +210,7 @@ public abstract class ConcretePositioning<T> : IEquatable<ConcretePositioning<T>
         var num2 = obj2._tag;
         if (num == num2)
         {
-            return Delegates.IndexNodeOperations.CompareConcretePositioningWithComparer(comp, this, obj2, null);
+            return global::GraphTraversal.IndexNodeOperations.CompareConcretePositioningWithComparer(comp, this, obj2, null);
         }
 
         return num - num2;
@@ -226,7 +226,7 @@ public abstract class ConcretePositioning<T> : IEquatable<ConcretePositioning<T>
             return 0;
         }
 
-        return Delegates.IndexNodeOperations.HashConcretePositioning(comp, this, null);
+        return global::GraphTraversal.IndexNodeOperations.HashConcretePositioning(comp, this, null);
     }
 
     /// <summary>
@@ -254,7 +254,7 @@ public abstract class ConcretePositioning<T> : IEquatable<ConcretePositioning<T>
 
         // The comparer is passed on so that payload equality follows the caller's
         // IStructuralEquatable semantics, not the default.
-        return Delegates.IndexNodeOperations.ConcretePositioningEquals(this, obj, comp, null);
+        return global::GraphTraversal.IndexNodeOperations.ConcretePositioningEquals(this, obj, comp, null);
     }
 
     public bool Equals(object obj, IEqualityComparer comp)
@@ -283,7 +283,7 @@ public abstract class ConcretePositioning<T> : IEquatable<ConcretePositioning<T>
 
         // This overload takes no comparer and uses the module's own equality, so keep it
         // consistent with GetHashCode().
-        return Delegates.IndexNodeOperations.ConcretePositioningEqualsEr(this, obj, null);
+        return global::GraphTraversal.IndexNodeOperations.ConcretePositioningEqualsEr(this, obj, null);
     }
 
     public sealed override bool Equals(object obj)

@@ -8,6 +8,9 @@ namespace Vallavan.Index;
 /// </summary>
 public sealed class DotNetAssemblyIndexNode<TMetadata> : AbstractContainerIndexNode<TMetadata>
 {
+    internal DotNetAssemblyIndexNode(Identifier identifier, Microsoft.FSharp.Core.FSharpOption<TMetadata> context) : base(identifier, context)
+    {
+    }
     internal FSharpList<DotNetTypeIndexNode<TMetadata>> dotNetTypes;
 
     /// <summary>

@@ -24,7 +24,7 @@ public sealed class DotNetTypeIndexNode<c> : AbstractMetaContainerIndexNode<c>
     /// The name AL code uses for the type: the alias when one is declared, else the declared name.
     /// </summary>
     public static FSharpOption<Identifier> TryReferenceIdentfier(Identifier identifier, FSharpOption<Identifier> alias, Expression typeExpression) =>
-        alias ?? (identifier is null ? null : FSharpOption<Identifier>.Some(identifier));
+        alias ?? FSharpOption<Identifier>.Some(identifier);
 
     public Identifier Identifier => identifier;
     public FSharpOption<c> Context => context;
@@ -33,5 +33,5 @@ public sealed class DotNetTypeIndexNode<c> : AbstractMetaContainerIndexNode<c>
     public FSharpList<PropertyIndexNode<c>> Properties => properties;
     public FSharpOption<Identifier> ReferenceIdentifier => TryReferenceIdentfier(identifier, alias, typeExpression);
 
-    public override string ToString() => $"DotNetType {identifier?.Name}";
+    public override string ToString() => $"DotNetType {identifier.Name}";
 }

@@ -5,6 +5,15 @@ namespace Vallavan.Index;
 /// </summary>
 public sealed class EnumValueIndexNode<TMetadata> : AbstractContainerIndexNode<TMetadata>
 {
+    internal EnumValueIndexNode(Microsoft.FSharp.Core.FSharpOption<TMetadata> context, int num, Identifier identifier, Microsoft.FSharp.Collections.FSharpList<PropertyIndexNode<TMetadata>> properties) : this(identifier, context)
+    {
+        this.num = num;
+        this.properties = properties;
+    }
+
+    internal EnumValueIndexNode(Identifier identifier, Microsoft.FSharp.Core.FSharpOption<TMetadata> context) : base(identifier, context)
+    {
+    }
     internal int num;
 
     /// <summary>

@@ -8,6 +8,9 @@ namespace Vallavan.Index;
 /// </summary>
 public sealed class FieldGroupModificationIndexNode<TMetadata> : AbstractMetaContainerIndexNode<TMetadata>
 {
+    internal FieldGroupModificationIndexNode(Identifier identifier, Microsoft.FSharp.Core.FSharpOption<TMetadata> context) : base(identifier, context)
+    {
+    }
     internal Identifier identifier;
     internal FSharpList<Identifier> fieldsToAddIds;
 

@@ -9,6 +9,9 @@ namespace Vallavan.Index;
 public sealed class FieldIndexNode<TMetadata>
     : AbstractContainerIndexNode<TMetadata>
 {
+    internal FieldIndexNode(Identifier identifier, FSharpOption<TMetadata> context) : base(identifier, context)
+    {
+    }
     internal TypeDefinitionIndexNode<TMetadata> typeDefinition;
     internal FSharpOption<Field> node;
     internal int index;

@@ -10,6 +10,9 @@ namespace Vallavan.Index;
 public sealed class FieldModificationIndexNode<TMetadata>
     : AbstractContainerIndexNode<TMetadata>
 {
+    internal FieldModificationIndexNode(Identifier identifier, FSharpOption<TMetadata> context) : base(identifier, context)
+    {
+    }
     internal FSharpList<TriggerIndexNode<TMetadata>> triggers;
     internal FSharpOption<Field> node;
 

@@ -128,7 +128,7 @@ namespace Vallavan.Index
     {
       // The lookup goes only through the map. A node that was added to some items list but never
       // mapped cannot be found, even if it sits in the tree.
-      FSharpOption<TreeNode<TKey, TNode>> fsharpOption = this.map.TryFind(key);
+      FSharpOption<TreeNode<TKey, TNode>> fsharpOption = IDictionaryExtensions.TryFindOption(this.map, key);
       if (fsharpOption != null)
       {
         FSharpOption<TreeNode<TKey, TNode>> fsharpOption2 = fsharpOption;
@@ -181,10 +181,11 @@ namespace Vallavan.Index
     
     public override string ToString()
     {
-      ForestNode<TKey, TNode> forestNode = this;
+      // One line per mapped node: its key.
       System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-      forestNode.Print(stringBuilder);
-      return Text.toString(stringBuilder);
+      foreach (var key in this.map.Keys)
+        stringBuilder.AppendLine(key?.ToString());
+      return stringBuilder.ToString();
     }
   
     /// <summary>

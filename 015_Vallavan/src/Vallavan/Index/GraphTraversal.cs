@@ -50,7 +50,7 @@ namespace Vallavan.Index
                 if (matchValue_1.Tag == 1) global::Vallavan.Basis.StringBuilderOperators.op_AdditionAssignment<string>(sb, "var ");
                 global::Vallavan.Basis.StringBuilderOperators.op_AdditionAssignment<string>(
                         sb,
-                        global::Vallavan.Syntax.Extensions.__n4305edfbd683f4cb216b66a6(
+                        global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n4305edfbd683f4cb216b66a6(
                             matchValue.Identifier) + ": ");
                 global::Vallavan.Index.EventSubscriberSourceGenerator.bfw(sb, matchValue.TypeDefinition);
                 // Advancing to the tail before re-reading its tail keeps the head and the loop
@@ -66,7 +66,7 @@ namespace Vallavan.Index
             // Empty or null names become the empty quoted identifier "''" so the output still
             // parses, rather than being passed to the quoting helper.
             if (string.IsNullOrEmpty(name)) return "''";
-            return global::Vallavan.Syntax.AlQuoting.QuotedWhenRequired(name);
+            return global::Vallavan.Syntax.AlQuoting.QuotedWhenRequiredWith(name, '"');
         }
 
         /// <summary>

@@ -23,6 +23,21 @@ namespace Vallavan.Index
   [CompilationMapping(SourceConstructFlags.ObjectType)]
   public abstract class AbstractPageActionContainerIndexNode<c> : AbstractPageActionIndexNode<c>
   {
+      internal AbstractPageActionContainerIndexNode(global::Microsoft.FSharp.Core.FSharpRef<global::Vallavan.Index.AbstractPageActionContainerIndexNode<c>> self, List<global::Vallavan.Index.PageActionIndexNode<c>> extendedActions, int initializationState)
+          : base(global::Vallavan.Syntax.Identifier.empty, global::Microsoft.FSharp.Core.FSharpValueOption<global::Vallavan.Index.PageActionIndexNode<c>>.ValueNone, null)
+      {
+          this.self = self; this.extendedActions = extendedActions; this.initializationState = initializationState;
+      }
+
+      /// <summary>A container named <paramref name="id"/> under <paramref name="p"/> (none at top level), with no actions yet.</summary>
+      internal AbstractPageActionContainerIndexNode(global::Vallavan.Syntax.Identifier id, global::Microsoft.FSharp.Core.FSharpValueOption<global::Vallavan.Index.PageActionIndexNode<c>> p, global::Microsoft.FSharp.Core.FSharpOption<c> context)
+          : base(id, p, context)
+      {
+          this.self = new global::Microsoft.FSharp.Core.FSharpRef<global::Vallavan.Index.AbstractPageActionContainerIndexNode<c>>(this);
+          this.extendedActions = new List<global::Vallavan.Index.PageActionIndexNode<c>>();
+          this.initializationState = 1;
+      }
+
     /// <summary>
     /// Holds this node once its construction finishes; casted reads it to wrap the container as a
     /// PageActionIndexNode, so it must be set before any Insert runs.
@@ -86,7 +101,7 @@ namespace Vallavan.Index
           global::Vallavan.Index.PageActionIndexNode<c> node3 = before.node;
           // The parent link is set only when byz reports a result; on ValueNone nothing is linked
           // and Insert returns false.
-          if (global::Vallavan.Index.ListPositioningExtensions.byz<global::Vallavan.Index.PageActionIndexNode<c>>(pageActionContainerIndexNode.extendedActions, node3, anchor1).IsSome)
+          if (global::Vallavan.Index.ListPositioningExtensions.InsertBefore<global::Vallavan.Index.PageActionIndexNode<c>>(pageActionContainerIndexNode.extendedActions, node3, anchor1).IsSome)
           {
             FSharpValueOption<PageActionIndexNode<c>> fsharpValueOption5 = pageActionContainerIndexNode.casted();
             FSharpValueOption<AbstractPageActionIndexNode<c>> fsharpValueOption6 = node3.TryCastAs<AbstractPageActionIndexNode<c>>();
@@ -100,7 +115,7 @@ namespace Vallavan.Index
           global::Vallavan.Index.PageActionIndexNode<c> node4 = after.node;
           // Same rule as Before: bza must report a result before the node gets this container as
           // parent, otherwise Insert returns false.
-          if (global::Vallavan.Index.ListPositioningExtensions.bza<global::Vallavan.Index.PageActionIndexNode<c>>(pageActionContainerIndexNode.extendedActions, node4, anchor2).IsSome)
+          if (global::Vallavan.Index.ListPositioningExtensions.InsertAfter<global::Vallavan.Index.PageActionIndexNode<c>>(pageActionContainerIndexNode.extendedActions, node4, anchor2).IsSome)
           {
             FSharpValueOption<PageActionIndexNode<c>> fsharpValueOption7 = pageActionContainerIndexNode.casted();
             FSharpValueOption<AbstractPageActionIndexNode<c>> fsharpValueOption8 = node4.TryCastAs<AbstractPageActionIndexNode<c>>();

@@ -328,6 +328,22 @@ public abstract class ReportDataItemParentRef<c> : IEquatable<ReportDataItemPare
 [Serializable]
 public sealed class ReportDataItemIndexNode<c> : AbstractContainerIndexNode<c>
 {
+    internal ReportDataItemIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+        columnNodes = new List<ReportColumnIndexNode<c>>();
+        dataItemNodes = new List<ReportDataItemIndexNode<c>>();
+    }
+
+    /// <summary>A report data item over table <paramref name="table"/>, as the symbol indexer builds it.</summary>
+    internal ReportDataItemIndexNode(FSharpOption<c> context, FSharpList<PropertyIndexNode<c>> properties, FSharpList<TriggerIndexNode<c>> triggers, Identifier name, ObjectReference table,
+        FSharpList<ReportColumnIndexNode<c>> columns, FSharpList<ReportDataItemIndexNode<c>> dataItems, System.Collections.Immutable.ImmutableArray<Position> positions) : this(name, context)
+    {
+        this.properties = properties;
+        this.triggers = triggers;
+        this.oref = table;
+        this.columnNodes.AddRange(columns);
+        this.dataItemNodes.AddRange(dataItems);
+    }
     internal ObjectReference oref;
     internal int localKey;
     internal ReportDataItemParentRef<c> parent;
@@ -436,7 +452,7 @@ public sealed class ReportDataItemIndexNode<c> : AbstractContainerIndexNode<c>
                 // The list insert is made by byz, not by this method. A ValueSome result (Tag 1)
                 // means the node was placed, and only then is the parent set. On ValueNone the
                 // list and parent are taken as unchanged, and false is returned.
-                idx = ListPositioningExtensions.byz(this.dataItemNodes, _node, _anchor);
+                idx = ListPositioningExtensions.InsertBefore(this.dataItemNodes, _node, _anchor);
                 if (idx.Tag == 1)
                 {
                     _node.Parent = ReportDataItemParentRef<c>.NewDataItem(this);
@@ -452,7 +468,7 @@ public sealed class ReportDataItemIndexNode<c> : AbstractContainerIndexNode<c>
                 _node = after._node;
                 // As with Before, but through bza. The parent is set only when a position was
                 // found.
-                idx = ListPositioningExtensions.bza(this.dataItemNodes, _node, _anchor);
+                idx = ListPositioningExtensions.InsertAfter(this.dataItemNodes, _node, _anchor);
                 if (idx.Tag == 1)
                 {
                     _node.Parent = ReportDataItemParentRef<c>.NewDataItem(this);

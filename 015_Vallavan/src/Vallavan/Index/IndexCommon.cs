@@ -25,6 +25,10 @@ public sealed class ObjectSymbolIndexOptions
     /// </summary>
     public Microsoft.FSharp.Core.FSharpFunc<ContainerLevel, bool> AcceptContainerLevel { get; }
 
+    internal AlObject sourceObject => SourceObject;
+    internal SymbolContext context => Context;
+    internal Microsoft.FSharp.Core.FSharpFunc<ContainerLevel, bool> acceptContainerLevel => AcceptContainerLevel;
+
     /// <summary>
     /// Keeps the fields and properties when the assembly is trimmed. The reflective %+A formatting
     /// in ToString reads them.

@@ -10,6 +10,11 @@ namespace Vallavan.Index
         [Serializable]
         public sealed partial class PropertySet<T>
         {
+            internal PropertySet(FSharpList<PropertyIndexNode<T>> properties)
+            {
+                this.properties = properties;
+            }
+
             /// <summary>
             /// Scanned front to back by every lookup here, with no reversal, so the first matching
             /// property wins.
@@ -50,7 +55,7 @@ namespace Vallavan.Index
 
             public override FSharpOption<int> Invoke(PropertyIndexNode<T> propertyNode)
             {
-                return Vallavan.Syntax.Extensions.TryGetIntegerProperty(propertyNode.node, name);
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetIntegerProperty(propertyNode.node, name);
             }
         }
 
@@ -67,7 +72,7 @@ namespace Vallavan.Index
 
             public override FSharpOption<string> Invoke(PropertyIndexNode<T> propertyNode)
             {
-                return Vallavan.Syntax.Extensions.TryGetStringProperty(propertyNode.node, name);
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetStringProperty(propertyNode.node, name);
             }
         }
 
@@ -84,7 +89,7 @@ namespace Vallavan.Index
 
             public override FSharpOption<global::Vallavan.Syntax.ObjectReference> Invoke(PropertyIndexNode<T> propertyNode)
             {
-                return Vallavan.Syntax.Extensions.TryGetObjectReferenceProperty(propertyNode.node, name);
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetObjectReferenceProperty(propertyNode.node, name);
             }
         }
 
@@ -105,7 +110,7 @@ namespace Vallavan.Index
 
             public override FSharpOption<int> Invoke(PropertyIndexNode<T> propertyNode)
             {
-                return Vallavan.Syntax.Extensions.TryGetIntegerProperty(propertyNode.node, name);
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetIntegerProperty(propertyNode.node, name);
             }
         }
 
@@ -122,7 +127,7 @@ namespace Vallavan.Index
 
             public override FSharpOption<string> Invoke(PropertyIndexNode<T> propertyNode)
             {
-                return Vallavan.Syntax.Extensions.TryGetStringProperty(propertyNode.node, name);
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetStringProperty(propertyNode.node, name);
             }
         }
 
@@ -143,7 +148,7 @@ namespace Vallavan.Index
 
             public override FSharpOption<global::Vallavan.Syntax.Expression> Invoke(PropertyIndexNode<T> propertyNode)
             {
-                return Vallavan.Syntax.Extensions.TryGetLiteralExpressionProperty(propertyNode.node, name);
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetLiteralExpressionProperty(propertyNode.node, name);
             }
         }
 
@@ -164,7 +169,7 @@ namespace Vallavan.Index
 
             public override FSharpOption<global::Vallavan.Syntax.ObjectReference> Invoke(PropertyIndexNode<T> propertyNode)
             {
-                return Vallavan.Syntax.Extensions.TryGetObjectReferenceProperty(propertyNode.node, name);
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetObjectReferenceProperty(propertyNode.node, name);
             }
         }
 
@@ -187,7 +192,7 @@ namespace Vallavan.Index
 
             public override FSharpOption<global::Vallavan.Syntax.CalcFormula> Invoke(PropertyIndexNode<T> propertyNode)
             {
-                return Vallavan.Syntax.Extensions.GetCalcFormula(propertyNode.node);
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.GetCalcFormula(propertyNode.node);
             }
 
             static CalcFormulaPicker()
@@ -213,7 +218,7 @@ namespace Vallavan.Index
 
             public override FSharpOption<global::Vallavan.Syntax.Expression> Invoke(PropertyIndexNode<T> propertyNode)
             {
-                return Vallavan.Syntax.Extensions.GetProperty(propertyNode.node, name);
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.GetProperty(propertyNode.node, name);
             }
         }
 
@@ -234,7 +239,7 @@ namespace Vallavan.Index
 
             public override FSharpOption<Vallavan.Syntax.Property> Invoke(PropertyIndexNode<T> propertyNode)
             {
-                return Vallavan.Syntax.Extensions.GetPropertyExpectedType(propertyNode.node, name);
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.GetPropertyExpectedType(propertyNode.node, name);
             }
         }
 
@@ -253,7 +258,7 @@ namespace Vallavan.Index
 
             public override FSharpOption<string> Invoke(PropertyIndexNode<T> propertyNode)
             {
-                return Vallavan.Syntax.Extensions.TryGetName(propertyNode.node);
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetName(propertyNode.node);
             }
 
             static NamePicker()
@@ -278,7 +283,7 @@ namespace Vallavan.Index
 
             public override FSharpOption<int> Invoke(PropertyIndexNode<T> propertyNode)
             {
-                return Vallavan.Syntax.Extensions.TryGetReferenceNumber(propertyNode.node);
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetReferenceNumber(propertyNode.node);
             }
 
             static ReferenceNumberPicker()

@@ -13,7 +13,7 @@ namespace Vallavan.Index
         /// </summary>
         public static Vallavan.Syntax.TypedIdentifier VariableToTypedIdentifier<T>(VariableIndexNode<T> node)
         {
-            return new global::Vallavan.Syntax.TypedIdentifier(((IDeclarationIndexNode<T>)node).Identifier, node.VariableType.td);
+            return new global::Vallavan.Syntax.TypedIdentifier(((IDeclarationIndexNode<T>)node).Identifier, node.VariableType.Definition);
         }
 
         /// <summary>
@@ -21,7 +21,7 @@ namespace Vallavan.Index
         /// </summary>
         public static Vallavan.Syntax.TypedIdentifier ParameterToTypedIdentifier<T>(ParameterIndexNode<T> node)
         {
-            return new global::Vallavan.Syntax.TypedIdentifier(((IDeclarationIndexNode<T>)node).Identifier, node.ParameterType.td);
+            return new global::Vallavan.Syntax.TypedIdentifier(((IDeclarationIndexNode<T>)node).Identifier, node.ParameterType.Definition);
         }
 
         public static Vallavan.Syntax.Identifier FieldIdentifier<T>(FieldIndexNode<T> node)
@@ -35,7 +35,7 @@ namespace Vallavan.Index
         /// </summary>
         public static Vallavan.Syntax.TypedIdentifier FieldToTypedIdentifier<T>(FieldIndexNode<T> node)
         {
-            return new global::Vallavan.Syntax.TypedIdentifier(((IDeclarationIndexNode<T>)node).Identifier, node.typeDefinition.td);
+            return new global::Vallavan.Syntax.TypedIdentifier(((IDeclarationIndexNode<T>)node).Identifier, node.typeDefinition.Definition);
         }
 
         public static Vallavan.Syntax.Identifier FieldModificationIdentifier<T>(FieldModificationIndexNode<T> node)

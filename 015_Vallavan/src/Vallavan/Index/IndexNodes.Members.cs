@@ -53,6 +53,9 @@ public sealed partial class QueryFilterIndexNode<c>
 
 public sealed partial class QueryColumnIndexNode<TMetadata>
 {
+    internal QueryColumnIndexNode(Identifier identifier, FSharpOption<TMetadata> context) : base(identifier, context)
+    {
+    }
     FSharpOption<QueryDataItemIndexNode<TMetadata>> IAbstractQueryElementIndexNode<TMetadata>.DataItem => null;
     FSharpOption<QueryColumnIndexNode<TMetadata>> IAbstractQueryElementIndexNode<TMetadata>.Column => FSharpOption<QueryColumnIndexNode<TMetadata>>.Some(this);
     FSharpOption<QueryFilterIndexNode<TMetadata>> IAbstractQueryElementIndexNode<TMetadata>.Filter => null;
@@ -60,6 +63,9 @@ public sealed partial class QueryColumnIndexNode<TMetadata>
 
 public sealed partial class QueryDataItemIndexNode<TMetadata>
 {
+    internal QueryDataItemIndexNode(Identifier identifier, FSharpOption<TMetadata> context) : base(identifier, context)
+    {
+    }
     FSharpOption<QueryDataItemIndexNode<TMetadata>> IAbstractQueryElementIndexNode<TMetadata>.DataItem => FSharpOption<QueryDataItemIndexNode<TMetadata>>.Some(this);
     FSharpOption<QueryColumnIndexNode<TMetadata>> IAbstractQueryElementIndexNode<TMetadata>.Column => null;
     FSharpOption<QueryFilterIndexNode<TMetadata>> IAbstractQueryElementIndexNode<TMetadata>.Filter => null;

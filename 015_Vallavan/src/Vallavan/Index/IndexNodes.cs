@@ -7,6 +7,10 @@ namespace Vallavan.Index;
 
 public sealed partial class KeyIndexNode<c> : AbstractContainerIndexNode<c>
 {
+    internal KeyIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+    }
+
     /// <summary>
     /// None when the key node is not available; fields still lists the key's field identifiers.
     /// </summary>
@@ -17,28 +21,48 @@ public sealed partial class KeyIndexNode<c> : AbstractContainerIndexNode<c>
 
 public sealed partial class ModifyActionChangeIndexNode<c> : AbstractDeclarationIndexNode<c>, IContainerIndexNode<c>, IMetaContainerIndexNode<c>
 {
+    internal ModifyActionChangeIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+    }
+
     internal FSharpList<TriggerIndexNode<c>> triggers;
     internal FSharpList<PropertyIndexNode<c>> properties;
 }
 
 public sealed partial class ModifyControlChangeIndexNode<c> : AbstractDeclarationIndexNode<c>, IContainerIndexNode<c>, IMetaContainerIndexNode<c>
 {
+    internal ModifyControlChangeIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+    }
+
     internal FSharpList<TriggerIndexNode<c>> triggers;
     internal FSharpList<PropertyIndexNode<c>> properties;
 }
 
 public sealed partial class ModifyReportDataSetChangeIndexNode<c> : AbstractMetaContainerIndexNode<c>, IContainerIndexNode<c>
 {
+    internal ModifyReportDataSetChangeIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+    }
+
     internal FSharpList<TriggerIndexNode<c>> triggers;
 }
 
 public sealed partial class ModifyViewChangeIndexNode<c> : AbstractDeclarationIndexNode<c>, IMetaContainerIndexNode<c>
 {
+    internal ModifyViewChangeIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+    }
+
     internal FSharpList<PropertyIndexNode<c>> properties;
 }
 
 public sealed partial class MoveActionChangeIndexNode<c> : AbstractDeclarationIndexNode<c>
 {
+    internal MoveActionChangeIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+    }
+
     /// <summary>
     /// Positioning together with the identifiers records where the moved actions are placed
     /// relative to their anchor.
@@ -49,6 +73,10 @@ public sealed partial class MoveActionChangeIndexNode<c> : AbstractDeclarationIn
 
 public sealed partial class MoveControlChangeIndexNode<c> : AbstractDeclarationIndexNode<c>
 {
+    internal MoveControlChangeIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+    }
+
     internal Positioning positioning;
     internal FSharpList<Identifier> identifiers;
 }
@@ -68,6 +96,10 @@ public sealed partial class MoveViewChangeIndexNode<c> : IIndexNode<c>
 
 public sealed partial class PageActionAreaIndexNode<c> : AbstractPageActionContainerIndexNode<c>
 {
+    internal PageActionAreaIndexNode(Identifier identifier, FSharpValueOption<PageActionIndexNode<c>> parent, FSharpOption<c> context) : base(identifier, parent, context)
+    {
+    }
+
     /// <summary>
     /// Order value of this area among its sibling action containers.
     /// </summary>
@@ -76,21 +108,36 @@ public sealed partial class PageActionAreaIndexNode<c> : AbstractPageActionConta
 
 public sealed partial class PageActionGroupIndexNode<c> : AbstractPageActionContainerIndexNode<c>
 {
+    internal PageActionGroupIndexNode(Identifier identifier, FSharpValueOption<PageActionIndexNode<c>> parent, FSharpOption<c> context) : base(identifier, parent, context)
+    {
+    }
+
     internal int GroupOrder;
 }
 
 public sealed partial class PageActionSeparatorIndexNode<c> : AbstractPageActionContainerIndexNode<c>
 {
+    internal PageActionSeparatorIndexNode(Identifier identifier, FSharpValueOption<PageActionIndexNode<c>> parent, FSharpOption<c> context) : base(identifier, parent, context)
+    {
+    }
+
     internal int SeparatorOrder;
 }
 
 public sealed partial class PagePartControlIndexNode<c> : AbstractPageControlIndexNode<c>
 {
+    internal PagePartControlIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+    }
     internal ObjectReference poref;
 }
 
 public sealed partial class PageRealActionIndexNode<c> : AbstractPageActionContainerIndexNode<c>
 {
+    internal PageRealActionIndexNode(Identifier identifier, FSharpValueOption<PageActionIndexNode<c>> parent, FSharpOption<c> context) : base(identifier, parent, context)
+    {
+    }
+
     /// <summary>
     /// None when no level is given for the action.
     /// </summary>
@@ -100,11 +147,17 @@ public sealed partial class PageRealActionIndexNode<c> : AbstractPageActionConta
 
 public sealed partial class PageUserControlIndexNode<c> : AbstractPageControlIndexNode<c>
 {
+    internal PageUserControlIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+    }
     internal ObjectReference controlObjectRef;
 }
 
 public sealed partial class PageViewIndexNode<c> : AbstractMetaContainerIndexNode<c>
 {
+    internal PageViewIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+    }
     /// <summary>
     /// controlChanges comes from the view's own source, while appliedChanges is a mutable list that
     /// is filled separately.
@@ -121,10 +174,20 @@ public sealed partial class ParameterIndexNode<c> : AbstractDeclarationIndexNode
     /// </summary>
     internal TypeDefinitionIndexNode<c> ParameterType;
     internal ParameterEvaluation eval;
+
+    internal ParameterIndexNode(FSharpOption<c> indexContext, Identifier name, TypeDefinitionIndexNode<c> type, ParameterEvaluation source) : base(name, indexContext)
+    {
+        ParameterType = type;
+        eval = source;
+    }
 }
 
 public sealed partial class PropertyIndexNode<c> : AbstractDeclarationIndexNode<c>
 {
+    internal PropertyIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+    }
+
     internal Property node;
     /// <summary>
     /// Mutable lists that collect the conditions and table relations found inside the property's
@@ -136,6 +199,9 @@ public sealed partial class PropertyIndexNode<c> : AbstractDeclarationIndexNode<
 
 public sealed partial class QueryFilterIndexNode<c> : AbstractContainerIndexNode<c>, IAbstractQueryElementIndexNode<c>
 {
+    internal QueryFilterIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+    }
     /// <summary>
     /// The field this filter refers to; @ only lets the keyword "field" be used as a name.
     /// </summary>
@@ -144,6 +210,10 @@ public sealed partial class QueryFilterIndexNode<c> : AbstractContainerIndexNode
 
 public sealed partial class ReportExtensionRequestPageIndexNode<c> : AbstractDeclarationIndexNode<c>
 {
+    internal ReportExtensionRequestPageIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+    }
+
     internal FSharpList<VariableIndexNode<c>> variables;
     internal FSharpList<TriggerIndexNode<c>> triggers;
     internal FSharpList<ProcedureIndexNode<c>> procedures;
@@ -158,6 +228,10 @@ public sealed partial class ReportExtensionRequestPageIndexNode<c> : AbstractDec
 
 public sealed partial class ReportLabelIndexNode<c> : AbstractContainerIndexNode<c>
 {
+    internal ReportLabelIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+    }
+
     /// <summary>
     /// Per-language texts for the label; text and attrs are None when the source leaves them out.
     /// </summary>
@@ -174,15 +248,29 @@ public partial class ReturnTypeIndexNode<c> : IIndexNode<c>
     internal TypeDefinitionIndexNode<c> ReturnDefinition;
     internal FSharpOption<Identifier> idOpt;
     internal FSharpOption<c> context;
+
+    internal ReturnTypeIndexNode(FSharpOption<c> indexContext, FSharpOption<Identifier> name, TypeDefinitionIndexNode<c> value)
+    {
+        context = indexContext;
+        idOpt = name;
+        ReturnDefinition = value;
+    }
 }
 
 public sealed partial class SystemActionIndexNode<c> : AbstractPageActionContainerIndexNode<c>
 {
+    internal SystemActionIndexNode(Identifier identifier, FSharpValueOption<PageActionIndexNode<c>> parent, FSharpOption<c> context) : base(identifier, parent, context)
+    {
+    }
+
     internal int SystemActionOrder;
 }
 
 public sealed partial class SystemPartControlIndexNode<c> : AbstractPageControlIndexNode<c>
 {
+    internal SystemPartControlIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+    }
     internal Identifier systemPartType;
 }
 
@@ -195,10 +283,20 @@ public sealed partial class TypeDefinitionIndexNode<c> : IIndexNode<c>
     /// </summary>
     internal FSharpList<TypeDefinitionIndexNode<c>> parameters;
     internal FSharpOption<c> context;
+
+    internal TypeDefinitionIndexNode(FSharpOption<c> indexContext, TypeDefinition source, FSharpList<TypeDefinitionIndexNode<c>> subTypes)
+    {
+        context = indexContext;
+        Definition = source;
+        parameters = subTypes;
+    }
 }
 
 public sealed partial class VariableIndexNode<c> : AbstractDeclarationIndexNode<c>
 {
+    internal VariableIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+    }
     /// <summary>
     /// Scope of the declaration, kept together with the type node and any annotations on the
     /// variable.

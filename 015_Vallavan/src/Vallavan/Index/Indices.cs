@@ -23,7 +23,7 @@ namespace Vallavan.Index
         {
             // An entry already present for this object and node is not added again, so repeated
             // registration leaves the multimap unchanged and reports false.
-            if (inScopeObjects.Exists(oref, new DependencyClosures.NodeMatchers.NodeReferenceMatcher(node)))
+            if (inScopeObjects.ValueExists(oref, new DependencyClosures.NodeMatchers.NodeReferenceMatcher(node)))
             {
                 return false;
             }
@@ -33,7 +33,7 @@ namespace Vallavan.Index
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public Boolean IsInScope(Guid moduleId, ObjectReference oref)
         {
-            return inScopeObjects.Exists(oref, new DependencyClosures.NodeMatchers.ModuleIdMatcher(moduleId));
+            return inScopeObjects.ValueExists(oref, new DependencyClosures.NodeMatchers.ModuleIdMatcher(moduleId));
         }
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public Boolean IsInScope(QualifiableObjectReference qualifiableObjectRef)

@@ -123,7 +123,7 @@ namespace Vallavan.Index
         /// </summary>
         public override string ToString()
         {
-            return PrintfModule.PrintFormatToString(
+            return ExtraTopLevelOperators.PrintFormatToString(
                 new PrintfFormat<
                     FSharpFunc<ModuleLanguageTranslationIndexAgentOptions, string>,
                     Unit,
@@ -471,12 +471,12 @@ namespace Vallavan.Index
         /// </summary>
         public FSharpValueOption<ApplicableTranslationUnit> TryFindTranslationUnit(string key)
         {
-            return IDictionaryExtensions.__ne7b71898b98deff83b8fd7bb<string, ApplicableTranslationUnit>(this.index, key);
+            return IDictionaryExtensions.TryFindReadOnlyValue<string, ApplicableTranslationUnit>(this.index, key);
         }
 
         public FSharpValueOption<string> TryTranslate(string key)
         {
-            FSharpValueOption<ApplicableTranslationUnit> fSharpValueOption = IDictionaryExtensions.__ne7b71898b98deff83b8fd7bb<
+            FSharpValueOption<ApplicableTranslationUnit> fSharpValueOption = IDictionaryExtensions.TryFindReadOnlyValue<
                 string,
                 ApplicableTranslationUnit
             >(this.index, key);

@@ -89,6 +89,15 @@ namespace Vallavan.Index
             this.context = context;
         }
 
+        internal AnnotationIndexNode(FSharpOption<c> indexContext, Annotation source) : this(source, indexContext)
+        {
+        }
+
+        public Annotation Annotation => annotation;
+
+        /// <summary>The attribute's name in upper case (EVENTSUBSCRIBER for [EventSubscriber]).</summary>
+        public string Name => annotation.Identifier.Name.ToUpperInvariant();
+
         FSharpOption<c> IIndexNode<c>.Context => this.context;
     }
 
@@ -136,6 +145,13 @@ namespace Vallavan.Index
             this.expPosition = expPosition;
             this.exp = exp;
         }
+
+        internal FieldControlIndexNode(FSharpOption<c> context, Identifier id, Expression exp, FSharpList<PropertyIndexNode<c>> properties, FSharpList<TriggerIndexNode<c>> triggers, Position expPosition)
+            : this(expPosition, exp, id, context)
+        {
+            this.properties = properties;
+            this.triggers = triggers;
+        }
     }
 
     /// <summary>
@@ -152,6 +168,13 @@ namespace Vallavan.Index
             : base(id, context)
         {
             this.chartPartType = chartPartType;
+        }
+
+        internal ChartPartControlIndexNode(FSharpOption<c> context, Identifier id, Identifier chartPartType, FSharpList<PropertyIndexNode<c>> properties, FSharpList<TriggerIndexNode<c>> triggers)
+            : this(chartPartType, id, context)
+        {
+            this.properties = properties;
+            this.triggers = triggers;
         }
     }
 
@@ -174,6 +197,9 @@ namespace Vallavan.Index
             : base(id, context)
         {
         }
+
+        public FSharpValueOption<PageControlIndexNode<c>> ParentControl { get => parentControl; set => parentControl = value; }
+        public List<PageControlChangeIndexNode<c>> AppliedChanges => appliedChanges;
 
         public abstract void RemoveControl(PageControlIndexNode<c> control);
 
@@ -241,6 +267,9 @@ namespace Vallavan.Index
             this.parentAction = p;
         }
 
+        public FSharpValueOption<PageActionIndexNode<c>> ParentAction { get => parentAction; set => parentAction = value; }
+        public List<PageActionChangeIndexNode<c>> AppliedChanges => appliedChanges;
+
         public abstract void Remove(PageActionIndexNode<c> item);
 
         public abstract bool Insert(ConcretePositioning<PageActionIndexNode<c>> item);
@@ -271,6 +300,13 @@ namespace Vallavan.Index
             this.ReferenceIdentifier = referenceIdentifier;
             this.ActionRefOrdinal = actionRefOrdinal;
         }
+
+        /// <summary>An action reference as the symbol indexer meets it: its name, the action it refers to and its properties.</summary>
+        internal ActionRefIndexNode(FSharpOption<c> context, Identifier id, Identifier referenceIdentifier, FSharpList<PropertyIndexNode<c>> properties)
+            : this(referenceIdentifier, 0, id, FSharpValueOption<PageActionIndexNode<c>>.ValueNone, context)
+        {
+            this.properties = properties;
+        }
     }
 
     public sealed class CustomActionIndexNode<c> : AbstractPageActionContainerIndexNode<c>
@@ -286,6 +322,12 @@ namespace Vallavan.Index
         {
             this.CustomActionOrdinal = customActionOrdinal;
         }
+
+        internal CustomActionIndexNode(FSharpOption<c> context, Identifier id, FSharpList<PropertyIndexNode<c>> properties)
+            : this(0, id, FSharpValueOption<PageActionIndexNode<c>>.ValueNone, context)
+        {
+            this.properties = properties;
+        }
     }
 
     public sealed class FileUploadActionIndexNode<c> : AbstractPageActionContainerIndexNode<c>
@@ -300,6 +342,13 @@ namespace Vallavan.Index
             : base(id, p, context)
         {
             this.FileUploadActionOrdinal = fileUploadActionOrdinal;
+        }
+
+        internal FileUploadActionIndexNode(FSharpOption<c> context, Identifier id, FSharpList<PropertyIndexNode<c>> properties, FSharpList<TriggerIndexNode<c>> triggers)
+            : this(0, id, FSharpValueOption<PageActionIndexNode<c>>.ValueNone, context)
+        {
+            this.properties = properties;
+            this.triggers = triggers;
         }
     }
 

@@ -3,7 +3,6 @@ using System.Collections.Frozen;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
-using Vallavan.Api;
 using Vallavan.Basis;
 
 namespace Vallavan.Index;

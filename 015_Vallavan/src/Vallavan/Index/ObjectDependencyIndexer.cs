@@ -39,7 +39,7 @@ public static class ObjectDependencyIndexer
             var t = ((Expression.BinaryOp)exp).Item;
             var op = t.Item2;
             var r = t.Item3;
-            if (op == BinaryOperator.DoubleColon)
+            if (op == BinaryOperator.Scope)
             {
                 // Leaves the context unchanged so that the identifier list built up around an
                 // option access survives into its operands.
@@ -56,6 +56,12 @@ public static class ObjectDependencyIndexer
         return FSharpList<Identifier>.Empty;
     });
 
+    /// <summary>The context step for expressions in the dependency fold (fExp).</summary>
+    internal static class BinaryOpIdentifierExtractor
+    {
+        internal static FSharpFunc<Expression, FSharpFunc<FSharpList<Identifier>, FSharpList<Identifier>>> Instance => fExp;
+    }
+
     /// <summary>
     /// Handles `Left::Right`, where matchValue is the left identifier and e2acc wraps the right
     /// side. If the left identifier is not a built-in function id, the whole expression is recorded
@@ -65,7 +71,7 @@ public static class ObjectDependencyIndexer
     internal static void CollectIdentifierDependencies(List<ObjectDependencyResult> results, FSharpList<Identifier> ctx, Folded<Expression, Unit> e2acc, Expression matchValue, Unit unitVar)
     {
         var id = ((Expression.Identifier)matchValue).Item;
-        var optDt = BuiltInFunction.TryGetFunctionId(id);
+        var optDt = BuiltInFunctionIndex.Instance.TryFindDataType(id);
         // A name that is not a built-in function id is most likely an enum type, so only its name
         // is recorded for later resolution. The right side is not inspected on this path.
         if (optDt == null)
@@ -107,7 +113,7 @@ public static class ObjectDependencyIndexer
     internal static void CollectCallDependencies(List<ObjectDependencyResult> results, ObjectReference nameRef, DataType sfns, Expression matchValue, Unit unitVar)
     {
         var eo = ((Expression.Call)matchValue).Item.Item2;
-        var firstArgument = SeqModule.TryHead(Syntax.Extensions.EnumerateExpressions(eo));
+        var firstArgument = SeqModule.TryHead(Syntax.Extensions.SyntaxExtensions.Expressions(eo));
         // Returns when the argument list is empty or the first argument is not an integer literal.
         if (firstArgument == null || !firstArgument.Value.IsInteger)
             return;
@@ -141,7 +147,7 @@ public static class ObjectDependencyIndexer
 
     /// <summary>
     /// Replacement for the binary-operator combiner. It records dependencies for `::`, `.` calls
-    /// and `Of`/`OfId` operators, and ignores every other operator. Only the direct Source of each
+    /// and `is`/`as` operators, and ignores every other operator. Only the direct Source of each
     /// operand is examined here; nested expressions reach this action through their own binary
     /// operators during the fold.
     /// </summary>
@@ -150,7 +156,7 @@ public static class ObjectDependencyIndexer
         {
             switch (op)
             {
-                case BinaryOperator.DoubleColon:
+                case BinaryOperator.Scope:
                     // Option or enum access, where the left side must be a bare identifier to be
                     // looked up.
                     if (e1acc.Source.IsIdentifier)
@@ -165,7 +171,7 @@ public static class ObjectDependencyIndexer
                     if (e1acc.Source.IsIdentifier)
                     {
                         var n = ((Expression.Identifier)e1acc.Source).Item;
-                        var optDt = BuiltInFunction.TryGetFunctionId(n);
+                        var optDt = BuiltInFunctionIndex.Instance.TryFindDataType(n);
                         // A built-in name followed by a property access rather than a call is
                         // ignored.
                         if (optDt != null && e2acc.Source.IsCall)
@@ -175,12 +181,12 @@ public static class ObjectDependencyIndexer
                     }
                     return;
 
-                case BinaryOperator.Of:
-                case BinaryOperator.OfId:
+                case BinaryOperator.Is:
+                case BinaryOperator.As:
                     // Every identifier on the right side is joined into one qualified name, in
                     // enumeration order, and always treated as an interface reference by name. The
                     // left side is not examined.
-                    var dIds = Syntax.Extensions.EnumerateIdentifiers(e2acc.Source);
+                    var dIds = Syntax.Extensions.SyntaxExtensions.EnumerateIdentifiers(e2acc.Source);
                     var nr = new QualifiedName(ImmutableArray.CreateRange<Identifier>(dIds));
                     var objectNameRef = new ObjectReference(ObjectType.Interface, Reference.NewNameReference(nr));
                     results.Add(ObjectDependencyResult.NewDependency(
@@ -204,7 +210,7 @@ public static class ObjectDependencyIndexer
             FuncConvert.FromAction((ImmutableArray<Position> p) =>
             {
                 var td = tdacc.Source;
-                var optObjectRef = Syntax.Extensions.TryGetObjectNameRef(td);
+                var optObjectRef = Syntax.Extensions.SyntaxExtensions.__n5de0c8f12993e81d63a15dbc(td);
                 if (optObjectRef == null)
                     return;
 
@@ -221,7 +227,7 @@ public static class ObjectDependencyIndexer
         FuncConvert.FromAction((FSharpList<Identifier> ctx, ParameterEvaluation pe, Identifier id, Folded<TypeDefinition, Unit> tdacc, ImmutableArray<Position> p) =>
         {
             var td = tdacc.Source;
-            var optObjectRef = Syntax.Extensions.TryGetObjectNameRef(td);
+            var optObjectRef = Syntax.Extensions.SyntaxExtensions.__n5de0c8f12993e81d63a15dbc(td);
             if (optObjectRef == null)
                 return;
 
@@ -247,21 +253,20 @@ public static class ObjectDependencyIndexer
                 }
 
                 var rtValue = rt.Value;
-                var astType = Syntax.Extensions.TryGetObjectNameRef(Syntax.Extensions.TypeExpression(rtValue));
+                var astType = Syntax.Extensions.SyntaxExtensions.__n5de0c8f12993e81d63a15dbc(Syntax.Extensions.SyntaxExtensions.__nf8233ba114ac1ba418c43d3d(rtValue));
                 if (astType == null)
                 {
                     return;
                 }
 
                 var astObjectRef = astType.Value;
-                // External, Internal and Local each map to a matching dependency type. Every other
+                // Internal and Local each map to a matching dependency type. Every other
                 // scope tag falls through to GlobalReturnType, so a newly added scope is counted
                 // as global.
-                var ot = ps.Tag switch
+                var ot = ps switch
                 {
-                    ProcedureScope.Tags.External => ObjectDependencyType.ExternalReturnType,
-                    ProcedureScope.Tags.Internal => ObjectDependencyType.InternalReturnType,
-                    ProcedureScope.Tags.Local => ObjectDependencyType.LocalReturnType,
+                    ProcedureScope.Internal => ObjectDependencyType.InternalReturnType,
+                    ProcedureScope.Local => ObjectDependencyType.LocalReturnType,
                     _ => ObjectDependencyType.GlobalReturnType,
                 };
                 results.Add(ObjectDependencyResult.NewDependency(new ObjectDependency(ObjectGraphNode.NewSyntactic(astObjectRef), FSharpValueOption<string>.ValueNone, ot), FSharpValueOption<string>.ValueNone));
@@ -274,7 +279,7 @@ public static class ObjectDependencyIndexer
     private static FSharpFunc<FSharpList<Identifier>, FSharpFunc<ProcedureDeclaration, FSharpFunc<Folded<Tuple<FSharpList<Annotation>, ProcedureScope, Identifier, ParameterDeclaration, FSharpOption<ReturnType>, ImmutableArray<Position>>, Unit>, FSharpFunc<FSharpOption<Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, Unit>>, FSharpFunc<ImmutableArray<Position>, Unit>>>>> fProcedureDeclaration(List<ObjectDependencyResult> results) =>
         FuncConvert.FromAction((FSharpList<Identifier> ctx, ProcedureDeclaration node, Folded<Tuple<FSharpList<Annotation>, ProcedureScope, Identifier, ParameterDeclaration, FSharpOption<ReturnType>, ImmutableArray<Position>>, Unit> phacc, FSharpOption<Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, Unit>> pbacc, ImmutableArray<Position> p) =>
         {
-            var annos = Syntax.Extensions.Annotations(node);
+            var annos = Syntax.Extensions.SyntaxExtensions.Annotations(node);
             while (!annos.IsEmpty)
             {
                 var head = annos.Head;
@@ -283,7 +288,7 @@ public static class ObjectDependencyIndexer
                 // skipped.
                 if (string.Equals(n.Name, "EventSubscriber", StringComparison.OrdinalIgnoreCase))
                 {
-                    var optSub = Syntax.Extensions.TryGetEventSubscriber(head);
+                    var optSub = Syntax.Extensions.SyntaxExtensions.TryGetEventSubscriber(head);
                     // An EventSubscriber annotation that TryGetEventSubscriber cannot interpret is
                     // skipped without any error.
                     if (optSub != null)
@@ -354,10 +359,10 @@ public static class ObjectDependencyIndexer
         {
             // The lookup runs twice, once to test the result and once to read it, so it has to
             // give the same answer each time for the same PermissionInfo.
-            if (Syntax.Extensions.TryGetCodeunitObjectRef(pi) != null)
+            if (Syntax.Extensions.SyntaxExtensions.TryGetCodeunitObjectRef(pi) != null)
             {
                 results.Add(ObjectDependencyResult.NewDependency(
-                    new ObjectDependency(ObjectGraphNode.NewSyntactic(Syntax.Extensions.TryGetCodeunitObjectRef(pi).Value), FSharpValueOption<string>.ValueNone, ObjectDependencyType.PermissionProperty),
+                    new ObjectDependency(ObjectGraphNode.NewSyntactic(Syntax.Extensions.SyntaxExtensions.TryGetCodeunitObjectRef(pi).Value), FSharpValueOption<string>.ValueNone, ObjectDependencyType.PermissionProperty),
                     FSharpValueOption<string>.ValueNone
                 ));
             }
@@ -495,11 +500,11 @@ public static class ObjectDependencyIndexer
     /// A table field whose type names an object, such as an enum, adds a Field dependency. Fields
     /// of simple types yield nothing.
     /// </summary>
-    private static FSharpFunc<FSharpList<Identifier>, FSharpFunc<Tuple<int, bool, Identifier, TypeDefinition>, FSharpFunc<Folded<TypeDefinition, Unit>, FSharpFunc<Folded<Property, Unit>, FSharpFunc<ImmutableArray<Position>, Unit>>>>> fField(List<ObjectDependencyResult> results) =>
-        FuncConvert.FromAction((FSharpList<Identifier> ctx, Tuple<int, bool, Identifier, TypeDefinition> fh, Folded<TypeDefinition, Unit> tdacc, Folded<Property, Unit> pacc, ImmutableArray<Position> p) =>
+    private static FSharpFunc<FSharpList<Identifier>, FSharpFunc<Tuple<int, Identifier, TypeDefinition>, FSharpFunc<Folded<TypeDefinition, Unit>, FSharpFunc<Folded<Property, Unit>, FSharpFunc<ImmutableArray<Position>, Unit>>>>> fField(List<ObjectDependencyResult> results) =>
+        FuncConvert.FromAction((FSharpList<Identifier> ctx, Tuple<int, Identifier, TypeDefinition> fh, Folded<TypeDefinition, Unit> tdacc, Folded<Property, Unit> pacc, ImmutableArray<Position> p) =>
         {
             var td = tdacc.Source;
-            var optObjectRef = Syntax.Extensions.TryGetObjectNameRef(td);
+            var optObjectRef = Syntax.Extensions.SyntaxExtensions.__n5de0c8f12993e81d63a15dbc(td);
             if (optObjectRef == null)
                 return;
 
@@ -511,11 +516,12 @@ public static class ObjectDependencyIndexer
     /// <summary>
     /// Each query data item depends on its source table.
     /// </summary>
-    private static FSharpFunc<FSharpList<Identifier>, FSharpFunc<Identifier, FSharpFunc<ObjectReference, FSharpFunc<Folded<QueryElement, Unit>, FSharpFunc<Folded<Property, Unit>, Unit>>>>> fQueryDataItem(List<ObjectDependencyResult> results) =>
-        FuncConvert.FromAction((FSharpList<Identifier> ctx, Identifier id, ObjectReference tref, Folded<QueryElement, Unit> qeacc, Folded<Property, Unit> pacc) =>
-        {
-            results.Add(ObjectDependencyResult.NewDependency(new ObjectDependency(ObjectGraphNode.NewSyntactic(tref), FSharpValueOption<string>.ValueNone, ObjectDependencyType.QueryDataItem), FSharpValueOption<string>.ValueNone));
-        });
+    private static FSharpFunc<FSharpList<Identifier>, FSharpFunc<Identifier, FSharpFunc<ObjectReference, FSharpFunc<Folded<QueryElement, Unit>, FSharpFunc<Folded<Property, Unit>, FSharpFunc<ImmutableArray<Position>, Unit>>>>>> fQueryDataItem(List<ObjectDependencyResult> results) =>
+        FuncConvert.FromFunc((FSharpList<Identifier> ctx, Identifier id, ObjectReference tref, Folded<QueryElement, Unit> qeacc, Folded<Property, Unit> pacc) =>
+            FuncConvert.FromAction((ImmutableArray<Position> p) =>
+            {
+                results.Add(ObjectDependencyResult.NewDependency(new ObjectDependency(ObjectGraphNode.NewSyntactic(tref), FSharpValueOption<string>.ValueNone, ObjectDependencyType.QueryDataItem), FSharpValueOption<string>.ValueNone));
+            }));
 
     /// <summary>
     /// Each XmlPort table element depends on its table.
@@ -562,8 +568,8 @@ public static class ObjectDependencyIndexer
     /// <summary>
     /// A page extension depends on the page it extends.
     /// </summary>
-    private static FSharpFunc<FSharpList<Identifier>, FSharpFunc<int, FSharpFunc<string, FSharpFunc<ObjectReference, FSharpFunc<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, Unit>, FSharpFunc<ImmutableArray<Position>, Unit>>>>>> fPe(List<ObjectDependencyResult> results) =>
-        FuncConvert.FromFunc((FSharpList<Identifier> ctx, int id, string name, ObjectReference pid, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, Unit> pebacc) =>
+    private static FSharpFunc<FSharpList<Identifier>, FSharpFunc<int, FSharpFunc<string, FSharpFunc<ObjectReference, FSharpFunc<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, Unit>, FSharpFunc<ImmutableArray<Position>, Unit>>>>>> fPe(List<ObjectDependencyResult> results) =>
+        FuncConvert.FromFunc((FSharpList<Identifier> ctx, int id, string name, ObjectReference pid, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, Unit> pebacc) =>
             FuncConvert.FromAction((ImmutableArray<Position> p) =>
             {
                 results.Add(ObjectDependencyResult.NewDependency(new ObjectDependency(ObjectGraphNode.NewSyntactic(pid), FSharpValueOption<string>.ValueNone, ObjectDependencyType.Extension), FSharpValueOption<string>.ValueNone));
@@ -573,8 +579,8 @@ public static class ObjectDependencyIndexer
     /// A page customization depends on its target page, tagged as Customization rather than
     /// Extension.
     /// </summary>
-    private static FSharpFunc<FSharpList<Identifier>, FSharpFunc<string, FSharpFunc<ObjectReference, FSharpFunc<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>>, Unit>, FSharpFunc<ImmutableArray<Position>, Unit>>>>> fPb(List<ObjectDependencyResult> results) =>
-        FuncConvert.FromAction((FSharpList<Identifier> ctx, string name, ObjectReference pid, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>>, Unit> pcbacc, ImmutableArray<Position> p) =>
+    private static FSharpFunc<FSharpList<Identifier>, FSharpFunc<string, FSharpFunc<ObjectReference, FSharpFunc<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>>, Unit>, FSharpFunc<ImmutableArray<Position>, Unit>>>>> fPb(List<ObjectDependencyResult> results) =>
+        FuncConvert.FromAction((FSharpList<Identifier> ctx, string name, ObjectReference pid, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>>, Unit> pcbacc, ImmutableArray<Position> p) =>
         {
             results.Add(ObjectDependencyResult.NewDependency(new ObjectDependency(ObjectGraphNode.NewSyntactic(pid), FSharpValueOption<string>.ValueNone, ObjectDependencyType.Customization), FSharpValueOption<string>.ValueNone));
         });
@@ -708,6 +714,9 @@ public static class ObjectDependencyIndexer
             codeCombiners.fEventDeclaration,
             codeCombiners.fCode,
             codeCombiners.fTypeDotNet,
+            codeCombiners.fTypeOption,
+            codeCombiners.fOptionValue,
+            codeCombiners.fOptionValues,
             codeCombiners.fTypeArray,
             codeCombiners.fTypeDictionary,
             codeCombiners.fTypeList,
@@ -797,9 +806,12 @@ public static class ObjectDependencyIndexer
             pageCombiners.fPageActionArea,
             pageCombiners.fPageView,
             pageCombiners.fPageViewList,
+            pageCombiners.fAnalysisView,
+            pageCombiners.fAnalysisViewList,
             pageCombiners.fPageActions,
             pageCombiners.fPageLayout,
             pageCombiners.fPageViews,
+            pageCombiners.fAnalysisViews,
             pageCombiners.fRequestPage,
             pageCombiners.fRequestPageExtension,
             pageCombiners.fControlChange,
@@ -822,7 +834,12 @@ public static class ObjectDependencyIndexer
             pageCombiners.fViewMoveChange,
             pageCombiners.fViewChangeEmpty,
             pageCombiners.fViewChangeSequence,
-            pageCombiners.fPageExtensionViews
+            pageCombiners.fPageExtensionViews,
+            pageCombiners.fAnalysisViewAddChange,
+            pageCombiners.fAnalysisViewModifyChange,
+            pageCombiners.fAnalysisViewMoveChange,
+            pageCombiners.fAnalysisViewChangeList,
+            pageCombiners.fPageExtensionAnalysisViews
         );
         var reportCombiners = combiners.ReportCombiners;
         var combiners_rp = new ReportCombiners<FSharpList<Identifier>, Unit>(
@@ -860,6 +877,8 @@ public static class ObjectDependencyIndexer
             tableCombiners.fKeys,
             tableCombiners.fFieldSequence,
             fField(results),
+            tableCombiners.fSystemField,
+            tableCombiners.fSystemFields,
             tableCombiners.fFieldModification,
             tableCombiners.fFields,
             tableCombiners.fFieldGroupEmpty,

@@ -210,46 +210,40 @@ public Vallavan.Syntax.ObjectReference IdReference
             // ObjectType members need a case here.
             switch (this.ObjectKind)
             {
-                case Vallavan.Syntax.ObjectType.TableObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.TableObjType, idRef);
-                case Vallavan.Syntax.ObjectType.PageObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.PageObjType, idRef);
-                case Vallavan.Syntax.ObjectType.ReportObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.ReportObjType, idRef);
-                case Vallavan.Syntax.ObjectType.CodeunitObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.CodeunitObjType, idRef);
-                case Vallavan.Syntax.ObjectType.QueryObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.QueryObjType, idRef);
-                case Vallavan.Syntax.ObjectType.XmlPortObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.XmlPortObjType, idRef);
-                case Vallavan.Syntax.ObjectType.PageExtensionObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.PageExtensionObjType, idRef);
-                case Vallavan.Syntax.ObjectType.ReportExtensionObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.ReportExtensionObjType, idRef);
-                case Vallavan.Syntax.ObjectType.TableExtensionObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.TableExtensionObjType, idRef);
-                case Vallavan.Syntax.ObjectType.EnumTypeObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.EnumTypeObjType, idRef);
-                case Vallavan.Syntax.ObjectType.ProfileObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.ProfileObjType, idRef);
-                case Vallavan.Syntax.ObjectType.ControlAddInObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.ControlAddInObjType, idRef);
-                case Vallavan.Syntax.ObjectType.EnumExtensionObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.EnumExtensionObjType, idRef);
-                case Vallavan.Syntax.ObjectType.PageCustomizationObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.PageCustomizationObjType, idRef);
-                case Vallavan.Syntax.ObjectType.DotNetPackageObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.DotNetPackageObjType, idRef);
-                case Vallavan.Syntax.ObjectType.ImplicitlyCreatedSymbolObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.ImplicitlyCreatedSymbolObjType, idRef);
-                case Vallavan.Syntax.ObjectType.InterfaceObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.InterfaceObjType, idRef);
-                case Vallavan.Syntax.ObjectType.FieldObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.FieldObjType, idRef);
-                case Vallavan.Syntax.ObjectType.GlobalVarObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.GlobalVarObjType, idRef);
-                case Vallavan.Syntax.ObjectType.PermissionSetObjType:
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.PermissionSetObjType, idRef);
+                case Vallavan.Syntax.ObjectType.Table:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Table, idRef);
+                case Vallavan.Syntax.ObjectType.Page:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Page, idRef);
+                case Vallavan.Syntax.ObjectType.Report:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Report, idRef);
+                case Vallavan.Syntax.ObjectType.Codeunit:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Codeunit, idRef);
+                case Vallavan.Syntax.ObjectType.Query:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Query, idRef);
+                case Vallavan.Syntax.ObjectType.XmlPort:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.XmlPort, idRef);
+                case Vallavan.Syntax.ObjectType.PageExtension:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.PageExtension, idRef);
+                case Vallavan.Syntax.ObjectType.ReportExtension:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.ReportExtension, idRef);
+                case Vallavan.Syntax.ObjectType.TableExtension:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.TableExtension, idRef);
+                case Vallavan.Syntax.ObjectType.Enum:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Enum, idRef);
+                case Vallavan.Syntax.ObjectType.Profile:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Profile, idRef);
+                case Vallavan.Syntax.ObjectType.ControlAddIn:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.ControlAddIn, idRef);
+                case Vallavan.Syntax.ObjectType.EnumExtension:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.EnumExtension, idRef);
+                case Vallavan.Syntax.ObjectType.PageCustomization:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.PageCustomization, idRef);
+                case Vallavan.Syntax.ObjectType.DotNet:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.DotNet, idRef);
+                case Vallavan.Syntax.ObjectType.Interface:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Interface, idRef);
+                case Vallavan.Syntax.ObjectType.PermissionSet:
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.PermissionSet, idRef);
                 // This is reached only for a kind not listed above.
                 default:
                   throw new MatchFailureException("C:\\workspace\\repos\\vallavan-prism\\PrismForAL\\src\\Index\\ObjectDescriptor.fs", 33, 18);
@@ -276,165 +270,141 @@ public Vallavan.Syntax.ObjectReference NameReference
         // tags. A kind added to ObjectType must be added here too, or it reaches the default.
         switch (kind)
         {
-            case Vallavan.Syntax.ObjectType.TableObjType:
+            case Vallavan.Syntax.ObjectType.Table:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.TableObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Table, name);
               }
-            case Vallavan.Syntax.ObjectType.PageObjType:
+            case Vallavan.Syntax.ObjectType.Page:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.PageObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Page, name);
               }
-            case Vallavan.Syntax.ObjectType.ReportObjType:
+            case Vallavan.Syntax.ObjectType.Report:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.ReportObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Report, name);
               }
-            case Vallavan.Syntax.ObjectType.CodeunitObjType:
+            case Vallavan.Syntax.ObjectType.Codeunit:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.CodeunitObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Codeunit, name);
               }
-            case Vallavan.Syntax.ObjectType.QueryObjType:
+            case Vallavan.Syntax.ObjectType.Query:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.QueryObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Query, name);
               }
-            case Vallavan.Syntax.ObjectType.XmlPortObjType:
+            case Vallavan.Syntax.ObjectType.XmlPort:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.XmlPortObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.XmlPort, name);
               }
-            case Vallavan.Syntax.ObjectType.PageExtensionObjType:
+            case Vallavan.Syntax.ObjectType.PageExtension:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.PageExtensionObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.PageExtension, name);
               }
-            case Vallavan.Syntax.ObjectType.ReportExtensionObjType:
+            case Vallavan.Syntax.ObjectType.ReportExtension:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.ReportExtensionObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.ReportExtension, name);
               }
-            case Vallavan.Syntax.ObjectType.TableExtensionObjType:
+            case Vallavan.Syntax.ObjectType.TableExtension:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.TableExtensionObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.TableExtension, name);
               }
-            case Vallavan.Syntax.ObjectType.EnumTypeObjType:
+            case Vallavan.Syntax.ObjectType.Enum:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.EnumTypeObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Enum, name);
               }
-            case Vallavan.Syntax.ObjectType.ProfileObjType:
+            case Vallavan.Syntax.ObjectType.Profile:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.ProfileObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Profile, name);
               }
-            case Vallavan.Syntax.ObjectType.ControlAddInObjType:
+            case Vallavan.Syntax.ObjectType.ControlAddIn:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.ControlAddInObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.ControlAddIn, name);
               }
-            case Vallavan.Syntax.ObjectType.EnumExtensionObjType:
+            case Vallavan.Syntax.ObjectType.EnumExtension:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.EnumExtensionObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.EnumExtension, name);
               }
-            case Vallavan.Syntax.ObjectType.PageCustomizationObjType:
+            case Vallavan.Syntax.ObjectType.PageCustomization:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.PageCustomizationObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.PageCustomization, name);
               }
-            case Vallavan.Syntax.ObjectType.DotNetPackageObjType:
+            case Vallavan.Syntax.ObjectType.DotNet:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.DotNetPackageObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.DotNet, name);
               }
-            case Vallavan.Syntax.ObjectType.ImplicitlyCreatedSymbolObjType:
+            case Vallavan.Syntax.ObjectType.Interface:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.ImplicitlyCreatedSymbolObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Interface, name);
               }
-            case Vallavan.Syntax.ObjectType.InterfaceObjType:
+            case Vallavan.Syntax.ObjectType.PermissionSet:
               {
                   var tableName = this.NameValue.Value;
                   var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
                   var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.InterfaceObjType, name);
-              }
-            case Vallavan.Syntax.ObjectType.FieldObjType:
-              {
-                  var tableName = this.NameValue.Value;
-                  var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
-                  var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
-                  var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.FieldObjType, name);
-              }
-            case Vallavan.Syntax.ObjectType.GlobalVarObjType:
-              {
-                  var tableName = this.NameValue.Value;
-                  var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
-                  var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
-                  var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.GlobalVarObjType, name);
-              }
-            case Vallavan.Syntax.ObjectType.PermissionSetObjType:
-              {
-                  var tableName = this.NameValue.Value;
-                  var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
-                  var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
-                  var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.PermissionSetObjType, name);
+                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.PermissionSet, name);
               }
             // This is reached only for a kind not listed above.
             default:

@@ -11,6 +11,8 @@ namespace Vallavan.Index;
 [CompilationMapping(SourceConstructFlags.ObjectType)]
 public sealed class ObjectGraphUsageEqualityComparer : EqualityComparer<ObjectGraphUsage>
 {
+    /// <summary>Set to a non-zero value once the shared instance is in place (by GraphSequences' static setup).</summary>
+    internal static int InitState;
   public static IEqualityComparer<ObjectGraphUsage> Instance => instance;
   /// <summary>
   /// Only the source id and kind take part, so two usages from one source of the same kind are

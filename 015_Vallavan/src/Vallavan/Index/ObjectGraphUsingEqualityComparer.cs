@@ -11,10 +11,17 @@ namespace Vallavan.Index;
 [CompilationMapping(SourceConstructFlags.ObjectType)]
 public sealed partial class ObjectGraphUsingEqualityComparer : EqualityComparer<ObjectGraphUsing>
 {
+    /// <summary>Set to a non-zero value once the shared instance is in place (by GraphSequences' static setup).</summary>
+    internal static int InitState;
+    internal ObjectGraphUsingEqualityComparer(IEqualityComparer<ObjectGraphNode> NodeEqualityComparer)
+    {
+        this.NodeEqualityComparer = NodeEqualityComparer;
+    }
+
   public static IEqualityComparer<ObjectGraphUsing> Instance => instance;
   public static IEqualityComparer<ObjectGraphUsing> New(
     [OptionalArgument] FSharpOption<IEqualityComparer<ObjectGraphNode>> nodeEqualityComparer) 
-    => new ObjectGraphUsingEqualityComparer(nodeEqualityComparer);
+    => new ObjectGraphUsingEqualityComparer(nodeEqualityComparer == null ? ObjectGraphNodeEqualityComparer.Instance : nodeEqualityComparer.Value);
   /// <summary>
   /// Entries with the same kind and an equal target node count as duplicates, whatever else
   /// differs.

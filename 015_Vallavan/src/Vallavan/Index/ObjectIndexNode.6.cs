@@ -140,12 +140,12 @@ namespace Vallavan.Index
           {
             case global::Vallavan.Syntax.Property.Tags.IntProperty:
               {
-                int index = ((global::Vallavan.Syntax.Property.IntProperty)parentControl).Item2;
+                int index = ((global::Vallavan.Syntax.Property.IntProperty)parentControl).Item.Item2;
                 return FSharpOption<int>.Some(index);
               }
             case global::Vallavan.Syntax.Property.Tags.StringProperty:
               {
-                string text = ((global::Vallavan.Syntax.Property.StringProperty)parentControl).Item2;
+                string text = ((global::Vallavan.Syntax.Property.StringProperty)parentControl).Item.Item2;
                 int index = 0;
                 // Text is parsed with the invariant culture and integer style, so "12" gives 12,
                 // while "12.0", an empty string or a value beyond Int32 range gives no parent
@@ -370,7 +370,7 @@ namespace Vallavan.Index
             // Lookup is by the node's parent id; a node whose parent is missing from the map is
             // yielded as a root rather than attached, so a node with a mistyped parent id turns up
             // at the top level instead of being lost.
-            FSharpOption<ObjectIndexNode.MenuNodeIndexNode<c>> parent = IDictionaryExtensions.__ne892c3ba9d6fe54c69448986(nodeMap, node.parentNodeId);
+            FSharpOption<ObjectIndexNode.MenuNodeIndexNode<c>> parent = IDictionaryExtensions.TryFindOption(nodeMap, node.parentNodeId);
             if (parent == null)
             {
               pc = 2;
@@ -606,7 +606,7 @@ namespace Vallavan.Index
           {
             // Walks the key map's values in dictionary order; results come out in that order, not
             // in declaration order.
-            @enum = ((IEnumerable<ObjectIndexNode.KeyIndexNode<c>>)this.@this.keyMap.Values).GetEnumerator();
+            @enum = ((IEnumerable<ObjectIndexNode.KeyIndexNode<c>>)this.@this.keys).GetEnumerator();
             pc = 1;
           }
           while (@enum.MoveNext())

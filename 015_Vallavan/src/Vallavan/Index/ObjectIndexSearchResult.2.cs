@@ -347,7 +347,7 @@ namespace Vallavan.Index
           return hashSeed30;
         case 30:
           ObjectIndexSearchResult<c>.ReportChangeIndex reportChangeIndex = (ObjectIndexSearchResult<c>.ReportChangeIndex) objectIndexSearchResult;
-          int hashSeed31 = -1640531527 + (reportChangeIndex.item.GetHashCode(comp) + ((30 << 6) + (30 >> 2)));
+          int hashSeed31 = -1640531527 + (comp.GetHashCode(reportChangeIndex.item) + ((30 << 6) + (30 >> 2)));
           return hashSeed31;
         case 31:
           ObjectIndexSearchResult<c>.ReportColumnIndex reportColumnIndex = (ObjectIndexSearchResult<c>.ReportColumnIndex) objectIndexSearchResult;

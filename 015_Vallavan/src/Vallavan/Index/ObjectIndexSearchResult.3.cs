@@ -250,7 +250,7 @@ namespace Vallavan.Index
                                 ReportChangeIndexNode<c> objA30 = reportChangeIndex1.item;
                                 ReportChangeIndexNode<c> objB30 = reportChangeIndex2.item;
                                 // Direct Equals call. The payload on this side must not be null.
-                                return objA30.Equals(objB30, comp);
+                                return comp.Equals(objA30, objB30);
                             case 31:
                                 ObjectIndexSearchResult<c>.ReportColumnIndex reportColumnIndex1 = (ObjectIndexSearchResult<c>.ReportColumnIndex)this;
                                 ObjectIndexSearchResult<c>.ReportColumnIndex reportColumnIndex2 = (ObjectIndexSearchResult<c>.ReportColumnIndex)obj;

@@ -11,6 +11,11 @@ public abstract partial class ObjectIndexSearchResult<c> : IEquatable<ObjectInde
 {
     public partial class VariableIndex : ObjectIndexSearchResult<c>
     {
+        [DebuggerNonUserCode()]
+        internal VariableIndex(VariableIndexNode<c> item) : base(5)
+        {
+            this.item = item;
+        }
 
         /// <summary>
         /// The variable case keeps its node in a readonly field hidden from the debugger. Its

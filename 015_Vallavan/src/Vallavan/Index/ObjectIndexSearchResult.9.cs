@@ -12,6 +12,8 @@ namespace Vallavan.Index
     public sealed class ObjectSymbolIndexNodeOptions
     {
         internal System.Guid moduleId;
+        internal System.Guid aww => moduleId;
+        internal global::Vallavan.Syntax.ObjectReference awx => nameRef;
         internal global::Vallavan.Syntax.ObjectReference nameRef;
         internal string name;
         /// <summary>

@@ -717,9 +717,8 @@ public sealed class ObjectSnapshotIndexNode<c>
             }
 
             // Registration comes after the insert, so the name lookup and the list both hold the
-            // new views when this returns. The null argument passes None for the optional
-            // parameter.
-            global::GraphTraversal.IndexRegistration.RegisterPageViews<c>(this, node, null!);
+            // new views when this returns.
+            global::GraphTraversal.IndexRegistration.RegisterPageViews<c>(this, node);
             return true;
         }
         case 3:
@@ -727,7 +726,7 @@ public sealed class ObjectSnapshotIndexNode<c>
             // Appends in the order the change lists them. No anchor is needed, so this always
             // succeeds.
             this.pageViews.Unsafe.AddRange(node.controls);
-            global::GraphTraversal.IndexRegistration.RegisterPageViews<c>(this, node, null!);
+            global::GraphTraversal.IndexRegistration.RegisterPageViews<c>(this, node);
             return true;
         }
         default:
@@ -735,7 +734,7 @@ public sealed class ObjectSnapshotIndexNode<c>
             // Inserts at the front, keeping the relative order of node.controls. For example,
             // adding [X, Y] to [A] gives [X, Y, A].
             this.pageViews.Unsafe.InsertRange(0, node.controls);
-            global::GraphTraversal.IndexRegistration.RegisterPageViews<c>(this, node, null!);
+            global::GraphTraversal.IndexRegistration.RegisterPageViews<c>(this, node);
             return true;
         }
         }

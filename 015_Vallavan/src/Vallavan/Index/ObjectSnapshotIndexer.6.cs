@@ -359,8 +359,30 @@ public static partial class ObjectSnapshotIndexer
             Folded<PageAction, IEnumerable<ObjectIndexSearchResult<TContext>>>,
             IEnumerable<ObjectIndexSearchResult<TContext>>>
     {
+        internal static readonly ActionChangeVisitor<TContext> Instance = new ActionChangeVisitor<TContext>();
+
         internal ActionChangeVisitor()
         {
+        }
+
+        /// <summary>
+        /// Builds the Add variant of a page action change: the actions are the page-action results of
+        /// the folded actions, in source order.
+        /// </summary>
+        public override IEnumerable<ObjectIndexSearchResult<TContext>> Invoke(
+            TContext ctx,
+            Positioning psng,
+            Folded<Identifier, IEnumerable<ObjectIndexSearchResult<TContext>>> aidacc,
+            Folded<PageAction, IEnumerable<ObjectIndexSearchResult<TContext>>> paacc)
+        {
+            var actions = ListModule.OfSeq(SeqModule.Choose(
+                FSharpFunc<ObjectIndexSearchResult<TContext>, FSharpOption<PageActionIndexNode<TContext>>>.FromConverter(r =>
+                    r is ObjectIndexSearchResult<TContext>.PageActionIndex a ? FSharpOption<PageActionIndexNode<TContext>>.Some(a.Item) : null),
+                paacc.Result));
+            return SeqModule.Singleton<ObjectIndexSearchResult<TContext>>(
+                ObjectIndexSearchResult<TContext>.NewPageActionChangeIndex(
+                    PageActionChangeIndexNode<TContext>.NewAdd(
+                        new AddActionChangeIndexNode<TContext>(psng, actions, FSharpOption<Identifier>.Some(aidacc.Source), FSharpOption<TContext>.Some(ctx)))));
         }
     }
 }

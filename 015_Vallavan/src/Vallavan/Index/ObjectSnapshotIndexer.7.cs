@@ -317,8 +317,21 @@ public static partial class ObjectSnapshotIndexer
     [Serializable]
     internal sealed partial class QueryPortIndexBuilder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, ObjectReference, Folded<XmlPortNode, IEnumerable<ObjectIndexSearchResult<TContext>>>, Folded<Property, IEnumerable<ObjectIndexSearchResult<TContext>>>, IEnumerable<ObjectIndexSearchResult<TContext>>>
     {
+        internal static readonly QueryPortIndexBuilder<TContext> Instance = new QueryPortIndexBuilder<TContext>();
+
         internal QueryPortIndexBuilder()
         {
+        }
+
+        /// <summary>
+        /// A table element: its entry (with its properties) first, then the results of its child
+        /// nodes, then its property results.
+        /// </summary>
+        public override IEnumerable<ObjectIndexSearchResult<TContext>> Invoke(TContext ctx, Identifier name, ObjectReference table, Folded<XmlPortNode, IEnumerable<ObjectIndexSearchResult<TContext>>> nacc, Folded<Property, IEnumerable<ObjectIndexSearchResult<TContext>>> pacc)
+        {
+            FSharpList<PropertyIndexNode<TContext>> properties = findProperties<TContext>(pacc.Result);
+            var entry = ObjectIndexSearchResult<TContext>.NewXmlPortTableElementIndex(new XmlPortTableElementIndexNode<TContext>(FSharpOption<TContext>.Some(ctx), properties, findTriggers<TContext>(pacc.Result), name, table, FSharpList<IAbstractXmlPortIndexNode<TContext>>.Empty));
+            return SeqModule.Append(SeqModule.Singleton(entry), SeqModule.Append(nacc.Result, pacc.Result));
         }
     }
 }

@@ -222,12 +222,17 @@ public class ObjectGraphNodeCollectionExtensions
 [Serializable]
 public sealed partial class ObjectGraphNodeEqualityComparer : EqualityComparer<ObjectGraphNode>
 {
+    internal ObjectGraphNodeEqualityComparer(IEqualityComparer<ObjectReference> objectRefComparer)
+    {
+        this.objectRefComparer = objectRefComparer;
+    }
+
     internal readonly IEqualityComparer<ObjectReference> objectRefComparer;
     /// <summary>
     /// The shared instance compares references with the default reference comparer.
     /// </summary>
     internal static readonly IEqualityComparer<ObjectGraphNode> instance =
-        new ObjectGraphNodeEqualityComparer(FSharpOption<IEqualityComparer<ObjectReference>>.Some(ObjectReferenceEqualityComparer.Instance));
+        new ObjectGraphNodeEqualityComparer(ObjectReferenceEqualityComparer.Instance);
     
     public static IEqualityComparer<ObjectGraphNode> Instance
     {
@@ -241,7 +246,7 @@ public sealed partial class ObjectGraphNodeEqualityComparer : EqualityComparer<O
     /// The given reference comparer decides equality and hashing for Syntactic nodes; Symbolic
     /// nodes always compare by number.
     /// </summary>
-    public static IEqualityComparer<ObjectGraphNode> New([OptionalArgument] FSharpOption<IEqualityComparer<ObjectReference>> objectRefEqComparer) => new ObjectGraphNodeEqualityComparer(objectRefEqComparer);
+    public static IEqualityComparer<ObjectGraphNode> New([OptionalArgument] FSharpOption<IEqualityComparer<ObjectReference>> objectRefEqComparer) => new ObjectGraphNodeEqualityComparer(objectRefEqComparer == null ? ObjectReferenceEqualityComparer.Instance : objectRefEqComparer.Value);
 
     public override bool Equals(ObjectGraphNode x, ObjectGraphNode y)
     {
@@ -332,7 +337,7 @@ public static partial class ObjectSymbolizer
             var referrerReference = input.ObjectReference(referrer);
             Console.WriteLine("TryObjectSymbol:");
             Console.WriteLine(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, Tuple<int, string>>("    referrer = %P() - %P()", new object[]{ referrer, referrerReference.FormatQuoted}, default(Type[]))));
-            Console.WriteLine("    referred = " + ObjectReferenceExtensions.FriendlyString(referred) + " " + ReferenceExtensions.FMT(referred.Reference));
+            Console.WriteLine("    referred = " + Vallavan.Syntax.ObjectReferenceExtensions.ToFriendlyString(referred) + " " + referred.Reference.ToFriendlyString());
         }
 
         var referrerModuleId = input.ModuleId(referrer);

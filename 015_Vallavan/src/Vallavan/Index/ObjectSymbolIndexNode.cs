@@ -469,7 +469,7 @@ public sealed class ObjectSymbolIndexNode
                 ObsoleteState _3 = matchValue_1.Value;
                 // Only the pending-removal obsolete state hides a field. Fields in any other
                 // obsolete state, or with no state at all, come back unchanged.
-                if (_3.IsObsoletePendingRemoval)
+                if (_3.IsPending)
                 {
                     return null;
                 }

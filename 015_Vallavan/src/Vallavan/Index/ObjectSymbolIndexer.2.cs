@@ -52,6 +52,9 @@ public static partial class ObjectSymbolIndexer
             code.fEventDeclaration,
             code.fCode,
             new DotNetTypeIndexBuilder(options, truncated),
+            code.fTypeOption,
+            code.fOptionValue,
+            code.fOptionValues,
             new FieldModificationIndexer(options),
             new KeyValueIndexBuilder(options),
             new TableKeyIndexer(options),
@@ -147,9 +150,12 @@ public static partial class ObjectSymbolIndexer
             new ObjectSymbolSearchClosure(options),
             new PageExtensionLayoutIndexer(options),
             page.fPageViewList,
+            page.fAnalysisView,
+            page.fAnalysisViewList,
             page.fPageActions,
             page.fPageLayout,
             page.fPageViews,
+            page.fAnalysisViews,
             new PageViewIndexer(options),
             page.fRequestPageExtension,
             page.fControlChange,
@@ -172,7 +178,12 @@ public static partial class ObjectSymbolIndexer
             page.fViewMoveChange,
             page.fViewChangeEmpty,
             page.fViewChangeSequence,
-            page.fPageExtensionViews
+            page.fPageExtensionViews,
+            page.fAnalysisViewAddChange,
+            page.fAnalysisViewModifyChange,
+            page.fAnalysisViewMoveChange,
+            page.fAnalysisViewChangeList,
+            page.fPageExtensionAnalysisViews
         );
 
         var report = defaults.ReportCombiners;
@@ -215,6 +226,8 @@ public static partial class ObjectSymbolIndexer
             table.fKeys,
             table.fFieldSequence,
             new FieldIndexBuilder(options),
+            table.fSystemField,
+            table.fSystemFields,
             table.fFieldModification,
             table.fFields,
             table.fFieldGroupEmpty,

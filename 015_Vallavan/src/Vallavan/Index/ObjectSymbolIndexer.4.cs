@@ -105,7 +105,7 @@ public static partial class ObjectSymbolIndexer
             var returnType = TryFirstReturnTypeNode(phacc.Result);
             // Annotations are taken from the declaration node itself rather than from the header
             // tuple, and each becomes an annotation node tagged with this indexer's context.
-            var annotations = ListModule.Map(new AnnotationIndexBuilder(options), Vallavan.Syntax.Extensions.Annotations(node));
+            var annotations = ListModule.Map(new AnnotationIndexBuilder(options), Vallavan.Syntax.Extensions.SyntaxExtensions.Annotations(node));
             return SeqModule.Singleton(ObjectIndexSearchResult<SymbolContext>.NewProcedureIndex(
                 new ProcedureIndexNode<SymbolContext>(
                     indexContext: FSharpOption<SymbolContext>.Some(options.context),

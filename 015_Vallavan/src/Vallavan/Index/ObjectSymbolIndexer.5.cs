@@ -452,7 +452,7 @@ namespace Vallavan.Index {
                             // unnoticed under a rejecting filter.
                             if (prop is Vallavan.Syntax.Property.TriggerProperty trigger)
                             {
-                                header = Vallavan.Syntax.Extensions.__nbf2420992d201ff59fa70781(trigger.Item);
+                                header = Vallavan.Syntax.Extensions.SyntaxExtensions.__nbf2420992d201ff59fa70781(trigger.Item);
                             }
                             else
                             {

@@ -232,7 +232,7 @@ namespace Vallavan.Index
                 // arm, so an unhandled case throws at run time.
                 return this switch
                 {
-                    Area area => area.item.Identifier,
+                    Area area => area.item.identifier,
                     Group group => group.item.identifier,
                     Action action => action.item.identifier,
                     ActionRef actionRef => actionRef.item.identifier,

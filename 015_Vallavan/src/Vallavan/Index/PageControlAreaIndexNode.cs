@@ -13,6 +13,14 @@ namespace Vallavan.Index {
   [Sealed]
   [CompilationMapping(SourceConstructFlags.ObjectType)]
   public sealed class PageControlAreaIndexNode<c> : AbstractPageControlIndexNode<c>, IPageControlContainer<c> {
+    internal PageControlAreaIndexNode(FSharpOption<c> context, Identifier name, FSharpList<PropertyIndexNode<c>> properties, FSharpList<PageControlIndexNode<c>> controls) : base(name, context) {
+      this.properties = properties;
+      this.extendedControls = new List<PageControlIndexNode<c>>(controls);
+    }
+
+      internal PageControlAreaIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+      {
+      }
     internal List<PageControlIndexNode<c>> extendedControls;
     internal int initLevel;
     public FSharpList<PageControlIndexNode<c>> Controls {
@@ -62,7 +70,7 @@ namespace Vallavan.Index {
           node = before._node;
           // The parent link is set only when an index comes back, so a failed placement leaves the
           // node's old parent in place.
-          FSharpValueOption<int> insertedBefore = ListPositioningExtensions.byz<PageControlIndexNode<c>>(extendedControls, node, anchor);
+          FSharpValueOption<int> insertedBefore = ListPositioningExtensions.InsertBefore<PageControlIndexNode<c>>(extendedControls, node, anchor);
           if (insertedBefore.IsSome) {
             parent = FSharpValueOption<PageControlIndexNode<c>>.NewValueSome(PageControlIndexNode<c>.NewArea(this));
             FSharpValueOption<AbstractPageControlIndexNode<c>> beforeNode = node.TryCastAs<AbstractPageControlIndexNode<c>>();
@@ -74,7 +82,7 @@ namespace Vallavan.Index {
           ConcretePositioning<PageControlIndexNode<c>>.After after = (ConcretePositioning<PageControlIndexNode<c>>.After)positioning;
           anchor = after._anchor;
           node = after._node;
-          FSharpValueOption<int> insertedAfter = ListPositioningExtensions.bza<PageControlIndexNode<c>>(extendedControls, node, anchor);
+          FSharpValueOption<int> insertedAfter = ListPositioningExtensions.InsertAfter<PageControlIndexNode<c>>(extendedControls, node, anchor);
           if (insertedAfter.IsSome) {
             parent = FSharpValueOption<PageControlIndexNode<c>>.NewValueSome(PageControlIndexNode<c>.NewArea(this));
             FSharpValueOption<AbstractPageControlIndexNode<c>> afterNode = node.TryCastAs<AbstractPageControlIndexNode<c>>();

@@ -72,7 +72,7 @@ public abstract class PageControlIndexNode<TContext>
     /// or equal nodes could hash differently.
     /// </summary>
     public int GetHashCode(System.Collections.IEqualityComparer comp) =>
-        Delegates.IndexNodeOperations.HashPageControlNode<TContext>(comp, this, null);
+        global::GraphTraversal.IndexNodeOperations.HashPageControlNode<TContext>(comp, this, null);
 
     /// <summary>
     /// Uses F# generic equality semantics, so the default hash matches Equals(object) for
@@ -88,7 +88,7 @@ public abstract class PageControlIndexNode<TContext>
         if (obj == null || Tag != obj.Tag)
             return false;
 
-        return Delegates.IndexNodeOperations.PageControlNodesEqual<TContext>(this, obj, comp, null);
+        return global::GraphTraversal.IndexNodeOperations.PageControlNodesEqual<TContext>(this, obj, comp, null);
     }
 
     public bool Equals(object obj, System.Collections.IEqualityComparer comp) =>
@@ -259,7 +259,7 @@ public abstract class PageControlIndexNode<TContext>
         if (obj == null || Tag != obj.Tag)
             return false;
 
-        return Delegates.IndexNodeOperations.PageControlNodesEqualEr<TContext>(this, obj, null);
+        return global::GraphTraversal.IndexNodeOperations.PageControlNodesEqualEr<TContext>(this, obj, null);
     }
 
     public sealed override bool Equals(object obj) =>

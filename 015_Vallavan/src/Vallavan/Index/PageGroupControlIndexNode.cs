@@ -13,6 +13,18 @@ namespace Vallavan.Index {
   [Sealed]
   [CompilationMapping(SourceConstructFlags.ObjectType)]
   public sealed class PageGroupControlIndexNode<c> : AbstractPageControlIndexNode<c>, IPageControlContainer<c> {
+    internal PageGroupControlIndexNode(FSharpOption<c> context, PageGroupKind kind, Identifier name, FSharpList<PropertyIndexNode<c>> properties,
+        FSharpList<TriggerIndexNode<c>> triggers, FSharpList<PageControlIndexNode<c>> controls, FSharpList<PageActionIndexNode<c>> actions) : base(name, context) {
+      this.kind = kind;
+      this.properties = properties;
+      this.triggers = triggers;
+      this.extendedControls = new List<PageControlIndexNode<c>>(controls);
+      this.actions = actions;
+    }
+
+      internal PageGroupControlIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+      {
+      }
     internal List<PageControlIndexNode<c>> extendedControls;
     internal FSharpList<PageActionIndexNode<c>> actions;
     internal PageGroupKind kind;
@@ -81,7 +93,7 @@ namespace Vallavan.Index {
           node = before._node;
           // An index comes back only when the node was placed next to the anchor. The parent link
           // is set only after that succeeds.
-          FSharpValueOption<int> insertedBefore = ListPositioningExtensions.byz<PageControlIndexNode<c>>(extendedControls, node, anchor);
+          FSharpValueOption<int> insertedBefore = ListPositioningExtensions.InsertBefore<PageControlIndexNode<c>>(extendedControls, node, anchor);
           if (insertedBefore.IsSome) {
             parent = FSharpValueOption<PageControlIndexNode<c>>.NewValueSome(PageControlIndexNode<c>.NewGroup(this));
             FSharpValueOption<AbstractPageControlIndexNode<c>> beforeNode = node.TryCastAs<AbstractPageControlIndexNode<c>>();
@@ -93,7 +105,7 @@ namespace Vallavan.Index {
           ConcretePositioning<PageControlIndexNode<c>>.After after = (ConcretePositioning<PageControlIndexNode<c>>.After)positioning;
           anchor = after._anchor;
           node = after._node;
-          FSharpValueOption<int> insertedAfter = ListPositioningExtensions.bza<PageControlIndexNode<c>>(extendedControls, node, anchor);
+          FSharpValueOption<int> insertedAfter = ListPositioningExtensions.InsertAfter<PageControlIndexNode<c>>(extendedControls, node, anchor);
           if (insertedAfter.IsSome) {
             parent = FSharpValueOption<PageControlIndexNode<c>>.NewValueSome(PageControlIndexNode<c>.NewGroup(this));
             FSharpValueOption<AbstractPageControlIndexNode<c>> afterNode = node.TryCastAs<AbstractPageControlIndexNode<c>>();

@@ -262,12 +262,12 @@ public abstract class PageViewChangeIndexNode<C> : IEquatable<PageViewChangeInde
                 {
                 PageViewChangeIndexNode<C>.Add add = (PageViewChangeIndexNode<C>.Add)this;
                 global::Vallavan.Index.AddViewChangeIndexNode<C> addViewChangeIndexNode = add.item;
-                return addViewChangeIndexNode.Identifier;
+                return addViewChangeIndexNode.identifierOpt;
                 }
                 else
                 {
                     PageViewChangeIndexNode<C>.Move move = (PageViewChangeIndexNode<C>.Move)this;
-                    return move.item.Identifier;
+                    return move.item.identifierOpt;
                 }
             }
             else

@@ -256,7 +256,7 @@ public abstract class ParsedObject :
             num = 0;
             // The content is mixed in before the descriptor. Reordering these lines changes every
             // Ok hash, but equality is not affected.
-            num = -1640531527 + (ok._object.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (comp.GetHashCode(ok._object) + ((num << 6) + (num >> 2)));
             num = -1640531527 + (ok._descriptor.GetHashCode(comp) + ((num << 6) + (num >> 2)));
             break;
           }
@@ -305,7 +305,7 @@ public abstract class ParsedObject :
             if (ok._descriptor.Equals((object)ok2._descriptor, comp)) {
               NavObject _object = ok._object;
               NavObject _object2 = ok2._object;
-              return _object.Equals((object)_object2, comp);
+              return comp.Equals(_object, _object2);
             }
             return false;
           }

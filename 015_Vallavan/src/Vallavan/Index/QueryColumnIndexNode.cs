@@ -22,7 +22,7 @@ public sealed partial class QueryColumnIndexNode<TMetadata> : AbstractContainerI
         {
             // The property name has to match "Method" exactly, because string equality here is
             // case-sensitive.
-            var property = ListModule.TryFind(FuncConvert.FromFunc<PropertyIndexNode<TMetadata>, bool>(p => p.Property == "Method"), properties);
+            var property = ListModule.TryFind(FuncConvert.FromFunc<PropertyIndexNode<TMetadata>, bool>(p => p.identifier.Name == "Method"), properties);
             if (property == null)
             {
                 // Null means no Method property was found. This is different from a None result
@@ -30,7 +30,7 @@ public sealed partial class QueryColumnIndexNode<TMetadata> : AbstractContainerI
                 return null;
             }
 
-            return Extensions.AsString(property.Value.Node, "Method");
+            return Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetStringProperty(property.Value.node, "Method");
         }
     }
 }

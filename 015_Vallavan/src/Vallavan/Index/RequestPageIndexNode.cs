@@ -20,6 +20,20 @@ namespace Vallavan.Index {
     internal FSharpList<PageControlAreaIndexNode<c>> controlAreas;
     internal FSharpOption<c> context;
     internal FSharpList<PageActionAreaIndexNode<c>> actionAreas;
+
+    internal RequestPageIndexNode(FSharpOption<c> context, FSharpList<PropertyIndexNode<c>> properties, FSharpList<TriggerIndexNode<c>> triggers,
+        FSharpList<PageControlAreaIndexNode<c>> controlAreas, FSharpList<PageActionAreaIndexNode<c>> actionAreas, FSharpList<VariableIndexNode<c>> variables,
+        FSharpList<ProcedureIndexNode<c>> procedures, Identifier keywordId)
+    {
+        this.context = context;
+        this.properties = properties;
+        this.triggers = triggers;
+        this.controlAreas = controlAreas;
+        this.actionAreas = actionAreas;
+        this.variables = variables;
+        this.procedures = procedures;
+        this.keywordId = keywordId;
+    }
     /// <summary>
     /// Reads through the explicit IIndexNode implementation, so both access paths return the same
     /// context field.

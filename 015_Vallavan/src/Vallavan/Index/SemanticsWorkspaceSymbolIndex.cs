@@ -4,9 +4,7 @@ using System.Collections.Immutable;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
-using Vallavan.Utilities;
 using Vallavan.Syntax;
-using Vallavan.Semantics.SymbolTable;
 using Vallavan.Workspace;
 
 namespace Vallavan.Index;
@@ -203,9 +201,9 @@ public static class WorkspaceSymbolIndexExtensions
     public static NamespaceLookupResult<NamespaceName> LookupNamespaceName(WorkspaceSymbolIndex @this, ObjectGraphNode node)
     {
         NamespaceLookupResult<QualifiedName> result = LookupNamespace(@this, node);
-        if (result is NamespaceLookupResult<QualifiedName>.Namespace found)
+        if (result.IsNamespace)
         {
-            return NamespaceLookupResult<NamespaceName>.NewNamespace(NamespaceName.Of(found.Item));
+            return NamespaceLookupResult<NamespaceName>.NewNamespace(NamespaceName.Of(result.Item));
         }
         if (result.IsGlobalNamespace)
         {

@@ -92,7 +92,7 @@ namespace Vallavan.Index
     writer.Text("Snapshot indexing failed for ");
     // Object type and name or id are written as separate variables so structured logs can filter
     // on each; no text separates them.
-    writer.Var("objectType", alObject.NameReference.NameReference());
+    writer.Var("objectType", alObject.NameReference.Type);
     writer.Var("objectNameOrId", alObject.NameReference.Reference.ReferenceIdentity());
     }
   }
@@ -105,7 +105,7 @@ namespace Vallavan.Index
     void global::Vallavan.Basis.IPrismException.Write(global::Vallavan.Basis.ILogWriter writer)
     {
     writer.Text("Declaration indexing failed for ");
-    writer.Var("objectType", alObject.NameReference.NameReference());
+    writer.Var("objectType", alObject.NameReference.Type);
     writer.Var("objectNameOrId", alObject.NameReference.Reference.ReferenceIdentity());
     }
   }
@@ -127,7 +127,7 @@ namespace Vallavan.Index
 
     void global::Vallavan.Basis.IPrismException.Write(global::Vallavan.Basis.ILogWriter writer)
     {
-    writer.Text(new global::Vallavan.Basis.LogInstr[]{global::Vallavan.Basis.LogInstr.NewText("Redundant "), global::Vallavan.Basis.LogVar.Of("objectType", alObjectInfo.NameReference.NameReference()), global::Vallavan.Basis.LogVar.Of("objectNameOrId", alObjectInfo.NameReference.Reference.ReferenceIdentity()), global::Vallavan.Basis.LogInstr.NewText(" found in two compilation units:")});
+    writer.Text(new global::Vallavan.Basis.LogInstr[]{global::Vallavan.Basis.LogInstr.NewText("Redundant "), global::Vallavan.Basis.LogVar.Of("objectType", alObjectInfo.NameReference.Type), global::Vallavan.Basis.LogVar.Of("objectNameOrId", alObjectInfo.NameReference.Reference.ReferenceIdentity()), global::Vallavan.Basis.LogInstr.NewText(" found in two compilation units:")});
     // The two file paths follow as an indented block under the header line ending in a colon.
     writer.Indent(new global::GraphTraversal.IndexingExceptionLog.RedundantObjectDetailsWriter(this, writer));
     }

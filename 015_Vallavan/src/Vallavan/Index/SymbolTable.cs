@@ -20,25 +20,36 @@ namespace Vallavan.Index
     internal Tuple<FSharpList<Annotation>, ProcedureScope, Identifier, ParameterDeclaration, FSharpOption<ReturnType>, ImmutableArray<Position>> header;
     internal FSharpList<AnnotationIndexNode<c>> annotations;
 
+    internal ProcedureIndexNode(FSharpOption<c> indexContext, Identifier name, ProcedureScope scope, FSharpList<AnnotationIndexNode<c>> annotations,
+        FSharpList<ParameterIndexNode<c>> parameters, FSharpList<VariableIndexNode<c>> localVariables, FSharpOption<ReturnTypeIndexNode<c>> returnType,
+        FSharpOption<ProcedureDeclaration> partitionStatement,
+        Tuple<FSharpList<Annotation>, ProcedureScope, Identifier, ParameterDeclaration, FSharpOption<ReturnType>, ImmutableArray<Position>> source,
+        ImmutableArray<Position> parserPositions) : base(name, indexContext)
+    {
+        this.scope = scope;
+        this.annotations = annotations;
+        this.parameters = parameters;
+        this.variables = localVariables;
+        this.returnType = returnType;
+        this.node = partitionStatement;
+        this.header = source;
+        this.positions = parserPositions;
+    }
+
     /// <summary>
-    /// The Subscriber and Publisher scopes also count as global, so a procedure in either scope is
-    /// visible outside its object as Global ones are.
+    /// Only the Global scope is visible outside the object (Local, Internal and Protected are not).
     /// </summary>
     public bool IsGlobal
     {
       get
       {
-        switch (scope.Tag)
-        {
-          case ProcedureScope.Tags.Global:
-          case ProcedureScope.Tags.Subscriber:
-          case ProcedureScope.Tags.Publisher:
-            return true;
-          default:
-            return false;
-        }
+        return scope.IsGlobal;
       }
     }
+
+    /// <summary>The type the procedure returns; none for a procedure without a return value.</summary>
+    public FSharpOption<TypeDefinitionIndexNode<c>> TryTypeDefinition =>
+        returnType == null ? null : FSharpOption<TypeDefinitionIndexNode<c>>.Some(returnType.Value.ReturnDefinition);
 
     public bool IsEventSubscriber
     {
@@ -65,6 +76,11 @@ namespace Vallavan.Index
   [CompilationMapping(SourceConstructFlags.ObjectType)]
   public class ReportColumnIndexNode<c> : AbstractContainerIndexNode<c>
   {
+    internal ReportColumnIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
+    {
+      id = identifier;
+    }
+
     internal Position sourceExpressionPosition;
     internal Expression sourceExpression;
     internal Identifier id;

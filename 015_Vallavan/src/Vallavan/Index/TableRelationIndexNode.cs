@@ -14,6 +14,9 @@ namespace Vallavan.Index;
 [Sealed()]
 public sealed class TableRelationIndexNode<C> : global::Vallavan.Index.AbstractDeclarationIndexNode<C>
 {
+    internal TableRelationIndexNode(Identifier identifier, FSharpOption<C> context) : base(identifier, context)
+    {
+    }
     internal QualifiedName relatedTableField;
     internal FSharpList<ConditionIndexNode<C>> filters;
     internal FSharpList<ConditionIndexNode<C>> conditions;

@@ -61,6 +61,19 @@ namespace Vallavan.Index
         /// Returns each language code at most once. "DEU=a;DEU=b" yields {DEU}, so one property
         /// counts a language once however often it repeats it.
         /// </summary>
+        /// <summary>One caption property: Total 1, and 1 for each language it carries text for.</summary>
+        internal static TranslationOracle.LangTally tally(FSharpSet<string> languages) =>
+            new TranslationOracle.LangTally(1, SetModule.Fold<string, FSharpMap<string, int>>(
+                FuncConvert.FromFunc<FSharpMap<string, int>, string, FSharpMap<string, int>>((m, l) => m.Add(l, 1)),
+                MapModule.Empty<string, int>(), languages));
+
+        /// <summary>The text between the outer brackets of "[ENU=...;DEU=...]"; text without them stays as it is.</summary>
+        internal static string stripBrackets(string v)
+        {
+            string t = v.Trim();
+            return t.Length >= 2 && t[0] == '[' && t[t.Length - 1] == ']' ? t.Substring(1, t.Length - 2) : t;
+        }
+
         internal static FSharpSet<string> parseBody(string body)
         {
             string[] array = body.Split(new[] { ';' });
@@ -107,81 +120,58 @@ namespace Vallavan.Index
 
             PropertyCombiners<Unit, LangTally> propertyCombiners = combiners.PropertyCombiners;
 
+            // A caption property written as text ("[ENU=...;DEU=...]") and one already split into
+            // language entries tally the same way.
+            FSharpFunc<Unit, FSharpFunc<Property, FSharpFunc<Identifier, FSharpFunc<string, FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, LangTally>>>>> fString =
+                FuncConvert.FromFunc<Unit, Property, Identifier, string, System.Collections.Immutable.ImmutableArray<Position>, TranslationOracle.LangTally>(
+                    (_ctx, _node, k, v, _p) =>
+                        TranslationOracle.MlPropertyNames.Contains(k.Name)
+                            ? TranslationOracle.tally(TranslationOracle.parseBody(TranslationOracle.stripBrackets(v)))
+                            : TranslationOracle.zero);
+            FSharpFunc<Unit, FSharpFunc<Property, FSharpFunc<Identifier, FSharpFunc<FSharpList<IdentifierEqualsString>, FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, LangTally>>>>> fMl =
+                FuncConvert.FromFunc<Unit, Property, Identifier, FSharpList<IdentifierEqualsString>, System.Collections.Immutable.ImmutableArray<Position>, TranslationOracle.LangTally>(
+                    (_ctx, _node, k, entries, _p) =>
+                        TranslationOracle.MlPropertyNames.Contains(k.Name)
+                            ? TranslationOracle.tally(SetModule.OfSeq(entries
+                                .Where(e => e.Identifier != null && TranslationOracle.isLangToken(e.Identifier.Value.Name) && !string.IsNullOrWhiteSpace(e.String))
+                                .Select(e => e.Identifier.Value.Name)))
+                            : TranslationOracle.zero);
+
             Combiners<Unit, TranslationOracle.LangTally> foldConfigProperty = new Combiners<Unit, TranslationOracle.LangTally>(
                 stmtCombiners,
                 expCombiners,
                 codeCombiners,
                 new PropertyCombiners<Unit, TranslationOracle.LangTally>(
-                    propertyCombiners.fPermissionEmpty,
-                    propertyCombiners.fPermissionSequence,
-                    propertyCombiners.fPermission,
-                    propertyCombiners.fPropertyEmpty,
-                    propertyCombiners.fPropertySequence,
-                    propertyCombiners.fPropertyNull,
-                    FuncConvert.FromFunc<Unit, Property, string, string, FSharpList<Position>, TranslationOracle.LangTally>(
-                        (_ctx, _node, k, v, _p) =>
-                            TranslationOracle.MlPropertyNames.Contains(k)
-                                ? new TranslationOracle.LangTally(
-                                    1,
-                                    SetModule.Fold<string, FSharpMap<string, int>>(
-                                        FuncConvert.FromFunc<FSharpMap<string, int>, string, FSharpMap<string, int>>((m, l) => m.Add(l, 1)),
-                                        MapModule.Empty<string, int>(),
-                                        TranslationOracle.parseBody(TranslationOracle.stripBrackets(v))))
-                                : TranslationOracle.zero),
-                    propertyCombiners.fOptionStringProperty,
-                    propertyCombiners.fIntProperty,
-                    propertyCombiners.fObjectReferenceProperty,
-                    propertyCombiners.fSourceFieldProperty,
-                    propertyCombiners.fPermissionProperty,
-                    propertyCombiners.fExpressionProperty,
-                    propertyCombiners.fTableRelationProperty,
-                    propertyCombiners.fViewProperty,
-                    propertyCombiners.fLinkProperty,
-                    propertyCombiners.fCalcFormulaProperty,
-                    propertyCombiners.fFieldListProperty,
-                    propertyCombiners.fTrigger,
-                    propertyCombiners.fPermissions,
-                    propertyCombiners.fActions,
-                    propertyCombiners.fAction,
-                    propertyCombiners.fActionSequence,
-                    propertyCombiners.fMenuItems,
-                    propertyCombiners.fMenuItemEmpty,
-                    propertyCombiners.fMenuItemSequence,
-                    propertyCombiners.fMenuItem,
-                    propertyCombiners.fObjectProperties,
-                    propertyCombiners.fProperties),
-                combiners.FormCombiners,
+                    propertyCombiners.fPermissionEmpty, propertyCombiners.fPermissionSequence, propertyCombiners.fPermission,
+                    propertyCombiners.fPropertyEmpty, propertyCombiners.fPropertySequence, propertyCombiners.fPropertyNull,
+                    fString,
+                    propertyCombiners.fEnumLiteralProperty, propertyCombiners.fEnumLiteralsProperty, propertyCombiners.fLabelProperty,
+                    propertyCombiners.fOptionValuesProperty,
+                    fMl,
+                    propertyCombiners.fInterfaceImplementationsProperty, propertyCombiners.fIntProperty, propertyCombiners.fBooleanProperty,
+                    propertyCombiners.fObjectReferenceProperty, propertyCombiners.fObjectReferencesProperty, propertyCombiners.fPermissionProperty,
+                    propertyCombiners.fExpressionProperty, propertyCombiners.fLiteralOrEnumLiteralProperty, propertyCombiners.fTableRelationProperty,
+                    propertyCombiners.fViewProperty, propertyCombiners.fOrderByProperty, propertyCombiners.fLinkProperty,
+                    propertyCombiners.fCalcFormulaProperty, propertyCombiners.fFieldListProperty, propertyCombiners.fPageFieldReferenceProperty,
+                    propertyCombiners.fTrigger, propertyCombiners.fProperties, propertyCombiners.fTableRelationList,
+                    propertyCombiners.fTableRelation, propertyCombiners.fConditionList, propertyCombiners.fCondition,
+                    propertyCombiners.fConditionExpressionConst, propertyCombiners.fConditionExpressionFilter, propertyCombiners.fAtomicFilterExpression,
+                    propertyCombiners.fUnaryFilterExpression, propertyCombiners.fRangeFromFilterExpression, propertyCombiners.fSimpleBinaryFilterExpression,
+                    propertyCombiners.fCompositeBinaryFilterExpression, propertyCombiners.fConditionExpressionField, propertyCombiners.fConditionExpressionDataItemField,
+                    propertyCombiners.fCalcFormula, propertyCombiners.fOrderByExpressionList, propertyCombiners.fOrderByExpression,
+                    propertyCombiners.fViewExpression),
                 combiners.PageCombiners,
                 combiners.ReportCombiners,
                 combiners.TableCombiners,
-                combiners.MenuSuiteCombiners,
                 combiners.QueryCombiners,
                 combiners.XmlPortCombiners,
-                combiners.DataportCombiners,
+                combiners.EnumCombiners,
+                combiners.DotNetCombiners,
                 combiners.ObjectCombiners);
 
-            // Fully recursive, so properties nested at any depth are visited. The final function
-            // passes the folded tally through unchanged.
-            return Vallavan.Folder.Folder.LoopNavObject<Unit, TranslationOracle.LangTally, TranslationOracle.LangTally>(
-                null,
-                ContextBuilder.IdentityContextBuilder<Unit>(),
-                RecursionControl.FullyRecursive<Unit>(),
-                TranslationOracle.zero,
-                foldConfigProperty.StmtCombiners,
-                foldConfigProperty.ExpCombiners,
-                foldConfigProperty.CodeCombiners,
-                foldConfigProperty.PropertyCombiners,
-                foldConfigProperty.FormCombiners,
-                foldConfigProperty.PageCombiners,
-                foldConfigProperty.ReportCombiners,
-                foldConfigProperty.TableCombiners,
-                foldConfigProperty.MenuSuiteCombiners,
-                foldConfigProperty.QueryCombiners,
-                foldConfigProperty.XmlPortCombiners,
-                foldConfigProperty.DataportCombiners,
-                foldConfigProperty.ObjectCombiners,
-                no,
-                FuncConvert.FromFunc<TranslationOracle.LangTally, TranslationOracle.LangTally>(x => x));
+            // Fully recursive, so properties nested at any depth are visited.
+            return Vallavan.Folder.Folder.Fold(no, (Unit)null, ContextBuilder.IdentityContextBuilder<Unit>(),
+                RecursionControl.FullyRecursive<Unit>(), TranslationOracle.zero, foldConfigProperty);
         }
 
         /// <summary>

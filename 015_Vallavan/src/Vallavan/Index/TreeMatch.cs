@@ -123,13 +123,13 @@ namespace Vallavan.Index
       // list, while the child cases use the anchor's own items.
       switch (positioning.Tag)
       {
-        case Positioning.Tags.Before:
+        case 1: // Before
           ListPositioningExtensions.InsertBefore(this.siblings, node, this.tree);
           break;
-        case Positioning.Tags.FirstChild:
+        case 2: // First (child)
           this.tree.items.Insert(0, node);
           break;
-        case Positioning.Tags.LastChild:
+        case 3: // Last (child)
           this.tree.items.Add(node);
           break;
         // Every tag that is not Before, FirstChild or LastChild takes this branch and inserts
@@ -142,8 +142,8 @@ namespace Vallavan.Index
       // sibling shares the anchor's parent, which is ValueNone when the anchor is a root.
       switch (positioning.Tag)
       {
-        case Positioning.Tags.FirstChild:
-        case Positioning.Tags.LastChild:
+        case 2: // First (child)
+        case 3: // Last (child)
           node.Parent = FSharpValueOption<TreeNode<TKey, TNode>>.NewValueSome(this.tree);
           break;
         default:

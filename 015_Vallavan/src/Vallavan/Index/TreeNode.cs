@@ -75,7 +75,7 @@ namespace Vallavan.Index
   
     public override string ToString()
     {
-      return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TreeNode<TKey, TNode>, String>>(new PrintfFormat<FSharpFunc<TreeNode<TKey, TNode>, String>, Unit, String, String, TreeNode<TKey, TNode>>("%+A")).Invoke(this);
+      return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TreeNode<TKey, TNode>, string>>(new PrintfFormat<FSharpFunc<TreeNode<TKey, TNode>, string>, Unit, string, string, TreeNode<TKey, TNode>>("%+A")).Invoke(this);
     }
   
     public int GetHashCode(IEqualityComparer comp)

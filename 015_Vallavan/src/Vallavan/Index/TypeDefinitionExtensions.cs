@@ -8,6 +8,9 @@ namespace Vallavan.Index
     [AutoOpen]
     public static partial class TypeDefinitionExtensions
     {
+        /// <summary>The identifier's name, or the empty text when there is none.</summary>
+        internal static string FormatIdentifierOption(FSharpOption<Identifier> idOpt) => idOpt == null ? "" : idOpt.Value.Name;
+
         internal static string FormatObjectReference(WorkspaceSymbolIndex index, string label, ObjectReference oref)
         {
             // No package id is attached, so the reference is formatted without one.
@@ -23,7 +26,7 @@ namespace Vallavan.Index
             if (identifierOpt != null)
             {
                 Identifier identifier = identifierOpt.Value;
-                return string.Concat(Syntax.Extensions.Spelling(identifier), " = ", ies.String);
+                return string.Concat(Syntax.Extensions.SyntaxExtensions.Spelling(identifier), " = ", ies.String);
             }
             return ies.String;
         }

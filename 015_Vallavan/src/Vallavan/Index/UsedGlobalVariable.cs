@@ -39,8 +39,8 @@ public static partial class UsedGlobalVariable
                 case SE.Tags.ExpressionSequence:
                     {
                         // Flatten right-nested expression trees iteratively.
-                        SE first = ((SE.ExpressionSequence)expr).Item1;
-                        SE rest = ((SE.ExpressionSequence)expr).Item2;
+                        SE first = ((SE.ExpressionSequence)expr).Item.Item1;
+                        SE rest = ((SE.ExpressionSequence)expr).Item.Item2;
 
                         // The head is recursed into and the tail becomes the next loop value, so a
                         // long right-nested sequence costs one frame per element rather than a
@@ -85,7 +85,7 @@ public static partial class UsedGlobalVariable
 
                 case SE.Tags.BracketedExpression:
                     {
-                        Expression inner = ((SE.BracketedExpression)expr).Item1;
+                        Expression inner = ((SE.BracketedExpression)expr).Item.Item1;
 
                         acc = acc;
                         expr = inner;
@@ -97,7 +97,7 @@ public static partial class UsedGlobalVariable
                 // cleared because a callee name is a real reference even under `is`.
                 case SE.Tags.Call:
                     {
-                        Expression callee = ((SE.Call)expr).Item2;
+                        Expression callee = ((SE.Call)expr).Item.Item2;
 
                         acc = acc;
                         expr = callee;
@@ -107,7 +107,7 @@ public static partial class UsedGlobalVariable
 
                 case SE.Tags.UnaryOp:
                     {
-                        Expression unary = ((SE.UnaryOp)expr).Item2;
+                        Expression unary = ((SE.UnaryOp)expr).Item.Item2;
 
                         acc = acc;
                         expr = unary;
@@ -122,13 +122,13 @@ public static partial class UsedGlobalVariable
                         // For `x is T` the left side is walked normally and the right side with
                         // the flag set, so a plain type name is skipped while anything more
                         // complex on the right is still walked.
-                        if (binaryParams.Item2 == BinaryOperator.Is)
+                        if (binaryParams.Item.Item2 == BinaryOperator.Is)
                         {
-                            Expression skippedRight = binaryParams.Item3;
+                            Expression skippedRight = binaryParams.Item.Item3;
 
                             // The right operand after `is` is type syntax, not
                             // an expression that should contribute globals.
-                            Expression left = binaryParams.Item1;
+                            Expression left = binaryParams.Item.Item1;
 
                             collectExpressionIdentifiers(false, left, acc);
 
@@ -138,8 +138,8 @@ public static partial class UsedGlobalVariable
                         }
                         else
                         {
-                            Expression right = binaryParams.Item3;
-                            Expression left = binaryParams.Item1;
+                            Expression right = binaryParams.Item.Item3;
+                            Expression left = binaryParams.Item.Item1;
 
                             // Other binary operators pass the current flag to both operands, which
                             // keeps an enclosing skip in force all the way down.
@@ -156,8 +156,8 @@ public static partial class UsedGlobalVariable
                 case SE.Tags.ArrayRef:
                     {
                         SE.ArrayRef arrayParams = (SE.ArrayRef)expr;
-                        Expression arrayIndex = arrayParams.Item2;
-                        Expression arrayExp = arrayParams.Item1;
+                        Expression arrayIndex = arrayParams.Item.Item2;
+                        Expression arrayExp = arrayParams.Item.Item1;
 
                         // The array expression recurses and the index becomes the next loop value;
                         // both are collected in source order.
@@ -172,8 +172,8 @@ public static partial class UsedGlobalVariable
                 case SE.Tags.In:
                     {
                         SE.In inParams = (SE.In)expr;
-                        Expression inArray = inParams.Item2;
-                        Expression inValue = inParams.Item1;
+                        Expression inArray = inParams.Item.Item2;
+                        Expression inValue = inParams.Item.Item1;
 
                         // For `v in a` the value recurses and the array becomes the next loop
                         // value.
@@ -205,8 +205,8 @@ public static partial class UsedGlobalVariable
                 case SS.Tags.StmtSequence:
                     {
                         SS.StmtSequence seq = (SS.StmtSequence)stmt;
-                        Statement rest = seq.Item2;
-                        Statement first = seq.Item1;
+                        Statement rest = seq.Item.Item2;
+                        Statement first = seq.Item.Item1;
 
                         collectStatementIdentifiers(first, acc);
 
@@ -218,7 +218,7 @@ public static partial class UsedGlobalVariable
                 case SS.Tags.StmtBlock:
                     {
                         SS.StmtBlock block = (SS.StmtBlock)stmt;
-                        Statement inner = block.Item1;
+                        Statement inner = block.Item.Item1;
 
                         acc = acc;
                         stmt = inner;
@@ -228,8 +228,8 @@ public static partial class UsedGlobalVariable
                 case SS.Tags.StmtAssign:
                     {
                         SS.StmtAssign assign = (SS.StmtAssign)stmt;
-                        Expression value = assign.Item3;
-                        Expression target = assign.Item1;
+                        Expression value = assign.Item.Item3;
+                        Expression target = assign.Item.Item1;
 
                         // The assignment target is collected as well as the value, so globals that
                         // are only written are also reported.
@@ -251,9 +251,9 @@ public static partial class UsedGlobalVariable
                 case SS.Tags.StmtIfThenElse:
                     {
                         SS.StmtIfThenElse ifElseParams = (SS.StmtIfThenElse)stmt;
-                        Statement elseBranch = ifElseParams.Item3;
-                        Statement thenBranch = ifElseParams.Item2;
-                        Expression condition = ifElseParams.Item1;
+                        Statement elseBranch = ifElseParams.Item.Item3;
+                        Statement thenBranch = ifElseParams.Item.Item2;
+                        Expression condition = ifElseParams.Item.Item1;
 
                         collectExpressionIdentifiers(false, condition, acc);
                         // The condition and then-branch recurse and the else-branch is taken by
@@ -268,8 +268,8 @@ public static partial class UsedGlobalVariable
                 case SS.Tags.StmtIfThen:
                     {
                         SS.StmtIfThen ifThenParams = (SS.StmtIfThen)stmt;
-                        Statement thenOnly = ifThenParams.Item2;
-                        Expression condition = ifThenParams.Item1;
+                        Statement thenOnly = ifThenParams.Item.Item2;
+                        Expression condition = ifThenParams.Item.Item1;
 
                         collectExpressionIdentifiers(false, condition, acc);
 
@@ -281,9 +281,9 @@ public static partial class UsedGlobalVariable
                 case SS.Tags.StmtCase:
                     {
                         SS.StmtCase caseParams = (SS.StmtCase)stmt;
-                        CaseElse elseCase = caseParams.Item3;
-                        Case cases = caseParams.Item2;
-                        Expression switchExpr = caseParams.Item1;
+                        CaseElse elseCase = caseParams.Item.Item3;
+                        Case cases = caseParams.Item.Item2;
+                        Expression switchExpr = caseParams.Item.Item1;
 
                         collectExpressionIdentifiers(false, switchExpr, acc);
                         collectCaseIdentifiers(cases, acc);
@@ -295,8 +295,8 @@ public static partial class UsedGlobalVariable
                 case SS.Tags.StmtWhile:
                     {
                         SS.StmtWhile whileParams = (SS.StmtWhile)stmt;
-                        Statement body = whileParams.Item2;
-                        Expression condition = whileParams.Item1;
+                        Statement body = whileParams.Item.Item2;
+                        Expression condition = whileParams.Item.Item1;
 
                         collectExpressionIdentifiers(false, condition, acc);
 
@@ -308,8 +308,8 @@ public static partial class UsedGlobalVariable
                 case SS.Tags.StmtRepeat:
                     {
                         SS.StmtRepeat repeatParams = (SS.StmtRepeat)stmt;
-                        Expression condition = repeatParams.Item2;
-                        Statement body = repeatParams.Item1;
+                        Expression condition = repeatParams.Item.Item2;
+                        Statement body = repeatParams.Item.Item1;
 
                         // The body comes before the condition, matching the order in which a
                         // repeat loop runs.
@@ -322,10 +322,10 @@ public static partial class UsedGlobalVariable
                 case SS.Tags.StmtFor:
                     {
                         SS.StmtFor forParams = (SS.StmtFor)stmt;
-                        Statement body = forParams.Item5;
-                        Expression loopEnd = forParams.Item4;
-                        Expression loopStart = forParams.Item2;
-                        Expression loopVar = forParams.Item1;
+                        Statement body = forParams.Item.Item5;
+                        Expression loopEnd = forParams.Item.Item4;
+                        Expression loopStart = forParams.Item.Item2;
+                        Expression loopVar = forParams.Item.Item1;
 
                         // The loop variable is collected too, so a for loop over a global counter
                         // counts as a use of that global.
@@ -341,8 +341,8 @@ public static partial class UsedGlobalVariable
                 case SS.Tags.StmtForEach:
                     {
                         SS.StmtForEach forEachParams = (SS.StmtForEach)stmt;
-                        Statement body = forEachParams.Item3;
-                        Expression collection = forEachParams.Item1;
+                        Statement body = forEachParams.Item.Item3;
+                        Expression collection = forEachParams.Item.Item1;
 
                         collectExpressionIdentifiers(false, collection, acc);
 
@@ -354,7 +354,7 @@ public static partial class UsedGlobalVariable
                 case SS.Tags.StmtWith:
                     {
                         SS.StmtWith withParams = (SS.StmtWith)stmt;
-                        Expression receiver = withParams.Item1;
+                        Expression receiver = withParams.Item.Item1;
 
                         // Only the receiver is walked; the statements inside the with block are
                         // not visited.
@@ -367,7 +367,7 @@ public static partial class UsedGlobalVariable
                     {
                         SS.StmtExit exitStmt = (SS.StmtExit)stmt;
 
-                        collectExpressionIdentifiers(false, exitStmt.Item1, acc);
+                        collectExpressionIdentifiers(false, exitStmt.Item.Item1, acc);
 
                         return;
                     }
@@ -375,7 +375,7 @@ public static partial class UsedGlobalVariable
                 case SS.Tags.StmtAssertError:
                     {
                         SS.StmtAssertError assertErrorStmt = (SS.StmtAssertError)stmt;
-                        Statement stmt2 = assertErrorStmt.Item1;
+                        Statement stmt2 = assertErrorStmt.Item.Item1;
 
                         acc = acc;
                         stmt = stmt2;
@@ -407,8 +407,8 @@ public static partial class UsedGlobalVariable
 
             if (current is SC.CaseSequence seq)
             {
-                SC rest = seq.Item2;
-                SC first = seq.Item1;
+                SC rest = seq.Item.Item2;
+                SC first = seq.Item.Item1;
 
                 collectCaseIdentifiers(first, acc);
 

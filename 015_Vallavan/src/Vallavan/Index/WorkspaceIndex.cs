@@ -264,7 +264,7 @@ namespace Vallavan.Index
             // Blocks the calling thread until the agent returns the object; the agent comes from
             // the index's own options, so the index must still be live and its temp package cache
             // not yet disposed.
-            Vallavan.Syntax.AlObject item = FSharpAsync.RunSynchronously<Workspace.ModuleItem<Vallavan.Syntax.AlObject>>(Workspace.IWorkspaceAgentExtensions.GetObjectAsync(this.symbolIndex.options.agent, qualifiedRef, lookupAction), null, null).Item;
+            Vallavan.Syntax.AlObject item = FSharpAsync.RunSynchronously<Workspace.ModuleItem<Vallavan.Syntax.AlObject>>(Workspace.IWorkspaceAgentExtensions.GetObjectAsync(this.symbolIndex.options.workspaceAgent, qualifiedRef, lookupAction), null, null).Item;
             // The symbol number is computed from the same qualified reference that was used for
             // the fetch, so the returned pair always describes one object.
             return Tuple.Create<int, Vallavan.Syntax.AlObject>(this.symbolIndex.ContextFreeObjectSymbol(qualifiedRef), item);
@@ -308,6 +308,11 @@ namespace Vallavan.Index
     [Serializable]
     public class WorkspaceSymbolIndexHelper : WorkspaceStartupAgent
     {
+        internal WorkspaceSymbolIndexHelper(WorkspaceSymbolIndexHelperOptions options)
+        {
+            this.options = options;
+        }
+
         internal WorkspaceSymbolIndexHelperOptions options;
         /// <summary>
         /// Nothing runs until the returned async is started; each run builds a fresh agent and temp

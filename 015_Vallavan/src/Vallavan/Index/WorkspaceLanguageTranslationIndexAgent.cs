@@ -308,7 +308,7 @@ public class WorkspaceLanguageTranslationIndexAgent : IDisposable
         }
         // A module id missing from the map yields an empty array, never an error. Callers cannot
         // tell an unknown module from a module with no applicable files.
-        FSharpOption<ImmutableArray<ApplicableTranslationFileMetadata>> found = IDictionaryExtensions.__n8cbb2a13ff11013cf30ea69b<Guid, ImmutableArray<ApplicableTranslationFileMetadata>>(options.ModuleMetadataMap, moduleId);
+        FSharpOption<ImmutableArray<ApplicableTranslationFileMetadata>> found = IDictionaryExtensions.TryFindReadOnly<Guid, ImmutableArray<ApplicableTranslationFileMetadata>>(options.ModuleMetadataMap, moduleId);
         if (found == null)
         {
             return ImmutableArray<ApplicableTranslationFileMetadata>.Empty;

@@ -18,7 +18,7 @@ namespace Vallavan.Index;
 /// </summary>
 public static class WorkspaceLoader
 {
-    internal static ILogger log = Log.Logger.ForContext(typeof(WorkspaceLoader));
+    internal static ILogger log = Serilog.Log.Logger.ForContext(typeof(WorkspaceLoader));
 
     /// <summary>
     /// Wraps a task-producing function as an async computation that receives the
@@ -130,7 +130,7 @@ public static class WorkspaceLoader
                     {
                         // Unsupported descriptors are still written to the channel, so loadOne
                         // turns them into Unsupported items that reach the index as errors.
-                        if (descriptor.Reference.IsSupportedObjectType)
+                        if (Vallavan.Syntax.ObjectReferenceExtensions.IsSupportedObjectType(descriptor.Reference))
                             supported.Add(descriptor);
                         else
                             unsupported.Add(descriptor);
@@ -165,7 +165,7 @@ public static class WorkspaceLoader
     {
         // Unsupported objects are never fetched from the store; only their Name is resolved for
         // the error report.
-        if (!descriptor.Reference.IsSupportedObjectType)
+        if (!Vallavan.Syntax.ObjectReferenceExtensions.IsSupportedObjectType(descriptor.Reference))
         {
             return LoadedObject.NewUnsupported(descriptorFromStore(store, descriptor));
         }

@@ -156,7 +156,7 @@ public class WorkspaceStartupAgent : IWorkspaceStartupAgent,
         // and so on.
         agentDescriptor = $"Index/WorkspaceStartupAgent[{Interlocked.Increment (ref lastAgentId)}]";
         // The agent starts out not disposed. checkDisposed reads this flag on every guarded call.
-        disposed        = false;
+        disposed        = new AtomicBool(false);
         // A new agent always starts in Initial, so Stage reports Initial and Progress reports
         // indeterminate until the startup work begins.
         state           = WorkspaceStartupAgentState.Initial;

@@ -310,6 +310,14 @@ internal sealed class WorkspaceStartupAgentState : global::System.IEquatable<Wor
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly int _tag;
 
+    internal static class Tags
+    {
+        internal const int Initial = 0;
+        internal const int Discovery = 1;
+        internal const int Indexing = 2;
+        internal const int Completed = 3;
+    }
+
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal static readonly WorkspaceStartupAgentState _unique_Initial = new WorkspaceStartupAgentState(0);
 

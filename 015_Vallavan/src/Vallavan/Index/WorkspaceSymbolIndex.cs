@@ -105,7 +105,7 @@ namespace Vallavan.Index
         /// </summary>
         public ImmutableArray<CompilationUnitInfo> AllCompilationUnits => compilationUnitsByObject.Values;
 
-        public IEnumerable<CompilationUnitFile> AllCompilationUnitFiles => options.workspaceAgent.AllCompilationUnitFiles();
+        public IEnumerable<CompilationUnitFile> AllCompilationUnitFiles => IWorkspaceAgentExtensions.EnumerateCompilationUnitFiles(options.workspaceAgent);
 
         public FSharpOption<CompilationUnitInfo> TryGetCompilationUnit(FilePath filePath)
         {
@@ -185,7 +185,7 @@ namespace Vallavan.Index
         {
             if (TryGetModule(moduleId) is FSharpOption<ModuleDefinition> o)
             {
-                return FSharpOption<bool>.Some(o.Value.ShowMyCodeOrDefault());
+                return FSharpOption<bool>.Some(OptionModule.DefaultValue(false, o.Value.ShowMyCode));
             }
 
             return null;
@@ -193,20 +193,20 @@ namespace Vallavan.Index
 
         public ImmutableHashSet<Guid> ModuleDependencies(Guid moduleId)
         {
-            var deps = moduleDependencyGraph.SearchFrom(moduleId);
+            var deps = moduleDependencyGraph.SequentialSearchFrom(moduleId);
             // SearchFrom gives outgoing triples, and value1 is the target. The result is the set
             // of modules this module depends on.
-            var rs = deps.Select(r => r.value1);
+            var rs = deps.Select(r => r.Object);
             // Duplicate edges to the same module collapse into one entry.
             return ImmutableHashSet.CreateRange(rs);
         }
 
         public ImmutableHashSet<Guid> ModuleDependents(Guid moduleId)
         {
-            var deps = moduleDependencyGraph.SearchTo(moduleId);
+            var deps = moduleDependencyGraph.SequentialSearchTo(moduleId);
             // SearchTo gives incoming triples, and value0 is the source. The result is the set of
             // modules that depend on this one.
-            var rs = deps.Select(r => r.value0);
+            var rs = deps.Select(r => r.Subject);
             return ImmutableHashSet.CreateRange(rs);
         }
 
@@ -392,7 +392,7 @@ namespace Vallavan.Index
         public bool IsBase(int symbol)
             => Object(symbol).ObjectType switch
             {
-                var x when x.IsExtension() => false,
+                var x when ObjectTypeExtensions.IsExtension(x) => false,
                 ObjectType.ReportExtension => false,
                 _ => true,
             };
@@ -404,17 +404,17 @@ namespace Vallavan.Index
         public bool IsExtensional(int symbol)
             => Object(symbol).ObjectType switch
             {
-                var x when x.IsExtension() => true,
+                var x when ObjectTypeExtensions.IsExtension(x) => true,
                 ObjectType.ReportExtension => true,
 
                 _ => false,
             };
 
         public bool IsExtension(int symbol)
-            => Object(symbol).ObjectType.IsExtension();
+            => ObjectTypeExtensions.IsExtension(Object(symbol).ObjectType);
 
         public bool IsExtensible(int symbol)
-            => Object(symbol).ObjectType.IsExtensible();
+            => ObjectTypeExtensions.IsExtendable(Object(symbol).ObjectType);
 
         /// <summary>
         /// Only report extensions are customizations. Their users are found through the
@@ -424,7 +424,7 @@ namespace Vallavan.Index
             => Object(symbol).ObjectType == ObjectType.ReportExtension;
 
         public bool IsTable(int symbol)
-            => Object(symbol).ObjectType.IsTable();
+            => ObjectTypeExtensions.IsTable(Object(symbol).ObjectType);
 
         public QualifiedName NamespaceQualifiedName(int symbol)
         {
@@ -458,10 +458,10 @@ namespace Vallavan.Index
 
         public ImmutableArray<ObjectSymbolIndexNode> ObjectNodes => objectNodes.Values;
 
-        public IEnumerable<QualifiedObjectReference> ObjectReferences => objectNodes.Values.Select(n => n.qualifiedRef);
+        public IEnumerable<QualifiedObjectReference> ObjectReferences => objectNodes.Values.Select(n => n.QualifiedNameReference);
 
         public IEnumerable<ObjectDescriptor> ObjectDescriptors => from node in objectNodes.Values
-                                                                  select new ObjectDescriptor(node.symbol, node.qualifiedRef, ObjectFolderDefinition.Object(node.container.ObjectFolder, ObjectNodeExtensions.UseLabel(node), node.qualifiedRef.Name));
+                                                                  select node.Descriptor;
         #endregion
 
         #region Qualified
@@ -469,7 +469,7 @@ namespace Vallavan.Index
         public QualifiedObjectReference ConvertExactlyOneOrInput(QualifiedObjectReference qualifiedObjectRef, ReferenceBias bias)
         {
             // The bias picks whether the name form or the id form of the reference is sought.
-            var oref = bias.IsNameReference
+            var oref = bias.IsName
                 ? TryExactlyOneNameReference(qualifiedObjectRef)
                 : TryExactlyOneIdReference(qualifiedObjectRef);
 
@@ -513,7 +513,7 @@ namespace Vallavan.Index
             var values = objectSymbolsByQualifiableRef.GetValues
                 (new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, objectRef));
             // Indexing objectNodes assumes every symbol stored in the multimap also has a node.
-            return values.Select(i => objectNodes[i]).Select(o => o.qualifiedRef);
+            return values.Select(i => objectNodes[i]).Select(o => o.QualifiedNameReference);
         }
 
         public IEnumerable<QualifiedObjectReference> FindQualified(QualifiableObjectReference qualifiableObjectRef)
@@ -521,7 +521,7 @@ namespace Vallavan.Index
             var values = objectSymbolsByQualifiableRef.GetValues(qualifiableObjectRef);
             // This is the same lookup, but with the caller's module qualification kept. A
             // reference without a module still matches across all modules.
-            return values.Select(i => objectNodes[i]).Select(o => o.qualifiedRef);
+            return values.Select(i => objectNodes[i]).Select(o => o.QualifiedNameReference);
         }
         #endregion
 
@@ -626,6 +626,19 @@ namespace Vallavan.Index
             return false;
         }
 
+        /// <summary>Both references must resolve to one and the same symbol, whatever their module.</summary>
+        public bool AreEquivalent(QualifiableObjectReference objectRef1, QualifiableObjectReference objectRef2)
+        {
+            var s1 = TryContextFreeObjectSymbol(objectRef1);
+            var s2 = TryContextFreeObjectSymbol(objectRef2);
+            return s1.IsSome && s2.IsSome && s1.Item == s2.Item;
+        }
+
+        /// <summary>Module-free references: equivalent when both resolve to the same single symbol.</summary>
+        public bool AreEquivalent(ObjectReference objectRef1, ObjectReference objectRef2) =>
+            AreEquivalent(new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, objectRef1),
+                          new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, objectRef2));
+
         #region Symbol search methods
 
         public FSharpOption<TResult> SearchWith<TResult>
@@ -644,10 +657,10 @@ namespace Vallavan.Index
             [InlineIfLambda] FSharpFunc<ObjectSymbolIndexNode, IEnumerable<TResult>> find,
             FSharpOption<Guid> searchFromModuleId = null)
         {
-            // Nodes are visited in ascending order of their transitive count. A node with fewer
-            // transitive entries yields its items before one with more. Changing this order
-            // changes which item a caller that takes the first result will see.
-            static int objectPriorCount(ObjectSymbolIndexNode x) => x.transitive.Count;
+            // Nodes are visited in ascending topological order (a base object before the
+            // extensions built on it). Changing this order changes which item a caller that takes
+            // the first result will see.
+            int objectPriorCount(ObjectSymbolIndexNode x) => objectTopologyMap.TryGetValue(x.symbol, out var order) ? order : 0;
             var objectNodes = SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => this.objectNodes[symbol]);
             foreach (var objectNode in objectNodes.OrderBy(objectPriorCount))
             {
@@ -670,7 +683,7 @@ namespace Vallavan.Index
             int baseObjectSymbol,
             string name)
         {
-            static ImmutableArray<ProcedureIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.ProceduresNamed(name);
+            static ImmutableArray<ProcedureIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.GetProcedures(name);
             // Unlike the single-result searches, every node is inspected here. Procedures of the
             // same name from the base and from each extension are all returned, in SearchNodes
             // order.
@@ -682,25 +695,25 @@ namespace Vallavan.Index
             int baseObjectSymbol,
             string name)
         {
-            static FSharpOption<TriggerIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TriggerNamed(name);
+            static FSharpOption<TriggerIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetTrigger(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<TriggerIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
 
         public FSharpOption<PropertyIndexNode<SymbolContext>> SearchProperty(Guid searchFromModuleId, int baseObjectSymbol, string name)
         {
-            static FSharpOption<PropertyIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.PropertyNamed(name);
+            static FSharpOption<PropertyIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetProperty(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<PropertyIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
 
         public FSharpOption<VariableIndexNode<SymbolContext>> SearchProtectedVariable(Guid searchFromModuleId, int baseObjectSymbol, string name)
         {
-            static FSharpOption<VariableIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.ProtectedVariableNamed(name);
+            static FSharpOption<VariableIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetProtectedVariable(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<VariableIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
 
         public FSharpOption<FieldIndexNode<SymbolContext>> SearchField(Guid searchFromModuleId, int baseObjectSymbol, string name)
         {
-            static FSharpOption<FieldIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.FieldNamed(name);
+            static FSharpOption<FieldIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetField(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<FieldIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
 
@@ -708,7 +721,7 @@ namespace Vallavan.Index
         {
             // Fields are concatenated from every node in the search. Duplicate field names across
             // base and extensions are not removed.
-            return SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol]).SelectMany(objectNode => objectNode.FieldsStartingAt(0));
+            return SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol]).SelectMany(objectNode => objectNode.Fields);
         }
 
         public bool IsFieldEnabled(Guid searchFromModuleId, int tableSymbol, Identifier id)
@@ -727,7 +740,7 @@ namespace Vallavan.Index
         {
             // Lookup is by field number rather than name. The first node in search order that has
             // that number decides the result.
-            return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<FieldIndexNode<SymbolContext>>>.FromConverter(objectNode => objectNode.FieldNumbered(number)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
+            return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<FieldIndexNode<SymbolContext>>>.FromConverter(objectNode => objectNode.TryGetField(number)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
 
         public FSharpOption<KeyIndexNode<SymbolContext>> SearchKey(Guid searchFromModuleId, int baseObjectSymbol, FSharpList<Identifier> fields)
@@ -753,18 +766,18 @@ namespace Vallavan.Index
 
         public FSharpOption<FieldGroupIndexNode<SymbolContext>> SearchFieldGroup(Guid searchFromModuleId, int baseObjectSymbol, string name)
         {
-            static FSharpOption<FieldGroupIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.FieldGroupNamed(name);
+            static FSharpOption<FieldGroupIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetFieldGroup(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<FieldGroupIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
 
         public FSharpOption<string> TryFirstPrimaryKeyField(Guid searchFromModuleId, int baseObjectSymbol)
         {
-            return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<string>>.FromConverter(objectSymbol => objectSymbol.TryFirstPrimaryKeyField), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
+            return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<string>>.FromConverter(objectSymbol => objectSymbol.PrimaryKeyFields.IsEmpty ? null : FSharpOption<string>.Some(objectSymbol.PrimaryKeyFields[0])), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
 
         public FSharpOption<EnumValueIndexNode<SymbolContext>> SearchEnumValue(Guid searchFromModuleId, int baseObjectSymbol, string name)
         {
-            static FSharpOption<EnumValueIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.EnumValueNamed(name);
+            static FSharpOption<EnumValueIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetEnumValue(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<EnumValueIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
 
@@ -783,7 +796,7 @@ namespace Vallavan.Index
             }
             // Field names are compared with ==, which is ordinal and case-sensitive. A table with
             // no recorded events yields an empty sequence rather than throwing.
-            return l.Where(fld => fld.field.Name == field).Select(dep => dep.flag);
+            return l.Where(fld => fld.fieldName == field).Select(dep => dep.dependencyType);
         }
 
         public IEnumerable<ObjectDependencyType> PageFieldTriggerEvents(int page, string field)
@@ -794,26 +807,26 @@ namespace Vallavan.Index
             }
             // This follows the same rule as for database fields. An unknown page or field name
             // gives an empty sequence, and a name differing only in case will not match.
-            return l.Where(fld => fld.field.Name == field).Select(dep => dep.flag);
+            return l.Where(fld => fld.fieldName == field).Select(dep => dep.dependencyType);
         }
 
         #region Page extensions
 
         public FSharpOption<PageControlIndexNode<SymbolContext>> SearchPageControl(Guid searchFromModuleId, int baseSymbol, string name)
         {
-            static FSharpOption<PageControlIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.PageControlNamed(name);
+            static FSharpOption<PageControlIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetPageControl(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<PageControlIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseSymbol).Select(symbol => objectNodes[symbol])));
         }
 
         public FSharpOption<PageViewIndexNode<SymbolContext>> SearchPageView(Guid searchFromModuleId, int baseObjectSymbol, string name)
         {
-            static FSharpOption<PageViewIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.PageViewNamed(name);
+            static FSharpOption<PageViewIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetPageView(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<PageViewIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
 
         public FSharpOption<PageActionIndexNode<SymbolContext>> SearchPageAction(Guid searchFromModuleId, int baseObjectSymbol, string name)
         {
-            static FSharpOption<PageActionIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.PageActionNamed(name);
+            static FSharpOption<PageActionIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetPageAction(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<PageActionIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
         #endregion
@@ -822,31 +835,31 @@ namespace Vallavan.Index
 
         public FSharpOption<ReportDataItemIndexNode<SymbolContext>> SearchReportDataItem(Guid searchFromModuleId, int baseObjectSymbol, string name)
         {
-            static FSharpOption<ReportDataItemIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.ReportDataItemNamed(name);
+            static FSharpOption<ReportDataItemIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetReportDataItem(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<ReportDataItemIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
 
         public FSharpOption<ReportColumnIndexNode<SymbolContext>> SearchReportColumn(Guid searchFromModuleId, int baseObjectSymbol, string name)
         {
-            static FSharpOption<ReportColumnIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.ReportColumnNamed(name);
+            static FSharpOption<ReportColumnIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetReportColumn(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<ReportColumnIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
 
         public FSharpOption<QueryDataItemIndexNode<SymbolContext>> SearchQueryDataItem(Guid searchFromModuleId, int baseObjectSymbol, string name)
         {
-            static FSharpOption<QueryDataItemIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.QueryDataItemNamed(name);
+            static FSharpOption<QueryDataItemIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetQueryDataItem(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<QueryDataItemIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
 
         public FSharpOption<QueryColumnIndexNode<SymbolContext>> SearchQueryColumn(Guid searchFromModuleId, int baseObjectSymbol, string name)
         {
-            static FSharpOption<QueryColumnIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.QueryColumnNamed(name);
+            static FSharpOption<QueryColumnIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetQueryColumn(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<QueryColumnIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
 
         public FSharpOption<QueryFilterIndexNode<SymbolContext>> SearchQueryFilter(Guid searchFromModuleId, int baseObjectSymbol, string name)
         {
-            static FSharpOption<QueryFilterIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.QueryFilterNamed(name);
+            static FSharpOption<QueryFilterIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetQueryFilter(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<QueryFilterIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
         #endregion
@@ -855,19 +868,19 @@ namespace Vallavan.Index
 
         public FSharpOption<XmlPortTableElementIndexNode<SymbolContext>> SearchXmlPortTableElement(Guid searchFromModuleId, int baseObjectSymbol, string name)
         {
-            static FSharpOption<XmlPortTableElementIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.XmlPortTableElementNamed(name);
+            static FSharpOption<XmlPortTableElementIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetXmlPortTableElement(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<XmlPortTableElementIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
 
         public FSharpOption<XmlPortTextElementIndexNode<SymbolContext>> SearchXmlPortTextElement(Guid searchFromModuleId, int baseObjectSymbol, string name)
         {
-            static FSharpOption<XmlPortTextElementIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.XmlPortTextElementNamed(name);
+            static FSharpOption<XmlPortTextElementIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetXmlPortTextElement(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<XmlPortTextElementIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
 
         public FSharpOption<XmlPortTextAttributeIndexNode<SymbolContext>> SearchXmlPortTextAttribute(Guid searchFromModuleId, int baseObjectSymbol, string name)
         {
-            static FSharpOption<XmlPortTextAttributeIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.XmlPortTextAttributeNamed(name);
+            static FSharpOption<XmlPortTextAttributeIndexNode<SymbolContext>> find(string name, ObjectSymbolIndexNode objectSymbol) => objectSymbol.TryGetXmlPortTextAttribute(name);
             return SeqModule.TryHead(SeqModule.Choose(FSharpFunc<ObjectSymbolIndexNode, FSharpOption<XmlPortTextAttributeIndexNode<SymbolContext>>>.FromConverter(objectSymbol => find(name, objectSymbol)), SearchNodes(searchFromModuleId, baseObjectSymbol).Select(symbol => objectNodes[symbol])));
         }
 
@@ -1043,7 +1056,7 @@ namespace Vallavan.Index
         /// </summary>
         public object Statistics => (
             indexFileErrorByFilePath.Count,
-            SeqModule.Length(Workspace.AllCompilationUnitFiles()),
+            SeqModule.Length(IWorkspaceAgentExtensions.EnumerateCompilationUnitFiles(Workspace)),
             compilationUnitModuleRelationship.Count,
             compilationUnitsByFilePath.Count,
             compilationUnitsByObject.Count,
@@ -1074,7 +1087,7 @@ namespace Vallavan.Index
             // The file is created or overwritten at dumpFolder/fileName. The writer is not
             // disposed here, so it stays open until the returned DumpWriter is done with it.
             var writer = new StreamWriter(Path.Combine(dumpFolder, fileName));
-            return new DumpWriter(writer, symbol => Format(symbol, errObjectFmt));
+            return new DumpWriter(writer, FSharpFunc<int, ObjectSymbolIndexNode>.FromConverter(symbol => objectNodes[symbol]));
         }
 
         public FSharpAsync<Unit> DumpAsync(WorkspaceSymbolIndexDumpInfo info, IProgress<ProgressInfo> progress)
@@ -1086,11 +1099,9 @@ namespace Vallavan.Index
 
         IEnumerable<int> IObjectSymbolizerContext.CandidateSymbols(ObjectReference referredObject)
         {
-            // Candidates are looked up with no module and with the reference passed through
-            // Clean(). Every object of that type and cleaned name in any module is returned, and
-            // the symbolizer narrows the list by scope. Skipping Clean() would miss entries whose
-            // stored reference was cleaned.
-            return objectSymbolsByQualifiableRef.GetValues(new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, new ObjectReference(referredObject.Type, referredObject.Reference.Clean())));
+            // Candidates are looked up with no module: every object of that type and name in any
+            // module is returned, and the symbolizer narrows the list by scope.
+            return objectSymbolsByQualifiableRef.GetValues(new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, referredObject));
         }
 
         /// <summary>

@@ -208,7 +208,7 @@ namespace Vallavan.Index
             if (this.initializationState < 1) IntrinsicFunctions.FailInit();
             // Everything reachable from moduleId in the dependency graph is searched, and each
             // resulting triple is reduced to its module id.
-            IReadOnlySet<Triple<Guid, DependsOn>> deps = this.moduleDependencyGraph.SearchFrom(moduleId);
+            IReadOnlySet<Triple<Guid, DependsOn>> deps = System.Linq.Enumerable.ToHashSet(this.moduleDependencyGraph.SequentialSearchFrom(moduleId));
             var mapped = SeqModule.Map<Triple<Guid, DependsOn>, Guid>(ObjectSymbolHelpers.DependencyModuleIdSelector.Instance, deps);
             // The set collapses duplicate module ids that the search reaches along different
             // edges.

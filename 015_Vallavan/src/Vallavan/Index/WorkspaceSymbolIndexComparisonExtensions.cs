@@ -18,7 +18,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   //ObjectReference
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, ObjectReference left, FSharpValueOption<ObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(
+      var voption when voption.IsValueSome => index.AreEquivalent(
         left,
         voption.Value
       ),
@@ -31,7 +31,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, ObjectReference left, FSharpValueOption<QualifiedObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(
+      var voption when voption.IsValueSome => index.AreEquivalent(
         new QualifiableObjectReference(
             Microsoft.FSharp.Core.FSharpValueOption<System.Guid>.ValueNone,
             left
@@ -50,7 +50,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, ObjectReference left, FSharpValueOption<QualifiableObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(
+      var voption when voption.IsValueSome => index.AreEquivalent(
         new QualifiableObjectReference(
           Microsoft.FSharp.Core.FSharpValueOption<System.Guid>.ValueNone,
           left
@@ -68,7 +68,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, QualifiedObjectReference left, FSharpValueOption<ObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(
+      var voption when voption.IsValueSome => index.AreEquivalent(
         new QualifiableObjectReference(
           Microsoft.FSharp.Core.FSharpValueOption<System.Guid>.NewValueSome(left.Module),
           left.Object
@@ -87,7 +87,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, QualifiedObjectReference left, FSharpValueOption<QualifiedObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(
+      var voption when voption.IsValueSome => index.AreEquivalent(
         new QualifiableObjectReference(
           Microsoft.FSharp.Core.FSharpValueOption<System.Guid>.NewValueSome(left.Module),
           left.Object
@@ -105,7 +105,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, QualifiedObjectReference left, FSharpValueOption<QualifiableObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(
+      var voption when voption.IsValueSome => index.AreEquivalent(
         new QualifiableObjectReference(
           Microsoft.FSharp.Core.FSharpValueOption<System.Guid>.NewValueSome(left.Module),
           left.Object
@@ -122,7 +122,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, QualifiableObjectReference left, FSharpValueOption<ObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(
+      var voption when voption.IsValueSome => index.AreEquivalent(
         left,
         new QualifiableObjectReference(
           Microsoft.FSharp.Core.FSharpValueOption<System.Guid>.ValueNone,
@@ -136,7 +136,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, QualifiableObjectReference left, FSharpValueOption<QualifiedObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(
+      var voption when voption.IsValueSome => index.AreEquivalent(
         left,
         new QualifiableObjectReference(
           Microsoft.FSharp.Core.FSharpValueOption<System.Guid>.NewValueSome(voption.Value.Module),
@@ -151,7 +151,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, QualifiableObjectReference left, FSharpValueOption<QualifiableObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(left, voption.Value),
+      var voption when voption.IsValueSome => index.AreEquivalent(left, voption.Value),
       _ => false
     };
 
@@ -207,9 +207,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpOption<ObjectReference> left, FSharpValueOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueNone() is not true => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueNone is not true => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(left!.Value, right.Value)
     };
   /// <summary>
@@ -219,9 +219,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpOption<ObjectReference> left, FSharpValueOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueNone() is not true => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueNone is not true => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.ValueNone,
@@ -239,9 +239,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpOption<ObjectReference> left, FSharpValueOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueNone() is not true => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueNone is not true => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.ValueNone,
@@ -310,9 +310,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpOption<QualifiedObjectReference> left, FSharpValueOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueNone() is not true => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueNone is not true => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.NewValueSome(left!.Value.Module), 
@@ -330,9 +330,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpOption<QualifiedObjectReference> left, FSharpValueOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueNone() is not true => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueNone is not true => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.NewValueSome(left!.Value.Module), 
@@ -349,9 +349,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpOption<QualifiedObjectReference> left, FSharpValueOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueNone() is not true => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueNone is not true => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.NewValueSome(left!.Value.Module), 
@@ -408,9 +408,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpOption<QualifiableObjectReference> left, FSharpValueOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueNone() is not true => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueNone is not true => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(
         left!.Value,
         new QualifiableObjectReference(
@@ -424,9 +424,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpOption<QualifiableObjectReference> left, FSharpValueOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueNone() is not true => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueNone is not true => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(
         left!.Value,
         new QualifiableObjectReference(
@@ -440,16 +440,16 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpOption<QualifiableObjectReference> left, FSharpValueOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueNone() is not true => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueNone is not true => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(left!.Value, right.Value),
     };
 
   //FSharpValueOption<ObjectReference>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, ObjectReference right) =>
     left switch {
-      var value when value.IsValueSome() => index.AreEquivalent(value.Value, right),
+      var value when value.IsValueSome => index.AreEquivalent(value.Value, right),
       _ => false
     };
   /// <summary>
@@ -458,7 +458,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, QualifiedObjectReference right) =>
     left switch {
-      var value when value.IsValueSome() => index.AreEquivalent(
+      var value when value.IsValueSome => index.AreEquivalent(
         new QualifiableObjectReference(
           Microsoft.FSharp.Core.FSharpValueOption<System.Guid>.ValueNone,
           value.Value
@@ -476,7 +476,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, QualifiableObjectReference right) =>
     left switch {
-      var value when value.IsValueSome() => index.AreEquivalent(
+      var value when value.IsValueSome => index.AreEquivalent(
         new QualifiableObjectReference(
           Microsoft.FSharp.Core.FSharpValueOption<System.Guid>.ValueNone,
           value.Value
@@ -491,9 +491,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, FSharpOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(left.Value, right!.Value)
     };
   /// <summary>
@@ -502,9 +502,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, FSharpOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.ValueNone,
@@ -521,9 +521,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, FSharpOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.ValueNone,
@@ -538,9 +538,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, FSharpValueOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(left.Value, right.Value)
     };
   /// <summary>
@@ -548,9 +548,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, FSharpValueOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.ValueNone,
@@ -568,9 +568,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, FSharpValueOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.ValueNone,
@@ -583,7 +583,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   //FSharpValueOption<QualifiedObjectReference>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, ObjectReference right) =>
     left switch {
-      var value when value.IsValueSome() => index.AreEquivalent(new QualifiableObjectReference(
+      var value when value.IsValueSome => index.AreEquivalent(new QualifiableObjectReference(
         FSharpValueOption<System.Guid>.NewValueSome(value.Value.Module),
         value.Value.Object
       ),
@@ -598,7 +598,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, QualifiedObjectReference right) =>
     left switch {
-      var value when value.IsValueSome() => index.AreEquivalent(
+      var value when value.IsValueSome => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.NewValueSome(value.Value.Module),
           value.Value.Object
@@ -615,7 +615,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, QualifiableObjectReference right) =>
     left switch {
-      var value when value.IsValueSome() => index.AreEquivalent(
+      var value when value.IsValueSome => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.NewValueSome(value.Value.Module),
           value.Value.Object
@@ -630,9 +630,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, FSharpOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.NewValueSome(left.Value.Module), 
@@ -649,9 +649,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, FSharpOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.NewValueSome(left.Value.Module), 
@@ -669,9 +669,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, FSharpOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.NewValueSome(left.Value.Module), 
@@ -686,9 +686,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, FSharpValueOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.NewValueSome(left.Value.Module), 
@@ -705,9 +705,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, FSharpValueOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.NewValueSome(left.Value.Module), 
@@ -724,9 +724,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, FSharpValueOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.NewValueSome(left.Value.Module), 
@@ -739,7 +739,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   //FSharpValueOption<QualifiableObjectReference>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, ObjectReference right) =>
     left switch {
-      var value when value.IsValueSome() => index.AreEquivalent(
+      var value when value.IsValueSome => index.AreEquivalent(
         value.Value,
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.ValueNone,
@@ -753,7 +753,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, QualifiedObjectReference right) =>
     left switch {
-      var value when value.IsValueSome() => index.AreEquivalent(
+      var value when value.IsValueSome => index.AreEquivalent(
         value.Value,
         new QualifiableObjectReference(
           FSharpValueOption<System.Guid>.NewValueSome(right.Module),
@@ -767,7 +767,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, QualifiableObjectReference right) =>
     left switch {
-      var value when value.IsValueSome() => index.AreEquivalent(value.Value, right),
+      var value when value.IsValueSome => index.AreEquivalent(value.Value, right),
       _ => false
     };
   /// <summary>
@@ -775,9 +775,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, FSharpOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(
         left.Value, 
         new QualifiableObjectReference(FSharpValueOption<System.Guid>.ValueNone, right!.Value)
@@ -788,9 +788,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, FSharpOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(
         left.Value,
         new QualifiableObjectReference(
@@ -804,9 +804,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, FSharpOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(left.Value, right!.Value)
     };
   /// <summary>
@@ -814,9 +814,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, FSharpValueOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(
         left.Value,
         new QualifiableObjectReference(FSharpValueOption<System.Guid>.ValueNone, right.Value)
@@ -827,9 +827,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, FSharpValueOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(
         left.Value,
         new QualifiableObjectReference(
@@ -843,9 +843,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, FSharpValueOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(left.Value, right.Value)
     };
 
@@ -871,7 +871,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, ObjectReference left, FSharpValueOption<ObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(
+      var voption when voption.IsValueSome => index.AreEquivalent(
         left,
         voption.Value
       ),
@@ -882,7 +882,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, ObjectReference left, FSharpValueOption<QualifiedObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(
+      var voption when voption.IsValueSome => index.AreEquivalent(
         left,
         voption.Value.Object
       ),
@@ -893,7 +893,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, ObjectReference left, FSharpValueOption<QualifiableObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(
+      var voption when voption.IsValueSome => index.AreEquivalent(
         left,
         voption.Value.Object
       ),
@@ -917,7 +917,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, QualifiedObjectReference left, FSharpValueOption<ObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(
+      var voption when voption.IsValueSome => index.AreEquivalent(
         left.Object,
         voption.Value
       ),
@@ -928,7 +928,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, QualifiedObjectReference left, FSharpValueOption<QualifiedObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(
+      var voption when voption.IsValueSome => index.AreEquivalent(
         left.Object,
         voption.Value.Object
       ),
@@ -939,7 +939,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, QualifiedObjectReference left, FSharpValueOption<QualifiableObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(
+      var voption when voption.IsValueSome => index.AreEquivalent(
         left.Object,
         voption.Value.Object
       ),
@@ -988,7 +988,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, QualifiableObjectReference left, FSharpValueOption<ObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(left.Object, voption.Value),
+      var voption when voption.IsValueSome => index.AreEquivalent(left.Object, voption.Value),
       _ => false
     };
   /// <summary>
@@ -996,7 +996,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, QualifiableObjectReference left, FSharpValueOption<QualifiedObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(left.Object, voption.Value.Object),
+      var voption when voption.IsValueSome => index.AreEquivalent(left.Object, voption.Value.Object),
       _ => false
     };
   /// <summary>
@@ -1004,7 +1004,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, QualifiableObjectReference left, FSharpValueOption<QualifiableObjectReference> right) =>
     right switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(left.Object, voption.Value.Object),
+      var voption when voption.IsValueSome => index.AreEquivalent(left.Object, voption.Value.Object),
       _ => false
     };
 
@@ -1054,9 +1054,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpOption<ObjectReference> left, FSharpValueOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueSome() => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueSome => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(left!.Value, right.Value)
     };
   /// <summary>
@@ -1064,9 +1064,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpOption<ObjectReference> left, FSharpValueOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueSome() => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueSome => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(left!.Value, right.Value.Object)
     };
   /// <summary>
@@ -1074,9 +1074,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpOption<ObjectReference> left, FSharpValueOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueSome() => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueSome => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(left!.Value, right.Value.Object)
     };
 
@@ -1124,9 +1124,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpOption<QualifiedObjectReference> left, FSharpValueOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueSome() => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueSome => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(left!.Value.Object, right.Value)
     };
   /// <summary>
@@ -1134,9 +1134,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpOption<QualifiedObjectReference> left, FSharpValueOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueSome() => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueSome => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(left!.Value.Object, right.Value.Object)
     };
   /// <summary>
@@ -1144,9 +1144,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpOption<QualifiedObjectReference> left, FSharpValueOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueSome() => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueSome => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(left!.Value.Object, right.Value.Object)
     };
 
@@ -1209,9 +1209,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpOption<QualifiableObjectReference> left, FSharpValueOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueSome() => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueSome => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(left!.Value.Object, right.Value)
     };
   /// <summary>
@@ -1219,9 +1219,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpOption<QualifiableObjectReference> left, FSharpValueOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueSome() => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueSome => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(left!.Value.Object, right.Value.Object)
     };
   /// <summary>
@@ -1229,9 +1229,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpOption<QualifiableObjectReference> left, FSharpValueOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left is not null && right.IsValueNone() => false,
-      _ when left is null && right.IsValueSome() => false,
-      _ when left is null && right.IsValueNone() => true,
+      _ when left is not null && right.IsValueNone => false,
+      _ when left is null && right.IsValueSome => false,
+      _ when left is null && right.IsValueNone => true,
       _ => index.AreEquivalent(left!.Value.Object, right.Value.Object)
     };
 
@@ -1240,7 +1240,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, ObjectReference right) =>
     left switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(voption.Value, right),
+      var voption when voption.IsValueSome => index.AreEquivalent(voption.Value, right),
       _ => false
     };
   /// <summary>
@@ -1248,7 +1248,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, QualifiedObjectReference right) =>
     left switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(voption.Value, right.Object),
+      var voption when voption.IsValueSome => index.AreEquivalent(voption.Value, right.Object),
       _ => false
     };
   /// <summary>
@@ -1256,7 +1256,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, QualifiableObjectReference right) =>
     left switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(voption.Value, right.Object),
+      var voption when voption.IsValueSome => index.AreEquivalent(voption.Value, right.Object),
       _ => false
     };
   /// <summary>
@@ -1265,9 +1265,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, FSharpOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(left.Value, right!.Value)
     };
   /// <summary>
@@ -1275,9 +1275,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, FSharpOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(left.Value, right!.Value.Object)
     };
   /// <summary>
@@ -1285,9 +1285,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, FSharpOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(left.Value, right!.Value.Object)
     };
   /// <summary>
@@ -1296,9 +1296,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, FSharpValueOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(left.Value, right.Value)
     };
   /// <summary>
@@ -1306,9 +1306,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, FSharpValueOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(left.Value, right.Value.Object)
     };
   /// <summary>
@@ -1316,9 +1316,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<ObjectReference> left, FSharpValueOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(left.Value, right.Value.Object)
     };
 
@@ -1327,7 +1327,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, ObjectReference right) =>
     left switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(voption.Value.Object, right),
+      var voption when voption.IsValueSome => index.AreEquivalent(voption.Value.Object, right),
       _ => false
     };
   /// <summary>
@@ -1335,7 +1335,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, QualifiedObjectReference right) =>
     left switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(voption.Value.Object, right.Object),
+      var voption when voption.IsValueSome => index.AreEquivalent(voption.Value.Object, right.Object),
       _ => false
     };
   /// <summary>
@@ -1343,7 +1343,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, QualifiableObjectReference right) =>
     left switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(voption.Value.Object, right.Object),
+      var voption when voption.IsValueSome => index.AreEquivalent(voption.Value.Object, right.Object),
       _ => false
     };
   /// <summary>
@@ -1351,9 +1351,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, FSharpOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(left.Value.Object, right!.Value)
     };
   /// <summary>
@@ -1361,9 +1361,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, FSharpOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(left.Value.Object, right!.Value.Object)
     };
   /// <summary>
@@ -1371,9 +1371,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, FSharpOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(left.Value.Object, right!.Value.Object)
     };
   /// <summary>
@@ -1381,9 +1381,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, FSharpValueOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(left.Value.Object, right.Value)
     };
   /// <summary>
@@ -1391,9 +1391,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, FSharpValueOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(left.Value.Object, right.Value.Object)
     };
   /// <summary>
@@ -1401,9 +1401,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiedObjectReference> left, FSharpValueOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(left.Value.Object, right.Value.Object)
     };
 
@@ -1412,7 +1412,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, ObjectReference right) =>
     left switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(voption.Value.Object, right),
+      var voption when voption.IsValueSome => index.AreEquivalent(voption.Value.Object, right),
       _ => false
     };
   /// <summary>
@@ -1420,7 +1420,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, QualifiedObjectReference right) =>
     left switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(voption.Value.Object, right.Object),
+      var voption when voption.IsValueSome => index.AreEquivalent(voption.Value.Object, right.Object),
       _ => false
     };
   /// <summary>
@@ -1428,7 +1428,7 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, QualifiableObjectReference right) =>
     left switch {
-      var voption when voption.IsValueSome() => index.AreEquivalent(voption.Value.Object, right.Object),
+      var voption when voption.IsValueSome => index.AreEquivalent(voption.Value.Object, right.Object),
       _ => false
     };
   /// <summary>
@@ -1436,9 +1436,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, FSharpOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(left.Value.Object, right!.Value)
     };
   /// <summary>
@@ -1446,9 +1446,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, FSharpOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(left.Value.Object, right!.Value.Object)
     };
   /// <summary>
@@ -1456,9 +1456,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, FSharpOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right is null => false,
-      _ when left.IsValueNone() && right is not null => false,
-      _ when left.IsValueNone() && right is null => true,
+      _ when left.IsValueSome && right is null => false,
+      _ when left.IsValueNone && right is not null => false,
+      _ when left.IsValueNone && right is null => true,
       _ => index.AreEquivalent(left.Value.Object, right!.Value.Object)
     };
   /// <summary>
@@ -1466,9 +1466,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, FSharpValueOption<ObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(left.Value.Object, right.Value)
     };
   /// <summary>
@@ -1476,9 +1476,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, FSharpValueOption<QualifiedObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(left.Value.Object, right.Value.Object)
     };
   /// <summary>
@@ -1486,9 +1486,9 @@ public static class WorkspaceSymbolIndexComparisonExtensions {
   /// </summary>
   public static bool AreUnqualifiedEquivalent(this WorkspaceSymbolIndex index, FSharpValueOption<QualifiableObjectReference> left, FSharpValueOption<QualifiableObjectReference> right) =>
     (left, right) switch {
-      _ when left.IsValueSome() && right.IsValueNone() => false,
-      _ when left.IsValueNone() && right.IsValueSome() => false,
-      _ when left.IsValueNone() && right.IsValueNone() => true,
+      _ when left.IsValueSome && right.IsValueNone => false,
+      _ when left.IsValueNone && right.IsValueSome => false,
+      _ when left.IsValueNone && right.IsValueNone => true,
       _ => index.AreEquivalent(left.Value.Object, right.Value.Object)
     };
 }

@@ -31,7 +31,7 @@ public sealed class WorkspaceSymbolsAgentOptions(
     public override string ToString() {
         // %+A prints every public property of the record-like options, including the logger and
         // reactor.
-        return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<WorkspaceSymbolsAgentOptions,string>,Unit,string,string,WorkspaceSymbolsAgentOptions>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<WorkspaceSymbolsAgentOptions,string>,Unit,string,string,WorkspaceSymbolsAgentOptions>("%+A")).Invoke(this);
     }
 }
 
@@ -108,11 +108,11 @@ internal class WorkspaceSymbolsAgentMessage
     public int Tag => _tag;
     
     protected object __DebugDisplay() {
-        return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<WorkspaceSymbolsAgentMessage,string>,Unit,string,string,WorkspaceSymbolsAgentMessage>("%+0.8A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<WorkspaceSymbolsAgentMessage,string>,Unit,string,string,WorkspaceSymbolsAgentMessage>("%+0.8A")).Invoke(this);
     }
     
     public override string ToString() {
-        return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<WorkspaceSymbolsAgentMessage,string>,Unit,string,string,WorkspaceSymbolsAgentMessage>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<WorkspaceSymbolsAgentMessage,string>,Unit,string,string,WorkspaceSymbolsAgentMessage>("%+A")).Invoke(this);
     }
 
     internal AgentMessageDescriptor Descriptor

@@ -412,6 +412,9 @@ public sealed class LambdaComparer<T> : Comparer<T>
 {
     internal FSharpFunc<T, FSharpFunc<T, int>> compare;
 
+    /// <summary>A comparer that orders by the given (curried) comparison function.</summary>
+    public static LambdaComparer<T> New(FSharpFunc<T, FSharpFunc<T, int>> compare) => new LambdaComparer<T> { compare = compare };
+
     /// <summary>
     /// compare must be set before use, or this call throws a NullReferenceException.
     /// </summary>

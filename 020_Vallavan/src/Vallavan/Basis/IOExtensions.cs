@@ -30,6 +30,13 @@ public static partial class IOExtensions
     }
 
 
+    /// Opens the file for writing from its start, creating it if absent and cutting off old content; other readers may still read it.
+    /// <summary>Whether a folder stands at the path.</summary>
+    public static bool isDirectory(string path) => Directory.Exists(path);
+
+    public static Stream OpenFileReadOnlyOrCreateNew(string path) =>
+        new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.Read);
+
     public static FSharpAsync<bool> AreFilesIdenticalAsync(string path1, string path2)
     {
         // Delay makes the comparison start only when the async is run, and again on each run.

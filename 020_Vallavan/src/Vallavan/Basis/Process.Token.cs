@@ -44,6 +44,12 @@ public Task Completion =>
 public CancellationTokenSource Cancellation =>
   cancellation;
 
+/// <summary>
+/// True while the process has not ended.
+/// </summary>
+public bool IsRunning =>
+  !completion.IsCompleted;
+
 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
 internal int processId;
 

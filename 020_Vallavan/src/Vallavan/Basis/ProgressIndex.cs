@@ -36,6 +36,10 @@ public readonly struct ProgressIndex : IEquatable<ProgressIndex>, IStructuralEqu
     public double Percentage =>
         total.IsValueSome && total.Item > 0u ? Math.Min(100.0, 100.0 * index / total.Item) : 0.0;
 
+    /// <summary>The percentage for logs, as "42%", or "?%" while the total is unknown.</summary>
+    public string PercentageString =>
+        total.IsValueSome ? ((int)Percentage).ToString(System.Globalization.CultureInfo.InvariantCulture) + "%" : "?%";
+
     /// <summary>The same progress moved on to its total (unchanged while the total is unknown).</summary>
     public ProgressIndex Completed => total.IsValueSome ? new ProgressIndex(total.Item, total) : this;
 

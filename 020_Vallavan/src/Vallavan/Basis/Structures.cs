@@ -246,6 +246,19 @@ public sealed class ForestTopologyBuilder<TKey> {
     internal HashSet<Tuple<TKey, TKey>> parentChildPairSet;
 
     /// <summary>
+    /// An empty builder with the default key comparer that keeps each parent-child link once.
+    /// </summary>
+    public ForestTopologyBuilder() {
+        this.maintainUniqueLinks = true;
+        this.keyComparer = null;
+        this.keyEqComparer = EqualityComparer<TKey>.Default;
+        this.nodeTreeMap = new Dictionary<TKey, bool>(keyEqComparer);
+        this.parentChildrenTopology = new Dictionary<TKey, ImmutableArray<TKey>.Builder>(keyEqComparer);
+        this.childParentTopology = new Dictionary<TKey, TKey>(keyEqComparer);
+        this.parentChildPairSet = new HashSet<Tuple<TKey, TKey>>();
+    }
+
+    /// <summary>
     /// Link child node to parent node
     ///
     /// Returns: true if this is the first time this parent-child link has ever been established.

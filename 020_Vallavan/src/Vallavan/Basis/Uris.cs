@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Vallavan.Basis;
 
@@ -15,5 +16,17 @@ public static class Uris
 		if (string.IsNullOrWhiteSpace(source.Query))
 			return new Uri(source, string.Concat("?", escapedKey, "=", escapedValue));
 		return new Uri(source, $"{source.Query}&{escapedKey}={escapedValue}");
+	}
+
+	/// <summary>Adds one query parameter: <c>uri &amp;= (key, value)</c>.</summary>
+	public static Uri op_AmpEquals(Uri source, string key, object value) => AddParameter(key, value, source);
+
+	/// <summary>Adds the key once for each value, in order: <c>uri &amp;&amp;= (key, values)</c>.</summary>
+	public static Uri op_AmpAmpEquals<T>(Uri source, string key, IEnumerable<T> values)
+	{
+		Uri result = source;
+		foreach (T value in values)
+			result = AddParameter(key, value, result);
+		return result;
 	}
 }

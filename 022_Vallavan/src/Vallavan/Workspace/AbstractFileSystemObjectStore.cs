@@ -108,14 +108,14 @@ namespace Vallavan.Workspace
         public override FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor> Scan()
         {
             // Delayed so that nothing is scanned until enumeration starts, and each enumeration
-            // rescans the file system; directories are dropped before interpretation and resources
-            // the layout cannot interpret are silently skipped.
+            // rescans the whole tree (type folders and their files); directories are dropped before
+            // interpretation and resources the layout cannot interpret are silently skipped.
             return AsyncSeqExtensions.asyncSeq.Delay(FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<Vallavan.Syntax.ObjectDescriptor>>.FromConverter(_ =>
                 AsyncSeq.choose(
                     FSharpFunc<FileSystemResource, FSharpOption<Vallavan.Syntax.ObjectDescriptor>>.FromConverter(InterpretResource),
                     AsyncSeq.filter(
                         FSharpFunc<FileSystemResource, bool>.FromConverter(res => !res.IsDirectory),
-                        system.Scan(FileSystemExtensions.Resource(system, FSharpList<string>.Empty))))));
+                        FileSystemExtensions.Resource(system, FSharpList<string>.Empty).DeepScan()))));
         }
     }
 }

@@ -40,3 +40,15 @@ public static class ActivityQualifiedObjectReferenceExtension
         @this.SetTag(baseName, value.objectReference);
     }
 }
+
+public static class ActivityObjectReferenceExtension
+{
+    /// <summary>Tags the activity with the reference as users read it ("Table 18").</summary>
+    public static void SetReferenceTags(this Activity @this, string baseName, ObjectReference value)
+    {
+        if (@this is null)
+            return;
+
+        @this.SetTag(baseName, value.Format);
+    }
+}

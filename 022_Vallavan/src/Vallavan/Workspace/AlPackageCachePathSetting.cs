@@ -232,6 +232,29 @@ public partial class VsCodeSettingsSerializer
         }
     }
 
+    /// <summary>
+    ///     Reads "al.packageCachePath" of a settings object: one path, or an array of paths. None when the
+    ///     setting is absent or of another kind.
+    /// </summary>
+    public static FSharpOption<AlPackageCachePathSetting> parsePaths(JsonElement settings)
+    {
+        if (settings.ValueKind != JsonValueKind.Object || !settings.TryGetProperty("al.packageCachePath", out var value))
+            return null;
+        switch (value.ValueKind)
+        {
+            case JsonValueKind.String:
+                return FSharpOption<AlPackageCachePathSetting>.Some(new AlPackageCachePathSetting(FSharpList<string>.Cons(value.GetString(), FSharpList<string>.Empty)));
+            case JsonValueKind.Array:
+                var paths = new System.Collections.Generic.List<string>();
+                foreach (var item in value.EnumerateArray())
+                    if (item.ValueKind == JsonValueKind.String)
+                        paths.Add(item.GetString());
+                return FSharpOption<AlPackageCachePathSetting>.Some(new AlPackageCachePathSetting(ListModule.OfSeq(paths)));
+            default:
+                return null;
+        }
+    }
+
     /// <summary>	
     ///     Deserialize an VS Code Settings file from a stream.
     /// </summary>

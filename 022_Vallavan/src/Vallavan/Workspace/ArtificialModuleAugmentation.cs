@@ -64,6 +64,39 @@ namespace Vallavan.Workspace
         }
 
         /// <summary>
+        /// Notes whether the packages of this id hold the application package itself, or a module that names
+        /// an application.
+        /// </summary>
+        private static Task PackageScan(IMultiMap<Guid, Tuple<FilePath, ModuleDefinition>> packagesMap,
+            FSharpRef<bool> containsApplicationPackage, FSharpRef<bool> containsApplicationMagic, Guid key)
+        {
+            foreach (var package in packagesMap.GetValues(key))
+            {
+                var module = package.Item2;
+                if (ModuleExtensions.IsApplicationName(module) && ModuleExtensions.IsMicrosoftPublisher(module))
+                    containsApplicationPackage.contents = true;
+                ApplicationMagicCheck(module, containsApplicationMagic);
+            }
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// The artificial module depends on the highest version of the packages of this id.
+        /// </summary>
+        private static Task PackageVisitor(WorkspaceSourceType sourceType, FSharpRef<ModuleDefinition> artificialModule,
+            IMultiMap<Guid, Tuple<FilePath, ModuleDefinition>> packagesMap, Guid key)
+        {
+            ModuleDefinition best = null;
+            foreach (var package in packagesMap.GetValues(key))
+                if (best == null || ModuleExtensions.getHighestResolvedVersion(package.Item2) > ModuleExtensions.getHighestResolvedVersion(best))
+                    best = package.Item2;
+            if (best != null && best.moduleId != artificialModule.contents.moduleId)
+                artificialModule.contents = ModuleExtensions.AddDependency(artificialModule.contents,
+                    new ModuleDependency(best.moduleId, best.moduleName, best.modulePublisher, best.moduleVersion, best.moduleVersion, null, null));
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
         /// Only a non-null application entry sets the flag, and it is never reset to false.
         /// </summary>
         private static void ApplicationMagicCheck(ModuleDefinition module, FSharpRef<bool> containsApplicationMagic)

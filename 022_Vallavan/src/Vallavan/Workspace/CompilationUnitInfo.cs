@@ -137,7 +137,7 @@ namespace Vallavan.Workspace
         {
             // OffsetFilter decides what counts as a hit for the offset, so its bounds, and not
             // this method, set whether an object's edges are included.
-            return ListModule.TryFind<AlObjectInfo>(new ComparisonHelpers.ObjectFilters.OffsetFilter(offset), objects);
+            return ListModule.TryFind<AlObjectInfo>(new PackageCacheAsync.ObjectFilters.OffsetFilter(offset), objects);
         }
 
         /// <summary>
@@ -146,7 +146,7 @@ namespace Vallavan.Workspace
         /// </summary>
         public FSharpOption<AlObjectInfo> ObjectInfoByName(ObjectType objType, string name)
         {
-            return ListModule.TryFind<AlObjectInfo>(new ComparisonHelpers.ObjectFilters.ObjectReferenceFilter(objType, name), objects);
+            return ListModule.TryFind<AlObjectInfo>(new PackageCacheAsync.ObjectFilters.ObjectReferenceFilter(objType, name), objects);
         }
     }
 }

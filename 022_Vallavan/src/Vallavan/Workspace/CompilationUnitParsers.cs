@@ -35,6 +35,22 @@ public static partial class CompilationUnitParsers
                     new Exception("NullCompilationUnitParser")));
     }
 
+    /// <summary>
+    /// A unit whose text the AL parser does not read: recorded with its stamp, module and type, and an
+    /// error result that says so.
+    /// </summary>
+    internal static CompilationUnitFile NonParsedText(ILogger logger, SourceFileInfo srcFileInfo, Unit _)
+    {
+        var path = srcFileInfo.stampValue.filePath;
+        logger?.Verbose("Compilation unit {CompilationUnitPath} is not parsed as AL", path.Name);
+        return new CompilationUnitFile(
+            srcFileInfo.stampValue,
+            srcFileInfo.moduleIdValue,
+            CompilationUnitType.SymbolReferenceObject,
+            FSharpResult<CompilationUnitInfo, Exception>.NewError(
+                new NotSupportedException($"{path.Name} holds symbol text that is not parsed as AL")));
+    }
+
     public static CompilationUnitFile Default(
         PathComparison comparison,
         ILogger logger,

@@ -26,6 +26,14 @@ namespace Vallavan.Workspace
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal readonly int _tag;
 
+        public static class Tags
+        {
+            public const int AL = 0;
+            public const int SymbolReferenceFile = 1;
+            /// <summary>An object's symbol partition (".prism-symbol"): text that the AL parser does not read.</summary>
+            public const int NonParsedTextFile = 2;
+        }
+
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly CompilationUnitType _unique_AL = new CompilationUnitType(0);
 

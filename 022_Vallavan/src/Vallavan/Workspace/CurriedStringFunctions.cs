@@ -149,8 +149,8 @@ namespace PackageCacheHelpers
             {
                 // Both ends are inclusive: with Start.StartIndex 10 and Stop.StopIndex 20, offsets
                 // 10 and 20 match and 21 does not.
-                if (o.Start.StartIndex <= this.offset)
-                    return o.Stop.StopIndex >= this.offset;
+                if (o.StartPosition.StartIndex <= this.offset)
+                    return o.StopPosition.StopIndex >= this.offset;
 
                 return false;
             }

@@ -356,5 +356,10 @@ typeof(Guid)
     /// </summary>
     internal QualifiableObjectReference qoref;
     public QualifiableObjectReference ObjectRef => qoref;
+
+    public ObjectNotFoundException(string message, QualifiableObjectReference qoref, Exception innerException)
+      : base(message, innerException) {
+      this.qoref = qoref;
+    }
   }
 }

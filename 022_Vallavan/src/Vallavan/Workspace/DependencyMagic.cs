@@ -23,6 +23,13 @@ namespace Vallavan.Workspace
         [field: DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal readonly int _tag;
 
+        public static class Tags
+        {
+            public const int System = 0;
+            public const int Application = 1;
+            public const int Propagated = 2;
+        }
+
         /// <summary>
         /// Declaration order sets the tags and so the sort order System &lt; Application &lt;
         /// Propagated; inserting a case in the middle shifts later tags and changes stored

@@ -99,6 +99,11 @@ public static partial class EventAgentExtensions
         /// </summary>
         public global::Vallavan.Workspace.IEventAgent<TEvent> @this;
 
+        internal CollectorStarter(global::Vallavan.Workspace.IEventAgent<TEvent> @this)
+        {
+            this.@this = @this;
+        }
+
         public override global::Microsoft.FSharp.Control.FSharpAsync<global::Vallavan.Workspace.IEventAccumulator<TEvent[]>> Invoke(global::Microsoft.FSharp.Core.Unit unitVar)
         {
             var onNext = global::Vallavan.Workspace.EventAgentExtensions.ListAppender<TEvent>.Instance;

@@ -41,6 +41,36 @@ namespace Vallavan.Workspace
         }
 
         /// <summary>
+        /// The layout is "type/id.ext" with a lower-case type folder, as an object text file system shows it.
+        /// </summary>
+        internal FileSystemResource ResolveExt(ObjectReference reference, string extension)
+        {
+            var id = reference.Id;
+            if (!id.IsSome)
+                throw new Exception($"Expected an object number in {reference}");
+            var resource = FileSystemExtensions.Resource(system, FSharpList<string>.Empty)
+                / reference.Type.ToString().ToLowerInvariant() / $"{id.Value}.{extension}";
+            return FileSystemResource.NewFileResource(resource.System, resource.Path);
+        }
+
+        /// <summary>
+        /// A file "type/id.txt" names an object; its name comes from the index when there is one.
+        /// </summary>
+        internal FSharpOption<Vallavan.Syntax.ObjectDescriptor> InterpretResource(FileSystemResource resource)
+        {
+            var path = resource.Path;
+            if (path.Length != 2 || !string.Equals(path.Extension.TrimStart('.'), "txt", StringComparison.OrdinalIgnoreCase))
+                return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
+            if (!int.TryParse(path.NameSansExtension, out var id))
+                return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
+            var reference = ObjectReference.TryCreate(path.Parent.Name, id);
+            if (reference == null)
+                return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
+            var name = objectTextFileSystem == null ? null : objectTextFileSystem.Value.GetObjectName(reference.Value);
+            return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.Some(new Vallavan.Syntax.ObjectDescriptor(reference.Value, name == null ? "" : name.Value));
+        }
+
+        /// <summary>
         /// Returns the file system layer of this object store
         /// </summary>
         public IFileSystem FileSystemLayer => system;
@@ -146,7 +176,7 @@ namespace Vallavan.Workspace
                     FSharpFunc<FileSystemResource, FSharpOption<Vallavan.Syntax.ObjectDescriptor>>.FromConverter(InterpretResource),
                     AsyncSeq.filter(
                         FSharpFunc<FileSystemResource, bool>.FromConverter(res => !res.IsDirectory),
-                        system.Scan(FileSystemExtensions.Resource(system, FSharpList<string>.Empty))))));
+                        FileSystemExtensions.Resource(system, FSharpList<string>.Empty).DeepScan()))));
         }
 
         /// <summary>

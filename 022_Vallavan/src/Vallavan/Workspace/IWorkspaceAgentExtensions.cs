@@ -110,7 +110,7 @@ public static partial class IWorkspaceAgentExtensions
         }
         // The module's definition is returned only when its module has been resolved. An unknown
         // id or an unresolved module gives None.
-        if (!(moduleAgent.Module.resolved is { Tag: 1 } resolvedOption))
+        if (!(moduleAgent.Module.resolution is { Tag: 1 } resolvedOption))
         {
             return null;
         }
@@ -125,7 +125,7 @@ public static partial class IWorkspaceAgentExtensions
         // the entire file and the start offset is 0; no slicing by object position happens here.
         if (unitType.Tag == 1 && unitType.Item.Tag == 2) {
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FSharpFunc<Unit, FSharpAsync<SourceFileInfo>>.FromConverter(unitVar => {
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(IFileProviderExtensions.ReadTextAsync(((IWorkspaceFileScope)@this).FileProvider, info.stamp.path), FSharpFunc<string, FSharpAsync<SourceFileInfo>>.FromConverter(compilationUnitSource => {
+                return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Vallavan.FileSystem.IFileProviderExtensions.ReadTextAsync(((IWorkspaceFileScope)@this).FileProvider, info.stamp.path), FSharpFunc<string, FSharpAsync<SourceFileInfo>>.FromConverter(compilationUnitSource => {
                     var source = Source.NewText(compilationUnitSource);
                     // The path must map to a compilation unit file in the workspace. A missing
                     // entry makes .Value throw, and any other file kind throws the explicit
@@ -140,7 +140,7 @@ public static partial class IWorkspaceAgentExtensions
             // 0 takes this branch, which cuts the object's own span out of the file text. Any
             // other type falls through to the throw below.
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FSharpFunc<Unit, FSharpAsync<SourceFileInfo>>.FromConverter(unitVar => {
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(IFileProviderExtensions.ReadTextAsync(((IWorkspaceFileScope)@this).FileProvider, info.stamp.path), FSharpFunc<string, FSharpAsync<SourceFileInfo>>.FromConverter(compilationUnitSource => {
+                return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Vallavan.FileSystem.IFileProviderExtensions.ReadTextAsync(((IWorkspaceFileScope)@this).FileProvider, info.stamp.path), FSharpFunc<string, FSharpAsync<SourceFileInfo>>.FromConverter(compilationUnitSource => {
                     var start = info.startPos.StartIndex;
                     // The stop position is exclusive, so subtracting 1 gives the last character
                     // index to keep. For example, with StartIndex 10 and StopIndex 25, characters
@@ -248,13 +248,13 @@ public static partial class IWorkspaceAgentExtensions
                 if (result.objectDetails.objectOption != null) {
                     if (@this.Logger.IsEnabled(LogEventLevel.Verbose)) {
                         @this.Logger.Verbose("GetObjectInfoAsync retrieved AL object from memory: {ALObject}",
-                            string.Concat(ObjectReferenceExtensions.FormatQuotedIfIdentifier(result.objectDetails.nameRef), " ", ReferenceExtensions.FormatQuotedIfIdentifier(result.objectDetails.nameRef.Reference))); }
+                            string.Concat(Vallavan.Syntax.ObjectReferenceExtensions.FormatQuotedIfIdentifier(result.objectDetails.nameRef), " ", ReferenceExtensions.FormatQuotedIfIdentifier(result.objectDetails.nameRef.Reference))); }
                     return AsyncSeqExtensions.asyncSeq.Combine(AsyncSeqModule.empty<ObjectLookupResult>(),
                         AsyncSeqExtensions.asyncSeq.Delay(FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<ObjectLookupResult>>.FromConverter(unit0 =>
                             AsyncSeqModule.singleton(result)))); }
                 if (@this.Logger.IsEnabled(LogEventLevel.Verbose)) {
                     @this.Logger.Verbose("GetObjectInfoAsync retrieving AL object from file system: {ALObject}",
-                        string.Concat(ObjectReferenceExtensions.FormatQuotedIfIdentifier(result.objectDetails.nameRef), " ", ReferenceExtensions.FormatQuotedIfIdentifier(result.objectDetails.nameRef.Reference))); }
+                        string.Concat(Vallavan.Syntax.ObjectReferenceExtensions.FormatQuotedIfIdentifier(result.objectDetails.nameRef), " ", ReferenceExtensions.FormatQuotedIfIdentifier(result.objectDetails.nameRef.Reference))); }
                 return AsyncSeqExtensions.asyncSeq.Combine(AsyncSeqModule.empty<ObjectLookupResult>(),
                     AsyncSeqExtensions.asyncSeq.Delay(FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<ObjectLookupResult>>.FromConverter(unit0 => {
                         return AsyncSeqExtensions.asyncSeq.Bind(IWorkspaceAgentExtensions.GetSourceFileInfoAsync(@this, result.objectDetails), FSharpFunc<SourceFileInfo,
@@ -307,7 +307,7 @@ public static partial class IWorkspaceAgentExtensions
         // The first and last formattable ranges become the object's start and stop positions,
         // which the slicing in GetSourceFileInfoAsync relies on. The object must have at least one
         // range.
-        var range = Vallavan.Syntax.Extensions.FormattableRanges(no);
+        var range = no.Positions();
         return new AlObjectInfo(no.IdReference, no.NameReference, IFileProviderExtensions.GetFileStamp(((IWorkspaceFileScope)@this).FileProvider, path),
             range[0], Block.last(range), FSharpOption<Vallavan.Syntax.AlObject>.Some(no)); }
 
@@ -332,7 +332,7 @@ public static partial class IWorkspaceAgentExtensions
                 fsharpOption = null;
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Return(fsharpOption); }
             FilePath path = modulePath.Value;
-            return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(IFileProviderExtensions.ReadTextAsync(((IWorkspaceFileScope)@this).FileProvider, path),
+            return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Vallavan.FileSystem.IFileProviderExtensions.ReadTextAsync(((IWorkspaceFileScope)@this).FileProvider, path),
                 FSharpFunc<string, FSharpAsync<FSharpOption<string>>>.FromConverter(result => {
                     var fsharpOption = FSharpOption<string>.Some(result);
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Return(fsharpOption); })); })); }

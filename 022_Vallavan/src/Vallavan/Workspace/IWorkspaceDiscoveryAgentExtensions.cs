@@ -11,6 +11,9 @@ namespace Vallavan.Workspace;
 /// </summary>
 public static class IWorkspaceDiscoveryAgentExtensions
 {
+    /// <summary>The same verbose log as WriteAgentLog.</summary>
+    public static void LogDiscoveryResults(IWorkspaceDiscoveryAgent @this, ILogger logger) => WriteAgentLog(@this, logger);
+
     public static void WriteAgentLog(this IWorkspaceDiscoveryAgent @this, ILogger logger)
     {
         // Everything is written inside one log function at Verbose level, so nothing is produced

@@ -1,3 +1,4 @@
+using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;
 using System.Text.Json;
@@ -14,6 +15,81 @@ namespace Vallavan.Workspace
         [RequireQualifiedAccess]
         public static class Json
         {
+            /// <summary>
+            /// Writes the module as an app.json object; absent optional values are left out.
+            /// </summary>
+            public static void Write(Utf8JsonWriter jsonWriter, ModuleDefinition m)
+            {
+                var writer = new FSharpRef<Utf8JsonWriter>(jsonWriter);
+                jsonWriter.WriteStartObject();
+                jsonWriter.WriteString("id", m.moduleId);
+                jsonWriter.WriteString("name", m.moduleName);
+                jsonWriter.WriteString("publisher", m.modulePublisher);
+                jsonWriter.WriteString("version", m.moduleVersion);
+                if (!string.IsNullOrEmpty(m.moduleBrief))
+                    jsonWriter.WriteString("brief", m.moduleBrief);
+                OptionModule.Iterate(FSharpFunc<string, Unit>.FromConverter(x => { jsonWriter.WriteString("description", x); return null; }), m.moduleDescription);
+                OptionModule.Iterate(new PrivacyStatementWriter(writer), m.modulePrivacyStatement);
+                OptionModule.Iterate(new EulaWriter(writer), m.moduleEula);
+                OptionModule.Iterate(new HelpWriter(writer), m.moduleHelp);
+                OptionModule.Iterate(new UrlWriter(writer), m.moduleUrl);
+                OptionModule.Iterate(FSharpFunc<string, Unit>.FromConverter(x => { jsonWriter.WriteString("logo", x); return null; }), m.moduleLogo);
+                jsonWriter.WriteStartArray("dependencies");
+                foreach (var d in m.moduleDependencies)
+                {
+                    jsonWriter.WriteStartObject();
+                    jsonWriter.WriteString("id", d.moduleId);
+                    jsonWriter.WriteString("name", d.moduleName);
+                    jsonWriter.WriteString("publisher", d.publisherName);
+                    jsonWriter.WriteString("version", d.versionText);
+                    jsonWriter.WriteEndObject();
+                }
+                jsonWriter.WriteEndArray();
+                WriteStrings(jsonWriter, "screenshots", m.moduleScreenshots);
+                OptionModule.Iterate(FSharpFunc<string, Unit>.FromConverter(x => { jsonWriter.WriteString("platform", x); return null; }), m.modulePlatform);
+                OptionModule.Iterate(FSharpFunc<string, Unit>.FromConverter(x => { jsonWriter.WriteString("application", x); return null; }), m.moduleApplication);
+                jsonWriter.WriteStartArray("idRanges");
+                foreach (var r in m.moduleIdRanges)
+                {
+                    jsonWriter.WriteStartObject();
+                    jsonWriter.WriteNumber("from", r.From);
+                    jsonWriter.WriteNumber("to", r.To);
+                    jsonWriter.WriteEndObject();
+                }
+                jsonWriter.WriteEndArray();
+                OptionModule.Iterate(new ShowMyCodeWriter(writer), m.moduleShowMyCode);
+                OptionModule.Iterate(new ResourcePolicyWriter(writer), m.moduleResourceExposurePolicy);
+                OptionModule.Iterate(new TargetWriter(writer), m.moduleTarget);
+                OptionModule.Iterate(new ContextSensitiveHelpUrlWriter(writer), m.moduleContextSensitiveHelpUrl);
+                OptionModule.Iterate(new HelpBaseUrlWriter(writer), m.moduleHelpBaseUrl);
+                WriteStrings(jsonWriter, "supportedLocales", m.moduleSupportedLocales);
+                OptionModule.Iterate(FSharpFunc<string, Unit>.FromConverter(x => { jsonWriter.WriteString("runtime", x); return null; }), m.moduleRuntime);
+                WriteStrings(jsonWriter, "features", m.moduleFeatures);
+                WriteStrings(jsonWriter, "preprocessorSymbols", SeqModule.Map(FSharpFunc<Vallavan.Syntax.PreprocessorSymbol, string>.FromConverter(x => x.SymbolName), m.modulePreprocessorSymbols));
+                OptionModule.Iterate(new PropagateDependenciesWriter(writer), m.modulePropagateDependencies);
+                jsonWriter.WriteEndObject();
+            }
+
+            static void WriteStrings(Utf8JsonWriter jsonWriter, string name, System.Collections.Generic.IEnumerable<string> values)
+            {
+                jsonWriter.WriteStartArray(name);
+                foreach (var value in values)
+                    jsonWriter.WriteStringValue(value);
+                jsonWriter.WriteEndArray();
+            }
+
+            /// <summary>The module as indented app.json text, UTF-8.</summary>
+            public static byte[] ToByteArray(ModuleDefinition m)
+            {
+                using var stream = new System.IO.MemoryStream();
+                using (var jsonWriter = new Utf8JsonWriter(stream, new JsonWriterOptions { Indented = true }))
+                    Write(jsonWriter, m);
+                return stream.ToArray();
+            }
+
+            /// <summary>The module as indented app.json text.</summary>
+            public static string ToString(ModuleDefinition m) => System.Text.Encoding.UTF8.GetString(ToByteArray(m));
+
             /// <summary>
             /// Each writer below is a closure over one shared writer reference, passed to an option
             /// iterator so a property is written only when its value is present and omitted
@@ -172,9 +248,9 @@ namespace Vallavan.Workspace
                 /// </summary>
                 public override sealed Unit Invoke(ResourceExposurePolicy policy)
                 {
-                    OptionModule.Iterate<bool>(new AllowDebuggingWriter(writer), policy.allowDebugging);
-                    OptionModule.Iterate<bool>(new AllowDownloadingSourceWriter(writer), policy.allowDownloadingSource);
-                    OptionModule.Iterate<bool>(new IncludeSourceInSymbolFileWriter(writer), policy.includeSourceInSymbolFile);
+                    OptionModule.Iterate<bool>(new AllowDebuggingWriter(writer), policy.AllowDebugging);
+                    OptionModule.Iterate<bool>(new AllowDownloadingSourceWriter(writer), policy.AllowDownloadingSource);
+                    OptionModule.Iterate<bool>(new IncludeSourceInSymbolFileWriter(writer), policy.IncludeSourceInSymbolFile);
                     return null;
                 }
             }

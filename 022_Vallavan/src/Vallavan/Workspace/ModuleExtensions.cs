@@ -260,7 +260,7 @@ public static partial class ModuleExtensions
         writer.Text(" / ");
         // When dmy yields no constraint, a "-" is written so that the three slash-separated fields
         // keep their positions.
-        if ((version = dmy(@this)) != null)
+        if ((version = ParseDependencyVersionConstraint(@this)) != null)
         {
             var v = version.Value;
             v.Write(writer);
@@ -286,7 +286,7 @@ public static partial class ModuleExtensions
         {
             // The id is always included in a block.
             WriteDependency(@this, writer, true);
-            writer.Append();
+            writer.EnsureNewline();
             // A dependency without magic writes no DependencyMagic line.
             if (@this.magicOption is { } magic)
             {

@@ -27,7 +27,7 @@ public static class Modules
     public static bool DefaultShowMyCode => BuiltInModules.DefaultFlag;
 
     /// The default target profile.
-    public static ModuleTarget DefaultTarget => BuiltInModules.DefaultTarget;
+    public static ModuleTarget DefaultTarget => BuiltInModules.CloudTarget;
 
     /// The default value of `PropagateDependencies`.
     public static bool DefaultPropagateDependencies => BuiltInModules.AltFlag;

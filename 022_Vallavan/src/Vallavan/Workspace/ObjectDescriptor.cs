@@ -60,12 +60,10 @@ namespace Vallavan.Workspace
     }
 
     /// <summary>
-    /// Renders the whole record with the F# "%+A" structured format, so every field and its name
-    /// show in the text.
+    /// Renders every field with its name.
     /// </summary>
-    public override string ToString() => Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ObjectDescriptor, string>>(
-      new PrintfFormat<FSharpFunc<ObjectDescriptor, string>, Unit, string, string, ObjectDescriptor>("%+A")
-    ).Invoke(this);
+    public override string ToString() =>
+      $"{{ ModuleId = {moduleId}; Type = {objectType}; Name = {(name.IsSome ? name.Value : "None")}; Id = {(id.IsSome ? id.Value.ToString() : "None")} }}";
 
     public int CompareTo(ObjectDescriptor obj)
     {
@@ -162,44 +160,44 @@ namespace Vallavan.Workspace
             var reference = Reference.NewIdReference(id.Value);
             switch (objectType)
             {
-              case ObjectType.TokenObject:
-                return new ObjectReference(ObjectType.TokenObject, reference);
-              case ObjectType.Null:
-                return new ObjectReference(ObjectType.Null, reference);
-              case ObjectType.Type:
-                return new ObjectReference(ObjectType.Type, reference);
-              case ObjectType.Routine:
-                return new ObjectReference(ObjectType.Routine, reference);
-              case ObjectType.Parameter:
-                return new ObjectReference(ObjectType.Parameter, reference);
-              case ObjectType.Variable:
-                return new ObjectReference(ObjectType.Variable, reference);
-              case ObjectType.Label:
-                return new ObjectReference(ObjectType.Label, reference);
-              case ObjectType.Literal:
-                return new ObjectReference(ObjectType.Literal, reference);
-              case ObjectType.Scope:
-                return new ObjectReference(ObjectType.Scope, reference);
-              case ObjectType.Event:
-                return new ObjectReference(ObjectType.Event, reference);
-              case ObjectType.ControlField:
-                return new ObjectReference(ObjectType.ControlField, reference);
-              case ObjectType.WildCard:
-                return new ObjectReference(ObjectType.WildCard, reference);
-              case ObjectType.Temporary:
-                return new ObjectReference(ObjectType.Temporary, reference);
-              case ObjectType.Filter:
-                return new ObjectReference(ObjectType.Filter, reference);
-              case ObjectType.Action:
-                return new ObjectReference(ObjectType.Action, reference);
-              case ObjectType.Prelude:
-                return new ObjectReference(ObjectType.Prelude, reference);
-              case ObjectType.PreParameter:
-                return new ObjectReference(ObjectType.PreParameter, reference);
-              case ObjectType.PreVariable:
-                return new ObjectReference(ObjectType.PreVariable, reference);
-              case ObjectType.PreLabel:
-                return new ObjectReference(ObjectType.PreLabel, reference);
+              case ObjectType.Table:
+                return new ObjectReference(ObjectType.Table, reference);
+              case ObjectType.TableExtension:
+                return new ObjectReference(ObjectType.TableExtension, reference);
+              case ObjectType.Page:
+                return new ObjectReference(ObjectType.Page, reference);
+              case ObjectType.PageExtension:
+                return new ObjectReference(ObjectType.PageExtension, reference);
+              case ObjectType.Report:
+                return new ObjectReference(ObjectType.Report, reference);
+              case ObjectType.ReportExtension:
+                return new ObjectReference(ObjectType.ReportExtension, reference);
+              case ObjectType.Codeunit:
+                return new ObjectReference(ObjectType.Codeunit, reference);
+              case ObjectType.XmlPort:
+                return new ObjectReference(ObjectType.XmlPort, reference);
+              case ObjectType.Query:
+                return new ObjectReference(ObjectType.Query, reference);
+              case ObjectType.ControlAddIn:
+                return new ObjectReference(ObjectType.ControlAddIn, reference);
+              case ObjectType.Enum:
+                return new ObjectReference(ObjectType.Enum, reference);
+              case ObjectType.EnumExtension:
+                return new ObjectReference(ObjectType.EnumExtension, reference);
+              case ObjectType.PageCustomization:
+                return new ObjectReference(ObjectType.PageCustomization, reference);
+              case ObjectType.Profile:
+                return new ObjectReference(ObjectType.Profile, reference);
+              case ObjectType.ProfileExtension:
+                return new ObjectReference(ObjectType.ProfileExtension, reference);
+              case ObjectType.DotNet:
+                return new ObjectReference(ObjectType.DotNet, reference);
+              case ObjectType.Interface:
+                return new ObjectReference(ObjectType.Interface, reference);
+              case ObjectType.PermissionSet:
+                return new ObjectReference(ObjectType.PermissionSet, reference);
+              case ObjectType.PermissionSetExtension:
+                return new ObjectReference(ObjectType.PermissionSetExtension, reference);
               default:
                 throw new Microsoft.FSharp.Core.MatchFailureException("C:\\workspace\\repos\\ixdario\\PrismForAL\\src\\Storage\\Modules.fs",
                   334,
@@ -221,44 +219,44 @@ namespace Vallavan.Workspace
       {
         switch (objectType)
         {
-          case ObjectType.TokenObject:
-            return new ObjectReference(ObjectType.TokenObject, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.Null:
-            return new ObjectReference(ObjectType.Null, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.Type:
-            return new ObjectReference(ObjectType.Type, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.Routine:
-            return new ObjectReference(ObjectType.Routine, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.Parameter:
-            return new ObjectReference(ObjectType.Parameter, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.Variable:
-            return new ObjectReference(ObjectType.Variable, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.Label:
-            return new ObjectReference(ObjectType.Label, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.Literal:
-            return new ObjectReference(ObjectType.Literal, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.Scope:
-            return new ObjectReference(ObjectType.Scope, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.Event:
-            return new ObjectReference(ObjectType.Event, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.ControlField:
-            return new ObjectReference(ObjectType.ControlField, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.WildCard:
-            return new ObjectReference(ObjectType.WildCard, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.Temporary:
-            return new ObjectReference(ObjectType.Temporary, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.Filter:
-            return new ObjectReference(ObjectType.Filter, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.Action:
-            return new ObjectReference(ObjectType.Action, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.Prelude:
-            return new ObjectReference(ObjectType.Prelude, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.PreParameter:
-            return new ObjectReference(ObjectType.PreParameter, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.PreVariable:
-            return new ObjectReference(ObjectType.PreVariable, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
-          case ObjectType.PreLabel:
-            return new ObjectReference(ObjectType.PreLabel, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.Table:
+            return new ObjectReference(ObjectType.Table, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.TableExtension:
+            return new ObjectReference(ObjectType.TableExtension, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.Page:
+            return new ObjectReference(ObjectType.Page, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.PageExtension:
+            return new ObjectReference(ObjectType.PageExtension, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.Report:
+            return new ObjectReference(ObjectType.Report, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.ReportExtension:
+            return new ObjectReference(ObjectType.ReportExtension, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.Codeunit:
+            return new ObjectReference(ObjectType.Codeunit, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.XmlPort:
+            return new ObjectReference(ObjectType.XmlPort, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.Query:
+            return new ObjectReference(ObjectType.Query, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.ControlAddIn:
+            return new ObjectReference(ObjectType.ControlAddIn, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.Enum:
+            return new ObjectReference(ObjectType.Enum, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.EnumExtension:
+            return new ObjectReference(ObjectType.EnumExtension, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.PageCustomization:
+            return new ObjectReference(ObjectType.PageCustomization, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.Profile:
+            return new ObjectReference(ObjectType.Profile, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.ProfileExtension:
+            return new ObjectReference(ObjectType.ProfileExtension, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.DotNet:
+            return new ObjectReference(ObjectType.DotNet, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.Interface:
+            return new ObjectReference(ObjectType.Interface, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.PermissionSet:
+            return new ObjectReference(ObjectType.PermissionSet, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
+          case ObjectType.PermissionSetExtension:
+            return new ObjectReference(ObjectType.PermissionSetExtension, Vallavan.Syntax.Reference.NewNameReference(this.name.Value));
         }
         throw new Microsoft.FSharp.Core.MatchFailureException("C:\\workspace\\repos\\ixdario\\PrismForAL\\src\\Storage\\Modules.fs",
           358,
@@ -281,9 +279,9 @@ namespace Vallavan.Workspace
           // NameReference, which reads name.Value. Only a present but blank name takes the plain
           // branch below.
           case var _ when !this.name.IsSome || !string.IsNullOrWhiteSpace(this.name.Value):
-            return $"{_this.NameReference.Format()} \"{name.Value}\"";
+            return $"{_this.NameReference.Format} \"{name.Value}\"";
         }
-        return _this.NameReference.Format();
+        return _this.NameReference.Format;
       }
     }
 
@@ -306,5 +304,33 @@ namespace Vallavan.Workspace
     /// Any non-descriptor becomes null, and null is unequal to any non-null instance.
     /// </summary>
     public sealed override bool Equals(object obj) => Equals(obj as ObjectDescriptor);
+  }
+}
+
+namespace PackageCacheHelpers
+{
+  using Vallavan.Workspace;
+
+  /// <summary>Ordering of object descriptors: module, kind, name (None first), id (None first).</summary>
+  internal static class bnv
+  {
+    internal static int cyp(ObjectDescriptor @this, ObjectDescriptor obj, Unit _) =>
+      cyq(LanguagePrimitives.GenericComparer, @this, obj, obj, null);
+
+    internal static int cyq(System.Collections.IComparer comp, ObjectDescriptor @this, object obj, ObjectDescriptor obj2, Unit _)
+    {
+      if (obj2 is null) return 1;
+      var c = @this.ModuleId.CompareTo(obj2.ModuleId);
+      if (c != 0) return c;
+      c = ((byte)@this.Type).CompareTo((byte)obj2.Type);
+      if (c != 0) return c;
+      c = @this.Name.IsSome
+        ? (obj2.Name.IsSome ? comp.Compare(@this.Name.Value, obj2.Name.Value) : 1)
+        : (obj2.Name.IsSome ? -1 : 0);
+      if (c != 0) return c;
+      return @this.Id.IsSome
+        ? (obj2.Id.IsSome ? @this.Id.Value.CompareTo(obj2.Id.Value) : 1)
+        : (obj2.Id.IsSome ? -1 : 0);
+    }
   }
 }

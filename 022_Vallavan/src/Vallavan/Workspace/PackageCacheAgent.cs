@@ -103,9 +103,9 @@ public sealed partial class PackageCacheAgent : IPackageCacheAgent, IAsyncDispos
     FSharpAsync<Unit> IPackageCacheAgent.StartAsync() {
         var builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
         // The agent is started only after the Reactor subscription completes, so no message is
-        // processed before the cache is subscribed to workspace events.
+        // processed before the reactor has seen the Started event.
         return builder.Delay(FuncConvert.FromFunc(() =>
-            builder.Bind(Options.Reactor.Invoke(Operation<PrismEvent>.NewSubscribe(this.onEvent.Identifier)),
+            builder.Bind(Options.Reactor.Invoke(Operation<PrismEvent>.NewStarted(PrismEvent.PackageCacheAgent)),
                          FuncConvert.FromFunc((Unit _) => {
                              agent.Start();
                              return builder.Zero();
@@ -114,10 +114,10 @@ public sealed partial class PackageCacheAgent : IPackageCacheAgent, IAsyncDispos
 
     FSharpAsync<Unit> IPackageCacheAgent.StopAsync() {
         var builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
-        // Stopping only unsubscribes from workspace events; the mailbox agent and the cached
+        // Stopping only reports Stopped to the reactor; the mailbox agent and the cached
         // package agents are left as they are.
         return builder.Delay(FuncConvert.FromFunc(() =>
-            Options.Reactor.Invoke(Operation<PrismEvent>.NewUnsubscribe(this.onEvent.Identifier))));
+            Options.Reactor.Invoke(Operation<PrismEvent>.NewStopped(PrismEvent.PackageCacheAgent))));
     }
 
     /// <summary>

@@ -44,7 +44,7 @@ namespace Vallavan.Workspace
     /// Dispose blocks the calling thread until the async dispose steps finish. It passes no timeout
     /// and no cancellation token, so it waits as long as those steps take.
     /// </summary>
-    void IDisposable.Dispose() => FSharpAsync.RunSynchronously<Microsoft.FSharp.Core.Unit>(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Microsoft.FSharp.Core.Unit>((FSharpFunc<Microsoft.FSharp.Core.Unit, FSharpAsync<Microsoft.FSharp.Core.Unit>>) new PackageCacheAsync.PackageCacheAgentSteps.DisposeHandler(this)), (FSharpOption<int>) null, (FSharpOption<System.Threading.CancellationToken>) null);
+    void IDisposable.Dispose() => FSharpAsync.RunSynchronously<Microsoft.FSharp.Core.Unit>(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Microsoft.FSharp.Core.Unit>((FSharpFunc<Microsoft.FSharp.Core.Unit, FSharpAsync<Microsoft.FSharp.Core.Unit>>) new PackageCacheAsync.PackageCacheAgentSteps.DisposeHandler { @this = this }), (FSharpOption<int>) null, (FSharpOption<System.Threading.CancellationToken>) null);
 
     string IProcessAgent<PackageCommit>.Descriptor => this.agentDescriptor;
 

@@ -72,7 +72,7 @@ public class PackageCacheModuleAgentState : IEquatable<PackageCacheModuleAgentSt
            {
                // Cases with a payload take their description from the item, so its text is
                // whatever the item supplies.
-               ProcessingPackage val => val.Item.Descriptor,
+               ProcessingPackage val => val.Item.GetStatusText(),
                { IsReady: true }     => "Ready for use",
                Failed val            => val.Item.Descriptor,
                { IsStopped: true }   => "Stopped",

@@ -57,6 +57,31 @@ public static partial class PackageCachePathCheck
         }
     }
 
+    /// <summary>
+    /// Writes, reads back and deletes a small probe file in the folder, and gives the time that took.
+    /// </summary>
+    internal static System.Threading.Tasks.Task<TimeSpan> CheckIO(string path) =>
+        System.Threading.Tasks.Task.Run(async () =>
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            Directory.CreateDirectory(path);
+            var probe = Path.Combine(path, $".prism-probe-{Guid.NewGuid():N}");
+            var data = new byte[64 * 1024];
+            Random.Shared.NextBytes(data);
+            try
+            {
+                await File.WriteAllBytesAsync(probe, data);
+                var back = await File.ReadAllBytesAsync(probe);
+                if (back.Length != data.Length)
+                    throw new IOException($"The probe file {probe} did not read back whole");
+            }
+            finally
+            {
+                File.Delete(probe);
+            }
+            return watch.Elapsed;
+        });
+
     internal static FSharpOption<long> AvailableFreeSpace(string path)
     {
         try

@@ -16,6 +16,37 @@ public static class PackageCachePathResolvers
         PackagePathSettingResolution.NewDefault(".alpackages");
 
     /// <summary>
+    /// The default package folder of a module: ".alpackages" in its folder.
+    /// </summary>
+    public static FSharpList<PackageCachePathResolution> Default(FilePath modulePath) =>
+        FSharpList<PackageCachePathResolution>.Cons(
+            new PackageCachePathResolution(modulePath.Combine(new[] { ".alpackages" }), settingResolution),
+            FSharpList<PackageCachePathResolution>.Empty);
+
+    /// <summary>
+    /// Package folders of the modules of a workspace as the setting resolver names them: each module folder is
+    /// mapped through PackageCachePathMapper when discovery asks for it. No extra file provider is needed.
+    /// </summary>
+    public static PackageCachePathWorkspaceAugmentation CreateWorkspaceAugmentation(
+        IPackageCachePathSettingResolver settingResolver, IFileProvider workspace, ModuleFormats acceptedModuleFormats,
+        Synchronicity loading, Serilog.ILogger logger)
+    {
+        var resolver = FSharpFunc<FilePath, FSharpList<PackageCachePathResolution>>.FromConverter(modulePath =>
+        {
+            var resolutions = new System.Collections.Generic.List<PackageCachePathResolution>();
+            foreach (var mapping in PackageCachePathMapper.CreatePathSpecificMappings(settingResolver, workspace, modulePath))
+            {
+                var path = mapping.cachePath is ContextualFilePath.Physical physical ? physical.Item : ((ContextualFilePath.Virtual)mapping.cachePath).Item;
+                logger?.Debug("Resolving module path {ModulePath} to package path {PackagePath} with setting {Setting}",
+                    modulePath.Name, path, mapping.settingResolution.Name);
+                resolutions.Add(new PackageCachePathResolution(path, mapping.settingResolution));
+            }
+            return ListModule.OfSeq(resolutions);
+        });
+        return new PackageCachePathWorkspaceAugmentation(resolver, null);
+    }
+
+    /// <summary>
     /// Function object over a shared mutable map; replacing the map's contents changes what later
     /// calls see.
     /// </summary>

@@ -18,11 +18,11 @@ public static class PackageCachingStatusExtensions
         // index, otherwise the percentage. Any case not matched falls back to "Starting".
         return @this switch
         {
-            { IsStart: true } => "Starting",
+            { IsStarting: true } => "Starting",
             { IsSeekingZipHeader: true } => "Seeking zip header",
-            { IsSearchingForZipManifest: true } => "Searching for manifest",
-            { IsExtractingZipManifest: true } => "Extracting manifest",
-            { IsParsingZipManifest: true } => "Parsing manifest",
+            { IsSearchingForPackageManifestFile: true } => "Searching for manifest",
+            { IsExtracingPackageManifestFile: true } => "Extracting manifest",
+            { IsParsingPackageManifest: true } => "Parsing manifest",
             PackageCachingStatus.ParsingPackageManifestResult r => r.item.IsOk
                 ? $"Package manifest parsed: {ModuleExtensions.Description(r.item.ResultValue)}"
                 : $"Package manifest parse error: {r.item.ErrorValue.Message}",

@@ -53,6 +53,15 @@ namespace Vallavan.Workspace
         internal string ModuleVersionText;
 
         [CompilationMappingAttribute(SourceConstructFlags.Field, 0)]
+        /// <summary>
+        /// The commit format: At the writing program's version, or AtOrBefore_2_1 for commits without a
+        /// version or not newer than the older format.
+        /// </summary>
+        public PackageCommitVersion CommitVersion =>
+            PrismVersionValue is null || PrismVersionValue <= PrismCommitVersions.AtOrBefore_2_1
+                ? PackageCommitVersion.AtOrBefore_2_1
+                : PackageCommitVersion.NewAt(PrismVersionValue);
+
         public Version PrismVersion
         {
             [DebuggerNonUserCode] get { return this.PrismVersionValue; }

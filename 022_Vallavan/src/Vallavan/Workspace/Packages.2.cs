@@ -13,6 +13,39 @@ namespace Vallavan.Workspace;
 
 public static partial class Packages
 {
+    /// <summary>
+    /// Whether the ASCII marker occurs within the first search range of the stream (the whole stream when
+    /// there is no range). fromStart searches from offset 0, else from the current position; the position is
+    /// restored afterwards.
+    /// </summary>
+    internal static bool FindMarker(Stream stream, bool fromStart, string marker)
+    {
+        var pattern = System.Text.Encoding.ASCII.GetBytes(marker);
+        var initialPosition = stream.Position;
+        try
+        {
+            if (fromStart)
+                stream.Position = 0;
+            var limit = PackageZipheaderSearchOffsetOption;
+            long end = limit == null ? stream.Length : Math.Min(stream.Length, stream.Position + limit.Value + pattern.Length);
+            var matched = 0;
+            while (stream.Position < end)
+            {
+                var b = stream.ReadByte();
+                if (b < 0)
+                    return false;
+                matched = b == pattern[matched] ? matched + 1 : (b == pattern[0] ? 1 : 0);
+                if (matched == pattern.Length)
+                    return true;
+            }
+            return false;
+        }
+        finally
+        {
+            stream.Position = initialPosition;
+        }
+    }
+
     internal sealed partial class OpenPackageStreamFunc : FSharpFunc<Unit, FSharpAsync<FSharpResult<ZipArchive, Exception>>>
     {
         public override FSharpAsync<FSharpResult<ZipArchive, Exception>> Invoke(Unit unit)

@@ -61,14 +61,13 @@ namespace Vallavan.Workspace {
                         FSharpExtraTopLevelOperators.DefaultAsyncBuilder.Using<JsonDocument, Unit>(
                           parsed,
                           FuncConvert.FromFunc<JsonDocument, FSharpAsync<Unit>>(doc =>
-                            Packages.PartitionObjects(
-                              doc.RootElement,
+                            new Packages.ProcessSymbolDocument(
                               localFileProvider,
-                              symbolReferencePartitionPath,
                               globalScope,
                               calculateProgress,
                               progress,
-                              logger)))));
+                              logger,
+                              symbolReferencePartitionPath).Invoke(doc)))));
                   }));
               }))))));
     }
@@ -93,12 +92,12 @@ namespace Vallavan.Workspace {
             options.FileSignatureValue,
             commitFileName.Name,
             options.Count,
-            options.ManifestModule.Dependencies,
-            options.ManifestModule.DevDependencies);
+            options.ManifestModule.moduleId,
+            options.ManifestModule.moduleVersion);
 
         // The record is appended, so an existing commit file keeps its earlier contents.
         return FSharpExtraTopLevelOperators.DefaultAsyncBuilder.Using<Stream, bool>(
-          IFileProviderExtensions.OpenAppend(options.TargetProvider, commitFileName),
+          Vallavan.FileSystem.IFileProviderExtensions.OpenAppend(options.TargetProvider, commitFileName),
           FuncConvert.FromFunc<Stream, FSharpAsync<bool>>(stream =>
             FSharpExtraTopLevelOperators.DefaultAsyncBuilder.Bind<Unit, bool>(
               commit.SaveAsync(stream),
@@ -109,6 +108,14 @@ namespace Vallavan.Workspace {
                   FuncConvert.FromFunc<Unit, FSharpAsync<bool>>(___ =>
                     FSharpExtraTopLevelOperators.DefaultAsyncBuilder.Return(true)))))));
       }));
+    }
+
+    /// <summary>
+    /// Logs that the rollback failed, naming the commit failure that caused it; the rollback error is not raised.
+    /// </summary>
+    private static FSharpAsync<Unit> HandleRollbackFailure(CommitOptions options, FileName commitFileName, Exception commitError, Exception rollbackError) {
+      options.LogSink.Error(rollbackError, "Package cache commit rollback failed for {directory} after commit error: {error}", commitFileName, commitError.Message);
+      return FSharpExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
     }
 
     /// <summary>

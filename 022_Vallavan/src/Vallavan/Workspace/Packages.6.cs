@@ -79,7 +79,7 @@ namespace Vallavan.Workspace
 				// Only translation files are written through LZ4 at the fastest level, which
 				// matches the ".xlf.lz4" name chosen for them; all other files are written
 				// uncompressed.
-				Stream stream = isTranslationFile ? targetFileProvider.OpenWrite(destinationFile, FSharpOption<LZ4Level>.Some(LZ4Level.L00_FAST)) : targetFileProvider.OpenWrite(destinationFile);
+				Stream stream = isTranslationFile ? IFileProviderExtensions2.OpenLz4Stream(targetFileProvider, destinationFile, FSharpOption<LZ4Level>.Some(LZ4Level.L00_FAST)) : targetFileProvider.OpenWrite(destinationFile);
 				return defaultAsyncBuilder.Using(stream, new PackageEntryWriter(targetFileProvider, targetDirectory, showMyCode, progress, logger, symbolFileWritten, cancellationToken, entry, isSymbolReference));
 			}
 		}

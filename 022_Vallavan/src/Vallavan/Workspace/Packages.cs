@@ -203,8 +203,8 @@ namespace Vallavan.Workspace
         {
             // The failure is recorded on the activity and logged before progress is reported, so
             // tracing and logs hold it even if the progress callback throws.
-            activity.RecordExceptionAsFatalWithTags(ex);
-            options.LogSink.LogError(ex, "Could not commit package to package cache.", Array.Empty<object>());
+            activity.RecordException(ex);
+            options.LogSink.LogError(ex, "Could not commit package to package cache.", System.Array.Empty<object>());
             // The progress callback receives the failed commit as an error result. The
             // continuation then decides the returned bool.
             FSharpAsync<Unit> reportFailure = options.ProgressCallback.Invoke(PackageCachingStatus.NewPackageTransactionCommit(FSharpResult<PackageCommit, Exception>.NewError(ex)));
@@ -288,7 +288,7 @@ namespace Vallavan.Workspace
         {
             // A manifest that fails to load or parse becomes an error result after it is recorded
             // and logged, so a cache scan can go on past a bad manifest.
-            activity.RecordExceptionAsFatalWithTags(ex);
+            activity.RecordException(ex);
             logger.LogError(ex, "Error loading or parsing package manifest from package cache: {path}", new object[] { manifestPath.Name });
             FSharpResult<PackageCacheScanResult, Exception> result = FSharpResult<PackageCacheScanResult, Exception>.NewError(ex);
             return AsyncPrimitives.MakeAsync(new ReturnScanResultAsync(result));

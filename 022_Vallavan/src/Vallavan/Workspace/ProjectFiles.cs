@@ -50,7 +50,7 @@ public readonly struct WorkspaceId : IEquatable<WorkspaceId>, IStructuralEquatab
   [SpecialName]
   [DebuggerNonUserCode]
   internal object __DebugDisplay() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<WorkspaceId, string>>(new PrintfFormat<FSharpFunc<WorkspaceId, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
-  public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<WorkspaceId, string>>(new PrintfFormat<FSharpFunc<WorkspaceId, string>, Unit, string, string, WorkspaceId>("%+A")).Invoke(this);
+  public override string ToString() => $"WorkspaceId {this.item}";
   public int CompareTo(WorkspaceId obj) => GenericComparisonWithComparerIntrinsic(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, this.item, obj.item);
   public int CompareTo(object obj) => this.CompareTo((WorkspaceId)obj);
   public int CompareTo(object obj, IComparer comp) {
@@ -120,7 +120,7 @@ public sealed class ObjectReferenceIndex : IEquatable<ObjectReferenceIndex>, ISt
     this.position = position;
     this.length = length;
   }
-  public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ObjectReferenceIndex, string>>(new PrintfFormat<FSharpFunc<ObjectReferenceIndex, string>, Unit, string, string, ObjectReferenceIndex>("%+A")).Invoke(this);
+  public override string ToString() => $"{{ Reference = {this.reference}; Name = {this.name}; Position = {this.position}; Length = {this.length} }}";
   public int CompareTo(ObjectReferenceIndex obj) => ObjectIndexing.CompareIndexes(this, obj, null);
   public int CompareTo(object obj) => this.CompareTo((ObjectReferenceIndex)obj);
   public int CompareTo(object obj, IComparer comp) {
@@ -175,7 +175,7 @@ public sealed class ObjectStart : IEquatable<ObjectStart>, IStructuralEquatable,
     this.descriptor = descriptor;
     this.position = position;
   }
-  public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ObjectStart, string>>(new PrintfFormat<FSharpFunc<ObjectStart, string>, Unit, string, string, ObjectStart>("%+A")).Invoke(this);
+  public override string ToString() => $"{{ Descriptor = {this.descriptor}; Position = {this.position} }}";
   /// <summary>
   /// Orders by descriptor first and position second. Any instance sorts after null.
   /// </summary>

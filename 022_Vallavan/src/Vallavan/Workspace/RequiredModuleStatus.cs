@@ -184,10 +184,10 @@ public sealed class RequiredModuleStatus : IEquatable<RequiredModuleStatus>, ISt
 	/// a single result, the candidate is rejected rather than the error being raised.
 	/// </summary>
 	public bool Matches(ModuleRef thisModuleRef, ModuleDefinition candidateModule, bool closeMatch) {
-		if (candidateModule.MatchesModuleRef(thisModuleRef)) {
+		if (ModuleExtensions.MatchesModuleRef(candidateModule, thisModuleRef)) {
 			var resolved = versionConstraints.Resolve;
 			if (!resolved.IsOk) return false;
-			return resolved.ResultValue.IsSatisfiedBy(ModuleExtensions.GetVersion(candidateModule), closeMatch);
+			return resolved.ResultValue.IsSatisfiedBy(ModuleExtensions.getHighestResolvedVersion(candidateModule), closeMatch);
 		}
 		return false;
 	}

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Diagnostics;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
+using Vallavan.FileSystem;
 
 namespace Vallavan.Workspace;
 
@@ -57,6 +58,12 @@ public abstract class Source : IEquatable<Source>, IStructuralEquatable {
                 : ((Source.Access)this).Item.ReadTextAsync()));
 
     /// <summary>
+    /// The text, read from the file and waited for when the source is an accessor.
+    /// </summary>
+    public string ReadText() =>
+        this is Source.Text text ? text.Item : FSharpAsync.RunSynchronously(ReadTextAsync(), null, null);
+
+    /// <summary>
     /// Text sources have no path, so they give None (null).
     /// </summary>
     public FSharpOption<Vallavan.FileSystem.FilePath> TryPath =>
@@ -66,7 +73,7 @@ public abstract class Source : IEquatable<Source>, IStructuralEquatable {
         ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<Source, string>>(new PrintfFormat<FSharpFunc<Source, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
 
     public override string ToString() =>
-        ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<Source, string>>(new PrintfFormat<FSharpFunc<Source, string>, Unit, string, string, Source>("%+A")).Invoke(this);
+        this is Source.Text text ? $"Text ({text.Item?.Length ?? 0} characters)" : $"Access {((Source.Access)this).Item.Path.Name}";
 
     /// <summary>
     /// Sources of different cases are never equal; text compares ordinally, so identical text from
@@ -115,6 +122,7 @@ public abstract class Source : IEquatable<Source>, IStructuralEquatable {
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
     public sealed class Text : Source {
         public string Item { get; }
+        internal string item => Item;
         internal Text(string item) {
             this.Item = item;
         }
@@ -125,6 +133,7 @@ public abstract class Source : IEquatable<Source>, IStructuralEquatable {
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
     public sealed class Access : Source {
         public Vallavan.FileSystem.IFileAccessor Item { get; }
+        internal Vallavan.FileSystem.IFileAccessor item => Item;
         internal Access(Vallavan.FileSystem.IFileAccessor item) {
             this.Item = item;
         }

@@ -6,8 +6,75 @@ using Vallavan.FileSystem;
 
 namespace Vallavan.Workspace;
 
-partial class TempPackageCacheHelper
+/// <summary>
+/// A package cache of its own in a fresh "_Temp-&lt;processId&gt;-&lt;ulid&gt;" folder under the package cache root;
+/// Dispose stops the cache and deletes the folder.
+/// </summary>
+public sealed partial class TempPackageCacheHelper : System.IDisposable
 {
+    internal readonly IPackageCacheAgent agent;
+    internal readonly IAccessControlTokenSource acl;
+    internal readonly PackageCacheAgentOptions options;
+    internal readonly string directory;
+    /// <summary>The event subscription of StartMonitoringAsync; null until monitoring starts.</summary>
+    internal System.IDisposable logger;
+
+    internal TempPackageCacheHelper(IPackageCacheAgent agent, IAccessControlTokenSource acl, PackageCacheAgentOptions options, string directory)
+    {
+        this.agent = agent;
+        this.acl = acl;
+        this.options = options;
+        this.directory = directory;
+    }
+
+    public IPackageCacheAgent Agent => agent;
+
+    /// <summary>Starts read-only; callers grant write before the cache is filled.</summary>
+    public IAccessControlTokenSource AccessControl => acl;
+
+    public string Directory => directory;
+
+    public static TempPackageCacheHelper FromTempDirectory(
+        Serilog.ILogger logger,
+        FSharpOption<string> packageCacheRoot,
+        FSharpOption<FSharpFunc<Operation<PrismEvent>, FSharpAsync<Unit>>> reactor)
+    {
+        var root = packageCacheRoot == null ? PackageConstants.DefaultPackageCacheDirectory : packageCacheRoot.Value;
+        var directory = System.IO.Path.Join(root, $"{TempPackageCache.SearchPrefix}{System.Environment.ProcessId}-{System.Ulid.NewUlid()}");
+        System.IO.Directory.CreateDirectory(directory);
+        var acl = AccessControlTokenSource.NewReadOnly(directory, logger);
+        var provider = PhysicalFileProvider.New(new PhysicalFileProviderOptions(
+            FilePath.New(directory), true, false, FileNameFilter.Accept, null, null, acl.Token, logger));
+        var options = new PackageCacheAgentOptions(
+            provider,
+            MapModule.Empty<System.Guid, FSharpFunc<ModuleDefinition, bool>>(),
+            FSharpFunc<InitialPackageCacheModuleState, IPackageCacheModuleAgent>.FromConverter(PackageCacheModuleAgent.New),
+            logger,
+            reactor == null ? PrismReactors.Noop : reactor.Value);
+        return new TempPackageCacheHelper(PackageCacheAgent.New(options), acl, options, directory);
+    }
+
+    public void Dispose()
+    {
+        logger?.Dispose();
+        logger = null;
+        FSharpAsync.RunSynchronously(agent.StopAsync(), null, null);
+        (options.FileProvider as System.IDisposable)?.Dispose();
+        acl.Dispose();
+        try
+        {
+            if (System.IO.Directory.Exists(directory))
+                System.IO.Directory.Delete(directory, true);
+        }
+        catch (System.IO.IOException)
+        {
+            // Left behind: FindAbandonedTempPackageCacheDirectories finds it once this process ends.
+        }
+        catch (System.UnauthorizedAccessException)
+        {
+        }
+    }
+
     public FSharpAsync<IPackageCacheModuleAgent> AddPackage(FilePath physicalPath)
     {
         var builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
@@ -17,17 +84,17 @@ partial class TempPackageCacheHelper
             var token = AccessControlToken.ReadAccessTo(physicalPath.Name);
             fileAccessor = new PhysicalFileAccessor(physicalPath, token);
 
-            FSharpList<AccessControl> additionalAccess;
+            FSharpList<Vallavan.Basis.AccessControl> additionalAccess;
             // Write access is granted only when the token lacks it, so the later revoke never
             // removes a write permission that existed beforehand.
-            if (acl.Token.Allows(AccessControl.Write))
+            if (acl.Token.Allows(Vallavan.Basis.AccessControl.Write))
             {
-                additionalAccess = FSharpList<AccessControl>.Empty;
+                additionalAccess = FSharpList<Vallavan.Basis.AccessControl>.Empty;
             }
             else
             {
                 additionalAccess =
-                    FSharpList<AccessControl>.Cons(AccessControl.Write, FSharpList<AccessControl>.Empty);
+                    FSharpList<Vallavan.Basis.AccessControl>.Cons(Vallavan.Basis.AccessControl.Write, FSharpList<Vallavan.Basis.AccessControl>.Empty);
             }
 
             // Access is widened before the agent reads the package, so the grant covers the whole
@@ -51,7 +118,7 @@ partial class TempPackageCacheHelper
 
     void OnEvent(PackageCacheAgentEvent ev)
     {
-        options.cmt
+        options.Logger
             .Verbose("TempPackageCacheHelper.OnEvent: {event}", ev);
     }
 

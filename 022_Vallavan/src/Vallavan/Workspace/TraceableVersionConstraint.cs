@@ -182,7 +182,7 @@ public abstract class TraceableVersionConstraint : IEquatable<TraceableVersionCo
         // An intrinsic constraint pins the module to exactly its own declared version, so it only
         // ever admits that single version.
         return TraceableVersionConstraint.NewIntrinsic(path, moduleDefinition,
-            VersionConstraint.NewExact(ModuleExtensions.GetModuleVersion(moduleDefinition)));
+            VersionConstraint.NewExact(ModuleExtensions.getHighestResolvedVersion(moduleDefinition)));
     }
 
     public static FSharpOption<TraceableVersionConstraint> FromApplication(FilePath path, ModuleDefinition moduleDefinition, ModuleSource source)
@@ -205,14 +205,14 @@ public abstract class TraceableVersionConstraint : IEquatable<TraceableVersionCo
         {
             throw new Exception("Attempt to create TraceableVersionConstraint from dependency not found in module definition.");
         }
-        if (ModuleExtensions.TryGetVersionConstraint(dependency) == null)
+        if (ModuleExtensions.ParseDependencyVersionConstraint(dependency) == null)
         {
             throw new Exception("Attempt to create TraceableVersionConstraint from dependency without version constraint");
         }
         // TryGetVersionConstraint is called a second time here; the null check above guarantees
         // Value is present, so any change that splits these calls must keep that guarantee.
         return TraceableVersionConstraint.NewDependency(path, moduleDefinition, dependency,
-            ModuleExtensions.TryGetVersionConstraint(dependency).Value, source);
+            ModuleExtensions.ParseDependencyVersionConstraint(dependency).Value, source);
     }
 
     public bool Equals(TraceableVersionConstraint obj)

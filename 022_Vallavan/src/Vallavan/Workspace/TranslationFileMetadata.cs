@@ -50,15 +50,7 @@ public sealed class TranslationFileMetadata(
     ///     <see cref="T:Vallavan.Workspace.TranslationFileMetadata"/>'.
     /// </returns>
     public override string ToString()
-        => ExtraTopLevelOperators.PrintFormatToString(
-            new PrintfFormat<
-                FSharpFunc<TranslationFileMetadata, string>,
-                Unit,
-                string,
-                string,
-                TranslationFileMetadata
-            >("%+A")
-        ).Invoke(this);
+        => $"{File} in {ModuleId}";
 
     /// <summary>
     /// Combines the three field hashes in reverse order: document result, module ID, then file

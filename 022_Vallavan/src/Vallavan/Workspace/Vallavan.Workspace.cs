@@ -85,7 +85,7 @@ namespace Vallavan.Workspace
                 {
                     FSharpResult<Tuple<ModuleDefinition, string>, Exception> failed =
                         FSharpResult<Tuple<ModuleDefinition, string>, Exception>.NewError(archiveResult.ErrorValue);
-                    return AsyncPrimitives.MakeAsync<FSharpResult<Tuple<ModuleDefinition, string>, Exception>>(new SucceedWithResult(failed));
+                    return AsyncPrimitives.MakeAsync<FSharpResult<Tuple<ModuleDefinition, string>, Exception>>(new ManifestResultHolder(failed));
                 }
                 ZipArchive archive = archiveResult.ResultValue;
                 // The same progress callback passed to the open step is reused here, so the caller

@@ -98,6 +98,12 @@ public static class WorkspaceDefinitionParser
     }
 
     /// <summary>
+    /// Parse a WorkspaceDefinition from a workspace definition file, waiting for the result; None on a parse error.
+    /// </summary>
+    public static FSharpOption<WorkspaceDefinition> ParseWorkspaceDefinition(FilePath physicalPath) =>
+        FSharpAsync.RunSynchronously(ParseWorkspaceDefinitionAsync(physicalPath), null, null);
+
+    /// <summary>
     /// Parse a WorkspaceDefinition from a workspace definition file.
     /// </summary>
     public static FSharpAsync<FSharpOption<WorkspaceDefinition>> ParseWorkspaceDefinitionAsync(FilePath physicalPath)

@@ -25,6 +25,7 @@ public sealed partial class WorkspaceDiscoveryAgent : IWorkspaceDiscoveryAgent, 
     internal WorkspaceDiscoveryOptions options;
 
     internal static int lastId;
+    internal static int instanceCounter;
     internal string agentDescriptor;
     internal AtomicBool disposed;
     internal EventAgent<WorkspaceDiscovery> onDiscovery;
@@ -48,10 +49,40 @@ public sealed partial class WorkspaceDiscoveryAgent : IWorkspaceDiscoveryAgent, 
 
     internal SafeTaskCompletionSource<FSharpUnit> completion;
 
+    /// <summary>
+    /// The mailbox runs from construction on: it waits for the Start message that StartAsync sends.
+    /// </summary>
+    internal WorkspaceDiscoveryAgent(WorkspaceDiscoveryOptions options)
+    {
+        this.options = options;
+        agentDescriptor = $"WorkspaceDiscoveryAgent#{Interlocked.Increment(ref lastId)}";
+        disposed = new AtomicBool();
+        onDiscovery = new EventAgent<WorkspaceDiscovery>(new EventAgentOptions(agentDescriptor + ".OnDiscovery", options.logger));
+        state = WorkspaceDiscoveryAgentState.Initial;
+        progress = ProgressIndex.ZeroOfUnknown;
+        reverseCausalChain = FSharpList<WorkspaceResolutionStep>.Empty;
+        causalChain = MapModule.Empty<int, WorkspaceResolutionStep>();
+        requiredModules = MapModule.Empty<ModuleRef, RequiredModuleStatus>();
+        moduleErrors = FSharpList<ModuleError>.Empty;
+        criticalModuleErrors = FSharpList<CriticalModuleError>.Empty;
+        discoveries = FSharpList<WorkspaceDiscovery>.Empty;
+        var keyComparer = FilePathEqualityComparer.New(options.fileProvider.Comparison);
+        discoveryUsageMap = ImmutableDictionary.Create<FilePath, bool>(keyComparer);
+        completion = new SafeTaskCompletionSource<FSharpUnit>();
+        var cts = new CancellationTokenSource();
+        var cancelCts = new Lazy<FSharpUnit>(() => { cts.Cancel(); return null!; });
+        agent = new FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage>(
+            new PackageCacheAsync.DiscoveryClosures.CreateProcessingBlocks { @this = this, cts = cts, cancelCts = cancelCts, keyComparer = keyComparer },
+            FSharpOption<CancellationToken>.Some(cts.Token));
+        agent.Start();
+    }
+
     void IDisposable.Dispose()
     {
-        // Dispose blocks the calling thread until the stop message has been sent.
-        FSharpAsync.RunSynchronously(FDeferred.send(this, StopMessage.start), null, null);
+        // Dispose blocks the calling thread until the agent has stopped; a second call does nothing.
+        FSharpAsync.RunSynchronously(
+            ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new PackageCacheAsync.DiscoveryClosures.DisposeOnce { @this = this }),
+            null, null);
     }
 
     internal FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> agent;
@@ -60,46 +91,18 @@ public sealed partial class WorkspaceDiscoveryAgent : IWorkspaceDiscoveryAgent, 
     Task<FSharpUnit> IProcessAgent<FSharpUnit>.Completion => completion.Task;
     ProgressIndex IProcessAgent<FSharpUnit>.Progress => progress;
 
-    FSharpAsync<FSharpUnit> IProcessAgent<FSharpUnit>.StartAsync()
-    {
-        // The steps run strictly in sequence: init and get the reader, then make the initial
-        // discovery, then resolve modules. Each waits for the reply to the one before it.
-        return FDeferred.log("started Workspace Discovery Agent " + agentDescriptor, message =>
-            FAsync.Parallel(new FSharpAsync<FSharpUnit>[] {
-                FAsync.StartChild(agent.PostAndAsyncReply(m => new WorkspaceDiscoveryAgentMessage(
-                    new WorkspaceDiscoveryAgentMessageDetail(initStartAndGetReaderAsync,
-                        m)))) })
-            .Then(_ =>
-                FAsync.Parallel(new FSharpAsync<FSharpUnit>[] {
-                        FAsync.StartChild(agent.PostAndAsyncReply(m =>
-                            new WorkspaceDiscoveryAgentMessage(
-                                new WorkspaceDiscoveryAgentMessageDetail(makeInitialDiscovery, m)))) })
-                    .TryFinally(() =>
-                        progress.markDirty("in Workspace Discovery")))
-            .Then(_ =>
-                agent.PostAndAsyncReply(m => new WorkspaceDiscoveryAgentMessage(
-                    new WorkspaceDiscoveryAgentMessageDetail(ResolveModulesStep, m))))
-            .TryFinally(() =>
-            {
-                // TrySetResult is used because StopAsync may already have completed the task.
-                completion.TrySetResult(null!);
+    /// <summary>
+    /// Reports Started, then sends Start when the agent is still Initial; the reply comes once discovery and
+    /// module resolution are done.
+    /// </summary>
+    FSharpAsync<FSharpUnit> IProcessAgent<FSharpUnit>.StartAsync() =>
+        ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new PackageCacheAsync.DiscoveryClosures.StartTracedOperation(this));
 
-                return message;
-            }));
-    }
-
-    FSharpAsync<FSharpUnit> IProcessAgent<FSharpUnit>.StopAsync()
-    {
-        return FDeferred.log("stopping Proof Workspace Agent " + agentDescriptor, message =>
-            agent.PostAndAsyncReply(m => new WorkspaceDiscoveryAgentMessage(
-                    new WorkspaceDiscoveryAgentMessageDetail(makeStopped, m)))
-                .Then(_ =>
-                {
-                    completion.TrySetResult(null!);
-
-                    return message;
-                }));
-    }
+    /// <summary>
+    /// Sends Stop unless the agent has stopped, then reports Stopped.
+    /// </summary>
+    FSharpAsync<FSharpUnit> IProcessAgent<FSharpUnit>.StopAsync() =>
+        ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new PackageCacheAsync.DiscoveryClosures.StopTracedOperation(this));
 
     FSharpOption<WorkspaceSourceRef> IWorkspaceDiscoveryAgent.SourceRef => options.SourceRef;
     PackageResolutionDepth IWorkspaceDiscoveryAgent.PackageResolutionDepth => options.PackageResolutionDepth;
@@ -124,6 +127,17 @@ public sealed partial class WorkspaceDiscoveryAgent : IWorkspaceDiscoveryAgent, 
     FSharpMap<int, WorkspaceResolutionStep> IWorkspaceDiscoveryAgent.CausalChain => causalChain;
 
     IEventAgent<WorkspaceDiscovery> IWorkspaceDiscoveryAgent.OnDiscovery => onDiscovery;
+
+    /// <summary>
+    /// With isDebugCausalChainEnabled, logs every resolution step of the causal chain at Debug level.
+    /// </summary>
+    internal void debugCausalChain()
+    {
+        if (!isDebugCausalChainEnabled || options.logger is null)
+            return;
+        foreach (var step in causalChain)
+            options.logger.Debug("{agent:l} resolution step {order}: {event}", agentDescriptor, step.Key, step.Value.resolutionEvent);
+    }
 
     /// <summary>
     /// Interlocked keeps the counter correct across threads; the first call returns 1, and the cast
@@ -155,7 +169,7 @@ public sealed partial class WorkspaceDiscoveryAgent : IWorkspaceDiscoveryAgent, 
         // Searches every recorded discovery for one with this module ref and at least one
         // dependency.
         return SeqModule.Exists(
-            FuncConvert.FromFunc<WorkspaceDiscovery, bool>(d => d.ModuleRef == moduleRef && d.Dependencies.Any()),
+            FuncConvert.FromFunc<WorkspaceDiscovery, bool>(d => d.TryGetModule is { } m && ModuleExtensions.MatchesModuleRef(m.Value, moduleRef) && !m.Value.Dependencies.IsEmpty),
             discoveries);
     }
 
@@ -165,11 +179,11 @@ public sealed partial class WorkspaceDiscoveryAgent : IWorkspaceDiscoveryAgent, 
             {
                 var (modRef1, _) = p1;
                 var (modRef2, _) = p2;
-                var moduleRefCmp = ModuleRef.comparer.Compare(modRef1, modRef2);
+                var moduleRefCmp = Comparer<ModuleRef>.Default.Compare(modRef1, modRef2);
 
                 // A zero result is returned unchanged either way, so ties between equal module
                 // refs stay ties.
-                return moduleRefCmp == 0 ? ModuleRef.comparer.Compare(modRef2, modRef1) : moduleRefCmp;
+                return moduleRefCmp == 0 ? Comparer<ModuleRef>.Default.Compare(modRef2, modRef1) : moduleRefCmp;
             }),
             requiredModules);
 }

@@ -77,7 +77,7 @@ namespace Vallavan.Workspace
             package.Value.FileProvider;
 
         void IDisposable.Dispose() =>
-            FSharpAsync.RunSynchronously(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new AgentAsyncHelpers.DisposeOnce(this)), null, null);
+            FSharpAsync.RunSynchronously(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new AgentAsyncHelpers.DisposeOnce { @this = this }), null, null);
 
         IFileProvider IWorkspaceFileScope.FileProvider =>
             package != null ? package.Value.FileProvider : options.fileProvider;

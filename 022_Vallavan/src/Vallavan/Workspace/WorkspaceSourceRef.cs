@@ -146,10 +146,9 @@ public abstract class WorkspaceSourceRef : IEquatable<WorkspaceSourceRef>, IStru
 	internal Object __DebugDisplay() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<WorkspaceSourceRef, String>, Unit, String, String, string>("%+0.8A")).Invoke(this);
 
 	/// <summary>
-	/// ToString uses the same %A printing and may be costly for large field values. Descriptor is
-	/// the shorter label.
+	/// The same short label as Descriptor.
 	/// </summary>
-	public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<WorkspaceSourceRef, String>, Unit, String, String, WorkspaceSourceRef>("%+A")).Invoke(this);
+	public override string ToString() => Descriptor;
 	/// <summary>
 	/// The hash comes from the helper using the given comparer. Equal sources must hash alike under
 	/// the same comparer, so any change to field equality has to be mirrored here.
@@ -157,7 +156,7 @@ public abstract class WorkspaceSourceRef : IEquatable<WorkspaceSourceRef>, IStru
 	public int GetHashCode(IEqualityComparer comp) => this switch
 	{
 		null => 0,
-		_ => ComparisonHelpers.WorkspaceSourceRefComparers.GetWorkspaceSourceRefHashCode(comp, this, null)
+		_ => PackageCacheAsync.WorkspaceSourceRefComparers.GetWorkspaceSourceRefHashCode(comp, this, null)
 	};
 	/// <summary>
 	/// Sealed so no case class can override hashing apart from Equals. The parameterless form uses
@@ -174,7 +173,7 @@ public abstract class WorkspaceSourceRef : IEquatable<WorkspaceSourceRef>, IStru
 		_ => obj switch
 		{
 			null => false,
-			_ => this._tag == obj._tag ? ComparisonHelpers.WorkspaceSourceRefComparers.AreWorkspaceSourceRefsEqualWithComparer(this, obj, comp, null) : false
+			_ => this._tag == obj._tag ? PackageCacheAsync.WorkspaceSourceRefComparers.AreWorkspaceSourceRefsEqualWithComparer(this, obj, comp, null) : false
 		}
 	};
 	/// <summary>
@@ -321,6 +320,9 @@ public abstract class WorkspaceSourceRef : IEquatable<WorkspaceSourceRef>, IStru
 		}
 	}
 
+	/// <summary>The short name when there is one, else the descriptor.</summary>
+	public string Name => ShortName is { } shortName ? shortName.Value : Descriptor;
+
 	/// <summary>Returns a short string that describes the current source type for debugging.</summary>
 	public string Descriptor
 	{
@@ -394,7 +396,7 @@ public abstract class WorkspaceSourceRef : IEquatable<WorkspaceSourceRef>, IStru
 			// Anything that is not an existing directory goes to the helper, including paths that
 			// do not exist. The helper gets the isFile flag, so it can tell a missing path from an
 			// existing file when it infers the type or builds the error.
-			return ComparisonHelpers.WorkspaceSourceRefComparers.TryParseWorkspaceSourceRef(path, isFile, null);
+			return PackageCacheAsync.WorkspaceSourceRefComparers.TryParseWorkspaceSourceRef(path, isFile, null);
 		}
 	}
 	/// <summary>Returns <c>WorkspaceSourceRef</c> from <c>Uri</c>.<br />
@@ -417,7 +419,7 @@ public abstract class WorkspaceSourceRef : IEquatable<WorkspaceSourceRef>, IStru
 		_ => obj switch
 		{
 			null => false,
-			_ => this._tag == obj._tag ? ComparisonHelpers.WorkspaceSourceRefComparers.AreWorkspaceSourceRefsEqual(this, obj, null) : false
+			_ => this._tag == obj._tag ? PackageCacheAsync.WorkspaceSourceRefComparers.AreWorkspaceSourceRefsEqual(this, obj, null) : false
 		}
 	};
 	/// <summary>

@@ -18,7 +18,7 @@ public static class WorkspaceSourceRefExtensions
     {
         // Delay defers all work, including the choice of branch, until the async is run, so each
         // run builds a new provider.
-        return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(() =>
+        return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FSharpFunc<Unit, FSharpAsync<IFileProvider>>.FromConverter(_ =>
         {
             // With no loading mode given, files are read synchronously.
             Synchronicity loadingValue = loading == null ? Synchronicity.Synchronous : loading.Value;
@@ -178,8 +178,20 @@ public static class WorkspaceSourceRefExtensions
                     }
                 }
             );
-        });
+        }));
     }
+
+    /// <summary>
+    /// Creates a file provider from a workspace source reference (as GetFileProviderAsync).
+    /// </summary>
+    public static FSharpAsync<IFileProvider> CreateFileProviderAsync(this WorkspaceSourceRef @this, ILogger logger, FSharpOption<Synchronicity> loading = null, FSharpOption<bool> memoryCacheFiles = null, FSharpOption<bool> createArtificialAppJson = null) =>
+        GetFileProviderAsync(@this, logger, loading, memoryCacheFiles, createArtificialAppJson);
+
+    /// <summary>
+    /// Creates a file provider from a workspace source reference (as GetFileProviderAsync).
+    /// </summary>
+    public static FSharpAsync<IFileProvider> CreateFileProvider(this WorkspaceSourceRef @this, ILogger logger, FSharpOption<Synchronicity> loading = null, FSharpOption<bool> memoryCacheFiles = null, FSharpOption<bool> createArtificialAppJson = null) =>
+        GetFileProviderAsync(@this, logger, loading, memoryCacheFiles, createArtificialAppJson);
 
     /// <summary>
     /// Refresh the workspace source reference.
@@ -188,12 +200,24 @@ public static class WorkspaceSourceRefExtensions
     {
         // Each run builds a new provider from the current source, so a refresh picks up changes
         // made since the last run.
-        return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(() =>
+        return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FSharpFunc<Unit, FSharpAsync<WorkspaceSourceRef>>.FromConverter(_ =>
         {
             // Refresh file provider.
 
             return @this.GetFileProviderAsync(logger, loading, memoryCacheFiles, null)
                 .FSharpCodeComputation(null, null, fileProvider => ExtraTopLevelOperators.DefaultAsyncBuilder.Return(WorkspaceSourceRef.NewFileProvider(fileProvider, @this.WorkspacePath)));
-        });
+        }));
     }
+}
+
+/// <summary>
+/// Continuation of an async computation with a C# function (an async bind).
+/// </summary>
+internal static class FSharpAsyncContinuations
+{
+    /// <summary>
+    /// Runs the computation, then the binder on its result. The two leading arguments are not used.
+    /// </summary>
+    internal static FSharpAsync<TResult> FSharpCodeComputation<T, TResult>(this FSharpAsync<T> computation, object _, object __, Func<T, FSharpAsync<TResult>> binder) =>
+        ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(computation, FSharpFunc<T, FSharpAsync<TResult>>.FromConverter(x => binder(x)));
 }

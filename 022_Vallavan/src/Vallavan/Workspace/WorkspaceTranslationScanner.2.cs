@@ -41,9 +41,8 @@ namespace Vallavan.Workspace
 
       public override string ToString()
       {
-        // ToString prints the case name with its fields in F# %+A form, so any printed or logged
-        // text changes if a case is renamed.
-        return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<LocationKind, string>, Unit, string, string, LocationKind>("%+A")).Invoke(this);
+        // The case name, so any printed or logged text changes if a case is renamed.
+        return IsWorkspace ? "Workspace" : "PackageCache";
       }
 
       public int CompareTo(LocationKind obj)

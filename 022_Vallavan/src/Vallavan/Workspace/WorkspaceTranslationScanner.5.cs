@@ -195,7 +195,7 @@ namespace Vallavan.Workspace
                 // Using disposes it when the save computation completes or fails, so the saver
                 // must not keep the stream beyond its own computation.
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<Stream, Unit>(
-                    Vallavan.FileSystem.IFileProviderExtensions.OpenRead(fileProvider, fileName),
+                    fileProvider.OpenWrite(fileName),
                     new global::Vallavan.Workspace.WorkspaceTranslationScanner.TranslationStreamSaver(metadata)
                 );
             }
@@ -272,7 +272,7 @@ namespace Vallavan.Workspace
                 global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<TranslationFileMetadata>> ctxt
             )
             {
-                return ctxt.Success(value);
+                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<TranslationFileMetadata>>.Success(ctxt, value);
             }
         }
 
@@ -300,7 +300,7 @@ namespace Vallavan.Workspace
                 global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<TranslationFileMetadata>> ctxt
             )
             {
-                return ctxt.Success(value);
+                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<TranslationFileMetadata>>.Success(ctxt, value);
             }
         }
 
@@ -579,7 +579,7 @@ namespace Vallavan.Workspace
                 global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<TranslationFileMetadata>> ctxt
             )
             {
-                return ctxt.Success(value);
+                return global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<TranslationFileMetadata>>.Success(ctxt, value);
             }
         }
 

@@ -3,6 +3,7 @@ using System.IO.Compression;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using FSharp.Control;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
@@ -18,12 +19,12 @@ public static partial class WorkspaceTranslationScanner
     internal static IEnumerable<FilePath> EnumerateTranslationFiles(IFileProvider fileProvider, FilePath translationsPath,
         LocationKind locationKind, PathRecursionDepth? overrideDepth = null)
     {
-        // The activity is null when no listener is attached. The SetTagObject calls below are made
+        // The activity is null when no listener is attached. The SetTagValue calls below are made
         // on it either way.
-        using var activity = Operations.Instrumentation.TranslationsScanner
+        using var activity = PrismTelemetry.activitySource
             ?.StartActivity(nameof(EnumerateTranslationFiles), ActivityKind.Producer);
-        activity.SetTagObject("path.name", translationsPath.Name);
-        activity.SetTagObject("location.kind", locationKind);
+        activity.SetTagValue("path.name", translationsPath.Name);
+        activity.SetTagValue("location.kind", locationKind);
 
         if (fileProvider.Exists(FileName.NewDirectory(translationsPath)))
         {
@@ -32,8 +33,8 @@ public static partial class WorkspaceTranslationScanner
             // ToList finishes the whole directory walk before the first path is yielded. Files
             // added or removed during iteration therefore don't change what the caller sees.
             foreach (var filePath in
-                     (locationKind.IsNonCompressed ? fileProvider.EnumerateMatchingFiles(translationsPath, depth, WorkspaceFilePatterns.XlfFilePathPattern) :
-                         fileProvider.EnumerateMatchingFiles(translationsPath, depth, WorkspaceFilePatterns.LZ4XlfFilePathPattern)).ToList())
+                     (locationKind.IsWorkspace ? fileProvider.EnumerateFiles(translationsPath, depth, WorkspaceFilePatterns.XlfFilePathPattern) :
+                         fileProvider.EnumerateFiles(translationsPath, depth, WorkspaceFilePatterns.LZ4XlfFilePathPattern)).ToList())
             {
                 {
                     yield return filePath;
@@ -48,7 +49,7 @@ public static partial class WorkspaceTranslationScanner
     /// </summary>
     static FSharp.Control.IAsyncEnumerable<XliffTranslationUnitParseResult> ParseTranslationUnitsAsyncFromStream(Stream stream, TranslationSearchOptions options) =>
         AsyncSeqExtensions.asyncSeq.Using(stream,
-            FuncConvert.FromFunc<Stream, FSharp.Control.IAsyncEnumerable<XliffTranslationUnitParseResult>>(s => XliffStreamingParser.ParseTranslationUnitsAsync(s, options)));
+            FuncConvert.FromFunc<Stream, FSharp.Control.IAsyncEnumerable<XliffTranslationUnitParseResult>>(s => XliffStreamingParserU8.ParseTranslationUnitsAsync(s, options)));
     
     /// <summary>
     /// Delay keeps the activity, the open and the parse from starting until the sequence is
@@ -58,10 +59,10 @@ public static partial class WorkspaceTranslationScanner
     {
         return AsyncSeqExtensions.asyncSeq.Delay(FuncConvert.FromFunc(() =>
             AsyncSeqExtensions.asyncSeq.Using(
-                Operations.Instrumentation.TranslationsScanner?.StartActivity(ActivityKind.Producer),
+                PrismTelemetry.activitySource?.StartActivity(ActivityKind.Producer),
                 FuncConvert.FromFunc<Activity, FSharp.Control.IAsyncEnumerable<XliffTranslationUnitParseResult>>(activity =>
                 {
-                    activity.SetTagObject("xlf_path.name", xlfPath.Name);   
+                    activity.SetTagValue("xlf_path.name", xlfPath.Name);   
                     return AsyncSeqExtensions.asyncSeq.Bind(OpenReadTranslationStreamAsync(fileProvider, xlfPath),
                         FuncConvert.FromFunc<Stream, FSharp.Control.IAsyncEnumerable<XliffTranslationUnitParseResult>>(stream => ParseTranslationUnitsAsyncFromStream(stream, options)));   
                 }))));
@@ -76,7 +77,7 @@ public static partial class WorkspaceTranslationScanner
         return builder.Delay(FuncConvert.FromFunc(() =>
             builder.Bind(OpenReadTranslationStreamAsync(fileProvider, filePath), FuncConvert.FromFunc<Stream, FSharpAsync<TranslationFileMetadata>>(openedStream =>
                 builder.Using(openedStream, FuncConvert.FromFunc<Stream, FSharpAsync<TranslationFileMetadata>>(stream =>
-                    builder.Bind(XliffStreamingParser.LoadDocumentMetadataFromStreamAsync(stream, AcceptedOriginals.All, sources, targets),
+                    builder.Bind(XliffStreamingParserU8.LoadDocumentMetadataFromStreamAsync(stream, sources, targets),
                         FuncConvert.FromFunc<XliffDocument, FSharpAsync<TranslationFileMetadata>>(doc =>
                         {
                             var result = new TranslationFileMetadata(filePath, moduleId, FSharpResult<XliffDocument, Exception>.NewOk(doc));

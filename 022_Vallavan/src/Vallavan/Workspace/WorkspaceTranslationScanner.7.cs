@@ -39,9 +39,9 @@ public static partial class WorkspaceTranslationScanner
             return AsyncPrimitives.TryWith<Unit>(
                 ctxt,
                 computation,
-                new LogExceptionRecovery(
+                FuncConvert.FromFunc<Exception, FSharpOption<FSharpAsync<Unit>>>(x => LogExceptionRecovery(
                     logger,
-                    ex));
+                    ex, x)));
         }
     }
 

@@ -210,9 +210,9 @@ public static partial class WorkspaceTranslationScanner
 
         public override FSharpAsync<TranslationFileMetadata> Invoke(Unit unitVar)
         {
-            // Direct loads skip the index entirely: they open the translation file, parse it and
+            // Full loads skip the index entirely: they open the translation file, parse it and
             // wrap the document as an Ok result, with no shared cell and no index lookup.
-            if (loadKind.Tag == LoadKind.Tags.Direct)
+            if (loadKind.IsFull)
             {
                 FSharpAsync<Stream> openStream = OpenReadTranslationStreamAsync(fileProvider, filePath);
                 FSharpFunc<Stream, FSharpAsync<TranslationFileMetadata>> useStream = new UseTranslationStream(moduleId, filePath, sources, targets);
@@ -221,7 +221,7 @@ public static partial class WorkspaceTranslationScanner
 
             // The full parse is only wrapped in Delay here, so building it costs nothing; it runs
             // only if CachedMetadataLoader decides the index gave no result.
-            FSharpAsync<TranslationFileMetadata> slowLoad = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<TranslationFileMetadata>(new OpenMetadataComputation(moduleId, fileProvider, filePath, sources, targets));
+            FSharpAsync<TranslationFileMetadata> slowLoad = LoadTranslationFileIndexMetadataAsync(fileProvider, filePath, sources, targets, moduleId);
             // Shared cell between the index step and the metadata step. It starts as None, and
             // only LoadIndexIntoRef fills it, so a missing, disabled or failed index leaves it
             // None and forces the full parse.
@@ -231,13 +231,13 @@ public static partial class WorkspaceTranslationScanner
             // The index is tried only when index files are enabled and TryGetIndexFileName finds a
             // name for this file and location; otherwise the first step is Zero, a no-op, and the
             // cell stays None.
-            if (indexFileMode.Tag == IndexFileMode.Tags.Enabled)
+            if (indexFileMode.IsUse)
             {
                 FSharpOption<FileName> indexFileName = TryGetIndexFileName(fileProvider, filePath, locationKind);
                 if (indexFileName != null)
                 {
                     FileName fileName = indexFileName.Value;
-                    FSharpAsync<Unit> readIndex = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new LoadIndexIntoRef(moduleId, fileProvider, locationKind, logger, cachedMetadata, fileName));
+                    FSharpAsync<Unit> readIndex = LoadIndexIntoRef(moduleId, fileProvider, locationKind, logger, cachedMetadata, fileName);
                     // The index read is wrapped in TryWithIndexFallback so a failed index read
                     // does not end the load; the metadata step still runs afterwards and can fall
                     // back to the full parse.

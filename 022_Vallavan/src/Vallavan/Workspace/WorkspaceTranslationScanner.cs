@@ -86,7 +86,7 @@ public static partial class WorkspaceTranslationScanner
     public static FSharp.Control.IAsyncEnumerable<XliffTranslationUnitParseResult> LoadTranslationUnitsAsync(IFileProvider fileProvider, FilePath xlfPath, TranslationSearchOptions options)
     {
         // The sequence is lazy, and each enumeration opens and parses the file again.
-        return AsyncSeqExtensions.asyncSeq.Delay<XliffTranslationUnitParseResult>(new UnitToTranslationUnits(fileProvider, xlfPath, options));
+        return ParseTranslationUntiAsyncFromFile(fileProvider, xlfPath, options);
     }
 
     internal static FSharpAsync<Unit> HandleIndexLoadFailureAsync(ILogger logger, LocationKind locationKind, LoadKind loadKind, IFileProvider fileProvider, FileName indexFileName, Exception ex)
@@ -94,7 +94,7 @@ public static partial class WorkspaceTranslationScanner
         logger.Debug(ex, "Could not load translation index - performance degradation.");
         // Removing the unreadable index means the next load rebuilds it rather than failing on the
         // same file again.
-        FSharpAsync<Unit> deleteIndex = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new DeleteIndexFileComputation(locationKind, fileProvider, indexFileName));
+        FSharpAsync<Unit> deleteIndex = DeleteIndexFileComputation(locationKind, fileProvider, indexFileName);
         // A failure while deleting is caught and logged together with the original exception, so
         // cleanup never hides the load error.
         FSharpAsync<Unit> guardedDelete = AsyncPrimitives.MakeAsync<Unit>(new ExceptionLoggingAsync(logger, ex, deleteIndex));

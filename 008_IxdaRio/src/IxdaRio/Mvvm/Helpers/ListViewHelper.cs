@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using IxdaRio.Basis.Executions;
 
 namespace IxdaRio.Mvvm.Helpers;
 

@@ -1,5 +1,6 @@
 using Vallavan.Syntax;
 using IxdaRio.Mvvm.ViewModels.Object;
+using IxdaRio.Mvvm.ViewModels.Windows;
 
 namespace IxdaRio.Mvvm.ViewModels;
 

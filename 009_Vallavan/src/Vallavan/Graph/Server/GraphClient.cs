@@ -103,7 +103,7 @@ public partial class GraphHttpClient
       OpenTelemetryExtensions.addTagToCurrentActivity (activity, "node.id", nodeId);
 
       var requestUri =
-        UrisModule.op_AmpEquals (new Uri (serverInfo.rootUri, Path.Combine (serverInfo.datasetLabel, "graphNodePath")), "nodeId", nodeId);
+        Uris.op_AmpEquals (new Uri (serverInfo.rootUri, Path.Combine (serverInfo.datasetLabel, "graphNodePath")), "nodeId", nodeId);
 
       using var responseStream = await AsyncInterop.toTask (httpGetAsync (requestUri), cancellationToken);
 
@@ -179,9 +179,9 @@ public partial class GraphHttpClient
     OpenTelemetryExtensions.addTagToCurrentActivity (activity, "flow_detail", flowDetail);
 
     var requestUri =
-      UrisModule.op_AmpAmpEquals (
-        UrisModule.op_AmpEquals (
-          UrisModule.op_AmpEquals (new Uri (serverInfo.rootUri, Path.Combine (serverInfo.datasetLabel, "shortestPath")), "startNodeId", sourceId),
+      Uris.op_AmpAmpEquals (
+        Uris.op_AmpEquals (
+          Uris.op_AmpEquals (new Uri (serverInfo.rootUri, Path.Combine (serverInfo.datasetLabel, "shortestPath")), "startNodeId", sourceId),
           "endNodeId", targetId),
         "predicateUri",
         FlowDetailExtensions.Labels (flowDetail).Select (label => new Uri (RdfNamespaces.Al.uri + SemanticMeta.EdgeLabels.Literal (label))));
@@ -211,8 +211,8 @@ public partial class GraphHttpClient
     // incoming edges and forward means outgoing ones.
     var directionString = direction switch
     {
-      FlowDirection.Backwards => "In",
-      FlowDirection.Forward => "Out",
+      FlowDirection.In => "In",
+      FlowDirection.Out => "Out",
       _ => throw new ArgumentOutOfRangeException (nameof (direction)),
     };
 
@@ -223,10 +223,10 @@ public partial class GraphHttpClient
     var limitValue = OptionModule.DefaultValue (100000000, limit);
 
     var requestUri =
-      UrisModule.op_AmpAmpEquals (
-        UrisModule.op_AmpEquals (
-          UrisModule.op_AmpEquals (
-            UrisModule.op_AmpEquals (new Uri (serverInfo.rootUri, Path.Combine (serverInfo.datasetLabel, "explore")), "startNodeId", originNode),
+      Uris.op_AmpAmpEquals (
+        Uris.op_AmpEquals (
+          Uris.op_AmpEquals (
+            Uris.op_AmpEquals (new Uri (serverInfo.rootUri, Path.Combine (serverInfo.datasetLabel, "explore")), "startNodeId", originNode),
             "direction", directionString),
           "limit", limitValue),
         "predicateUri",
@@ -307,14 +307,14 @@ public partial class GraphHttpClient
       var flowDetail = FlowDetail.Procedural;
 
       var requestUri =
-        UrisModule.op_AmpAmpEquals (
+        Uris.op_AmpAmpEquals (
           new Uri (serverInfo.rootUri, Path.Combine (serverInfo.datasetLabel, "insights")),
           "predicateUri",
           FlowDetailExtensions.Labels (flowDetail).Select (label => new Uri (RdfNamespaces.Al.uri + SemanticMeta.EdgeLabels.Literal (label))));
 
       // The object filter is optional. Without it, insights for the whole dataset are requested.
       if (objectNodeId != null)
-        requestUri = UrisModule.op_AmpEquals (requestUri, "alObjectId", objectNodeId.Value);
+        requestUri = Uris.op_AmpEquals (requestUri, "alObjectId", objectNodeId.Value);
 
       OpenTelemetryExtensions.addTagToCurrentActivity (activity, "request_uri", requestUri);
 

@@ -30,6 +30,13 @@ public sealed partial class GraphHttpClient : IDisposable
     /// </summary>
     internal static int sharedCounter;
 
+    public GraphHttpClient(GraphServerInfo serverInfo, ILogger logger)
+    {
+        this.serverInfo = serverInfo;
+        this.httpClient = new HttpClient();
+        this.logger = logger;
+    }
+
     /// <summary>
     /// Nothing runs until the returned async is started, and each start sends a fresh request. The
     /// isFlowNode callback lets the caller decide which node ids count as flow nodes.

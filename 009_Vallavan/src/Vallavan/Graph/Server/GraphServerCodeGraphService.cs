@@ -45,6 +45,22 @@ public sealed partial class GraphServerCodeGraphService : ISpecializedCodeGraphS
     internal FSharpEvent<Unit> stopped;
 
     /// <summary>
+    /// A service over a running server process: SPARQL goes to the dataset's query endpoint, the
+    /// other graph operations to the server's dataset routes.
+    /// </summary>
+    internal GraphServerCodeGraphService(ProcessToken serverToken, GraphServerConfiguration serverConfig, CodeGraphServiceConfiguration config, ILogger logger)
+    {
+        this.serverToken = serverToken;
+        this.serverConfig = serverConfig;
+        this.config = config;
+        this.logger = logger;
+        this.Descriptor = $"GraphServer[{serverConfig.Port}]";
+        this.stopped = new FSharpEvent<Unit>();
+        this.sparqlClient = new SparqlHttpClient(serverConfig.ServerDatasetQueryUri);
+        this.graphClient = new GraphHttpClient(new GraphServerInfo(serverConfig.ServerUri, serverConfig.DatasetName), logger);
+    }
+
+    /// <summary>
     /// Handlers are forwarded to the stopped event's Publish, so subscribing here and subscribing
     /// there are the same.
     /// </summary>

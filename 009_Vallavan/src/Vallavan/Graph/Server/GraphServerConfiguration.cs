@@ -34,6 +34,21 @@ public sealed class GraphServerConfiguration
     internal string datasetName;
 
     /// <summary>
+    /// The server runs from the graph server folder; the dataset base name defaults to "ds", and
+    /// the dataset is named after it.
+    /// </summary>
+    public GraphServerConfiguration(Ulid serviceId, string triplesPath, PortNumber port, string appDataPath, FSharpOption<string> datasetBaseName)
+    {
+        this.serviceId = serviceId;
+        this.triplesPath = triplesPath;
+        this.port = port;
+        this.appDataPath = appDataPath;
+        this.appPath = GraphServerEnv.GraphServerPath;
+        this.datasetBaseName = datasetBaseName == null ? "ds" : datasetBaseName.Value;
+        this.datasetName = this.datasetBaseName;
+    }
+
+    /// <summary>
     /// A unique identifier for the corresponding exposed service.
     /// </summary>
     [Diagnostic]

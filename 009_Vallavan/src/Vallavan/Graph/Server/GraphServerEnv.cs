@@ -41,6 +41,11 @@ public static class GraphServerEnv
     /// Checks only that the server directory and the JAR exist, directory first, and throws
     /// GraphServerEnvException naming the missing path. It does not check readability or contents.
     /// </summary>
+    /// <summary>The data folder of one service: its id under the temporary data path.</summary>
+    public static string ResolveServiceDataPath(global::System.Ulid serviceId)
+    {
+        return Path.Combine(TempDataPath, serviceId.ToString());
+    }
     public static void Validate()
     {
         if (Directory.Exists(GraphServerPath))

@@ -22,6 +22,12 @@ public sealed partial class SparqlHttpClient : IDisposable
     /// </summary>
     internal HttpClient http;
 
+    public SparqlHttpClient(Uri serverQueryUri)
+    {
+        this.serverQueryUri = serverQueryUri;
+        this.http = new HttpClient();
+    }
+
     /// <summary>
     /// Executes a SPARQL query, returning the results.
     /// </summary>

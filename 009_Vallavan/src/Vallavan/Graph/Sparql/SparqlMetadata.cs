@@ -1,8 +1,11 @@
 namespace Vallavan.Graph.Sparql;
 
+using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using Basis;
 
 using Microsoft.FSharp.Collections;
@@ -16,12 +19,12 @@ public static partial class SparqlMetadata {
   /// case-insensitively; any other or missing type is skipped.
   /// </summary>
   internal static FSharpOption<SparqlTemplateParameter> TryParseSparqlTemplateParameterLine(JsonElement root, string input, Unit _) {
-    if (root.FindProperty("type") is ValueSome<JsonElement> { Value: var type } &&
-        type.AsString() is ValueSome<string> { Value: var typeName } &&
+    if (root.FindProperty("type") is { IsValueSome: true, Value: var type } &&
+        type.AsString() is { IsValueSome: true, Value: var typeName } &&
         string.Equals("uri", typeName, StringComparison.OrdinalIgnoreCase)
       ) {
-      if (root.FindProperty("prefix") is ValueSome<JsonElement> { Value: var prefixValue } &&
-          prefixValue.AsString() is ValueSome<string> { Value: var prefix }
+      if (root.FindProperty("prefix") is { IsValueSome: true, Value: var prefixValue } &&
+          prefixValue.AsString() is { IsValueSome: true, Value: var prefix }
         )
         return FSharpOption<SparqlTemplateParameter>.Some(new(input, SparqlTemplateType.NewUri(prefix)));
 
@@ -30,12 +33,12 @@ public static partial class SparqlMetadata {
       return null;
     }
 
-    if (root.FindProperty("type") is ValueSome<JsonElement> { Value: var literalType } &&
-        literalType.AsString() is ValueSome<string> { Value: var literalTypeName } &&
+    if (root.FindProperty("type") is { IsValueSome: true, Value: var literalType } &&
+        literalType.AsString() is { IsValueSome: true, Value: var literalTypeName } &&
         string.Equals("literal", literalTypeName, StringComparison.OrdinalIgnoreCase)
       ) {
-      if (root.FindProperty("dataType") is ValueSome<JsonElement> { Value: var dataType } &&
-          dataType.AsString() is ValueSome<string> { Value: var dataTypeName }
+      if (root.FindProperty("dataType") is { IsValueSome: true, Value: var dataType } &&
+          dataType.AsString() is { IsValueSome: true, Value: var dataTypeName }
         )
         return FSharpOption<SparqlTemplateParameter>.Some(new(input, SparqlTemplateType.NewLiteral(XmlSchemaMetadata.TryParseXsQName(dataTypeName).ToFSharpOption())));
 
@@ -49,8 +52,60 @@ public static partial class SparqlMetadata {
   public static IEnumerable<SparqlTemplateParameter> ParseSparqlTemplateParameters(string query) =>
     query
       .Split("\n")
-      .Select(TryParseSparqlTemplateParameterLine)
-      .SelectNotNull();
+      .Select(TryParseParameterCommentLine)
+      .Where(parameter => parameter != null)
+      .Select(parameter => parameter.Value);
+
+  /// <summary>
+  /// A parameter is declared in a comment line of the template, as <c># ?name: { "type": ... }</c>;
+  /// any other line declares nothing.
+  /// </summary>
+  static FSharpOption<SparqlTemplateParameter> TryParseParameterCommentLine(string line) {
+    var text = line.Trim();
+    if (!text.StartsWith('#'))
+      return null;
+    var colon = text.IndexOf(':');
+    var brace = text.IndexOf('{');
+    if (colon < 0 || brace < colon)
+      return null;
+    var name = text.Substring(1, colon - 1).Trim().TrimStart('?', '$');
+    if (name.Length == 0)
+      return null;
+    try {
+      using var document = JsonDocument.Parse(text.Substring(brace));
+      return TryParseSparqlTemplateParameterLine(document.RootElement, name, null);
+    }
+    catch (JsonException) {
+      return null;
+    }
+  }
+
+  static FSharpValueOption<JsonElement> FindProperty(this JsonElement element, string name) =>
+    element.ValueKind == JsonValueKind.Object && element.TryGetProperty(name, out var value)
+      ? FSharpValueOption<JsonElement>.NewValueSome(value)
+      : FSharpValueOption<JsonElement>.ValueNone;
+
+  static FSharpValueOption<string> AsString(this JsonElement element) =>
+    element.ValueKind == JsonValueKind.String
+      ? FSharpValueOption<string>.NewValueSome(element.GetString())
+      : FSharpValueOption<string>.ValueNone;
+
+  static FSharpOption<T> ToFSharpOption<T>(this FSharpValueOption<T> value) =>
+    value.IsValueSome ? FSharpOption<T>.Some(value.Item) : null;
+
+  /// <summary>
+  /// Checks the bindings against the template's declared parameters, then puts the literal of each
+  /// binding in place of its variable (<c>?name</c> or <c>$name</c>).
+  /// </summary>
+  public static string ReplaceVariables(FSharpList<TypedVariableBinding> bindings, string query) {
+    ValidateBindings(bindings, query);
+    var result = query;
+    foreach (var binding in bindings) {
+      var literal = Literalize(binding.Value);
+      result = Regex.Replace(result, @"[?$]" + Regex.Escape(binding.Name) + @"\b", _ => literal);
+    }
+    return result;
+  }
 
   /// <summary>
   /// Fractional numbers always get six decimals with a '.' separator, so 1.5 becomes "1.500000".

@@ -129,6 +129,25 @@ namespace Vallavan.Graph.Sparql
 
         internal static FSharpList<KnownQuery> KnownQueryList => SparqlLookupTables.KnownQueryList;
 
+        /// <summary>The committing query from the origin node.</summary>
+        public static string GetProceduralCommittingSparql(long originNodeId) =>
+            SparqlMetadata.ReplaceVariables(
+                FSharpList<TypedVariableBinding>.Cons(new TypedVariableBinding("origin", new LiteralizableNodeId(originNodeId)), FSharpList<TypedVariableBinding>.Empty),
+                ProceduralCommittingQuery.SparqlText);
+
+        /// <summary>The procedures declared by the base object, given by its symbol.</summary>
+        public static string GetProceduralRimdSparql(int baseObjectSymbol) =>
+            SparqlMetadata.ReplaceVariables(
+                FSharpList<TypedVariableBinding>.Cons(new TypedVariableBinding("baseObject", baseObjectSymbol), FSharpList<TypedVariableBinding>.Empty),
+                ProceduralRimdQuery.SparqlText);
+
+        /// <summary>The rimding query from the origin node into the table node.</summary>
+        public static string GetProceduralRimdingSparql(long originNodeId, long tableId) =>
+            SparqlMetadata.ReplaceVariables(
+                FSharpList<TypedVariableBinding>.Cons(new TypedVariableBinding("origin", new LiteralizableNodeId(originNodeId)),
+                    FSharpList<TypedVariableBinding>.Cons(new TypedVariableBinding("table", new LiteralizableNodeId(tableId)), FSharpList<TypedVariableBinding>.Empty)),
+                ProceduralRimdingQuery.SparqlText);
+
         public static string GetFlowsSparql(long nodeId, FlowDirection direction, FSharpOption<int> limit,
             FlowDetail detail)
         {
@@ -137,17 +156,17 @@ namespace Vallavan.Graph.Sparql
             var args = FSharpList<TypedVariableBinding>.Cons(new TypedVariableBinding("origin", new LiteralizableNodeId(nodeId)),
                 FSharpList<TypedVariableBinding>.Empty);
             // A detail tag of 0 picks the procedural-only queries. Any other tag uses the general
-            // flow edges. A direction other than Inbound or Outbound throws, whatever the detail
+            // flow edges. A direction other than In or Out throws, whatever the detail
             // is.
             var query = (detail.Tag, direction) switch
             {
-                (0, FlowDirection.Inbound) =>
+                (0, FlowDirection.In) =>
                     SparqlMetadata.ReplaceVariables(args, InboundProceduralFlowQuery.SparqlText),
-                (0, FlowDirection.Outbound) =>
+                (0, FlowDirection.Out) =>
                     SparqlMetadata.ReplaceVariables(args, OutboundProceduralFlowQuery.SparqlText),
-                (_, FlowDirection.Inbound) =>
+                (_, FlowDirection.In) =>
                     SparqlMetadata.ReplaceVariables(args, FlowsInQuery.SparqlText),
-                (_, FlowDirection.Outbound) =>
+                (_, FlowDirection.Out) =>
                     SparqlMetadata.ReplaceVariables(args, FlowsOutQuery.SparqlText),
                 _ => throw new Exception($"Invalid flow direction {direction} or detail {detail}")
             };

@@ -5,6 +5,7 @@ using Microsoft.FSharp.Core;
 using Serilog;
 using Vallavan.Basis;
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -92,7 +93,7 @@ public static class TDB2Loader
 
         // Marks the activity as canceled when the token fires; the registration is disposed with
         // the method so a later cancel does not touch a finished activity.
-        using var cancelRegistration = cancellationToken.Register(() => activity.Cancel("Canceled"));
+        using var cancelRegistration = cancellationToken.Register(() => activity?.SetStatus(ActivityStatusCode.Error, "Canceled"));
 
         // Checked before starting Java so a missing or empty folder fails fast with a clear
         // message instead of loader output.
@@ -192,6 +193,8 @@ public static class TDB2Loader
 
         var hasCompletedSuccessfully = false;
 
+        var processId = 0;
+
         // The loop runs until the process exits; CliWrap's ListenAsync throws if the exit code is
         // nonzero, so a failing loader surfaces as CliWrap's exception rather than the one below.
         await foreach (var commandEvent in cmd.ListenAsync(cancellationToken))
@@ -199,35 +202,35 @@ public static class TDB2Loader
             switch (commandEvent)
             {
                 case StandardOutputCommandEvent stdout:
-                    if (stdout.Data.StartsWith("Configuration loading ..."))
+                    if (stdout.Text.StartsWith("Configuration loading ..."))
                     {
-                        progressIndex = progressIndex.NextIndex;
+                        progressIndex = progressIndex.Increment;
 
                         var status =
-                            Tuple.Create(TDB2LoaderStatus.ConfigurationLoading,
+                            Tuple.Create(TDB2LoaderStatus.NewProcessStarted(processId),
                                          progressIndex);
 
                         options.Progress.Report(status);
                     }
-                    else if (stdout.Data.StartsWith("Load: "))
+                    else if (stdout.Text.StartsWith("Load: "))
                     {
-                        progressIndex = progressIndex.NextIndex;
+                        progressIndex = progressIndex.Increment;
 
                         var status =
-                            Tuple.Create(TDB2LoaderStatus.LoadingTriples,
+                            Tuple.Create(TDB2LoaderStatus.EndFile,
                                          progressIndex);
 
                         options.Progress.Report(status);
                     }
                     else if (
                         stdout
-                            .Data
+                            .Text
                             .StartsWith("TDB2 loader finishing"))
                     {
-                        progressIndex = progressIndex.NextIndex;
+                        progressIndex = progressIndex.Increment;
 
                         var status =
-                            Tuple.Create(TDB2LoaderStatus.FinishingLoader,
+                            Tuple.Create(TDB2LoaderStatus.ProcessExit,
                                          progressIndex);
 
                         options.Progress.Report(status);
@@ -238,12 +241,14 @@ public static class TDB2Loader
                     // Every stdout line is kept, including the progress markers, so the failure
                     // message holds the loader's full output; lines are appended without
                     // separators.
-                    processOutputBuffer.Append(stdout.Data);
+                    processOutputBuffer.Append(stdout.Text);
                     break;
                 case StandardErrorCommandEvent stderr:
-                    processOutputBuffer.Append(stderr.Data);
+                    processOutputBuffer.Append(stderr.Text);
                     break;
-                case StartedCommandEvent:
+                case StartedCommandEvent started:
+                    processId = started.ProcessId;
+                    break;
                 case ExitedCommandEvent:
                     break;
                 default:

@@ -42,6 +42,18 @@ public class TDB2LoaderStatus : IEquatable<TDB2LoaderStatus>, IStructuralEquatab
     /// The constructor is internal, so outside code can only obtain values through the New*
     /// factories and the static properties.
     /// </summary>
+    public static class Tags
+    {
+        public const int ProcessStarted = 0;
+        public const int StartFiles = 1;
+        public const int EndFile = 2;
+        public const int CompletedFiles = 3;
+        public const int CompletedIndexSPO = 4;
+        public const int CompletedIndexPOS = 5;
+        public const int CompletedIndexOSP = 6;
+        public const int ProcessExit = 7;
+    }
+
     [DebuggerNonUserCode]
     internal TDB2LoaderStatus(int _tag)
     {

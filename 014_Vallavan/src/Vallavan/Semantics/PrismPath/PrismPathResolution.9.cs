@@ -8,6 +8,8 @@ namespace Vallavan.Semantics.PrismPath
 {
 using PrismPath = Vallavan.Syntax.AlPrismPath.PrismPath;
 using PrismPathStep = Vallavan.Syntax.AlPrismPath.PrismPathStep;
+using PrismPathStepKind = Vallavan.Syntax.AlPrismPath.PrismPathStepKind;
+using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
     public static partial class PrismPathResolution
     {
         internal sealed partial class mb : GeneratedSequenceBase<PrismPathStep>

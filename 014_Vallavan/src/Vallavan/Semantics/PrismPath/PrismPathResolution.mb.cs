@@ -5,6 +5,10 @@ namespace Vallavan.Semantics.PrismPath
 {
   public static partial class PrismPathResolution
   {
+    /// <summary>A path step that names a node.</summary>
+    internal static Vallavan.Syntax.AlPrismPath.PrismPathStep nameStep(Vallavan.Syntax.AlPrismPath.PrismPathStepKind kind, string name) =>
+      new Vallavan.Syntax.AlPrismPath.PrismPathStep(kind, Vallavan.Syntax.AlPrismPath.PrismPathStepValue.NewName(name));
+
     internal sealed partial class mb : GeneratedSequenceBase<Vallavan.Syntax.AlPrismPath.PrismPathStep>
     {
       public override void Close() => this.pc = 5;

@@ -57,12 +57,12 @@ namespace Vallavan.Index.Xliff
 
         internal object __DebugDisplay()
         {
-            return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<WorkspaceLanguageTranslationIndexAgentMessage, string>, Unit, string, string>("%+0.8A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<WorkspaceLanguageTranslationIndexAgentMessage, string>, Unit, string, string>("%+0.8A")).Invoke(this);
         }
 
         public override string ToString()
         {
-            return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<WorkspaceLanguageTranslationIndexAgentMessage, string>, Unit, string, string>("%+A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<WorkspaceLanguageTranslationIndexAgentMessage, string>, Unit, string, string>("%+A")).Invoke(this);
         }
 
         public int GetHashCode(System.Collections.IEqualityComparer comp)

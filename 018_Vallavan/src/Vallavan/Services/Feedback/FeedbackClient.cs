@@ -23,6 +23,9 @@ namespace Vallavan.Services.Feedback
     [global::Microsoft.FSharp.Core.LiteralAttribute()]
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public const int MaxPayloadLength = 2500000;
+    /// <summary>An element holding a text value (XML-escaped by XElement).</summary>
+    internal static XElement elementString(string name, string value) => new XElement(XName.Get(name), value ?? "");
+
     /// <summary>
     /// Builds the feedback document with product, version and message always present. The other
     /// elements appear only when their data is present. Reading the attachment and the machine id

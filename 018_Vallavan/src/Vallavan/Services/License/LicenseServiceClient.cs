@@ -16,7 +16,19 @@ namespace Vallavan.Services.License;
 public static partial class LicenseServiceClient
 {
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static JsonSerializerOptions serializerOptions => ComparisonHelpers.JsonSettings.Options;
+    internal static JsonSerializerOptions serializerOptions => global::ReloadWorkspaceTasks.JsonSettings.Options;
+
+    /// <summary>SHA-256 of a text (UTF-8), lower-case hex; the service gets hashes, never the plain user or domain name.</summary>
+    internal static string hashOf(string text) =>
+        Convert.ToHexStringLower(System.Security.Cryptography.SHA256.HashData(Encoding.UTF8.GetBytes(text ?? "")));
+
+    /// <summary>The check request: the site's service credentials around the licence hash, version and hashed user and domain.</summary>
+    internal static LicenseServiceRequest<CheckPrismLicenseRequest> createRequest(string licenseHash, string prismVersion, VallavanSite site) =>
+        new LicenseServiceRequest<CheckPrismLicenseRequest>(
+            site.LicenseServiceAuthKey,
+            site.LicenseServiceUserName,
+            site.LicenseServicePassword,
+            new CheckPrismLicenseRequest(licenseHash, prismVersion, hashOf(Environment.UserName), hashOf(Environment.UserDomainName)));
 
     internal static FSharpResult<LicenseCheckStatus, string> parseResponse(string responseStr)
     {

@@ -47,7 +47,7 @@ public static partial class McpHost
     /// <param name="workspaceProvider">Provides access to the shared warm Vallavan workspace.</param>
     /// <param name="lp">Provides access to the license provider.</param>
     public static IHost buildStdioServer(IMcpWorkspaceProvider workspaceProvider, McpLicenseProvider lp) =>
-        buildStdioServerCore(FuncConvert.FromFunc<IMcpServerBuilder, IMcpServerBuilder>(b => b.WithStdioServerTransport()), workspaceProvider, lp, McpSchemaValidationConfigModule.Default, null, Log.Logger);
+        buildStdioServerCore(FuncConvert.FromFunc<IMcpServerBuilder, IMcpServerBuilder>(b => b.WithStdioServerTransport()), workspaceProvider, lp, McpSchemaValidationConfigModule.Default, null, Serilog.Log.Logger);
 
     /// <summary>
     /// Builds a host that serves the MCP protocol over stdio with a custom schema validation config.
@@ -79,7 +79,7 @@ public static partial class McpHost
             lp,
             McpSchemaValidationConfigModule.Default,
             FSharpOption<Action<IServiceCollection>>.Some(configureServices),
-            Log.Logger);
+            Serilog.Log.Logger);
 
     /// <summary>
     /// Builds and starts the HTTP server asynchronously.

@@ -35,6 +35,12 @@ namespace Vallavan.Services.ModelContextProtocol
       return false;
     }
 
+    /// <summary>A request passes when its Host is a loopback name and its Origin, if sent, is a loopback origin too.</summary>
+    public static bool isAllowed(string host, global::Microsoft.FSharp.Core.FSharpOption<string> origin)
+    {
+      return isLoopbackHostName(host) && (origin == null || isLoopbackOrigin(origin.Value));
+    }
+
     public static bool isLoopbackOrigin(string origin)
     {
       global::System.Uri uri;

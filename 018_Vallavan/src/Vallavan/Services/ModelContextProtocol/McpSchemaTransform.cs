@@ -219,7 +219,7 @@ public static partial class McpSchemaTransform
 
     /// DU types whose builder is currently running on this thread.
     internal static ThreadLocal<System.Collections.Generic.HashSet<global::System.Type>> inFlightDus { get; } =
-        new(() => new(ReferenceEqualityComparer.Instance));
+        new(() => new(System.Collections.Generic.ReferenceEqualityComparer.Instance));
 
     /// Collected definition names (type names) for $defs promotion.
     internal static ThreadLocal<System.Collections.Generic.HashSet<string>> neededDefs { get; } =

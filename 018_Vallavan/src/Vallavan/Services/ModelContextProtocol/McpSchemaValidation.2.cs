@@ -57,17 +57,17 @@ namespace ReloadWorkspaceTasks {
         internal static int SchemaCounter;
 
         static SchemaValidationState() {
-            // Checks tool inputs only; outputs are not checked and no warnings are emitted unless
+            // Checks tool inputs only; outputs are not checked and output failures do not throw unless
             // a caller supplies its own config.
             DefaultConfig = new McpSchemaValidationConfig(
-                ValidateToolInput: true,
-                ValidateToolOutput: false,
-                EmitWarnings: false);
-            // Every check and warning disabled.
+                inputEnabled: true,
+                outputEnabled: false,
+                outputThrows: false);
+            // Every check disabled.
             OffConfig = new McpSchemaValidationConfig(
-                ValidateToolInput: false,
-                ValidateToolOutput: false,
-                EmitWarnings: false);
+                inputEnabled: false,
+                outputEnabled: false,
+                outputThrows: false);
             // Keys are held weakly, so a tool's cached schemas are dropped once the tool itself is
             // collected; no explicit eviction is needed.
             CachedSchemasByTool = new ConditionalWeakTable<McpServerTool, McpSchemaValidation.CachedSchemas>();

@@ -87,6 +87,10 @@ namespace Vallavan.Services.ModelContextProtocol
 			}
 		}
 
+		/// <summary>A port is free when it binds on both loopback addresses (IPv6 only where the OS supports it).</summary>
+		internal static bool probeOnce(int port) =>
+			canBind(IPAddress.Loopback, port) && (!Socket.OSSupportsIPv6 || canBind(IPAddress.IPv6Loopback, port));
+
 		public static bool isAvailable(int port)
 		{
 			if(port < 1 || port > 65535)

@@ -43,7 +43,7 @@ namespace Vallavan.Services.Trial {
 		/// OperationCanceledException when the token is cancelled.
 		/// </summary>
 		private static async Task<Response> RequestCoreAsync(Arguments input, ILogger logger, CancellationToken cancellationToken) {
-			using var requestActivity = OpenTelemetry.activitySource.StartActivity("TrialLicenseClient.requestAsync", ActivityKind.Internal);
+			using var requestActivity = PrismTelemetry.activitySource.StartActivity("TrialLicenseClient.requestAsync", ActivityKind.Internal);
 
 			try {
 				// The product type is always sent as 3. The second machine code comes from
@@ -264,25 +264,25 @@ namespace Vallavan.Services.Trial {
 				} else if (object.ReferenceEquals(obj, null)) {
 					return 1;
 				} else {
-					var result = String.CompareOrdinal(name, obj.name);
+					var result = string.CompareOrdinal(name, obj.name);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(email, obj.email);
+					result = string.CompareOrdinal(email, obj.email);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(company, obj.company);
+					result = string.CompareOrdinal(company, obj.company);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(phone, obj.phone);
+					result = string.CompareOrdinal(phone, obj.phone);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(howDidYouLearn, obj.howDidYouLearn);
+					result = string.CompareOrdinal(howDidYouLearn, obj.howDidYouLearn);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(version, obj.version);
+					result = string.CompareOrdinal(version, obj.version);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(machineCode, obj.machineCode);
+					result = string.CompareOrdinal(machineCode, obj.machineCode);
 					if (result is not 0) return result;
 
 					return 0;
@@ -302,25 +302,25 @@ namespace Vallavan.Services.Trial {
 				} else if (ReferenceEquals(obj2, null)) {
 					return 1;
 				} else {
-					var result = String.CompareOrdinal(name, obj2.name);
+					var result = string.CompareOrdinal(name, obj2.name);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(email, obj2.email);
+					result = string.CompareOrdinal(email, obj2.email);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(company, obj2.company);
+					result = string.CompareOrdinal(company, obj2.company);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(phone, obj2.phone);
+					result = string.CompareOrdinal(phone, obj2.phone);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(howDidYouLearn, obj2.howDidYouLearn);
+					result = string.CompareOrdinal(howDidYouLearn, obj2.howDidYouLearn);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(version, obj2.version);
+					result = string.CompareOrdinal(version, obj2.version);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(machineCode, obj2.machineCode);
+					result = string.CompareOrdinal(machineCode, obj2.machineCode);
 					if (result is not 0) return result;
 
 					return 0;
@@ -481,19 +481,19 @@ namespace Vallavan.Services.Trial {
 				} else if (obj is null) {
 					return 1;
 				} else {
-					var result = String.CompareOrdinal(name, obj.name);
+					var result = string.CompareOrdinal(name, obj.name);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(email, obj.email);
+					result = string.CompareOrdinal(email, obj.email);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(company, obj.company);
+					result = string.CompareOrdinal(company, obj.company);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(phone, obj.phone);
+					result = string.CompareOrdinal(phone, obj.phone);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(howDidYouLearn, obj.howDidYouLearn);
+					result = string.CompareOrdinal(howDidYouLearn, obj.howDidYouLearn);
 					if (result is not 0) return result;
 
 					// ProductType is the only non-string field, and it sits at its declaration
@@ -501,13 +501,13 @@ namespace Vallavan.Services.Trial {
 					result = productType.CompareTo(obj.productType);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(version, obj.version);
+					result = string.CompareOrdinal(version, obj.version);
 					if (result is not 0) return result;
 
-					result = String.CompareOrdinal(machineCode, obj.machineCode);
+					result = string.CompareOrdinal(machineCode, obj.machineCode);
 					if (result is not 0) return result;
 
-					return String.CompareOrdinal(machineCode2, obj.machineCode2);
+					return string.CompareOrdinal(machineCode2, obj.machineCode2);
 				}
 			}
 
@@ -629,7 +629,7 @@ namespace Vallavan.Services.Trial {
 					// Only Failed carries data. Two failures are ordered by their message using
 					// ordinal comparison, and all other matching tags compare equal.
 					return tag1 switch {
-						2 => String.CompareOrdinal(((Failed)this)._msg, ((Failed)obj)._msg),
+						2 => string.CompareOrdinal(((Failed)this)._msg, ((Failed)obj)._msg),
 						_ => 0
 					};
 				}
@@ -651,7 +651,7 @@ namespace Vallavan.Services.Trial {
 					var result = tag1 - tag2;
 					if (result is not 0) return result;
 					return tag1 switch {
-						2 => String.CompareOrdinal(((Failed)this)._msg, ((Failed)obj2)._msg),
+						2 => string.CompareOrdinal(((Failed)this)._msg, ((Failed)obj2)._msg),
 						_ => 0
 					};
 				}
@@ -752,5 +752,15 @@ namespace Vallavan.Services.Trial {
 				}
 			}
 		}
+	}
+}
+
+namespace Vallavan.Services.Trial
+{
+	/// <summary>Turns an identifying code into a stable pseudonym: the full SHA-256 digest (lower-case hex) of its UTF-8 text.</summary>
+	internal static class Pseudonymizer
+	{
+		internal static string TransformFull(string code) =>
+			System.Convert.ToHexStringLower(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(code ?? "")));
 	}
 }

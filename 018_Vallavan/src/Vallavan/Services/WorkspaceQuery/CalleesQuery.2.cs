@@ -64,7 +64,7 @@ namespace Vallavan.Services.WorkspaceQuery
             var head = steps.HeadOrDefault;
             var matchValue_1 = head.Value;
             if (matchValue_1 is PrismPathStepValue.Name step) {
-                var name = step.Name;
+                var name = step.Value;
                 switch (head.Kind) {
                     case PrismPathStepKind.Codeunit:
                         return FSharpResult<ObjectReference, string>.NewOk(new ObjectReference(ObjectType.Codeunit, Reference.NewNameReference(name)));
@@ -181,21 +181,21 @@ namespace Vallavan.Services.WorkspaceQuery
             return DeclarationReference.NewExternalReference(idKey, DeclarationReference.NewTriggerDeclarationReference(TriggerType.OnRunTrigger, ((ObjectIndexNode.IDeclarationIndexNode<Unit>)trigger).Identifier));
         }
 
-        internal static FSharpOption<ObjectReference> ResolveCodeunitRunTarget(IEnumerable<Expression> args, Scope scope) {
+        internal static FSharpOption<ObjectReference> ResolveCodeunitRunTarget(IEnumerable<Expression> args, ScopeModule.Scope scope) {
             switch (scope) {
-                case Scope.TypedScope typedScope: {
+                case ScopeModule.Scope.TypedScope typedScope: {
                     var matchValue = typedScope.Item1.ObjectReference;
                     if (matchValue is { Value: { Type: ObjectType.Codeunit } codeunitRef })
                         return FSharpOption<ObjectReference>.Some(codeunitRef);
 
                     return null;
                 }
-                case Scope.ObjectReferenceScope objectRefScope when objectRefScope.Item.Type == ObjectType.Codeunit:
+                case ScopeModule.Scope.ObjectReferenceScope objectRefScope when objectRefScope.Item.Type == ObjectType.Codeunit:
                     return FSharpOption<ObjectReference>.Some(objectRefScope.Item);
 
                 // In the namespace form, the target comes from the first argument: either an
                 // integer id or CODEUNIT."name". Any other argument leaves the target unresolved.
-                case Scope.NamespaceScope nsScope when nsScope.Item.Name == "CODEUNIT": {
+                case ScopeModule.Scope.NamespaceScope nsScope when nsScope.Item.Name == "CODEUNIT": {
                     var firstArgOpt = SeqModule.TryHead(args);
                     if (firstArgOpt is null)
                         return null;

@@ -367,7 +367,7 @@ public static partial class CodeColoring
     /// <param name="sf">The system-function the reference resolved to.</param>
     /// <param name="scope">The scope recorded alongside the declaration.</param>
     /// <exception cref="Exception">Expected scope to be Some</exception>
-    internal static CodeToken BuildTableTriggerToken(WorkspaceSymbolIndex index, Position p, Identifier usage, DeclarationReference search, Vallavan.Syntax.SystemFunction.SystemFunction sf, FSharpOption<Scope> scope)
+    internal static CodeToken BuildTableTriggerToken(WorkspaceSymbolIndex index, Position p, Identifier usage, DeclarationReference search, BuiltInFunctionDefinition sf, FSharpOption<ScopeModule.Scope> scope)
     {   if (scope is null) throw new Exception("Expected scope to be Some");
         var tableObjectReference = scope.Value.TryGetTableObjectReference;
         var fieldTableTrigger = SemanticAnalysis.TableTrigger.TryOfFunctionName(SyntaxExtensions.__n9d3aebed79002da700a06ee0(sf.Identifier));

@@ -30,7 +30,7 @@ public sealed class DependencyPathHop : IEquatable<DependencyPathHop>, IStructur
 		dependencyTypes = types;
 	}
 
-	public override string ToString() => PrintfModule.PrintFormatToString<FSharpFunc<DependencyPathHop, string>>(
+	public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<DependencyPathHop, string>>(
 		new PrintfFormat<FSharpFunc<DependencyPathHop, string>, Unit, string, string, DependencyPathHop>("%+A")).Invoke(this);
 
 	/// <summary>
@@ -44,11 +44,11 @@ public sealed class DependencyPathHop : IEquatable<DependencyPathHop>, IStructur
 		// The generic comparer is used here, so the result should match CompareTo(object,
 		// IComparer) when it is called with that comparer.
 		var c = LanguagePrimitives.GenericComparer;
-		var compareResult = fromReference.CompareTo(obj.fromReference, c);
+		var compareResult = fromReference.CompareTo(obj.fromReference);
 		if (compareResult < 0) return compareResult;
 		if (compareResult > 0) return compareResult;
 		c = LanguagePrimitives.GenericComparer;
-		compareResult = toReference.CompareTo(obj.toReference, c);
+		compareResult = toReference.CompareTo(obj.toReference);
 		if (compareResult < 0) return compareResult;
 		if (compareResult > 0) return compareResult;
 		// F# sets compare element by element in their sorted order.
@@ -66,10 +66,10 @@ public sealed class DependencyPathHop : IEquatable<DependencyPathHop>, IStructur
 		var y = (DependencyPathHop)obj;
 		if (this is null) return y is null ? 0 : -1;
 		if (y is null) return 1;
-		var compareResult = fromReference.CompareTo(y.fromReference, comp);
+		var compareResult = fromReference.CompareTo(y.fromReference);
 		if (compareResult < 0) return compareResult;
 		if (compareResult > 0) return compareResult;
-		compareResult = toReference.CompareTo(y.toReference, comp);
+		compareResult = toReference.CompareTo(y.toReference);
 		if (compareResult < 0) return compareResult;
 		if (compareResult > 0) return compareResult;
 		return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, dependencyTypes, y.dependencyTypes);

@@ -79,25 +79,25 @@ namespace Vallavan.Services.WorkspaceQuery {
       PrismPathStep step = steps.HeadOrDefault;
       PrismPathStepValue value = step.Value;
       if (value is PrismPathStepValue.Name nameValue) {
-        string name = nameValue.Name;
+        string name = nameValue.Value;
         switch (step.Kind) {
-          case PrismPathStepKind.CodeunitObject:
+          case PrismPathStepKind.Codeunit:
             return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Codeunit, Reference.NewNameReference(name)));
-          case PrismPathStepKind.TableObject:
+          case PrismPathStepKind.Table:
             return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Table, Reference.NewNameReference(name)));
-          case PrismPathStepKind.FormObject:
+          case PrismPathStepKind.Form:
             return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Form, Reference.NewNameReference(name)));
-          case PrismPathStepKind.PageObject:
+          case PrismPathStepKind.Page:
             return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Page, Reference.NewNameReference(name)));
-          case PrismPathStepKind.ReportObject:
+          case PrismPathStepKind.Report:
             return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Report, Reference.NewNameReference(name)));
-          case PrismPathStepKind.MenuSuiteObject:
+          case PrismPathStepKind.MenuSuite:
             return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.MenuSuite, Reference.NewNameReference(name)));
-          case PrismPathStepKind.QueryObject:
+          case PrismPathStepKind.Query:
             return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Query, Reference.NewNameReference(name)));
-          case PrismPathStepKind.XmlPortObject:
+          case PrismPathStepKind.XmlPort:
             return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.XmlPort, Reference.NewNameReference(name)));
-          case PrismPathStepKind.DataportObject:
+          case PrismPathStepKind.Dataport:
             return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Dataport, Reference.NewNameReference(name)));
           default:
             return null;

@@ -44,7 +44,7 @@ public static partial class ObjectDependencyQuery
         // through to None.
         if (value is PrismPathStepValue.Name nameStep)
         {
-            string name = nameStep.Name;
+            string name = nameStep.Value;
             PrismPathStepKind kind = head.Kind;
             if (kind is PrismPathStepKind.Codeunit)
             {
@@ -126,6 +126,61 @@ public static partial class ObjectDependencyQuery
         // The result keeps only edges whose UsageType passes the filter set. An empty result set
         // is possible.
         return SetModule.Filter(new DependencyTypeFilter(filter), edges);
+    }
+
+    /// <summary>
+    /// Walks the dependency graph from the object a Prism Path names, breadth first, in the options' direction,
+    /// up to MaxDepth levels (1..MaxDepthLimit). Each object reached is listed once, in the order found, with
+    /// the dependency types of the edges that led to it on the level it was found. An edge back to an object
+    /// already listed (or to the start) counts as a cycle.
+    /// </summary>
+    public static FSharpResult<ObjectDependencyQueryResult, ObjectDependencyQueryError> find(ObjectDependencyQueryOptions options)
+    {
+        FSharpOption<ObjectReference> named = objectReferenceFromPrismPath(options.TargetPrismPath);
+        if (named is null)
+            return FSharpResult<ObjectDependencyQueryResult, ObjectDependencyQueryError>.NewError(
+                ObjectDependencyQueryError.NewInvalidRequest("The path does not name a C/AL object: " + options.TargetPrismPath));
+        WorkspaceSymbolIndex symbols = options.Symbols;
+        FSharpOption<ObjectReference> start = symbols.IdReference(named.Value);
+        if (start is null)
+            return FSharpResult<ObjectDependencyQueryResult, ObjectDependencyQueryError>.NewError(ObjectDependencyQueryError.ObjectNotFound);
+        int maxDepth = Math.Clamp(options.MaxDepth, 1, MaxDepthLimit);
+        var order = new System.Collections.Generic.List<ObjectReference>();
+        var types = new System.Collections.Generic.Dictionary<ObjectReference, FSharpSet<ObjectDependencyType>>();
+        var seen = new System.Collections.Generic.HashSet<ObjectReference> { start.Value };
+        var frontier = new System.Collections.Generic.List<ObjectReference> { start.Value };
+        int cycles = 0, depthReached = 0;
+        for (int depth = 1; depth <= maxDepth && frontier.Count > 0; depth++)
+        {
+            options.CancellationToken.ThrowIfCancellationRequested();
+            var next = new System.Collections.Generic.List<ObjectReference>();
+            foreach (ObjectReference from in frontier)
+            {
+                foreach (ObjectDependency d in edgesOf(symbols, options.Direction, options.DependencyTypeFilter, from))
+                {
+                    FSharpOption<ObjectReference> resolved = symbols.IdReference(d.Reference);
+                    ObjectReference target = resolved is null ? d.Reference : resolved.Value;
+                    if (next.Contains(target))
+                    {
+                        types[target] = types[target].Add(d.UsageType);
+                    }
+                    else if (seen.Add(target))
+                    {
+                        next.Add(target);
+                        order.Add(target);
+                        types[target] = SetModule.Singleton(d.UsageType);
+                    }
+                    else
+                    {
+                        cycles++;
+                    }
+                }
+            }
+            if (next.Count > 0) depthReached = depth;
+            frontier = next;
+        }
+        var deps = ListModule.OfSeq(System.Linq.Enumerable.Select(order, r => Tuple.Create(r, types[r])));
+        return FSharpResult<ObjectDependencyQueryResult, ObjectDependencyQueryError>.NewOk(new ObjectDependencyQueryResult(deps, cycles, depthReached));
     }
 
     /// <summary>

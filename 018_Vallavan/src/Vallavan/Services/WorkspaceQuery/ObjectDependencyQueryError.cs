@@ -34,10 +34,10 @@ public abstract class ObjectDependencyQueryError : IEquatable<ObjectDependencyQu
 	{
 	}
 
-	internal object __DebugDisplay() => PrintfModule.PrintFormatToString<FSharpFunc<ObjectDependencyQueryError, string>>(
+	internal object __DebugDisplay() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ObjectDependencyQueryError, string>>(
 		new PrintfFormat<FSharpFunc<ObjectDependencyQueryError, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
 
-	public override string ToString() => PrintfModule.PrintFormatToString<FSharpFunc<ObjectDependencyQueryError, string>>(
+	public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ObjectDependencyQueryError, string>>(
 		new PrintfFormat<FSharpFunc<ObjectDependencyQueryError, string>, Unit, string, string, ObjectDependencyQueryError>("%+A")).Invoke(this);
 
 	public int CompareTo(ObjectDependencyQueryError obj)

@@ -17,7 +17,7 @@ namespace Vallavan.Services.WorkspaceQuery {
 [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Module)]
 internal static partial class ObjectFilterMatch {
   /// One regex per filter value.
-  internal static global::System.Collections.Concurrent.ConcurrentDictionary<string, Regex> regexes => ComparisonHelpers.WorkspaceQueryPatterns.CompiledPatterns;
+  internal static global::System.Collections.Concurrent.ConcurrentDictionary<string, Regex> regexes => global::ReloadWorkspaceTasks.WorkspaceQueryPatterns.CompiledPatterns;
   [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 1 })]
   internal static Regex regexOf(ObjectFilter filter, string pattern) {
     // When the cache grows past 256 entries it is emptied wholesale rather than evicting entries
@@ -48,6 +48,16 @@ internal static partial class ObjectFilterMatch {
           return false;
       }
     }
+  }
+  /// An object passes when the filter accepts its id and name; name patterns go through the shared regex cache.
+  /// An object without an id can pass only on its name.
+  internal static bool acceptsObject(ObjectFilter filter, FSharpOption<int> id, string name) {
+    if (id == null) return acceptsName(filter, filter, name);
+    return filter.Accept(id.Value, name, FSharpOption<FSharpFunc<string, Regex>>.Some(new ObjectFilterMatch.RegexLookup(filter)));
+  }
+  /// A member has no id: only the name patterns of the filter can accept it.
+  internal static bool acceptsMember(ObjectFilter filter, string name) {
+    return acceptsName(filter, filter, name);
   }
   [global::System.Serializable()]
   internal sealed class RegexCreator {

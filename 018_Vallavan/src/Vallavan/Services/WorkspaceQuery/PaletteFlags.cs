@@ -14,7 +14,7 @@ public static class PaletteFlags
     /// The alias pairs come straight from the shared query patterns, so a change there changes
     /// every consumer of this list.
     /// </summary>
-    public static FSharpList<Tuple<string, string>> isWords => ComparisonHelpers.WorkspaceQueryPatterns.Aliases;
+    public static FSharpList<Tuple<string, string>> isWords => global::ReloadWorkspaceTasks.WorkspaceQueryPatterns.Aliases;
 
     /// <summary>
     /// An absent value yields no token; a present one is trimmed and lower-cased, so " Card " under

@@ -24,9 +24,9 @@ public static class PaletteMemberIndex {
   /// The query pattern used to pull every member row rather than a name-filtered subset; member
   /// selection is left to the kind whitelist.
   /// </summary>
-  internal static Regex matchAll => ComparisonHelpers.WorkspaceQueryPatterns.WhitespacePattern;
+  internal static Regex matchAll => global::ReloadWorkspaceTasks.WorkspaceQueryPatterns.WhitespacePattern;
   /// The member-library kind whitelist.
-  internal static FSharpList<global::Vallavan.Index.SymbolKind> memberKinds => ComparisonHelpers.WorkspaceQueryPatterns.SymbolKinds;
+  internal static FSharpList<global::Vallavan.Index.SymbolKind> memberKinds => global::ReloadWorkspaceTasks.WorkspaceQueryPatterns.SymbolKinds;
   /// <summary>
   /// Maps a member row to its plural group name and singular label. Tag 11 rows split three ways by
   /// flags, publisher checked first, so a row carrying both flags is labelled as a publisher. Any
@@ -35,10 +35,10 @@ public static class PaletteMemberIndex {
   internal static global::System.ValueTuple<string, string> describe(SymbolsQuery.SymbolsQueryResult result) {
     switch (result.kind.Tag) {
       case 11: {
-          if (result.flags.cgv) {
+          if (result.flags.isEventPublisher) {
             return new global::System.ValueTuple<string, string>("EventPublishers", "event publisher");
           }
-          if (result.flags.cgw) {
+          if (result.flags.isEventSubscriber) {
             return new global::System.ValueTuple<string, string>("EventSubscribers", "event subscriber");
           }
           return new global::System.ValueTuple<string, string>("Procedures", "procedure");
@@ -115,7 +115,7 @@ public static class PaletteMemberIndex {
                 PrismPathStep step = steps.TailOrNull.HeadOrDefault;
                 if (step.Kind == PrismPathStepKind.Name) {
                   if (step.Value is PrismPathStepValue.Name stepName) {
-                    line = stepName.Name + " :: " + name;
+                    line = stepName.Value + " :: " + name;
                   }
                 }
               }
@@ -128,7 +128,7 @@ public static class PaletteMemberIndex {
                 // extension rather than a direct Name comparison.
                 if (!PrismPathStepKindExtension.__ne442bfcca69111e702d734a3(step.Kind)) {
                   if (step.Value is PrismPathStepValue.Name stepName) {
-                    line = stepName.Name + " :: " + name;
+                    line = stepName.Value + " :: " + name;
                   }
                 }
               }

@@ -159,7 +159,7 @@ public static partial class PaletteMemberSearch
         sorted.Sort((a, b) => a.hitScore != b.hitScore ? b.hitScore.CompareTo(a.hitScore) : a.hitMember.memberName.Length != b.hitMember.memberName.Length ? a.hitMember.memberName.Length.CompareTo(b.hitMember.memberName.Length) : string.CompareOrdinal(a.hitMember.memberObject.objectName, b.hitMember.memberObject.objectName));
         // Ordering by segment start and then concatenating yields ascending indices, because each
         // segment records its matches in position order.
-        var idx = collect ? matchedIndices.ToArray().OrderBy(segment => segment.Item1).SelectMany(segment => segment.Item2).ToArray() : Array.Empty<int>();
+        var idx = collect ? matchedIndices.ToArray().OrderBy(segment => segment.Item1).SelectMany(segment => segment.Item2).ToArray() : System.Array.Empty<int>();
         return (ListModule.OfSeq(sorted.Take(limit)), matched.contents, idx);
     }
 }

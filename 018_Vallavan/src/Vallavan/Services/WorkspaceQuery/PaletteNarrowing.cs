@@ -10,7 +10,7 @@ namespace Vallavan.Services.WorkspaceQuery;
 /// index, and producing that narrowing — on the server and, mirrored, on the client.
 public static partial class PaletteNarrowing
 {
-    internal static Regex whitespace => ComparisonHelpers.WorkspaceQueryPatterns.TrailingPattern;
+    internal static Regex whitespace => global::ReloadWorkspaceTasks.WorkspaceQueryPatterns.TrailingPattern;
 
     /// <summary>
     /// Parse cases tagged 0 and 1 count as fuzzy; every other parsed form is treated as not fuzzy.

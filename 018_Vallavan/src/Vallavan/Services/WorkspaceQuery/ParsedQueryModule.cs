@@ -29,7 +29,7 @@ public static class ParsedQueryModule
         {
             var keyword = tupledArg.Item1;
             var objType = tupledArg.Item2;
-            return String.Equals(keyword, lower);
+            return string.Equals(keyword, lower);
         }),
         typeWords);
     // In F# a null option means None.
@@ -39,6 +39,27 @@ public static class ParsedQueryModule
   internal static Regex typeQualified => WorkspaceQueryPatterns.IdentifierPattern;
 
   internal static Regex idList => WorkspaceQueryPatterns.QualifiedNamePattern;
+
+  /// <summary>True for text in object-filter syntax ("Cust*", "50000..50099", "18|27", "&lt;&gt;18").</summary>
+  internal static bool isStructured(string text) => WorkspaceQueryPatterns.StructuredPattern.IsMatch(text);
+
+  /// <summary>
+  /// A palette query: a leading type word ("table cust", "cu:80", "t18") restricts the rest to that object type;
+  /// otherwise the whole text is parsed as it stands.
+  /// </summary>
+  public static ParsedQuery parse(string text)
+  {
+    var t = (text ?? "").Trim();
+    var m = typeQualified.Match(t);
+    if (m.Success)
+    {
+      var rest = m.Groups["rest"].Value.Trim();
+      var objectType = ResolveObjectType(m.Groups["word"].Value, rest);
+      if (objectType != null)
+        return ParsedQuery.NewOfType(objectType.Value, parseRest(rest), parseRest(t));
+    }
+    return parseRest(t);
+  }
 
   /// <summary>
   /// The order of checks matters. Quoted text is taken literally before any pattern test, and id
@@ -151,7 +172,7 @@ public static class ParsedQueryModule
         {
             var keyword = tupledArg.Item1;
             var objType = tupledArg.Item2;
-            return String.Equals(keyword, lower);
+            return string.Equals(keyword, lower);
         }),
         typeWords);
     if (qualified != null)
@@ -166,7 +187,7 @@ public static class ParsedQueryModule
           {
               var keyword = tupledArg.Item1;
               var objType = tupledArg.Item2;
-              return String.Equals(keyword, lower);
+              return string.Equals(keyword, lower);
           }),
           letterOnlyTypeWords);
       if (bare == null)

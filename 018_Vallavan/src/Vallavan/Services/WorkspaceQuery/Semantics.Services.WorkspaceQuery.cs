@@ -403,7 +403,7 @@ namespace Vallavan.Services.WorkspaceQuery
 							// ComparisonHelpers.SourceRangeComparer.CompareRanges, so the order
 							// among ranges that cover the same text depends on that method, not on
 							// this one.
-							return ComparisonHelpers.SourceRangeComparer.CompareRanges(this, obj, null);
+							return global::ReloadWorkspaceTasks.SourceRangeComparer.CompareRanges(this, obj, null);
 						}
 					}
 				}
@@ -468,7 +468,7 @@ namespace Vallavan.Services.WorkspaceQuery
 							// CompareTo hands them to CompareRanges. Two ranges with equal offsets
 							// can therefore sort differently depending on which overload a sort
 							// calls.
-							return ComparisonHelpers.SourceRangeComparer.CompareRangeBounds(this, obj0, null);
+							return global::ReloadWorkspaceTasks.SourceRangeComparer.CompareRangeBounds(this, obj0, null);
 						}
 					}
 				}

@@ -41,7 +41,7 @@ public static partial class SourceQuery
         // produce a name reference, never an id reference.
         if (path.First.Value is PrismPathStepValue.Name nameValue)
         {
-            var name = nameValue.Name;
+            var name = nameValue.Value;
             switch (path.First.Kind)
             {
                 case PrismPathStepKind.Codeunit:
@@ -58,7 +58,7 @@ public static partial class SourceQuery
                     return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.MenuSuite, Reference.NewNameReference(name)));
                 case PrismPathStepKind.Query:
                     return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Query, Reference.NewNameReference(name)));
-                case PrismPathStepKind.Xmlport:
+                case PrismPathStepKind.XmlPort:
                     return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.XmlPort, Reference.NewNameReference(name)));
                 case PrismPathStepKind.Dataport:
                     return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Dataport, Reference.NewNameReference(name)));

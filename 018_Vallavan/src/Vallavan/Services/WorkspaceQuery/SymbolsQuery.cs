@@ -18,25 +18,116 @@ namespace Vallavan.Services.WorkspaceQuery;
 [CompilationMapping(SourceConstructFlags.Module)]
 public static partial class SymbolsQuery
 {
+    /// <summary>An ObsoleteState property value ("No", "Pending", "PendingMove", "Moved", "Removed"), any case.</summary>
+    internal static FSharpValueOption<ObsoleteState> cgf(string text)
+    {
+        switch ((text ?? "").Trim().ToLowerInvariant())
+        {
+            case "no": return FSharpValueOption<ObsoleteState>.NewValueSome(ObsoleteState.No);
+            case "pending": return FSharpValueOption<ObsoleteState>.NewValueSome(ObsoleteState.Pending);
+            case "pendingmove": return FSharpValueOption<ObsoleteState>.NewValueSome(ObsoleteState.PendingMove);
+            case "moved": return FSharpValueOption<ObsoleteState>.NewValueSome(ObsoleteState.Moved);
+            case "removed": return FSharpValueOption<ObsoleteState>.NewValueSome(ObsoleteState.Removed);
+            default: return FSharpValueOption<ObsoleteState>.ValueNone;
+        }
+    }
+
+    /// <summary>Kind equality, for the kind filters.</summary>
+    internal static bool cgh(SymbolKind a, SymbolKind b) => a.Equals(b);
+
+    internal static bool cgk(SymbolKind a, SymbolKind b) => a.Equals(b);
+
+    /// <summary>The Prism Path step kind of a C/AL object type.</summary>
+    internal static PrismPathStepKind objectStepKind(ObjectType t) => t switch
+    {
+        ObjectType.Table => PrismPathStepKind.Table,
+        ObjectType.Form => PrismPathStepKind.Form,
+        ObjectType.Page => PrismPathStepKind.Page,
+        ObjectType.Report => PrismPathStepKind.Report,
+        ObjectType.MenuSuite => PrismPathStepKind.MenuSuite,
+        ObjectType.Query => PrismPathStepKind.Query,
+        ObjectType.XmlPort => PrismPathStepKind.XmlPort,
+        ObjectType.Dataport => PrismPathStepKind.Dataport,
+        _ => PrismPathStepKind.Codeunit,
+    };
+
     /// <summary>
-    /// Each ObjectReference tag maps to an object type. Tag 0 and any tag outside 1 to 8 both give
-    /// Table, so an unknown reference kind is reported as a table and does not throw.
+    /// Every object of the index and its fields, keys, variables, procedures, triggers and events that pass the
+    /// options: the object-name regex, the id ranges and the version-list regex pick objects; the kinds (none = all)
+    /// and the query regex (on the symbol's name) pick symbols. Objects come in scan order, each object before its members.
+    /// </summary>
+    public static System.Collections.Generic.IEnumerable<SymbolsQueryResult> run(SymbolsQueryOptions options)
+    {
+        WorkspaceSymbolIndex symbols = options.Symbols;
+        bool allKinds = options.Kinds.IsEmpty;
+        bool wantMembers = allKinds || ListModule.Exists(NonObjectKindPredicate.Instance, options.Kinds);
+        foreach (Vallavan.Syntax.ObjectDescriptor d in symbols.Scan)
+        {
+            ObjectReference oref = d.Reference;
+            FSharpOption<ObjectIndexNode<Unit>> found = symbols.Lookup(oref);
+            if (found is null) continue;
+            ObjectIndexNode<Unit> node = found.Value;
+            string objectName = string.IsNullOrEmpty(node.Name) ? d.Name : node.Name;
+            FSharpOption<ObjectReference> idRef = symbols.IdReference(oref);
+            FSharpOption<int> objectId = idRef?.Value.Reference is Reference.IdReference id ? FSharpOption<int>.Some(id.Item) : null;
+            if (options.ObjectNameFilter != null && !options.ObjectNameFilter.Value.IsMatch(objectName ?? "")) continue;
+            if (!options.ObjectIdRanges.IsEmpty && (objectId is null || !ListModule.Exists(new ObjectIdRangeMatcher(objectId.Value), options.ObjectIdRanges))) continue;
+            if (options.ObjectVersionListFilter != null)
+            {
+                FSharpOption<string> versionList = rawProperty(node, "Version List");
+                if (versionList is null || !options.ObjectVersionListFilter.Value.IsMatch(versionList.Value)) continue;
+            }
+            ObjectType objectType = objectTypeOfRef(oref);
+            SymbolsQueryFlags objFlags = objectFlags(node);
+            PrismPath objPath = PrismPath.Object(objectStepKind(objectType), objectName ?? "");
+            SymbolKind objKind = symbolKindOfObjectType(objectType);
+            if ((allKinds || AnyKindMatches(objKind, 0, options.Kinds)) && options.Query.IsMatch(objectName ?? ""))
+                yield return new SymbolsQueryResult(oref, objectName, objectType, objectId, objKind, objectName, objPath,
+                    FSharpValueOption<string>.ValueNone, objFlags, FSharpValueOption<SymbolDeclaration>.ValueNone);
+            if (!wantMembers) continue;
+            var members = new System.Collections.Generic.List<Tuple<object, SymbolKind, PrismPathStepKind>>();
+            foreach (var m in node.Fields) members.Add(Tuple.Create((object)m, SymbolKind.Field, PrismPathStepKind.Field));
+            foreach (var m in node.Keys) members.Add(Tuple.Create((object)m, SymbolKind.Key, PrismPathStepKind.Key));
+            foreach (var m in node.Variables) members.Add(Tuple.Create((object)m, SymbolKind.Variable, PrismPathStepKind.Variable));
+            foreach (var m in node.Procedures) members.Add(Tuple.Create((object)m, SymbolKind.Procedure, PrismPathStepKind.Procedure));
+            foreach (var m in node.Triggers) members.Add(Tuple.Create((object)m, SymbolKind.Trigger, PrismPathStepKind.Trigger));
+            foreach (var m in node.Events) members.Add(Tuple.Create((object)m, SymbolKind.Event, PrismPathStepKind.Event));
+            foreach (var (m, kind, stepKind) in members)
+            {
+                if (!allKinds && !AnyKindMatches(kind, 0, options.Kinds)) continue;
+                string name = memberName(m);
+                if (string.IsNullOrEmpty(name) || !options.Query.IsMatch(name)) continue;
+                yield return new SymbolsQueryResult(oref, objectName, objectType, objectId, kind, name,
+                    AppendPathStep(objPath, m, stepKind, name), FSharpValueOption<string>.NewValueSome(name),
+                    memberFlags(m, objFlags), declarationOf(m));
+            }
+        }
+    }
+
+    /// <summary>Reads the properties an object node was indexed with (the first one of a name wins).</summary>
+    internal sealed class ObjectProperties
+    {
+        private readonly ObjectIndexNode<Unit> node;
+        private ObjectProperties(ObjectIndexNode<Unit> node) { this.node = node; }
+        internal static ObjectProperties Of(ObjectIndexNode<Unit> node) => new ObjectProperties(node);
+
+        internal FSharpOption<string> TryFindStringProperty(string name)
+        {
+            foreach (ObjectIndexNode.PropertyIndexNode<Unit> p in node.Properties)
+            {
+                FSharpOption<string> value = Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetStringProperty(p.node, name);
+                if (value != null) return value;
+            }
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// The object type a reference names.
     /// </summary>
     internal static ObjectType objectTypeOfRef(ObjectReference oref)
     {
-        switch (oref.Tag)
-        {
-            case 1: return ObjectType.Form;
-            case 2: return ObjectType.Page;
-            case 3: return ObjectType.Report;
-            case 4: return ObjectType.Codeunit;
-            case 5: return ObjectType.Dataport;
-            case 6: return ObjectType.XmlPort;
-            case 7: return ObjectType.MenuSuite;
-            case 8: return ObjectType.Query;
-            case 0:
-            default: return ObjectType.Table;
-        }
+        return oref.Type;
     }
 
     /// <summary>
@@ -92,8 +183,8 @@ public static partial class SymbolsQuery
     {
         switch (node)
         {
-            case IDeclarationIndexNode<Unit> node2: return node2.Identifier.Format();
-            case EventIndexNode<Unit> n: return n.Identifier2.Format();
+            case ObjectIndexNode.IDeclarationIndexNode<Unit> node2: return node2.Identifier.Name;
+            case ObjectIndexNode.EventIndexNode<Unit> n: return n.id2.Name;
             default: return "";
         }
     }
@@ -107,7 +198,7 @@ public static partial class SymbolsQuery
     {
         switch (m)
         {
-            case ProcedureIndexNode<Unit> node:
+            case ObjectIndexNode.ProcedureIndexNode<Unit> node:
                 return new SymbolsQueryFlags(
                     node.IsEventPublisher,
                     node.IsEventSubscriber,
@@ -132,13 +223,13 @@ public static partial class SymbolsQuery
     {
         switch (m)
         {
-            case FieldIndexNode<Unit> f:
+            case ObjectIndexNode.FieldIndexNode<Unit> f:
                 return FSharpValueOption<SymbolDeclaration>.NewValueSome(SymbolDeclaration.NewField(f));
 
-            case ProcedureIndexNode<Unit> p:
+            case ObjectIndexNode.ProcedureIndexNode<Unit> p:
                 return FSharpValueOption<SymbolDeclaration>.NewValueSome(SymbolDeclaration.NewProcedure(p));
 
-            case EventIndexNode<Unit> e:
+            case ObjectIndexNode.EventIndexNode<Unit> e:
                 return FSharpValueOption<SymbolDeclaration>.NewValueSome(SymbolDeclaration.NewEvent(e));
 
             default:
@@ -151,7 +242,7 @@ public static partial class SymbolsQuery
     /// </summary>
     internal static FSharpOption<string> tryObjectProperty(ObjectIndexNode<Unit> node, string name)
     {
-        FSharpOption<string> rawOption = IndexExtensions.Properties(node).TryFindStringProperty(name);
+        FSharpOption<string> rawOption = ObjectProperties.Of(node).TryFindStringProperty(name);
 
         if (rawOption == null)
             return null;
@@ -173,7 +264,7 @@ public static partial class SymbolsQuery
     /// </summary>
     internal static FSharpOption<string> rawProperty(ObjectIndexNode<Unit> node, string name)
     {
-        return IndexExtensions.Properties(node).TryFindStringProperty(name);
+        return ObjectProperties.Of(node).TryFindStringProperty(name);
     }
 
     /// <summary>
@@ -182,7 +273,7 @@ public static partial class SymbolsQuery
     /// </summary>
     internal static bool boolProperty(ObjectIndexNode<Unit> node, string name, string expected)
     {
-        FSharpOption<string> val = IndexExtensions.Properties(node).TryFindStringProperty(name);
+        FSharpOption<string> val = ObjectProperties.Of(node).TryFindStringProperty(name);
 
         if (val == null)
             return false;
@@ -198,7 +289,7 @@ public static partial class SymbolsQuery
     {
         bool isEventPublisher = false, isEventSubscriber = false, isLocal = false;
 
-        FSharpOption<string> rawOption = IndexExtensions.Properties(node).TryFindStringProperty("ObsoleteState");
+        FSharpOption<string> rawOption = ObjectProperties.Of(node).TryFindStringProperty("ObsoleteState");
 
         FSharpOption<ObsoleteState> obsRaw = rawOption != null
             ? ObsoleteStateParser.Instance.Invoke(rawOption.Value)
@@ -223,17 +314,17 @@ public static partial class SymbolsQuery
         // The flag is true only for UseRequestPage=No, so a missing property means the object has
         // a request page.
         bool hasNoRequestPage = boolProperty(node, "UseRequestPage", "No");
-        FSharpOption<string> verListRaw = IndexExtensions.Properties(node).TryFindStringProperty("Version List");
+        FSharpOption<string> verListRaw = ObjectProperties.Of(node).TryFindStringProperty("Version List");
 
-        FSharpOption<VersionList.VersionList> parsedVersionList = verListRaw != null
-            ? FSharpOption<VersionList.VersionList>.Some(VersionList.tokenize(verListRaw.Value))
+        FSharpOption<VersionList.ParsedVersionList> parsedVersionList = verListRaw != null
+            ? FSharpOption<VersionList.ParsedVersionList>.Some(VersionList.tokenize(verListRaw.Value))
             : null;
 
         // A version list that tokenizes to an empty tag list is stored as None, so callers never
         // see an empty list. A property that is present but tokenizes to nothing reads the same as
         // one that is absent.
-        FSharpOption<VersionList.VersionList> versionList = parsedVersionList != null && parsedVersionList.Value.Tags.TailOrNull != null
-            ? FSharpOption<VersionList.VersionList>.Some(parsedVersionList.Value)
+        FSharpOption<VersionList.ParsedVersionList> versionList = parsedVersionList != null && parsedVersionList.Value.Tags.TailOrNull != null
+            ? FSharpOption<VersionList.ParsedVersionList>.Some(parsedVersionList.Value)
             : null;
 
         return new SymbolsQueryFlags(isEventPublisher, isEventSubscriber, isLocal, obsoleteState, subType, pageType, isProcessingOnly, isGlobalTable, isSingleInstance, hasNoRequestPage, versionList);
@@ -301,8 +392,8 @@ public static partial class SymbolsQuery
     {
         switch (m)
         {
-            case EventIndexNode<Unit> e:
-                PrismPath pathWithEvent = objPath.Add(PrismPathStepKind.Event, e.Identifier1.Format());
+            case ObjectIndexNode.EventIndexNode<Unit> e:
+                PrismPath pathWithEvent = objPath.Add(PrismPathStepKind.Event, e.id1.Name);
 
                 return pathWithEvent.Add(stepKind, n);
 
@@ -457,7 +548,7 @@ public static partial class SymbolsQuery
         internal bool hasNoRequestPage;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal FSharpOption<VersionList.VersionList> versionList;
+        internal FSharpOption<VersionList.ParsedVersionList> versionList;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
         public bool IsEventPublisher
@@ -560,7 +651,7 @@ public static partial class SymbolsQuery
         }
 
         [CompilationMapping(SourceConstructFlags.Field, 10)]
-        public FSharpOption<VersionList.VersionList> VersionList
+        public FSharpOption<VersionList.ParsedVersionList> VersionList
         {
             [DebuggerNonUserCode]
             get
@@ -570,7 +661,7 @@ public static partial class SymbolsQuery
         }
 
         [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(SymbolsQueryFlags))]
-        public SymbolsQueryFlags(bool isEventPublisher, bool isEventSubscriber, bool isLocal, FSharpOption<ObsoleteState> obsoleteState, FSharpOption<string> subType, FSharpOption<string> pageType, bool isProcessingOnly, bool isGlobalTable, bool isSingleInstance, bool hasNoRequestPage, FSharpOption<VersionList.VersionList> versionList)
+        public SymbolsQueryFlags(bool isEventPublisher, bool isEventSubscriber, bool isLocal, FSharpOption<ObsoleteState> obsoleteState, FSharpOption<string> subType, FSharpOption<string> pageType, bool isProcessingOnly, bool isGlobalTable, bool isSingleInstance, bool hasNoRequestPage, FSharpOption<VersionList.ParsedVersionList> versionList)
         {
             this.isEventPublisher = isEventPublisher;
             this.isEventSubscriber = isEventSubscriber;
@@ -611,7 +702,7 @@ public static partial class SymbolsQuery
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         [DebuggerNonUserCode]
-        public static SymbolDeclaration NewField(FieldIndexNode<Unit> item)
+        public static SymbolDeclaration NewField(ObjectIndexNode.FieldIndexNode<Unit> item)
         {
             return new Field(item);
         }
@@ -629,7 +720,7 @@ public static partial class SymbolsQuery
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         [DebuggerNonUserCode]
-        public static SymbolDeclaration NewProcedure(ProcedureIndexNode<Unit> item)
+        public static SymbolDeclaration NewProcedure(ObjectIndexNode.ProcedureIndexNode<Unit> item)
         {
             return new Procedure(item);
         }
@@ -647,7 +738,7 @@ public static partial class SymbolsQuery
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
         [DebuggerNonUserCode]
-        public static SymbolDeclaration NewEvent(EventIndexNode<Unit> item)
+        public static SymbolDeclaration NewEvent(ObjectIndexNode.EventIndexNode<Unit> item)
         {
             return new Event(item);
         }
@@ -706,11 +797,11 @@ public static partial class SymbolsQuery
         public class Field : SymbolDeclaration
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly FieldIndexNode<Unit> item;
+            internal readonly ObjectIndexNode.FieldIndexNode<Unit> item;
 
             [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(SymbolDeclaration))]
             [DebuggerNonUserCode]
-            internal Field(FieldIndexNode<Unit> item)
+            internal Field(ObjectIndexNode.FieldIndexNode<Unit> item)
                 : base()
             {
                 this.item = item;
@@ -718,7 +809,7 @@ public static partial class SymbolsQuery
 
             [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
             [DebuggerNonUserCode]
-            public FieldIndexNode<Unit> Item
+            public ObjectIndexNode.FieldIndexNode<Unit> Item
             {
                 [DebuggerNonUserCode]
                 get
@@ -735,11 +826,11 @@ public static partial class SymbolsQuery
         public class Procedure : SymbolDeclaration
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ProcedureIndexNode<Unit> item;
+            internal readonly ObjectIndexNode.ProcedureIndexNode<Unit> item;
 
             [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(SymbolDeclaration))]
             [DebuggerNonUserCode]
-            internal Procedure(ProcedureIndexNode<Unit> item)
+            internal Procedure(ObjectIndexNode.ProcedureIndexNode<Unit> item)
                 : base()
             {
                 this.item = item;
@@ -747,7 +838,7 @@ public static partial class SymbolsQuery
 
             [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             [DebuggerNonUserCode]
-            public ProcedureIndexNode<Unit> Item
+            public ObjectIndexNode.ProcedureIndexNode<Unit> Item
             {
                 [DebuggerNonUserCode]
                 get
@@ -764,11 +855,11 @@ public static partial class SymbolsQuery
         public class Event : SymbolDeclaration
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly EventIndexNode<Unit> item;
+            internal readonly ObjectIndexNode.EventIndexNode<Unit> item;
 
             [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(SymbolDeclaration))]
             [DebuggerNonUserCode]
-            internal Event(EventIndexNode<Unit> item)
+            internal Event(ObjectIndexNode.EventIndexNode<Unit> item)
                 : base()
             {
                 this.item = item;
@@ -776,7 +867,7 @@ public static partial class SymbolsQuery
 
             [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
             [DebuggerNonUserCode]
-            public EventIndexNode<Unit> Item
+            public ObjectIndexNode.EventIndexNode<Unit> Item
             {
                 [DebuggerNonUserCode]
                 get
@@ -801,7 +892,7 @@ public static partial class SymbolsQuery
 
             [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
             [DebuggerNonUserCode]
-            public FieldIndexNode<Unit> Item
+            public ObjectIndexNode.FieldIndexNode<Unit> Item
             {
                 [DebuggerNonUserCode]
                 get
@@ -826,7 +917,7 @@ public static partial class SymbolsQuery
 
             [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             [DebuggerNonUserCode]
-            public ProcedureIndexNode<Unit> Item
+            public ObjectIndexNode.ProcedureIndexNode<Unit> Item
             {
                 [DebuggerNonUserCode]
                 get
@@ -851,7 +942,7 @@ public static partial class SymbolsQuery
 
             [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
             [DebuggerNonUserCode]
-            public EventIndexNode<Unit> Item
+            public ObjectIndexNode.EventIndexNode<Unit> Item
             {
                 [DebuggerNonUserCode]
                 get
@@ -1069,7 +1160,7 @@ public static partial class SymbolsQuery
                 FSharpOption<string> resolvedName = NodePathContextBuilder.dataItemNameOrTableName(symbols, dataItem.DeclaredName, table);
                 string name = resolvedName != null ? resolvedName.Value : table.Format;
 
-                stepOpt = FSharpOption<Tuple<PrismPathStepKind, string>>.Some(Tuple.Create(PrismPathStepKind.Member, name));
+                stepOpt = FSharpOption<Tuple<PrismPathStepKind, string>>.Some(Tuple.Create(PrismPathStepKind.DataItem, name));
             }
             else if (step.IsUnaddressable)
             {
@@ -1163,7 +1254,7 @@ public static partial class SymbolsQuery
     }
 
     [Serializable]
-    internal sealed class TriggerNameFilter : FSharpFunc<TriggerIndexNode<Unit>, bool>
+    internal sealed class TriggerNameFilter : FSharpFunc<ObjectIndexNode.TriggerIndexNode<Unit>, bool>
     {
         public SymbolsQueryOptions opts;
         public bool objVersionListOk;
@@ -1180,9 +1271,9 @@ public static partial class SymbolsQuery
         /// the version-list check. The second case keeps the object's triggers even when the query
         /// does not match.
         /// </summary>
-        public override bool Invoke(TriggerIndexNode<Unit> t)
+        public override bool Invoke(ObjectIndexNode.TriggerIndexNode<Unit> t)
         {
-            if (opts.queryPattern.IsMatch(((IDeclarationIndexNode<Unit>)t).Identifier.Format()))
+            if (opts.queryPattern.IsMatch(((ObjectIndexNode.IDeclarationIndexNode<Unit>)t).Identifier.Name))
                 return true;
 
             return objVersionListOk;

@@ -61,7 +61,7 @@ public sealed class PaletteCompletion : IEquatable<PaletteCompletion>, IComparab
 
     public override string ToString()
     {
-        return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<PaletteCompletion, string>, Unit, string, string, PaletteCompletion>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<PaletteCompletion, string>, Unit, string, string, PaletteCompletion>("%+A")).Invoke(this);
     }
 
     public int CompareTo(PaletteCompletion obj)
@@ -364,7 +364,7 @@ public sealed class CandidateObjectOptions
 
     public override string ToString()
     {
-        return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<CandidateObjectOptions, string>, Unit, string, string, CandidateObjectOptions>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<CandidateObjectOptions, string>, Unit, string, string, CandidateObjectOptions>("%+A")).Invoke(this);
     }
 }
 
@@ -446,7 +446,7 @@ public sealed class UsagesQueryOptions
 
     public override string ToString()
     {
-        return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<UsagesQueryOptions, string>, Unit, string, string, UsagesQueryOptions>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<UsagesQueryOptions, string>, Unit, string, string, UsagesQueryOptions>("%+A")).Invoke(this);
     }
 }
 
@@ -489,7 +489,7 @@ public sealed class UsagesQuerySkippedObject
 
     public override string ToString()
     {
-        return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<UsagesQuerySkippedObject, string>, Unit, string, string, UsagesQuerySkippedObject>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<UsagesQuerySkippedObject, string>, Unit, string, string, UsagesQuerySkippedObject>("%+A")).Invoke(this);
     }
 }
 
@@ -532,6 +532,6 @@ public sealed class UsagesQueryResult
 
     public override string ToString()
     {
-        return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<UsagesQueryResult, string>, Unit, string, string, UsagesQueryResult>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<UsagesQueryResult, string>, Unit, string, string, UsagesQueryResult>("%+A")).Invoke(this);
     }
 }

@@ -25,6 +25,18 @@ namespace Vallavan.Workspace.Recorder
     }
 
     /// <summary>
+    /// The value of the named attribute, or null when the element lacks it.
+    /// </summary>
+    internal static string getAttributeValueOrNull(string name, XElement element) =>
+      attributeValueOrNull(element.Attribute(name));
+
+    /// <summary>
+    /// A directory element: its name attribute and its contents, read recursively.
+    /// </summary>
+    public static DataTypes.Directory ParseDirectory(XElement element) =>
+      new DataTypes.Directory(getAttributeValueOrNull("name", element), ParseDirectoryContents(element.Elements()));
+
+    /// <summary>
     /// Unknown element names yield null, which F# reads as None, so Choose in
     /// ParseDirectoryContents drops them and never fails on them.
     /// </summary>

@@ -13,6 +13,17 @@ public static partial class PathTools
     internal static ReadOnlyMemory<char> invalidFileNameChars { get; } =
         new (Path.GetInvalidFileNameChars ());
 
+    /// <summary>Each invalid character becomes an underscore.</summary>
+    internal static string AsValid (ReadOnlySpan<char> name, ReadOnlySpan<char> invalidChars)
+    {
+        var chars = name.ToArray ();
+        for (var i = 0; i < chars.Length; i++)
+        {
+            if (invalidChars.IndexOf (chars[i]) >= 0) { chars[i] = '_'; }
+        }
+        return new string (chars);
+    }
+
     public static string AsValidFileName (ReadOnlySpan<char> name) =>
         AsValid (name, invalidFileNameChars.Span);
 

@@ -18,6 +18,12 @@ namespace Vallavan.Workspace.Recorder
       } else return result;
     }
 
+    /// <summary>
+    /// A recorded absolute path, re-rooted inside the played workspace: "C:\\a\\b" becomes "&lt;workspaceDir&gt;/C/a/b".
+    /// </summary>
+    internal static string mapUri(string workspaceDir, string path) =>
+      System.IO.Path.Combine(workspaceDir, PathTools.AsVirtualPath(path));
+
     [Serializable]
     internal sealed class WorkspacePathQualifier : FSharpFunc<string, string>
     {

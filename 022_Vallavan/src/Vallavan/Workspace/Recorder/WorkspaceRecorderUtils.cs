@@ -11,6 +11,10 @@ namespace Vallavan.Workspace.Recorder;
 public static partial class WorkspaceRecorderUtils
 {
 
+    /// <summary>The full path of <paramref name="relative"/> taken from <paramref name="directory"/>.</summary>
+    internal static string pathCombine (string directory, string relative) =>
+        Path.GetFullPath (Path.Combine (directory, relative));
+
     public static FSharpValueOption<string> ResolvePathRelativeToAppJsonDirectory (string appJsonDirectory, string packageCachePath)
     {
         // Null, empty or whitespace cache paths mean no cache folder, not the manifest directory.

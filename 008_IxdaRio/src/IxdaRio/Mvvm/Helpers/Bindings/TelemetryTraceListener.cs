@@ -16,7 +16,7 @@ internal sealed class TelemetryTraceListener(Predicate<string> filter) : TraceLi
         {
             // The activity ends when it is disposed at the end of this block and carries only the
             // message tag.
-            using var activity = OpenTelemetry.activitySource.StartActivity(
+            using var activity = PrismTelemetry.activitySource.StartActivity(
                 name: "Binding error",
                 kind: ActivityKind.Internal
             );

@@ -9,3 +9,10 @@ public interface IComputationViewModel<out T> : INotifyPropertyChanged
     /// </summary>
     T Value { get; }
 }
+
+/// <summary>
+/// A computation view model seen without its value type.
+/// </summary>
+public interface IComputationViewModel : INotifyPropertyChanged
+{
+}

@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using Vallavan.Service;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Input;

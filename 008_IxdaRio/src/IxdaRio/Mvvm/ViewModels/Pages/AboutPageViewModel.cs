@@ -2,7 +2,6 @@ using System;
 
 using CommunityToolkit.Mvvm.Input;
 
-using Vallavan.Site;
 
 namespace IxdaRio.Mvvm.ViewModels.Pages;
 

@@ -105,6 +105,9 @@ namespace IxdaRio.Mvvm.ViewModels.Windows
 
         public bool CanRemove => _installed.IsLicensed;
 
+        /// <summary>Whether a stored earlier key checked as one that can be restored.</summary>
+        public bool HasPrevious => _previous is not null;
+
         /// <summary>
         /// The previous card and the restore menu item are exclusive: the card only when nothing
         /// valid is installed, the menu item only when something is.

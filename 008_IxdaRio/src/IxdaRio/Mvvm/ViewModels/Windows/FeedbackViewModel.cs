@@ -558,7 +558,7 @@ public sealed partial class FeedbackViewModel : WindowViewModel
             SaveReplyAddress();
             CloseWindow();
             _notificationService.Toast("Feedback saved",
-                $"Open {file.Name} in your mail client and send it to {FeedbackEml.Recipient}.");
+                $"Open {file.Name} in your mail client and send it to {FeedbackEml.FeedbackAddress}.");
         }
         catch (Exception error)
         {
@@ -593,7 +593,7 @@ public sealed partial class FeedbackViewModel : WindowViewModel
     }
 
     /// <summary>None when there is no log file yet, rather than an error: a fresh installation must still be able to send feedback.</summary>
-    private byte[] ReadLogTail() => _logService?.LogTail(LogTailBytes) ?? Array.Empty<byte>();
+    private byte[] ReadLogTail() => _logService?.LogTail(LogTailBytes) ?? System.Array.Empty<byte>();
 
     /// <summary>
     /// Binary units: megabytes with one decimal, kilobytes rounded, otherwise bytes.

@@ -16,10 +16,10 @@ public sealed partial class GoToPositionViewModel(
   /// </summary>
   private readonly int _initialPosition = initialPosition;
   private readonly Func<int, bool> _goToPosition = goToPosition;
-  [ObservableProperty, ExcludeFromCodeCoverage]
+  [ObservableProperty]
   public partial int Position { get; set; } = initialPosition;
 
-  [ObservableProperty, ExcludeFromCodeCoverage]
+  [ObservableProperty]
   [NotifyCanExecuteChangedFor(nameof(OkCommand))]
   public partial bool IsChanged { get; set; }
 

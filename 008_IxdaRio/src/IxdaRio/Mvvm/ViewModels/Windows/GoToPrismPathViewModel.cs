@@ -33,11 +33,11 @@ public sealed partial class GoToPrismPathViewModel(
   /// <summary>
   /// Changing Path raises a change for Result too, so bindings on Result pick up the reparse.
   /// </summary>
-  [ObservableProperty, ExcludeFromCodeCoverage]
+  [ObservableProperty]
   [NotifyPropertyChangedFor(nameof(Result))]
   public partial string Path { get; set; } = "";
 
-  [ObservableProperty, ExcludeFromCodeCoverage]
+  [ObservableProperty]
   [NotifyCanExecuteChangedFor(nameof(OkCommand))]
   public partial bool IsChanged { get; set; }
 

@@ -7,12 +7,12 @@ namespace IxdaRio.Mvvm.ViewModels.Windows;
 public sealed partial class MessageWindowViewModel(IEscapeClosesWindow escapeClosesWindow, string? windowTitle = null)
   : WindowViewModel(escapeClosesWindow, windowTitle)
 {
-  [ObservableProperty, ExcludeFromCodeCoverage]
+  [ObservableProperty]
   public partial string Message { get; set; } = "";
-  [ObservableProperty, ExcludeFromCodeCoverage]
+  [ObservableProperty]
   public partial string OkCaption { get; set; } = "Ok";
 
-  [ObservableProperty, ExcludeFromCodeCoverage]
+  [ObservableProperty]
   public partial bool ShowCancel { get; set; } = false;
   /// <summary>
   /// Runs before the window closes; when null, Ok just closes.

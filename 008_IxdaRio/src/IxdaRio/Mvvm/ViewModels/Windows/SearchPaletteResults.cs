@@ -1,4 +1,3 @@
-using Vallavan.Search;
 
 // One palette search, ready to draw: every non-empty provider, in order.
 

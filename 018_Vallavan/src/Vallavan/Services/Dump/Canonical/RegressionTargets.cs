@@ -54,6 +54,18 @@ namespace Vallavan.Services.Dump.Canonical
         }
 
         /// <summary>
+        /// The canonical form of an object selector: the kind spelled as the object type it names (any case accepted),
+        /// the name without surrounding blanks.
+        /// </summary>
+        internal static ObjectSelector normalizeSelector(ObjectSelector selector)
+        {
+            string kind = (selector.ObjectKind ?? "").Trim();
+            if (System.Enum.TryParse<Vallavan.Syntax.ObjectType>(kind, true, out var objectType) && !int.TryParse(kind, out _))
+                kind = objectType.ToString();
+            return new ObjectSelector(kind, (selector.ObjectName ?? "").Trim());
+        }
+
+        /// <summary>
         /// Returns a new document with every object reference passed through normalizeSelector and
         /// each list sorted by id, so that saving the same targets always gives the same bytes. The
         /// input document and its arrays are not changed; new arrays and new target records are

@@ -454,7 +454,7 @@ namespace Vallavan.Services.Dump.Canonical
           {
             Manifest.ManifestDocument x = ManifestData;
             Manifest.ManifestDocument y = obj.ManifestData;
-            if (Operators.Equals<Manifest.ManifestDocument>(x, y))
+            if (LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Manifest.ManifestDocument>(x, y))
             {
               return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<string[]>(LanguagePrimitives.GenericEqualityComparer, WrittenSections, obj.WrittenSections);
             }

@@ -14,7 +14,7 @@ namespace Vallavan.Services.Dump.Canonical {
       }
       // Any reference that is not an IdReference is cast as a NameReference, so a new Reference
       // case would throw InvalidCastException here.
-      string name = ((global::Vallavan.Syntax.Reference.NameReference)_arg).Item;
+      string name = ((global::Vallavan.Syntax.Reference.NameReference)_arg).Item.ToAlString(null);
       // Names are normalized before keying, so spellings that normalize alike share one key.
       return "name:" + global::Vallavan.Services.Dump.Canonical.Normalization.canonicalCalIdentifier(name);
     }

@@ -165,7 +165,7 @@ namespace Vallavan.Services.Dump.Canonical {
       }
 
       var recomputedDoc = Manifest.compose(recomputed);
-      var recomputedRoot = recomputedDoc.upstreamSha256;
+      var recomputedRoot = recomputedDoc.rootSha256;
       // Reports are ordered by relative path alone, ordinally. Manifest section order is not kept
       // in the result.
       var sortedStreams = SeqModule.ToArray(SeqModule.SortWith(FuncConvert.FromFunc<StreamReport, StreamReport, int>((a, b) => string.CompareOrdinal(a.RelativePath, b.RelativePath)), processed));
@@ -186,9 +186,9 @@ namespace Vallavan.Services.Dump.Canonical {
       var allStreamsOk = ArrayModule.ForAll(FuncConvert.FromFunc<StreamReport, bool>(r => r.IsOk), sortedStreams);
       // The default string.Equals is ordinal. A difference in case between the two root hashes
       // makes the result fail.
-      var allOk = allStreamsOk && extras.Length == 0 && string.Equals(doc.upstreamSha256, recomputedRoot);
+      var allOk = allStreamsOk && extras.Length == 0 && string.Equals(doc.rootSha256, recomputedRoot);
 
-      return new VerifyResult(doc.upstreamSha256, recomputedRoot, allOk, doc.schemaVersion, sortedStreams, extras);
+      return new VerifyResult(doc.rootSha256, recomputedRoot, allOk, doc.schemaVersion, sortedStreams, extras);
     }
 
     /// <summary>

@@ -51,21 +51,6 @@ namespace Vallavan.Services.ModelContextProtocol.Data
             return result;
         }
 
-        internal static string securityFiltering(FSharpOption<SecurityFiltering> sf)
-        {
-            string result;
-            if (sf != null)
-            {
-                FSharpOption<SecurityFiltering> fsharpOption = sf;
-                result = " SECURITYFILTERING(" + fsharpOption.Value.Item + ")";
-            }
-            else
-            {
-                result = "";
-            }
-            return result;
-        }
-
         /// <summary>
         /// Renders dimensions comma-separated by recursing into nested sequences: a sequence of 10
         /// and 5 gives "10,5". Any other expression falls back to its structured %A printout.
@@ -147,8 +132,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
             else if (t.IsTypeRecordRef)
             {
                 TypeDefinition.TypeRecordRef typeRecordRef = (TypeDefinition.TypeRecordRef)t;
-                FSharpOption<SecurityFiltering> item = typeRecordRef.Item1;
-                result = "RecordRef" + McpDeclarationText.securityFiltering(item);
+                result = "RecordRef";
             }
             else if (t.IsTypeGUID)
             {
@@ -314,16 +298,14 @@ namespace Vallavan.Services.ModelContextProtocol.Data
             else if (t.IsTypeRecord)
             {
                 TypeDefinition.TypeRecord typeRecord = (TypeDefinition.TypeRecord)t;
-                FSharpOption<SecurityFiltering> item7 = typeRecord.Item2;
                 Reference item8 = typeRecord.Item1;
-                result = "Record " + item8.FormatQuoted + McpDeclarationText.securityFiltering(item7);
+                result = "Record " + item8.FormatQuoted;
             }
             else if (t.IsTypeTemporaryRecord)
             {
                 TypeDefinition.TypeTemporaryRecord typeTemporaryRecord = (TypeDefinition.TypeTemporaryRecord)t;
-                FSharpOption<SecurityFiltering> item9 = typeTemporaryRecord.Item2;
                 Reference item10 = typeTemporaryRecord.Item1;
-                result = "TEMPORARY Record " + item10.FormatQuoted + McpDeclarationText.securityFiltering(item9);
+                result = "TEMPORARY Record " + item10.FormatQuoted;
             }
             else if (t.IsTypeCodeunit)
             {
@@ -376,9 +358,8 @@ namespace Vallavan.Services.ModelContextProtocol.Data
             else if (t.IsTypeQuery)
             {
                 TypeDefinition.TypeQuery typeQuery = (TypeDefinition.TypeQuery)t;
-                FSharpOption<SecurityFiltering> item19 = typeQuery.Item2;
                 Reference item20 = typeQuery.Item1;
-                result = "Query " + item20.FormatQuoted + McpDeclarationText.securityFiltering(item19);
+                result = "Query " + item20.FormatQuoted;
             }
             else if (t.IsTypeAutomationEvents)
             {

@@ -89,6 +89,21 @@ public abstract class McpDuConverter<T> : JsonConverter<T>
 [CompilationMapping(SourceConstructFlags.SumType)]
 public sealed class McpError : IEquatable<McpError>, System.Collections.IStructuralEquatable, IComparable<McpError>, IComparable, System.Collections.IStructuralComparable
 {
+  public static class Tags
+  {
+    public const int UnknownError = 0;
+    public const int SourceFileNotFound = 1;
+    public const int InvalidPath = 2;
+    public const int CalObjectNotFound = 3;
+    public const int DeclarationNotFound = 4;
+    public const int MissingRequiredProperty = 5;
+    public const int WorkspaceReloading = 6;
+    public const int WorkspaceLoadFailed = 7;
+    public const int InvalidRequest = 8;
+    public const int FeatureNotLicensed = 9;
+    public const int InvalidPattern = 10;
+  }
+
   /// <summary>
   /// Only the tag is stored, so two values with the same tag cannot be told apart; every case
   /// carries no fields.

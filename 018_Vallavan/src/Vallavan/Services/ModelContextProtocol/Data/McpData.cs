@@ -736,6 +736,49 @@ namespace Vallavan.Services.ModelContextProtocol.Data
 			}
 		}
 
+		/// Writes a Result as {"success":true,"data":...} or {"success":false,"error":...,"code":...,"permanent":...}, optional
+		/// fields left out when None; reads the same shape back.
+		public class ResultJsonConverter<T> : JsonConverter<Result<T>>
+		{
+			public override void Write(Utf8JsonWriter writer, Result<T> value, JsonSerializerOptions options)
+			{
+				writer.WriteStartObject();
+				if (value is Result<T>.Success s)
+				{
+					writer.WriteBoolean("success", true);
+					writer.WritePropertyName("data");
+					JsonSerializer.Serialize(writer, s._data, options);
+				}
+				else
+				{
+					var f = (Result<T>.Failure)value;
+					writer.WriteBoolean("success", false);
+					writer.WriteString("error", f._error);
+					if (f._errorDetails != null) writer.WriteString("errorDetails", f._errorDetails.Value);
+					writer.WritePropertyName("code");
+					JsonSerializer.Serialize(writer, f._code, options);
+					writer.WriteBoolean("permanent", f._permanent);
+					if (f._retryAfterSeconds != null) writer.WriteNumber("retryAfterSeconds", f._retryAfterSeconds.Value);
+					if (f._pollUri != null) writer.WriteString("pollUri", f._pollUri.Value);
+				}
+				writer.WriteEndObject();
+			}
+
+			public override Result<T> Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
+			{
+				using JsonDocument doc = JsonDocument.ParseValue(ref reader);
+				JsonElement root = doc.RootElement;
+				if (root.TryGetProperty("success", out JsonElement ok) && ok.ValueKind == JsonValueKind.True)
+					return Result<T>.NewSuccess(root.TryGetProperty("data", out JsonElement data) ? data.Deserialize<T>(options) : default);
+				FSharpOption<String> opt(string name) =>
+					root.TryGetProperty(name, out JsonElement e) && e.ValueKind == JsonValueKind.String ? FSharpOption<String>.Some(e.GetString()) : null;
+				ErrorCode code = root.TryGetProperty("code", out JsonElement c) ? c.Deserialize<ErrorCode>(options) : default;
+				bool permanent = root.TryGetProperty("permanent", out JsonElement p) && p.ValueKind == JsonValueKind.True;
+				FSharpOption<Int32> retry = root.TryGetProperty("retryAfterSeconds", out JsonElement r) && r.ValueKind == JsonValueKind.Number ? FSharpOption<Int32>.Some(r.GetInt32()) : null;
+				return Result<T>.NewFailure(opt("error")?.Value ?? "", opt("errorDetails"), code, permanent, retry, opt("pollUri"));
+			}
+		}
+
 		/// Defines the 'Result<theData>' JSON converter. Discovered dynamically via 'JsonConverterAttribute'.
 		[CompilationMapping(SourceConstructFlags.ObjectType)]
 		[Serializable]
@@ -899,7 +942,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
 			{
 				get
 				{
-					return ComparisonHelpers.ErrorMessages.SourceFileNotFoundMessage;
+					return global::ReloadWorkspaceTasks.ErrorMessages.SourceFileNotFoundMessage;
 				}
 			}
 
@@ -908,7 +951,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
 			{
 				get
 				{
-					return ComparisonHelpers.ErrorMessages.UnexpectedErrorMessage;
+					return global::ReloadWorkspaceTasks.ErrorMessages.UnexpectedErrorMessage;
 				}
 			}
 
@@ -917,7 +960,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
 			{
 				get
 				{
-					return ComparisonHelpers.ErrorMessages.InvalidPathMessage;
+					return global::ReloadWorkspaceTasks.ErrorMessages.InvalidPathMessage;
 				}
 			}
 
@@ -926,7 +969,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
 			{
 				get
 				{
-					return ComparisonHelpers.ErrorMessages.ObjectNotFoundMessage;
+					return global::ReloadWorkspaceTasks.ErrorMessages.ObjectNotFoundMessage;
 				}
 			}
 
@@ -935,7 +978,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
 			{
 				get
 				{
-					return ComparisonHelpers.ErrorMessages.DeclarationNotFoundMessage;
+					return global::ReloadWorkspaceTasks.ErrorMessages.DeclarationNotFoundMessage;
 				}
 			}
 
@@ -944,7 +987,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
 			{
 				get
 				{
-					return ComparisonHelpers.ErrorMessages.MissingRequestPropertyMessage;
+					return global::ReloadWorkspaceTasks.ErrorMessages.MissingRequestPropertyMessage;
 				}
 			}
 
@@ -953,7 +996,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
 			{
 				get
 				{
-					return ComparisonHelpers.ErrorMessages.WorkspaceReloadingMessage;
+					return global::ReloadWorkspaceTasks.ErrorMessages.WorkspaceReloadingMessage;
 				}
 			}
 
@@ -965,7 +1008,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
 					// There is no separate load-failed code. Callers pair this message with
 					// ErrorCode.WorkspaceReloading, whose description covers both loading and a
 					// failed load.
-					return ComparisonHelpers.ErrorMessages.SymbolIndexLoadFailedMessage;
+					return global::ReloadWorkspaceTasks.ErrorMessages.SymbolIndexLoadFailedMessage;
 				}
 			}
 
@@ -974,7 +1017,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
 			{
 				get
 				{
-					return ComparisonHelpers.ErrorMessages.InvalidRequestMessage;
+					return global::ReloadWorkspaceTasks.ErrorMessages.InvalidRequestMessage;
 				}
 			}
 
@@ -983,7 +1026,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
 			{
 				get
 				{
-					return ComparisonHelpers.ErrorMessages.CapabilityNotLicensedMessage;
+					return global::ReloadWorkspaceTasks.ErrorMessages.CapabilityNotLicensedMessage;
 				}
 			}
 
@@ -992,7 +1035,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
 			{
 				get
 				{
-					return ComparisonHelpers.ErrorMessages.InvalidPatternMessage;
+					return global::ReloadWorkspaceTasks.ErrorMessages.InvalidPatternMessage;
 				}
 			}
 		}

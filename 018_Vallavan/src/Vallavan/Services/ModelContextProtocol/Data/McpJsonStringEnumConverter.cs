@@ -106,3 +106,10 @@ public class ValidatingJsonStringEnumConverterFactory : JsonConverterFactory
         return (JsonConverter)Activator.CreateInstance(enumConverterType);
     }
 }
+
+/// <summary>A JSON string that names no value of the enum; a JsonException so the serializer reports it as bad input.</summary>
+[Serializable]
+public sealed class InvalidStringEnumValueException : JsonException
+{
+    public InvalidStringEnumValueException(string message) : base(message) { }
+}

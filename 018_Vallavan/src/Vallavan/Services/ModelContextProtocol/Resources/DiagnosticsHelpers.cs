@@ -46,9 +46,9 @@ internal static partial class DiagnosticsHelpers
         // Scan is walked once; each descriptor costs one Lookup, and only entries flagged
         // ParseError yield a DiagnosticEntry.
         return SeqModule.ToList(
-            SeqModule.Choose<ObjectDescriptor, DiagnosticEntry>(
+            SeqModule.Choose<Vallavan.Syntax.ObjectDescriptor, DiagnosticEntry>(
                 FuncConvert.FromFunc(
-                    (ObjectDescriptor d) =>
+                    (Vallavan.Syntax.ObjectDescriptor d) =>
                         {
                             ObjectReference reference = d.Reference;
                             FSharpOption<Vallavan.Index.ObjectIndexNode<Unit>> lookupResult = symbols.Lookup(reference);
@@ -77,8 +77,9 @@ internal static partial class DiagnosticsHelpers
                                             objectKindString(reference),
                                             tryObjectId(reference),
                                             nameToOut,
-                                            entry.ParseException is null ? "" : entry.ParseException.GetType().FullName!,
-                                            entry.ParseException is null ? "" : entry.ParseException.Message
+                                            // The index node records only that parsing failed, not the exception.
+                                            "",
+                                            ""
                                         )
                                     );
                                 }
@@ -96,7 +97,7 @@ internal static partial class DiagnosticsHelpers
     {
         WorkspaceSymbolIndex symbols = snapshot.symbols;
         // Enumerate descriptors once and reuse the list across the counters.
-        FSharpList<ObjectDescriptor> scan = symbols.Scan;
+        FSharpList<Vallavan.Syntax.ObjectDescriptor> scan = ListModule.OfSeq(symbols.Scan);
 
         int total = scan.Length;
 
@@ -104,7 +105,7 @@ internal static partial class DiagnosticsHelpers
         // parseErrors can be below total; for example 10 scanned, 1 missing and 2 failed gives 7
         // parsed.
         int parsed = ListModule.Filter(
-            FuncConvert.FromFunc((ObjectDescriptor d) =>
+            FuncConvert.FromFunc((Vallavan.Syntax.ObjectDescriptor d) =>
             {
                 FSharpOption<Vallavan.Index.ObjectIndexNode<Unit>> entryOpt = symbols.Lookup(d.Reference);
                 return entryOpt is not null && !entryOpt.Value.ParseError;
@@ -113,7 +114,7 @@ internal static partial class DiagnosticsHelpers
         ).Length;
 
         int parseErrors = ListModule.Filter(
-            FuncConvert.FromFunc((ObjectDescriptor d) =>
+            FuncConvert.FromFunc((Vallavan.Syntax.ObjectDescriptor d) =>
             {
                 FSharpOption<Vallavan.Index.ObjectIndexNode<Unit>> entryOpt = symbols.Lookup(d.Reference);
                 return entryOpt is not null && entryOpt.Value.ParseError;
@@ -126,7 +127,7 @@ internal static partial class DiagnosticsHelpers
         int unresolved = DiagnosticsHelpers.buildUnresolvedReferences(symbols).Length;
 
         int builtIn = ListModule.Filter(
-            FuncConvert.FromFunc((ObjectDescriptor d) => snapshot.IsBuiltIn(d.Reference)),
+            FuncConvert.FromFunc((Vallavan.Syntax.ObjectDescriptor d) => snapshot.IsBuiltIn(d.Reference)),
             scan
         ).Length;
 

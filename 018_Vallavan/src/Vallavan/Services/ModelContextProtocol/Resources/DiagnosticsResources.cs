@@ -107,9 +107,9 @@ namespace Vallavan.Services.ModelContextProtocol.Resources
                 : FSharpOption<string>.Some(snapshot.store.Value.Address.LocalPath);
             var info = new WorkspaceInfo(
                 path,
-                scan.Length,
+                scan.Count(),
                 index.ParsedObjects.Count(),
-                scan.Count(descriptor => descriptor.Kind != null && descriptor.Id == descriptor.Kind.Value.Id),
+                ReloadWorkspaceMcpData.builtInObjectCount(snapshot),
                 workspaceProvider.SnapshotTimestamp,
                 workspaceProvider.LoadSettings);
             return ResourceSerializer.toJson(info);

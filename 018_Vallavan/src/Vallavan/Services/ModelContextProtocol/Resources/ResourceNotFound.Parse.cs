@@ -25,3 +25,10 @@ public static partial class ResourceNotFound
         }
     }
 }
+
+public static partial class ResourceNotFound
+{
+    /// <summary>The not-found body of a resource read: status "not_found", the message and, when the set is fixed, the valid values.</summary>
+    public static string json(string message, FSharpOption<Microsoft.FSharp.Collections.FSharpList<string>> validValues) =>
+        ResourceSerializer.toJson(new ResourceNotFoundInfo(StatusValue, message, validValues));
+}

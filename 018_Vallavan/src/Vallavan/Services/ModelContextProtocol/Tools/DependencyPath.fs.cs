@@ -12,6 +12,21 @@ namespace Vallavan.Services.ModelContextProtocol.Tools{
     [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Module)]
     [global::Microsoft.FSharp.Core.RequireQualifiedAccessAttribute()]
     public static partial class DependencyPathMcpData{
+        /// <summary>The rest of a Request comparison once both URIs are equal: direction, kinds, depth, path count, paging.</summary>
+        internal static int bmt(Request a, Request b, Unit unitVar) => bmu(LanguagePrimitives.GenericComparer, a, b, unitVar);
+
+        internal static int bmu(IComparer comp, Request a, Request b, Unit unitVar){
+            int c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, a.direction, b.direction);
+            if(c != 0) return c;
+            c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, a.dependencyTypes, b.dependencyTypes);
+            if(c != 0) return c;
+            c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, a.maxDepth, b.maxDepth);
+            if(c != 0) return c;
+            c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, a.maxPaths, b.maxPaths);
+            if(c != 0) return c;
+            return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, a.paging, b.paging);
+        }
+
         /// <summary>
         /// Request to find the dependency paths between two C/AL objects.
         /// </summary>

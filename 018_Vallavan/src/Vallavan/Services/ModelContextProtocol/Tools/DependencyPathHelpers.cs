@@ -10,6 +10,11 @@ namespace Vallavan.Services.ModelContextProtocol.Tools;
 
 internal static partial class DependencyPathHelpers
 {
+	/// <summary>The event-subscription kinds: the table trigger ones, the page ones and the general one.</summary>
+	internal static bool isEventSubscription(ObjectDependencyType t) =>
+		(t >= ObjectDependencyType.OnBeforeInsertEventSubscription && t <= ObjectDependencyType.OnAfterValidateEventSubscription)
+		|| (t >= ObjectDependencyType.AnyEventSubscription && t <= ObjectDependencyType.OnAfterActionEventSubscription);
+
 	/// <summary>
 	/// Maps an internal dependency kind to its wire enum. Any case not tested here falls through to
 	/// ObjectReferenceProperty, so a new internal kind must get its own branch or it will be
@@ -17,57 +22,56 @@ internal static partial class DependencyPathHelpers
 	/// </summary>
 	internal static ObjectDependencyMcpData.McpObjectDependencyKind toWireKind(ObjectDependencyType t)
 	{
-		if (t.IsSourceTableProperty)
+		if (t == ObjectDependencyType.SourceTableProperty)
 		{
 			return ObjectDependencyMcpData.McpObjectDependencyKind.SourceTableProperty;
 		}
-		if (t.IsReportDataItem)
+		if (t == ObjectDependencyType.ReportDataItem)
 		{
 			return ObjectDependencyMcpData.McpObjectDependencyKind.ReportDataItem;
 		}
-		if (t.IsQueryDataItem)
+		if (t == ObjectDependencyType.QueryDataItem)
 		{
 			return ObjectDependencyMcpData.McpObjectDependencyKind.QueryDataItem;
 		}
-		if (t.IsXmlPortTableElement)
+		if (t == ObjectDependencyType.XmlPortTableElement)
 		{
 			return ObjectDependencyMcpData.McpObjectDependencyKind.XmlPortTableElement;
 		}
-		if (t.IsPagePart)
+		if (t == ObjectDependencyType.PagePart)
 		{
 			return ObjectDependencyMcpData.McpObjectDependencyKind.PagePart;
 		}
-		if (t.IsTableRelationProperty)
+		if (t == ObjectDependencyType.TableRelationProperty)
 		{
 			return ObjectDependencyMcpData.McpObjectDependencyKind.TableRelationProperty;
 		}
-		if (t.IsPermissionProperty)
+		if (t == ObjectDependencyType.PermissionProperty)
 		{
 			return ObjectDependencyMcpData.McpObjectDependencyKind.PermissionProperty;
 		}
-		if (t.IsCalcFormulaProperty)
+		if (t == ObjectDependencyType.CalcFormulaProperty)
 		{
 			return ObjectDependencyMcpData.McpObjectDependencyKind.CalcFormulaProperty;
 		}
-		if (t.IsVariable)
+		if (t == ObjectDependencyType.Variable)
 		{
 			return ObjectDependencyMcpData.McpObjectDependencyKind.Variable;
 		}
-		if (t.IsParameter)
+		if (t == ObjectDependencyType.Parameter)
 		{
 			return ObjectDependencyMcpData.McpObjectDependencyKind.Parameter;
 		}
-		if (t.IsCodeObjectName)
+		if (t == ObjectDependencyType.CodeObjectName)
 		{
 			return ObjectDependencyMcpData.McpObjectDependencyKind.CodeObjectName;
 		}
-		if (t.IsCodeObjectId)
+		if (t == ObjectDependencyType.CodeObjectId)
 		{
 			return ObjectDependencyMcpData.McpObjectDependencyKind.CodeObjectId;
 		}
-		// Only the case is checked; whatever the event subscription case carries is not sent over
-		// the wire.
-		if (t.IsEventSubscription)
+		// Every trigger-specific subscription kind is sent as the one wire kind.
+		if (isEventSubscription(t))
 		{
 			return ObjectDependencyMcpData.McpObjectDependencyKind.EventSubscription;
 		}
@@ -75,8 +79,8 @@ internal static partial class DependencyPathHelpers
 	}
 
 	/// <summary>
-	/// Inverse of toWireKind. EventSubscription comes back with a null payload, so a round trip
-	/// loses that detail. An enum value outside the listed cases throws MatchFailureException.
+	/// Inverse of toWireKind. EventSubscription comes back as the general subscription kind, so a
+	/// round trip loses the trigger. An enum value outside the listed cases throws MatchFailureException.
 	/// </summary>
 	internal static ObjectDependencyType ofWireKind(ObjectDependencyMcpData.McpObjectDependencyKind k)
 	{
@@ -95,7 +99,7 @@ internal static partial class DependencyPathHelpers
 			ObjectDependencyMcpData.McpObjectDependencyKind.Parameter => ObjectDependencyType.Parameter, 
 			ObjectDependencyMcpData.McpObjectDependencyKind.CodeObjectName => ObjectDependencyType.CodeObjectName, 
 			ObjectDependencyMcpData.McpObjectDependencyKind.CodeObjectId => ObjectDependencyType.CodeObjectId, 
-			ObjectDependencyMcpData.McpObjectDependencyKind.EventSubscription => ObjectDependencyType.NewEventSubscription(null), 
+			ObjectDependencyMcpData.McpObjectDependencyKind.EventSubscription => ObjectDependencyType.EventSubscription, 
 			_ => throw new MatchFailureException("C:\\workspace\\repos\\vallavan-prism\\PrismForCAL\\src\\Services\\ModelContextProtocol\\Tools\\FindDependencyPathsTool.fs", 155, 14), 
 		};
 	}
@@ -106,7 +110,7 @@ internal static partial class DependencyPathHelpers
 	/// </summary>
 	internal static DependencyPathMcpData.PathObject toPathObject(WorkspaceSymbolIndex symbols, ObjectReference oref)
 	{
-		string objectName = displayName(symbols, oref);
+		string objectName = ObjectDependencyHelpers.displayName(symbols, oref);
 		ObjectType type = PrismToolServiceHelper.objectTypeOfRef(oref);
 		FSharpOption<PrismPath> prismPath;
 		try

@@ -42,7 +42,7 @@ internal static FindReferencesMcpData.DeclarationNode toDeclarationNode(Workspac
   if (calleeDecl.Tag == 7)
   {
     DeclarationReference.SystemFunctionDeclarationReference systemRef = (DeclarationReference.SystemFunctionDeclarationReference)calleeDecl;
-    Vallavan.Syntax.SystemFunction.SystemFunction func = systemRef.Item1;
+    BuiltInFunctionDefinition func = systemRef.Item1;
     display = func.Identifier.Value;
   }
   else

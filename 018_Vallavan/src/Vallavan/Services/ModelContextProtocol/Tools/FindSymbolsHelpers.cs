@@ -67,37 +67,37 @@ internal static class FindSymbolsHelpers
     {
         switch (k.Tag)
         {
-            case SymbolKind.Tags.Table:          return McpSymbolKind.Table;
-            case SymbolKind.Tags.Form:           return McpSymbolKind.Form;
-            case SymbolKind.Tags.Page:           return McpSymbolKind.Page;
-            case SymbolKind.Tags.Report:         return McpSymbolKind.Report;
-            case SymbolKind.Tags.MenuSuite:      return McpSymbolKind.MenuSuite;
-            case SymbolKind.Tags.Query:          return McpSymbolKind.Query;
-            case SymbolKind.Tags.XmlPort:        return McpSymbolKind.XmlPort;
-            case SymbolKind.Tags.Dataport:       return McpSymbolKind.Dataport;
-            case SymbolKind.Tags.Variable:       return McpSymbolKind.Variable;
-            case SymbolKind.Tags.Parameter:      return McpSymbolKind.Parameter;
-            case SymbolKind.Tags.Procedure:      return McpSymbolKind.Procedure;
-            case SymbolKind.Tags.Event:          return McpSymbolKind.Event;
-            case SymbolKind.Tags.Trigger:        return McpSymbolKind.Trigger;
-            case SymbolKind.Tags.Field:          return McpSymbolKind.Field;
-            case SymbolKind.Tags.Key:            return McpSymbolKind.Key;
-            case SymbolKind.Tags.FieldGroup:     return McpSymbolKind.FieldGroup;
-            case SymbolKind.Tags.Property:       return McpSymbolKind.Property;
-            case SymbolKind.Tags.RequestPage:    return McpSymbolKind.RequestPage;
-            case SymbolKind.Tags.DataItem:       return McpSymbolKind.DataItem;
-            case SymbolKind.Tags.Column:         return McpSymbolKind.Column;
-            case SymbolKind.Tags.Control:        return McpSymbolKind.Control;
-            case SymbolKind.Tags.Action:         return McpSymbolKind.Action;
-            case SymbolKind.Tags.Area:           return McpSymbolKind.Area;
-            case SymbolKind.Tags.Section:        return McpSymbolKind.Section;
-            case SymbolKind.Tags.RequestForm:    return McpSymbolKind.RequestForm;
-            case SymbolKind.Tags.TableElement:   return McpSymbolKind.TableElement;
-            case SymbolKind.Tags.TextElement:    return McpSymbolKind.TextElement;
-            case SymbolKind.Tags.FieldElement:   return McpSymbolKind.FieldElement;
-            case SymbolKind.Tags.TextAttribute:  return McpSymbolKind.TextAttribute;
-            case SymbolKind.Tags.FieldAttribute: return McpSymbolKind.FieldAttribute;
-            case SymbolKind.Tags.Codeunit:
+            case SymbolKindTags.Table:          return McpSymbolKind.Table;
+            case SymbolKindTags.Form:           return McpSymbolKind.Form;
+            case SymbolKindTags.Page:           return McpSymbolKind.Page;
+            case SymbolKindTags.Report:         return McpSymbolKind.Report;
+            case SymbolKindTags.MenuSuite:      return McpSymbolKind.MenuSuite;
+            case SymbolKindTags.Query:          return McpSymbolKind.Query;
+            case SymbolKindTags.XmlPort:        return McpSymbolKind.XmlPort;
+            case SymbolKindTags.Dataport:       return McpSymbolKind.Dataport;
+            case SymbolKindTags.Variable:       return McpSymbolKind.Variable;
+            case SymbolKindTags.Parameter:      return McpSymbolKind.Parameter;
+            case SymbolKindTags.Procedure:      return McpSymbolKind.Procedure;
+            case SymbolKindTags.Event:          return McpSymbolKind.Event;
+            case SymbolKindTags.Trigger:        return McpSymbolKind.Trigger;
+            case SymbolKindTags.Field:          return McpSymbolKind.Field;
+            case SymbolKindTags.Key:            return McpSymbolKind.Key;
+            case SymbolKindTags.FieldGroup:     return McpSymbolKind.FieldGroup;
+            case SymbolKindTags.Property:       return McpSymbolKind.Property;
+            case SymbolKindTags.RequestPage:    return McpSymbolKind.RequestPage;
+            case SymbolKindTags.DataItem:       return McpSymbolKind.DataItem;
+            case SymbolKindTags.Column:         return McpSymbolKind.Column;
+            case SymbolKindTags.Control:        return McpSymbolKind.Control;
+            case SymbolKindTags.Action:         return McpSymbolKind.Action;
+            case SymbolKindTags.Area:           return McpSymbolKind.Area;
+            case SymbolKindTags.Section:        return McpSymbolKind.Section;
+            case SymbolKindTags.RequestForm:    return McpSymbolKind.RequestForm;
+            case SymbolKindTags.TableElement:   return McpSymbolKind.TableElement;
+            case SymbolKindTags.TextElement:    return McpSymbolKind.TextElement;
+            case SymbolKindTags.FieldElement:   return McpSymbolKind.FieldElement;
+            case SymbolKindTags.TextAttribute:  return McpSymbolKind.TextAttribute;
+            case SymbolKindTags.FieldAttribute: return McpSymbolKind.FieldAttribute;
+            case SymbolKindTags.Codeunit:
             default:
                 // Codeunit and any unlisted tag both land here, so a SymbolKind added later is
                 // reported as Codeunit rather than failing; add its case above to keep it apart.
@@ -115,8 +115,8 @@ internal static class FindSymbolsHelpers
             return null;
         }
 
-        bool isPublisher = r.flags.isPublisher;
-        bool isSubscriber = r.flags.isSubscriber;
+        bool isPublisher = r.flags.isEventPublisher;
+        bool isSubscriber = r.flags.isEventSubscriber;
         // An event with neither flag returns None rather than an empty list, so callers never see
         // Some [].
         if (!isPublisher && !isSubscriber)
@@ -264,13 +264,13 @@ internal static class FindSymbolsHelpers
         SymbolMcpData.VersionListFilter filter = f.Value;
         // A filter with every criterion None is refused, because it would match every version list
         // and most likely signals a malformed request.
-        if (filter.tagFilter == null && filter.productFilter == null && filter.countryFilter == null && filter.shapeFilter == null)
+        if (filter.Tag == null && filter.Product == null && filter.Country == null && filter.Shape == null)
         {
             return FSharpResult<FSharpOption<SymbolMcpData.VersionListFilter>, string>.NewError(
                 "versionList filter needs at least one criterion (tag, product, country, or shape).");
         }
 
-        FSharpOption<string> product = filter.productFilter;
+        FSharpOption<string> product = filter.Product;
         // Length is counted in UTF-16 chars and the token is not trimmed, so "AB " passes as three
         // characters while "ABCD" fails.
         if (product != null && product.Value.Length != 3)
@@ -279,7 +279,7 @@ internal static class FindSymbolsHelpers
                 string.Concat("versionList product must be a 3-letter prefix (got \"", product.Value, "\")."));
         }
 
-        FSharpOption<string> country = filter.countryFilter;
+        FSharpOption<string> country = filter.Country;
         // The country is upper-cased only for this lookup; the filter keeps the caller's casing,
         // and CountryMatcher later compares ignoring case.
         if (country != null && !VersionList.knownCountryCodes.Contains(country.Value.ToUpperInvariant()))
@@ -311,7 +311,7 @@ internal static class FindSymbolsHelpers
     /// <summary>A symbol without a version list matches no version-list filter.</summary>
     internal static bool matchesVersionListFilter(
         SymbolMcpData.VersionListFilter f,
-        FSharpOption<VersionList.VersionList> versionList) =>
+        FSharpOption<VersionList.ParsedVersionList> versionList) =>
         versionList != null && MatchesVersionFilter(f, versionList);
 
     /// <summary>
@@ -333,21 +333,21 @@ internal static class FindSymbolsHelpers
     /// one tag of the version list.</summary>
     internal static bool MatchesVersionFilter(
         SymbolMcpData.VersionListFilter f,
-        FSharpOption<VersionList.VersionList> versionList)
+        FSharpOption<VersionList.ParsedVersionList> versionList)
     {
         // The caller must pass Some: a None here throws, since FSharpOption's None is null in C#.
         // Each criterion is checked on its own, so two criteria may be met by different tags;
         // product "ABC" on one tag and country "DE" on another still match.
-        VersionList.VersionList list = versionList.Value;
+        VersionList.ParsedVersionList list = versionList.Value;
 
-        bool tagMatches = f.tagFilter == null
-            || ListModule.Exists(new RawTagMatcher(f.tagFilter.Value), list.Tags);
-        bool productMatches = f.productFilter == null
-            || ListModule.Exists(new ProductMatcher(f.productFilter.Value), list.Tags);
-        bool countryMatches = f.countryFilter == null
-            || ListModule.Exists(new CountryMatcher(f.countryFilter.Value), list.Tags);
-        bool shapeMatches = f.shapeFilter == null
-            || ListModule.Exists(new ShapeMatcher(f.shapeFilter.Value), list.Tags);
+        bool tagMatches = f.Tag == null
+            || ListModule.Exists(new RawTagMatcher(f.Tag.Value), list.Tags);
+        bool productMatches = f.Product == null
+            || ListModule.Exists(new ProductMatcher(f.Product.Value), list.Tags);
+        bool countryMatches = f.Country == null
+            || ListModule.Exists(new CountryMatcher(f.Country.Value), list.Tags);
+        bool shapeMatches = f.Shape == null
+            || ListModule.Exists(new ShapeMatcher(f.Shape.Value), list.Tags);
 
         return tagMatches && productMatches && countryMatches && shapeMatches;
     }
@@ -360,8 +360,8 @@ internal static class FindSymbolsHelpers
     {
         foreach (SymbolMcpData.ObjectIdRange range in ranges)
         {
-            FSharpOption<int> start = range.lowerBound;
-            FSharpOption<int> end = range.upperBound;
+            FSharpOption<int> start = range.StartId;
+            FSharpOption<int> end = range.EndId;
 
             if (start == null && end == null)
             {
@@ -475,4 +475,13 @@ internal static class FindSymbolsHelpers
             return tag.Shape.Equals(tagShapeOfMcp(Shape));
         }
     }
+}
+
+/// <summary>The case tags of Vallavan.Index.SymbolKind, in its declaration order, for switches on SymbolKind.Tag.</summary>
+internal static class SymbolKindTags
+{
+    internal const int Codeunit = 0, Table = 1, Form = 2, Page = 3, Report = 4, MenuSuite = 5, Query = 6, XmlPort = 7, Dataport = 8,
+        Variable = 9, Parameter = 10, Procedure = 11, Event = 12, Trigger = 13, Field = 14, Key = 15, FieldGroup = 16, Property = 17,
+        RequestPage = 18, DataItem = 19, Column = 20, Control = 21, Action = 22, Area = 23, Section = 24, RequestForm = 25,
+        TableElement = 26, TextElement = 27, FieldElement = 28, TextAttribute = 29, FieldAttribute = 30;
 }

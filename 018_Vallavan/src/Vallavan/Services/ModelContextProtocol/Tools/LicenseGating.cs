@@ -809,6 +809,11 @@ namespace Vallavan.Services.ModelContextProtocol.Tools
         /// around any predicate, not only one backed by a license profile.
         /// </summary>
         internal global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Services.ModelContextProtocol.Tools.McpCalFeature, bool> isEnabled;
+
+        internal McpLicenseProvider(global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Services.ModelContextProtocol.Tools.McpCalFeature, bool> isEnabled)
+        {
+            this.isEnabled = isEnabled;
+        }
         /// <summary>
         /// Runs the stored predicate for a single feature. The result reflects whatever that
         /// predicate returns at the moment of the call.

@@ -357,7 +357,7 @@ public sealed class FeedbackSender : IFeedbackSender {
     // environment takes effect on the next submission.
     VallavanSite a = VallavanSite.Current;
     SiteEnvironment b = a.environment;
-    return FeedbackClient.sendAsync(c, new Uri(b.Root(), "feedback/post.cshtml"), Log.Logger);
+    return FeedbackClient.sendAsync(c, new Uri(b.Root(), "feedback/post.cshtml"), Serilog.Log.Logger);
   }
 }
 

@@ -17,30 +17,22 @@ internal static partial class ObjectDependencyHelpers
     // Wire <-> Index DU conversion. Backed by .Tag for O(1) dispatch.
     // ---------------------------------------------------------------------
 
+    /// <summary>
+    /// The name shown for an object: its indexed name, else the name a name reference carries, else "".
+    /// </summary>
+    internal static string displayName(WorkspaceSymbolIndex symbols, ObjectReference oref)
+    {
+        var node = symbols.Lookup(oref);
+        if (node != null && !string.IsNullOrEmpty(node.Value.Name))
+            return node.Value.Name;
+        return oref.Reference is Reference.NameReference nameRef ? nameRef.Item.ToAlString(null) : "";
+    }
+
     internal static McpObjectDependencyKind toWireKind (ObjectDependencyType t)
     {
-        // Tag 0 has no explicit case of its own: it shares the default branch, so tag 0 and any
-        // unlisted tag both map to ObjectReferenceProperty rather than throwing.
-        switch (t.Tag)
-        {
-            case 1: return McpObjectDependencyKind.SourceTableProperty;
-            case 2: return McpObjectDependencyKind.ReportDataItem;
-            case 3: return McpObjectDependencyKind.QueryDataItem;
-            case 4: return McpObjectDependencyKind.XmlPortTableElement;
-            case 5: return McpObjectDependencyKind.PagePart;
-            case 6: return McpObjectDependencyKind.TableRelationProperty;
-            case 7: return McpObjectDependencyKind.PermissionProperty;
-            case 8: return McpObjectDependencyKind.CalcFormulaProperty;
-            case 9: return McpObjectDependencyKind.Variable;
-            case 10: return McpObjectDependencyKind.Parameter;
-            case 11: return McpObjectDependencyKind.CodeObjectName;
-            case 12: return McpObjectDependencyKind.CodeObjectId;
-            case 13: return McpObjectDependencyKind.EventSubscription;
-            // Any new index kind added without a case here is silently reported as
-            // ObjectReferenceProperty, so both switches need a new case together.
-            case 0:
-            default: return McpObjectDependencyKind.ObjectReferenceProperty;
-        }
+        // The index kind is an enum; the mapping is the one the dependency-path tool uses, so both
+        // tools name a kind alike. Unlisted kinds are reported as ObjectReferenceProperty.
+        return DependencyPathHelpers.toWireKind(t);
     }
 
     /// <summary>
@@ -77,10 +69,9 @@ internal static partial class ObjectDependencyHelpers
                 return ObjectDependencyType.CodeObjectName;
             case McpObjectDependencyKind.CodeObjectId:
                 return ObjectDependencyType.CodeObjectId;
-            // The wire kind carries no subscription details, so the index case is rebuilt with a
-            // null payload and the round trip loses whatever the original held.
+            // The wire kind carries no trigger, so any subscription comes back as the general kind.
             case McpObjectDependencyKind.EventSubscription:
-                return ObjectDependencyType.NewEventSubscription(null);
+                return ObjectDependencyType.EventSubscription;
             default:
                 throw new MatchFailureException(
                     "C:\\workspace\\repos\\vallavan-prism\\PrismForCAL\\src\\Services\\ModelContextProtocol\\Tools\\FindObjectDependenciesTool.fs",

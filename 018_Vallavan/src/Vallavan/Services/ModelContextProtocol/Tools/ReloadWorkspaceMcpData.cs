@@ -25,7 +25,21 @@ public static class ReloadWorkspaceMcpData
     /// references the same way the reload does.
     /// </summary>
     internal static FSharpFunc<ObjectReference, ObjectType> objectTypeOfRef
-        => ReloadWorkspaceTasks.ReloadStateMachines.ObjectTypeConverter;
+        => FuncConvert.FromFunc<ObjectReference, ObjectType>(oref => oref.Type);
+
+    /// <summary>The first id of the system (virtual) table range, such as Date, Integer, Field and Object.</summary>
+    internal const int FirstVirtualTableId = 2000000000;
+
+    /// <summary>
+    /// A built-in object is a virtual system table: a table numbered in the system range. A name reference is
+    /// first resolved to its id through the symbol index; an unresolvable one is not built in.
+    /// </summary>
+    public static bool isBuiltInVirtualTable(WorkspaceSymbolIndex symbols, ObjectType otype, ObjectReference oref)
+    {
+        if (otype != ObjectType.Table) return false;
+        var idRef = oref.Reference is Reference.IdReference ? oref : (symbols.IdReference(oref) is { } found ? found.Value : null);
+        return idRef?.Reference is Reference.IdReference id && id.Item >= FirstVirtualTableId;
+    }
 
     public static int builtInObjectCount(WorkspaceSnapshot snapshot)
     {
@@ -442,8 +456,8 @@ public static class ReloadWorkspaceMcpData
     internal sealed class SnapshotObjectFilter : FSharpFunc<ObjectReference, bool>
     {
         /// <summary>
-        /// Each filter instance captures one snapshot, and every object it tests is checked against
-        /// that snapshot's Config.
+        /// Each filter instance captures one snapshot, and every object it tests is resolved against
+        /// that snapshot's symbol index.
         /// </summary>
         public WorkspaceSnapshot snapshot;
 
@@ -457,7 +471,7 @@ public static class ReloadWorkspaceMcpData
             var otype = objectTypeOfRef.Invoke(oref);
             // The built-in check needs both the object type and the number of the reference. A
             // number alone can belong to objects of several kinds.
-            return WorkspaceSymbolIndex.isBuiltInVirtualTable(snapshot.Config, otype, ObjectReferenceModule.number(oref));
+            return isBuiltInVirtualTable(snapshot.symbols, otype, oref);
         }
     }
 

@@ -111,7 +111,7 @@ public sealed class WorkspaceSnapshot : IEquatable<WorkspaceSnapshot>, System.Co
         if (store == null)
             return false;
 
-        return store.Value.IsBuiltIn(reference);
+        return ReloadWorkspaceMcpData.isBuiltInVirtualTable(symbols, reference.Type, reference);
     }
 
     public bool Equals(WorkspaceSnapshot obj)

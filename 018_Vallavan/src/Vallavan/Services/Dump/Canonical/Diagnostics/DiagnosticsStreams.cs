@@ -682,7 +682,7 @@ public static partial class DiagnosticsStreams
     /// </summary>
     internal static (int, string) dumpSummary(Producer.WorkspaceContext ctx)
     {
-        FSharpList<ObjectDescriptor> tail = ctx.index.Scan;
+        FSharpList<ObjectDescriptor> tail = ListModule.OfSeq(ctx.index.Scan);
         int objectCount = tail.Length;
         // Each filter repeats the index Lookup per descriptor, so the scan is walked once for
         // parsed and once for failed. Two lookups per object is the cost of keeping the two
@@ -706,7 +706,7 @@ public static partial class DiagnosticsStreams
     internal static (int, string) dumpParseFailures(Producer.WorkspaceContext ctx)
     {
         IEnumerable<Tuple<ParseFailureRecord, string[]>> rows;
-        FSharpList<ObjectDescriptor> tail = ctx.index.Scan;
+        FSharpList<ObjectDescriptor> tail = ListModule.OfSeq(ctx.index.Scan);
         // Choose keeps scan order and drops the None results from ParseFailureMapper, which
         // signals "not a failure" by returning null.
         rows = SeqModule.Choose(new ParseFailureMapper(ctx), tail);
@@ -829,14 +829,16 @@ public static partial class DiagnosticsStreams
         } else if (!string.IsNullOrEmpty(d.Name)) {
             objectName = d.Name;
         } else if (oref.Reference is Reference.NameReference nameReference) {
-            objectName = nameReference.Item;
+            objectName = nameReference.Item.ToAlString(null);
         } else {
             objectName = "";
         }
         // A missing exception becomes an empty string rather than null, so the exception columns
         // always hold strings even when ParseError is set without a recorded exception.
-        string exceptionType = node.ParseException is null ? "" : node.ParseException.GetType().FullName;
-        string exceptionMessage = node.ParseException is null ? "" : node.ParseException.Message;
+        // The index node records only that parsing failed (ParseError), not the parser's exception.
+        Exception parseException = null;
+        string exceptionType = parseException is null ? "" : parseException.GetType().FullName;
+        string exceptionMessage = parseException is null ? "" : parseException.Message;
         ParseFailureRecord record = new ParseFailureRecord(objectKey, oref.TypeName, idOpt(oref), objectName, exceptionType, exceptionMessage);
         return FSharpOption<Tuple<ParseFailureRecord, string[]>>.Some(new Tuple<ParseFailureRecord, string[]>(record, new string[] { objectKey }));
     }

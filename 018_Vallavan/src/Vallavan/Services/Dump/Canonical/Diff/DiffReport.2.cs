@@ -36,7 +36,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff{
             // in the section. A section with one added and one removed stream shows "2 stream
             // changes".
             format = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<int, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<int, string>>, Unit, string, string, Tuple<string, int>>("~ section %s (%d stream changes)"));
-            string line = FSharpFunc<string, int>.InvokeFast<string>(new ChangedSectionFormatter(format), text, streamChanges.Length);
+            string line = FSharpFunc<string, int>.InvokeFast<string>(format, text, streamChanges.Length);
             stringBuilder = sb.Append(line);
             stringBuilder.Append('\n');
             int streamIndex = 0;
@@ -50,7 +50,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff{
                   ManifestDiff.StreamChange.StreamAdded streamAdded = (ManifestDiff.StreamChange.StreamAdded)streamChange;
                   Manifest.ManifestStreamEntry entry = streamAdded._after;
                   format = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<int, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<int, string>>, Unit, string, string, Tuple<string, int>>("    + %s.ndjson (count=%d)"));
-                  line = FSharpFunc<string, int>.InvokeFast<string>(new AddedStreamFormatter(format), entry.name, entry.count);
+                  line = FSharpFunc<string, int>.InvokeFast<string>(format, entry.stream, entry.count);
                   stringBuilder = sb.Append(line);
                   stringBuilder.Append('\n');
                   break;
@@ -59,7 +59,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff{
                   ManifestDiff.StreamChange.StreamRemoved streamRemoved = (ManifestDiff.StreamChange.StreamRemoved)streamChange;
                   Manifest.ManifestStreamEntry entry = streamRemoved._before;
                   format = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<int, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<int, string>>, Unit, string, string, Tuple<string, int>>("    - %s.ndjson (count=%d)"));
-                  line = FSharpFunc<string, int>.InvokeFast<string>(new RemovedStreamFormatter(format), entry.name, entry.count);
+                  line = FSharpFunc<string, int>.InvokeFast<string>(format, entry.stream, entry.count);
                   stringBuilder = sb.Append(line);
                   stringBuilder.Append('\n');
                   break;
@@ -71,7 +71,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff{
                   Manifest.ManifestStreamEntry manifestStreamEntry = streamCountChanged._after;
                   // Prints before and after counts, for example "~ users.ndjson (count 10 -> 12)".
                   FSharpFunc<string, FSharpFunc<int, FSharpFunc<int, string>>> countFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<int, FSharpFunc<int, string>>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<int, FSharpFunc<int, string>>>, Unit, string, string, Tuple<string, int, int>>("    ~ %s.ndjson (count %d -> %d)"));
-                  string countLine = FSharpFunc<string, int>.InvokeFast<int, string>(new StreamCountChangedFormatter(countFormat), text, entry.count, manifestStreamEntry.count);
+                  string countLine = FSharpFunc<string, int>.InvokeFast<int, string>(countFormat, text, entry.count, manifestStreamEntry.count);
                   stringBuilder = sb.Append(countLine);
                   stringBuilder.Append('\n');
                   break;
@@ -95,7 +95,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff{
             format = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<int, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<int, string>>, Unit, string, string, Tuple<string, int>>("+ section %s (%d streams)"));
             // Added and removed sections report streams.Length, the total stream count of that
             // manifest side, for example "+ section core (3 streams)".
-            text = FSharpFunc<string, int>.InvokeFast<string>(new AddedSectionFormatter(format), after.name, after.streams.Length);
+            text = FSharpFunc<string, int>.InvokeFast<string>(format, after.name, after.streams.Length);
             stringBuilder = sb.Append(text);
             stringBuilder.Append('\n');
           }
@@ -103,7 +103,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff{
           ManifestDiff.SectionChange.SectionRemoved sectionRemoved = (ManifestDiff.SectionChange.SectionRemoved)sectionChange;
           after = sectionRemoved._before;
           format = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<int, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<int, string>>, Unit, string, string, Tuple<string, int>>("- section %s (%d streams)"));
-          text = FSharpFunc<string, int>.InvokeFast<string>(new RemovedSectionFormatter(format), after.name, after.streams.Length);
+          text = FSharpFunc<string, int>.InvokeFast<string>(format, after.name, after.streams.Length);
           stringBuilder = sb.Append(text);
           stringBuilder.Append('\n');
         }
@@ -312,25 +312,25 @@ namespace Vallavan.Services.Dump.Canonical.Diff{
       switch (d.Tag) {
         case 0: {
           ProvenanceDiff.InputDelta.InputAdded inputAdded = (ProvenanceDiff.InputDelta.InputAdded)d;
-          return new DiffReport.JsonProvenanceInputDelta(inputAdded._relPath, "added", emptyDelta.beforeFileShaValue, inputAdded._fileSha, emptyDelta.beforeLogicalShaValue, inputAdded._logicalSha, emptyDelta.beforeKindValue, inputAdded._kind);
+          return new DiffReport.JsonProvenanceInputDelta(inputAdded.relPath, "added", emptyDelta.beforeFileShaValue, inputAdded.fileSha, emptyDelta.beforeLogicalShaValue, inputAdded.logicalSha, emptyDelta.beforeKindValue, inputAdded.kind);
         }
         case 1: {
           ProvenanceDiff.InputDelta.InputRemoved inputRemoved = (ProvenanceDiff.InputDelta.InputRemoved)d;
-          return new DiffReport.JsonProvenanceInputDelta(inputRemoved._relPath, "removed", inputRemoved._fileSha, emptyDelta.afterFileShaValue, inputRemoved._logicalSha, emptyDelta.afterLogicalShaValue, inputRemoved._kind, emptyDelta.afterKindValue);
+          return new DiffReport.JsonProvenanceInputDelta(inputRemoved.relPath, "removed", inputRemoved.fileSha, emptyDelta.afterFileShaValue, inputRemoved.logicalSha, emptyDelta.afterLogicalShaValue, inputRemoved.kind, emptyDelta.afterKindValue);
         }
         case 2: {
           ProvenanceDiff.InputDelta.InputKindChanged inputKindChanged = (ProvenanceDiff.InputDelta.InputKindChanged)d;
-          return new DiffReport.JsonProvenanceInputDelta(inputKindChanged._relPath, "kindChanged", emptyDelta.beforeFileShaValue, emptyDelta.afterFileShaValue, emptyDelta.beforeLogicalShaValue, emptyDelta.afterLogicalShaValue, inputKindChanged._before, inputKindChanged._after);
+          return new DiffReport.JsonProvenanceInputDelta(inputKindChanged.relPath, "kindChanged", emptyDelta.beforeFileShaValue, emptyDelta.afterFileShaValue, emptyDelta.beforeLogicalShaValue, emptyDelta.afterLogicalShaValue, inputKindChanged.before, inputKindChanged.after);
         }
         case 3: {
           ProvenanceDiff.InputDelta.InputContentChanged inputContentChanged = (ProvenanceDiff.InputDelta.InputContentChanged)d;
-          return new DiffReport.JsonProvenanceInputDelta(inputContentChanged._relPath, "contentChanged", inputContentChanged._beforeFileSha, inputContentChanged._afterFileSha, inputContentChanged._beforeLogicalSha, inputContentChanged._afterLogicalSha, emptyDelta.beforeKindValue, emptyDelta.afterKindValue);
+          return new DiffReport.JsonProvenanceInputDelta(inputContentChanged.relPath, "contentChanged", inputContentChanged.beforeFileSha, inputContentChanged.afterFileSha, inputContentChanged.beforeLogicalSha, inputContentChanged.afterLogicalSha, emptyDelta.beforeKindValue, emptyDelta.afterKindValue);
         }
         case 4: {
           ProvenanceDiff.InputDelta.InputBytesOnlyChanged inputBytesOnlyChanged = (ProvenanceDiff.InputDelta.InputBytesOnlyChanged)d;
           // For a bytes-only change the single logical sha fills both before and after, so readers
           // see that the logical content stayed the same while the file bytes changed.
-          return new DiffReport.JsonProvenanceInputDelta(inputBytesOnlyChanged._relPath, "bytesOnlyChanged", inputBytesOnlyChanged._beforeFileSha, inputBytesOnlyChanged._afterFileSha, inputBytesOnlyChanged._logicalSha, inputBytesOnlyChanged._logicalSha, emptyDelta.beforeKindValue, emptyDelta.afterKindValue);
+          return new DiffReport.JsonProvenanceInputDelta(inputBytesOnlyChanged.relPath, "bytesOnlyChanged", inputBytesOnlyChanged.beforeFileSha, inputBytesOnlyChanged.afterFileSha, inputBytesOnlyChanged.logicalSha, inputBytesOnlyChanged.logicalSha, emptyDelta.beforeKindValue, emptyDelta.afterKindValue);
         }
         // Every tag above 4 is treated as a normalization change. A new InputDelta variant would
         // reach this cast and throw InvalidCastException unless it gets its own case.
@@ -338,7 +338,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff{
           ProvenanceDiff.InputDelta.InputNormalizationChanged inputNormalizationChanged = (ProvenanceDiff.InputDelta.InputNormalizationChanged)d;
           // For a normalization change the single file sha fills both sides, so only the logical
           // sha differs between before and after.
-          return new DiffReport.JsonProvenanceInputDelta(inputNormalizationChanged._relPath, "normalizationChanged", inputNormalizationChanged._fileSha, inputNormalizationChanged._fileSha, inputNormalizationChanged._beforeLogicalSha, inputNormalizationChanged._afterLogicalSha, emptyDelta.beforeKindValue, emptyDelta.afterKindValue);
+          return new DiffReport.JsonProvenanceInputDelta(inputNormalizationChanged.relPath, "normalizationChanged", inputNormalizationChanged.fileSha, inputNormalizationChanged.fileSha, inputNormalizationChanged.beforeLogicalSha, inputNormalizationChanged.afterLogicalSha, emptyDelta.beforeKindValue, emptyDelta.afterKindValue);
         }
       }
     }

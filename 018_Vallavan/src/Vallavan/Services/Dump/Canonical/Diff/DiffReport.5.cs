@@ -30,9 +30,9 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                     // Provenance2 is hashed with the same comparer, so custom comparers reach into
                     // the nested provenance record. Equals also compares it with that comparer.
                     num = (-1640531527 + Provenance2.GetHashCode(comp) + (num << 6) + (num >> 2));
-                    // The flag contributes 1 or 0. Two reports that differ only in cmd therefore
+                    // The flag contributes 1 or 0. Two reports that differ only in allEqual therefore
                     // get hashes that differ in this step and in every later step.
-                    num = (-1640531527 + (cmd ? 1 : 0) + (num << 6) + (num >> 2));
+                    num = (-1640531527 + (allEqualValue ? 1 : 0) + (num << 6) + (num >> 2));
                     // Counts is hashed structurally, element by element, through the comparer
                     // rather than by array reference. Two distinct arrays with the same counts
                     // give the same hash, which Equals needs because it also compares Counts
@@ -81,7 +81,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                                 // equal elements match even when they are separate instances.
                                 if(global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<global::System.Int32[]>(comp, Counts, obj.Counts))
                                 {
-                                    if((cmd == obj.cmd))
+                                    if((allEqualValue == obj.allEqualValue))
                                     {
                                         DiffReport.JsonProvenance a = Provenance2;
                                         DiffReport.JsonProvenance b = obj.Provenance2;
@@ -165,7 +165,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                                 // reference.
                                 if(global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::System.Int32[]>(Counts, obj.Counts))
                                 {
-                                    if((cmd == obj.cmd))
+                                    if((allEqualValue == obj.allEqualValue))
                                     {
                                         // Provenance uses its own default Equals here, not the
                                         // comparer.

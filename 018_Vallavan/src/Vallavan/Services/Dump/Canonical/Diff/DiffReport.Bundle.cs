@@ -84,7 +84,7 @@ public sealed class DiffResult : global::System.IEquatable<DiffReport.DiffResult
       // the first step num is 0 and the shifts add nothing, so the step gives -1640531527 + 1 when
       // AllEqual is true.
       num = -1640531527 + (this.isEqualOverall ? 1 : 0) + ((num << 6) + (num >> 2));
-      num = -1640531527 + this.provenanceComparison.GetHashCode(comp) + ((num << 6) + (num >> 2));
+      num = -1640531527 + global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, this.provenanceComparison) + ((num << 6) + (num >> 2));
       num = -1640531527 + this.labelResolver.GetHashCode(comp) + ((num << 6) + (num >> 2));
       // Streams are hashed through the generic F# array hash with the supplied comparer, so two
       // arrays that differ only in reference but hold equal reports hash the same.
@@ -121,7 +121,7 @@ public sealed class DiffResult : global::System.IEquatable<DiffReport.DiffResult
             if (c.Equals(d, comp)) {
               ProvenanceDiff.ProvenanceComparison e = this.provenanceComparison;
               ProvenanceDiff.ProvenanceComparison f = obj.provenanceComparison;
-              if (e.Equals(f, comp)) {return this.isEqualOverall == obj.isEqualOverall;}
+              if (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, e, f)) {return this.isEqualOverall == obj.isEqualOverall;}
               else {return false;}
             }
             else {return false;}

@@ -42,7 +42,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
         for (int i = 0; i < tooling.Length; i++)
         {
           var d = tooling[i];
-          sb.Append($"    ~ {d.fieldName} : {d.beforeValue} -> {d.afterValue}").Append('\n');
+          sb.Append($"    ~ {d.Field} : {d.Before} -> {d.After}").Append('\n');
         }
       }
       if (workspace.Length > 0)
@@ -51,7 +51,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
         for (int i = 0; i < workspace.Length; i++)
         {
           var d = workspace[i];
-          sb.Append($"    ~ {d.fieldName} : {d.beforeValue} -> {d.afterValue}").Append('\n');
+          sb.Append($"    ~ {d.Field} : {d.Before} -> {d.After}").Append('\n');
         }
       }
       if (environment.Length > 0)
@@ -62,7 +62,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
         for (int i = 0; i < environment.Length; i++)
         {
           var d = environment[i];
-          sb.Append($"    ~ {d.fieldName} : {d.beforeValue} -> {d.afterValue}").Append('\n');
+          sb.Append($"    ~ {d.Field} : {d.Before} -> {d.After}").Append('\n');
         }
       }
       // Inputs are written last, and only when some input changed. An empty section prints no
@@ -83,14 +83,14 @@ namespace Vallavan.Services.Dump.Canonical.Diff
       if (ReferenceEquals(cmp, ProvenanceDiff.ProvenanceComparison.OnlyAfter))
         return new DiffReport.JsonProvenance("onlyAfter", false, false, Array.Empty<DiffReport.JsonProvenanceInputDelta>(), Array.Empty<DiffReport.JsonProvenanceScalarDelta>(), Array.Empty<DiffReport.JsonProvenanceScalarDelta>(), Array.Empty<DiffReport.JsonProvenanceScalarDelta>(), "before-side dump predates the provenance section");
       var both = (ProvenanceDiff.ProvenanceComparison.Both)cmp;
-      var wsRaw = both._workspaceDeltas;
-      var tlRaw = both._toolingDeltas;
-      var inputsRaw = both._inputDeltas;
-      var envRaw = both._environmentDeltas;
-      var ws2 = wsRaw.Select(d => new DiffReport.JsonProvenanceScalarDelta(d.fieldName, d.beforeValue, d.afterValue)).ToArray();
-      var tl2 = tlRaw.Select(d => new DiffReport.JsonProvenanceScalarDelta(d.fieldName, d.beforeValue, d.afterValue)).ToArray();
+      var wsRaw = both.workspaceDeltas;
+      var tlRaw = both.toolingDeltas;
+      var inputsRaw = both.inputDeltas;
+      var envRaw = both.environmentDeltas;
+      var ws2 = wsRaw.Select(d => new DiffReport.JsonProvenanceScalarDelta(d.Field, d.Before, d.After)).ToArray();
+      var tl2 = tlRaw.Select(d => new DiffReport.JsonProvenanceScalarDelta(d.Field, d.Before, d.After)).ToArray();
       var ins2 = inputsRaw.Select(d => ToJsonInputDelta(pos, d)).ToArray();
-      var env2 = envRaw.Select(d => new DiffReport.JsonProvenanceScalarDelta(d.fieldName, d.beforeValue, d.afterValue)).ToArray();
+      var env2 = envRaw.Select(d => new DiffReport.JsonProvenanceScalarDelta(d.Field, d.Before, d.After)).ToArray();
       // IsEqual and SemanticallyEqual are read from the comparison itself rather than worked out
       // from the delta arrays.
       return new DiffReport.JsonProvenance("both", cmp.IsEqual, cmp.SemanticallyEqual, ins2, tl2, ws2, env2, "");
@@ -200,8 +200,24 @@ namespace Vallavan.Services.Dump.Canonical.Diff
           ? new[] { streamCounts.Value.Item1, streamCounts.Value.Item2 }
           : Array.Empty<int>();
       return JsonSerializer.Serialize(
-          new DiffReport.JsonReport(manifest.beforeRoot, manifest.afterRoot, counts, report.isEqualOverall, buildJsonProvenance(report.provenanceComparison), jsonStreams),
+          new DiffReport.JsonReport(manifest.BeforeRootSha256, manifest.AfterRootSha256, counts, report.isEqualOverall, buildJsonProvenance(report.provenanceComparison), jsonStreams),
           RecordContracts.manifestJsonOptions);
+    }
+
+    /// <summary>The rest of a JSON stream-report comparison once the paths are equal: the header result, then counts, then records.</summary>
+    internal static int CompareStreamReports(JsonStreamReport x, JsonStreamReport y, int headerResult, Unit unitVar) =>
+        CompareStreamReportsWithComparer(LanguagePrimitives.GenericComparer, x, y, headerResult, unitVar);
+
+    internal static int CompareStreamReportsWithComparer(System.Collections.IComparer comp, JsonStreamReport x, JsonStreamReport y, int headerResult, Unit unitVar)
+    {
+      if (headerResult != 0) return headerResult;
+      int c = x.addedCount.CompareTo(y.addedCount);
+      if (c != 0) return c;
+      c = x.removedCount.CompareTo(y.removedCount);
+      if (c != 0) return c;
+      c = x.changedCount.CompareTo(y.changedCount);
+      if (c != 0) return c;
+      return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, x.recordItems, y.recordItems);
     }
 
     internal static int CompareStreamReports(StreamReport x, StreamReport y, Unit unitVar) =>

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -715,6 +716,9 @@ public static partial class ManifestDiff {
     internal FSharpOption<Tuple<int, int>> schemaVersionMismatch;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal SectionChange[] sectionChanges;
+    /// <summary>Some((before, after)) total stream counts when they differ; not part of equality.</summary>
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal FSharpOption<Tuple<int, int>> streamCountChange;
   }
 
   /// <summary>
@@ -724,7 +728,7 @@ public static partial class ManifestDiff {
   /// </summary>
   internal static IReadOnlyDictionary<string, ManifestStreamEntry> streamsByName(ManifestSection section) {
     var d = new Dictionary<string, ManifestStreamEntry>(section.streams.Length, StringComparer.Ordinal);
-    foreach (var s in section.streams) d[s.name] = s;
+    foreach (var s in section.streams) d[s.stream] = s;
     return d;
   }
   /// <summary>
@@ -735,6 +739,38 @@ public static partial class ManifestDiff {
     var d = new Dictionary<string, ManifestSection>(doc.sections.Length, StringComparer.Ordinal);
     foreach (var sec in doc.sections) d[sec.name] = sec;
     return d;
+  }
+
+  /// <summary>
+  /// The section walk: sections and streams are matched by name (ordinal order); a section appears when it was added,
+  /// removed, or when any of its streams was added, removed or changed in count or content.
+  /// </summary>
+  internal static ManifestDiffResult cov(ManifestDocument before, ManifestDocument after, bool rootEqual, FSharpOption<Tuple<int, int>> schemaMismatch, Unit unitVar) {
+    var b = sectionsByName(before);
+    var a = sectionsByName(after);
+    var names = new SortedSet<string>(b.Keys.Concat(a.Keys), StringComparer.Ordinal);
+    var changes = new List<SectionChange>();
+    foreach (var name in names) {
+      bool inB = b.TryGetValue(name, out var bs), inA = a.TryGetValue(name, out var as_);
+      if (!inA) { changes.Add(SectionChange.NewSectionRemoved(bs)); continue; }
+      if (!inB) { changes.Add(SectionChange.NewSectionAdded(as_)); continue; }
+      var bStreams = streamsByName(bs);
+      var aStreams = streamsByName(as_);
+      var streamChanges = new List<StreamChange>();
+      foreach (var sn in new SortedSet<string>(bStreams.Keys.Concat(aStreams.Keys), StringComparer.Ordinal)) {
+        bool sB = bStreams.TryGetValue(sn, out var be), sA = aStreams.TryGetValue(sn, out var ae);
+        if (!sA) streamChanges.Add(StreamChange.NewStreamRemoved(be));
+        else if (!sB) streamChanges.Add(StreamChange.NewStreamAdded(ae));
+        else if (be.count != ae.count) streamChanges.Add(StreamChange.NewStreamCountChanged(sn, be, ae));
+        else if (!string.Equals(be.sha256, ae.sha256, StringComparison.Ordinal)) streamChanges.Add(StreamChange.NewStreamContentChanged(sn, be, ae));
+      }
+      if (streamChanges.Count > 0 || !string.Equals(bs.sha256, as_.sha256, StringComparison.Ordinal))
+        changes.Add(SectionChange.NewSectionChanged(name, bs, as_, streamChanges.ToArray()));
+    }
+    var result = new ManifestDiffResult(rootEqual, before.rootSha256, after.rootSha256, schemaMismatch, changes.ToArray());
+    int countBefore = before.sections.Sum(x => x.streams.Length), countAfter = after.sections.Sum(x => x.streams.Length);
+    if (countBefore != countAfter) result.streamCountChange = FSharpOption<Tuple<int, int>>.Some(Tuple.Create(countBefore, countAfter));
+    return result;
   }
 
   [CompilationArgumentCounts(new[] { 1, 1 })]

@@ -47,8 +47,8 @@ public static partial class StreamDiff {
     /// </summary>
     public int Tag => this is RecordChange.RecordChanged ? 2 : this is RecordChange.RecordRemoved ? 1 : 0;
     [SpecialName]
-    internal object __DebugDisplay() => PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<RecordChange, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
-    public override string ToString() => PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<RecordChange, string>, Unit, string, string, RecordChange>("%+A")).Invoke(this);
+    internal object __DebugDisplay() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<RecordChange, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
+    public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<RecordChange, string>, Unit, string, string, RecordChange>("%+A")).Invoke(this);
     public int CompareTo(RecordChange obj) {
       if (this != null) {
         if (obj != null) {
@@ -232,7 +232,7 @@ public static partial class StreamDiff {
       this.sortKeyMismatch = sortKeyMismatch;
       this.orderingSemanticsMismatch = orderingSemanticsMismatch;
     }
-    public override string ToString() => PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<HeaderConsistency, string>, Unit, string, string, HeaderConsistency>("%+A")).Invoke(this);
+    public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<HeaderConsistency, string>, Unit, string, string, HeaderConsistency>("%+A")).Invoke(this);
     /// <summary>
     /// The flags are compared in declaration order, with false before true. The first flag that
     /// differs decides the result: one where only streamNameMismatch is set sorts after one where
@@ -311,7 +311,7 @@ public static partial class StreamDiff {
       this.headerConsistency = headerConsistency;
       this.changes = changes;
     }
-    public override string ToString() => PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<StreamDiffResult, string>, Unit, string, string, StreamDiffResult>("%+A")).Invoke(this);
+    public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<StreamDiffResult, string>, Unit, string, string, StreamDiffResult>("%+A")).Invoke(this);
     /// <summary>
     /// Fields are compared in declaration order, with the stream name compared ordinally, and the
     /// change arrays compared last.
@@ -395,7 +395,7 @@ public static partial class StreamDiff {
       this.sortKey2 = sortKey;
       this.json = json;
     }
-    public override string ToString() => PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<IndexedRecord, string>, Unit, string, string, IndexedRecord>("%+A")).Invoke(this);
+    public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<IndexedRecord, string>, Unit, string, string, IndexedRecord>("%+A")).Invoke(this);
     /// <summary>
     /// Records are ordered by key first, then by the raw line ordinally, so two records with equal
     /// keys still get a fixed order.

@@ -28,8 +28,8 @@ public static partial class IdentityStreams
 
         foreach (var triple in ctx.index.SerializeDependencies())
         {
-            yield return triple.Subject;
-            yield return triple.Object;
+            yield return triple.Item1;
+            yield return triple.Item3;
         }
     }
 
@@ -57,7 +57,7 @@ public static partial class IdentityStreams
                 // A non-empty scan name wins; otherwise a name reference supplies the name, and an
                 // id-only reference leaves it empty rather than null.
                 var name = string.IsNullOrEmpty(scanDesc.Name)
-                    ? (objRef.Reference is Reference.NameReference nameRef ? nameRef.Item : "")
+                    ? (objRef.Reference is Reference.NameReference nameRef ? nameRef.Item.ToAlString(null) : "")
                     : scanDesc.Name;
                 var record = new ObjectIdentityRecord(key, objRef.TypeName, id, name, objRef.Format);
                 // The key array travels with each record and matches the single "objectKey" column

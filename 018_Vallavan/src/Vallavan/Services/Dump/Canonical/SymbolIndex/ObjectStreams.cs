@@ -47,7 +47,7 @@ public static partial class ObjectStreams
         {
             return "";
         }
-        return nameReference.Item;
+        return nameReference.Item.ToAlString(null);
     }
 
     /// <summary>Emits symbolIndex/objects/objectInfo.</summary>
@@ -82,7 +82,7 @@ public static partial class ObjectStreams
         // Enumerating it twice repeats the whole scan and every lookup.
         IEnumerable<Tuple<ObjectMemberRecord, string[]>> Members()
         {
-            foreach (ObjectDescriptor d in ((ContextWorkspaceSymbolIndex<Unit>)ctx.index).Scan)
+            foreach (Vallavan.Syntax.ObjectDescriptor d in ((ContextWorkspaceSymbolIndex<Unit>)ctx.index).Scan)
             {
                 ObjectReference oref = d.Reference;
                 FSharpOption<ObjectIndexNode<Unit>> matchValue = ((ContextWorkspaceSymbolIndex<Unit>)ctx.index).Lookup(oref);
@@ -98,7 +98,7 @@ public static partial class ObjectStreams
                 // the same composition used by dumpInfo and BuildMemberSummary, so rows in the
                 // three streams join on objectKey.
                 string key = Identity.composeObjectKey(oref.TypeName, Producer.canonicalRef(oref)).item.item;
-                foreach (PropertyIndexNode<Unit> p in node.Properties)
+                foreach (ObjectIndexNode.PropertyIndexNode<Unit> p in node.Properties)
                 {
                     // Members are emitted in a fixed kind order: properties, triggers, fields,
                     // keys, variables, procedures, events, form controls and page controls. Within
@@ -107,42 +107,42 @@ public static partial class ObjectStreams
                     // same.
                     yield return cwy(key, "Property", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((IDeclarationIndexNode<Unit>)p).Identifier));
                 }
-                foreach (TriggerIndexNode<Unit> p in node.Triggers)
+                foreach (ObjectIndexNode.TriggerIndexNode<Unit> p in node.Triggers)
                 {
                     yield return cwy(key, "Trigger", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((IDeclarationIndexNode<Unit>)p).Identifier));
                 }
-                foreach (FieldIndexNode<Unit> p in node.Fields)
+                foreach (ObjectIndexNode.FieldIndexNode<Unit> p in node.Fields)
                 {
                     yield return cwy(key, "Field", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((IDeclarationIndexNode<Unit>)p).Identifier));
                 }
-                foreach (KeyIndexNode<Unit> p in node.Keys)
+                foreach (ObjectIndexNode.KeyIndexNode<Unit> p in node.Keys)
                 {
                     yield return cwy(key, "Key", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((IDeclarationIndexNode<Unit>)p).Identifier));
                 }
-                foreach (VariableIndexNode<Unit> p in node.Variables)
+                foreach (ObjectIndexNode.VariableIndexNode<Unit> p in node.Variables)
                 {
                     yield return cwy(key, "Variable", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((IDeclarationIndexNode<Unit>)p).Identifier));
                 }
-                foreach (ProcedureIndexNode<Unit> p in node.Procedures)
+                foreach (ObjectIndexNode.ProcedureIndexNode<Unit> p in node.Procedures)
                 {
                     yield return cwy(key, "Procedure", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((IDeclarationIndexNode<Unit>)p).Identifier));
                 }
-                foreach (EventIndexNode<Unit> p in node.Events)
+                foreach (ObjectIndexNode.EventIndexNode<Unit> p in node.Events)
                 {
                     // Events take their name from Identifier2 rather than from the
                     // IDeclarationIndexNode Identifier used by every other kind. Switching this to
                     // Identifier would change which name is written for events.
-                    yield return cwy(key, "Event", SyntaxExtensions.__n9d3aebed79002da700a06ee0(p.Identifier2));
+                    yield return cwy(key, "Event", SyntaxExtensions.__n9d3aebed79002da700a06ee0(p.id2));
                 }
                 // Only nine member kinds are listed here. The summary stream also counts data
                 // items, data set items, elements, xmlport elements and events, dataport data
                 // items, actions, permissions and menu nodes. A count in objectMemberSummary
                 // therefore need not match the number of rows for that object in objectMembers.
-                foreach (FormControlIndexNode<Unit> p in node.FormControls)
+                foreach (ObjectIndexNode.FormControlIndexNode<Unit> p in node.FormControls)
                 {
                     yield return cwy(key, "FormControl", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((IDeclarationIndexNode<Unit>)p).Identifier));
                 }
-                foreach (PageControlIndexNode<Unit> p in node.PageControls)
+                foreach (ObjectIndexNode.PageControlIndexNode<Unit> p in node.PageControls)
                 {
                     yield return cwy(key, "PageControl", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((IDeclarationIndexNode<Unit>)p).Identifier));
                 }
@@ -223,7 +223,7 @@ public static partial class ObjectStreams
         string text = Identity.composeObjectKey(oref.TypeName, Producer.canonicalRef(oref)).item.item;
         // The two booleans only record whether a request form or request page exists. Neither one
         // counts anything.
-        ObjectMemberSummaryRecord objectMemberSummaryRecord = new ObjectMemberSummaryRecord(text, SeqModule.Length<PropertyIndexNode<Unit>>(value.Properties), SeqModule.Length(value.Triggers), SeqModule.Length(value.Fields), SeqModule.Length(value.Keys), SeqModule.Length(value.Variables), SeqModule.Length(value.Procedures), SeqModule.Length(value.Events), SeqModule.Length(value.FormControls), SeqModule.Length(value.PageControls), SeqModule.Length(value.DataItems), SeqModule.Length(value.DataSetItems), SeqModule.Length(value.Elements), SeqModule.Length(value.XmlPortElements), SeqModule.Length(value.XmlPortEvents), SeqModule.Length(value.DataportDataItems), SeqModule.Length(value.Actions), SeqModule.Length(value.Permissions), SeqModule.Length(value.MenuNodes), value.RequestForm != null, value.RequestPage != null);
+        ObjectMemberSummaryRecord objectMemberSummaryRecord = new ObjectMemberSummaryRecord(text, SeqModule.Length(value.Properties), SeqModule.Length(value.Triggers), SeqModule.Length(value.Fields), SeqModule.Length(value.Keys), SeqModule.Length(value.Variables), SeqModule.Length(value.Procedures), SeqModule.Length(value.Events), SeqModule.Length(value.FormControls), SeqModule.Length(value.PageControls), SeqModule.Length(value.DataItems), SeqModule.Length(value.DataSetItems), SeqModule.Length(value.Elements), SeqModule.Length(value.XmlPortElements), SeqModule.Length(value.XmlPortEvents), SeqModule.Length(value.DataportDataItems), SeqModule.Length(value.Actions), SeqModule.Length(value.Permissions), SeqModule.Length(value.MenuNodes), value.RequestForm != null, value.RequestPage != null);
         return FSharpOption<Tuple<ObjectMemberSummaryRecord, string[]>>.Some(Tuple.Create(objectMemberSummaryRecord, new string[1] { text }));
     }
 

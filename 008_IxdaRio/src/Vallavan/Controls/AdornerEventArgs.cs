@@ -1,0 +1,8 @@
+namespace Vallavan.Controls;
+
+/// <summary>
+/// Arguments of an <see cref="AdornerEventHandler"/> event.
+/// </summary>
+public class AdornerEventArgs : EventArgs
+{
+}

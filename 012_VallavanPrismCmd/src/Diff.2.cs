@@ -1,0 +1,104 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Vallavan.Services.Dump.Canonical.Diff;
+
+namespace Vallavan.PrismCmd
+{
+    public static partial class Diff
+    {
+        /// <summary>A stream path without its ".ndjson" ending, e.g. "symbols/objects.ndjson" gives "symbols/objects".</summary>
+        internal static string stripNdjson(string relativePath)
+        {
+            return relativePath.EndsWith(".ndjson", StringComparison.Ordinal)
+                ? relativePath.Substring(0, relativePath.Length - ".ndjson".Length)
+                : relativePath;
+        }
+
+        /// <summary>The dotted field path a field change names.</summary>
+        internal static string fieldPath(FieldDiff.FieldChange change)
+        {
+            return change.Path;
+        }
+
+        /// <summary>Every comma-separated item of the repeated option values, trimmed, blanks dropped.</summary>
+        internal static string[] splitList(string[] values)
+        {
+            return (values ?? Array.Empty<string>())
+                .SelectMany(v => (v ?? "").Split(','))
+                .Select(v => v.Trim())
+                .Where(v => v.Length > 0)
+                .ToArray();
+        }
+
+        /// <summary>
+        /// Diffs two dump roots and writes the report (text or JSON) to the output file or stdout. Returns 0 when
+        /// the dumps are equal or differ only in fields the --fields globs ignore, 1 when they differ or an
+        /// integrity check asked for by --verify fails.
+        /// </summary>
+        internal static int runDiff(
+            string beforeDir,
+            string afterDir,
+            string outputFile,
+            string detail,
+            string format,
+            string verify,
+            string[] includes,
+            string[] extensions,
+            string[] ignoredFields,
+            CancellationToken ct)
+        {
+            var before = requireDumpRoot("before", beforeDir);
+            var after = requireDumpRoot("after", afterDir);
+            var detailLevel = parseDetail(detail);
+            var outputFormat = parseFormat(format);
+            var sides = parseVerify(verify);
+            bool checkBefore = sides == VerifySides.VerifyBefore || sides == VerifySides.VerifyBoth;
+            bool checkAfter = sides == VerifySides.VerifyAfter || sides == VerifySides.VerifyBoth;
+            if (checkBefore)
+            {
+                var r = verifySide("before", before);
+                if (r.IsError) { Console.Error.WriteLine(r.ErrorValue); return 1; }
+            }
+            if (checkAfter)
+            {
+                var r = verifySide("after", after);
+                if (r.IsError) { Console.Error.WriteLine(r.ErrorValue); return 1; }
+            }
+            ct.ThrowIfCancellationRequested();
+
+            DiffReport.DiffResult report = DiffReport.diff(before, after);
+            var exts = splitList(extensions).Select(stripNdjson).ToArray();
+            if (exts.Length > 0)
+            {
+                // Extensions narrow the streams first; --stream selectors then apply in the renderer.
+                var kept = report.ChangedStreams
+                    .Where(s => exts.Any(e => stripNdjson(s.RelativePath).EndsWith(e, StringComparison.Ordinal)))
+                    .ToArray();
+                report = new DiffReport.DiffResult(report.Manifest, kept, report.Labels, report.Provenance, report.AllEqual);
+            }
+            ct.ThrowIfCancellationRequested();
+
+            var opts = new DiffReport.RenderOptions(detailLevel, splitList(includes), Array.Empty<string>(), outputFormat, checkBefore, checkAfter);
+            var text = outputFormat.Equals(DiffReport.OutputFormat.Json)
+                ? DiffReport.renderJson(opts, report)
+                : DiffReport.renderText(opts, report);
+            if (string.IsNullOrEmpty(outputFile))
+            {
+                Console.Out.Write(text);
+            }
+            else
+            {
+                var path = Path.GetFullPath(outputFile);
+                var dir = Path.GetDirectoryName(path);
+                if (!string.IsNullOrEmpty(dir))
+                    Directory.CreateDirectory(dir);
+                File.WriteAllText(path, text);
+            }
+
+            bool same = report.AllEqual || onlyIgnoredFieldsChanged(splitList(ignoredFields), report);
+            return same ? 0 : 1;
+        }
+    }
+}

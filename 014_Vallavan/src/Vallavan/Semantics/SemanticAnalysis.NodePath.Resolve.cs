@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Vallavan.Syntax;
+using Code = System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>;
+
+namespace Vallavan.Semantics
+{
+  public static partial class SemanticAnalysis
+  {
+    public abstract partial class NodePath
+    {
+      /// <summary>
+      /// The declaration a name stands for at this point of the object: the innermost procedure's
+      /// or trigger's parameters and locals first, then the object's globals, procedures and
+      /// (for a table) fields; an unresolvable reference when nothing of that name is in scope.
+      /// </summary>
+      public DeclarationReference Resolve(Identifier name, Vallavan.Index.WorkspaceSymbolIndex index)
+      {
+        for (var cursor = this; cursor != null; cursor = cursor.Parent)
+        {
+          DeclarationReference found = null;
+          switch (cursor)
+          {
+            case ProcedureStep p when p.Item.Node is ProcedureDeclaration.ProcedureDefinition definition:
+              foreach (var (evaluation, id, type) in Parameters(definition.Item.Item1.Item4))
+              {
+                if (found == null && SameName(id, name))
+                  found = DeclarationReference.NewParameterDeclarationReference(new TypedIdentifier(id, type), evaluation);
+              }
+              if (found == null && definition.Item.Item2 != null && definition.Item.Item2.Value.Item1 != null)
+                found = FindVariable(VariableList(definition.Item.Item2.Value.Item1.Value), name, VariableScope.Local);
+              break;
+            case TriggerStep t:
+              foreach (var (evaluation, id, type) in Parameters(t.Item.Node.Parameters))
+              {
+                if (found == null && SameName(id, name))
+                  found = DeclarationReference.NewParameterDeclarationReference(new TypedIdentifier(id, type), evaluation);
+              }
+              if (found == null && t.Item.Node.Body != null && t.Item.Node.Body.Item1 != null)
+                found = FindVariable(VariableList(t.Item.Node.Body.Item1.Value), name, VariableScope.Local);
+              break;
+            case ObjectStep o:
+              found = ResolveInObject(o.Item.Node, name);
+              break;
+          }
+          if (found != null)
+            return found;
+        }
+        return DeclarationReference.NewUnresolvableReference(name, null);
+      }
+
+      static bool SameName(Identifier a, Identifier b) => string.Equals(a.Name, b.Name, StringComparison.OrdinalIgnoreCase);
+
+      /// <summary>The (evaluation, name, type) of every parameter, in order.</summary>
+      internal static IEnumerable<(ParameterEvaluation, Identifier, TypeDefinition)> Parameters(ParameterDeclaration parameters)
+      {
+        switch (parameters)
+        {
+          case ParameterDeclaration.ParameterDeclarationSequence sequence:
+            foreach (var p in Parameters(sequence.Item.Item1)) yield return p;
+            foreach (var p in Parameters(sequence.Item.Item2)) yield return p;
+            break;
+          case ParameterDeclaration.TypedParameterDeclaration typed:
+            yield return (typed.Item.Item1, typed.Item.Item2, typed.Item.Item3);
+            break;
+        }
+      }
+
+      /// <summary>The (name, type) of every variable of one declarations block, in order.</summary>
+      internal static IEnumerable<(Identifier, TypeDefinition)> VariableList(VariableDeclarations declarations)
+      {
+        var pending = new Stack<VariableDeclaration>();
+        pending.Push(declarations.Item.Item2);
+        while (pending.Count > 0)
+        {
+          switch (pending.Pop())
+          {
+            case VariableDeclaration.VariableDeclarationSequence sequence:
+              pending.Push(sequence.Item.Item2);
+              pending.Push(sequence.Item.Item1);
+              break;
+            case VariableDeclaration._VariableDeclaration variable:
+              yield return (variable.Item.Item2, variable.Item.Item3);
+              break;
+          }
+        }
+      }
+
+      static DeclarationReference FindVariable(IEnumerable<(Identifier, TypeDefinition)> variables, Identifier name, VariableScope scope)
+      {
+        foreach (var (id, type) in variables)
+        {
+          if (SameName(id, name))
+            return DeclarationReference.NewVariableDeclarationReference(new TypedIdentifier(id, type), scope);
+        }
+        return null;
+      }
+
+      /// <summary>The names of the procedures of a procedures block, in order.</summary>
+      internal static IEnumerable<Identifier> ProcedureNames(ProcedureDeclaration procedures)
+      {
+        switch (procedures)
+        {
+          case ProcedureDeclaration.ProcedureDeclarationSequence sequence:
+            foreach (var id in ProcedureNames(sequence.Item.Item1)) yield return id;
+            foreach (var id in ProcedureNames(sequence.Item.Item2)) yield return id;
+            break;
+          case ProcedureDeclaration.ProcedureDefinition definition:
+            yield return definition.Item.Item1.Item3;
+            break;
+        }
+      }
+
+      /// <summary>The members block of an object; null for objects without code.</summary>
+      internal static Code ObjectCode(AlObject alObject) => alObject switch
+      {
+        AlObject.Table t => t.Item3.Item5,
+        AlObject.TableExtension t => t.Item4.Item5,
+        AlObject.Codeunit c => c.Item4.Item2,
+        AlObject.Page p => p.Item3.Item5,
+        AlObject.PageExtension p => p.Item4.Item5,
+        AlObject.Query q => q.Item3.Item3,
+        _ => null,
+      };
+
+      static DeclarationReference ResolveInObject(AlObject alObject, Identifier name)
+      {
+        var code = ObjectCode(alObject);
+        if (code != null)
+        {
+          foreach (var declarations in code.Item1)
+          {
+            var found = FindVariable(VariableList(declarations), name, VariableScope.NewGlobal(declarations.Item.Item1));
+            if (found != null)
+              return found;
+          }
+          foreach (var id in ProcedureNames(code.Item2))
+          {
+            if (SameName(id, name))
+              return DeclarationReference.NewProcedureDeclarationReference(id);
+          }
+        }
+        return null;
+      }
+    }
+  }
+}

@@ -1,0 +1,100 @@
+using Vallavan.Index;
+using static Vallavan.Folder.ContextBuilder;
+
+namespace DependencyClosures
+{
+    /// <summary>Startup holder of the SymbolContext builders: brn moves into each object's context, bro leaves the context as it is.</summary>
+    internal static class aot
+    {
+        internal static readonly SyntaxFolder<SymbolContext> bro = Vallavan.Folder.ContextBuilder.IdentityContextBuilder<SymbolContext>();
+        internal static readonly SyntaxFolder<SymbolContext> brn;
+
+        static aot()
+        {
+            var identity = Vallavan.Folder.ContextBuilder.IdentityContextBuilder<SymbolContext>();
+            brn = new SyntaxFolder<SymbolContext>(
+                identity.fExpression,
+                identity.fStatement,
+                identity.fCase,
+                identity.fCaseElse,
+                identity.fTypeDefinition,
+                identity.fOptionValue,
+                identity.fVariableDeclaration,
+                identity.fVariableDeclarations,
+                identity.fParameterDeclaration,
+                identity.fProcedureBody,
+                identity.fReturnType,
+                identity.fProcedureHeader,
+                identity.fProcedureDeclaration,
+                identity.fEventHeader,
+                identity.fEventDeclaration,
+                identity.fCode,
+                identity.fPermission,
+                identity.fProperty,
+                identity.fTableRelation,
+                identity.fCondition,
+                identity.fConditionExpression,
+                identity.fOrderByExpression,
+                identity.fViewExpression,
+                identity.fCodeunitBody,
+                identity.fInterfaceBody,
+                identity.fPageControl,
+                identity.fPageControlArea,
+                identity.fPageLayout,
+                identity.fConcretePageControl,
+                identity.fConcreteControlChange,
+                identity.fPageActions,
+                identity.fPageAction,
+                identity.fPageActionArea,
+                identity.fConcretePageAction,
+                identity.fConcreteActionChange,
+                identity.fPageView,
+                identity.fAnalysisView,
+                identity.fConcreteViewChange,
+                identity.fControlChange,
+                identity.fActionChange,
+                identity.fViewChange,
+                identity.fAnalysisViewChange,
+                identity.fPageBody,
+                identity.fPageExtensionBody,
+                identity.fKey,
+                identity.fKeys,
+                identity.fField,
+                identity.fSystemField,
+                identity.fFields,
+                identity.fFieldGroup,
+                identity.fFieldGroups,
+                identity.fTableBody,
+                identity.fRequestPage,
+                identity.fRequestPageExtension,
+                identity.fDataSet,
+                identity.fReportDataItem,
+                identity.fReportDataItems,
+                identity.fReportDataItemElement,
+                identity.fReportColumn,
+                identity.fReportElement,
+                identity.fRendering,
+                identity.fReportLayout,
+                identity.fLabels,
+                identity.fReportLabel,
+                identity.fReportBody,
+                identity.fReportExtensionBody,
+                identity.fDataSetChange,
+                identity.fConcreteDataSetChange,
+                identity.fQueryElements,
+                identity.fQueryElement,
+                identity.fXmlPortSchema,
+                identity.fXmlPortNode,
+                identity.fQueryBody,
+                identity.fXmlPortBody,
+                identity.fEnumValue,
+                identity.fEnumBody,
+                identity.fControlAddInBody,
+                identity.fDotNetBody,
+                identity.fDotNetAssembly,
+                identity.fDotNetTypeDeclaration,
+                identity.fAnnotation,
+                Vallavan.Index.SymbolContextBuilder.NewObjectBuilder.Instance);
+        }
+    }
+}
