@@ -132,11 +132,11 @@ internal static partial class CodeGraphServiceClosures
   }
 
   /// <summary>
-  /// Asks the server for the context-free insights of the object (all objects when none is
-  /// given), then contextualizes their nodes.
+  /// Runs while the cancel registration is held: asks the server for the context-free insights of
+  /// the object (all objects when none is given), then contextualizes their nodes.
   /// </summary>
   [Serializable]
-  internal sealed class FindContextFreeInsightsBody : FSharpFunc<Unit, FSharpAsync<ImmediateInsights>>
+  internal sealed class FindContextFreeInsightsBody : FSharpFunc<IDisposable, FSharpAsync<ImmediateInsights>>
   {
     public GraphServerCodeGraphService @this;
     public FSharpOption<int> objectSymbol;
@@ -148,7 +148,7 @@ internal static partial class CodeGraphServiceClosures
       this.@this = @this; this.objectSymbol = objectSymbol; this.activity = activity; this.service = service;
     }
 
-    public override FSharpAsync<ImmediateInsights> Invoke(Unit _)
+    public override FSharpAsync<ImmediateInsights> Invoke(IDisposable cancelRegistration)
     {
       FSharpOption<long> objectNodeId = objectSymbol == null ? null : FSharpOption<long>.Some(objectSymbol.Value);
       FSharpAsync<ContextFreeImmediateInsights> contextFree = @this.graphClient.FindImmediateInsightsAsync(objectNodeId);

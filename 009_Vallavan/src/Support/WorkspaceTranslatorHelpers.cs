@@ -55,17 +55,17 @@ namespace Support
             FSharpAsync<ModuleItem<AlObject>> translate = builder.Delay(FuncConvert.FromFunc(() =>
                 builder.Using<Activity, ModuleItem<AlObject>>(null, FuncConvert.FromFunc<Activity, FSharpAsync<ModuleItem<AlObject>>>(blockActivity =>
                 {
-                    ActivityQualifiedObjectReferenceExtension.AddTag(blockActivity, "object", objectRef);
-                    IWorkspaceAgent workspace = translator.options.WorkspaceIndexer.Workspace;
+                    ActivityQualifiedObjectReferenceExtension.SetReferenceTags(blockActivity, "object", objectRef);
+                    IWorkspaceAgent workspace = translator.options.symbolIndex.Workspace;
 
                     // Delay defers the lookup-action choice and the fetch until the async runs.
                     // This keeps any exception they throw inside TryWith.
                     FSharpAsync<ModuleItem<AlObject>> load = builder.Delay(FuncConvert.FromFunc(() =>
                     {
-                        ObjectLookupAction action = translator.options.WorkspaceIndexer.ObjectLookupAction(objectRef);
+                        ObjectLookupAction action = ObjectLookupActionExtensions.ResolveObjectLookupAction(translator.options.symbolIndex, objectRef);
 
                         return builder.Bind(
-                            workspace.GetObjectAtIndex(objectRef, action),
+                            IWorkspaceAgentExtensions.GetObjectAsync(workspace, objectRef, action),
                             FuncConvert.FromFunc<ModuleItem<AlObject>, FSharpAsync<ModuleItem<AlObject>>>(item => builder.Return(item)));
                     }));
 
@@ -104,15 +104,15 @@ namespace Support
             FSharpAsync<ModuleItem<AlObject>> translate = builder.Delay(FuncConvert.FromFunc(() =>
                 builder.Using<Activity, ModuleItem<AlObject>>(null, FuncConvert.FromFunc<Activity, FSharpAsync<ModuleItem<AlObject>>>(blockActivity =>
                 {
-                    ActivityQualifiedObjectReferenceExtension.AddTag(blockActivity, "object", objectRef);
-                    IWorkspaceAgent workspace = translator.options.WorkspaceIndexer.Workspace;
+                    ActivityQualifiedObjectReferenceExtension.SetReferenceTags(blockActivity, "object", objectRef);
+                    IWorkspaceAgent workspace = translator.options.symbolIndex.Workspace;
 
                     FSharpAsync<ModuleItem<AlObject>> load = builder.Delay(FuncConvert.FromFunc(() =>
                     {
-                        ObjectLookupAction action = translator.options.WorkspaceIndexer.ObjectLookupAction(objectRef);
+                        ObjectLookupAction action = ObjectLookupActionExtensions.ResolveObjectLookupAction(translator.options.symbolIndex, objectRef);
 
                         return builder.Bind(
-                            workspace.GetObjectAtIndex(objectRef, action),
+                            IWorkspaceAgentExtensions.GetObjectAsync(workspace, objectRef, action),
                             FuncConvert.FromFunc<ModuleItem<AlObject>, FSharpAsync<ModuleItem<AlObject>>>(item => builder.Return(item)));
                     }));
 

@@ -273,7 +273,7 @@ namespace GraphTraversal
 
                 // The last argument is None, so this probe provider is created with that option
                 // left unset, whatever the caller chose for the regular agent.
-                var fileProviderAsync = sourceRef.CreateFileProvider(logger, loading, memoryCacheFiles, FSharpOption<bool>.None);
+                var fileProviderAsync = sourceRef.CreateFileProviderAsync(logger, loading, memoryCacheFiles, FSharpOption<bool>.None);
                 var binder = new FileProviderBinder(sourceRef, packageCache, logger, loading, onObject, isResolvingModulesUsingPackageCache, acceptedModuleFormats, regularAsync);
                 // Creating the file provider is asynchronous, so the module probe runs in a bind
                 // continuation once the provider is available.

@@ -2406,6 +2406,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class HasReadyTranslationsPredicate : Microsoft.FSharp.Core.FSharpFunc<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, System.Boolean>
     {
+        internal HasReadyTranslationsPredicate(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this)
+        {
+            this.@this = @this;
+        }
+
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public override System.Boolean Invoke (Vallavan.Index.Xliff.ObjectLanguageTranslationKey key)
         {
@@ -2417,6 +2422,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class TryFindObjectAgent : Microsoft.FSharp.Core.FSharpFunc<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Microsoft.FSharp.Core.FSharpOption<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent>>
     {
+        internal TryFindObjectAgent(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this)
+        {
+            this.@this = @this;
+        }
+
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public override Microsoft.FSharp.Core.FSharpOption<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> Invoke (Vallavan.Index.Xliff.ObjectLanguageTranslationKey key)
         {
@@ -2479,6 +2489,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class CreateObjectKeysStep : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal CreateObjectKeysStep(Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this, System.Int32 @object, Vallavan.Basis.LanguageToLanguage languageMapping, System.Boolean isExtended)
+        {
+            this.@this = @this; this.@object = @object; this.languageMapping = languageMapping; this.isExtended = isExtended;
+        }
+
         public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this;
         public System.Int32 @object;
         public Vallavan.Basis.LanguageToLanguage languageMapping;

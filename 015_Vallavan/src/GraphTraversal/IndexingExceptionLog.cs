@@ -77,13 +77,13 @@ namespace GraphTraversal
                 writer.Eq("Application", this.@this.definition.Application);
                 writer.Newline();
               }
-              if (ModuleExtensions.PropagateDependencies(this.@this.definition))
+              if (OptionModule.DefaultValue(false, this.@this.definition.PropagateDependencies))
               {
                 // Written as a bare flag with no value, and only when true.
                 writer.Text("PropagateDependencies");
                 writer.Newline();
               }
-              writer.Eq("ShowMyCode", ModuleExtensions.ShowMyCode(this.@this.definition));
+              writer.Eq("ShowMyCode", OptionModule.DefaultValue(false, this.@this.definition.ShowMyCode));
               writer.Newline();
               FSharpOption<ResourceExposurePolicy> match5 = this.@this.definition.ResourceExposurePolicy;
               // When there is no exposure policy, no "ResourceExposurePolicy" header is written at

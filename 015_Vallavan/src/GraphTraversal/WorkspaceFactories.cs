@@ -160,7 +160,7 @@ internal static class WorkspaceFactories
             // A missing option counts as false, so package cache module resolution is turned on
             // only when it is given as true.
             var isResolvingModulesUsingPackageCache2 = isResolvingModulesUsingPackageCache != null && isResolvingModulesUsingPackageCache.Value;
-            var acceptedModuleFormats2 = acceptedModuleFormats != null ? acceptedModuleFormats.Value : ModuleFormats.None;
+            var acceptedModuleFormats2 = acceptedModuleFormats != null ? acceptedModuleFormats.Value : ModuleFormats.AppJson; // the zero value: app.json only
             var keepObjectsInMemory2 = keepObjectsInMemory != null && keepObjectsInMemory.Value;
             var loading2 = loading != null ? loading.Value : Synchronicity.Synchronous;
             // Source files are parsed with the path comparison of this file provider, so the

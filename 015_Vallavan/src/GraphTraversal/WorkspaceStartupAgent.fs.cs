@@ -339,7 +339,7 @@ namespace GraphTraversal
       
       public override Microsoft.FSharp.Control.FSharpAsync<Unit> Invoke(global::Vallavan.Index.WorkspaceStartupAgentMessage  msg)
       {
-        Activity.Current.__n698f070a215d092f4fa47553("MessageLoop");
+        OpenTelemetryExtensions.__n698f070a215d092f4fa47553(Activity.Current, "MessageLoop");
 
         WorkspaceStartupAgentState state = this.@this.state;
 

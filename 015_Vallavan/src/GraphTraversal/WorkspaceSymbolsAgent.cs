@@ -64,7 +64,7 @@ namespace GraphTraversal
 
         internal static FSharpAsync<Unit> HandleFileUpdateError(WorkspaceSymbolsAgent agent, WorkspaceFile workspaceFile, Activity handleFileUpdatedActivity, Exception ex)
         {
-            handleFileUpdatedActivity.AppendExceptionEvent(ex);
+            handleFileUpdatedActivity.SetException(ex);
             // Setting Stopped ends the message loop after this message. The completion then
             // carries the exception, so waiters never receive an index.
             agent.state = WorkspaceSymbolsAgentState.Stopped;
@@ -78,7 +78,7 @@ namespace GraphTraversal
                 }));
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
             }
-            agent.Options.Logger.Critical(ex, "{agent:l} experienced error processing file {file}.",
+            agent.Options.Logger.LogCritical(ex, "{agent:l} experienced error processing file {file}.",
                 new object[] { agent.agentDescriptor, workspaceFile.GetDocument().Path.Name });
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
         }
@@ -127,7 +127,7 @@ namespace Vallavan.Index
 
         public FSharpAsync<Unit> Start() =>
             Delay(() => Use(BeginActivity("WorkspaceSymbolsAgent.Start"), handleMessageActivity =>
-                Then(Options.ReportOperation.Invoke(Operation<PrismEvent>.NewStarted(PrismEvent.SymbolIndexBuilderAgent)), reported =>
+                Then(Options.Reactor.Invoke(Operation<PrismEvent>.NewStarted(PrismEvent.SymbolIndexBuilderAgent)), reported =>
                 {
                     // Start is posted only from the Initial state, yet the Started operation is
                     // reported on every call.
@@ -149,17 +149,17 @@ namespace Vallavan.Index
                     : Request(WorkspaceSymbolsAgentMessage.NewStop, null);
                 // Reporting is delayed, so it runs only after the stop request has been answered.
                 return Builder.Combine(stopAgent, Delay(() =>
-                    Options.ReportOperation.Invoke(Operation<PrismEvent>.NewStopped(PrismEvent.SymbolIndexBuilderAgent))));
+                    Options.Reactor.Invoke(Operation<PrismEvent>.NewStopped(PrismEvent.SymbolIndexBuilderAgent))));
             }));
 
         private FSharpAsync<Unit> Loop(FSharpMailboxProcessor<WorkspaceSymbolsAgentMessage> inbox) =>
             Delay(() => Use((Activity)null, mailboxProcessorActivity =>
             {
-                FSharpOption<WorkspaceSourceRef> sourceRef = Options.Source.Discovery.SourceRef;
+                FSharpOption<WorkspaceSourceRef> sourceRef = Options.Workspace.Discovery.SourceRef;
                 if (sourceRef != null)
                 {
-                    mailboxProcessorActivity.TryAddTag("source.type", sourceRef.Value.Type);
-                    mailboxProcessorActivity.TryAddTag("source.name", sourceRef.Value.Name);
+                    mailboxProcessorActivity.TrySetTag("source.type", sourceRef.Value.Type);
+                    mailboxProcessorActivity.TrySetTag("source.name", sourceRef.Value.Name);
                 }
 
                 // Errors raised by the mailbox processor are logged and recorded on the activity
@@ -168,7 +168,7 @@ namespace Vallavan.Index
                     Then(FSharpAsync.OnCancel(FuncConvert.FromAction(() => Options.Logger.Debug("{agent:l} canceled", agentDescriptor))), cancelRegistration =>
                         Use(cancelRegistration, registration =>
                             Use(DisposableReference<WorkspaceSymbolIndexBuilder>.Of(
-                                    new WorkspaceSymbolIndexBuilder(new WorkspaceSymbolIndexBuilderOptions(Options.Source, Options.WorkspaceSession, Options.Logger))),
+                                    new WorkspaceSymbolIndexBuilder(new WorkspaceSymbolIndexBuilderOptions(Options.Workspace, Options.OnObject, Options.Logger))),
                                 indexBuilder => RunMessageLoop(inbox, indexBuilder))))));
             }));
 
@@ -182,8 +182,8 @@ namespace Vallavan.Index
 
             return errors.Subscribe(ex =>
             {
-                mailboxProcessorActivity.AppendExceptionEvent(ex);
-                Options.Logger.Critical(ex, "{Descriptor:l} experienced possibly critical internal error", new object[] { agentDescriptor });
+                mailboxProcessorActivity.SetException(ex);
+                Options.Logger.LogCritical(ex, "{Descriptor:l} experienced possibly critical internal error", new object[] { agentDescriptor });
             });
         }
 
@@ -204,7 +204,7 @@ namespace Vallavan.Index
 
         private FSharpAsync<Unit> HandleMessage(DisposableReference<WorkspaceSymbolIndexBuilder> indexBuilder, WorkspaceSymbolsAgentMessage msg)
         {
-            Activity.Current.AppendEvent("MessageLoop");
+            Activity.Current.AddEvent("MessageLoop");
             // Messages the current state cannot process are answered as dropped, so a caller
             // waiting on a reply is not left hanging.
             bool canProcessMessage = state.CanProcess(msg);

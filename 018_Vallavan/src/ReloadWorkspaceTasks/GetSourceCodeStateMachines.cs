@@ -179,8 +179,8 @@ namespace ReloadWorkspaceTasks {
         // symbolKind is present exactly when memberKind is present, so object-level results carry
         // no symbol kind.
         FSharpOption<McpData.McpSymbolKind> symbolKind =
-          memberKind != null
-          ? FSharpOption<McpData.McpSymbolKind>.Some(memberKind.Value)
+          memberKind != null && System.Enum.TryParse<McpData.McpSymbolKind>(memberKind.Value.ToString(), out var memberSymbolKind)
+          ? FSharpOption<McpData.McpSymbolKind>.Some(memberSymbolKind)
           : (FSharpOption<McpData.McpSymbolKind>) null;
 
         FSharpOption<bool> includeParentOption = this.request.includeParent;
@@ -262,8 +262,8 @@ namespace ReloadWorkspaceTasks {
             symbolKind,
             queryResult.memberName,
             new GetSourceCodeMcpData.SourceRange(
-              queryResult.range.avj, queryResult.range.avk, queryResult.range.avl,
-              queryResult.range.avm, queryResult.range.avn, queryResult.range.avo),
+              queryResult.range.startOffset, queryResult.range.endOffset, queryResult.range.startLine,
+              queryResult.range.startColumn, queryResult.range.endLine, queryResult.range.endColumn),
             slice.Text,
             parentContext,
             sourceTotalLength,

@@ -124,14 +124,14 @@ namespace Vallavan.Graph
             var lookup = MapModule.OfSeq(pairs.Where(x => x.IsSome).Select(x => x.Item));
 
             return new(
-                rawValues: MapValueOptions(all, FuncConvert.FromFunc<SemanticLiteralInfo<T>, T>(_ => _.typedValue)),
-                literalRawValues: MapValueOptions(all, FuncConvert.FromFunc<SemanticLiteralInfo<T>, int>(_ => _.rawValue)),
-                semanticLiterals: literals,
-                semanticLiteralSet: literalSet,
-                semanticLiteralToRawValue: lookup,
+                values: MapValueOptions(all, FuncConvert.FromFunc<SemanticLiteralInfo<T>, T>(_ => _.typedValue)),
+                rawConstantValues: MapValueOptions(all, FuncConvert.FromFunc<SemanticLiteralInfo<T>, int>(_ => _.rawValue)),
+                literals: literals,
+                literalSet: literalSet,
+                literalMap: lookup,
                 propertyTypes: MapValueOptions(all, FuncConvert.FromFunc<SemanticLiteralInfo<T>, PropertyType>(_ => _.propertyType)),
                 elementTypes: MapValueOptions(all, FuncConvert.FromFunc<SemanticLiteralInfo<T>, PropertyType>(_ => _.elementPropertyType)),
-                superEdgeTypes: MapValueOptions(all, FuncConvert.FromFunc<SemanticLiteralInfo<T>, SuperEdge>(_ => _.superEdgeKind))
+                superEdges: MapValueOptions(all, FuncConvert.FromFunc<SemanticLiteralInfo<T>, SuperEdge>(_ => _.superEdgeKind))
                 );
         }
     }

@@ -14,6 +14,10 @@ public static partial class DeclarationReferenceExtensions
 
     internal static FSharpValueOption<NodePath> Item_from_string_Identifier_NodePath_(int localKey, Identifier id, NodePath ctx) => TryMatchIdentifierStart(localKey, id, ctx);
 
+    internal static FSharpValueOption<NodePath> dwj(int localKey, Identifier id, NodePath ctx) => TryMatchIdentifierStart(localKey, id, ctx);
+
+    internal static FSharpValueOption<NodePath> dwk(int localKey, FSharpOption<Identifier> id, NodePath ctx) => TryMatchOptionalIdentifierStart(localKey, id, ctx);
+
     // The local key each of these folds compares against.
     internal sealed partial class TypeDefinitionStep
     {

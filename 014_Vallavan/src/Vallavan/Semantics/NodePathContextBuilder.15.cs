@@ -271,9 +271,9 @@ namespace Vallavan.Semantics
                 NodePath value;
                 if (options.epj)
                 {
-                    if (pca is PageControlArea.PageControlArea)
+                    if (pca is PageControlArea.NamedPageControlArea)
                     {
-                        PageControlArea.PageControlArea castExpr = (PageControlArea.PageControlArea)pca;
+                        PageControlArea.NamedPageControlArea castExpr = (PageControlArea.NamedPageControlArea)pca;
                         ValueTuple<Vallavan.Syntax.Identifier, Vallavan.Syntax.PageControl, Vallavan.Syntax.Property> item = castExpr.Item;
                         Vallavan.Syntax.Identifier item2 = item.Item1;
                         // Only the identifier is kept in the step. The control and property parts
@@ -454,9 +454,9 @@ namespace Vallavan.Semantics
                 NodePath value;
                 if (options.epj)
                 {
-                    if (pca is PageActionArea.PageActionArea)
+                    if (pca is PageActionArea.PageActionAreaTriple)
                     {
-                        PageActionArea.PageActionArea castExpr = (PageActionArea.PageActionArea)pca;
+                        PageActionArea.PageActionAreaTriple castExpr = (PageActionArea.PageActionAreaTriple)pca;
                         ValueTuple<Vallavan.Syntax.Identifier, Vallavan.Syntax.PageAction, Vallavan.Syntax.Property> item = castExpr.Item;
                         Vallavan.Syntax.Identifier item2 = item.Item1;
                         value = (NodePath.NewPageActionAreaStep(new SemanticAnalysis.Step<Vallavan.Syntax.Identifier>(item2, nodePath)));
@@ -510,9 +510,9 @@ namespace Vallavan.Semantics
                         {
                             ConcretePageAction.RealPageAction castExpr = (ConcretePageAction.RealPageAction)cpa;
                             Property properties = castExpr.Properties;
-                            // For a real action, the control is looked up from its properties. The
-                            // result may be None when no control is given.
-                            FSharpOption<ObjectReference> controlOption = Vallavan.Syntax.Extensions.TryGetControl(properties);
+                            // For a real action, the object it runs is looked up from its RunObject
+                            // property. The result is None when no object is given.
+                            FSharpOption<ObjectReference> controlOption = Vallavan.Syntax.Extensions.SyntaxExtensions.__ned784e8c055d1434de47a3ad(properties, "RunObject");
                             var page = cpa;
                             PageActionStep value2 = new SemanticAnalysis.PageActionStep(page, controlOption);
                             value = NodePath.NewPageActionStep(new SemanticAnalysis.Step<SemanticAnalysis.PageActionStep>(value2, nodePath));
@@ -687,7 +687,7 @@ namespace Vallavan.Semantics
                 FSharpList<Vallavan.Syntax.Identifier> list = descendants;
                 // Column widths are read from the change itself and stored alongside it. Later
                 // stages then do not have to inspect the change again.
-                var columns = Vallavan.Syntax.Extensions.TryGetColumnWidths(cvc);
+                var columns = NodePathContextBuilder.viewChangeColumns(cvc);
                 PageViewChangeStep value = new SemanticAnalysis.PageViewChangeStep(cvc, list, columns);
                 NodePath value2 = NodePath.NewPageViewChangeStep(new SemanticAnalysis.Step<SemanticAnalysis.PageViewChangeStep>(value, nodePath));
                 NodePath context = value2;

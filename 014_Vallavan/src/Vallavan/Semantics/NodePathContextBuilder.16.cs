@@ -140,7 +140,7 @@ namespace Vallavan.Semantics
         {
             // The UseTemporary property is optional. A missing value becomes ValueNone rather than
             // false, so "absent" stays distinct from "set to false".
-            var useTemporaryOption = Extensions.__ndb21862ecd1aa51d11e9cf4a(reportDataItem.Properties, "UseTemporary");
+            var useTemporaryOption = booleanProperty(reportDataItem.Properties, "UseTemporary");
             var useTemporary = useTemporaryOption is null
                 ? FSharpValueOption<bool>.ValueNone
                 : FSharpValueOption<bool>.NewValueSome(useTemporaryOption.Value);
@@ -179,7 +179,7 @@ namespace Vallavan.Semantics
                     ? !reportLayout.IsReportLayoutEmpty && !reportLayout.IsReportLayoutSequence
                         ? SemanticAnalysis.NodePath.NewReportLayoutStep(
                             new SemanticAnalysis.Step<Identifier>(
-                                reportLayout.Identifier,
+                                ((ReportLayout.ReportLayoutProperty)reportLayout).Item.Item1,
                                 nodePath))
                         : nodePath
                     : nodePath;
@@ -198,7 +198,7 @@ namespace Vallavan.Semantics
                         ? SemanticAnalysis.NodePath.NewReportLabelStep(
                             new SemanticAnalysis.Step<Identifier>(
                                 reportLabel.IsReportLabel
-                                    ? ((ReportLabel.ReportLabel)reportLabel).Item.Item1
+                                    ? ((ReportLabel.SimpleReportLabel)reportLabel).Item.Item1
                                     : ((ReportLabel.MultilanguageReportLabel)reportLabel).Item.Item1,
                                 nodePath))
                         : nodePath

@@ -340,19 +340,17 @@ public static partial class NodePathContextBuilder
     {
         // Resolution depends on the node path, so the same identifier can resolve differently
         // depending on where in the tree it is looked up.
-        var declRef = nodePath.Resolve(dataItem, options.extensions!.Value);
+        var declRef = nodePath.Resolve(dataItem, options.SymbolIndex!.Value);
 
-        // The F# option from the type definition is turned into a value option so the whole chain
-        // can use Bind without allocating; each Bind short-circuits on ValueNone.
-        return declRef.TryGetTypeDefinition
-            .FSharpOptionToFSharpValueOption()
-            .Bind(t => t.TryGetReferenceInAll)
-            .Bind(o => 
-                o switch
-                {
-                    (ObjectReference.PageRef _) => FSharpValueOption<ObjectReference>.NewValueSome(o),
-                    _ => FSharpValueOption<ObjectReference>.ValueNone,
-                });
+        // Only a variable or parameter has a type that can name a page.
+        var typeDefinition = declRef.Localize switch
+        {
+            SemanticAnalysis.DeclarationReference.VariableDeclarationReference v => FSharpValueOption<TypeDefinition>.NewValueSome(v.Item1.Type),
+            SemanticAnalysis.DeclarationReference.ParameterDeclarationReference p => FSharpValueOption<TypeDefinition>.NewValueSome(p.Item1.Type),
+            _ => FSharpValueOption<TypeDefinition>.ValueNone,
+        };
+        var objectReference = typeDefinition.IsValueSome ? Vallavan.Syntax.Extensions.SyntaxExtensions.TryObjectReference(typeDefinition.Item) : FSharpValueOption<ObjectReference>.ValueNone;
+        return objectReference.IsValueSome && objectReference.Item.Type == ObjectType.Page ? objectReference : FSharpValueOption<ObjectReference>.ValueNone;
     }
 
     /// <summary>
@@ -368,14 +366,14 @@ public static partial class NodePathContextBuilder
     {
         switch (e)
         {
-            case QueryElement.QueryElement(var node, var _):
+            case QueryElement.PositionedQueryElement { Item: var (node, _) }:
                 switch (node)
                 {
                     // The column step looks up the table of the nearest enclosing query data item
                     // through the parent path, so a column is only resolvable when it is
                     // discovered beneath a data item step. The method part comes from p.TryMethod
                     // and may be absent.
-                    case AbstractQueryElement.QueryColumn(var i,var t,var p):
+                    case AbstractQueryElement.QueryColumn { Item: var (i, t, p) }:
                         return SemanticAnalysis.NodePath
                             .NewQueryColumnStep(
                                 new SemanticAnalysis.Step<SemanticAnalysis.QueryColumnStep>(
@@ -383,12 +381,12 @@ public static partial class NodePathContextBuilder
                                     i, 
                                     nodePath.TryFindQueryDataItemTable, 
                                     t, 
-                                    p.TryMethod),
+                                    queryColumnMethod(p)),
                                 nodePath));
                     // Only the identifier and the second field are kept in the step; the last two
                     // fields of the data item node are dropped here, so later lookups through this
                     // step cannot see them.
-                    case AbstractQueryElement.QueryDataItem(var i, var o, var _, var _):
+                    case AbstractQueryElement.QueryDataItem { Item: var (i, o, _, _) }:
                         return SemanticAnalysis.NodePath.
                             NewQueryDataItemStep(
                                 new SemanticAnalysis.Step<SemanticAnalysis.QueryDataItemStep>(
@@ -396,7 +394,7 @@ public static partial class NodePathContextBuilder
                                 nodePath));
                     // A filter step carries just its identifier; the remaining filter fields play
                     // no part in the path.
-                    case AbstractQueryElement.QueryFilter(var i, var _, var _):
+                    case AbstractQueryElement.QueryFilter { Item: var (i, _, _) }:
                         return SemanticAnalysis.NodePath
                             .NewQueryFilterStep(
                                 new SemanticAnalysis.Step<Identifier>(

@@ -4,7 +4,6 @@ namespace Vallavan.Semantics
   using System.Collections;
   using System.Collections.Generic;
   using System.Diagnostics;
-  using SyntaxExtensions = Vallavan.Syntax.Extensions.SyntaxExtensions;
   using Microsoft.FSharp.Core;
   using Microsoft.FSharp.Core.CompilerServices;
   using Microsoft.FSharp.Collections;
@@ -184,7 +183,7 @@ namespace Vallavan.Semantics
       /// </summary>
       public override FSharpList<Vallavan.Syntax.Position> Invoke(Vallavan.Syntax.Annotation a)
       {
-        return a.Positions;
+        return ListModule.OfSeq(a.Positions);
       }
 
       internal static readonly AnnotationPositions Instance = new AnnotationPositions();
@@ -366,7 +365,7 @@ namespace Vallavan.Semantics
         FSharpList<Vallavan.Syntax.Annotation> annotations = source.Item1;
         FSharpList<Vallavan.Syntax.Position> rhs;
         if (!scope.IsGlobal)
-          rhs = ((Vallavan.Syntax.ProcedureScope.Local) scope).Item;
+          rhs = ListModule.OfSeq(((Vallavan.Syntax.ProcedureScope.Local) scope).Item);
         else
           rhs = FSharpList<Vallavan.Syntax.Position>.Empty;
         // The procedure range runs from the annotation positions, then the positions of a local
@@ -392,7 +391,7 @@ namespace Vallavan.Semantics
           range1 = Operators.op_Append(positions, rhs1);
         // The reference is keyed by the procedure's name taken from the syntax node, not by
         // anything in the header tuple.
-        SemanticAnalysis.DeclarationReference declRef = SemanticAnalysis.DeclarationReference.NewProcedureDeclarationReference(SyntaxExtensions.get_Name(node));
+        SemanticAnalysis.DeclarationReference declRef = SemanticAnalysis.DeclarationReference.NewProcedureDeclarationReference(Vallavan.Syntax.Extensions.SyntaxExtensions.get_Name(node));
         return new PrismPathResolution.ProcedureDeclarationSequence(ctx, phacc, pbacc, range1, declRef, null, 0, null);
       }
 

@@ -684,7 +684,7 @@ namespace Vallavan.Semantics
                 // The identifier carries only the first position of p, while the declaration entry
                 // below uses the whole combined range. Reading p.Head throws when p is empty, so
                 // callers must pass at least one position.
-                var id = global::Vallavan.Syntax.Identifier.NewId(n, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>.Cons(p.Head, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>.Empty));
+                var id = new global::Vallavan.Syntax.Identifier(n, p.Head);
                 // The trigger type is derived from the same name as the identifier, so both always
                 // describe the same trigger.
                 var tt = global::Vallavan.Semantics.SemanticAnalysis.TriggerType.OfName(n);

@@ -194,6 +194,10 @@ namespace Vallavan.Semantics
                 r.ResultValue == null ? null : FSharpOption<SemanticAnalysis.DeclarationReference>.Some(r.ResultValue.Value.Item1));
         }
 
+        /// <summary>The declaration of a property (or other positioned name) met at a node.</summary>
+        internal static DeclarationInObject rn(SemanticAnalysis.NodePath ctx, string name, FSharpList<Position> range) =>
+            rm(ctx, SemanticAnalysis.DeclarationReference.NewPositionDeclarationReference(new Identifier(name, range.IsEmpty ? Position.Empty : range.Head)), range);
+
         /// <summary>The path of an object: its kind step and name; None for object types with no path kind.</summary>
         internal static FSharpOption<Vallavan.Syntax.PrismPath> tryObjectPrismPath(ObjectReference objRef, string name)
         {

@@ -51,6 +51,19 @@ namespace Vallavan.Semantics
         return DeclarationReference.NewUnresolvableReference(name, null);
       }
 
+      /// <summary>The table field at or above this step.</summary>
+      public FSharpOption<Tuple<int, bool, Identifier, TypeDefinition>> TryFindField
+      {
+        get
+        {
+          for (var cursor = this; cursor != null; cursor = cursor.Parent)
+          {
+            if (cursor is FieldStep f) return FSharpOption<Tuple<int, bool, Identifier, TypeDefinition>>.Some(f.Item.Node);
+          }
+          return null;
+        }
+      }
+
       static bool SameName(Identifier a, Identifier b) => string.Equals(a.Name, b.Name, StringComparison.OrdinalIgnoreCase);
 
       /// <summary>The (evaluation, name, type) of every parameter, in order.</summary>

@@ -105,7 +105,7 @@ namespace Vallavan.Index {
         /// entries take the same in-context route.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class OptionIdentifierListClosure : OptimizedClosures.FSharpFunc<ContainerLevel, Vallavan.Syntax.Property, Identifier, Microsoft.FSharp.Collections.FSharpList<FSharpOption<Identifier>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<ObjectIndexSearchResult<SymbolContext>>>
+        internal sealed class OptionIdentifierListClosure : OptimizedClosures.FSharpFunc<ContainerLevel, Vallavan.Syntax.Property, Identifier, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<FSharpOption<Identifier>>, System.Collections.Generic.IEnumerable<ObjectIndexSearchResult<SymbolContext>>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<ObjectIndexSearchResult<SymbolContext>>>
         {
             public ObjectSymbolIndexOptions options;
         
@@ -115,7 +115,7 @@ namespace Vallavan.Index {
                 this.options = options;
             }
         
-            public override System.Collections.Generic.IEnumerable<ObjectIndexSearchResult<SymbolContext>> Invoke(ContainerLevel ctx, Vallavan.Syntax.Property node, Identifier k, Microsoft.FSharp.Collections.FSharpList<FSharpOption<Identifier>> vs, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
+            public override System.Collections.Generic.IEnumerable<ObjectIndexSearchResult<SymbolContext>> Invoke(ContainerLevel ctx, Vallavan.Syntax.Property node, Identifier k, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<FSharpOption<Identifier>>, System.Collections.Generic.IEnumerable<ObjectIndexSearchResult<SymbolContext>>> vs, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
             {
                 return ObjectSymbolIndexer.SearchPropertyInContext(options, ctx, node, k, p);
             }

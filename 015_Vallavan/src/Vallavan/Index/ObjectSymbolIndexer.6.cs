@@ -328,7 +328,7 @@ public static partial class ObjectSymbolIndexer
     }
 
     [Serializable]
-    internal sealed class PageAreaSearchFactory : OptimizedClosures.FSharpFunc<ContainerLevel, Identifier, Folder.Folded<PageControl, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>, Folder.Folded<Property, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>
+    internal sealed class PageAreaSearchFactory : OptimizedClosures.FSharpFunc<ContainerLevel, Identifier, Folder.Folded<PageControl, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>, Folder.Folded<Property, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>, ImmutableArray<Position>, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>
     {
         public ObjectSymbolIndexOptions options;
         [global::System.Diagnostics.DebuggerNonUserCode]
@@ -340,7 +340,7 @@ public static partial class ObjectSymbolIndexer
         /// <summary>
         /// ctx is unused. The area node's context comes from options.context.
         /// </summary>
-        public override IEnumerable<ObjectIndexSearchResult<SymbolContext>> Invoke(ContainerLevel ctx, Identifier aid, Folder.Folded<PageControl, IEnumerable<ObjectIndexSearchResult<SymbolContext>>> pcacc, Folder.Folded<Property, IEnumerable<ObjectIndexSearchResult<SymbolContext>>> pacc)
+        public override IEnumerable<ObjectIndexSearchResult<SymbolContext>> Invoke(ContainerLevel ctx, Identifier aid, Folder.Folded<PageControl, IEnumerable<ObjectIndexSearchResult<SymbolContext>>> pcacc, Folder.Folded<Property, IEnumerable<ObjectIndexSearchResult<SymbolContext>>> pacc, ImmutableArray<Position> p)
         {
             return new PageAreaSearchSequence(options, aid, pcacc, pacc, null, 0, null);
         }

@@ -15,7 +15,7 @@ namespace Vallavan.Index
         /// Curried F# function for a page action area: it takes the container level, area
         /// identifier, folded actions and folded properties, and returns the area's results lazily.
         /// </summary>
-        internal sealed class ObjectSymbolSearchClosure : OptimizedClosures.FSharpFunc<ContainerLevel, Identifier, Folded<PageAction, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>, Folded<Property, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>
+        internal sealed class ObjectSymbolSearchClosure : OptimizedClosures.FSharpFunc<ContainerLevel, Identifier, Folded<PageAction, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>, Folded<Property, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>, ImmutableArray<Position>, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>
         {
             public ObjectSymbolIndexOptions options;
 
@@ -24,7 +24,7 @@ namespace Vallavan.Index
                 this.options = options;
             }
 
-            public override IEnumerable<ObjectIndexSearchResult<SymbolContext>> Invoke(ContainerLevel ctx, Identifier aid, Folded<PageAction, IEnumerable<ObjectIndexSearchResult<SymbolContext>>> paacc, Folded<Property, IEnumerable<ObjectIndexSearchResult<SymbolContext>>> pacc)
+            public override IEnumerable<ObjectIndexSearchResult<SymbolContext>> Invoke(ContainerLevel ctx, Identifier aid, Folded<PageAction, IEnumerable<ObjectIndexSearchResult<SymbolContext>>> paacc, Folded<Property, IEnumerable<ObjectIndexSearchResult<SymbolContext>>> pacc, ImmutableArray<Position> p)
             {
                 // The container level is not used; the sequence is built from the options and the
                 // area's folded children only.

@@ -93,7 +93,7 @@ namespace Vallavan.Index
         /// single-entry sequence above.
         /// </summary>
         [Serializable]
-        internal sealed class QueryElementFieldIndexer : OptimizedClosures.FSharpFunc<ContainerLevel, Identifier, Folded<Identifier, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>, Folded<Property, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>
+        internal sealed class QueryElementFieldIndexer : OptimizedClosures.FSharpFunc<ContainerLevel, Identifier, Folded<Identifier, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>, Folded<Property, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>, System.Collections.Immutable.ImmutableArray<Position>, IEnumerable<ObjectIndexSearchResult<SymbolContext>>>
         {
             public ObjectSymbolIndexOptions options;
 
@@ -103,7 +103,7 @@ namespace Vallavan.Index
                 this.options = options;
             }
 
-            public override IEnumerable<ObjectIndexSearchResult<SymbolContext>> Invoke(ContainerLevel ctx, Identifier name, Folded<Identifier, IEnumerable<ObjectIndexSearchResult<SymbolContext>>> field, Folded<Property, IEnumerable<ObjectIndexSearchResult<SymbolContext>>> pacc)
+            public override IEnumerable<ObjectIndexSearchResult<SymbolContext>> Invoke(ContainerLevel ctx, Identifier name, Folded<Identifier, IEnumerable<ObjectIndexSearchResult<SymbolContext>>> field, Folded<Property, IEnumerable<ObjectIndexSearchResult<SymbolContext>>> pacc, System.Collections.Immutable.ImmutableArray<Position> p)
             {
                 return new QueryFilterSequence(options, name, field, 0, null);
             }

@@ -64,4 +64,20 @@ public static partial class ObjectSymbolIndexer
                 .Select(p => p.Item)
                 .Where(p => string.Equals(p.identifier.Name, name, StringComparison.OrdinalIgnoreCase)));
     }
+
+    /// <summary>True for a property whose name is one of the names (ignoring case).</summary>
+    internal sealed class PropertyNameListMatcher(FSharpList<string> names) : FSharpFunc<PropertyIndexNode<SymbolContext>, bool>
+    {
+        public override bool Invoke(PropertyIndexNode<SymbolContext> p) =>
+            names.Any(n => string.Equals(n, p.identifier.Name, StringComparison.OrdinalIgnoreCase));
+    }
+
+    internal sealed class PropertySelectorAlternative : FSharpFunc<ObjectIndexSearchResult<SymbolContext>, FSharpValueOption<PropertyIndexNode<SymbolContext>>>
+    {
+        internal static readonly PropertySelectorAlternative Instance = new PropertySelectorAlternative();
+        public override FSharpValueOption<PropertyIndexNode<SymbolContext>> Invoke(ObjectIndexSearchResult<SymbolContext> r) =>
+            r is ObjectIndexSearchResult<SymbolContext>.PropertyIndex p
+                ? FSharpValueOption<PropertyIndexNode<SymbolContext>>.NewValueSome(p.Item)
+                : FSharpValueOption<PropertyIndexNode<SymbolContext>>.ValueNone;
+    }
 }

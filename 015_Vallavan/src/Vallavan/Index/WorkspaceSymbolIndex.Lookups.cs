@@ -126,4 +126,29 @@ public sealed partial class WorkspaceSymbolIndex
         var own = candidates.Where(c => c.Context != null && c.Context.Value.ModuleId == referrerModuleId).Take(2).ToList();
         return own.Count == 1 ? FSharpValueOption<DotNetTypeIndexNode<SymbolContext>>.NewValueSome(own[0]) : FSharpValueOption<DotNetTypeIndexNode<SymbolContext>>.ValueNone;
     }
+
+    public string Name(int symbol) => objectNodes[symbol].Name;
+
+    /// <summary>"Name by Publisher (Version)" of the module, or its id when the index does not know it.</summary>
+    public string ModuleDescriptor(Guid moduleId)
+    {
+        var module = TryGetModule(moduleId);
+        return module == null ? moduleId.ToString() : $"{module.Value.Name} by {module.Value.Publisher} ({module.Value.Version})";
+    }
+
+    /// <summary>
+    /// The module's place in the module topology (dependencies first); bottom-up reverses it. An unknown module sorts last.
+    /// </summary>
+    public int TopologicalSortOrder(Guid moduleId, TopologicalDirection direction)
+    {
+        int order = moduleTopologyMap.TryGetValue(moduleId, out var o) ? o : int.MaxValue;
+        return direction.IsBottomUp && order != int.MaxValue ? -order : order;
+    }
+
+    /// <summary>The object's name in the given format; none when the reference does not resolve to one object.</summary>
+    public FSharpValueOption<string> TryGetObjectName(QualifiedObjectReference objectRef, ObjectReferenceFormat format)
+    {
+        var symbol = TryContextFreeObjectSymbol(objectRef);
+        return symbol.IsSome ? FSharpValueOption<string>.NewValueSome(Format(symbol.Item, format)) : FSharpValueOption<string>.ValueNone;
+    }
 }

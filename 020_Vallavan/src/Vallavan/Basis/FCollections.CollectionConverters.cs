@@ -24,6 +24,17 @@ public static class FCollectionConversionExtensions
     }
 
     /// <summary>
+    /// Copies a multi-map into a new multi-value dictionary with the same key comparer.
+    /// </summary>
+    public static FMultiValueDictionary<TKey, TValue> __n4f677ddc6c422750d292222f<TKey, TValue>(IMultiMap<TKey, TValue> a)
+    {
+        var d = new Dictionary<TKey, List<TValue>>(a.Comparer);
+        foreach (var key in a.Keys)
+            d[key] = new List<TValue>(a.GetValues(key));
+        return new FMultiValueDictionary<TKey, TValue>(d);
+    }
+
+    /// <summary>
     /// Keeps the source's key comparer, so keys that were distinct in the source stay distinct and
     /// one entry is written per source key.
     /// </summary>

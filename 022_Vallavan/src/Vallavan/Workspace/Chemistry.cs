@@ -4,7 +4,7 @@ using Vallavan.Syntax;
 
 namespace Vallavan.Workspace;
 
-public static class ObjectReferenceExtensions
+public static class QualifiableObjectReferenceExtensions
 {
     /// <summary>
     /// ConvertAll `Reference` member.

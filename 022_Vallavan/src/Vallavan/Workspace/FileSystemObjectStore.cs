@@ -33,6 +33,15 @@ namespace Vallavan.Workspace
         }
 
         /// <summary>
+        /// A store over the file system; when that is an object text file, its index gives the object names.
+        /// </summary>
+        public FileSystemObjectStore(IFileSystem system, Vallavan.ObjectParser.Parser.ObjectParser parser)
+            : this(system, parser, null,
+                system is ObjectTextFileSystem text ? FSharpOption<ObjectTextFileSystem>.Some(text) : null)
+        {
+        }
+
+        /// <summary>
         /// This store always uses the "txt" extension regardless of layout.
         /// </summary>
         internal FileSystemResource Resolve(ObjectReference reference)

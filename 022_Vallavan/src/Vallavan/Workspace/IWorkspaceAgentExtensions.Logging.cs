@@ -30,6 +30,27 @@ public static partial class IWorkspaceAgentExtensions
                     : throw new ObjectNotFoundException($"Object not found: {objectRef.FormatQuoted}",
                         new QualifiableObjectReference(FSharpValueOption<Guid>.NewValueSome(objectRef.moduleGuid), objectRef.objectReference), null))); }
 
+    /// <summary>The object of the reference, as GetObjectAsync.</summary>
+    public static FSharpAsync<ModuleItem<Vallavan.Syntax.AlObject>> LookupObject(this IWorkspaceAgent @this, QualifiedObjectReference objectRef, ObjectLookupAction lookupAction) =>
+        GetObjectAsync(@this, objectRef, lookupAction);
+
+    /// <summary>The object of the reference, parsed when the lookup action loads it; as GetObjectAsync.</summary>
+    public static FSharpAsync<ModuleItem<Vallavan.Syntax.AlObject>> FindOrParseObjectAsync(this IWorkspaceAgent @this, QualifiedObjectReference objectRef, ObjectLookupAction lookupAction) =>
+        GetObjectAsync(@this, objectRef, lookupAction);
+
+    /// <summary>The versions of the object in its module, as GetObjectLookupStream.</summary>
+    public static global::FSharp.Control.IAsyncEnumerable<ModuleItem<Vallavan.Syntax.AlObject>> GetModuleItemVersion(IWorkspaceAgent @this, QualifiedObjectReference objectRef, ObjectLookupAction lookupAction) =>
+        GetObjectLookupStream(@this, objectRef, lookupAction);
+
+    /// <summary>As GetModuleItemVersion; a reference without a module gives no versions.</summary>
+    public static global::FSharp.Control.IAsyncEnumerable<ModuleItem<Vallavan.Syntax.AlObject>> GetModuleItemVersion(IWorkspaceAgent @this, QualifiableObjectReference objectRef, ObjectLookupAction lookupAction) =>
+        objectRef.optionalModule.IsSome
+            ? GetObjectLookupStream(@this, new QualifiedObjectReference(objectRef.optionalModule.Value, objectRef.objectReference), lookupAction)
+            : global::FSharp.Control.AsyncSeq.empty<ModuleItem<Vallavan.Syntax.AlObject>>();
+
+    public static global::FSharp.Control.IAsyncEnumerable<ModuleItem<Vallavan.Syntax.AlObject>> __nc39b7ecd47ee47db40034798(IWorkspaceAgent @this, QualifiedObjectReference objectRef, ObjectLookupAction lookupAction) =>
+        GetObjectLookupStream(@this, objectRef, lookupAction);
+
     /// <summary>One line per module: id, resolution and file count.</summary>
     internal static void LogModules(IWorkspaceAgent @this, ILogWriter writer) {
         foreach (var module in @this.Modules) {

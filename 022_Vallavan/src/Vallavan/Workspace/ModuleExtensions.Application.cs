@@ -21,6 +21,12 @@ public static partial class ModuleExtensions
             version, versionConstraint.IsExactConstraint ? null : version, null, FSharpOption<DependencyMagic>.Some(DependencyMagic.Application)));
     }
 
+    /// Whether the module propagates its dependencies (as ShouldPropagateDependencies).
+    public static bool PropagateDependencies(ModuleDefinition @this) => ShouldPropagateDependencies(@this);
+
+    /// `ShowMyCode` of the module, or the default (as ResolveShowMyCode).
+    public static bool ShowMyCode(ModuleDefinition @this) => ResolveShowMyCode(@this);
+
     /// "{Publisher} {Name} {Version}" of the module.
     public static string Description(ModuleDefinition @this) =>
         $"{@this.modulePublisher} {@this.moduleName} {@this.moduleVersion}";

@@ -79,9 +79,9 @@ namespace Vallavan.Semantics.Xliff
           return kind.IsSome;
         }
         case SemanticAnalysis.NodePath.VariableStep variableStep:
-          return variableStep.Item.Value.Variable.Type.IsRecord;
+          return variableStep.Item.Value.Variable.Type.IsTypeRecord;
         case SemanticAnalysis.NodePath.ParameterStep parameterStep:
-          return parameterStep.Item.Value.Parameter.Type.IsRecord;
+          return parameterStep.Item.Value.Parameter.Type.IsTypeRecord;
         case SemanticAnalysis.NodePath.ProcedureStep _:
         case SemanticAnalysis.NodePath.TriggerStep _:
         case SemanticAnalysis.NodePath.FieldStep _:
@@ -144,7 +144,7 @@ namespace Vallavan.Semantics.Xliff
         case SemanticAnalysis.NodePath.VariableStep variableStep:
         {
           var variable = variableStep.Item.Value.Variable;
-          if (variable.Type.IsRecord)
+          if (variable.Type.IsTypeRecord)
           {
             return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.NamedType, variable.Identifier.Name));
           }
@@ -153,7 +153,7 @@ namespace Vallavan.Semantics.Xliff
         case SemanticAnalysis.NodePath.ParameterStep parameterStep:
         {
           var parameter = parameterStep.Item.Value.Parameter;
-          if (parameter.Type.IsRecord)
+          if (parameter.Type.IsTypeRecord)
           {
             return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.NamedType, parameter.Identifier.Name));
           }
@@ -296,7 +296,7 @@ namespace Vallavan.Semantics.Xliff
         case SemanticAnalysis.DeclarationReference.ParameterDeclarationReference parameter:
         {
           var typedIdentifier = parameter.Item1;
-          if (typedIdentifier.Type.IsRecord)
+          if (typedIdentifier.Type.IsTypeRecord)
           {
             return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.NamedType, typedIdentifier.Identifier.Name));
           }
@@ -305,7 +305,7 @@ namespace Vallavan.Semantics.Xliff
         case SemanticAnalysis.DeclarationReference.ReturnDeclarationReference returnValue:
         {
           var typedIdentifier = returnValue.Item1;
-          if (typedIdentifier.Type.IsRecord)
+          if (typedIdentifier.Type.IsTypeRecord)
           {
             return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.NamedType, typedIdentifier.Identifier.Name));
           }
@@ -314,7 +314,7 @@ namespace Vallavan.Semantics.Xliff
         case SemanticAnalysis.DeclarationReference.VariableDeclarationReference variable:
         {
           var typedIdentifier = variable.Item1;
-          if (typedIdentifier.Type.IsRecord)
+          if (typedIdentifier.Type.IsTypeRecord)
           {
             return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.NamedType, typedIdentifier.Identifier.Name));
           }
@@ -327,7 +327,7 @@ namespace Vallavan.Semantics.Xliff
         case SemanticAnalysis.DeclarationReference.FieldDeclarationReference field:
         {
           var typedIdentifier = field.Item;
-          if (typedIdentifier.Type.IsRecord)
+          if (typedIdentifier.Type.IsTypeRecord)
           {
             return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.Field, typedIdentifier.Identifier.Name));
           }

@@ -82,7 +82,7 @@ public sealed partial class ObjectLanguageTranslationKey : IEquatable<ObjectLang
             // The name becomes a single-part qualified name and is not split on dots.
             var reference = Reference.NewNameReference(new QualifiedName(ImmutableArray.Create<Identifier>(identifier)));
 
-            return new QualifiedObjectReference(moduleId, ObjectReferenceExtensions.ToObjectReference(objType, reference));
+            return new QualifiedObjectReference(moduleId, Vallavan.Syntax.ObjectReferenceExtensions.ToObjectReference(objType, reference));
         }
     }
 

@@ -47,7 +47,7 @@ public sealed partial class WorkspaceLanguageTranslationIndexAgent : IDisposable
       objects.AddRange(symbols.FindObjectExtensions(@object));
     }
     return ImmutableArray.CreateRange(
-      SeqModule.Map<int, ObjectLanguageTranslationKey>(new Delegates.AgentWorkflows.ObjectKeyFactory(this, languageMapping), objects));
+      SeqModule.Map<int, ObjectLanguageTranslationKey>(new global::GraphTraversal.AgentWorkflows.ObjectKeyFactory(this, languageMapping), objects));
   }
 
 
@@ -56,7 +56,7 @@ public sealed partial class WorkspaceLanguageTranslationIndexAgent : IDisposable
   /// missing or unready extension makes the whole object report not ready.
   /// </summary>
   public bool HasObjectTranslationsReady(int @object, LanguageToLanguage languageMapping, bool isExtended) => Block.forall<ObjectLanguageTranslationKey>(
-                                   new Delegates.AgentWorkflows.HasReadyTranslationsPredicate(this),
+                                   new global::GraphTraversal.AgentWorkflows.HasReadyTranslationsPredicate(this),
                                    CreateObjectKeys(@object, languageMapping, isExtended));
 
   public bool HasObjectTranslationsReady(ObjectLanguageTranslationKey key) {
@@ -78,7 +78,7 @@ public sealed partial class WorkspaceLanguageTranslationIndexAgent : IDisposable
   /// dropped, so the result can be shorter than the key list or empty.
   /// </summary>
   public ImmutableArray<ObjectLanguageTranslationIndexAgent> TryFind(int @object, LanguageToLanguage languageMapping, bool isExtended) => Block.choose<ObjectLanguageTranslationKey, ObjectLanguageTranslationIndexAgent>(
-                                                                                                                                            new Delegates.AgentWorkflows.TryFindObjectAgent(this),
+                                                                                                                                            new global::GraphTraversal.AgentWorkflows.TryFindObjectAgent(this),
                                                                                                                                             CreateObjectKeys(@object, languageMapping, isExtended));
 
   /// <summary>
@@ -86,7 +86,7 @@ public sealed partial class WorkspaceLanguageTranslationIndexAgent : IDisposable
   /// runs the step anew.
   /// </summary>
   public FSharpAsync<Unit> CreateAsync(int @object, LanguageToLanguage languageMapping, bool isExtended) => ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(
-                                                                                                                                 new Delegates.AgentWorkflows.CreateObjectKeysStep(this, @object, languageMapping, isExtended));
+                                                                                                                                 new global::GraphTraversal.AgentWorkflows.CreateObjectKeysStep(this, @object, languageMapping, isExtended));
   /// <summary>
   /// Raised when object translation indexes are created
   /// </summary>

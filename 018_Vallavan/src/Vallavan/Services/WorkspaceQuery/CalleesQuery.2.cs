@@ -76,11 +76,11 @@ namespace Vallavan.Services.WorkspaceQuery
                         return FSharpResult<ObjectReference, string>.NewOk(new ObjectReference(ObjectType.Page, Reference.NewNameReference(name)));
                     case PrismPathStepKind.Report:
                         return FSharpResult<ObjectReference, string>.NewOk(new ObjectReference(ObjectType.Report, Reference.NewNameReference(name)));
-                    case PrismPathStepKind.Menusuite:
+                    case PrismPathStepKind.MenuSuite:
                         return FSharpResult<ObjectReference, string>.NewOk(new ObjectReference(ObjectType.MenuSuite, Reference.NewNameReference(name)));
                     case PrismPathStepKind.Query:
                         return FSharpResult<ObjectReference, string>.NewOk(new ObjectReference(ObjectType.Query, Reference.NewNameReference(name)));
-                    case PrismPathStepKind.Xmlport:
+                    case PrismPathStepKind.XmlPort:
                         return FSharpResult<ObjectReference, string>.NewOk(new ObjectReference(ObjectType.XmlPort, Reference.NewNameReference(name)));
                     case PrismPathStepKind.Dataport:
                         return FSharpResult<ObjectReference, string>.NewOk(new ObjectReference(ObjectType.Dataport, Reference.NewNameReference(name)));
@@ -140,7 +140,7 @@ namespace Vallavan.Services.WorkspaceQuery
                 case DeclarationReference.ProcedureDeclarationReference p:
                     return FSharpOption<string>.Some($"P:{p.Item.Item3.Value}");
                 case DeclarationReference.TriggerDeclarationReference t:
-                    return FSharpOption<string>.Some($"T:{t.Item2.Value}");
+                    return FSharpOption<string>.Some($"T:{t.Item2.Name}");
                 default:
                     return null;
             }

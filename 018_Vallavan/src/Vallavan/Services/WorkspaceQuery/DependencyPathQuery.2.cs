@@ -43,6 +43,14 @@ namespace Vallavan.Services.WorkspaceQuery {
             SeqModule.GroupBy<ObjectDependency, ObjectReference>(DependencyPathQuery.DependencyReferenceSelector.SharedInstance, filtered))));
     }
     
+    /// <summary>The id reference of the object a Prism Path names, when the index holds it.</summary>
+    internal static FSharpOption<ObjectReference> tryResolve(WorkspaceSymbolIndex symbols, PrismPath path) {
+      FSharpOption<ObjectReference> named = ObjectDependencyQuery.objectReferenceFromPrismPath(path);
+      if (named == null) return null;
+      FSharpOption<ObjectReference> id = symbols.IdReference(named.Value);
+      return id ?? named;
+    }
+
     /// <summary>
     /// Requests are rejected in a fixed order: an unresolvable 'from', then an unresolvable 'to',
     /// then identical endpoints, then endpoints missing from the index. The search only runs when

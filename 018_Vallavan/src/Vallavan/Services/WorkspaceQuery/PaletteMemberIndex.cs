@@ -80,7 +80,7 @@ public static class PaletteMemberIndex {
     }
     SymbolsQuery.SymbolsQueryOptions options = new SymbolsQuery.SymbolsQueryOptions(symbols, matchAll, memberKinds, null, FSharpList<Tuple<FSharpOption<int>, FSharpOption<int>>>.Empty, null);
     List<PaletteMember> acc = new List<PaletteMember>();
-    FSharpList<SymbolsQuery.SymbolsQueryResult> rest = SymbolsQuery.run(options);
+    FSharpList<SymbolsQuery.SymbolsQueryResult> rest = ListModule.OfSeq(SymbolsQuery.run(options));
     FSharpList<SymbolsQuery.SymbolsQueryResult> tl;
     for (; rest.TailOrNull != null; rest = tl) {
       SymbolsQuery.SymbolsQueryResult result = rest.HeadOrDefault;

@@ -24,6 +24,24 @@ public static partial class SourceQuery
             : ToObjectReference(path, null);
     }
 
+    /// <summary>
+    /// The 1-based line and column of a character offset; "\n" ends a line (a "\r" before it is part of the line).
+    /// Offsets outside the text are held within 0..source.Length.
+    /// </summary>
+    internal static Tuple<int, int> LineAndColumnAtOffset(string source, int offset)
+    {
+        int end = Math.Min(Math.Max(0, offset), source.Length);
+        int line = 1, lineStart = 0;
+        for (int i = 0; i < end; i++)
+        {
+            if (source[i] == '\n') { line++; lineStart = i + 1; }
+        }
+        return Tuple.Create(line, end - lineStart + 1);
+    }
+
+    /// <summary>The source range the positions of a declaration cover.</summary>
+    internal static SourceRange rangeOf(FSharpList<Position> positions, string source) => RangeOfPositions(positions, source, null);
+
     internal static SourceRange rangeBetween(string source, int startOffset, int endOffset)
     {
         // Both offsets are turned into line and column through the same helper, so the start and
@@ -123,6 +141,22 @@ public static partial class SourceQuery
         }
     }
 
+    /// <summary>
+    /// The source of what a Prism Path names: the whole object for a one-step path, else the declaration the path
+    /// resolves to. An object that neither the index nor the store holds is ObjectNotFound.
+    /// </summary>
+    public static FSharpResult<SourceQueryResult, SourceQueryError> run(PrismPath path, WorkspaceSymbolIndex symbols, ObjectIndexStore store)
+    {
+        FSharpOption<ObjectReference> named = objectReferenceFromPrismPath(path);
+        if (named == null)
+            return FSharpResult<SourceQueryResult, SourceQueryError>.NewError(SourceQueryError.ObjectNotFound);
+        FSharpOption<ObjectReference> id = symbols.IdReference(named.Value);
+        ObjectReference target = id != null ? id.Value : named.Value;
+        if (!store.Lookup(target))
+            return FSharpResult<SourceQueryResult, SourceQueryError>.NewError(SourceQueryError.ObjectNotFound);
+        return QueryTarget(symbols, store, path, target, null);
+    }
+
     internal static FSharpResult<SourceQueryResult, SourceQueryError> QueryTarget(WorkspaceSymbolIndex symbols, ObjectIndexStore store, PrismPath path, ObjectReference targetRef, Unit unitVar)
     {
         // Any reference kind not listed here falls through to Table, which covers table
@@ -147,9 +181,7 @@ public static partial class SourceQuery
         // empty.
         var objId = targetRef.Reference is Reference.IdReference idReference ? FSharpOption<int>.Some(idReference.Item) : null;
 
-        // This cast relies on ObjectType and PrismPathStepKind sharing the same numeric values for
-        // each object kind.
-        var objPath = PrismPath.Object((PathStep)(int)objType, objName);
+        var objPath = PrismPath.Object(SymbolsQuery.objectStepKind(objType), objName);
 
         var source = store.Get(targetRef);
 

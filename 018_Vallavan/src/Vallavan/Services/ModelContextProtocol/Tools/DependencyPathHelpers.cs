@@ -117,7 +117,7 @@ internal static partial class DependencyPathHelpers
 		{
 			// The object type is cast through int to a step kind, which relies on both enums
 			// sharing numbering.
-			prismPath = ((string.IsNullOrEmpty(objectName) ? null : FSharpOption<PrismPath>.Some(PrismPath.Object((PrismPathStepKind)(int)type, objectName))));
+			prismPath = ((string.IsNullOrEmpty(objectName) ? null : FSharpOption<PrismPath>.Some(PrismPath.Object(Vallavan.Services.WorkspaceQuery.SymbolsQuery.objectStepKind(type), objectName))));
 		}
 		catch (Exception)
 		{

@@ -18,12 +18,12 @@ internal static FSharpOption<ObjectReference> calleeObjectReference(DeclarationR
   if (calleeDecl.Tag == 11)
   {
     DeclarationReference.ExternalReference externalRef = (DeclarationReference.ExternalReference)calleeDecl;
-    return FSharpOption<ObjectReference>.Some(externalRef.Item1);
+    return FSharpOption<ObjectReference>.Some(externalRef.Item1.Object);
   }
   else if (calleeDecl.Tag == 12)
   {
     DeclarationReference.ObjectReference objectRef = (DeclarationReference.ObjectReference)calleeDecl;
-    return FSharpOption<ObjectReference>.Some(objectRef.Item);
+    return FSharpOption<ObjectReference>.Some(objectRef.Item.Object);
   }
   else
   {
@@ -43,7 +43,7 @@ internal static FindReferencesMcpData.DeclarationNode toDeclarationNode(Workspac
   {
     DeclarationReference.SystemFunctionDeclarationReference systemRef = (DeclarationReference.SystemFunctionDeclarationReference)calleeDecl;
     BuiltInFunctionDefinition func = systemRef.Item1;
-    display = func.Identifier.Value;
+    display = func.Name;
   }
   else
   {
@@ -57,7 +57,7 @@ internal static FindReferencesMcpData.DeclarationNode toDeclarationNode(Workspac
       FSharpOption<Identifier> identifier = calleeDecl.TryGetIdentifier;
       if (!(identifier is null))
       {
-        display = identifier.Value.Value;
+        display = identifier.Value.Name;
       }
       else
       {
@@ -95,7 +95,7 @@ internal static FindReferencesMcpData.ObjectNode toObjectNode(WorkspaceSymbolInd
   {
     // PrismPath.Object may throw, for example on the empty name used when the index lookup fails.
     // The node is then still built, just without a navigation path.
-    path = FSharpOption<PrismPath>.Some(PrismPath.Object((PrismPathStepKind)(int)t, name));
+    path = FSharpOption<PrismPath>.Some(PrismPath.Object(Vallavan.Services.WorkspaceQuery.SymbolsQuery.objectStepKind(t), name));
   }
   catch (Exception)
   {
@@ -171,7 +171,7 @@ internal static FSharpOption<string> PrismPathForCallee(WorkspaceSymbolIndex sym
   FSharpOption<PrismPath> path;
   try
   {
-    path = FSharpOption<PrismPath>.Some(PrismPath.Object((PrismPathStepKind)(int)t, name));
+    path = FSharpOption<PrismPath>.Some(PrismPath.Object(Vallavan.Services.WorkspaceQuery.SymbolsQuery.objectStepKind(t), name));
   }
   catch (Exception)
   {
@@ -290,7 +290,7 @@ internal sealed class ObjectHeaderBuilder : FSharpFunc<Tuple<ObjectReference, FS
     FSharpOption<PrismPath> path;
     try
     {
-      path = FSharpOption<PrismPath>.Some(PrismPath.Object((PrismPathStepKind)(int)t, name));
+      path = FSharpOption<PrismPath>.Some(PrismPath.Object(Vallavan.Services.WorkspaceQuery.SymbolsQuery.objectStepKind(t), name));
     }
     catch (Exception)
     {
@@ -418,14 +418,14 @@ internal sealed class UnresolvedCallNodeBuilder : FSharpFunc<WorkspaceQuery.Call
       // note.
       note = unresolvable.Item2;
       Identifier identifier = unresolvable.Item1;
-      text = identifier.Value;
+      text = identifier.Name;
     }
     else
     {
       FSharpOption<Identifier> identifier = localized.TryGetIdentifier;
       if (!(identifier is null))
       {
-        text = identifier.Value.Value;
+        text = identifier.Value.Name;
       }
       else
       {
@@ -502,7 +502,7 @@ internal sealed class CalleeKeyFormatter : FSharpFunc<WorkspaceQuery.CalleeSite,
     FSharpOption<Identifier> identifier = s.calleeDeclaration.Localize.TryGetIdentifier;
     if (!(identifier is null))
     {
-      name = identifier.Value.Value;
+      name = identifier.Value.Name;
     }
     else
     {

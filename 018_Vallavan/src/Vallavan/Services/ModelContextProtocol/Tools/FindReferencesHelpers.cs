@@ -345,7 +345,7 @@ internal static class FindReferencesHelpers
         var value = step.Value;
         if (!(value is PrismPathStepValue.Name)) return null;
         var nameValue = (PrismPathStepValue.Name)value;
-        var name = nameValue.Name;
+        var name = nameValue.Value;
         var path2 = path;
         var step2 = path2.First;
         switch (step2.Kind) {
@@ -354,9 +354,9 @@ internal static class FindReferencesHelpers
             case PrismPathStepKind.Form: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Form, Reference.NewNameReference(name)));
             case PrismPathStepKind.Page: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Page, Reference.NewNameReference(name)));
             case PrismPathStepKind.Report: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Report, Reference.NewNameReference(name)));
-            case PrismPathStepKind.Menusuite: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.MenuSuite, Reference.NewNameReference(name)));
+            case PrismPathStepKind.MenuSuite: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.MenuSuite, Reference.NewNameReference(name)));
             case PrismPathStepKind.Query: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Query, Reference.NewNameReference(name)));
-            case PrismPathStepKind.XMLPort: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.XmlPort, Reference.NewNameReference(name)));
+            case PrismPathStepKind.XmlPort: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.XmlPort, Reference.NewNameReference(name)));
             case PrismPathStepKind.Dataport: return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Dataport, Reference.NewNameReference(name)));
             default: return null;
         }

@@ -117,8 +117,7 @@ internal static partial class ObjectDependencyHelpers
     }
 
     /// <summary>
-    /// The ObjectType value is cast straight to PrismPathStepKind through int, which relies on both
-    /// enums sharing numeric values.
+    /// The object's step kind comes from its C/AL object type.
     /// </summary>
     private static FSharpOption<PrismPath> TryCanonicalPath (ObjectType objType, string name)
     {
@@ -127,7 +126,7 @@ internal static partial class ObjectDependencyHelpers
         try
         {
             return FSharpOption<PrismPath>.Some(
-                PrismPath.Object((PrismPathStepKind)(int)objType, name));
+                PrismPath.Object(Vallavan.Services.WorkspaceQuery.SymbolsQuery.objectStepKind(objType), name));
         }
         catch (System.Exception)
         {

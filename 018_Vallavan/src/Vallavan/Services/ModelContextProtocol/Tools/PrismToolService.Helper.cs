@@ -72,9 +72,8 @@ namespace Vallavan.Services.ModelContextProtocol.Tools
             try
             {
                 ObjectType objectType = objectTypeOfRef(oref);
-                // The ObjectType value is cast straight to PrismPathStepKind by its number, so the
-                // two enums must keep matching values for each kind.
-                return FSharpResult<PrismPath, string>.NewOk(PrismPath.Object((PrismPathStepKind)(int)objectType, name));
+                // The object's step kind comes from its C/AL object type.
+                return FSharpResult<PrismPath, string>.NewOk(PrismPath.Object(Vallavan.Services.WorkspaceQuery.SymbolsQuery.objectStepKind(objectType), name));
             }
             catch (Exception ex)
             {

@@ -14,13 +14,32 @@ namespace Vallavan.Services.ModelContextProtocol.Tools
         /// <summary>An offset in the normalised text mapped back to the caller's text: the inserted '\r's before it are taken off.</summary>
         internal static int callerOffset(NormalisedSource source, int offset) =>
             offset - source.insertedPositions.Count(p => p < offset);
+
+        /// <summary>Up to about 200 characters of the text around an offset (100 before, 100 after), for context.</summary>
+        internal static string near(string text, int offset)
+        {
+            text ??= "";
+            int at = Math.Min(Math.Max(0, offset), text.Length);
+            int start = Math.Max(0, at - 100);
+            return text.Substring(start, Math.Min(text.Length, at + 100) - start);
+        }
+
+        /// <summary>The first line of a text, without its line break.</summary>
+        internal static string firstLine(string text)
+        {
+            text ??= "";
+            int end = text.IndexOfAny(new[] { '\r', '\n' });
+            return end < 0 ? text : text.Substring(0, end);
+        }
     }
 
     public static partial class PrismToolServiceHelper
     {
         /// <summary>The Prism Path step (kind and label) that names a declaration inside its object, when it has one.</summary>
         public static FSharpValueOption<Tuple<PrismPathStepKind, string>> tryDeclPrismPathStep(DeclarationReference decl) =>
-            PrismPathResolution.tryDeclPrismPathStep(decl);
+            PrismPathResolution.tryDeclPrismPathStep(decl) is { } step
+                ? FSharpValueOption<Tuple<PrismPathStepKind, string>>.NewValueSome(step.Value)
+                : FSharpValueOption<Tuple<PrismPathStepKind, string>>.ValueNone;
     }
 
     internal static partial class FindCalleesHelpers

@@ -96,7 +96,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
       return new DiffReport.JsonProvenance("both", cmp.IsEqual, cmp.SemanticallyEqual, ins2, tl2, ws2, env2, "");
     }
 
-    internal static string renderJson(DiffReport.RenderOptions opts, DiffReport.DiffResult report)
+    public static string renderJson(DiffReport.RenderOptions opts, DiffReport.DiffResult report)
     {
       var resolver = report.labelResolver;
       // Only the streams kept by the render options are serialized. The counts and records below
