@@ -166,7 +166,7 @@ public static partial class DeclarationUsagesReport {
         // Starts from an empty sequence and does not recurse into CAL code. The builder options
         // pass the symbol index so paths can be resolved; the meaning of the boolean flags is set
         // by NodePathContextBuilderOptions.
-        var global = Folder.FoldObject(no, nodePath, NodePathContextBuilder.NodePathContextBuilder(new NodePathContextBuilder.NodePathContextBuilderOptions(
+        var global = Folder.FoldObject(no, nodePath, NodePathContextBuilder.Build(new NodePathContextBuilder.NodePathContextBuilderOptions(
             true,
             false,
             false,

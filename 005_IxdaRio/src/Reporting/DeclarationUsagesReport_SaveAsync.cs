@@ -69,11 +69,11 @@ public static partial class DeclarationUsagesReport {
                                                 if (declRef.IsResolvable) {
                                                     options.Writer.WriteTargetSiteStart(declRefGlobalized);
                                                     var action = new FindUsages.FindUsageOptions(
-                                                        timeBudgetPerObj: default,
-                                                        declarationTarget: DeclarationTarget.NewSingle(declRefGlobalized),
-                                                        no: no,
-                                                        objectSymbol: objectSymbol,
-                                                        moduleId: qoref.Module,
+                                                        targetObject: default,
+                                                        targetDeclarationReferences: DeclarationSearch.NewSingle(declRefGlobalized),
+                                                        sourceObject: no,
+                                                        sourceObjectSymbol: objectSymbol,
+                                                        sourceModuleId: qoref.Module,
                                                         symbols: options.Symbols);
 
                                                     // Every site start is matched by a stop after its
@@ -81,7 +81,7 @@ public static partial class DeclarationUsagesReport {
                                                     // pairing to nest output.
                                                     return async.Combine(
                                                             async.For(
-                                                                FindUsages.FindUsages(action),
+                                                                FindUsages.FindUsagesList(action),
                                                                 AsyncStep<Link>(usageLink => {
                                                                     options.Writer.WriteSourceSite(usageLink);
                                                                     return async.Zero();

@@ -476,7 +476,7 @@ public static partial class NameResolutionReport
         // The context builder gets the symbol index as Some, so path steps can be enriched from
         // the same index the resolvers use. The four flags are positional booleans, and their
         // meaning is fixed by NodePathContextBuilderOptions.
-        var context = NodePathContextBuilder.NodePathContextBuilder(new NodePathContextBuilder.NodePathContextBuilderOptions(true, false, false, true, FSharpOption<WorkspaceSymbolIndex>.Some(index), null));
+        var context = NodePathContextBuilder.Build(new NodePathContextBuilder.NodePathContextBuilderOptions(true, false, false, true, FSharpOption<WorkspaceSymbolIndex>.Some(index), null));
         // Full recursion is needed so that identifiers nested inside statements, triggers and
         // properties are visited. A narrower control would drop results from deeper nodes without
         // any error.

@@ -28,6 +28,11 @@ namespace GraphTraversal
 
         internal sealed class MessageLoopBody : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
+            internal MessageLoopBody(WorkspaceStartupAgent @this, FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox, FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel)
+            {
+                this.@this = @this; this.inbox = inbox; this.replyChannel = replyChannel;
+            }
+
             public WorkspaceStartupAgent @this;
             public FSharpMailboxProcessor<WorkspaceStartupAgentMessage> inbox;
             public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> replyChannel;
@@ -324,7 +329,7 @@ namespace GraphTraversal
                 @this.workspaceSymbolsAgent.Value.HandleFileUpdatesCompleted();
                 // This waits synchronously on the workflow's thread before awaiting the index
                 // task.
-                IWorkspaceAgentExtensions.WaitForProcess(@this.workspaceAgent.Value, @this.options.discovery);
+                IWorkspaceAgentExtensions.WaitForProcess(@this.workspaceAgent.Value, @this.workspaceDiscoveryAgent.Value);
                 // The index is awaited only after the workspace process task has completed, so
                 // every discovered file has already been handed to the symbol agent.
                 FSharpAsync<DisposableReference<WorkspaceSymbolIndex>> completion = FSharpAsync.AwaitTask<DisposableReference<WorkspaceSymbolIndex>>(@this.workspaceSymbolsAgent.Value.Completion);

@@ -798,6 +798,11 @@ static partial class AgentWorkflows
     [System.Serializable]
     internal sealed partial class MessageLoopBody : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
+        internal MessageLoopBody(Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this, System.Collections.Immutable.ImmutableArray<System.Tuple<Vallavan.Index.Xliff.ContextualizedXliffFile, Vallavan.Index.Xliff.TranslationFileMatch>> matchTranslationFiles, Microsoft.FSharp.Control.FSharpMailboxProcessor<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgentMessage> inbox)
+        {
+            this.@this = @this; this.matchTranslationFiles = matchTranslationFiles; this.inbox = inbox;
+        }
+
         [System.Diagnostics.DebuggerBrowsableAttribute (System.Diagnostics.DebuggerBrowsableState.Never)]
         public Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent @this;
         public System.Collections.Immutable.ImmutableArray<System.Tuple<Vallavan.Index.Xliff.ContextualizedXliffFile, Vallavan.Index.Xliff.TranslationFileMatch>> matchTranslationFiles;

@@ -13,7 +13,7 @@ using Vallavan.Workspace;
 
 namespace GraphTraversal
 {
-    internal static class WorkspaceSymbolsAgentHandlers
+    internal static partial class WorkspaceSymbolsAgentHandlers
     {
         static WorkspaceSymbolsAgentHandlers()
         {

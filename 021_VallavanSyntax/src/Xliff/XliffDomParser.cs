@@ -252,6 +252,22 @@ namespace Vallavan.Syntax.Xliff
         /// This applies the same test as IsXliffGenerator, but returns the note's text instead of a
         /// flag.
         /// </summary>
+        /// <summary>
+        /// The text of the unit's first note written by the generator, if any.
+        /// </summary>
+        public static FSharpValueOption<string> __na0e22e1c8e699b80d3723467(XliffTranslationUnit unit)
+        {
+            foreach (XliffNote note in unit.Notes)
+            {
+                FSharpValueOption<string> text = GetGeneratorNote(note);
+                if (text.IsSome)
+                {
+                    return text;
+                }
+            }
+            return FSharpValueOption<string>.ValueNone;
+        }
+
         internal static FSharpValueOption<string> GetGeneratorNote(XliffNote note)
         {
             FSharpValueOption<string>  b =  note.noteFrom;

@@ -98,6 +98,15 @@ namespace Vallavan.Syntax.Xliff
             id.Contains(" - ", StringComparison.Ordinal)
                 ? throw new FormatException($"Expected a single translation node: '{id}'")
                 : TranslationNodeIdParser.Parse(id.AsSpan());
+
+        /// <summary>A whole id: its nodes, separated by " - ".</summary>
+        public static TranslationId Parse(ReadOnlySpan<char> id)
+        {
+            var nodes = ImmutableArray.CreateBuilder<TranslationNodeId>();
+            foreach (var range in id.Split(" - ".AsSpan()))
+                nodes.Add(TranslationNodeIdParser.Parse(id[range]));
+            return new TranslationId(nodes.ToImmutable());
+        }
     }
 
     /// <summary>Object types and the translation node kind of the same name.</summary>

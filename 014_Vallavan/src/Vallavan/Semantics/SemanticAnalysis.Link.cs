@@ -168,24 +168,24 @@ namespace Vallavan.Semantics
         public override int Tag => Tags.TriggerLink;
       }
 
-      public static Link NewDatabaseTriggerEventLink(TableTrigger item1, FSharpOption<Identifier> item2) => new DatabaseTriggerEventLink(item1, item2);
+      public static Link NewDatabaseTriggerEventLink(Vallavan.Index.DatabaseTriggerEvent item1, FSharpOption<Identifier> item2) => new DatabaseTriggerEventLink(item1, item2);
       public bool IsDatabaseTriggerEventLink => this is DatabaseTriggerEventLink;
       [Serializable] public sealed class DatabaseTriggerEventLink : Link
       {
-        internal readonly TableTrigger item1; internal readonly FSharpOption<Identifier> item2;
-        public DatabaseTriggerEventLink(TableTrigger item1, FSharpOption<Identifier> item2) { this.item1 = item1; this.item2 = item2; }
-        public TableTrigger Item1 => item1; public FSharpOption<Identifier> Item2 => item2; public TableTrigger Item => item1;
+        internal readonly Vallavan.Index.DatabaseTriggerEvent item1; internal readonly FSharpOption<Identifier> item2;
+        public DatabaseTriggerEventLink(Vallavan.Index.DatabaseTriggerEvent item1, FSharpOption<Identifier> item2) { this.item1 = item1; this.item2 = item2; }
+        public Vallavan.Index.DatabaseTriggerEvent Item1 => item1; public FSharpOption<Identifier> Item2 => item2; public Vallavan.Index.DatabaseTriggerEvent Item => item1;
         public FSharpOption<Identifier> fieldOpt => item2;
         public override int Tag => Tags.DatabaseTriggerEventLink;
       }
 
-      public static Link NewPageTriggerEventLink(Identifier item1, FSharpOption<Identifier> item2) => new PageTriggerEventLink(item1, item2);
+      public static Link NewPageTriggerEventLink(Vallavan.Index.PageTriggerEvent item1, FSharpOption<Identifier> item2) => new PageTriggerEventLink(item1, item2);
       public bool IsPageTriggerEventLink => this is PageTriggerEventLink;
       [Serializable] public sealed class PageTriggerEventLink : Link
       {
-        internal readonly Identifier item1; internal readonly FSharpOption<Identifier> item2;
-        public PageTriggerEventLink(Identifier item1, FSharpOption<Identifier> item2) { this.item1 = item1; this.item2 = item2; }
-        public Identifier Item1 => item1; public FSharpOption<Identifier> Item2 => item2; public Identifier Item => item1;
+        internal readonly Vallavan.Index.PageTriggerEvent item1; internal readonly FSharpOption<Identifier> item2;
+        public PageTriggerEventLink(Vallavan.Index.PageTriggerEvent item1, FSharpOption<Identifier> item2) { this.item1 = item1; this.item2 = item2; }
+        public Vallavan.Index.PageTriggerEvent Item1 => item1; public FSharpOption<Identifier> Item2 => item2; public Vallavan.Index.PageTriggerEvent Item => item1;
         public FSharpOption<Identifier> fieldOpt => item2;
         public override int Tag => Tags.PageTriggerEventLink;
       }
@@ -252,7 +252,7 @@ namespace Vallavan.Semantics
 
       public static Link NewPropertyLink(Identifier item1, FSharpValueOption<Identifier> item2) => new PropertyLink(item1, item2);
       public bool IsPropertyLink => this is PropertyLink;
-      [Serializable] public sealed class PropertyLink : Link
+      [Serializable] public sealed partial class PropertyLink : Link
       {
         internal readonly Identifier item1; internal readonly FSharpValueOption<Identifier> item2;
         public PropertyLink(Identifier item1, FSharpValueOption<Identifier> item2) { this.item1 = item1; this.item2 = item2; }
@@ -263,7 +263,7 @@ namespace Vallavan.Semantics
 
       public static Link NewTableRelationLink(Identifier item1, FSharpValueOption<Identifier> item2) => new TableRelationLink(item1, item2);
       public bool IsTableRelationLink => this is TableRelationLink;
-      [Serializable] public sealed class TableRelationLink : Link
+      [Serializable] public sealed partial class TableRelationLink : Link
       {
         internal readonly Identifier item1; internal readonly FSharpValueOption<Identifier> item2;
         public TableRelationLink(Identifier item1, FSharpValueOption<Identifier> item2) { this.item1 = item1; this.item2 = item2; }
@@ -273,7 +273,7 @@ namespace Vallavan.Semantics
 
       public static Link NewConditionLink(Identifier item1, FSharpValueOption<Identifier> item2) => new ConditionLink(item1, item2);
       public bool IsConditionLink => this is ConditionLink;
-      [Serializable] public sealed class ConditionLink : Link
+      [Serializable] public sealed partial class ConditionLink : Link
       {
         internal readonly Identifier item1; internal readonly FSharpValueOption<Identifier> item2;
         public ConditionLink(Identifier item1, FSharpValueOption<Identifier> item2) { this.item1 = item1; this.item2 = item2; }
@@ -283,7 +283,7 @@ namespace Vallavan.Semantics
 
       public static Link NewPageControlLink(Identifier item1, FSharpValueOption<Identifier> item2) => new PageControlLink(item1, item2);
       public bool IsPageControlLink => this is PageControlLink;
-      [Serializable] public sealed class PageControlLink : Link
+      [Serializable] public sealed partial class PageControlLink : Link
       {
         internal readonly Identifier item1; internal readonly FSharpValueOption<Identifier> item2;
         public PageControlLink(Identifier item1, FSharpValueOption<Identifier> item2) { this.item1 = item1; this.item2 = item2; }
@@ -385,7 +385,7 @@ namespace Vallavan.Semantics
 
       public static Link NewReportColumnLink(Identifier item1, FSharpValueOption<Identifier> item2) => new ReportColumnLink(item1, item2);
       public bool IsReportColumnLink => this is ReportColumnLink;
-      [Serializable] public sealed class ReportColumnLink : Link
+      [Serializable] public sealed partial class ReportColumnLink : Link
       {
         internal readonly Identifier item1; internal readonly FSharpValueOption<Identifier> item2;
         public ReportColumnLink(Identifier item1, FSharpValueOption<Identifier> item2) { this.item1 = item1; this.item2 = item2; }
@@ -536,7 +536,7 @@ namespace Vallavan.Semantics
 
       public static Link NewDataTypeLink(Identifier item) => new DataTypeLink(item);
       public bool IsDataTypeLink => this is DataTypeLink;
-      [Serializable] public sealed class DataTypeLink : Link
+      [Serializable] public sealed partial class DataTypeLink : Link
       {
         internal readonly Identifier item;
         public DataTypeLink(Identifier item) { this.item = item; }
@@ -546,7 +546,7 @@ namespace Vallavan.Semantics
 
       public static Link NewBuiltInFunctionLink(Identifier item) => new BuiltInFunctionLink(item);
       public bool IsBuiltInFunctionLink => this is BuiltInFunctionLink;
-      [Serializable] public sealed class BuiltInFunctionLink : Link
+      [Serializable] public sealed partial class BuiltInFunctionLink : Link
       {
         internal readonly Identifier item;
         public BuiltInFunctionLink(Identifier item) { this.item = item; }
@@ -556,7 +556,7 @@ namespace Vallavan.Semantics
 
       public static Link NewDotNetTypeLink(Identifier item) => new DotNetTypeLink(item);
       public bool IsDotNetTypeLink => this is DotNetTypeLink;
-      [Serializable] public sealed class DotNetTypeLink : Link
+      [Serializable] public sealed partial class DotNetTypeLink : Link
       {
         internal readonly Identifier item;
         public DotNetTypeLink(Identifier item) { this.item = item; }

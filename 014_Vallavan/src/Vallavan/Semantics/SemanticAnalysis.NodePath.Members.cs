@@ -8,9 +8,9 @@ namespace Vallavan.Semantics
 {
   public static partial class SemanticAnalysis
   {
-    /// <summary>The name of a procedure declaration; null for an empty or sequence node.</summary>
+    /// <summary>The name of a procedure declaration; the default identifier (null name) for an empty or sequence node.</summary>
     public static Identifier GetProcedureIdentifier(ProcedureDeclaration pd) =>
-      pd is ProcedureDeclaration.ProcedureDefinition definition ? definition.Item.Item1.Item3 : null;
+      pd is ProcedureDeclaration.ProcedureDefinition definition ? definition.Item.Item1.Item3 : default;
 
     public abstract partial class NodePath
     {
@@ -57,7 +57,7 @@ namespace Vallavan.Semantics
               : new Vallavan.Workspace.QualifiedObjectReference(ModuleId, o.Item.Node.NameReference));
           case ProcedureStep p:
             var procedure = GetProcedureIdentifier(p.Item.Node);
-            return procedure != null ? DeclarationReference.NewProcedureDeclarationReference(procedure) : null;
+            return procedure.Name != null ? DeclarationReference.NewProcedureDeclarationReference(procedure) : null;
           case TriggerStep t:
             return DeclarationReference.NewTriggerDeclarationReference(TriggerType.OfName(t.Item.Node.Identifier.Name), t.Item.Node.Identifier);
           case VariableStep v:

@@ -163,7 +163,7 @@ namespace Vallavan.Semantics
 
     /// <summary>An external usage: the object that holds it, the inner link and the declarations around it.</summary>
     [Serializable]
-    public sealed class LinkInfo
+    public sealed partial class LinkInfo
     {
       public readonly Vallavan.Workspace.QualifiedObjectReference eux;
       public readonly Link euy;

@@ -83,6 +83,14 @@ namespace Vallavan.Index
         [CompilationMapping(SourceConstructFlags.Field, 3)]
         public Vallavan.Syntax.Xliff.XliffFile File => xliffFile;
 
+        public Vallavan.Basis.LanguageTag SourceLanguage => xliffFile.SourceLanguage;
+
+        /// <summary>
+        /// The file's target language; a file without one applies to no translation, so reading it
+        /// there throws.
+        /// </summary>
+        public Vallavan.Basis.LanguageTag TargetLanguage => xliffFile.TargetLanguage.Item;
+
         public ApplicableTranslationFileMetadata(Vallavan.FileSystem.FilePath sourcePath, Guid sourceModuleId, FSharpOption<Guid> targetModuleId, Vallavan.Syntax.Xliff.XliffFile file)
         {
             filePath = sourcePath;

@@ -19,6 +19,10 @@ namespace Vallavan.Index
         /// </summary>
         internal IMultiMap<ObjectReference, ObjectSymbolIndexNode> inScopeObjects;
         internal NamespaceSymbolIndex inScopeNamespaces;
+        /// <summary>The objects visible in the module, each once.</summary>
+        public IEnumerable<ObjectReference> InScopeObjects => inScopeObjects.Keys;
+        /// <summary>The modules this module depends on.</summary>
+        public IEnumerable<Guid> Dependencies => dependsOnModules;
         public Boolean AddInScopeObject(ObjectReference oref, ObjectSymbolIndexNode node)
         {
             // An entry already present for this object and node is not added again, so repeated

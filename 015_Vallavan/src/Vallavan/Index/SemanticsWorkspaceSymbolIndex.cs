@@ -211,4 +211,14 @@ public static class WorkspaceSymbolIndexExtensions
         }
         return NamespaceLookupResult<NamespaceName>.ObjectSymbolNotFound;
     }
+
+    public static NamespaceLookupResult<NamespaceName> __n8534579d249a727855257f01(WorkspaceSymbolIndex @this, ObjectGraphNode node) => LookupNamespaceName(@this, node);
+
+    public static FSharpValueOption<Identifier> __n12033da7f9883dda19c215de(WorkspaceSymbolIndex @this, ObjectGraphNode node) => TryGetLastIdentifier(@this, node);
+
+    /// <summary>
+    /// The node of the one object the reference names; throws when none or several do.
+    /// </summary>
+    public static ObjectSymbolIndexNode ResolveObject(WorkspaceSymbolIndex @this, QualifiedObjectReference objectRef) =>
+        @this.Object(@this.ContextFreeObjectSymbol(objectRef));
 }

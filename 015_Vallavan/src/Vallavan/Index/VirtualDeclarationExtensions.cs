@@ -39,4 +39,10 @@ public static class VirtualDeclarationExtensions
         var kind = VirtualDeclarationKind.NewForPageTriggerEvent(@this);
         return VirtualDeclarations.VirtualizeId(kind, @internal);
     }
+
+    public static Vallavan.Syntax.Identifier __nc63d2bd2ca57582f58088a74(DatabaseTriggerEvent @this, FSharpOption<Vallavan.Syntax.Identifier> fieldOpt) =>
+        VirtualizeDatabaseTriggerEventId(@this, fieldOpt);
+
+    public static Vallavan.Syntax.Identifier __n2aa31ad30b14aa9ac8fb5844(PageTriggerEvent @this, FSharpOption<Vallavan.Syntax.Identifier> fieldOpt) =>
+        VirtualizePageTriggerEventId(@this, fieldOpt);
 }

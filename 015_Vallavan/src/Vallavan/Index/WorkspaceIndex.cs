@@ -309,6 +309,10 @@ namespace Vallavan.Index
     public class WorkspaceSymbolIndexHelper : WorkspaceStartupAgent
     {
         internal WorkspaceSymbolIndexHelper(WorkspaceSymbolIndexHelperOptions options)
+            : base(new WorkspaceStartupAgentOptions(options.fileProvider, options.sourceRef, options.packageResolutionDepth,
+                options.isResolvingModulesUsingPackageCache, options.packageCachePathResolver, options.tempPackageCache.Agent,
+                options.acceptedModuleFormats, options.keepObjectsInMemory, options.onObject, options.loading, options.parser,
+                options.logger, options.reactor))
         {
             this.options = options;
         }

@@ -365,17 +365,17 @@ public class WorkspaceLanguageTranslationIndexAgent : IDisposable
         }
         // An object name that cannot be turned into a hashed node name yields the empty set. In
         // that case no file is consulted.
-        FSharpValueOption<XliffHashedNodeName> nodeName = XliffHashedNodeName.TryFromNameRef(objectRef.Object);
+        FSharpValueOption<Vallavan.Syntax.Xliff.TranslationNodeId> nodeName = Vallavan.Index.Xliff.ObjectReferenceTranslationExtensions.ToTranslationNodeId(objectRef.Object);
         if (!nodeName.IsSome)
         {
             return ImmutableHashSet<Tuple<LanguageTag, LanguageTag>>.Empty;
         }
-        XliffHashedNodeName value = nodeName.Value;
+        Vallavan.Syntax.Xliff.TranslationNodeId value = nodeName.Item;
         // Only files whose content holds a translation for this node count, and each language pair
         // is reported once however many files carry it. For example, two en→de files and one en→fr
         // file give {(en,de),(en,fr)}.
         return ImmutableHashSet.CreateRange(from file in GetTranslationsApplicableTo(objectRef.Module)
-                                            where file.Content.AsTranslation(value)
+                                            where file.File.Objects.Contains(value)
                                             select Tuple.Create(file.SourceLanguage, file.TargetLanguage));
     }
 
@@ -432,7 +432,7 @@ public class WorkspaceLanguageTranslationIndexAgent : IDisposable
         // object: its own module first, then extension modules. All keys share the given language
         // pair.
         return ImmutableArray.CreateRange(from moduleId in moduleIds
-                                          select new ModuleLanguageKey(sourceLang, targetLang, moduleId));
+                                          select new ModuleLanguageKey(moduleId, sourceLang, targetLang));
     }
 
     public void InitiateCreate(ModuleLanguageKey key)

@@ -102,6 +102,10 @@ public sealed class WorkspaceStartupAgentOptions
 
     public FSharpFunc<Operation<PrismEvent>, FSharpAsync<Unit>> Reactor => reactor;
 
+    internal ILogger bdv => logger;
+
+    internal FSharpFunc<Operation<PrismEvent>, FSharpAsync<Unit>> WorkspaceEvent => reactor;
+
 
 
     public override string ToString ()
@@ -122,7 +126,7 @@ public sealed class WorkspaceStartupAgentOptions
 /// state moves from Initial to Discovery to Indexing to Completed.
 /// </summary>
 [Serializable]
-public class WorkspaceStartupAgent : IWorkspaceStartupAgent,
+public partial class WorkspaceStartupAgent : IWorkspaceStartupAgent,
                                      IProcessAgent<DisposableReference<WorkspaceSymbolIndex>>,
                                      IDisposable
 {

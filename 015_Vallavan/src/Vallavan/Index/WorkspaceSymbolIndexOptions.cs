@@ -17,6 +17,8 @@ public sealed class WorkspaceSymbolIndexOptions : IEquatable<WorkspaceSymbolInde
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal Vallavan.Workspace.IWorkspaceAgent workspaceAgent;
 
+    internal Vallavan.Workspace.IWorkspaceAgent bay => workspaceAgent;
+
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal WorkspaceSymbolIndexData indexData;
 

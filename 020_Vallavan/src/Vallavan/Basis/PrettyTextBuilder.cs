@@ -46,6 +46,17 @@ public sealed class PrettyTextBuilder {
   /// </summary>
   internal bool hasIndented;
 
+  /// <summary>
+  /// An empty builder; without options the defaults apply (four spaces per level, start level 0).
+  /// </summary>
+  public PrettyTextBuilder([OptionalArgument] FSharpOption<PrettyTextBuilderOptions> options) {
+    this.buffer = new StringBuilder();
+    this.options = options == null ? PrettyTextBuilderOptions.Default : options.Value;
+    this.hasIndented = false;
+    this.level = 0;
+    this.updateLevel(this.options.StartLevel);
+  }
+
   public int Length {
     get {
       return this.buffer.Length;

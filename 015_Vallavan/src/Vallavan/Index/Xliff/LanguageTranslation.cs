@@ -34,7 +34,7 @@ public static class LanguageTranslation
     {
         var mappings = ImmutableHashSet.CreateBuilder<LanguageToLanguage>();
 
-        var allTransFiles = symbols.options.bay.TranslationFiles();
+        var allTransFiles = IWorkspaceAgentExtensions.GetTranslationFileMetadata(symbols.options.bay);
 
         foreach (var transFile in allTransFiles)
         {
@@ -68,7 +68,7 @@ public static class LanguageTranslation
         if (!name.IsValueSome)
             return null;
 
-        var objType = translationNodeId.Kind.AsObjectType();
+        var objType = TranslationNodeKindTypeExtensions.GetObjectType(translationNodeId.Kind);
         // The unhashed name may carry surrounding double quotes, which are trimmed. The position
         // is zeroed because the identifier comes from no source text.
         var objRef = new ObjectReference(objType, Reference.NewNameReference(new QualifiedName(ImmutableArray.Create(
@@ -106,7 +106,7 @@ public static class LanguageTranslation
 
         // Sections are written in a fixed order; TargetText is present only when a target text is
         // given.
-        sb.Scope("TranslationId", FuncConvert.FromAction(() => sb.AppendLine(translationId)));
+        sb.Scope("TranslationId", FuncConvert.FromAction(() => sb.AppendLine(translationId.ToString())));
         sb.Scope("SourceText", FuncConvert.FromAction(() => sb.AppendLine(sourceText)));
         if (targetText != null)
         {
@@ -279,7 +279,7 @@ public static class LanguageTranslation
         // was rejected.
         var results = ImmutableArray.CreateBuilder<Tuple<ContextualizedXliffFile, TranslationFileMatch>>(10);
 
-        var allTransFiles = symbols.options.bay.TranslationFiles();
+        var allTransFiles = IWorkspaceAgentExtensions.GetTranslationFileMetadata(symbols.options.bay);
 
         foreach (var transFile in allTransFiles)
         {
@@ -306,6 +306,14 @@ public static class LanguageTranslation
 
         return results.ToImmutable();
     }
+
+    /// <summary>
+    /// Every translation file of the workspace with how it matches the module, matched or not.
+    /// </summary>
+    public static ImmutableArray<Tuple<ContextualizedXliffFile, TranslationFileMatch>> MatchTranslationFilesToModule(
+        WorkspaceSymbolIndex symbols, Guid targetModuleId, ILogger logger) =>
+        MatchTranslationFiles(symbols,
+            TranslationFileCriteria.HasTargetModuleId(targetModuleId, FSharpOption<bool>.Some(true)), logger);
 
     public static ImmutableArray<ContextualizedXliffFile> TranslationFilesApplicableToModule(
         WorkspaceSymbolIndex symbols, Guid targetModuleId, ILogger logger)

@@ -85,6 +85,12 @@ public sealed partial class WorkspaceLanguageTranslationIndexAgent : IDisposable
   /// Delay defers the work: nothing is created until the returned async is started, and each start
   /// runs the step anew.
   /// </summary>
+  /// <summary>
+  /// Asks the agent to create the object indexes of the keys; completes once the agent has taken them.
+  /// </summary>
+  public FSharpAsync<Unit> CreateAsync(ImmutableArray<ObjectLanguageTranslationKey> keys) =>
+    agent.PostAndAsyncReply(new global::GraphTraversal.AgentWorkflows.CreateKeysMessage(keys), null);
+
   public FSharpAsync<Unit> CreateAsync(int @object, LanguageToLanguage languageMapping, bool isExtended) => ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(
                                                                                                                                  new global::GraphTraversal.AgentWorkflows.CreateObjectKeysStep(this, @object, languageMapping, isExtended));
   /// <summary>

@@ -43,7 +43,7 @@ namespace Vallavan.Services.ModelContextProtocol
 		{
 			try
 			{
-				using var process = Process.GetProcessById(pid);
+				using var process = System.Diagnostics.Process.GetProcessById(pid);
 				return process.ProcessName ?? "";
 			}
 			catch(Exception)

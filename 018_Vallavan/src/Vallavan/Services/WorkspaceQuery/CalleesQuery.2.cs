@@ -122,9 +122,9 @@ namespace Vallavan.Services.WorkspaceQuery
         {
             switch (calleeDecl) {
                 case DeclarationReference.ExternalReference ext:
-                    return FSharpOption<ObjectReference>.Some(ext.Item1);
+                    return FSharpOption<ObjectReference>.Some(ext.Item1.Object);
                 case DeclarationReference.ObjectReference body:
-                    return FSharpOption<ObjectReference>.Some(body.Item);
+                    return FSharpOption<ObjectReference>.Some(body.Item.Object);
                 default:
                     return null;
             }
@@ -138,7 +138,7 @@ namespace Vallavan.Services.WorkspaceQuery
         {
             switch (decl.Localize) {
                 case DeclarationReference.ProcedureDeclarationReference p:
-                    return FSharpOption<string>.Some($"P:{p.Item.Item3.Value}");
+                    return FSharpOption<string>.Some($"P:{p.Item.Name}");
                 case DeclarationReference.TriggerDeclarationReference t:
                     return FSharpOption<string>.Some($"T:{t.Item2.Name}");
                 default:
@@ -158,7 +158,7 @@ namespace Vallavan.Services.WorkspaceQuery
             // through unchanged.
             if (calleeDecl is DeclarationReference.SystemFunctionDeclarationReference sf
              && sf.Item2 is not null
-             && string.Equals(sf.Item1.Identifier.Value, "RUN"))
+             && string.Equals(sf.Item1.Name, "RUN", StringComparison.OrdinalIgnoreCase))
                 targetKey = ResolveCodeunitRunTarget(args, sf.Item2.Value);
             else
                 targetKey = null;
@@ -178,7 +178,7 @@ namespace Vallavan.Services.WorkspaceQuery
                 return calleeDecl;
 
             var trigger = triggerOpt.Value;
-            return DeclarationReference.NewExternalReference(idKey, DeclarationReference.NewTriggerDeclarationReference(TriggerType.OnRunTrigger, ((ObjectIndexNode.IDeclarationIndexNode<Unit>)trigger).Identifier));
+            return DeclarationReference.NewExternalReference(qualifiedOf(symbols, idKey), DeclarationReference.NewTriggerDeclarationReference(TriggerType.OnRunTrigger, ((ObjectIndexNode.IDeclarationIndexNode<Unit>)trigger).Identifier));
         }
 
         internal static FSharpOption<ObjectReference> ResolveCodeunitRunTarget(IEnumerable<Expression> args, ScopeModule.Scope scope) {
@@ -202,13 +202,13 @@ namespace Vallavan.Services.WorkspaceQuery
 
                     switch (firstArgOpt.Value) {
                         case Expression.Integer intArg:
-                            return FSharpOption<ObjectReference>.Some(nsScope.Item.ObjectIdReference(intArg.Item1));
+                            return FSharpOption<ObjectReference>.Some(nsScope.Item.ObjectIdReference(intArg.Item.Item1));
 
-                        case Expression.BinaryOp bo when bo.Item1 is Expression.Identifier nsPath
-                                                      && bo.Item2 == BinaryOp.Dot
-                                                      && bo.Item3 is Expression.Identifier objIdent
-                                                      && string.Equals(nsPath.Item.Value, "CODEUNIT"):
-                            return FSharpOption<ObjectReference>.Some(nsScope.Item.ObjectNameReference(objIdent.Item.Value));
+                        case Expression.BinaryOp bo when bo.Item.Item1 is Expression.Identifier nsPath
+                                                      && (bo.Item.Item2 == BinaryOperator.Dot || bo.Item.Item2 == BinaryOperator.Scope)
+                                                      && bo.Item.Item3 is Expression.Identifier objIdent
+                                                      && string.Equals(nsPath.Item.Name, "CODEUNIT"):
+                            return FSharpOption<ObjectReference>.Some(nsScope.Item.ObjectNameReference(objIdent.Item.Name));
 
                         default: return null;
                     }
@@ -246,7 +246,7 @@ namespace Vallavan.Services.WorkspaceQuery
                 case DeclarationReference.TriggerDeclarationReference _:
                     return makeCalleeSite(calleeDecl, pos, includeLineText, sourceOpt, lineStartsOpt, sourceOref);
                 // Unresolved references become sites only when the options ask for them.
-                case var unresolved when unresolved.IsUnresolvedReference:
+                case var unresolved when unresolved.IsUnresolvableReference:
                     return includeUnresolved
                         ? makeCalleeSite(calleeDecl, pos, includeLineText, sourceOpt, lineStartsOpt, sourceOref)
                         : null;
@@ -439,7 +439,7 @@ namespace Vallavan.Services.WorkspaceQuery
             // declaration are captured while the fold runs.
             var fAccumulator = siteCombiners(options, FSharpOption<Tuple<int, int>>.Some(targetRange), getBodyOption, getBodyOption_1, cRef);
             var sites = SeqModule.ToList(Vallavan.Folder.Folder.folder(
-                navObject, NodePath.Top, NodePathContextBuilder.NodePathContextBuilder(index), RecursionControl.FullyRecursive<NodePath>(), SeqModule.Empty<CalleeSite>(), fAccumulator));
+                navObject, topOf(index, cRef), NodePathContextBuilder.Build(index), RecursionControl.FullyRecursive<NodePath>(), SeqModule.Empty<CalleeSite>(), fAccumulator));
             var cycleCount = 0;
             int maxDepthReached;
             if (sites.TailOrNull is null) {
@@ -457,17 +457,16 @@ namespace Vallavan.Services.WorkspaceQuery
                                                                                    ObjectReference sourceOref)
         {
             var aComb
-                = SuperCombiner.SuperCombiner<NodePath, IEnumerable<CalleeSite>>(NodePath.Top, SeqModule.Empty<CalleeSite>(), FuncConvert.FromFunc((IEnumerable<CalleeSite> a, IEnumerable<CalleeSite> b) => SeqModule.Append(a, b)));
+                = SuperCombiner.CreateCombiners<NodePath, IEnumerable<CalleeSite>>(topOf(options.symbolIndex, sourceOref), SeqModule.Empty<CalleeSite>(), FuncConvert.FromFunc((IEnumerable<CalleeSite> a, IEnumerable<CalleeSite> b) => SeqModule.Append(a, b)));
             var s = aComb.StmtCombiners;
             var e = aComb.ExpCombiners;
 
             // IdentifierCapture: at most one site per identifier reference within the selected range
             IEnumerable<CalleeSite> identifierSites(NodePath nodePath, Identifier id) {
-                var positions = id.Positions;
-                if (positions.TailOrNull is null || !isWithinOptionalRange(rangeOpt, positions.HeadOrDefault))
+                var pos = id.Position;
+                if (!isWithinOptionalRange(rangeOpt, pos))
                     yield break;
 
-                var pos = positions.HeadOrDefault;
                 options.cancelToken.ThrowIfCancellationRequested();
                 var calleeDecl1 = nodePath.Resolve(id, options.symbolIndex);
                 // A bare identifier has no arguments. A codeunit run is therefore resolved here
@@ -482,12 +481,12 @@ namespace Vallavan.Services.WorkspaceQuery
 
             // FunctionCallCapture: resolve the callee (a codeunit run is redirected to the target
             // codeunit's OnRun), then emit the sites found in the call's arguments.
-            IEnumerable<CalleeSite> functionCallSites(NodePath nodePath, Identifier id, Folded<Expression, IEnumerable<CalleeSite>> eacc, FSharpList<Position> p) {
-                if (p.TailOrNull is not null && isWithinOptionalRange(rangeOpt, p.HeadOrDefault)) {
-                    var pos = p.HeadOrDefault;
+            IEnumerable<CalleeSite> functionCallSites(NodePath nodePath, Identifier id, Folded<Expression, IEnumerable<CalleeSite>> eacc, System.Collections.Immutable.ImmutableArray<Position> p) {
+                if (!p.IsDefaultOrEmpty && isWithinOptionalRange(rangeOpt, p[0])) {
+                    var pos = p[0];
                     options.cancelToken.ThrowIfCancellationRequested();
                     var calleeDecl1 = nodePath.Resolve(id, options.symbolIndex);
-                    var calleeDecl = resolveCodeunitRun(options.symbolIndex, eacc.Source.Arguments, calleeDecl1);
+                    var calleeDecl = resolveCodeunitRun(options.symbolIndex, Vallavan.Syntax.Extensions.SyntaxExtensions.Expressions(eacc.Source), calleeDecl1);
 
                     var _opt = tryCallee(calleeDecl, pos, options.includeLineText, options.includeUnresolved, sourceOpt,
                                          lineStartsOpt, sourceOref);
@@ -509,17 +508,20 @@ namespace Vallavan.Services.WorkspaceQuery
                 // child results.
                 return new ExpCombiners<NodePath, IEnumerable<CalleeSite>>(
                     e.fExpressionEmpty,
+                    e.fIdentifierSequence,
                     e.fExpressionSequence,
                     FuncConvert.FromFunc<NodePath, Identifier, IEnumerable<CalleeSite>>(identifierSites),
+                    e.fQualifiedName,
                     e.fBigInt,
                     e.fBracketedExp,
-                    FuncConvert.FromFunc<NodePath, Identifier, Folded<Expression, IEnumerable<CalleeSite>>, FSharpList<Position>, IEnumerable<CalleeSite>>(functionCallSites),
+                    FuncConvert.FromFunc<NodePath, Identifier, Folded<Expression, IEnumerable<CalleeSite>>, System.Collections.Immutable.ImmutableArray<Position>, IEnumerable<CalleeSite>>(functionCallSites),
                     e.fDate,
                     e.fDateTime,
                     e.fFalse,
                     e.fInt,
                     e.fUnaryOp,
                     e.fBinaryOp,
+                    e.fConditional,
                     e.fArrayRef,
                     e.fIn,
                     e.fReal,
@@ -534,14 +536,13 @@ namespace Vallavan.Services.WorkspaceQuery
                 getExpCombiners(),
                 aComb.CodeCombiners,
                 aComb.PropertyCombiners,
-                aComb.FormCombiners,
                 aComb.PageCombiners,
                 aComb.ReportCombiners,
                 aComb.TableCombiners,
-                aComb.MenuSuiteCombiners,
                 aComb.QueryCombiners,
                 aComb.XmlPortCombiners,
-                aComb.DataportCombiners,
+                aComb.EnumCombiners,
+                aComb.DotNetCombiners,
                 aComb.ObjectCombiners
             );
         }
@@ -567,7 +568,7 @@ namespace Vallavan.Services.WorkspaceQuery
                 // out each declaration's part using the definition ranges.
                 var sites = SeqModule.ToList(
                     Vallavan.Folder.Folder.folder(
-                    navObject, NodePath.Top, NodePathContextBuilder.NodePathContextBuilder(options.symbolIndex), RecursionControl.FullyRecursive<NodePath>(), SeqModule.Empty<CalleeSite>(),
+                    navObject, topOf(options.symbolIndex, ocRef), NodePathContextBuilder.Build(options.symbolIndex), RecursionControl.FullyRecursive<NodePath>(), SeqModule.Empty<CalleeSite>(),
                     siteCombiners(options, null, sourceOpt, lineStartsOpt, ocRef)));
                 var orderedDecls =
                     PrismPathResolution.enumerateDeclarationReferences(navObject, options.symbolIndex);

@@ -412,7 +412,7 @@ namespace Vallavan.Services.WorkspaceQuery
                 }
                 if (string.Equals(singular(word), "member"))
                 {
-                    FSharpList<string> allWords = ListModule.Collect<Tuple<string, FSharpList<string>>, FSharpList<string>, string>(KindWordsSelector.Instance, memberKindWords);
+                    FSharpList<string> allWords = ListModule.Collect<Tuple<string, FSharpList<string>>, string>(KindWordsSelector.Instance, memberKindWords);
                     // "member" adds every kind word from every group except "Properties", which
                     // must be requested on its own.
                     FSharpSet<string> allKinds = new FSharpSet<string>(allWords).Remove("Properties");

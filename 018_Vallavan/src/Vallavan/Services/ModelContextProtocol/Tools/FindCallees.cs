@@ -54,8 +54,8 @@ internal static FindReferencesMcpData.DeclarationNode toDeclarationNode(Workspac
     }
     else
     {
-      FSharpOption<Identifier> identifier = calleeDecl.TryGetIdentifier;
-      if (!(identifier is null))
+      FSharpValueOption<Identifier> identifier = calleeDecl.TryIdentifier;
+      if (identifier.IsSome)
       {
         display = identifier.Value.Name;
       }
@@ -411,19 +411,19 @@ internal sealed class UnresolvedCallNodeBuilder : FSharpFunc<WorkspaceQuery.Call
     // Localize is applied before the tag test, so the unresolvable case is matched on the
     // localized form.
     DeclarationReference localized = s.calleeDeclaration.Localize;
-    if (localized.Tag == 31)
+    if (localized.Tag == DeclarationReference.Tags.UnresolvableReference)
     {
       DeclarationReference.UnresolvableReference unresolvable = (DeclarationReference.UnresolvableReference)localized;
-      // The unresolvable reference carries its own note text. All other references get an empty
-      // note.
-      note = unresolvable.Item2;
+      // The unresolvable reference carries the identifier and the scope it was looked up in, but
+      // no note text, so the note stays empty here as for all other references.
+      note = "";
       Identifier identifier = unresolvable.Item1;
       text = identifier.Name;
     }
     else
     {
-      FSharpOption<Identifier> identifier = localized.TryGetIdentifier;
-      if (!(identifier is null))
+      FSharpValueOption<Identifier> identifier = localized.TryIdentifier;
+      if (identifier.IsSome)
       {
         text = identifier.Value.Name;
       }
@@ -499,8 +499,8 @@ internal sealed class CalleeKeyFormatter : FSharpFunc<WorkspaceQuery.CalleeSite,
   public override string Invoke(WorkspaceQuery.CalleeSite s)
   {
     string name;
-    FSharpOption<Identifier> identifier = s.calleeDeclaration.Localize.TryGetIdentifier;
-    if (!(identifier is null))
+    FSharpValueOption<Identifier> identifier = s.calleeDeclaration.Localize.TryIdentifier;
+    if (identifier.IsSome)
     {
       name = identifier.Value.Name;
     }

@@ -69,8 +69,8 @@ internal static class FindReferencesHelpers
     internal static string declarationName(DeclarationReference declRef) {
         FSharpValueOption<Tuple<PrismPathStepKind, string>> step = PrismToolServiceHelper.tryDeclPrismPathStep(declRef);
         if (step.IsValueSome) return step.Value.Item2;
-        var idOpt = declRef.TryGetIdentifier;
-        if (idOpt != null) return idOpt.Value.Name;
+        var idOpt = declRef.TryIdentifier;
+        if (idOpt.IsSome) return idOpt.Value.Name;
         return "(declaration)";
     }
 
@@ -82,9 +82,9 @@ internal static class FindReferencesHelpers
     internal static FSharpOption<string> declarationPrismPath(FSharpOption<PrismPath> objPath, FSharpList<DeclarationReference> containers, DeclarationReference declRef) {
         if (objPath == null) return null;
         PrismPath path = objPath.Value;
-        // A declaration with no Localize value is reported with the object's own path and gets no
-        // extra steps.
-        if (declRef.Localize.IsNone) {
+        // A declaration that is the object itself is reported with the object's own path and gets
+        // no extra steps.
+        if (declRef.Localize is DeclarationReference.ObjectReference or DeclarationReference.ObjectDeclarationReference) {
             var full = path;
             return FSharpOption<string>.Some("prism:" + full.ToString());
         }
