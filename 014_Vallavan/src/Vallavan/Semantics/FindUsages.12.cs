@@ -159,7 +159,7 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
     }
 
     [global::System.Serializable]
-    internal sealed class aqo : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Tuple<int, bool, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.TypeDefinition>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<Position>, Microsoft.FSharp.Core.Unit> {
+    internal sealed class aqo : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Tuple<int, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.TypeDefinition>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<Position>, Microsoft.FSharp.Core.Unit> {
             public FindUsages.FindUsageOptions options;
             public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public QualifiedObjectReference sourceObjectRef;
@@ -174,12 +174,12 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
                 this.targetSymbol = targetSymbol;
             }
 
-            public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::System.Tuple<int, bool, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.TypeDefinition> fh, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Core.Unit> tdacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) {
-                var index = fh.Item4;
-                var id = fh.Item3;
+            public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::System.Tuple<int, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.TypeDefinition> fh, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Core.Unit> tdacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) {
+                var index = fh.Item3;
+                var id = fh.Item2;
                 // This call yields null when the type definition names no object. Such fields
                 // produce no link.
-                var oref = Syntax.Extensions.__n5de0c8f12993e81d63a15dbc(index);
+                var oref = Syntax.Extensions.SyntaxExtensions.__n5de0c8f12993e81d63a15dbc(index);
                 if (oref != null)
                 {
                     var objRef = oref.Value;
@@ -200,7 +200,7 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
         }
 
         [global::System.Serializable]
-        internal sealed class aqp : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElement, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> {
+        internal sealed class aqp : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElement, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
             public FindUsages.FindUsageOptions options;
             public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public QualifiedObjectReference sourceObjectRef;
@@ -215,7 +215,11 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
                 this.targetSymbol = targetSymbol;
             }
 
-            public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tableRef, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElement, global::Microsoft.FSharp.Core.Unit> qeacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pacc) {
+            // The query data item slot takes its positions last; the check itself needs none of them.
+            public override FSharpFunc<ImmutableArray<Position>, Unit> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tableRef, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElement, global::Microsoft.FSharp.Core.Unit> qeacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pacc) =>
+                FuncConvert.FromAction<ImmutableArray<Position>>(p => Record(ctx, id, tableRef, qeacc, pacc));
+
+            private global::Microsoft.FSharp.Core.Unit Record(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tableRef, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElement, global::Microsoft.FSharp.Core.Unit> qeacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit> pacc) {
                 global::Microsoft.FSharp.Core.FSharpValueOption<int> objSym = options.dkb.TryObjectSymbol(ctx.ObjectSymbol, tableRef);
                 if ((objSym.Tag == 1) && (objSym.Item == targetSymbol))
                 {
@@ -368,7 +372,7 @@ internal aqs(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
             }
         }
         [global::System.Serializable]
-        internal sealed class aqu : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, int, string, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionLayout>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionActions>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionViews>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
+        internal sealed class aqu : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, int, string, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionLayout>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionActions>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionViews>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionAnalysisViews>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
             public FindUsages.FindUsageOptions options;
             public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public QualifiedObjectReference sourceObjectRef;
@@ -384,7 +388,7 @@ internal aqs(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            public override FSharpFunc<ImmutableArray<Position>, Unit> Invoke(NodePath ctx, int id, string name, ObjectReference basePageOref, Folded<Tuple<Property, FSharpOption<Syntax.PageExtensionLayout>, FSharpOption<Syntax.PageExtensionActions>, FSharpOption<Syntax.PageExtensionViews>, Tuple<FSharpList<Syntax.VariableDeclarations>, Syntax.ProcedureDeclaration, Syntax.EventDeclaration, ImmutableArray<Position>>>, Unit> pebacc) {
+            public override FSharpFunc<ImmutableArray<Position>, Unit> Invoke(NodePath ctx, int id, string name, ObjectReference basePageOref, Folded<Tuple<Property, FSharpOption<Syntax.PageExtensionLayout>, FSharpOption<Syntax.PageExtensionActions>, FSharpOption<Syntax.PageExtensionViews>, FSharpOption<Syntax.PageExtensionAnalysisViews>, Tuple<FSharpList<Syntax.VariableDeclarations>, Syntax.ProcedureDeclaration, Syntax.EventDeclaration, ImmutableArray<Position>>>, Unit> pebacc) {
                 return new FindUsages.aqv(options, results, sourceObjectRef, targetSymbol, this, ctx, id, name, basePageOref, pebacc);
             }
         }

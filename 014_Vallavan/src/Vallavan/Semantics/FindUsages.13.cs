@@ -66,7 +66,7 @@ public static partial class FindUsages {
 	/// carries Customizes instead of Extends.
 	/// </summary>
 	[Serializable]
-	internal sealed class PageViewCustomizationCheck : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, string, Vallavan.Syntax.ObjectReference, Vallavan.Folder.Folded<Tuple<Vallavan.Syntax.Property, FSharpOption<Vallavan.Syntax.PageExtensionLayout>, FSharpOption<Vallavan.Syntax.PageExtensionActions>, FSharpOption<Vallavan.Syntax.PageExtensionViews>>, Unit>, ImmutableArray<Vallavan.Syntax.Position>, Unit> {
+	internal sealed class PageViewCustomizationCheck : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, string, Vallavan.Syntax.ObjectReference, Vallavan.Folder.Folded<Tuple<Vallavan.Syntax.Property, FSharpOption<Vallavan.Syntax.PageExtensionLayout>, FSharpOption<Vallavan.Syntax.PageExtensionActions>, FSharpOption<Vallavan.Syntax.PageExtensionViews>, FSharpOption<Vallavan.Syntax.PageExtensionAnalysisViews>>, Unit>, ImmutableArray<Vallavan.Syntax.Position>, Unit> {
 		public FindUsages.FindUsageOptions options;
 		public List<SemanticAnalysis.Link> results;
 		public Vallavan.Workspace.QualifiedObjectReference sourceObjectRef;
@@ -82,7 +82,7 @@ public static partial class FindUsages {
 		/// callback shape.
 		/// </summary>
 		public override Unit Invoke(SemanticAnalysis.NodePath ctx, string name, Vallavan.Syntax.ObjectReference basePageOref, 
-Vallavan.Folder.Folded<Tuple<Vallavan.Syntax.Property, FSharpOption<Vallavan.Syntax.PageExtensionLayout>, FSharpOption<Vallavan.Syntax.PageExtensionActions>, FSharpOption<Vallavan.Syntax.PageExtensionViews>>, Unit> pebacc, ImmutableArray<Vallavan.Syntax.Position> p) {
+Vallavan.Folder.Folded<Tuple<Vallavan.Syntax.Property, FSharpOption<Vallavan.Syntax.PageExtensionLayout>, FSharpOption<Vallavan.Syntax.PageExtensionActions>, FSharpOption<Vallavan.Syntax.PageExtensionViews>, FSharpOption<Vallavan.Syntax.PageExtensionAnalysisViews>>, Unit> pebacc, ImmutableArray<Vallavan.Syntax.Position> p) {
 		    // Resolves in the scope of the customization's own object, so an unresolved reference
 		    // yields no link.
 		    FSharpValueOption<int> symbol = this.options.dkb.TryObjectSymbol(ctx.ObjectSymbol, basePageOref);

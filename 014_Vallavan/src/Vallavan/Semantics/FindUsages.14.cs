@@ -348,7 +348,7 @@ public static partial class FindUsages
 
 		public override Unit Invoke(SemanticAnalysis.NodePath nodePath, Identifier usage)
 		{
-			FindUsages.CheckObjectUsage(options, targetObject, sourceObjectRef, nodePath, usage, null, results);
+			FindUsages.CheckFunctionUsage(options, results, targetObject, sourceObjectRef, usage, nodePath, null, null);
 			return null;
 		}
 	}
@@ -379,7 +379,7 @@ public static partial class FindUsages
 		public override Unit Invoke(SemanticAnalysis.NodePath nodePath, Identifier id, Folded<Expression, Unit> eacc, ImmutableArray<Position> p)
 		{
 			Expression source = eacc.Source;
-			FindUsages.CheckObjectUsage(options, targetObject, sourceObjectRef, nodePath, id, FSharpOption<Expression>.Some(source), results);
+			FindUsages.CheckFunctionUsage(options, results, targetObject, sourceObjectRef, id, nodePath, FSharpOption<Expression>.Some(source), null);
 			return null;
 		}
 	}
@@ -420,7 +420,7 @@ public static partial class FindUsages
 					// The link is made global against sourceObjectRef and carries the declaration
 					// path of the node, so callers can place the property inside nested
 					// declarations.
-					results.Add(item.Globalize(sourceObjectRef, FSharpOption<ImmutableArray<SemanticAnalysis.DeclarationReference>>.Some(nodePath.DeclarationReferences(options.WorkspaceSymbolIndex)), null, null));
+					results.Add(item.Globalize(sourceObjectRef, FSharpOption<ImmutableArray<SemanticAnalysis.DeclarationReference>>.Some(ImmutableArray.CreateRange(nodePath.DeclarationReferences(options.WorkspaceSymbolIndex))), null, null));
 					return null;
 				}
 				return null;
@@ -487,7 +487,7 @@ public static partial class FindUsages
 			// as a no and is reported only when includeNos is set.
 			if (includeNos)
 			{
-				FindUsages.CheckTriggerUsage(options, trigger, results, targetBasisObjectSymbolOpt, sourceObjectRef, nodePath, usage, null);
+				FindUsages.AddTableTriggerFunctionUsage(options, trigger, results, targetBasisObjectSymbolOpt, sourceObjectRef, nodePath, usage, null);
 				return null;
 			}
 			return null;
@@ -541,7 +541,7 @@ public static partial class FindUsages
 		{
 			// The argument is simplified before RunTriggerArg judges it, so an expression that
 			// reduces to a constant is classed as yes or no rather than maybe.
-			FSharpOption<Expression> fSharpOption = trigger.RunTriggerArg(id.Name, Vallavan.Syntax.Extensions.Simplify(eacc.Source));
+			FSharpOption<Expression> fSharpOption = trigger.RunTriggerArg(id.Name, Vallavan.Syntax.Extensions.SyntaxExtensions.Simplify(eacc.Source));
 			bool include;
 			// A null option means RunTriggerArg found no argument it could judge, and that case is
 			// treated the same as a definite no.
@@ -570,7 +570,7 @@ public static partial class FindUsages
 			if (include)
 			{
 				Expression source = eacc.Source;
-				FindUsages.CheckTriggerUsage(options, trigger, results, targetBasisObjectSymbolOpt, sourceObjectRef, nodePath, id, FSharpOption<Expression>.Some(source));
+				FindUsages.AddTableTriggerFunctionUsage(options, trigger, results, targetBasisObjectSymbolOpt, sourceObjectRef, nodePath, id, FSharpOption<Expression>.Some(source));
 			}
 			return null;
 		}

@@ -39,11 +39,11 @@ public static partial class FindUsages {
     Guid vfId = options.vfId;
     // Looks for a "get" accessor on any node the index returns for the table symbol; a "set"
     // accessor is only tried when no node has a getter, so a getter always takes precedence.
-    var firstOption = SeqModule.TryHead(SeqModule.Choose(FuncConvert.FromFunc<ObjectSymbolIndexNode, FSharpOption<PropertyIndexNode<SymbolContext>>>(node => node.TryFind("get")), SeqModule.Map(FuncConvert.FromFunc<int, ObjectSymbolIndexNode>(symbol => idx.GetObjectSymbol(symbol)), idx.SearchNodes(vfId, tableSymbol))));
-    wd = firstOption != null ? firstOption : SeqModule.TryHead(SeqModule.Choose(FuncConvert.FromFunc<ObjectSymbolIndexNode, FSharpOption<PropertyIndexNode<SymbolContext>>>(node => node.TryFind("set")), SeqModule.Map(FuncConvert.FromFunc<int, ObjectSymbolIndexNode>(symbol => idx.GetObjectSymbol(symbol)), idx.SearchNodes(vfId, tableSymbol))));
+    var firstOption = SeqModule.TryHead(SeqModule.Choose(FuncConvert.FromFunc<ObjectSymbolIndexNode, FSharpOption<PropertyIndexNode<SymbolContext>>>(node => node.TryGetProperty("get")), SeqModule.Map(FuncConvert.FromFunc<int, ObjectSymbolIndexNode>(symbol => idx.Object(symbol)), idx.SearchNodes(vfId, tableSymbol))));
+    wd = firstOption != null ? firstOption : SeqModule.TryHead(SeqModule.Choose(FuncConvert.FromFunc<ObjectSymbolIndexNode, FSharpOption<PropertyIndexNode<SymbolContext>>>(node => node.TryGetProperty("set")), SeqModule.Map(FuncConvert.FromFunc<int, ObjectSymbolIndexNode>(symbol => idx.Object(symbol)), idx.SearchNodes(vfId, tableSymbol))));
     if (wd != null) {
       var pir = wd.Value;
-      if ((pir.Node) is Property.ObjectReferenceProperty namedExpr302) {
+      if ((pir.node) is Property.ObjectReferenceProperty namedExpr302) {
         var (_, r, _) = namedExpr302.Item;
         // Only an object reference property counts. Other property shapes on the accessor are
         // ignored.
@@ -65,7 +65,7 @@ public static partial class FindUsages {
     var arguments = call.Item.Item2;
     // Only an integer literal as the first argument is handled. Any other first argument records
     // nothing.
-    if (SeqModule.TryHead(arguments.Expressions()) is var matchValue2 && matchValue2 != null) {
+    if (SeqModule.TryHead(Vallavan.Syntax.Extensions.SyntaxExtensions.Expressions(arguments)) is var matchValue2 && matchValue2 != null) {
       if (matchValue2.Value is Expression.Integer namedExpr301) {
         var value = namedExpr301.Item.Item1;
         // Only a positive first integer is used as an object id; negative values record nothing.
@@ -81,7 +81,7 @@ public static partial class FindUsages {
           // When the first argument is the integer 0, the target is named by the second argument,
           // which is resolved as a scope and then treated as a table symbol. With no second
           // argument, nothing is recorded.
-          if (SeqModule.TryHead(arguments.Expressions().Skip(1)) is var matchValue4 && matchValue4 != null) {
+          if (SeqModule.TryHead(Vallavan.Syntax.Extensions.SyntaxExtensions.Expressions(arguments).Skip(1)) is var matchValue4 && matchValue4 != null) {
             var matchValue5 = matchValue4.Value;
             if (ctx.ResolveScope(matchValue5, options.Index) is var matchValue6 && matchValue6 != null) {
               var matchValue7 = matchValue6.Value;
@@ -98,9 +98,9 @@ public static partial class FindUsages {
   
   internal static void AddMethodImplementationUsages(FindUsageOptions options, List<Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol, NodePath ctx, Identifier id, FSharpList<QualifiedNameEqualsQualifiedName> implementations, Unit unitVar) {
     foreach (var x in implementations) {
-      // Implementation mappings are matched on their left-hand name as a method, and the link
+      // Implementation mappings are matched on their left-hand name as an interface, and the link
       // points at that name's last identifier.
-      if (options.Index.TryObjectSymbol((ctx.ObjectSymbol), new ObjectReference(ObjectType.Method, (Reference.NewNameReference(x.Left)))) is var matchValue && matchValue.IsValueSome && matchValue.Value == targetSymbol) {
+      if (options.Index.TryObjectSymbol((ctx.ObjectSymbol), new ObjectReference(ObjectType.Interface, (Reference.NewNameReference(x.Left)))) is var matchValue && matchValue.IsValueSome && matchValue.Value == targetSymbol) {
         var info = LinkInfo.Create(sourceObjectRef, (Link.NewPropertyLink(id, FSharpValueOption<Identifier>.NewValueSome((x.Left.Identifiers [x.Left.Identifiers.Length - 1])))), null, null);
         (results).Add(Link.NewExternalReferenceLink(new LinkInfo(info.SourceObject, info.Target, ctx.DeclarationReferences(options.Index), info.Label, info.Detail, info.Kind, info.Location, info.Payload)));
       }
@@ -109,9 +109,9 @@ public static partial class FindUsages {
   
   internal static void AddPropertyImplementationUsages(FindUsageOptions options, List<Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol, NodePath ctx, Identifier id, FSharpList<QualifiedNameEqualsQualifiedName> implementations, Unit unitVar) {
     foreach (var x in implementations) {
-      // Mirrors the method case but matches on the right-hand name as a property, so each side of
+      // Mirrors the method case but matches on the right-hand name as a codeunit, so each side of
       // a mapping belongs to a different search.
-      if (options.Index.TryObjectSymbol((ctx.ObjectSymbol), new ObjectReference(ObjectType.Property, (Reference.NewNameReference(x.Right)))) is var matchValue && matchValue.IsValueSome && matchValue.Value == targetSymbol) {
+      if (options.Index.TryObjectSymbol((ctx.ObjectSymbol), new ObjectReference(ObjectType.Codeunit, (Reference.NewNameReference(x.Right)))) is var matchValue && matchValue.IsValueSome && matchValue.Value == targetSymbol) {
         var info = LinkInfo.Create(sourceObjectRef, (Link.NewPropertyLink(id, FSharpValueOption<Identifier>.NewValueSome((x.Right.Identifiers [x.Right.Identifiers.Length - 1])))), null, null);
         (results).Add(Link.NewExternalReferenceLink(new LinkInfo(info.SourceObject, info.Target, ctx.DeclarationReferences(options.Index), info.Label, info.Detail, info.Kind, info.Location, info.Payload)));
       }

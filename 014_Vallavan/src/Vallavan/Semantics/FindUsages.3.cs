@@ -52,12 +52,12 @@ namespace Vallavan.Semantics
             // The same pattern applies to code: variable declarations, parameters and procedures
             // get collectors, and every other slot keeps the base behaviour.
             CodeCombiners<NodePath, Unit> codeCombiners = new CodeCombiners<NodePath, Unit>
-                (baseCodeCombiners.fVariableDeclarationEmpty, baseCodeCombiners.fVariableDeclarationSequence, new VariableDeclarationUsageCollector(options,
+                (baseCodeCombiners.fVariableDeclarationEmpty, baseCodeCombiners.fVariableDeclarationSequence, new apz(options,
                 results, self, targetSymbol), baseCodeCombiners.fVariableDeclarations, baseCodeCombiners.fVariableDeclarationsList, baseCodeCombiners.fParameterDeclarationEmpty, baseCodeCombiners.fParameterDeclarationSequence,
-                new ParameterUsageCollector(options,
-                results, self, targetSymbol), baseCodeCombiners.fProcedureBody, baseCodeCombiners.fReturnType, new ProcedureUsageCollector(options, results, self,
+                new aqb(options,
+                results, self, targetSymbol), baseCodeCombiners.fProcedureBody, baseCodeCombiners.fReturnType, new aqc(options, results, self,
                 targetSymbol), baseCodeCombiners.fProcedureDeclarationEmpty, baseCodeCombiners.fProcedureDeclarationSequence, baseCodeCombiners.fProcedureDeclaration, baseCodeCombiners.fEventHeader, baseCodeCombiners.fEventDeclarationEmpty,
-                baseCodeCombiners.fEventDeclarationSequence, baseCodeCombiners.fEventDeclaration, baseCodeCombiners.fCode, baseCodeCombiners.fTypeDotNet, baseCodeCombiners.fTypeArray, baseCodeCombiners.fTypeDictionary, baseCodeCombiners.fTypeList, baseCodeCombiners.fTypeDefault,
+                baseCodeCombiners.fEventDeclarationSequence, baseCodeCombiners.fEventDeclaration, baseCodeCombiners.fCode, baseCodeCombiners.fTypeDotNet, baseCodeCombiners.fTypeOption, baseCodeCombiners.fOptionValue, baseCodeCombiners.fOptionValues, baseCodeCombiners.fTypeArray, baseCodeCombiners.fTypeDictionary, baseCodeCombiners.fTypeList, baseCodeCombiners.fTypeDefault,
                 baseCodeCombiners.fAnnotation, baseCodeCombiners.fAnnotations);
             PropertyCombiners<NodePath, Unit> basePropertyCombiners = NodePathUnitCombiners.PropertyCombiners;
             // Property slots replaced here cover permissions, property identifiers, object
@@ -65,48 +65,48 @@ namespace Vallavan.Semantics
             // Each new collector must stay at the same argument index as the base field it
             // displaces.
             PropertyCombiners<NodePath, Unit> propertyCombiners = new PropertyCombiners<NodePath, Unit>
-                (basePropertyCombiners.fPermissionEmpty, basePropertyCombiners.fPermissionSequence, new PermissionUsageCollector(options, results, self, targetSymbol), basePropertyCombiners.fPropertyEmpty, basePropertyCombiners.fPropertySequence,
+                (basePropertyCombiners.fPermissionEmpty, basePropertyCombiners.fPermissionSequence, new aqe(options, results, self, targetSymbol), basePropertyCombiners.fPropertyEmpty, basePropertyCombiners.fPropertySequence,
                 basePropertyCombiners.fPropertyNull, basePropertyCombiners.fStringProperty, basePropertyCombiners.fEnumLiteralProperty, basePropertyCombiners.fEnumLiteralsProperty, basePropertyCombiners.fLabelProperty, basePropertyCombiners.fOptionStringProperty, basePropertyCombiners.fMultiLanguageProperty,
-                new PropertyIdentifierUsageCollector(options, results, self,
-                objectType, targetSymbol), basePropertyCombiners.fIntProperty, basePropertyCombiners.fBooleanProperty, new ObjectReferencePropertyUsageCollector(options,
+                new aqf(options, results, self,
+                objectType, targetSymbol), basePropertyCombiners.fIntProperty, basePropertyCombiners.fBooleanProperty, new aqg(options,
                 results, self, targetSymbol),
-                new ObjectReferenceListUsageCollector(options, results, self, targetSymbol), basePropertyCombiners.fPermissionProperty, basePropertyCombiners.fExpressionProperty, basePropertyCombiners.fLiteralOrEnumLiteralProperty,
-                new TableRelationUsageCollector(options, results, self, targetSymbol), basePropertyCombiners.fViewProperty, basePropertyCombiners.fOrderByProperty,
-                basePropertyCombiners.fLinkProperty, new CalcFormulaUsageCollector(options, results, self,
+                new aqh(options, results, self, targetSymbol), basePropertyCombiners.fPermissionProperty, basePropertyCombiners.fExpressionProperty, basePropertyCombiners.fLiteralOrEnumLiteralProperty,
+                new aqj(options, results, self, targetSymbol), basePropertyCombiners.fViewProperty, basePropertyCombiners.fOrderByProperty,
+                basePropertyCombiners.fLinkProperty, new aqk(options, results, self,
                 targetSymbol), basePropertyCombiners.fFieldListProperty, basePropertyCombiners.fPageFieldReferenceProperty, basePropertyCombiners.fTrigger, basePropertyCombiners.fProperties, basePropertyCombiners.fTableRelationList, basePropertyCombiners.fTableRelation, basePropertyCombiners.fConditionList,
                 basePropertyCombiners.fCondition, basePropertyCombiners.fConditionExpressionConst, basePropertyCombiners.fConditionExpressionFilter, basePropertyCombiners.fAtomicFilterExpression, basePropertyCombiners.fUnaryFilterExpression, basePropertyCombiners.fRangeFromFilterExpression,
                 basePropertyCombiners.fSimpleBinaryFilterExpression, basePropertyCombiners.fCompositeBinaryFilterExpression, basePropertyCombiners.fConditionExpressionField, basePropertyCombiners.fConditionExpressionDataItemField, basePropertyCombiners.fCalcFormula, basePropertyCombiners.fOrderByExpressionList,
                 basePropertyCombiners.fOrderByExpression, basePropertyCombiners.fViewExpression);
             PageCombiners<NodePath, Unit> basePageCombiners = NodePathUnitCombiners.PageCombiners;
-            // For pages only one control slot is replaced, by PageControlUsageCollector. All
+            // For pages only one control slot is replaced, by the page part collector aql. All
             // action, view and extension-change handlers pass through unchanged.
             PageCombiners<NodePath, Unit> pageCombiners = new PageCombiners<NodePath, Unit>
                 (basePageCombiners.fPageControlEmpty, basePageCombiners.fPageControlSequence, basePageCombiners.fPageControl, basePageCombiners.fPageControls, basePageCombiners.fLabelControl, basePageCombiners.fFieldControl, basePageCombiners.fChartPartControl, basePageCombiners.fSystemPartControl,
-                new PageControlUsageCollector(options, results, self, targetSymbol), basePageCombiners.fUserControl, basePageCombiners.fPageGroupControl,
+                new aql(options, results, self, targetSymbol), basePageCombiners.fUserControl, basePageCombiners.fPageGroupControl,
                 basePageCombiners.fPageControlAreaEmpty, basePageCombiners.fPageControlAreaSequence, basePageCombiners.fPageControlArea, basePageCombiners.fPageActionEmpty, basePageCombiners.fPageActionSequence, basePageCombiners.fRealPageAction, basePageCombiners.fActionSeparator,
                 basePageCombiners.fPageActionGroup, basePageCombiners.fActionRef, basePageCombiners.fCustomAction, basePageCombiners.fSystemAction, basePageCombiners.fFileUploadAction, basePageCombiners.fPageAction, basePageCombiners.fPageActionAreaEmpty, basePageCombiners.fPageActionAreaSequence,
-                basePageCombiners.fPageActionArea, basePageCombiners.fPageView, basePageCombiners.fPageViewList, basePageCombiners.fPageActions, basePageCombiners.fPageLayout, basePageCombiners.fPageViews, basePageCombiners.fRequestPage, basePageCombiners.fRequestPageExtension, basePageCombiners.fControlChange,
+                basePageCombiners.fPageActionArea, basePageCombiners.fPageView, basePageCombiners.fPageViewList, basePageCombiners.fAnalysisView, basePageCombiners.fAnalysisViewList, basePageCombiners.fPageActions, basePageCombiners.fPageLayout, basePageCombiners.fPageViews, basePageCombiners.fAnalysisViews, basePageCombiners.fRequestPage, basePageCombiners.fRequestPageExtension, basePageCombiners.fControlChange,
                 basePageCombiners.fControlAddChange, basePageCombiners.fControlModifyChange, basePageCombiners.fControlMoveChange, basePageCombiners.fControlChangeEmpty, basePageCombiners.fControlChangeSequence, basePageCombiners.fPageExtensionLayout, basePageCombiners.fActionChange,
                 basePageCombiners.fActionAddChange, basePageCombiners.fActionModifyChange, basePageCombiners.fActionMoveChange, basePageCombiners.fActionChangeEmpty, basePageCombiners.fActionChangeSequence, basePageCombiners.fPageExtensionActions, basePageCombiners.fViewChange,
-                basePageCombiners.fViewAddChange, basePageCombiners.fViewModifyChange, basePageCombiners.fViewMoveChange, basePageCombiners.fViewChangeEmpty, basePageCombiners.fViewChangeSequence, basePageCombiners.fPageExtensionViews);
+                basePageCombiners.fViewAddChange, basePageCombiners.fViewModifyChange, basePageCombiners.fViewMoveChange, basePageCombiners.fViewChangeEmpty, basePageCombiners.fViewChangeSequence, basePageCombiners.fPageExtensionViews, basePageCombiners.fAnalysisViewAddChange, basePageCombiners.fAnalysisViewModifyChange, basePageCombiners.fAnalysisViewMoveChange, basePageCombiners.fAnalysisViewChangeList, basePageCombiners.fPageExtensionAnalysisViews);
             ReportCombiners<NodePath, Unit> baseReportCombiners = NodePathUnitCombiners.ReportCombiners;
-            // For reports only one slot is replaced, by ReportColumnUsageCollector, placed between
+            // For reports only one slot is replaced, by the data item collector aqm, placed between
             // the data item sequence and the column list handlers.
             ReportCombiners<NodePath, Unit> reportCombiners = new ReportCombiners<NodePath, Unit>
-                (baseReportCombiners.fDataSet, baseReportCombiners.fReportDataItemsEmpty, baseReportCombiners.fReportDataItemsSequence, new ReportColumnUsageCollector(options, results, self, targetSymbol), baseReportCombiners.fReportColumnsEmpty,
+                (baseReportCombiners.fDataSet, baseReportCombiners.fReportDataItemsEmpty, baseReportCombiners.fReportDataItemsSequence, new aqm(options, results, self, targetSymbol), baseReportCombiners.fReportColumnsEmpty,
                 baseReportCombiners.fReportColumnsSequence, baseReportCombiners.fReportColumn, baseReportCombiners.fReportDataItemElementEmpty, baseReportCombiners.fReportDataItemElementSequence, baseReportCombiners.fReportDataItemElement, baseReportCombiners.fRendering,
                 baseReportCombiners.fReportLayoutEmpty, baseReportCombiners.fReportLayoutSequence, baseReportCombiners.fReportLayout, baseReportCombiners.fLabels, baseReportCombiners.fReportLabelEmpty, baseReportCombiners.fReportLabelSequence, baseReportCombiners.fReportLabel, baseReportCombiners.fMultilanguageReportLabel,
                 baseReportCombiners.fDataSetAddColumnsChange, baseReportCombiners.fDataSetAddDataItemsChange, baseReportCombiners.fDataSetModifyChange, baseReportCombiners.fDataSetChangeEmpty, baseReportCombiners.fDataSetChangeSequence, baseReportCombiners.fDataSetChange);
             TableCombiners<NodePath, Unit> baseTableCombiners = NodePathUnitCombiners.TableCombiners;
             TableCombiners<NodePath, Unit> tableCombiners = new TableCombiners<NodePath, Unit>
-                (baseTableCombiners.fKeyEmpty, baseTableCombiners.fKeySequence, baseTableCombiners.fKey, baseTableCombiners.fKeys, baseTableCombiners.fFieldSequence, new FieldGroupUsageCollector(options, results, self, targetSymbol), baseTableCombiners.fFieldModification,
+                (baseTableCombiners.fKeyEmpty, baseTableCombiners.fKeySequence, baseTableCombiners.fKey, baseTableCombiners.fKeys, baseTableCombiners.fFieldSequence, new aqo(options, results, self, targetSymbol), baseTableCombiners.fSystemField, baseTableCombiners.fSystemFields, baseTableCombiners.fFieldModification,
                 baseTableCombiners.fFields, baseTableCombiners.fFieldGroupEmpty, baseTableCombiners.fFieldGroupSequence, baseTableCombiners.fFieldGroup, baseTableCombiners.fFieldGroupModification, baseTableCombiners.fFieldGroups);
             QueryCombiners<NodePath, Unit> baseQueryCombiners = NodePathUnitCombiners.QueryCombiners;
             QueryCombiners<NodePath, Unit> queryCombiners = new QueryCombiners<NodePath, Unit>
-                (baseQueryCombiners.fElements, baseQueryCombiners.fElementEmpty, baseQueryCombiners.fElementSequence, baseQueryCombiners.fElement, new QueryElementUsageCollector(options, results, self, targetSymbol), baseQueryCombiners.fQueryColumn, baseQueryCombiners.fQueryFilter);
+                (baseQueryCombiners.fElements, baseQueryCombiners.fElementEmpty, baseQueryCombiners.fElementSequence, baseQueryCombiners.fElement, new aqp(options, results, self, targetSymbol), baseQueryCombiners.fQueryColumn, baseQueryCombiners.fQueryFilter);
             XmlPortCombiners<NodePath, Unit> baseXmlPortCombiners = NodePathUnitCombiners.XmlPortCombiners;
             XmlPortCombiners<NodePath, Unit> xmlPortCombiners = new XmlPortCombiners<NodePath, Unit>
-                (baseXmlPortCombiners.fSchema, baseXmlPortCombiners.fNodeEmpty, baseXmlPortCombiners.fNodeSequence, baseXmlPortCombiners.fNode, new XmlPortNodeUsageCollector(options, results, self, targetSymbol), baseXmlPortCombiners.fTextElement,
+                (baseXmlPortCombiners.fSchema, baseXmlPortCombiners.fNodeEmpty, baseXmlPortCombiners.fNodeSequence, baseXmlPortCombiners.fNode, new aqq(options, results, self, targetSymbol), baseXmlPortCombiners.fTextElement,
                 baseXmlPortCombiners.fFieldElement, baseXmlPortCombiners.fTextAttribute, baseXmlPortCombiners.fFieldAttribute);
             // Enum and .NET combiners are used unchanged. The enum value and .NET collectors are
             // supplied through the object-level combiners below.
@@ -121,16 +121,16 @@ namespace Vallavan.Semantics
             // collectors.
             Combiners<NodePath, Unit> allExceptBaseContextFreeCombiner = new Combiners<NodePath, Unit>
                 (stmtCombiners, expCombiners, codeCombiners, propertyCombiners, pageCombiners, reportCombiners, tableCombiners, queryCombiners, xmlPortCombiners, enumCombiners, dotNetCombiners, new ObjectCombiners<NodePath, Unit>
-                (baseObjectCombiners.fCodeunitBody, new CodeunitBodyUsageCollector(options, results, self, targetSymbol), baseObjectCombiners.fInterfaceBody,
-                new PageBodyUsageCollector(options, results, self,
-                targetSymbol), baseObjectCombiners.fPageBody, baseObjectCombiners.fPage, baseObjectCombiners.fPageExtensionBody, new PageCustomizationUsageCollector(options, results, self,
-                targetSymbol), baseObjectCombiners.fPageCustomizationBody, new ReportExtensionUsageCollector(options, results, self, targetSymbol), baseObjectCombiners.fReportBody, baseObjectCombiners.fReport, baseObjectCombiners.fReportExtensionBody,
-                new TableUsageCollector(options, results, self,
-                targetSymbol), baseObjectCombiners.fTableBody, baseObjectCombiners.fTable, new QueryUsageCollector(options, results, self,
+                (baseObjectCombiners.fCodeunitBody, new aqr(options, results, self, targetSymbol), baseObjectCombiners.fInterfaceBody,
+                new aqt(options, results, self,
+                targetSymbol), baseObjectCombiners.fPageBody, baseObjectCombiners.fPage, baseObjectCombiners.fPageExtensionBody, new aqu(options, results, self,
+                targetSymbol), baseObjectCombiners.fPageCustomizationBody, new PageViewCustomizationCheck(options, results, self, targetSymbol), baseObjectCombiners.fReportBody, baseObjectCombiners.fReport, baseObjectCombiners.fReportExtensionBody,
+                new ReportExtensionFolder(options, results, self,
+                targetSymbol), baseObjectCombiners.fTableBody, baseObjectCombiners.fTable, new TableExtensionFolder(options, results, self,
                 targetSymbol), baseObjectCombiners.fQueryBody, baseObjectCombiners.fQuery, baseObjectCombiners.fXmlPortBody, baseObjectCombiners.fXmlPort, baseObjectCombiners.fControlAddInBody, baseObjectCombiners.fControlAddIn, baseObjectCombiners.fEnumBody,
-                new EnumValueUsageCollector(options, results, self, targetSymbol), new ProfileUsageCollector(options, results, self, targetSymbol), baseObjectCombiners.fProfile,
-                new PermissionSetUsageCollector(options, results, self, targetSymbol),
-                baseObjectCombiners.fPermissionSet, new DotNetUsageCollector(options,
+                new EnumExtensionFolder(options, results, self, targetSymbol), new EnumExtensionBaseUsage(options, results, self, targetSymbol), baseObjectCombiners.fProfile,
+                new ExtensionBaseUsage(options, results, self, targetSymbol),
+                baseObjectCombiners.fPermissionSet, new ObjectExtensionBaseUsage(options,
                 results, self, targetSymbol), baseObjectCombiners.fEntitlement, baseObjectCombiners.fDotNetBody, baseObjectCombiners.fDotNet));
             AlObject foldedObject = alObject;
             NodePath foldPath = top;

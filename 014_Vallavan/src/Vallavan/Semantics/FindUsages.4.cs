@@ -32,13 +32,13 @@ namespace Vallavan.Semantics
             // Scopes whose data type is not a codeunit add nothing, so only codeunit variables or
             // expressions can produce a hit here.
             var matchValue = SemanticAnalysis.ScopeModule.eyz(scope);
-            if (matchValue.IsSome)
+            if (matchValue != null)
             {
-                var dataType = matchValue.Item.Item1;
+                var dataType = matchValue.Value.Item1;
                 if (string.Equals(dataType.Name, "CODEUNIT", StringComparison.OrdinalIgnoreCase))
                 {
-                    dataType = matchValue.Item.Item1;
-                    FSharpValueOption<QualifiedName> deeperObjNameIdentifiers = matchValue.Item.Item2;
+                    dataType = matchValue.Value.Item1;
+                    FSharpValueOption<QualifiedName> deeperObjNameIdentifiers = matchValue.Value.Item2;
                     QualifiedName fqn;
                     // With no deeper qualified name, the identifier alone forms the name, e.g.
                     // [X]. Otherwise it is appended to the existing identifiers, e.g. [A; B]
@@ -106,7 +106,7 @@ namespace Vallavan.Semantics
             if (matchValue is not null)
             {
                 var strippedParenthesesExp = matchValue;
-                expressions = Vallavan.Syntax.Extensions.__n27c33b4dd251be75ca02a0c0(strippedParenthesesExp.Value);
+                expressions = Vallavan.Syntax.Extensions.SyntaxExtensions.__n27c33b4dd251be75ca02a0c0(strippedParenthesesExp.Value);
             }
             else
             {
@@ -149,7 +149,7 @@ namespace Vallavan.Semantics
                     // Only a period or double-colon access whose right side is a plain identifier
                     // qualifies. The left side is resolved to a scope, and the identifier is then
                     // checked as a codeunit member through CheckCodeunitReference.
-                    if ((t.Item2 == BinaryOperator.Period || t.Item2 == BinaryOperator.DoubleColon) && t.Item3.IsIdentifier)
+                    if ((t.Item2 == BinaryOperator.Dot || t.Item2 == BinaryOperator.Scope) && t.Item3.IsIdentifier)
                     {
                         var identifierExp = (Expression.Identifier)t.Item3;
                         var fieldId = identifierExp.Item;
@@ -196,10 +196,10 @@ namespace Vallavan.Semantics
                     // The named-type scope comes first. When it matches, the object comes from the
                     // type definition itself, so the run arguments are never read.
                     var matchValue = SemanticAnalysis.ScopeModule.eyy(scope.Value);
-                    if (matchValue.IsSome)
+                    if (matchValue != null)
                     {
-                        var namedTypeDef = matchValue.Item.Item1;
-                        var matchValue_1 = Vallavan.Syntax.Extensions.__n4513c889cf724ffe3b16df8f(namedTypeDef);
+                        var namedTypeDef = matchValue.Value.Item1;
+                        var matchValue_1 = Vallavan.Syntax.Extensions.SyntaxExtensions.__n4513c889cf724ffe3b16df8f(namedTypeDef);
                         if (matchValue_1.IsNone)
                         {
                             return;
@@ -222,9 +222,9 @@ namespace Vallavan.Semantics
                     // reference that already identifies an object, so no context object is needed
                     // to get its symbol.
                     var matchValue_3 = SemanticAnalysis.ScopeModule.ezb(scope.Value);
-                    if (matchValue_3.IsSome)
+                    if (matchValue_3 != null)
                     {
-                        var qfor = matchValue_3.Item;
+                        var qfor = matchValue_3.Value;
                         var usageSymbol = options.workspaceSymbols.ContextFreeObjectSymbol(qfor);
                         if (usageSymbol == targetSymbol)
                         {
@@ -239,13 +239,13 @@ namespace Vallavan.Semantics
                     // check, where the target comes from the RUN argument and not from the
                     // variable. Other data types add nothing.
                     var matchValue_5 = SemanticAnalysis.ScopeModule.eyz(scope.Value);
-                    if (matchValue_5.IsSome)
+                    if (matchValue_5 != null)
                     {
-                        var dataType = matchValue_5.Item.Item1;
+                        var dataType = matchValue_5.Value.Item1;
 
                         if (string.Equals(dataType.Name, "CODEUNIT", StringComparison.OrdinalIgnoreCase))
                         {
-                            dataType = matchValue_5.Item.Item1;
+                            dataType = matchValue_5.Value.Item1;
                             CheckRunArgument(
                                 options,
                                 targetSymbol,
@@ -322,12 +322,12 @@ namespace Vallavan.Semantics
                     // Here the symbol is resolved against defaultParentObjectId taken from the
                     // scope, not against the node's object. That ties the lookup to the object the
                     // function belongs to.
-                    if (matchValue.IsSome)
+                    if (matchValue != null)
                     {
-                        var defaultParentObjectId = matchValue.Item.Item2;
-                        var namedTypeDef = matchValue.Item.Item1;
-                        var metadata = matchValue.Item.Item3;
-                        var matchValue_1 = Vallavan.Syntax.Extensions.__n4513c889cf724ffe3b16df8f(namedTypeDef);
+                        var defaultParentObjectId = matchValue.Value.Item2;
+                        var namedTypeDef = matchValue.Value.Item1;
+                        var metadata = ((SemanticAnalysis.ScopeModule.Scope.TypeScope)scope.Value).Item3;
+                        var matchValue_1 = Vallavan.Syntax.Extensions.SyntaxExtensions.__n4513c889cf724ffe3b16df8f(namedTypeDef);
                         if (matchValue_1.IsNone)
                         {
                             return;
@@ -341,7 +341,7 @@ namespace Vallavan.Semantics
                             // eze value from the metadata. A missing metadata value counts as
                             // false, so the result is None, SingleInstance, Target, or Target |
                             // SingleInstance.
-                            var isSingleInstance = namedTypeDef.IsSingleInstance;
+                            var isSingleInstance = options.workspaceSymbols.Object(usageSymbolOption.Item).TryGetBooleanProperty("SingleInstance") is { } singleInstance && singleInstance.Value;
                             bool isTarget;
                             if (metadata is not null)
                             {
@@ -383,9 +383,9 @@ namespace Vallavan.Semantics
                     // Reached only when the named-type scope did not match. Links from this path
                     // carry no flags.
                     var matchValue_3 = SemanticAnalysis.ScopeModule.ezb(scope.Value);
-                    if (matchValue_3.IsSome)
+                    if (matchValue_3 != null)
                     {
-                        var qfor = matchValue_3.Item;
+                        var qfor = matchValue_3.Value;
                         var usageSymbol = options.workspaceSymbols.ContextFreeObjectSymbol(qfor);
                         if (usageSymbol == targetObject)
                         {
@@ -414,7 +414,7 @@ namespace Vallavan.Semantics
             FSharpOption<Expression> argsOpt
         )
         {
-            if (ListModule.Exists<string>(new SystemFunctionNameMatcher(potentialUsage), systemFunctionNames))
+            if (ListModule.Exists<string>(new MatchesUsageName(potentialUsage), systemFunctionNames))
             {
             }
             else
@@ -464,11 +464,11 @@ namespace Vallavan.Semantics
                     expCombiners.fExpressionEmpty,
                     expCombiners.fIdentifierSequence,
                     expCombiners.fExpressionSequence,
-                    new SystemFunctionIdentifierWalker(options, systemFunctionNames, results, targetObject, sourceObjectRef),
+                    new SystemFunctionCallUsage(options, systemFunctionNames, results, targetObject, sourceObjectRef),
                     expCombiners.fQualifiedName,
                     expCombiners.fBigInt,
                     expCombiners.fBracketedExp,
-                    new SystemFunctionExpressionWalker(options, systemFunctionNames, results, targetObject, sourceObjectRef),
+                    new SystemFunctionExpressionUsage(options, systemFunctionNames, results, targetObject, sourceObjectRef),
                     expCombiners.fDate,
                     expCombiners.fDateTime,
                     expCombiners.fFalse,
@@ -527,11 +527,11 @@ namespace Vallavan.Semantics
                 expCombiners.fExpressionEmpty,
                 expCombiners.fIdentifierSequence,
                 expCombiners.fExpressionSequence,
-                new IdentifierUsageWalker(options, results, targetObject, sourceObjectRef),
+                new ObjectCallUsage(options, results, targetObject, sourceObjectRef),
                 expCombiners.fQualifiedName,
                 expCombiners.fBigInt,
                 expCombiners.fBracketedExp,
-                new ExpressionUsageWalker(options, results, targetObject, sourceObjectRef),
+                new ObjectExpressionUsage(options, results, targetObject, sourceObjectRef),
                 expCombiners.fDate,
                 expCombiners.fDateTime,
                 expCombiners.fFalse,
@@ -567,7 +567,7 @@ namespace Vallavan.Semantics
                 propertyCombiners.fInterfaceImplementationsProperty,
                 propertyCombiners.fIntProperty,
                 propertyCombiners.fBooleanProperty,
-                new PropertyObjectReferenceWalker(options, results, targetObject, sourceObjectRef),
+                new RunObjectPropertyUsage(options, results, targetObject, sourceObjectRef),
                 propertyCombiners.fObjectReferencesProperty,
                 propertyCombiners.fPermissionProperty,
                 propertyCombiners.fExpressionProperty,

@@ -29,7 +29,7 @@ public static partial class FindUsages
         if ((tableScopeOption = SemanticAnalysis.ScopeModule.TableSource(scp.Value)).IsValueSome)
         {
           TypeDefinition dataSrcTyp = tableScopeOption.Item.Item1;
-          FSharpValueOption<int> targetSymbolOpt = nodePath.TryFindSymbol(Extensions.ObjectDefinitionReference(dataSrcTyp), options.symbolIndex);
+          FSharpValueOption<int> targetSymbolOpt = tableScopeOption.Item.Item2 != 0 ? options.symbolIndex.TryBasisObjectSymbol(tableScopeOption.Item.Item2) : FSharpValueOption<int>.ValueNone;
           if ((targetSymbolOpt).IsValueSome)
           {
             // Structural equality on the value options: a found symbol never equals a ValueNone
@@ -82,7 +82,7 @@ public static partial class FindUsages
   {
     FSharpValueOption<int> basisSymbolOption;
     FSharpValueOption<int> targetSymbol = options.targetBasisObjectSymbol;
-    FSharpFunc<int, FSharpValueOption<int>> basisSymbolResolver = new FindUsages.BasisSymbolResolver(options.symbolIndex);
+    FSharpFunc<int, FSharpValueOption<int>> basisSymbolResolver = new FindUsages.BasisObjectSymbolLookup(options.symbolIndex);
     FSharpValueOption<int> resolvedBasisSymbol;
     // Without a target object there is nothing to resolve, so the basis symbol stays ValueNone and
     // the scope checks above add no links.
@@ -104,7 +104,7 @@ public static partial class FindUsages
     StmtCombiners<SemanticAnalysis.NodePath, Unit> fStmt = NodePathUnitCombiners.StmtCombiners;
     Combiners<SemanticAnalysis.NodePath, Unit> nodePathCombiners;
     ExpCombiners<SemanticAnalysis.NodePath, Unit> fExp = NodePathUnitCombiners.ExpCombiners;
-    nodePathCombiners = new Combiners<SemanticAnalysis.NodePath, Unit>(fStmt, new ExpCombiners<SemanticAnalysis.NodePath, Unit>(fExp.fExpressionEmpty, fExp.fIdentifierSequence, fExp.fExpressionSequence, new FindUsages.TriggerIdentifierCombiner(options, trigger, includeNos, results, basisSymbolOption, sourceRef), fExp.fQualifiedName, fExp.fBigInt, fExp.fBracketedExp, new FindUsages.TriggerFunctionCallCombiner(options, trigger, includeMaybes, includeNos, results, basisSymbolOption, sourceRef), fExp.fDate, fExp.fDateTime, fExp.fFalse, fExp.fInt, fExp.fUnaryOp, fExp.fBinaryOp, fExp.fConditional, fExp.fArrayRef, fExp.fIn, fExp.fReal, fExp.fString, fExp.fTime, fExp.fTrue), NodePathUnitCombiners.CodeCombiners, NodePathUnitCombiners.PropertyCombiners, NodePathUnitCombiners.PageCombiners, NodePathUnitCombiners.ReportCombiners, NodePathUnitCombiners.TableCombiners, NodePathUnitCombiners.QueryCombiners, NodePathUnitCombiners.XmlPortCombiners, NodePathUnitCombiners.EnumCombiners, NodePathUnitCombiners.DotNetCombiners, NodePathUnitCombiners.ObjectCombiners);
+    nodePathCombiners = new Combiners<SemanticAnalysis.NodePath, Unit>(fStmt, new ExpCombiners<SemanticAnalysis.NodePath, Unit>(fExp.fExpressionEmpty, fExp.fIdentifierSequence, fExp.fExpressionSequence, new FindUsages.TriggerCallUsage(options, trigger, includeNos, results, basisSymbolOption, sourceRef), fExp.fQualifiedName, fExp.fBigInt, fExp.fBracketedExp, new FindUsages.TriggerExpressionUsage(options, trigger, includeMaybes, includeNos, results, basisSymbolOption, sourceRef), fExp.fDate, fExp.fDateTime, fExp.fFalse, fExp.fInt, fExp.fUnaryOp, fExp.fBinaryOp, fExp.fConditional, fExp.fArrayRef, fExp.fIn, fExp.fReal, fExp.fString, fExp.fTime, fExp.fTrue), NodePathUnitCombiners.CodeCombiners, NodePathUnitCombiners.PropertyCombiners, NodePathUnitCombiners.PageCombiners, NodePathUnitCombiners.ReportCombiners, NodePathUnitCombiners.TableCombiners, NodePathUnitCombiners.QueryCombiners, NodePathUnitCombiners.XmlPortCombiners, NodePathUnitCombiners.EnumCombiners, NodePathUnitCombiners.DotNetCombiners, NodePathUnitCombiners.ObjectCombiners);
     AlObject o = topObj;
     SemanticAnalysis.NodePath startPath = top;
     Vallavan.Index.WorkspaceSymbolIndex symbolIndex = options.symbolIndex;
@@ -122,7 +122,7 @@ public static partial class FindUsages
     SemanticAnalysis.LinkInfo linkInfo = SemanticAnalysis.LinkInfo.Create(sourceObjectRef, SemanticAnalysis.Link.NewAnnotationLink(annotation.Identifier), null, null);
     // Only the declaration references differ from what Create built; every other field is copied
     // across.
-    links.Add(SemanticAnalysis.Link.NewExternalReferenceLink(new SemanticAnalysis.LinkInfo(linkInfo.Source, linkInfo.Target, ctx.DeclarationReferences(options.symbolIndex), linkInfo.Flags, linkInfo.Description, linkInfo.Range, linkInfo.Position, linkInfo.Metadata)));
+    links.Add(SemanticAnalysis.Link.NewExternalReferenceLink(new SemanticAnalysis.LinkInfo(linkInfo.Source, linkInfo.Target, ctx.DeclarationReferences(options.symbolIndex), linkInfo.codeModifier, linkInfo.codeProcedure, linkInfo.codeTrigger, linkInfo.typeIdentifier, linkInfo.codeUsageFlags)));
   }
 
   /// <summary>
@@ -132,7 +132,7 @@ public static partial class FindUsages
   {
     List<SemanticAnalysis.Link> links = results;
     SemanticAnalysis.LinkInfo linkInfo = SemanticAnalysis.LinkInfo.Create(sourceObjectRef, SemanticAnalysis.Link.NewAnnotationLink(annotation.Identifier), null, null);
-    links.Add(SemanticAnalysis.Link.NewExternalReferenceLink(new SemanticAnalysis.LinkInfo(linkInfo.Source, linkInfo.Target, ctx.DeclarationReferences(options.symbolIndex), linkInfo.Flags, linkInfo.Description, linkInfo.Range, linkInfo.Position, linkInfo.Metadata)));
+    links.Add(SemanticAnalysis.Link.NewExternalReferenceLink(new SemanticAnalysis.LinkInfo(linkInfo.Source, linkInfo.Target, ctx.DeclarationReferences(options.symbolIndex), linkInfo.codeModifier, linkInfo.codeProcedure, linkInfo.codeTrigger, linkInfo.typeIdentifier, linkInfo.codeUsageFlags)));
   }
 
   /// <summary>
@@ -160,10 +160,10 @@ public static partial class FindUsages
       {
         SemanticAnalysis.DeclarationReference.ObjectReference objectReference = (SemanticAnalysis.DeclarationReference.ObjectReference)(object)decl;
         QualifiedObjectReference objectDeclarationRef = objectReference.item;
-        FindObjectUsages(options, top, NodePathUnitCombiners, objectDeclarationRef, results);
+        CollectObjectUsages(options, top, NodePathUnitCombiners, objectDeclarationRef, results);
         return;
       }
-      case SemanticAnalysis.DeclarationReference.Tags.DataSourceReference:
+      case SemanticAnalysis.DeclarationReference.Tags.ReportDataItemDeclarationReference:
       {
         // Data-source and the cases below pass the original declaration, not the unwrapped one, so
         // any external-reference wrapper still reaches them.
@@ -216,12 +216,12 @@ public static partial class FindUsages
 
         throw new Exception("FindUsages called with illegal trigger type");
       }
-      case SemanticAnalysis.DeclarationReference.Tags.ControlReference:
+      case SemanticAnalysis.DeclarationReference.Tags.PageControlDeclarationReference:
       {
         FindControlUsages(options, top, NodePathUnitCombiners, declaration, results);
         return;
       }
-      case SemanticAnalysis.DeclarationReference.Tags.ActionReference:
+      case SemanticAnalysis.DeclarationReference.Tags.PageActionDeclarationReference:
       {
         FindActionUsages(options, top, NodePathUnitCombiners, declaration, results);
         return;

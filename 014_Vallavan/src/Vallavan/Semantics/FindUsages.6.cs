@@ -97,6 +97,9 @@ public static partial class FindUsages
                 Ignore<NodePath, Folded<Tuple<FSharpList<Annotation>, Identifier, ParameterDeclaration, Positions>, Unit>>(),
                 Ignore<NodePath, Folded<FSharpList<VariableDeclarations>, Unit>, Folded<ProcedureDeclaration, Unit>, Folded<EventDeclaration, Unit>, Positions>(),
                 Ignore<NodePath, TypeDefinition, Folded<QualifiedName, Unit>, Positions>(),
+                Ignore<NodePath, TypeDefinition, Folded<FSharpList<FSharpOption<Identifier>>, Unit>, Positions>(),
+                Ignore<NodePath, OptionValue>(),
+                Ignore<NodePath, Folded<FSharpOption<Identifier>, Unit>, Folded<FSharpList<FSharpOption<Identifier>>, Unit>>(),
                 Ignore<NodePath, TypeDefinition, FSharpList<int>, Folded<TypeDefinition, Unit>, Positions>(),
                 Ignore<NodePath, TypeDefinition, Folded<TypeDefinition, Unit>, Folded<TypeDefinition, Unit>, Positions>(),
                 Ignore<NodePath, TypeDefinition, Folded<TypeDefinition, Unit>, Positions>(),
@@ -116,7 +119,7 @@ public static partial class FindUsages
                 Ignore<NodePath, Property, Identifier, string, Positions>(),
                 Ignore<NodePath, Property, Identifier, FSharpList<string>, Positions>(),
                 Ignore<NodePath, Property, Identifier, string, FSharpOption<LabelAttributes>, Positions>(),
-                Ignore<NodePath, Property, Identifier, FSharpList<FSharpOption<Identifier>>, Positions>(),
+                Ignore<NodePath, Property, Identifier, Folded<FSharpList<FSharpOption<Identifier>>, Unit>, Positions>(),
                 Ignore<NodePath, Property, Identifier, FSharpList<IdentifierEqualsString>, Positions>(),
                 Ignore<NodePath, Property, Identifier, FSharpList<QualifiedNameEqualsQualifiedName>, Positions>(),
                 Ignore<NodePath, Property, Identifier, int, Positions>(),
@@ -168,7 +171,7 @@ public static partial class FindUsages
                 Ignore<NodePath, PageGroupKind, Identifier, Folded<Property, Unit>, Folded<PageControl, Unit>, Folded<PageAction, Unit>>(),
                 Ignore<NodePath>(),
                 Ignore<NodePath, Folded<PageControlArea, Unit>, Folded<PageControlArea, Unit>>(),
-                Ignore<NodePath, Identifier, Folded<PageControl, Unit>, Folded<Property, Unit>>(),
+                Ignore<NodePath, Identifier, Folded<PageControl, Unit>, Folded<Property, Unit>, Positions>(),
                 Ignore<NodePath>(),
                 Ignore<NodePath, Folded<PageAction, Unit>, Folded<PageAction, Unit>>(),
                 Ignore<NodePath, Identifier, Folded<Property, Unit>>(),
@@ -181,12 +184,15 @@ public static partial class FindUsages
                 Ignore<NodePath, Folded<ConcretePageAction, Unit>, Positions>(),
                 Ignore<NodePath>(),
                 Ignore<NodePath, Folded<PageActionArea, Unit>, Folded<PageActionArea, Unit>>(),
-                Ignore<NodePath, Identifier, Folded<PageAction, Unit>, Folded<Property, Unit>>(),
+                Ignore<NodePath, Identifier, Folded<PageAction, Unit>, Folded<Property, Unit>, Positions>(),
                 Ignore<NodePath, Identifier, Folded<Property, Unit>, FSharpOption<Folded<PageExtensionLayout, Unit>>, Positions>(),
                 Ignore<NodePath, Folded<LayoutChange, Unit>, Folded<FSharpList<LayoutChange>, Unit>>(),
+                Ignore<NodePath, Identifier, Folded<Property, Unit>, Positions>(),
+                Ignore<NodePath, Folded<AnalysisView, Unit>, Folded<FSharpList<AnalysisView>, Unit>>(),
                 Ignore<NodePath, Folded<PageActionArea, Unit>, Positions>(),
                 Ignore<NodePath, Folded<PageControlArea, Unit>, Positions>(),
                 Ignore<NodePath, Folded<FSharpList<LayoutChange>, Unit>>(),
+                Ignore<NodePath, Folded<FSharpList<AnalysisView>, Unit>>(),
                 Ignore<NodePath, Folded<Property, Unit>, FSharpOption<Folded<PageLayout, Unit>>, FSharpOption<Folded<PageActions, Unit>>, Folded<ObjectMembers, Unit>, Identifier, Positions>(),
                 Ignore<NodePath, Folded<Property, Unit>, FSharpOption<Folded<PageExtensionLayout, Unit>>, FSharpOption<Folded<PageExtensionActions, Unit>>, Folded<ObjectMembers, Unit>, Identifier, Positions>(),
                 Ignore<NodePath, Folded<ConcreteControlChange, Unit>, Positions>(),
@@ -209,7 +215,12 @@ public static partial class FindUsages
                 Ignore<NodePath, Positioning, Folded<FSharpOption<Identifier>, Unit>, Folded<FSharpList<Identifier>, Unit>, Identifier>(),
                 Ignore<NodePath>(),
                 Ignore<NodePath, Folded<ViewChange, Unit>, Folded<ViewChange, Unit>>(),
-                Ignore<NodePath, Folded<ViewChange, Unit>>()
+                Ignore<NodePath, Folded<ViewChange, Unit>>(),
+                Ignore<NodePath, Positioning, Folded<FSharpOption<Identifier>, Unit>, Folded<FSharpList<AnalysisView>, Unit>, Identifier>(),
+                Ignore<NodePath, Folded<Identifier, Unit>, Folded<Property, Unit>, Positions>(),
+                Ignore<NodePath, Positioning, Folded<FSharpOption<Identifier>, Unit>, Folded<FSharpList<Identifier>, Unit>, Identifier>(),
+                Ignore<NodePath, Folded<AnalysisViewChange, Unit>, Folded<FSharpList<AnalysisViewChange>, Unit>>(),
+                Ignore<NodePath, Folded<FSharpList<AnalysisViewChange>, Unit>>()
             ),
 
             new ReportCombiners<NodePath, Unit>(
@@ -246,7 +257,9 @@ public static partial class FindUsages
                 Ignore<NodePath, bool, Identifier, Folded<FSharpList<Identifier>, Unit>, Folded<Property, Unit>, Positions>(),
                 Ignore<NodePath, Folded<Key, Unit>, Positions>(),
                 Ignore<NodePath, Folded<Field, Unit>, Folded<Field, Unit>>(),
-                Ignore<NodePath, Tuple<int, bool, Identifier, TypeDefinition>, Folded<TypeDefinition, Unit>, Folded<Property, Unit>, Positions>(),
+                Ignore<NodePath, Tuple<int, Identifier, TypeDefinition>, Folded<TypeDefinition, Unit>, Folded<Property, Unit>, Positions>(),
+                Ignore<NodePath, SystemField>(),
+                Ignore<NodePath, Folded<SystemField, Unit>, Folded<FSharpList<SystemField>, Unit>>(),
                 Ignore<NodePath, Folded<Identifier, Unit>, Folded<Property, Unit>, Positions>(),
                 Ignore<NodePath, Folded<Field, Unit>, Positions>(),
                 Ignore<NodePath>(),
@@ -261,9 +274,9 @@ public static partial class FindUsages
                 Ignore<NodePath>(),
                 Ignore<NodePath, Folded<QueryElement, Unit>, Folded<QueryElement, Unit>>(),
                 Ignore<NodePath, Folded<AbstractQueryElement, Unit>, Positions>(),
-                Ignore<NodePath, Identifier, ObjectReference, Folded<QueryElement, Unit>, Folded<Property, Unit>>(),
-                Ignore<NodePath, Identifier, Folded<FSharpOption<Identifier>, Unit>, Folded<Property, Unit>>(),
-                Ignore<NodePath, Identifier, Folded<Identifier, Unit>, Folded<Property, Unit>>()
+                Ignore<NodePath, Identifier, ObjectReference, Folded<QueryElement, Unit>, Folded<Property, Unit>, Positions>(),
+                Ignore<NodePath, Identifier, Folded<FSharpOption<Identifier>, Unit>, Folded<Property, Unit>, Positions>(),
+                Ignore<NodePath, Identifier, Folded<Identifier, Unit>, Folded<Property, Unit>, Positions>()
             ),
 
             new XmlPortCombiners<NodePath, Unit>(
@@ -298,18 +311,18 @@ public static partial class FindUsages
                 Ignore<NodePath, int, string, FSharpList<ObjectReference>, Folded<Tuple<Property, ObjectMembers>, Unit>, Positions>(),
                 Ignore<NodePath, Folded<Property, Unit>, Folded<ProcedureDeclaration, Unit>>(),
                 Ignore<NodePath, string, FSharpList<ObjectReference>, Folded<Tuple<Property, ProcedureDeclaration>, Unit>, Positions>(),
-                Ignore<NodePath, Folded<Property, Unit>, FSharpOption<Folded<PageLayout, Unit>>, FSharpOption<Folded<PageActions, Unit>>, FSharpOption<Folded<PageViews, Unit>>, Folded<ObjectMembers, Unit>>(),
-                Ignore<NodePath, int, string, Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, ObjectMembers>, Unit>, Positions>(),
-                Ignore<NodePath, Folded<Property, Unit>, FSharpOption<Folded<PageExtensionLayout, Unit>>, FSharpOption<Folded<PageExtensionActions, Unit>>, FSharpOption<Folded<PageExtensionViews, Unit>>, Folded<ObjectMembers, Unit>>(),
-                Ignore<NodePath, int, string, ObjectReference, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, ObjectMembers>, Unit>, Positions>(),
-                Ignore<NodePath, Folded<Property, Unit>, FSharpOption<Folded<PageExtensionLayout, Unit>>, FSharpOption<Folded<PageExtensionActions, Unit>>, FSharpOption<Folded<PageExtensionViews, Unit>>>(),
-                Ignore<NodePath, string, ObjectReference, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>>, Unit>, Positions>(),
+                Ignore<NodePath, Folded<Property, Unit>, FSharpOption<Folded<PageLayout, Unit>>, FSharpOption<Folded<PageActions, Unit>>, FSharpOption<Folded<PageViews, Unit>>, FSharpOption<Folded<AnalysisViews, Unit>>, Folded<ObjectMembers, Unit>>(),
+                Ignore<NodePath, int, string, Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, FSharpOption<AnalysisViews>, ObjectMembers>, Unit>, Positions>(),
+                Ignore<NodePath, Folded<Property, Unit>, FSharpOption<Folded<PageExtensionLayout, Unit>>, FSharpOption<Folded<PageExtensionActions, Unit>>, FSharpOption<Folded<PageExtensionViews, Unit>>, FSharpOption<Folded<PageExtensionAnalysisViews, Unit>>, Folded<ObjectMembers, Unit>>(),
+                Ignore<NodePath, int, string, ObjectReference, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, ObjectMembers>, Unit>, Positions>(),
+                Ignore<NodePath, Folded<Property, Unit>, FSharpOption<Folded<PageExtensionLayout, Unit>>, FSharpOption<Folded<PageExtensionActions, Unit>>, FSharpOption<Folded<PageExtensionViews, Unit>>, FSharpOption<Folded<PageExtensionAnalysisViews, Unit>>>(),
+                Ignore<NodePath, string, ObjectReference, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>>, Unit>, Positions>(),
                 Ignore<NodePath, Folded<Property, Unit>, FSharpOption<Folded<DataSet, Unit>>, FSharpOption<Folded<RequestPage, Unit>>, FSharpOption<Folded<Rendering, Unit>>, FSharpOption<Folded<Labels, Unit>>, Folded<ObjectMembers, Unit>>(),
                 Ignore<NodePath, int, string, Folded<Tuple<Property, FSharpOption<DataSet>, FSharpOption<RequestPage>, FSharpOption<Rendering>, FSharpOption<Labels>, ObjectMembers>, Unit>, Positions>(),
                 Ignore<NodePath, Folded<Property, Unit>, FSharpOption<Folded<DataSetChanges, Unit>>, FSharpOption<Folded<RequestPageExtension, Unit>>, FSharpOption<Folded<Rendering, Unit>>, FSharpOption<Folded<Labels, Unit>>, Folded<ObjectMembers, Unit>>(),
                 Ignore<NodePath, int, string, ObjectReference, Folded<Tuple<Property, FSharpOption<DataSetChanges>, FSharpOption<RequestPageExtension>, FSharpOption<Rendering>, FSharpOption<Labels>, ObjectMembers>, Unit>, Positions>(),
                 Ignore<NodePath, Folded<Property, Unit>, Folded<Fields, Unit>, Folded<Keys, Unit>, FSharpOption<Folded<FieldGroups, Unit>>, Folded<ObjectMembers, Unit>>(),
-                Ignore<NodePath, int, string, Folded<Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, ObjectMembers>, Unit>, Positions>(),
+                Ignore<NodePath, int, string, Folded<Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, ObjectMembers>, Unit>, Folded<FSharpList<SystemField>, Unit>, Positions>(),
                 Ignore<NodePath, int, string, ObjectReference, Folded<Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, ObjectMembers>, Unit>, Positions>(),
                 Ignore<NodePath, Folded<Property, Unit>, Folded<QueryElements, Unit>, Folded<ObjectMembers, Unit>>(),
                 Ignore<NodePath, int, string, Folded<Tuple<Property, QueryElements, ObjectMembers>, Unit>, Positions>(),
@@ -330,8 +343,8 @@ public static partial class FindUsages
             )
         );
 
-        // Read once from the symbol kind. The built-in function branch never uses it.
-        var isVariableSearch = options.symbolKind.IsVariable;
+        // Read once from the source object kind. The built-in function branch never uses it.
+        var isVariableSearch = options.sourceAlObject.NameReference.Type == ObjectType.Query;
 
         // The result array that holds all usages of object or variable that user requests
         var usages = new List<Link>();
@@ -359,15 +372,15 @@ public static partial class FindUsages
             // Only the names of the built-in functions are passed on; the other fields of each
             // DeclarationReference are dropped. For example, references named A and B become the
             // F# list ["A"; "B"], with order kept.
-            FindBuiltInFunctionUsages(options, topNodePath, combiners,
+            FindAllUsages(options, topNodePath, combiners,
                 ListModule.Map(FSharpFunc<DeclarationReference, string>.FromConverter(reference => reference.name), functions),
                 usages);
         }
         else
         {
-            // The variable-search flag is passed only on this path. The final argument is passed
+            // The query-object flag is passed only on this path. The final argument is passed
             // as null here.
-            FindDeclarationUsages(options, topNodePath, combiners, isVariableSearch, usages, target, null);
+            FindDeclarationTargetUsages(options, topNodePath, combiners, isVariableSearch, usages, target, null);
         }
 
         // The list is wrapped rather than copied, and callers cannot add to it through the

@@ -19,12 +19,12 @@ namespace Vallavan.Semantics
         static bool isSearchedTrigger(SemanticAnalysis.NodePath ctx, Identifier id, string targetTriggerName, FSharpOption<Identifier> targetTriggerFieldOpt)
         {
             if (!string.Equals(id.Name, targetTriggerName, StringComparison.OrdinalIgnoreCase)) return false;
-            Identifier field =
+            Identifier? field =
                 ctx is SemanticAnalysis.NodePath.FieldStep fieldStep ? fieldStep.Item.Node.Item3
                 : ctx is SemanticAnalysis.NodePath.FieldModificationStep modificationStep ? modificationStep.Item.Node
                 : null;
             if (targetTriggerFieldOpt == null) return field == null;
-            return field != null && string.Equals(field.Name, targetTriggerFieldOpt.Value.Name, StringComparison.OrdinalIgnoreCase);
+            return field != null && string.Equals(field.Value.Name, targetTriggerFieldOpt.Value.Name, StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>Whether the object at ctx extends the searched base object (always true when no base is given).</summary>

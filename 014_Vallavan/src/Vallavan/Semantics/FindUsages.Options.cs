@@ -17,6 +17,8 @@ namespace Vallavan.Semantics
             internal FSharpValueOption<int> targetBasisObjectSymbol => targetObjectId;
             internal DeclarationSearch target => targetDeclarations;
             internal AlObject sourceObject => sourceAlObject;
+            internal System.Guid vfId => sourceModuleGuid;
+            internal System.Guid sourcePackage => sourceModuleGuid;
         }
     }
 }

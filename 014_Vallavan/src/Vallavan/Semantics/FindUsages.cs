@@ -74,7 +74,7 @@ namespace Vallavan.Semantics
         return true;
       }
 
-      int index = a.Value.Index;
+      int index = a.Value.index;
 
       WorkspaceSymbolIndex symbols = options.workspaceSymbols;
       IEnumerable<ObjectSymbolIndexNode> nodes = SeqModule.Map<int, ObjectSymbolIndexNode>(new SymbolToIndexNodeMapper(symbols), symbols.SearchNodes(options.sourceModuleGuid, otherSymbol));
@@ -89,7 +89,7 @@ namespace Vallavan.Semantics
     {
       FSharpValueOption<int> item1 = scope.TryTableSymbol(options.workspaceSymbols);
       FSharpValueOption<int> item2;
-      FSharpOption<Expression> head = SeqModule.TryHead(Extensions.GetExpressions(eacc.Source));
+      FSharpOption<Expression> head = SeqModule.TryHead(Vallavan.Syntax.Extensions.SyntaxExtensions.Expressions(eacc.Source));
       if (head == null)
       {
         item2 = FSharpValueOption<int>.ValueNone;
@@ -135,7 +135,7 @@ namespace Vallavan.Semantics
 
     internal static void CollectRecordAssignment(FindUsages.FindUsageOptions options, DeclarationReference targetDeclRef, List<Link> results, QualifiedObjectReference sourceObjectRef, NodePath nodePath, Identifier proc, Folded<Expression, Unit> eacc, Unit unitVar)
     {
-      FSharpOption<Expression> head = SeqModule.TryHead(Extensions.GetExpressions(eacc.Source));
+      FSharpOption<Expression> head = SeqModule.TryHead(Vallavan.Syntax.Extensions.SyntaxExtensions.Expressions(eacc.Source));
 
       // Calls without a base expression, or whose base does not resolve to a scope, are ignored.
       if (head != null)
@@ -241,7 +241,7 @@ namespace Vallavan.Semantics
           // The link keeps every field of the created info except the declaration references.
           // Those are replaced with the ones from the current node path, so navigation points at
           // the declaring context.
-          results.Add(Link.NewExternalReferenceLink(new LinkInfo(info.sourceModule, info.sourceObject, ctx.DeclarationReferences(options.workspaceSymbols), info.codeModifier, info.codeProcedure, info.codeTrigger, info.typeIdentifier, info.codeUsageFlags)));
+          results.Add(Link.NewExternalReferenceLink(new LinkInfo(info.Source, info.Target, ctx.DeclarationReferences(options.workspaceSymbols), info.codeModifier, info.codeProcedure, info.codeTrigger, info.typeIdentifier, info.codeUsageFlags)));
         }
       }
     }
@@ -277,7 +277,7 @@ namespace Vallavan.Semantics
 
       switch (declRef.Tag)
       {
-        case DeclarationReference.Tags.NominalDotNetVariableReference:
+        case DeclarationReference.Tags.GlobalDotnetTypeDeclarationReference:
           isNominalDotNetVariable = true;
           break;
 
@@ -296,7 +296,7 @@ namespace Vallavan.Semantics
 
       switch (declRef.Tag)
       {
-        case DeclarationReference.Tags.ProcedureReference:
+        case DeclarationReference.Tags.ProcedureDeclarationReference:
           isProcedure = true;
           break;
 
@@ -440,7 +440,7 @@ namespace Vallavan.Semantics
     internal static void CollectPermissionUsage(FindUsages.FindUsageOptions options, List<Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol, NodePath ctx, Identifier node, PermissionInfo permissionInfo, FSharpOption<Identifier> secondaryIdOpt)
     {
       // Permission entries that do not name a table cannot refer to the target and are skipped.
-      FSharpOption<ObjectReference> tableRef = Extensions.GetTable(permissionInfo);
+      FSharpOption<ObjectReference> tableRef = PermissionTable(permissionInfo);
       if (tableRef == null)
       {
         return;
@@ -470,7 +470,7 @@ namespace Vallavan.Semantics
           LinkInfo.Create(sourceObjectRef, newPropertyLink, null, null);
         // As with table relations, the declaration references are taken from the node path, and
         // all other info fields are kept.
-        results.Add(Link.NewExternalReferenceLink(new LinkInfo(info.sourceModule, info.sourceObject, ctx.DeclarationReferences(options.workspaceSymbols), info.codeModifier, info.codeProcedure, info.codeTrigger, info.typeIdentifier, info.codeUsageFlags)));
+        results.Add(Link.NewExternalReferenceLink(new LinkInfo(info.Source, info.Target, ctx.DeclarationReferences(options.workspaceSymbols), info.codeModifier, info.codeProcedure, info.codeTrigger, info.typeIdentifier, info.codeUsageFlags)));
       }
     }
   }

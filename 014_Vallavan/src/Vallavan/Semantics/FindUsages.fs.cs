@@ -68,7 +68,7 @@ namespace Vallavan.Semantics
         // An absent FSharpOption is represented as null. A type definition for which this
         // extension returns no object reference is not an object-typed variable, so nothing is
         // recorded.
-        FSharpOption<global::Vallavan.Syntax.ObjectReference> objectReference = global::Vallavan.Syntax.Extensions.__n5de0c8f12993e81d63a15dbc(typeDefinition);
+        FSharpOption<global::Vallavan.Syntax.ObjectReference> objectReference = global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n5de0c8f12993e81d63a15dbc(typeDefinition);
         if (objectReference != null)
         {
           global::Vallavan.Syntax.ObjectReference reference = objectReference.Value;
@@ -123,7 +123,7 @@ namespace Vallavan.Semantics
       public override global::Microsoft.FSharp.Core.Unit Invoke(SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.ParameterEvaluation pe, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Core.Unit> tdacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
       {
         global::Vallavan.Syntax.TypeDefinition typeDefinition = tdacc.Source;
-        FSharpOption<global::Vallavan.Syntax.ObjectReference> objectReference = global::Vallavan.Syntax.Extensions.__n5de0c8f12993e81d63a15dbc(typeDefinition);
+        FSharpOption<global::Vallavan.Syntax.ObjectReference> objectReference = global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n5de0c8f12993e81d63a15dbc(typeDefinition);
         if (objectReference != null)
         {
           global::Vallavan.Syntax.ObjectReference reference = objectReference.Value;
@@ -231,8 +231,8 @@ namespace Vallavan.Semantics
         global::Vallavan.Syntax.ReturnType returnType = returnTypeOption.Value;
         // The type definition is derived from the return type first. It then goes through the same
         // object-reference extraction as variables and parameters.
-        global::Vallavan.Syntax.TypeDefinition typeDefinition = global::Vallavan.Syntax.Extensions.__nf8233ba114ac1ba418c43d3d(returnType);
-        FSharpOption<global::Vallavan.Syntax.ObjectReference> objectReference = global::Vallavan.Syntax.Extensions.__n5de0c8f12993e81d63a15dbc(typeDefinition);
+        global::Vallavan.Syntax.TypeDefinition typeDefinition = global::Vallavan.Syntax.Extensions.SyntaxExtensions.__nf8233ba114ac1ba418c43d3d(returnType);
+        FSharpOption<global::Vallavan.Syntax.ObjectReference> objectReference = global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n5de0c8f12993e81d63a15dbc(typeDefinition);
         if (objectReference != null)
         {
           global::Vallavan.Syntax.ObjectReference reference = objectReference.Value;
@@ -277,7 +277,7 @@ namespace Vallavan.Semantics
 
       public override global::Microsoft.FSharp.Core.Unit Invoke(SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.PermissionInfo permissionInfo, ImmutableArray<global::Vallavan.Syntax.Position> p)
       {
-        FindUsages.dix(this.options, this.results, this.sourceObjectRef, this.targetSymbol, ctx, global::Vallavan.Syntax.Extensions.__n043ad8d3ab30239746842579(node), permissionInfo, null);
+        FindUsages.CollectPermissionUsage(this.options, this.results, this.sourceObjectRef, this.targetSymbol, ctx, global::Vallavan.Syntax.Extensions.SyntaxExtensions.GetIdentifier(node), permissionInfo, null);
         return null;
       }
     }
@@ -315,12 +315,12 @@ namespace Vallavan.Semantics
         // either side of each name-equals-name pair.
         if (this.targetObjectType == global::Vallavan.Syntax.ObjectType.Interface)
         {
-          FindUsages.djc(this.options, this.results, this.sourceObjectRef, this.targetSymbol, ctx, id, implementations, null);
+          FindUsages.AddMethodImplementationUsages(this.options, this.results, this.sourceObjectRef, this.targetSymbol, ctx, id, implementations, null);
           return null;
         }
         if (this.targetObjectType == global::Vallavan.Syntax.ObjectType.Codeunit)
         {
-          FindUsages.djd(this.options, this.results, this.sourceObjectRef, this.targetSymbol, ctx, id, implementations, null);
+          FindUsages.AddPropertyImplementationUsages(this.options, this.results, this.sourceObjectRef, this.targetSymbol, ctx, id, implementations, null);
           return null;
         }
         return null;

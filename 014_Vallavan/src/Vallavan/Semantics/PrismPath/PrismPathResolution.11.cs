@@ -27,7 +27,7 @@ public static partial class PrismPathResolution
                 if (steps.TailOrNull is null)
                 {
                     resultValue = FSharpResult<FSharpOption<NodePath>, PrismPathResolutionError>.NewOk(null);
-                    return AsyncPrimitives.MakeAsync(new SuccessfulResolutionContinuation(resultValue));
+                    return AsyncPrimitives.MakeAsync(new SuccessActivationFunc(resultValue));
                 }
 
                 var stepSeq = steps;
@@ -44,21 +44,21 @@ public static partial class PrismPathResolution
                 {
                     resultValue = FSharpResult<FSharpOption<NodePath>, PrismPathResolutionError>.NewError(
                         PrismPathResolutionError.Ambiguous);
-                    return AsyncPrimitives.MakeAsync(new ResolutionOutcomeContinuation(resultValue));
+                    return AsyncPrimitives.MakeAsync(new SuccessActivationFunc(resultValue));
                 }
 
                 // An unknown object is not an error: the result is Ok with no node.
-                if (resolved.IsNone)
+                if (resolved.IsZero)
                 {
                     resultValue = FSharpResult<FSharpOption<NodePath>, PrismPathResolutionError>.NewOk(null);
-                    return AsyncPrimitives.MakeAsync(new ResolutionResultContinuation(resultValue));
+                    return AsyncPrimitives.MakeAsync(new SuccessActivationFunc(resultValue));
                 }
 
                 var sym = resolved.Item;
                 var qualifiedRef =
                     symbols.Object(sym).QualifiedNameReference;
                 var lookupAction =
-                    Index.ObjectLookupActionExtensions.__n38c8f3e04648d64a8f7f7ace(symbols, qualifiedRef);
+                    Index.ObjectLookupActionExtensions.ResolveObjectLookupAction(symbols, qualifiedRef);
                 // Only the first object the workspace yields for the qualified name is used; an
                 // empty sequence gives None to the resolver.
                 var objAsync =
@@ -76,7 +76,7 @@ public static partial class PrismPathResolution
 
             resultValue = FSharpResult<FSharpOption<NodePath>, PrismPathResolutionError>.NewError(
                 PrismPathResolutionError.NewValidationError(validation));
-            return AsyncPrimitives.MakeAsync(new ResolutionCompletionContinuation(resultValue));
+            return AsyncPrimitives.MakeAsync(new SuccessActivationFunc(resultValue));
         }
     }
 

@@ -18,6 +18,7 @@ namespace Vallavan.Semantics.PrismPath
 {
 using PrismPath = Vallavan.Syntax.AlPrismPath.PrismPath;
 using PrismPathStep = Vallavan.Syntax.AlPrismPath.PrismPathStep;
+using PrismPathModule = Vallavan.Syntax.AlPrismPath.PrismPathModule;
     [RequireQualifiedAccess]
     public static partial class PrismPathResolution
     {
@@ -99,19 +100,19 @@ using PrismPathStep = Vallavan.Syntax.AlPrismPath.PrismPathStep;
                         return;
                     }
 
-                    // For a global-namespace path, each visit up to the requested overload only
-                    // advances the counter and never compares paths. Matching resumes once the
-                    // counter has passed the overload.
-                    if (strippedPath.IsGlobalNamespace && maxOverload <= overload)
+                    // A path left with no steps once the overload is taken off names no node: each
+                    // visit up to the requested overload only advances the counter and never
+                    // compares paths.
+                    if (strippedPath.Steps.IsEmpty && maxOverload <= overload)
                     {
                         maxOverload++;
                         return;
                     }
 
-                    var ctxLocalPath = ctx.LocalPath;
+                    var ctxLocalPath = LocalPathOf(ctx);
 
                     // Visit ctx.LocalPath equality with localPath
-                    if (Prism.PrismEqStaticLocalQueryPath.TryMatch(strippedPath, ctxLocalPath) is not null)
+                    if (strippedPath.Equals(ctxLocalPath))
                     {
                         // Only the match whose running count equals the requested overload is
                         // kept. For example, with overload 3 the first two matches raise the
@@ -380,10 +381,10 @@ using PrismPathStep = Vallavan.Syntax.AlPrismPath.PrismPathStep;
                                                                 return;
                                                             }
 
-                                                            var ctxLocalPath = ctx.LocalPath;
+                                                            var ctxLocalPath = LocalPathOf(ctx);
 
                                                             // Visit ctx.LocalPath equality with localPath
-                                                            if (Prism.PrismEqStaticLocalQueryPath.TryMatch(strippedPath, ctxLocalPath) is not null)
+                                                            if (strippedPath.Equals(ctxLocalPath))
                                                             {
                                                                 // A path match replaces an empty result, or takes
                                                                 // the slot when the running count equals the
@@ -423,7 +424,7 @@ using PrismPathStep = Vallavan.Syntax.AlPrismPath.PrismPathStep;
         public static FSharpAsync<FSharpResult<FSharpOption<NodePath>, PrismPathResolutionError>> ResolveUriAsync(
             Uri link,
             WorkspaceSymbolIndex symbols) =>
-            ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FuncConvert.FromFunc(() => ResolveAsync(SyntaxModule.prismPathFromLink(link), symbols)));
+            ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FuncConvert.FromFunc(() => ResolveAsync(PrismPathModule.ParseUri(link, false), symbols)));
         /// <summary>
         /// Does the same as ResolveUriAsync for a raw link string. Parsing is likewise deferred
         /// until the async runs.
@@ -431,6 +432,6 @@ using PrismPathStep = Vallavan.Syntax.AlPrismPath.PrismPathStep;
         public static FSharpAsync<FSharpResult<FSharpOption<NodePath>, PrismPathResolutionError>> ResolveUriStringAsync(
             string link,
             WorkspaceSymbolIndex symbols) =>
-            ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FuncConvert.FromFunc(() => ResolveAsync(SyntaxModule.prismPathFromLinkString(link), symbols)));
+            ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FuncConvert.FromFunc(() => ResolveAsync(PrismPathModule.ParseUriString(link, false), symbols)));
     }
 }

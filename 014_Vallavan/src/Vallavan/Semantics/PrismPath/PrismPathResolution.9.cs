@@ -10,6 +10,7 @@ using PrismPath = Vallavan.Syntax.AlPrismPath.PrismPath;
 using PrismPathStep = Vallavan.Syntax.AlPrismPath.PrismPathStep;
 using PrismPathStepKind = Vallavan.Syntax.AlPrismPath.PrismPathStepKind;
 using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
+using SynExt = Vallavan.Syntax.Extensions.SyntaxExtensions;
     public static partial class PrismPathResolution
     {
         internal sealed partial class mb : GeneratedSequenceBase<PrismPathStep>
@@ -59,7 +60,7 @@ using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
                             // namespace for the object symbol.
                             if (qnaming.Tag != 0)
                             {
-                                name = PrismPathNameParser.DotQuoteUnqualifiedName(Extensions.objectNameValue(objectItem));
+                                name = PrismPathNameParser.DotQuoteUnqualifiedName(ObjectNameValue(objectItem));
                             }
                             else
                             {
@@ -71,38 +72,38 @@ using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
                                 // that a nonzero tag produces.
                                 if (ns == null)
                                 {
-                                    name = PrismPathNameParser.DotQuoteUnqualifiedName(Extensions.objectNameValue(objectItem));
+                                    name = PrismPathNameParser.DotQuoteUnqualifiedName(ObjectNameValue(objectItem));
                                 }
                                 else
                                 {
                                     // The zero position marks a synthetic identifier with no place
                                     // in source. It exists only so the object name can be appended
                                     // as the last identifier of the namespace.
-                                    var identifier = new Identifier(Extensions.objectNameValue(objectItem), new Position(0, 0, 0, 0));
+                                    var identifier = new Identifier(ObjectNameValue(objectItem), new Position(0, 0, 0, 0));
                                     // The result is a single dotted name made of the namespace
                                     // identifiers followed by the object name.
                                     name = PrismPathNameParser.DotQuoteQualifiedName(new QualifiedName(ns.Value.Identifiers.Add(identifier)));
                                 }
                             }
                             pc = 1;
-                            current = new PrismPathStep((PrismPathStepKind)Extensions.objectKindValue(objectItem), PrismPathStepValue.NewName(name));
+                            current = new PrismPathStep((PrismPathStepKind)SynExt.GetObjectType(objectItem), PrismPathStepValue.NewName(name));
                             return 1;
                         }
                         // Variable, parameter, trigger, key and similar steps each emit their
                         // declared identifier's name under a fixed step kind.
                         case SemanticAnalysis.NodePath.VariableStep variableStep:
                             pc = 2;
-                            current = nameStep(PrismPathStepKind.Variable, variableStep.item.value.variable.Identifier.Name);
+                            current = nameStep(PrismPathStepKind.Variable, variableStep.item.value.Variable.Identifier.Name);
                             return 1;
                         case SemanticAnalysis.NodePath.ParameterStep parameterStep:
                             pc = 3;
-                            current = nameStep(PrismPathStepKind.Parameter, parameterStep.item.value.parameter.Identifier.Name);
+                            current = nameStep(PrismPathStepKind.Parameter, parameterStep.item.value.Parameter.Identifier.Name);
                             return 1;
                         // The name comes from the procedure key rather than a raw identifier. The
                         // overload marker may follow it on the next call.
                         case SemanticAnalysis.NodePath.ProcedureStep procedureStep:
                             pc = 4;
-                            current = nameStep(PrismPathStepKind.Procedure, SemanticAnalysis.procedureKeyName(procedureStep.item.value).Name);
+                            current = nameStep(PrismPathStepKind.Procedure, SynExt.get_Name(procedureStep.item.value).Name);
                             return 1;
                         case SemanticAnalysis.NodePath.EventStep eventStep:
                             pc = 6;
@@ -128,17 +129,17 @@ using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
                             return 1;
                         case SemanticAnalysis.NodePath.KeyStep keyStep:
                             pc = 10;
-                            current = nameStep(PrismPathStepKind.Key, keyStep.item.value.key.Name);
+                            current = nameStep(PrismPathStepKind.Key, keyStep.item.value.Identifier.Name);
                             return 1;
                         case SemanticAnalysis.NodePath.FieldGroupStep fieldGroupStep:
                             pc = 11;
-                            current = nameStep(PrismPathStepKind.FieldGroup, fieldGroupStep.item.value.fieldGroup.Name);
+                            current = nameStep(PrismPathStepKind.FieldGroup, fieldGroupStep.item.value.Identifier.Name);
                             return 1;
                         case SemanticAnalysis.NodePath.FieldGroupModificationStep fieldGroupModificationStep:
                             pc = 12;
                             // A field group modification is emitted as FieldModification, not as
                             // FieldGroup.
-                            current = nameStep(PrismPathStepKind.FieldModification, fieldGroupModificationStep.item.value.fieldGroup.Name);
+                            current = nameStep(PrismPathStepKind.FieldModification, fieldGroupModificationStep.item.value.Identifier.Name);
                             return 1;
                         // All of these plain property steps produce a Property name step through
                         // the shared helper, in state 13.
@@ -160,19 +161,19 @@ using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
                             pc = 14;
                             // Calc formula and enum literal property steps wrap the property in an
                             // outer value. Only the inner property supplies the name.
-                            current = nameStep(PrismPathStepKind.Property, Extensions.propertyName(calcFormulaPropertyStep.item.value.property).Name);
+                            current = nameStep(PrismPathStepKind.Property, SynExt.GetIdentifier(calcFormulaPropertyStep.item.value.Property).Name);
                             return 1;
                         case SemanticAnalysis.NodePath.EnumLiteralPropertyStep enumLiteralPropertyStep:
                             pc = 15;
-                            current = nameStep(PrismPathStepKind.Property, Extensions.propertyName(enumLiteralPropertyStep.item.value.property).Name);
+                            current = nameStep(PrismPathStepKind.Property, SynExt.GetIdentifier(enumLiteralPropertyStep.item.value.Property).Name);
                             return 1;
                         case SemanticAnalysis.NodePath.RequestPageStep requestPageStep:
                             pc = 16;
-                            current = nameStep(PrismPathStepKind.RequestPage, requestPageStep.item.value.page.Name);
+                            current = nameStep(PrismPathStepKind.RequestPage, requestPageStep.item.value.Keyword.Name);
                             return 1;
                         case SemanticAnalysis.NodePath.ReportDataItemStep reportDataItemStep:
                             pc = 17;
-                            current = nameStep(PrismPathStepKind.DataItem, reportDataItemStep.item.value.dataItem.Name);
+                            current = nameStep(PrismPathStepKind.DataItem, reportDataItemStep.item.value.DataItem.Name);
                             return 1;
                         case SemanticAnalysis.NodePath.ReportColumnStep reportColumnStep:
                             pc = 18;
@@ -190,7 +191,7 @@ using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
                         // declared report columns.
                         case SemanticAnalysis.NodePath.ReportAddColumnsStep reportAddColumnsStep:
                             pc = 21;
-                            current = nameStep(PrismPathStepKind.Column, reportAddColumnsStep.item.value.columns.Name);
+                            current = nameStep(PrismPathStepKind.Column, reportAddColumnsStep.item.value.Identifier.Name);
                             return 1;
                         case SemanticAnalysis.NodePath.ReportAddDataItemsStep reportAddDataItemsStep:
                         {
@@ -198,7 +199,7 @@ using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
                             pc = 22;
                             // The step kind comes from the positioning of the added data items,
                             // not from a fixed kind.
-                            current = nameStep(PrismPathStepKindTypeExtensions.fromPositioning(addDataItems.positioning), addDataItems.dataItems.Name);
+                            current = nameStep(PrismPathStepKindTypeExtensions.ToAddStepKind(addDataItems.positioning), addDataItems.dataItems.Name);
                             return 1;
                         }
                         case SemanticAnalysis.NodePath.ReportModifyElementStep reportModifyElementStep:
@@ -219,7 +220,7 @@ using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
                             return 1;
                         case SemanticAnalysis.NodePath.XmlPortTableElementStep xmlPortTableElementStep:
                             pc = 27;
-                            current = nameStep(PrismPathStepKind.Table, xmlPortTableElementStep.item.value.element.Name);
+                            current = nameStep(PrismPathStepKind.Table, xmlPortTableElementStep.item.value.Identifier.Name);
                             return 1;
                         case SemanticAnalysis.NodePath.XmlPortTextElementStep xmlPortTextElementStep:
                             pc = 28;
@@ -239,7 +240,7 @@ using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
                             return 1;
                         case SemanticAnalysis.NodePath.PageControlStep pageControlStep:
                             pc = 32;
-                            current = nameStep(PrismPathStepKind.Control, Extensions.controlName(pageControlStep.item.value.control).Name);
+                            current = nameStep(PrismPathStepKind.Control, SynExt.GetControlIdentifier(pageControlStep.item.value.Control).Name);
                             return 1;
                         case SemanticAnalysis.NodePath.PageControlAreaStep pageControlAreaStep:
                             pc = 33;
@@ -247,11 +248,11 @@ using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
                             return 1;
                         case SemanticAnalysis.NodePath.PageActionStep pageActionStep:
                             pc = 34;
-                            current = nameStep(PrismPathStepKind.Action, Extensions.actionName(pageActionStep.item.value.action).Name);
+                            current = nameStep(PrismPathStepKind.Action, SynExt.GetActionIdentifier(pageActionStep.item.value.Action).Name);
                             return 1;
                         case SemanticAnalysis.NodePath.PageActionRefStep pageActionRefStep:
                             pc = 35;
-                            current = nameStep(PrismPathStepKind.Action, Extensions.actionName(pageActionRefStep.item.value.actionRef).Name);
+                            current = nameStep(PrismPathStepKind.Action, SynExt.GetActionIdentifier(pageActionRefStep.item.value.Action).Name);
                             return 1;
                         case SemanticAnalysis.NodePath.PageActionAreaStep pageActionAreaStep:
                             pc = 36;
@@ -266,8 +267,8 @@ using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
                             // Page control changes are handled as Modify, then Move, then Add. The
                             // final cast assumes that Add is the only case left. Any other change
                             // case would throw InvalidCastException.
-                            ConcreteControlChange change = pageControlChangeStep.item.value.change;
-                            string name = Extensions.controlChangeName(change).Name;
+                            ConcreteControlChange change = pageControlChangeStep.item.value.Change;
+                            string name = SynExt.GetControlChangeIdentifier(change).Name;
                             if (change is ConcreteControlChange.Modify)
                             {
                                 pc = 39;
@@ -279,22 +280,22 @@ using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
                                 pc = 40;
                                 // For a move, the step kind comes from the move positioning, which
                                 // is the first item of the Move payload.
-                                current = nameStep(PrismPathStepKindTypeExtensions.fromMovePositioning(move.Item.Item1), name);
+                                current = nameStep(PrismPathStepKindTypeExtensions.ToMoveStepKind(move.Item.Item1), name);
                                 return 1;
                             }
                             var add = (ConcreteControlChange.Add)change;
                             pc = 38;
                             // For an add, the step kind comes from the positioning, which is the
                             // first item of the Add payload.
-                            current = nameStep(PrismPathStepKindTypeExtensions.fromPositioning(add.Item.Item1), name);
+                            current = nameStep(PrismPathStepKindTypeExtensions.ToAddStepKind(add.Item.Item1), name);
                             return 1;
                         }
                         case SemanticAnalysis.NodePath.PageActionChangeStep pageActionChangeStep:
                         {
                             // Action changes follow the same three-way split as control changes,
                             // with the same reliance on Add being the only remaining case.
-                            ConcreteActionChange change = pageActionChangeStep.item.value.change;
-                            string name = Extensions.actionChangeName(change).Name;
+                            ConcreteActionChange change = pageActionChangeStep.item.value.Change;
+                            string name = SynExt.GetActionChangeIdentifier(change).Name;
                             if (change is ConcreteActionChange.Modify)
                             {
                                 pc = 42;
@@ -304,12 +305,12 @@ using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
                             if (change is ConcreteActionChange.Move move)
                             {
                                 pc = 43;
-                                current = nameStep(PrismPathStepKindTypeExtensions.fromMovePositioning(move.Item.Item1), name);
+                                current = nameStep(PrismPathStepKindTypeExtensions.ToMoveStepKind(move.Item.Item1), name);
                                 return 1;
                             }
                             var add = (ConcreteActionChange.Add)change;
                             pc = 41;
-                            current = nameStep(PrismPathStepKindTypeExtensions.fromPositioning(add.Item.Item1), name);
+                            current = nameStep(PrismPathStepKindTypeExtensions.ToAddStepKind(add.Item.Item1), name);
                             return 1;
                         }
                         case SemanticAnalysis.NodePath.PageViewChangeStep pageViewChangeStep:
@@ -318,24 +319,24 @@ using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
                             // whatever the change case. This differs from controls and actions,
                             // where the name is derived from the change.
                             var viewChange = pageViewChangeStep.item.value;
-                            ConcreteViewChange change = viewChange.change;
+                            ConcreteViewChange change = viewChange.Change;
                             if (change is ConcreteViewChange.Modify)
                             {
                                 pc = 45;
-                                current = nameStep(PrismPathStepKind.FieldModification, viewChange.name.Name);
+                                current = nameStep(PrismPathStepKind.FieldModification, ViewChangeName(viewChange).Name);
                                 return 1;
                             }
                             if (change is ConcreteViewChange.Move move)
                             {
                                 pc = 46;
-                                current = nameStep(PrismPathStepKindTypeExtensions.fromMovePositioning(move.positioning), viewChange.name.Name);
+                                current = nameStep(PrismPathStepKindTypeExtensions.ToMoveStepKind(move.positioning), ViewChangeName(viewChange).Name);
                                 return 1;
                             }
                             // Add is assumed to be the only case left once Modify and Move are
                             // ruled out.
                             var add = (ConcreteViewChange.Add)change;
                             pc = 44;
-                            current = nameStep(PrismPathStepKindTypeExtensions.fromPositioning(add.positioning), viewChange.name.Name);
+                            current = nameStep(PrismPathStepKindTypeExtensions.ToAddStepKind(add.positioning), ViewChangeName(viewChange).Name);
                             return 1;
                         }
                         case SemanticAnalysis.NodePath.EnumValueStep enumValueStep:
@@ -369,7 +370,7 @@ using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
             private int YieldProperty(Property property)
             {
                 pc = 13;
-                current = nameStep(PrismPathStepKind.Property, Extensions.propertyName(property).Name);
+                current = nameStep(PrismPathStepKind.Property, SynExt.GetIdentifier(property).Name);
                 return 1;
             }
         }

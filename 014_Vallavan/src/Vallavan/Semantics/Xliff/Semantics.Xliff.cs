@@ -75,7 +75,7 @@ namespace Vallavan.Semantics.Xliff
         case SemanticAnalysis.NodePath.ObjectStep objectStep:
         {
           // An object step counts only when its object type has a translation node kind.
-          FSharpValueOption<TranslationNodeKind> kind = TranslationObjectType.TryObjectTypeToTranslationNodeKind(Vallavan.Syntax.Extensions.GetObjectType(objectStep.Item.Value));
+          FSharpValueOption<TranslationNodeKind> kind = TranslationObjectType.TryObjectTypeToTranslationNodeKind(Vallavan.Syntax.Extensions.SyntaxExtensions.GetObjectType(objectStep.Item.Value));
           return kind.IsSome;
         }
         case SemanticAnalysis.NodePath.VariableStep variableStep:
@@ -115,7 +115,7 @@ namespace Vallavan.Semantics.Xliff
         {
           // A view change without an identifier has no name to build an id from, so it is not a
           // translation node.
-          if (Vallavan.Syntax.Extensions.TryGetViewChangeIdentifier(viewChangeStep.Item.Value.Change) is not null)
+          if (Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetViewChangeIdentifier(viewChangeStep.Item.Value.Change) is not null)
           {
           }
           else
@@ -210,33 +210,33 @@ namespace Vallavan.Semantics.Xliff
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.XmlPortNode, fieldAttributeStep.Item.Value.Name));
         case SemanticAnalysis.NodePath.PageControlStep controlStep:
         {
-          var controlIdentifier = Vallavan.Syntax.Extensions.GetControlIdentifier(controlStep.Item.Value.Control);
+          var controlIdentifier = Vallavan.Syntax.Extensions.SyntaxExtensions.GetControlIdentifier(controlStep.Item.Value.Control);
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.Control, controlIdentifier.Name));
         }
         case SemanticAnalysis.NodePath.PageControlAreaStep controlAreaStep:
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.Control, controlAreaStep.Item.Value.Name));
         case SemanticAnalysis.NodePath.PageControlChangeStep controlChangeStep:
         {
-          var changeIdentifier = Vallavan.Syntax.Extensions.GetControlChangeIdentifier(controlChangeStep.Item.Value.Change);
+          var changeIdentifier = Vallavan.Syntax.Extensions.SyntaxExtensions.GetControlChangeIdentifier(controlChangeStep.Item.Value.Change);
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.Change, changeIdentifier.Name));
         }
         case SemanticAnalysis.NodePath.PageActionStep actionStep:
         {
-          var actionIdentifier = Vallavan.Syntax.Extensions.GetActionIdentifier(actionStep.Item.Value.Action);
+          var actionIdentifier = Vallavan.Syntax.Extensions.SyntaxExtensions.GetActionIdentifier(actionStep.Item.Value.Action);
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.Action, actionIdentifier.Name));
         }
         case SemanticAnalysis.NodePath.PageActionAreaStep actionAreaStep:
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.Action, actionAreaStep.Item.Value.Name));
         case SemanticAnalysis.NodePath.PageActionChangeStep actionChangeStep:
         {
-          var changeIdentifier = Vallavan.Syntax.Extensions.GetActionChangeIdentifier(actionChangeStep.Item.Value.Change);
+          var changeIdentifier = Vallavan.Syntax.Extensions.SyntaxExtensions.GetActionChangeIdentifier(actionChangeStep.Item.Value.Change);
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.Change, changeIdentifier.Name));
         }
         case SemanticAnalysis.NodePath.PageViewStep viewStep:
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.View, viewStep.Item.Value.Name));
         case SemanticAnalysis.NodePath.PageViewChangeStep viewChangeStep:
         {
-          var viewIdentifier = Vallavan.Syntax.Extensions.TryGetViewChangeIdentifier(viewChangeStep.Item.Value.Change);
+          var viewIdentifier = Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetViewChangeIdentifier(viewChangeStep.Item.Value.Change);
           // The view change identifier is a reference option, and null means none. No id is
           // produced without it.
           if ((object)viewIdentifier is not null)
@@ -304,7 +304,7 @@ namespace Vallavan.Semantics.Xliff
         }
         case SemanticAnalysis.DeclarationReference.ReturnDeclarationReference returnValue:
         {
-          var typedIdentifier = returnValue.Item1;
+          var typedIdentifier = returnValue.Item;
           if (typedIdentifier.Type.IsTypeRecord)
           {
             return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.NamedType, typedIdentifier.Identifier.Name));
@@ -321,7 +321,7 @@ namespace Vallavan.Semantics.Xliff
           return FSharpValueOption<TranslationNodeSourceId>.ValueNone;
         }
         case SemanticAnalysis.DeclarationReference.ProcedureDeclarationReference procedure:
-          return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.Method, procedure.Item.Item3.Name));
+          return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.Method, procedure.Item.Name));
         // A field declaration yields a Field id only when the field's own type is a record. For
         // any other field type it returns none.
         case SemanticAnalysis.DeclarationReference.FieldDeclarationReference field:
@@ -340,7 +340,7 @@ namespace Vallavan.Semantics.Xliff
         case SemanticAnalysis.DeclarationReference.PropertyDeclarationReference property:
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.Property, property.Item.Identifier.Name));
         case SemanticAnalysis.DeclarationReference.TriggerDeclarationReference trigger:
-          return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.Method, trigger.Item2.Identifier.Name));
+          return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.Method, trigger.Item2.Name));
         case SemanticAnalysis.DeclarationReference.PageControlDeclarationReference control:
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.Control, control.Item.Identifier.Name));
         case SemanticAnalysis.DeclarationReference.PageControlChangeDeclarationReference controlChange:
@@ -371,9 +371,9 @@ namespace Vallavan.Semantics.Xliff
         case SemanticAnalysis.DeclarationReference.RequestPageDeclarationReference requestPage:
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.RequestPage, requestPage.Item.Name));
         case SemanticAnalysis.DeclarationReference.ReportDataItemDeclarationReference dataItem:
-          return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.ReportDataItem, dataItem.Item.Identifier.Name));
+          return dataItem.Item == null ? FSharpValueOption<TranslationNodeSourceId>.ValueNone : FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.ReportDataItem, dataItem.Item.Value));
         case SemanticAnalysis.DeclarationReference.ReportColumnDeclarationReference column:
-          return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.ReportColumn, column.Item.Name));
+          return column.Item == null ? FSharpValueOption<TranslationNodeSourceId>.ValueNone : FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.ReportColumn, column.Item.Value));
         case SemanticAnalysis.DeclarationReference.ReportLayoutDeclarationReference layout:
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.ReportLayout, layout.Item.Name));
         case SemanticAnalysis.DeclarationReference.ReportLabelDeclarationReference label:
@@ -381,9 +381,9 @@ namespace Vallavan.Semantics.Xliff
         case SemanticAnalysis.DeclarationReference.ReportAddColumnsDeclarationReference addColumns:
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.ReportColumn, addColumns.Item.Identifier.Name));
         case SemanticAnalysis.DeclarationReference.ReportAddDataItemsDeclarationReference addDataItems:
-          return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.ReportDataItem, addDataItems.Item.Name));
+          return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.ReportDataItem, addDataItems.Item.Identifier.Name));
         case SemanticAnalysis.DeclarationReference.QueryColumnDeclarationReference queryColumn:
-          return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.QueryColumn, queryColumn.Name.Name));
+          return queryColumn.Item == null ? FSharpValueOption<TranslationNodeSourceId>.ValueNone : FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.QueryColumn, queryColumn.Item.Value));
         case SemanticAnalysis.DeclarationReference.QueryFilterDeclarationReference queryFilter:
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.QueryFilter, queryFilter.Item.Name));
         case SemanticAnalysis.DeclarationReference.XmlPortTableElementDeclarationReference tableElement:
@@ -514,7 +514,7 @@ namespace Vallavan.Semantics.Xliff
         }
         case SemanticAnalysis.Link.ExternalReferenceLink externalReferenceLink:
         {
-          var objectReference = externalReferenceLink.Item.Target.Object;
+          var objectReference = externalReferenceLink.Item.Object.Object;
           var kind = TranslationObjectType.TryObjectTypeToTranslationNodeKind(objectReference.Type);
           if (!(kind.Tag == 1))
           {

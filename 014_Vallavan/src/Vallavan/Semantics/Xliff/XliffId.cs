@@ -25,7 +25,7 @@ public static partial class XliffId
     {
         // The node kind is mapped to the object type that descriptors are filtered by. The hash is
         // compared as given, with no normalisation.
-        var objectType = TranslationNodeKindTypeExtensions.__n2d4c14e330a2a8148663c3ce(objectNode.Kind);
+        var objectType = TranslationNodeKindTypeExtensions.GetObjectType(objectNode.Kind);
         var objectHash = objectNode.Hash;
         // Scans the descriptors in index order and stops at the first one whose type and hash both
         // match, so when two objects share a kind and hash, the earlier one wins. The cost grows

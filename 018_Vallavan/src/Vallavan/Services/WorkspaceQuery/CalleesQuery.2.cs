@@ -183,32 +183,32 @@ namespace Vallavan.Services.WorkspaceQuery
 
         internal static FSharpOption<ObjectReference> ResolveCodeunitRunTarget(IEnumerable<Expression> args, ScopeModule.Scope scope) {
             switch (scope) {
-                case ScopeModule.Scope.TypedScope typedScope: {
-                    var matchValue = typedScope.Item1.ObjectReference;
-                    if (matchValue is { Value: { Type: ObjectType.Codeunit } codeunitRef })
+                case ScopeModule.Scope.TypeScope typedScope: {
+                    var matchValue = Vallavan.Syntax.Extensions.SyntaxExtensions.TryObjectReference(typedScope.Item1);
+                    if (matchValue.IsValueSome && matchValue.Item is { Type: ObjectType.Codeunit } codeunitRef)
                         return FSharpOption<ObjectReference>.Some(codeunitRef);
 
                     return null;
                 }
-                case ScopeModule.Scope.ObjectReferenceScope objectRefScope when objectRefScope.Item.Type == ObjectType.Codeunit:
-                    return FSharpOption<ObjectReference>.Some(objectRefScope.Item);
+                case ScopeModule.Scope.ObjectScope objectRefScope when objectRefScope.Item.Object.Type == ObjectType.Codeunit:
+                    return FSharpOption<ObjectReference>.Some(objectRefScope.Item.Object);
 
                 // In the namespace form, the target comes from the first argument: either an
                 // integer id or CODEUNIT."name". Any other argument leaves the target unresolved.
-                case ScopeModule.Scope.NamespaceScope nsScope when nsScope.Item.Name == "CODEUNIT": {
+                case ScopeModule.Scope.DataTypeScope nsScope when string.Equals(nsScope.Item1.Name, "CODEUNIT", StringComparison.OrdinalIgnoreCase): {
                     var firstArgOpt = SeqModule.TryHead(args);
                     if (firstArgOpt is null)
                         return null;
 
                     switch (firstArgOpt.Value) {
                         case Expression.Integer intArg:
-                            return FSharpOption<ObjectReference>.Some(nsScope.Item.ObjectIdReference(intArg.Item.Item1));
+                            return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Codeunit, Reference.NewIdReference(intArg.Item.Item1)));
 
                         case Expression.BinaryOp bo when bo.Item.Item1 is Expression.Identifier nsPath
                                                       && (bo.Item.Item2 == BinaryOperator.Dot || bo.Item.Item2 == BinaryOperator.Scope)
                                                       && bo.Item.Item3 is Expression.Identifier objIdent
                                                       && string.Equals(nsPath.Item.Name, "CODEUNIT"):
-                            return FSharpOption<ObjectReference>.Some(nsScope.Item.ObjectNameReference(objIdent.Item.Name));
+                            return FSharpOption<ObjectReference>.Some(new ObjectReference(ObjectType.Codeunit, Reference.NewNameReference(objIdent.Item.Name)));
 
                         default: return null;
                     }
