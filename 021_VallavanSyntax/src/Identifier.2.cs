@@ -11,6 +11,9 @@ public readonly partial struct Identifier
    /// <summary>The empty identifier (no name, no position), shared by unnamed nodes.</summary>
    public static readonly Identifier empty = new Identifier(string.Empty);
 
+   /// <summary>The name as written, without quotes.</summary>
+   public string Format => spelling ?? string.Empty;
+
    /// <summary>Orders by name, ignoring case, then by position.</summary>
    public int CompareTo(Identifier other, IComparer comp)
    {

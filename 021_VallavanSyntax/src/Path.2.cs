@@ -28,6 +28,9 @@ public static partial class PrismPathStepKindExtension
 
     internal static bool acx(PrismPathStepKind x) => IsSymbol(x);
 
+    /// <summary>Whether a step kind is an object kind rather than a named member step.</summary>
+    public static bool __ne442bfcca69111e702d734a3(PrismPathStepKind x) => IsSymbol(x);
+
     /// <summary>Kinds that name a declaration of the object (not a property or a container).</summary>
     internal static bool acy(PrismPathStepKind x) => !IsSymbol(x) && x switch
     {

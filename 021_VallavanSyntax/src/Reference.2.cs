@@ -37,6 +37,9 @@ namespace Vallavan.Syntax
         public FSharpValueOption<string> Name =>
             IsQname ? FSharpValueOption<string>.NewValueSome(_qname.UnqualifiedId.Name) : FSharpValueOption<string>.ValueNone;
 
+        /// <summary>The number, or the name between double quotes where it needs quoting.</summary>
+        public string FormatQuoted => IsId ? _id.ToString(System.Globalization.CultureInfo.InvariantCulture) : CalQuoting.quotedWhenRequiredWith(_qname.ToAlString(null), '"');
+
         public string DebuggerDisplay => IsId ? _id.ToString(System.Globalization.CultureInfo.InvariantCulture) : _qname.DebuggerDisplay;
         public override string ToString() => DebuggerDisplay;
 

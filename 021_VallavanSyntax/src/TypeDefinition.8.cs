@@ -128,6 +128,12 @@ namespace Vallavan.Syntax
             public const int TypeCookie = 115;
             public const int TypePageStyle = 116;
             public const int TypeReportLayoutType = 117;
+            public const int TypeForm = 118;
+            public const int TypeDataport = 119;
+            public const int TypeAutomation = 120;
+            public const int TypeAutomationEvents = 121;
+            public const int TypeOCX = 122;
+            public const int TypeBinary = 123;
         }
 
         [Serializable]
@@ -499,6 +505,96 @@ namespace Vallavan.Syntax
                 this.item2 = item2;
             }
             public FSharpList<IdentifierEqualsString> Item1 => item1;
+            public ImmutableArray<Position> Item2 => item2;
+        }
+
+        [Serializable]
+        [DebuggerDisplay("{DebuggerDisplay}")]
+        public class TypeForm : TypeDefinition
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly Reference item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
+            internal TypeForm(Reference item1, ImmutableArray<Position> item2) : base(118)
+            {
+                this.item1 = item1;
+                this.item2 = item2;
+            }
+            public Reference Item1 => item1;
+            public ImmutableArray<Position> Item2 => item2;
+        }
+
+        [Serializable]
+        [DebuggerDisplay("{DebuggerDisplay}")]
+        public class TypeDataport : TypeDefinition
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly Reference item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
+            internal TypeDataport(Reference item1, ImmutableArray<Position> item2) : base(119)
+            {
+                this.item1 = item1;
+                this.item2 = item2;
+            }
+            public Reference Item1 => item1;
+            public ImmutableArray<Position> Item2 => item2;
+        }
+
+        [Serializable]
+        [DebuggerDisplay("{DebuggerDisplay}")]
+        public class TypeAutomation : TypeDefinition
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly FSharpOption<Identifier> item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
+            internal TypeAutomation(FSharpOption<Identifier> item1, ImmutableArray<Position> item2) : base(120)
+            {
+                this.item1 = item1;
+                this.item2 = item2;
+            }
+            public FSharpOption<Identifier> Item1 => item1;
+            public ImmutableArray<Position> Item2 => item2;
+        }
+
+        [Serializable]
+        [DebuggerDisplay("{DebuggerDisplay}")]
+        public class TypeAutomationEvents : TypeDefinition
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly Identifier item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
+            internal TypeAutomationEvents(Identifier item1, ImmutableArray<Position> item2) : base(121)
+            {
+                this.item1 = item1;
+                this.item2 = item2;
+            }
+            public Identifier Item1 => item1;
+            public ImmutableArray<Position> Item2 => item2;
+        }
+
+        [Serializable]
+        [DebuggerDisplay("{DebuggerDisplay}")]
+        public class TypeOCX : TypeDefinition
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly Identifier item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
+            internal TypeOCX(Identifier item1, ImmutableArray<Position> item2) : base(122)
+            {
+                this.item1 = item1;
+                this.item2 = item2;
+            }
+            public Identifier Item1 => item1;
+            public ImmutableArray<Position> Item2 => item2;
+        }
+
+        [Serializable]
+        [DebuggerDisplay("{DebuggerDisplay}")]
+        public class TypeBinary : TypeDefinition
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly int item1;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item2;
+            internal TypeBinary(int item1, ImmutableArray<Position> item2) : base(123)
+            {
+                this.item1 = item1;
+                this.item2 = item2;
+            }
+            public int Item1 => item1;
             public ImmutableArray<Position> Item2 => item2;
         }
 

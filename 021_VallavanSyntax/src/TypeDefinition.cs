@@ -312,5 +312,53 @@ public partial class TypeDefinition {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     [DebuggerNonUserCode]
     public bool IsTypeLabel => (Tag == 62);
+    [CompilationMapping(SourceConstructFlags.UnionCase, 118)]
+    [DebuggerNonUserCode]
+    public static TypeDefinition NewTypeForm(Reference item1, ImmutableArray<Position> item2) {
+        return new TypeDefinition.TypeForm(item1, item2);
+    }
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    [DebuggerNonUserCode]
+    public bool IsTypeForm => (Tag == 118);
+    [CompilationMapping(SourceConstructFlags.UnionCase, 119)]
+    [DebuggerNonUserCode]
+    public static TypeDefinition NewTypeDataport(Reference item1, ImmutableArray<Position> item2) {
+        return new TypeDefinition.TypeDataport(item1, item2);
+    }
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    [DebuggerNonUserCode]
+    public bool IsTypeDataport => (Tag == 119);
+    [CompilationMapping(SourceConstructFlags.UnionCase, 120)]
+    [DebuggerNonUserCode]
+    public static TypeDefinition NewTypeAutomation(FSharpOption<Identifier> item1, ImmutableArray<Position> item2) {
+        return new TypeDefinition.TypeAutomation(item1, item2);
+    }
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    [DebuggerNonUserCode]
+    public bool IsTypeAutomation => (Tag == 120);
+    [CompilationMapping(SourceConstructFlags.UnionCase, 121)]
+    [DebuggerNonUserCode]
+    public static TypeDefinition NewTypeAutomationEvents(Identifier item1, ImmutableArray<Position> item2) {
+        return new TypeDefinition.TypeAutomationEvents(item1, item2);
+    }
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    [DebuggerNonUserCode]
+    public bool IsTypeAutomationEvents => (Tag == 121);
+    [CompilationMapping(SourceConstructFlags.UnionCase, 122)]
+    [DebuggerNonUserCode]
+    public static TypeDefinition NewTypeOCX(Identifier item1, ImmutableArray<Position> item2) {
+        return new TypeDefinition.TypeOCX(item1, item2);
+    }
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    [DebuggerNonUserCode]
+    public bool IsTypeOCX => (Tag == 122);
+    [CompilationMapping(SourceConstructFlags.UnionCase, 123)]
+    [DebuggerNonUserCode]
+    public static TypeDefinition NewTypeBinary(int item1, ImmutableArray<Position> item2) {
+        return new TypeDefinition.TypeBinary(item1, item2);
+    }
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    [DebuggerNonUserCode]
+    public bool IsTypeBinary => (Tag == 123);
 }
 #nullable restore

@@ -12,6 +12,7 @@ namespace b {
             /// Keeps the accumulated sequence so that Invoke can return it unchanged for every
             /// property of this kind.
             /// </summary>
+            internal readonly System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial;
             internal ri(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
                 this.initial = initial;
             }

@@ -24,7 +24,7 @@ internal static partial class ns
         {System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> result;
             // The owner reference is held only so the closure keeps its creator alive. It takes no
             // part in the result.
-            ns.acb owner = dgu;
+            ns.ReportDataItemNodes owner = this.owner;
             Vallavan.Semantics.SemanticAnalysis.NodePath path = ctx;
             Vallavan.Syntax.Identifier identifier = id;
             Vallavan.Syntax.ObjectReference objectReference = tref;

@@ -411,7 +411,7 @@ namespace b
             {
                 // Node gathering is deferred to the returned closure, which runs only when the
                 // positions are supplied.
-                return new ns.xe(this, ctx, no, id, fieldsacc, pacc);
+                return new ns.xe(ns.xd.dcf, ctx, no, id, fieldsacc, pacc);
             }
 
             internal static readonly FieldGroupFold Instance = new FieldGroupFold();

@@ -331,7 +331,7 @@ namespace b {
                     this.pc = 9;
                     LanguagePrimitives.IntrinsicFunctions.Dispose<IEnumerator<Annotation>>(this.@enum);
                     this.@enum = null;
-                    this.enum1 = Vallavan.Syntax.Extensions.__n03e39e5f83b2e07c2b30e2ca(this.ps).GetEnumerator();
+                    this.enum1 = Vallavan.Syntax.Extensions.SyntaxExtensions.__n03e39e5f83b2e07c2b30e2ca(this.ps).GetEnumerator();
                     this.pc = 4;
                     resume = 5;
                 }
@@ -353,7 +353,7 @@ namespace b {
                     // goes on with p.
                     if (this.rtoacc.Source != null) {
                         ReturnType returnType = this.rtoacc.Source.Value;
-                        this.enum2 = ((IEnumerable<Position>)Vallavan.Syntax.Extensions.__n088cfca24ec0f7c1c625fd58(returnType)).GetEnumerator();
+                        this.enum2 = ((IEnumerable<Position>)Vallavan.Syntax.Extensions.SyntaxExtensions.__n088cfca24ec0f7c1c625fd58(returnType)).GetEnumerator();
                         this.pc = 6;
                         resume = 7;
                     } else

@@ -72,4 +72,63 @@ internal static class WorkspaceQueryPatterns
         Tuple.Create("norequest", "UseRequestPage=No"),
         Tuple.Create("local", "local procedure"),
     });
+
+    /// <summary>The filter with nothing set.</summary>
+    internal static readonly Vallavan.Services.WorkspaceQuery.PaletteFilter DefaultPaletteFilter = new(
+        SetModule.Empty<ObjectType>(), SetModule.Empty<string>(), SetModule.Empty<string>(), SetModule.Empty<string>(),
+        false, FSharpList<string>.Empty, FSharpList<string>.Empty, FSharpList<string>.Empty);
+
+    static Tuple<string, FSharpList<string>> G(string word, params string[] iconKeys) => Tuple.Create(word, ListModule.OfArray(iconKeys));
+
+    /// <summary>The member kind words of "k:" (singular, lower case) and the member icon keys each selects.</summary>
+    internal static readonly FSharpList<Tuple<string, FSharpList<string>>> CompletionGroups = ListModule.OfArray(new[]
+    {
+        G("field", "Fields"), G("key", "Keys"), G("variable", "Variables"),
+        G("procedure", "Procedures", "EventPublishers", "EventSubscribers"),
+        G("trigger", "Triggers"), G("event", "Events"), G("property", "Properties"),
+    });
+
+    /// <summary>The object types in the order the palette names them.</summary>
+    internal static readonly FSharpList<ObjectType> ObjectTypes = ListModule.OfArray(new[]
+    {
+        ObjectType.Table, ObjectType.Page, ObjectType.Form, ObjectType.Report, ObjectType.Codeunit,
+        ObjectType.XmlPort, ObjectType.Dataport, ObjectType.Query, ObjectType.MenuSuite,
+    });
+
+    /// <summary>The object types in the order palette rows sort by; other types sort after them.</summary>
+    internal static readonly FSharpList<ObjectType> SystemObjectTypes = ObjectTypes;
+
+    static Vallavan.Services.WorkspaceQuery.PaletteCompletion C(string group, string token, string description) => new(group, token, description);
+
+    /// <summary>The words a "k:" filter takes, grouped for the kind menu.</summary>
+    internal static readonly FSharpList<Vallavan.Services.WorkspaceQuery.PaletteCompletion> PaletteCompletions = ListModule.OfArray(new[]
+    {
+        C("Objects", "object", "Every object type"),
+        C("Objects", "table", "Tables"), C("Objects", "page", "Pages"), C("Objects", "form", "Forms"),
+        C("Objects", "report", "Reports"), C("Objects", "codeunit", "Codeunits"), C("Objects", "xmlport", "XMLports"),
+        C("Objects", "dataport", "Dataports"), C("Objects", "query", "Queries"), C("Objects", "menusuite", "MenuSuites"),
+        C("Members", "member", "Every member kind but properties"),
+        C("Members", "field", "Fields"), C("Members", "key", "Keys"), C("Members", "variable", "Variables"),
+        C("Members", "procedure", "Procedures, event publishers and subscribers"),
+        C("Members", "trigger", "Triggers"), C("Members", "event", "Events"), C("Members", "property", "Properties"),
+    });
+
+    /// <summary>The "is:" role words (singular, lower case) and the member icon key each selects.</summary>
+    internal static readonly FSharpList<Tuple<string, string>> KeywordAliases = ListModule.OfArray(new[]
+    {
+        Tuple.Create("publisher", "EventPublishers"),
+        Tuple.Create("subscriber", "EventSubscribers"),
+    });
+
+    /// <summary>A filter token in a query: key, colon and a plain or double-quoted value.</summary>
+    internal static readonly Regex SearchPattern = new(@"(?<key>[A-Za-z]+):(?:""(?<value>[^""]*)""|(?<value>\S+))", RegexOptions.CultureInvariant);
+
+    /// <summary>An id range: "50..", "..80", "50..80".</summary>
+    internal static readonly Regex ColumnPattern = new(@"^(?<from>\d*)\.\.(?<until>\d*)$", RegexOptions.CultureInvariant);
+
+    /// <summary>A finished filter token (closed by a blank).</summary>
+    internal static readonly Regex AttributePattern = Vallavan.Services.WorkspaceQuery.PaletteFilterModule.typedFinishedToken;
+
+    /// <summary>The word being typed at the end of the box.</summary>
+    internal static readonly Regex ProcedurePattern = Vallavan.Services.WorkspaceQuery.PaletteFilterModule.typedUnfinishedToken;
 }

@@ -398,7 +398,7 @@ namespace Vallavan.Semantics {
         int targetObjectSymbol = this.GetTargetObject(symbols);
         // Beyond the declaration kind, the resolved target object must itself be a record for the
         // search to count.
-        if (symbols.Object(targetObjectSymbol).ObjectType == ObjectType.Record) {
+        if (symbols.Object(targetObjectSymbol).ObjectType == ObjectType.Table) {
           return true;
         }
       }

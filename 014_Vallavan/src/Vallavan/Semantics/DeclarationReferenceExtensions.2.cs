@@ -24,12 +24,12 @@ namespace Vallavan.Semantics
         private static V6 FirstSome(V6 s1, V6 s2) => s1.IsSome ? s1 : s2;
 
         /// <summary>
-        /// True when the annotation's identifier name passes IsReferenceName.
+        /// True when the annotation's identifier name passes IsEventTypeName.
         /// </summary>
         private static bool IsReferencedAnnotation(Annotation anno)
         {
             Identifier id = anno.Identifier;
-            return IsReferenceName(id.Name);
+            return IsEventTypeName(id.Name);
         }
 
         private static V6 DefaultMap(

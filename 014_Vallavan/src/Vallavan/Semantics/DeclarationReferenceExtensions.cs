@@ -56,16 +56,12 @@ public static partial class DeclarationReferenceExtensions
             case DeclarationReference.PageParameterTypeDeclarationReference _:
             case DeclarationReference.PageSourceFieldTypeDeclarationReference _:
                 return true;
-            case DeclarationReference.ProcedureDeclarationReference procedure:
-                // Item2 of the procedure tuple is its kind; only event declarations stay visible,
-                // so every ordinary procedure is excluded.
-                switch (procedure.item.Item2.Tag)
-                {
-                    case ProcedureKind.Tags.EventDeclaration:
-                        return false;
-                    default:
-                        return true;
-                }
+            case DeclarationReference.EventDeclarationReference _:
+                // Event declarations have their own case and stay visible.
+                return false;
+            case DeclarationReference.ProcedureDeclarationReference _:
+                // Every ordinary procedure is excluded.
+                return true;
             case DeclarationReference.PageFieldDeclarationReference _:
             case DeclarationReference.PageActionSwitchDeclarationReference _:
                 return true;
@@ -89,6 +85,7 @@ public static partial class DeclarationReferenceExtensions
         }
     }
 
+#if OTHER_DECLREF_API // HasMatchingAnnotation reads annotations and a kind from a procedure reference of another version; nothing calls it
     /// <summary>
     /// True when the reference is an event-declaration procedure carrying an IntegrationEvent or
     /// BusinessEvent annotation; an empty annotation list gives false.
@@ -102,12 +99,13 @@ public static partial class DeclarationReferenceExtensions
             var annotations = procedure.item.Item1;
             return
                 ListModule.Exists(
-                    FuncConvert.FromFunc<Annotation, bool>(annotation => IsEventTypeName(annotation.Name.Raw)),
+                    FuncConvert.FromFunc<Annotation, bool>(annotation => IsEventTypeName(annotation.Identifier.Name)),
                     annotations
                     );
         }
         return false;
     }
+#endif
 
     /// <summary>
     /// Comparison is ordinal and case-sensitive, so "integrationevent" or "Business Event" does not

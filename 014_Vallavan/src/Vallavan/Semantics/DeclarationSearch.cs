@@ -60,6 +60,9 @@ namespace Vallavan.Semantics
     /// function lists.
     /// </summary>
     public override string ToString() { return global::Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString<Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.DeclarationSearch, string>>((new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.DeclarationSearch, string>, global::Microsoft.FSharp.Core.Unit, string, string, Vallavan.Semantics.DeclarationSearch>("%+A"))).Invoke(this); }
+    /// <summary>The declaration of a Single, or the first of the system functions.</summary>
+    public SemanticAnalysis.DeclarationReference First =>
+      this is SystemFunctions functions ? functions.item.Head : ((Single)this).item;
     /// <summary>
     /// True for Single. For SystemFunctions it is true only when the list has exactly one element,
     /// so an empty list gives false, as does a list of two or more.

@@ -10,6 +10,7 @@ namespace Vallavan.Semantics;
 [AutoOpen]
 public static partial class NodePathContextBuilder
 {
+#if OTHER_FOLD_API // NodePathSeqCombiners is written for another version of the combiners (stmt/exp/type/... with control settings); nothing calls it
     /// <summary>
     /// Provides combiners for creating a NodePath processing over an AST where
     /// the monad is an IEnumerable.
@@ -328,6 +329,7 @@ public static partial class NodePathContextBuilder
                 )
             );
     }
+#endif
 
     /// <summary>
     /// Resolves the data item against the current path and keeps the result only when the

@@ -69,7 +69,7 @@ namespace Vallavan.Semantics
 
       public static Link NewExternalReferenceLink(LinkInfo item) => new ExternalReferenceLink(item);
       public bool IsExternalReferenceLink => this is ExternalReferenceLink;
-      [Serializable] public sealed class ExternalReferenceLink : Link
+      [Serializable] public sealed partial class ExternalReferenceLink : Link
       {
         internal readonly LinkInfo item;
         public ExternalReferenceLink(LinkInfo item) { this.item = item; }

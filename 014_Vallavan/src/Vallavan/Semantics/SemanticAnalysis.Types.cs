@@ -68,7 +68,7 @@ namespace Vallavan.Semantics
       internal TriggerType() { }
 
       public static TriggerType OnRunTrigger { get; } = new _OnRunTrigger();
-      public static TriggerType NewTableTrigger(TableTrigger item) => new TableTrigger(item);
+      public static TriggerType NewTableTrigger(SemanticAnalysis.TableTrigger item) => new TableTrigger(item);
       public static TriggerType NewOtherTrigger(string item) => new _OtherTrigger(item);
 
       public bool IsOnRunTrigger => this is _OnRunTrigger;
@@ -255,10 +255,10 @@ namespace Vallavan.Semantics
     }
 
     /// <summary>What an expression stands for when it is used as the left side of a member access.</summary>
-    public static class ScopeModule
+    public static partial class ScopeModule
     {
       [Serializable]
-      public sealed record ScopeMetadata(Vallavan.Workspace.QualifiedObjectReference Source);
+      public sealed partial record ScopeMetadata(Vallavan.Workspace.QualifiedObjectReference Source);
 
       [Serializable]
       public abstract class Scope

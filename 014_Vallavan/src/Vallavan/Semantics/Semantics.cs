@@ -179,7 +179,7 @@ namespace Vallavan.Semantics
             var objectSyntax = objectRef.Object;
             // Braces are doubled so they print literally; the name appears as stored, without the
             // quote trimming done in ObjectReference.
-            return $"NavigationKey{{{key.ModuleId}; {objectSyntax.Syntax()} \"{key.ObjectName}\"; #{key.LocalKey}; \"{key.Label}\"}}";
+            return $"NavigationKey{{{key.ModuleId}; {Vallavan.Syntax.ObjectReferenceExtensions.FormatObjectType(objectSyntax)} \"{key.ObjectName}\"; #{key.LocalKey}; \"{key.Label}\"}}";
         }
     }
 

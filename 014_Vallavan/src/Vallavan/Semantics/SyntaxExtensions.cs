@@ -157,7 +157,7 @@ public static class SyntaxExtensions
     /// </summary>
     public static FSharpValueOption<int> TryObjectSymbol(this TypeDefinition @this, int referrer, WorkspaceSymbolIndex symbols)
     {
-        var objectReference = Vallavan.Syntax.Extensions.TryObjectReference(@this);
+        var objectReference = Vallavan.Syntax.Extensions.SyntaxExtensions.TryObjectReference(@this);
         if (objectReference.IsNone)
         {
             return FSharpValueOption<int>.ValueNone;

@@ -56,10 +56,10 @@ public static partial class TypeConversion
         Reference sourceRef,
         Reference targetRef)
     {
-        // The source is wrapped as an inj reference and the target as a proj reference before
+        // The source is wrapped as a codeunit reference and the target as an interface reference before
         // lookup, so each resolves in the index under that kind.
-        var src = new ObjectReference(ObjectType.inj, sourceRef);
-        var tgt = new ObjectReference(ObjectType.proj, targetRef);
+        var src = new ObjectReference(ObjectType.Codeunit, sourceRef);
+        var tgt = new ObjectReference(ObjectType.Interface, targetRef);
 
         FSharpValueOption<int> srcSymbol = symbols.TryObjectSymbol(sourceObjectSymbol, src);
         FSharpValueOption<int> tgtSymbol = symbols.TryObjectSymbol(destinationObjectSymbol, tgt);
@@ -70,7 +70,7 @@ public static partial class TypeConversion
             int srcValue = srcSymbol.Value;
             // The target matches only if its symbol is in the set of interfaces recorded for the
             // source symbol.
-            ImmutableHashSet<int> implementations = symbols.InterfaceImplementations(srcValue);
+            System.Collections.Frozen.FrozenSet<int> implementations = symbols.InterfaceImplementations(srcValue);
             return implementations.Contains(tgtValue);
         }
 

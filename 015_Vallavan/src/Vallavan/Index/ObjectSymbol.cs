@@ -51,7 +51,7 @@ public abstract class ObjectGraphNode : IEquatable<int>, IEquatable<ObjectGraphN
             return tag;
         }
     }
-    public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ObjectGraphNode, string>>(new PrintfFormat<FSharpFunc<ObjectGraphNode, string>, Unit, string, string, ObjectGraphNode>("%+A")).Invoke(this);
+    public override string ToString() => DebuggerDisplay;
     
     public string DebuggerDisplay {
         get

@@ -142,6 +142,8 @@ using PrismPathModule = Vallavan.Syntax.AlPrismPath.PrismPathModule;
         /// </summary>
         public static FSharpAsync<FSharpResult<FSharpOption<NodePath>, PrismPathResolutionError>> ResolveAsync(PrismPath path, WorkspaceSymbolIndex symbols)
         {
+            return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new PathResolutionThunk(path, symbols));
+#if STAGED_RESOLVE_ASYNC // earlier staged form of the same resolution, written against an older path API
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FuncConvert.FromFunc(() =>
                 {
                     var globalPathValidationErrors = path.ValidateGlobal;
@@ -416,6 +418,7 @@ using PrismPathModule = Vallavan.Syntax.AlPrismPath.PrismPathModule;
                                             }));
                             }));
                 }));
+#endif
         }
         /// <summary>
         /// Parses the link into a path inside the deferred computation, so a parsing exception

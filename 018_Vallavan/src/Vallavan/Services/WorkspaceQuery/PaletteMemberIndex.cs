@@ -110,10 +110,10 @@ public static class PaletteMemberIndex {
         switch (kind.Tag) {
           case 12: {
               // The prefix applies only when the reversed path has at least three steps and its
-              // second step is a name. For example, a name step "Sales" gives "Sales :: OnPost".
+              // second step is a member step with a name. For example, a name step "Sales" gives "Sales :: OnPost".
               if (steps.TailOrNull != null && steps.TailOrNull.TailOrNull != null) {
                 PrismPathStep step = steps.TailOrNull.HeadOrDefault;
-                if (step.Kind == PrismPathStepKind.Name) {
+                if (!PrismPathStepKindExtension.__ne442bfcca69111e702d734a3(step.Kind)) {
                   if (step.Value is PrismPathStepValue.Name stepName) {
                     line = stepName.Value + " :: " + name;
                   }
@@ -124,8 +124,7 @@ public static class PaletteMemberIndex {
           case 13: {
               if (steps.TailOrNull != null && steps.TailOrNull.TailOrNull != null) {
                 PrismPathStep step = steps.TailOrNull.HeadOrDefault;
-                // This checks the same second step as the tag 12 case, but through the step-kind
-                // extension rather than a direct Name comparison.
+                // The same second-step test as the tag 12 case.
                 if (!PrismPathStepKindExtension.__ne442bfcca69111e702d734a3(step.Kind)) {
                   if (step.Value is PrismPathStepValue.Name stepName) {
                     line = stepName.Value + " :: " + name;

@@ -42,7 +42,7 @@ namespace Vallavan.Services.WorkspaceQuery {
       FSharpOption<int> key = link.Key;
       // With no containers the whole object stands in as the declaration; otherwise the last
       // container is the one tested for scope, so the innermost enclosing declaration decides.
-      Vallavan.Semantics.SemanticAnalysis.DeclarationReference declarationReference = containers.IsEmpty ? Vallavan.Semantics.SemanticAnalysis.DeclarationReference.NewObjectReference(oref) : ListModule.Last(containers);
+      Vallavan.Semantics.SemanticAnalysis.DeclarationReference declarationReference = containers.IsEmpty ? Vallavan.Semantics.SemanticAnalysis.DeclarationReference.NewObjectReference(externalLink.Item.Source) : ListModule.Last(containers);
       if (!inScope.Invoke(declarationReference)) {
         return false;
       }

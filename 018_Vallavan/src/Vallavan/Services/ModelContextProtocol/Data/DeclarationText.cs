@@ -29,7 +29,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
             string result;
             if (!match.Success)
             {
-                result = CalQuoting.quotedWhenRequired(name);
+                result = CalQuoting.quotedWhenRequiredWith(name, '"');
             }
             else
             {
@@ -61,14 +61,14 @@ namespace Vallavan.Services.ModelContextProtocol.Data
             if (dims.IsExpressionSequence)
             {
                 Expression.ExpressionSequence expressionSequence = (Expression.ExpressionSequence)dims;
-                Expression second = expressionSequence.Item2;
-                Expression first = expressionSequence.Item1;
+                Expression second = expressionSequence.Item.Item2;
+                Expression first = expressionSequence.Item.Item1;
                 result = McpDeclarationText.arrayDimensions(first) + "," + McpDeclarationText.arrayDimensions(second);
             }
             else if (dims.IsInteger)
             {
                 Expression.Integer integer = (Expression.Integer)dims;
-                int item = integer.Item1;
+                int item = integer.Item.Item1;
                 // Invariant culture keeps digits free of locale-specific formatting.
                 result = item.ToString((string)null, CultureInfo.InvariantCulture);
             }
@@ -107,15 +107,11 @@ namespace Vallavan.Services.ModelContextProtocol.Data
             }
             else if (t.IsTypeInteger)
             {
-                TypeDefinition.TypeInteger typeInteger = (TypeDefinition.TypeInteger)t;
-                FSharpOption<IncludeInDataSet> inDataSet = typeInteger.Item1;
-                result = "Integer" + ((inDataSet != null) ? " INDATASET" : "");
+                result = "Integer";
             }
             else if (t.IsTypeBoolean)
             {
-                TypeDefinition.TypeBoolean typeBoolean = (TypeDefinition.TypeBoolean)t;
-                FSharpOption<IncludeInDataSet> inDataSet2 = typeBoolean.Item1;
-                result = "Boolean" + ((inDataSet2 != null) ? " INDATASET" : "");
+                result = "Boolean";
             }
             else if (t.IsTypeDateTime)
             {
@@ -194,7 +190,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
             {
                 result = "File";
             }
-            else if (t.IsTypeRecordId)
+            else if (t.IsTypeRecordID)
             {
                 result = "RecordID";
             }
@@ -270,21 +266,18 @@ namespace Vallavan.Services.ModelContextProtocol.Data
             else if (t.IsTypeText)
             {
                 TypeDefinition.TypeText typeText = (TypeDefinition.TypeText)t;
-                // Text with a length renders as "Text[30]"; without one, as plain "Text". Either
-                // form may get " INDATASET".
+                // Text with a length renders as "Text[30]"; without one, as plain "Text".
                 if (typeText.Item1 != null)
                 {
                     FSharpOption<int> item3 = typeText.Item1;
                     int value = item3.Value;
-                    FSharpOption<IncludeInDataSet> item4 = typeText.Item2;
                     result = PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, int>("Text[%P()]", new object[]{
                         value
-                    }, (Type[])null)) + ((item4 != null) ? " INDATASET" : "");
+                    }, (Type[])null));
                 }
                 else
                 {
-                    FSharpOption<IncludeInDataSet> item5 = typeText.Item2;
-                    result = "Text" + ((item5 != null) ? " INDATASET" : "");
+                    result = "Text";
                 }
             }
             else if (t.IsTypeBinary)
@@ -384,54 +377,37 @@ namespace Vallavan.Services.ModelContextProtocol.Data
             else if (t.IsTypeDotNet)
             {
                 TypeDefinition.TypeDotNet typeDotNet = (TypeDefinition.TypeDotNet)t;
-                RunOn item23 = typeDotNet.Item2;
-                Identifier item24 = typeDotNet.Item1;
-                WithOrWithoutEvents item25 = typeDotNet.Item3;
-                SuppressDispose item26 = typeDotNet.Item4;
-                // The empty separator makes the qualifiers join directly, e.g. "DotNet X
-                // WITHEVENTS RUNONCLIENT", always in the order events, run-on, dispose.
+                QualifiedName item24 = typeDotNet.Item1;
                 string text = "";
                 ListCollector<string> listCollector = new ListCollector<string>();
-                listCollector.Add("DotNet " + McpDeclarationText.dotNetTypeName(item24.Format));
-                if (item25 == WithOrWithoutEvents.WithEvents)
-                {
-                    listCollector.Add(" WITHEVENTS");
-                }
-                if (item23 == RunOn.RunOnClient)
-                {
-                    listCollector.Add(" RUNONCLIENT");
-                }
-                if (item26 == SuppressDispose.SuppressDispose)
-                {
-                    listCollector.Add(" SUPPRESSDISPOSE");
-                }
+                listCollector.Add("DotNet " + McpDeclarationText.dotNetTypeName(item24.ToAlString(null)));
                 result = StringModule.Concat(text, listCollector.Close());
             }
             else if (t.IsTypeOCX)
             {
                 TypeDefinition.TypeOCX typeOCX = (TypeDefinition.TypeOCX)t;
                 Identifier item27 = typeOCX.Item1;
-                result = "OCX " + CalQuoting.quotedWhenRequired(item27.Format);
+                result = "OCX " + CalQuoting.quotedWhenRequiredWith(item27.Format, '"');
             }
             else if (t.IsTypeArray)
             {
                 TypeDefinition.TypeArray typeArray = (TypeDefinition.TypeArray)t;
                 TypeDefinition item28 = typeArray.Item2;
-                Expression item29 = typeArray.Item1;
+                FSharpList<int> item29 = typeArray.Item1;
                 // Element type is rendered recursively, so nested arrays nest: "ARRAY [10] OF
                 // Code[20]".
-                result = "ARRAY [" + McpDeclarationText.arrayDimensions(item29) + "] OF " + McpDeclarationText.declaredType(item28);
+                result = "ARRAY [" + string.Join(",", item29) + "] OF " + McpDeclarationText.declaredType(item28);
             }
             else if (t.IsTypeEnum)
             {
                 TypeDefinition.TypeEnum typeEnum = (TypeDefinition.TypeEnum)t;
-                result = typeEnum.Item1;
+                result = "Enum " + typeEnum.Item1.FormatQuoted;
             }
             else if (t.IsTypeTextConst)
             {
                 TypeDefinition.TypeTextConst typeTextConst = (TypeDefinition.TypeTextConst)t;
-                FSharpList<string> item30 = typeTextConst.Item1;
-                result = "TextConst " + string.Join(",", item30);
+                FSharpList<IdentifierEqualsString> item30 = typeTextConst.Item1;
+                result = "TextConst " + string.Join(",", System.Linq.Enumerable.Select(item30, x => x.Identifier != null ? x.Identifier.Value.Name + "=" + x.String : x.String));
             }
             else
             {
@@ -483,7 +459,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
         internal static string parameter<c>(ObjectIndexNode.ParameterIndexNode<c> p)
         {
             string value;
-            if (p.Evaluation.IsByValue)
+            if (p.eval.IsByValue)
             {
                 value = "";
             }
@@ -492,7 +468,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
                 value = "VAR ";
             }
             // VAR marks a parameter not passed by value. The name is quoted only when required.
-            return value + CalQuoting.quotedWhenRequired(((ObjectIndexNode.IDeclarationIndexNode<c>)p).Identifier.Format) + " : " + McpDeclarationText.declaredType(p.Type);
+            return value + CalQuoting.quotedWhenRequiredWith(((ObjectIndexNode.IDeclarationIndexNode<c>)p).Identifier.Format, '"') + " : " + McpDeclarationText.declaredType(p.typ);
         }
 
         /// <summary>
@@ -510,11 +486,11 @@ namespace Vallavan.Services.ModelContextProtocol.Data
                     FSharpOption<TypeDefinition> fsharpOption2 = returnType;
                     // An empty return identifier is treated as unnamed so no stray space-quoted
                     // name appears.
-                    if (fsharpOption.Value.Item.Length != 0)
+                    if (fsharpOption.Value.Name.Length != 0)
                     {
                         Identifier value2 = fsharpOption.Value;
                         TypeDefinition value3 = fsharpOption2.Value;
-                        value = " " + CalQuoting.quotedWhenRequired(value2.Format) + " : " + McpDeclarationText.declaredType(value3);
+                        value = " " + CalQuoting.quotedWhenRequiredWith(value2.Format, '"') + " : " + McpDeclarationText.declaredType(value3);
                     }
                     else
                     {
