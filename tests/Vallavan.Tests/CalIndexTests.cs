@@ -29,6 +29,9 @@ public class CalIndexTests
         var uses = result.Index.SerializeDependencies()
             .Where(d => d.Item1.Type == ObjectType.Codeunit).Select(d => (d.Item3.Type, d.Item3.Id.Value));
         Assert.Contains((ObjectType.Table, 50000), uses);
+        var codeunit = ObjectReference.TryCreate("codeunit", 50001).Value;
+        Assert.NotNull(result.Index.SearchProcedure(codeunit, "Rounded"));
+        Assert.Null(result.Index.SearchProcedure(codeunit, "Missing"));
     }
 
     [Fact]
