@@ -10,6 +10,8 @@ using Microsoft.Msagl.WpfGraphControl;
 
 namespace Vallavan.Controls;
 
+using Graph = Microsoft.Msagl.Drawing.Graph;
+
 public partial class PrismGraphControl
 {
     /// <summary>

@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
@@ -160,6 +161,36 @@ namespace Vallavan.Services.WorkspaceQuery {
       value2 = value;
       int[] value4 = value2.Value;
       return FSharpOption<int>.Some(LineWindow.lineOfOffset(value4, position));
+    }
+
+    /// <summary>
+    /// Groups usage links by object, then by hosting declaration, each in first-seen order; every
+    /// link adds one code line (its line number when the position maps to one) to its declaration.
+    /// Links that are not external references carry no object and are left out.
+    /// </summary>
+    public static FSharpList<ObjectGroup> group(FSharpList<Vallavan.Semantics.SemanticAnalysis.Link> links, Vallavan.Index.ObjectIndexStore store) {
+      var objectOrder = new List<Vallavan.Syntax.ObjectReference>();
+      var byObject = new Dictionary<Vallavan.Syntax.ObjectReference, Dictionary<DeclarationKey, DeclAcc>>();
+      var declOrder = new Dictionary<Vallavan.Syntax.ObjectReference, List<DeclarationKey>>();
+      var lineStartsByObject = new Dictionary<Vallavan.Syntax.ObjectReference, FSharpOption<int[]>>();
+      foreach (var link in links) {
+        if (link is not Vallavan.Semantics.SemanticAnalysis.Link.ExternalReferenceLink external) continue;
+        var oref = external.Item1;
+        var containers = external.Item2;
+        var declRef = containers.IsEmpty ? Vallavan.Semantics.SemanticAnalysis.DeclarationReference.NewObjectReference(external.Item.Source) : ListModule.Last(containers);
+        var decls = GetOrCreateObjectDecls(objectOrder, byObject, declOrder, oref);
+        var acc = GetOrCreateDeclAcc(declOrder, decls, oref, declRef, containers);
+        var metadata = link.TryGetCodeUsageMetadata;
+        if (acc.Metadata == null) acc.Metadata = metadata;
+        var key = link.Key;
+        var lineNo = key == null ? null : TryGetLineNumber(store, lineStartsByObject, oref, key.Value);
+        acc.Lines.Add(new CodeLine(lineNo, key == null ? "" : readLineText(store, oref, key.Value), metadata));
+      }
+      return ListModule.OfSeq(objectOrder.Select(oref =>
+        new ObjectGroup(oref, ListModule.OfSeq(declOrder[oref].Select(k => {
+          var acc = byObject[oref][k];
+          return new DeclarationGroup(acc.DeclRef, acc.Containers, ListModule.OfSeq(acc.Lines), acc.Metadata);
+        })))));
     }
 
     /// <summary>

@@ -11,51 +11,26 @@ using SemanticAnalysis = global::Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Basis;
 using Vallavan.Semantics;
 using Vallavan.Services.ModelContextProtocol.Data;
-using Vallavan.Services.ModelContextProtocol.Tools.FindReferencesMcpData;
+using static Vallavan.Services.ModelContextProtocol.Tools.FindReferencesMcpData;
 using Vallavan.Services.WorkspaceQuery;
 using Vallavan.Syntax;
 using Vallavan.Syntax.Extensions;
 using static Vallavan.Services.ModelContextProtocol.Tools.FindReferencesHelpers;
 using static Vallavan.Services.ModelContextProtocol.Data.McpErrorModule;
 using static Vallavan.Services.ModelContextProtocol.Data.McpData.McpObjectKindModule;
-using static Vallavan.Services.ModelContextProtocol.Data.McpOperations;
 using static Vallavan.Services.ModelContextProtocol.Tools.PrismToolServiceHelper;
 
 namespace Vallavan.Services.ModelContextProtocol.Tools;
 
 /// <summary>
-/// Tool that finds objects and their object-level usages in the workspace
-/// by Prism Path.
+/// The find_references computation behind the tool: finds objects and their usages in the
+/// workspace by Prism Path.
 /// </summary>
-public partial class FindReferencesTool(McpState state) {
-
-    private readonly IWorkspaceProvider workspaceProvider = state.provider;
+public sealed partial class FindReferencesTool {
 
     #region FIND_REFERENCES
-    [
-        McpServerTool(Name = FIND_REFERENCES),
-        Description(
-"""
-Finds the references of objects in the workspace that are referred to the given declaration
-Prism Path. The Path must identify a whole object (kind and name), optionally its
-trigger/procedure/property/control. options: includeLineText (line text from current source, only
-supports member-level Prism Path (e.g. 'table-field:1/Name')), onlyInScope (filter by kind,
-references for certain kind of objects can be restricted; use together with offset
-and limit to page larger reference sets),
-resultFormat (Summary: one entry per owning object with a site count, for small
-replies e.g. before proposing a signature change; FullDetails: every object, its
-declarations, and each usage site; default depends on the Prism Path, Summary for
-table/page/codeunit and detail for other object types), matchRegex (PCRE; filters
-member-level results only). TableRelation usages are included. Call find_symbols first to resolve object ids.
-To enumerate what an object changes or touches, use get_object_dependencies
-instead (Uses mode) rather than little stepwise find_references calls on its members; and
-before adding, removing, or renaming a member, use show_declaration to read the member
-and find_references to see its callers.
-Always provide a Prism Path. Example:
-table:18/Customer/trigger-on-delete:1/Name
-""")]
-    public async Task<McpData.Result<FindReferencesResult>> FindReferences(
-        [Description(ARG_FIND_REFERENCES)] Request request,
+    private async Task<McpData.Result<FindReferencesResult>> FindReferencesComputation(
+        Request request,
         CancellationToken ct) {
         try {
             if (request is null || string.IsNullOrEmpty(request.targetPath))
@@ -135,14 +110,14 @@ table:18/Customer/trigger-on-delete:1/Name
                         FSharpOption<string>.Some($"Declaration not found: {path}"),
                         McpError.InvalidPath);
 
-                var declRef = declRefOption.Value;
+                var declRef = declRefOption.Value.Globalize(Guid.Empty, resolved);
                 // Other triggers have no call sites this tool can resolve, so the request is
                 // refused instead of returning an empty list that would look like "no callers".
                 if (declRef.Localize is SemanticAnalysis.DeclarationReference.TriggerDeclarationReference trigger
                     && !trigger.Item1.IsOnRunTrigger
                     && trigger.Item1.IsOtherTrigger)
                     return failureWithOpt<FindReferencesResult>(
-                        FSharpOption<string>.Some($"References cannot be found for trigger '{trigger.Item2.unparenthesize}'. Only OnRun and table triggers (OnInsert, OnModify, OnDelete, OnRename) have call sites this tool can resolve."),
+                        FSharpOption<string>.Some($"References cannot be found for trigger '{trigger.Item2.Name}'. Only OnRun and table triggers (OnInsert, OnModify, OnDelete, OnRename) have call sites this tool can resolve."),
                         McpError.InvalidRequest);
 
                 return executeWithIndexedStore(
@@ -320,4 +295,38 @@ table:18/Customer/trigger-on-delete:1/Name
         return McpData.Result<FindReferencesResult>.NewSuccess(data);
     }
     #endregion EXECUTION
+
+    #region OBJECT_LEVEL
+    /// The id reference the index files an object under (a name reference is turned into its id).
+    private static ObjectReference resolveObjectRef(Pri.WorkspaceSymbolIndex symbols, ObjectReference oref) =>
+        symbols.IdReference(oref) is { } id ? id.Value : oref;
+
+    /// Object-level path: the objects that the index records as using the target, without code
+    /// lines or counts (the dependency graph does not record how often an object refers to it).
+    private static Task<McpData.Result<FindReferencesResult>> executeObjectLevel(
+        Request request,
+        Pri.WorkspaceSymbolIndex symbols,
+        ObjectReference target,
+        bool isSummary,
+        bool hasMemberStep) {
+        if (request.textPattern is not null || (request.kindFilter is not null && selectedScopeKinds(request) is not null))
+            return Task.FromResult(failureWith<FindReferencesResult>(
+                "'lineTextRegex' and 'scopeFilter' need a declaration-level prismPathUri.", McpError.InvalidRequest));
+        var users = ListModule.OfSeq(System.Linq.Enumerable.Distinct(System.Linq.Enumerable.OrderBy(
+            System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(symbols.Usages(target), d => d.Target is Pri.ObjectGraphNode.Syntactic), d => ((Pri.ObjectGraphNode.Syntactic)d.Target).Item),
+            objectSortKey)));
+        var nodes = ListModule.Map(FuncConvert.FromFunc((ObjectReference oref) => {
+            var objectType = objectTypeOfRef(oref);
+            var indexNode = symbols.Lookup(oref);
+            var objectName = indexNode is null ? "" : indexNode.Value.Name;
+            return new ObjectNode(toData(objectType), objectName, tryObjectId(oref),
+                FSharpOption<string>.Some("prism:" + PrismPath.Object((PrismPathStepKind)objectType, objectName).ToString()),
+                FSharpList<DeclarationNode>.Empty, null);
+        }), users);
+        var page = McpPagination.resolveWith(isSummary ? 100 : 200, request.pageOptions);
+        return Task.FromResult(McpData.Result<FindReferencesResult>.NewSuccess(new FindReferencesResult(
+            McpPagination.result(nodes.Length, page.Limit, page.Offset),
+            McpPagination.apply(page.Limit, page.Offset, nodes), null, null, null)));
+    }
+    #endregion OBJECT_LEVEL
 }
