@@ -33,6 +33,28 @@ namespace Vallavan.PrismCmd
         }
 
         /// <summary>
+        /// The report without the field changes the --fields globs name; a changed record left with no field
+        /// change, and a stream left with no record change, drop out too.
+        /// </summary>
+        internal static DiffReport.DiffResult withoutIgnoredFields(DiffReport.DiffResult report, string[] ignoredFields)
+        {
+            var globs = ignoredFields.Select(globToRegex).ToArray();
+            var streams = report.ChangedStreams.Select(s =>
+            {
+                string stream = stripNdjson(s.RelativePath);
+                var fields = s.FieldChanges
+                    .Select(e => Tuple.Create(e.Item1, e.Item2.Where(fc => !qualifiedMatches(globs, stream, fieldPath(fc))).ToArray()))
+                    .ToArray();
+                var emptied = fields.Where(e => e.Item2.Length == 0).Select(e => e.Item1).ToArray();
+                var records = s.RecordChanges
+                    .Where(c => !(c is StreamDiff.RecordChange.RecordChanged rc && emptied.Any(k => k.SequenceEqual(rc.sortKey))))
+                    .ToArray();
+                return new DiffReport.StreamReport(s.RelativePath, s.ManifestFlagged, s.HeaderConsistency, records, fields.Where(e => e.Item2.Length > 0).ToArray());
+            }).Where(s => s.RecordChanges.Length > 0).ToArray();
+            return new DiffReport.DiffResult(report.Manifest, streams, report.Labels, report.Provenance, report.AllEqual);
+        }
+
+        /// <summary>
         /// Diffs two dump roots and writes the report (text or JSON) to the output file or stdout. Returns 0 when
         /// the dumps are equal or differ only in fields the --fields globs ignore, 1 when they differ or an
         /// integrity check asked for by --verify fails.
@@ -80,6 +102,10 @@ namespace Vallavan.PrismCmd
             }
             ct.ThrowIfCancellationRequested();
 
+            var ignored = splitList(ignoredFields);
+            bool same = report.AllEqual || onlyIgnoredFieldsChanged(ignored, report);
+            if (ignored.Length > 0)
+                report = withoutIgnoredFields(report, ignored);
             var opts = new DiffReport.RenderOptions(detailLevel, splitList(includes), Array.Empty<string>(), outputFormat, checkBefore, checkAfter);
             var text = outputFormat.Equals(DiffReport.OutputFormat.Json)
                 ? DiffReport.renderJson(opts, report)
@@ -97,7 +123,6 @@ namespace Vallavan.PrismCmd
                 File.WriteAllText(path, text);
             }
 
-            bool same = report.AllEqual || onlyIgnoredFieldsChanged(splitList(ignoredFields), report);
             return same ? 0 : 1;
         }
     }

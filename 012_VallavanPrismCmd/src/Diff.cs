@@ -114,7 +114,7 @@ namespace Vallavan.PrismCmd
             return new Regex(sb.ToString());
         }
 
-        // True when any pattern matches `stream:field`.
+        // True when any pattern matches `stream:field` or the bare field path.
         internal static bool qualifiedMatches(Regex[] patterns, string stream, string field)
         {
             string qualified = stream + ":" + field;
@@ -125,7 +125,7 @@ namespace Vallavan.PrismCmd
             bool hit = false;
             // The loop stops at the first matching pattern. An empty pattern array yields false.
             for (int i = 0; i < patterns.Length && !hit; i++)
-                hit = patterns[i].IsMatch(qualified);
+                hit = patterns[i].IsMatch(qualified) || patterns[i].IsMatch(field);
             return hit;
         }
 

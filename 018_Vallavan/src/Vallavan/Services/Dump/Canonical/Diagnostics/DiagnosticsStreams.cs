@@ -699,8 +699,8 @@ public static partial class DiagnosticsStreams
     }
 
     /// <summary>
-    /// Emits one row per scanned object whose index node has ParseError set. Objects with no index
-    /// node, or that parsed, produce no row. An empty scan yields an empty stream rather than an
+    /// Emits one row per scanned object that failed to load or whose index node has ParseError set.
+    /// Objects that parsed produce no row. An empty scan yields an empty stream rather than an
     /// error.
     /// </summary>
     internal static (int, string) dumpParseFailures(Producer.WorkspaceContext ctx)
@@ -772,6 +772,7 @@ public static partial class DiagnosticsStreams
 
         public override bool Invoke(ObjectDescriptor d)
         {
+            if (ctx.index.TryGetFailure(d.Reference) != null) return true;
             if (ctx.index.Lookup(d.Reference) is FSharpOption<ObjectIndexNode<Unit>> fSharpOption) {
                 FSharpOption<ObjectIndexNode<Unit>> fSharpOption2 = fSharpOption;
                 return fSharpOption2.Value.ParseError;
@@ -794,8 +795,11 @@ public static partial class DiagnosticsStreams
         public override FSharpOption<Tuple<ParseFailureRecord, string[]>> Invoke(ObjectDescriptor d)
         {
             ObjectReference oref = d.Reference;
-            // A node that is present but parsed gives None, the same as a missing node. Only
-            // ParseError decides whether a row is written.
+            // An object the loader could not parse has no node; the index keeps its exception.
+            if (ctx.index.TryGetFailure(oref) is FSharpOption<Exception> failure) {
+                return CreateParseFailure(d, oref, null, failure.Value);
+            }
+            // A node that is present but parsed gives None, the same as a missing node.
             if (ctx.index.Lookup(oref) is FSharpOption<ObjectIndexNode<Unit>> found && found.Value.ParseError) {
                 return CreateParseFailure(d, oref, found.Value, null);
             }
@@ -813,18 +817,18 @@ public static partial class DiagnosticsStreams
     }
 
     /// <summary>
-    /// Builds the row for one failed object. The caller has already checked that node has
+    /// Builds the row for one failed object. node is null for an object the loader could not parse, else it has
     /// ParseError set. The row key equals objectKey, so two references with the same type name and
     /// canonical ref give rows with the same key.
     /// </summary>
-    internal static FSharpOption<Tuple<ParseFailureRecord, string[]>> CreateParseFailure(ObjectDescriptor d, ObjectReference oref, ObjectIndexNode<Unit> node, Unit unitVar1)
+    internal static FSharpOption<Tuple<ParseFailureRecord, string[]>> CreateParseFailure(ObjectDescriptor d, ObjectReference oref, ObjectIndexNode<Unit> node, Exception parseException)
     {
         string objectKey = Identity.composeObjectKey(oref.TypeName, Producer.canonicalRef(oref)).item.item;
         string objectName;
         // The name is taken from the first non-empty source: the index node, then the descriptor,
         // then a name-style reference. If all are missing, the name is the empty string, never
         // null, so every row has a string name.
-        if (!string.IsNullOrEmpty(node.Name)) {
+        if (!string.IsNullOrEmpty(node?.Name)) {
             objectName = node.Name;
         } else if (!string.IsNullOrEmpty(d.Name)) {
             objectName = d.Name;
@@ -835,8 +839,6 @@ public static partial class DiagnosticsStreams
         }
         // A missing exception becomes an empty string rather than null, so the exception columns
         // always hold strings even when ParseError is set without a recorded exception.
-        // The index node records only that parsing failed (ParseError), not the parser's exception.
-        Exception parseException = null;
         string exceptionType = parseException is null ? "" : parseException.GetType().FullName;
         string exceptionMessage = parseException is null ? "" : parseException.Message;
         ParseFailureRecord record = new ParseFailureRecord(objectKey, oref.TypeName, idOpt(oref), objectName, exceptionType, exceptionMessage);

@@ -105,27 +105,27 @@ public static partial class ObjectStreams
                     // a kind, they follow the node's own sequence. Reordering these loops changes
                     // the order of the emitted stream, even though the stream's key stays the
                     // same.
-                    yield return cwy(key, "Property", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((IDeclarationIndexNode<Unit>)p).Identifier));
+                    yield return cwy(key, "Property", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
                 }
                 foreach (ObjectIndexNode.TriggerIndexNode<Unit> p in node.Triggers)
                 {
-                    yield return cwy(key, "Trigger", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((IDeclarationIndexNode<Unit>)p).Identifier));
+                    yield return cwy(key, "Trigger", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
                 }
                 foreach (ObjectIndexNode.FieldIndexNode<Unit> p in node.Fields)
                 {
-                    yield return cwy(key, "Field", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((IDeclarationIndexNode<Unit>)p).Identifier));
+                    yield return cwy(key, "Field", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
                 }
                 foreach (ObjectIndexNode.KeyIndexNode<Unit> p in node.Keys)
                 {
-                    yield return cwy(key, "Key", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((IDeclarationIndexNode<Unit>)p).Identifier));
+                    yield return cwy(key, "Key", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
                 }
                 foreach (ObjectIndexNode.VariableIndexNode<Unit> p in node.Variables)
                 {
-                    yield return cwy(key, "Variable", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((IDeclarationIndexNode<Unit>)p).Identifier));
+                    yield return cwy(key, "Variable", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
                 }
                 foreach (ObjectIndexNode.ProcedureIndexNode<Unit> p in node.Procedures)
                 {
-                    yield return cwy(key, "Procedure", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((IDeclarationIndexNode<Unit>)p).Identifier));
+                    yield return cwy(key, "Procedure", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
                 }
                 foreach (ObjectIndexNode.EventIndexNode<Unit> p in node.Events)
                 {
@@ -140,11 +140,11 @@ public static partial class ObjectStreams
                 // therefore need not match the number of rows for that object in objectMembers.
                 foreach (ObjectIndexNode.FormControlIndexNode<Unit> p in node.FormControls)
                 {
-                    yield return cwy(key, "FormControl", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((IDeclarationIndexNode<Unit>)p).Identifier));
+                    yield return cwy(key, "FormControl", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
                 }
                 foreach (ObjectIndexNode.PageControlIndexNode<Unit> p in node.PageControls)
                 {
-                    yield return cwy(key, "PageControl", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((IDeclarationIndexNode<Unit>)p).Identifier));
+                    yield return cwy(key, "PageControl", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
                 }
             }
         }
