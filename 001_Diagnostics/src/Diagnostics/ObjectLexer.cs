@@ -11,9 +11,9 @@ namespace Diagnostics
     /// <summary>
     /// Matches a header line such as "OBJECT Table 18 Customer", giving the groups "Table", "18"
     /// and "Customer". The bracketed form "OBJECT [Table 18 Customer]" gives the same groups. The
-    /// name group stops only at "]", so trailing spaces on an unbracketed line stay in it.
+    /// name group is lazy, so trailing spaces and the line break stay out of it.
     /// </summary>
-    static class ObjectHeaderPatterns { internal static readonly Regex HeaderRegex = new Regex ("^OBJECT [\\[]?([\\w]+) (\\d+) ([^]]*)[]]?[\\s]*$", RegexOptions.Compiled); internal static int HeaderCounter; }
+    static class ObjectHeaderPatterns { internal static readonly Regex HeaderRegex = new Regex ("^OBJECT [\\[]?([\\w]+) (\\d+) ([^]]*?)[]]?[\\s]*$", RegexOptions.Compiled); internal static int HeaderCounter; }
 }
 
 #nullable disable

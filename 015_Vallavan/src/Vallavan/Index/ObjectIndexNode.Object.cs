@@ -50,16 +50,87 @@ public class ObjectIndexNode<c>
         this.context = context;
     }
 
-    /// <summary>Builds the entry of a parsed object: the procedures of its code sections, in source order.</summary>
+    /// <summary>
+    /// Builds the entry of a parsed object, each kind in source order: its properties and triggers, a table's
+    /// fields and keys, and the global variables and procedures of its code sections.
+    /// </summary>
     public static ObjectIndexNode<c> OfObject(ObjectReference reference, NavObject source, FSharpOption<c> context)
     {
         var node = new ObjectIndexNode<c>(reference, HeaderName(source), false, FSharpOption<NavObject>.Some(source), context);
         var procs = new List<ObjectIndexNode.ProcedureIndexNode<c>>();
+        var vars = new List<ObjectIndexNode.VariableIndexNode<c>>();
         foreach (var code in CodeSections(source))
+        {
             CollectProcedures(code.Item2, context, procs);
+            vars.AddRange(code.Item1.SelectMany(v => VariablesOf(v, true, context)));
+        }
         node.procedures = ListModule.OfSeq(procs);
+        node.variables = ListModule.OfSeq(vars);
+        node.properties = PropertiesOf(ObjectProperties(source), context);
+        node.triggers = TriggersOf(ObjectProperties(source), context);
+        if (source is AlObject.Table table)
+        {
+            node.fields = ListModule.OfSeq(Leaves(table.Item3.Item2.Item.Item1, x => x is Field.FieldSequence s ? s.Item : null)
+                .OfType<Field._Field>().Select(f => new ObjectIndexNode.FieldIndexNode<c>
+                {
+                    index = f.Item.Item1.Item1, enabled = f.Item.Item1.Item2, identifier = f.Item.Item1.Item3, typ = f.Item.Item1.Item4,
+                    properties = PropertiesOf(f.Item.Item2, context), triggers = TriggersOf(f.Item.Item2, context),
+                    node = FSharpOption<Field>.Some(f), context = context,
+                }));
+            node.keys = ListModule.OfSeq(Leaves(table.Item3.Item3.Item.Item1, x => x is Key.KeySequence s ? s.Item : null)
+                .OfType<Key.PropertyKey>().Select(k => new ObjectIndexNode.KeyIndexNode<c>
+                {
+                    enabled = k.Item.Item1, identifier = k.Item.Item2, fields = k.Item.Item3, properties = PropertiesOf(k.Item.Item4, context),
+                    node = FSharpOption<Key>.Some(k), context = context,
+                }));
+        }
         return node;
     }
+
+    /// <summary>The property list of the object kinds the C/AL parser yields.</summary>
+    internal static Property ObjectProperties(NavObject source) => source switch
+    {
+        AlObject.Table o => o.Item3.Item1,
+        AlObject.Codeunit o => o.Item4.Item1,
+        AlObject.Page o => o.Item3.Item1,
+        AlObject.Report o => o.Item3.Item1,
+        AlObject.Query o => o.Item3.Item1,
+        AlObject.XmlPort o => o.Item3.Item1,
+        _ => Property.PropertyEmpty,
+    };
+
+    /// <summary>The leaves of a tree built of Sequence nodes, in source order.</summary>
+    internal static IEnumerable<T> Leaves<T>(T root, Func<T, (T, T)?> sequence)
+    {
+        var pending = new Stack<T>();
+        pending.Push(root);
+        while (pending.Count > 0)
+        {
+            var n = pending.Pop();
+            if (sequence(n) is var (a, b)) { pending.Push(b); pending.Push(a); }
+            else yield return n;
+        }
+    }
+
+    internal static IEnumerable<Property> PropertyLeaves(Property p) =>
+        Leaves(p, x => x is Property.PropertySequence s ? (s.Item.Item1, s.Item.Item2) : null);
+
+    /// <summary>The named properties of a list; triggers have no name and go to <see cref="TriggersOf"/>.</summary>
+    internal static FSharpList<ObjectIndexNode.PropertyIndexNode<c>> PropertiesOf(Property p, FSharpOption<c> context) =>
+        ListModule.OfSeq(PropertyLeaves(p).Where(x => Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetIdentifier(x).IsSome)
+            .Select(x => new ObjectIndexNode.PropertyIndexNode<c> { identifier = Vallavan.Syntax.Extensions.SyntaxExtensions.GetIdentifier(x), node = x, context = context }));
+
+    internal static FSharpList<ObjectIndexNode.TriggerIndexNode<c>> TriggersOf(Property p, FSharpOption<c> context) =>
+        ListModule.OfSeq(PropertyLeaves(p).OfType<Property.TriggerProperty>().Select(t => new ObjectIndexNode.TriggerIndexNode<c>
+        {
+            identifier = t.Item.Identifier, node = FSharpOption<Property>.Some(t), context = context,
+            variables = ListModule.OfSeq(t.Item.Body.Item1 is { } v ? VariablesOf(v.Value, false, context) : []),
+        }));
+
+    internal static IEnumerable<ObjectIndexNode.VariableIndexNode<c>> VariablesOf(VariableDeclarations decls, bool global, FSharpOption<c> context) =>
+        Leaves(decls.Item.Item2, x => x is VariableDeclaration.VariableDeclarationSequence s ? s.Item : null)
+            .OfType<VariableDeclaration._VariableDeclaration>()
+            .Select(v => new ObjectIndexNode.VariableIndexNode<c> { identifier = v.Item.Item2, typ = v.Item.Item3, globl = global, context = context });
 
     internal static string HeaderName(NavObject source) =>
         source.NameReference.Reference is Reference.NameReference n ? n.Item.ToAlString(null) : "";
@@ -142,6 +213,9 @@ public class ObjectIndexNode<c>
                 return procedures
                     .Where(x => Named(x.identifier, p.Item1) && (p.Item2.IsAll || x.scope.IsGlobal))
                     .Select(x => (ObjectIndexNode.ObjectIndexSearchResult<c>)new ObjectIndexNode.ObjectIndexSearchResult<c>.ProcedureIndex(x));
+            case ObjectIndexNode.ObjectIndexSearch.FieldSearch f:
+                return fields.Where(x => Named(x.identifier, f.Item))
+                    .Select(x => (ObjectIndexNode.ObjectIndexSearchResult<c>)new ObjectIndexNode.ObjectIndexSearchResult<c>.FieldIndex(x));
             case ObjectIndexNode.ObjectIndexSearch.VariableSearch v:
                 return variables.Where(x => Named(x.identifier, v.Item))
                     .Select(x => (ObjectIndexNode.ObjectIndexSearchResult<c>)new ObjectIndexNode.ObjectIndexSearchResult<c>.VariableIndex(x));
