@@ -174,7 +174,7 @@ namespace Vallavan.PrismCmd
 
             Common.configureLogger(logFile, logLevel);
             ILogger logger = Serilog.Log.Logger;
-            if (validationConfig.InputEnabled)
+            if (!ReferenceEquals(validationConfig, McpSchemaValidationConfigModule.Default))
                 Console.Error.WriteLine("--validate-tool-schema applies to the stdio transport only; the HTTP server uses its default validation.");
             var workspaceProvider = buildWorkspaceLifecycle(resolved.ResultValue, loadSettings, logger, cancellationToken);
             var url = $"http://localhost:{port}";

@@ -105,8 +105,24 @@ public static partial class McpHost
         b = b.WithRequestFilters(f => McpExceptionFilter.CallToolFilterRegistration.Invoke(f));
         b = McpTelemetryFilters.apply(session, b);
         b = b.WithRequestFilters(f => f.AddCallToolFilter(licenseGate(lp)));
+        b = b.WithRequestFilters(f => f.AddCallToolFilter(holdForWorkspace));
         return McpSchemaValidation.apply(validationConfig, b);
     }
+
+    /// <summary>
+    /// While the first load of the workspace runs, a tool call waits for its snapshot up to the
+    /// hold budget (McpHold), as the server's banner tells; then the tool answers as it finds it.
+    /// </summary>
+    internal static McpRequestHandler<CallToolRequestParams, CallToolResult> holdForWorkspace(McpRequestHandler<CallToolRequestParams, CallToolResult> next) =>
+        async (ctx, ct) =>
+        {
+            var provider = ctx.Services?.GetService<IMcpWorkspaceProvider>();
+            var hold = McpHold.Of(ctx.Services);
+            var waited = System.Diagnostics.Stopwatch.StartNew();
+            while (provider != null && provider.TrySnapshot == null && provider.Availability.IsLoading && waited.Elapsed < hold.Budget)
+                await Task.Delay(hold.PollInterval, ct);
+            return await next(ctx, ct);
+        };
 
     /// <summary>
     /// Refuses a call to a gated tool whose licence feature the provider reports disabled; the
@@ -133,7 +149,10 @@ public static partial class McpHost
         foreach (McpServerTool tool in options.ToolCollection)
         {
             Tool protocolTool = tool.ProtocolTool;
-            protocolTool.InputSchema = McpSchemaPipeline.TransformSchemaFor(null, protocolTool.InputSchema);
+            FSharpOption<Type> requestType = McpMetadata.tryGetSignature(protocolTool.Name)?.Value.Item1;
+            protocolTool.InputSchema = requestType == null
+                ? McpSchemaPipeline.TransformSchemaFor(null, protocolTool.InputSchema)
+                : McpSchemaTransform.transformInputWithType(requestType.Value, protocolTool.InputSchema);
             if (protocolTool.OutputSchema is JsonElement output)
                 protocolTool.OutputSchema = McpSchemaPipeline.TransformSchemaFor(McpMetadata.tryGetSignature(protocolTool.Name), output);
         }

@@ -28,18 +28,18 @@ public static partial class McpHost
     /// </summary>
     internal static IMcpServerBuilder addTools(IMcpServerBuilder b) =>
         McpRegistry.GatedGroups.Aggregate(
-            b.WithTools(McpRegistry.FreeToolTypes, toolSerializerOptions),
+            b.WithTools((System.Collections.Generic.IEnumerable<Type>)McpRegistry.FreeToolTypes, toolSerializerOptions),
             (cur, g) => g.toolTypes.IsEmpty ? cur
-                        : cur.WithTools(g.toolTypes, toolSerializerOptions));
+                        : cur.WithTools((System.Collections.Generic.IEnumerable<Type>)g.toolTypes, toolSerializerOptions));
 
     /// <summary>
     /// Registers the free resources and then every gated resource group that is not empty.
     /// </summary>
     internal static IMcpServerBuilder addResources(IMcpServerBuilder b) =>
         McpRegistry.GatedGroups.Aggregate(
-            b.WithResources(McpRegistry.FreeResourceTypes),
+            b.WithResources((System.Collections.Generic.IEnumerable<Type>)McpRegistry.FreeResourceTypes),
             (cur, g) => g.resourceTypes.IsEmpty ? cur
-                        : cur.WithResources(g.resourceTypes));
+                        : cur.WithResources((System.Collections.Generic.IEnumerable<Type>)g.resourceTypes));
 
     /// <summary>
     /// Builds a host that serves the MCP protocol over stdio.

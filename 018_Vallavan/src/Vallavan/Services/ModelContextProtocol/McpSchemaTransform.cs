@@ -564,6 +564,9 @@ public static partial class McpSchemaTransform
                 // added only when the key is absent or null.
                 if (getProp(nOut, "additionalProperties") is null)
                     nOut["additionalProperties"] = JsonValue.Create(false);
+                // An optional arguments object (an F# option) may be left out of the call.
+                if (isOption(clrType) || isVOption(clrType))
+                    nOut.Remove("required");
             }
             else transformNode(FSharpValueOption<global::System.Type>.NewValueSome(clrType), node);
         }
@@ -606,15 +609,28 @@ public static partial class McpSchemaTransform
     // Record metadata factories and predicates
     // -------------------------------------------------------------------
 
+    /// An F# record, a C# record (it has the compiler's clone method) or a class in the compiled shape of an
+    /// F# record (structural equality).
+    internal static bool isRecordType(global::System.Type t) =>
+        FSharpType.IsRecord(t, FSharpOption<BindingFlags>.Some(BindingFlags.Public | BindingFlags.NonPublic))
+        || t.GetMethod("<Clone>$", BindingFlags.Public | BindingFlags.Instance) != null
+        || (t.IsClass && typeof(System.Collections.IStructuralEquatable).IsAssignableFrom(t) && !t.IsArray && !t.IsGenericType);
+
+    /// The fields of a record: an F# record's in declaration order, any other record's public instance properties.
+    internal static PropertyInfo[] recordFields(global::System.Type t) =>
+        FSharpType.IsRecord(t, FSharpOption<BindingFlags>.Some(BindingFlags.Public | BindingFlags.NonPublic))
+            ? FSharpType.GetRecordFields(t, FSharpOption<BindingFlags>.Some(BindingFlags.Public | BindingFlags.NonPublic))
+            : t.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.GetIndexParameters().Length == 0 && p.Name != "EqualityContract").ToArray();
+
     /// Record type → (json-wire name → field type); empty for non-records.
     internal static class RecordFieldTypeMapFactory
     {
         internal static FSharpMap<string, global::System.Type> Invoke(global::System.Type t)
         {
             var flags = FSharpOption<BindingFlags>.Some(BindingFlags.Public | BindingFlags.NonPublic);
-            if (!FSharpType.IsRecord(t, flags)) return MapModule.Empty<string, global::System.Type>();
+            if (!isRecordType(t)) return MapModule.Empty<string, global::System.Type>();
             return MapModule.OfArray(Array.ConvertAll(
-                FSharpType.GetRecordFields(t, flags),
+                recordFields(t),
                 p => Tuple.Create(p.GetCustomAttribute<JsonPropertyNameAttribute>()?.Name ?? p.Name, p.PropertyType)));
         }
     }
@@ -625,9 +641,9 @@ public static partial class McpSchemaTransform
         internal static FSharpMap<string, PropertyInfo> Invoke(global::System.Type t)
         {
             var flags = FSharpOption<BindingFlags>.Some(BindingFlags.Public | BindingFlags.NonPublic);
-            if (!FSharpType.IsRecord(t, flags)) return MapModule.Empty<string, PropertyInfo>();
+            if (!isRecordType(t)) return MapModule.Empty<string, PropertyInfo>();
             return MapModule.OfArray(Array.ConvertAll(
-                FSharpType.GetRecordFields(t, flags),
+                recordFields(t),
                 p => Tuple.Create(p.GetCustomAttribute<JsonPropertyNameAttribute>()?.Name ?? p.Name, p)));
         }
     }
@@ -747,8 +763,7 @@ public static partial class McpSchemaTransform
             // Record fields decide by their CLR type. A name with no matching field falls back to
             // the schema's null check. props[name] is null for an absent name, and then
             // isOptionalBySchema returns false.
-            if (clrType.IsSome
-                && FSharpType.IsRecord(unwrapNullable(clrType.Item), FSharpOption<BindingFlags>.Some(BindingFlags.Public | BindingFlags.NonPublic)))
+            if (clrType.IsSome && isRecordType(unwrapNullable(clrType.Item)))
             {
                 var fieldType = MapModule.TryFind(name, recordFieldMap);
                 var optional = fieldType is not null
