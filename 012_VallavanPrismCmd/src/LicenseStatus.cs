@@ -456,8 +456,7 @@ public static class LicenseStatus
             {
                 string errorValue = fSharpResult.ErrorValue;
                 Console.Error.WriteLine(errorValue);
-                // Any failure to read a key exits with -1. This code is not one of the
-                // PrismCmdExit values named here.
+                // Any failure to read a key exits with -1 (PrismCmdExit.GenericError).
                 num = -1;
             }
             else

@@ -5,6 +5,7 @@ using Xunit;
 
 namespace Vallavan.Tests;
 
+[Collection("Console")]
 public class LicenseTests
 {
     [Fact]

@@ -17,7 +17,8 @@ namespace Vallavan.License
 
         internal string ValidationKey = "YOUR_CRYPTOLICENSING_VALIDATION_KEY";
 
-        internal string licenseFile = ApplicationData.special_application_file_location.licenses.licenseFile("Prism.xml");
+        /// <summary>Taken from the user's data folder at each use, so it follows a changed profile folder.</summary>
+        internal string licenseFile => ApplicationData.special_application_file_location.licenses.licenseFile("Prism.xml");
 
         internal Encoding licenseFileEncoding = Encoding.UTF8;
 
