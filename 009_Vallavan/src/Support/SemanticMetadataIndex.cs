@@ -16,6 +16,11 @@ namespace Support
         internal static readonly IndexedSemanticMetadata<EdgeLabel> EdgeLabelIndex = SemanticLiteralEnumeration.Index<EdgeLabel>();
         internal static readonly IndexedSemanticMetadata<EdgePropertyName> EdgePropertyNameIndex = SemanticLiteralEnumeration.Index<EdgePropertyName>();
         /// <summary>
+        /// Callers share this plain array, so writing to an element changes it for everyone. It stands
+        /// before SemanticEdgeLabels, whose initializer reads it.
+        /// </summary>
+        internal static readonly EdgeLabel[] AllEdgeLabels = Enum.GetValues<EdgeLabel>();
+        /// <summary>
         /// Seq filtering is lazy, so CreateRange enumerates it here, once, and later readers never
         /// run the filter again.
         /// </summary>
@@ -26,10 +31,6 @@ namespace Support
                     SemanticMeta.AllEdgeLabels
                 )
             );
-        /// <summary>
-        /// Callers share this plain array, so writing to an element changes it for everyone.
-        /// </summary>
-        internal static readonly EdgeLabel[] AllEdgeLabels = Enum.GetValues<EdgeLabel>();
         internal static int Counter = 0;
     }
 }

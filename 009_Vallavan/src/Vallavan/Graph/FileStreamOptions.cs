@@ -42,6 +42,8 @@ namespace Support
 
 			var fileStreamOptions = new FileStreamOptions();
 			fileStreamOptions.Access = FileAccess.ReadWrite;
+			// Each output file is written anew.
+			fileStreamOptions.Mode = FileMode.Create;
 			// Other readers may open the file while it is being written. Other writers may not.
 			fileStreamOptions.Share = FileShare.Read;
 			fileStreamOptions.Options = FileOptions.Asynchronous;

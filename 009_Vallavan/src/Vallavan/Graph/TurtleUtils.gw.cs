@@ -42,6 +42,9 @@ namespace Vallavan.Graph
 				var streamUnderlying = new FileStream(path, streamOptions);
 				// Registered before returning, so the caller does not dispose it alone.
 				streams.Add(streamUnderlying);
+				// Every file is a Turtle document of its own, so each declares the prefixes.
+				using (var prefixes = new StreamWriter(streamUnderlying, leaveOpen: true))
+					RdfNamespaces.WriteAllTurtlePrefixes(prefixes);
 
 				return streamUnderlying;
 			}

@@ -47,6 +47,14 @@ public sealed partial class TurtleWriterPoolPolicy :
         return true;
     }
 
+    public TurtleWriterPoolPolicy(FSharpOption<SuperEdgeMaterialization> superEdgeMaterialization, NodeIdGenerator nodeIds, FSharpOption<ILogger> logger, FSharpFunc<int, Stream> createStream, FSharpOption<CodeGraphCounter> counter) {
+        this.superEdgeMaterialization = superEdgeMaterialization;
+        this.nodeIds = nodeIds;
+        this.logger = logger;
+        this.createStream = createStream;
+        this.counter = counter;
+    }
+
     internal FSharpOption<SuperEdgeMaterialization> superEdgeMaterialization;
     internal NodeIdGenerator nodeIds;
     internal FSharpOption<ILogger> logger;

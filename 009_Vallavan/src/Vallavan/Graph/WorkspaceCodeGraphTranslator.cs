@@ -16,7 +16,7 @@ namespace Vallavan.Graph;
 /// load block feeding a translate block.
 /// </summary>
 [Serializable]
-public sealed class WorkspaceCodeGraphTranslator
+public sealed partial class WorkspaceCodeGraphTranslator
 {
     internal WorkspaceCodeGraphTranslatorOptions options;
     internal WorkspaceCodeGraphTranslatorPhase phase;
