@@ -85,7 +85,7 @@ public partial class App : Application, ITelemetryHost {
             WindowHelp.setup(windowService, Log.Logger);
             // The progress window closes on the main window's first render. The finally below also
             // completes it on failure, so Complete can run twice.
-            windowService.GetWindow(PrismWindowKind.Main).ContentRendered += (_, _) => startupWindow.Complete();
+            windowService.GetWindow(WindowKind.MainWindow).ContentRendered += (_, _) => startupWindow.Complete();
 
             // Slice(1) drops index 0, which holds the executable path rather than a user argument.
             var args = new ReadOnlyMemory<string>(Environment.GetCommandLineArgs()).Slice(1);

@@ -11,7 +11,7 @@ namespace IxdaRio {
     using Vallavan.Syntax.Extensions;
     using Vallavan.Index;
     using Vallavan.Semantics;
-    using Vallavan.Semantics.SemanticAnalysis;
+    using static Vallavan.Semantics.SemanticAnalysis;
     using Vallavan.Folder;
     using AttributeFilters;
 

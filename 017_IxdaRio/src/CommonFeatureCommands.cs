@@ -18,7 +18,7 @@ namespace IxdaRio
         /// Enables the command only when the reference resolves to exactly one compilation unit and
         /// exactly one object node, and that unit's file path begins with "workspace".
         /// </summary>
-        static FSharpFunc<a, CommandArgumentStatus> checkCodeLensFunc<a>(IAppWorkspace context, Workspace.QualifiedObjectReference objRef) => FSharpFunc<a, CommandArgumentStatus>.FromConverter(_arg1 =>
+        static FSharpFunc<a, CommandArgumentStatus> checkCodeLensFunc<a>(IAppWorkspace context, Vallavan.Workspace.QualifiedObjectReference objRef) => FSharpFunc<a, CommandArgumentStatus>.FromConverter(_arg1 =>
         {
             var cu = context.SymbolIndex.TryExactlyOneCompilationUnit(objRef);
             if (cu == null)
@@ -33,7 +33,7 @@ namespace IxdaRio
             }
             // The first-name match uses the file provider's own path comparison, so its case rules
             // apply.
-            var inWorkspace = cu2.Filestamp.Path.HasFirstName("workspace", ((Workspace.IWorkspaceFileScope)context.Workspace).FileProvider.Comparison);
+            var inWorkspace = cu2.Filestamp.Path.HasFirstName("workspace", ((Vallavan.Workspace.IWorkspaceFileScope)context.Workspace).FileProvider.Comparison);
             if (!inWorkspace)
             {
                 return CommandArgumentStatus.NewConditionFailure("Outside workspace");
@@ -45,11 +45,11 @@ namespace IxdaRio
         /// Assumes the status check passed; if the unit no longer resolves, reading Value fails
         /// here.
         /// </summary>
-        private static FSharpFunc<a, Microsoft.FSharp.Core.Unit> GotoLineInVSCodeCommand<a>(SourceLocation sourceLocation, IAppWorkspace context, Workspace.QualifiedObjectReference objRef) => FSharpFunc<a, Microsoft.FSharp.Core.Unit>.FromConverter(_arg2 =>
+        private static FSharpFunc<a, Microsoft.FSharp.Core.Unit> GotoLineInVSCodeCommand<a>(SourceLocation sourceLocation, IAppWorkspace context, Vallavan.Workspace.QualifiedObjectReference objRef) => FSharpFunc<a, Microsoft.FSharp.Core.Unit>.FromConverter(_arg2 =>
         {
             var objInfos =
                 context.SymbolIndex.TryExactlyOneCompilationUnit(objRef).Value.ALObjects;
-            var result = SeqModule.TryFind<Workspace.AlObjectInfo>(FSharpFunc<Workspace.AlObjectInfo, bool>.FromConverter(ni =>
+            var result = SeqModule.TryFind<Vallavan.Workspace.AlObjectInfo>(FSharpFunc<Vallavan.Workspace.AlObjectInfo, bool>.FromConverter(ni =>
             {
                 var areEquivalent = context.SymbolIndex.AreEquivalent(ni.NameReference, objRef.Object);
                 return areEquivalent;

@@ -308,6 +308,13 @@ namespace IxdaRio
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
     public class XamlLoaderException : System.Exception
     {
+        public XamlLoaderException(Uri resource, string localPath, Exception innerException)
+            : base("Could not load " + localPath, innerException)
+        {
+            this.resource = resource;
+            this.localPath = localPath;
+        }
+
         internal Uri resource;
         
         public Uri Resource => resource;

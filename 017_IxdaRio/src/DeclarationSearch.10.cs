@@ -6,7 +6,7 @@ namespace IxdaRio;
 
 public static partial class DeclarationSearch
 {
-  internal sealed partial class bfy : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Syntax.Positioning,global::Vallavan.Folder.Combiners.Folded<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.Identifier>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Combiners.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Syntax.Identifier,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed partial class bfy : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Syntax.Positioning,global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.Identifier>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Syntax.Identifier,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     /// <summary>
     /// Shared stateless instance: the class holds no fields, so one copy serves every fold that
@@ -45,14 +45,14 @@ public static partial class DeclarationSearch
   /// Joins the links of two view changes in tree order, first then second.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bga : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class bga : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     internal bga()
     {
     }
 
-    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> view1acc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> view2acc)
+    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> view1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> view2acc)
     {
       // Append is lazy: neither accumulator is enumerated here, so a fault inside either one
       // surfaces only when the merged sequence is read.
@@ -65,14 +65,14 @@ public static partial class DeclarationSearch
   /// Passes a single view change's links straight through, adding nothing for the wrapping node.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgb : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class bgb : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     internal bgb()
     {
     }
 
-    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> viewacc)
+    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> viewacc)
     {
       return viewacc.Result;
     }
@@ -83,14 +83,14 @@ public static partial class DeclarationSearch
   /// Data item list node: the position array is ignored and only the inner links are returned.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgc : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class bgc : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     internal bgc()
     {
     }
 
-    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> dsiacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> dsiacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
     {
       return dsiacc.Result;
     }
@@ -121,14 +121,14 @@ public static partial class DeclarationSearch
   /// Joins the links of two data item groups; order follows the tree, earlier group first.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bge : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class bge : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     internal bge()
     {
     }
 
-    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> dsi1acc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> dsi2acc)
+    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> dsi1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> dsi2acc)
     {
       // With long lists this builds a chain of nested appends, so enumeration cost grows with the
       // depth of the chain rather than being flattened here.
@@ -138,7 +138,7 @@ public static partial class DeclarationSearch
     internal static readonly DeclarationSearch.bge gnl = new DeclarationSearch.bge();
   }
   [global::System.Serializable]
-  internal sealed class bgf : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Syntax.Identifier,global::Vallavan.Syntax.ObjectReference,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>>
+  internal sealed class bgf : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Syntax.Identifier,global::Vallavan.Syntax.ObjectReference,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     internal bgf()
@@ -150,7 +150,7 @@ public static partial class DeclarationSearch
     /// by the resulting closure, so they add no links of their own.
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public override global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eltacc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc)
+    public override global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eltacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc)
     {
       // Splitting the call here means the position array is applied in a second step; the captured
       // accumulators are read only when that step runs.
@@ -171,11 +171,11 @@ public static partial class DeclarationSearch
     public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
     public global::Vallavan.Syntax.Identifier id;
     public global::Vallavan.Syntax.ObjectReference tref;
-    public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eltacc;
-    public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc;
+    public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eltacc;
+    public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc;
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgg(global::IxdaRio.DeclarationSearch.bgf outer, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eltacc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc)
+    internal bgg(global::IxdaRio.DeclarationSearch.bgf outer, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eltacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc)
     {
       this.outer = outer;
       this.ctx = ctx;
@@ -220,14 +220,14 @@ public static partial class DeclarationSearch
   /// Joins the links of two column groups, first group's links first.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgi : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportColumns,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportColumns,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class bgi : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportColumns,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportColumns,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     internal bgi()
     {
     }
 
-    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportColumns,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> dsi1acc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportColumns,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> dsi2acc)
+    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportColumns,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> dsi1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportColumns,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> dsi2acc)
     {
       return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.SemanticAnalysis.Link>(dsi1acc.Result, dsi2acc.Result);
     }
@@ -235,7 +235,7 @@ public static partial class DeclarationSearch
     internal static readonly DeclarationSearch.bgi gno = new DeclarationSearch.bgi();
   }
   [global::System.Serializable]
-  internal sealed class bgj : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Syntax.Identifier,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Syntax.Position,global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>>
+  internal sealed class bgj : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Syntax.Identifier,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Syntax.Position,global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     internal bgj()
@@ -247,7 +247,7 @@ public static partial class DeclarationSearch
     /// and the column identifier is dropped.
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public override global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eacc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc, global::Vallavan.Syntax.Position epos)
+    public override global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc, global::Vallavan.Syntax.Position epos)
     {
       // Returns a one-argument closure so the fold can apply the position array separately.
       return new DeclarationSearch.bgk(this, ctx, id, eacc, pacc, epos);
@@ -266,12 +266,12 @@ public static partial class DeclarationSearch
     public global::IxdaRio.DeclarationSearch.bgj outer;
     public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
     public global::Vallavan.Syntax.Identifier id;
-    public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eacc;
-    public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc;
+    public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eacc;
+    public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc;
     public global::Vallavan.Syntax.Position epos;
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgk(global::IxdaRio.DeclarationSearch.bgj outer, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eacc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc, global::Vallavan.Syntax.Position epos)
+    internal bgk(global::IxdaRio.DeclarationSearch.bgj outer, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc, global::Vallavan.Syntax.Position epos)
     {
       this.outer = outer;
       this.ctx = ctx;
@@ -312,14 +312,14 @@ public static partial class DeclarationSearch
   /// Joins two data item element accumulators, keeping their order.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgm : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class bgm : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     internal bgm()
     {
     }
 
-    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> di1acc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> di2acc)
+    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> di1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> di2acc)
     {
       return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.SemanticAnalysis.Link>(di1acc.Result, di2acc.Result);
     }
@@ -330,14 +330,14 @@ public static partial class DeclarationSearch
   /// A report element wrapper adds no links of its own and passes the inner result through.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgn : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class bgn : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     internal bgn()
     {
     }
 
-    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> reacc)
+    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> reacc)
     {
       return reacc.Result;
     }
@@ -348,14 +348,14 @@ public static partial class DeclarationSearch
   /// A report layout wrapper passes the inner layout links through unchanged.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgo : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class bgo : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     internal bgo()
     {
     }
 
-    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> rlacc)
+    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> rlacc)
     {
       return rlacc.Result;
     }
@@ -386,14 +386,14 @@ public static partial class DeclarationSearch
   /// Joins the links of two layout parts, first part's links first.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgq : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class bgq : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     internal bgq()
     {
     }
 
-    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> rl1acc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> rl2acc)
+    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> rl1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> rl2acc)
     {
       return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.SemanticAnalysis.Link>(rl1acc.Result, rl2acc.Result);
     }
@@ -405,14 +405,14 @@ public static partial class DeclarationSearch
   /// returned.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgr : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Syntax.Identifier,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class bgr : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Syntax.Identifier,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     internal bgr()
     {
     }
 
-    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier lid, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc)
+    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier lid, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc)
     {
       return pacc.Result;
     }
@@ -423,14 +423,14 @@ public static partial class DeclarationSearch
   /// Label list node: the position array is ignored and only the label links pass through.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgs : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportLabel,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class bgs : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLabel,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     internal bgs()
     {
     }
 
-    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ReportLabel,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> rlacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+    public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLabel,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> rlacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
     {
       return rlacc.Result;
     }

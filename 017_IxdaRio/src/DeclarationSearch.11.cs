@@ -9,7 +9,7 @@ using Vallavan.Folder;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
 
-using static Vallavan.Folder.Combiners;
+using Vallavan.Folder;
 using static Vallavan.Semantics.SemanticAnalysis;
 
 namespace IxdaRio

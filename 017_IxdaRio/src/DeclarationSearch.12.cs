@@ -15,8 +15,8 @@ namespace IxdaRio
             SemanticAnalysis.NodePath ctx,
             Identifier name,
             ObjectReference table,
-            Combiners.Folded<XmlPortNode, Links> nacc,
-            Combiners.Folded<Property, Links> pacc)
+            Folded<XmlPortNode, Links> nacc,
+            Folded<Property, Links> pacc)
         {
             // Child-node links come before property links. SeqModule.Append is lazy, so nothing is
             // enumerated until the merged links are read.
@@ -26,8 +26,8 @@ namespace IxdaRio
         internal static Links OnTextElement(
             SemanticAnalysis.NodePath ctx,
             Identifier name,
-            Combiners.Folded<XmlPortNode, Links> nacc,
-            Combiners.Folded<Property, Links> pacc)
+            Folded<XmlPortNode, Links> nacc,
+            Folded<Property, Links> pacc)
         {
             return SeqModule.Append(nacc.Result, pacc.Result);
         }
@@ -39,9 +39,9 @@ namespace IxdaRio
         internal static FSharpFunc<Position, Links> OnFieldElement(
             SemanticAnalysis.NodePath ctx,
             Identifier name,
-            Combiners.Folded<Expression, Links> eacc,
-            Combiners.Folded<XmlPortNode, Links> nacc,
-            Combiners.Folded<Property, Links> pacc)
+            Folded<Expression, Links> eacc,
+            Folded<XmlPortNode, Links> nacc,
+            Folded<Property, Links> pacc)
         {
             // Order is expression links, then child-node links, then property links; callers see
             // links in that sequence.
@@ -52,7 +52,7 @@ namespace IxdaRio
         internal static Links OnNamedNode(
             SemanticAnalysis.NodePath ctx,
             Identifier name,
-            Combiners.Folded<Property, Links> pacc)
+            Folded<Property, Links> pacc)
         {
             return pacc.Result;
         }
@@ -60,8 +60,8 @@ namespace IxdaRio
         internal static Links OnFieldAttribute(
             SemanticAnalysis.NodePath ctx,
             Identifier name,
-            Combiners.Folded<Expression, Links> eacc,
-            Combiners.Folded<Property, Links> pacc,
+            Folded<Expression, Links> eacc,
+            Folded<Property, Links> pacc,
             Position epos)
         {
             return SeqModule.Append(eacc.Result, pacc.Result);
@@ -78,8 +78,8 @@ namespace IxdaRio
 
         internal static Links OnEnumValues(
             SemanticAnalysis.NodePath ctx,
-            Combiners.Folded<EnumValue, Links> ev1acc,
-            Combiners.Folded<EnumValue, Links> ev2acc)
+            Folded<EnumValue, Links> ev1acc,
+            Folded<EnumValue, Links> ev2acc)
         {
             // Merges the links of two enum-value folds, first fold before second; an empty side
             // leaves the other unchanged.
@@ -93,7 +93,7 @@ namespace IxdaRio
             SemanticAnalysis.NodePath ctx,
             int id,
             Identifier name,
-            Combiners.Folded<Property, Links> pacc,
+            Folded<Property, Links> pacc,
             ImmutableArray<Position> p)
         {
             return pacc.Result;
@@ -106,8 +106,8 @@ namespace IxdaRio
 
         internal static Links OnAssemblies(
             SemanticAnalysis.NodePath ctx,
-            Combiners.Folded<DotNetAssembly, Links> a1acc,
-            Combiners.Folded<DotNetAssembly, Links> a2acc)
+            Folded<DotNetAssembly, Links> a1acc,
+            Folded<DotNetAssembly, Links> a2acc)
         {
             // Joins two assembly folds in order, first before second.
             return SeqModule.Append(a1acc.Result, a2acc.Result);
@@ -116,8 +116,8 @@ namespace IxdaRio
         internal static Links OnAssembly(
             SemanticAnalysis.NodePath ctx,
             Identifier id,
-            Combiners.Folded<Property, Links> pacc,
-            Combiners.Folded<DotNetTypeDeclaration, Links> tacc,
+            Folded<Property, Links> pacc,
+            Folded<DotNetTypeDeclaration, Links> tacc,
             ImmutableArray<Position> p)
         {
             // Property links of the assembly come before the links of its type declarations.
@@ -131,8 +131,8 @@ namespace IxdaRio
 
         internal static Links OnTypeDeclarations(
             SemanticAnalysis.NodePath ctx,
-            Combiners.Folded<DotNetTypeDeclaration, Links> t1acc,
-            Combiners.Folded<DotNetTypeDeclaration, Links> t2acc)
+            Folded<DotNetTypeDeclaration, Links> t1acc,
+            Folded<DotNetTypeDeclaration, Links> t2acc)
         {
             return SeqModule.Append(t1acc.Result, t2acc.Result);
         }
@@ -146,15 +146,15 @@ namespace IxdaRio
             Identifier id,
             Expression exp,
             FSharpOption<Identifier> alias,
-            Combiners.Folded<Property, Links> pacc)
+            Folded<Property, Links> pacc)
         {
             return FuncConvert.FromFunc<ImmutableArray<Position>, Links>(p => pacc.Result);
         }
 
         internal static Links OnTrigger(
             SemanticAnalysis.NodePath ctx,
-            Combiners.Folded<Property, Links> pacc,
-            Combiners.Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Links> cacc)
+            Folded<Property, Links> pacc,
+            Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Links> cacc)
         {
             // Property links precede the links from the trigger body, its variables, procedure and
             // event declarations.

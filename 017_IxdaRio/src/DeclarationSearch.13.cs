@@ -1,3 +1,4 @@
+using Vallavan.Folder;
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
@@ -28,7 +29,7 @@ namespace IxdaRio
             int id,
             string name,
             FSharpList<ObjectReference> interfaces,
-            Folder.Combiners.Folded<Tuple<Property, CodeBlock>, IEnumerable<Link>> cbacc,
+            Folded<Tuple<Property, CodeBlock>, IEnumerable<Link>> cbacc,
             ImmutableArray<Position> p)
         {
             // The folded code block result already carries the property and code block links, so
@@ -41,8 +42,8 @@ namespace IxdaRio
         /// </summary>
         internal static IEnumerable<Link> PropertyAndProcedurePart(
             NodePath ctx,
-            Folder.Combiners.Folded<Property, IEnumerable<Link>> pacc,
-            Folder.Combiners.Folded<ProcedureDeclaration, IEnumerable<Link>> pdacc)
+            Folded<Property, IEnumerable<Link>> pacc,
+            Folded<ProcedureDeclaration, IEnumerable<Link>> pdacc)
         {
             // Property links always precede procedure links in the returned sequence.
             return pacc.Result.Concat(pdacc.Result);
@@ -58,7 +59,7 @@ namespace IxdaRio
         internal static IEnumerable<Link> InterfacePart(
             NodePath ctx,
             string name,
-            Folder.Combiners.Folded<Tuple<Property, ProcedureDeclaration>, IEnumerable<Link>> ibacc,
+            Folded<Tuple<Property, ProcedureDeclaration>, IEnumerable<Link>> ibacc,
             ImmutableArray<Position> p)
         {
             // The folded interface body already holds the property and procedure links.
@@ -74,11 +75,11 @@ namespace IxdaRio
         /// </summary>
         internal static IEnumerable<Link> ObjectPagePart(
             NodePath ctx,
-            Folder.Combiners.Folded<Property, IEnumerable<Link>> pacc,
-            FSharpOption<Folder.Combiners.Folded<PageLayout, IEnumerable<Link>>> placc,
-            FSharpOption<Folder.Combiners.Folded<PageActions, IEnumerable<Link>>> paacc,
-            FSharpOption<Folder.Combiners.Folded<PageViews, IEnumerable<Link>>> pvacc,
-            Folder.Combiners.Folded<CodeBlock, IEnumerable<Link>> cacc)
+            Folded<Property, IEnumerable<Link>> pacc,
+            FSharpOption<Folded<PageLayout, IEnumerable<Link>>> placc,
+            FSharpOption<Folded<PageActions, IEnumerable<Link>>> paacc,
+            FSharpOption<Folded<PageViews, IEnumerable<Link>>> pvacc,
+            Folded<CodeBlock, IEnumerable<Link>> cacc)
         {
             // Property links come first, then layout, actions and views in that fixed order, then
             // the code block. Callers that list links see them in this order, so reordering these
@@ -108,7 +109,7 @@ namespace IxdaRio
             NodePath ctx,
             int id,
             string name,
-            Folder.Combiners.Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, CodeBlock>, IEnumerable<Link>> pbacc,
+            Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, CodeBlock>, IEnumerable<Link>> pbacc,
             ImmutableArray<Position> p)
         {
             // The folded page body already holds the links gathered by ObjectPagePart.
@@ -124,11 +125,11 @@ namespace IxdaRio
         /// </summary>
         internal static IEnumerable<Link> ObjectPageExtensionPart(
             NodePath ctx,
-            Folder.Combiners.Folded<Property, IEnumerable<Link>> pacc,
-            FSharpOption<Folder.Combiners.Folded<PageExtensionLayout, IEnumerable<Link>>> pelaccOpt,
-            FSharpOption<Folder.Combiners.Folded<PageExtensionActions, IEnumerable<Link>>> peaaccOpt,
-            FSharpOption<Folder.Combiners.Folded<PageExtensionViews, IEnumerable<Link>>> pvaccOpt,
-            Folder.Combiners.Folded<CodeBlock, IEnumerable<Link>> cacc)
+            Folded<Property, IEnumerable<Link>> pacc,
+            FSharpOption<Folded<PageExtensionLayout, IEnumerable<Link>>> pelaccOpt,
+            FSharpOption<Folded<PageExtensionActions, IEnumerable<Link>>> peaaccOpt,
+            FSharpOption<Folded<PageExtensionViews, IEnumerable<Link>>> pvaccOpt,
+            Folded<CodeBlock, IEnumerable<Link>> cacc)
         {
             // Only the code block and property links are returned, code block links first. The
             // optional layout, actions and views accumulators are not read.

@@ -4,7 +4,7 @@ using System.Collections.Immutable;
 using System.Diagnostics;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Vallavan.Folder.Combiners;
+using Vallavan.Folder;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
 

@@ -1,10 +1,11 @@
+using Vallavan.Folder;
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Vallavan.Semantics;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 
 namespace IxdaRio;
@@ -22,7 +23,7 @@ public static partial class DeclarationSearch
         NodePath ctx,
         int id,
         string name,
-        Folder.Combiners.Folded<Tuple<Property,QueryElements,Tuple<FSharpList<VariableDeclarations>,ProcedureDeclaration,EventDeclaration,ImmutableArray<Position>>>,IEnumerable<Link>> qbacc,
+        Folded<Tuple<Property,QueryElements,Tuple<FSharpList<VariableDeclarations>,ProcedureDeclaration,EventDeclaration,ImmutableArray<Position>>>,IEnumerable<Link>> qbacc,
         ImmutableArray<Position> p) {
         return qbacc.Result;
     }
@@ -33,10 +34,10 @@ public static partial class DeclarationSearch
     /// </summary>
     private static IEnumerable<Link> OnXmlPort(
         NodePath ctx,
-        Folder.Combiners.Folded<Property,IEnumerable<Link>> pacc,
-        FSharpOption<Folder.Combiners.Folded<XmlPortSchema,IEnumerable<Link>>> sacc,
-        FSharpOption<Folder.Combiners.Folded<Tuple<Property,FSharpOption<PageLayout>,FSharpOption<PageActions>,Tuple<FSharpList<VariableDeclarations>,ProcedureDeclaration,EventDeclaration,ImmutableArray<Position>>,Identifier,ImmutableArray<Position>>,IEnumerable<Link>>> rpacc,
-        Folder.Combiners.Folded<Tuple<FSharpList<VariableDeclarations>,ProcedureDeclaration,EventDeclaration,ImmutableArray<Position>>,IEnumerable<Link>> cacc) {
+        Folded<Property,IEnumerable<Link>> pacc,
+        FSharpOption<Folded<XmlPortSchema,IEnumerable<Link>>> sacc,
+        FSharpOption<Folded<Tuple<Property,FSharpOption<PageLayout>,FSharpOption<PageActions>,Tuple<FSharpList<VariableDeclarations>,ProcedureDeclaration,EventDeclaration,ImmutableArray<Position>>,Identifier,ImmutableArray<Position>>,IEnumerable<Link>>> rpacc,
+        Folded<Tuple<FSharpList<VariableDeclarations>,ProcedureDeclaration,EventDeclaration,ImmutableArray<Position>>,IEnumerable<Link>> cacc) {
         // FSharpOption None is represented as null, so a missing schema is tested by reference;
         // reading Value on an absent option would throw instead of skipping it.
         IEnumerable<Link> a = sacc != null
@@ -60,16 +61,16 @@ public static partial class DeclarationSearch
         NodePath ctx,
         int id,
         string name,
-        Folder.Combiners.Folded<Tuple<Property,FSharpOption<XmlPortSchema>,FSharpOption<Tuple<Property,FSharpOption<PageLayout>,FSharpOption<PageActions>,Tuple<FSharpList<VariableDeclarations>,ProcedureDeclaration,EventDeclaration,ImmutableArray<Position>>,Identifier,ImmutableArray<Position>>>,Tuple<FSharpList<VariableDeclarations>,ProcedureDeclaration,EventDeclaration,ImmutableArray<Position>>>,IEnumerable<Link>> xbacc,
+        Folded<Tuple<Property,FSharpOption<XmlPortSchema>,FSharpOption<Tuple<Property,FSharpOption<PageLayout>,FSharpOption<PageActions>,Tuple<FSharpList<VariableDeclarations>,ProcedureDeclaration,EventDeclaration,ImmutableArray<Position>>,Identifier,ImmutableArray<Position>>>,Tuple<FSharpList<VariableDeclarations>,ProcedureDeclaration,EventDeclaration,ImmutableArray<Position>>>,IEnumerable<Link>> xbacc,
         ImmutableArray<Position> p) {
         return xbacc.Result;
     }
 
     private static IEnumerable<Link> OnPage(
         NodePath ctx,
-        Folder.Combiners.Folded<Property,IEnumerable<Link>> pacc,
-        Folder.Combiners.Folded<ProcedureDeclaration,IEnumerable<Link>> pdacc,
-        Folder.Combiners.Folded<EventDeclaration,IEnumerable<Link>> edacc) {
+        Folded<Property,IEnumerable<Link>> pacc,
+        Folded<ProcedureDeclaration,IEnumerable<Link>> pdacc,
+        Folded<EventDeclaration,IEnumerable<Link>> edacc) {
         // Properties come before procedures, and event declarations follow both, so search meets
         // links in declaration-kind order.
         IEnumerable<Link> pd = SeqModule.Append(pacc.Result, pdacc.Result);
@@ -79,15 +80,15 @@ public static partial class DeclarationSearch
     private static IEnumerable<Link> OnRequestPage(
         NodePath ctx,
         string name,
-        Folder.Combiners.Folded<Tuple<Property,ProcedureDeclaration,EventDeclaration>,IEnumerable<Link>> bacc,
+        Folded<Tuple<Property,ProcedureDeclaration,EventDeclaration>,IEnumerable<Link>> bacc,
         ImmutableArray<Position> p) {
         return bacc.Result;
     }
 
     private static IEnumerable<Link> OnEnum(
         NodePath ctx,
-        Folder.Combiners.Folded<Property,IEnumerable<Link>> pacc,
-        Folder.Combiners.Folded<EnumValue,IEnumerable<Link>> vacc) {
+        Folded<Property,IEnumerable<Link>> pacc,
+        Folded<EnumValue,IEnumerable<Link>> vacc) {
         // Property links precede enum value links; either sequence may be empty, and Append then
         // yields only the other.
         return SeqModule.Append(pacc.Result, vacc.Result);
@@ -101,7 +102,7 @@ public static partial class DeclarationSearch
         int id,
         string name,
         FSharpList<ObjectReference> interfaces,
-        Folder.Combiners.Folded<Tuple<Property,EnumValue>,IEnumerable<Link>> bacc,
+        Folded<Tuple<Property,EnumValue>,IEnumerable<Link>> bacc,
         ImmutableArray<Position> p) {
         return bacc.Result;
     }
@@ -114,7 +115,7 @@ public static partial class DeclarationSearch
         int id,
         string name,
         ObjectReference oref,
-        Folder.Combiners.Folded<Tuple<Property,EnumValue>,IEnumerable<Link>> bacc,
+        Folded<Tuple<Property,EnumValue>,IEnumerable<Link>> bacc,
         ImmutableArray<Position> p) {
         return bacc.Result;
     }
@@ -122,7 +123,7 @@ public static partial class DeclarationSearch
     private static IEnumerable<Link> OnProfile(
         NodePath ctx,
         string name,
-        Folder.Combiners.Folded<Property,IEnumerable<Link>> pracc,
+        Folded<Property,IEnumerable<Link>> pracc,
         ImmutableArray<Position> p) {
         return pracc.Result;
     }
@@ -131,7 +132,7 @@ public static partial class DeclarationSearch
         NodePath ctx,
         int id,
         string name,
-        Folder.Combiners.Folded<Property,IEnumerable<Link>> pracc,
+        Folded<Property,IEnumerable<Link>> pracc,
         ImmutableArray<Position> p) {
         return pracc.Result;
     }
@@ -141,7 +142,7 @@ public static partial class DeclarationSearch
         int id,
         string name,
         ObjectReference oref,
-        Folder.Combiners.Folded<Property,IEnumerable<Link>> pracc,
+        Folded<Property,IEnumerable<Link>> pracc,
         ImmutableArray<Position> p) {
         return pracc.Result;
     }

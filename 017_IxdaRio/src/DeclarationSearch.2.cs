@@ -4,9 +4,9 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Linq;
 
 using static Microsoft.FSharp.Core.OptimizedClosures;
-using static Vallavan.Folder.Combiners;
+using Vallavan.Folder;
 using static Vallavan.Semantics.SemanticAnalysis;
-using static Vallavan.Syntax;
+using Vallavan.Syntax;
 
 using System;
 using System.Collections.Immutable;

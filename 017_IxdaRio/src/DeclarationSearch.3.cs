@@ -28,7 +28,7 @@ public static partial class DeclarationSearch
     /// Join the links of two parameter declarations.
     /// </summary>
     [Serializable]
-    internal sealed class ParameterCombine : OptimizedClosures.FSharpFunc<SA.NodePath, Combiners.Folded<ParameterDeclaration, IEnumerable<SA.Link>>, Combiners.Folded<ParameterDeclaration, IEnumerable<SA.Link>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
+    internal sealed class ParameterCombine : OptimizedClosures.FSharpFunc<SA.NodePath, Folded<ParameterDeclaration, IEnumerable<SA.Link>>, Folded<ParameterDeclaration, IEnumerable<SA.Link>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
     {
         /// <summary>
         /// A single shared instance is enough because the fold keeps no state.
@@ -39,7 +39,7 @@ public static partial class DeclarationSearch
         {
         }
 
-        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, Combiners.Folded<ParameterDeclaration, IEnumerable<SA.Link>> d1acc, Combiners.Folded<ParameterDeclaration, IEnumerable<SA.Link>> d2acc, ImmutableArray<Position> p)
+        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, Folded<ParameterDeclaration, IEnumerable<SA.Link>> d1acc, Folded<ParameterDeclaration, IEnumerable<SA.Link>> d2acc, ImmutableArray<Position> p)
         {
             // The second declaration's links follow the first's; SeqModule.Append is lazy, so deep
             // chains of combined parameters are enumerated only when read.
@@ -51,7 +51,7 @@ public static partial class DeclarationSearch
     /// Return the links of the parameter's type.
     /// </summary>
     [Serializable]
-    internal sealed class ParameterDeclarationFold : OptimizedClosures.FSharpFunc<SA.NodePath, ParameterEvaluation, Identifier, Combiners.Folded<TypeDefinition, IEnumerable<SA.Link>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
+    internal sealed class ParameterDeclarationFold : OptimizedClosures.FSharpFunc<SA.NodePath, ParameterEvaluation, Identifier, Folded<TypeDefinition, IEnumerable<SA.Link>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
     {
         internal static readonly ParameterDeclarationFold Instance = new ParameterDeclarationFold();
 
@@ -59,7 +59,7 @@ public static partial class DeclarationSearch
         {
         }
 
-        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, ParameterEvaluation pe, Identifier id, Combiners.Folded<TypeDefinition, IEnumerable<SA.Link>> tacc, ImmutableArray<Position> p)
+        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, ParameterEvaluation pe, Identifier id, Folded<TypeDefinition, IEnumerable<SA.Link>> tacc, ImmutableArray<Position> p)
         {
             // The parameter evaluation and identifier add no links; only the type's links are
             // returned.
@@ -71,7 +71,7 @@ public static partial class DeclarationSearch
     /// Join the initial links with those of the variables and the statement of a procedure body.
     /// </summary>
     [Serializable]
-    internal sealed class ProcedureBodyFold : OptimizedClosures.FSharpFunc<SA.NodePath, FSharpOption<Combiners.Folded<VariableDeclarations, IEnumerable<SA.Link>>>, Combiners.Folded<Statement, IEnumerable<SA.Link>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
+    internal sealed class ProcedureBodyFold : OptimizedClosures.FSharpFunc<SA.NodePath, FSharpOption<Folded<VariableDeclarations, IEnumerable<SA.Link>>>, Folded<Statement, IEnumerable<SA.Link>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
     {
         public IEnumerable<SA.Link> initial;
 
@@ -83,7 +83,7 @@ public static partial class DeclarationSearch
             this.initial = initial;
         }
 
-        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, FSharpOption<Combiners.Folded<VariableDeclarations, IEnumerable<SA.Link>>> vacc, Combiners.Folded<Statement, IEnumerable<SA.Link>> sacc, ImmutableArray<Position> p)
+        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, FSharpOption<Folded<VariableDeclarations, IEnumerable<SA.Link>>> vacc, Folded<Statement, IEnumerable<SA.Link>> sacc, ImmutableArray<Position> p)
         {
             // An FSharpOption None is represented as null in .NET, so a null vacc means the body
             // has no variable section and only initial is kept.
@@ -100,7 +100,7 @@ public static partial class DeclarationSearch
     /// Return the links of the return type.
     /// </summary>
     [Serializable]
-    internal sealed class ReturnTypeFold : OptimizedClosures.FSharpFunc<SA.NodePath, FSharpOption<Identifier>, Combiners.Folded<TypeDefinition, IEnumerable<SA.Link>>, IEnumerable<SA.Link>>
+    internal sealed class ReturnTypeFold : OptimizedClosures.FSharpFunc<SA.NodePath, FSharpOption<Identifier>, Folded<TypeDefinition, IEnumerable<SA.Link>>, IEnumerable<SA.Link>>
     {
         internal static readonly ReturnTypeFold Instance = new ReturnTypeFold();
 
@@ -108,7 +108,7 @@ public static partial class DeclarationSearch
         {
         }
 
-        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, FSharpOption<Identifier> idOpt, Combiners.Folded<TypeDefinition, IEnumerable<SA.Link>> tdacc)
+        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, FSharpOption<Identifier> idOpt, Folded<TypeDefinition, IEnumerable<SA.Link>> tdacc)
         {
             // Returns the type's links whether or not idOpt holds a name.
             return tdacc.Result;
@@ -119,7 +119,7 @@ public static partial class DeclarationSearch
     /// Collect the parts of a procedure header; the rest follows in <see cref="ProcedureHeaderTail"/>.
     /// </summary>
     [Serializable]
-    internal sealed class ProcedureHeaderFold : OptimizedClosures.FSharpFunc<SA.NodePath, Combiners.Folded<FSharpList<Annotation>, IEnumerable<SA.Link>>, ProcedureScope, Identifier, Combiners.Folded<ParameterDeclaration, IEnumerable<SA.Link>>, FSharpFunc<Combiners.Folded<FSharpOption<ReturnType>, IEnumerable<SA.Link>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<SA.Link>>>>
+    internal sealed class ProcedureHeaderFold : OptimizedClosures.FSharpFunc<SA.NodePath, Folded<FSharpList<Annotation>, IEnumerable<SA.Link>>, ProcedureScope, Identifier, Folded<ParameterDeclaration, IEnumerable<SA.Link>>, FSharpFunc<Folded<FSharpOption<ReturnType>, IEnumerable<SA.Link>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<SA.Link>>>>
     {
         internal static readonly ProcedureHeaderFold Instance = new ProcedureHeaderFold();
 
@@ -127,7 +127,7 @@ public static partial class DeclarationSearch
         {
         }
 
-        public override FSharpFunc<Combiners.Folded<FSharpOption<ReturnType>, IEnumerable<SA.Link>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<SA.Link>>> Invoke(SA.NodePath ctx, Combiners.Folded<FSharpList<Annotation>, IEnumerable<SA.Link>> annoacc, ProcedureScope ps, Identifier id, Combiners.Folded<ParameterDeclaration, IEnumerable<SA.Link>> pdacc)
+        public override FSharpFunc<Folded<FSharpOption<ReturnType>, IEnumerable<SA.Link>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<SA.Link>>> Invoke(SA.NodePath ctx, Folded<FSharpList<Annotation>, IEnumerable<SA.Link>> annoacc, ProcedureScope ps, Identifier id, Folded<ParameterDeclaration, IEnumerable<SA.Link>> pdacc)
         {
             // Returns a closure over the first five arguments; the links are only joined once
             // ProcedureHeaderTail receives the return type and positions.
@@ -139,19 +139,19 @@ public static partial class DeclarationSearch
     /// Join the links of annotations, parameters and return type of a procedure header.
     /// </summary>
     [Serializable]
-    internal sealed class ProcedureHeaderTail : OptimizedClosures.FSharpFunc<Combiners.Folded<FSharpOption<ReturnType>, IEnumerable<SA.Link>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
+    internal sealed class ProcedureHeaderTail : OptimizedClosures.FSharpFunc<Folded<FSharpOption<ReturnType>, IEnumerable<SA.Link>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
     {
         /// <summary>
         /// Parent is stored but not read in Invoke.
         /// </summary>
         public ProcedureHeaderFold Parent;
         public SA.NodePath ctx;
-        public Combiners.Folded<FSharpList<Annotation>, IEnumerable<SA.Link>> annoacc;
+        public Folded<FSharpList<Annotation>, IEnumerable<SA.Link>> annoacc;
         public ProcedureScope ps;
         public Identifier id;
-        public Combiners.Folded<ParameterDeclaration, IEnumerable<SA.Link>> pdacc;
+        public Folded<ParameterDeclaration, IEnumerable<SA.Link>> pdacc;
 
-        internal ProcedureHeaderTail(ProcedureHeaderFold parent, SA.NodePath ctx, Combiners.Folded<FSharpList<Annotation>, IEnumerable<SA.Link>> annoacc, ProcedureScope ps, Identifier id, Combiners.Folded<ParameterDeclaration, IEnumerable<SA.Link>> pdacc)
+        internal ProcedureHeaderTail(ProcedureHeaderFold parent, SA.NodePath ctx, Folded<FSharpList<Annotation>, IEnumerable<SA.Link>> annoacc, ProcedureScope ps, Identifier id, Folded<ParameterDeclaration, IEnumerable<SA.Link>> pdacc)
         {
             Parent = parent;
             this.ctx = ctx;
@@ -161,7 +161,7 @@ public static partial class DeclarationSearch
             this.pdacc = pdacc;
         }
 
-        public override IEnumerable<SA.Link> Invoke(Combiners.Folded<FSharpOption<ReturnType>, IEnumerable<SA.Link>> rtoacc, ImmutableArray<Position> p)
+        public override IEnumerable<SA.Link> Invoke(Folded<FSharpOption<ReturnType>, IEnumerable<SA.Link>> rtoacc, ImmutableArray<Position> p)
         {
             // Order is annotations, parameters, return type. The procedure scope, identifier and
             // positions take no part in the result.
@@ -193,7 +193,7 @@ public static partial class DeclarationSearch
     /// Join the links of two procedure declarations.
     /// </summary>
     [Serializable]
-    internal sealed class ProcedureCombine : OptimizedClosures.FSharpFunc<SA.NodePath, Combiners.Folded<ProcedureDeclaration, IEnumerable<SA.Link>>, Combiners.Folded<ProcedureDeclaration, IEnumerable<SA.Link>>, IEnumerable<SA.Link>>
+    internal sealed class ProcedureCombine : OptimizedClosures.FSharpFunc<SA.NodePath, Folded<ProcedureDeclaration, IEnumerable<SA.Link>>, Folded<ProcedureDeclaration, IEnumerable<SA.Link>>, IEnumerable<SA.Link>>
     {
         internal static readonly ProcedureCombine Instance = new ProcedureCombine();
 
@@ -201,7 +201,7 @@ public static partial class DeclarationSearch
         {
         }
 
-        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, Combiners.Folded<ProcedureDeclaration, IEnumerable<SA.Link>> pd1acc, Combiners.Folded<ProcedureDeclaration, IEnumerable<SA.Link>> pd2acc)
+        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, Folded<ProcedureDeclaration, IEnumerable<SA.Link>> pd1acc, Folded<ProcedureDeclaration, IEnumerable<SA.Link>> pd2acc)
         {
             // The links of the second procedure follow those of the first, keeping declaration
             // order.
@@ -213,7 +213,7 @@ public static partial class DeclarationSearch
     /// Join the links of a procedure header with those of its body, if any.
     /// </summary>
     [Serializable]
-    internal sealed class ProcedureDeclarationFold : OptimizedClosures.FSharpFunc<SA.NodePath, ProcedureDeclaration, Combiners.Folded<Tuple<FSharpList<Annotation>, ProcedureScope, Identifier, ParameterDeclaration, FSharpOption<ReturnType>, ImmutableArray<Position>>, IEnumerable<SA.Link>>, FSharpOption<Combiners.Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, IEnumerable<SA.Link>>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
+    internal sealed class ProcedureDeclarationFold : OptimizedClosures.FSharpFunc<SA.NodePath, ProcedureDeclaration, Folded<Tuple<FSharpList<Annotation>, ProcedureScope, Identifier, ParameterDeclaration, FSharpOption<ReturnType>, ImmutableArray<Position>>, IEnumerable<SA.Link>>, FSharpOption<Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, IEnumerable<SA.Link>>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
     {
         internal static readonly ProcedureDeclarationFold Instance = new ProcedureDeclarationFold();
 
@@ -221,7 +221,7 @@ public static partial class DeclarationSearch
         {
         }
 
-        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, ProcedureDeclaration node, Combiners.Folded<Tuple<FSharpList<Annotation>, ProcedureScope, Identifier, ParameterDeclaration, FSharpOption<ReturnType>, ImmutableArray<Position>>, IEnumerable<SA.Link>> phacc, FSharpOption<Combiners.Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, IEnumerable<SA.Link>>> pbacc, ImmutableArray<Position> p)
+        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, ProcedureDeclaration node, Folded<Tuple<FSharpList<Annotation>, ProcedureScope, Identifier, ParameterDeclaration, FSharpOption<ReturnType>, ImmutableArray<Position>>, IEnumerable<SA.Link>> phacc, FSharpOption<Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, IEnumerable<SA.Link>>> pbacc, ImmutableArray<Position> p)
         {
             var header = phacc.Result;
             // A null pbacc is the F# None case: the procedure has a header only, so only the
@@ -239,7 +239,7 @@ public static partial class DeclarationSearch
     /// Join the links of annotations and parameters of an event header.
     /// </summary>
     [Serializable]
-    internal sealed class EventHeaderFold : OptimizedClosures.FSharpFunc<SA.NodePath, Combiners.Folded<FSharpList<Annotation>, IEnumerable<SA.Link>>, Identifier, Combiners.Folded<ParameterDeclaration, IEnumerable<SA.Link>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
+    internal sealed class EventHeaderFold : OptimizedClosures.FSharpFunc<SA.NodePath, Folded<FSharpList<Annotation>, IEnumerable<SA.Link>>, Identifier, Folded<ParameterDeclaration, IEnumerable<SA.Link>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
     {
         internal static readonly EventHeaderFold Instance = new EventHeaderFold();
 
@@ -247,7 +247,7 @@ public static partial class DeclarationSearch
         {
         }
 
-        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, Combiners.Folded<FSharpList<Annotation>, IEnumerable<SA.Link>> annosacc, Identifier id, Combiners.Folded<ParameterDeclaration, IEnumerable<SA.Link>> pdacc, ImmutableArray<Position> p)
+        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, Folded<FSharpList<Annotation>, IEnumerable<SA.Link>> annosacc, Identifier id, Folded<ParameterDeclaration, IEnumerable<SA.Link>> pdacc, ImmutableArray<Position> p)
         {
             // The event identifier adds no links; only annotations and then parameters are joined.
             return SeqModule.Append(annosacc.Result, pdacc.Result);
@@ -278,7 +278,7 @@ public static partial class DeclarationSearch
     /// Join the links of two event declarations.
     /// </summary>
     [Serializable]
-    internal sealed class EventCombine : OptimizedClosures.FSharpFunc<SA.NodePath, Combiners.Folded<EventDeclaration, IEnumerable<SA.Link>>, Combiners.Folded<EventDeclaration, IEnumerable<SA.Link>>, IEnumerable<SA.Link>>
+    internal sealed class EventCombine : OptimizedClosures.FSharpFunc<SA.NodePath, Folded<EventDeclaration, IEnumerable<SA.Link>>, Folded<EventDeclaration, IEnumerable<SA.Link>>, IEnumerable<SA.Link>>
     {
         internal static readonly EventCombine Instance = new EventCombine();
 
@@ -286,7 +286,7 @@ public static partial class DeclarationSearch
         {
         }
 
-        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, Combiners.Folded<EventDeclaration, IEnumerable<SA.Link>> ed1acc, Combiners.Folded<EventDeclaration, IEnumerable<SA.Link>> ed2acc)
+        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, Folded<EventDeclaration, IEnumerable<SA.Link>> ed1acc, Folded<EventDeclaration, IEnumerable<SA.Link>> ed2acc)
         {
             // The links of the second event follow those of the first, keeping declaration order.
             return SeqModule.Append(ed1acc.Result, ed2acc.Result);
@@ -297,7 +297,7 @@ public static partial class DeclarationSearch
     /// Return the links of an event header.
     /// </summary>
     [Serializable]
-    internal sealed class EventDeclarationFold : OptimizedClosures.FSharpFunc<SA.NodePath, Combiners.Folded<Tuple<FSharpList<Annotation>, Identifier, ParameterDeclaration, ImmutableArray<Position>>, IEnumerable<SA.Link>>, IEnumerable<SA.Link>>
+    internal sealed class EventDeclarationFold : OptimizedClosures.FSharpFunc<SA.NodePath, Folded<Tuple<FSharpList<Annotation>, Identifier, ParameterDeclaration, ImmutableArray<Position>>, IEnumerable<SA.Link>>, IEnumerable<SA.Link>>
     {
         internal static readonly EventDeclarationFold Instance = new EventDeclarationFold();
 
@@ -305,7 +305,7 @@ public static partial class DeclarationSearch
         {
         }
 
-        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, Combiners.Folded<Tuple<FSharpList<Annotation>, Identifier, ParameterDeclaration, ImmutableArray<Position>>, IEnumerable<SA.Link>> ehacc)
+        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, Folded<Tuple<FSharpList<Annotation>, Identifier, ParameterDeclaration, ImmutableArray<Position>>, IEnumerable<SA.Link>> ehacc)
         {
             // An event contributes only its header's links; the header fold already joined
             // annotations and parameters.
@@ -317,7 +317,7 @@ public static partial class DeclarationSearch
     /// Join the initial links with those of variables, procedures and events of an element.
     /// </summary>
     [Serializable]
-    internal sealed class ElementFold : OptimizedClosures.FSharpFunc<SA.NodePath, Combiners.Folded<FSharpList<VariableDeclarations>, IEnumerable<SA.Link>>, Combiners.Folded<ProcedureDeclaration, IEnumerable<SA.Link>>, Combiners.Folded<EventDeclaration, IEnumerable<SA.Link>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
+    internal sealed class ElementFold : OptimizedClosures.FSharpFunc<SA.NodePath, Folded<FSharpList<VariableDeclarations>, IEnumerable<SA.Link>>, Folded<ProcedureDeclaration, IEnumerable<SA.Link>>, Folded<EventDeclaration, IEnumerable<SA.Link>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
     {
         public IEnumerable<SA.Link> initial;
 
@@ -329,7 +329,7 @@ public static partial class DeclarationSearch
             this.initial = initial;
         }
 
-        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, Combiners.Folded<FSharpList<VariableDeclarations>, IEnumerable<SA.Link>> vdsacc, Combiners.Folded<ProcedureDeclaration, IEnumerable<SA.Link>> pdacc, Combiners.Folded<EventDeclaration, IEnumerable<SA.Link>> edacc, ImmutableArray<Position> p)
+        public override IEnumerable<SA.Link> Invoke(SA.NodePath ctx, Folded<FSharpList<VariableDeclarations>, IEnumerable<SA.Link>> vdsacc, Folded<ProcedureDeclaration, IEnumerable<SA.Link>> pdacc, Folded<EventDeclaration, IEnumerable<SA.Link>> edacc, ImmutableArray<Position> p)
         {
             // Order of the result is initial, variables, procedures, then events. Appends are
             // lazy, so no sub-part is enumerated until the caller reads the sequence.
@@ -341,7 +341,7 @@ public static partial class DeclarationSearch
     /// Fold of a type definition.
     /// </summary>
     [Serializable]
-    internal sealed partial class TypeDefinitionFold : OptimizedClosures.FSharpFunc<SA.NodePath, TypeDefinition, Combiners.Folded<Identifier, IEnumerable<SA.Link>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
+    internal sealed partial class TypeDefinitionFold : OptimizedClosures.FSharpFunc<SA.NodePath, TypeDefinition, Folded<Identifier, IEnumerable<SA.Link>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
     {
         internal TypeDefinitionFold()
         {

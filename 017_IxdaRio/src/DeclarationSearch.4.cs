@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 
-using Vallavan.Folder.Combiners;
+using Vallavan.Folder;
 using Vallavan.Semantics;
 using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;

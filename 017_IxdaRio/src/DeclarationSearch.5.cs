@@ -4,7 +4,7 @@ using System.Collections.Immutable;
 using System.Linq;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Vallavan.Folder.Combiners;
+using Vallavan.Folder;
 using Vallavan.Syntax;
 using static Vallavan.Semantics.SemanticAnalysis;
 
@@ -96,7 +96,7 @@ namespace IxdaRio
             /// </summary>
             public override FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>> Invoke(NodePath ctx, Property node, Identifier k, Folded<Expression, IEnumerable<Link>> eacc, Position epos)
             {
-                return new ExpressionResult(this, ctx, node, k, eacc, epos);
+                return new ExpressionFolderResult(this, ctx, node, k, eacc, epos);
             }
         }
 
@@ -104,7 +104,7 @@ namespace IxdaRio
         /// The curried remainder of an expression fold. It captures the first-stage arguments so
         /// the call can finish once the positions are supplied.
         /// </summary>
-        internal sealed class ExpressionResult : FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed class ExpressionFolderResult : FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>>
         {
             public ExpressionFolder owner;
             public NodePath ctx;
@@ -113,7 +113,7 @@ namespace IxdaRio
             public Folded<Expression, IEnumerable<Link>> eacc;
             public Position epos;
 
-            internal ExpressionResult(ExpressionFolder owner, NodePath ctx, Property node, Identifier k, Folded<Expression, IEnumerable<Link>> eacc, Position epos)
+            internal ExpressionFolderResult(ExpressionFolder owner, NodePath ctx, Property node, Identifier k, Folded<Expression, IEnumerable<Link>> eacc, Position epos)
             {
                 this.owner = owner;
                 this.ctx = ctx;

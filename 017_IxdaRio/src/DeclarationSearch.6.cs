@@ -5,7 +5,7 @@ using System.Diagnostics;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Folder;
-using Vallavan.Folder.Combiners;
+using Vallavan.Folder;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
 using Link = Vallavan.Semantics.SemanticAnalysis.Link;
@@ -18,11 +18,11 @@ public static partial class DeclarationSearch {
   /// returned. The node path and the positions do not affect the result.
   /// </summary>
   [Serializable]
-  internal sealed class PropertyAtPosition : OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath, Combiners.Folded<Property, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>> {
+  internal sealed class PropertyAtPosition : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folded<Property, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>> {
     [DebuggerNonUserCode]
     internal PropertyAtPosition() {
     }
-    public override IEnumerable<Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, Combiners.Folded<Property, IEnumerable<Link>> pacc, ImmutableArray<Position> p) {
+    public override IEnumerable<Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Property, IEnumerable<Link>> pacc, ImmutableArray<Position> p) {
       return pacc.Result;
     }
 
@@ -33,11 +33,11 @@ public static partial class DeclarationSearch {
   }
 
   [Serializable]
-  internal sealed class TableRelationsAppend : OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath, Folded<TableRelation, IEnumerable<Link>>, Folded<FSharpList<TableRelation>, IEnumerable<Link>>, IEnumerable<Link>> {
+  internal sealed class TableRelationsAppend : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folded<TableRelation, IEnumerable<Link>>, Folded<FSharpList<TableRelation>, IEnumerable<Link>>, IEnumerable<Link>> {
     [DebuggerNonUserCode]
     internal TableRelationsAppend() {
     }
-    public override IEnumerable<Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, Folded<TableRelation, IEnumerable<Link>> tracc, Folded<FSharpList<TableRelation>, IEnumerable<Link>> trsacc) {
+    public override IEnumerable<Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<TableRelation, IEnumerable<Link>> tracc, Folded<FSharpList<TableRelation>, IEnumerable<Link>> trsacc) {
       // Lazy concatenation. The links of the head relation come before those of the remaining
       // list, so the order matches the order in the source.
       return SeqModule.Append<Link>(tracc.Result, trsacc.Result);
@@ -47,11 +47,11 @@ public static partial class DeclarationSearch {
   }
 
   [Serializable]
-  internal sealed class TableRelationConditionsAppend : OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath, Folded<FSharpList<Condition>, IEnumerable<Link>>, Identifier, Folded<FSharpOption<Identifier>, IEnumerable<Link>>, Folded<FSharpList<Condition>, IEnumerable<Link>>, IEnumerable<Link>> {
+  internal sealed class TableRelationConditionsAppend : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folded<FSharpList<Condition>, IEnumerable<Link>>, Identifier, Folded<FSharpOption<Identifier>, IEnumerable<Link>>, Folded<FSharpList<Condition>, IEnumerable<Link>>, IEnumerable<Link>> {
     [DebuggerNonUserCode]
     internal TableRelationConditionsAppend() {
     }
-    public override IEnumerable<Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, Folded<FSharpList<Condition>, IEnumerable<Link>> cacc, Identifier table, Folded<FSharpOption<Identifier>, IEnumerable<Link>> fieldacc, Folded<FSharpList<Condition>, IEnumerable<Link>> facc) {
+    public override IEnumerable<Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<FSharpList<Condition>, IEnumerable<Link>> cacc, Identifier table, Folded<FSharpOption<Identifier>, IEnumerable<Link>> fieldacc, Folded<FSharpList<Condition>, IEnumerable<Link>> facc) {
       // Joins the conditions' links, then the optional field's links, then the filter conditions'
       // links, keeping source order. The table identifier adds nothing here.
       return SeqModule.Append<Link>(SeqModule.Append<Link>(cacc.Result, fieldacc.Result), facc.Result);
@@ -61,11 +61,11 @@ public static partial class DeclarationSearch {
   }
 
   [Serializable]
-  internal sealed class ConditionsAppend : OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath, Folded<Condition, IEnumerable<Link>>, Folded<FSharpList<Condition>, IEnumerable<Link>>, IEnumerable<Link>> {
+  internal sealed class ConditionsAppend : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folded<Condition, IEnumerable<Link>>, Folded<FSharpList<Condition>, IEnumerable<Link>>, IEnumerable<Link>> {
     [DebuggerNonUserCode]
     internal ConditionsAppend() {
     }
-    public override IEnumerable<Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, Folded<Condition, IEnumerable<Link>> cacc, Folded<FSharpList<Condition>, IEnumerable<Link>> csacc) {
+    public override IEnumerable<Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Condition, IEnumerable<Link>> cacc, Folded<FSharpList<Condition>, IEnumerable<Link>> csacc) {
       return SeqModule.Append<Link>(cacc.Result, csacc.Result);
     }
 
@@ -73,11 +73,11 @@ public static partial class DeclarationSearch {
   }
 
   [Serializable]
-  internal sealed class ConditionAppend : OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath, Folded<Identifier, IEnumerable<Link>>, Folded<ConditionExpression, IEnumerable<Link>>, IEnumerable<Link>> {
+  internal sealed class ConditionAppend : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folded<Identifier, IEnumerable<Link>>, Folded<ConditionExpression, IEnumerable<Link>>, IEnumerable<Link>> {
     [DebuggerNonUserCode]
     internal ConditionAppend() {
     }
-    public override IEnumerable<Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, Folded<Identifier, IEnumerable<Link>> facc, Folded<ConditionExpression, IEnumerable<Link>> vacc) {
+    public override IEnumerable<Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Identifier, IEnumerable<Link>> facc, Folded<ConditionExpression, IEnumerable<Link>> vacc) {
       return SeqModule.Append<Link>(facc.Result, vacc.Result);
     }
 
@@ -89,7 +89,7 @@ public static partial class DeclarationSearch {
   /// given at construction, whatever the text is.
   /// </summary>
   [Serializable]
-  internal sealed class StringInitial : OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath, string, IEnumerable<Link>> {
+  internal sealed class StringInitial : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, string, IEnumerable<Link>> {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public IEnumerable<Link> initial;
 
@@ -98,7 +98,7 @@ public static partial class DeclarationSearch {
       // The seed is the fold's starting value. Each string leaf returns this same sequence object.
       this.initial = initial;
     }
-    public override IEnumerable<Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, string str) {
+    public override IEnumerable<Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string str) {
       return this.initial;
     }
   }
@@ -108,7 +108,7 @@ public static partial class DeclarationSearch {
   /// expression are not collected here.
   /// </summary>
   [Serializable]
-  internal sealed class FilterExpressionInitial : OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath, FilterExpression, IEnumerable<Link>> {
+  internal sealed class FilterExpressionInitial : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, FilterExpression, IEnumerable<Link>> {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public IEnumerable<Link> initial;
 
@@ -116,7 +116,7 @@ public static partial class DeclarationSearch {
     internal FilterExpressionInitial(IEnumerable<Link> initial) {
       this.initial = initial;
     }
-    public override IEnumerable<Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, FilterExpression fe) {
+    public override IEnumerable<Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, FilterExpression fe) {
       return this.initial;
     }
   }
@@ -125,11 +125,11 @@ public static partial class DeclarationSearch {
   /// The optional extra part is ignored. Only links from the field identifier reach the result.
   /// </summary>
   [Serializable]
-  internal sealed class FieldFilterResult : OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath, Folded<Identifier, IEnumerable<Link>>, FSharpOption<FieldFilterExpressionExtra>, IEnumerable<Link>> {
+  internal sealed class FieldFilterResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folded<Identifier, IEnumerable<Link>>, FSharpOption<FieldFilterExpressionExtra>, IEnumerable<Link>> {
     [DebuggerNonUserCode]
     internal FieldFilterResult() {
     }
-    public override IEnumerable<Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, Folded<Identifier, IEnumerable<Link>> fieldacc, FSharpOption<FieldFilterExpressionExtra> extraOpt) {
+    public override IEnumerable<Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Identifier, IEnumerable<Link>> fieldacc, FSharpOption<FieldFilterExpressionExtra> extraOpt) {
       return fieldacc.Result;
     }
 
@@ -137,14 +137,14 @@ public static partial class DeclarationSearch {
   }
 
   [Serializable]
-  internal sealed class LocationAppend : OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath, Folded<Identifier, IEnumerable<Link>>, Folded<Identifier, IEnumerable<Link>>, IEnumerable<Link>> {
+  internal sealed class LocationAppend : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folded<Identifier, IEnumerable<Link>>, Folded<Identifier, IEnumerable<Link>>, IEnumerable<Link>> {
     [DebuggerNonUserCode]
     internal LocationAppend() {
     }
     /// <summary>
     /// The first identifier's links come first, then the field's links.
     /// </summary>
-    public override IEnumerable<Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, Folded<Identifier, IEnumerable<Link>> diacc, Folded<Identifier, IEnumerable<Link>> fieldacc) {
+    public override IEnumerable<Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Identifier, IEnumerable<Link>> diacc, Folded<Identifier, IEnumerable<Link>> fieldacc) {
       return SeqModule.Append<Link>(diacc.Result, fieldacc.Result);
     }
 
@@ -157,7 +157,7 @@ public static partial class DeclarationSearch {
   /// are taken in but never used for the result.
   /// </summary>
   [Serializable]
-  internal sealed class CalcFormulaBuilder : OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath, CalcMethod, bool, Identifier, FSharpOption<Folded<Identifier, IEnumerable<Link>>>, FSharpFunc<Folded<FSharpList<Condition>, IEnumerable<Link>>, IEnumerable<Link>>> {
+  internal sealed class CalcFormulaBuilder : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, CalcMethod, bool, Identifier, FSharpOption<Folded<Identifier, IEnumerable<Link>>>, FSharpFunc<Folded<FSharpList<Condition>, IEnumerable<Link>>, IEnumerable<Link>>> {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public IEnumerable<Link> initial;
 
@@ -166,7 +166,7 @@ public static partial class DeclarationSearch {
       this.initial = initial;
     }
     [DebuggerNonUserCode]
-    public override FSharpFunc<Folded<FSharpList<Condition>, IEnumerable<Link>>, IEnumerable<Link>> Invoke(Semantics.SemanticAnalysis.NodePath ctx, CalcMethod cm, bool neg, Identifier table, FSharpOption<Folded<Identifier, IEnumerable<Link>>> fieldacc) {
+    public override FSharpFunc<Folded<FSharpList<Condition>, IEnumerable<Link>>, IEnumerable<Link>> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, CalcMethod cm, bool neg, Identifier table, FSharpOption<Folded<Identifier, IEnumerable<Link>>> fieldacc) {
       // Invoke runs in two stages. This call captures the node's pieces and returns a closure that
       // still waits for the folded conditions, so the links come out only once the conditions have
       // been folded. The seed is read through this builder, not passed as a copy.
@@ -185,7 +185,7 @@ public static partial class DeclarationSearch {
     /// ctx, cm, neg and table are stored but Invoke never reads them. Only fieldacc and the
     /// builder's seed affect the links.
     /// </summary>
-    public Semantics.SemanticAnalysis.NodePath ctx;
+    public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
     public CalcMethod cm;
 
@@ -200,7 +200,7 @@ public static partial class DeclarationSearch {
     public FSharpOption<Folded<Identifier, IEnumerable<Link>>> fieldacc;
 
     [DebuggerNonUserCode]
-    internal CalcFormulaConditions(IEnumerable<Link> initial, DeclarationSearch.CalcFormulaBuilder parent, Semantics.SemanticAnalysis.NodePath ctx, CalcMethod cm, bool neg, Identifier table, FSharpOption<Folded<Identifier, IEnumerable<Link>>> fieldacc) {
+    internal CalcFormulaConditions(IEnumerable<Link> initial, DeclarationSearch.CalcFormulaBuilder parent, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, CalcMethod cm, bool neg, Identifier table, FSharpOption<Folded<Identifier, IEnumerable<Link>>> fieldacc) {
       this.initial = initial;
       this.parent = parent;
       this.ctx = ctx;
@@ -218,11 +218,11 @@ public static partial class DeclarationSearch {
   }
 
   [Serializable]
-  internal sealed class OrderBysAppend : OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath, Folded<OrderByExpression, IEnumerable<Link>>, Folded<FSharpList<OrderByExpression>, IEnumerable<Link>>, IEnumerable<Link>> {
+  internal sealed class OrderBysAppend : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folded<OrderByExpression, IEnumerable<Link>>, Folded<FSharpList<OrderByExpression>, IEnumerable<Link>>, IEnumerable<Link>> {
     [DebuggerNonUserCode]
     internal OrderBysAppend() {
     }
-    public override IEnumerable<Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, Folded<OrderByExpression, IEnumerable<Link>> cacc, Folded<FSharpList<OrderByExpression>, IEnumerable<Link>> csacc) {
+    public override IEnumerable<Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<OrderByExpression, IEnumerable<Link>> cacc, Folded<FSharpList<OrderByExpression>, IEnumerable<Link>> csacc) {
       return SeqModule.Append<Link>(cacc.Result, csacc.Result);
     }
 
@@ -230,14 +230,14 @@ public static partial class DeclarationSearch {
   }
 
   [Serializable]
-  internal sealed class OrderByFields : OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath, SortDirection, Folded<FSharpList<Identifier>, IEnumerable<Link>>, IEnumerable<Link>> {
+  internal sealed class OrderByFields : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, SortDirection, Folded<FSharpList<Identifier>, IEnumerable<Link>>, IEnumerable<Link>> {
     [DebuggerNonUserCode]
     internal OrderByFields() {
     }
     /// <summary>
     /// The sort direction has no links, so only the field list's links pass through.
     /// </summary>
-    public override IEnumerable<Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, SortDirection sd, Folded<FSharpList<Identifier>, IEnumerable<Link>> fieldsacc) {
+    public override IEnumerable<Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, SortDirection sd, Folded<FSharpList<Identifier>, IEnumerable<Link>> fieldsacc) {
       return fieldsacc.Result;
     }
 
@@ -245,14 +245,14 @@ public static partial class DeclarationSearch {
   }
 
   [Serializable]
-  internal sealed class SortingConditionsAppend : OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath, Folded<FSharpList<Identifier>, IEnumerable<Link>>, FSharpOption<SortDirection>, Folded<FSharpList<Condition>, IEnumerable<Link>>, IEnumerable<Link>> {
+  internal sealed class SortingConditionsAppend : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folded<FSharpList<Identifier>, IEnumerable<Link>>, FSharpOption<SortDirection>, Folded<FSharpList<Condition>, IEnumerable<Link>>, IEnumerable<Link>> {
     [DebuggerNonUserCode]
     internal SortingConditionsAppend() {
     }
     /// <summary>
     /// The sort direction option is dropped. The field links come before the condition links.
     /// </summary>
-    public override IEnumerable<Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, Folded<FSharpList<Identifier>, IEnumerable<Link>> fieldsacc, FSharpOption<SortDirection> sd, Folded<FSharpList<Condition>, IEnumerable<Link>> conditionsacc) {
+    public override IEnumerable<Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<FSharpList<Identifier>, IEnumerable<Link>> fieldsacc, FSharpOption<SortDirection> sd, Folded<FSharpList<Condition>, IEnumerable<Link>> conditionsacc) {
       return SeqModule.Append<Link>(fieldsacc.Result, conditionsacc.Result);
     }
 
@@ -264,7 +264,7 @@ public static partial class DeclarationSearch {
   /// sequence.
   /// </summary>
   [Serializable]
-  internal sealed class ContextInitial : FSharpFunc<Semantics.SemanticAnalysis.NodePath, IEnumerable<Link>> {
+  internal sealed class ContextInitial : FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, IEnumerable<Link>> {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public IEnumerable<Link> initial;
 
@@ -272,13 +272,13 @@ public static partial class DeclarationSearch {
     internal ContextInitial(IEnumerable<Link> initial) {
       this.initial = initial;
     }
-    public override IEnumerable<Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx) {
+    public override IEnumerable<Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx) {
       return this.initial;
     }
   }
 
   [Serializable]
-  internal sealed class PageControlsAppend : OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath, Folded<PageControl, IEnumerable<Link>>, Folded<PageControl, IEnumerable<Link>>, IEnumerable<Link>> {
+  internal sealed class PageControlsAppend : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folded<PageControl, IEnumerable<Link>>, Folded<PageControl, IEnumerable<Link>>, IEnumerable<Link>> {
     [DebuggerNonUserCode]
     internal PageControlsAppend() {
     }
@@ -286,7 +286,7 @@ public static partial class DeclarationSearch {
     /// Joins two sibling controls, with the first control's links first. The Append calls nest one
     /// inside another as the fold goes down the tree.
     /// </summary>
-    public override IEnumerable<Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, Folded<PageControl, IEnumerable<Link>> pc1acc, Folded<PageControl, IEnumerable<Link>> pc2acc) {
+    public override IEnumerable<Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<PageControl, IEnumerable<Link>> pc1acc, Folded<PageControl, IEnumerable<Link>> pc2acc) {
       return SeqModule.Append<Link>(pc1acc.Result, pc2acc.Result);
     }
 
@@ -294,7 +294,7 @@ public static partial class DeclarationSearch {
   }
 
   [Serializable]
-  internal sealed class ConcretePageControlAtPosition : OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath, Folded<ConcretePageControl, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>> {
+  internal sealed class ConcretePageControlAtPosition : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folded<ConcretePageControl, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>> {
     [DebuggerNonUserCode]
     internal ConcretePageControlAtPosition() {
     }
@@ -302,7 +302,7 @@ public static partial class DeclarationSearch {
     /// Position data is ignored, as in the other AtPosition callbacks. The links come only from the
     /// folded control.
     /// </summary>
-    public override IEnumerable<Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, Folded<ConcretePageControl, IEnumerable<Link>> cpcacc, ImmutableArray<Position> p) {
+    public override IEnumerable<Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<ConcretePageControl, IEnumerable<Link>> cpcacc, ImmutableArray<Position> p) {
       return cpcacc.Result;
     }
 
@@ -310,11 +310,11 @@ public static partial class DeclarationSearch {
   }
 
   [Serializable]
-  internal sealed class PageControlAtPosition : OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath, Folded<PageControl, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>> {
+  internal sealed class PageControlAtPosition : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folded<PageControl, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>> {
     [DebuggerNonUserCode]
     internal PageControlAtPosition() {
     }
-    public override IEnumerable<Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, Folded<PageControl, IEnumerable<Link>> pcacc, ImmutableArray<Position> p) {
+    public override IEnumerable<Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<PageControl, IEnumerable<Link>> pcacc, ImmutableArray<Position> p) {
       return pcacc.Result;
     }
 

@@ -1,6 +1,6 @@
 using Microsoft.FSharp.Collections;
-using Vallavan.Folder.Combiners;
-using Vallavan.Semantics.SemanticAnalysis;
+using Vallavan.Folder;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 using System;
 using System.Collections.Generic;

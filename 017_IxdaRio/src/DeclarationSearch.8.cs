@@ -1,3 +1,4 @@
+using Vallavan.Folder;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
 using System;
@@ -7,7 +8,6 @@ using Link = Vallavan.Semantics.SemanticAnalysis.Link;
 
 namespace IxdaRio
 {
-    [Microsoft.FSharp.Core.RequireQualifiedAccess]
     public static partial class DeclarationSearch
     {
         /// <summary>
@@ -17,9 +17,9 @@ namespace IxdaRio
         internal sealed class ActionLinks : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<
             SemanticAnalysis.NodePath, 
             Identifier, 
-            Folder.Combiners.Folded<PageAction,
+            Folded<PageAction,
             IEnumerable<Link>>, 
-            Folder.Combiners.Folded<Property,
+            Folded<Property,
             IEnumerable<Link>>, 
             IEnumerable<Link>>
         {
@@ -33,8 +33,8 @@ namespace IxdaRio
             }
 
             public override IEnumerable<Link> Invoke(SemanticAnalysis.NodePath ctx, Identifier aaid, 
-                Folder.Combiners.Folded<PageAction, IEnumerable<Link>> paacc, 
-                Folder.Combiners.Folded<Property, IEnumerable<Link>> pacc)
+                Folded<PageAction, IEnumerable<Link>> paacc, 
+                Folded<Property, IEnumerable<Link>> pacc)
             {
                 // The action's own links precede its property links. The context and identifier
                 // are part of the fold signature and are not used.
@@ -49,8 +49,8 @@ namespace IxdaRio
         internal sealed class ExtensionLinks : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<
             SemanticAnalysis.NodePath, 
             Identifier, 
-            Folder.Combiners.Folded<Property, IEnumerable<Link>>, 
-            Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageExtensionLayout, IEnumerable<Link>>>, 
+            Folded<Property, IEnumerable<Link>>, 
+            Microsoft.FSharp.Core.FSharpOption<Folded<PageExtensionLayout, IEnumerable<Link>>>, 
             ImmutableArray<Position>, 
             IEnumerable<Link>>
         {
@@ -64,8 +64,8 @@ namespace IxdaRio
             }
 
             public override IEnumerable<Link> Invoke(SemanticAnalysis.NodePath ctx, Identifier vid, 
-                Folder.Combiners.Folded<Property, IEnumerable<Link>> pacc, 
-                Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageExtensionLayout, IEnumerable<Link>>> laccOpt, 
+                Folded<Property, IEnumerable<Link>> pacc, 
+                Microsoft.FSharp.Core.FSharpOption<Folded<PageExtensionLayout, IEnumerable<Link>>> laccOpt, 
                 ImmutableArray<Position> p)
             {
                 var resqlinks = pacc.Result;
@@ -94,9 +94,9 @@ namespace IxdaRio
         [Serializable]
         internal sealed class PropertyValueLinks : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<
             SemanticAnalysis.NodePath,
-            Folder.Combiners.Folded<Tuple<Identifier, Property, Microsoft.FSharp.Core.FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>,
+            Folded<Tuple<Identifier, Property, Microsoft.FSharp.Core.FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>,
             IEnumerable<Link>>,
-            Folder.Combiners.Folded<Microsoft.FSharp.Collections.FSharpList<Tuple<Identifier, Property, Microsoft.FSharp.Core.FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>,
+            Folded<Microsoft.FSharp.Collections.FSharpList<Tuple<Identifier, Property, Microsoft.FSharp.Core.FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>,
             IEnumerable<Link>>,
             IEnumerable<Link>>
         {
@@ -110,8 +110,8 @@ namespace IxdaRio
             }
 
             public override IEnumerable<Link> Invoke(SemanticAnalysis.NodePath ctx,
-                Folder.Combiners.Folded<Tuple<Identifier, Property, Microsoft.FSharp.Core.FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>, IEnumerable<Link>> pv1acc,
-                Folder.Combiners.Folded<Microsoft.FSharp.Collections.FSharpList<Tuple<Identifier, Property, Microsoft.FSharp.Core.FSharpOption<PageExtensionLayout>,
+                Folded<Tuple<Identifier, Property, Microsoft.FSharp.Core.FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>, IEnumerable<Link>> pv1acc,
+                Folded<Microsoft.FSharp.Collections.FSharpList<Tuple<Identifier, Property, Microsoft.FSharp.Core.FSharpOption<PageExtensionLayout>,
                     ImmutableArray<Position>>>, IEnumerable<Link>> pv2acc)
             {
                 // The single value comes first and the rest of the list follows, so a list folded
@@ -126,7 +126,7 @@ namespace IxdaRio
         [Serializable]
         internal sealed class ActionAreaLinks : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<
             SemanticAnalysis.NodePath, 
-            Vallavan.Folder.Combiners.Folded<PageActionArea, IEnumerable<Link>>, 
+            Vallavan.Folder.Folded<PageActionArea, IEnumerable<Link>>, 
             ImmutableArray<Position>, 
             IEnumerable<Link>>
         {
@@ -140,7 +140,7 @@ namespace IxdaRio
             }
 
             public override IEnumerable<Link> Invoke(SemanticAnalysis.NodePath ctx, 
-                Vallavan.Folder.Combiners.Folded<PageActionArea, IEnumerable<Link>> paaacc, 
+                Vallavan.Folder.Folded<PageActionArea, IEnumerable<Link>> paaacc, 
                 ImmutableArray<Position> p)
             {
                 // The area's folded links are passed through as they are; the positions are
@@ -155,7 +155,7 @@ namespace IxdaRio
         [Serializable]
         internal sealed class ControlAreaLinks : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<
             SemanticAnalysis.NodePath, 
-            Vallavan.Folder.Combiners.Folded<PageControlArea, IEnumerable<Link>>, 
+            Vallavan.Folder.Folded<PageControlArea, IEnumerable<Link>>, 
             ImmutableArray<Vallavan.Syntax.Position>, 
             IEnumerable<Link>>
         {
@@ -169,7 +169,7 @@ namespace IxdaRio
             }
 
             public override IEnumerable<Link> Invoke(SemanticAnalysis.NodePath ctx, 
-                Vallavan.Folder.Combiners.Folded<PageControlArea, IEnumerable<Link>> pcaacc, 
+                Vallavan.Folder.Folded<PageControlArea, IEnumerable<Link>> pcaacc, 
                 ImmutableArray<Vallavan.Syntax.Position> p)
             {
                 // The area's folded links are passed through as they are; the positions are
@@ -184,7 +184,7 @@ namespace IxdaRio
         [Serializable]
         internal sealed class PropertyValueListLinks : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<
             SemanticAnalysis.NodePath, 
-            Folder.Combiners.Folded<Microsoft.FSharp.Collections.FSharpList<Tuple<Identifier, Property, Microsoft.FSharp.Core.FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, 
+            Folded<Microsoft.FSharp.Collections.FSharpList<Tuple<Identifier, Property, Microsoft.FSharp.Core.FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, 
             IEnumerable<Link>>, 
             IEnumerable<Link>>
         {
@@ -198,7 +198,7 @@ namespace IxdaRio
             }
 
             public override IEnumerable<Link> Invoke(SemanticAnalysis.NodePath ctx, 
-                Folder.Combiners.Folded<Microsoft.FSharp.Collections.FSharpList<Tuple<Identifier, Property, Microsoft.FSharp.Core.FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, 
+                Folded<Microsoft.FSharp.Collections.FSharpList<Tuple<Identifier, Property, Microsoft.FSharp.Core.FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, 
                 IEnumerable<Link>> 
                 pvlacc)
             {
@@ -214,10 +214,10 @@ namespace IxdaRio
         [Serializable]
         internal sealed class PageLinks : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<
             SemanticAnalysis.NodePath,
-            Folder.Combiners.Folded<Property, IEnumerable<Link>>,
-            Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageLayout, IEnumerable<Link>>>,
-            Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageActions, IEnumerable<Link>>>,
-            Folder.Combiners.Folded<Tuple<Microsoft.FSharp.Collections.FSharpList<VariableDeclarations>, ProcedureDeclaration,
+            Folded<Property, IEnumerable<Link>>,
+            Microsoft.FSharp.Core.FSharpOption<Folded<PageLayout, IEnumerable<Link>>>,
+            Microsoft.FSharp.Core.FSharpOption<Folded<PageActions, IEnumerable<Link>>>,
+            Folded<Tuple<Microsoft.FSharp.Collections.FSharpList<VariableDeclarations>, ProcedureDeclaration,
                 EventDeclaration, ImmutableArray<Position>>, IEnumerable<Link>>, Microsoft.FSharp.Core.FSharpFunc<
                     Identifier, Microsoft.FSharp.Core.FSharpFunc<
                         ImmutableArray<Position>,
@@ -242,10 +242,10 @@ namespace IxdaRio
                 Identifier,
                 Microsoft.FSharp.Core.FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>>>
                     Invoke(SemanticAnalysis.NodePath ctx,
-                    Folder.Combiners.Folded<Property, IEnumerable<Link>> pacc,
-                    Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageLayout, IEnumerable<Link>>> placc,
-                    Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageActions, IEnumerable<Link>>> paacc,
-                    Folder.Combiners.Folded<Tuple<Microsoft.FSharp.Collections.FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, 
+                    Folded<Property, IEnumerable<Link>> pacc,
+                    Microsoft.FSharp.Core.FSharpOption<Folded<PageLayout, IEnumerable<Link>>> placc,
+                    Microsoft.FSharp.Core.FSharpOption<Folded<PageActions, IEnumerable<Link>>> paacc,
+                    Folded<Tuple<Microsoft.FSharp.Collections.FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, 
                         ImmutableArray<Position>>, IEnumerable<Link>> cacc)
             {
                 // A new closure is created per page, so the captured parts are never shared
@@ -270,20 +270,20 @@ namespace IxdaRio
 
             public SemanticAnalysis.NodePath ctx;
 
-            public Folder.Combiners.Folded<Property, IEnumerable<Link>> pacc;
+            public Folded<Property, IEnumerable<Link>> pacc;
 
-            public Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageLayout, IEnumerable<Link>>> placc;
+            public Microsoft.FSharp.Core.FSharpOption<Folded<PageLayout, IEnumerable<Link>>> placc;
 
-            public Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageActions, IEnumerable<Link>>> paacc;
+            public Microsoft.FSharp.Core.FSharpOption<Folded<PageActions, IEnumerable<Link>>> paacc;
 
-            public Folder.Combiners.Folded<Tuple<Microsoft.FSharp.Collections.FSharpList<VariableDeclarations>, ProcedureDeclaration,
+            public Folded<Tuple<Microsoft.FSharp.Collections.FSharpList<VariableDeclarations>, ProcedureDeclaration,
                 EventDeclaration, ImmutableArray<Position>>, IEnumerable<Link>> cacc;
 
             internal PageLinksClosure(PageLinks owner, SemanticAnalysis.NodePath ctx,
-                Folder.Combiners.Folded<Property, IEnumerable<Link>> pacc,
-                Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageLayout, IEnumerable<Link>>> placc,
-                Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageActions, IEnumerable<Link>>> paacc,
-                Folder.Combiners.Folded<Tuple<Microsoft.FSharp.Collections.FSharpList<VariableDeclarations>, ProcedureDeclaration,
+                Folded<Property, IEnumerable<Link>> pacc,
+                Microsoft.FSharp.Core.FSharpOption<Folded<PageLayout, IEnumerable<Link>>> placc,
+                Microsoft.FSharp.Core.FSharpOption<Folded<PageActions, IEnumerable<Link>>> paacc,
+                Folded<Tuple<Microsoft.FSharp.Collections.FSharpList<VariableDeclarations>, ProcedureDeclaration,
                     EventDeclaration, ImmutableArray<Position>>, IEnumerable<Link>> cacc)
             {
                 // All folded parts are stored as given; none are enumerated at construction, so
@@ -333,10 +333,10 @@ namespace IxdaRio
         [Serializable]
         internal sealed class PageExtensionLinks : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<
             SemanticAnalysis.NodePath,
-            Folder.Combiners.Folded<Property, IEnumerable<Link>>,
-            Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageExtensionLayout, IEnumerable<Link>>>,
-            Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageExtensionActions, IEnumerable<Link>>>,
-            Folder.Combiners.Folded<Tuple<Microsoft.FSharp.Collections.FSharpList<VariableDeclarations>, 
+            Folded<Property, IEnumerable<Link>>,
+            Microsoft.FSharp.Core.FSharpOption<Folded<PageExtensionLayout, IEnumerable<Link>>>,
+            Microsoft.FSharp.Core.FSharpOption<Folded<PageExtensionActions, IEnumerable<Link>>>,
+            Folded<Tuple<Microsoft.FSharp.Collections.FSharpList<VariableDeclarations>, 
                 ProcedureDeclaration, EventDeclaration, 
                 ImmutableArray<Position>>, IEnumerable<Link>>,
                 Microsoft.FSharp.Core.FSharpFunc<
@@ -361,10 +361,10 @@ namespace IxdaRio
                     ImmutableArray<Position>,
                     IEnumerable<Link>>> Invoke(
                 SemanticAnalysis.NodePath ctx,
-                Folder.Combiners.Folded<Property, IEnumerable<Link>> pacc,
-                Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageExtensionLayout, IEnumerable<Link>>> pelacc,
-                Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageExtensionActions, IEnumerable<Link>>> peaacc,
-                Folder.Combiners.Folded<Tuple<Microsoft.FSharp.Collections.FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration,
+                Folded<Property, IEnumerable<Link>> pacc,
+                Microsoft.FSharp.Core.FSharpOption<Folded<PageExtensionLayout, IEnumerable<Link>>> pelacc,
+                Microsoft.FSharp.Core.FSharpOption<Folded<PageExtensionActions, IEnumerable<Link>>> peaacc,
+                Folded<Tuple<Microsoft.FSharp.Collections.FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration,
                 ImmutableArray<Position>>, IEnumerable<Link>> cacc)
             {
                 // As for pages, the parts are captured now and joined only when the returned
@@ -383,13 +383,13 @@ namespace IxdaRio
 
             public SemanticAnalysis.NodePath ctx;
 
-            public Folder.Combiners.Folded<Property, IEnumerable<Link>> pacc;
+            public Folded<Property, IEnumerable<Link>> pacc;
 
-            public Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageExtensionLayout, IEnumerable<Link>>> pelacc;
+            public Microsoft.FSharp.Core.FSharpOption<Folded<PageExtensionLayout, IEnumerable<Link>>> pelacc;
 
-            public Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageExtensionActions, IEnumerable<Link>>> peaacc;
+            public Microsoft.FSharp.Core.FSharpOption<Folded<PageExtensionActions, IEnumerable<Link>>> peaacc;
 
-            public Folder.Combiners.Folded<Tuple<Microsoft.FSharp.Collections.FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration,
+            public Folded<Tuple<Microsoft.FSharp.Collections.FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration,
                     ImmutableArray<Position>>, IEnumerable<Link>> cacc;
 
             /// <summary>
@@ -397,10 +397,10 @@ namespace IxdaRio
             /// of this partial class.
             /// </summary>
             internal PageExtensionLinksClosure(PageExtensionLinks owner, SemanticAnalysis.NodePath ctx,
-                Folder.Combiners.Folded<Property, IEnumerable<Link>> pacc,
-                Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageExtensionLayout, IEnumerable<Link>>> pelacc,
-                Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<PageExtensionActions, IEnumerable<Link>>> peaacc,
-                Folder.Combiners.Folded<Tuple<Microsoft.FSharp.Collections.FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration,
+                Folded<Property, IEnumerable<Link>> pacc,
+                Microsoft.FSharp.Core.FSharpOption<Folded<PageExtensionLayout, IEnumerable<Link>>> pelacc,
+                Microsoft.FSharp.Core.FSharpOption<Folded<PageExtensionActions, IEnumerable<Link>>> peaacc,
+                Folded<Tuple<Microsoft.FSharp.Collections.FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration,
                     ImmutableArray<Position>>, IEnumerable<Link>> cacc)
             {
                 this.owner = owner;

@@ -44,7 +44,7 @@ cacc.Result);
 /// </summary>
 [System.Serializable]
 internal sealed class bfh:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ConcreteControlChange,
+Vallavan.Folder.Folded<Vallavan.Syntax.ConcreteControlChange,
 System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,
 System.Collections.Immutable.ImmutableArray<
 Vallavan.Syntax.Position>,
@@ -63,7 +63,7 @@ return;
 /// </summary>
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ConcreteControlChange,
+Vallavan.Folder.Folded<Vallavan.Syntax.ConcreteControlChange,
 System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>cccacc,
 System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>p)
 {
@@ -80,9 +80,9 @@ internal static readonly DeclarationSearch.bfh gms=new DeclarationSearch.bfh();
 [System.Serializable]
 internal sealed class bfi:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Syntax.Positioning,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Identifier,
+Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.PageControl,
+Vallavan.Folder.Folded<Vallavan.Syntax.PageControl,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
 System.Collections.Generic.IEnumerable<
@@ -102,10 +102,10 @@ return;
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
 Vallavan.Syntax.Positioning p,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Identifier,
+Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>
 aidacc,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.PageControl,
+Vallavan.Folder.Folded<Vallavan.Syntax.PageControl,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>pcacc)
 {
@@ -125,9 +125,9 @@ internal static readonly DeclarationSearch.bfi gmt=new DeclarationSearch.bfi();
 }
 [System.Serializable]
 internal sealed class bfj:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Identifier,
+Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
-Vallavan.Semantics.SemanticAnalysis.Link>>,Vallavan.Folder.Combiners.Folded<
+Vallavan.Semantics.SemanticAnalysis.Link>>,Vallavan.Folder.Folded<
 Vallavan.Syntax.Property,System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
@@ -144,11 +144,11 @@ return;
 /// </summary>
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Identifier,
+Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 aidacc,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Property,
+Vallavan.Folder.Folded<Vallavan.Syntax.Property,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>pacc)
 {
@@ -167,10 +167,10 @@ internal static readonly DeclarationSearch.bfj gmu=new DeclarationSearch.bfj();
 [System.Serializable]
 internal sealed class bfk:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Syntax.Positioning,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Identifier,
+Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
-Vallavan.Folder.Combiners.Folded<
+Vallavan.Folder.Folded<
 Microsoft.FSharp.Collections.FSharpList<
 Vallavan.Syntax.Identifier>,
 System.Collections.Generic.IEnumerable<
@@ -191,11 +191,11 @@ return;
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
 Vallavan.Syntax.Positioning psng,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Identifier,
+Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 aidacc,
-Vallavan.Folder.Combiners.Folded<
+Vallavan.Folder.Folded<
 Microsoft.FSharp.Collections.FSharpList<
 Vallavan.Syntax.Identifier>,
 System.Collections.Generic.IEnumerable<
@@ -255,10 +255,10 @@ return r;
 }
 [System.Serializable]
 internal sealed class bfm:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ControlChange,
+Vallavan.Folder.Folded<Vallavan.Syntax.ControlChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ControlChange,
+Vallavan.Folder.Folded<Vallavan.Syntax.ControlChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
 System.Collections.Generic.IEnumerable<
@@ -277,11 +277,11 @@ return;
 /// </summary>
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ControlChange,
+Vallavan.Folder.Folded<Vallavan.Syntax.ControlChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 cc1acc,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ControlChange,
+Vallavan.Folder.Folded<Vallavan.Syntax.ControlChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>cc2acc)
 {
@@ -299,7 +299,7 @@ internal static readonly DeclarationSearch.bfm gmw=new DeclarationSearch.bfm();
 }
 [System.Serializable]
 internal sealed class bfn:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ControlChange,
+Vallavan.Folder.Folded<Vallavan.Syntax.ControlChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
 System.Collections.Generic.IEnumerable<
@@ -317,7 +317,7 @@ return;
 /// </summary>
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ControlChange,
+Vallavan.Folder.Folded<Vallavan.Syntax.ControlChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 ccacc)
@@ -334,7 +334,7 @@ internal static readonly DeclarationSearch.bfn gmx=new DeclarationSearch.bfn();
 }
 [System.Serializable]
 internal sealed class bfo:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
-Vallavan.Folder.Combiners.Folded<
+Vallavan.Folder.Folded<
 Vallavan.Syntax.ConcreteActionChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
@@ -355,7 +355,7 @@ return;
 /// </summary>
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
-Vallavan.Folder.Combiners.Folded<
+Vallavan.Folder.Folded<
 Vallavan.Syntax.ConcreteActionChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
@@ -374,10 +374,10 @@ internal static readonly DeclarationSearch.bfo gmy=new DeclarationSearch.bfo();
 [System.Serializable]
 internal sealed class bfp:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Syntax.Positioning,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Identifier,
+Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.PageAction,
+Vallavan.Folder.Folded<Vallavan.Syntax.PageAction,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
 System.Collections.Generic.IEnumerable<
@@ -396,11 +396,11 @@ return;
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
 Vallavan.Syntax.Positioning p,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Identifier,
+Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 aidacc,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.PageAction,
+Vallavan.Folder.Folded<Vallavan.Syntax.PageAction,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 paacc)
@@ -419,10 +419,10 @@ internal static readonly DeclarationSearch.bfp gmz=new DeclarationSearch.bfp();
 }
 [System.Serializable]
 internal sealed class bfq:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Identifier,
+Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
-Vallavan.Folder.Combiners.Folded<
+Vallavan.Folder.Folded<
 Vallavan.Syntax.Property,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
@@ -441,11 +441,11 @@ return;
 /// </summary>
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Identifier,
+Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 aidacc,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Property,
+Vallavan.Folder.Folded<Vallavan.Syntax.Property,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>pacc)
 {
@@ -464,10 +464,10 @@ internal static readonly DeclarationSearch.bfq gna=new DeclarationSearch.bfq();
 [System.Serializable]
 internal sealed class bfr:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Syntax.Positioning,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Identifier,
+Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
-Vallavan.Folder.Combiners.Folded<
+Vallavan.Folder.Folded<
 Microsoft.FSharp.Collections.FSharpList<
 Vallavan.Syntax.Identifier>,
 System.Collections.Generic.IEnumerable<
@@ -488,11 +488,11 @@ return;
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
 Vallavan.Syntax.Positioning psng,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Identifier,
+Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 aidacc,
-Vallavan.Folder.Combiners.Folded<
+Vallavan.Folder.Folded<
 Microsoft.FSharp.Collections.FSharpList<
 Vallavan.Syntax.Identifier>,
 System.Collections.Generic.IEnumerable<
@@ -542,10 +542,10 @@ return r;
 }
 [System.Serializable]
 internal sealed class bft:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ActionChange,
+Vallavan.Folder.Folded<Vallavan.Syntax.ActionChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ActionChange,
+Vallavan.Folder.Folded<Vallavan.Syntax.ActionChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
 System.Collections.Generic.IEnumerable<
@@ -563,11 +563,11 @@ return;
 /// </summary>
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ActionChange,
+Vallavan.Folder.Folded<Vallavan.Syntax.ActionChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 ac1acc,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ActionChange,
+Vallavan.Folder.Folded<Vallavan.Syntax.ActionChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>ac2acc)
 {
@@ -585,7 +585,7 @@ internal static readonly DeclarationSearch.bft gnc=new DeclarationSearch.bft();
 }
 [System.Serializable]
 internal sealed class bfu:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ActionChange,
+Vallavan.Folder.Folded<Vallavan.Syntax.ActionChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
 System.Collections.Generic.IEnumerable<
@@ -603,7 +603,7 @@ return;
 /// </summary>
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ActionChange,
+Vallavan.Folder.Folded<Vallavan.Syntax.ActionChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 acacc)
@@ -620,7 +620,7 @@ internal static readonly DeclarationSearch.bfu gnd=new DeclarationSearch.bfu();
 }
 [System.Serializable]
 internal sealed class bfv:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ConcreteViewChange,
+Vallavan.Folder.Folded<Vallavan.Syntax.ConcreteViewChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
 System.Collections.Immutable.ImmutableArray<
@@ -640,7 +640,7 @@ return;
 /// </summary>
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ConcreteViewChange,
+Vallavan.Folder.Folded<Vallavan.Syntax.ConcreteViewChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 cvcacc,
@@ -659,10 +659,10 @@ internal static readonly DeclarationSearch.bfv gne=new DeclarationSearch.bfv();
 [System.Serializable]
 internal sealed class bfw:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Syntax.Positioning,
-Vallavan.Folder.Combiners.Folded<
+Vallavan.Folder.Folded<
 Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier>,
 System.Collections.Generic.IEnumerable<
-Vallavan.Semantics.SemanticAnalysis.Link>>,Vallavan.Folder.Combiners.Folded<
+Vallavan.Semantics.SemanticAnalysis.Link>>,Vallavan.Folder.Folded<
 Microsoft.FSharp.Collections.FSharpList<
 System.Tuple<Vallavan.Syntax.Identifier,Vallavan.Syntax.Property,
 Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageExtensionLayout>,
@@ -688,12 +688,12 @@ return;
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
 Vallavan.Syntax.Positioning p,
-Vallavan.Folder.Combiners.Folded<
+Vallavan.Folder.Folded<
 Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier>,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 idOptacc,
-Vallavan.Folder.Combiners.Folded<
+Vallavan.Folder.Folded<
 Microsoft.FSharp.Collections.FSharpList<
 System.Tuple<Vallavan.Syntax.Identifier,Vallavan.Syntax.Property,
 Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageExtensionLayout>,
@@ -718,10 +718,10 @@ internal static readonly DeclarationSearch.bfw gnf=new DeclarationSearch.bfw();
 }
 [System.Serializable]
 internal sealed class bfx:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Identifier,
+Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Property,
+Vallavan.Folder.Folded<Vallavan.Syntax.Property,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
 System.Collections.Generic.IEnumerable<
@@ -739,11 +739,11 @@ return;
 /// </summary>
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Identifier,
+Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 idacc,
-Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Property,
+Vallavan.Folder.Folded<Vallavan.Syntax.Property,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>pacc)
 {
@@ -762,11 +762,11 @@ internal static readonly DeclarationSearch.bfx gng=new DeclarationSearch.bfx();
 [System.Serializable]
 internal sealed partial class bfy:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Syntax.Positioning,
-Vallavan.Folder.Combiners.Folded<
+Vallavan.Folder.Folded<
 Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier>,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
-Vallavan.Folder.Combiners.Folded<
+Vallavan.Folder.Folded<
 Microsoft.FSharp.Collections.FSharpList<
 Vallavan.Syntax.Identifier>,
 System.Collections.Generic.IEnumerable<
@@ -789,12 +789,12 @@ return;
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
 Vallavan.Syntax.Positioning p,
-Vallavan.Folder.Combiners.Folded<
+Vallavan.Folder.Folded<
 Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier>,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 idOptacc,
-Vallavan.Folder.Combiners.Folded<
+Vallavan.Folder.Folded<
 Microsoft.FSharp.Collections.FSharpList<
 Vallavan.Syntax.Identifier>,
 System.Collections.Generic.IEnumerable<

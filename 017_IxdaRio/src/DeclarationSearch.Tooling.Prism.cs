@@ -11,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using static Vallavan.Semantics.SemanticAnalysis;
 
-[RequireQualifiedAccess]
 public static partial class DeclarationSearch
 {
     /// <summary>
@@ -44,8 +43,8 @@ public static partial class DeclarationSearch
         // empty sequence, so nodes with nothing to search add no links. Only the code-combiner
         // group is changed further down. All other groups are passed through unchanged, so a
         // change here affects every kind of object that is searched.
-        var defaultCombiners = new Folder.Combiners.Combiners<NodePath, IEnumerable<Link>>(
-            new Folder.Combiners.StmtCombiners<NodePath, IEnumerable<Link>>(
+        var defaultCombiners = new Vallavan.Folder.Combiners.Combiners<NodePath, IEnumerable<Link>>(
+            new StmtCombiners<NodePath, IEnumerable<Link>>(
                 CombineStatementSequence.Instance,
                 new CombineStatementEmpty(empty),
                 CombineBlockStatement.Instance,
@@ -68,7 +67,7 @@ public static partial class DeclarationSearch
                 CombineExitStatementWithValue.Instance,
                 new CombineBreakStatement(empty),
                 CombineAssertErrorStatement.Instance),
-            new Folder.Combiners.ExpCombiners<NodePath, IEnumerable<Link>>(
+            new ExpCombiners<NodePath, IEnumerable<Link>>(
                 new CombineExpressionEmpty(empty),
                 CombineIdentifierExpression.Instance,
                 CombineMemberExpression.Instance,
@@ -88,7 +87,7 @@ public static partial class DeclarationSearch
                 new CombineGuidLiteral(empty),
                 new CombineCharLiteral(empty),
                 new CombineEmptyArgument(empty)),
-            new Folder.Combiners.CodeCombiners<NodePath, IEnumerable<Link>>(
+            new CodeCombiners<NodePath, IEnumerable<Link>>(
                 new CombineVariableDeclarationEmpty(empty),
                 CombineVariableDeclarationSequence.Instance,
                 CombineVariableDeclaration.Instance,
@@ -115,7 +114,7 @@ public static partial class DeclarationSearch
                 new CombineTypeDefault(empty),
                 CombineAnnotation.Instance,
                 CombineAnnotations.Instance),
-            new Folder.Combiners.PropertyCombiners<NodePath, IEnumerable<Link>>(
+            new PropertyCombiners<NodePath, IEnumerable<Link>>(
                 new CombinePropertyEmpty(empty),
                 CombinePermissionSequence.Instance,
                 new CombinePermission(empty),
@@ -155,7 +154,7 @@ public static partial class DeclarationSearch
                 CombineOrderBySequence.Instance,
                 CombineOrderBy.Instance,
                 CombineViewExpression.Instance),
-            new Folder.Combiners.PageCombiners<NodePath, IEnumerable<Link>>(
+            new PageCombiners<NodePath, IEnumerable<Link>>(
                 new CombinePageControlEmpty(empty),
                 CombinePageControlSequence.Instance,
                 CombinePageControl.Instance,
@@ -209,7 +208,7 @@ public static partial class DeclarationSearch
                 new CombineViewChangeEmpty(empty),
                 CombineViewChangeSequence.Instance,
                 CombinePageExtensionViews.Instance),
-            new Folder.Combiners.ReportCombiners<NodePath, IEnumerable<Link>>(
+            new ReportCombiners<NodePath, IEnumerable<Link>>(
                 CombineReportDataset.Instance,
                 new CombineReportDataItemsEmpty(empty),
                 CombineReportDataItemsSequence.Instance,
@@ -235,7 +234,7 @@ public static partial class DeclarationSearch
                 new CombineDataSetChangeEmpty(empty),
                 CombineDataSetChangeSequence.Instance,
                 CombineDataSetChange.Instance),
-            new Folder.Combiners.TableCombiners<NodePath, IEnumerable<Link>>(
+            new TableCombiners<NodePath, IEnumerable<Link>>(
                 new CombineKeyEmpty(empty),
                 CombineKeySequence.Instance,
                 CombineKey.Instance,
@@ -249,7 +248,7 @@ public static partial class DeclarationSearch
                 CombineFieldGroup.Instance,
                 CombineFieldGroupModification.Instance,
                 CombineFieldGroups.Instance),
-            new Folder.Combiners.QueryCombiners<NodePath, IEnumerable<Link>>(
+            new QueryCombiners<NodePath, IEnumerable<Link>>(
                 CombineQueryElements.Instance,
                 new CombineQueryElementEmpty(empty),
                 CombineQueryElementSequence.Instance,
@@ -257,7 +256,7 @@ public static partial class DeclarationSearch
                 CombineQueryDataItem.Instance,
                 CombineQueryColumn.Instance,
                 CombineQueryFilter.Instance),
-            new Folder.Combiners.XmlPortCombiners<NodePath, IEnumerable<Link>>(
+            new XmlPortCombiners<NodePath, IEnumerable<Link>>(
                 CombineXmlPortSchema.Instance,
                 new CombineXmlPortNodeEmpty(empty),
                 CombineXmlPortNodeSequence.Instance,
@@ -267,18 +266,18 @@ public static partial class DeclarationSearch
                 CombineXmlPortFieldElement.Instance,
                 CombineXmlPortTextAttribute.Instance,
                 CombineXmlPortFieldAttribute.Instance),
-            new Folder.Combiners.EnumCombiners<NodePath, IEnumerable<Link>>(
+            new EnumCombiners<NodePath, IEnumerable<Link>>(
                 new CombineEnumValueEmpty(empty),
                 CombineEnumValueSequence.Instance,
                 CombineEnumValue.Instance),
-            new Folder.Combiners.DotNetCombiners<NodePath, IEnumerable<Link>>(
+            new DotNetCombiners<NodePath, IEnumerable<Link>>(
                 new CombineDotNetAssemblyEmpty(empty),
                 CombineDotNetAssemblySequence.Instance,
                 CombineDotNetAssembly.Instance,
                 new CombineDotNetTypeEmpty(empty),
                 CombineDotNetTypeSequence.Instance,
                 CombineDotNetType.Instance),
-            new Folder.Combiners.ObjectCombiners<NodePath, IEnumerable<Link>>(
+            new ObjectCombiners<NodePath, IEnumerable<Link>>(
                 CombineCodeunitBody.Instance,
                 CombineCodeunit.Instance,
                 CombineInterfaceBody.Instance,
@@ -321,10 +320,10 @@ public static partial class DeclarationSearch
         // where the pattern is tested. The arguments are positional, so each must stay in the same
         // position as in the constructor. A shift here would silently put a combiner into the
         // wrong slot whenever the neighbouring types happen to match.
-        var combiners = new Folder.Combiners.Combiners<NodePath, IEnumerable<Link>>(
+        var combiners = new Vallavan.Folder.Combiners.Combiners<NodePath, IEnumerable<Link>>(
             defaultCombiners.StmtCombiners,
             defaultCombiners.ExpCombiners,
-            new Folder.Combiners.CodeCombiners<NodePath, IEnumerable<Link>>(
+            new CodeCombiners<NodePath, IEnumerable<Link>>(
                 codeCombiners.fVariableDeclarationEmpty,
                 codeCombiners.fVariableDeclarationSequence,
                 new CombineTextConstantDeclaration(objectReference, valuePatternRegex),
@@ -367,7 +366,7 @@ public static partial class DeclarationSearch
         // procedures of reference targets, so the search stays within this one object.
         // RecursionControl.NoCal is passed as given, and changing it changes how far the fold goes
         // down into the tree.
-        var rt = Folder.Folder.Search<NodePath, IEnumerable<Link>>(
+        var rt = Vallavan.Folder.Folder.Search<NodePath, IEnumerable<Link>>(
                         sourceObject,
                         nodePath,
                         NodePathContextBuilder.NodePathContextBuilder(
@@ -377,7 +376,7 @@ public static partial class DeclarationSearch
                                 includeDescendantObjects: false,
                                 includeReferenceTargetProcedures: false,
                                 includeReferenceTargetVariables: true)),
-                        Folder.RecursionControl.NoCal<NodePath>(),
+                        Vallavan.Folder.RecursionControl.NoCal<NodePath>(),
                         SeqModule.Empty<Link>(),
                         combiners);
 

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis;
-using Vallavan.Folder.Combiners;
+using Vallavan.Folder;
 using Vallavan.Index;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
@@ -19,7 +19,7 @@ namespace IxdaRio
 {
     public static partial class DeclarationSearch
     {
-        public static IAsyncEnumerable<Link> FindTextConstantsAsync(
+        public static FSharp.Control.IAsyncEnumerable<Link> FindTextConstantsAsync(
             TextConstantSearch search, 
             IWorkspaceAgent codebase, 
             WorkspaceSymbolIndex index, 
@@ -69,7 +69,7 @@ namespace IxdaRio
         /// name.
         /// </summary>
         [Serializable]
-        internal sealed class ProcedureMatcher : FSharpFunc<ProcedureIndexNode<SymbolContext>, IAsyncEnumerable<Link>>
+        internal sealed class ProcedureMatcher : FSharpFunc<ProcedureIndexNode<SymbolContext>, FSharp.Control.IAsyncEnumerable<Link>>
         {
             public IdentifierSearch search;
             public Regex regex;
@@ -80,7 +80,7 @@ namespace IxdaRio
                 this.regex = regex;
                 this.qoref = qoref;
             }
-            public override IAsyncEnumerable<Link> Invoke(ProcedureIndexNode<SymbolContext> procedure)
+            public override FSharp.Control.IAsyncEnumerable<Link> Invoke(ProcedureIndexNode<SymbolContext> procedure)
             {
                 bool included;
                 // A procedure falls into exactly one group: publisher is checked before
@@ -126,7 +126,7 @@ namespace IxdaRio
         }
 
         [Serializable]
-        internal sealed class EventPublisherMatcher : FSharpFunc<ProcedureIndexNode<SymbolContext>, IAsyncEnumerable<Link>>
+        internal sealed class EventPublisherMatcher : FSharpFunc<ProcedureIndexNode<SymbolContext>, FSharp.Control.IAsyncEnumerable<Link>>
         {
             public Regex regex;
             public QualifiedObjectReference qoref;
@@ -135,7 +135,7 @@ namespace IxdaRio
                 this.regex = regex;
                 this.qoref = qoref;
             }
-            public override IAsyncEnumerable<Link> Invoke(ProcedureIndexNode<SymbolContext> procedure)
+            public override FSharp.Control.IAsyncEnumerable<Link> Invoke(ProcedureIndexNode<SymbolContext> procedure)
             {
                 // Include switches are not consulted here; this matcher serves the publishers-only
                 // subject and ignores every other procedure kind.
@@ -163,7 +163,7 @@ namespace IxdaRio
         }
 
         [Serializable]
-        internal sealed class FieldMatcher : FSharpFunc<FieldIndexNode<SymbolContext>, IAsyncEnumerable<Link>>
+        internal sealed class FieldMatcher : FSharpFunc<FieldIndexNode<SymbolContext>, FSharp.Control.IAsyncEnumerable<Link>>
         {
             public Regex regex;
             public QualifiedObjectReference qoref;
@@ -172,7 +172,7 @@ namespace IxdaRio
                 this.regex = regex;
                 this.qoref = qoref;
             }
-            public override IAsyncEnumerable<Link> Invoke(FieldIndexNode<SymbolContext> field)
+            public override FSharp.Control.IAsyncEnumerable<Link> Invoke(FieldIndexNode<SymbolContext> field)
             {
                 // The field is cast to the declaration interface to reach its identifier; the
                 // typed wrapper is built with the field's type, but only its identifier is kept
@@ -197,14 +197,14 @@ namespace IxdaRio
         /// combined sequence.
         /// </summary>
         [Serializable]
-        internal sealed class ProgressIncrement : FSharpFunc<Unit, IAsyncEnumerable<Link>>
+        internal sealed class ProgressIncrement : FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<Link>>
         {
             public ObservableProgressInfo progress;
             internal ProgressIncrement(ObservableProgressInfo progress)
             {
                 this.progress = progress;
             }
-            public override IAsyncEnumerable<Link> Invoke(Unit unitVar)
+            public override FSharp.Control.IAsyncEnumerable<Link> Invoke(Unit unitVar)
             {
                 progress.Increment();
                 return AsyncSeq.empty<Link>();
@@ -215,7 +215,7 @@ namespace IxdaRio
         /// Searches one object and appends the progress step after its matches.
         /// </summary>
         [Serializable]
-        internal sealed class ObjectSearch : FSharpFunc<QualifiedObjectReference, IAsyncEnumerable<Link>>
+        internal sealed class ObjectSearch : FSharpFunc<QualifiedObjectReference, FSharp.Control.IAsyncEnumerable<Link>>
         {
             public IdentifierSearch search;
             public WorkspaceSymbolIndex index;
@@ -228,7 +228,7 @@ namespace IxdaRio
                 this.progress = progress;
                 this.regex = regex;
             }
-            public override IAsyncEnumerable<Link> Invoke(QualifiedObjectReference qoref)
+            public override FSharp.Control.IAsyncEnumerable<Link> Invoke(QualifiedObjectReference qoref)
             {
                 // The title is set when the object's sequence is started, before any of its
                 // matches are produced.
@@ -236,7 +236,7 @@ namespace IxdaRio
                 // ExactlyOneObjectNode is used on references that came from the index's own parsed
                 // objects, so each one is expected to resolve to a single node.
                 var objNode = index.ExactlyOneObjectNode(qoref);
-                IAsyncEnumerable<Link> seq;
+                FSharp.Control.IAsyncEnumerable<Link> seq;
 
                 // Tag 1 matches only event publishers, tag 2 matches fields, and every other tag
                 // uses the procedure matcher, which decides per procedure kind from the search's
@@ -264,7 +264,7 @@ namespace IxdaRio
         }
 
         [Serializable]
-        internal sealed class IdentifierSearchBody : FSharpFunc<Unit, IAsyncEnumerable<Link>>
+        internal sealed class IdentifierSearchBody : FSharpFunc<Unit, FSharp.Control.IAsyncEnumerable<Link>>
         {
             public IdentifierSearch search;
             public WorkspaceSymbolIndex index;
@@ -275,7 +275,7 @@ namespace IxdaRio
                 this.index = index;
                 this.progress = progress;
             }
-            public override IAsyncEnumerable<Link> Invoke(Unit unitVar)
+            public override FSharp.Control.IAsyncEnumerable<Link> Invoke(Unit unitVar)
             {
                 // A fresh progress tracker is made each time the body runs, so re-enumerating the
                 // search restarts the count instead of adding to an earlier one.

@@ -12,7 +12,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using Vallavan.Basis;
 using Vallavan.Folder;
-using Vallavan.Folder.Combiners;
+using Vallavan.Folder;
 using Vallavan.Index;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
@@ -151,7 +151,7 @@ namespace IxdaRio
                 QualifiedObjectReference sourceObjectRef,
                 SemanticAnalysis.NodePath nodePath,
                 Identifier id,
-                Folded<Syntax.TypeDefinition, IEnumerable<Link>> tdacc,
+                Folded<Vallavan.Syntax.TypeDefinition, IEnumerable<Link>> tdacc,
                 FSharpFunc<IdentifierEqualsString, bool> isMatch,
                 int pc,
                 Link current
@@ -185,7 +185,7 @@ namespace IxdaRio
                     // definition is a text constant and at least one of its identifier strings
                     // satisfies isMatch; any other type ends the sequence with no items.
                     default:
-                        if (this.tdacc.Source is Syntax.TypeDefinition.TypeTextConst textConst
+                        if (this.tdacc.Source is Vallavan.Syntax.TypeDefinition.TypeTextConst textConst
                             && ListModule.Exists<IdentifierEqualsString>(this.isMatch, textConst.Item1))
                         {
                             // Variables declared in a variable scope get an external-reference
@@ -214,7 +214,7 @@ namespace IxdaRio
                             // Any other scope links directly through the node path with the
                             // identifier given as Some.
                             this.pc = 2;
-                            this.current = this.nodePath.Link(this.sourceObjectRef, FSharpOption<Syntax.Identifier>.Some(this.id), null,
+                            this.current = this.nodePath.Link(this.sourceObjectRef, FSharpOption<Vallavan.Syntax.Identifier>.Some(this.id), null,
                                 null);
                             return 1;
                         }
@@ -260,7 +260,7 @@ namespace IxdaRio
         /// </summary>
         [Serializable]
         internal sealed class TextConstantVariableScopeLeaf : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folded<FSharpList<Annotation>, IEnumerable<Link>>, Identifier,
-            Folded<Syntax.TypeDefinition, IEnumerable<Link>>, Syntax.VariableScope, FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>>>
+            Folded<Vallavan.Syntax.TypeDefinition, IEnumerable<Link>>, Vallavan.Syntax.VariableScope, FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>>>
         {
             public QualifiedObjectReference sourceObjectRef;
             public Regex regex;
@@ -274,10 +274,10 @@ namespace IxdaRio
             [DebuggerNonUserCode]
             public override FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>> Invoke(
                 SemanticAnalysis.NodePath nodePath,
-                Folded<FSharpList<Syntax.Annotation>, IEnumerable<Link>> annos,
+                Folded<FSharpList<Vallavan.Syntax.Annotation>, IEnumerable<Link>> annos,
                 Identifier id,
                 Folded<Vallavan.Syntax.TypeDefinition, IEnumerable<Link>> tdacc,
-                Syntax.VariableScope globl
+                Vallavan.Syntax.VariableScope globl
             )
             {
                 return new DeclarationSearch.TextConstantVariableScopeLinks(this.sourceObjectRef, this.regex, this, nodePath, annos, id, tdacc, globl);
@@ -291,20 +291,20 @@ namespace IxdaRio
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public DeclarationSearch.TextConstantVariableScopeLeaf parent;
             public SemanticAnalysis.NodePath nodePath;
-            public Folded<FSharpList<Syntax.Annotation>, IEnumerable<Link>> annos;
+            public Folded<FSharpList<Vallavan.Syntax.Annotation>, IEnumerable<Link>> annos;
             public Identifier id;
             public Folded<Vallavan.Syntax.TypeDefinition, IEnumerable<Link>> tdacc;
-            public Syntax.VariableScope globl;
+            public Vallavan.Syntax.VariableScope globl;
             [DebuggerNonUserCode]
             internal TextConstantVariableScopeLinks(
                 QualifiedObjectReference sourceObjectRef,
                 Regex regex,
                 DeclarationSearch.TextConstantVariableScopeLeaf parent,
                 SemanticAnalysis.NodePath nodePath,
-                Folded<FSharpList<Syntax.Annotation>, IEnumerable<Link>> annos,
-                Syntax.Identifier id,
-                Folded<Syntax.TypeDefinition, IEnumerable<Link>> tdacc,
-                Syntax.VariableScope globl
+                Folded<FSharpList<Vallavan.Syntax.Annotation>, IEnumerable<Link>> annos,
+                Vallavan.Syntax.Identifier id,
+                Folded<Vallavan.Syntax.TypeDefinition, IEnumerable<Link>> tdacc,
+                Vallavan.Syntax.VariableScope globl
             )
             {
                 this.sourceObjectRef = sourceObjectRef;
@@ -316,12 +316,12 @@ namespace IxdaRio
                 this.tdacc = tdacc;
                 this.globl = globl;
             }
-            public override IEnumerable<Link> Invoke(ImmutableArray<Syntax.Position> p)
+            public override IEnumerable<Link> Invoke(ImmutableArray<Vallavan.Syntax.Position> p)
             {
                 // The regex and the source object reference are read from the parent leaf, not
                 // from this closure's own copies. Both hold the same values passed in when the
                 // leaf created this closure.
-                FSharpFunc<Syntax.IdentifierEqualsString, bool> isMatch = new DeclarationSearch.RegexMatchesIdentifier(this.parent.regex);
+                FSharpFunc<Vallavan.Syntax.IdentifierEqualsString, bool> isMatch = new DeclarationSearch.RegexMatchesIdentifier(this.parent.regex);
                 return new DeclarationSearch.TextConstantLinkSequence(this.parent.sourceObjectRef, this.nodePath, this.id, this.tdacc, isMatch, 0, null);
             }
         }

@@ -7,7 +7,6 @@ using System.Windows.Threading;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis;
 using IxdaRio.ViewModel;
-using static IxdaRio.LayoutExtensions;
 
 namespace IxdaRio
 {

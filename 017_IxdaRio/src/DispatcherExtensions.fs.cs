@@ -20,6 +20,7 @@ using AsyncPrimitives = Microsoft.FSharp.Control.AsyncPrimitives;
 using CompilationArgumentCountsAttribute = Microsoft.FSharp.Core.CompilationArgumentCountsAttribute;
 using CompilationMappingAttribute = Microsoft.FSharp.Core.CompilationMappingAttribute;
 using SourceConstructFlags = Microsoft.FSharp.Core.SourceConstructFlags;
+using Unit = Microsoft.FSharp.Core.Unit;
 
 namespace IxdaRio
 {

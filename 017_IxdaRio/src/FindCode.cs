@@ -1,4 +1,4 @@
-using IxdaRio.ViewModel.CodeViewModels;
+using static IxdaRio.ViewModel.CodeViewModels;
 using IxdaRio.ViewModel;
 
 using System;

@@ -10,13 +10,14 @@ using System.Reactive.Concurrency;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using Microsoft.FSharp.Collections;
-using Vallavan.Basis.Text;
+using static Vallavan.Basis.Text;
 using Vallavan.Syntax;
 using Vallavan.Folder;
 using Vallavan.Semantics;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Process.Signal;
 using Vallavan.Index;
+using ObjectDescriptor = Vallavan.Index.ObjectDescriptor;
 
 namespace IxdaRio;
 
@@ -66,7 +67,7 @@ public static partial class FindDeclarations
 
       // The fold starts at the top path with an empty result. Links come out in traversal order,
       // and the search runs only as the result is enumerated.
-      return Folder.Folder.Fold(no, NodePath.Top, NodePathContextBuilder.NodePathContextBuilder(index), RecursionControl.NoCal<NodePath>(), SeqModule.Empty<Link>(), combiners);
+      return Vallavan.Folder.Folder.Fold(no, NodePath.Top, NodePathContextBuilder.NodePathContextBuilder(index), RecursionControl.NoCal<NodePath>(), SeqModule.Empty<Link>(), combiners);
    }
 
    internal static IDisposable ScheduleTextConstantSearch(ObjectIndexStore store, TextConstantSearch search, IScheduler scheduler, WorkspaceSymbolIndex index, IObserver<Signal<Link>> observer)

@@ -158,7 +158,7 @@ namespace IxdaRio
         void Toast(string caption, string message, global::System.Windows.MessageBoxImage icon);
         void Toast(string caption, global::IxdaRio.ToastMessage message, global::IxdaRio.ViewModel.ToastKind kind);
         void RegisterEventHandlers(global::System.Windows.Window window, string resourcePath);
-        void PlaySound(Prism.PrismSound p0);
+        void PlaySound(IxdaRio.PrismSound p0);
         void ExceptionToast(string message, global::System.Exception error);
         bool ConfirmDialog(string caption, string message);
         /// <summary>

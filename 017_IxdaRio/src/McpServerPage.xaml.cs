@@ -1,3 +1,4 @@
+using IxdaRio.Views.Pages;
 using System.Windows;
 using System.Windows.Controls;
 using IxdaRio.Mvvm.ViewModels;

@@ -1,4 +1,4 @@
-using ALParser.Common;
+using Vallavan.ALParser.Common;
 using FSharp.Control;
 using Microsoft.FSharp.Core;
 using Serilog.Events;
@@ -15,7 +15,6 @@ using static Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions;
 using static Microsoft.FSharp.Core.Operators;
 using static Microsoft.FSharp.Core.PrintfModule;
 using static FSharp.Control.AsyncSeqExtensions;
-using static h.aa.WorkspaceStartup;
 using Serilog;
 
 namespace IxdaRio

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using IxdaRio.Helpers;
 using IxdaRio.Mvvm;
-using IxdaRio.Mvvm.ViewModels.Al.Namespace;
 using IxdaRio.Mvvm.ViewModels.Pages;
 
 namespace IxdaRio;

@@ -22,21 +22,18 @@ using Vallavan.Basis;
 using IxdaRio.Controls;
 using IxdaRio.Helpers;
 using IxdaRio.Mvvm;
-using IxdaRio.Mvvm.AttachedProperties;
 using IxdaRio.Mvvm.Helpers;
 using IxdaRio.Mvvm.Messaging;
 using IxdaRio.Mvvm.Messaging.Messages;
-using IxdaRio.Mvvm.TheLanguages.Graph;
-using IxdaRio.Mvvm.ViewModels.Al.ObjectIndex;
 using IxdaRio.Mvvm.ViewModels.Pages;
 using IxdaRio.Mvvm.ViewModels.Tree;
 using IxdaRio.ViewModel;
 
 namespace IxdaRio {
-    [PrismPage(PrismPageKind.Object, KeepAlive = true)]
+    [PrismPage(PrismPageKind.Objects, KeepAlive = true)]
     public partial class ObjectPage: IRecipient<RevealSelectedObjectIndexNodeMessage>, IRecipient<WorkspaceClosingMessage> {
 
-        static readonly Vallavan.Basis.Trace<ObjectPage> trace = Vallavan.Basis.Tracers.trace<ObjectPage>();
+        static readonly IxdaRio.Trace<ObjectPage> trace = IxdaRio.Tracers.trace<ObjectPage>();
 
         static readonly bool updateObjectIndexOnClose = false;
         static readonly DependencyProperty CurrentOutlineProperty = DependencyProperty.Register(
@@ -73,10 +70,10 @@ namespace IxdaRio {
 
         DispatcherOperation? pendingOutline;
 
-        public WorkspaceViewModel? ViewModel => DataContext as WorkspaceViewModel;
+        public AppWorkspaceViewModel? ViewModel => DataContext as AppWorkspaceViewModel;
 
         void Page_OnLoaded(object sender, RoutedEventArgs e) {
-            this.AssignParentDataContext<WorkspaceViewModel>();
+            this.AssignParentDataContext<AppWorkspaceViewModel>();
             if (ViewModel is { } viewModel) {
                 PrismMessenger.Application.Register(this);
                 PrismMessenger.Workspace(viewModel.Id).Register(this);
@@ -317,7 +314,7 @@ namespace IxdaRio {
             ScrollViewer.SetHorizontalScrollBarVisibility(ObjectIndexTreeView, ScrollBarVisibility.Auto);
         }
 
-        static void OpenFromExpandedIndex(WorkspaceViewModel viewModel, ObservableTreeNode node) {
+        static void OpenFromExpandedIndex(AppWorkspaceViewModel viewModel, ObservableTreeNode node) {
             if (node.Data is not ObjectReferenceViewModel) {
                 return;
             }
@@ -428,7 +425,7 @@ namespace IxdaRio {
         /// Repeatedly opens the object that is selected after a batch of SelectedItemChanged() events.
         /// Typically after the down arrow is pressed multiple times in quick succession.
         /// </summary>
-        async Task OpenLastSelectedRow(WorkspaceViewModel viewModel) {
+        async Task OpenLastSelectedRow(AppWorkspaceViewModel viewModel) {
             isOpeningLastSelectedRow = true;
             try {
 
@@ -452,7 +449,7 @@ namespace IxdaRio {
             }
         }
 
-    static Task OpenObjectAsync(WorkspaceViewModel viewModel, ObservableTreeNode node) {
+    static Task OpenObjectAsync(AppWorkspaceViewModel viewModel, ObservableTreeNode node) {
             if (node.Data is ObjectReferenceViewModel objectReferenceViewModel) {
 
                 // Don't navigate (refresh) when the object hasn't changed.

@@ -2,22 +2,13 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Microsoft.FSharp.Collections;
-using Vallavan.Analysis.Interfaces;
-using Vallavan.Embedded;
-using Vallavan.Platform.CoreZ;
 using IxdaRio.Helpers;
 using IxdaRio.Mvvm;
 using IxdaRio.Mvvm.Interfaces;
-using IxdaRio.Mvvm.Services;
-using IxdaRio.Mvvm.ViewModels.Al.ObjectIndex;
-using IxdaRio.Mvvm.ViewModels.Controls;
 using IxdaRio.Mvvm.ViewModels.Pages;
 using IxdaRio.Mvvm.ViewModels.Tree;
 using IxdaRio.Services;
-using IxdaRio.Updating;
 using IxdaRio.ViewModel;
-using Vallavan.ServiceContracts;
-using Vallavan.Web;
 
 namespace IxdaRio;
 

@@ -1,5 +1,5 @@
 using Vallavan.FileSystem;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 
 using Microsoft.FSharp.Core;
 
@@ -9,7 +9,7 @@ namespace IxdaRio
     [System.Serializable]
     [Microsoft.FSharp.Core.RequireQualifiedAccessAttribute]
     [Microsoft.FSharp.Core.CompilationMappingAttribute(Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
-    public sealed class NavigationErrorPolicy : System.IEquatable<Prism.NavigationErrorPolicy>, System.Collections.IStructuralEquatable, System.IComparable<Prism.NavigationErrorPolicy>, System.IComparable, System.Collections.IStructuralComparable
+    public sealed class NavigationErrorPolicy : System.IEquatable<IxdaRio.NavigationErrorPolicy>, System.Collections.IStructuralEquatable, System.IComparable<IxdaRio.NavigationErrorPolicy>, System.IComparable, System.Collections.IStructuralComparable
     {
         /// <summary>
         /// The three static instances are the only values created in this file, so the tag tells
@@ -50,13 +50,13 @@ namespace IxdaRio
         /// <summary>
         /// Prints the case through F#'s "%+A" format.
         /// </summary>
-        public override string ToString() => Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<Prism.NavigationErrorPolicy, string>, Microsoft.FSharp.Core.Unit, string, string, Prism.NavigationErrorPolicy>("%+A")).Invoke(this);
+        public override string ToString() => Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<IxdaRio.NavigationErrorPolicy, string>, Microsoft.FSharp.Core.Unit, string, string, IxdaRio.NavigationErrorPolicy>("%+A")).Invoke(this);
 
         /// <summary>
         /// Orders by case tag, so Suppress sorts before Fail and Fail before Dialog. A null
         /// instance sorts before a non-null one.
         /// </summary>
-        public int CompareTo(Prism.NavigationErrorPolicy obj) {
+        public int CompareTo(IxdaRio.NavigationErrorPolicy obj) {
             if (null == this) {
                 if (null == obj) {
                     return 0;
@@ -80,10 +80,10 @@ namespace IxdaRio
         /// <summary>
         /// The cast throws InvalidCastException when obj is not a NavigationErrorPolicy.
         /// </summary>
-        public int CompareTo(object obj) => CompareTo((Prism.NavigationErrorPolicy)obj);
+        public int CompareTo(object obj) => CompareTo((IxdaRio.NavigationErrorPolicy)obj);
 
         public int CompareTo(object obj, System.Collections.IComparer comp) {
-            var localObj = (Prism.NavigationErrorPolicy)obj;
+            var localObj = (IxdaRio.NavigationErrorPolicy)obj;
             if (null == this) {
                 if (null == localObj) {
                     return 0;
@@ -116,14 +116,14 @@ namespace IxdaRio
             if (null == this) {
                 return null == obj;
             }
-            var localObj = obj as Prism.NavigationErrorPolicy;
+            var localObj = obj as IxdaRio.NavigationErrorPolicy;
             if (localObj == null) {
                 return false;
             }
             return this._tag == localObj._tag;
         }
 
-        public bool Equals(Prism.NavigationErrorPolicy obj) {
+        public bool Equals(IxdaRio.NavigationErrorPolicy obj) {
             if (null == this) {
                 return null == obj;
             } else if (null == obj) {
@@ -136,7 +136,7 @@ namespace IxdaRio
         /// <summary>
         /// Returns false for null or for any other type before the typed Equals is reached.
         /// </summary>
-        public sealed override bool Equals(object obj) => obj is Prism.NavigationErrorPolicy other && Equals(other);
+        public sealed override bool Equals(object obj) => obj is IxdaRio.NavigationErrorPolicy other && Equals(other);
     }
 
     /// NavigationOptions {Target: Link; ReloadPolicy: ReloadPolicy; ErrorPolicy: NavigationErrorPolicy;}
@@ -166,7 +166,7 @@ namespace IxdaRio
         /// NavigationOptions.ErrorPolicy: NavigationErrorPolicy
         public NavigationErrorPolicy ErrorPolicy { get; }
 
-        public override string ToString() => Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<Prism.NavigationOptions, string>, Microsoft.FSharp.Core.Unit, string, string, Prism.NavigationOptions>("%+A")).Invoke(this);
+        public override string ToString() => Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<IxdaRio.NavigationOptions, string>, Microsoft.FSharp.Core.Unit, string, string, IxdaRio.NavigationOptions>("%+A")).Invoke(this);
     }
 
     /// NavigatorOptions {Target: Link; Source: Link option; ReloadPolicy: ReloadPolicy; ErrorPolicy:
@@ -201,13 +201,13 @@ namespace IxdaRio
         /// NavigatorOptions.ErrorPolicy: NavigationErrorPolicy
         public NavigationErrorPolicy ErrorPolicy { get; }
 
-        public override string ToString() => Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<Prism.NavigatorOptions, string>, Microsoft.FSharp.Core.Unit, string, string, Prism.NavigatorOptions>("%+A")).Invoke(this);
+        public override string ToString() => Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<IxdaRio.NavigatorOptions, string>, Microsoft.FSharp.Core.Unit, string, string, IxdaRio.NavigatorOptions>("%+A")).Invoke(this);
     }
 
     /// RecentItem : {Path: FilePath; Time: DateTime}
     [System.Serializable]
     [Microsoft.FSharp.Core.CompilationMappingAttribute(Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
-    public sealed class RecentItem : System.IEquatable<Prism.RecentItem>, System.Collections.IStructuralEquatable, System.IComparable<Prism.RecentItem>, System.IComparable, System.Collections.IStructuralComparable
+    public sealed class RecentItem : System.IEquatable<IxdaRio.RecentItem>, System.Collections.IStructuralEquatable, System.IComparable<IxdaRio.RecentItem>, System.IComparable, System.Collections.IStructuralComparable
     {
         /// <summary>
         /// Time is stored just as it is given, and its DateTimeKind is not normalized, so a local
@@ -225,14 +225,14 @@ namespace IxdaRio
         /// RecentItem.Time: DateTime
         public System.DateTime Time { get; }
 
-        public override string ToString() => Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<Prism.RecentItem, string>, Microsoft.FSharp.Core.Unit, string, string, Prism.RecentItem>("%+A")).Invoke(this);
+        public override string ToString() => Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<IxdaRio.RecentItem, string>, Microsoft.FSharp.Core.Unit, string, string, IxdaRio.RecentItem>("%+A")).Invoke(this);
 
         /// <summary>
         /// Orders first by Path through the generic F# comparer and uses Time only to break ties. A
         /// null instance sorts before any non-null one. This is the natural order, unlike
         /// RecentItemComparer, which looks at Time alone.
         /// </summary>
-        public int CompareTo(Prism.RecentItem obj) {
+        public int CompareTo(IxdaRio.RecentItem obj) {
             if (null == this) {
                 if (null == obj) {
                     return 0;
@@ -258,7 +258,7 @@ namespace IxdaRio
             }
         }
 
-        public int CompareTo(object obj) => CompareTo((Prism.RecentItem)obj);
+        public int CompareTo(object obj) => CompareTo((IxdaRio.RecentItem)obj);
 
         /// <summary>
         /// Does the same as CompareTo(RecentItem), but passes the given comparer through to the
@@ -266,7 +266,7 @@ namespace IxdaRio
         /// </summary>
         public int CompareTo(object obj, System.Collections.IComparer comp) {
             var localThis = this;
-            var localObj = (Prism.RecentItem)obj;
+            var localObj = (IxdaRio.RecentItem)obj;
             if (null == localThis) {
                 if (null == localObj) {
                     return 0;
@@ -316,10 +316,10 @@ namespace IxdaRio
             var localThis = this;
             if (null == localThis) {
                 return null == obj;
-            } else if (!(obj is Prism.RecentItem)) {
+            } else if (!(obj is IxdaRio.RecentItem)) {
                 return false;
             } else {
-                var localObj = (Prism.RecentItem)obj;
+                var localObj = (IxdaRio.RecentItem)obj;
                 FilePath path = localThis.Path;
                 FilePath path_1 = localObj.Path;
                 if (path.Equals((object)path_1, comp)) {
@@ -330,7 +330,7 @@ namespace IxdaRio
             }
         }
 
-        public bool Equals(Prism.RecentItem obj) {
+        public bool Equals(IxdaRio.RecentItem obj) {
             var localThis = this;
             if (null == localThis) {
                 return null == obj;
@@ -349,27 +349,27 @@ namespace IxdaRio
         /// <summary>
         /// A non-RecentItem argument becomes null through 'as', so Equals returns false for it.
         /// </summary>
-        public sealed override bool Equals(object obj) => Equals(obj as Prism.RecentItem);
+        public sealed override bool Equals(object obj) => Equals(obj as IxdaRio.RecentItem);
     }
 
     [System.Serializable]
     [Microsoft.FSharp.Core.SealedAttribute]
     [Microsoft.FSharp.Core.CompilationMappingAttribute(Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
-    public sealed class RecentItemEqualityComparer : System.Collections.Generic.EqualityComparer<Prism.RecentItem>
+    public sealed class RecentItemEqualityComparer : System.Collections.Generic.EqualityComparer<IxdaRio.RecentItem>
     {
         /// <summary>
         /// A single shared instance. The type has no state, so it can be reused across collections.
         /// </summary>
-        public static System.Collections.Generic.IEqualityComparer<Prism.RecentItem> Instance => RecentItemEqualityComparer.instance;
+        public static System.Collections.Generic.IEqualityComparer<IxdaRio.RecentItem> Instance => RecentItemEqualityComparer.instance;
 
         /// <summary>
         /// Two items count as equal when their paths match by name, ignoring case, whatever their
         /// Time values are. A recent-files set keyed on this comparer therefore keeps one entry per
         /// file and not one per visit.
         /// </summary>
-        public override bool Equals(Prism.RecentItem recentItem1, Prism.RecentItem recentItem2) => recentItem1.Path.HasName(recentItem2.Path, Vallavan.FileSystem.PathComparison.CaseInsensitive);
+        public override bool Equals(IxdaRio.RecentItem recentItem1, IxdaRio.RecentItem recentItem2) => recentItem1.Path.HasName(recentItem2.Path, Vallavan.FileSystem.PathComparison.CaseInsensitive);
 
-        public override int GetHashCode(Prism.RecentItem recentItem) {
+        public override int GetHashCode(IxdaRio.RecentItem recentItem) {
             FilePath path = recentItem.Path;
             // The hash uses only Path and ignores Time, which fits Equals ignoring Time. Two paths
             // that HasName treats as equal under case-insensitive matching must also give the same
@@ -383,15 +383,15 @@ namespace IxdaRio
     [System.Serializable]
     [Microsoft.FSharp.Core.SealedAttribute]
     [Microsoft.FSharp.Core.CompilationMappingAttribute(Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
-    public sealed class RecentItemComparer : System.Collections.Generic.Comparer<Prism.RecentItem>
+    public sealed class RecentItemComparer : System.Collections.Generic.Comparer<IxdaRio.RecentItem>
     {
-        public static System.Collections.Generic.IComparer<Prism.RecentItem> Instance => RecentItemComparer.instance;
+        public static System.Collections.Generic.IComparer<IxdaRio.RecentItem> Instance => RecentItemComparer.instance;
 
         /// <summary>
         /// Only Time is ordered, oldest first, and Path plays no part, so two items with the same
         /// Time compare as 0. Callers that want the newest first must reverse the result.
         /// </summary>
-        public override int Compare(Prism.RecentItem a, Prism.RecentItem b) => a.Time.CompareTo(b.Time);
+        public override int Compare(IxdaRio.RecentItem a, IxdaRio.RecentItem b) => a.Time.CompareTo(b.Time);
 
         internal static RecentItemComparer instance = new RecentItemComparer();
     }

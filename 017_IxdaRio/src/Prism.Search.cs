@@ -10,10 +10,10 @@ using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
 using Positions = System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>;
 using ForDirection = Vallavan.Syntax.ForDirection;
 using Identifier = Vallavan.Syntax.Identifier;
-using ExpressionFold = Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>;
-using StatementFold = Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Statement, System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>;
-using IdentifierFold = Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Identifier, System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>;
-using IdentifierListFold = Vallavan.Folder.Combiners.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>;
+using ExpressionFold = Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>;
+using StatementFold = Vallavan.Folder.Folded<Vallavan.Syntax.Statement, System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>;
+using IdentifierFold = Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>;
+using IdentifierListFold = Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>;
 
 public static partial class DeclarationSearch
 {

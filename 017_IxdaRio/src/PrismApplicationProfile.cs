@@ -1,3 +1,4 @@
+using Vallavan.License;
 using System;
 
 namespace IxdaRio

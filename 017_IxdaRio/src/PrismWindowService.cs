@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.FSharp.Core;
 using MessageBox = System.Windows.MessageBox;
-using Vallavan.Mvvm.ViewModels;
 
 namespace IxdaRio;
 
@@ -9,15 +8,15 @@ namespace IxdaRio;
 /// Creates, finds and navigates the application's windows. Every window it creates is skinned and
 /// reported through the window-loaded notification before it is returned.
 /// </summary>
-public sealed class PrismWindowService(Windows.Application app) : WindowServiceBase, IWindowService, INotifyWindowLoaded
+public sealed class PrismWindowService(System.Windows.Application app) : WindowServiceBase, IWindowService, INotifyWindowLoaded
 {
-    private Windows.Application ds = app;
+    private System.Windows.Application ds = app;
 
-    private void OnWindowLoaded(Windows.Window window, string windowName)
+    private void OnWindowLoaded(System.Windows.Window window, string windowName)
     {
         // The window is held through a weak reference, so the loaded notification does not keep a
         // closed window alive.
-        var e = new WindowLoadedEventArgs(windowName, new WeakReference<Windows.Window> (window), FSharpOption<string>.None);
+        var e = new WindowLoadedEventArgs(windowName, new WeakReference<System.Windows.Window> (window), FSharpOption<string>.None);
         OnWindowLoaded(e);
     }
     
@@ -25,16 +24,16 @@ public sealed class PrismWindowService(Windows.Application app) : WindowServiceB
     /// Same report as the overload above, but it carries a document postfix as Some instead of
     /// None.
     /// </summary>
-    private void OnWindowLoaded(Windows.Window window, string docPostfix, string windowName)
+    private void OnWindowLoaded(System.Windows.Window window, string docPostfix, string windowName)
     {
-        var e = new WindowLoadedEventArgs(windowName, new WeakReference<Windows.Window> (window), FSharpOption<string>.Some(docPostfix));
+        var e = new WindowLoadedEventArgs(windowName, new WeakReference<System.Windows.Window> (window), FSharpOption<string>.Some(docPostfix));
         OnWindowLoaded(e);
     }
 
     /// <summary>
     /// Returns the first open window of exactly this type, or null when none is open.
     /// </summary>
-    private Windows.Window? TryFindWindow<TWindow>() where TWindow : Windows.Window
+    private System.Windows.Window? TryFindWindow<TWindow>() where TWindow : System.Windows.Window
     {
         return ds.Windows
             .OfType<TWindow>()
@@ -42,7 +41,7 @@ public sealed class PrismWindowService(Windows.Application app) : WindowServiceB
             .FirstOrDefault();
     }
 
-    private IEnumerable<Windows.Window> TryFindWindows<TWindow>() where TWindow : Windows.Window
+    private IEnumerable<System.Windows.Window> TryFindWindows<TWindow>() where TWindow : System.Windows.Window
     {
         return ds.Windows
             .OfType<TWindow>()
@@ -53,7 +52,7 @@ public sealed class PrismWindowService(Windows.Application app) : WindowServiceB
     /// <summary>
     /// Builds a new window on every call, so several windows of one kind can be open together.
     /// </summary>
-    private TWindow GetWindow<TWindow>() where TWindow : Windows.Window, new()
+    private TWindow GetWindow<TWindow>() where TWindow : System.Windows.Window, new()
     {
         var win = new TWindow();
         Theming.SkinManager.SetupNewWindow(win);
@@ -71,7 +70,7 @@ public sealed class PrismWindowService(Windows.Application app) : WindowServiceB
     /// </summary>
     private static void ReturnActivationToOwner(object? sender, System.ComponentModel.CancelEventArgs e)
     {
-        if (sender is Windows.Window win && win.IsActive)
+        if (sender is System.Windows.Window win && win.IsActive)
         {
             var owner = win.Owner;
             if (owner != null && owner.IsVisible && NativeWindows.IsEnabled(owner))
@@ -83,7 +82,7 @@ public sealed class PrismWindowService(Windows.Application app) : WindowServiceB
     /// Returns the open main window if there is one, so only one is created. A reused window is not
     /// reported as loaded a second time.
     /// </summary>
-    private TWindow GetSingleInstanceWindow<TWindow>() where TWindow : Windows.Window, new()
+    private TWindow GetSingleInstanceWindow<TWindow>() where TWindow : System.Windows.Window, new()
     {
         var win = ds.Windows.OfType<TWindow>().FirstOrDefault();
 
@@ -98,15 +97,15 @@ public sealed class PrismWindowService(Windows.Application app) : WindowServiceB
         return win;
     }
 
-    public Input.Cursor ContextCursor
+    public System.Windows.Input.Cursor ContextCursor
     {
         get
         {
-            return Input.Cursors.Hand;
+            return System.Windows.Input.Cursors.Hand;
         }
     }
 
-    public Windows.Application Application 
+    public System.Windows.Application Application 
     { 
         get 
         { 
@@ -119,7 +118,7 @@ public sealed class PrismWindowService(Windows.Application app) : WindowServiceB
     /// default arm, so a kind missing from it throws at run time, and a new WindowKind needs an arm
     /// here and in TryFindWindows. docPostFix is not used.
     /// </summary>
-    public Windows.Window? GetWindow(WindowKind kind, [OptionalArgument] FSharpOption<string>? docPostFix)
+    public System.Windows.Window? GetWindow(WindowKind kind, FSharpOption<string>? docPostFix = null)
     {
         return kind switch {
             WindowKind.MainWindow => GetSingleInstanceWindow<Views.Windows.MainWindow>(),
@@ -149,7 +148,7 @@ public sealed class PrismWindowService(Windows.Application app) : WindowServiceB
     /// Yields the open windows of the kind's type and an empty sequence when none is open. It must
     /// list the same kinds as GetWindow.
     /// </summary>
-    public IEnumerable<Windows.Window> TryFindWindows(WindowKind kind)
+    public IEnumerable<System.Windows.Window> TryFindWindows(WindowKind kind)
     {
         return kind switch {
             WindowKind.MainWindow => TryFindWindows<Views.Windows.MainWindow>(),
@@ -206,7 +205,7 @@ public sealed class PrismWindowService(Windows.Application app) : WindowServiceB
     /// Acts only on a NavigationWindow. A null window or any other window type is ignored without
     /// error.
     /// </summary>
-    public void NavigateWindowToPage(Windows.Window? window, int pageKind, FSharpOption<object>? dataContext = null)
+    public void NavigateWindowToPage(System.Windows.Window? window, int pageKind, FSharpOption<object>? dataContext = null)
     {
         if (window is Views.Windows.NavigationWindow navWindow)
         {

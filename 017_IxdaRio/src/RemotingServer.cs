@@ -1,6 +1,4 @@
 using System;
-using Vallavan.Base;
-using Vallavan.Core;
 using Vallavan.Remoting.Interface.Services;
 
 namespace IxdaRio

@@ -1,6 +1,5 @@
 using System.Windows;
 using IxdaRio.Helpers;
-using IxdaRio.Mvvm.ViewModels.Controls;
 using IxdaRio.Mvvm.ViewModels.Pages;
 using IxdaRio.ViewModel;
 

@@ -1,3 +1,4 @@
+using Vallavan.Folder;
 using System.Diagnostics;
 
 namespace IxdaRio;
@@ -10,7 +11,7 @@ public static partial class DeclarationSearch
 /// folded into rebacc.Result.
 /// </summary>
 [System.Serializable]
-internal sealed class ReportExtensionFolder:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath,int,string,Syntax.ObjectReference,Folder.Combiners.Folded<System.Tuple<Syntax.Property,Microsoft.FSharp.Core.FSharpOption<Syntax.DataSetChanges>,Microsoft.FSharp.Core.FSharpOption<System.Tuple<Syntax.Property,Microsoft.FSharp.Core.FSharpOption<Syntax.PageExtensionLayout>,Microsoft.FSharp.Core.FSharpOption<Syntax.PageExtensionActions>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>,Syntax.Identifier,System.Collections.Immutable.ImmutableArray<Syntax.Position>>>,Microsoft.FSharp.Core.FSharpOption<Syntax.Rendering>,Microsoft.FSharp.Core.FSharpOption<Syntax.Labels>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>,Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Syntax.Position>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>>
+internal sealed class ReportExtensionFolder:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,int,string,Vallavan.Syntax.ObjectReference,Folded<System.Tuple<Vallavan.Syntax.Property,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.DataSetChanges>,Microsoft.FSharp.Core.FSharpOption<System.Tuple<Vallavan.Syntax.Property,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageExtensionLayout>,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageExtensionActions>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>,Vallavan.Syntax.Identifier,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Rendering>,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Labels>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>>
 {
 internal ReportExtensionFolder()
 {
@@ -20,7 +21,7 @@ internal ReportExtensionFolder()
 /// Same two-stage shape as the table extension. All arguments are captured, and the closure returns
 /// the folded body's links once the positions arrive.
 /// </summary>
-public override Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Syntax.Position>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> Invoke(Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Syntax.ObjectReference oref, Folder.Combiners.Folded<System.Tuple<Syntax.Property,Microsoft.FSharp.Core.FSharpOption<Syntax.DataSetChanges>,Microsoft.FSharp.Core.FSharpOption<System.Tuple<Syntax.Property,Microsoft.FSharp.Core.FSharpOption<Syntax.PageExtensionLayout>,Microsoft.FSharp.Core.FSharpOption<Syntax.PageExtensionActions>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>,Syntax.Identifier,System.Collections.Immutable.ImmutableArray<Syntax.Position>>>,Microsoft.FSharp.Core.FSharpOption<Syntax.Rendering>,Microsoft.FSharp.Core.FSharpOption<Syntax.Labels>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> rebacc) => 
+public override Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Vallavan.Syntax.ObjectReference oref, Folded<System.Tuple<Vallavan.Syntax.Property,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.DataSetChanges>,Microsoft.FSharp.Core.FSharpOption<System.Tuple<Vallavan.Syntax.Property,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageExtensionLayout>,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageExtensionActions>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>,Vallavan.Syntax.Identifier,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Rendering>,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Labels>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> rebacc) => 
 new DeclarationSearch.ReportExtensionLinks(this, ctx, id, name, oref, rebacc);
 
 /// <summary>
@@ -34,19 +35,19 @@ internal static readonly DeclarationSearch.ReportExtensionFolder Instance = new 
 /// Closure holding the report-extension fold until the positions are supplied.
 /// </summary>
 [System.Serializable]
-internal sealed class ReportExtensionLinks:Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Syntax.Position>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>
+internal sealed class ReportExtensionLinks:Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 
 /// <summary>
 /// The positions argument does not change the result. Only the accumulated report-extension body
 /// links are returned, and the object reference oref contributes none.
 /// </summary>
-public override System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link> Invoke(System.Collections.Immutable.ImmutableArray<Syntax.Position> p)
+public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link> Invoke(System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
 {
 return rebacc.Result;
 }
 
-internal ReportExtensionLinks(DeclarationSearch.ReportExtensionFolder a, Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Syntax.ObjectReference oref, Folder.Combiners.Folded<System.Tuple<Syntax.Property,Microsoft.FSharp.Core.FSharpOption<Syntax.DataSetChanges>,Microsoft.FSharp.Core.FSharpOption<System.Tuple<Syntax.Property,Microsoft.FSharp.Core.FSharpOption<Syntax.PageExtensionLayout>,Microsoft.FSharp.Core.FSharpOption<Syntax.PageExtensionActions>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>,Syntax.Identifier,System.Collections.Immutable.ImmutableArray<Syntax.Position>>>,Microsoft.FSharp.Core.FSharpOption<Syntax.Rendering>,Microsoft.FSharp.Core.FSharpOption<Syntax.Labels>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> rebacc)
+internal ReportExtensionLinks(DeclarationSearch.ReportExtensionFolder a, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Vallavan.Syntax.ObjectReference oref, Folded<System.Tuple<Vallavan.Syntax.Property,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.DataSetChanges>,Microsoft.FSharp.Core.FSharpOption<System.Tuple<Vallavan.Syntax.Property,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageExtensionLayout>,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageExtensionActions>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>,Vallavan.Syntax.Identifier,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Rendering>,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Labels>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> rebacc)
 {
 this.Owner = a;
 this.ctx = ctx;
@@ -65,15 +66,15 @@ public DeclarationSearch.ReportExtensionFolder Owner;
 /// <summary>
 /// Captured with the other arguments, but Invoke reads only rebacc.
 /// </summary>
-public Semantics.SemanticAnalysis.NodePath ctx;
+public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 public int id;
 public string name;
-public Syntax.ObjectReference oref;
-public Folder.Combiners.Folded<System.Tuple<Syntax.Property,Microsoft.FSharp.Core.FSharpOption<Syntax.DataSetChanges>,Microsoft.FSharp.Core.FSharpOption<System.Tuple<Syntax.Property,Microsoft.FSharp.Core.FSharpOption<Syntax.PageExtensionLayout>,Microsoft.FSharp.Core.FSharpOption<Syntax.PageExtensionActions>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>,Syntax.Identifier,System.Collections.Immutable.ImmutableArray<Syntax.Position>>>,Microsoft.FSharp.Core.FSharpOption<Syntax.Rendering>,Microsoft.FSharp.Core.FSharpOption<Syntax.Labels>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> rebacc;
+public Vallavan.Syntax.ObjectReference oref;
+public Folded<System.Tuple<Vallavan.Syntax.Property,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.DataSetChanges>,Microsoft.FSharp.Core.FSharpOption<System.Tuple<Vallavan.Syntax.Property,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageExtensionLayout>,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageExtensionActions>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>,Vallavan.Syntax.Identifier,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Rendering>,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Labels>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> rebacc;
 }
 
 [System.Serializable]
-internal sealed class TableBodyFolder:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath,Folder.Combiners.Folded<Syntax.Property,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>,Folder.Combiners.Folded<Syntax.Fields,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>,Folder.Combiners.Folded<Syntax.Keys,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>,Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<Syntax.FieldGroups,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>>,Microsoft.FSharp.Core.FSharpFunc<Folder.Combiners.Folded<System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>>
+internal sealed class TableBodyFolder:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,Folded<Vallavan.Syntax.Property,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,Folded<Vallavan.Syntax.Fields,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,Folded<Vallavan.Syntax.Keys,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,Microsoft.FSharp.Core.FSharpOption<Folded<Vallavan.Syntax.FieldGroups,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>>,Microsoft.FSharp.Core.FSharpFunc<Folded<System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>>
 {
 internal TableBodyFolder()
 {
@@ -84,7 +85,7 @@ internal TableBodyFolder()
 /// field groups, and returns a function that waits for the code-section accumulator. The context is
 /// stored but does not affect the links produced.
 /// </summary>
-public override Microsoft.FSharp.Core.FSharpFunc<Folder.Combiners.Folded<System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> Invoke(Semantics.SemanticAnalysis.NodePath ctx, Folder.Combiners.Folded<Syntax.Property,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> pacc, Folder.Combiners.Folded<Syntax.Fields,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> facc, Folder.Combiners.Folded<Syntax.Keys,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> kacc, Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<Syntax.FieldGroups,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>> gacc) => 
+public override Microsoft.FSharp.Core.FSharpFunc<Folded<System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Vallavan.Syntax.Property,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> pacc, Folded<Vallavan.Syntax.Fields,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> facc, Folded<Vallavan.Syntax.Keys,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> kacc, Microsoft.FSharp.Core.FSharpOption<Folded<Vallavan.Syntax.FieldGroups,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>> gacc) => 
 new DeclarationSearch.TableBodyLinks(this, ctx, pacc, facc, kacc, gacc);
 
 /// <summary>
@@ -97,7 +98,7 @@ internal static readonly DeclarationSearch.TableBodyFolder Instance = new Declar
 /// Closure holding the partly applied table-body fold until the code-section accumulator arrives.
 /// </summary>
 [System.Serializable]
-internal sealed class TableBodyLinks:Microsoft.FSharp.Core.FSharpFunc<Folder.Combiners.Folded<System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>
+internal sealed class TableBodyLinks:Microsoft.FSharp.Core.FSharpFunc<Folded<System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 
 /// <summary>
@@ -105,11 +106,11 @@ internal sealed class TableBodyLinks:Microsoft.FSharp.Core.FSharpFunc<Folder.Com
 /// with the four accumulators captured at construction. Seq.append is lazy, so no child Result
 /// sequence is enumerated here; enumeration happens when the caller walks the returned sequence.
 /// </summary>
-public override System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link> Invoke(Folder.Combiners.Folded<System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> cacc)
+public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link> Invoke(Folded<System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> cacc)
 {
 // Order matters: properties first, then fields, then keys, then field groups, then code sections.
 // Callers that take the first link or compare sequences by position depend on this order.
-var links = Microsoft.FSharp.Collections.SeqModule.Append<Semantics.SemanticAnalysis.Link>(Microsoft.FSharp.Collections.SeqModule.Append<Semantics.SemanticAnalysis.Link>(this.pacc.Result, this.facc.Result), this.kacc.Result);
+var links = Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.SemanticAnalysis.Link>(Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.SemanticAnalysis.Link>(this.pacc.Result, this.facc.Result), this.kacc.Result);
 // gacc is an F# option, and None is represented as null, so a null check means the table body has
 // no field groups. Nothing is appended in that case, which keeps tables without field groups from
 // failing on .Value.
@@ -117,13 +118,13 @@ if ((object)this.gacc != null)
 {
 // Only reached when field groups exist. Their links go after the keys and before the code-section
 // links.
-links = Microsoft.FSharp.Collections.SeqModule.Append<Semantics.SemanticAnalysis.Link>(links, this.gacc.Value.Result);
+links = Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.SemanticAnalysis.Link>(links, this.gacc.Value.Result);
 }
 // Code-section links always come last, whether or not field groups were present.
-return Microsoft.FSharp.Collections.SeqModule.Append<Semantics.SemanticAnalysis.Link>(links, cacc.Result);
+return Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.SemanticAnalysis.Link>(links, cacc.Result);
 }
 
-internal TableBodyLinks(DeclarationSearch.TableBodyFolder a, Semantics.SemanticAnalysis.NodePath ctx, Folder.Combiners.Folded<Syntax.Property,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> pacc, Folder.Combiners.Folded<Syntax.Fields,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> facc, Folder.Combiners.Folded<Syntax.Keys,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> kacc, Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<Syntax.FieldGroups,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>> gacc)
+internal TableBodyLinks(DeclarationSearch.TableBodyFolder a, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Vallavan.Syntax.Property,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> pacc, Folded<Vallavan.Syntax.Fields,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> facc, Folded<Vallavan.Syntax.Keys,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> kacc, Microsoft.FSharp.Core.FSharpOption<Folded<Vallavan.Syntax.FieldGroups,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>> gacc)
 {
 this.Owner = a;
 this.ctx = ctx;
@@ -142,21 +143,21 @@ public DeclarationSearch.TableBodyFolder Owner;
 /// <summary>
 /// Captured with the other arguments, but Invoke does not read it.
 /// </summary>
-public Semantics.SemanticAnalysis.NodePath ctx;
-public Folder.Combiners.Folded<Syntax.Property,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> pacc;
-public Folder.Combiners.Folded<Syntax.Fields,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> facc;
-public Folder.Combiners.Folded<Syntax.Keys,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> kacc;
+public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
+public Folded<Vallavan.Syntax.Property,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> pacc;
+public Folded<Vallavan.Syntax.Fields,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> facc;
+public Folded<Vallavan.Syntax.Keys,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> kacc;
 /// <summary>
 /// Null means None, meaning the table has no field groups. Invoke checks this before reading Value.
 /// </summary>
-public Microsoft.FSharp.Core.FSharpOption<Folder.Combiners.Folded<Syntax.FieldGroups,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>> gacc;
+public Microsoft.FSharp.Core.FSharpOption<Folded<Vallavan.Syntax.FieldGroups,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>> gacc;
 }
 
 /// <summary>
 /// Folds a whole table object into the links found in its body.
 /// </summary>
 [System.Serializable]
-internal sealed class TableFolder:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath,int,string,Folder.Combiners.Folded<System.Tuple<Syntax.Property,Syntax.Fields,Syntax.Keys,Microsoft.FSharp.Core.FSharpOption<Syntax.FieldGroups>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>,System.Collections.Immutable.ImmutableArray<Syntax.Position>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>
+internal sealed class TableFolder:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,int,string,Folded<System.Tuple<Vallavan.Syntax.Property,Vallavan.Syntax.Fields,Vallavan.Syntax.Keys,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.FieldGroups>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 internal TableFolder()
 {
@@ -166,7 +167,7 @@ internal TableFolder()
 /// A table adds no links of its own. Its id, name, context and positions are ignored, and only the
 /// links gathered from the body are returned.
 /// </summary>
-public override System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Folder.Combiners.Folded<System.Tuple<Syntax.Property,Syntax.Fields,Syntax.Keys,Microsoft.FSharp.Core.FSharpOption<Syntax.FieldGroups>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> tbacc, System.Collections.Immutable.ImmutableArray<Syntax.Position> p) => tbacc.Result;
+public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Folded<System.Tuple<Vallavan.Syntax.Property,Vallavan.Syntax.Fields,Vallavan.Syntax.Keys,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.FieldGroups>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> tbacc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) => tbacc.Result;
 
 /// <summary>
 /// Shared stateless instance. The invocation is fully applied, so no closure is allocated.
@@ -179,7 +180,7 @@ internal static readonly DeclarationSearch.TableFolder Instance = new Declaratio
 /// link order as tables.
 /// </summary>
 [System.Serializable]
-internal sealed class TableExtensionFolder:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath,int,string,Syntax.ObjectReference,Folder.Combiners.Folded<System.Tuple<Syntax.Property,Syntax.Fields,Syntax.Keys,Microsoft.FSharp.Core.FSharpOption<Syntax.FieldGroups>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>,Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Syntax.Position>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>>
+internal sealed class TableExtensionFolder:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,int,string,Vallavan.Syntax.ObjectReference,Folded<System.Tuple<Vallavan.Syntax.Property,Vallavan.Syntax.Fields,Vallavan.Syntax.Keys,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.FieldGroups>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>>
 {
 internal TableExtensionFolder()
 {
@@ -190,7 +191,7 @@ internal TableExtensionFolder()
 /// closure later returns only the body links, so the base reference passed as bid adds no link at
 /// this level.
 /// </summary>
-public override Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Syntax.Position>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> Invoke(Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Syntax.ObjectReference bid, Folder.Combiners.Folded<System.Tuple<Syntax.Property,Syntax.Fields,Syntax.Keys,Microsoft.FSharp.Core.FSharpOption<Syntax.FieldGroups>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> tbacc) => 
+public override Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Vallavan.Syntax.ObjectReference bid, Folded<System.Tuple<Vallavan.Syntax.Property,Vallavan.Syntax.Fields,Vallavan.Syntax.Keys,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.FieldGroups>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> tbacc) => 
 new DeclarationSearch.TableExtensionLinks(this, ctx, id, name, bid, tbacc);
 
 /// <summary>
@@ -203,19 +204,19 @@ internal static readonly DeclarationSearch.TableExtensionFolder Instance = new D
 /// Closure holding the table-extension fold until the positions are supplied.
 /// </summary>
 [System.Serializable]
-internal sealed class TableExtensionLinks:Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Syntax.Position>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>
+internal sealed class TableExtensionLinks:Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 
 /// <summary>
 /// Positions are ignored. The result is exactly the body's links, with no link for the extended
 /// object.
 /// </summary>
-public override System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link> Invoke(System.Collections.Immutable.ImmutableArray<Syntax.Position> p)
+public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link> Invoke(System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
 {
 return tbacc.Result;
 }
 
-internal TableExtensionLinks(DeclarationSearch.TableExtensionFolder a, Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Syntax.ObjectReference bid, Folder.Combiners.Folded<System.Tuple<Syntax.Property,Syntax.Fields,Syntax.Keys,Microsoft.FSharp.Core.FSharpOption<Syntax.FieldGroups>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> tbacc)
+internal TableExtensionLinks(DeclarationSearch.TableExtensionFolder a, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Vallavan.Syntax.ObjectReference bid, Folded<System.Tuple<Vallavan.Syntax.Property,Vallavan.Syntax.Fields,Vallavan.Syntax.Keys,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.FieldGroups>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> tbacc)
 {
 this.Owner = a;
 this.ctx = ctx;
@@ -234,18 +235,18 @@ public DeclarationSearch.TableExtensionFolder Owner;
 /// <summary>
 /// Captured with the other arguments, but Invoke reads only tbacc.
 /// </summary>
-public Semantics.SemanticAnalysis.NodePath ctx;
+public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 public int id;
 public string name;
-public Syntax.ObjectReference bid;
-public Folder.Combiners.Folded<System.Tuple<Syntax.Property,Syntax.Fields,Syntax.Keys,Microsoft.FSharp.Core.FSharpOption<Syntax.FieldGroups>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> tbacc;
+public Vallavan.Syntax.ObjectReference bid;
+public Folded<System.Tuple<Vallavan.Syntax.Property,Vallavan.Syntax.Fields,Vallavan.Syntax.Keys,Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.FieldGroups>,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> tbacc;
 }
 
 /// <summary>
 /// Folds a query body by concatenating the links of its three parts.
 /// </summary>
 [System.Serializable]
-internal sealed class QueryBodyFolder:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath,Folder.Combiners.Folded<Syntax.Property,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>,Folder.Combiners.Folded<Syntax.QueryElements,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>,Folder.Combiners.Folded<System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>
+internal sealed class QueryBodyFolder:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,Folded<Vallavan.Syntax.Property,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,Folded<Vallavan.Syntax.QueryElements,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,Folded<System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 internal QueryBodyFolder()
 {
@@ -255,7 +256,7 @@ internal QueryBodyFolder()
 /// Query body links are properties, then query elements, then code sections, in that order. Nothing
 /// is optional here, so no option check is needed. The context is ignored.
 /// </summary>
-public override System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link> Invoke(Semantics.SemanticAnalysis.NodePath ctx, Folder.Combiners.Folded<Syntax.Property,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> pacc, Folder.Combiners.Folded<Syntax.QueryElements,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> eacc, Folder.Combiners.Folded<System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>> cacc) => Microsoft.FSharp.Collections.SeqModule.Append<Semantics.SemanticAnalysis.Link>(Microsoft.FSharp.Collections.SeqModule.Append<Semantics.SemanticAnalysis.Link>(pacc.Result, eacc.Result), cacc.Result);
+public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Vallavan.Syntax.Property,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> pacc, Folded<Vallavan.Syntax.QueryElements,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> eacc, Folded<System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> cacc) => Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.SemanticAnalysis.Link>(Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.SemanticAnalysis.Link>(pacc.Result, eacc.Result), cacc.Result);
 
 /// <summary>
 /// Shared stateless instance. The invocation is fully applied.
@@ -264,7 +265,7 @@ internal static readonly DeclarationSearch.QueryBodyFolder Instance = new Declar
 }
 
 [System.Serializable]
-internal sealed partial class QueryFolder:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Semantics.SemanticAnalysis.NodePath,int,string,Folder.Combiners.Folded<System.Tuple<Syntax.Property,Syntax.QueryElements,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Syntax.VariableDeclarations>,Syntax.ProcedureDeclaration,Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Syntax.Position>>>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>,System.Collections.Immutable.ImmutableArray<Syntax.Position>,System.Collections.Generic.IEnumerable<Semantics.SemanticAnalysis.Link>>
+internal sealed partial class QueryFolder:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,int,string,Folded<System.Tuple<Vallavan.Syntax.Property,Vallavan.Syntax.QueryElements,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 internal QueryFolder()
 {

@@ -4,15 +4,11 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Navigation;
 using Microsoft.FSharp.Core;
-using Vallavan.Platform.CoreZ;
 using IxdaRio.Helpers;
 using IxdaRio.Interfaces;
 using IxdaRio.Mvvm;
 using IxdaRio.Mvvm.Interfaces;
-using IxdaRio.Mvvm.ViewModels.Controls;
-using IxdaRio.Mvvm.ViewModels.Module;
 using IxdaRio.Mvvm.ViewModels.Pages;
-using IxdaRio.Updating;
 using IxdaRio.ViewModel;
 
 namespace IxdaRio;

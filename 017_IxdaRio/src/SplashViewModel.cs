@@ -8,7 +8,7 @@ using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 namespace IxdaRio
 {
     [Serializable]
-    public class SplashViewModel : Prism.ViewModel.ViewModel
+    public class SplashViewModel : IxdaRio.ViewModel.ViewModel
     {
         internal string title;
         internal IApp application;

@@ -3,7 +3,6 @@ using System.Windows.Threading;
 using System.Threading.Tasks;
 using Microsoft.FSharp.Core;
 using AttributeFilters;
-using Vallavan.Basis.Threading;
 
 namespace IxdaRio {
 

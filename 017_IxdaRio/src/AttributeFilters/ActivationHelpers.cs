@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Windows;
 using Microsoft.FSharp.Core;
 using IxdaRio.ViewModel;
 

@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Operation;
 using Microsoft.FSharp.Core;
 using System;
 using System.Text;
@@ -5,7 +6,7 @@ using FSharp.Control;
 using Microsoft.FSharp.Control;
 using static FSharp.Control.AsyncSeq;
 using Vallavan.Basis;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 using static Microsoft.FSharp.Core.PrintfModule;
 using static IxdaRio.DeclarationSearch;
@@ -470,7 +471,7 @@ namespace IxdaRio.Closures
             public IxdaRio.ViewModel.DeclarationSearchViewModel @this;
             public IdentifierSearch searchDescriptor;
             public List<IxdaRio.ViewModel.DeclarationLinkViewModel2> searchResults;
-            public override FSharpAsync<Unit> Invoke(IxdaRio.ViewModel.OperationViewModel op)
+            public override FSharpAsync<Unit> Invoke(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op)
             {
                 return DefaultAsyncBuilder.Delay<Unit>(new SearchWithPublish(this.@this,
 

@@ -22,7 +22,7 @@ public partial class ObjectIndexFilterPanel : UserControl {
 		Object sender, SelectionChangedEventArgs e
 	) {
 		// Does nothing while the data context is anything but a workspace view model.
-		if (DataContext is WorkspaceViewModel vm) {
+		if (DataContext is AppWorkspaceViewModel vm) {
 			vm.ObjectIndex.Filter.UpdateSearchFilter();
 		}
 	}

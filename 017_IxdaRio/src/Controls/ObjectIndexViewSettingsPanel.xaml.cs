@@ -1,11 +1,12 @@
 namespace IxdaRio.Controls;
 
+using IxdaRio.ViewModel;
+
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using IxdaRio.Mvvm.ViewModels.Al.ObjectIndex;
 
 /// <summary>
 /// The Index view's presentation settings: which levels the rows show, and in
@@ -18,8 +19,8 @@ public partial class ObjectIndexViewSettingsPanel : UserControl {
 		InitializeComponent();
 	}
 
-	private ObjectIndexViewSettingsViewModel? Settings =>
-		DataContext as ObjectIndexViewSettingsViewModel;
+	private IndexViewSettingsViewModel? Settings =>
+		DataContext as IndexViewSettingsViewModel;
 
 	// press-and-move on the grip starts a reorder drag; the level rides along
 	private void Grip_MouseMove(
@@ -27,21 +28,21 @@ public partial class ObjectIndexViewSettingsPanel : UserControl {
 	) {
 		if (e.LeftButton != MouseButtonState.Pressed
 			|| sender is not FrameworkElement element
-			|| element.DataContext is not ObjectIndexLevelViewModel level
+			|| element.DataContext is not IndexLevelViewModel level
 			|| level.IsObjectLevel) {
 			return;
 		}
 		// Blocks until the drop ends; the level itself is the payload, keyed by its type.
 		DragDrop.DoDragDrop (element,
-			new DataObject (typeof (ObjectIndexLevelViewModel), level),
+			new DataObject (typeof (IndexLevelViewModel), level),
 			DragDropEffects.Move);
 	}
 
 	// the dragged level, and whether hovering this row would move it
-	private static ObjectIndexLevelViewModel? DraggedLevel(
+	private static IndexLevelViewModel? DraggedLevel(
 		DragEventArgs e
-	) => e.Data.GetData (typeof (ObjectIndexLevelViewModel))
-		as ObjectIndexLevelViewModel;
+	) => e.Data.GetData (typeof (IndexLevelViewModel))
+		as IndexLevelViewModel;
 
 	/// <summary>
 	/// True only for a droppable row: a level row that is neither the object level nor the dragged
@@ -53,7 +54,7 @@ public partial class ObjectIndexViewSettingsPanel : UserControl {
 		var dragged = DraggedLevel (e);
 		return dragged is not null
 			&& sender is FrameworkElement element
-			&& element.DataContext is ObjectIndexLevelViewModel target
+			&& element.DataContext is IndexLevelViewModel target
 			&& !target.IsObjectLevel
 			&& target != dragged;
 	}
@@ -96,7 +97,7 @@ public partial class ObjectIndexViewSettingsPanel : UserControl {
 		if (IsDropTarget (sender, e)
 			&& DraggedLevel (e) is { } dragged
 			&& sender is FrameworkElement element
-			&& element.DataContext is ObjectIndexLevelViewModel target
+			&& element.DataContext is IndexLevelViewModel target
 			&& Settings is { } settings) {
 			// dropping onto a row lands the level there
 			settings.MoveLevelTo (dragged, settings.Levels.IndexOf (target));

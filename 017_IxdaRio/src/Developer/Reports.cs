@@ -5,7 +5,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Control;
 using IxdaRio.Reporting.Developer;
 using IxdaRio.ViewModel;
-using OperationViewModel = IxdaRio.ViewModel.OperationViewModel;
+using OperationViewModel = IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel;
 using WorkspaceSourceRef = Vallavan.Workspace.WorkspaceSourceRef;
 using WorkspaceSymbolIndex  = Vallavan.Index.WorkspaceSymbolIndex;
 using ProgressInfo = Vallavan.Basis.ProgressInfo;

@@ -16,7 +16,6 @@ namespace IxdaRio;
 /// <summary>
 /// Declaration search algorithm.
 /// </summary>
-[RequireQualifiedAccess]
 public static partial class DeclarationSearch
 {
   /// <summary>

@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm;
 using System;
 using System.Linq;
 using System.Runtime.CompilerServices;

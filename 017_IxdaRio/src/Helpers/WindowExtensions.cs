@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using IxdaRio.Input;
 using IxdaRio.Mvvm.Interfaces;
 using IxdaRio.Mvvm.ViewModels.Pages;
 using IxdaRio.Windows;

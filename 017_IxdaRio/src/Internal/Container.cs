@@ -29,7 +29,7 @@ internal static partial class Container
     internal sealed class UpdateRepositoryInformationClosure : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>
     {
         [DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
         /// <summary>
         /// Refreshes repository information whenever invoked; the unit argument is ignored.
         /// </summary>
@@ -46,7 +46,7 @@ internal static partial class Container
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
     internal sealed class ObjectFilterPredicate
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
         /// <summary>
         /// Used as a collection view filter; the decision is made by gty with this view model.
         /// </summary>
@@ -59,7 +59,7 @@ internal static partial class Container
     [Serializable]
     internal sealed class ReloadCurrentAfterIndexing : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit _arg11)
         {
             // Runs synchronously inside the async continuation and then completes; the reload
@@ -94,10 +94,10 @@ internal static partial class Container
     [Serializable]
     internal sealed class TranslationIndexingBody : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
-        public Workspace.QualifiedObjectReference objectRef;
-        public Basis.LanguageToLanguage langMapping;
-        public Prism.ViewModel.OperationViewModel op;
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
+        public Vallavan.Workspace.QualifiedObjectReference objectRef;
+        public Vallavan.Basis.LanguageToLanguage langMapping;
+        public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op;
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
             // The title is set when the delayed body starts, not when the operation is created.
@@ -113,12 +113,12 @@ internal static partial class Container
     }
     
     [Serializable]
-    internal sealed class TranslationIndexingOperation : Microsoft.FSharp.Core.FSharpFunc<Prism.ViewModel.OperationViewModel, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
+    internal sealed class TranslationIndexingOperation : Microsoft.FSharp.Core.FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
-        public Workspace.QualifiedObjectReference objectRef;
-        public Basis.LanguageToLanguage langMapping;
-        public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Prism.ViewModel.OperationViewModel op)
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
+        public Vallavan.Workspace.QualifiedObjectReference objectRef;
+        public Vallavan.Basis.LanguageToLanguage langMapping;
+        public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op)
         {
             // Delay defers the body until the async is started, so each run captures the operation
             // view model it is given.
@@ -127,20 +127,20 @@ internal static partial class Container
     }
     
     [Serializable]
-    internal sealed class IsApplicableLanguage : Microsoft.FSharp.Core.FSharpFunc<Prism.ViewModel.SelectableTranslationLanguageViewModel, bool>
+    internal sealed class IsApplicableLanguage : Microsoft.FSharp.Core.FSharpFunc<IxdaRio.ViewModel.SelectableTranslationLanguageViewModel, bool>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal IsApplicableLanguage()
         {
         }
-        public override bool Invoke(Prism.ViewModel.SelectableTranslationLanguageViewModel x)
+        public override bool Invoke(IxdaRio.ViewModel.SelectableTranslationLanguageViewModel x)
         {
             // Only TranslationLanguageViewModel instances can be applicable; any other selectable
             // language, including a null argument, yields false.
-            Prism.ViewModel.TranslationLanguageViewModel matchValue = x as Prism.ViewModel.TranslationLanguageViewModel;
-            if (matchValue is Prism.ViewModel.TranslationLanguageViewModel)
+            IxdaRio.ViewModel.TranslationLanguageViewModel matchValue = x as IxdaRio.ViewModel.TranslationLanguageViewModel;
+            if (matchValue is IxdaRio.ViewModel.TranslationLanguageViewModel)
             {
-                Prism.ViewModel.TranslationLanguageViewModel x2 = matchValue;
+                IxdaRio.ViewModel.TranslationLanguageViewModel x2 = matchValue;
                 return x2.IsApplicable;
             }
             else
@@ -152,10 +152,10 @@ internal static partial class Container
     }
     
     [Serializable]
-    internal sealed class IsSourceOrBlankLanguage : Microsoft.FSharp.Core.FSharpFunc<Prism.ViewModel.SelectableTranslationLanguageViewModel, bool>
+    internal sealed class IsSourceOrBlankLanguage : Microsoft.FSharp.Core.FSharpFunc<IxdaRio.ViewModel.SelectableTranslationLanguageViewModel, bool>
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
-        public override bool Invoke(Prism.ViewModel.SelectableTranslationLanguageViewModel x)
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
+        public override bool Invoke(IxdaRio.ViewModel.SelectableTranslationLanguageViewModel x)
         {
             bool result;
             // The source language always passes; any other language passes only when it is blank.
@@ -173,13 +173,13 @@ internal static partial class Container
     }
     
     [Serializable]
-    internal sealed class HasRuntimePackageSignatureFilter : Microsoft.FSharp.Core.FSharpFunc<Prism.ViewModel.WorkspaceDiscoveryViewModel2, bool>
+    internal sealed class HasRuntimePackageSignatureFilter : Microsoft.FSharp.Core.FSharpFunc<IxdaRio.ViewModel.WorkspaceDiscoveryViewModel2, bool>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal HasRuntimePackageSignatureFilter()
         {
         }
-        public override bool Invoke(Prism.ViewModel.WorkspaceDiscoveryViewModel2 x)
+        public override bool Invoke(IxdaRio.ViewModel.WorkspaceDiscoveryViewModel2 x)
         {
             return x.HasRuntimePackageSignature;
         }
@@ -192,7 +192,7 @@ internal static partial class Container
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
     internal sealed class ModuleSummaryFilterPredicate
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
         internal bool Invoke(object delegateArg0)
         {
             return this.@this.moduleSummaryFilterLambda(delegateArg0);
@@ -205,7 +205,7 @@ internal static partial class Container
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
     internal sealed class UnresolvedModuleSummaryFilterPredicate
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
         internal bool Invoke(object delegateArg0)
         {
             return this.@this.unresolvedModuleSummaryFilterLambda(delegateArg0);
@@ -218,7 +218,7 @@ internal static partial class Container
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
     internal sealed class ModuleSummaryFiltersSetter
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
         internal void Invoke()
         {
             // Both filters read the live view model, so changes to its filter lambdas take effect
@@ -229,7 +229,7 @@ internal static partial class Container
     }
     
     [Serializable]
-    internal sealed class ModuleAgentIdMatch : Microsoft.FSharp.Core.FSharpFunc<Prism.ViewModel.WorkspaceModuleAgentViewModel, bool>
+    internal sealed class ModuleAgentIdMatch : Microsoft.FSharp.Core.FSharpFunc<IxdaRio.ViewModel.WorkspaceModuleAgentViewModel, bool>
     {
         public Guid id;
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -237,7 +237,7 @@ internal static partial class Container
         {
             this.id = id;
         }
-        public override bool Invoke(Prism.ViewModel.WorkspaceModuleAgentViewModel viewModel)
+        public override bool Invoke(IxdaRio.ViewModel.WorkspaceModuleAgentViewModel viewModel)
         {
             // Matches agents by module id using F# structural equality on the Guid.
             return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Guid>(viewModel.Module.Id, this.id);
@@ -245,7 +245,7 @@ internal static partial class Container
     }
     
     [Serializable]
-    internal sealed class UnresolvedDependencyIdMatch : Microsoft.FSharp.Core.FSharpFunc<Prism.ViewModel.UnresolvedModuleDependencyViewModel, bool>
+    internal sealed class UnresolvedDependencyIdMatch : Microsoft.FSharp.Core.FSharpFunc<IxdaRio.ViewModel.UnresolvedModuleDependencyViewModel, bool>
     {
         public Guid id;
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -253,7 +253,7 @@ internal static partial class Container
         {
             this.id = id;
         }
-        public override bool Invoke(Prism.ViewModel.UnresolvedModuleDependencyViewModel viewModel)
+        public override bool Invoke(IxdaRio.ViewModel.UnresolvedModuleDependencyViewModel viewModel)
         {
             // Matches unresolved dependencies by their own id.
             return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Guid>(viewModel.Id, this.id);
@@ -261,13 +261,13 @@ internal static partial class Container
     }
     
     [Serializable]
-    internal sealed class HasStatusMessageFilter : Microsoft.FSharp.Core.FSharpFunc<Prism.ViewModel.WorkspaceDiscoveryViewModel2, bool>
+    internal sealed class HasStatusMessageFilter : Microsoft.FSharp.Core.FSharpFunc<IxdaRio.ViewModel.WorkspaceDiscoveryViewModel2, bool>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal HasStatusMessageFilter()
         {
         }
-        public override bool Invoke(Prism.ViewModel.WorkspaceDiscoveryViewModel2 disc)
+        public override bool Invoke(IxdaRio.ViewModel.WorkspaceDiscoveryViewModel2 disc)
         {
             bool result;
             // A message of only whitespace counts as no message.
@@ -385,7 +385,7 @@ internal static partial class Container
     }
 
     [Serializable]
-    internal sealed class FeatureSortOrder : Microsoft.FSharp.Core.FSharpFunc<License.PrismFeature, int>
+    internal sealed class FeatureSortOrder : Microsoft.FSharp.Core.FSharpFunc<Vallavan.License.PrismFeature, int>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal FeatureSortOrder()
@@ -394,7 +394,7 @@ internal static partial class Container
         /// <summary>
         /// Used as a sort key so licensed features are listed by ascending SortOrder.
         /// </summary>
-        public override int Invoke(License.PrismFeature f)
+        public override int Invoke(Vallavan.License.PrismFeature f)
         {
             return f.SortOrder;
         }
@@ -403,7 +403,7 @@ internal static partial class Container
     }
     
     [Serializable]
-    internal sealed class FeatureSortOrderKey : Microsoft.FSharp.Core.FSharpFunc<License.PrismFeature, int>
+    internal sealed class FeatureSortOrderKey : Microsoft.FSharp.Core.FSharpFunc<Vallavan.License.PrismFeature, int>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal FeatureSortOrderKey()
@@ -412,7 +412,7 @@ internal static partial class Container
         /// <summary>
         /// Same key as FeatureSortOrder, kept as a separate shared instance.
         /// </summary>
-        public override int Invoke(License.PrismFeature f)
+        public override int Invoke(Vallavan.License.PrismFeature f)
         {
             return f.SortOrder;
         }
@@ -422,7 +422,7 @@ internal static partial class Container
     [Serializable]
     internal sealed class ApplyIndexViewSettingsCommand : Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.Unit>
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
         public override Microsoft.FSharp.Core.Unit Invoke(object _arg44)
         {
             // The command parameter is ignored; the view model's current index view settings are
@@ -435,7 +435,7 @@ internal static partial class Container
     [Serializable]
     internal sealed class CycleBusyCursorCommand : Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.Unit>
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
         public override Microsoft.FSharp.Core.Unit Invoke(object _arg45)
         {
             // The busy cursor is cycled on the application's busy cursor dispatcher.
@@ -450,7 +450,7 @@ internal static partial class Container
     [Serializable]
     internal sealed class ReopenCommand : Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.Unit>
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
         public override Microsoft.FSharp.Core.Unit Invoke(object _arg46)
         {
             // The command parameter is ignored; the context reopens its workspace.
@@ -462,14 +462,14 @@ internal static partial class Container
     [Serializable]
     internal sealed class CanSelectViewChoice<T> : Microsoft.FSharp.Core.FSharpFunc<T, bool>
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
         public override bool Invoke(T x)
         {
-            Microsoft.FSharp.Core.FSharpValueOption<Prism.ViewModel.PrismViewChoice> matchValue = Basis.TypeCasting.tryCastAs<Prism.ViewModel.PrismViewChoice>(x);
+            Microsoft.FSharp.Core.FSharpValueOption<IxdaRio.ViewModel.PrismViewChoice> matchValue = Basis.TypeCasting.tryCastAs<IxdaRio.ViewModel.PrismViewChoice>(x);
             bool result;
             if (matchValue.Tag == 1)
             {
-                Prism.ViewModel.PrismViewChoice viewChoice = matchValue.Item;
+                IxdaRio.ViewModel.PrismViewChoice viewChoice = matchValue.Item;
                 // A choice different from the current one can always be selected; the current
                 // choice can be selected again only when it is Dependency.
                 if (viewChoice.Equals(this.@this.prismViewChoice, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer) is false)
@@ -478,7 +478,7 @@ internal static partial class Container
                 }
                 else
                 {
-                    result = viewChoice.Equals(Prism.ViewModel.PrismViewChoice.Dependency, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+                    result = viewChoice.Equals(IxdaRio.ViewModel.PrismViewChoice.Dependency, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
                 }
             }
             else
@@ -545,14 +545,14 @@ internal static partial class Container
     [Serializable]
     internal sealed class SelectViewChoiceBody<T> : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
         public T x;
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
-            Microsoft.FSharp.Core.FSharpValueOption<Prism.ViewModel.PrismViewChoice> matchValue = Basis.TypeCasting.tryCastAs<Prism.ViewModel.PrismViewChoice>(this.x);
+            Microsoft.FSharp.Core.FSharpValueOption<IxdaRio.ViewModel.PrismViewChoice> matchValue = Basis.TypeCasting.tryCastAs<IxdaRio.ViewModel.PrismViewChoice>(this.x);
             if (matchValue.Tag == 1)
             {
-                Prism.ViewModel.PrismViewChoice viewChoice = matchValue.Item;
+                IxdaRio.ViewModel.PrismViewChoice viewChoice = matchValue.Item;
                 // The view choice is set before any reload, so GoToCurrentAsync sees the new
                 // choice.
                 this.@this.SetViewChoice(viewChoice);
@@ -579,7 +579,7 @@ internal static partial class Container
     [Serializable]
     internal sealed class SelectViewChoiceCommand<T> : Microsoft.FSharp.Core.FSharpFunc<T, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(T x)
         {
             return Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Microsoft.FSharp.Core.Unit>(new Container.SelectViewChoiceBody<T> { @this = this.@this, x = x });
@@ -589,7 +589,7 @@ internal static partial class Container
     [Serializable]
     internal sealed class DoSelectCommand : Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.Unit>
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
         public override Microsoft.FSharp.Core.Unit Invoke(object _arg47)
         {
             // The command parameter is ignored; selection is handled by the view model.
@@ -601,7 +601,7 @@ internal static partial class Container
     [Serializable]
     internal sealed class HasCurrentObjectReference : Microsoft.FSharp.Core.FSharpFunc<object, bool>
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
         public override bool Invoke(object _arg48)
         {
             // The command can run only while a current object reference exists.
@@ -612,7 +612,7 @@ internal static partial class Container
     [Serializable]
     internal sealed class GoToPositionCommand : Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.Unit>
     {
-        public Prism.ViewModel.AppWorkspaceViewModel @this;
+        public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
         public override Microsoft.FSharp.Core.Unit Invoke(object _arg49)
         {
             // The command parameter is ignored; the context opens its go-to-position dialog.

@@ -3,7 +3,7 @@ using Microsoft.FSharp.Core;
 using IxdaRio;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
-using Scope = Vallavan.Semantics.SemanticAnalysis.Scope;
+using Scope = Vallavan.Semantics.SemanticAnalysis.ScopeModule.Scope;
 
 namespace Lookups
 {

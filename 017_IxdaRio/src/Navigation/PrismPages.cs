@@ -40,9 +40,9 @@ public static class PrismPages
             PrismPageKind.Reports => new ReportsPage(),
             PrismPageKind.InteropReferences => new InteropReferencesPage(),
             PrismPageKind.Usages => new UsagesPage(),
-            PrismPageKind.CodeLinesFinder => new FindCodeLinesPage(),
-            PrismPageKind.TextConstantsFinder => new FindTextConstantsPage(),
-            PrismPageKind.SysLibFunctionsFinder => new FindSystemFunctionUsagesPage(),
+            PrismPageKind.FindCodeLines => new FindCodeLinesPage(),
+            PrismPageKind.FindTextConstants => new FindTextConstantsPage(),
+            PrismPageKind.FindSystemFunctionUsages => new FindSystemFunctionUsagesPage(),
             PrismPageKind.SearchPalette => new SearchPalettePage(),
             PrismPageKind.McpServer => new McpServerPage(),
             _ => throw new ArgumentOutOfRangeException(nameof(kind), kind, null)

@@ -487,7 +487,7 @@ namespace Selectors
         }
 
         [Serializable]
-        internal sealed class ScopeReferenceResolver : FSharpFunc<Vallavan.Semantics.SemanticAnalysis.Scope, FSharpValueOption<Vallavan.Workspace.QualifiedObjectReference>>
+        internal sealed class ScopeReferenceResolver : FSharpFunc<Vallavan.Semantics.SemanticAnalysis.ScopeModule.Scope, FSharpValueOption<Vallavan.Workspace.QualifiedObjectReference>>
         {
             public IxdaRio.IAppWorkspace workspace;
 
@@ -497,12 +497,12 @@ namespace Selectors
                 this.workspace = workspace;
             }
 
-            public override FSharpValueOption<Vallavan.Workspace.QualifiedObjectReference> Invoke(Vallavan.Semantics.SemanticAnalysis.Scope scope)
+            public override FSharpValueOption<Vallavan.Workspace.QualifiedObjectReference> Invoke(Vallavan.Semantics.SemanticAnalysis.ScopeModule.Scope scope)
             {
                 // Scope kinds resolve in different ways: a typed scope goes through the symbol
                 // index, a control scope returns its stored content, an object-reference scope
                 // returns its item as is, and every other kind yields ValueNone.
-                if (scope is Vallavan.Semantics.SemanticAnalysis.Scope.TypedScope typedScope)
+                if (scope is Vallavan.Semantics.SemanticAnalysis.ScopeModule.Scope.TypedScope typedScope)
                 {
                     Vallavan.Syntax.TypeDefinition typeDefinition = typedScope.Item1;
                     // The type binding is passed to the resolver only when it is ValueSome;
@@ -510,7 +510,7 @@ namespace Selectors
                     // index is queried only when there is a reference to look up.
                     return ValueOption.Bind(new Projections.QualifiedReferenceResolver(workspace), Vallavan.Syntax.Extensions.TypeBinding(typeDefinition));
                 }
-                if (scope is Vallavan.Semantics.SemanticAnalysis.Scope.ControlScope controlScope)
+                if (scope is Vallavan.Semantics.SemanticAnalysis.ScopeModule.Scope.ControlScope controlScope)
                 {
                     // Content is an F# option, where None is represented as null, so this null
                     // check is the "has content" test; calling .Value on null would throw.
@@ -520,7 +520,7 @@ namespace Selectors
                     }
                     return FSharpValueOption<Vallavan.Workspace.QualifiedObjectReference>.ValueNone;
                 }
-                if (scope is Vallavan.Semantics.SemanticAnalysis.Scope.ObjectReferenceScope objectReferenceScope)
+                if (scope is Vallavan.Semantics.SemanticAnalysis.ScopeModule.Scope.ObjectReferenceScope objectReferenceScope)
                 {
                     Vallavan.Workspace.QualifiedObjectReference qualifiedReference = objectReferenceScope.Item;
                     return FSharpValueOption<Vallavan.Workspace.QualifiedObjectReference>.NewValueSome(qualifiedReference);

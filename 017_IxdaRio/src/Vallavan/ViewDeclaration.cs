@@ -10,10 +10,8 @@ using Vallavan.Syntax;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
-namespace Vallavan
+namespace IxdaRio
 {
-    namespace Prism
-    {
         namespace ViewModel
         {
             /// <summary>
@@ -105,12 +103,9 @@ namespace Vallavan
             	}
             }
         }
-    }
 }
-namespace Vallavan
+namespace IxdaRio
 {
-    namespace Prism
-    {
         namespace ViewModel
         {
             /// <summary>
@@ -176,7 +171,7 @@ namespace Vallavan
             		this.ClearChildren();
             		this.cached = true;
             	}
-            	public override bool Matches(IxdaRio.ViewModel.OutlineSearchExpressionEvaluator searchExpression)
+            	public override bool Matches(IxdaRio.OutlineSearchExpressionEvaluator searchExpression)
             	{
             		// A base match short-circuits, so the view-id predicate runs only when the
             		// node itself did not match.
@@ -209,12 +204,9 @@ namespace Vallavan
             	}
             }
         }
-    }
 }
-namespace Vallavan
+namespace IxdaRio
 {
-    namespace Prism
-    {
         namespace ViewModel
         {
             /// <summary>
@@ -255,12 +247,9 @@ namespace Vallavan
             	}
             }
         }
-    }
 }
-namespace Vallavan
+namespace IxdaRio
 {
-    namespace Prism
-    {
         namespace ViewModel
         {
             /// <summary>
@@ -336,12 +325,9 @@ namespace Vallavan
             	}
             }
         }
-    }
 }
-namespace Vallavan
+namespace IxdaRio
 {
-    namespace Prism
-    {
         namespace ViewModel
         {
             /// <summary>
@@ -402,12 +388,9 @@ namespace Vallavan
             	}
             }
         }
-    }
 }
-namespace Vallavan
+namespace IxdaRio
 {
-    namespace Prism
-    {
         namespace ViewModel
         {
             /// <summary>
@@ -565,12 +548,9 @@ namespace Vallavan
             	}
             }
         }
-    }
 }
-namespace Vallavan
+namespace IxdaRio
 {
-    namespace Prism
-    {
         namespace ViewModel
         {
             /// <summary>
@@ -705,12 +685,9 @@ namespace Vallavan
             	}
             }
         }
-    }
 }
-namespace Vallavan
+namespace IxdaRio
 {
-    namespace Prism
-    {
         namespace ViewModel
         {
             /// <summary>
@@ -792,5 +769,4 @@ namespace Vallavan
             	}
             }
         }
-    }
 }

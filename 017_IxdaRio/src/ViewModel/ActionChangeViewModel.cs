@@ -1,3 +1,5 @@
+using IxdaRio.Mvvm.ViewModels.Operation;
+using IxdaRio.Mvvm.ViewModels.Tree;
 using System;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
@@ -55,8 +57,8 @@ namespace IxdaRio.ViewModel
     [global::System.Serializable]
     public abstract class CodeGraphOperationViewModel : OperationViewModel
     {
-        internal Prism.IAppWorkspace workspace;
-        internal Prism.ViewModel.WorkspaceCodeGraphViewModel parent;
+        internal IxdaRio.IAppWorkspace workspace;
+        internal IxdaRio.ViewModel.WorkspaceCodeGraphViewModel parent;
         internal int initCounter;
     }
 
@@ -106,7 +108,7 @@ namespace IxdaRio.ViewModel
     [global::System.Serializable]
     public class DatabaseTriggerEventStepViewModel : NodePathStepViewModel
     {
-        internal Index.DatabaseTriggerEvent dte;
+        internal Vallavan.Index.DatabaseTriggerEvent dte;
         internal int initCounter;
     }
 
@@ -114,8 +116,8 @@ namespace IxdaRio.ViewModel
     [global::System.Serializable]
     public class DeclarationLinkViewModel2 : TreeNodeViewModel
     {
-        internal Semantics.SemanticAnalysis.Link link;
-        internal Prism.IAppWorkspace context;
+        internal Vallavan.Semantics.SemanticAnalysis.Link link;
+        internal IxdaRio.IAppWorkspace context;
         internal int initCounter;
     }
 
@@ -124,8 +126,8 @@ namespace IxdaRio.ViewModel
     [global::System.Serializable]
     public class DeveloperToolsViewModel : ViewModel
     {
-        internal Prism.ViewModel.DeveloperReportsViewModel reporting;
-        internal Prism.ViewModel.DeveloperOperationsViewModel operations;
+        internal IxdaRio.ViewModel.DeveloperReportsViewModel reporting;
+        internal IxdaRio.ViewModel.DeveloperOperationsViewModel operations;
         internal int initCounter;
     }
 
@@ -240,10 +242,10 @@ namespace IxdaRio.ViewModel
     [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
     public interface IGraphNodeContext
     {
-        Prism.IAppWorkspace Workspace { get; }
+        IxdaRio.IAppWorkspace Workspace { get; }
         FSharpOption<long> FlowSearchOrigin { get; }
-        Semantics.FlowSearchOptions SearchOptions { get; }
-        global::System.Collections.ObjectModel.ObservableCollection<Prism.ViewModel.GraphNodeViewModel> Pinned { get; }
+        Vallavan.Semantics.FlowSearchOptions SearchOptions { get; }
+        global::System.Collections.ObjectModel.ObservableCollection<IxdaRio.ViewModel.GraphNodeViewModel> Pinned { get; }
         /// <summary>
         /// Together with Pinned, decides which nodes are shown; InvalidateView refreshes after
         /// either changes.
@@ -276,7 +278,7 @@ namespace IxdaRio.ViewModel
     [global::System.Serializable]
     public sealed class ModuleDependencyViewModel
     {
-        internal Workspace.ModuleDependency dependency;
+        internal Vallavan.Workspace.ModuleDependency dependency;
     }
 
     /// <summary>
@@ -298,7 +300,7 @@ namespace IxdaRio.ViewModel
     [global::System.Serializable]
     public sealed class ModuleVisibilityViewModel
     {
-        internal Workspace.ModuleVisibility moduleVisibility;
+        internal Vallavan.Workspace.ModuleVisibility moduleVisibility;
     }
 
     [global::Microsoft.FSharp.Core.SealedAttribute]
@@ -312,7 +314,7 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// None when the dependency carries no DependencyMagic value.
         /// </summary>
-        internal FSharpOption<Workspace.DependencyMagic> magic;
+        internal FSharpOption<Vallavan.Workspace.DependencyMagic> magic;
         internal Guid id;
         internal int initCounter;
     }
@@ -321,7 +323,7 @@ namespace IxdaRio.ViewModel
     [global::System.Serializable]
     public class PageTriggerEventStepViewModel : NodePathStepViewModel
     {
-        internal Index.PageTriggerEvent pte;
+        internal Vallavan.Index.PageTriggerEvent pte;
         internal int initCounter;
     }
 

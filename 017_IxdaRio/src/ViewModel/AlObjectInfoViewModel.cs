@@ -6,11 +6,10 @@ using Microsoft.FSharp.Control;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
 using IxdaRio.Controls;
-using IxdaRio.Controls.FSharp.Primitives;
 
 namespace IxdaRio.ViewModel {
   [Serializable()]
-    public class AlObjectInfoViewModel : FileTreeNodeViewModel
+    public partial class AlObjectInfoViewModel : FileTreeNodeViewModel
     {
         internal AlObjectInfo info;
 

@@ -1,5 +1,4 @@
-using Vallavan.AppPrism;
-using Vallavan.App.Remoting;
+using IxdaRio.Mvvm.ViewModels.Tree;
 using Vallavan.FileSystem;
 using Vallavan.License;
 using Vallavan.Workspace;
@@ -9,7 +8,7 @@ using System.Reactive.Linq;
 
 namespace IxdaRio.ViewModel
 {
-    using Syntax;
+    using Vallavan.Syntax;
 
     public sealed partial class AppWorkspaceViewModel
         : TreeNodeViewModel, IDisposable

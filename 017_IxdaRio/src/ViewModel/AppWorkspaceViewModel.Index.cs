@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using Microsoft.FSharp.Core;
 using Vallavan.License;
 using Vallavan.Workspace;
@@ -8,7 +9,7 @@ using W = System.Windows;
 
 namespace IxdaRio.ViewModel
 {
-    using Syntax;
+    using Vallavan.Syntax;
 
     public sealed partial class AppWorkspaceViewModel
         : TreeNodeViewModel, IDisposable
@@ -142,8 +143,8 @@ namespace IxdaRio.ViewModel
             {
                 context.DialogService.Symbol("Show compilation unit parse errors",
                     Printing.PrintCompilationErrorMessage(pretty: false),
-                    Prism.WorkspaceOptions.PromptTruncationCount,
-                    Prism.WorkspaceOptions.PromptTruncationLength);
+                    IxdaRio.WorkspaceOptions.PromptTruncationCount,
+                    IxdaRio.WorkspaceOptions.PromptTruncationLength);
             });
 
         /// <summary>

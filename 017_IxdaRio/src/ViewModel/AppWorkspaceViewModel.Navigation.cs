@@ -1,5 +1,5 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using Microsoft.FSharp.Core;
-using IxdaRio.Properties;
 using Vallavan.Workspace;
 using System;
 using System.Linq;
@@ -7,7 +7,7 @@ using System.Windows;
 
 namespace IxdaRio.ViewModel
 {
-    using Syntax;
+    using Vallavan.Syntax;
 
     public sealed partial class AppWorkspaceViewModel
         : TreeNodeViewModel, IDisposable
@@ -204,7 +204,7 @@ namespace IxdaRio.ViewModel
         /// <param name="objectRef">An <see cref="ObjectReference"/> value that represents an
         /// application object.
         /// </param>
-        public void Select(Syntax.ObjectReference objectRef)
+        public void Select(Vallavan.Syntax.ObjectReference objectRef)
         {
             // An unqualified reference is resolved only when exactly one name reference matches.
             // Ambiguous or unknown references select nothing.

@@ -1,4 +1,4 @@
-using IxdaRio.Properties;
+using IxdaRio.Mvvm.ViewModels.Tree;
 using Vallavan.Workspace;
 using System;
 using System.Collections.Concurrent;
@@ -7,7 +7,7 @@ using System.Windows.Controls;
 
 namespace IxdaRio.ViewModel
 {
-    using Syntax;
+    using Vallavan.Syntax;
 
     public sealed partial class AppWorkspaceViewModel
         : TreeNodeViewModel, IDisposable

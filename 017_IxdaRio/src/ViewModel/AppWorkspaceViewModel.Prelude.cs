@@ -1,7 +1,7 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using Enumerable = System.Linq.Enumerable;
 using S = System.String;
 using Microsoft.FSharp.Core;
-using IxdaRio.Properties;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
 using System;

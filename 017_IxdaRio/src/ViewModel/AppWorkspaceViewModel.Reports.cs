@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using Vallavan.License;
 using Vallavan.Workspace;
 using System;
@@ -9,16 +10,16 @@ namespace IxdaRio.ViewModel
         : TreeNodeViewModel, IDisposable
     {
         /// <summary>
-        /// This is enabled by the licence feature. The handler comes from Prism.Reports.
+        /// This is enabled by the licence feature. The handler comes from IxdaRio.Reports.
         /// </summary>
         public System.Windows.Input.ICommand SaveObjectDependenciesCommand => FeatureCommand.New(
-            PrismFeature.ObjectDependenciesReport, null, null, null, null).SetHandler(Prism.Reports.SaveObjectDependenciesReport);
+            PrismFeature.ObjectDependenciesReport, null, null, null, null).SetHandler(IxdaRio.Reports.SaveObjectDependenciesReport);
 
         public System.Windows.Input.ICommand SaveUnreferencedObjectsCommand => FeatureCommand.New(
-            PrismFeature.UnreferencedObjectsReport, null, null, null, null).SetHandler(Prism.Reports.SaveUnreferencedObjectsReport);
+            PrismFeature.UnreferencedObjectsReport, null, null, null, null).SetHandler(IxdaRio.Reports.SaveUnreferencedObjectsReport);
 
         public FeatureCommand SaveOnPremProcedureUsagesReportCommand => FeatureCommand.New(
-            PrismFeature.OnPremUsagesReport, null, null, null, null).SetHandler<object>(x => Prism.Reports.SaveProcedureUsagesReport(OnPremOnly: true));
+            PrismFeature.OnPremUsagesReport, null, null, null, null).SetHandler<object>(x => IxdaRio.Reports.SaveProcedureUsagesReport(OnPremOnly: true));
 
         #region Developer
 
@@ -42,27 +43,27 @@ namespace IxdaRio.ViewModel
         public DeveloperToolsViewModel Developer => IsDeveloperMode ? developer : default;
 
         public FeatureCommand SaveDependenciesToFileCommand => FeatureCommand.New(
-            PrismFeature.ObjectDependenciesReport, null, null, null, null).SetHandler(Prism.Reports
+            PrismFeature.ObjectDependenciesReport, null, null, null, null).SetHandler(IxdaRio.Reports
                 .SaveObjectDependenciesReport);
 
         public FeatureCommand SaveDependenciesToDatabaseCommand => FeatureCommand.New(
-            PrismFeature.ObjectDependenciesReport, null, null, null, null).SetHandler(Prism.Reports
+            PrismFeature.ObjectDependenciesReport, null, null, null, null).SetHandler(IxdaRio.Reports
                 .SaveObjectDependenciesReport);
 
         public FeatureCommand SaveNameResolutionToFileCommand => FeatureCommand.New(
-            PrismFeature.NameResolutionReport, null, null, null, null).SetHandler(Prism.Reports
+            PrismFeature.NameResolutionReport, null, null, null, null).SetHandler(IxdaRio.Reports
                 .SaveNameResolutionReport);
 
         public FeatureCommand SaveNameResolutionToDatabaseCommand => FeatureCommand.New(
-            PrismFeature.NameResolutionReport, null, null, null, null).SetHandler(Prism.Reports
+            PrismFeature.NameResolutionReport, null, null, null, null).SetHandler(IxdaRio.Reports
                 .SaveNameResolutionReport);
 
         public FeatureCommand SaveUnresolvedNamesCommand => FeatureCommand.New(
-            PrismFeature.NameResolutionReport, null, null, null, null).SetHandler(Prism.Reports
+            PrismFeature.NameResolutionReport, null, null, null, null).SetHandler(IxdaRio.Reports
                 .SaveUnresolvedNamesReport);
 
         public FeatureCommand SaveModuleScopesDialogCommand => FeatureCommand.New(
-            PrismFeature.ModuleScopesReport, null, null, null, null).SetHandler(Prism.Reports
+            PrismFeature.ModuleScopesReport, null, null, null, null).SetHandler(IxdaRio.Reports
                 .SaveModuleScopesReport);
 
         public System.Windows.Input.ICommand SaveObjectAstCommand => FuncCommand.Developer<object>(x =>
@@ -70,19 +71,19 @@ namespace IxdaRio.ViewModel
             // The report uses the object explorer's current item and does nothing when there is
             // none.
             if (ObjectReferencesView.CurrentItem is ObjectReferenceViewModel y)
-                Prism.Reports.SaveObjectAstReport(y.ObjectReference);
+                IxdaRio.Reports.SaveObjectAstReport(y.ObjectReference);
         });
 
         public FeatureCommand SaveUsagesCommand => FeatureCommand.New(
-            PrismFeature.DeclarationUsagesReport, null, null, null, null).SetHandler(Prism.Reports
+            PrismFeature.DeclarationUsagesReport, null, null, null, null).SetHandler(IxdaRio.Reports
                 .SaveUsagesReport);
 
         public System.Windows.Input.ICommand ShowTranslationMetadataCommand => FuncCommand.Developer<object>(x => true, x =>
-            context.Window.Dispatcher.Invoke(() => Prism.Views.MachineLearning.LangpathPrintWindow.New(context)
+            context.Window.Dispatcher.Invoke(() => IxdaRio.Views.MachineLearning.LangpathPrintWindow.New(context)
                 .Do(y => y.Show())));
 
         public System.Windows.Input.ICommand DumpSymbolIndexCommand => FuncCommand.Developer<object>(x => true,
-            y => Prism.Reports.DumpSymbolIndex());
+            y => IxdaRio.Reports.DumpSymbolIndex());
 
         /// <summary>
         /// Because of the Yield, the exception surfaces from the continuation after the command has

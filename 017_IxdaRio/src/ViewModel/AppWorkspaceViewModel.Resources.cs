@@ -1,4 +1,4 @@
-using IxdaRio.Properties;
+using IxdaRio.Mvvm.ViewModels.Tree;
 using Vallavan.Workspace;
 using System;
 using System.Collections.Concurrent;

@@ -1,3 +1,5 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
+using Vallavan.Workspace;
 using Microsoft.FSharp.Core;
 using System;
 using System.Collections.Concurrent;
@@ -6,7 +8,7 @@ using System.Windows;
 
 namespace IxdaRio.ViewModel
 {
-    using Syntax;
+    using Vallavan.Syntax;
     using Workspace;
 
     public sealed partial class AppWorkspaceViewModel

@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using System;
 using System.Windows.Threading;
 

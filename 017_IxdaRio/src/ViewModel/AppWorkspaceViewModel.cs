@@ -1,5 +1,5 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using Microsoft.FSharp.Core;
-using Vallavan.Interface;
 using Vallavan.License;
 using Vallavan.Workspace;
 using System;

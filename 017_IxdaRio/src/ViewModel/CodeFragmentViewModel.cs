@@ -1,5 +1,4 @@
-using Braid.Meta;
-using Braid.Serialization;
+using IxdaRio.Mvvm.ViewModels.Tree;
 using FParsec;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
@@ -9,7 +8,6 @@ using IxdaRio;
 using IxdaRio.ViewModel;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
-using Vallavan.UserInterface;
 using Vallavan.Workspace;
 using System;
 using System.Collections.Generic;

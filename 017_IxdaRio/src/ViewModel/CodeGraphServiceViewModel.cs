@@ -9,10 +9,8 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis;
 using Vallavan.Graph;
-using Vallavan.Graph.Http;
 using Vallavan.Graph.Sparql;
 using Vallavan.License;
-using IxdaRio.View;
 using System.Windows.Input;
 using Unit = Microsoft.FSharp.Core.Unit;
 

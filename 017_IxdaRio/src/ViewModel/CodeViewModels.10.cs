@@ -117,11 +117,11 @@ public static partial class CodeViewModels {
     /// returned.
     /// </summary>
     [Serializable]
-    internal sealed class ObjectReferenceFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Syntax.ObjectReference, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
+    internal sealed class ObjectReferencePropertyFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Syntax.ObjectReference, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public IEnumerable<Container> initial;
         [DebuggerNonUserCode]
-        internal ObjectReferenceFolder(IEnumerable<Container> initial) { this.initial = initial; }
+        internal ObjectReferencePropertyFolder(IEnumerable<Container> initial) { this.initial = initial; }
         public override IEnumerable<Container> Invoke(NodePath ctx, Property node, Identifier k, ObjectReference v, ImmutableArray<Position> p) { return initial; }
     }
     /// <summary>
@@ -141,21 +141,21 @@ public static partial class CodeViewModels {
     /// to hold and are shared through a single static instance.
     /// </summary>
     [Serializable]
-    internal sealed class PermissionFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Permission, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
+    internal sealed class PermissionFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Permission, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
         [DebuggerNonUserCode]
         internal PermissionFolder() { }
         /// <summary>
         /// Returns the result already folded for the permission, so the containers built from the
         /// permission's own content reach the caller; the key and positions add nothing.
         /// </summary>
-        public override IEnumerable<Container> Invoke(NodePath ctx, Property node, Identifier k, Vallavan.Folder.Combiners.Folded<Permission, IEnumerable<Container>> permacc, ImmutableArray<Position> p) { return permacc.Result; }
+        public override IEnumerable<Container> Invoke(NodePath ctx, Property node, Identifier k, Vallavan.Folder.Folded<Permission, IEnumerable<Container>> permacc, ImmutableArray<Position> p) { return permacc.Result; }
         /// <summary>
         /// Has no state, so one shared instance serves every call.
         /// </summary>
         internal static readonly PermissionFolder Instance = new PermissionFolder();
     }
     [Serializable]
-    internal sealed class ExpressionFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, Vallavan.Syntax.Position, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>> {
+    internal sealed class ExpressionFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, Vallavan.Syntax.Position, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>> {
         [DebuggerNonUserCode]
         internal ExpressionFolder() { }
         /// <summary>
@@ -164,7 +164,7 @@ public static partial class CodeViewModels {
         /// expects.
         /// </summary>
         [DebuggerNonUserCode]
-        public override FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> Invoke(NodePath ctx, Property node, Identifier k, Vallavan.Folder.Combiners.Folded<Expression, IEnumerable<Container>> eacc, Position epos) { return new ExpressionClosure(this, ctx, node, k, eacc, epos); }
+        public override FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> Invoke(NodePath ctx, Property node, Identifier k, Vallavan.Folder.Folded<Expression, IEnumerable<Container>> eacc, Position epos) { return new ExpressionClosure(this, ctx, node, k, eacc, epos); }
         internal static readonly ExpressionFolder Instance = new ExpressionFolder();
     }
     [Serializable]
@@ -174,10 +174,10 @@ public static partial class CodeViewModels {
         public NodePath ctx;
         public Property node;
         public Identifier k;
-        public Vallavan.Folder.Combiners.Folded<Expression, IEnumerable<Container>> eacc;
+        public Vallavan.Folder.Folded<Expression, IEnumerable<Container>> eacc;
         public Position epos;
         [DebuggerNonUserCode]
-        internal ExpressionClosure(ExpressionFolder parent, NodePath ctx, Property node, Identifier k, Vallavan.Folder.Combiners.Folded<Expression, IEnumerable<Container>> eacc, Position epos) {
+        internal ExpressionClosure(ExpressionFolder parent, NodePath ctx, Property node, Identifier k, Vallavan.Folder.Folded<Expression, IEnumerable<Container>> eacc, Position epos) {
             this.parent = parent;
             this.ctx = ctx;
             this.node = node;
@@ -192,7 +192,7 @@ public static partial class CodeViewModels {
         public override IEnumerable<Container> Invoke(ImmutableArray<Position> p) { return this.eacc.Result; }
     }
     [Serializable]
-    internal sealed class SecondExpressionFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, Vallavan.Syntax.Position, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>> {
+    internal sealed class SecondExpressionFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, Vallavan.Syntax.Position, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>> {
         [DebuggerNonUserCode]
         internal SecondExpressionFolder() { }
         /// <summary>
@@ -200,7 +200,7 @@ public static partial class CodeViewModels {
         /// slot of the property walk.
         /// </summary>
         [DebuggerNonUserCode]
-        public override FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> Invoke(NodePath ctx, Property node, Identifier k, Vallavan.Folder.Combiners.Folded<Expression, IEnumerable<Container>> eacc, Position epos) { return new SecondExpressionClosure(this, ctx, node, k, eacc, epos); }
+        public override FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> Invoke(NodePath ctx, Property node, Identifier k, Vallavan.Folder.Folded<Expression, IEnumerable<Container>> eacc, Position epos) { return new SecondExpressionClosure(this, ctx, node, k, eacc, epos); }
         internal static readonly SecondExpressionFolder Instance = new SecondExpressionFolder();
     }
     [Serializable]
@@ -210,10 +210,10 @@ public static partial class CodeViewModels {
         public NodePath ctx;
         public Property node;
         public Identifier k;
-        public Vallavan.Folder.Combiners.Folded<Expression, IEnumerable<Container>> eacc;
+        public Vallavan.Folder.Folded<Expression, IEnumerable<Container>> eacc;
         public Position epos;
         [DebuggerNonUserCode]
-        internal SecondExpressionClosure(SecondExpressionFolder parent, NodePath ctx, Property node, Identifier k, Vallavan.Folder.Combiners.Folded<Expression, IEnumerable<Container>> eacc, Position epos) {
+        internal SecondExpressionClosure(SecondExpressionFolder parent, NodePath ctx, Property node, Identifier k, Vallavan.Folder.Folded<Expression, IEnumerable<Container>> eacc, Position epos) {
             this.parent = parent;
             this.ctx = ctx;
             this.node = node;
@@ -231,21 +231,21 @@ public static partial class CodeViewModels {
     /// whatever the fold produced for it.
     /// </summary>
     [Serializable]
-    internal sealed class TableRelationsFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Combiners.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.TableRelation>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
+    internal sealed class TableRelationsFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.TableRelation>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
         [DebuggerNonUserCode]
         internal TableRelationsFolder() { }
-        public override IEnumerable<Container> Invoke(NodePath ctx, Property node, Identifier k, Vallavan.Folder.Combiners.Folded<FSharpList<TableRelation>, IEnumerable<Container>> trsacc, ImmutableArray<Position> p) { return trsacc.Result; }
+        public override IEnumerable<Container> Invoke(NodePath ctx, Property node, Identifier k, Vallavan.Folder.Folded<FSharpList<TableRelation>, IEnumerable<Container>> trsacc, ImmutableArray<Position> p) { return trsacc.Result; }
         internal static readonly TableRelationsFolder Instance = new TableRelationsFolder();
     }
     [Serializable]
-    internal sealed class ViewExpressionFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.ViewExpression, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
+    internal sealed class ViewExpressionFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.ViewExpression, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
         [DebuggerNonUserCode]
         internal ViewExpressionFolder() { }
         /// <summary>
         /// The key here is named s, as in the view, order-by, condition and field-list folders; it
         /// is ignored just like k elsewhere.
         /// </summary>
-        public override IEnumerable<Container> Invoke(NodePath ctx, Property node, Identifier s, Vallavan.Folder.Combiners.Folded<ViewExpression, IEnumerable<Container>> veacc, ImmutableArray<Position> p) { return veacc.Result; }
+        public override IEnumerable<Container> Invoke(NodePath ctx, Property node, Identifier s, Vallavan.Folder.Folded<ViewExpression, IEnumerable<Container>> veacc, ImmutableArray<Position> p) { return veacc.Result; }
         internal static readonly ViewExpressionFolder Instance = new ViewExpressionFolder();
     }
     /// <summary>
@@ -253,45 +253,45 @@ public static partial class CodeViewModels {
     /// fold.
     /// </summary>
     [Serializable]
-    internal sealed class OrderByExpressionsFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Combiners.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.OrderByExpression>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
+    internal sealed class OrderByExpressionsFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.OrderByExpression>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
         [DebuggerNonUserCode]
         internal OrderByExpressionsFolder() { }
-        public override IEnumerable<Container> Invoke(NodePath ctx, Property node, Identifier s, Vallavan.Folder.Combiners.Folded<FSharpList<OrderByExpression>, IEnumerable<Container>> obesacc, ImmutableArray<Position> p) { return obesacc.Result; }
+        public override IEnumerable<Container> Invoke(NodePath ctx, Property node, Identifier s, Vallavan.Folder.Folded<FSharpList<OrderByExpression>, IEnumerable<Container>> obesacc, ImmutableArray<Position> p) { return obesacc.Result; }
         internal static readonly OrderByExpressionsFolder Instance = new OrderByExpressionsFolder();
     }
     /// <summary>
     /// Passes on the result folded from the condition list.
     /// </summary>
     [Serializable]
-    internal sealed class ConditionsFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Combiners.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Condition>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
+    internal sealed class ConditionsFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Condition>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
         [DebuggerNonUserCode]
         internal ConditionsFolder() { }
-        public override IEnumerable<Container> Invoke(NodePath ctx, Property node, Identifier s, Vallavan.Folder.Combiners.Folded<FSharpList<Condition>, IEnumerable<Container>> leacc, ImmutableArray<Position> p) { return leacc.Result; }
+        public override IEnumerable<Container> Invoke(NodePath ctx, Property node, Identifier s, Vallavan.Folder.Folded<FSharpList<Condition>, IEnumerable<Container>> leacc, ImmutableArray<Position> p) { return leacc.Result; }
         internal static readonly ConditionsFolder Instance = new ConditionsFolder();
     }
     /// <summary>
     /// Passes on the result folded from the calc formula.
     /// </summary>
     [Serializable]
-    internal sealed class CalcFormulaFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.CalcFormula, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
+    internal sealed class CalcFormulaPropertyFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.CalcFormula, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
         [DebuggerNonUserCode]
-        internal CalcFormulaFolder() { }
-        public override IEnumerable<Container> Invoke(NodePath ctx, Property node, Identifier k, Vallavan.Folder.Combiners.Folded<CalcFormula, IEnumerable<Container>> cfacc, ImmutableArray<Position> p) { return cfacc.Result; }
-        internal static readonly CalcFormulaFolder Instance = new CalcFormulaFolder();
+        internal CalcFormulaPropertyFolder() { }
+        public override IEnumerable<Container> Invoke(NodePath ctx, Property node, Identifier k, Vallavan.Folder.Folded<CalcFormula, IEnumerable<Container>> cfacc, ImmutableArray<Position> p) { return cfacc.Result; }
+        internal static readonly CalcFormulaPropertyFolder Instance = new CalcFormulaPropertyFolder();
     }
     /// <summary>
     /// Passes on the result folded from the field identifier list; an empty list yields the fold's
     /// own result for it.
     /// </summary>
     [Serializable]
-    internal sealed class FieldListFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Combiners.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
+    internal sealed class FieldListFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
         [DebuggerNonUserCode]
         internal FieldListFolder() { }
-        public override IEnumerable<Container> Invoke(NodePath ctx, Property node, Identifier s, Vallavan.Folder.Combiners.Folded<FSharpList<Identifier>, IEnumerable<Container>> fieldsacc, ImmutableArray<Position> p) { return fieldsacc.Result; }
+        public override IEnumerable<Container> Invoke(NodePath ctx, Property node, Identifier s, Vallavan.Folder.Folded<FSharpList<Identifier>, IEnumerable<Container>> fieldsacc, ImmutableArray<Position> p) { return fieldsacc.Result; }
         internal static readonly FieldListFolder Instance = new FieldListFolder();
     }
     [Serializable]
-    internal sealed partial class dgi : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Identifier, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
+    internal sealed partial class dgi : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
         [DebuggerNonUserCode]
         internal dgi() { }
     }

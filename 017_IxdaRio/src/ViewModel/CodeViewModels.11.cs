@@ -11,9 +11,9 @@ namespace IxdaRio.ViewModel
 {
     public static partial class CodeViewModels
     {
-        internal sealed partial class PropertyIdFolder : OptimizedClosures.FSharpFunc<NodePath, Property, Identifier, Combiners.Folded<Identifier, Containers>, ImmutableArray<Position>, Containers>
+        internal sealed partial class PropertyIdFolder : OptimizedClosures.FSharpFunc<NodePath, Property, Identifier, Folded<Identifier, Containers>, ImmutableArray<Position>, Containers>
         {
-            public override Containers Invoke(NodePath ctx, Property node, Identifier s, Combiners.Folded<Identifier, Containers> idacc, ImmutableArray<Position> p)
+            public override Containers Invoke(NodePath ctx, Property node, Identifier s, Folded<Identifier, Containers> idacc, ImmutableArray<Position> p)
             {
                 // Only the identifier's folded result matters here. The property, the raw
                 // identifier and the positions are unused.
@@ -26,13 +26,13 @@ namespace IxdaRio.ViewModel
             internal static readonly PropertyIdFolder Instance = new PropertyIdFolder();
         }
 
-        internal sealed class MethodFolder : OptimizedClosures.FSharpFunc<NodePath, Property, Combiners.Folded<FSharpList<Annotation>, Containers>, Identifier, Combiners.Folded<ParameterDeclaration, Containers>, FSharpFunc<Combiners.Folded<FSharpOption<ReturnType>, Containers>, FSharpFunc<Combiners.Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, Containers>, FSharpFunc<ImmutableArray<Position>, Containers>>>>
+        internal sealed class MethodFolder : OptimizedClosures.FSharpFunc<NodePath, Property, Folded<FSharpList<Annotation>, Containers>, Identifier, Folded<ParameterDeclaration, Containers>, FSharpFunc<Folded<FSharpOption<ReturnType>, Containers>, FSharpFunc<Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, Containers>, FSharpFunc<ImmutableArray<Position>, Containers>>>>
         {
             internal MethodFolder()
             {
             }
 
-            public override FSharpFunc<Combiners.Folded<FSharpOption<ReturnType>, Containers>, FSharpFunc<Combiners.Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, Containers>, FSharpFunc<ImmutableArray<Position>, Containers>>> Invoke(NodePath ctx, Property node, Combiners.Folded<FSharpList<Annotation>, Containers> annosacc, Identifier n, Combiners.Folded<ParameterDeclaration, Containers> paramacc)
+            public override FSharpFunc<Folded<FSharpOption<ReturnType>, Containers>, FSharpFunc<Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, Containers>, FSharpFunc<ImmutableArray<Position>, Containers>>> Invoke(NodePath ctx, Property node, Folded<FSharpList<Annotation>, Containers> annosacc, Identifier n, Folded<ParameterDeclaration, Containers> paramacc)
             {
                 // The method fold is curried past five arguments. The first five are captured in a
                 // MethodBodyFolder, which takes the return type, body and positions later.
@@ -46,7 +46,7 @@ namespace IxdaRio.ViewModel
             internal static readonly MethodFolder Instance = new MethodFolder();
         }
 
-        internal sealed class MethodBodyFolder : OptimizedClosures.FSharpFunc<Combiners.Folded<FSharpOption<ReturnType>, Containers>, Combiners.Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, Containers>, ImmutableArray<Position>, Containers>
+        internal sealed class MethodBodyFolder : OptimizedClosures.FSharpFunc<Folded<FSharpOption<ReturnType>, Containers>, Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, Containers>, ImmutableArray<Position>, Containers>
         {
             /// <summary>
             /// The back reference to the parent is kept with the captured arguments but is not read
@@ -55,11 +55,11 @@ namespace IxdaRio.ViewModel
             internal readonly MethodFolder parent;
             internal readonly NodePath ctx;
             internal readonly Property node;
-            internal readonly Combiners.Folded<FSharpList<Annotation>, Containers> annosacc;
+            internal readonly Folded<FSharpList<Annotation>, Containers> annosacc;
             internal readonly Identifier n;
-            internal readonly Combiners.Folded<ParameterDeclaration, Containers> paramacc;
+            internal readonly Folded<ParameterDeclaration, Containers> paramacc;
 
-            internal MethodBodyFolder(MethodFolder parent, NodePath ctx, Property node, Combiners.Folded<FSharpList<Annotation>, Containers> annosacc, Identifier n, Combiners.Folded<ParameterDeclaration, Containers> paramacc)
+            internal MethodBodyFolder(MethodFolder parent, NodePath ctx, Property node, Folded<FSharpList<Annotation>, Containers> annosacc, Identifier n, Folded<ParameterDeclaration, Containers> paramacc)
             {
                 this.parent = parent;
                 this.ctx = ctx;
@@ -73,7 +73,7 @@ namespace IxdaRio.ViewModel
             /// This is called once per method, after its annotations, parameters and body have
             /// already been folded into sequences.
             /// </summary>
-            public override Containers Invoke(Combiners.Folded<FSharpOption<ReturnType>, Containers> retOpt, Combiners.Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, Containers> pbacc, ImmutableArray<Position> p)
+            public override Containers Invoke(Folded<FSharpOption<ReturnType>, Containers> retOpt, Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, Containers> pbacc, ImmutableArray<Position> p)
             {
                 // The return type is ignored and adds no nodes. Nodes come out in source order:
                 // annotations, then parameters, then the body.
@@ -81,13 +81,13 @@ namespace IxdaRio.ViewModel
             }
         }
 
-        internal sealed class PropertyListFolder : OptimizedClosures.FSharpFunc<NodePath, Combiners.Folded<Property, Containers>, ImmutableArray<Position>, Containers>
+        internal sealed class PropertyListFolder : OptimizedClosures.FSharpFunc<NodePath, Folded<Property, Containers>, ImmutableArray<Position>, Containers>
         {
             internal PropertyListFolder()
             {
             }
 
-            public override Containers Invoke(NodePath ctx, Combiners.Folded<Property, Containers> pacc, ImmutableArray<Position> p)
+            public override Containers Invoke(NodePath ctx, Folded<Property, Containers> pacc, ImmutableArray<Position> p)
             {
                 // A property list adds no node of its own. It passes on the nodes already gathered
                 // for its properties.
@@ -97,13 +97,13 @@ namespace IxdaRio.ViewModel
             internal static readonly PropertyListFolder Instance = new PropertyListFolder();
         }
 
-        internal sealed class TableRelationListFolder : OptimizedClosures.FSharpFunc<NodePath, Combiners.Folded<TableRelation, Containers>, Combiners.Folded<FSharpList<TableRelation>, Containers>, Containers>
+        internal sealed class TableRelationListFolder : OptimizedClosures.FSharpFunc<NodePath, Folded<TableRelation, Containers>, Folded<FSharpList<TableRelation>, Containers>, Containers>
         {
             internal TableRelationListFolder()
             {
             }
 
-            public override Containers Invoke(NodePath ctx, Combiners.Folded<TableRelation, Containers> tracc, Combiners.Folded<FSharpList<TableRelation>, Containers> trsacc)
+            public override Containers Invoke(NodePath ctx, Folded<TableRelation, Containers> tracc, Folded<FSharpList<TableRelation>, Containers> trsacc)
             {
                 // The head relation's nodes come before the tail's, which preserves list order.
                 // SeqModule.Append is lazy, so nothing is enumerated until the tree view iterates
@@ -114,13 +114,13 @@ namespace IxdaRio.ViewModel
             internal static readonly TableRelationListFolder Instance = new TableRelationListFolder();
         }
 
-        internal sealed class TableRelationFolder : OptimizedClosures.FSharpFunc<NodePath, Combiners.Folded<FSharpList<Condition>, Containers>, Identifier, Combiners.Folded<FSharpOption<Identifier>, Containers>, Combiners.Folded<FSharpList<Condition>, Containers>, Containers>
+        internal sealed class TableRelationFolder : OptimizedClosures.FSharpFunc<NodePath, Folded<FSharpList<Condition>, Containers>, Identifier, Folded<FSharpOption<Identifier>, Containers>, Folded<FSharpList<Condition>, Containers>, Containers>
         {
             internal TableRelationFolder()
             {
             }
 
-            public override Containers Invoke(NodePath ctx, Combiners.Folded<FSharpList<Condition>, Containers> cacc, Identifier table, Combiners.Folded<FSharpOption<Identifier>, Containers> fieldacc, Combiners.Folded<FSharpList<Condition>, Containers> facc)
+            public override Containers Invoke(NodePath ctx, Folded<FSharpList<Condition>, Containers> cacc, Identifier table, Folded<FSharpOption<Identifier>, Containers> fieldacc, Folded<FSharpList<Condition>, Containers> facc)
             {
                 // The order is join conditions, then the optional field, then the filter
                 // conditions. An absent field still contributes whatever its folded result holds,
@@ -131,13 +131,13 @@ namespace IxdaRio.ViewModel
             internal static readonly TableRelationFolder Instance = new TableRelationFolder();
         }
 
-        internal sealed class ConditionListFolder : OptimizedClosures.FSharpFunc<NodePath, Combiners.Folded<Condition, Containers>, Combiners.Folded<FSharpList<Condition>, Containers>, Containers>
+        internal sealed class ConditionListFolder : OptimizedClosures.FSharpFunc<NodePath, Folded<Condition, Containers>, Folded<FSharpList<Condition>, Containers>, Containers>
         {
             internal ConditionListFolder()
             {
             }
 
-            public override Containers Invoke(NodePath ctx, Combiners.Folded<Condition, Containers> cacc, Combiners.Folded<FSharpList<Condition>, Containers> csacc)
+            public override Containers Invoke(NodePath ctx, Folded<Condition, Containers> cacc, Folded<FSharpList<Condition>, Containers> csacc)
             {
                 // The head comes before the rest, so conditions keep their declared order. The
                 // result is lazy, like every append in this file.
@@ -147,13 +147,13 @@ namespace IxdaRio.ViewModel
             internal static readonly ConditionListFolder Instance = new ConditionListFolder();
         }
 
-        internal sealed class ConditionFolder : OptimizedClosures.FSharpFunc<NodePath, Combiners.Folded<Identifier, Containers>, Combiners.Folded<ConditionExpression, Containers>, Containers>
+        internal sealed class ConditionFolder : OptimizedClosures.FSharpFunc<NodePath, Folded<Identifier, Containers>, Folded<ConditionExpression, Containers>, Containers>
         {
             internal ConditionFolder()
             {
             }
 
-            public override Containers Invoke(NodePath ctx, Combiners.Folded<Identifier, Containers> facc, Combiners.Folded<ConditionExpression, Containers> vacc)
+            public override Containers Invoke(NodePath ctx, Folded<Identifier, Containers> facc, Folded<ConditionExpression, Containers> vacc)
             {
                 // The field's nodes come before the value expression's nodes.
                 return SeqModule.Append(facc.Result, vacc.Result);
@@ -204,13 +204,13 @@ namespace IxdaRio.ViewModel
             }
         }
 
-        internal sealed class FieldFilterFolder : OptimizedClosures.FSharpFunc<NodePath, Combiners.Folded<Identifier, Containers>, FSharpOption<FieldFilterExpressionExtra>, Containers>
+        internal sealed class FieldFilterFolder : OptimizedClosures.FSharpFunc<NodePath, Folded<Identifier, Containers>, FSharpOption<FieldFilterExpressionExtra>, Containers>
         {
             internal FieldFilterFolder()
             {
             }
 
-            public override Containers Invoke(NodePath ctx, Combiners.Folded<Identifier, Containers> fieldacc, FSharpOption<FieldFilterExpressionExtra> extraOpt)
+            public override Containers Invoke(NodePath ctx, Folded<Identifier, Containers> fieldacc, FSharpOption<FieldFilterExpressionExtra> extraOpt)
             {
                 // The optional extra part adds nothing. Only the field's nodes pass through,
                 // whether the option is Some or None.
@@ -220,13 +220,13 @@ namespace IxdaRio.ViewModel
             internal static readonly FieldFilterFolder Instance = new FieldFilterFolder();
         }
 
-        internal sealed class FieldPairFolder : OptimizedClosures.FSharpFunc<NodePath, Combiners.Folded<Identifier, Containers>, Combiners.Folded<Identifier, Containers>, Containers>
+        internal sealed class FieldPairFolder : OptimizedClosures.FSharpFunc<NodePath, Folded<Identifier, Containers>, Folded<Identifier, Containers>, Containers>
         {
             internal FieldPairFolder()
             {
             }
 
-            public override Containers Invoke(NodePath ctx, Combiners.Folded<Identifier, Containers> diacc, Combiners.Folded<Identifier, Containers> fieldacc)
+            public override Containers Invoke(NodePath ctx, Folded<Identifier, Containers> diacc, Folded<Identifier, Containers> fieldacc)
             {
                 // Both sides are kept, the first identifier's nodes before the second's.
                 return SeqModule.Append(diacc.Result, fieldacc.Result);
@@ -235,7 +235,7 @@ namespace IxdaRio.ViewModel
             internal static readonly FieldPairFolder Instance = new FieldPairFolder();
         }
 
-        internal sealed class CalcFormulaFolder : OptimizedClosures.FSharpFunc<NodePath, CalcMethod, bool, Identifier, FSharpOption<Combiners.Folded<Identifier, Containers>>, FSharpFunc<Combiners.Folded<FSharpList<Condition>, Containers>, Containers>>
+        internal sealed class CalcFormulaFolder : OptimizedClosures.FSharpFunc<NodePath, CalcMethod, bool, Identifier, FSharpOption<Folded<Identifier, Containers>>, FSharpFunc<Folded<FSharpList<Condition>, Containers>, Containers>>
         {
             /// <summary>
             /// This is the seed placed before field and condition nodes in every calc formula this
@@ -248,7 +248,7 @@ namespace IxdaRio.ViewModel
                 this.initial = initial;
             }
 
-            public override FSharpFunc<Combiners.Folded<FSharpList<Condition>, Containers>, Containers> Invoke(NodePath ctx, CalcMethod cm, bool neg, Identifier table, FSharpOption<Combiners.Folded<Identifier, Containers>> fieldacc)
+            public override FSharpFunc<Folded<FSharpList<Condition>, Containers>, Containers> Invoke(NodePath ctx, CalcMethod cm, bool neg, Identifier table, FSharpOption<Folded<Identifier, Containers>> fieldacc)
             {
                 // The fold takes six arguments, but OptimizedClosures only supplies fixed-arity
                 // bases up to five. So the first five are captured here and the conditions
@@ -257,7 +257,7 @@ namespace IxdaRio.ViewModel
             }
         }
 
-        internal sealed class CalcFormulaConditionsFolder : FSharpFunc<Combiners.Folded<FSharpList<Condition>, Containers>, Containers>
+        internal sealed class CalcFormulaConditionsFolder : FSharpFunc<Folded<FSharpList<Condition>, Containers>, Containers>
         {
             internal readonly Containers initial;
             /// <summary>
@@ -268,9 +268,9 @@ namespace IxdaRio.ViewModel
             internal readonly CalcMethod cm;
             internal readonly bool neg;
             internal readonly Identifier table;
-            internal readonly FSharpOption<Combiners.Folded<Identifier, Containers>> fieldacc;
+            internal readonly FSharpOption<Folded<Identifier, Containers>> fieldacc;
 
-            internal CalcFormulaConditionsFolder(Containers initial, CalcFormulaFolder parent, NodePath ctx, CalcMethod cm, bool neg, Identifier table, FSharpOption<Combiners.Folded<Identifier, Containers>> fieldacc)
+            internal CalcFormulaConditionsFolder(Containers initial, CalcFormulaFolder parent, NodePath ctx, CalcMethod cm, bool neg, Identifier table, FSharpOption<Folded<Identifier, Containers>> fieldacc)
             {
                 this.initial = initial;
                 this.parent = parent;
@@ -281,7 +281,7 @@ namespace IxdaRio.ViewModel
                 this.fieldacc = fieldacc;
             }
 
-            public override Containers Invoke(Combiners.Folded<FSharpList<Condition>, Containers> conditionsacc)
+            public override Containers Invoke(Folded<FSharpList<Condition>, Containers> conditionsacc)
             {
                 // F# represents None as null, so a null option means the formula names no field.
                 // The order is then seed, field nodes, condition nodes.
@@ -292,13 +292,13 @@ namespace IxdaRio.ViewModel
             }
         }
 
-        internal sealed class OrderByListFolder : OptimizedClosures.FSharpFunc<NodePath, Combiners.Folded<OrderByExpression, Containers>, Combiners.Folded<FSharpList<OrderByExpression>, Containers>, Containers>
+        internal sealed class OrderByListFolder : OptimizedClosures.FSharpFunc<NodePath, Folded<OrderByExpression, Containers>, Folded<FSharpList<OrderByExpression>, Containers>, Containers>
         {
             internal OrderByListFolder()
             {
             }
 
-            public override Containers Invoke(NodePath ctx, Combiners.Folded<OrderByExpression, Containers> cacc, Combiners.Folded<FSharpList<OrderByExpression>, Containers> csacc)
+            public override Containers Invoke(NodePath ctx, Folded<OrderByExpression, Containers> cacc, Folded<FSharpList<OrderByExpression>, Containers> csacc)
             {
                 // Sort keys keep their declared order because the head comes before the tail. The
                 // sort order matters to readers of the tree.
@@ -308,13 +308,13 @@ namespace IxdaRio.ViewModel
             internal static readonly OrderByListFolder Instance = new OrderByListFolder();
         }
 
-        internal sealed class OrderByFolder : OptimizedClosures.FSharpFunc<NodePath, SortDirection, Combiners.Folded<FSharpList<Identifier>, Containers>, Containers>
+        internal sealed class OrderByFolder : OptimizedClosures.FSharpFunc<NodePath, SortDirection, Folded<FSharpList<Identifier>, Containers>, Containers>
         {
             internal OrderByFolder()
             {
             }
 
-            public override Containers Invoke(NodePath ctx, SortDirection sd, Combiners.Folded<FSharpList<Identifier>, Containers> fieldsacc)
+            public override Containers Invoke(NodePath ctx, SortDirection sd, Folded<FSharpList<Identifier>, Containers> fieldsacc)
             {
                 // The sort direction does not affect the nodes. Only the folded field list is
                 // passed on.
@@ -324,7 +324,7 @@ namespace IxdaRio.ViewModel
             internal static readonly OrderByFolder Instance = new OrderByFolder();
         }
 
-        internal sealed partial class SortingFolder : OptimizedClosures.FSharpFunc<NodePath, Combiners.Folded<FSharpList<Identifier>, Containers>, FSharpOption<SortDirection>, Combiners.Folded<FSharpList<Condition>, Containers>, Containers>
+        internal sealed partial class SortingFolder : OptimizedClosures.FSharpFunc<NodePath, Folded<FSharpList<Identifier>, Containers>, FSharpOption<SortDirection>, Folded<FSharpList<Condition>, Containers>, Containers>
         {
             internal SortingFolder()
             {

@@ -3,9 +3,9 @@ using System.Collections.Immutable;
 using System.Linq;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Vallavan.Folder.Combiners;
+using Vallavan.Folder;
 using IxdaRio.ViewModel;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 namespace IxdaRio.ViewModel;
 

@@ -30,13 +30,13 @@ namespace IxdaRio.ViewModel
             {
                 IEnumerable<Container> a;
                 IEnumerable<Container> b;
-                Combiners.Folded<Property, IEnumerable<Container>> k = this.pacc;
+                Folded<Property, IEnumerable<Container>> k = this.pacc;
                 // The layout and action accumulators are F# options, so either may be absent. An
                 // absent option is null at run time, which is why the checks below compare against
                 // null and not against a None value.
-                FSharpOption<Combiners.Folded<PageExtensionLayout, IEnumerable<Container>>> m = this.pelacc;
-                FSharpOption<Combiners.Folded<PageExtensionActions, IEnumerable<Container>>> n = this.peaacc;
-                Combiners.Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration,
+                FSharpOption<Folded<PageExtensionLayout, IEnumerable<Container>>> m = this.pelacc;
+                FSharpOption<Folded<PageExtensionActions, IEnumerable<Container>>> n = this.peaacc;
+                Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration,
                   EventDeclaration, ImmutableArray<Position>>, IEnumerable<Container>> o = this.cacc;
                 // The property result always starts the list, even when both optional parts are
                 // missing.
@@ -79,7 +79,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class dii : FSharpFunc<SemanticAnalysis.NodePath,
-              Combiners.Folded<ConcreteControlChange, IEnumerable<Container>>, ImmutableArray<Position>, IEnumerable<Container>>
+              Folded<ConcreteControlChange, IEnumerable<Container>>, ImmutableArray<Position>, IEnumerable<Container>>
             {
               /// <summary>
               /// The function object has no state, so this one shared instance serves every call.
@@ -90,7 +90,7 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
-                Combiners.Folded<ConcreteControlChange, IEnumerable<Container>> cccacc, ImmutableArray<Position> p)
+                Folded<ConcreteControlChange, IEnumerable<Container>> cccacc, ImmutableArray<Position> p)
               {
                 return cccacc.Result;
               }
@@ -102,7 +102,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class dij : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
-              Combiners.Folded<Identifier, IEnumerable<Container>>, Combiners.Folded<PageControl, IEnumerable<Container>>, IEnumerable<Container>>
+              Folded<Identifier, IEnumerable<Container>>, Folded<PageControl, IEnumerable<Container>>, IEnumerable<Container>>
             {
               internal static readonly dij hnk = new dij();
               [DebuggerNonUserCode]
@@ -110,7 +110,7 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning p,
-                Combiners.Folded<Identifier, IEnumerable<Container>> aidacc, Combiners.Folded<PageControl, IEnumerable<Container>> pcacc)
+                Folded<Identifier, IEnumerable<Container>> aidacc, Folded<PageControl, IEnumerable<Container>> pcacc)
               {
                 return SeqModule.Append<Container>(aidacc.Result, pcacc.Result);
               }
@@ -121,7 +121,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class dik : FSharpFunc<SemanticAnalysis.NodePath,
-              Combiners.Folded<Identifier, IEnumerable<Container>>, Combiners.Folded<Property, IEnumerable<Container>>, IEnumerable<Container>>
+              Folded<Identifier, IEnumerable<Container>>, Folded<Property, IEnumerable<Container>>, IEnumerable<Container>>
             {
               internal static readonly dik hnl = new dik();
               [DebuggerNonUserCode]
@@ -129,7 +129,7 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
-                Combiners.Folded<Identifier, IEnumerable<Container>> aidacc, Combiners.Folded<Property, IEnumerable<Container>> pacc)
+                Folded<Identifier, IEnumerable<Container>> aidacc, Folded<Property, IEnumerable<Container>> pacc)
               {
                 return SeqModule.Append<Container>(aidacc.Result, pacc.Result);
               }
@@ -141,7 +141,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class dil : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
-              Combiners.Folded<Identifier, IEnumerable<Container>>, Combiners.Folded<FSharpList<Identifier>, IEnumerable<Container>>, IEnumerable<Container>>
+              Folded<Identifier, IEnumerable<Container>>, Folded<FSharpList<Identifier>, IEnumerable<Container>>, IEnumerable<Container>>
             {
               internal static readonly dil hnm = new dil();
               [DebuggerNonUserCode]
@@ -149,7 +149,7 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning psng,
-                Combiners.Folded<Identifier, IEnumerable<Container>> aidacc, Combiners.Folded<FSharpList<Identifier>, IEnumerable<Container>> cidsacc)
+                Folded<Identifier, IEnumerable<Container>> aidacc, Folded<FSharpList<Identifier>, IEnumerable<Container>> cidsacc)
               {
                 return SeqModule.Append<Container>(aidacc.Result, cidsacc.Result);
               }
@@ -181,7 +181,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class dio : FSharpFunc<SemanticAnalysis.NodePath,
-              Combiners.Folded<ControlChange, IEnumerable<Container>>, Combiners.Folded<ControlChange, IEnumerable<Container>>, IEnumerable<Container>>
+              Folded<ControlChange, IEnumerable<Container>>, Folded<ControlChange, IEnumerable<Container>>, IEnumerable<Container>>
             {
               internal static readonly dio hnn = new dio();
               [DebuggerNonUserCode]
@@ -189,7 +189,7 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
-                Combiners.Folded<ControlChange, IEnumerable<Container>> cc1acc, Combiners.Folded<ControlChange, IEnumerable<Container>> cc2acc)
+                Folded<ControlChange, IEnumerable<Container>> cc1acc, Folded<ControlChange, IEnumerable<Container>> cc2acc)
               {
                 return SeqModule.Append<Container>(cc1acc.Result, cc2acc.Result);
               }
@@ -200,7 +200,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class dip : FSharpFunc<SemanticAnalysis.NodePath,
-              Combiners.Folded<ControlChange, IEnumerable<Container>>, IEnumerable<Container>>
+              Folded<ControlChange, IEnumerable<Container>>, IEnumerable<Container>>
             {
               internal static readonly dip hno = new dip();
               [DebuggerNonUserCode]
@@ -208,7 +208,7 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
-                Combiners.Folded<ControlChange, IEnumerable<Container>> ccacc)
+                Folded<ControlChange, IEnumerable<Container>> ccacc)
               {
                 return ccacc.Result;
               }
@@ -220,7 +220,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class diq : FSharpFunc<SemanticAnalysis.NodePath,
-              Combiners.Folded<ConcreteActionChange, IEnumerable<Container>>, ImmutableArray<Position>, IEnumerable<Container>>
+              Folded<ConcreteActionChange, IEnumerable<Container>>, ImmutableArray<Position>, IEnumerable<Container>>
             {
               internal static readonly diq hnp = new diq();
               [DebuggerNonUserCode]
@@ -228,7 +228,7 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
-                Combiners.Folded<ConcreteActionChange, IEnumerable<Container>> cacacc, ImmutableArray<Position> p)
+                Folded<ConcreteActionChange, IEnumerable<Container>> cacacc, ImmutableArray<Position> p)
               {
                 return cacacc.Result;
               }
@@ -239,14 +239,14 @@ namespace IxdaRio.ViewModel
             /// not read.
             /// </summary>
             [Serializable]
-            internal sealed class dir : FSharpFunc<SemanticAnalysis.NodePath, Positioning, Combiners.Folded<Identifier, IEnumerable<Container>>, Combiners.Folded<PageAction, IEnumerable<Container>>, IEnumerable<Container>>
+            internal sealed class dir : FSharpFunc<SemanticAnalysis.NodePath, Positioning, Folded<Identifier, IEnumerable<Container>>, Folded<PageAction, IEnumerable<Container>>, IEnumerable<Container>>
             {
               internal static readonly dir hnq = new dir();
               [DebuggerNonUserCode]
               internal dir()
               {
               }
-              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning p, Combiners.Folded<Identifier, IEnumerable<Container>> aidacc, Combiners.Folded<PageAction, IEnumerable<Container>> paacc)
+              public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning p, Folded<Identifier, IEnumerable<Container>> aidacc, Folded<PageAction, IEnumerable<Container>> paacc)
               {
                 return SeqModule.Append<Container>(aidacc.Result, paacc.Result);
               }
@@ -257,7 +257,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class dis : FSharpFunc<SemanticAnalysis.NodePath,
-              Combiners.Folded<Identifier, IEnumerable<Container>>, Combiners.Folded<Property, IEnumerable<Container>>, IEnumerable<Container>>
+              Folded<Identifier, IEnumerable<Container>>, Folded<Property, IEnumerable<Container>>, IEnumerable<Container>>
             {
               internal static readonly dis hnr = new dis();
               [DebuggerNonUserCode]
@@ -265,7 +265,7 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
-                Combiners.Folded<Identifier, IEnumerable<Container>> aidacc, Combiners.Folded<Property, IEnumerable<Container>> pacc)
+                Folded<Identifier, IEnumerable<Container>> aidacc, Folded<Property, IEnumerable<Container>> pacc)
               {
                 return SeqModule.Append<Container>(aidacc.Result, pacc.Result);
               }
@@ -277,7 +277,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class dit : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
-              Combiners.Folded<Identifier, IEnumerable<Container>>, Combiners.Folded<FSharpList<Identifier>, IEnumerable<Container>>, IEnumerable<Container>>
+              Folded<Identifier, IEnumerable<Container>>, Folded<FSharpList<Identifier>, IEnumerable<Container>>, IEnumerable<Container>>
             {
               internal static readonly dit hns = new dit();
               [DebuggerNonUserCode]
@@ -285,7 +285,7 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning psng,
-                Combiners.Folded<Identifier, IEnumerable<Container>> aidacc, Combiners.Folded<FSharpList<Identifier>, IEnumerable<Container>> idsacc)
+                Folded<Identifier, IEnumerable<Container>> aidacc, Folded<FSharpList<Identifier>, IEnumerable<Container>> idsacc)
               {
                 return SeqModule.Append<Container>(aidacc.Result, idsacc.Result);
               }
@@ -316,7 +316,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class div : FSharpFunc<SemanticAnalysis.NodePath,
-              Combiners.Folded<ActionChange, IEnumerable<Container>>, Combiners.Folded<ActionChange, IEnumerable<Container>>, IEnumerable<Container>>
+              Folded<ActionChange, IEnumerable<Container>>, Folded<ActionChange, IEnumerable<Container>>, IEnumerable<Container>>
             {
               internal static readonly div hnt = new div();
               [DebuggerNonUserCode]
@@ -324,7 +324,7 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
-                Combiners.Folded<ActionChange, IEnumerable<Container>> ac1acc, Combiners.Folded<ActionChange, IEnumerable<Container>> ac2acc)
+                Folded<ActionChange, IEnumerable<Container>> ac1acc, Folded<ActionChange, IEnumerable<Container>> ac2acc)
               {
                 return SeqModule.Append<Container>(ac1acc.Result, ac2acc.Result);
               }
@@ -335,7 +335,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class diw : FSharpFunc<SemanticAnalysis.NodePath,
-              Combiners.Folded<ActionChange, IEnumerable<Container>>, IEnumerable<Container>>
+              Folded<ActionChange, IEnumerable<Container>>, IEnumerable<Container>>
             {
               internal static readonly diw hnu = new diw();
               [DebuggerNonUserCode]
@@ -343,7 +343,7 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
-                Combiners.Folded<ActionChange, IEnumerable<Container>> acacc)
+                Folded<ActionChange, IEnumerable<Container>> acacc)
               {
                 return acacc.Result;
               }
@@ -355,7 +355,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class dix : FSharpFunc<SemanticAnalysis.NodePath,
-              Combiners.Folded<ConcreteViewChange, IEnumerable<Container>>, ImmutableArray<Position>, IEnumerable<Container>>
+              Folded<ConcreteViewChange, IEnumerable<Container>>, ImmutableArray<Position>, IEnumerable<Container>>
             {
               internal static readonly dix hnv = new dix();
               [DebuggerNonUserCode]
@@ -363,7 +363,7 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
-                Combiners.Folded<ConcreteViewChange, IEnumerable<Container>> cvcacc, ImmutableArray<Position> p)
+                Folded<ConcreteViewChange, IEnumerable<Container>> cvcacc, ImmutableArray<Position> p)
               {
                 return cvcacc.Result;
               }
@@ -375,8 +375,8 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class diy : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
-              Combiners.Folded<FSharpOption<Identifier>, IEnumerable<Container>>,
-              Combiners.Folded<FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, IEnumerable<Container>>,
+              Folded<FSharpOption<Identifier>, IEnumerable<Container>>,
+              Folded<FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, IEnumerable<Container>>,
               Identifier, IEnumerable<Container>>
             {
               internal static readonly diy hnw = new diy();
@@ -385,8 +385,8 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning p,
-                Combiners.Folded<FSharpOption<Identifier>, IEnumerable<Container>> idOptacc,
-                Combiners.Folded<FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, IEnumerable<Container>> viewacc,
+                Folded<FSharpOption<Identifier>, IEnumerable<Container>> idOptacc,
+                Folded<FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, IEnumerable<Container>> viewacc,
                 Identifier keywordId)
               {
                 // When the optional identifier held nothing, its result still takes part in the
@@ -400,7 +400,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class diz : FSharpFunc<SemanticAnalysis.NodePath,
-              Combiners.Folded<Identifier, IEnumerable<Container>>, Combiners.Folded<Property, IEnumerable<Container>>, IEnumerable<Container>>
+              Folded<Identifier, IEnumerable<Container>>, Folded<Property, IEnumerable<Container>>, IEnumerable<Container>>
             {
               internal static readonly diz hnx = new diz();
               [DebuggerNonUserCode]
@@ -408,7 +408,7 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
-                Combiners.Folded<Identifier, IEnumerable<Container>> idacc, Combiners.Folded<Property, IEnumerable<Container>> pacc)
+                Folded<Identifier, IEnumerable<Container>> idacc, Folded<Property, IEnumerable<Container>> pacc)
               {
                 return SeqModule.Append<Container>(idacc.Result, pacc.Result);
               }
@@ -420,8 +420,8 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class dja : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
-              Combiners.Folded<FSharpOption<Identifier>, IEnumerable<Container>>,
-              Combiners.Folded<FSharpList<Identifier>, IEnumerable<Container>>, Identifier, IEnumerable<Container>>
+              Folded<FSharpOption<Identifier>, IEnumerable<Container>>,
+              Folded<FSharpList<Identifier>, IEnumerable<Container>>, Identifier, IEnumerable<Container>>
             {
               internal static readonly dja hny = new dja();
               [DebuggerNonUserCode]
@@ -429,8 +429,8 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning p,
-                Combiners.Folded<FSharpOption<Identifier>, IEnumerable<Container>> idOptacc,
-                Combiners.Folded<FSharpList<Identifier>, IEnumerable<Container>> viewacc,
+                Folded<FSharpOption<Identifier>, IEnumerable<Container>> idOptacc,
+                Folded<FSharpList<Identifier>, IEnumerable<Container>> viewacc,
                 Identifier keywordId)
               {
                 return SeqModule.Append<Container>(idOptacc.Result, viewacc.Result);
@@ -461,7 +461,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class djc : FSharpFunc<SemanticAnalysis.NodePath,
-              Combiners.Folded<ViewChange, IEnumerable<Container>>, Combiners.Folded<ViewChange, IEnumerable<Container>>, IEnumerable<Container>>
+              Folded<ViewChange, IEnumerable<Container>>, Folded<ViewChange, IEnumerable<Container>>, IEnumerable<Container>>
             {
               internal static readonly djc hnz = new djc();
               [DebuggerNonUserCode]
@@ -469,7 +469,7 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
-                Combiners.Folded<ViewChange, IEnumerable<Container>> view1acc, Combiners.Folded<ViewChange, IEnumerable<Container>> view2acc)
+                Folded<ViewChange, IEnumerable<Container>> view1acc, Folded<ViewChange, IEnumerable<Container>> view2acc)
               {
                 return SeqModule.Append<Container>(view1acc.Result, view2acc.Result);
               }
@@ -480,7 +480,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             [Serializable]
             internal sealed class djd : FSharpFunc<SemanticAnalysis.NodePath,
-              Combiners.Folded<ViewChange, IEnumerable<Container>>, IEnumerable<Container>>
+              Folded<ViewChange, IEnumerable<Container>>, IEnumerable<Container>>
             {
               internal static readonly djd hoa = new djd();
               [DebuggerNonUserCode]
@@ -488,7 +488,7 @@ namespace IxdaRio.ViewModel
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
-                Combiners.Folded<ViewChange, IEnumerable<Container>> viewacc)
+                Folded<ViewChange, IEnumerable<Container>> viewacc)
               {
                 return viewacc.Result;
               }

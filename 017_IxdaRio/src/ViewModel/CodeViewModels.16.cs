@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Vallavan.Folder.Combiners;
-using Vallavan.Semantics.SemanticAnalysis;
+using Vallavan.Folder;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 
 namespace IxdaRio.ViewModel

@@ -1,3 +1,4 @@
+using Vallavan.Folder;
 namespace IxdaRio.ViewModel
 {
   using System;
@@ -10,14 +11,14 @@ namespace IxdaRio.ViewModel
 
   public static partial class CodeViewModels
   {
-    internal sealed partial class dkt : FSharpFunc<ImmutableArray<Syntax.Position>, IEnumerable<CodeViewModels.Container>>
+    internal sealed partial class dkt : FSharpFunc<ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<CodeViewModels.Container>>
     {
       /// <summary>
       /// This builds the function that applies once positions are known; the fields it assigns are
       /// declared in another part of this partial class.
       /// </summary>
       [DebuggerNonUserCode]
-      internal dkt(CodeViewModels.dks a, SemanticAnalysis.NodePath ctx, Folder.Combiners.Folded<Syntax.Identifier, IEnumerable<CodeViewModels.Container>> aidacc, Syntax.FieldGroupModification fgm, Folder.Combiners.Folded<FSharpList<Syntax.Identifier>, IEnumerable<CodeViewModels.Container>> fieldsacc, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc)
+      internal dkt(CodeViewModels.dks a, SemanticAnalysis.NodePath ctx, Folded<Vallavan.Syntax.Identifier, IEnumerable<CodeViewModels.Container>> aidacc, Vallavan.Syntax.FieldGroupModification fgm, Folded<FSharpList<Vallavan.Syntax.Identifier>, IEnumerable<CodeViewModels.Container>> fieldsacc, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc)
       {
         this.hpg = a;
         this.ctx = ctx;
@@ -27,7 +28,7 @@ namespace IxdaRio.ViewModel
         this.pacc = pacc;
       }
 
-      public override IEnumerable<CodeViewModels.Container> Invoke(ImmutableArray<Syntax.Position> p)
+      public override IEnumerable<CodeViewModels.Container> Invoke(ImmutableArray<Vallavan.Syntax.Position> p)
       {
         // The result is the identifier's containers, then the field list's, then the properties';
         // navigation lists them in that order. SeqModule.Append is lazy, so no accumulator is
@@ -44,7 +45,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class FieldGroupResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Combiners.Folded<Syntax.FieldGroup, IEnumerable<CodeViewModels.Container>>, ImmutableArray<Syntax.Position>, IEnumerable<CodeViewModels.Container>>
+    internal sealed class FieldGroupResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folded<Vallavan.Syntax.FieldGroup, IEnumerable<CodeViewModels.Container>>, ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<CodeViewModels.Container>>
     {
       /// <summary>
       /// The combiner has no state, so one shared instance does the job. The same holds for every
@@ -57,7 +58,7 @@ namespace IxdaRio.ViewModel
       {
       }
 
-      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Folder.Combiners.Folded<Syntax.FieldGroup, IEnumerable<CodeViewModels.Container>> fgacc, ImmutableArray<Syntax.Position> p)
+      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Folded<Vallavan.Syntax.FieldGroup, IEnumerable<CodeViewModels.Container>> fgacc, ImmutableArray<Vallavan.Syntax.Position> p)
       {
         // A field group adds nothing of its own, so it passes its folded result straight through.
         // The path and positions are not used.
@@ -66,7 +67,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class QueryElementResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Combiners.Folded<Syntax.QueryElement, IEnumerable<CodeViewModels.Container>>, ImmutableArray<Syntax.Position>, IEnumerable<CodeViewModels.Container>>
+    internal sealed class QueryElementResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folded<Vallavan.Syntax.QueryElement, IEnumerable<CodeViewModels.Container>>, ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<CodeViewModels.Container>>
     {
       internal static readonly QueryElementResult Instance = new QueryElementResult();
 
@@ -75,7 +76,7 @@ namespace IxdaRio.ViewModel
       {
       }
 
-      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Folder.Combiners.Folded<Syntax.QueryElement, IEnumerable<CodeViewModels.Container>> eacc, ImmutableArray<Syntax.Position> p)
+      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Folded<Vallavan.Syntax.QueryElement, IEnumerable<CodeViewModels.Container>> eacc, ImmutableArray<Vallavan.Syntax.Position> p)
       {
         // The folded result passes through without change; the path and positions are not used.
         return eacc.Result;
@@ -104,7 +105,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class QueryElementAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Combiners.Folded<Syntax.QueryElement, IEnumerable<CodeViewModels.Container>>, Folder.Combiners.Folded<Syntax.QueryElement, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
+    internal sealed class QueryElementAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folded<Vallavan.Syntax.QueryElement, IEnumerable<CodeViewModels.Container>>, Folded<Vallavan.Syntax.QueryElement, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
     {
       internal static readonly QueryElementAppend Instance = new QueryElementAppend();
 
@@ -113,7 +114,7 @@ namespace IxdaRio.ViewModel
       {
       }
 
-      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Folder.Combiners.Folded<Syntax.QueryElement, IEnumerable<CodeViewModels.Container>> e1acc, Folder.Combiners.Folded<Syntax.QueryElement, IEnumerable<CodeViewModels.Container>> e2acc)
+      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Folded<Vallavan.Syntax.QueryElement, IEnumerable<CodeViewModels.Container>> e1acc, Folded<Vallavan.Syntax.QueryElement, IEnumerable<CodeViewModels.Container>> e2acc)
       {
         // Sibling query elements are joined left to right, so source order is kept. With an empty
         // left or right result, the other side comes through unchanged.
@@ -122,7 +123,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class AbstractQueryElementResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Combiners.Folded<Syntax.AbstractQueryElement, IEnumerable<CodeViewModels.Container>>, ImmutableArray<Syntax.Position>, IEnumerable<CodeViewModels.Container>>
+    internal sealed class AbstractQueryElementResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folded<Vallavan.Syntax.AbstractQueryElement, IEnumerable<CodeViewModels.Container>>, ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<CodeViewModels.Container>>
     {
       internal static readonly AbstractQueryElementResult Instance = new AbstractQueryElementResult();
 
@@ -131,7 +132,7 @@ namespace IxdaRio.ViewModel
       {
       }
 
-      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Folder.Combiners.Folded<Syntax.AbstractQueryElement, IEnumerable<CodeViewModels.Container>> aqeacc, ImmutableArray<Syntax.Position> p)
+      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Folded<Vallavan.Syntax.AbstractQueryElement, IEnumerable<CodeViewModels.Container>> aqeacc, ImmutableArray<Vallavan.Syntax.Position> p)
       {
         // The folded result passes through unchanged.
         return aqeacc.Result;
@@ -139,7 +140,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class QueryReferenceAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Syntax.Identifier, Syntax.ObjectReference, Folder.Combiners.Folded<Syntax.QueryElement, IEnumerable<CodeViewModels.Container>>, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
+    internal sealed class QueryReferenceAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Syntax.ObjectReference, Folded<Vallavan.Syntax.QueryElement, IEnumerable<CodeViewModels.Container>>, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
     {
       internal static readonly QueryReferenceAppend Instance = new QueryReferenceAppend();
 
@@ -148,7 +149,7 @@ namespace IxdaRio.ViewModel
       {
       }
 
-      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Syntax.Identifier id, Syntax.ObjectReference tref, Folder.Combiners.Folded<Syntax.QueryElement, IEnumerable<CodeViewModels.Container>> qeacc, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>> pracc)
+      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier id, Vallavan.Syntax.ObjectReference tref, Folded<Vallavan.Syntax.QueryElement, IEnumerable<CodeViewModels.Container>> qeacc, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>> pracc)
       {
         // Query-element containers come before property containers. The identifier and the object
         // reference take no part in the result.
@@ -157,7 +158,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class OptionalFieldAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Syntax.Identifier, Folder.Combiners.Folded<FSharpOption<Syntax.Identifier>, IEnumerable<CodeViewModels.Container>>, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
+    internal sealed class OptionalFieldAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Folded<FSharpOption<Vallavan.Syntax.Identifier>, IEnumerable<CodeViewModels.Container>>, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
     {
       internal static readonly OptionalFieldAppend Instance = new OptionalFieldAppend();
 
@@ -166,7 +167,7 @@ namespace IxdaRio.ViewModel
       {
       }
 
-      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Syntax.Identifier id, Folder.Combiners.Folded<FSharpOption<Syntax.Identifier>, IEnumerable<CodeViewModels.Container>> fieldacc, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>> pracc)
+      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier id, Folded<FSharpOption<Vallavan.Syntax.Identifier>, IEnumerable<CodeViewModels.Container>> fieldacc, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>> pracc)
       {
         // An optional field contributes whatever its folded result holds. If the option is empty,
         // only the property containers reach the caller through this step.
@@ -175,16 +176,16 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class FieldAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Syntax.Identifier, Folder.Combiners.Folded<Syntax.Identifier, IEnumerable<CodeViewModels.Container>>, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
+    internal sealed class FieldIdentifierAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Folded<Vallavan.Syntax.Identifier, IEnumerable<CodeViewModels.Container>>, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
     {
-      internal static readonly FieldAppend Instance = new FieldAppend();
+      internal static readonly FieldIdentifierAppend Instance = new FieldIdentifierAppend();
 
       [DebuggerNonUserCode]
-      internal FieldAppend()
+      internal FieldIdentifierAppend()
       {
       }
 
-      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Syntax.Identifier name, Folder.Combiners.Folded<Syntax.Identifier, IEnumerable<CodeViewModels.Container>> fieldacc, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>> pracc)
+      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier name, Folded<Vallavan.Syntax.Identifier, IEnumerable<CodeViewModels.Container>> fieldacc, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>> pracc)
       {
         // The field's own containers come before those of its properties. The name is not used.
         return SeqModule.Append<CodeViewModels.Container>(fieldacc.Result, pracc.Result);
@@ -192,7 +193,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class XmlPortNodeResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Combiners.Folded<Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>>, ImmutableArray<Syntax.Position>, IEnumerable<CodeViewModels.Container>>
+    internal sealed class XmlPortNodeResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folded<Vallavan.Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>>, ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<CodeViewModels.Container>>
     {
       internal static readonly XmlPortNodeResult Instance = new XmlPortNodeResult();
 
@@ -201,7 +202,7 @@ namespace IxdaRio.ViewModel
       {
       }
 
-      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Folder.Combiners.Folded<Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>> nacc, ImmutableArray<Syntax.Position> p)
+      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Folded<Vallavan.Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>> nacc, ImmutableArray<Vallavan.Syntax.Position> p)
       {
         // The folded result passes through unchanged.
         return nacc.Result;
@@ -229,7 +230,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class XmlPortNodeAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Combiners.Folded<Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>>, Folder.Combiners.Folded<Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
+    internal sealed class XmlPortNodeAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folded<Vallavan.Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>>, Folded<Vallavan.Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
     {
       internal static readonly XmlPortNodeAppend Instance = new XmlPortNodeAppend();
 
@@ -238,7 +239,7 @@ namespace IxdaRio.ViewModel
       {
       }
 
-      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Folder.Combiners.Folded<Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>> e1acc, Folder.Combiners.Folded<Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>> e2acc)
+      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Folded<Vallavan.Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>> e1acc, Folded<Vallavan.Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>> e2acc)
       {
         // This joins siblings in source order, the same way QueryElementAppend does.
         return SeqModule.Append<CodeViewModels.Container>(e1acc.Result, e2acc.Result);
@@ -246,7 +247,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class AbstractXmlPortNodeResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Combiners.Folded<Syntax.AbstractXmlPortNode, IEnumerable<CodeViewModels.Container>>, ImmutableArray<Syntax.Position>, IEnumerable<CodeViewModels.Container>>
+    internal sealed class AbstractXmlPortNodeResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folded<Vallavan.Syntax.AbstractXmlPortNode, IEnumerable<CodeViewModels.Container>>, ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<CodeViewModels.Container>>
     {
       internal static readonly AbstractXmlPortNodeResult Instance = new AbstractXmlPortNodeResult();
 
@@ -255,7 +256,7 @@ namespace IxdaRio.ViewModel
       {
       }
 
-      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Folder.Combiners.Folded<Syntax.AbstractXmlPortNode, IEnumerable<CodeViewModels.Container>> nacc, ImmutableArray<Syntax.Position> p)
+      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Folded<Vallavan.Syntax.AbstractXmlPortNode, IEnumerable<CodeViewModels.Container>> nacc, ImmutableArray<Vallavan.Syntax.Position> p)
       {
         // The folded result passes through unchanged.
         return nacc.Result;
@@ -263,7 +264,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class XmlPortReferenceAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Syntax.Identifier, Syntax.ObjectReference, Folder.Combiners.Folded<Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>>, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
+    internal sealed class XmlPortReferenceAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Syntax.ObjectReference, Folded<Vallavan.Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>>, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
     {
       internal static readonly XmlPortReferenceAppend Instance = new XmlPortReferenceAppend();
 
@@ -272,7 +273,7 @@ namespace IxdaRio.ViewModel
       {
       }
 
-      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Syntax.Identifier name, Syntax.ObjectReference table, Folder.Combiners.Folded<Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>> nacc, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc)
+      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier name, Vallavan.Syntax.ObjectReference table, Folded<Vallavan.Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>> nacc, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc)
       {
         // Node containers are listed before property containers. The name and the table reference
         // are not used in building the sequence.
@@ -281,7 +282,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class XmlPortNodePropertyAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Syntax.Identifier, Folder.Combiners.Folded<Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>>, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
+    internal sealed class XmlPortNodePropertyAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Folded<Vallavan.Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>>, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
     {
       internal static readonly XmlPortNodePropertyAppend Instance = new XmlPortNodePropertyAppend();
 
@@ -290,7 +291,7 @@ namespace IxdaRio.ViewModel
       {
       }
 
-      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Syntax.Identifier name, Folder.Combiners.Folded<Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>> nacc, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc)
+      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier name, Folded<Vallavan.Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>> nacc, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc)
       {
         // This keeps the same node-then-property order as XmlPortReferenceAppend, so both kinds of
         // node read alike in navigation.
@@ -299,7 +300,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class ExpressionNodeFactory : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Syntax.Identifier, Folder.Combiners.Folded<Syntax.Expression, IEnumerable<CodeViewModels.Container>>, Folder.Combiners.Folded<Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>>, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>>, FSharpFunc<Syntax.Position, IEnumerable<CodeViewModels.Container>>>
+    internal sealed class ExpressionNodeFactory : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Folded<Vallavan.Syntax.Expression, IEnumerable<CodeViewModels.Container>>, Folded<Vallavan.Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>>, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>>, FSharpFunc<Vallavan.Syntax.Position, IEnumerable<CodeViewModels.Container>>>
     {
       internal static readonly ExpressionNodeFactory Instance = new ExpressionNodeFactory();
 
@@ -309,7 +310,7 @@ namespace IxdaRio.ViewModel
       }
 
       [DebuggerNonUserCode]
-      public override FSharpFunc<Syntax.Position, IEnumerable<CodeViewModels.Container>> Invoke(SemanticAnalysis.NodePath ctx, Syntax.Identifier name, Folder.Combiners.Folded<Syntax.Expression, IEnumerable<CodeViewModels.Container>> eacc, Folder.Combiners.Folded<Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>> nacc, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc)
+      public override FSharpFunc<Vallavan.Syntax.Position, IEnumerable<CodeViewModels.Container>> Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier name, Folded<Vallavan.Syntax.Expression, IEnumerable<CodeViewModels.Container>> eacc, Folded<Vallavan.Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>> nacc, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc)
       {
         // A new closure is built per call. It captures the folded results so the position can be
         // supplied later. That gives an F# curried function of five arguments that returns a
@@ -319,20 +320,20 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class ExpressionNodeClosure : FSharpFunc<Syntax.Position, IEnumerable<CodeViewModels.Container>>
+    internal sealed class ExpressionNodeClosure : FSharpFunc<Vallavan.Syntax.Position, IEnumerable<CodeViewModels.Container>>
     {
       /// <summary>
       /// This holds a reference to the shared factory instance; Invoke below does not read it.
       /// </summary>
       public CodeViewModels.ExpressionNodeFactory owner;
       public SemanticAnalysis.NodePath ctx;
-      public Syntax.Identifier name;
-      public Folder.Combiners.Folded<Syntax.Expression, IEnumerable<CodeViewModels.Container>> eacc;
-      public Folder.Combiners.Folded<Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>> nacc;
-      public Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc;
+      public Vallavan.Syntax.Identifier name;
+      public Folded<Vallavan.Syntax.Expression, IEnumerable<CodeViewModels.Container>> eacc;
+      public Folded<Vallavan.Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>> nacc;
+      public Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc;
 
       [DebuggerNonUserCode]
-      internal ExpressionNodeClosure(CodeViewModels.ExpressionNodeFactory owner, SemanticAnalysis.NodePath ctx, Syntax.Identifier name, Folder.Combiners.Folded<Syntax.Expression, IEnumerable<CodeViewModels.Container>> eacc, Folder.Combiners.Folded<Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>> nacc, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc)
+      internal ExpressionNodeClosure(CodeViewModels.ExpressionNodeFactory owner, SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier name, Folded<Vallavan.Syntax.Expression, IEnumerable<CodeViewModels.Container>> eacc, Folded<Vallavan.Syntax.XmlPortNode, IEnumerable<CodeViewModels.Container>> nacc, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc)
       {
         this.owner = owner;
         this.ctx = ctx;
@@ -346,7 +347,7 @@ namespace IxdaRio.ViewModel
       /// The same position-independent result comes back for every epos. Because Append is lazy,
       /// each enumeration walks the captured sequences again.
       /// </summary>
-      public override IEnumerable<CodeViewModels.Container> Invoke(Syntax.Position epos)
+      public override IEnumerable<CodeViewModels.Container> Invoke(Vallavan.Syntax.Position epos)
       {
         // Containers come out as expression first, then the nested data-exchange node, then
         // properties. Swapping the inner and outer Append would change that order. The position
@@ -362,7 +363,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class PropertyResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Syntax.Identifier, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
+    internal sealed class PropertyResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
     {
       internal static readonly PropertyResult Instance = new PropertyResult();
 
@@ -371,7 +372,7 @@ namespace IxdaRio.ViewModel
       {
       }
 
-      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Syntax.Identifier name, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc)
+      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier name, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc)
       {
         // A property contributes only its folded result. Its name does not add a container here.
         return pacc.Result;
@@ -379,7 +380,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class ExpressionPropertyAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Syntax.Identifier, Folder.Combiners.Folded<Syntax.Expression, IEnumerable<CodeViewModels.Container>>, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>>, Syntax.Position, IEnumerable<CodeViewModels.Container>>
+    internal sealed class ExpressionPropertyAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Folded<Vallavan.Syntax.Expression, IEnumerable<CodeViewModels.Container>>, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>>, Vallavan.Syntax.Position, IEnumerable<CodeViewModels.Container>>
     {
       internal static readonly ExpressionPropertyAppend Instance = new ExpressionPropertyAppend();
 
@@ -388,7 +389,7 @@ namespace IxdaRio.ViewModel
       {
       }
 
-      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Syntax.Identifier name, Folder.Combiners.Folded<Syntax.Expression, IEnumerable<CodeViewModels.Container>> eacc, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc, Syntax.Position epos)
+      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier name, Folded<Vallavan.Syntax.Expression, IEnumerable<CodeViewModels.Container>> eacc, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc, Vallavan.Syntax.Position epos)
       {
         // The expression's containers come before the properties'. The position is not used, so
         // two expressions at different positions give the same sequence if their folds match.
@@ -417,7 +418,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed class EnumValueAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Combiners.Folded<Syntax.EnumValue, IEnumerable<CodeViewModels.Container>>, Folder.Combiners.Folded<Syntax.EnumValue, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
+    internal sealed class EnumValueAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folded<Vallavan.Syntax.EnumValue, IEnumerable<CodeViewModels.Container>>, Folded<Vallavan.Syntax.EnumValue, IEnumerable<CodeViewModels.Container>>, IEnumerable<CodeViewModels.Container>>
     {
       internal static readonly EnumValueAppend Instance = new EnumValueAppend();
 
@@ -426,7 +427,7 @@ namespace IxdaRio.ViewModel
       {
       }
 
-      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Folder.Combiners.Folded<Syntax.EnumValue, IEnumerable<CodeViewModels.Container>> ev1acc, Folder.Combiners.Folded<Syntax.EnumValue, IEnumerable<CodeViewModels.Container>> ev2acc)
+      public override IEnumerable<CodeViewModels.Container> Invoke(SemanticAnalysis.NodePath ctx, Folded<Vallavan.Syntax.EnumValue, IEnumerable<CodeViewModels.Container>> ev1acc, Folded<Vallavan.Syntax.EnumValue, IEnumerable<CodeViewModels.Container>> ev2acc)
       {
         // Enum values are joined in source order. Two empty results give an empty sequence, never
         // null.
@@ -435,7 +436,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed partial class dlo : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, Syntax.Identifier, Folder.Combiners.Folded<Syntax.Property, IEnumerable<CodeViewModels.Container>>, ImmutableArray<Syntax.Position>, IEnumerable<CodeViewModels.Container>>
+    internal sealed partial class dlo : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, Vallavan.Syntax.Identifier, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>>, ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<CodeViewModels.Container>>
     {
       /// <summary>
       /// This class has no state, so the constructor does nothing; Invoke is declared in another

@@ -7,7 +7,7 @@ using Microsoft.FSharp.Collections;
 
 using Vallavan.Syntax;
 using static Vallavan.Semantics.SemanticAnalysis;
-using static Vallavan.Folder.Combiners;
+using Vallavan.Folder;
 
 namespace IxdaRio.ViewModel
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Immutable;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Vallavan.Folder.Combiners;
+using Vallavan.Folder;
 using Vallavan.Syntax;
 using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
 using Containers = System.Collections.Generic.IEnumerable<IxdaRio.ViewModel.CodeViewModels.Container>;

@@ -8,8 +8,8 @@ using Threading = System.Threading.Tasks;
 using Serilog;
 using Vallavan.Syntax;
 using Vallavan.Index;
-using Vallavan.Folder.Combiners;
-using Vallavan.Semantics.SemanticAnalysis;
+using Vallavan.Folder;
+using static Vallavan.Semantics.SemanticAnalysis;
 
 namespace IxdaRio.ViewModel {
     public static partial class CodeViewModels

@@ -4,7 +4,7 @@ using System.Collections.Immutable;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Vallavan.Syntax;
-using Vallavan.Folder.Combiners;
+using Vallavan.Folder;
 using Vallavan.Semantics;
 
 namespace IxdaRio.ViewModel {

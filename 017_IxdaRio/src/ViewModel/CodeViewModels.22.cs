@@ -5,7 +5,7 @@ using System.Diagnostics;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Vallavan.Syntax;
-using Vallavan.Folder.Combiners;
+using Vallavan.Folder;
 using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
 
 namespace IxdaRio.ViewModel;

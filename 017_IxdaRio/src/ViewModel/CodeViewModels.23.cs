@@ -8,7 +8,7 @@ namespace IxdaRio.ViewModel
         /// is always pracc.Result, so the object-reference syntax adds no containers of its own.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class ObjectReferenceFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, int, string, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>>
+        internal sealed class ObjectReferenceFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, int, string, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal ObjectReferenceFolder()
@@ -16,7 +16,7 @@ namespace IxdaRio.ViewModel
             }
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            public override global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, global::Vallavan.Syntax.ObjectReference oref, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> pracc)
+            public override global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, global::Vallavan.Syntax.ObjectReference oref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> pracc)
             {
                 return new CodeViewModels.ObjectReferenceFolderApplied(this, ctx, id, name, oref, pracc);
             }
@@ -38,10 +38,10 @@ namespace IxdaRio.ViewModel
 
             public global::Vallavan.Syntax.ObjectReference oref;
 
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> pracc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> pracc;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal ObjectReferenceFolderApplied(CodeViewModels.ObjectReferenceFolder parent, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, global::Vallavan.Syntax.ObjectReference oref, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> pracc)
+            internal ObjectReferenceFolderApplied(CodeViewModels.ObjectReferenceFolder parent, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, global::Vallavan.Syntax.ObjectReference oref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> pracc)
             {
                 this.parent = parent;
                 this.ctx = ctx;
@@ -62,7 +62,7 @@ namespace IxdaRio.ViewModel
         }
 
         [global::System.Serializable]
-        internal sealed class NamedPropertyFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, string, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
+        internal sealed class NamedPropertyFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, string, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal NamedPropertyFolder()
@@ -73,7 +73,7 @@ namespace IxdaRio.ViewModel
             /// Passes the property's containers through unchanged. The name and positions add
             /// nothing to the display.
             /// </summary>
-            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string name, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> pracc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string name, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> pracc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 return pracc.Result;
             }
@@ -82,7 +82,7 @@ namespace IxdaRio.ViewModel
         }
 
         [global::System.Serializable]
-        internal sealed class PropertyAssemblyFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.DotNetAssembly, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
+        internal sealed class PropertyAssemblyFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.DotNetAssembly, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal PropertyAssemblyFolder()
@@ -93,7 +93,7 @@ namespace IxdaRio.ViewModel
             /// The property's containers come first, followed by the assembly's, and the order is
             /// kept. Both are joined lazily, so neither Result is walked here.
             /// </summary>
-            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> pacc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.DotNetAssembly, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> dnaacc)
+            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.DotNetAssembly, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> dnaacc)
             {
                 return global::Microsoft.FSharp.Collections.SeqModule.Append<CodeViewModels.Container>(pacc.Result, dnaacc.Result);
             }
@@ -102,7 +102,7 @@ namespace IxdaRio.ViewModel
         }
 
         [global::System.Serializable]
-        internal sealed class NamedPropertyAssemblyFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, string, global::Vallavan.Folder.Combiners.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.DotNetAssembly>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
+        internal sealed class NamedPropertyAssemblyFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.DotNetAssembly>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal NamedPropertyAssemblyFolder()
@@ -113,7 +113,7 @@ namespace IxdaRio.ViewModel
             /// Passes bacc.Result through. Its containers already cover the property and assembly
             /// pair.
             /// </summary>
-            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string name, global::Vallavan.Folder.Combiners.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.DotNetAssembly>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> bacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string name, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.DotNetAssembly>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> bacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 return bacc.Result;
             }
@@ -131,9 +131,9 @@ namespace IxdaRio.ViewModel
         [global::System.Runtime.CompilerServices.SpecialName]
         internal sealed class SequenceStatementContainers : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
         {
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s1acc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s1acc;
 
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s2acc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s2acc;
 
             public global::Vallavan.Syntax.Position p_T_SEMICOLON;
 
@@ -146,7 +146,7 @@ namespace IxdaRio.ViewModel
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public CodeViewModels.Container current;
 
-            public SequenceStatementContainers(global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s1acc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s2acc, global::Vallavan.Syntax.Position p_T_SEMICOLON, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> enumerator, int pc, CodeViewModels.Container current)
+            public SequenceStatementContainers(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s2acc, global::Vallavan.Syntax.Position p_T_SEMICOLON, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> enumerator, int pc, CodeViewModels.Container current)
             {
                 this.s1acc = s1acc;
                 this.s2acc = s2acc;
@@ -289,7 +289,7 @@ namespace IxdaRio.ViewModel
         }
 
         [global::System.Serializable]
-        internal sealed class SequenceStatementFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
+        internal sealed class SequenceStatementFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal SequenceStatementFolder()
@@ -299,7 +299,7 @@ namespace IxdaRio.ViewModel
             /// <summary>
             /// p[0] must be the semicolon position. An empty p throws when read.
             /// </summary>
-            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s1acc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s2acc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s2acc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 global::Vallavan.Syntax.Position semicolon = p[0];
                 return new CodeViewModels.SequenceStatementContainers(s1acc, s2acc, semicolon, null, 0, null);
@@ -317,7 +317,7 @@ namespace IxdaRio.ViewModel
         [global::System.Runtime.CompilerServices.SpecialName]
         internal sealed class BlockStatementContainers : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
         {
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc;
 
             public global::Vallavan.Syntax.Position p_T_BEGIN;
 
@@ -332,7 +332,7 @@ namespace IxdaRio.ViewModel
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public CodeViewModels.Container current;
 
-            public BlockStatementContainers(global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_BEGIN, global::Vallavan.Syntax.Position p_T_END, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> enumerator, int pc, CodeViewModels.Container current)
+            public BlockStatementContainers(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_BEGIN, global::Vallavan.Syntax.Position p_T_END, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> enumerator, int pc, CodeViewModels.Container current)
             {
                 this.sacc = sacc;
                 this.p_T_BEGIN = p_T_BEGIN;
@@ -463,7 +463,7 @@ namespace IxdaRio.ViewModel
         }
 
         [global::System.Serializable]
-        internal sealed class BlockStatementFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
+        internal sealed class BlockStatementFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal BlockStatementFolder()
@@ -474,7 +474,7 @@ namespace IxdaRio.ViewModel
             /// p must hold at least two positions, with BEGIN at p[0] and END at p[1]. Fewer throws
             /// when read.
             /// </summary>
-            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 global::Vallavan.Syntax.Position begin = p[0];
                 global::Vallavan.Syntax.Position end = p[1];
@@ -493,9 +493,9 @@ namespace IxdaRio.ViewModel
         [global::System.Runtime.CompilerServices.SpecialName]
         internal sealed class AssignmentContainers : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
         {
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e1acc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e1acc;
 
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e2acc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e2acc;
 
             public global::Vallavan.Syntax.Position p_AssignOp;
 
@@ -508,7 +508,7 @@ namespace IxdaRio.ViewModel
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public CodeViewModels.Container current;
 
-            public AssignmentContainers(global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e1acc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e2acc, global::Vallavan.Syntax.Position p_AssignOp, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> enumerator, int pc, CodeViewModels.Container current)
+            public AssignmentContainers(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e2acc, global::Vallavan.Syntax.Position p_AssignOp, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> enumerator, int pc, CodeViewModels.Container current)
             {
                 this.e1acc = e1acc;
                 this.e2acc = e2acc;
@@ -637,7 +637,7 @@ namespace IxdaRio.ViewModel
         }
 
         [global::System.Serializable]
-        internal sealed class AssignmentFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Syntax.AssignOperator, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
+        internal sealed class AssignmentFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Syntax.AssignOperator, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal AssignmentFolder()
@@ -648,7 +648,7 @@ namespace IxdaRio.ViewModel
             /// Only the position in p[0] is used. The op value and ctx do not change the output, so
             /// every kind of assignment operator shows the same way.
             /// </summary>
-            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e1acc, global::Vallavan.Syntax.AssignOperator op, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e2acc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e1acc, global::Vallavan.Syntax.AssignOperator op, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e2acc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 global::Vallavan.Syntax.Position assignOp = p[0];
                 return new CodeViewModels.AssignmentContainers(e1acc, e2acc, assignOp, null, 0, null);
@@ -662,11 +662,11 @@ namespace IxdaRio.ViewModel
         [global::System.Runtime.CompilerServices.SpecialName]
         internal sealed partial class IfStatementContainers : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
         {
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc;
 
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s1acc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s1acc;
 
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s2acc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s2acc;
 
             public global::Vallavan.Syntax.Position p_T_IF;
 
@@ -686,7 +686,7 @@ namespace IxdaRio.ViewModel
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public CodeViewModels.Container current;
 
-            public IfStatementContainers(global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s1acc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s2acc, global::Vallavan.Syntax.Position p_T_IF, global::Vallavan.Syntax.Position p_T_THEN, global::Vallavan.Syntax.Position p_T_ELSE, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> firstEnumerator, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> secondEnumerator, int pc, CodeViewModels.Container current)
+            public IfStatementContainers(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> s2acc, global::Vallavan.Syntax.Position p_T_IF, global::Vallavan.Syntax.Position p_T_THEN, global::Vallavan.Syntax.Position p_T_ELSE, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> firstEnumerator, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> secondEnumerator, int pc, CodeViewModels.Container current)
             {
                 this.eacc = eacc;
                 this.s1acc = s1acc;

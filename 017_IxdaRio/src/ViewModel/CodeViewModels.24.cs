@@ -7,7 +7,7 @@ namespace IxdaRio.ViewModel
 {
     public static partial class CodeViewModels
     {
-        internal sealed partial class dob : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Case, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Case, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
+        internal sealed partial class dob : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Case, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Case, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
         {
             internal static readonly CodeViewModels.dob hsc = new CodeViewModels.dob();
             
@@ -15,7 +15,7 @@ namespace IxdaRio.ViewModel
             /// This builds the container sequence for a case branch from the two folded case
             /// results. The position array is not read here.
             /// </summary>
-            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Case, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> c1acc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Case, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> c2acc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Case, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> c1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Case, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> c2acc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 return new CodeViewModels.doa(c1acc, c2acc, default, 0, default);
             }
@@ -27,9 +27,9 @@ namespace IxdaRio.ViewModel
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
         internal sealed class doc : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
         {
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc;
             
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc;
             
             public global::Vallavan.Syntax.Position p_T_COLON;
             
@@ -42,7 +42,7 @@ namespace IxdaRio.ViewModel
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public CodeViewModels.Container current;
             
-            public doc(global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_COLON, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> @enum, int pc, CodeViewModels.Container current)
+            public doc(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_COLON, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> @enum, int pc, CodeViewModels.Container current)
             {
                 this.eacc = eacc;
                 this.sacc = sacc;
@@ -188,7 +188,7 @@ namespace IxdaRio.ViewModel
         }
         
         [global::System.Serializable]
-        internal sealed class dod : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
+        internal sealed class dod : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
         {
             internal static readonly CodeViewModels.dod hsd = new CodeViewModels.dod();
             
@@ -201,7 +201,7 @@ namespace IxdaRio.ViewModel
             /// This builds the container sequence for a colon-labelled statement: the expression
             /// containers, the colon, then the statement containers. ctx is not read here.
             /// </summary>
-            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 // p must hold at least one position, and the first one is the colon. If p is
                 // empty, the ImmutableArray indexer throws.
@@ -216,7 +216,7 @@ namespace IxdaRio.ViewModel
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
         internal sealed class doe : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
         {
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc;
             
             public global::Vallavan.Syntax.Position p_T_ELSE;
             
@@ -226,7 +226,7 @@ namespace IxdaRio.ViewModel
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public CodeViewModels.Container current;
             
-            public doe(global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_ELSE, int pc, CodeViewModels.Container current)
+            public doe(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_ELSE, int pc, CodeViewModels.Container current)
             {
                 this.sacc = sacc;
                 this.p_T_ELSE = p_T_ELSE;
@@ -296,7 +296,7 @@ namespace IxdaRio.ViewModel
         }
         
         [global::System.Serializable]
-        internal sealed class dof : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
+        internal sealed class dof : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
         {
             internal static readonly CodeViewModels.dof hse = new CodeViewModels.dof();
             
@@ -309,7 +309,7 @@ namespace IxdaRio.ViewModel
             /// This builds the else branch sequence. p[0] must be the else keyword position, and an
             /// empty p throws at the indexer.
             /// </summary>
-            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 global::Vallavan.Syntax.Position p_T_ELSE = p[0];
                 return new CodeViewModels.doe(sacc, p_T_ELSE, 0, default);
@@ -322,9 +322,9 @@ namespace IxdaRio.ViewModel
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
         internal sealed class dog : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
         {
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc;
             
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc;
             
             public global::Vallavan.Syntax.Position p_T_WHILE;
             
@@ -339,7 +339,7 @@ namespace IxdaRio.ViewModel
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public CodeViewModels.Container current;
             
-            public dog(global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_WHILE, global::Vallavan.Syntax.Position p_T_DO, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> @enum, int pc, CodeViewModels.Container current)
+            public dog(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_WHILE, global::Vallavan.Syntax.Position p_T_DO, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> @enum, int pc, CodeViewModels.Container current)
             {
                 this.eacc = eacc;
                 this.sacc = sacc;
@@ -474,7 +474,7 @@ namespace IxdaRio.ViewModel
         }
         
         [global::System.Serializable]
-        internal sealed class doh : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
+        internal sealed class doh : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
         {
             internal static readonly CodeViewModels.doh hsf = new CodeViewModels.doh();
             
@@ -483,7 +483,7 @@ namespace IxdaRio.ViewModel
             {
             }
             
-            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 // p must hold the while position at index 0 and the do position at index 1. With
                 // fewer than two entries, the indexer throws.
@@ -499,9 +499,9 @@ namespace IxdaRio.ViewModel
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
         internal sealed class doi : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
         {
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc;
             
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc;
             
             public global::Vallavan.Syntax.Position p_T_REPEAT;
             
@@ -516,7 +516,7 @@ namespace IxdaRio.ViewModel
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public CodeViewModels.Container current;
             
-            public doi(global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Syntax.Position p_T_REPEAT, global::Vallavan.Syntax.Position p_T_UNTIL, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> @enum, int pc, CodeViewModels.Container current)
+            public doi(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Syntax.Position p_T_REPEAT, global::Vallavan.Syntax.Position p_T_UNTIL, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> @enum, int pc, CodeViewModels.Container current)
             {
                 this.sacc = sacc;
                 this.eacc = eacc;
@@ -643,7 +643,7 @@ namespace IxdaRio.ViewModel
         }
         
         [global::System.Serializable]
-        internal sealed class doj : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
+        internal sealed class doj : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
         {
             internal static readonly CodeViewModels.doj hsg = new CodeViewModels.doj();
             
@@ -655,7 +655,7 @@ namespace IxdaRio.ViewModel
             /// <summary>
             /// This builds the repeat-until sequence. ctx is not read.
             /// </summary>
-            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 // Index 0 is the repeat position and index 1 is the until position. The statement
                 // accumulator comes before the expression accumulator here, matching the source
@@ -672,13 +672,13 @@ namespace IxdaRio.ViewModel
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
         internal sealed partial class dok : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
         {
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e1acc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e1acc;
             
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e2acc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e2acc;
             
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e3acc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e3acc;
             
-            public global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc;
+            public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc;
             
             public global::Vallavan.Syntax.Position p_T_FOR;
             
@@ -720,7 +720,7 @@ namespace IxdaRio.ViewModel
             /// starting an enumeration pass default enumerators, 0 and default, as the other
             /// sequences here do.
             /// </summary>
-            public dok(global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e1acc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e2acc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e3acc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_FOR, global::Vallavan.Syntax.Position p_T_ASSIGN, global::Vallavan.Syntax.Position p_T_ForDirection, global::Vallavan.Syntax.Position p_T_DO, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> @enum, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> enum0, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> enum1, int pc, CodeViewModels.Container current)
+            public dok(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e2acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e3acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_FOR, global::Vallavan.Syntax.Position p_T_ASSIGN, global::Vallavan.Syntax.Position p_T_ForDirection, global::Vallavan.Syntax.Position p_T_DO, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> @enum, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> enum0, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> enum1, int pc, CodeViewModels.Container current)
             {
                 this.e1acc = e1acc;
                 this.e2acc = e2acc;

@@ -4,8 +4,8 @@ using System.Collections.Immutable;
 using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
 using Position = Vallavan.Syntax.Position;
 using ForDirection = Vallavan.Syntax.ForDirection;
-using ExpressionAcc = Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<IxdaRio.ViewModel.CodeViewModels.Container>>;
-using StatementAcc = Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Statement, System.Collections.Generic.IEnumerable<IxdaRio.ViewModel.CodeViewModels.Container>>;
+using ExpressionAcc = Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<IxdaRio.ViewModel.CodeViewModels.Container>>;
+using StatementAcc = Vallavan.Folder.Folded<Vallavan.Syntax.Statement, System.Collections.Generic.IEnumerable<IxdaRio.ViewModel.CodeViewModels.Container>>;
 
 namespace IxdaRio.ViewModel
 {

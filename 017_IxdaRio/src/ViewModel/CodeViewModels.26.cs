@@ -10,7 +10,7 @@ public static partial class CodeViewModels {
     }
 
     /// creates view models for a statement that is constructed by a keyword exit with a parenthesized value exit($expression)
-    public static System.Collections.Generic.IEnumerable<Container> exitPar(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Container>> eacc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
+    public static System.Collections.Generic.IEnumerable<Container> exitPar(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Container>> eacc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
         yield return Container.NewKeywordContainer(p[0]);
         // The yield order is the display order, so the contained expression must sit between the
         // two brackets. The positions are read as p[1] for the opening bracket and p[2] for the
@@ -28,7 +28,7 @@ public static partial class CodeViewModels {
     }
 
     /// creates view models for a statement that is constructed by an assert-error assert-error $statement
-    public static System.Collections.Generic.IEnumerable<Container> assertError(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Statement, System.Collections.Generic.IEnumerable<Container>> sacc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
+    public static System.Collections.Generic.IEnumerable<Container> assertError(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Statement, System.Collections.Generic.IEnumerable<Container>> sacc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
         yield return Container.NewKeywordContainer(p[0]);
         // The nested statement's containers follow the keyword unchanged. They are enumerated
         // again each time the result is enumerated.
@@ -38,7 +38,7 @@ public static partial class CodeViewModels {
     }
 
     /// creates view models for an expression that is constructed by a comma $expression, $expression
-    public static System.Collections.Generic.IEnumerable<Container> comma(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Container>> e1acc, Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Container>> e2acc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
+    public static System.Collections.Generic.IEnumerable<Container> comma(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Container>> e1acc, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Container>> e2acc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
         foreach (var container in e1acc.Result) {
             yield return container;
         }

@@ -1,3 +1,4 @@
+using static Vallavan.Basis.Text;
 namespace IxdaRio.ViewModel
 {
 	using System;

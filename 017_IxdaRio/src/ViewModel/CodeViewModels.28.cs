@@ -1,4 +1,4 @@
-using CodeInteraction;
+using static Vallavan.Basis.Text;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
@@ -48,7 +48,7 @@ namespace IxdaRio.ViewModel
               if (range.StartIndex < fragmentRange.Start)
               {
                 int start = range.StartIndex;
-                Vallavan.Basis.StringRange range2 = new StringRange(fragmentRange.Start, Math.Min(range.StopIndex, fragmentRange.Stop));
+                Vallavan.Basis.Text.StringRange range2 = new StringRange(fragmentRange.Start, Math.Min(range.StopIndex, fragmentRange.Stop));
                 container = Container.NewBlanksContainer(new Position("", range.Line, start, range2.Start, range2.Stop));
               }
 

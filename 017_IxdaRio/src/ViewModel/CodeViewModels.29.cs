@@ -1,3 +1,4 @@
+using static Vallavan.Basis.Text;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using System;

@@ -15,7 +15,7 @@ using Vallavan;
 using Vallavan.Basis;
 using Vallavan.Syntax;
 using Vallavan.Semantics;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Workspace;
 
 namespace IxdaRio.ViewModel

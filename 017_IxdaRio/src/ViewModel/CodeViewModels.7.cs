@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Immutable;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Vallavan.Folder.Combiners;
+using Vallavan.Folder;
 using Vallavan.Syntax;
 using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
 

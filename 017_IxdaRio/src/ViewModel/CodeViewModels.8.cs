@@ -5,7 +5,7 @@ using System.Diagnostics;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
-using static Vallavan.Folder.Combiners;
+using Vallavan.Folder;
 using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
 
 namespace IxdaRio.ViewModel

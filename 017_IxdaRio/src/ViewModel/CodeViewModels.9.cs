@@ -13,13 +13,13 @@ namespace IxdaRio.ViewModel
 {
     public static partial class CodeViewModels
     {
-        internal sealed partial class ProcedureContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Folder.Combiners.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::Vallavan.Syntax.ProcedureScope, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ParameterDeclaration, FSharpOption<global::Vallavan.Syntax.ReturnType>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<Container>>, FSharpOption<global::Vallavan.Folder.Combiners.Folded<global::System.Tuple<FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<Container>>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
+        internal sealed partial class ProcedureContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::Vallavan.Syntax.ProcedureScope, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ParameterDeclaration, FSharpOption<global::Vallavan.Syntax.ReturnType>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<Container>>, FSharpOption<global::Vallavan.Folder.Folded<global::System.Tuple<FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<Container>>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
         {
             /// <summary>
             /// This combines a procedure's folded header with its optional folded body into one
             /// container sequence. The ctx and p arguments are not read.
             /// </summary>
-            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.ProcedureDeclaration node, global::Vallavan.Folder.Combiners.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::Vallavan.Syntax.ProcedureScope, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ParameterDeclaration, FSharpOption<global::Vallavan.Syntax.ReturnType>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<Container>> phacc, FSharpOption<global::Vallavan.Folder.Combiners.Folded<global::System.Tuple<FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<Container>>> pbacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.ProcedureDeclaration node, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::Vallavan.Syntax.ProcedureScope, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ParameterDeclaration, FSharpOption<global::Vallavan.Syntax.ReturnType>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<Container>> phacc, FSharpOption<global::Vallavan.Folder.Folded<global::System.Tuple<FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<Container>>> pbacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 // The header result is returned on its own when there is no body, so it is taken
                 // before the branch.
@@ -49,14 +49,14 @@ namespace IxdaRio.ViewModel
         /// This step folds an event header into one container sequence.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class EventHeaderContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Combiners.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::System.Collections.Generic.IEnumerable<Container>>, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ParameterDeclaration, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
+        internal sealed class EventHeaderContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::System.Collections.Generic.IEnumerable<Container>>, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ParameterDeclaration, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal EventHeaderContainers()
             {
             }
 
-            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::System.Collections.Generic.IEnumerable<Container>> annosacc, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ParameterDeclaration, global::System.Collections.Generic.IEnumerable<Container>> pdacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::System.Collections.Generic.IEnumerable<Container>> annosacc, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ParameterDeclaration, global::System.Collections.Generic.IEnumerable<Container>> pdacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 // The annotation containers precede the parameter containers in the result. The
                 // identifier adds nothing.
@@ -92,14 +92,14 @@ namespace IxdaRio.ViewModel
         /// This step joins the results for two event declarations.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class EventListContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Generic.IEnumerable<Container>>, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Generic.IEnumerable<Container>>
+        internal sealed class EventListContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Generic.IEnumerable<Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Generic.IEnumerable<Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal EventListContainers()
             {
             }
 
-            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Generic.IEnumerable<Container>> ed1acc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Generic.IEnumerable<Container>> ed2acc)
+            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Generic.IEnumerable<Container>> ed1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Generic.IEnumerable<Container>> ed2acc)
             {
                 // The first event's containers come before the rest of the list. Repeated appends
                 // therefore keep the events in source order.
@@ -112,14 +112,14 @@ namespace IxdaRio.ViewModel
             internal static readonly EventListContainers Instance = new EventListContainers();
         }
         [global::System.Serializable]
-        internal sealed class EventDeclarationContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Combiners.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ParameterDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Generic.IEnumerable<Container>>
+        internal sealed class EventDeclarationContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ParameterDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Generic.IEnumerable<Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal EventDeclarationContainers()
             {
             }
 
-            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ParameterDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<Container>> ehacc)
+            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ParameterDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<Container>> ehacc)
             {
                 // An event declaration contributes exactly what its header folded to.
                 return ehacc.Result;
@@ -134,7 +134,7 @@ namespace IxdaRio.ViewModel
         /// This step folds an object body, prefixing the child results with a fixed sequence.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class ObjectBodyContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Combiners.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::System.Collections.Generic.IEnumerable<Container>>, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ProcedureDeclaration, global::System.Collections.Generic.IEnumerable<Container>>, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
+        internal sealed class ObjectBodyContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::System.Collections.Generic.IEnumerable<Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ProcedureDeclaration, global::System.Collections.Generic.IEnumerable<Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
         {
             /// <summary>
             /// This is the sequence placed ahead of every child result in an object body.
@@ -149,7 +149,7 @@ namespace IxdaRio.ViewModel
                 this.initial = initial;
             }
 
-            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::System.Collections.Generic.IEnumerable<Container>> vdsacc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.ProcedureDeclaration, global::System.Collections.Generic.IEnumerable<Container>> pdacc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Generic.IEnumerable<Container>> edacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::System.Collections.Generic.IEnumerable<Container>> vdsacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ProcedureDeclaration, global::System.Collections.Generic.IEnumerable<Container>> pdacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Generic.IEnumerable<Container>> edacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 // The appends are nested, which fixes the order: initial, then variable
                 // declarations, then procedures, then events. For example, 1 + 0 + 4 + 2 gives a
@@ -160,14 +160,14 @@ namespace IxdaRio.ViewModel
 
         }
         [global::System.Serializable]
-        internal sealed class NamedTypeContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.TypeDefinition, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
+        internal sealed class NamedTypeContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.TypeDefinition, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal NamedTypeContainers()
             {
             }
 
-            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.TypeDefinition td, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<Container>> idacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.TypeDefinition td, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<Container>> idacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 // A named type contributes only its identifier's containers.
                 return idacc.Result;
@@ -182,14 +182,14 @@ namespace IxdaRio.ViewModel
         /// This step folds an array type by reducing it to its element type's containers.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class ArrayTypeContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Collections.FSharpList<int>, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.TypeDefinition, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
+        internal sealed class ArrayTypeContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Collections.FSharpList<int>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal ArrayTypeContainers()
             {
             }
 
-            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.TypeDefinition td, global::Microsoft.FSharp.Collections.FSharpList<int> dimensions, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.TypeDefinition, global::System.Collections.Generic.IEnumerable<Container>> tdacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.TypeDefinition td, global::Microsoft.FSharp.Collections.FSharpList<int> dimensions, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::System.Collections.Generic.IEnumerable<Container>> tdacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 // The dimensions list does not affect the result. Only the element type's
                 // containers pass through.
@@ -205,14 +205,14 @@ namespace IxdaRio.ViewModel
         /// This step folds a dictionary type by joining the folded key type and value type.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class DictionaryTypeContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.TypeDefinition, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.TypeDefinition, global::System.Collections.Generic.IEnumerable<Container>>, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.TypeDefinition, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
+        internal sealed class DictionaryTypeContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.TypeDefinition, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::System.Collections.Generic.IEnumerable<Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal DictionaryTypeContainers()
             {
             }
 
-            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.TypeDefinition td, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.TypeDefinition, global::System.Collections.Generic.IEnumerable<Container>> keyacc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.TypeDefinition, global::System.Collections.Generic.IEnumerable<Container>> valueacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.TypeDefinition td, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::System.Collections.Generic.IEnumerable<Container>> keyacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::System.Collections.Generic.IEnumerable<Container>> valueacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 // The key type's containers precede the value type's containers.
                 return global::Microsoft.FSharp.Collections.SeqModule.Append<Container>(keyacc.Result, valueacc.Result);
@@ -224,14 +224,14 @@ namespace IxdaRio.ViewModel
             internal static readonly DictionaryTypeContainers Instance = new DictionaryTypeContainers();
         }
         [global::System.Serializable]
-        internal sealed class ElementTypeContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.TypeDefinition, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.TypeDefinition, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
+        internal sealed class ElementTypeContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.TypeDefinition, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal ElementTypeContainers()
             {
             }
 
-            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.TypeDefinition td, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.TypeDefinition, global::System.Collections.Generic.IEnumerable<Container>> eacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.TypeDefinition td, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::System.Collections.Generic.IEnumerable<Container>> eacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 // Only the element type's containers pass through.
                 return eacc.Result;
@@ -265,14 +265,14 @@ namespace IxdaRio.ViewModel
 
         }
         [global::System.Serializable]
-        internal sealed class IdentifierExpressionContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
+        internal sealed class IdentifierExpressionContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal IdentifierExpressionContainers()
             {
             }
 
-            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<Container>> eacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<Container>> eacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 // Only the inner expression's containers pass through. The identifier itself adds
                 // none.
@@ -288,14 +288,14 @@ namespace IxdaRio.ViewModel
         /// This step joins one annotation's result with the result for the annotations after it.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class AnnotationListContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Annotation, global::System.Collections.Generic.IEnumerable<Container>>, global::Vallavan.Folder.Combiners.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Generic.IEnumerable<Container>>
+        internal sealed class AnnotationListContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Annotation, global::System.Collections.Generic.IEnumerable<Container>>, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Generic.IEnumerable<Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal AnnotationListContainers()
             {
             }
 
-            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Annotation, global::System.Collections.Generic.IEnumerable<Container>> aacc, global::Vallavan.Folder.Combiners.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::System.Collections.Generic.IEnumerable<Container>> asacc)
+            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Annotation, global::System.Collections.Generic.IEnumerable<Container>> aacc, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::System.Collections.Generic.IEnumerable<Container>> asacc)
             {
                 // The head annotation comes first and the containers of the remaining annotations
                 // follow it.
@@ -331,14 +331,14 @@ namespace IxdaRio.ViewModel
         /// This step joins one permission's result with the result for the permissions after it.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class PermissionListContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Permission, global::System.Collections.Generic.IEnumerable<Container>>, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Permission, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
+        internal sealed class PermissionListContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Permission, global::System.Collections.Generic.IEnumerable<Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Permission, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal PermissionListContainers()
             {
             }
 
-            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Permission, global::System.Collections.Generic.IEnumerable<Container>> p1acc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Permission, global::System.Collections.Generic.IEnumerable<Container>> p2acc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Permission, global::System.Collections.Generic.IEnumerable<Container>> p1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Permission, global::System.Collections.Generic.IEnumerable<Container>> p2acc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 // The first permission's containers come before the containers of the rest of the
                 // list.
@@ -395,14 +395,14 @@ namespace IxdaRio.ViewModel
         /// This step joins one property's result with the result for the properties after it.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class PropertyListContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<Container>>, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
+        internal sealed class PropertyListContainers : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal PropertyListContainers()
             {
             }
 
-            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<Container>> p1acc, global::Vallavan.Folder.Combiners.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<Container>> p2acc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
+            public override global::System.Collections.Generic.IEnumerable<Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<Container>> p1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<Container>> p2acc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 // The first property's containers come before the containers of the remaining
                 // properties.

@@ -6,11 +6,11 @@ using System.Windows.Documents;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
-using Vallavan.Syntax.SystemFunction;
 using Vallavan.Workspace;
 using Index = Vallavan.Index;
+using Expression = Vallavan.Syntax.Expression;
 
 namespace IxdaRio.ViewModel
 {

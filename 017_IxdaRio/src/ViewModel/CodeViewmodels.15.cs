@@ -6,8 +6,8 @@ using Microsoft.FSharp.Core;
 using System.Reactive.Linq;
 using Vallavan.Syntax;
 using Vallavan.Folder;
-using Vallavan.Folder.Combiners;
-using Vallavan.Semantics.SemanticAnalysis;
+using Vallavan.Folder;
+using static Vallavan.Semantics.SemanticAnalysis;
 
 namespace IxdaRio.ViewModel
 {

@@ -1,5 +1,5 @@
 using Vallavan.Syntax;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 
 namespace IxdaRio.ViewModel
 {

@@ -1,3 +1,4 @@
+using static Vallavan.Services.ModelContextProtocol.Tools.ReloadWorkspaceMcpData;
 using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;

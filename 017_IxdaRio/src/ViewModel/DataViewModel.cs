@@ -1,6 +1,6 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using System;
 using System.ComponentModel;
-using static IxdaRio.GlobalUtilities;
 
 namespace IxdaRio.ViewModel
 {

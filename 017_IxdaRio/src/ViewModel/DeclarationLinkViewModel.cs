@@ -9,7 +9,7 @@ namespace IxdaRio.ViewModel
     public sealed partial class DeclarationLinkViewModel : ObjectElementViewModel
     {
         internal SemanticAnalysis.Link link;
-        internal Prism.ProjectionContextViewModel context;
+        internal IxdaRio.ViewModel.ProjectionContextViewModel context;
         
         /// <summary>
         /// A new command object is built on every read, so bindings get a fresh instance each time.

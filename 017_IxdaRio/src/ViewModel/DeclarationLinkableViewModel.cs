@@ -3,7 +3,7 @@ namespace IxdaRio.ViewModel;
 using System;
 
 using Vallavan.Basis;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using IxdaRio.ViewModel;
 
 using Microsoft.FSharp.Core;

@@ -1,6 +1,7 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 namespace IxdaRio.ViewModel
 {
-    using ALParser.Common;
+    using Vallavan.ALParser.Common;
     using Microsoft.FSharp.Collections;
     using Microsoft.FSharp.Core;
     using Microsoft.FSharp.Control;

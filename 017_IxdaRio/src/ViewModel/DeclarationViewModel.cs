@@ -7,7 +7,7 @@ using System.Linq;
 using Vallavan.Basis;
 using Vallavan.License;
 using IxdaRio.ViewModel;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 
 using Microsoft.FSharp.Core;

@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Operation;
 using System;
 using System.Diagnostics;
 using System.Threading;

@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Operation;
 using Vallavan.Basis;
 using System;
 using System.Collections;
@@ -175,7 +176,7 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    public class DeveloperReportsViewModel : ViewModel
+    public partial class DeveloperReportsViewModel : ViewModel
     {
         internal IAppWorkspace workspace;
         internal System.Collections.ObjectModel.ObservableCollection<ReportViewModel> reports;

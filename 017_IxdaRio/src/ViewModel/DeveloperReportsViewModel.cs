@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Operation;
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
@@ -45,7 +46,7 @@ public partial class DeveloperReportsViewModel {
     /// Yields one pair per enabled output of each report, so a report with three enabled outputs
     /// contributes three targets.
     /// </summary>
-    internal IEnumerable<Tuple<ReportKind, ReportOutputSpec>> EnabledTargets() {
+    internal IEnumerable<Tuple<ReportKind, ReportOutputSpec>> EnumerateEnabledTargets() {
         foreach (var r in reports) {
             foreach (var o in r.EnabledOutputs) {
                 yield return new Tuple<ReportKind, ReportOutputSpec>(r.Kind, o.Specification);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Windows.Forms;
 using LibGit2Sharp;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;

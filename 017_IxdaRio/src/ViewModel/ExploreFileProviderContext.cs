@@ -1,6 +1,5 @@
 namespace IxdaRio.ViewModel
 {
-  using IxdaRio.Presentation;
   using System;
   using System.Diagnostics;
   using System.Diagnostics.CodeAnalysis;

@@ -5,7 +5,6 @@ namespace IxdaRio.ViewModel
   using System.Reactive.Disposables;
   using Microsoft.FSharp.Core;
   using IxdaRio;
-  using IxdaRio.Presentation;
   using IxdaRio.ViewModel;
 
   [Serializable, CompilationMapping(SourceConstructFlags.ObjectType)]

@@ -1,3 +1,4 @@
+using String = System.String;
 using System.Collections.Immutable;
 using System.Collections.ObjectModel;
 using System.Reactive.Disposables;
@@ -12,7 +13,6 @@ using Microsoft.FSharp.Core;
 using Serilog;
 using Vallavan.Basis;
 using Vallavan.Syntax;
-using Vallavan.Text;
 
 namespace IxdaRio.ViewModel {
     /// <summary>

@@ -1,3 +1,5 @@
+using IxdaRio.ViewModel.GraphControl;
+using IxdaRio.Mvvm.ViewModels.Tree;
 using Vallavan.Basis;
 using System;
 using System.Collections.Generic;
@@ -27,7 +29,7 @@ namespace IxdaRio.ViewModel
         /// </summary>
         internal string windowTitle;
         internal FSharpFunc<Unit, Unit> shiftIntoForeground;
-        internal Syntax.ObjectReference origin;
+        internal Vallavan.Syntax.ObjectReference origin;
         internal IAppWorkspace context;
         internal Msw.GraphViewer viewer;
         internal bool enforceInvariant;
@@ -36,11 +38,11 @@ namespace IxdaRio.ViewModel
         /// outDependencies and inDependencies yield tuples whose Item1 is the object at the other
         /// end of the link.
         /// </summary>
-        internal Collections.MutableDependencyGraph.MutableDependencyGraph<Syntax.ObjectReference, Index.ObjectDependencyType> exploredDependencyGraph;
+        internal Vallavan.Basis.Graph.MutableDependencyGraph<Vallavan.Syntax.ObjectReference, Vallavan.Index.ObjectDependencyType> exploredDependencyGraph;
         /// <summary>
         /// Objects already explored. May hold repeats, since it is only ever queried with Contains.
         /// </summary>
-        internal List<Syntax.ObjectReference> history;
+        internal List<Vallavan.Syntax.ObjectReference> history;
 
         internal Draw.Node nodeUnderCursor;
         internal Draw.Edge edgeUnderCursor;
@@ -59,8 +61,8 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// An object is in exactly one of these two sets once explored (Rule 7).
         /// </summary>
-        internal HashSet<Syntax.ObjectReference> includedObjects;
-        internal HashSet<Syntax.ObjectReference> excludedObjects;
+        internal HashSet<Vallavan.Syntax.ObjectReference> includedObjects;
+        internal HashSet<Vallavan.Syntax.ObjectReference> excludedObjects;
 
         internal ObservableCollection<GraphObjectReferenceViewModel> includedObjectViewModels;
         internal ListCollectionView includedObjectsView;
@@ -71,15 +73,15 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// Each set is a subset of its matching inclusion set (Rules 11 and 12).
         /// </summary>
-        internal HashSet<Syntax.ObjectReference> includedSelectedObjects;
-        internal HashSet<Syntax.ObjectReference> excludedSelectedObjects;
+        internal HashSet<Vallavan.Syntax.ObjectReference> includedSelectedObjects;
+        internal HashSet<Vallavan.Syntax.ObjectReference> excludedSelectedObjects;
 
         internal Draw.AttributeBase selectedObjectAttr;
 
         internal bool nodeFormattingEnabled;
         internal bool detailedLabels;
 
-        internal HashSet<Syntax.ObjectReference> highlightedObjects;
+        internal HashSet<Vallavan.Syntax.ObjectReference> highlightedObjects;
 
         internal bool showUnrelatedObjects;
 
@@ -97,7 +99,7 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// UserData must be set before FormatNode, which casts it back to ObjectReference.
         /// </summary>
-        internal Draw.Node CreateNode(Syntax.ObjectReference oref)
+        internal Draw.Node CreateNode(Vallavan.Syntax.ObjectReference oref)
         {
             var node = new Draw.Node(FormatObjectLabel(oref));
             node.UserData = oref;
@@ -114,20 +116,20 @@ namespace IxdaRio.ViewModel
         /// Every pair is oriented (source, target) like an edge. Inbound results put the neighbour
         /// first, outbound results put it second.
         /// </summary>
-        public IEnumerable<Tuple<Syntax.ObjectReference, Syntax.ObjectReference>> FindObjectConnectionsWhere(
-            Syntax.ObjectReference objectRef, Criteria<DirectionChoice> direction
+        public IEnumerable<Tuple<Vallavan.Syntax.ObjectReference, Vallavan.Syntax.ObjectReference>> FindObjectConnectionsWhere(
+            Vallavan.Syntax.ObjectReference objectRef, Criteria<DirectionChoice> direction
         )
         {
             return direction.Match(
                 all => 
                     exploredDependencyGraph.outDependencies(objectRef)
                         .Select(
-                            x => new Tuple<Syntax.ObjectReference, Syntax.ObjectReference>(objectRef, x.Item1)
+                            x => new Tuple<Vallavan.Syntax.ObjectReference, Vallavan.Syntax.ObjectReference>(objectRef, x.Item1)
                         )
                         .Concat(
                             exploredDependencyGraph.inDependencies(objectRef)
                                 .Select(
-                                    x => new Tuple<Syntax.ObjectReference, Syntax.ObjectReference>(x.Item1, objectRef)
+                                    x => new Tuple<Vallavan.Syntax.ObjectReference, Vallavan.Syntax.ObjectReference>(x.Item1, objectRef)
                                 )
                         ),
                 find =>
@@ -135,12 +137,12 @@ namespace IxdaRio.ViewModel
                         _in =>
                             exploredDependencyGraph.inDependencies(objectRef)
                                 .Select(
-                                    x => new Tuple<Syntax.ObjectReference, Syntax.ObjectReference>(x.Item1, objectRef)
+                                    x => new Tuple<Vallavan.Syntax.ObjectReference, Vallavan.Syntax.ObjectReference>(x.Item1, objectRef)
                                 ),
                         _out =>
                             exploredDependencyGraph.outDependencies(objectRef)
                                 .Select(
-                                    x => new Tuple<Syntax.ObjectReference, Syntax.ObjectReference>(objectRef, x.Item1)
+                                    x => new Tuple<Vallavan.Syntax.ObjectReference, Vallavan.Syntax.ObjectReference>(objectRef, x.Item1)
                                 )
                     )
             );
@@ -152,7 +154,7 @@ namespace IxdaRio.ViewModel
         /// exclude it. Selection runs last; if no viewer entity is found, only the view model is
         /// marked.
         /// </summary>
-        public void ExploreObject(Syntax.ObjectReference objectRef, Criteria<DirectionChoice> direction, UpdateChoice update)
+        public void ExploreObject(Vallavan.Syntax.ObjectReference objectRef, Criteria<DirectionChoice> direction, UpdateChoice update)
         {
             var connections = FindObjectConnectionsWhere(objectRef, direction).ToList();
             ConnectObjects(connections, UpdateChoice.DontUpdate);
@@ -179,7 +181,7 @@ namespace IxdaRio.ViewModel
             UpdateGraph(update);
         }
 
-        public void ExploreDetailsObject(Syntax.ObjectReference exploringObjectRef, DirectionChoice direction, UpdateChoice update)
+        public void ExploreDetailsObject(Vallavan.Syntax.ObjectReference exploringObjectRef, DirectionChoice direction, UpdateChoice update)
         {
             var wnd = (Window)XamlLoader.LoadComponent("Xaml/ObjectSelectorWindow.xaml");
             var wvm = new ObjectSelectorViewModel(context, "Select related objects to include in graph", FuncConvert.FromAction(() => wnd.DragMove()));
@@ -208,7 +210,7 @@ namespace IxdaRio.ViewModel
             {
                 // This is a lazy sequence enumerated twice: HighlightObjects copies it at once,
                 // and ConnectObjects enumerates it again.
-                var checkedObjectsRefs = wvm.CheckedObjects.Cast<Syntax.ObjectReference>();
+                var checkedObjectsRefs = wvm.CheckedObjects.Cast<Vallavan.Syntax.ObjectReference>();
 
                 HighlightObjects(checkedObjectsRefs);
 
@@ -217,8 +219,8 @@ namespace IxdaRio.ViewModel
                 var connections =
                     checkedObjectsRefs.Select(
                         x => direction.Match(
-                            _in => new Tuple<Syntax.ObjectReference, Syntax.ObjectReference>(x, exploringObjectRef),
-                            _out => new Tuple<Syntax.ObjectReference, Syntax.ObjectReference>(exploringObjectRef, x)
+                            _in => new Tuple<Vallavan.Syntax.ObjectReference, Vallavan.Syntax.ObjectReference>(x, exploringObjectRef),
+                            _out => new Tuple<Vallavan.Syntax.ObjectReference, Vallavan.Syntax.ObjectReference>(exploringObjectRef, x)
                         )
                     );
 
@@ -231,13 +233,13 @@ namespace IxdaRio.ViewModel
         }
 
 
-        public void ExploreTableRelation(Syntax.ObjectReference source, Syntax.ObjectReference target)
+        public void ExploreTableRelation(Vallavan.Syntax.ObjectReference source, Vallavan.Syntax.ObjectReference target)
         {
             // The invariant is checked before and after opening the usages window.
             Invariant(InvariantLevel.Lax);
             var declRefSearch =
-                new DeclarationReferenceSearch(FSharpOption<Syntax.ObjectReference>.Some(target), new DeclarationReferenceSearchParameters(source),
-                    FSharpList<Semantics.SemanticAnalysis.DeclarationReference>.Cons(Semantics.SemanticAnalysis.DeclarationReference.NewObjectReference(target), FSharpList<Semantics.SemanticAnalysis.DeclarationReference>.Empty),
+                new DeclarationReferenceSearch(FSharpOption<Vallavan.Syntax.ObjectReference>.Some(target), new DeclarationReferenceSearchParameters(source),
+                    FSharpList<Vallavan.Semantics.SemanticAnalysis.DeclarationReference>.Cons(Vallavan.Semantics.SemanticAnalysis.DeclarationReference.NewObjectReference(target), FSharpList<Vallavan.Semantics.SemanticAnalysis.DeclarationReference>.Empty),
                     new DeclarationReferenceLocationInformation(Semantics.ProjectWideNames.EmptyLocation, Semantics.ProjectWideNames.EmptyScope));
             context.UsagesWindow(declRefSearch);
             Invariant(InvariantLevel.Lax);
@@ -290,13 +292,13 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// F# represents None as null, so callers test this property against null.
         /// </summary>
-        public FSharpOption<Syntax.ObjectReference> ObjectUnderCursor
+        public FSharpOption<Vallavan.Syntax.ObjectReference> ObjectUnderCursor
         {
             get
             {
                 // Depends on NodeUnderCursor, which is why its setter raises this property.
                 if (NodeUnderCursor == null) return null;
-                else return FSharpOption<Syntax.ObjectReference>.Some((Syntax.ObjectReference)NodeUnderCursor.UserData);
+                else return FSharpOption<Vallavan.Syntax.ObjectReference>.Some((Vallavan.Syntax.ObjectReference)NodeUnderCursor.UserData);
             }
         }
 
@@ -323,12 +325,12 @@ namespace IxdaRio.ViewModel
         /// None when no edge is hovered; otherwise the edge's source and target objects, in edge
         /// direction.
         /// </summary>
-        public FSharpOption<Tuple<Syntax.ObjectReference, Syntax.ObjectReference>> ConnectionUnderCursor
+        public FSharpOption<Tuple<Vallavan.Syntax.ObjectReference, Vallavan.Syntax.ObjectReference>> ConnectionUnderCursor
         {
             get
             {
                 if (!HasEdgeUnderCursor) return null;
-                else return FSharpOption<Tuple<Syntax.ObjectReference, Syntax.ObjectReference>>.Some(new Tuple<Syntax.ObjectReference, Syntax.ObjectReference>((Syntax.ObjectReference)EdgeUnderCursor.SourceNode.UserData, (Syntax.ObjectReference)EdgeUnderCursor.TargetNode.UserData));
+                else return FSharpOption<Tuple<Vallavan.Syntax.ObjectReference, Vallavan.Syntax.ObjectReference>>.Some(new Tuple<Vallavan.Syntax.ObjectReference, Vallavan.Syntax.ObjectReference>((Vallavan.Syntax.ObjectReference)EdgeUnderCursor.SourceNode.UserData, (Vallavan.Syntax.ObjectReference)EdgeUnderCursor.TargetNode.UserData));
             }
         }
 
@@ -370,14 +372,14 @@ namespace IxdaRio.ViewModel
         /// The set is replaced, not extended, and duplicates collapse. A null argument makes the
         /// HashSet constructor throw.
         /// </summary>
-        public void HighlightObjects(IEnumerable<Syntax.ObjectReference> objects)
+        public void HighlightObjects(IEnumerable<Vallavan.Syntax.ObjectReference> objects)
         {
 #pragma warning disable CS8604 // Possible null reference argument.
-            highlightedObjects = new HashSet<Syntax.ObjectReference>(objects);
+            highlightedObjects = new HashSet<Vallavan.Syntax.ObjectReference>(objects);
 #pragma warning restore CS8604 // Possible null reference argument.
         }
 
-        public HashSet<Syntax.ObjectReference> HighlightedObjects
+        public HashSet<Vallavan.Syntax.ObjectReference> HighlightedObjects
         {
             get
             {
@@ -389,7 +391,7 @@ namespace IxdaRio.ViewModel
         /// Included objects are searched first, then excluded ones. Each lookup is a linear scan
         /// with Equals.
         /// </summary>
-        public FSharpOption<GraphObjectReferenceViewModel> TryFindObjectViewModel(Syntax.ObjectReference objectRef)
+        public FSharpOption<GraphObjectReferenceViewModel> TryFindObjectViewModel(Vallavan.Syntax.ObjectReference objectRef)
         {
             FSharpOption<GraphObjectReferenceViewModel> objVM;
             objVM = TryFindObjectViewModelWhere(objectRef, InclusionChoice.Included);
@@ -397,7 +399,7 @@ namespace IxdaRio.ViewModel
             return TryFindObjectViewModelWhere(objectRef, InclusionChoice.Excluded);
         }
 
-        public FSharpOption<GraphObjectReferenceViewModel> TryFindObjectViewModelWhere(Syntax.ObjectReference objectRef, InclusionChoice inclusion)
+        public FSharpOption<GraphObjectReferenceViewModel> TryFindObjectViewModelWhere(Vallavan.Syntax.ObjectReference objectRef, InclusionChoice inclusion)
         {
             ObservableCollection<GraphObjectReferenceViewModel> objVMs;
             if (inclusion.IsIncluded) objVMs = this.includedObjectViewModels;
@@ -455,18 +457,18 @@ namespace IxdaRio.ViewModel
             }
         }
 
-        public IEnumerable<Syntax.ObjectReference> FindObjectsWhere(Criteria<SelectionChoice> selection, InclusionChoice inclusion)
+        public IEnumerable<Vallavan.Syntax.ObjectReference> FindObjectsWhere(Criteria<SelectionChoice> selection, InclusionChoice inclusion)
         {
             return FindObjectViewModelsWhere(selection, inclusion).Select(x => x.ObjectRef);
         }
 
-        public IEnumerable<Syntax.ObjectReference> FindObjectsWhere(Criteria<SelectionChoice> selection, Criteria<InclusionChoice> inclusion)
+        public IEnumerable<Vallavan.Syntax.ObjectReference> FindObjectsWhere(Criteria<SelectionChoice> selection, Criteria<InclusionChoice> inclusion)
         {
             return FindObjectViewModelsWhere(selection, inclusion).Select(x => x.ObjectRef);
         }
 
 
-        public IEnumerable<Syntax.ObjectReference> UnselectedObjects
+        public IEnumerable<Vallavan.Syntax.ObjectReference> UnselectedObjects
         {
             get
             {
@@ -474,7 +476,7 @@ namespace IxdaRio.ViewModel
             }
         }
 
-        public IEnumerable<Syntax.ObjectReference> SelectedObjects
+        public IEnumerable<Vallavan.Syntax.ObjectReference> SelectedObjects
         {
             get
             {
@@ -482,7 +484,7 @@ namespace IxdaRio.ViewModel
             }
         }
 
-        public IEnumerable<Syntax.ObjectReference> FindSelectedObjectsWhere(InclusionChoice inclusion)
+        public IEnumerable<Vallavan.Syntax.ObjectReference> FindSelectedObjectsWhere(InclusionChoice inclusion)
         {
             return FindObjectsWhere(Criteria<SelectionChoice>.NewFind(SelectionChoice.Selected), inclusion);
         }
@@ -490,7 +492,7 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// Returns true only when the object actually changed sides.
         /// </summary>
-        public bool UpdateObjectInclusion(Syntax.ObjectReference objectRef, InclusionChoice newState, UpdateChoice update)
+        public bool UpdateObjectInclusion(Vallavan.Syntax.ObjectReference objectRef, InclusionChoice newState, UpdateChoice update)
         {
             return newState.Match(
                 inc => IncludeObject(objectRef, update),
@@ -503,7 +505,7 @@ namespace IxdaRio.ViewModel
         /// explored throws. Returns false without changes when it is already included. A newly
         /// included object becomes selected, and its excluded-side selection is dropped.
         /// </summary>
-        public bool IncludeObject(Syntax.ObjectReference objectRef, UpdateChoice update)
+        public bool IncludeObject(Vallavan.Syntax.ObjectReference objectRef, UpdateChoice update)
         {
             Invariant(InvariantLevel.Lax);
             bool rtn;
@@ -540,7 +542,7 @@ namespace IxdaRio.ViewModel
         /// Mirror of IncludeObject, except that the object is not reselected. Its included-side
         /// selection is removed, so the viewer marking no longer applies.
         /// </summary>
-        public bool ExcludeObject(Syntax.ObjectReference objectRef, UpdateChoice update)
+        public bool ExcludeObject(Vallavan.Syntax.ObjectReference objectRef, UpdateChoice update)
         {
             Invariant(InvariantLevel.Lax);
             bool rtn;
@@ -634,27 +636,27 @@ namespace IxdaRio.ViewModel
         /// Linear scan of the viewer entities. Edges are skipped, so a result is always a node
         /// entity.
         /// </summary>
-        internal FSharpOption<Draw.IViewerObject> TryFindViewerEntity(Syntax.ObjectReference objectRef)
+        internal FSharpOption<Draw.IViewerObject> TryFindViewerEntity(Vallavan.Syntax.ObjectReference objectRef)
         {
             return SeqModule.TryPick(FuncConvert.FromFunc<Draw.IViewerObject, FSharpOption<Draw.IViewerObject>>(x =>
             {
                 var node = x.DrawingObject as Draw.Node;
                 if (node == null) return null;
-                else return ((Syntax.ObjectReference)node.UserData).Equals(objectRef) ? FSharpOption<Draw.IViewerObject>.Some(x) : null;
+                else return ((Vallavan.Syntax.ObjectReference)node.UserData).Equals(objectRef) ? FSharpOption<Draw.IViewerObject>.Some(x) : null;
             }), viewer.Entities);
         }
 
         /// <summary>
         /// Only included objects count; a selected excluded object returns false.
         /// </summary>
-        public bool IsSelectedObject(Syntax.ObjectReference objectRef)
+        public bool IsSelectedObject(Vallavan.Syntax.ObjectReference objectRef)
         {
             var objVM = TryFindObjectViewModelWhere(objectRef, InclusionChoice.Included);
             if (objVM == null) return false;
             return objVM.Value.IsSelected;
         }
 
-        public void UpdateObjectSelection(Syntax.ObjectReference objectRef, SelectionChoice selection)
+        public void UpdateObjectSelection(Vallavan.Syntax.ObjectReference objectRef, SelectionChoice selection)
         {
             UpdateObjectSelection(objectRef, selection, SyncChoice.Sync);
         }
@@ -663,7 +665,7 @@ namespace IxdaRio.ViewModel
         /// An object with no view model is ignored. Sync also marks or unmarks the node in the
         /// viewer.
         /// </summary>
-        public void UpdateObjectSelection(Syntax.ObjectReference objectRef, SelectionChoice selection, SyncChoice sync)
+        public void UpdateObjectSelection(Vallavan.Syntax.ObjectReference objectRef, SelectionChoice selection, SyncChoice sync)
         {
             var objVM = TryFindObjectViewModel(objectRef);
             if (objVM == null) return;
@@ -674,7 +676,7 @@ namespace IxdaRio.ViewModel
                 UpdateObjectMarking(objectRef, selection.Equals(SelectionChoice.Selected) ? MarkingChoice.Marked : MarkingChoice.Unmarked);
         }
 
-        public void SelectObject(Syntax.ObjectReference objectRef)
+        public void SelectObject(Vallavan.Syntax.ObjectReference objectRef)
         {
             UpdateObjectSelection(objectRef, SelectionChoice.Selected, SyncChoice.Sync);
         }
@@ -702,33 +704,33 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// Excluded objects are skipped. When no viewer entity exists, nothing is marked.
         /// </summary>
-        public void UpdateObjectMarking(Syntax.ObjectReference objectRef, MarkingChoice marking)
+        public void UpdateObjectMarking(Vallavan.Syntax.ObjectReference objectRef, MarkingChoice marking)
         {
             if (IsIncludedObject(objectRef))
                 OptionModule.Iterate(FuncConvert.FromAction<Draw.IViewerObject>(x => x.MarkedForDragging = marking.Equals(MarkingChoice.Marked)), TryFindViewerEntity(objectRef));
         }
 
-        public bool IsOriginObject(Syntax.ObjectReference objectRef)
+        public bool IsOriginObject(Vallavan.Syntax.ObjectReference objectRef)
         {
             return objectRef.Equals(origin);
         }
 
-        public bool IsHistoricObject(Syntax.ObjectReference objectRef)
+        public bool IsHistoricObject(Vallavan.Syntax.ObjectReference objectRef)
         {
             return history.Contains(objectRef);
         }
 
-        public bool IsHighlightedObject(Syntax.ObjectReference objectRef)
+        public bool IsHighlightedObject(Vallavan.Syntax.ObjectReference objectRef)
         {
             return highlightedObjects.Contains(objectRef);
         }
 
-        public bool IsIncludedObject(Syntax.ObjectReference objectRef)
+        public bool IsIncludedObject(Vallavan.Syntax.ObjectReference objectRef)
         {
             return includedObjects.Contains(objectRef);
         }
 
-        public bool IsExcludedObject(Syntax.ObjectReference objectRef)
+        public bool IsExcludedObject(Vallavan.Syntax.ObjectReference objectRef)
         {
             return excludedObjects.Contains(objectRef);
         }
@@ -759,7 +761,7 @@ namespace IxdaRio.ViewModel
         /// unexplored is the total minus those. Example: 5 outbound links, 2 of them to historic
         /// objects, gives 3 unexplored out and 2 explored out.
         /// </summary>
-        public int ConnectionCountWhere(Syntax.ObjectReference objectRef, Criteria<ExplorationChoice> exploration, Criteria<DirectionChoice> direction)
+        public int ConnectionCountWhere(Vallavan.Syntax.ObjectReference objectRef, Criteria<ExplorationChoice> exploration, Criteria<DirectionChoice> direction)
         {
             return exploration.Match(
                 all => direction.Match(
@@ -1125,7 +1127,7 @@ namespace IxdaRio.ViewModel
             Invariant(InvariantLevel.Lax);
         }
 
-        internal void InvalidateObject(Syntax.ObjectReference objectRef)
+        internal void InvalidateObject(Vallavan.Syntax.ObjectReference objectRef)
         {
             var viewerEnt = TryFindViewerEntity(objectRef);
             if (viewerEnt == null) return;
@@ -1196,7 +1198,7 @@ namespace IxdaRio.ViewModel
 
         internal void FormatNode(Draw.Node node)
         {
-            var objRef = (Syntax.ObjectReference)node.UserData;
+            var objRef = (Vallavan.Syntax.ObjectReference)node.UserData;
             var connectionsCountIn = ConnectionCountWhere(objRef, Criteria<ExplorationChoice>.NewFind(ExplorationChoice.Unexplored), Criteria<DirectionChoice>.NewFind(DirectionChoice.In));
             var connectionsCountOut = ConnectionCountWhere(objRef, Criteria<ExplorationChoice>.NewFind(ExplorationChoice.Unexplored), Criteria<DirectionChoice>.NewFind(DirectionChoice.Out));
             // Colours start from the style template on every call, so highlight or history
@@ -1328,7 +1330,7 @@ namespace IxdaRio.ViewModel
                         if (HasEdgeUnderCursor)
                         {
                             ExploreTableRelation(
-                                (Syntax.ObjectReference)EdgeUnderCursor.SourceNode.UserData, (Syntax.ObjectReference)EdgeUnderCursor.TargetNode.UserData
+                                (Vallavan.Syntax.ObjectReference)EdgeUnderCursor.SourceNode.UserData, (Vallavan.Syntax.ObjectReference)EdgeUnderCursor.TargetNode.UserData
                             );
                         }
                     }),
@@ -1584,7 +1586,7 @@ namespace IxdaRio.ViewModel
                 var viewerEntValue = viewerEnt.Value;
                 // TryFindViewerEntity only returns node entities, so this cast holds.
                 var node = TypeCasting.castAs<Draw.Node>(viewerEntValue.DrawingObject);
-                var nodeObjRef = (Syntax.ObjectReference)node.UserData;
+                var nodeObjRef = (Vallavan.Syntax.ObjectReference)node.UserData;
                 if (!nodeObjRef.Equals(objectRef))
                     throw new Exception($"Rule15: viewer entity does not point to expected object {objectRef} but instead {nodeObjRef}");
 
@@ -1679,7 +1681,7 @@ namespace IxdaRio.ViewModel
         /// Requires the symbol index to be a ContextWorkspaceSymbolIndex&lt;Unit&gt;; any other
         /// type throws InvalidCastException.
         /// </summary>
-        internal string FormatObjectLabel(Syntax.ObjectReference oref) => ((Index.ContextWorkspaceSymbolIndex<Unit>)context.SymbolIndex).FormatWithoutTypeName(oref);
-        internal string fmtObj2Id(Syntax.ObjectReference oref) => ((Index.ContextWorkspaceSymbolIndex<Unit>)context.SymbolIndex).FormatToId(oref);
+        internal string FormatObjectLabel(Vallavan.Syntax.ObjectReference oref) => ((Vallavan.Index.ContextWorkspaceSymbolIndex<Unit>)context.SymbolIndex).FormatWithoutTypeName(oref);
+        internal string fmtObj2Id(Vallavan.Syntax.ObjectReference oref) => ((Vallavan.Index.ContextWorkspaceSymbolIndex<Unit>)context.SymbolIndex).FormatToId(oref);
     }
 }

@@ -4,9 +4,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis;
 using Vallavan.Graph;
-using Vallavan.Graph.Http;
 using Vallavan.Graph.Sparql;
-using IxdaRio.View;
 using Unit = Microsoft.FSharp.Core.Unit;
 
 namespace IxdaRio.ViewModel;

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Windows;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 
 namespace IxdaRio.ViewModel
 {

@@ -5,7 +5,6 @@ namespace IxdaRio.ViewModel
   using System.Collections.ObjectModel;
   using Microsoft.FSharp.Core;
   using IxdaRio;
-  using IxdaRio.Presentation;
   using IxdaRio.ViewModel;
 
   /// <summary>

@@ -1,10 +1,10 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using System;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using System.Windows;
 using System.Windows.Controls;
 
-using Vallavan.Base;
 using Vallavan.Syntax;
 using Vallavan.Syntax.Extensions;
 

@@ -11,10 +11,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Serilog;
-using IxdaRio.View;
 using Vallavan.Semantics;
 using SemanticAnalysis = Vallavan.Semantics.SemanticAnalysis;
-using Syntax = Vallavan.Syntax.Syntax;
+using Syntax = Vallavan.Syntax;
 
 
 namespace IxdaRio.ViewModel;

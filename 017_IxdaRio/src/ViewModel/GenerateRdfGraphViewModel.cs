@@ -4,8 +4,6 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis;
 using Vallavan.Graph;
-using Vallavan.Graph.Http;
-using IxdaRio.View;
 using System.Windows.Input;
 using Unit = Microsoft.FSharp.Core.Unit;
 

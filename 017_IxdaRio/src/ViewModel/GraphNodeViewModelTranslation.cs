@@ -666,7 +666,7 @@ public static partial class GraphNodeViewModelTranslation
     /// Unwraps a SequentialTopologyIndex to its int value.
     /// </summary>
     [Serializable]
-    internal sealed class TopologyIndexValue : FSharpFunc<TreeTrace.SequentialTopologyIndex, int>
+    internal sealed class TopologyIndexValue : FSharpFunc<Vallavan.Basis.TreeTrace.SequentialTopologyIndex, int>
     {
         
         [DebuggerNonUserCode]
@@ -674,7 +674,7 @@ public static partial class GraphNodeViewModelTranslation
         {
         }
         
-        public override int Invoke(TreeTrace.SequentialTopologyIndex index)
+        public override int Invoke(Vallavan.Basis.TreeTrace.SequentialTopologyIndex index)
         {
             return index.Item;
         }
@@ -728,14 +728,14 @@ public static partial class GraphNodeViewModelTranslation
     /// function and the shared shortest-path step counter.
     /// </summary>
     [Serializable]
-    internal sealed class TranslateTraceChildNode : OptimizedClosures.FSharpFunc<int, TreeTrace.SequentialTopologyIndex, Microsoft.FSharp.Core.Unit>
+    internal sealed class TranslateTraceChildNode : OptimizedClosures.FSharpFunc<int, Vallavan.Basis.TreeTrace.SequentialTopologyIndex, Microsoft.FSharp.Core.Unit>
     {
         
         public IGraphNodeContext graphNodeContext;
         
-        public Forest<TreeTrace.SequentialTopologyIndex, GraphNode> forest;
+        public Forest<Vallavan.Basis.TreeTrace.SequentialTopologyIndex, GraphNode> forest;
         
-        public FSharpFunc<TreeTrace.SequentialTopologyIndex, int> sortKey;
+        public FSharpFunc<Vallavan.Basis.TreeTrace.SequentialTopologyIndex, int> sortKey;
         
         public FSharpFunc<Microsoft.FSharp.Core.Unit, int> stepTotal;
         
@@ -745,10 +745,10 @@ public static partial class GraphNodeViewModelTranslation
         
         public GraphNodeViewModel viewModel;
         
-        public ImmutableArray<TreeTrace.SequentialTopologyIndex> children;
+        public ImmutableArray<Vallavan.Basis.TreeTrace.SequentialTopologyIndex> children;
         
         [DebuggerNonUserCode]
-        internal TranslateTraceChildNode(IGraphNodeContext graphNodeContext, Forest<TreeTrace.SequentialTopologyIndex, GraphNode> forest, FSharpFunc<TreeTrace.SequentialTopologyIndex, int> sortKey, FSharpFunc<Microsoft.FSharp.Core.Unit, int> stepTotal, FSharpRef<int> shortestPathStepCounter, FSharpRef<GraphTreeContext> treeContext, GraphNodeViewModel viewModel, ImmutableArray<TreeTrace.SequentialTopologyIndex> children)
+        internal TranslateTraceChildNode(IGraphNodeContext graphNodeContext, Forest<Vallavan.Basis.TreeTrace.SequentialTopologyIndex, GraphNode> forest, FSharpFunc<Vallavan.Basis.TreeTrace.SequentialTopologyIndex, int> sortKey, FSharpFunc<Microsoft.FSharp.Core.Unit, int> stepTotal, FSharpRef<int> shortestPathStepCounter, FSharpRef<GraphTreeContext> treeContext, GraphNodeViewModel viewModel, ImmutableArray<Vallavan.Basis.TreeTrace.SequentialTopologyIndex> children)
         {
             this.graphNodeContext = graphNodeContext;
             this.forest = forest;
@@ -760,7 +760,7 @@ public static partial class GraphNodeViewModelTranslation
             this.children = children;
         }
         
-        public override Microsoft.FSharp.Core.Unit Invoke(int index, TreeTrace.SequentialTopologyIndex childId)
+        public override Microsoft.FSharp.Core.Unit Invoke(int index, Vallavan.Basis.TreeTrace.SequentialTopologyIndex childId)
         {
             // isLast is true only for the last entry in children, so the index must come from
             // iterating that same array.
@@ -795,7 +795,7 @@ public static partial class GraphNodeViewModelTranslation
         }
     }
     
-    internal static void AppendTracePath(Vallavan.Basis.Forest<TreeTrace.SequentialTopologyIndex, Vallavan.Graph.GraphNode> forest, Vallavan.Graph.GraphNode node, StringBuilder sb, 
+    internal static void AppendTracePath(Vallavan.Basis.Forest<Vallavan.Basis.TreeTrace.SequentialTopologyIndex, Vallavan.Graph.GraphNode> forest, Vallavan.Graph.GraphNode node, StringBuilder sb, 
                       Vallavan.Graph.GraphNode x)
     {
         // Ancestors are appended before x, so the trace path reads from the root down. Recursion
@@ -815,7 +815,7 @@ public static partial class GraphNodeViewModelTranslation
         StringBuilderOperators.op_PlusDivideEquals(sb, "");
     }
 
-    internal static void AppendTracePath2(Vallavan.Basis.Forest<TreeTrace.SequentialTopologyIndex, Vallavan.Graph.GraphNode> forest, Vallavan.Graph.GraphNode node, StringBuilder sb, 
+    internal static void AppendTracePath2(Vallavan.Basis.Forest<Vallavan.Basis.TreeTrace.SequentialTopologyIndex, Vallavan.Graph.GraphNode> forest, Vallavan.Graph.GraphNode node, StringBuilder sb, 
                       Vallavan.Graph.GraphNode x)
     {
         // Ancestors come first, so the trace path reads from the root down to x.
@@ -847,7 +847,7 @@ public static partial class GraphNodeViewModelTranslation
         return FSharpValueOption<Vallavan.Semantics.SemanticAnalysis.Link>.ValueNone;
     }
 
-    internal static void AppendTracePath3(Vallavan.Basis.Forest<TreeTrace.SequentialTopologyIndex, Vallavan.Graph.GraphNode> forest, Vallavan.Graph.GraphNode node, StringBuilder sb, 
+    internal static void AppendTracePath3(Vallavan.Basis.Forest<Vallavan.Basis.TreeTrace.SequentialTopologyIndex, Vallavan.Graph.GraphNode> forest, Vallavan.Graph.GraphNode node, StringBuilder sb, 
                       Vallavan.Graph.GraphNode x)
     {
         // Ancestors come first, so the trace path reads from the root down to x.
@@ -864,7 +864,7 @@ public static partial class GraphNodeViewModelTranslation
         StringBuilderOperators.op_PlusDivideEquals(sb, "");
     }
 
-    internal static void AppendTracePath4(Vallavan.Basis.Forest<TreeTrace.SequentialTopologyIndex, Vallavan.Graph.GraphNode> forest, Vallavan.Graph.GraphNode node, StringBuilder sb, 
+    internal static void AppendTracePath4(Vallavan.Basis.Forest<Vallavan.Basis.TreeTrace.SequentialTopologyIndex, Vallavan.Graph.GraphNode> forest, Vallavan.Graph.GraphNode node, StringBuilder sb, 
                       Vallavan.Graph.GraphNode x)
     {
         // Ancestors come first, so the trace path reads from the root down to x.

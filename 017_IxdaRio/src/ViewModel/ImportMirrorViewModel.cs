@@ -1,12 +1,10 @@
 using Vallavan.Basis;
 using System;
-using Vallavan.Basis.Text;
+using static Vallavan.Basis.Text;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using IxdaRio.ViewModel;
-using Vallavan.Syntax.Formats.xform.bak;
 using Vallavan.Workspace;
-using Vallavan.Workspace.Index;
 
 namespace IxdaRio.ViewModel
 {

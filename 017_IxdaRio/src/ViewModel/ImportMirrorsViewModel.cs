@@ -1,12 +1,11 @@
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;
-using Vallavan.Basis.Text;
+using static Vallavan.Basis.Text;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Vallavan.Basis.WPF;
 using IxdaRio.ViewModel;
 using Vallavan.Workspace;
 

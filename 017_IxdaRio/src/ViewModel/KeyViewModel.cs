@@ -1,3 +1,4 @@
+using String = System.String;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -7,7 +8,7 @@ using System.Windows.Media;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Vallavan.Syntax;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Workspace;
 using Vallavan.Basis;
 using Vallavan.License;

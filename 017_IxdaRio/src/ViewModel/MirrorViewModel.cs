@@ -4,15 +4,9 @@ using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using LogicNP.CryptoLicensing;
 using Microsoft.FSharp.Core;
 using Vallavan.Workspace;
-using Vallavan.Hub;
-using IxdaRio.View;
 using static Vallavan.Basis.Text;
-using static Vallavan.Basis.Class;
-using static Vallavan.Workspace.MirrorSynchronizer;
-using static Vallavan.Workspace.NavVersion;
 
 namespace IxdaRio.ViewModel
 {

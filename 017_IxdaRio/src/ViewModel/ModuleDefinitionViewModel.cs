@@ -1,4 +1,3 @@
-using IxdaRio.Theme;
 using Vallavan.Workspace;
 using System;
 using System.ComponentModel;

@@ -1,7 +1,7 @@
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Microsoft.FSharp.Core.LanguagePrimitives;
+using static Microsoft.FSharp.Core.LanguagePrimitives;
 using System;
 using Microsoft.FSharp.Reflection;
 using System.Windows;

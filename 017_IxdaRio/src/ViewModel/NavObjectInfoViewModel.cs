@@ -8,7 +8,6 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
-using Vallavan.Workspace.AL;
 
 namespace IxdaRio.ViewModel
 {

@@ -1,10 +1,10 @@
+using static Vallavan.Semantics.SemanticAnalysis.ScopeModule;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Linq;
 using Vallavan.FileSystem;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
-using Vallavan.Syntax.SystemFunction;
 using Vallavan.Workspace;
 using System;
 using static Vallavan.Semantics.SemanticAnalysis.GlobalCallTarget;

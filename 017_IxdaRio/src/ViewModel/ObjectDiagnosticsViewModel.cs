@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using System;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
@@ -5,7 +6,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 
-using Vallavan.Base;
 using Vallavan.Syntax;
 
 namespace IxdaRio.ViewModel {

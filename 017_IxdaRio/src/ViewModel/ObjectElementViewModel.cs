@@ -12,7 +12,7 @@ namespace IxdaRio.ViewModel {
     [Microsoft.FSharp.Core.AbstractClassAttribute()]
     [Microsoft.FSharp.Core.AllowNullLiteralAttribute()]
     [Microsoft.FSharp.Core.CompilationMappingAttribute(Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
-    public abstract partial class ObjectElementViewModel : IxdaRio.ViewModel.TreeNodeViewModel {
+    public abstract partial class ObjectElementViewModel : IxdaRio.Mvvm.ViewModels.Tree.TreeNodeViewModel {
         
         /// <summary>
         /// Set by the owning constructor; every member reads its Document and Element, so the node
@@ -31,7 +31,7 @@ namespace IxdaRio.ViewModel {
         /// missing the result is ValueNone. The start comes from the position and the end from the
         /// stop index, so a position at 10 with a stop index of 25 gives the range 10 to 25.
         /// </summary>
-        public Microsoft.FSharp.Core.FSharpValueOption<Vallavan.Basis.StringRange> TrySourceRange {
+        public Microsoft.FSharp.Core.FSharpValueOption<Vallavan.Basis.Text.StringRange> TrySourceRange {
             get {
                 if ((initState < 1)) {
                     Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailInit();
@@ -42,10 +42,10 @@ namespace IxdaRio.ViewModel {
                     if (optionalStopIndex.IsSome) {
                         int stopIndex = optionalStopIndex.Value;
                         Vallavan.Syntax.Position position = optionalValue.Value;
-                        return Microsoft.FSharp.Core.FSharpValueOption<Vallavan.Basis.StringRange>.NewValueSome(new Vallavan.Basis.StringRange(position.StartIndex, stopIndex));
+                        return Microsoft.FSharp.Core.FSharpValueOption<Vallavan.Basis.Text.StringRange>.NewValueSome(new Vallavan.Basis.Text.StringRange(position.StartIndex, stopIndex));
                     }
                 }
-                return Microsoft.FSharp.Core.FSharpValueOption<Vallavan.Basis.StringRange>.ValueNone;
+                return Microsoft.FSharp.Core.FSharpValueOption<Vallavan.Basis.Text.StringRange>.ValueNone;
             }
         }
         
@@ -54,13 +54,13 @@ namespace IxdaRio.ViewModel {
                 if ((initState < 1)) {
                     Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailInit();
                 }
-                Microsoft.FSharp.Core.FSharpValueOption<Vallavan.Basis.StringRange> optionalRange = this.TrySourceRange;
+                Microsoft.FSharp.Core.FSharpValueOption<Vallavan.Basis.Text.StringRange> optionalRange = this.TrySourceRange;
                 if (!optionalRange.IsSome) {
                     // Returns null rather than an empty string when there is no range, so bindings
                     // and callers must handle null.
                     return null;
                 }
-                Vallavan.Basis.StringRange range = optionalRange.Value;
+                Vallavan.Basis.Text.StringRange range = optionalRange.Value;
                 // The stop index is exclusive, so a range from 10 to 25 takes 15 characters,
                 // starting at index 10.
                 int length = range.StopIndex - range.StartIndex;
@@ -85,14 +85,14 @@ namespace IxdaRio.ViewModel {
             }
         }
         
-        public IxdaRio.ViewModel.FeatureCommand CopySourceToClipboardCommand {
+        public IxdaRio.FeatureCommand CopySourceToClipboardCommand {
             get {
                 if ((initState < 1)) {
                     Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailInit();
                 }
                 // Copying source is a licensed feature. The command is wired with a handler and a
                 // status function, so its availability comes from CopySourceToClipboardStatus.
-                return IxdaRio.ViewModel.FeatureCommand.New(Vallavan.License.PrismFeature.CopyObjectSourceCodeToClipboard, null, Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.Unit>>.Some(Microsoft.FSharp.Core.FuncConvert.FromAction<object>(this.CopySourceToClipboard)), Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Core.FSharpFunc<object, IxdaRio.ViewModel.CommandArgumentStatus>>.Some(Microsoft.FSharp.Core.FuncConvert.FromFunc<object, IxdaRio.ViewModel.CommandArgumentStatus>(this.CopySourceToClipboardStatus)), null);
+                return IxdaRio.FeatureCommand.New(Vallavan.License.PrismFeature.CopyObjectSourceCodeToClipboard, null, Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.Unit>>.Some(Microsoft.FSharp.Core.FuncConvert.FromAction<object>(this.CopySourceToClipboard)), Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Core.FSharpFunc<object, IxdaRio.CommandArgumentStatus>>.Some(Microsoft.FSharp.Core.FuncConvert.FromFunc<object, IxdaRio.CommandArgumentStatus>(this.CopySourceToClipboardStatus)), null);
             }
         }
         
@@ -110,11 +110,11 @@ namespace IxdaRio.ViewModel {
         /// to DefaultSearchCondition together with the declaration, and DefaultSearch gets the
         /// target object; both run against the argument supplied when the command executes.
         /// </summary>
-        public IxdaRio.ViewModel.FeatureCommand DefaultSearchCommand(Vallavan.License.PrismFeature feature, Microsoft.FSharp.Core.FSharpOption<Vallavan.Semantics.SemanticAnalysis.DeclarationReference> declarationRef, [Microsoft.FSharp.Core.OptionalArgument()] Microsoft.FSharp.Core.FSharpOption<Vallavan.Workspace.QualifiedObjectReference> targetObjectRef, [Microsoft.FSharp.Core.OptionalArgument()] Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Core.FSharpFunc<object, IxdaRio.ViewModel.CommandArgumentStatus>> condition) {
+        public IxdaRio.FeatureCommand DefaultSearchCommand(Vallavan.License.PrismFeature feature, Microsoft.FSharp.Core.FSharpOption<Vallavan.Semantics.SemanticAnalysis.DeclarationReference> declarationRef, [Microsoft.FSharp.Core.OptionalArgument()] Microsoft.FSharp.Core.FSharpOption<Vallavan.Workspace.QualifiedObjectReference> targetObjectRef, [Microsoft.FSharp.Core.OptionalArgument()] Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Core.FSharpFunc<object, IxdaRio.CommandArgumentStatus>> condition) {
             if ((initState < 1)) {
                 Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailInit();
             }
-            return IxdaRio.ViewModel.FeatureCommand.New(feature, null, null, null, null).SetCondition<object>(Microsoft.FSharp.Core.FuncConvert.FromFunc<Microsoft.FSharp.Core.FSharpOption<object>, IxdaRio.ViewModel.CommandArgumentStatus>(argument => this.DefaultSearchCondition(feature, declarationRef, condition, argument))).SetHandler<object>(Microsoft.FSharp.Core.FuncConvert.FromAction<Microsoft.FSharp.Core.FSharpOption<object>>(argument => this.DefaultSearch(feature, declarationRef, targetObjectRef, argument)));
+            return IxdaRio.FeatureCommand.New(feature, null, null, null, null).SetCondition<object>(Microsoft.FSharp.Core.FuncConvert.FromFunc<Microsoft.FSharp.Core.FSharpOption<object>, IxdaRio.CommandArgumentStatus>(argument => this.DefaultSearchCondition(feature, declarationRef, condition, argument))).SetHandler<object>(Microsoft.FSharp.Core.FuncConvert.FromAction<Microsoft.FSharp.Core.FSharpOption<object>>(argument => this.DefaultSearch(feature, declarationRef, targetObjectRef, argument)));
         }
         
         public IxdaRio.ViewModel.LazyViewModel VisualNodePath {

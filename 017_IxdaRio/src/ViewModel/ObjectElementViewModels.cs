@@ -20,7 +20,7 @@ namespace IxdaRio.ViewModel;
 public sealed partial class VariableViewModel : DeclarationLinkableViewModel
 {
     internal TypeDefinitionViewModel varType;
-    internal Syntax.VariableScope scope;
+    internal Vallavan.Syntax.VariableScope scope;
     internal Identifier identifier;
     internal ProjectionContextViewModel context;
     internal bool cached;
@@ -32,7 +32,7 @@ public sealed partial class VariableViewModel : DeclarationLinkableViewModel
         {
             // A variable counts as global only when its scope is Global and carries a non-null
             // item. A Global scope with a null item is treated like a local variable.
-            return scope is Syntax.VariableScope.Global x && x.Item != null;
+            return scope is Vallavan.Syntax.VariableScope.Global x && x.Item != null;
         }
     }
 
@@ -42,7 +42,7 @@ public sealed partial class VariableViewModel : DeclarationLinkableViewModel
         {
             // Uses the same test as IsGlobal, so the modifier is shown exactly for the variables
             // that IsGlobal reports.
-            return this.scope is Syntax.VariableScope.Global x && x.Item != null
+            return this.scope is Vallavan.Syntax.VariableScope.Global x && x.Item != null
                     ? Visibility.Visible
                     : Visibility.Collapsed;
         }
@@ -54,7 +54,7 @@ public sealed partial class VariableViewModel : DeclarationLinkableViewModel
         {
             // Non-global variables get a single space rather than an empty string, so the text
             // element keeps its height in the row.
-            return this.scope is Syntax.VariableScope.Global x && x.Item != null
+            return this.scope is Vallavan.Syntax.VariableScope.Global x && x.Item != null
                     ? "protected"
                     : " ";
         }
@@ -80,7 +80,7 @@ public sealed partial class VariableViewModel : DeclarationLinkableViewModel
 public sealed partial class TextConstViewModel : DeclarationLinkableViewModel
 {
     internal TypeDefinition varType;
-    internal Syntax.VariableScope scope;
+    internal Vallavan.Syntax.VariableScope scope;
     internal Identifier identifier;
     internal ProjectionContextViewModel context;
     internal string constValueTooltip;

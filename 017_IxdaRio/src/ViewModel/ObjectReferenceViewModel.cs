@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
@@ -5,11 +6,9 @@ using Serilog;
 using Vallavan.FileSystem;
 using Vallavan.Graph;
 using Vallavan.License;
-using IxdaRio.Documents.Primitives;
 using Vallavan.Semantics;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
-using Vallavan.ViewModel.WPF;
 using Vallavan.Workspace;
 using System;
 using System.Collections.Generic;
@@ -24,7 +23,7 @@ namespace IxdaRio.ViewModel;
 /// <summary>
 /// Class ObjectReferenceViewModel.
 /// </summary>
-/// <seealso cref="IxdaRio.ViewModel.TreeNodeViewModel" />
+/// <seealso cref="IxdaRio.Mvvm.ViewModels.Tree.TreeNodeViewModel" />
 [Serializable]
 public partial class ObjectReferenceViewModel : TreeNodeViewModel
 {

@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using Microsoft.FSharp.Core;
 using System;
 using System.Collections.Immutable;

@@ -4,9 +4,8 @@ using System.Windows.Input;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis;
-using IxdaRio.Common;
-using IxdaRio.Settings;
-using Vallavan.Semantics.SemanticAnalysis;
+using static IxdaRio.Settings;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
 

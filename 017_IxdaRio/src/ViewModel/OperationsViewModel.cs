@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Operation;
 using Vallavan.Basis;
 using System;
 using System.Collections.ObjectModel;

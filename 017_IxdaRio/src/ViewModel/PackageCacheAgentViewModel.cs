@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 using Microsoft.FSharp.Core;
-using Vallavan.Core.IO;
 using Vallavan.Workspace;
 
 namespace IxdaRio.ViewModel

@@ -2,7 +2,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Vallavan.Semantics;
 using Microsoft.FSharp.Collections;
-using Microsoft.FSharp.Core.LanguagePrimitives;
+using static Microsoft.FSharp.Core.LanguagePrimitives;
 using System;
 using Vallavan.Syntax;
 using Microsoft.FSharp.Reflection;

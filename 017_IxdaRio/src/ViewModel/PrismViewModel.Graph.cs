@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using Microsoft.FSharp.Core;
 using System;
 using System.Collections.Generic;
@@ -5,8 +6,7 @@ using System.ComponentModel;
 using System.Linq;
 using Vallavan.License;
 using Vallavan.Semantics;
-using Vallavan.Semantics.SemanticAnalysis;
-using Vallavan.Specification;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 using Vallavan.Graph;
 using Vallavan.Workspace;

@@ -1,8 +1,8 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 
-using Vallavan.Base;
 using Vallavan.Syntax;
 
 namespace IxdaRio.ViewModel

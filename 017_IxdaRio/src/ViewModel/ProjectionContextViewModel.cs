@@ -1,6 +1,7 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Microsoft.FSharp.Core.OptimizedClosures;
+using static Microsoft.FSharp.Core.OptimizedClosures;
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;

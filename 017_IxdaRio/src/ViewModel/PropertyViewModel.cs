@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 namespace IxdaRio.ViewModel;
 
 using System;
@@ -6,23 +7,14 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Vallavan.Basis;
 using Vallavan.Syntax;
-using Vallavan.Checker;
 using Vallavan.Semantics;
-using Vallavan.Core.CodeProjections;
 using System.Windows.Documents;
 using Vallavan.Index;
-using Vallavan.Core;
 using System.Windows.Controls;
 using static Vallavan.Semantics.SemanticAnalysis;
 using System.Collections.Generic;
-using static Vallavan.Index.TableIndex;
-using Vallavan.Core.Diagnostic;
 using Vallavan.Index.Xliff;
-using IxdaRio.Properties;
 using Vallavan.FileSystem;
-using static IxdaRio.Ext;
-using Parsing;
-using static Vallavan.Index.StandardTranslationIndex;
 
 [Serializable()]
 public class PropertyViewModel : DeclarationLinkableViewModel

@@ -1,5 +1,6 @@
 namespace IxdaRio.ViewModel;
 
+using String = System.String;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -1,3 +1,5 @@
+using String = System.String;
+using Vallavan.Basis;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -6,7 +8,7 @@ using System.Windows.Controls;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 
 namespace IxdaRio.ViewModel {
     /// <summary>

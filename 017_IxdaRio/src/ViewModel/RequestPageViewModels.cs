@@ -4,7 +4,7 @@ using System.Windows;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.License;
 
 namespace IxdaRio.ViewModel {

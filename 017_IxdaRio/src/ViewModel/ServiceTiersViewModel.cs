@@ -9,9 +9,6 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Vallavan.Basis;
 using Vallavan.Workspace;
-using IxdaRio.View;
-using static Vallavan.Basis.BasisModule;
-using static Vallavan.Basis.Class;
 
 namespace IxdaRio.ViewModel
 {

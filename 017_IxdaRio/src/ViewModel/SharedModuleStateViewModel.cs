@@ -1,5 +1,4 @@
 using IxdaRio;
-using IxdaRio.Theme;
 using System;
 using Vallavan.Workspace;
 

@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -17,7 +18,6 @@ using Microsoft.Msagl.Miscellaneous;
 using Microsoft.Msagl.WpfGraphControl;
 using Nito.AsyncEx;
 using Serilog;
-using Vallavan.NavAdapter;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
 using Vallavan.Workspace;

@@ -1,3 +1,4 @@
+using static Vallavan.Basis.Text;
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
@@ -17,11 +18,6 @@ using Vallavan.Workspace;
 using Vallavan.Syntax;
 using Vallavan.Index;
 using Vallavan.Semantics;
-using Vallavan.Interface;
-using Vallavan.Controls.Main;
-using Vallavan.Controls.Main.View;
-using Vallavan.Controls.Syntax;
-using Vallavan.Controls.Syntax.Header;
 
 namespace IxdaRio.ViewModel
 {

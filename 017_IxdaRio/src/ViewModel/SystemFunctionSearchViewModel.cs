@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 namespace IxdaRio.ViewModel
 {
     using System;
@@ -22,7 +23,7 @@ namespace IxdaRio.ViewModel
         internal ICollectionView systemFunctionsView;
         internal ICollectionView systemFunctionsChosenView;
 
-        public string TargetLabel { get { return context.SymbolIndex.FormatObjectReference(target, Syntax.ObjectReferenceFormat.NameOnly); } }
+        public string TargetLabel { get { return context.SymbolIndex.FormatObjectReference(target, Vallavan.Syntax.ObjectReferenceFormat.NameOnly); } }
         public ObjectReferenceViewModel Target { get { return targetViewModel; } }
         public string SearchFilterExpression
         {
@@ -85,7 +86,7 @@ namespace IxdaRio.ViewModel
                         context.SymbolIndex, target, systemFunctionViewModels.Where(vm => vm.IsSelected).Select(vm => vm.Function)));
                     var options = NavigatorOptions.NewReload();
                     options.usageSearchArgs = usageSearchArgs;
-                    context.RequestNavigation(Semantics.SemanticAnalysis.Link.NewLocalRelation(usageSearchArgs, ImmutableArray<Vallavan.Workspace.SourceLocation>.Empty, FSharpValueOption<Semantics.SemanticAnalysis.ObjectUsageMetadata>.ValueNone), options);
+                    context.RequestNavigation(Vallavan.Semantics.SemanticAnalysis.Link.NewLocalRelation(usageSearchArgs, ImmutableArray<Vallavan.Workspace.SourceLocation>.Empty, FSharpValueOption<Vallavan.Semantics.SemanticAnalysis.ObjectUsageMetadata>.ValueNone), options);
                 });
                 return new FuncCommand(canExecute, execute);
             }
@@ -94,7 +95,7 @@ namespace IxdaRio.ViewModel
         {
             get
             {
-                var options = new NavigatorOptions(Semantics.SemanticAnalysis.Link.NewExternalObjectLink(this.target, FSharpValueOption<Semantics.SemanticAnalysis.ObjectUsageMetadata>.ValueNone), null, ReloadPolicy.Reload, NavigationErrorPolicy.Dialog);
+                var options = new NavigatorOptions(Vallavan.Semantics.SemanticAnalysis.Link.NewExternalObjectLink(this.target, FSharpValueOption<Vallavan.Semantics.SemanticAnalysis.ObjectUsageMetadata>.ValueNone), null, ReloadPolicy.Reload, NavigationErrorPolicy.Dialog);
                 return FuncCommand.New(FuncConvert.FromAction<Object>((_) => { context.RequestNavigation(this.target, options); }));
             }
         }

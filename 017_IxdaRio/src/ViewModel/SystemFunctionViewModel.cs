@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using System;
 using System.Collections.Immutable;
 
@@ -7,7 +8,6 @@ using Microsoft.Msagl.Core.Geometry.Curves;
 using Microsoft.Msagl.Drawing;
 
 using System.Xml.XPath;
-using Vallavan.Syntax.SystemFunction;
 #nullable enable
 namespace IxdaRio.ViewModel
 {

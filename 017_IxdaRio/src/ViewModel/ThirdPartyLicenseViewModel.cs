@@ -3,9 +3,8 @@ namespace IxdaRio.ViewModel
     using System;
     using System.Linq;
     using System.Text;
-    using static Utilities;
+    using Utilities;
     using Vallavan.Basis;
-    using static GlobalUtilities;
 
     [Serializable]
     public sealed partial class ThirdPartyLicenseViewModel : ViewModel

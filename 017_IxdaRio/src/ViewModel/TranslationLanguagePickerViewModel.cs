@@ -1,10 +1,10 @@
+using Vallavan.Basis;
 namespace IxdaRio.ViewModel
 {
     using System;
     using Basis;
     using Microsoft.FSharp.Core;
 
-    using static IxdaRio.GlobalUtilities;
 
     [Serializable]
     public sealed class TranslationLanguagePickerViewModel : ViewModel

@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 namespace IxdaRio.ViewModel
 {
     using Vallavan.Semantics;
@@ -15,10 +16,10 @@ namespace IxdaRio.ViewModel
     public sealed partial class UsageGroupViewModel : TreeNodeViewModel
     {
         internal ImmutableArray<SemanticAnalysis.DeclarationReference> declarationPath;
-        internal Prism.IAppWorkspace context;
+        internal IxdaRio.IAppWorkspace context;
         internal UsageViewModel content;
         internal System.Collections.Generic.Dictionary<string, UIElement> cache;
-        internal Prism.XamlResources xamlResources;
+        internal IxdaRio.XamlResources xamlResources;
         internal QualifiedObjectReference usageObject;
         internal string usageObjectString;
         internal string declarationPathString;
@@ -33,7 +34,7 @@ namespace IxdaRio.ViewModel
             return;
         }
         
-        public Prism.IAppWorkspace Context
+        public IxdaRio.IAppWorkspace Context
         {
             get
             {

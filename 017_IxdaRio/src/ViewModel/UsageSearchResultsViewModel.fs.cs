@@ -8,7 +8,6 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using Vallavan.Basis;
 using Vallavan.Workspace;
-using Vallavan.Folding;
 using Vallavan.Syntax;
 using Vallavan.Semantics;
 #nullable enable
@@ -21,10 +20,10 @@ namespace IxdaRio.ViewModel{
 /// finished.
 /// </summary>
 [global::System.Serializable, global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
-public class UsageSearchResultsViewModel : global::IxdaRio.ViewModel.TreeNodeViewModel {
+public class UsageSearchResultsViewModel : global::IxdaRio.Mvvm.ViewModels.Tree.TreeNodeViewModel {
   internal bool isRecordSystemFunctionSearch;
   internal bool isFieldSearch;
-  internal global::Vallavan.Workspace.IAppWorkspace context;
+  internal global::IxdaRio.IAppWorkspace context;
   internal bool hasFilterSettings;
   internal string usagesTargetLabel;
   internal global::Vallavan.Semantics.SemanticAnalysis.Link declarationLink;

@@ -65,6 +65,7 @@ public sealed class UserControlRef : UserControl
 }
 namespace Vallavan.Basis.Application
 {
+using String = System.String;
 [Serializable]
 public class FeedbackSizeExceededException : Exception, IStructuralEquatable
 {

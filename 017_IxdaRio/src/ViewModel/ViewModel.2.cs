@@ -2,7 +2,6 @@ using System;
 using System.Collections.Immutable;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Vallavan.Core;
 using Vallavan.Basis;
 using Vallavan.Syntax;
 using Vallavan.Semantics;

@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
@@ -62,7 +63,7 @@ namespace IxdaRio.ViewModel
           if(objectModule.IsSome){
             reference=usage.Reference;
             objectModule=reference.Module;
-            return FSharpOption<Link>.Some(Semantics.SemanticAnalysis.Link.NewExternalObjectLink(
+            return FSharpOption<Link>.Some(Vallavan.Semantics.SemanticAnalysis.Link.NewExternalObjectLink(
               new Vallavan.Workspace.QualifiedObjectReference(objectModule.Value,reference.Object),FSharpValueOption<ObjectUsageMetadata>.ValueNone));}
           return null;}
         
@@ -103,7 +104,7 @@ namespace IxdaRio.ViewModel
           // are passed to the projection so the search covers every object this reference resolves
           // to.
           var resolvedReferences=ObjectReferenceExtensions.ResolveQualifiedObjectReference(new QualifiableObjectReference(targetRef.Object,FSharpValueOption<Guid>.ValueSome(targetRef.Module)));
-          var projection=ContextViewModel.projectFunc(context.context,ProjectionOptions.newRow(RelationshipDirection.UsedBy,usage.UsageTypes,Semantics.SemanticAnalysis.DeclarationReference.NewFromReference(targetRef.AsReference()),resolvedReferences.ToImmutableArray()));
+          var projection=ContextViewModel.projectFunc(context.context,ProjectionOptions.newRow(RelationshipDirection.UsedBy,usage.UsageTypes,Vallavan.Semantics.SemanticAnalysis.DeclarationReference.NewFromReference(targetRef.AsReference()),resolvedReferences.ToImmutableArray()));
           LinkTarget projectionTarget=projection;
           var id=ContextViewModel.getSearchId(projectionTarget);
           var stsOptions=projection.AsSearchTabOptions(FSharpValueOption<Guid>.ValueSome(id));
@@ -139,7 +140,7 @@ namespace IxdaRio.ViewModel
             try{
           // Unlike the used-by search, no resolved references are supplied here; the projection
           // receives an empty array and works from the declaration reference alone.
-          var projection=ContextViewModel.projectFunc(context.context,ProjectionOptions.newRow(RelationshipDirection.UsedBy,usage.UsageTypes,Semantics.SemanticAnalysis.DeclarationReference.NewFromReference(targetRef.AsReference()),ImmutableArray<Vallavan.Index.ObjectReference>.Empty));
+          var projection=ContextViewModel.projectFunc(context.context,ProjectionOptions.newRow(RelationshipDirection.UsedBy,usage.UsageTypes,Vallavan.Semantics.SemanticAnalysis.DeclarationReference.NewFromReference(targetRef.AsReference()),ImmutableArray<Vallavan.Index.ObjectReference>.Empty));
           LinkTarget projectionTarget=projection;
           var id=ContextViewModel.getSearchId(projectionTarget);
           var stsOptions=projection.AsSearchTabOptions(FSharpValueOption<Guid>.ValueSome(id));

@@ -4,7 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace IxdaRio.ViewModel
 {
-    public  class ViewModel
+    public  class ViewModel : IxdaRio.Mvvm.ViewModels.ViewModel
     {
         public   ViewModel()
         {}

@@ -1,3 +1,4 @@
+using IxdaRio.ViewModel;
 using System;
 
 using System.Text.Json;
@@ -6,16 +7,15 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using Microsoft.FSharp.Core;
-using ALGraph;
-using License;
+using Vallavan.License;
 using Microsoft.FSharp.Collections;
 using Vallavan.Index;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
 using System.Collections.Immutable;
-using static CodeViewModels.Container;
+using static IxdaRio.ViewModel.CodeViewModels.Container;
 using static Vallavan.Semantics.SemanticAnalysis;
-using CodeViewModels;
+using static IxdaRio.ViewModel.CodeViewModels;
 
 namespace IxdaRio.ViewModel
 {

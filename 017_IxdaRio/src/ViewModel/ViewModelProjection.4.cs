@@ -1,3 +1,4 @@
+using IxdaRio.ViewModel;
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
@@ -5,7 +6,7 @@ using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using CodeViewModels;
+using static IxdaRio.ViewModel.CodeViewModels;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Index;

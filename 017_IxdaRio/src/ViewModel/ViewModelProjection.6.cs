@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Vallavan.Index;
-using IxdaRio.ViewModel.CodeViewModels;
+using static IxdaRio.ViewModel.CodeViewModels;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
 

@@ -1,9 +1,10 @@
+using IxdaRio.ViewModel;
 using System;
 using System.Collections.Generic;
 using Vallavan.Syntax;
 using System.Collections.Immutable;
-using CodeViewModels;
-using Vallavan.Semantics.SemanticAnalysis;
+using static IxdaRio.ViewModel.CodeViewModels;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Index;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;

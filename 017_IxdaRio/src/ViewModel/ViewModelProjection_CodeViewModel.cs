@@ -1,5 +1,5 @@
 using System.Windows;
-using IxdaRio.ViewModel.CodeViewModels;
+using static IxdaRio.ViewModel.CodeViewModels;
 using CodeLine = IxdaRio.ViewModel.CodeViewModels.CodeLine;
 
 namespace IxdaRio.ViewModel;

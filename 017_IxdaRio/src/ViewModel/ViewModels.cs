@@ -26,7 +26,7 @@ namespace IxdaRio.ViewModel
   /// headers in that order.
   /// </summary>
   [Serializable]
-  public class RequestFormViewModel : ViewModel.TreeNodeViewModel
+  public class RequestFormViewModel : IxdaRio.Mvvm.ViewModels.Tree.TreeNodeViewModel
   {
     internal IAppWorkspace context;
     internal List<PropertyViewModel> properties;
@@ -84,7 +84,7 @@ namespace IxdaRio.ViewModel
   /// properties and triggers.
   /// </summary>
   [Serializable]
-  public class DataSetItemViewModel : ViewModel.DeclarationLinkableViewModel
+  public class DataSetItemViewModel : IxdaRio.ViewModel.DeclarationLinkableViewModel
   {
     internal FSharpOption<string> name;
     internal int level;
@@ -149,7 +149,7 @@ namespace IxdaRio.ViewModel
   /// the cache stale, and Snapshot rebuilds it lazily.
   /// </summary>
   [Serializable]
-  public class ElementViewModel : ViewModel.DeclarationLinkableViewModel
+  public class ElementViewModel : IxdaRio.ViewModel.DeclarationLinkableViewModel
   {
     internal FSharpOption<Identifier> name;
     internal int level;
@@ -259,7 +259,7 @@ namespace IxdaRio.ViewModel
   /// elements.
   /// </summary>
   [Serializable]
-  public class XmlPortElementViewModel : ViewModel.DeclarationLinkableViewModel
+  public class XmlPortElementViewModel : IxdaRio.ViewModel.DeclarationLinkableViewModel
   {
     internal string nodeType;
     internal Identifier nodeName;
@@ -315,7 +315,7 @@ namespace IxdaRio.ViewModel
   /// children.
   /// </summary>
   [Serializable]
-  public class DataportDataItemViewModel : ViewModel.DeclarationLinkableViewModel
+  public class DataportDataItemViewModel : IxdaRio.ViewModel.DeclarationLinkableViewModel
   {
     internal FSharpOption<string> name;
     internal int level;
@@ -380,7 +380,7 @@ namespace IxdaRio.ViewModel
   /// items.
   /// </summary>
   [Serializable]
-  public class DataportFieldViewModel : ViewModel.DeclarationLinkableViewModel
+  public class DataportFieldViewModel : IxdaRio.ViewModel.DeclarationLinkableViewModel
   {
     internal FSharpOption<int> width;
     internal FSharpOption<int> startPos;
@@ -424,7 +424,7 @@ namespace IxdaRio.ViewModel
   /// Tree node for a report data item; sections are listed before nested data items.
   /// </summary>
   [Serializable]
-  public class DataItemViewModel : ViewModel.DeclarationLinkableViewModel
+  public class DataItemViewModel : IxdaRio.ViewModel.DeclarationLinkableViewModel
   {
     internal FSharpOption<string> name;
     internal int level;
@@ -489,7 +489,7 @@ namespace IxdaRio.ViewModel
   /// sub-nodes and is displayed through its field and value UI.
   /// </summary>
   [Serializable]
-  public class TableRelationConditionViewModel : ViewModel.TreeNodeViewModel
+  public class TableRelationConditionViewModel : IxdaRio.Mvvm.ViewModels.Tree.TreeNodeViewModel
   {
     internal bool cached;
     internal Lazy<UIElement> fieldUI;
@@ -517,7 +517,7 @@ namespace IxdaRio.ViewModel
   /// Leaf node for a table-relation filter, built the same way as a condition node.
   /// </summary>
   [Serializable]
-  public class TableRelationFilterViewModel : ViewModel.TreeNodeViewModel
+  public class TableRelationFilterViewModel : IxdaRio.Mvvm.ViewModels.Tree.TreeNodeViewModel
   {
     internal bool cached;
     internal Lazy<UIElement> fieldUI;
@@ -546,7 +546,7 @@ namespace IxdaRio.ViewModel
   /// AddFilter marks the cache stale for Snapshot.
   /// </summary>
   [Serializable]
-  public class CalcFormulaViewModel : ViewModel.PropertyViewModel
+  public class CalcFormulaViewModel : IxdaRio.ViewModel.PropertyViewModel
   {
     internal IAppWorkspace context;
     internal CalcFormula cf;

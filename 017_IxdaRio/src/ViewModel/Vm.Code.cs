@@ -6,7 +6,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using Vallavan.Syntax;
 using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
-using ExpressionFold = Vallavan.Folder.Combiners.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<IxdaRio.ViewModel.CodeViewModels.Container>>;
+using ExpressionFold = Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<IxdaRio.ViewModel.CodeViewModels.Container>>;
 
 namespace IxdaRio.ViewModel {
 

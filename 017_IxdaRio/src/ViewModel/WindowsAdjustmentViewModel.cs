@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Media;
-using System.Windows.Forms;
 
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;

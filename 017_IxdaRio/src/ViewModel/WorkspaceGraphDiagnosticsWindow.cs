@@ -1,11 +1,10 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Data;
 using System.Windows.Input;
-using Vallavan.Base;
-using Vallavan.ReferenceGraph;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
 using Vallavan.Index;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 
-using Vallavan.Base;
 using Vallavan.Syntax;
 using Vallavan.Graph;
 using Vallavan.Workspace;

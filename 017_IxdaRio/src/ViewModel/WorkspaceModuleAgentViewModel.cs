@@ -33,7 +33,7 @@ namespace IxdaRio.ViewModel {
         internal int topologicalSortOrder;
         internal int reverseTopologicalSortOrder;
         internal System.Version sortableVersion;
-        internal Prism.ViewModel.VersionConstraintViewModel versionConstraint;
+        internal IxdaRio.ViewModel.VersionConstraintViewModel versionConstraint;
         internal ObservableCollection<ApplicableTranslationFileViewModel> applicableTranslationFiles;
         internal IxdaRio.ViewModel.RepositoryViewModel repository;
         internal IxdaRio.ViewModel.ObjectMetrics objectMetrics;

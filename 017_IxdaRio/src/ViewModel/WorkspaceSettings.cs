@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 namespace IxdaRio.ViewModel
 {
     using Vallavan.Workspace;
@@ -12,7 +13,7 @@ namespace IxdaRio.ViewModel
     public sealed partial class WorkspaceDiscoveryViewModel2 : TreeNodeViewModel
     {
         internal WorkspaceDiscovery discovery;
-        internal Prism.IAppWorkspace context;
+        internal IxdaRio.IAppWorkspace context;
         internal FilePath path;
         internal FSharpOption<Vallavan.FileSystem.FileName> physicalPathOpt;
         internal ModuleDefinitionViewModel moduleDef;
@@ -25,7 +26,7 @@ namespace IxdaRio.ViewModel
             }
         }
         
-        public Prism.DataLengthViewModel Length
+        public IxdaRio.ViewModel.DataLengthViewModel Length
         {
             get
             {
@@ -37,11 +38,11 @@ namespace IxdaRio.ViewModel
                         var workspaceModule = ((WorkspaceDiscovery.WorkspaceModule)matchValue);
                         // Item2 holds the size for both cases; any other tag yields null and no
                         // length is shown.
-                        return new Prism.DataLengthViewModel(workspaceModule.Item2);
+                        return new IxdaRio.ViewModel.DataLengthViewModel(workspaceModule.Item2);
                     case (1)
                     :
                         var packageModule = ((WorkspaceDiscovery.PackageModule)matchValue);
-                        return new Prism.DataLengthViewModel(packageModule.Item2);
+                        return new IxdaRio.ViewModel.DataLengthViewModel(packageModule.Item2);
                     default:
                         return null;
                 }

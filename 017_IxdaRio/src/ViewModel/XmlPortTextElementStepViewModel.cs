@@ -1,6 +1,6 @@
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 
 namespace IxdaRio.ViewModel
 {

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using IxdaRio.Graph.Vis.Layout;
 using IxdaRio.Helpers;
-using IxdaRio.Mvc.Models;
 using IxdaRio.Mvvm.ViewModels.Pages;
 
 namespace IxdaRio.Views;

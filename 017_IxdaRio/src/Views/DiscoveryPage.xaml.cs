@@ -1,13 +1,7 @@
 using System.CodeDom.Compiler;
 using System.Windows;
 using System.Windows.Controls;
-using Vallavan.Analysis;
-using Vallavan.Basis.Versioning;
-using Vallavan.CodeGraph;
 using IxdaRio.Helpers;
-using IxdaRio.Mvc.Models.Code_Graph;
-using IxdaRio.Mvc.ViewModels;
-using IxdaRio.Mvc.ViewModels.Code_Graph;
 using IxdaRio.Mvvm.ViewModels.Pages;
 
 namespace IxdaRio.Views;

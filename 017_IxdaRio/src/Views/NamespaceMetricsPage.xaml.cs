@@ -4,7 +4,6 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using IxdaRio.Helpers;
 using IxdaRio.Interfaces;
-using IxdaRio.Mvvm.ViewModels.Al.Namespace;
 using IxdaRio.Mvvm.ViewModels.Pages;
 using IxdaRio.ViewModel;
 

@@ -1,6 +1,5 @@
 using IxdaRio.Helpers;
 using IxdaRio.Interfaces;
-using IxdaRio.Mvvm.ViewModels.Al.Namespace;
 using IxdaRio.Mvvm.ViewModels.Pages;
 using IxdaRio.ViewModel;
 using System.Windows;

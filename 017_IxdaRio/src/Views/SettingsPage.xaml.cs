@@ -23,7 +23,7 @@ using System.Windows.Threading;
 
 namespace IxdaRio.Views;
 
-[PrismPage(PrismPageKind.SettingsPage)]
+[PrismPage(PrismPageKind.Settings)]
 public partial class SettingsPage : ISettingsCatalog
 {
     public SettingsPage()
@@ -512,7 +512,7 @@ public partial class SettingsPage : ISettingsCatalog
     {
         if (DataContext is not SettingsViewModel)
         {
-            if (!this.AssignParentDataContext<WorkspaceViewModel, SettingsViewModel>(x => x.App.GetSettingsViewModel()))
+            if (!this.AssignParentDataContext<AppWorkspaceViewModel, SettingsViewModel>(x => x.App.GetSettingsViewModel()))
             {
                 if (Application.Current.MainWindow is { DataContext: MainWindowViewModel main })
                     DataContext = main.GetSettingsViewModel();

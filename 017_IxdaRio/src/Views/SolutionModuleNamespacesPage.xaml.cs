@@ -6,8 +6,6 @@ using IxdaRio.Mvvm;
 using IxdaRio.Mvvm.Helpers;
 using IxdaRio.Mvvm.ViewModels.Pages;
 using IxdaRio.ViewModel;
-using Basis.Cs;
-using IxdaRio.ViewModel.Nodes;
 
 namespace IxdaRio.Views;
 

@@ -7,7 +7,6 @@ using IxdaRio.Interfaces;
 using IxdaRio.Mvvm.Helpers;
 using IxdaRio.Mvvm.ViewModels.Pages;
 using IxdaRio.ViewModel;
-using Basis.Cs;
 
 namespace IxdaRio.Views;
 

@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Pages;
 using IxdaRio.Helpers;
 using IxdaRio.Interfaces;
 using IxdaRio.ViewModel;

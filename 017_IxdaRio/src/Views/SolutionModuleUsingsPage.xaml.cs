@@ -4,7 +4,6 @@ using IxdaRio.Helpers;
 using IxdaRio.Interfaces;
 using IxdaRio.Mvvm.ViewModels.Pages;
 using IxdaRio.ViewModel;
-using Basis.Cs;
 
 namespace IxdaRio.Views;
 

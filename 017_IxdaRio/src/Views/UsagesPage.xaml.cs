@@ -4,12 +4,10 @@ using IxdaRio.Commands;
 using IxdaRio.Helpers;
 using IxdaRio.Interfaces;
 using IxdaRio.Mvvm.ViewModels.Tree;
-using IxdaRio.Mvvm.ViewModels.Tree.Models;
 using IxdaRio.Mvvm;
 using IxdaRio.Mvvm.ViewModels;
 using IxdaRio.Mvvm.ViewModels.Pages;
 using IxdaRio.ViewModel;
-using Basis.Cs;
 
 namespace IxdaRio.Views;
 

@@ -1,5 +1,3 @@
-using Vallavan.Portables;
-using Vallavan.Workers;
 
 namespace IxdaRio.Windows;
 

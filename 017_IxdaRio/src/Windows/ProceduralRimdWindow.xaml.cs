@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Pages;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.FSharp.Core;

@@ -245,7 +245,7 @@ public partial class WorkspaceWindow
             navRight + TitleSearchButtonGap > buttonRightBoundary ? Visibility.Hidden : Visibility.Visible);
     }
 
-    public WorkspaceViewModel? ViewModel => this.DataContext as WorkspaceViewModel;
+    public AppWorkspaceViewModel? ViewModel => this.DataContext as AppWorkspaceViewModel;
 
     private void Window_Loaded(object sender, RoutedEventArgs e)
     {
@@ -269,7 +269,7 @@ public partial class WorkspaceWindow
         {
             this.SetCurrentValue(WindowStateProperty, WindowState.Maximized);
         }
-        // Assumes the DataContext is a WorkspaceViewModel by the time the window has loaded.
+        // Assumes the DataContext is a AppWorkspaceViewModel by the time the window has loaded.
         this.ViewModel!.SelectInitialPage();
     }
 

@@ -1,4 +1,3 @@
-using Prism.Mvvm;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Windows;
 using IxdaRio.ViewModel;
 using System.Windows;
 using System.Windows.Controls;

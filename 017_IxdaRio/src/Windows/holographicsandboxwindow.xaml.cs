@@ -1,5 +1,4 @@
 using System.Windows;
-using IxdaRio.Mvvm.Holographic;
 
 namespace IxdaRio.Windows;
 

@@ -53,7 +53,7 @@ public partial class NavigationWindow : Window
             this.UseInputBindingsFromPageDataContext(page);
 
             // Update the sidebar selection based on the active page type.
-            var kind = Prism.ViewModel.PrismPages.tryKind(page);
+            var kind = IxdaRio.ViewModel.PrismPages.tryKind(page);
             // Pages with no known kind leave the sidebar selection unchanged.
             if (kind != null)
                 SelectPageKind(kind.Value);

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using IxdaRio.Helpers;
-using IxdaRio.Mvvm.ViewModels.Services.BusinessCentral;
 
 namespace IxdaRio.Windows
 {

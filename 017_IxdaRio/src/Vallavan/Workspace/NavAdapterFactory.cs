@@ -1,9 +1,6 @@
 using System;
 using System.IO;
 using Microsoft.FSharp.Core;
-using Vallavan.NavAdapter;
-using Vallavan.NavAdapter.Nav2013;
-using Vallavan.NavAdapter.Nav2015;
 using Vallavan.Basis;
 using IxdaRio;
 using Vallavan.IO.FS;

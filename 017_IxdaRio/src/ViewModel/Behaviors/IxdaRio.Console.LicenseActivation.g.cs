@@ -7,9 +7,9 @@ namespace IxdaRio.ViewModel.Behaviors
         /// </summary>
         internal sealed class TryActivateAction : global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>
         {
-            public global::IxdaRio.ViewModel.ActivationViewModel @this;
+            public global::IxdaRio.Mvvm.ViewModels.Windows.ActivationViewModel @this;
 
-            internal TryActivateAction(global::IxdaRio.ViewModel.ActivationViewModel @this)
+            internal TryActivateAction(global::IxdaRio.Mvvm.ViewModels.Windows.ActivationViewModel @this)
             {
                 this.@this = @this;
             }

@@ -5,7 +5,7 @@ using System.Windows;
 
 using Vallavan.Basis;
 using IxdaRio.ViewModel;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 
 namespace IxdaRio.ViewModel.FreeTextSearch
 {

@@ -1,13 +1,10 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using Serilog;
 using Vallavan.Basis;
-using Vallavan.DataflowGraph;
 using Vallavan.Index;
-using Vallavan.Parsing;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
-using Vallavan.Syntax.Fold;
 using Vallavan.Workspace;
-using Vallavan.Workspace.Context;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using System;
 using System.Windows;
 
-using Vallavan.Base;
 
 namespace IxdaRio.ViewModel.GraphControl
 {

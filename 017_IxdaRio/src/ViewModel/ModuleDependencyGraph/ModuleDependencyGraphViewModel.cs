@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 namespace IxdaRio.ViewModel.ModuleDependencyGraph
 {
     using global::IxdaRio.ViewModel.GraphControl;

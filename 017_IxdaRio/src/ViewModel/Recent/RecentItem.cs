@@ -11,10 +11,10 @@ namespace IxdaRio.ViewModel.Recent {
       // message.
       if (source.IsError) {
         if (source.ErrorValue == null) {
-          @this.context.DialogService.ShowError("Error", $"Recent item path \"{@this.recent.Entry.Name}\" not found");
+          @this.context.DialogService.ShowError("Error", $"Recent item path \"{@this.recent.Path.Name}\" not found");
         }
         else {
-          @this.context.DialogService.ShowError("Error", $"Recent item path \"{@this.recent.Entry.Name}\" not found (unknown file type)");
+          @this.context.DialogService.ShowError("Error", $"Recent item path \"{@this.recent.Path.Name}\" not found (unknown file type)");
         }
         // On any error no workspace is opened; the caller only sees the dialog.
         return;
@@ -103,7 +103,7 @@ namespace IxdaRio.ViewModel.Recent {
           // Bindings are refreshed before the dialog so the entry shows as missing by the time the
           // user reads the error.
           this.@this.UpdateBindings();
-          this.@this.context.DialogService.ShowError("Error", $"Recent item path \"{this.@this.recent.Entry.Name}\" not found");
+          this.@this.context.DialogService.ShowError("Error", $"Recent item path \"{this.@this.recent.Path.Name}\" not found");
           return null;
         }
       }
@@ -144,7 +144,7 @@ namespace IxdaRio.ViewModel.Recent {
       public RecentItemViewModel @this;
       public override Microsoft.FSharp.Core.Unit Invoke(TArg _arg6) {
         // The stored entry name is passed as the path to reveal, so it must be a full file path.
-        Vallavan.Basis.Shell.RevealInFileExplorer(this.@this.recent.Entry.Name);
+        Vallavan.Basis.Shell.RevealInFileExplorer(this.@this.recent.Path.Name);
         return null;
       }
     }

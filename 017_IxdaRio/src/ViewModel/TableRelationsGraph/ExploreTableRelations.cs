@@ -7,7 +7,7 @@ using Microsoft.FSharp.Core;
 
 using IxdaRio;
 using IxdaRio.ViewModel.GraphControl;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Workspace;
 
 namespace IxdaRio.ViewModel.TableRelationsGraph

@@ -1,3 +1,5 @@
+using String = System.String;
+using IxdaRio.Mvvm.ViewModels.Tree;
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
@@ -15,9 +17,10 @@ using Vallavan.Basis;
 using Vallavan.Controls;
 using Vallavan.Index;
 using Vallavan.Semantics;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Workspace;
 using IxdaRio.ViewModel.GraphControl;
+using Node = Microsoft.Msagl.Drawing.Node;
 
 namespace IxdaRio.ViewModel.TableRelationsGraph {
 

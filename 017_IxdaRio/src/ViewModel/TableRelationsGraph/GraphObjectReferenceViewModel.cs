@@ -1,6 +1,5 @@
 using System;
 
-using Vallavan.Base;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
 

@@ -15,7 +15,7 @@ namespace IxdaRio.Views.Pages;
 /// ObjectListView plus the editor's caret and scroll — across selection
 /// changes.
 /// </summary>
-[PrismPage(PrismPageKind.ObjectsWorkspace, KeepAlive = true)]
+[PrismPage(PrismPageKind.Objects, KeepAlive = true)]
 public partial class ObjectsPage : Page
 {
   public ObjectsPage()

@@ -1,5 +1,4 @@
 using System.Globalization;
-using IxdaRio.Mvvm.Framework.Library.Interface.Reference;
 using IxdaRio.ViewModel;
 
 namespace IxdaRio.Views.Pages;

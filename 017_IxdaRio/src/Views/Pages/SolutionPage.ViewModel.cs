@@ -4,18 +4,11 @@ using System.Windows;
 
 using Microsoft.Win32;
 
-using Vallavan.Basis.Exceptions;
-using IxdaRio.Actions;
-using IxdaRio.Logs;
-using IxdaRio.Messaging;
 using IxdaRio.Mvvm.Messaging.Messages;
 using IxdaRio.Mvvm.ViewModels;
 using IxdaRio.Mvvm.ViewModels.Pages;
-using IxdaRio.Serialization;
-using IxdaRio.UserControls;
 using IxdaRio.ViewModel;
 using Vallavan.Services;
-using Vallavan.Statistics;
 using Vallavan.Syntax;
 
 namespace IxdaRio.Views.Pages;
@@ -24,7 +17,7 @@ namespace IxdaRio.Views.Pages;
 /// One breakdown row of the solution overview: a synchronous label, a count, and its
 /// <paramref name="Fraction"/> of all objects in the solution. The Objects -> kind and
 /// Processes -> lifecycle rows carry a lazily built <paramref name="LazyIssues"/> items
-/// source; the design-area rows carry their <see cref="Syntax.DesignArea"/> plus its lazily
+/// source; the design-area rows carry their <see cref="Vallavan.Syntax.DesignArea"/> plus its lazily
 /// built health items source. Only rows with a non-null source offer into-place drill-down.
 /// </summary>
 public sealed record SolutionStatItem(string Label, int Count, double Fraction)

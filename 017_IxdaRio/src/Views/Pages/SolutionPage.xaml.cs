@@ -11,7 +11,7 @@ namespace IxdaRio.Views.Pages;
 /// A retained page (<see cref="PrismKeepAliveHost"/>), bound through
 /// <see cref="SolutionPageViewModel"/>.
 /// </summary>
-[PrismPage(PrismPageKind.SolutionWorkspace, KeepAlive = true)]
+[PrismPage(PrismPageKind.Solution, KeepAlive = true)]
 public partial class SolutionPage : Page
 {
   public SolutionPage()

@@ -1,13 +1,12 @@
 using System;
 using System.Globalization;
 using System.Windows.Input;
-using IxdaRio.Analysis;
 using IxdaRio.Mvvm.Messaging;
 using IxdaRio.Mvvm.Messaging.Messages;
 using IxdaRio.Mvvm.ViewModels;
 using IxdaRio.ViewModel;
 using Vallavan.Syntax;
-using Vallavan.Syntax.VersionList;
+using static Vallavan.Syntax.VersionList;
 
 namespace IxdaRio.Views.Pages;
 

@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
-using IxdaRio.Analysis;
 using IxdaRio.Mvvm.ViewModels;
 using IxdaRio.ViewModel;
 using Vallavan.Syntax;
-using Vallavan.Syntax.VersionList;
+using static Vallavan.Syntax.VersionList;
 
 namespace IxdaRio.Views.Pages;
 

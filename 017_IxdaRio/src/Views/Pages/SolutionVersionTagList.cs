@@ -1,7 +1,7 @@
 namespace IxdaRio.Views.Pages;
 
 using IxdaRio.ViewModel;
-using Vallavan.Syntax.VersionList;
+using static Vallavan.Syntax.VersionList;
 
 /// <summary>
 /// Builds the flat tag listing of the tracked objects: each object's <c>VersionList</c> is split into tags,

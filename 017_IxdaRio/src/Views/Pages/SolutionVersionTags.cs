@@ -4,7 +4,7 @@ using System.Linq;
 using IxdaRio.Mvvm.ViewModels;
 using IxdaRio.ViewModel;
 using Vallavan.Syntax;
-using Vallavan.Syntax.VersionList;
+using static Vallavan.Syntax.VersionList;
 
 namespace IxdaRio.Views.Pages;
 

@@ -4,11 +4,8 @@ using CommunityToolkit.Mvvm.Messaging;
 using IxdaRio.Mvvm.Messaging;
 using IxdaRio.Mvvm.Messaging.Messages;
 using IxdaRio.Navigation;
-using IxdaRio.UserTasks;
 using IxdaRio.ViewModel;
 
-using Workspace.Session;
-using Task = Workspace.Session.Task;
 
 namespace IxdaRio.Views.Pages;
 

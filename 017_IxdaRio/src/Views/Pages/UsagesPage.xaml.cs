@@ -2,14 +2,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using IxdaRio.Mvvm;
-using IxdaRio.Mvvm.Framework.Library.Interface.ReferenceList;
 using IxdaRio.Mvvm.ViewModels.Tree;
-using IxdaRio.Mvvm.Tools;
 using IxdaRio.Mvvm.ViewModels;
 using IxdaRio.Navigation;
 using IxdaRio.ViewModel;
 
-using Task = Workspace.Session.Task;
 namespace IxdaRio.Views.Pages;
 
 /// <summary>

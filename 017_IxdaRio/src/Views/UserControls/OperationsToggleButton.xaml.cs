@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using Basis.Cs;
 using IxdaRio.Mvvm.ViewModels.Operation;
 
 namespace IxdaRio.Views.UserControls;

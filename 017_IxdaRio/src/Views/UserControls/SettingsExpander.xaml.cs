@@ -2,8 +2,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Markup;
 using System.Windows.Media;
-using Basis.Cs;
-using Controls;
 
 namespace IxdaRio.Views.UserControls;
 

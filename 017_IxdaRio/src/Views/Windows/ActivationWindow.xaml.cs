@@ -1,3 +1,4 @@
+using System.Windows;
 namespace IxdaRio.Views.Windows;
 
 public partial class ActivationWindow

@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using TimeSpan = System.TimeSpan;

@@ -1,3 +1,4 @@
+using System.Windows;
 using IxdaRio.Mvvm.ViewModels.Windows;
 using DataFormats = System.Windows.DataFormats;
 using Key = System.Windows.Input.Key;

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using IxdaRio.Mediators;
-using IxdaRio.Models;
 
 namespace IxdaRio.Views.Windows
 {

@@ -1,4 +1,3 @@
-using IxdaRio.Mediators;
 
 using System.Windows;
 using System.Windows.Controls;

@@ -1,5 +1,3 @@
-using IxdaRio.Mediators;
-using IxdaRio.Models;
 
 using System.Windows;
 using System.Windows.Controls;

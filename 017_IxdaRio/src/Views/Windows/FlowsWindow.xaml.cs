@@ -1,4 +1,3 @@
-using Prism.Commands;
 using System.Windows;
 using System.Windows.Controls;
 

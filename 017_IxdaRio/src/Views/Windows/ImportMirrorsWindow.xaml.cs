@@ -2,7 +2,6 @@ using Microsoft.Extensions.Logging;
 using Serilog;
 using System.Windows;
 using System.Windows.Controls;
-using Basis.Cs;
 using IxdaRio.Mvvm.ViewModels.Pages;
 using IxdaRio.Navigation;
 using IxdaRio.Theming;

@@ -1,4 +1,3 @@
-using Basis.Cs;
 using Microsoft.Extensions.Logging;
 using Serilog;
 using System;

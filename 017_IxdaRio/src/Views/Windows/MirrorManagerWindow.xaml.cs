@@ -1,4 +1,3 @@
-using IxdaRio.Mediators;
 using IxdaRio.Views.UserControls;
 
 using System.Windows;

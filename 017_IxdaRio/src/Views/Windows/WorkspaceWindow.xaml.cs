@@ -6,13 +6,10 @@ using System.Windows.Input;
 
 using CommunityToolkit.Mvvm.Messaging;
 
-using IxdaRio.Application;
 using IxdaRio.Mvvm.Messaging;
 using IxdaRio.Mvvm.Messaging.Messages;
 using IxdaRio.Mvvm.ViewModels.Pages;
-using IxdaRio.Mvvm.Workspaces;
 using IxdaRio.Navigation;
-using IxdaRio.Settings.Application;
 using IxdaRio.Theming;
 using IxdaRio.ViewModel;
 using IxdaRio.Views.Pages;

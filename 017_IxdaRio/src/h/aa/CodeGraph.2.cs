@@ -194,7 +194,7 @@ namespace h.aa
         internal sealed class cqq : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
-            public IxdaRio.ViewModel.OperationViewModel op;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op;
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
@@ -221,11 +221,11 @@ namespace h.aa
         }
 
         [Serializable]
-        internal sealed class cqr : FSharpFunc<IxdaRio.ViewModel.OperationViewModel, FSharpAsync<Unit>>
+        internal sealed class cqr : FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, FSharpAsync<Unit>>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
 
-            public override FSharpAsync<Unit> Invoke(IxdaRio.ViewModel.OperationViewModel op)
+            public override FSharpAsync<Unit> Invoke(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op)
             {
                 // Delay keeps the title updates and the service call from running until
                 // StartAndMonitor starts the operation.
@@ -240,10 +240,10 @@ namespace h.aa
 
             public override Unit Invoke(FSharpOption<object> _arg13)
             {
-                FSharpFunc<IxdaRio.ViewModel.OperationViewModel, FSharpAsync<Unit>> operation = new cqr(@this);
+                FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, FSharpAsync<Unit>> operation = new cqr(@this);
                 // Running through the operations monitor gives the user progress and a title for
                 // the long contextualize call. The returned view model is not needed further here.
-                IxdaRio.ViewModel.OperationViewModel op = @this.workspace.Operations.StartAndMonitor(operation, null, null, null);
+                IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op = @this.workspace.Operations.StartAndMonitor(operation, null, null, null);
                 return null;
             }
         }

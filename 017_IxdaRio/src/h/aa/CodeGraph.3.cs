@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Operation;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis;

@@ -275,7 +275,7 @@ namespace h.aa
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
             public string query;
             public Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpResult<string, string>, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> resultHandler;
-            public IxdaRio.ViewModel.OperationViewModel op;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op;
             public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
                 // The operation's titles are set before the query starts, so the tracked operation
@@ -293,12 +293,12 @@ namespace h.aa
             }
         }
         [System.Serializable]
-        internal sealed class cpy : Microsoft.FSharp.Core.FSharpFunc<IxdaRio.ViewModel.OperationViewModel, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
+        internal sealed class cpy : Microsoft.FSharp.Core.FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
             public string query;
             public Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpResult<string, string>, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> resultHandler;
-            public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(IxdaRio.ViewModel.OperationViewModel op)
+            public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op)
             {
                 // Delay means the titles are not set and the query does not start until the
                 // operation actually runs the returned async, not when this function is called.

@@ -6,7 +6,7 @@ using Vallavan.License;
 using IxdaRio;
 using IxdaRio.ViewModel;
 using Vallavan.Semantics;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
 using System;

@@ -10,8 +10,8 @@ using Vallavan.Index.Xliff;
 using Vallavan.License;
 using IxdaRio;
 using IxdaRio.ViewModel;
-using IxdaRio.ViewModel.CodeViewModels;
-using Vallavan.Semantics.SemanticAnalysis;
+using static IxdaRio.ViewModel.CodeViewModels;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
 

@@ -9,10 +9,10 @@ using Vallavan;
 using Vallavan.Syntax;
 using Vallavan.Semantics;
 using Vallavan.Workspace;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using IxdaRio;
 using IxdaRio.ViewModel;
-using IxdaRio.ViewModel.CodeViewModels;
+using static IxdaRio.ViewModel.CodeViewModels;
 namespace h.aa
 {
     internal static partial class Container

@@ -11,7 +11,7 @@ using Vallavan.Controls;
 using Vallavan.Index;
 using IxdaRio;
 using IxdaRio.ViewModel;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
 

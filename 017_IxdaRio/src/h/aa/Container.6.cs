@@ -1,31 +1,25 @@
+using IxdaRio.Mvvm.ViewModels.Operation;
 namespace h.aa
 {
-    using Gu.Wpf.Adorners;
     using Microsoft.FSharp.Collections;
     using Microsoft.FSharp.Control;
     using Microsoft.FSharp.Core;
     using Serilog;
     using Vallavan;
     using Vallavan.Basis;
-    using Vallavan.Developer;
-    using Vallavan.Diagnostics;
-    using Vallavan.File;
-    using Vallavan.Folding;
     using Vallavan.Index;
     using IxdaRio;
     using IxdaRio.Developer;
     using IxdaRio.ViewModel;
     using Vallavan.Semantics;
-    using Vallavan.Semantics.SemanticAnalysis;
+    using static Vallavan.Semantics.SemanticAnalysis;
     using Vallavan.Syntax;
     using Vallavan.Workspace;
-    using Vallavan.Workspace.Serializer;
     using System;
     using System.Windows;
     using System.Windows.Media.Effects;
     using System.Xml.Serialization;
     using static IxdaRio.Developer.Reports;
-    using static IxdaRio.Utilities;
 
     internal static partial class Container
     {
@@ -487,9 +481,9 @@ namespace h.aa
         /// Continuation that ignores its input and finishes the workflow with unit.
         /// </summary>
         [Serializable]
-        internal sealed class ReturnUnitBinder : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class ReturnUnitAsyncBinder : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
-            internal ReturnUnitBinder()
+            internal ReturnUnitAsyncBinder()
             {
             }
 
@@ -498,7 +492,7 @@ namespace h.aa
                 return AsyncPrimitives.MakeAsync<Unit>(ReturnUnitAsync.Instance);
             }
 
-            internal static readonly ReturnUnitBinder Instance = new ReturnUnitBinder();
+            internal static readonly ReturnUnitAsyncBinder Instance = new ReturnUnitAsyncBinder();
         }
 
         /// <summary>
@@ -541,7 +535,7 @@ namespace h.aa
                 // Load reloads the target before showing it, and navigation errors go to a dialog
                 // instead of being thrown to the caller.
                 FSharpAsync<Unit> navigation = this.@this.context.Navigator.GoToAsync(new NavigatorOptions(link, null, ReloadPolicy.Load, NavigationErrorPolicy.Dialog));
-                FSharpFunc<Unit, FSharpAsync<Unit>> binder = ReturnUnitBinder.Instance;
+                FSharpFunc<Unit, FSharpAsync<Unit>> binder = ReturnUnitAsyncBinder.Instance;
                 // Binds the navigation to a step that returns unit, so the whole workflow
                 // completes only after the navigation has finished.
                 return AsyncPrimitives.MakeAsync<Unit>(new BindAsync(navigation, binder));

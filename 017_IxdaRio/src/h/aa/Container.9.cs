@@ -15,7 +15,7 @@ using Vallavan.FileSystem;
 using Vallavan.Index;
 using Vallavan.Syntax;
 using IxdaRio.ViewModel;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Workspace;
 
 namespace h.aa

@@ -1,3 +1,4 @@
+using static Vallavan.Services.ModelContextProtocol.Tools.ReloadWorkspaceMcpData;
 using System;
 using Microsoft.FSharp.Core;
 using IxdaRio.ViewModel;

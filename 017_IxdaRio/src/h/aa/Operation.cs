@@ -16,7 +16,7 @@ namespace h.aa
         /// The strings must match the view model's property names exactly. A renamed property would
         /// stop refreshing without any error.
         /// </summary>
-        internal static void NotifyCompletionChanged(IxdaRio.ViewModel.OperationViewModel @this, Unit _)
+        internal static void NotifyCompletionChanged(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel @this, Unit _)
         {
             // CompletedTitle is raised with the status flags because it is shown together with
             // them.
@@ -26,7 +26,7 @@ namespace h.aa
         /// Title is set before Progress, so a listener reacting to Progress already sees the
         /// matching title.
         /// </summary>
-        internal static void ReportProgress(IxdaRio.ViewModel.OperationViewModel @this, Vallavan.Basis.ProgressInfo x)
+        internal static void ReportProgress(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel @this, Vallavan.Basis.ProgressInfo x)
         {
             {
                 @this.Title = x.Title;
@@ -41,8 +41,8 @@ namespace h.aa
         internal static FSharpFunc<T, Unit> Suspend<T>(Vallavan.Basis.SuspendResumeTokenSource token) => new Operation.SuspendFunc<T>(token);
         internal static FSharpFunc<T, bool> CanResume<T>(Vallavan.Basis.SuspendResumeTokenSource token) => new Operation.CanResumeFunc<T>(token);
         internal static FSharpFunc<T, Unit> Resume<T>(Vallavan.Basis.SuspendResumeTokenSource token) => new Operation.ResumeFunc<T>(token);
-        internal static FSharpFunc<T, bool> CanCancel<T>(IxdaRio.ViewModel.OperationViewModel @this) => new Operation.CanCancelFunc<T>(@this);
-        internal static FSharpFunc<T, Unit> Cancel<T>(IxdaRio.ViewModel.OperationViewModel @this) => new Operation.CancelFunc<T>(@this);
+        internal static FSharpFunc<T, bool> CanCancel<T>(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel @this) => new Operation.CanCancelFunc<T>(@this);
+        internal static FSharpFunc<T, Unit> Cancel<T>(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel @this) => new Operation.CancelFunc<T>(@this);
         /// <summary>
         /// Refreshes both commands and IsSuspended, so can-execute is queried again after a
         /// suspend.
@@ -54,10 +54,10 @@ namespace h.aa
             /// The reference cell is filled after construction. CheckThis throws if Invoke runs
             /// before the cell holds the view model.
             /// </summary>
-            public FSharpRef<IxdaRio.ViewModel.OperationViewModel> @this;
+            public FSharpRef<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel> @this;
             public override Unit Invoke(Unit _)
             {
-                LanguagePrimitives.IntrinsicFunctions.CheckThis<IxdaRio.ViewModel.OperationViewModel>(this.@this.contents)
+                LanguagePrimitives.IntrinsicFunctions.CheckThis<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel>(this.@this.contents)
                 .OnPropertiesChanged(new string[]{ @"SuspendCommand", @"ResumeCommand", @"IsSuspended" });
                 return (Unit) null;
             }
@@ -69,10 +69,10 @@ namespace h.aa
         [System.Serializable]
         internal sealed class NotifyResumed : FSharpFunc<Unit, Unit>
         {
-            public FSharpRef<IxdaRio.ViewModel.OperationViewModel> @this;
+            public FSharpRef<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel> @this;
             public override Unit Invoke(Unit _)
             {
-                LanguagePrimitives.IntrinsicFunctions.CheckThis<IxdaRio.ViewModel.OperationViewModel>(this.@this.contents)
+                LanguagePrimitives.IntrinsicFunctions.CheckThis<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel>(this.@this.contents)
                 .OnPropertiesChanged(new string[]{ @"SuspendCommand", @"ResumeCommand", @"IsSuspended" });
                 return (Unit) null;
             }
@@ -80,7 +80,7 @@ namespace h.aa
         [System.Serializable]
         internal sealed class CancelAndNotify : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
-            public IxdaRio.ViewModel.OperationViewModel @this;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel @this;
             /// <summary>
             /// Runs on the UI context. The completion properties are raised even when TryCancel
             /// returns false, so bindings always re-read the current state.
@@ -119,7 +119,7 @@ namespace h.aa
         [System.Serializable]
         internal sealed class CancelOnContext : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
-            public IxdaRio.ViewModel.OperationViewModel @this;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel @this;
             public SynchronizationContext uiContext;
             public override FSharpAsync<Unit> Invoke(Unit _)
             {
@@ -133,7 +133,7 @@ namespace h.aa
         [System.Serializable]
         internal sealed class StartCancel : FSharpFunc<Unit, Unit>
         {
-            public IxdaRio.ViewModel.OperationViewModel @this;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel @this;
             public SynchronizationContext uiContext;
             /// <summary>
             /// Returns right away. The actual cancel is started without awaiting and without a
@@ -159,7 +159,7 @@ namespace h.aa
         {
             public TaskStateMachineData<Unit> Data;
             public int ResumptionPoint;
-            public IxdaRio.ViewModel.OperationViewModel @this;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel @this;
             public Task task;
             /// <summary>
             /// The cancel callback is kept so it can still be reached after the awaits resume.
@@ -205,7 +205,7 @@ namespace h.aa
         [CompilationMapping(SourceConstructFlags.Closure)]
         internal sealed class ProgressHandler
         {
-            public IxdaRio.ViewModel.OperationViewModel @this;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel @this;
             /// <summary>
             /// Sends progress reports straight into the view model. It does not switch thread, so
             /// the caller decides which thread the setters run on.
@@ -218,7 +218,7 @@ namespace h.aa
         [CompilationMapping(SourceConstructFlags.Closure)]
         internal sealed class TitleHandler
         {
-            public IxdaRio.ViewModel.OperationViewModel @this;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel @this;
             /// <summary>
             /// Sets only the title and leaves Progress unchanged.
             /// </summary>
@@ -298,7 +298,7 @@ namespace h.aa
         [System.Serializable]
         internal sealed class CanCancelFunc<T> : FSharpFunc<T, bool>
         {
-            public IxdaRio.ViewModel.OperationViewModel @this;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel @this;
             /// <summary>
             /// Whether cancelling is allowed comes from the operation view model, not from a token
             /// source.
@@ -308,7 +308,7 @@ namespace h.aa
         [System.Serializable]
         internal sealed class CancelFunc<T> : FSharpFunc<T, Unit>
         {
-            public IxdaRio.ViewModel.OperationViewModel @this;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel @this;
             public override Unit Invoke(T _)
             {
                 // The TryCancel result is ignored. Unlike CancelAndNotify, this path raises no
@@ -321,28 +321,28 @@ namespace h.aa
         /// Keeps operations whose IsVisible is true. The visible counts depend on this test.
         /// </summary>
         [System.Serializable]
-        internal sealed class IsVisibleFilter : FSharpFunc<IxdaRio.ViewModel.OperationViewModel, bool>
+        internal sealed class IsVisibleFilter : FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, bool>
         {
             [DebuggerNonUserCode]
             internal IsVisibleFilter()
             {
             }
 
-            public override bool Invoke(IxdaRio.ViewModel.OperationViewModel x) => x.IsVisible;
+            public override bool Invoke(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel x) => x.IsVisible;
             internal static readonly Operation.IsVisibleFilter Instance = new Operation.IsVisibleFilter();
         }
         /// <summary>
         /// Applies the same test as IsVisibleFilter, as a separate instance for a second use site.
         /// </summary>
         [System.Serializable]
-        internal sealed class IsVisibleFilter2 : FSharpFunc<IxdaRio.ViewModel.OperationViewModel, bool>
+        internal sealed class IsVisibleFilter2 : FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, bool>
         {
             [DebuggerNonUserCode]
             internal IsVisibleFilter2()
             {
             }
 
-            public override bool Invoke(IxdaRio.ViewModel.OperationViewModel x) => x.IsVisible;
+            public override bool Invoke(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel x) => x.IsVisible;
             internal static readonly Operation.IsVisibleFilter2 Instance = new Operation.IsVisibleFilter2();
         }
         /// <summary>
@@ -350,7 +350,7 @@ namespace h.aa
         /// as equal.
         /// </summary>
         [System.Serializable]
-        internal sealed class TagEqualsFilter : FSharpFunc<IxdaRio.ViewModel.OperationViewModel, bool>
+        internal sealed class TagEqualsFilter : FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, bool>
         {
             public object tag;
             [DebuggerNonUserCode]
@@ -361,13 +361,13 @@ namespace h.aa
                 }
             }
 
-            public override bool Invoke(IxdaRio.ViewModel.OperationViewModel x) => LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<object>(x.Tag, tag);
+            public override bool Invoke(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel x) => LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<object>(x.Tag, tag);
         }
         /// <summary>
         /// The caller's predicate gets the raw Tag, which may be null.
         /// </summary>
         [System.Serializable]
-        internal sealed class TagTestFilter : FSharpFunc<IxdaRio.ViewModel.OperationViewModel, bool>
+        internal sealed class TagTestFilter : FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, bool>
         {
             public FSharpFunc<object, bool> test;
             [DebuggerNonUserCode]
@@ -378,13 +378,13 @@ namespace h.aa
                 }
             }
 
-            public override bool Invoke(IxdaRio.ViewModel.OperationViewModel x) => test.Invoke(x.Tag);
+            public override bool Invoke(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel x) => test.Invoke(x.Tag);
         }
         [System.Serializable]
         internal sealed class MoveToProcessed : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public IxdaRio.ViewModel.OperationsViewModel @this;
-            public IxdaRio.ViewModel.OperationViewModel op;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op;
             /// <summary>
             /// This runs on the UI context through MoveToProcessedOnContext, because both lists are
             /// bound to the UI.
@@ -426,7 +426,7 @@ namespace h.aa
         internal sealed class MoveToProcessedOnContext : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public IxdaRio.ViewModel.OperationsViewModel @this;
-            public IxdaRio.ViewModel.OperationViewModel op;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op;
             public override FSharpAsync<Unit> Invoke(Unit _)
             {
                 FSharpAsync<Unit> computation = FSharpAsync.SwitchToContext((this.@this).uiContext);
@@ -438,7 +438,7 @@ namespace h.aa
         internal sealed class StartMoveToProcessed : FSharpFunc<Unit, Unit>
         {
             public IxdaRio.ViewModel.OperationsViewModel @this;
-            public IxdaRio.ViewModel.OperationViewModel op;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op;
             /// <summary>
             /// Runs when the cancel scope is disposed, which can be on any thread. So it only
             /// queues the move and does not touch the lists directly.
@@ -501,9 +501,9 @@ namespace h.aa
         [System.Serializable]
         internal sealed class AwaitCompletion : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
-            public IxdaRio.ViewModel.OperationViewModel op;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op;
             [DebuggerNonUserCode]
-            internal AwaitCompletion(IxdaRio.ViewModel.OperationViewModel op)
+            internal AwaitCompletion(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op)
             {
                 {
                     (this).op = op;
@@ -646,7 +646,7 @@ namespace h.aa
         internal sealed class AwaitThenSwitchBack : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public IxdaRio.ViewModel.OperationsViewModel @this;
-            public IxdaRio.ViewModel.OperationViewModel op;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op;
             public override FSharpAsync<Unit> Invoke(Unit _)
             {
                 // The order of steps is: await Completion (any exception ignored), then switch
@@ -686,7 +686,7 @@ namespace h.aa
         internal sealed class TrackProcessing : FSharpFunc<IDisposable, FSharpAsync<Unit>>
         {
             public IxdaRio.ViewModel.OperationsViewModel @this;
-            public IxdaRio.ViewModel.OperationViewModel op;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op;
             /// <summary>
             /// This must run on the UI context, which BeginTrackingOnContext arranges. The
             /// processing list and its count notifications are read by bindings on that thread.
@@ -706,7 +706,7 @@ namespace h.aa
         internal sealed class BeginTracking : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public IxdaRio.ViewModel.OperationsViewModel @this;
-            public IxdaRio.ViewModel.OperationViewModel op;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op;
             /// <summary>
             /// Registers the move to processed as a disposable before the operation is added to
             /// processing. Leaving the Using block therefore always leads to the move.
@@ -751,7 +751,7 @@ namespace h.aa
             /// list change.
             /// </summary>
             public IxdaRio.ViewModel.OperationsViewModel @this;
-            public IxdaRio.ViewModel.OperationViewModel op;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op;
             public override FSharpAsync<Unit> Invoke(Unit _)
             {
                 // Switches to the UI context first, because BeginTracking and TrackProcessing
@@ -811,10 +811,10 @@ namespace h.aa
         [System.Serializable]
         internal sealed class RunCreateOperation : FSharpFunc<IDisposable, FSharpAsync<Unit>>
         {
-            public FSharpFunc<IxdaRio.ViewModel.OperationViewModel, FSharpAsync<Unit>> createOperation;
-            public IxdaRio.ViewModel.OperationViewModel viewModel;
+            public FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, FSharpAsync<Unit>> createOperation;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel viewModel;
             [DebuggerNonUserCode]
-            internal RunCreateOperation(FSharpFunc<IxdaRio.ViewModel.OperationViewModel, FSharpAsync<Unit>> createOperation, IxdaRio.ViewModel.OperationViewModel viewModel)
+            internal RunCreateOperation(FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, FSharpAsync<Unit>> createOperation, IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel viewModel)
             {
                 {
                     (this).createOperation = createOperation;
@@ -833,12 +833,12 @@ namespace h.aa
         [System.Serializable]
         internal sealed class CreateWithCancellation : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
-            public FSharpFunc<IxdaRio.ViewModel.OperationViewModel, FSharpAsync<Unit>> createOperation;
+            public FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, FSharpAsync<Unit>> createOperation;
             public FSharpOption<CancellationTokenSource> cancellationTokenSource;
             public CancellationTokenSource cts;
-            public IxdaRio.ViewModel.OperationViewModel viewModel;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel viewModel;
             [DebuggerNonUserCode]
-            internal CreateWithCancellation(FSharpFunc<IxdaRio.ViewModel.OperationViewModel, FSharpAsync<Unit>> createOperation, FSharpOption<CancellationTokenSource> cancellationTokenSource, CancellationTokenSource cts, IxdaRio.ViewModel.OperationViewModel viewModel)
+            internal CreateWithCancellation(FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, FSharpAsync<Unit>> createOperation, FSharpOption<CancellationTokenSource> cancellationTokenSource, CancellationTokenSource cts, IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel viewModel)
             {
                 {
                     (this).createOperation = createOperation;
@@ -861,12 +861,12 @@ namespace h.aa
         /// second item of the tuple.
         /// </summary>
         [System.Serializable]
-        internal sealed class CreateWithSuspendToken : FSharpFunc<IxdaRio.ViewModel.OperationViewModel, FSharpAsync<Unit>>
+        internal sealed class CreateWithSuspendToken : FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, FSharpAsync<Unit>>
         {
-            public FSharpFunc<Tuple<IxdaRio.ViewModel.OperationViewModel, FSharpAsync<Unit>>, FSharpAsync<Unit>> createOperation;
+            public FSharpFunc<Tuple<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, FSharpAsync<Unit>>, FSharpAsync<Unit>> createOperation;
             public Vallavan.Basis.SuspendResumeTokenSource suspendResumeTokenSource;
             [DebuggerNonUserCode]
-            internal CreateWithSuspendToken(FSharpFunc<Tuple<IxdaRio.ViewModel.OperationViewModel, FSharpAsync<Unit>>, FSharpAsync<Unit>> createOperation, Vallavan.Basis.SuspendResumeTokenSource suspendResumeTokenSource)
+            internal CreateWithSuspendToken(FSharpFunc<Tuple<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, FSharpAsync<Unit>>, FSharpAsync<Unit>> createOperation, Vallavan.Basis.SuspendResumeTokenSource suspendResumeTokenSource)
             {
                 {
                     (this).createOperation = createOperation;
@@ -878,7 +878,7 @@ namespace h.aa
             /// The same token source is shared with the Suspend and Resume commands. So suspending
             /// from the UI affects whatever awaits this token.
             /// </summary>
-            public override FSharpAsync<Unit> Invoke(IxdaRio.ViewModel.OperationViewModel op) => this.createOperation.Invoke(new Tuple<IxdaRio.ViewModel.OperationViewModel, FSharpAsync<Unit>>(op, this.suspendResumeTokenSource.Token));
+            public override FSharpAsync<Unit> Invoke(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op) => this.createOperation.Invoke(new Tuple<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, FSharpAsync<Unit>>(op, this.suspendResumeTokenSource.Token));
         }
         /// <summary>
         /// Holds the suspend/resume token source and the operation across the single awaited step
@@ -892,7 +892,7 @@ namespace h.aa
             public TaskStateMachineData<Unit> Data;
             public int ResumptionPoint;
             public Vallavan.Basis.SuspendResumeTokenSource suspendResumeTokenSource;
-            public IxdaRio.ViewModel.OperationViewModel op;
+            public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op;
             public System.Runtime.CompilerServices.TaskAwaiter awaiter;
             int IResumableStateMachine<TaskStateMachineData<Unit>>.ResumptionPoint => (this).ResumptionPoint;
             TaskStateMachineData<Unit> IResumableStateMachine<TaskStateMachineData<Unit>>.Data
@@ -919,14 +919,14 @@ namespace h.aa
         /// together.
         /// </summary>
         [System.Serializable]
-        internal sealed class CompletionSelector : FSharpFunc<IxdaRio.ViewModel.OperationViewModel, Task>
+        internal sealed class CompletionSelector : FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, Task>
         {
             [DebuggerNonUserCode]
             internal CompletionSelector()
             {
             }
 
-            public override Task Invoke(IxdaRio.ViewModel.OperationViewModel p) => (p).Completion;
+            public override Task Invoke(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel p) => (p).Completion;
             internal static readonly Operation.CompletionSelector Instance = new Operation.CompletionSelector();
         }
         /// <summary>

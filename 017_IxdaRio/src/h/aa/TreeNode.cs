@@ -1,3 +1,4 @@
+using IxdaRio.Mvvm.ViewModels.Tree;
 using LibGit2Sharp;
 using Microsoft.FSharp.Core;
 using IxdaRio.ViewModel;

@@ -5,7 +5,7 @@ using Microsoft.FSharp.Core.CompilerServices;
 using Vallavan.Index;
 using IxdaRio;
 using IxdaRio.ViewModel;
-using Vallavan.Semantics.SemanticAnalysis;
+using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 using System;
 using System.Collections.Generic;

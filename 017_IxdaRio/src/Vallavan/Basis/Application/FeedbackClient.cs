@@ -4,6 +4,7 @@ using System.IO;
 using Vallavan.Net;
 
 namespace Vallavan.Basis.Application {
+    using String = System.String;
 
     [Serializable]
     public partial class FeedbackClient {

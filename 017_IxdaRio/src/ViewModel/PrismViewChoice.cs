@@ -1,0 +1,46 @@
+using System.Collections;
+
+namespace IxdaRio.ViewModel;
+
+/// <summary>
+/// Which view of the selected object the workspace shows: the object, the object with its
+/// extensions, its dependencies, or its source.
+/// </summary>
+[Serializable]
+public sealed class PrismViewChoice : IEquatable<PrismViewChoice>, IStructuralEquatable
+{
+    public static class Tags
+    {
+        public const int Object = 0;
+        public const int ExtendedObject = 1;
+        public const int Dependency = 2;
+        public const int Source = 3;
+    }
+
+    private PrismViewChoice(int tag) => Tag = tag;
+
+    public int Tag { get; }
+
+    public static PrismViewChoice Object { get; } = new PrismViewChoice(Tags.Object);
+    public static PrismViewChoice ExtendedObject { get; } = new PrismViewChoice(Tags.ExtendedObject);
+    public static PrismViewChoice Dependency { get; } = new PrismViewChoice(Tags.Dependency);
+    public static PrismViewChoice Source { get; } = new PrismViewChoice(Tags.Source);
+
+    public bool Equals(PrismViewChoice? other) => other is not null && other.Tag == Tag;
+
+    public override bool Equals(object? obj) => Equals(obj as PrismViewChoice);
+
+    public bool Equals(object? other, IEqualityComparer comparer) => Equals(other as PrismViewChoice);
+
+    public override int GetHashCode() => Tag;
+
+    public int GetHashCode(IEqualityComparer comparer) => Tag;
+
+    public override string ToString() => Tag switch
+    {
+        Tags.Object => nameof(Object),
+        Tags.ExtendedObject => nameof(ExtendedObject),
+        Tags.Dependency => nameof(Dependency),
+        _ => nameof(Source),
+    };
+}
