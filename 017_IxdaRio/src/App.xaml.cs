@@ -12,7 +12,6 @@ using Vallavan.Basis;
 using IxdaRio.Helpers;
 using IxdaRio.Mvvm.Helpers.Bindings;
 using IxdaRio.Mvvm.ViewModels.Windows;
-using IxdaRio.Services;
 using IxdaRio.Theming;
 
 namespace IxdaRio;

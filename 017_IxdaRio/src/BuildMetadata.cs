@@ -118,6 +118,11 @@ namespace IxdaRio
         }
 
         /// <summary>
+        /// Version of the .NET SDK that built this assembly; empty when the build did not record it.
+        /// </summary>
+        public static string NetSdkVersion => BuildMetadataStartup.netSdkVersion;
+
+        /// <summary>
         /// Git metadata captured at build time; the literal constants are inlined into any assembly
         /// that references them, so a rebuilt value only reaches callers after they are recompiled
         /// too.

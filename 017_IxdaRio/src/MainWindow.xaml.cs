@@ -324,6 +324,7 @@ public static partial class MainApp
   internal sealed partial class IgnoreBeep : FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> {
         [DebuggerNonUserCode]
         internal IgnoreBeep() {}
+        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit _) => null;
         internal static readonly MainApp.IgnoreBeep Instance;
         static IgnoreBeep() {
           Instance = new MainApp.IgnoreBeep();

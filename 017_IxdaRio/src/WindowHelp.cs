@@ -2,6 +2,7 @@ using System;
 using System.Windows.Input;
 
 using Serilog;
+using IxdaRio.ViewModel;
 
 namespace IxdaRio;
 

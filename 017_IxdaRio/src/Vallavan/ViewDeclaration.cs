@@ -245,6 +245,12 @@ namespace IxdaRio
             		clone.Link = this.Link;
             		return clone;
             	}
+            	public override void Outline(IxdaRio.ViewModel.OutlineWriter writer)
+            	{
+            		writer.StartWriteOutline(this.context, this.OutlineNodeType, this);
+            		this.WriteItemsOutline<IxdaRio.ViewModel.PropertyViewModel>(writer, this.properties);
+            		writer.StopWriteOutline();
+            	}
             }
         }
 }
@@ -385,6 +391,13 @@ namespace IxdaRio
             		} var clone = new IxdaRio.ViewModel.DotNetAssemblyViewModel(context, this.identifier);
             		clone.Link = this.Link;
             		return clone;
+            	}
+            	public override void Outline(IxdaRio.ViewModel.OutlineWriter writer)
+            	{
+            		writer.StartWriteOutline(this.context, this.OutlineNodeType, this);
+            		this.WriteItemsOutline<IxdaRio.ViewModel.PropertyViewModel>(writer, this.properties);
+            		this.WriteItemsOutline<IxdaRio.ViewModel.DotNetTypeViewModel>(writer, this.dotNetTypes);
+            		writer.StopWriteOutline();
             	}
             }
         }

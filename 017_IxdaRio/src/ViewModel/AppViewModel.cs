@@ -165,9 +165,9 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
         {
             var item = rs.HeadOrDefault;
             var ivm = new RecentItemViewModel(context, item, i);
-            // An item is marked open when any open workspace holds the same AppWorkspace. This
+            // An item is marked open when any open workspace has the item's path as its source. This
             // reflects openItems only as it stands at the time of the call.
-            ivm.IsOpen = openItems.Any(vm => vm.AppWorkspace == item);
+            ivm.IsOpen = openItems.Any(vm => vm.IsSourceOf(item));
             this.recentItems.Add(ivm);
         }
 
@@ -398,7 +398,7 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
                                                 secondLicenseWarningDays =>
                                          t.Item.UserType switch
                                          {
-                                             { IsSeatOrAgreementUser: true } =>
+                                             { IsCompanyWide: true } =>
                                                  new
                                                  {
                                                      expiresMessage
@@ -409,7 +409,7 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
                                                  {
                                                      { } y => new Tuple<string, string>(y.expiresMessage, y.expiresReason)
                                                  },
-                                             { IsInvalidlyLicensedUser: true } =>
+                                             { IsMVP: true } =>
                                                  new
                                                  {
                                                      expiresMessage
@@ -444,7 +444,7 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
                                , { } x when x.timeToExpire.TotalDays <= firstLicenseWarningDays =>
                                      t.Item.UserType switch
                                      {
-                                         { IsSeatOrAgreementUser: true } =>
+                                         { IsCompanyWide: true } =>
                                              new
                                              {
                                                  expiresMessage = "Your subscription is soon up for renewal.",
@@ -454,7 +454,7 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
                                              {
                                                  { } y => new Tuple<string, string>(y.expiresMessage, y.expiresReason)
                                              }
-                                       , { IsInvalidlyLicensedUser: true } => new Tuple<string, string>("Valid license"
+                                       , { IsMVP: true } => new Tuple<string, string>("Valid license"
                                         , $"Your licence is valid until {x.expiresWhen}.")
                                        , LicenseUserType.Unknown u =>
                                              new
@@ -613,7 +613,7 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
     /// When ActivateLicense returns null, the null-conditional call means executing the command
     /// does nothing.
     /// </summary>
-    public System.Windows.Input.ICommand ActivateLicenseCommand => FuncCommand.New(_ => ActivateLicense(ViewModel.S(new {application = new {name = "AppViewModel", method = "ActivateLicenseCommand"}}))?.Invoke());
+    public System.Windows.Input.ICommand ActivateLicenseCommand => FuncCommand.New(_ => ActivateLicense(NamingKey.S(new {application = new {name = "AppViewModel", method = "ActivateLicenseCommand"}}))?.Invoke());
 
     /// <summary>
     /// Mirrors canRequestTrial in RequestTrialLicenseCommand. Keep the two conditions in step, or
@@ -649,17 +649,17 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
         }
     }
 
-    public System.Windows.Input.ICommand ExitApplicationCommand => FuncCommand.New(_ => ExitApplication(ViewModel.S(new {application = new {name = "AppViewModel", method = "ExitApplicationCommand"}})));
+    public System.Windows.Input.ICommand ExitApplicationCommand => FuncCommand.New(_ => ExitApplication(NamingKey.S(new {application = new {name = "AppViewModel", method = "ExitApplicationCommand"}})));
 
-    public System.Windows.Input.ICommand CloseApplicationCommand => FuncCommand.New(_ => CloseApplication(ViewModel.S(new {application = new {name = "AppViewModel", method = "CloseApplicationCommand"}})));
+    public System.Windows.Input.ICommand CloseApplicationCommand => FuncCommand.New(_ => CloseApplication(NamingKey.S(new {application = new {name = "AppViewModel", method = "CloseApplicationCommand"}})));
 
     public System.Windows.Input.ICommand MinimizeWindowCommand => FuncCommand.New(_ => MinimizeWindow(NamingKey.New()));
 
-    public System.Windows.Input.ICommand AboutDialogCommand => FuncCommand.New(_ => OpenAboutDialog(ViewModel.S(new {application = new {name = "AppViewModel", method = "AboutDialogCommand"}})));
+    public System.Windows.Input.ICommand AboutDialogCommand => FuncCommand.New(_ => OpenAboutDialog(NamingKey.S(new {application = new {name = "AppViewModel", method = "AboutDialogCommand"}})));
 
-    public System.Windows.Input.ICommand HelpDialogCommand => FuncCommand.New(_ => OpenHelpDialog(ViewModel.S(new {application = new {name = "AppViewModel", method = "HelpDialogCommand"}})));
+    public System.Windows.Input.ICommand HelpDialogCommand => FuncCommand.New(_ => OpenHelpDialog(NamingKey.S(new {application = new {name = "AppViewModel", method = "HelpDialogCommand"}})));
 
-    public System.Windows.Input.ICommand FeedbackDialogCommand => FuncCommand.New(_ => OpenFeedbackDialog(ViewModel.S(new {application = new {name = "AppViewModel", method = "FeedbackDialogCommand"}})));
+    public System.Windows.Input.ICommand FeedbackDialogCommand => FuncCommand.New(_ => OpenFeedbackDialog(NamingKey.S(new {application = new {name = "AppViewModel", method = "FeedbackDialogCommand"}})));
 
     public System.Windows.Input.ICommand SettingsCommand => FuncCommand.New(_ => EditSettings(NamingKey.New()));
 
@@ -671,17 +671,17 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
 
     public System.Windows.Input.ICommand PackageCacheCommand => FuncCommand.New(_ => ShowPackageCache(NamingKey.New()));
 
-    public System.Windows.Input.ICommand ExploreEnvironmentCommand => FuncCommand.New(_ => ExploreEnvironment(ViewModel.S(new {application = new {name = "AppViewModel", method = "ExploreEnvironmentCommand"}})));
+    public System.Windows.Input.ICommand ExploreEnvironmentCommand => FuncCommand.New(_ => ExploreEnvironment(NamingKey.S(new {application = new {name = "AppViewModel", method = "ExploreEnvironmentCommand"}})));
 
     public System.Windows.Input.ICommand OpenLogCommand => FuncCommand.New(_ => OpenLog(NamingKey.New()));
 
-    public System.Windows.Input.ICommand OpenInMemoryLogCommand => FuncCommand.New(_ => OpenInMemoryLog(ViewModel.S(new {application = new {name = "AppViewModel", method = "OpenInMemoryLogCommand"}}, identifier: "AppViewModel_MenuItemDevelopmentShowLog")));
+    public System.Windows.Input.ICommand OpenInMemoryLogCommand => FuncCommand.New(_ => OpenInMemoryLog(NamingKey.S(new {application = new {name = "AppViewModel", method = "OpenInMemoryLogCommand"}}, identifier: "AppViewModel_MenuItemDevelopmentShowLog")));
 
     public System.Windows.Input.ICommand OpenInMemoryLogSinceEventCommand => FuncCommand.New(_ => OpenInMemoryLogSinceEvent(NamingKey.New()));
 
     public System.Windows.Input.ICommand VersionCheckCommand => FuncCommand.New(_ => RetrieveVersionInformation(NamingKey.New()));
 
-    public System.Windows.Input.ICommand WipeLogFileCommand => FuncCommand.New(_ => WipeLogFile(ViewModel.S(new {application = new {name = "AppViewModel", method = "WipeLogFileCommand"}})));
+    public System.Windows.Input.ICommand WipeLogFileCommand => FuncCommand.New(_ => WipeLogFile(NamingKey.S(new {application = new {name = "AppViewModel", method = "WipeLogFileCommand"}})));
 
     public System.Windows.Input.ICommand ShowLogDirectoryCommand => FuncCommand.New(_ => ShowLogDirectory(NamingKey.New()));
 
@@ -689,7 +689,7 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
 
     public System.Windows.Input.ICommand TermsAndConditionsCommand => FuncCommand.New(_ => OpenTermsAndConditions(NamingKey.New()));
 
-    public System.Windows.Input.ICommand ThirdPartyLicensesCommand => FuncCommand.New(_ => OpenThirdPartyLicenses(ViewModel.S(new {application = new {name = "AppViewModel", method = "ThirdPartyLicensesCommand"}})));
+    public System.Windows.Input.ICommand ThirdPartyLicensesCommand => FuncCommand.New(_ => OpenThirdPartyLicenses(NamingKey.S(new {application = new {name = "AppViewModel", method = "ThirdPartyLicensesCommand"}})));
 
     public System.Windows.Input.ICommand OpenJdkLicensesCommand => FuncCommand.New(_ => OpenOpenJdkLicenses(NamingKey.New()));
 
@@ -707,7 +707,7 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
           {
               // Only the first open workspace's IsBusy is consulted. Other open workspaces do not
               // affect whether the command is enabled.
-              var canRunNow = openItems.FirstOrDefault().AppWorkspace.IsBusy == false;
+              var canRunNow = openItems.FirstOrDefault()?.IsBusy != true;
               return canRunNow;
           });
 
@@ -760,7 +760,7 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
           });
 
         // The action is obtained once when the getter runs, not each time the command executes.
-        var openProductDownload = BackendServiceUtilities.Public.OpenProductDownload(ViewModel.S
+        var openProductDownload = OpenProductDownload(NamingKey.S
                                          (new { application = new { name = "AppViewModel", method = "ProductUpdateDownloadCommand" } }
                                         , "AppViewModelCommand"));
         var openProductDownload1 = FSharpFunc<object, Unit>.FromConverter
@@ -786,7 +786,7 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
               return canRunNow;
           });
 
-        var openProductDownload = BackendServiceUtilities.Public.OpenProductReleaseNotes(ViewModel.S
+        var openProductDownload = OpenProductReleaseNotes(NamingKey.S
                                          (new { application = new { name = "AppViewModel", method = "ProductReleaseNotesCommand" } }
                                         , "AppViewModelCommand"));
         var openProductDownload1 = FSharpFunc<object, Unit>.FromConverter
@@ -802,13 +802,12 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
           {
               // Uses the same enabling rule as SetLogLevelCommand, based on the first open
               // workspace alone.
-              var canRunNow = openItems.FirstOrDefault().AppWorkspace.IsBusy == false;
+              var canRunNow = openItems.FirstOrDefault()?.IsBusy != true;
               return canRunNow;
           });
 
-        // The two selectors supply the mouse coordinates and the first selected item to
-        // OpenRecentItemWithOneArg.
-        var openStatusMessage = BackendServiceUtilities.Public.OpenRecentItemWithOneArg(ViewModel.S(new { application="AppViewModel"}, "AppViewModelOpenRecentItemCommand"), x => x.MouseCoordinates, x => Stripe.safeFirst(x.SelectedItems));
+        // Opens the current item of the recent items view.
+        var openStatusMessage = OpenRecentItem(NamingKey.S(new { application="AppViewModel"}, "AppViewModelOpenRecentItemCommand"));
         var openStatusMessage1 = FSharpFunc<object,Unit>.FromConverter(_ => openStatusMessage());
         var command = new FuncCommand(canOpenStatusMessage, openStatusMessage1);
 
@@ -816,7 +815,7 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
     }}
 
     public System.Windows.Input.ICommand DownloadPrismSECommand =>
-        FuncCommand.New(_ => BackendServiceUtilities.Public.OpenCommunityEdition(ViewModel.S(
+        FuncCommand.New(_ => OpenCommunityEdition(NamingKey.S(
                                                                                       new
                                                                                       {
                                                                                           application = new
@@ -824,7 +823,7 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
                                                                                               name   = "AppViewModel"
                                                                                             , method = "DownloadPrismSECommand"
                                                                                           },
-                                                                                      }, NamingUtilities.viewModelConventions.AppViewModelDownloadPrismSECommand)));
+                                                                                      }, nameof(DownloadPrismSECommand))));
             
     /// <summary>
     /// Also raised in UpdateLicenseDependentProperties, so views re-read it whenever the licence
@@ -835,32 +834,31 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
     public System.Windows.Input.ICommand GarbageCollectCommand => FuncCommand.Developer
                                                         (_ =>
                                                          {
-                                                             var parameter = ViewModel.S(new {application = new {name = "AppViewModel", method = "GarbageCollectCommand"}});
-                                                             return GarbageCollect(parameter);
+                                                             var parameter = NamingKey.S(new {application = new {name = "AppViewModel", method = "GarbageCollectCommand"}});
+                                                             GarbageCollect(parameter);
                                                          });
 
     public System.Windows.Input.ICommand WipeCleanPackageCacheCommand => FuncCommand.Developer
-                                                                (m => context.CleanWipePackageCache(NamingKey.New()));
+                                                                (m => CleanWipePackageCache(NamingKey.New()));
 
     public System.Windows.Input.ICommand
         PartitionSymbolReferenceFileCommand =>
-        FuncCommand.Developer(_ => context.PartitionSymbolReferenceFile(ViewModel.S(new { application = new { name = "AppViewModel", method = "PartitionSymbolReferenceFileCommand" } })));
+        FuncCommand.Developer(_ => Run(NamingKey.S(new { application = new { name = "AppViewModel", method = "PartitionSymbolReferenceFileCommand" } }), context.PartitionSymbolReferenceFile));
     
     public System.Windows.Input.ICommand OpenIconDesignWindowCommand => FuncCommand.Developer(_ =>
                                                                                               {
-                                                                                                  IconDesign.Current(ViewModel.S(new { application = new { name = "AppViewModel", method = "OpenIconDesignWindowCommand" } }));
-                                                                                                  return default(Unit);
+                                                                                                  Run(NamingKey.S(new { application = new { name = "AppViewModel", method = "OpenIconDesignWindowCommand" } }), context.OpenIconDesignDialog);
                                                                                               });
 
     public System.Windows.Input.ICommand SetGCLatencyModeCommand =>
-        FuncCommand.Developer(_ => true
+        FuncCommand.Developer<object>(_ => true
                              , _ => ConfigureGCLatencyMode(false
                                                     , true
                                                     , true
                                                     , true
                                                     , true
                                                     , NamingKey.New())
-                                                       (ViewModel.S(new
+                                                       (NamingKey.S(new
                                                                     {
                                                                         application = new
                                                                         {
@@ -889,15 +887,15 @@ public sealed partial class AppViewModel : ViewModel, IDisposable
         }
     }
 
-    public System.Windows.Input.ICommand InformationToastCommand => FuncCommand.New(_ => OnInformationToast(ViewModel.S(new {application = new {name = "AppViewModel", method = "InformationToastCommand"}}), LirumLarum));
+    public System.Windows.Input.ICommand InformationToastCommand => FuncCommand.New(_ => OnInformationToast(NamingKey.S(new {application = new {name = "AppViewModel", method = "InformationToastCommand"}}), LirumLarum));
 
-    public System.Windows.Input.ICommand WarningToastCommand => FuncCommand.New(_ => OnWarningToast(ViewModel.S(new {application = new {name = "AppViewModel", method = "WarningToastCommand"}}), LirumLarum));
+    public System.Windows.Input.ICommand WarningToastCommand => FuncCommand.New(_ => OnWarningToast(NamingKey.S(new {application = new {name = "AppViewModel", method = "WarningToastCommand"}}), LirumLarum));
 
     /// <summary>
     /// The error toast takes a third argument, which is passed as null here.
     /// </summary>
-    public System.Windows.Input.ICommand ErrorToastCommand => FuncCommand.New(_ => OnErrorToast(ViewModel.S(new {application = new {name = "AppViewModel", method = "ErrorToastCommand"}}), LirumLarum, null));
+    public System.Windows.Input.ICommand ErrorToastCommand => FuncCommand.New(_ => OnErrorToast(NamingKey.S(new {application = new {name = "AppViewModel", method = "ErrorToastCommand"}}), LirumLarum, null));
 
-    public System.Windows.Input.ICommand ScreenRecordingCommand => FuncCommand.New(_ => OpenScreenRecordingSoftware(ViewModel.S(new {application = new {name = "AppViewModel", method = "ScreenRecordingCommand"}})));
+    public System.Windows.Input.ICommand ScreenRecordingCommand => FuncCommand.New(_ => OpenScreenRecordingSoftware(NamingKey.S(new {application = new {name = "AppViewModel", method = "ScreenRecordingCommand"}})));
     
 }

@@ -43,13 +43,9 @@ namespace IxdaRio.ViewModel
         });
 
         /// <summary>
-        /// The agent list window opens only when a profile is present. With no profile, IfNone runs
-        /// an empty action.
+        /// Reopens the workspace from its source, on the window's thread.
         /// </summary>
-        public System.Windows.Input.ICommand ReopenCommand => FuncCommand.New<object>(x => context.Window.Dispatcher.Invoke(() => App.Profile
-            .With(p => { new Nav.AgentListPageWindow() { Owner = context.Window, DataContext = new Nav.AgentListPageWindowViewModel(context,
-                p.Services) }.Show();
-        }).IfNone(() => { })));
+        public System.Windows.Input.ICommand ReopenCommand => FuncCommand.New<object>(x => context.Window.Dispatcher.Invoke(() => context.Reopen()));
 
         /// <summary>
         /// Gets the command to toggle main control visibilities.
@@ -65,86 +61,54 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// Gets the command to open the Go To Position dialog window.
         /// </summary>
-        public System.Windows.Input.ICommand GoToPositionDialogCommand => new FuncCommand(x => true, x => new GoToPositionWindow
-        {
-            Owner = context.Window,
-            DataContext = new GoToPositionWindowViewModel(context),
-        }.Show());
+        public System.Windows.Input.ICommand GoToPositionDialogCommand => FuncCommand.New<object>(x => context.GoToPositionDialog());
 
         /// <summary>
         /// Gets the command to toggle code line numbers.
         /// </summary>
         public System.Windows.Input.ICommand ToggleShowCodeLineNumbers => FuncCommand.New<object>(x =>
-            Git.Setting.ShowCodeLineNumbers = !Git.Setting.ShowCodeLineNumbers);
+            PrismSettings.Instance.ShowCodeLineNumbers = !PrismSettings.Instance.ShowCodeLineNumbers);
 
         /// <summary>
         /// Gets the command to open the Free Text Search dialog.
         /// </summary>
         public System.Windows.Input.ICommand FreeTextSearchDialogCommand => FuncCommand.New<object>(x =>
         {
-            new FreeTextSearchWindow
-            {
-                Owner = context.Window,
-                DataContext = new FreeTextSearchWindowViewModel(context,
-                    ObjectReferencesView, ObjectReferencesFilterExpression)
-            }.Show();
+            context.FreeTextSearchDialog(string.IsNullOrWhiteSpace(ObjectReferencesFilterExpression)
+                ? SearchScopeEnum.AllObjects : SearchScopeEnum.CurrentObjectFilter);
         });
 
         /// <summary>
         /// Gets the command to open the Query Fields dialog.
         /// </summary>
-        public System.Windows.Input.ICommand SearchFieldsDialogCommand => FuncCommand.New<object>(x =>
-        {
-            new QueryFieldsWindow
-            {
-                Owner = context.Window,
-                DataContext = new QueryFieldsWindowViewModel(context)
-            }.Show();
-        });
+        public System.Windows.Input.ICommand SearchFieldsDialogCommand => FuncCommand.New<object>(x => context.SearchFieldsDialog());
 
         /// <summary>
         /// Gets the command to open the Query Procedures dialog.
         /// </summary>
-        public System.Windows.Input.ICommand SearchProceduresDialogCommand => FuncCommand.New<object>(x =>
-        {
-            new QueryProceduresWindow
-            {
-                Owner = context.Window,
-                DataContext = new QueryProceduresWindowViewModel(context)
-            }.Show();
-        });
+        public System.Windows.Input.ICommand SearchProceduresDialogCommand => FuncCommand.New<object>(x => context.SearchProceduresDialog());
 
         /// <summary>
         /// Gets the command to open the Query Publishers dialog.
         /// </summary>
-        public System.Windows.Input.ICommand SearchPublishersDialogCommand => FuncCommand.New<object>(x =>
-        {
-            new QueryPublishersWindow
-            {
-                Owner = context.Window,
-                DataContext = new QueryPublishersWindowViewModel(context)
-            }.Show();
-        });
+        public System.Windows.Input.ICommand SearchPublishersDialogCommand => FuncCommand.New<object>(x => context.SearchPublishersDialog());
 
         /// <summary>
         /// Gets the command to reveal <see cref="WorkspacePath"/> in Windows Explorer.
         /// Displays a dialog message if the directory could not be found.
         /// </summary>
-        public System.Windows.Input.ICommand RevealWorkspacePathCommand => FuncCommand.New<object>(x => context.DialogService.WorkspaceSourcePath());
+        public System.Windows.Input.ICommand RevealWorkspacePathCommand => FuncCommand.New<object>(x => context.ExploreWorkspacePath());
 
         #region Compilation Unit Diagnostics
 
         /// <summary>
         /// The command is enabled only while the symbol index reports at least one compilation unit
-        /// error. The printed message is truncated by the workspace prompt options.
+        /// error; it opens the workspace diagnostics.
         /// </summary>
         public System.Windows.Input.ICommand CompilationUnitDiagnosticsCommand =>
             new FuncCommand(x => context.SymbolIndex.CompilationUnitErrorCount > 0, x =>
             {
-                context.DialogService.Symbol("Show compilation unit parse errors",
-                    Printing.PrintCompilationErrorMessage(pretty: false),
-                    IxdaRio.WorkspaceOptions.PromptTruncationCount,
-                    IxdaRio.WorkspaceOptions.PromptTruncationLength);
+                context.WorkspaceDiagnosticsDialog();
             });
 
         /// <summary>
@@ -154,10 +118,8 @@ namespace IxdaRio.ViewModel
         {
             get
             {
-                // Only errors without a location are counted. For example, 1 gives "1 compilation
-                // unit error", while 0 or 3 give "errors".
-                var errorsWithoutLocation = CompilationUnitFile.Seq(context.Workspace).Where(x => x.IsErrorWithoutLocation);
-                var locationlessCount = errorsWithoutLocation.Count();
+                // For example, 1 gives "1 compilation unit error", while 0 or 3 give "errors".
+                var locationlessCount = context.SymbolIndex.CompilationUnitErrorCount;
                 var s = locationlessCount == 1 ? "" : "s";
 
                 return $"{locationlessCount} compilation unit error{s} found";
@@ -179,23 +141,13 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// Gets the command to show explore options for this workspace.
         /// </summary>
-        public System.Windows.Input.ICommand ExploreWorkspaceCommand => FuncCommand.New<object>(x => new ExplorerWindow()
-        {
-            Owner = context.Window,
-            DataContext = new ExplorerWindowViewModel(context)
-        }.Show());
+        public System.Windows.Input.ICommand ExploreWorkspaceCommand => FuncCommand.New<object>(x => context.WorkspaceExplorerDialog());
 
         /// <summary>
         /// Gets the command to show the outline of the current object.
         /// </summary>
         public System.Windows.Input.ICommand ExploreOutlineCommand => new FuncCommand(x => CurrentObject != null,
-            x => new OutlineWindow
-            {
-                Owner = context.Window,
-                DataContext = new OutlineWindowViewModel(context, this.CurrentObject.LookupLines()
-                    .Select(x => (TreeNodeViewModel)x.LookupTreeNodes().BreadthFirstSearch(
-                        y => y.Descendants.DefaultIfEmpty(), y => y is CodeLineViewModel).Last()).ToImmutableArray())
-            }.Show());
+            x => context.ExploreOutline());
 
         /// <summary>
         /// Gets the command to toggle the side panel that holds the solution overview controls.
@@ -223,15 +175,12 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// Gets the command to close this window.
         /// </summary>
-        public System.Windows.Input.ICommand CloseCommand => FuncCommand.New<object>(x => new IxdaRio.WorkspaceManager()
-            .CloseWorkspace(this));
+        public System.Windows.Input.ICommand CloseCommand => FuncCommand.New<object>(x => context.Close());
 
         /// <summary>
-        /// If no window is found for this workspace, nothing happens. Otherwise, whether the window
-        /// is the application's main window decides between ForceClose and Close.
+        /// Closes the workspace without asking.
         /// </summary>
-        public System.Windows.Input.ICommand ForceCloseCommand => FuncCommand.New<object>(x => new IxdaRio.WorkspaceManager()
-            .FindWorkspaceWindow(this).Do(y => { y.EqCheck(W.Application.Current.MainWindow).Match(() => y.ForceClose(), y.Close); }));
+        public System.Windows.Input.ICommand ForceCloseCommand => FuncCommand.New<object>(x => context.ForceClose());
 
         /// <summary>
         /// The command is gated by the ModuleDependencyGraph licence feature. The handler is

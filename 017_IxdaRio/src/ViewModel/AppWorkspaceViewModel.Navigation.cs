@@ -521,8 +521,7 @@ namespace IxdaRio.ViewModel
             AvailableTranslationTargetLanguages.All(
                 x => x.CanTranslate switch
                     {
-                        { HasValue: true } target => 0 == target.Value.CompareTo(context.WorkspaceLangpath.Workspace
-                            .SourceLangpath.Language),
+                        { HasValue: true } target => 0 == target.Value.CompareTo(context.TranslationSourceLanguage),
                         _ => false,
                     });
 

@@ -3,6 +3,7 @@ using Vallavan.License;
 using Vallavan.Workspace;
 using System;
 using System.Linq;
+using Microsoft.FSharp.Core;
 
 namespace IxdaRio.ViewModel
 {
@@ -10,16 +11,16 @@ namespace IxdaRio.ViewModel
         : TreeNodeViewModel, IDisposable
     {
         /// <summary>
-        /// This is enabled by the licence feature. The handler comes from IxdaRio.Reports.
+        /// This is enabled by the licence feature. The handler is the workspace's report dialog.
         /// </summary>
         public System.Windows.Input.ICommand SaveObjectDependenciesCommand => FeatureCommand.New(
-            PrismFeature.ObjectDependenciesReport, null, null, null, null).SetHandler(IxdaRio.Reports.SaveObjectDependenciesReport);
+            PrismFeature.ObjectDependenciesReport, null, null, null, null).SetHandler(FuncConvert.FromAction<FSharpOption<object>>(_ => context.SaveObjectDependenciesDialog()));
 
         public System.Windows.Input.ICommand SaveUnreferencedObjectsCommand => FeatureCommand.New(
-            PrismFeature.UnreferencedObjectsReport, null, null, null, null).SetHandler(IxdaRio.Reports.SaveUnreferencedObjectsReport);
+            PrismFeature.UnreferencedObjectsReport, null, null, null, null).SetHandler(FuncConvert.FromAction<FSharpOption<object>>(_ => context.SaveUnreferencedObjectsDialog()));
 
         public FeatureCommand SaveOnPremProcedureUsagesReportCommand => FeatureCommand.New(
-            PrismFeature.OnPremUsagesReport, null, null, null, null).SetHandler<object>(x => IxdaRio.Reports.SaveProcedureUsagesReport(OnPremOnly: true));
+            PrismFeature.OnPremUsagesReport, null, null, null, null).SetHandler(FuncConvert.FromAction<FSharpOption<object>>(_ => context.SaveOnPremProcedureUsagesDialog()));
 
         #region Developer
 
@@ -43,47 +44,40 @@ namespace IxdaRio.ViewModel
         public DeveloperToolsViewModel Developer => IsDeveloperMode ? developer : default;
 
         public FeatureCommand SaveDependenciesToFileCommand => FeatureCommand.New(
-            PrismFeature.ObjectDependenciesReport, null, null, null, null).SetHandler(IxdaRio.Reports
-                .SaveObjectDependenciesReport);
+            PrismFeature.ObjectDependenciesReport, null, null, null, null).SetHandler(FuncConvert.FromAction<FSharpOption<object>>(_ => context.SaveObjectDependenciesDialog()));
 
         public FeatureCommand SaveDependenciesToDatabaseCommand => FeatureCommand.New(
-            PrismFeature.ObjectDependenciesReport, null, null, null, null).SetHandler(IxdaRio.Reports
-                .SaveObjectDependenciesReport);
+            PrismFeature.ObjectDependenciesReport, null, null, null, null).SetHandler(FuncConvert.FromAction<FSharpOption<object>>(_ => context.SaveObjectDependenciesDialog()));
 
         public FeatureCommand SaveNameResolutionToFileCommand => FeatureCommand.New(
-            PrismFeature.NameResolutionReport, null, null, null, null).SetHandler(IxdaRio.Reports
-                .SaveNameResolutionReport);
+            PrismFeature.NameResolutionReport, null, null, null, null).SetHandler(FuncConvert.FromAction<FSharpOption<object>>(_ => context.SaveNameResolutionDialog()));
 
         public FeatureCommand SaveNameResolutionToDatabaseCommand => FeatureCommand.New(
-            PrismFeature.NameResolutionReport, null, null, null, null).SetHandler(IxdaRio.Reports
-                .SaveNameResolutionReport);
+            PrismFeature.NameResolutionReport, null, null, null, null).SetHandler(FuncConvert.FromAction<FSharpOption<object>>(_ => context.SaveNameResolutionDialog()));
 
         public FeatureCommand SaveUnresolvedNamesCommand => FeatureCommand.New(
-            PrismFeature.NameResolutionReport, null, null, null, null).SetHandler(IxdaRio.Reports
-                .SaveUnresolvedNamesReport);
+            PrismFeature.NameResolutionReport, null, null, null, null).SetHandler(FuncConvert.FromAction<FSharpOption<object>>(_ => context.SaveUnresolvedNamesDialog()));
 
         public FeatureCommand SaveModuleScopesDialogCommand => FeatureCommand.New(
-            PrismFeature.ModuleScopesReport, null, null, null, null).SetHandler(IxdaRio.Reports
-                .SaveModuleScopesReport);
+            PrismFeature.ModuleScopesReport, null, null, null, null).SetHandler(FuncConvert.FromAction<FSharpOption<object>>(_ => context.SaveModuleScopesDialog()));
 
         public System.Windows.Input.ICommand SaveObjectAstCommand => FuncCommand.Developer<object>(x =>
         {
             // The report uses the object explorer's current item and does nothing when there is
             // none.
-            if (ObjectReferencesView.CurrentItem is ObjectReferenceViewModel y)
-                IxdaRio.Reports.SaveObjectAstReport(y.ObjectReference);
+            if (ObjectReferencesView.CurrentItem is ObjectReferenceViewModel)
+                context.SaveObjectAstDialog();
         });
 
         public FeatureCommand SaveUsagesCommand => FeatureCommand.New(
-            PrismFeature.DeclarationUsagesReport, null, null, null, null).SetHandler(IxdaRio.Reports
-                .SaveUsagesReport);
+            PrismFeature.DeclarationUsagesReport, null, null, null, null).SetHandler(FuncConvert.FromAction<FSharpOption<object>>(_ => context.SaveUsagesDialog()));
 
         public System.Windows.Input.ICommand ShowTranslationMetadataCommand => FuncCommand.Developer<object>(x => true, x =>
             context.Window.Dispatcher.Invoke(() => IxdaRio.Views.MachineLearning.LangpathPrintWindow.New(context)
                 .Do(y => y.Show())));
 
         public System.Windows.Input.ICommand DumpSymbolIndexCommand => FuncCommand.Developer<object>(x => true,
-            y => IxdaRio.Reports.DumpSymbolIndex());
+            y => context.DumpSymbolIndex());
 
         /// <summary>
         /// Because of the Yield, the exception surfaces from the continuation after the command has
@@ -113,11 +107,11 @@ namespace IxdaRio.ViewModel
             // to null, which the concatenation treats as empty.
             var rightLabel = new System.Func<char, string>(r => r switch
             {
-                'I' => Properties.Resources.PermissionLabel_INSERT.Format(),
-                'M' => Properties.Resources.PermissionLabel_MODIFY.Format(),
-                'D' => Properties.Resources.PermissionLabel_DELETE.Format(),
-                'R' => Properties.Resources.PermissionLabel_READ.Format(),
-                'X' => Properties.Resources.PermissionLabel_EXECUTE.Format(),
+                'I' => "Insert",
+                'M' => "Modify",
+                'D' => "Delete",
+                'R' => "Read",
+                'X' => "Execute",
                 _ => null,
             });
 

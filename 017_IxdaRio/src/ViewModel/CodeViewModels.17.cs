@@ -18,7 +18,7 @@ namespace IxdaRio.ViewModel
       /// declared in another part of this partial class.
       /// </summary>
       [DebuggerNonUserCode]
-      internal dkt(CodeViewModels.dks a, SemanticAnalysis.NodePath ctx, Folded<Vallavan.Syntax.Identifier, IEnumerable<CodeViewModels.Container>> aidacc, Vallavan.Syntax.FieldGroupModification fgm, Folded<FSharpList<Vallavan.Syntax.Identifier>, IEnumerable<CodeViewModels.Container>> fieldsacc, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc)
+      internal dkt(CodeViewModels.FieldGroupModificationCombiner a, SemanticAnalysis.NodePath ctx, Folded<Vallavan.Syntax.Identifier, IEnumerable<CodeViewModels.Container>> aidacc, Vallavan.Syntax.FieldGroupModification fgm, Folded<FSharpList<Vallavan.Syntax.Identifier>, IEnumerable<CodeViewModels.Container>> fieldsacc, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc)
       {
         this.hpg = a;
         this.ctx = ctx;

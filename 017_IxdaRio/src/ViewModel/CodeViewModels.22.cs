@@ -19,9 +19,9 @@ public static partial class CodeViewModels
         /// Only tbacc affects the output.
         /// </summary>
         [DebuggerNonUserCode]
-        internal dmv(dmu parent, NodePath ctx, int id, string name, ObjectReference bid, Folded<System.Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<Container>> tbacc)
+        internal dmv(TableExtensionFinish parent, NodePath ctx, int id, string name, ObjectReference bid, Folded<System.Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<Container>> tbacc)
         {
-            hrd = parent;
+            owner = parent;
             this.ctx = ctx;
             this.id = id;
             this.name = name;

@@ -48,7 +48,7 @@ namespace IxdaRio.ViewModel
 					var lines = SeqModule.Filter<LineToken>
 						(FSharpFunc<LineToken, bool>.FromConverter(t => !(t.IsNewlineToken)), StringTokenization.TokenizeLines(b.Text));
 
-					return new dqy(this, lines, null, 0, null);
+					return SeqModule.Map<LineToken, SourceLine>(FSharpFunc<LineToken, SourceLine>.FromConverter(t => new SourceLine(t.Info.Range.StartIndex, t.Info.Range.Apply(b.Text.AsSpan()).ToString())), lines);
 				}
 			}
 

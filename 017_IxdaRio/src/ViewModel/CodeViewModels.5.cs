@@ -26,7 +26,7 @@ namespace IxdaRio.ViewModel
 
         public abstract partial class Container
         {
-            internal partial class DotOperatorContainerDebugView
+            internal partial class DotOperatorContainerProxy
             {
                 [CompilationMapping(SourceConstructFlags.Field, 8, 0)]
                 [DebuggerNonUserCode]
@@ -135,14 +135,14 @@ namespace IxdaRio.ViewModel
             }
 
             [SpecialName]
-            internal class NumericLiteralContainerDebugView
+            internal class NumericLiteralContainerProxy
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 internal NumericLiteralContainer _obj;
 
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Container))]
                 [DebuggerNonUserCode]
-                public NumericLiteralContainerDebugView(NumericLiteralContainer obj) { _obj = obj; }
+                public NumericLiteralContainerProxy(NumericLiteralContainer obj) { _obj = obj; }
 
                 [CompilationMapping(SourceConstructFlags.Field, 15, 0)]
                 [DebuggerNonUserCode]
@@ -150,14 +150,14 @@ namespace IxdaRio.ViewModel
             }
 
             [SpecialName]
-            internal class DateTimeLiteralContainerDebugView
+            internal class DateTimeLiteralContainerProxy
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 internal DateTimeLiteralContainer _obj;
 
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Container))]
                 [DebuggerNonUserCode]
-                public DateTimeLiteralContainerDebugView(DateTimeLiteralContainer obj) { _obj = obj; }
+                public DateTimeLiteralContainerProxy(DateTimeLiteralContainer obj) { _obj = obj; }
 
                 [CompilationMapping(SourceConstructFlags.Field, 16, 0)]
                 [DebuggerNonUserCode]
@@ -165,14 +165,14 @@ namespace IxdaRio.ViewModel
             }
 
             [SpecialName]
-            internal class BooleanLiteralContainerDebugView
+            internal class BooleanLiteralContainerProxy
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 internal BooleanLiteralContainer _obj;
 
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Container))]
                 [DebuggerNonUserCode]
-                public BooleanLiteralContainerDebugView(BooleanLiteralContainer obj) { _obj = obj; }
+                public BooleanLiteralContainerProxy(BooleanLiteralContainer obj) { _obj = obj; }
 
                 [CompilationMapping(SourceConstructFlags.Field, 17, 0)]
                 [DebuggerNonUserCode]
@@ -180,14 +180,14 @@ namespace IxdaRio.ViewModel
             }
 
             [SpecialName]
-            internal class TextLiteralContainerDebugView
+            internal class TextLiteralContainerProxy
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 internal TextLiteralContainer _obj;
 
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Container))]
                 [DebuggerNonUserCode]
-                public TextLiteralContainerDebugView(TextLiteralContainer obj) { _obj = obj; }
+                public TextLiteralContainerProxy(TextLiteralContainer obj) { _obj = obj; }
 
                 [CompilationMapping(SourceConstructFlags.Field, 18, 0)]
                 [DebuggerNonUserCode]
@@ -195,14 +195,14 @@ namespace IxdaRio.ViewModel
             }
 
             [SpecialName]
-            internal class BlanksContainerDebugView
+            internal class BlanksContainerProxy
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 internal BlanksContainer _obj;
 
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Container))]
                 [DebuggerNonUserCode]
-                public BlanksContainerDebugView(BlanksContainer obj) { _obj = obj; }
+                public BlanksContainerProxy(BlanksContainer obj) { _obj = obj; }
 
                 [CompilationMapping(SourceConstructFlags.Field, 19, 0)]
                 [DebuggerNonUserCode]
@@ -210,14 +210,14 @@ namespace IxdaRio.ViewModel
             }
 
             [SpecialName]
-            internal class CommentContainerDebugView
+            internal class CommentContainerProxy
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 internal CommentContainer _obj;
 
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Container))]
                 [DebuggerNonUserCode]
-                public CommentContainerDebugView(CommentContainer obj) { _obj = obj; }
+                public CommentContainerProxy(CommentContainer obj) { _obj = obj; }
 
                 [CompilationMapping(SourceConstructFlags.Field, 20, 0)]
                 [DebuggerNonUserCode]
@@ -225,14 +225,14 @@ namespace IxdaRio.ViewModel
             }
 
             [SpecialName]
-            internal class NewlineContainerDebugView
+            internal class NewlineContainerProxy
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 internal NewlineContainer _obj;
 
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Container))]
                 [DebuggerNonUserCode]
-                public NewlineContainerDebugView(NewlineContainer obj) { _obj = obj; }
+                public NewlineContainerProxy(NewlineContainer obj) { _obj = obj; }
 
                 [CompilationMapping(SourceConstructFlags.Field, 21, 0)]
                 [DebuggerNonUserCode]

@@ -30,7 +30,7 @@ namespace IxdaRio.ViewModel
       {
         // Tells the user with a toast and also logs the exception, so a failure is never silently
         // dropped.
-        self.context.Services.DialogService.Toast("Error", "Error trying to copy source code lines to text file.", MessageBoxImage.Error);
+        self.context.AppWorkspace.DialogService.Toast("Error", "Error trying to copy source code lines to text file.", MessageBoxImage.Error);
         Vallavan.Basis.ILoggerExtensions.LogError(self.Logger, e, "Error trying to copy source code lines to text file: {Error}", Array.Empty<object>());
       }
     }

@@ -1188,10 +1188,10 @@ namespace IxdaRio.ViewModel
             case Draw.Node node:
                 // selectedObjectAttr must have been cloned from this same kind of object; the
                 // casts fail if a node's attributes are applied to an edge or the other way round.
-                node.ApplyAttr(TypeCasting.castAs<Draw.NodeAttr>(selectedObjectAttr));
+                node.SetAttr(TypeCasting.castAs<Draw.NodeAttr>(selectedObjectAttr));
                 break;
             case Draw.Edge edge:
-                edge.ApplyAttr(TypeCasting.castAs<Draw.EdgeAttr>(selectedObjectAttr));
+                edge.SetAttr(TypeCasting.castAs<Draw.EdgeAttr>(selectedObjectAttr));
                 break;
             }
         }

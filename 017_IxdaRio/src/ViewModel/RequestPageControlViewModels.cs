@@ -69,6 +69,12 @@ namespace IxdaRio.ViewModel {
             newControl.Link = this.Link;
             return newControl;
         }
+        public override void Outline(OutlineWriter writer) {
+            writer.StartWriteOutline(this.context, this.OutlineNodeType, this);
+            this.WriteItemsOutline<PropertyViewModel>(writer, this.properties);
+            this.WriteItemsOutline<PageControlViewModel>(writer, this.controls);
+            writer.StopWriteOutline();
+        }
     }
     [Serializable]
     public sealed partial class LabelControlViewModel : PageControlViewModel {
@@ -85,6 +91,11 @@ namespace IxdaRio.ViewModel {
             newControl.CloneAppliedMoves(this);
             newControl.Link = this.Link;
             return newControl;
+        }
+        public override void Outline(OutlineWriter writer) {
+            writer.StartWriteOutline(this.context, this.OutlineNodeType, this);
+            this.WriteItemsOutline<PropertyViewModel>(writer, this.properties);
+            writer.StopWriteOutline();
         }
     }
     [Serializable]
@@ -106,6 +117,14 @@ namespace IxdaRio.ViewModel {
             newControl.CloneAppliedMoves(this);
             newControl.Link = this.Link;
             return newControl;
+        }
+        public override void Outline(OutlineWriter writer) {
+            writer.StartWriteOutline(this.context, this.OutlineNodeType, this);
+            this.WriteItemsOutline<PropertyViewModel>(writer, this.properties);
+            this.WriteItemsOutline<TableRelationViewModel>(writer, this.tableRelations);
+            this.WriteItemsOutline<TriggerViewModel>(writer, this.triggers);
+            this.WriteItemsOutline<PageTriggerEventViewModel>(writer, this.pageTriggerEvents);
+            writer.StopWriteOutline();
         }
         /// <summary>
         /// The "Expression" group is added only when there are code lines, so a field with none
@@ -147,6 +166,11 @@ namespace IxdaRio.ViewModel {
             newControl.Link = this.Link;
             return newControl;
         }
+        public override void Outline(OutlineWriter writer) {
+            writer.StartWriteOutline(this.context, this.OutlineNodeType, this);
+            this.WriteItemsOutline<PropertyViewModel>(writer, this.properties);
+            writer.StopWriteOutline();
+        }
     }
     [Serializable]
     public sealed partial class PageGroupControlViewModel : PageControlViewModel {
@@ -176,6 +200,13 @@ namespace IxdaRio.ViewModel {
             newControl.CloneAppliedMoves(this);
             newControl.Link = this.Link;
             return newControl;
+        }
+        public override void Outline(OutlineWriter writer) {
+            writer.StartWriteOutline(this.context, this.OutlineNodeType, this);
+            this.WriteItemsOutline<PropertyViewModel>(writer, this.properties);
+            this.WriteItemsOutline<PageControlViewModel>(writer, this.controls);
+            this.WriteItemsOutline<BasePageActionViewModel>(writer, this.actions);
+            writer.StopWriteOutline();
         }
     }
     [Serializable]

@@ -169,7 +169,7 @@ namespace IxdaRio.ViewModel{
       }
     }
     public static BasePageActionViewModel ProjectPageAction(ProjectionContextViewModel context, PageActionIndexNode<NodePath> node) {
-      return context.GetOrAddProjectionCache<BasePageActionViewModel>(node, new PageActionProjection(context, node));
+      return context.GetOrAddProjectionCache<BasePageActionViewModel>(node, new ProjectPageActionClosure(context, node));
     }
     /// <summary>
     /// The node path is applied before the cache lookup, so the projection is built and cached
@@ -177,15 +177,15 @@ namespace IxdaRio.ViewModel{
     /// </summary>
     public static PageViewViewModel ProjectPageView(ProjectionContextViewModel context, PageViewIndexNode<NodePath> node) {
       ProjectionContextViewModel projectionContextViewModel = context.TryWithNodePath(((AbstractDeclarationIndexNode<NodePath>)node).Context);
-      return projectionContextViewModel.GetOrAddProjectionCache<PageViewViewModel>(node, new PageViewProjection(node, projectionContextViewModel));
+      return projectionContextViewModel.GetOrAddProjectionCache<PageViewViewModel>(node, new ProjectPageViewClosure(node, projectionContextViewModel));
     }
     public static ReportDataItemViewModel ProjectReportDataItem(ProjectionContextViewModel context, ReportDataItemIndexNode<NodePath> node) {
       ProjectionContextViewModel projectionContextViewModel = context.TryWithNodePath(((AbstractDeclarationIndexNode<NodePath>)node).Context);
-      return projectionContextViewModel.GetOrAddProjectionCache<ReportDataItemViewModel>(node, new ReportDataItemProjection(node, projectionContextViewModel));
+      return projectionContextViewModel.GetOrAddProjectionCache<ReportDataItemViewModel>(node, new ProjectReportDataItemClosure(node, projectionContextViewModel));
     }
     public static ReportLayoutViewModel ProjectReportLayout(ProjectionContextViewModel context, ReportLayoutIndexNode<NodePath> node) {
       ProjectionContextViewModel projectionContextViewModel = context.TryWithNodePath(((AbstractDeclarationIndexNode<NodePath>)node).Context);
-      return projectionContextViewModel.GetOrAddProjectionCache<ReportLayoutViewModel>(node, new ReportLayoutProjection(node, projectionContextViewModel));
+      return projectionContextViewModel.GetOrAddProjectionCache<ReportLayoutViewModel>(node, new ProjectReportLayoutClosure(node, projectionContextViewModel));
     }
     /// <summary>
     /// Returns an F# function that renders the given translation as a WPF element for any input

@@ -50,7 +50,7 @@ namespace IxdaRio.ViewModel
       Microsoft.FSharp.Collections.FSharpList<CodeLine> codeLines = SeqModule.ToList(CodeViewModels.Container.Expression2CodeLines(context2.fgd, node.ExpressionPosition, sourceExpression, node.Context.Value, true));
       foreach (CodeLine item2 in codeLines)
       {
-        xmlPortFieldElementViewModel.AddExpressionCodeLine(gdc(context2, item2, false));
+        xmlPortFieldElementViewModel.AddExpressionCodeLine(ViewModelProjection.ProjectCodeLine(context2, item2, false));
       }
       // Snapshot runs only after properties, triggers, sub-nodes and expression lines are all
       // added. Adding anything after this point would not be in the snapshot.

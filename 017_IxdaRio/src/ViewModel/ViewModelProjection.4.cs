@@ -711,7 +711,7 @@ namespace IxdaRio.ViewModel
         }
 
         [Serializable]
-        internal sealed partial class DeclarationReferenceCell : FSharpFunc<ProjectionContextViewModel, UIElement>
+        internal sealed partial class ObjectReferenceProjection : FSharpFunc<ProjectionContextViewModel, UIElement>
         {
             public Vallavan.Syntax.Position position;
 

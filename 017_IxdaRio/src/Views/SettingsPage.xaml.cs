@@ -583,7 +583,7 @@ public partial class SettingsPage : ISettingsCatalog
             // usages or flows pages.
             context = ownerWindow switch
             {
-                WorkspaceWindow => SettingsContext.Workspace,
+                Windows.WorkspaceWindow => SettingsContext.Workspace,
                 _ when ownerWindow.HasPageWithKind(PrismPageKind.FindUsagesPage) => SettingsContext.Usages,
                 _ when ownerWindow.HasPageWithKind(PrismPageKind.FindFlowsPage) => SettingsContext.Flows,
                 _ => SettingsContext.Generic

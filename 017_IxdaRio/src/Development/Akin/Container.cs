@@ -12,6 +12,7 @@ namespace Development.Akin {
   internal static partial class Container
   {
     internal sealed partial class cik : FSharpFunc<CodeLineAnnotation, CodeLineViewModel> {
+      public override CodeLineViewModel Invoke (CodeLineAnnotation x) => x.CodeLine;
       internal static readonly cik Instance = new cik();
     }
     [Serializable]
@@ -120,7 +121,7 @@ namespace Development.Akin {
 
       public override Unit Invoke (object _arg4)
       {
-        gyd (@this, null);
+        h.aa.Container.gyd (@this, null);
         return null;
       }
     }
@@ -130,7 +131,7 @@ namespace Development.Akin {
 
       public override Unit Invoke (object _arg5)
       {
-        gye (@this, null);
+        h.aa.Container.gye (@this, null);
         return null;
       }
     }
@@ -140,7 +141,7 @@ namespace Development.Akin {
 
       public override Unit Invoke (object _arg6)
       {
-        gyf (@this, null);
+        IxdaRio.ViewModel.Container.CopyCodeLinesToTextFile (@this, null);
         return null;
       }
     }

@@ -134,3 +134,122 @@ public sealed partial class LargestObjectsRow : IUnchanging
         ? $"{Type} {Name} — {SizeText}".Trim()
         : $"{Type} {Id.ToString(CultureInfo.InvariantCulture)} {Name} — {SizeText}".Trim();
 }
+
+/// <summary>
+/// The Solution page: the dashboard cards over the workspace's objects, which cards show, and whether
+/// the page is in edit mode (where cards can be closed and restored).
+/// </summary>
+public sealed class SolutionPageViewModel : IxdaRio.ViewModel.ViewModel
+{
+    /// <summary>How many rows a breakdown group shows before its "+N more" toggle.</summary>
+    private const int TopStatCount = 8;
+
+    private readonly AppWorkspaceViewModel workspace;
+    private readonly HashSet<string> hiddenCards = new(StringComparer.Ordinal);
+    private readonly Lazy<SolutionLargestObjects> largestObjects;
+    private bool isEditMode;
+    private int cardVisibilityVersion;
+
+    public SolutionPageViewModel(AppWorkspaceViewModel workspace)
+    {
+        this.workspace = workspace;
+        largestObjects = new Lazy<SolutionLargestObjects>(MeasureLargestObjects);
+        RestoreCardCommand = new RelayCommand(p => RestoreCard(p as string), p => p is string key && hiddenCards.Contains(key));
+    }
+
+    public bool IsEditMode
+    {
+        get => isEditMode;
+        set => Set(ref isEditMode, value);
+    }
+
+    /// <summary>Changes each time a card is hidden or restored, so card hosts re-read <see cref="IsCardVisible"/>.</summary>
+    public int CardVisibilityVersion
+    {
+        get => cardVisibilityVersion;
+        private set => Set(ref cardVisibilityVersion, value);
+    }
+
+    public ICommand RestoreCardCommand { get; }
+
+    /// <summary>The largest objects of the workspace by source length, measured on first use.</summary>
+    public SolutionLargestObjects LargestObjects => largestObjects.Value;
+
+    public bool IsCardVisible(string key) => string.IsNullOrEmpty(key) || !hiddenCards.Contains(key);
+
+    /// <summary>Hides a card; a locked card stays.</summary>
+    public void HideCard(string key)
+    {
+        if (!string.IsNullOrEmpty(key) && !DashboardCardCatalog.IsLocked(key) && hiddenCards.Add(key))
+        {
+            CardVisibilityVersion++;
+        }
+    }
+
+    public void RestoreCard(string? key)
+    {
+        if (key != null && hiddenCards.Remove(key))
+        {
+            CardVisibilityVersion++;
+        }
+    }
+
+    private SolutionLargestObjects MeasureLargestObjects()
+    {
+        var objects = workspace.ObjectReferences.ToList();
+        if (objects.Count == 0)
+        {
+            return SolutionLargestObjects.Empty;
+        }
+        // One read per source file; an object whose file cannot be read measures 0.
+        var lengths = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+        var rows = new List<LargestObjectsRow>(objects.Count);
+        foreach (var o in objects)
+        {
+            string? path = o.compilationUnit?.cuf.Filestamp.Path.Name;
+            int length = 0;
+            if (path != null && !lengths.TryGetValue(path, out length))
+            {
+                length = System.IO.File.Exists(path) ? SolutionLargestObjects.MeasureWithoutLayouts(System.IO.File.ReadAllText(path)) : 0;
+                lengths[path] = length;
+            }
+            rows.Add(new LargestObjectsRow(o.Type, o.Id, o.Name, length, o));
+        }
+        return new SolutionLargestObjects(rows);
+    }
+
+    /// <summary>
+    /// A breakdown group: one row per label with its count and its share of <paramref name="total"/> (the sum of
+    /// the counts when null). A label with objects in <paramref name="objectsByLabel"/> drills down into them, each
+    /// shown with <paramref name="detail"/> under the <paramref name="groupHeader"/> column.
+    /// </summary>
+    public static SolutionStatsGroup BuildStats(
+        IEnumerable<(string Label, int Count)> counts,
+        int? total,
+        IReadOnlyDictionary<string, IReadOnlyList<ObjectReferenceViewModel>>? objectsByLabel,
+        string? groupHeader,
+        Func<ObjectReferenceViewModel, string> detail)
+    {
+        var list = counts.OrderByDescending(c => c.Count).ThenBy(c => c.Label, StringComparer.Ordinal).ToList();
+        int all = total ?? list.Sum(c => c.Count);
+        var items = list.Select(c =>
+        {
+            IReadOnlyList<ObjectReferenceViewModel>? objects = null;
+            bool drills = objectsByLabel != null && objectsByLabel.TryGetValue(c.Label, out objects) && objects.Count > 0;
+            return new SolutionStatItem(c.Label, c.Count, all == 0 ? 0d : (double)c.Count / all)
+            {
+                HasDrillDown = drills,
+                LazyIssues = drills
+                    ? new Lazy<HealthIssueListViewModel>(() => new HealthIssueListViewModel(
+                        objects!.Select(o => new HealthIssueRow(o.Type ?? "", o.Id, o.Name ?? "", detail(o) ?? "", c.Label, o)).ToList(),
+                        "No objects.", groupHeader ?? ""))
+                    : null
+            };
+        }).ToList();
+        return new SolutionStatsGroup(items, TopStatCount);
+    }
+
+    /// <summary>The tags of a Version List text, in their order; none for a null or blank text.</summary>
+    public static IReadOnlyList<VersionTag> VersionTags(string? versionList) =>
+        string.IsNullOrWhiteSpace(versionList) ? Array.Empty<VersionTag>() : tokenize(versionList).Tags.ToList();
+}

@@ -448,6 +448,11 @@ namespace h.aa
             public FSharpAsync<Unit> computation;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
+
+            public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
+            {
+                return AsyncPrimitives.Bind<Unit, Unit>(ctxt, computation, binder);
+            }
         }
     }
 }

@@ -601,6 +601,14 @@ namespace h.aa
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public PageControlViewModel @this;
             public FSharpRef<IxdaRio.ViewModel.PageControlViewModel> this0;
+
+            /// <summary>The control's header: its display name.</summary>
+            public override TextBlock Invoke(Unit unitVar0)
+            {
+                TextBlock row = new TextBlock();
+                row.Inlines.Add(new System.Windows.Documents.Run(@this.Name));
+                return row;
+            }
         }
     }
 }

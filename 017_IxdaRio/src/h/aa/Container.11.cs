@@ -535,6 +535,15 @@ namespace h.aa
             public global::IxdaRio.ViewModel.ModifyViewChangeViewModel @this;
 
             public Microsoft.FSharp.Core.FSharpRef<global::IxdaRio.ViewModel.ModifyViewChangeViewModel> this0;
+
+            /// <summary>The change's header: "modify" and the name of the view it changes.</summary>
+            public override global::System.Windows.Controls.TextBlock Invoke(Microsoft.FSharp.Core.Unit unitVar0)
+            {
+                global::System.Windows.Controls.TextBlock row = new global::System.Windows.Controls.TextBlock();
+                row.Inlines.Add(new global::System.Windows.Documents.Run("modify "));
+                row.Inlines.Add(new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(@this.viewId)));
+                return row;
+            }
         }
     }
 }

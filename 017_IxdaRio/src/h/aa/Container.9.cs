@@ -593,6 +593,14 @@ namespace h.aa
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public TextContent current;
 
+            public FormattableTextSequence(ObjectReferenceViewModel @this, IFormattableObjectReference formattable, int pc, TextContent current)
+            {
+                this.@this = @this;
+                this.formattable = formattable;
+                this.pc = pc;
+                this.current = current;
+            }
+
             /// <summary>
             /// Moves to the terminal state 3, so any further GenerateNext call ends at once.
             /// </summary>
@@ -741,6 +749,20 @@ namespace h.aa
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public TextContent current;
+
+            public DiscreteBracketSequence(ObjectReferenceViewModel @this, string str, int pc, TextContent current)
+            {
+                this.@this = @this;
+                this.str = str;
+                this.pc = pc;
+                this.current = current;
+            }
+
+            [DebuggerNonUserCode]
+            public override IEnumerator<TextContent> GetFreshEnumerator()
+            {
+                return new Container.DiscreteBracketSequence(this.@this, this.str, 0, null);
+            }
 
             /// <summary>
             /// Yields exactly one styled Run holding str, then ends. pc 0 builds the Run, 1 means

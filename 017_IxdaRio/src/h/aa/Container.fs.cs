@@ -104,6 +104,8 @@ namespace h.aa {
             [DebuggerNonUserCode()]
             internal CharToString() {
             }
+
+            public override string Invoke(char c) => c.ToString();
             
             internal static readonly CharToString Instance = new CharToString();
         }
@@ -447,6 +449,8 @@ namespace h.aa {
         internal sealed partial class ContinueWithComputation : FSharpFunc<Microsoft.FSharp.Core.Unit,FSharpAsync<Microsoft.FSharp.Core.Unit>> {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<Microsoft.FSharp.Core.Unit> computation2;
+
+            public override FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit unitVar) => this.computation2;
         }
     }
 }

@@ -1,0 +1,303 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows;
+using IxdaRio.Mvvm.ViewModels.Pages;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Vallavan.Basis;
+using Vallavan.FileSystem;
+using Vallavan.License;
+using Vallavan.Workspace;
+
+namespace IxdaRio;
+
+/// <summary>
+/// The application the start creates: the services every workspace shares, the licence state and
+/// the application-wide dialogs of the main window.
+/// </summary>
+public sealed class PrismApplication : IApp, IDisposable
+{
+    private readonly PrismWindowService windowService;
+    private readonly IPackageCacheAgent packageCache;
+    private FSharpList<IAppWorkspace> workspaces = FSharpList<IAppWorkspace>.Empty;
+    private ProductVersionStatus productVersionStatus = ProductVersionStatus.Unchecked;
+
+    public PrismApplication(PrismWindowService windowService, Window window, LogService logService, Serilog.ILogger logger)
+    {
+        this.windowService = windowService;
+        Window = window;
+        LogService = logService;
+        Logger = logger;
+        XamlResources = new XamlResources { loader = XamlLoader.NewXamlLoader() };
+        BusyCursor = new BusyCursorHandler { dispatcher = window.Dispatcher };
+        DialogService = new DialogService(XamlResources, window, logger);
+        Operations = new ViewModel.OperationsViewModel(SynchronizationContext.Current, logger);
+        PackageCachePath = FilePath.New(PrismSettings.Instance.PackageCachePath);
+        packageCache = NewPackageCache(PackageCachePath.Name, logger);
+        RecentItemManager = new RecentItemManager(new System.IO.FileInfo(Path.Combine(PrismEnv.LocalDataPath, "RecentItems.xml")));
+        GraphServiceSupervisor = new Vallavan.Graph.Server.GraphServerSupervisor(logger);
+    }
+
+    public event PropertyChangedEventHandler PropertyChanged;
+
+    private void Changed(string name) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+
+    public Serilog.ILogger Logger { get; }
+    public LogService LogService { get; }
+    public ViewModel.CodeStyle CodeStyle => ViewModel.CodeStyle.DefaultInstance;
+    public XamlResources XamlResources { get; }
+    public Window Window { get; }
+    public BusyCursorHandler BusyCursor { get; }
+    public IDialogService DialogService { get; }
+    public FSharpOption<StartupPerformanceMetric> PerformanceMetrics { get; set; }
+    public FilePath PackageCachePath { get; }
+    public IPackageCacheAgent PackageCache => packageCache;
+
+    /// The package cache of the settings' folder, which the app reads and fills.
+    private static IPackageCacheAgent NewPackageCache(string directory, Serilog.ILogger logger)
+    {
+        Directory.CreateDirectory(directory);
+        var acl = AccessControlTokenSource.New(directory,
+            ListModule.OfArray(new[] { AccessControl.Read, AccessControl.Write, AccessControl.Create, AccessControl.Delete }), logger);
+        var provider = PhysicalFileProvider.New(new PhysicalFileProviderOptions(
+            FilePath.New(directory), true, true, FileNameFilter.Accept, null, null, acl.Token, logger));
+        return PackageCacheAgent.New(new PackageCacheAgentOptions(
+            provider,
+            MapModule.Empty<Guid, FSharpFunc<ModuleDefinition, bool>>(),
+            FSharpFunc<InitialPackageCacheModuleState, IPackageCacheModuleAgent>.FromConverter(PackageCacheModuleAgent.New),
+            logger,
+            PrismReactors.Noop));
+    }
+    public RecentItemManager RecentItemManager { get; }
+    public Vallavan.Graph.ICodeGraphServiceSupervisor GraphServiceSupervisor { get; }
+    public ViewModel.OperationsViewModel Operations { get; }
+    public FSharpList<IAppWorkspace> Workspaces => workspaces;
+
+    public PrismLicenseStatus LicenseStatus => LicenseManager.Instance.LicenseStatus;
+    public Vallavan.License.PrismApplicationProfile ActiveProfile => LicenseManager.Instance.ActiveProfile;
+    public bool HasDeveloperFeature => LicenseManager.Instance.HasDeveloperFeatures;
+    public ProductVersionStatus ProductVersionStatus => productVersionStatus;
+
+    public void UpdateLicenseStatus()
+    {
+        LicenseManager.Instance.UpdateLicenseStatus();
+        foreach (var workspace in workspaces)
+        {
+            workspace.UpdateLicenseStatus();
+        }
+        Changed(nameof(LicenseStatus));
+        Changed(nameof(ActiveProfile));
+    }
+
+    /// No update service address is configured in this build, so the status stays Unchecked.
+    public void VersionCheck()
+    {
+        Logger.Information("Version check: no update service configured; status {Status}", productVersionStatus);
+        Changed(nameof(ProductVersionStatus));
+    }
+
+    public void ShutDown() => Window.Close();
+
+    private static FilePath SourcePath(WorkspaceSourceRef source) => source switch
+    {
+        WorkspaceSourceRef.Directory d => d.Item,
+        WorkspaceSourceRef.Service v => v.Item1,
+        WorkspaceSourceRef.WorkspaceFile f => f.Item1,
+        WorkspaceSourceRef.SinglePackage p => p.Item,
+        WorkspaceSourceRef.SingleCompilationUnit c => c.modulePath,
+        _ => null,
+    };
+
+    private static bool SamePath(string a, string b) =>
+        a != null && string.Equals(Path.TrimEndingDirectorySeparator(Path.GetFullPath(a)),
+            Path.TrimEndingDirectorySeparator(Path.GetFullPath(b)), StringComparison.OrdinalIgnoreCase);
+
+    /// The open workspace whose source (or the folder of its workspace file) is the given path.
+    private IAppWorkspace FindWorkspace(Uri workspaceUri) =>
+        workspaces.FirstOrDefault(w => SourcePath(w.WorkspaceSource)?.Name is { } path
+            && (SamePath(path, workspaceUri.LocalPath) || SamePath(Path.GetDirectoryName(path), workspaceUri.LocalPath)));
+
+    private IAppWorkspace RequireWorkspace(Uri workspaceUri) =>
+        FindWorkspace(workspaceUri) ?? throw new InvalidOperationException($"Workspace {workspaceUri} is not open");
+
+    public void NavigateTo(Uri workspaceUri, Uri fileUri, int offset)
+    {
+        var workspace = RequireWorkspace(workspaceUri);
+        workspace.NavigateTo(FilePath.New(fileUri.LocalPath), offset);
+        workspace.Activate();
+    }
+
+    public bool TryNavigateTo(Uri workspaceUri, Uri fileUri, int offset, FSharpOption<int> timeout)
+    {
+        try
+        {
+            NavigateTo(workspaceUri, fileUri, offset);
+            return true;
+        }
+        catch (Exception ex)
+        {
+            Logger.Warning(ex, "Could not navigate to {File} at {Offset}", fileUri, offset);
+            return false;
+        }
+    }
+
+    /// Opening a workspace needs the workspace implementation of IAppWorkspace, which this build does
+    /// not have yet; the request is logged and reported.
+    public void OpenWorkspace(WorkspaceSourceRef source)
+    {
+        Logger.Error("Opening workspace {Source} is not available: no workspace implementation", source);
+        DialogService.Toast("Open workspace", $"Cannot open {source}: workspaces are not available in this build.", MessageBoxImage.Error);
+    }
+
+    public async Task<Unit> ExportUIAutomationReportAsync(Uri workspaceUri, Uri outputFile, bool inDepth, CancellationToken cancellationToken)
+    {
+        var workspace = RequireWorkspace(workspaceUri);
+        await Microsoft.FSharp.Control.FSharpAsync.StartAsTask(workspace.ExportUIAutomationReportAsync(outputFile, inDepth), null, FSharpOption<CancellationToken>.Some(cancellationToken));
+        return null;
+    }
+
+    public async Task<Unit> ExportFindUsagesReportAsync(Uri workspaceUri, Uri outputFile, Guid moduleId, Vallavan.Syntax.ObjectType objectType, string objectName, CancellationToken cancellationToken)
+    {
+        var workspace = RequireWorkspace(workspaceUri);
+        await Microsoft.FSharp.Control.FSharpAsync.StartAsTask(workspace.ExportFindUsagesReportAsync(outputFile, moduleId, objectType, objectName), null, FSharpOption<CancellationToken>.Some(cancellationToken));
+        return null;
+    }
+
+    public void DisposeWorkspace(IDisposable workspace)
+    {
+        if (workspace is IAppWorkspace w)
+        {
+            workspaces = ListModule.Filter(FuncConvert.FromFunc<IAppWorkspace, bool>(x => !ReferenceEquals(x, w)), workspaces);
+            Changed(nameof(Workspaces));
+        }
+        workspace.Dispose();
+    }
+
+    public void GC()
+    {
+        System.GC.Collect();
+        System.GC.WaitForPendingFinalizers();
+        System.GC.Collect();
+    }
+
+    public void GCDialog()
+    {
+        var before = System.GC.GetTotalMemory(false);
+        GC();
+        DialogService.Toast("Garbage collection", $"Memory in use: {before / 1048576} MB before, {System.GC.GetTotalMemory(false) / 1048576} MB after.", MessageBoxImage.Information);
+    }
+
+    public void DocumentationDialog(string caption, Uri resource) => DialogService.BrowseTo(resource);
+
+    public void OpenWorkspaceFileDialog()
+    {
+        var file = DialogService.OpenFileDialog("Open workspace file", ".code-workspace", "Workspace files (*.code-workspace)|*.code-workspace");
+        if (file != null)
+        {
+            OpenWorkspace(WorkspaceSourceRef.NewWorkspaceFile(FilePath.New(file.Value.FullName), Strictness.Relaxed));
+        }
+    }
+
+    public void OpenWorkspaceDialog()
+    {
+        var folder = DialogService.OpenDirectoryDialog("Open workspace folder");
+        if (folder != null)
+        {
+            OpenWorkspace(WorkspaceSourceRef.NewDirectory(FilePath.New(folder.Value)));
+        }
+    }
+
+    public void OpenPackageFileDialog()
+    {
+        var file = DialogService.OpenFileDialog("Open package", ".app", "Packages (*.app)|*.app");
+        if (file != null)
+        {
+            OpenWorkspace(WorkspaceSourceRef.NewSinglePackage(FilePath.New(file.Value.FullName)));
+        }
+    }
+
+    public void PartitionSymbolReferenceFile() =>
+        DialogService.Toast("Partition symbol reference file", "Not available in this build.", MessageBoxImage.Information);
+
+    public void OpenEnvironmentExplorerDialog() => DialogService.BrowseTo(new Uri(PrismEnv.LocalDataPath));
+
+    public void OpenIconDesignDialog() =>
+        DialogService.Toast("Icon design", "Not available in this build.", MessageBoxImage.Information);
+
+    public void PackageCacheDialog() => DialogService.BrowseTo(new Uri(PackageCachePath.Name));
+
+    /// Puts a PowerShell line on the clipboard that excludes the installation and data folders
+    /// from Windows Defender scanning.
+    public void CopyWindowsDefenderScriptToClipboard()
+    {
+        var folders = new[] { PrismEnv.InstallationPath?.Value ?? AppContext.BaseDirectory, PrismEnv.LocalDataPath, PackageCachePath.Name };
+        Clipboard.SetText("Add-MpPreference -ExclusionPath " + string.Join(",", folders.Select(f => $"'{f}'")));
+    }
+
+    private void ShowDialogWindow(WindowKind kind)
+    {
+        var window = windowService.GetWindow(kind);
+        if (window != null)
+        {
+            window.Owner = Window;
+            window.ShowDialog();
+        }
+    }
+
+    public void OpenActivationDialog()
+    {
+        ShowDialogWindow(WindowKind.ActivationWindow);
+        UpdateLicenseStatus();
+    }
+
+    public void OpenTrialLicenseRequestDialog()
+    {
+        ShowDialogWindow(WindowKind.TrialLicenseRequestWindow);
+        UpdateLicenseStatus();
+    }
+
+    public void SettingsDialog() => windowService.NavigateMainWindowToPage((int)PrismPageKind.Settings);
+
+    public void AboutDialog() => windowService.NavigateMainWindowToPage((int)PrismPageKind.About);
+
+    public void FeedbackDialog() => windowService.GetWindow(WindowKind.FeedbackWindow)?.Show();
+
+    private void ShowLegal(string fileName) => DialogService.BrowseTo(new Uri(Path.Combine(PrismEnv.LegalPath, fileName)));
+
+    public void ShowTermsAndConditions() => ShowLegal("TermsAndConditions.txt");
+
+    public void ShowThirdPartyLicensesDialog() => ShowLegal("ThirdPartyLicenses.txt");
+
+    public void ShowOpenJDKLicensesDialog() => ShowLegal("OpenJDK-Licenses.txt");
+
+    public void ShowOpenJdkSourceDistributionOffer() => ShowLegal("OpenJDK-SourceDistributionOffer.txt");
+
+    public void CloseAllWorkspacesDialog()
+    {
+        if (!workspaces.IsEmpty && DialogService.ConfirmDialog("Close workspaces", $"Close all {workspaces.Length} open workspaces?"))
+        {
+            foreach (var workspace in workspaces)
+            {
+                workspace.Close();
+            }
+        }
+    }
+
+    public void ApplySettings() => Changed(nameof(CodeStyle));
+
+    public void Dispose()
+    {
+        foreach (var workspace in workspaces)
+        {
+            workspace.Dispose();
+        }
+        workspaces = FSharpList<IAppWorkspace>.Empty;
+        _ = packageCache.DisposeAsync();
+        (GraphServiceSupervisor as IDisposable)?.Dispose();
+        Operations.Dispose();
+    }
+}

@@ -1,0 +1,33 @@
+using Microsoft.FSharp.Collections;
+using static Vallavan.Semantics.SemanticAnalysis;
+
+namespace IxdaRio.ViewModel;
+
+/// <summary>
+/// The names the projection code reads the context's fields by: the workspace (also as its
+/// session, host of links and service provider), the workspace view model (also as the index of
+/// object references), the node path, the extension metadata and the view settings (also as the
+/// options).
+/// </summary>
+public sealed partial class ProjectionContextViewModel
+{
+    internal IAppWorkspace fgd => appWorkspace;
+
+    internal AppWorkspaceViewModel fge => appWorkspaceVM;
+
+    internal NodePath fgi => nodePath;
+
+    internal FSharpList<ExtensionObjectMetadata> fgj => extensionMetadata;
+
+    internal ObjectViewSettingsViewModel fgo => objectViewSettings;
+
+    public IAppWorkspace Session => appWorkspace;
+
+    public IAppWorkspace Host => appWorkspace;
+
+    public IAppWorkspace Services => appWorkspace;
+
+    public AppWorkspaceViewModel Index => appWorkspaceVM;
+
+    public ObjectViewSettingsViewModel Options => objectViewSettings;
+}
