@@ -181,9 +181,9 @@ namespace DependencyClosures {
         }
         // A fresh temporary cache is made on every run, so two runs never share one.
         TempPackageCacheHelper tempPackageCacheHelper = TempPackageCacheHelper.FromTempDirectory(logger, null, null);
-        // Write access is granted before the cache agent starts, so the agent never runs without
+        // Write and Create (for package folders) access is granted before the cache agent starts, so the agent never runs without
         // it.
-        tempPackageCacheHelper.AccessControl.Grant(FSharpList<AccessControl>.Cons(AccessControl.Write, FSharpList<AccessControl>.Empty));
+        tempPackageCacheHelper.AccessControl.Grant(ListModule.OfArray(new[] { AccessControl.Write, AccessControl.Create }));
         // The cache agent is started first and the index helper is built only after that start
         // completes; reordering would let the helper see an unstarted cache.
         FSharpAsync<Unit> computation = tempPackageCacheHelper.Agent.StartAsync();

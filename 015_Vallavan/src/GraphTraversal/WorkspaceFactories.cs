@@ -307,9 +307,9 @@ internal static class WorkspaceFactories
         {
             // create a temp directory helper
             var cacheHelper = TempPackageCacheHelper.FromTempDirectory(logger, null, null);
-            // Write access is granted before the cache agent is started, so the cache can be
+            // Write and Create (for package folders) access is granted before the cache agent is started, so the cache can be
             // filled as soon as it runs.
-            cacheHelper.AccessControl.Grant(FSharpList<AccessControl>.Cons(AccessControl.Write, FSharpList<AccessControl>.Empty));
+            cacheHelper.AccessControl.Grant(ListModule.OfArray(new[] { AccessControl.Write, AccessControl.Create }));
 
             // This only creates the start computation; nothing runs until the returned async is
             // awaited.

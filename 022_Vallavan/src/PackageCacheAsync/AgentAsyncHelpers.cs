@@ -453,7 +453,8 @@ internal static partial class AgentAsyncHelpers
             WorkspaceFilePatterns.ALFilePathPattern :
             WorkspaceFilePatterns.MountableSymbolReferenceFilePathPattern;
           var options = @this.options;
-          var searchPath = options.scopePath;
+          // The package's folder in the cache (the scope path names its mount in the workspace).
+          var searchPath = ((IWorkspaceFileScope)@this).Path;
           var physicalSearchPath = Vallavan.FileSystem.IFileProviderExtensions.PhysicalSearchPath(
           packageCacheModuleFileProvider, FileName.NewDirectory(searchPath));
           options.logger.Debug("{agent:l} searching {searchPath} recursively using {searchPattern}.",

@@ -164,12 +164,11 @@ namespace PackageCacheHelpers
         string s = physicalPath.Name;
         IAccessControlToken token = AccessControlToken.GrantAccessTo(s, new AccessControl[] { AccessControl.Read });
         IFileAccessor fileAccessor = new PhysicalFileAccessor(physicalPath, token);
-        // Write is requested only when the token does not already allow it. If write was already
-        // allowed, the empty list means the later revoke leaves the existing right in place.
+        // Write and Create (package folders) are requested only where the token does not already
+        // allow them, so the later revoke leaves rights that existed before in place.
         FSharpList<AccessControl> additionalAccess =
-          @this.acl.Token.Allows(AccessControl.Write)
-            ? FSharpList<AccessControl>.Empty
-            : FSharpList<AccessControl>.Cons(AccessControl.Write, FSharpList<AccessControl>.Empty);
+          ListModule.Filter(FSharpFunc<AccessControl, bool>.FromConverter(c => !@this.acl.Token.Allows(c)),
+            ListModule.OfArray(new[] { AccessControl.Write, AccessControl.Create }));
         @this.acl.Grant(additionalAccess);
         // Returns the existing agent when the file is already cached. Otherwise a new one is
         // created.

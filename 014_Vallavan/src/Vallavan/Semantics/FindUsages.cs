@@ -251,7 +251,9 @@ namespace Vallavan.Semantics
       ObjectReference top2 = options.sourceAlObject.NameReference;
       QualifiedObjectReference sourceObjectRef = new QualifiedObjectReference(options.sourceModuleGuid, top2);
 
-      int targetObjectSymbol = options.workspaceSymbols.ContextFreeObjectSymbol(targetDeclRef.ObjectRef);
+      // A C/AL index holds no object symbols: then no table relation can name the target (-1).
+      FSharpValueOption<int> targetSymbol = options.workspaceSymbols.TryContextFreeObjectSymbol(targetDeclRef.ObjectRef);
+      int targetObjectSymbol = targetSymbol.IsSome ? targetSymbol.Value : -1;
 
       bool isNominalDotNetVariable;
       DeclarationReference declRef;
@@ -434,7 +436,8 @@ namespace Vallavan.Semantics
       );
 
       var builderOptions = new NodePathContextBuilder.NodePathContextBuilderOptions(true, false, false, true, FSharpOption<WorkspaceSymbolIndex>.Some(options.workspaceSymbols), null);
-      Folder.Folder.Fold<NodePath, Unit>(sourceObject, top, NodePathContextBuilder.Build(builderOptions), RecursionControl.FullyRecursive<NodePath>(), null, combiners);
+      // Code was searched by FindInCode: here statements are skipped, so a call is not found twice.
+      Folder.Folder.Fold<NodePath, Unit>(sourceObject, top, NodePathContextBuilder.Build(builderOptions), new RecursionControl<NodePath>(RecursionAnswer<NodePath>.Yes, RecursionAnswer<NodePath>.No), null, combiners);
     }
 
     internal static void CollectPermissionUsage(FindUsages.FindUsageOptions options, List<Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol, NodePath ctx, Identifier node, PermissionInfo permissionInfo, FSharpOption<Identifier> secondaryIdOpt)

@@ -70,7 +70,10 @@ namespace Vallavan.Semantics
         {
           var sa = index?.TryContextFreeObjectSymbol(a.Value) ?? FSharpValueOption<int>.ValueNone;
           var sb = index?.TryContextFreeObjectSymbol(b.Value) ?? FSharpValueOption<int>.ValueNone;
-          if (!(sa.IsValueSome && sb.IsValueSome && sa.Item == sb.Item)) return false;
+          // A C/AL index has no object symbols: there the two must name the same object id.
+          Vallavan.Syntax.ObjectReference IdOf(Vallavan.Syntax.ObjectReference r) => index?.IdReference(r) is { } id ? id.Value : r;
+          if (!(sa.IsValueSome && sb.IsValueSome && sa.Item == sb.Item)
+              && !(a.Value.Module == b.Value.Module && IdOf(a.Value.Object).Equals(IdOf(b.Value.Object)))) return false;
         }
         var x = Localize;
         var y = other.Localize;
@@ -186,7 +189,9 @@ namespace Vallavan.Semantics
           if (declaration is DeclarationReference.ProcedureDeclarationReference p) procedure = FSharpOption<string>.Some(p.item.Name);
           if (declaration is DeclarationReference.TriggerDeclarationReference t) trigger = FSharpOption<string>.Some(t.item2.Name);
         }
-        var target = innermost == null
+        // A usage met in code points at its own position, the declarations around it ride along.
+        var target = typeIdentifier != null ? SemanticAnalysis.Link.NewCodeLineLink(typeIdentifier.Value.Position.StartIndex)
+          : innermost == null
           ? SemanticAnalysis.Link.NewExternalObjectLink(source, FSharpValueOption<ObjectUsageMetadata>.ValueNone)
           : innermost.Link(index);
         return SemanticAnalysis.Link.NewExternalReferenceLink(new LinkInfo(source, target, declarations, modifier, procedure, trigger, typeIdentifier,

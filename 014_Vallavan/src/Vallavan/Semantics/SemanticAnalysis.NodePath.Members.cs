@@ -52,7 +52,8 @@ namespace Vallavan.Semantics
         switch (this)
         {
           case ObjectStep o:
-            return DeclarationReference.NewObjectReference(index != null
+            // A C/AL index holds no object symbols: the object is then named by its own reference.
+            return DeclarationReference.NewObjectReference(index != null && index.TryContextFreeObjectSymbol(new Vallavan.Workspace.QualifiedObjectReference(ModuleId, o.Item.Node.NameReference)).IsSome
               ? index.QualifiedObjectReference(ObjectSymbol)
               : new Vallavan.Workspace.QualifiedObjectReference(ModuleId, o.Item.Node.NameReference));
           case ProcedureStep p:

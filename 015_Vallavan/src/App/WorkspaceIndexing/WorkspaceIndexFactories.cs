@@ -265,9 +265,9 @@ namespace App.WorkspaceIndexing
         // the helper pick its own defaults.
         var packageCacheHelper = Vallavan.Workspace.TempPackageCacheHelper.FromTempDirectory(this.logger, null, null);
 
-        // Write access is granted before the cache agent is started. The grant is therefore in
+        // Write and Create (for package folders) access is granted before the cache agent is started. The grant is therefore in
         // place from the agent's first operation.
-        packageCacheHelper.AccessControl.Grant(FSharpList<Vallavan.Basis.AccessControl>.Cons(Vallavan.Basis.AccessControl.Write, FSharpList<Vallavan.Basis.AccessControl>.Empty));
+        packageCacheHelper.AccessControl.Grant(ListModule.OfArray(new[] { Vallavan.Basis.AccessControl.Write, Vallavan.Basis.AccessControl.Create }));
 
         // Only builds the start computation. The agent is not running until the bound async below
         // is executed.

@@ -164,6 +164,18 @@ public partial class WorkspaceStartupAgent : IWorkspaceStartupAgent,
         // A new agent always starts in Initial, so Stage reports Initial and Progress reports
         // indeterminate until the startup work begins.
         state           = WorkspaceStartupAgentState.Initial;
+        completion      = new SafeTaskCompletionSource<DisposableReference<WorkspaceSymbolIndex>>();
+        // The discovery, workspace and symbols agents are built here (not started), so callers can
+        // subscribe to their events before StartAsync; the mailbox disposes them once.
+        workspaceDiscoveryAgent = DisposableReference<IWorkspaceDiscoveryAgent>.Of(WorkspaceDiscoveryAgent.New(new WorkspaceDiscoveryOptions(
+            FSharpOption<WorkspaceSourceRef>.Some(options.sourceRef), options.fileProvider, options.packageCache, options.packageResolutionDepth,
+            options.isResolvingModulesUsingPackageCache, options.packageCachePathResolver, options.logger, null, options.acceptedModuleFormats, options.reactor)));
+        workspaceAgent = DisposableReference<IWorkspaceAgent>.Of(WorkspaceAgent.New(new WorkspaceAgentOptions(options.fileProvider, options.parser,
+            options.packageCache, workspaceDiscoveryAgent.Value, options.keepObjectsInMemory, options.loading, options.logger, options.reactor)));
+        workspaceSymbolsAgent = DisposableReference<IWorkspaceSymbolsAgent>.Of(WorkspaceSymbolsAgent.New(
+            new WorkspaceSymbolsAgentOptions(workspaceAgent.Value, options.onObject, options.logger, options.reactor)));
+        var dispose = new Lazy<Unit>(() => new AgentClosures.DisposeAgentsClosure { @this = this }.Invoke(null));
+        agent = FSharpMailboxProcessor<WorkspaceStartupAgentMessage>.Start(new AgentClosures.DelayedInboxClosure(this, dispose), null);
     }
 
 

@@ -260,7 +260,7 @@ namespace Vallavan.Index
             // TryExactlyOneValue gives a value only when exactly one symbol is stored under the
             // reference. A missing reference and an ambiguous one both come back as ValueNone, so
             // callers cannot tell them apart here.
-            if (objectSymbolsByQualifiedRef.TryExactlyOneValue(objectRef) is FSharpOption<int> one)
+            if (objectSymbolsByQualifiedRef?.TryExactlyOneValue(objectRef) is FSharpOption<int> one)
             {
                 return FSharpValueOption<int>.NewValueSome(one.Value);
             }
@@ -1100,8 +1100,9 @@ namespace Vallavan.Index
         IEnumerable<int> IObjectSymbolizerContext.CandidateSymbols(ObjectReference referredObject)
         {
             // Candidates are looked up with no module: every object of that type and name in any
-            // module is returned, and the symbolizer narrows the list by scope.
-            return objectSymbolsByQualifiableRef.GetValues(new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, referredObject));
+            // module is returned, and the symbolizer narrows the list by scope. A C/AL index holds
+            // no module objects and gives none.
+            return objectSymbolsByQualifiableRef?.GetValues(new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, referredObject)) ?? System.Array.Empty<int>();
         }
 
         /// <summary>

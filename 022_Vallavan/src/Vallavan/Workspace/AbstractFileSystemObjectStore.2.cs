@@ -13,7 +13,8 @@ namespace Vallavan.Workspace
 
         public override Vallavan.ObjectParser.Parser.ObjectParser Parser => parser;
 
-        public override bool Lookup(ObjectReference reference) => Resolve(reference).Exists;
+        /// <summary>Objects are filed under their ids: a name reference finds none.</summary>
+        public override bool Lookup(ObjectReference reference) => reference.Id.IsSome && Resolve(reference).Exists;
 
         /// <summary>None for a missing file; the caller owns the returned stream.</summary>
         public override FSharpOption<Stream> Read(ObjectReference reference)

@@ -134,11 +134,10 @@ namespace Vallavan.Workspace
             );
             defaultDir.Add(augmentationFile, true);
 
+            // app.json sits at the root, beside the package's ".alpackages" folder; the caller puts the
+            // combined view under "workspace" (rooting it there here as well gave workspace/workspace/app.json).
             var providerWithAugmentation = new MemoryFileProvider(defaultDir, PathComparison.CaseInsensitive);
-            var providerAtWorkspaceRoot = providerWithAugmentation.GetDirectory(
-                FilePath.New(new[] { "workspace" })
-            );
-            return providerAtWorkspaceRoot;
+            return providerWithAugmentation;
         }
 
         public static FSharpAsync<IFileProvider> AddAppJsonFileWithDepencenciesAsync(

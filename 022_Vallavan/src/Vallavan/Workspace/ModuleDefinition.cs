@@ -204,13 +204,10 @@ public sealed class ModuleDefinition : IEquatable<ModuleDefinition>, IStructural
     }
 
     /// <summary>
-    /// Formats with "%+A", the F# structured printer, so every field appears, including private
-    /// ones and option and collection contents. The output can be long for modules with many
-    /// dependencies or ID ranges.
+    /// Publisher, name and version, as in the debugger. ("%+A" cannot print this class: it has no
+    /// record metadata, so the F# printer falls back to ToString and recurses without end.)
     /// </summary>
-    public override string ToString() =>
-        ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ModuleDefinition, string>>(
-            new PrintfFormat<FSharpFunc<ModuleDefinition, string>, Unit, string, string, ModuleDefinition>("%+A")).Invoke(this);
+    public override string ToString() => $"{Publisher} › {Name} › {Version}";
 
     /// <summary>
     /// Hashing is delegated entirely to ModuleComparers. The trailing null is passed through

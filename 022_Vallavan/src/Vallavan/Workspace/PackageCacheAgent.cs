@@ -108,7 +108,8 @@ public sealed partial class PackageCacheAgent : IPackageCacheAgent, IAsyncDispos
             builder.Bind(Options.Reactor.Invoke(Operation<PrismEvent>.NewStarted(PrismEvent.PackageCacheAgent)),
                          FuncConvert.FromFunc((Unit _) => {
                              agent.Start();
-                             return builder.Zero();
+                             // Start moves the cache from Initial to Started (after its scan); only then does it take GetOrAdd.
+                             return new PackageCacheAsync.PackageCacheWorkflows.StartAgentIfInitial(this).Invoke(null);
                          }))));
     }
 

@@ -64,8 +64,8 @@ public static class PackageConstants
     public const String PackageCacheDirectoryName = "PackageCache";
 
     /// <summary>
-    /// Evaluated once when the type is first initialised; later changes to the local application
-    /// data path are not picked up.
+    /// Read from the local application data path on each use, so a changed data folder setting
+    /// (XDG_DATA_HOME on Linux) is followed.
     /// </summary>
-    public static String DefaultPackageCacheDirectory { get; } = Path.Join(PrismEnv.LocalApplicationDataPath, PackageCacheDirectoryName);
+    public static String DefaultPackageCacheDirectory => Path.Join(PrismEnv.LocalApplicationDataPath, PackageCacheDirectoryName);
 }

@@ -84,10 +84,9 @@ namespace Vallavan.Workspace
 
         public override string ToString()
         {
-            // "%+A" prints the case name with its fields, including non-public ones, so the output
-            // is for diagnostics and not for parsing.
-            var format = new PrintfFormat<FSharpFunc<PackagePathSettingResolution, string>, Unit, string, string, PackagePathSettingResolution>("%+A");
-            return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<PackagePathSettingResolution, string>>(format).Invoke(this);
+            // The case name with its paths, for diagnostics. "%+A" cannot print this class (it has no
+            // union metadata, so F# printing falls back to ToString and recurses without end).
+            return $"{GetType().Name} [{string.Join("; ", Result)}]";
         }
 
         public int CompareTo(PackagePathSettingResolution obj)

@@ -34,7 +34,8 @@ namespace Vallavan.Workspace
       // Used only by DebuggerDisplay to show the value in the debugger.
       return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<PackageSignature, string>>(new PrintfFormat<FSharpFunc<PackageSignature, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
     }
-    public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<PackageSignature, string>>(new PrintfFormat<FSharpFunc<PackageSignature, string>, Unit, string, string, PackageSignature>("%+A")).Invoke(this);
+    // Printed as F# prints the case; "%+A" itself falls back to ToString here (no union metadata) and recursed.
+    public override string ToString() => $"Hash \"{item}\"";
     public int CompareTo(PackageSignature obj)
     {
       if (this != null)

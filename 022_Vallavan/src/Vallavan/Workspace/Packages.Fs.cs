@@ -228,7 +228,7 @@ namespace Vallavan.Workspace
                 // the stream stays open until the writer inside it is disposed and the progress
                 // step has run.
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<Stream, Unit>(
-                    Vallavan.FileSystem.IFileProviderExtensions.OpenFile(localFileProvider, FileName.NewFile(objectPath)),
+                    Vallavan.FileSystem.IFileProviderExtensions.OpenWriteTruncated(localFileProvider, FileName.NewFile(objectPath)),
                     new WriteSymbolReferenceToStream(progress, jsonWriterOptions, progressIndex, symObj, objectPath));
             }
         }

@@ -43,8 +43,9 @@ public sealed partial class TempPackageCacheHelper : System.IDisposable
         var directory = System.IO.Path.Join(root, $"{TempPackageCache.SearchPrefix}{System.Environment.ProcessId}-{System.Ulid.NewUlid()}");
         System.IO.Directory.CreateDirectory(directory);
         var acl = AccessControlTokenSource.NewReadOnly(directory, logger);
+        // Overwrite on: the commit record is created, then opened again to append to it.
         var provider = PhysicalFileProvider.New(new PhysicalFileProviderOptions(
-            FilePath.New(directory), true, false, FileNameFilter.Accept, null, null, acl.Token, logger));
+            FilePath.New(directory), true, true, FileNameFilter.Accept, null, null, acl.Token, logger));
         var options = new PackageCacheAgentOptions(
             provider,
             MapModule.Empty<System.Guid, FSharpFunc<ModuleDefinition, bool>>(),
@@ -84,18 +85,11 @@ public sealed partial class TempPackageCacheHelper : System.IDisposable
             var token = AccessControlToken.ReadAccessTo(physicalPath.Name);
             fileAccessor = new PhysicalFileAccessor(physicalPath, token);
 
-            FSharpList<Vallavan.Basis.AccessControl> additionalAccess;
-            // Write access is granted only when the token lacks it, so the later revoke never
-            // removes a write permission that existed beforehand.
-            if (acl.Token.Allows(Vallavan.Basis.AccessControl.Write))
-            {
-                additionalAccess = FSharpList<Vallavan.Basis.AccessControl>.Empty;
-            }
-            else
-            {
-                additionalAccess =
-                    FSharpList<Vallavan.Basis.AccessControl>.Cons(Vallavan.Basis.AccessControl.Write, FSharpList<Vallavan.Basis.AccessControl>.Empty);
-            }
+            // Write and Create (package folders) are granted only where the token lacks them, so
+            // the later revoke never removes a permission that existed beforehand.
+            FSharpList<Vallavan.Basis.AccessControl> additionalAccess = ListModule.Filter(
+                FSharpFunc<Vallavan.Basis.AccessControl, bool>.FromConverter(c => !acl.Token.Allows(c)),
+                ListModule.OfArray(new[] { Vallavan.Basis.AccessControl.Write, Vallavan.Basis.AccessControl.Create }));
 
             // Access is widened before the agent reads the package, so the grant covers the whole
             // add.

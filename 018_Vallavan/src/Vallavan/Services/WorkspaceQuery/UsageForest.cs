@@ -179,7 +179,9 @@ namespace Vallavan.Services.WorkspaceQuery {
         var containers = external.Item2;
         var declRef = containers.IsEmpty ? Vallavan.Semantics.SemanticAnalysis.DeclarationReference.NewObjectReference(external.Item.Source) : ListModule.Last(containers);
         var decls = GetOrCreateObjectDecls(objectOrder, byObject, declOrder, oref);
-        var acc = GetOrCreateDeclAcc(declOrder, decls, oref, declRef, containers);
+        // The declarations around the hosting one that give path steps (the object gives none).
+        var context = ListModule.OfSeq(containers.Take(Math.Max(containers.Length - 1, 0)).Where(Vallavan.Semantics.PrismPathResolution.Shouldbeincontext));
+        var acc = GetOrCreateDeclAcc(declOrder, decls, oref, declRef, context);
         var metadata = link.TryGetCodeUsageMetadata;
         if (acc.Metadata == null) acc.Metadata = metadata;
         var key = link.Key;

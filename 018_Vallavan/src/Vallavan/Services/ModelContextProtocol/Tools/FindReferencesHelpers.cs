@@ -276,7 +276,7 @@ internal static class FindReferencesHelpers
         // If the object path cannot be built, it is not fatal. The node and all its declarations
         // are then emitted with no "prism:" path.
         try {
-            var syntaxPath = PrismPath.Object((PrismPathStepKind)ot, displayName);
+            var syntaxPath = PrismPath.Object(Vallavan.Services.WorkspaceQuery.SymbolsQuery.objectStepKind(ot), displayName);
             objSyntaxPath = FSharpOption<PrismPath>.Some(syntaxPath);
             objAndPat = new Tuple<FSharpOption<PrismPath>, FSharpOption<string>>(objSyntaxPath, FSharpOption<string>.Some("prism:" + syntaxPath.ToString()));
         } catch (Exception) {

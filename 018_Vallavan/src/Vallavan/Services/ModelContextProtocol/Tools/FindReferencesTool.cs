@@ -245,7 +245,7 @@ public sealed partial class FindReferencesTool {
                     // is still returned with its site count.
                     try {
                         prismPathUri = FSharpOption<string>.Some(
-                            "prism:" + PrismPath.Object((PrismPathStepKind)objectType, objectName).ToString());
+                            "prism:" + PrismPath.Object(SymbolsQuery.objectStepKind(objectType), objectName).ToString());
                     } catch (Exception) {
                         prismPathUri = null;
                     }
@@ -320,7 +320,7 @@ public sealed partial class FindReferencesTool {
             var indexNode = symbols.Lookup(oref);
             var objectName = indexNode is null ? "" : indexNode.Value.Name;
             return new ObjectNode(toData(objectType), objectName, tryObjectId(oref),
-                FSharpOption<string>.Some("prism:" + PrismPath.Object((PrismPathStepKind)objectType, objectName).ToString()),
+                FSharpOption<string>.Some("prism:" + PrismPath.Object(SymbolsQuery.objectStepKind(objectType), objectName).ToString()),
                 FSharpList<DeclarationNode>.Empty, null);
         }), users);
         var page = McpPagination.resolveWith(isSummary ? 100 : 200, request.pageOptions);

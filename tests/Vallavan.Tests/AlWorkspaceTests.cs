@@ -1,0 +1,142 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using Vallavan.Basis;
+using Vallavan.FileSystem;
+using Vallavan.Index;
+using Vallavan.Workspace;
+using Xunit;
+
+namespace Vallavan.Tests;
+
+[Collection("Console")]
+public class AlWorkspaceTests
+{
+    const string SalesId = "11111111-2222-3333-4444-555555555555", BaseId = "66666666-7777-8888-9999-000000000000";
+
+    /// <summary>An AL workspace: app.json, two .al files and a package (header, then a zip) in .alpackages.</summary>
+    internal static string MakeWorkspace(string root)
+    {
+        var ws = Directory.CreateDirectory(Path.Combine(root, "ws")).FullName;
+        File.WriteAllText(Path.Combine(ws, "app.json"), $$"""
+            { "id": "{{SalesId}}", "name": "Sales", "publisher": "Acme", "version": "1.0.0.0",
+              "idRanges": [ { "from": 50100, "to": 50199 } ],
+              "dependencies": [ { "id": "{{BaseId}}", "name": "Base", "publisher": "Acme", "version": "1.0.0.0" } ] }
+            """);
+        File.WriteAllText(Path.Combine(ws, "Customer.Table.al"), """
+            table 50100 "Test Customer"
+            {
+                fields
+                {
+                    field(1; "No."; Code[20]) { }
+                    field(2; Item; Code[20]) { TableRelation = "Base Item"; }
+                }
+            }
+            """);
+        File.WriteAllText(Path.Combine(ws, "Mgt.Codeunit.al"), """
+            codeunit 50101 "Test Mgt."
+            {
+                procedure Check(var Customer: Record "Test Customer"): Boolean
+                begin
+                    exit(Customer."No." <> '');
+                end;
+            }
+            """);
+        var packages = Directory.CreateDirectory(Path.Combine(ws, ".alpackages")).FullName;
+        var body = new MemoryStream();
+        using (var zip = new ZipArchive(body, ZipArchiveMode.Create, true))
+        {
+            Entry(zip, "NavxManifest.xml", $"""<Package><App Id="{BaseId}" Name="Base" Publisher="Acme" Version="1.0.0.0" /></Package>""");
+            Entry(zip, "SymbolReference.json", $$"""
+                { "AppId": "{{BaseId}}", "Name": "Base", "Publisher": "Acme", "Version": "1.0.0.0",
+                  "Tables": [ { "Id": 50000, "Name": "Base Item",
+                    "Fields": [ { "Id": 1, "Name": "No.", "TypeDefinition": { "Name": "Code[20]" }, "Properties": [] } ],
+                    "Keys": [ { "Name": "PK", "FieldNames": [ "No." ] } ] } ],
+                  "Codeunits": [ { "Id": 50001, "Name": "Base Mgt.", "Methods": [] } ] }
+                """);
+        }
+        File.WriteAllBytes(Path.Combine(packages, "Acme_Base_1.0.0.0.app"), [.. "NAVX"u8, .. new byte[36], .. body.ToArray()]);
+        return ws;
+    }
+
+    static void Entry(ZipArchive zip, string name, string text)
+    {
+        using var writer = new StreamWriter(zip.CreateEntry(name).Open());
+        writer.Write(text);
+    }
+
+    static T Run<T>(FSharpAsync<T> computation) => FSharpAsync.RunSynchronously(computation, FSharpOption<int>.Some(120_000), null);
+
+    [Fact]
+    public void A_workspace_folder_loads_its_module_objects_and_the_package_symbols()
+    {
+        var root = Directory.CreateTempSubdirectory().FullName;
+        var xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
+        try
+        {
+            var ws = MakeWorkspace(root);
+            var (startup, cache) = Run(WorkspaceSymbolIndexHelper.CreateDefaultAsync(WorkspaceSourceRef.NewDirectory(FilePath.New(ws)), Serilog.Core.Logger.None));
+            using (cache)
+            using ((IDisposable)startup)
+            {
+                Assert.StartsWith(root, cache.Directory);
+                var process = (IProcessAgent<DisposableReference<WorkspaceSymbolIndex>>)startup;
+                Run(process.StartAsync());
+                Assert.True(startup.Workspace.Completion.Wait(TimeSpan.FromMinutes(2)));
+
+                // Discovery resolves the module and its package; the module's two objects are parsed.
+                var modules = startup.Workspace.Modules.ToDictionary(m => m.Id);
+                Assert.Equal(new[] { Guid.Parse(SalesId), Guid.Parse(BaseId) }.Order(), modules.Keys.Order());
+                var objects = startup.Workspace.ObjectCompilationUnitMap.Keys.Select(r => (r.Module, r.FormatQuoted)).ToArray();
+                Assert.Equal(2, objects.Length);
+                Assert.Contains((Guid.Parse(SalesId), $"Table \"Test Customer\" ({SalesId})"), objects);
+                Assert.Contains((Guid.Parse(SalesId), $"Codeunit \"Test Mgt.\" ({SalesId})"), objects);
+
+                // The package is unpacked into the cache and its symbol file split into one file per object.
+                var symbols = modules[Guid.Parse(BaseId)].Files.OfType<WorkspaceFile.CompilationUnitFile>()
+                    .Select(f => f.Item.Filestamp.Path.LastName.ToString()).Order().ToArray();
+                Assert.Equal(new[] { "Base Item.prism-symbol", "Base Mgt.prism-symbol" }, symbols);
+                Assert.Equal(2, Directory.GetFiles(cache.Directory, "*.prism-symbol", SearchOption.AllDirectories).Length);
+
+                // The startup agent goes on to build the symbol index of the loaded workspace.
+                Assert.True(process.Completion.Wait(TimeSpan.FromMinutes(2)));
+                process.Completion.Result.Dispose();
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            Directory.Delete(root, true);
+        }
+    }
+
+    [Fact]
+    public void A_single_package_loads_as_a_module_of_its_symbol_files()
+    {
+        var root = Directory.CreateTempSubdirectory().FullName;
+        var xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
+        try
+        {
+            var app = Path.Combine(MakeWorkspace(root), ".alpackages", "Acme_Base_1.0.0.0.app");
+            var (startup, cache) = Run(WorkspaceSymbolIndexHelper.CreateDefaultAsync(WorkspaceSourceRef.NewSinglePackage(FilePath.New(app)), Serilog.Core.Logger.None));
+            using (cache)
+            using ((IDisposable)startup)
+            {
+                Run(((IProcessAgent<DisposableReference<WorkspaceSymbolIndex>>)startup).StartAsync());
+                Assert.True(startup.Workspace.Completion.Wait(TimeSpan.FromMinutes(2)));
+                var module = Assert.Single(startup.Workspace.Modules, m => m.Id == Guid.Parse(BaseId));
+                Assert.Equal(2, module.Files.OfType<WorkspaceFile.CompilationUnitFile>().Count());
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            Directory.Delete(root, true);
+        }
+    }
+}
