@@ -88,13 +88,14 @@ public class AlWorkspaceTests
                 Run(process.StartAsync());
                 Assert.True(startup.Workspace.Completion.Wait(TimeSpan.FromMinutes(2)));
 
-                // Discovery resolves the module and its package; the module's two objects are parsed.
+                // Discovery resolves the module and its package; the module's two objects and the package's two are parsed.
                 var modules = startup.Workspace.Modules.ToDictionary(m => m.Id);
                 Assert.Equal(new[] { Guid.Parse(SalesId), Guid.Parse(BaseId) }.Order(), modules.Keys.Order());
                 var objects = startup.Workspace.ObjectCompilationUnitMap.Keys.Select(r => (r.Module, r.FormatQuoted)).ToArray();
-                Assert.Equal(2, objects.Length);
+                Assert.Equal(4, objects.Length);
                 Assert.Contains((Guid.Parse(SalesId), $"Table \"Test Customer\" ({SalesId})"), objects);
                 Assert.Contains((Guid.Parse(SalesId), $"Codeunit \"Test Mgt.\" ({SalesId})"), objects);
+                Assert.Subset(objects.ToHashSet(), new[] { (Guid.Parse(BaseId), $"Table \"Base Item\" ({BaseId})"), (Guid.Parse(BaseId), $"Codeunit \"Base Mgt.\" ({BaseId})") }.ToHashSet());
 
                 // The package is unpacked into the cache and its symbol file split into one file per object.
                 var symbols = modules[Guid.Parse(BaseId)].Files.OfType<WorkspaceFile.CompilationUnitFile>()

@@ -1,10 +1,13 @@
 using System;
+using System.Linq;
+using System.Text.Json;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Serilog;
 using Vallavan.ALParser;
 using Vallavan.ALParser.Common;
 using Vallavan.FileSystem;
+using Vallavan.SymbolReference.Parser;
 using Vallavan.Syntax;
 
 namespace Vallavan.Workspace;
@@ -51,6 +54,34 @@ public static partial class CompilationUnitParsers
                 new NotSupportedException($"{path.Name} holds symbol text that is not parsed as AL")));
     }
 
+    /// <summary>
+    /// A symbol partition (see Packages.WriteSymbolReferenceObject): its objects are read by the symbol
+    /// AST parser; a file that does not read gives an error result.
+    /// </summary>
+    internal static CompilationUnitFile SymbolObjects(SourceFileInfo srcFileInfo)
+    {
+        var fs = srcFileInfo.stampValue;
+        FSharpResult<CompilationUnitInfo, Exception> result;
+        try
+        {
+            using var document = JsonDocument.Parse(srcFileInfo.sourceValue.ReadText());
+            var options = new JsonSymbolStructureParserOptions(false);
+            var symbols = JsonSymbolStructureParser.ParseNamespaces(options, document.RootElement, FSharpValueOption<NamespaceName>.ValueNone)
+                .Concat(JsonSymbolStructureParser.ParseObjects(options, document.RootElement, FSharpValueOption<NamespaceName>.ValueNone))
+                .OfType<SymbolStructure.Object>().Select(s => s.Item).ToArray();
+            var objects = symbols.Select(JsonSymbolObjectAstParser.ParseSymbolObject).Where(o => o.IsSome)
+                .Select(o => WorkspaceFileExtensions.ToAlObjectInfo(o.Item, fs));
+            var ns = symbols.Length > 0 && symbols[0].Namespace.IsSome ? FSharpOption<QualifiedName>.Some(symbols[0].Namespace.Item.QualifiedName) : null;
+            result = FSharpResult<CompilationUnitInfo, Exception>.NewOk(new CompilationUnitInfo(fs, ListModule.OfSeq(objects), ns,
+                FSharpList<QualifiedName>.Empty, srcFileInfo.moduleIdValue, FSharpList<CompilerDirective>.Empty, FSharpList<SkippedCode>.Empty));
+        }
+        catch (Exception exn)
+        {
+            result = FSharpResult<CompilationUnitInfo, Exception>.NewError(exn);
+        }
+        return new CompilationUnitFile(fs, srcFileInfo.moduleIdValue, CompilationUnitType.SymbolReferenceObject, result);
+    }
+
     public static CompilationUnitFile Default(
         PathComparison comparison,
         ILogger logger,
@@ -67,8 +98,8 @@ public static partial class CompilationUnitParsers
             throw new Exception(
                 "Expected a compilation unit file.");
 
-        // Symbol reference files are rejected outright and plain text files bypass the AL parser;
-        // every other type falls through to AL parsing.
+        // Symbol reference files are rejected outright and symbol partitions are read by the symbol
+        // parser; every other type falls through to AL parsing.
         switch (unitType.Item.Tag)
         {
             case CompilationUnitType.Tags.SymbolReferenceFile:
@@ -76,7 +107,7 @@ public static partial class CompilationUnitParsers
                     "Symbol reference file is not supported as a compilation unit parse input.");
 
             case CompilationUnitType.Tags.NonParsedTextFile:
-                return NonParsedText(logger, srcFileInfo, null!);
+                return SymbolObjects(srcFileInfo);
         }
 
         var fileName = srcFileInfo.stampValue.filePath.Name;

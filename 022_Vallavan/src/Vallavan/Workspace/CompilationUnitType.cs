@@ -30,7 +30,7 @@ namespace Vallavan.Workspace
         {
             public const int AL = 0;
             public const int SymbolReferenceFile = 1;
-            /// <summary>An object's symbol partition (".prism-symbol"): text that the AL parser does not read.</summary>
+            /// <summary>An object's symbol partition (".prism-symbol"), read by the symbol parser.</summary>
             public const int NonParsedTextFile = 2;
         }
 

@@ -471,8 +471,29 @@ namespace Vallavan.Workspace
                 new ProcessSymbolDocument(localFileProvider, globalScope, calculateProgress, progress, logger, symbolReferencePartitionPath).Invoke(document);
         }
 
-        /// <summary>A partition file holds the object's own JSON element, as the package wrote it.</summary>
-        internal static void WriteSymbolReferenceObject(Utf8JsonWriter writer, SymbolReferenceObject symObj) =>
+        /// <summary>
+        /// A partition file holds the object's own JSON element inside its namespaces and the section of
+        /// its type, as SymbolReference.json lists it, so the file keeps the object's kind.
+        /// </summary>
+        internal static void WriteSymbolReferenceObject(Utf8JsonWriter writer, SymbolReferenceObject symObj)
+        {
+            var names = symObj.Namespace.IsSome ? symObj.Namespace.Item.RawNames : System.Collections.Immutable.ImmutableArray<string>.Empty;
+            writer.WriteStartObject();
+            foreach (string name in names)
+            {
+                writer.WriteStartArray("Namespaces");
+                writer.WriteStartObject();
+                writer.WriteString("Name", name);
+            }
+            writer.WriteStartArray(ListModule.Find(FSharpFunc<string, bool>.FromConverter(n => Vallavan.SymbolReference.Extensions.ParseObjectType(n).Value == symObj.Type), JsonSymbolStructureParser.ObjectTypeNames));
             symObj.Element.WriteTo(writer);
+            writer.WriteEndArray();
+            for (int i = 0; i < names.Length; i++)
+            {
+                writer.WriteEndObject();
+                writer.WriteEndArray();
+            }
+            writer.WriteEndObject();
+        }
     }
 }
