@@ -27,12 +27,12 @@ namespace IxdaRio
         /// </summary>
         public static OutlineNodeTypes OfPageControl(this ConcretePageControl control) => control switch
         {
-            ConcretePageControl.PageLabel => OutlineNodeTypes.PageLabel,
-            ConcretePageControl.PageField => OutlineNodeTypes.PageField,
-            ConcretePageControl.PageChartPart => OutlineNodeTypes.PageChartPart,
-            ConcretePageControl.PageSystemPart => OutlineNodeTypes.PageSystemPart,
+            ConcretePageControl.LabelControl => OutlineNodeTypes.PageLabel,
+            ConcretePageControl.FieldControl => OutlineNodeTypes.PageField,
+            ConcretePageControl.ChartPartControl => OutlineNodeTypes.PageChartPart,
+            ConcretePageControl.SystemPartControl => OutlineNodeTypes.PageSystemPart,
             ConcretePageControl.PagePart => OutlineNodeTypes.PagePart,
-            ConcretePageControl.PageUserControl => OutlineNodeTypes.PageUserControl,
+            ConcretePageControl.UserControl => OutlineNodeTypes.PageUserControl,
             ConcretePageControl.PageGroupControl group => OutlineNodeTypes.OfPageGroupKind(group.Kind),
             _ => throw new InvalidOperationException()
         };
@@ -43,9 +43,9 @@ namespace IxdaRio
         /// </summary>
         public static OutlineNodeTypes OfPageAction(this ConcretePageAction action) => action switch
         {
-            ConcretePageAction.Action => OutlineNodeTypes.PageAction,
-            ConcretePageAction.Separator => OutlineNodeTypes.PageActionSeparator,
-            ConcretePageAction.ActionGroup => OutlineNodeTypes.PageActionGroup,
+            ConcretePageAction.RealPageAction => OutlineNodeTypes.PageAction,
+            ConcretePageAction.ActionSeparator => OutlineNodeTypes.PageActionSeparator,
+            ConcretePageAction.PageActionGroup => OutlineNodeTypes.PageActionGroup,
             ConcretePageAction.ActionRef => OutlineNodeTypes.PageActionRef,
             ConcretePageAction.CustomAction => OutlineNodeTypes.PageCustomAction,
             _ => throw new InvalidOperationException()

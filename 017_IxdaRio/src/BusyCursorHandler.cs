@@ -12,5 +12,13 @@ namespace IxdaRio
     public class BusyCursorHandler
     {
         internal global::System.Windows.Threading.Dispatcher dispatcher;
+
+        /// <summary>Shows the busy cursor on this handler's dispatcher until the result is disposed.</summary>
+        public IDisposable Start(global::System.Windows.Threading.DispatcherPriority? priority = null) =>
+            BusyCursor.Instance.Start(dispatcher, priority);
+
+        /// <summary>Shows the busy cursor until this handler's dispatcher has worked off the queue down to the priority.</summary>
+        public void Cycle(global::System.Windows.Threading.DispatcherPriority? priority = null) =>
+            BusyCursor.Instance.Cycle(dispatcher, priority);
     }
 }

@@ -27,7 +27,7 @@ namespace IxdaRio
             }
             var cu2 = cu.Value;
             // A single compilation unit is not enough; the object itself must also be unambiguous.
-            if(!context.SymbolIndex.ContainsExactlyOneObjectNode(objRef))
+            if(!context.SymbolIndex.ContainsExactlyOneObjectNode(new Vallavan.Workspace.QualifiableObjectReference(FSharpValueOption<System.Guid>.Some(objRef.Module), objRef.Object)))
             {
                 return CommandArgumentStatus.NewConditionFailure("Cannot resolve object");
             }
@@ -62,7 +62,7 @@ namespace IxdaRio
                     // Range.Line is taken as relative to the object's start, and the extra 1
                     // converts a zero-based line to the one-based line the editor expects, e.g.
                     // start 10 plus offset 4 opens line 15.
-                    var line = 1 + result.Value.StartPosition.Line + sourceLocation.Range.Line;
+                    var line = 1 + result.Value.StartPosition.Line + sourceLocation.Position.Line;
                     context.GotoLineInVSCode(path.Value.Name, line);
                     return null;
                 }
@@ -81,7 +81,7 @@ namespace IxdaRio
         public static FeatureCommand GotoLineInVSCodeCommand(
             IAppWorkspace context, SourceLocation sourceLocation)
         {
-            var objRef = sourceLocation.ObjectReference;
+            var objRef = sourceLocation.Object;
             return FeatureCommand.New(
                 PrismFeature.GoToLineInVisualStudioCode,
                 null,

@@ -22,6 +22,41 @@ namespace IxdaRio
         internal string Name([CallerMemberName] string memberName = "") => memberName;
         
         internal object Get([CallerMemberName] string memberName = "") => this[memberName];
+
+        /// <summary>
+        /// The stored value of the setting <paramref name="key"/>, or <paramref name="defaultValue"/>
+        /// when nothing was stored under it, the key is no declared setting, or the stored value
+        /// cannot be read as a <typeparamref name="T"/>.
+        /// </summary>
+        public T GetOrDefault<T>(T defaultValue, string key)
+        {
+            object value;
+            try
+            {
+                value = this[key];
+            }
+            catch (global::System.Configuration.SettingsPropertyNotFoundException)
+            {
+                return defaultValue;
+            }
+            var stored = PropertyValues[key];
+            if (value == null || (stored != null && stored.UsingDefaultValue))
+            {
+                return defaultValue;
+            }
+            if (value is T typed)
+            {
+                return typed;
+            }
+            try
+            {
+                return (T)Convert.ChangeType(value, typeof(T), global::System.Globalization.CultureInfo.InvariantCulture);
+            }
+            catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException)
+            {
+                return defaultValue;
+            }
+        }
         
         public event global::Microsoft.FSharp.Control.FSharpHandler<global::Microsoft.FSharp.Core.Unit> SettingsChanged
         {
@@ -85,7 +120,7 @@ namespace IxdaRio
         /// including null or a different letter case, reads back as
         /// WorkspaceToPackageAndPropagated.
         /// </summary>
-        public PackageResolutionDepth PackageResolutionDepth { get => ValueOption.DefaultValue(PackageResolutionDepth.WorkspaceToPackageAndPropagated, tryParsePackageResolutionDepth(PackageResolutionDepthString)); set => PackageResolutionDepthString = serializePackageResolutionDepth(value); }
+        public PackageResolutionDepth PackageResolutionDepth { get => Microsoft.FSharp.Core.ValueOption.DefaultValue(PackageResolutionDepth.WorkspaceToPackageAndPropagated, tryParsePackageResolutionDepth(PackageResolutionDepthString)); set => PackageResolutionDepthString = serializePackageResolutionDepth(value); }
         
         [global::System.Configuration.UserScopedSetting()]
         public string PackageCachePath { get => GetOrDefault<string>(PackageConstants.DefaultPackageCacheDirectory, Name()); set => this[Name()] = value; }
@@ -134,6 +169,9 @@ namespace IxdaRio
         
         [global::System.Configuration.UserScopedSetting()]
         public bool SoftwareRenderingMode { get => GetOrDefault<bool>(false, Name()); set => this[Name()] = value; }
+
+        /// <summary>Whether WPF renders in software only (the SoftwareRenderingMode setting).</summary>
+        public bool UseSoftwareRendering => SoftwareRenderingMode;
         
         [global::System.Configuration.UserScopedSetting()]
         public bool EnableUiVirtualizationInUsagesWindows { get => GetOrDefault<bool>(true, Name()); set => this[Name()] = value; }
@@ -215,6 +253,24 @@ namespace IxdaRio
         [global::System.Configuration.UserScopedSetting()]
         public int MaxFlowsAutoRefreshResultCount { get => GetOrDefault<int>(50000, Name()); set => this[Name()] = value; }
         
+        /// <summary>Keys of the hints the user dismissed, separated by '|'.</summary>
+        [global::System.Configuration.UserScopedSetting()]
+        public string DismissedHints { get => GetOrDefault<string>("", Name()); set => this[Name()] = value; }
+
+        public bool IsHintDismissed(string key) =>
+            System.Array.IndexOf(DismissedHints.Split('|', StringSplitOptions.RemoveEmptyEntries), key) >= 0;
+
+        /// <summary>Remembers the hint as dismissed and saves the settings.</summary>
+        public void DismissHint(string key)
+        {
+            if (string.IsNullOrEmpty(key) || IsHintDismissed(key))
+            {
+                return;
+            }
+            DismissedHints = DismissedHints.Length == 0 ? key : DismissedHints + "|" + key;
+            Save();
+        }
+
         [global::System.Configuration.UserScopedSetting()]
         public int MaxFlowsAutoRefreshDurationInSeconds { get => GetOrDefault<int>(5, Name()); set => this[Name()] = value; }
         

@@ -16,7 +16,7 @@ namespace IxdaRio {
     /// </summary>
     public static class DeclarationReferenceExtensions {
         private static void GoToDeclaration(SemanticAnalysis.DeclarationReference declRef, FSharpOption<SemanticAnalysis.Link> sourceLink, IAppWorkspace context) {
-            context.Navigator.GoTo(new NavigatorOptions(declRef.Link, sourceLink, ReloadPolicy.Load, NavigationErrorPolicy.Dialog));
+            context.Navigator.GoTo(new NavigatorOptions(declRef.Link(context.SymbolIndex), sourceLink, ReloadPolicy.Load, NavigationErrorPolicy.Dialog));
         }
 
         public static void AttachToRun(this SemanticAnalysis.DeclarationReference @this, IAppWorkspace context, Run run, FSharpOption<SemanticAnalysis.Link> sourceLink = null, FSharpOption<SemanticAnalysis.DeclarationReference> secondaryDeclRef = null, FSharpOption<bool> navigate = null) {
@@ -32,6 +32,10 @@ namespace IxdaRio {
                 run.MouseLeftButtonUp += (sender, args) => GoToDeclaration(@this, sourceLink, context);
             }
         }
+
+        /// <summary>The compiled name of <see cref="AttachToRun"/>, under which the outline rows call it.</summary>
+        public static void iaj(SemanticAnalysis.DeclarationReference @this, IAppWorkspace context, Run run, FSharpOption<SemanticAnalysis.Link> sourceLink, FSharpOption<SemanticAnalysis.DeclarationReference> secondaryDeclRef, FSharpOption<bool> navigate) =>
+            AttachToRun(@this, context, run, sourceLink, secondaryDeclRef, navigate);
 
         public static UIElement CreateToolTip(this SemanticAnalysis.DeclarationReference @this, IAppWorkspace context, FSharpOption<SemanticAnalysis.DeclarationReference> secondaryDeclRef = null) {
             StackPanel panel = new StackPanel();

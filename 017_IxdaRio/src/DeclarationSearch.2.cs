@@ -445,17 +445,17 @@ namespace IxdaRio
         }
 
         [Serializable]
-        internal sealed partial class bbk : FSharpFunc<NodePath, IEnumerable<Link>>
+        internal sealed partial class ParameterEmpty : FSharpFunc<NodePath, IEnumerable<Link>>
         {
             /// <summary>
             /// Initial sequence returned by this context-only case; the Invoke override is defined
-            /// elsewhere in the partial class.
+            /// in the other half of this partial class.
             /// </summary>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IEnumerable<Link> initial;
 
             [DebuggerNonUserCode]
-            internal bbk(IEnumerable<Link> initial)
+            internal ParameterEmpty(IEnumerable<Link> initial)
             {
                 this.initial = initial;
             }

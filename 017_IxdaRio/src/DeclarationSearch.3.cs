@@ -341,9 +341,9 @@ public static partial class DeclarationSearch
     /// Fold of a type definition.
     /// </summary>
     [Serializable]
-    internal sealed partial class TypeDefinitionFold : OptimizedClosures.FSharpFunc<SA.NodePath, TypeDefinition, Folded<Identifier, IEnumerable<SA.Link>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
+    internal sealed partial class TypeDefinitionIdentifierCase : OptimizedClosures.FSharpFunc<SA.NodePath, TypeDefinition, Folded<Identifier, IEnumerable<SA.Link>>, ImmutableArray<Position>, IEnumerable<SA.Link>>
     {
-        internal TypeDefinitionFold()
+        internal TypeDefinitionIdentifierCase()
         {
         }
     }

@@ -12,7 +12,7 @@ namespace IxdaRio
 {
     public static partial class DeclarationSearch
     {
-        internal sealed partial class KeepInitialOnFlag : OptimizedClosures.FSharpFunc<NodePath, Property, Identifier, bool, ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed partial class PropertyBoolInitial : OptimizedClosures.FSharpFunc<NodePath, Property, Identifier, bool, ImmutableArray<Position>, IEnumerable<Link>>
         {
             /// <summary>
             /// Flag properties hold no reference to a declaration, so the accumulator passes

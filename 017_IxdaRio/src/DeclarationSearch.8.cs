@@ -393,8 +393,7 @@ namespace IxdaRio
                     ImmutableArray<Position>>, IEnumerable<Link>> cacc;
 
             /// <summary>
-            /// Only stores the captured parts. Joining their links is left to the Invoke override
-            /// of this partial class.
+            /// Only stores the captured parts; the Invoke half of this partial class joins their links.
             /// </summary>
             internal PageExtensionLinksClosure(PageExtensionLinks owner, SemanticAnalysis.NodePath ctx,
                 Folded<Property, IEnumerable<Link>> pacc,

@@ -1,6 +1,6 @@
 namespace IxdaRio;
 public static partial class DeclarationSearch{
-internal sealed partial class bfg:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.Identifier,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>,
+internal sealed partial class PageExtensionLinksClosure:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.Identifier,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>,
 System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>{
 /// <summary>
 /// keywordId and p are accepted to fit the closure shape but take no part in the result; only the

@@ -7,6 +7,7 @@ using Vallavan.Workspace;
 using Vallavan.Index;
 using Vallavan.Semantics;
 using Vallavan.Basis;
+using Vallavan.Folder;
 using System;
 using System.Collections.Generic;
 using static Vallavan.Semantics.SemanticAnalysis;
@@ -43,7 +44,7 @@ public static partial class DeclarationSearch
         // empty sequence, so nodes with nothing to search add no links. Only the code-combiner
         // group is changed further down. All other groups are passed through unchanged, so a
         // change here affects every kind of object that is searched.
-        var defaultCombiners = new Vallavan.Folder.Combiners.Combiners<NodePath, IEnumerable<Link>>(
+        var defaultCombiners = new Vallavan.Folder.Combiners<NodePath, IEnumerable<Link>>(
             new StmtCombiners<NodePath, IEnumerable<Link>>(
                 CombineStatementSequence.Instance,
                 new CombineStatementEmpty(empty),
@@ -320,7 +321,7 @@ public static partial class DeclarationSearch
         // where the pattern is tested. The arguments are positional, so each must stay in the same
         // position as in the constructor. A shift here would silently put a combiner into the
         // wrong slot whenever the neighbouring types happen to match.
-        var combiners = new Vallavan.Folder.Combiners.Combiners<NodePath, IEnumerable<Link>>(
+        var combiners = new Vallavan.Folder.Combiners<NodePath, IEnumerable<Link>>(
             defaultCombiners.StmtCombiners,
             defaultCombiners.ExpCombiners,
             new CodeCombiners<NodePath, IEnumerable<Link>>(

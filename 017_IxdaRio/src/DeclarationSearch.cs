@@ -111,7 +111,7 @@ namespace IxdaRio
                         // Each matching declaration yields exactly one link, wrapped as an
                         // external reference to the object that holds it.
                         return AsyncSeq.singleton(
-                            Link.NewExternalReferenceLink(LinkInfo.Create(qoref, refLink, null)));
+                            Link.NewExternalReferenceLink(LinkInfo.Create(qoref, refLink, null, null)));
                     }
                     else
                     {
@@ -148,7 +148,7 @@ namespace IxdaRio
                         var refLink = Link.NewProcedureLink(declarationIdentifier, FSharpValueOption<Identifier>.ValueNone, CodeUsageFlags.None);
                         
                         return AsyncSeq.singleton(
-                            Link.NewExternalReferenceLink(LinkInfo.Create(qoref, refLink, null)));
+                            Link.NewExternalReferenceLink(LinkInfo.Create(qoref, refLink, null, null)));
                     }
                     else
                     {
@@ -183,7 +183,7 @@ namespace IxdaRio
                 {
                     var refLink = Link.NewFieldLink(fieldIdentifier);
                     return AsyncSeq.singleton(
-                        Link.NewExternalReferenceLink(LinkInfo.Create(qoref, refLink, null)));
+                        Link.NewExternalReferenceLink(LinkInfo.Create(qoref, refLink, null, null)));
                 }
                 else
                 {

@@ -23,8 +23,35 @@ namespace IxdaRio
 {
     public static partial class DeclarationSearch
     {
+        /// <summary>
+        /// Object case whose links are those of its properties: captures the object's parts and
+        /// returns the step that receives the positions.
+        /// </summary>
+        [Serializable]
+        internal sealed class bki : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, ObjectReference, Folded<Property, IEnumerable<Link>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>>>
+        {
+            internal static readonly bki Instance = new bki();
+
+            [DebuggerNonUserCode]
+            internal bki()
+            {
+            }
+
+            public override FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>> Invoke(SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference oref, Folded<Property, IEnumerable<Link>> pracc)
+            {
+                return new bkj(this, ctx, id, name, oref, pracc);
+            }
+        }
+
         internal sealed partial class bkj : FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>>
         {
+            public DeclarationSearch.bki grb;
+            public SemanticAnalysis.NodePath ctx;
+            public int id;
+            public string name;
+            public ObjectReference oref;
+            public Folded<Property, IEnumerable<Link>> pracc;
+
             [DebuggerNonUserCode]
             internal bkj(
                 DeclarationSearch.bki outer,
@@ -197,7 +224,7 @@ namespace IxdaRio
                                 // The state is set before the link is built, so the next
                                 // GenerateNext call stops the sequence after this one item.
                                 this.pc = 1;
-                                SemanticAnalysis.LinkInfo info = SemanticAnalysis.LinkInfo.Create(this.sourceObjectRef, variableLink, null);
+                                SemanticAnalysis.LinkInfo info = SemanticAnalysis.LinkInfo.Create(this.sourceObjectRef, variableLink, null, null);
                                 // The LinkInfo is copied field by field, keeping the object, local
                                 // flag, line number, skip flag and source, while the declaration
                                 // references and the Object view replace the defaults from Create.

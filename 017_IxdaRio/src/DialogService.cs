@@ -1,3 +1,4 @@
+using String = System.String;
 using System;
 using System.Media;
 using System.Windows;
@@ -42,7 +43,7 @@ namespace IxdaRio
                 var owner = ownerWindow;
 
                 var resourcePath =
-                    kind.Equals(ToastKind.Failure) ? "Windows/FailureWindow.xaml"
+                    kind.Equals(ToastKind.Error) ? "Windows/FailureWindow.xaml"
                     : kind.Equals(ToastKind.Success) ? "Windows/SuccessWindow.xaml"
                     : "Windows/MessageWindow.xaml";
 
@@ -60,7 +61,7 @@ namespace IxdaRio
                     window.Owner = owner;
 
                     var defaultPostfix =
-                        kind.Equals(ToastKind.Failure) ? "OperationFailure"
+                        kind.Equals(ToastKind.Error) ? "OperationFailure"
                         : kind.Equals(ToastKind.Success) ? "OperationSuccess"
                         : "MessageDialog";
 
@@ -69,7 +70,10 @@ namespace IxdaRio
                     this.registerWindowEventHandlers(window, resourcePath, FSharpOption<string>.Some(defaultPostfix));
 
                     var text = new TextBlock();
-                    txt(message);
+                    if (message is ToastMessage.Text plain)
+                        text.Text = plain.Item;
+                    else if (message is ToastMessage.UI ui)
+                        text.Inlines.Add(new InlineUIContainer(ui.Item));
 
                     text.HorizontalAlignment = HorizontalAlignment.Stretch;
                     text.VerticalAlignment = VerticalAlignment.Stretch;
@@ -180,13 +184,11 @@ namespace IxdaRio
 
                 // Replacing the whole content discards the XAML layout and shows the exception's
                 // full ToString text under "Details:".
-                window.Content = GridPanel.Children.build(
-                    new GridPanel.State(verticalAlignment: Top),
-                    p => GridPanel.HorizontalAlignment.Left(p) + GridPanel.VerticalAlignment.Top(p) + GridPanel.HorizontalAlignment.Stretch(p),
-                    new UIElement[]
-                    {
-                        LayoutExtensions.p(new UIElement[0], LayoutExtensions.text("Details:", new Inline[] { new Run(ex.ToString()) }))
-                    });
+                var details = new TextBlock { HorizontalAlignment = HorizontalAlignment.Stretch, VerticalAlignment = VerticalAlignment.Top, TextWrapping = TextWrapping.Wrap };
+                details.Inlines.Add(new Run("Details:"));
+                details.Inlines.Add(new LineBreak());
+                details.Inlines.Add(new Run(ex.ToString()));
+                window.Content = new ScrollViewer { Content = details, VerticalAlignment = VerticalAlignment.Top };
 
                 // set window title
                 if (String.IsNullOrWhiteSpace(message))

@@ -152,6 +152,9 @@ namespace IxdaRio
     public sealed class StoppedFeatureExecutionEvent : IEquatable<StoppedFeatureExecutionEvent>, System.Collections.IStructuralEquatable
     {
         internal readonly System.Ulid correlationId;
+
+        /// <summary>The compiled name of <see cref="CorrelationId"/>, under which the log command reads it.</summary>
+        internal System.Ulid exj => correlationId;
         public System.Ulid CorrelationId
         {
             [System.Runtime.CompilerServices.CompilerGenerated]

@@ -82,7 +82,7 @@ namespace IxdaRio
         {
             return FeatureCommand.New(
                 feature: feature,
-                condition: FSharpOption<FSharpFunc<object?, CommandArgumentStatus>>.Some(FSharpFunc<object?, CommandArgumentStatus>.FromConverter(arg => CommandArgumentStatus.NewDisabled(reason)))
+                condition: FSharpOption<FSharpFunc<object?, CommandArgumentStatus>>.Some(FSharpFunc<object?, CommandArgumentStatus>.FromConverter(arg => CommandArgumentStatus.NewConditionFailure(reason?.Value)))
             );
         }
         
@@ -236,7 +236,7 @@ namespace IxdaRio
         {
             get {
                 PrismLicenseStatus currentLicenseStatus = LicenseManager.Instance.CurrentLicenseStatus;
-                PrismApplicationProfile licenseProfile = currentLicenseStatus.ActiveApplicationProfile;
+                Vallavan.License.PrismApplicationProfile licenseProfile = currentLicenseStatus.ActiveApplicationProfile;
                 if (licenseProfile.Features.Contains(feature))
                     return true;
                 return licenseProfile.Features.Contains(PrismFeature.Developer);
@@ -246,7 +246,7 @@ namespace IxdaRio
         public CommandArgumentStatus GetCommandArgumentStatus([OptionalArgument] FSharpOption<object?>? arg = null)
         {
             PrismLicenseStatus currentLicenseStatus = LicenseManager.Instance.CurrentLicenseStatus;
-            PrismApplicationProfile licenseProfile = currentLicenseStatus.ActiveApplicationProfile;
+            Vallavan.License.PrismApplicationProfile licenseProfile = currentLicenseStatus.ActiveApplicationProfile;
             // The licence check comes first, so an unlicensed feature reports Unlicensed without
             // invoking the condition.
             if (!licenseProfile.Features.Contains(feature))
@@ -319,97 +319,67 @@ namespace IxdaRio
                 // Tags not listed here, such as Developer, fall through to "Developer".
                 switch (this.feature.Tag)
                 {
-                    case PrismFeature.Tags.OfflineUse:
+                    case PrismFeature.Tags.OfflineUsage:
                         return "OfflineUsage";
                     case PrismFeature.Tags.CodeGraph:
                         return "Code Graph";
-                    case PrismFeature.Tags.FindShortestConnection:
+                    case PrismFeature.Tags.FindShortestPath:
                         return "Find Shortest Path";
-                    case PrismFeature.Tags.FindUsings:
-                        return "Find Usings";
-                    case PrismFeature.Tags.FindUsages:
+                    case PrismFeature.Tags.FindObjectUsages:
                         return "Find Usages";
-                    case PrismFeature.Tags.FindSystemFunctionUsages:
+                    case PrismFeature.Tags.FindSystemFunctionObjectUsages:
                         return "Find System Function Usages";
-                    case PrismFeature.Tags.JumpToDefinition:
-                        return "Find Usages";
-                    case PrismFeature.Tags.JumpToDeclaration:
-                        return "Find Usages";
-                    case PrismFeature.Tags.JumpToTableRelationDefinition:
-                        return "Find Usages";
-                    case PrismFeature.Tags.JumpToVisibilityScopeDefinition:
-                        return "Find Usages";
-                    case PrismFeature.Tags.JumpToDataTypeDefinition:
-                        return "Find Usages";
-                    case PrismFeature.Tags.ImplementInterface:
-                        return "Find Usages";
-                    case PrismFeature.Tags.NormalizeAccessModifier:
-                        return "Find Usages";
-                    case PrismFeature.Tags.JumpToType:
-                        return "Find Usages";
-                    case PrismFeature.Tags.JumpToMember:
-                        return "Find Usages";
-                    case PrismFeature.Tags.FindImplementations:
-                        return "Find Usages";
-                    case PrismFeature.Tags.FindInterfaceImplementations:
-                        return "Find Usages";
-                    case PrismFeature.Tags.FindReferences:
-                        return "Find Usages";
-                    case PrismFeature.Tags.FindFieldUsages:
-                        return "Find Usages";
                     case PrismFeature.Tags.FindProcedureUsages:
+                        return "Find Usages";
+                    case PrismFeature.Tags.FindTriggerUsages:
+                        return "Find Usages";
+                    case PrismFeature.Tags.FindParameterUsages:
                         return "Find Usages";
                     case PrismFeature.Tags.FindVariableUsages:
                         return "Find Usages";
-                    case PrismFeature.Tags.FindTableUsages:
+                    case PrismFeature.Tags.FindReturnUsages:
                         return "Find Usages";
-                    case PrismFeature.Tags.FindPageUsages:
+                    case PrismFeature.Tags.FindTextConstantUsages:
                         return "Find Usages";
-                    case PrismFeature.Tags.FindCodeunitUsages:
+                    case PrismFeature.Tags.FindKeyUsages:
                         return "Find Usages";
-                    case PrismFeature.Tags.FindReportUsages:
+                    case PrismFeature.Tags.FindDotNetTypeUsages:
                         return "Find Usages";
-                    case PrismFeature.Tags.FindEnumUsages:
+                    case PrismFeature.Tags.FindPageViewUsages:
                         return "Find Usages";
-                    case PrismFeature.Tags.ListObjectAnnotations:
+                    case PrismFeature.Tags.FindQueryColumnUsages:
+                        return "Find Usages";
+                    case PrismFeature.Tags.FindQueryDataItemUsages:
+                        return "Find Usages";
+                    case PrismFeature.Tags.FindQueryFilterUsages:
+                        return "Find Usages";
+                    case PrismFeature.Tags.FindReportColumnUsages:
+                        return "Find Usages";
+                    case PrismFeature.Tags.FindReportDataItemUsages:
+                        return "Find Usages";
+                    case PrismFeature.Tags.FindFlowsToProcedure:
                         return "Find Flows To";
-                    case PrismFeature.Tags.CodeMinimode:
+                    case PrismFeature.Tags.FindFlowsToReturn:
                         return "Find Flows To";
-                    case PrismFeature.Tags.FindPredecessors:
+                    case PrismFeature.Tags.FindFlowsToTextConstant:
                         return "Find Flows To";
-                    case PrismFeature.Tags.FindPredecessorsOfMethod:
+                    case PrismFeature.Tags.FindFlowsToTrigger:
                         return "Find Flows To";
-                    case PrismFeature.Tags.CodeGraphBackwardAnalysis:
-                        return "Find Flows To";
-                    case PrismFeature.Tags.FindMethodPredecessors:
-                        return "Find Flows To";
-                    case PrismFeature.Tags.FindEventTriggers:
-                        return "Find Flows To";
-                    case PrismFeature.Tags.FindEventSubscribers:
-                        return "Find Flows To";
-                    case PrismFeature.Tags.FindEventPublishers:
-                        return "Find Flows To";
-                    case PrismFeature.Tags.FindEventRequesters:
-                        return "Find Flows To";
-                    case PrismFeature.Tags.FindSucessors:
+                    case PrismFeature.Tags.FindFlowsFromProcedure:
                         return "Find Flows From";
-                    case PrismFeature.Tags.FindSucessorsOfMethod:
+                    case PrismFeature.Tags.FindFlowsFromTrigger:
                         return "Find Flows From";
-                    case PrismFeature.Tags.CodeGraphForwardAnalysis:
-                        return "Find Flows From";
-                    case PrismFeature.Tags.FindMethodSuccessors:
-                        return "Find Flows From";
-                    case PrismFeature.Tags.View:
+                    case PrismFeature.Tags.ExploreTableRelations:
                         return "Explore Table Relations";
-                    case PrismFeature.Tags.ModuleGraph:
+                    case PrismFeature.Tags.ModuleDependencyGraph:
                         return "Module Dependency Graph";
-                    case PrismFeature.Tags.WorkspaceExplorer:
+                    case PrismFeature.Tags.ExploreWorkspaceDetails:
                         return "Explore Workspace Details";
-                    case PrismFeature.Tags.CopyToClipboard:
+                    case PrismFeature.Tags.CopyObjectSourceCodeToClipboard:
                         return "Copy Object Source Code to Clipboard";
-                    case PrismFeature.Tags.OpenInNotepad:
+                    case PrismFeature.Tags.OpenObjectSourceCodeInTextEditor:
                         return "Open Object Source in Text Editor";
-                    case PrismFeature.Tags.OpenInVisualStudio:
+                    case PrismFeature.Tags.GoToLineInVisualStudioCode:
                         return "Go to Line in Visual Studio Code";
                     case PrismFeature.Tags.ParseErrorsReport:
                         return "Parse errors report";
@@ -421,13 +391,13 @@ namespace IxdaRio
                         return "OnPrem usages report";
                     case PrismFeature.Tags.ModuleScopesReport:
                         return "Module scopes report";
-                    case PrismFeature.Tags.CategorizedUsagesReport:
+                    case PrismFeature.Tags.CategorizedObjectUsagesReport:
                         return "Categorized usages report";
                     case PrismFeature.Tags.DeclarationUsagesReport:
                         return "Declaration usages report";
                     case PrismFeature.Tags.NameResolutionReport:
                         return "Name resolution report";
-                    case PrismFeature.Tags.ShowInlineTranslations:
+                    case PrismFeature.Tags.InlineTranslations:
                         return "Show inline translations";
                     default:
                         return "Developer";

@@ -68,7 +68,7 @@ namespace IxdaRio {
     /// <summary>
     /// Yields one link per matching line between the documentation trigger positions of the object.
     /// </summary>
-    internal static IEnumerable<Link> NewCodeLineSequence(SourceCache sourceCache, Regex regex, NavObject no, WorkspaceSymbolIndex index) {
+    internal static IEnumerable<Link> NewCodeLineSequence(SourceCache sourceCache, Regex regex, AlObject no, WorkspaceSymbolIndex index) {
 
       var newlineLength = Environment.NewLine.Length;
       var body = sourceCache.Source(no.Reference);
@@ -98,7 +98,7 @@ namespace IxdaRio {
       }
     }
 
-    static IEnumerable<Link> CodeLinesInFragment(NavObject no, Regex regex, NodePath nodePath, CodeFragment codeFragment) {
+    static IEnumerable<Link> CodeLinesInFragment(AlObject no, Regex regex, NodePath nodePath, CodeFragment codeFragment) {
       foreach (var line in codeFragment.Lines) {
         if (regex.IsMatch(line.Text)) {
           var identifier = Identifier.NewId(
@@ -110,7 +110,7 @@ namespace IxdaRio {
       }
     }
 
-    static IEnumerable<Link> CombinedLinks(NavObject no, SourceCache sourceCache, Regex regex, WorkspaceSymbolIndex index, Combiners<NodePath, IEnumerable<Link>> combiners) {
+    static IEnumerable<Link> CombinedLinks(AlObject no, SourceCache sourceCache, Regex regex, WorkspaceSymbolIndex index, Combiners<NodePath, IEnumerable<Link>> combiners) {
       // Trigger links are always produced before procedure-body links, because both loops are lazy
       // and run one after the other.
       foreach (var link in NewCodeLineSequence(sourceCache, regex, no, index)) {
@@ -121,7 +121,7 @@ namespace IxdaRio {
       }
     }
 
-    public static IEnumerable<Link> FindCodeLinesForObject(NavObject no, SourceCache sourceCache, Regex regex, ObjectIndexStore store, WorkspaceSymbolIndex index) {
+    public static IEnumerable<Link> FindCodeLinesForObject(AlObject no, SourceCache sourceCache, Regex regex, ObjectIndexStore store, WorkspaceSymbolIndex index) {
       // Folded results are merged by appending sequences, starting from an empty sequence at the
       // top node path. Nothing is evaluated until the caller enumerates.
       var superCombiners = SuperCombiner.SuperCombiner<NodePath, IEnumerable<Link>>(

@@ -48,7 +48,7 @@ public static partial class FindDeclarations
          new FindDeclarations.DeclarationSearchSubscription(search, index, scheduler).Invoke));
    }
 
-   public static IEnumerable<Link> FindTextContantsForObject(NavObject no, WorkspaceSymbolIndex index, string valuePattern)
+   public static IEnumerable<Link> FindTextContantsForObject(AlObject no, WorkspaceSymbolIndex index, string valuePattern)
    {
       // The pattern is compiled once here and shared by every declaration this fold visits.
       var regex = (new NavPattern(valuePattern)).RegexCompiled;
@@ -215,7 +215,7 @@ public static partial class FindDeclarations
    [global::Microsoft.FSharp.Core.CompilationMapping((global::Microsoft.FSharp.Core.SourceConstructFlags)6)]
    internal sealed class TextConstantLinkSequence : GeneratedSequenceBase<Link>
    {
-      public NavObject no;
+      public AlObject no;
 
       public NodePath nodePath;
 
@@ -231,7 +231,7 @@ public static partial class FindDeclarations
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public Link current;
 
-      public TextConstantLinkSequence(NavObject no, NodePath nodePath, Identifier id, TypeDefinition td, FSharpFunc<string, bool> isMatch, int state,
+      public TextConstantLinkSequence(AlObject no, NodePath nodePath, Identifier id, TypeDefinition td, FSharpFunc<string, bool> isMatch, int state,
          Link current)
       {
          this.no = no;
@@ -322,12 +322,12 @@ public static partial class FindDeclarations
    [Serializable]
    internal sealed class TextConstantLinkFactory : OptimizedClosures.FSharpFunc<NodePath, Identifier, TypeDefinition, bool, FSharpList<Position>, IEnumerable<Link>>
    {
-      public NavObject no;
+      public AlObject no;
 
       public Regex regex;
 
       [global::System.Diagnostics.DebuggerNonUserCode()]
-      internal TextConstantLinkFactory(NavObject no, Regex regex)
+      internal TextConstantLinkFactory(AlObject no, Regex regex)
       {
          this.no = no;
          this.regex = regex;

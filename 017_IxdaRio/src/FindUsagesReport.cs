@@ -1,3 +1,4 @@
+using String = System.String;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis;

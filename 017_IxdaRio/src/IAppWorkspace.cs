@@ -146,6 +146,10 @@ namespace IxdaRio
         FSharpAsync<Unit> ExportUIAutomationReportAsync(Uri outputFile, bool internalNavigation);
         FSharpAsync<Unit> ExportFindUsagesReportAsync(Uri outputFile, Guid moduleId, global::Vallavan.Syntax.ObjectType objectType, string objectName);
         global::Vallavan.Workspace.WorkspaceSourceRef WorkspaceSource { get; }
+        /// <summary>
+        /// Names the workspace's message channel; unique for each opened workspace.
+        /// </summary>
+        global::Vallavan.Workspace.WorkspaceId WorkspaceId { get; }
 
     }
     /// <summary>

@@ -19,6 +19,9 @@ namespace IxdaRio {
             return null;
         }
 
+        /// <summary>The translation pair the object views show; the name the projection code uses for <see cref="TryGetTranslationLanguages"/>.</summary>
+        public static FSharpOption<LanguageToLanguage> ObjectLanguageTranslation(IAppWorkspace workspace) => TryGetTranslationLanguages(workspace);
+
         public static FSharpOption<LanguageToLanguage> TryGetTranslationLanguages(this IAppWorkspace workspace) {
             // A translation pair exists only when a target language is set; the source language is
             // taken as is.

@@ -658,6 +658,23 @@ public static partial class LabelFormatter
             this.textToShow = textToShow;
             this.isTranslated = isTranslated;
         }
+
+        /// <summary>
+        /// Tells the limit and the length of the shown text (translation or source text); the
+        /// length turns red when it passes the limit.
+        /// </summary>
+        public override object Invoke(Unit unitVar)
+        {
+            TextBlock tooltip = new();
+            tooltip.Inlines.Add(new Run($"Maximum length: {maxLengthOrUnlimited}. "));
+            Run lengthRun = new($"Length of the {(isTranslated ? "translation" : "source text")}: {textToShow.Length}");
+            if (textToShow.Length > maxLengthOrUnlimited)
+            {
+                lengthRun.Foreground = Brushes.Red;
+            }
+            tooltip.Inlines.Add(lengthRun);
+            return tooltip;
+        }
     }
 
     internal sealed partial class TranslationsTooltip : FSharpFunc<Unit, object>
@@ -667,6 +684,36 @@ public static partial class LabelFormatter
         internal TranslationsTooltip(Options options)
         {
             this.options = options;
+        }
+
+        /// <summary>
+        /// One grid row per candidate translation unit: how it matched, then module, file,
+        /// source text and target text.
+        /// </summary>
+        public override object Invoke(Unit unitVar)
+        {
+            Grid tooltip = new();
+            for (int column = 0; column < 5; column++)
+            {
+                tooltip.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
+            }
+            FSharpRef<int> row = new(0);
+            bool hasSingleMatch = options.Translations.Length == 1;
+            foreach (Tuple<TranslationUnitMatch, ContextualizedXliffTranslationUnit> translation in options.Translations.Span)
+            {
+                tooltip.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+                TranslationUnitMatch match = translation.Item1;
+                TextBlock matchCell = new();
+                matchCell.Inlines.Add(new Run(match.Title(false, hasSingleMatch)));
+                if (!match.IsMatch)
+                {
+                    matchCell.Foreground = Brushes.Red;
+                }
+                AddGridCell(tooltip, matchCell, row.Value, 0);
+                AddGridContextItem(tooltip, row, translation.Item2, match.IsSourceTextMismatch);
+                row.Value = row.Value + 1;
+            }
+            return tooltip;
         }
     }
 }

@@ -24,7 +24,7 @@ public static partial class MainApp
     /// for a match and null (None) otherwise, and the caller tests only for non-null.
     /// </summary>
     internal static FSharpOption<Microsoft.FSharp.Core.Unit> TryLogLevelOption(string str) {
-      if (String.Equals(str, "--log-level", StringComparison.OrdinalIgnoreCase)) {
+      if (string.Equals(str, "--log-level", StringComparison.OrdinalIgnoreCase)) {
         return FSharpOption<Microsoft.FSharp.Core.Unit>.Some((Microsoft.FSharp.Core.Unit)null);}
       else {
         return null;}
@@ -141,7 +141,7 @@ public static partial class MainApp
             ActiveExecutionPointHandler handler = new ActiveExecutionPointHandler(parsedPoints, logger);
             // The beep is replaced by a no-op so triggered execution points make no sound.
             handler.BeepHandler = (FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>)MainApp.IgnoreBeep.Instance;
-            Vallavan.Basis.Execution.Instance.HandlerImplementation = (Vallavan.Basis.IExecutionPointHandler)handler;}
+            Vallavan.Basis.Execution.Instance.SetDeveloperSafeHandlerImpl(FuncConvert.FromFunc<Microsoft.FSharp.Core.Unit, Vallavan.Basis.IExecutionPointHandler>(_ => handler));}
           }}
       catch (Exception ex) {
         // Errors here are logged but never thrown, so a bad execution-point setup cannot stop
@@ -183,7 +183,7 @@ public static partial class MainApp
         // features. Other profiles log Developer as None.
         if (profile.HasDeveloperFeatures) {
           // Four directories above the base directory; the result is logged as internalRunPath.
-          string internalRunPath = PathOperators.up(4, AppContext.BaseDirectory);
+          string internalRunPath = System.IO.Path.GetFullPath(System.IO.Path.Combine(AppContext.BaseDirectory, "..", "..", "..", ".."));
           string localAppData = Vallavan.Basis.PrismEnv.CommonApplicationDataPath;
           FSharpOption<string> programFileDir = Vallavan.Basis.PrismEnv.InstallationPath;
           FSharpOption<string> programName = Vallavan.Basis.PrismEnv.InstallationProgramName;

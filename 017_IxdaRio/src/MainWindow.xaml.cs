@@ -270,7 +270,7 @@ public static partial class MainApp
         public override Microsoft.FSharp.Core.Unit Invoke(string componentName) {
           IxdaRio.BusyCursorHandler busyCursor = this.prism.Context.BusyCursor;
           // No priority is given, so Cycle uses its own default.
-          FSharpOption<DispatcherPriority> dispatcher = (FSharpOption<DispatcherPriority>)null;
+          DispatcherPriority? dispatcher = null;
           IxdaRio.BusyCursor.Instance.Cycle(busyCursor.dispatcher, dispatcher);
           return null;
         }

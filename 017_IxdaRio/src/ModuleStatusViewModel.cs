@@ -25,7 +25,7 @@ namespace IxdaRio
   /// </summary>
   [global::System.Serializable]
   [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
-  public class ModuleStatusViewModel : ViewModel.ViewModel
+  public partial class ModuleStatusViewModel : ViewModel.ViewModel
   {
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal ILogger logger;

@@ -73,6 +73,16 @@ namespace IxdaRio
                 this.productCode = productCode;
                 this.logger = logger;
             }
+
+            /// <summary>
+            /// Builds the msiexec uninstall command for the product code; it runs when the returned
+            /// async is started.
+            /// </summary>
+            public override FSharpAsync<ProcessToken> Invoke(CancellationToken cancellationToken)
+            {
+                Command cmd = Cli.Wrap("msiexec").WithArguments(new[] { "/x", productCode, "/passive" });
+                return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<ProcessToken>(new RunUninstallCommand(logger, cancellationToken, cmd));
+            }
         }
 
         [Serializable]
@@ -88,6 +98,18 @@ namespace IxdaRio
                 this.logger = logger;
                 this.cancellationToken = cancellationToken;
                 this.cmd = cmd;
+            }
+
+            /// <summary>
+            /// Starts the command; the token's completion is the end of the process and its
+            /// cancellation source (linked to the ambient token) stops it.
+            /// </summary>
+            public override FSharpAsync<ProcessToken> Invoke(Unit unitVar)
+            {
+                logger.Debug<string>("Running {command}", cmd.ToString());
+                CancellationTokenSource cancellation = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
+                var execution = cmd.ExecuteAsync(cancellation.Token);
+                return ExtraTopLevelOperators.DefaultAsyncBuilder.Return(new ProcessToken(execution.ProcessId, execution.Task, cancellation));
             }
         }
     }

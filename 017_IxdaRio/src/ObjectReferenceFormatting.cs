@@ -43,11 +43,19 @@ namespace IxdaRio
         /// <summary>
         /// This function returns a descriptor giving the path to the unit.
         /// </summary>
+        /// <summary>The object's descriptor text, as the symbol index formats it.</summary>
+        public static string Descriptor(QualifiedObjectReference qoref, WorkspaceSymbolIndex index) =>
+            index.FormatObjectReference(qoref, ObjectReferenceFormat.Descriptor);
+
+        /// <summary>The module's descriptor line (publisher, name, version); None for a module the index does not hold.</summary>
+        public static FSharpOption<string>? TryModuleDescriptor(System.Guid moduleId, Vallavan.Index.WorkspaceSymbolIndex index) =>
+            index.ContainsModule(moduleId) ? FSharpOption<string>.Some(index.ModuleDescriptor(moduleId)) : null;
+
         public static FSharpOption<string>? TryCompilationUnitDescriptor(Vallavan.Workspace.QualifiableObjectReference qoref, bool resolvePath, Vallavan.Index.WorkspaceSymbolIndex index)
         {
             // Yields null unless exactly one compilation unit matches, so missing and ambiguous
             // objects both give no descriptor.
-            var iunit = index.TryExactlyOneCompilationUnit(qoref);
+            var iunit = index.TryExactlyOneCompilationUnit(Vallavan.Workspace.QualifiableObjectReferenceExtensions.ToQualifiedReference(qoref));
             if (iunit is not null)
             {}
             else
@@ -62,7 +70,7 @@ namespace IxdaRio
             // otherwise only the file name is shown.
             if (resolvePath)
             {
-                var absoluteFilePath = IFileProviderExtensions.Resolve(((IWorkspaceFileScope)index.Workspace).FileProvider, FileName.NewFile(vunit.Filestamp.Path));
+                var absoluteFilePath = Vallavan.FileSystem.IFileProviderExtensions.Resolve(((IWorkspaceFileScope)index.Workspace).FileProvider, FileName.NewFile(vunit.Filestamp.Path));
                 text = $"Compilation Unit: {absoluteFilePath}";
             }
             else

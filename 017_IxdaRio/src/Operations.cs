@@ -221,6 +221,8 @@ namespace IxdaRio
 
         /// RecentItem.Path: FilePath
         public FilePath Path { get; }
+        /// <summary>The compiled name of <see cref="Path"/>, under which the recent-list closures read it.</summary>
+        internal FilePath eye => Path;
 
         /// RecentItem.Time: DateTime
         public System.DateTime Time { get; }

@@ -16,6 +16,16 @@ namespace IxdaRio
         internal FSharpMap<string, Regex> cacheData;
         internal FSharpResult<OutlineSearchExpression, string> parseResult;
 
+        /// <summary>
+        /// Parses the filter once; an unparsable filter matches nothing.
+        /// </summary>
+        public OutlineSearchExpressionEvaluator(string filter, bool caseSensitive)
+        {
+            this.ignoreCase = !caseSensitive;
+            this.cacheData = MapModule.Empty<string, Regex>();
+            this.parseResult = OutlineSearchExpression.Parse(filter);
+        }
+
         public bool Matches(string value)
         {
             // A failed parse matches nothing, so callers never see the parse error here.

@@ -51,6 +51,17 @@ public sealed class IdentifierSearch
 
     public bool NormalProcedures { get; }
 
+    // The names the declaration-search closures use for the same values.
+    public FSharpFunc<QualifiedObjectReference, bool> ObjectFilter => ObjectScope;
+
+    public DeclarationSearchKind Subject => Kind;
+
+    public bool IncludeEventPublishers => EventPublishers;
+
+    public bool IncludeEventSubscribers => EventSubscribers;
+
+    public bool IncludeOtherProcedures => NormalProcedures;
+
     /// <summary>
     /// The output is for display only. Its layout follows FSharp.Core's %+A formatting, not a
     /// stable format.
@@ -83,6 +94,13 @@ public sealed class TextConstantSearch
     public string ValuePattern { get; }
 
     public FSharpFunc<QualifiedObjectReference, bool> ObjectScope { get; }
+
+    // The names the text-constant search closures use for the same values (fok: the value pattern, fol: the object scope).
+    public FSharpFunc<QualifiedObjectReference, bool> ObjectFilter => ObjectScope;
+
+    internal string fok => ValuePattern;
+
+    internal FSharpFunc<QualifiedObjectReference, bool> fol => ObjectScope;
 
     public override string ToString() =>
         ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TextConstantSearch, string>>(

@@ -384,5 +384,11 @@ public static partial class DeclarationSearch
         internal MemberAccessLinks()
         {
         }
+
+        public override Links Invoke(NodePath ctx, ExpressionFold eacc, Positions p)
+        {
+            // A member access adds no link of its own; the accessed expression's links pass through.
+            return eacc.Result;
+        }
     }
 }

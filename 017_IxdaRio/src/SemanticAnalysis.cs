@@ -270,5 +270,13 @@ internal sealed partial class QueryFolder:Microsoft.FSharp.Core.OptimizedClosure
 internal QueryFolder()
 {
 }
+
+/// <summary>
+/// Positions are ignored. The result is exactly the query body's links.
+/// </summary>
+public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Folded<System.Tuple<Vallavan.Syntax.Property,Vallavan.Syntax.QueryElements,System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>,Vallavan.Syntax.ProcedureDeclaration,Vallavan.Syntax.EventDeclaration,System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>,System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>> qbacc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
+{
+return qbacc.Result;
+}
 }
 }

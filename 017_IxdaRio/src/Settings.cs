@@ -114,10 +114,10 @@ internal static class Settings
 
             // The busy cursor is disposed when the using block ends, including when the probe
             // throws.
-            using (BusyCursor.Instance.Start(FSharpOption<Dispatcher>.Some(busyCursor.dispatcher), null))
+            using (BusyCursor.Instance.Start(busyCursor.dispatcher, null))
             {
                 PackageCachePathCheck.Status status =
-                    await FSharpAsync.StartImmediateAsTask(PackageCachePathCheck.RunAsync(newPath), null);
+                    await FSharpAsync.StartImmediateAsTask(PackageCachePathCheck.RunAsync(newPath, Vallavan.License.LicenseManager.Instance.HasDeveloperFeatures), null);
 
                 changed = ApplyPackageCachePathStatus(viewModel, newPath, status);
             }
@@ -292,7 +292,7 @@ internal static class Settings
         return Defer(async () =>
         {
             await Task.Delay(TimeSpan.FromSeconds(5));
-            System.Windows.Forms.Application.Restart();
+            Process.Start(new ProcessStartInfo(Environment.ProcessPath!, Environment.GetCommandLineArgs().Skip(1)));
             Process.GetCurrentProcess().Kill();
         });
     }

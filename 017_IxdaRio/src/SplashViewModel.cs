@@ -3,6 +3,7 @@ using Microsoft.FSharp.Quotations;
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
+using IxdaRio.ViewModel;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 
 namespace IxdaRio

@@ -271,6 +271,9 @@ namespace IxdaRio
         public ProgressIndex Progress =>
             startupAgent.Progress;
 
+        /// The startup agent as the process whose result is the workspace's symbol index.
+        internal IProcessAgent<DisposableReference<WorkspaceSymbolIndex>> Process => startupAgent;
+
         public bool ProgressVisible =>
             workflowState.IsWorking || workflowState.IsResult;
 
@@ -314,7 +317,7 @@ namespace IxdaRio
 
                 var stage = startupAgent.Stage;
 
-                if (stage.IsDiscoveringModules)
+                if (stage.IsDiscovery)
                     return "Discovering modules...";
 
                 if (stage.IsIndexing)
@@ -462,17 +465,13 @@ namespace IxdaRio
             {
                 WorkflowState = WorkflowState.Working;
 
-                startupAgent.Parser.Start();
-
-                startupAgent.Workspace.Start();
-
-                startupAgent.Symbols.Start();
+                await FSharpAsync.StartAsTask(Process.StartAsync(), null, null);
 
                 logger.Debug("{descriptor:l} Debugger attached.", descriptor);
 
                 try
                 {
-                    var result = await startupAgent.Completion;
+                    var result = (await startupAgent.Completion).Value;
                     return FSharpOption<WorkspaceSymbolIndex>.Some(result);
                 }
                 catch (Exception exn)
@@ -483,33 +482,26 @@ namespace IxdaRio
             }
             else
             {
-                startupAgent.Parser.Start();
-
-                startupAgent.Tokenizer.Start();
-
-                startupAgent.Workspace.Start();
-
-                startupAgent.Symbols.Start();
+                await FSharpAsync.StartAsTask(Process.StartAsync(), null, null);
 
                 // Disposing this source also disposes the registration below; both end with the
-                // method, so startupAgent.Cancel is reachable through this token only while the
+                // method, so stopping the startup agent is reachable through this token only while the
                 // run is awaited.
                 using var cancellationSource = new CancellationTokenSource();
 
                 using var _ = cancellationSource.Token.Register(
-                    () => startupAgent.Cancel()
+                    () => FSharpAsync.Start(startupAgent.StopAsync(), null)
                 );
 
                 // The token is published only after the state is Working, so listeners see the
                 // cancellation source belonging to this run.
                 WorkflowState = WorkflowState.Working;
-                startupAgent.Cancellation.SetAndPublish(cancellationSource.Token);
 
                 logger.Debug("{descriptor:l} Starting startup agent...", descriptor);
 
                 try
                 {
-                    var result = await startupAgent.Completion;
+                    var result = (await startupAgent.Completion).Value;
 
                     logger.Debug("{descriptor:l} Startup agent completed normally...", descriptor);
                     WorkflowState = WorkflowState.Result;
@@ -579,7 +571,7 @@ namespace IxdaRio
         }
 
         public ICommand OkCommand =>
-            new FuncCommand(
+            new IxdaRio.ViewModel.FuncCommand(
                 FuncConvert.FromFunc<object, bool>(_ => !workflowState.IsWorking),
                 FuncConvert.FromAction<object>(_ =>
                 {
@@ -595,10 +587,10 @@ namespace IxdaRio
         /// moves to Cancelled when the run observes the cancellation.
         /// </summary>
         public ICommand CancelCommand =>
-            FuncCommand.New(
+            IxdaRio.ViewModel.FuncCommand.New(
                 FuncConvert.FromFunc<object, bool>(_ => workflowState.IsWorking),
                 FuncConvert.FromAction<object>(_ =>
-                    startupAgent.Cancel())
+                    FSharpAsync.Start(startupAgent.StopAsync(), null))
             );
 
         public string CancelCommandText

@@ -16,5 +16,22 @@ namespace IxdaRio
     public sealed class TraceEventProxy : TraceListener
     {
         internal global::Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.TraceEvent, Unit> handler;
+
+        public TraceEventProxy(global::Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.TraceEvent, Unit> handler)
+        {
+            this.handler = handler;
+        }
+
+        public override void Write(string message) => handler.Invoke(global::IxdaRio.TraceEvent.NewWrite(message));
+
+        public override void WriteLine(string message) => handler.Invoke(global::IxdaRio.TraceEvent.NewWriteLine(message));
+
+        public override void Fail(string message) => handler.Invoke(global::IxdaRio.TraceEvent.NewFail(message));
+
+        public override void Fail(string message, string detailMessage) => handler.Invoke(global::IxdaRio.TraceEvent.NewFailDetail(message, detailMessage));
+
+        public override void Close() => handler.Invoke(global::IxdaRio.TraceEvent.Close);
+
+        public override void Flush() => handler.Invoke(global::IxdaRio.TraceEvent.Flush);
     }
 }

@@ -185,7 +185,7 @@ namespace IxdaRio
                 var content = new StringContent(requestContent, Encoding.UTF8, "application/json");
                 // The reply body is read and returned whatever the status code, so error replies
                 // come back as text and are not thrown.
-                var httpResponse = await client.PostAsync(VallavanSite.LicenseTrialCreate, content, cancellationToken);
+                var httpResponse = await client.PostAsync(VallavanSite.Current.TrialLicenseService, content, cancellationToken);
                 var stringResponse = await httpResponse.Content.ReadAsStringAsync(cancellationToken);
                 return stringResponse;
             }

@@ -128,8 +128,8 @@ namespace IxdaRio {
 
           // A fresh command is built on every read, which is why the setters raise SubmitCommand
           // as changed.
-          FSharpFunc<object, bool> can_execute = h.aa.TrialLicenseRequest.hvy<object>(this);
-          FSharpFunc<object, Unit> execute = h.aa.TrialLicenseRequest.hvz<object>(this);
+          FSharpFunc<object, bool> can_execute = IxdaRio.ViewModel.Behaviors.TrialLicenseRequest.IsRequestComplete<object>(this);
+          FSharpFunc<object, Unit> execute = IxdaRio.ViewModel.Behaviors.TrialLicenseRequest.SendRequest<object>(this);
 
 
           return
@@ -154,7 +154,7 @@ namespace IxdaRio {
 
         // Both an existing license and a success close the window. A failure keeps it open so the
         // user can try again with the same input.
-        if (result is TrialLicenseClient.Response._LicenseExists) {
+        if (result is TrialLicenseClient.Response.LicenseExistsCase) {
           IDialogServiceExtensions.ica(context.DialogService,
             "A trial license was recently issued",
             "We have recently issued a trial license to you. Please email us at sales@vendor.example if you need a new trial license."
@@ -187,7 +187,7 @@ namespace IxdaRio {
           if (initCount < 1)
             IntrinsicFunctions.FailInit();
           return
-            FuncCommand.New(new h.aa.TrialLicenseRequest.dvn(this));
+            FuncCommand.New(new IxdaRio.ViewModel.Behaviors.TrialLicenseRequest.PrivacyPolicyNavigation(this));
         }
       }
     }

@@ -171,10 +171,10 @@ public sealed partial class UIAutomationReport
             PendingChangesInfo x = this.pendingChanges.Value;
             // The total is the sum of the three counts printed below it, for example 2 added, 3
             // modified and 1 deleted gives 6.
-            StringBuilderOperators.op_PlusDivideEquals(sb, $"Repository.PendingChanges={x.Added + x.Modified + x.Deleted}");
-            StringBuilderOperators.op_PlusDivideEquals(sb, $"Repository.PendingChanges.Added={x.Added}");
-            StringBuilderOperators.op_PlusDivideEquals(sb, $"Repository.PendingChanges.Modified={x.Modified}");
-            StringBuilderOperators.op_PlusDivideEquals(sb, $"Repository.PendingChanges.Deleted={x.Deleted}");
+            StringBuilderOperators.op_PlusDivideEquals(sb, $"Repository.PendingChanges={x.AddedCount + x.ModifiedCount + x.DeletedCount}");
+            StringBuilderOperators.op_PlusDivideEquals(sb, $"Repository.PendingChanges.Added={x.AddedCount}");
+            StringBuilderOperators.op_PlusDivideEquals(sb, $"Repository.PendingChanges.Modified={x.ModifiedCount}");
+            StringBuilderOperators.op_PlusDivideEquals(sb, $"Repository.PendingChanges.Deleted={x.DeletedCount}");
         }
         // The "s" pattern writes the sortable date and time without the offset. The invariant
         // culture keeps the output identical on every machine.

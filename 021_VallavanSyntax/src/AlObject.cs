@@ -429,11 +429,14 @@ public partial class AlObject
 
     /// <summary>The object by type and name. The name carries no position of its own.</summary>
     public ObjectReference NameReference =>
-        new ObjectReference(objectTypes[Tag], Reference.NewNameReference(new QualifiedName(ImmutableArray.Create(new Identifier(Header.Name, new Position(0, 0, 0, 0))))));
+        new ObjectReference(objectTypes[Tag], global::Vallavan.Syntax.Reference.NewNameReference(new QualifiedName(ImmutableArray.Create(new Identifier(Header.Name, new Position(0, 0, 0, 0))))));
 
     /// <summary>The object by type and id; none for the kinds without an id.</summary>
     public FSharpOption<ObjectReference> IdReference =>
-        Header.Id is int id ? FSharpOption<ObjectReference>.Some(new ObjectReference(objectTypes[Tag], Reference.NewIdReference(id))) : null;
+        Header.Id is int id ? FSharpOption<ObjectReference>.Some(new ObjectReference(objectTypes[Tag], global::Vallavan.Syntax.Reference.NewIdReference(id))) : null;
+
+    /// <summary>The object by type and id, or by name for the kinds without an id.</summary>
+    public ObjectReference Reference => IdReference?.Value ?? NameReference;
 
     /// <summary>The positions of the object's keyword and end.</summary>
     public ImmutableArray<Position> Positions() => Header.Positions;

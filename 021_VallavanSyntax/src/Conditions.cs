@@ -116,6 +116,18 @@ public partial class CalcMethod
     internal static readonly CalcMethod _unique_Lookup = new CalcMethod(Tags.Lookup);
     public static CalcMethod Lookup => _unique_Lookup;
     public bool IsLookup => Tag == Tags.Lookup;
+
+    /// <summary>The function as written in a CalcFormula: Exist, Count, Sum, Average, Min, Max or Lookup.</summary>
+    public string Name => Tag switch
+    {
+        Tags.Exist => "Exist",
+        Tags.Count => "Count",
+        Tags.Sum => "Sum",
+        Tags.Average => "Average",
+        Tags.Min => "Min",
+        Tags.Max => "Max",
+        _ => "Lookup",
+    };
 }
 
 /// <summary>The direction of a sort order.</summary>
@@ -173,4 +185,7 @@ public sealed class CalcFormula
     public bool Negated { get; }
     public QualifiedName Table { get; }
     public FSharpList<Condition> Conditions { get; }
+
+    /// <summary>The field the formula reads (the last part of <c>Table.Field</c>); none for a plain table (Count, Exist).</summary>
+    public FSharpOption<Identifier> Field => Table.HasQualifiers ? FSharpOption<Identifier>.Some(Table.UnqualifiedId) : null;
 }

@@ -200,6 +200,9 @@ public sealed class Annotation
     public Identifier Identifier { get; }
     public Expression Args { get; }
     public ImmutableArray<Position> Positions { get; }
+
+    /// <summary>The arguments of the annotation (the same expression as <see cref="Args"/>).</summary>
+    public Expression Arguments => Args;
 }
 
 /// <summary>The attribute names that AnnotationActivePatterns reads the arguments of.</summary>

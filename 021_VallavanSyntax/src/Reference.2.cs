@@ -41,6 +41,7 @@ namespace Vallavan.Syntax
         public string FormatQuoted => IsId ? _id.ToString(System.Globalization.CultureInfo.InvariantCulture) : CalQuoting.quotedWhenRequiredWith(_qname.ToAlString(null), '"');
 
         public string DebuggerDisplay => IsId ? _id.ToString(System.Globalization.CultureInfo.InvariantCulture) : _qname.DebuggerDisplay;
+        public string Format => DebuggerDisplay;
         public override string ToString() => DebuggerDisplay;
 
         public bool Equals(Reference other) =>

@@ -131,7 +131,7 @@ namespace Vallavan.Syntax
     /// </summary>
     [Serializable]
     [DebuggerDisplay("{TypeId}.{Name}")]
-    public sealed class BuiltInFunctionDefinition
+    public sealed partial class BuiltInFunctionDefinition
     {
         private static int lastIndex;
 

@@ -276,7 +276,7 @@ internal static partial class NavigatorBindings {
     public override Unit Invoke(object _arg7) {
       // Relies on HasCurrentPredicate having allowed the command; if Current is null here, the
       // Value access throws.
-      this.@this.context.Navigator.GoTo(this.@this.context.Navigator.Current.Value.link, null);
+      this.@this.context.Navigator.GoTo(new NavigatorOptions(this.@this.context.Navigator.Current.Value.link, null, ReloadPolicy.Load, NavigationErrorPolicy.Dialog));
       return null;
     }
   }
@@ -286,6 +286,13 @@ internal static partial class NavigatorBindings {
     public IEnumerator<HistoryLink> @enum;
     public int state;
     public HistoryLinkViewModel current;
+
+    public HistoryLinkViewModelSequence(NavigatorViewModel @this, IEnumerator<HistoryLink> @enum, int state, HistoryLinkViewModel current) {
+      this.@this = @this;
+      this.@enum = @enum;
+      this.state = state;
+      this.current = current;
+    }
 
     public override int GenerateNext(ref IEnumerable<HistoryLinkViewModel> next) {
       bool advance = false;

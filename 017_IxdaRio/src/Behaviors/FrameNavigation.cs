@@ -19,7 +19,7 @@ public static class FrameNavigation
             name: "CurrentPage",
             propertyType: typeof(PageNavigationItemViewModel),
             ownerType: typeof(FrameNavigation),
-            typeMetadata: new PropertyMetadata(default(PageNavigationItemViewModel), OnCurrentPageChanged));
+            defaultMetadata: new PropertyMetadata(default(PageNavigationItemViewModel), OnCurrentPageChanged));
 
     /// <summary>
     /// Gets the current page.

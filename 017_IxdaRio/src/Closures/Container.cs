@@ -95,6 +95,11 @@ namespace IxdaRio.Closures
                 }
                 return Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<string>(new Container.ReturnSource(src));
             }
+            internal SliceSourceRange(IxdaRio.ViewModel.ProcedureViewModel @this, bool addTrailingSemicolon)
+            {
+                this.@this = @this;
+                this.addTrailingSemicolon = addTrailingSemicolon;
+            }
         }
 
         [System.Serializable]
@@ -139,6 +144,11 @@ namespace IxdaRio.Closures
                 // read when the text is ready.
                 Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Control.FSharpAsync<string>> binder = new Container.SliceSourceRange(this.@this, this.addTrailingSemicolon);
                 return Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<string>(new Container.BindSourceText(computation, binder));
+            }
+            internal ReadSourceFromFileInfo(IxdaRio.ViewModel.ProcedureViewModel @this, bool addTrailingSemicolon)
+            {
+                this.@this = @this;
+                this.addTrailingSemicolon = addTrailingSemicolon;
             }
         }
 
@@ -250,6 +260,10 @@ namespace IxdaRio.Closures
                 Microsoft.FSharp.Control.FSharpAsync<string> computation = this.@this.GetSourceAsync(true);
                 Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> binder = Container.CopySourceToClipboard.Instance;
                 return Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<Microsoft.FSharp.Core.Unit>(new Container.BindCopySource(computation, binder));
+            }
+            internal CopySourceBody(IxdaRio.ViewModel.ProcedureViewModel @this)
+            {
+                this.@this = @this;
             }
         }
 
@@ -383,6 +397,10 @@ namespace IxdaRio.Closures
                 Microsoft.FSharp.Control.FSharpAsync<string> computation = this.@this.GetSourceAsync(true);
                 Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> binder = Container.OpenSourceInTemporaryFile.Instance;
                 return Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<Microsoft.FSharp.Core.Unit>(new Container.BindOpenSource(computation, binder));
+            }
+            internal OpenSourceBody(IxdaRio.ViewModel.ProcedureViewModel @this)
+            {
+                this.@this = @this;
             }
         }
 

@@ -162,6 +162,11 @@ namespace IxdaRio.Closures
                 // Null is the F# unit value.
                 return null;
             }
+            internal CollectLink(IxdaRio.ViewModel.DeclarationSearchViewModel @this, List<IxdaRio.ViewModel.DeclarationLinkViewModel2> searchResults)
+            {
+                this.@this = @this;
+                this.searchResults = searchResults;
+            }
         }
 
         /// <summary>
@@ -266,6 +271,13 @@ namespace IxdaRio.Closures
                 return global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<Microsoft.FSharp.Core.Unit>(
                     new BindSearch(iterateLinks, continuation));
             }
+            internal RunSearch(IxdaRio.ViewModel.DeclarationSearchViewModel @this, IxdaRio.IdentifierSearch searchDescriptor, List<IxdaRio.ViewModel.DeclarationLinkViewModel2> searchResults, OperationViewModel op)
+            {
+                this.@this = @this;
+                this.searchDescriptor = searchDescriptor;
+                this.searchResults = searchResults;
+                this.op = op;
+            }
         }
 
         [Serializable]
@@ -279,6 +291,10 @@ namespace IxdaRio.Closures
                 @this.results.Add(searchResult);
 
                 return DefaultAsyncBuilder.Zero();
+            }
+            internal AddResult(IxdaRio.ViewModel.DeclarationSearchViewModel @this)
+            {
+                this.@this = @this;
             }
         }
 
@@ -302,6 +318,10 @@ namespace IxdaRio.Closures
                 this.@this.WindowActivated = true;
 
                 return DefaultAsyncBuilder.Zero();
+            }
+            internal FinishSearch(IxdaRio.ViewModel.DeclarationSearchViewModel @this)
+            {
+                this.@this = @this;
             }
         }
 
@@ -359,6 +379,11 @@ namespace IxdaRio.Closures
                 FSharpFunc<Unit, FSharpAsync<Unit>> continuation = new ContinueWith(finish);
                 return global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<Unit>(new BindAddResults(addResults, continuation));
             }
+            internal PublishResults(DeclarationSearchViewModel @this, List<DeclarationLinkViewModel2> searchResults)
+            {
+                this.@this = @this;
+                this.searchResults = searchResults;
+            }
         }
 
         /// <summary>
@@ -398,6 +423,11 @@ namespace IxdaRio.Closures
                 return global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<Unit>(
                     new BindOnUiContext(switchToUi, publish));
             }
+            internal PublishOnUiContext(DeclarationSearchViewModel @this, List<DeclarationLinkViewModel2> searchResults)
+            {
+                this.@this = @this;
+                this.searchResults = searchResults;
+            }
         }
 
         [Serializable]
@@ -416,6 +446,11 @@ namespace IxdaRio.Closures
                 global::Microsoft.FSharp.Control.FSharpAsync.Start(publishing, (FSharpOption<CancellationToken>)null);
 
                 return null;
+            }
+            internal StartPublishing(IxdaRio.ViewModel.DeclarationSearchViewModel @this, List<IxdaRio.ViewModel.DeclarationLinkViewModel2> searchResults)
+            {
+                this.@this = @this;
+                this.searchResults = searchResults;
             }
         }
 
@@ -458,6 +493,13 @@ namespace IxdaRio.Closures
                 return global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<Unit>(
                     new TryFinallyPublish(search, publish));
 
+            }
+            internal SearchWithPublish(DeclarationSearchViewModel @this, IdentifierSearch searchDescriptor, List<DeclarationLinkViewModel2> searchResults, OperationViewModel op)
+            {
+                this.@this = @this;
+                this.searchDescriptor = searchDescriptor;
+                this.searchResults = searchResults;
+                this.op = op;
             }
         }
 

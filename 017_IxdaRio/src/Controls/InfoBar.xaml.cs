@@ -207,7 +207,7 @@ public partial class InfoBar
         // Visuals and Visual3Ds walk the visual tree. Other elements, such as text content
         // elements, have no visual parent and walk the logical tree instead. The walk stops at the
         // root, where the parent is null.
-        for (var parent = source; parent is not null; parent = parent is Visual or System.Windows.Media.Media3D.Visual3D ? System.Windows.Media.VisualTreeHelper.GetParent(parent) : System.Windows.LogicalTreeHelper.GetParent(parent))
+        for (var parent = source; parent is not null; parent = parent is System.Windows.Media.Visual or System.Windows.Media.Media3D.Visual3D ? System.Windows.Media.VisualTreeHelper.GetParent(parent) : System.Windows.LogicalTreeHelper.GetParent(parent))
         {
             if (ReferenceEquals(parent, this))
                 return true;

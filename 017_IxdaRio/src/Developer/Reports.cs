@@ -352,6 +352,17 @@ namespace IxdaRio.Developer
     /// 
     /// Async version supports suspension of long-running operation.
     /// </summary>
+    /// <summary>
+    /// Names the report being written on the operation, when there is one.
+    /// </summary>
+    internal static void setGeneralTitle(FSharpOption<OperationViewModel> operation, string title)
+    {
+      if (operation != null)
+      {
+        operation.Value.GeneralTitle = title;
+      }
+    }
+
     public static FSharpAsync<Unit> SaveDeclarationUsagesAsync(IAppWorkspace workspace, ReportOutput output, FSharpAsync<Unit> suspendResume, FSharpOption<OperationViewModel> operation)
     {
       // Progress handling

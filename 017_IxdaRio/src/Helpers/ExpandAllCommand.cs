@@ -19,7 +19,7 @@ public static class ExpandAllCommand
         {
             if (argument is bool toggle)
             {
-                foreach (Expander expander in root.VisualDescendants<Expander>())
+                foreach (Expander expander in IxdaRio.Mvvm.TreeHelper.FindVisualChildren<Expander>(root))
                 {
                     expander.IsExpanded = toggle;
                 }

@@ -56,7 +56,7 @@ namespace IxdaRio.Helpers
             }
             else
             {
-                page = PrismPages.createPage(pageItem.PageKind);
+                page = IxdaRio.Navigation.PrismPages.CreatePage(pageItem.PageKind);
                 if (pageItem.DataContext is { } dataContext)
                 {
                     page.DataContext = dataContext;

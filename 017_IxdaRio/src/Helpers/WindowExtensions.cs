@@ -6,14 +6,15 @@ using System.Windows.Threading;
 using IxdaRio.Mvvm.Interfaces;
 using IxdaRio.Mvvm.ViewModels.Pages;
 using IxdaRio.Windows;
+using IxdaRio.Views.Windows;
 
 namespace IxdaRio.Helpers;
 
 public static class WindowExtensions
 {
     public static bool HasPageWithKind(this Window window, PrismPageKind kind) 
-        => window.DataContext is NavigationWindow { DataContext: Mvvm.ViewModels.Windows.NavigationWindowViewModel { Pages:var pagesViewModel } }
-           && pagesViewModel.HasPageLike(kind);
+        => window is NavigationWindow { Pages: var pagesViewModel }
+           && pagesViewModel.Any(page => page.PageKind == kind);
 
     /// <summary>
     /// Replaces every window binding only when the context provides key bindings. Any other context

@@ -43,7 +43,7 @@ namespace Lookups
             /// </summary>
             public override string Invoke(Identifier id)
             {
-                return id.Item1;
+                return id.Name;
             }
         }
 
@@ -58,7 +58,7 @@ namespace Lookups
 
             public override string Invoke(Identifier id)
             {
-                return id.Item1;
+                return id.Name;
             }
         }
 
@@ -73,7 +73,7 @@ namespace Lookups
 
             public override string Invoke(Identifier id)
             {
-                return id.Item1;
+                return id.Name;
             }
         }
 
@@ -88,7 +88,7 @@ namespace Lookups
 
             public override string Invoke(Identifier id)
             {
-                return id.Item1;
+                return id.Name;
             }
         }
 
@@ -160,7 +160,7 @@ namespace Lookups
 
             public override string Invoke(Identifier x)
             {
-                return x.Item1;
+                return x.Name;
             }
         }
 
@@ -175,7 +175,7 @@ namespace Lookups
 
             public override string Invoke(Identifier x)
             {
-                return x.Item1;
+                return x.Name;
             }
         }
 
@@ -190,7 +190,7 @@ namespace Lookups
 
             public override string Invoke(Identifier x)
             {
-                return x.Item1;
+                return x.Name;
             }
         }
 
@@ -210,7 +210,7 @@ namespace Lookups
 
             public override FSharpValueOption<QualifiedObjectReference> Invoke(ObjectReference oref)
             {
-                FSharpOption<QualifiedObjectReference> a = workspace.SymbolIndex.TryExactlyOneQualified(oref);
+                FSharpOption<QualifiedObjectReference> a = Microsoft.FSharp.Collections.SeqModule.TryExactlyOne(workspace.SymbolIndex.FindQualified(oref));
                 // A null FSharpOption is F#'s None. Reading a.Value before this check would throw
                 // NullReferenceException.
                 if (a == null)

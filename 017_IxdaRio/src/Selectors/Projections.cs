@@ -68,10 +68,10 @@ namespace Selectors
                     return null;
                 }
                 Vallavan.Syntax.ReturnType.NamedReturn namedReturn = (Vallavan.Syntax.ReturnType.NamedReturn)returnType;
-                Vallavan.Syntax.Identifier identifier = namedReturn.Item1;
+                Vallavan.Syntax.Identifier identifier = namedReturn.Item.Item1;
                 // The identifier's text is wrapped in Some as it is, so an empty text still gives
                 // Some rather than None.
-                return FSharpOption<string>.Some(identifier.Item1);
+                return FSharpOption<string>.Some(identifier.Name);
             }
             internal static readonly NamedReturnNameSelector Instance = new NamedReturnNameSelector();
         }
@@ -90,7 +90,7 @@ namespace Selectors
 
             public override string Invoke(Vallavan.Syntax.Identifier id)
             {
-                return id.Item1;
+                return id.Name;
             }
             internal static readonly IdentifierNameSelector Instance = new IdentifierNameSelector();
         }
@@ -105,7 +105,7 @@ namespace Selectors
 
             public override string Invoke(Vallavan.Syntax.Identifier id)
             {
-                return id.Item1;
+                return id.Name;
             }
             internal static readonly IdentifierTextSelector Instance = new IdentifierTextSelector();
         }
@@ -120,7 +120,7 @@ namespace Selectors
 
             public override string Invoke(Vallavan.Syntax.Identifier id)
             {
-                return id.Item1;
+                return id.Name;
             }
             internal static readonly IdentifierLabelSelector Instance = new IdentifierLabelSelector();
         }
@@ -135,7 +135,7 @@ namespace Selectors
 
             public override string Invoke(Vallavan.Syntax.Identifier id)
             {
-                return id.Item1;
+                return id.Name;
             }
             internal static readonly IdentifierSymbolSelector Instance = new IdentifierSymbolSelector();
         }
@@ -167,7 +167,7 @@ namespace Selectors
 
             public override string Invoke(Vallavan.Syntax.Identifier x)
             {
-                return x.Item1;
+                return x.Name;
             }
             internal static readonly IdentifierValueSelector Instance = new IdentifierValueSelector();
         }
@@ -260,7 +260,7 @@ namespace Selectors
 
             public override string Invoke(Vallavan.Syntax.Identifier x)
             {
-                return x.Item1;
+                return x.Name;
             }
             internal static readonly IdentifierStringSelector Instance = new IdentifierStringSelector();
         }
@@ -323,7 +323,7 @@ namespace Selectors
 
             public override string Invoke(Vallavan.Syntax.Identifier x)
             {
-                return x.Item1;
+                return x.Name;
             }
             internal static readonly IdentifierKeySelector Instance = new IdentifierKeySelector();
         }
@@ -382,7 +382,7 @@ namespace Selectors
 
             public override string Invoke(Vallavan.Syntax.Identifier x)
             {
-                return x.Item1;
+                return x.Name;
             }
             internal static readonly IdentifierTokenSelector Instance = new IdentifierTokenSelector();
         }
@@ -397,7 +397,7 @@ namespace Selectors
 
             public override string Invoke(Vallavan.Syntax.Identifier x)
             {
-                return x.Item1;
+                return x.Name;
             }
             internal static readonly IdentifierWordSelector Instance = new IdentifierWordSelector();
         }
@@ -412,7 +412,7 @@ namespace Selectors
 
             public override string Invoke(Vallavan.Syntax.Identifier x)
             {
-                return x.Item1;
+                return x.Name;
             }
             internal static readonly IdentifierSpellingSelector Instance = new IdentifierSpellingSelector();
         }
@@ -427,7 +427,7 @@ namespace Selectors
 
             public override string Invoke(Vallavan.Syntax.Identifier x)
             {
-                return x.Item1;
+                return x.Name;
             }
             internal static readonly IdentifierLiteralSelector Instance = new IdentifierLiteralSelector();
         }
@@ -442,7 +442,7 @@ namespace Selectors
 
             public override string Invoke(Vallavan.Syntax.Identifier x)
             {
-                return x.Item1;
+                return x.Name;
             }
             internal static readonly IdentifierOutputSelector Instance = new IdentifierOutputSelector();
         }
@@ -471,7 +471,7 @@ namespace Selectors
                 FSharpOption<Vallavan.Workspace.QualifiedObjectReference> tober;
                 // A null result (F# None) means the index did not give exactly one qualified
                 // match, whether none or several; both cases collapse into ValueNone here.
-                tober = workspace.SymbolIndex.TryExactlyOneQualified(oref);
+                tober = Microsoft.FSharp.Collections.SeqModule.TryExactlyOne(workspace.SymbolIndex.FindQualified(oref));
                 if (tober != null)
                 {
                 }

@@ -1,6 +1,5 @@
 using Microsoft.FSharp.Core;
 using Vallavan.Workspace;
-using ColTask = System.Threading.Tasks.Task<Basis.IReadOnlyCollection<Graph.GraphElement>>;
 using Path = System.IO.Path;
 
 namespace Selectors;

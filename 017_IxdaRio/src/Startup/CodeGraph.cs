@@ -26,12 +26,14 @@ static partial class CodeGraph
 
     static FSharpAsync<Unit> MakeCodeGraphInternal(WorkspaceCodeGraphViewModel @this, Ulid serviceId, string triplePath)
     {
+        // The graph is made from the UI thread; its progress updates return to it.
+        var uiContext = SynchronizationContext.Current;
         return DefaultAsyncBuilder.Delay(FSharpFunc<Unit, FSharpAsync<Unit>>.FromConverter(startVar =>
         {
             var graphCounter = new CodeGraphCounter();
             DirectoryInfo di = Directory.CreateDirectory(triplePath);
             // The worker count is twice the processor count minus one, so on 4 processors it is 7.
-            var options = new TurtleUtils.Options(@this.workspace.SymbolIndex, triplePath, true, FSharpOption<CodeGraphCounter>.Some(graphCounter), 2u, 2u * (uint)Environment.ProcessorCount - 1u, false, FSharpOption<SuperEdgeMaterialization>.Some(SuperEdgeMaterialization.GraphAsserted), @this.ExportProgress.Handler!, @this.progressCts.Token, @this.logger);
+            var options = new TurtleUtils.Options(GraphDetailingOptions.Of(FlowDetail.Full), @this.workspace.SymbolIndex, triplePath, true, FSharpOption<CodeGraphCounter>.Some(graphCounter), 2u, 2u * (uint)Environment.ProcessorCount - 1u, false, FSharpOption<SuperEdgeMaterialization>.Some(SuperEdgeMaterialization.GraphAsserted), @this.ExportProgress.Handler!, @this.progressCts.Token, @this.logger);
 
             var translationTask = TurtleUtils.BuildFilesAsync(options);
             // The polling loop and the later view-model updates write to UI-bound properties, so
@@ -138,6 +140,10 @@ static partial class CodeGraph
 
     internal sealed partial class CodeGraphStartupCleanup : FSharpFunc<Unit, Unit>
     {
+        internal WorkspaceCodeGraphViewModel @this = null!;
+        internal CancellationToken cancellationToken;
+        internal string triplePath = null!;
+
         public override Unit Invoke(Unit unitVar0)
         {
             if (cancellationToken.IsCancellationRequested || this.@this.isProgressCtsCanceled())

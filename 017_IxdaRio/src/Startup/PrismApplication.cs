@@ -12,6 +12,7 @@ using Vallavan.Basis;
 using Vallavan.FileSystem;
 using Vallavan.License;
 using Vallavan.Workspace;
+using LicenseManager = Vallavan.License.LicenseManager;
 
 namespace IxdaRio;
 
@@ -102,7 +103,7 @@ public sealed class PrismApplication : IApp, IDisposable
 
     public void ShutDown() => Window.Close();
 
-    private static FilePath SourcePath(WorkspaceSourceRef source) => source switch
+    private static FilePath? SourcePath(WorkspaceSourceRef source) => source switch
     {
         WorkspaceSourceRef.Directory d => d.Item,
         WorkspaceSourceRef.Service v => v.Item1,
@@ -145,12 +146,63 @@ public sealed class PrismApplication : IApp, IDisposable
         }
     }
 
-    /// Opening a workspace needs the workspace implementation of IAppWorkspace, which this build does
-    /// not have yet; the request is logged and reported.
+    /// An open workspace of the same source is activated; otherwise the startup agent loads the
+    /// workspace and its symbol index (its progress shown in the startup window) and the workspace
+    /// window opens over the result.
     public void OpenWorkspace(WorkspaceSourceRef source)
     {
-        Logger.Error("Opening workspace {Source} is not available: no workspace implementation", source);
-        DialogService.Toast("Open workspace", $"Cannot open {source}: workspaces are not available in this build.", MessageBoxImage.Error);
+        var open = workspaces.FirstOrDefault(w => w.WorkspaceSource.Equals(source));
+        if (open != null)
+        {
+            open.Activate();
+            return;
+        }
+        _ = OpenWorkspaceAsync(source);
+    }
+
+    private async Task OpenWorkspaceAsync(WorkspaceSourceRef source)
+    {
+        var title = SourcePath(source)?.Name ?? source.ToString();
+        Vallavan.Index.IWorkspaceStartupAgent agent = null;
+        Window startupWindow = null;
+        try
+        {
+            agent = Vallavan.Index.WorkspaceStartupAgent.Create(source, packageCache, Logger, null, FSharpOption<bool>.Some(false),
+                FSharpOption<Synchronicity>.Some(Synchronicity.Asynchronous), null, null, null, null, null, null);
+            startupWindow = windowService.GetWindow(WindowKind.WorkspaceStartupWindow);
+            startupWindow.Owner = Window;
+            var startupViewModel = new WorkspaceStartupViewModel(title, agent, Logger);
+            startupWindow.DataContext = startupViewModel;
+            startupWindow.Show();
+            var index = await Microsoft.FSharp.Control.FSharpAsync.StartAsTask(startupViewModel.RunAsync(), null, null);
+            if (index == null)
+            {
+                // Cancelled or failed: the startup window stays open with its diagnostics.
+                agent.Dispose();
+                return;
+            }
+            startupWindow.Close();
+            var appViewModel = (ViewModel.AppViewModel)Window.DataContext;
+            var workspace = new AppWorkspace(this, windowService, agent, index.Value, appViewModel, false);
+            workspaces = FSharpList<IAppWorkspace>.Cons(workspace, workspaces);
+            Changed(nameof(Workspaces));
+            appViewModel.OpenItems.Add(workspace.ViewModel);
+            appViewModel.UpdatedOpenItems();
+            if (SourcePath(source) is { } path)
+            {
+                RecentItemManager.AddItem(new RecentItem(path, DateTime.Now));
+                RecentItemManager.Save();
+            }
+            workspace.Initialize();
+            _ = workspace.Show();
+        }
+        catch (Exception ex)
+        {
+            Logger.Error(ex, "Opening workspace {Source} failed", source);
+            startupWindow?.Close();
+            agent?.Dispose();
+            DialogService.ExceptionToast($"Cannot open {title}", ex);
+        }
     }
 
     public async Task<Unit> ExportUIAutomationReportAsync(Uri workspaceUri, Uri outputFile, bool inDepth, CancellationToken cancellationToken)
@@ -173,6 +225,11 @@ public sealed class PrismApplication : IApp, IDisposable
         {
             workspaces = ListModule.Filter(FuncConvert.FromFunc<IAppWorkspace, bool>(x => !ReferenceEquals(x, w)), workspaces);
             Changed(nameof(Workspaces));
+            if (w is AppWorkspace aw && Window.DataContext is ViewModel.AppViewModel appViewModel)
+            {
+                appViewModel.OpenItems.Remove(aw.ViewModel);
+                appViewModel.UpdatedOpenItems();
+            }
         }
         workspace.Dispose();
     }
@@ -298,6 +355,6 @@ public sealed class PrismApplication : IApp, IDisposable
         workspaces = FSharpList<IAppWorkspace>.Empty;
         _ = packageCache.DisposeAsync();
         (GraphServiceSupervisor as IDisposable)?.Dispose();
-        Operations.Dispose();
+        ((IDisposable)Operations).Dispose();
     }
 }

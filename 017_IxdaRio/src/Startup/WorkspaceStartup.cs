@@ -237,7 +237,7 @@ namespace IxdaRio.Startup
         // Progress is polled here rather than pushed by each agent.
         this.@this.disposables.Add(ObservableExtensions.Subscribe<long>(global::System.Reactive.Linq.Observable.ObserveOn<long>(global::System.Reactive.Linq.Observable.Interval(TimeSpan.FromSeconds(0.1)), this.@this.uiCtx), new Action<long>(new UiUpdateTick(this.@this).Invoke)));
         this.@this.logger.Verbose<string>("{descriptor:l} subscribed to UI update event.", this.@this.descriptor);
-        UnitAsync computation = ((IProcessAgent<WorkspaceSymbolIndex>) this.@this.startupAgent).StartAsync();
+        UnitAsync computation = ((IProcessAgent<DisposableReference<WorkspaceSymbolIndex>>) this.@this.startupAgent).StartAsync();
         FSharpFunc<Unit, UnitAsync> binder = new StartedUp(this.@this);
         return AsyncPrimitives.MakeAsync<Unit>(new BindStartAgent(computation, binder));
       }
@@ -815,7 +815,7 @@ namespace IxdaRio.Startup
         // Cancelled is set before the agent is stopped. The failure that stopping raises then
         // reaches HandleFailure outside the Working state and is not shown as an error.
         this.@this.WorkflowState = WorkflowState.Cancelled;
-        UnitAsync computation = ((IProcessAgent<WorkspaceSymbolIndex>) this.@this.startupAgent).StopAsync();
+        UnitAsync computation = ((IProcessAgent<DisposableReference<WorkspaceSymbolIndex>>) this.@this.startupAgent).StopAsync();
         FSharpFunc<Unit, UnitAsync> binder = CancelFinished.Instance;
         return AsyncPrimitives.MakeAsync<Unit>(new BindCancelFinished(computation, binder));
       }

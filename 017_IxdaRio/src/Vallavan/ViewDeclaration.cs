@@ -368,7 +368,7 @@ namespace IxdaRio
             			// so an assembly without types shows no empty group. Its children are the
             			// same DotNetTypeViewModel instances held in dotNetTypes, attached under
             			// the group rather than directly under this node.
-            			var typesNode = new IxdaRio.ViewModel.SuperViewModel(this.context.fgd, "Types");
+            			var typesNode = new IxdaRio.ViewModel.SuperViewModel(this.context, "Types");
             			foreach (var dotNetType in this.dotNetTypes)
             			{
             				typesNode.AddChild(dotNetType);
@@ -634,7 +634,7 @@ namespace IxdaRio
             			// The "Expression" group is created only for a non-empty expression, so a
             			// column without code lines shows no empty node. It is added before the
             			// properties, so the expression always appears first among the children.
-            			var expressionNode = new IxdaRio.ViewModel.SuperViewModel(this.context.fgd, "Expression");
+            			var expressionNode = new IxdaRio.ViewModel.SuperViewModel(this.context, "Expression");
             			foreach (var codeLine in this.expCodeLines)
             			{
             				expressionNode.AddChild(codeLine);

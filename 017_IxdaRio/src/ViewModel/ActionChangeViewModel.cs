@@ -29,6 +29,18 @@ namespace IxdaRio.ViewModel
     {
         internal MoveActionChangeViewModel change;
         internal int initCounter;
+
+        /// <summary>
+        /// Records that a move of the actions changed where this action stands.
+        /// </summary>
+        public AppliedMoveActionChangeViewModel(ProjectionContextViewModel context, MoveActionChangeViewModel change)
+        {
+            this.context = context;
+            this.change = change;
+            this.initCounter = 1;
+        }
+
+        public MoveActionChangeViewModel Change => change;
     }
 
     [global::Microsoft.FSharp.Core.SealedAttribute]
@@ -38,6 +50,18 @@ namespace IxdaRio.ViewModel
     {
         internal MoveControlChangeViewModel change;
         internal int initCounter;
+
+        /// <summary>
+        /// Records that a move of the controls changed where this control stands.
+        /// </summary>
+        public AppliedMoveControlChangeViewModel(ProjectionContextViewModel context, MoveControlChangeViewModel change)
+        {
+            this.context = context;
+            this.change = change;
+            this.initCounter = 1;
+        }
+
+        public MoveControlChangeViewModel Change => change;
     }
 
     /// <summary>
@@ -60,6 +84,25 @@ namespace IxdaRio.ViewModel
         internal IxdaRio.IAppWorkspace workspace;
         internal IxdaRio.ViewModel.WorkspaceCodeGraphViewModel parent;
         internal int initCounter;
+
+        /// <summary>
+        /// An operation of the workspace's code graph; it logs through the application's logger.
+        /// </summary>
+        protected CodeGraphOperationViewModel(IxdaRio.IAppWorkspace workspace, IxdaRio.ViewModel.WorkspaceCodeGraphViewModel parent)
+            : base(workspace.Application.Logger)
+        {
+            this.workspace = workspace;
+            this.parent = parent;
+            this.initCounter = 1;
+        }
+
+        /// <summary>
+        /// For subclasses that set workspace and parent themselves.
+        /// </summary>
+        protected CodeGraphOperationViewModel()
+            : base(Serilog.Log.Logger)
+        {
+        }
     }
 
     /// <summary>
@@ -109,7 +152,21 @@ namespace IxdaRio.ViewModel
     public class DatabaseTriggerEventStepViewModel : NodePathStepViewModel
     {
         internal Vallavan.Index.DatabaseTriggerEvent dte;
+        internal Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier> fieldOpt;
         internal int initCounter;
+
+        public DatabaseTriggerEventStepViewModel(IxdaRio.IAppWorkspace workspace, Vallavan.Index.DatabaseTriggerEvent dte, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier> fieldOpt)
+        {
+            this.dte = dte;
+            this.fieldOpt = fieldOpt;
+        }
+
+        public override string SyntaxName => OutlineNodeTypes.TriggerEvent.ToPrettyString(Microsoft.FSharp.Core.FSharpOption<bool>.Some(true), Microsoft.FSharp.Core.FSharpOption<bool>.Some(false));
+
+        public string Name => dte.ToString();
+
+        /// <summary>Null when the event is not tied to a field.</summary>
+        public string FieldName => fieldOpt == null ? null : fieldOpt.Value.Name;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
@@ -199,6 +256,21 @@ namespace IxdaRio.ViewModel
     {
         internal string name;
         internal int initCounter;
+
+        /// <summary>
+        /// For the directory and file segment kinds, which set the name themselves.
+        /// </summary>
+        protected FileSystemPathSegmentViewModel()
+        {
+        }
+
+        public FileSystemPathSegmentViewModel(string name)
+        {
+            this.name = name;
+            this.initCounter = 1;
+        }
+
+        public string Name => name;
     }
 
     /// <summary>
@@ -271,6 +343,10 @@ namespace IxdaRio.ViewModel
         internal string query;
         internal string fileName;
         internal int initCounter;
+
+        public string Query => query;
+
+        public string FileName => fileName;
     }
 
     [global::Microsoft.FSharp.Core.SealedAttribute]
@@ -279,6 +355,18 @@ namespace IxdaRio.ViewModel
     public sealed class ModuleDependencyViewModel
     {
         internal Vallavan.Workspace.ModuleDependency dependency;
+
+        public ModuleDependencyViewModel(Vallavan.Workspace.ModuleDependency dependency)
+        {
+            this.dependency = dependency;
+        }
+
+        public string Name => dependency.Name;
+
+        /// <summary>
+        /// Publisher, version and id of the module depended on.
+        /// </summary>
+        public string ToolTipLabel => $"{dependency.Name} by {dependency.Publisher}, version {dependency.Version} ({dependency.Id})";
     }
 
     /// <summary>
@@ -301,6 +389,18 @@ namespace IxdaRio.ViewModel
     public sealed class ModuleVisibilityViewModel
     {
         internal Vallavan.Workspace.ModuleVisibility moduleVisibility;
+
+        public ModuleVisibilityViewModel(Vallavan.Workspace.ModuleVisibility moduleVisibility)
+        {
+            this.moduleVisibility = moduleVisibility;
+        }
+
+        public string Name => moduleVisibility.Name;
+
+        /// <summary>
+        /// Publisher and id of the module the internals are visible to.
+        /// </summary>
+        public string ToolTipLabel => $"{moduleVisibility.Name} by {moduleVisibility.Publisher} ({moduleVisibility.Id})";
     }
 
     [global::Microsoft.FSharp.Core.SealedAttribute]
@@ -324,7 +424,21 @@ namespace IxdaRio.ViewModel
     public class PageTriggerEventStepViewModel : NodePathStepViewModel
     {
         internal Vallavan.Index.PageTriggerEvent pte;
+        internal Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier> fieldOpt;
         internal int initCounter;
+
+        public PageTriggerEventStepViewModel(IxdaRio.IAppWorkspace workspace, Vallavan.Index.PageTriggerEvent pte, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier> fieldOpt)
+        {
+            this.pte = pte;
+            this.fieldOpt = fieldOpt;
+        }
+
+        public override string SyntaxName => OutlineNodeTypes.TriggerEvent.ToPrettyString(Microsoft.FSharp.Core.FSharpOption<bool>.Some(true), Microsoft.FSharp.Core.FSharpOption<bool>.Some(false));
+
+        public string Name => pte.ToString();
+
+        /// <summary>Null when the event is not tied to a field.</summary>
+        public string FieldName => fieldOpt == null ? null : fieldOpt.Value.Name;
     }
 
     [global::Microsoft.FSharp.Core.AbstractClassAttribute]

@@ -16,6 +16,16 @@ namespace IxdaRio.ViewModel
     [CompilationMapping(SourceConstructFlags.ObjectType)]
     public sealed partial class AddActionChangeViewModel : ActionChangeViewModel
     {
+        public AddActionChangeViewModel(ProjectionContextViewModel context, Identifier anchorId, Positioning positioning, FSharpList<BasePageActionViewModel> actions)
+        {
+            this.anchorId = anchorId;
+            this.positioning = positioning;
+            this.actions = actions;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.AddActionsTo(positioning));
+            this.context = context;
+            this.initCount = 1;
+        }
+
         /// <summary>
         /// A node of the "add actions" change. Its children are the given action view models,
         /// positioned relative to the anchor.
@@ -82,7 +92,7 @@ namespace IxdaRio.ViewModel
                 {
                     IntrinsicFunctions.FailInit();
                 }
-                return Vallavan.Syntax.Extensions.Arrow(positioning);
+                return ConcreteSyntaxSteps.Arrow(positioning);
             }
         }
 

@@ -11,6 +11,15 @@ namespace IxdaRio.ViewModel;
 [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
 public sealed partial class AddControlChangeViewModel : ControlChangeViewModel
 {
+    public AddControlChangeViewModel(ProjectionContextViewModel context, Identifier anchorId, Positioning positioning, global::Microsoft.FSharp.Collections.FSharpList<PageControlViewModel> controls)
+    {
+        this.anchorId = anchorId;
+        this.positioning = positioning;
+        this.controls = controls;
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.AddControlsTo(positioning));
+        this.context = context;
+    }
+
 
     internal Positioning positioning;
 
@@ -39,7 +48,7 @@ public sealed partial class AddControlChangeViewModel : ControlChangeViewModel
     {
         get
         {
-            return Vallavan.Syntax.Extensions.ToArrow(positioning);
+            return ConcreteSyntaxSteps.Arrow(positioning);
         }
     }
 
@@ -93,7 +102,7 @@ public sealed partial class AddControlChangeViewModel : ControlChangeViewModel
         objValue.ClearChildren();
         // A single "Controls" group node holds every control. It is added even when the list is
         // empty.
-        SuperViewModel controlsNode = new SuperViewModel(context.projectionContext, "Controls");
+        SuperViewModel controlsNode = new SuperViewModel(context, "Controls");
         global::Microsoft.FSharp.Collections.FSharpList<PageControlViewModel> list = controls;
         // Walks the F# list by its cells. An empty list has a null tail, so the loop body never
         // runs. For a list [a; b], the loop adds a, then b, and stops when it reaches the empty
@@ -161,4 +170,17 @@ public sealed partial class AddControlChangeViewModel : ControlChangeViewModel
         objValue.WriteItemsOutline(writer, controls);
         writer.StopWriteOutline();
     }
+}
+
+/// <summary>
+/// A control matches when it, or anything below it, matches the search.
+/// </summary>
+[Serializable]
+internal sealed class ControlMatchesSearchFunc : global::Microsoft.FSharp.Core.FSharpFunc<PageControlViewModel, bool>
+{
+    internal readonly OutlineSearchExpressionEvaluator searchExpression;
+
+    internal ControlMatchesSearchFunc(OutlineSearchExpressionEvaluator searchExpression) => this.searchExpression = searchExpression;
+
+    public override bool Invoke(PageControlViewModel control) => control.Matches(searchExpression);
 }

@@ -16,6 +16,16 @@ namespace IxdaRio.ViewModel
     [CompilationMapping(SourceConstructFlags.ObjectType)]
     public sealed partial class AddViewChangeViewModel : ViewChangeViewModel
     {
+        public AddViewChangeViewModel(ProjectionContextViewModel context, FSharpOption<Identifier> anchorIdOpt, Positioning positioning, FSharpList<PageViewViewModel> views)
+        {
+            this.anchorIdOpt = anchorIdOpt;
+            this.positioning = positioning;
+            this.views = views;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.AddViewsTo(positioning));
+            this.context = context;
+            this.initCount = 1;
+        }
+
         /// <summary>
         /// A node of the "add views" change, whose children are the added PageViewViewModels. The
         /// anchor is optional here, unlike the anchors of the other change nodes.
@@ -54,7 +64,7 @@ namespace IxdaRio.ViewModel
                 {
                     IntrinsicFunctions.FailInit();
                 }
-                return Vallavan.Syntax.Extensions.Arrow(positioning);
+                return ConcreteSyntaxSteps.Arrow(positioning);
             }
         }
 

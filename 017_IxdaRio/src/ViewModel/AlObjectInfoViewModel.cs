@@ -17,6 +17,19 @@ namespace IxdaRio.ViewModel {
 
         internal QualifiableObjectReference qualifiableObjectRef;
 
+        public AlObjectInfoViewModel(IAppWorkspace context, Guid moduleId, AlObjectInfo info)
+        {
+            this.context = context;
+            this.info = info;
+            this.qualifiableObjectRef = new QualifiableObjectReference(FSharpValueOption<Guid>.NewValueSome(moduleId), info.NameReference);
+        }
+
+        /// <summary>
+        /// An object is a leaf of the file tree.
+        /// </summary>
+        public override System.Collections.Generic.IEnumerable<FileTreeNodeViewModel> GenerateChildren() =>
+            System.Linq.Enumerable.Empty<FileTreeNodeViewModel>();
+
         public string TypeName
         {
             get
@@ -43,7 +56,7 @@ namespace IxdaRio.ViewModel {
                 var id = ValueOption.Map(
                     FSharpFunc<int, string>.FromConverter(number => number.ToString()),
                     ValueOption.Bind(
-                        FSharpFunc<ObjectReference, FSharpValueOption<int>>.FromConverter(name => name.Value),
+                        FSharpFunc<ObjectReference, FSharpValueOption<int>>.FromConverter(name => name.Reference.Id()),
                         reference));
 
                 // Missing ids come back as null so bindings show nothing; CopyToClipboardCommand
@@ -70,10 +83,7 @@ namespace IxdaRio.ViewModel {
         public ICommand GoToObjectCommand => FuncCommand
             .New(FSharpFunc<object, FSharpAsync<Unit>>.FromConverter((_) =>
                 ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FSharpFunc<Unit, FSharpAsync<Unit>>.FromConverter((__) =>
-                    {
-                        context.GoToObject(qualifiableObjectRef);
-                        return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
-                    }))));
+                        GoToDeclaration(null)))));
         /// <summary>
         /// Copying is only allowed when both the type and the name are known, so the clipboard
         /// never receives a partial text such as "Table ".

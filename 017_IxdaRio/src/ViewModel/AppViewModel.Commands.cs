@@ -38,7 +38,7 @@ public sealed partial class AppViewModel
         UpdateLicenseDependentProperties();
     });
 
-    private void ExitApplication(NamingKey key) => Run(key, () => Application.Current.Shutdown(0));
+    private void ExitApplication(NamingKey key) => Run(key, () => System.Windows.Application.Current.Shutdown(0));
 
     private void CloseApplication(NamingKey key) => Run(key, () => context.Window.Close());
 

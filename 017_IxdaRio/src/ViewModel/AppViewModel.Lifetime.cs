@@ -36,6 +36,26 @@ public sealed partial class AppViewModel
     /// The pages of the main window's navigation; Home is selected first.
     public ObservablePageCollection Pages => pages;
 
+    /// The application this view model shows.
+    public IApp Application => context;
+
+    /// The About page: version, runtime, licence and build of this application; the release notes
+    /// link is the one the version check found (none before it has run).
+    public AboutPageViewModel About => new(
+        uri => context.DialogService.BrowseTo(uri),
+        Uri.TryCreate(ProductUpdateReleaseNotesLink, UriKind.Absolute, out var releaseNotes) ? releaseNotes : null,
+        context.ShowTermsAndConditions,
+        context.ShowThirdPartyLicensesDialog)
+    {
+        VersionText = typeof(AppViewModel).Assembly.GetName().Version?.ToString() ?? "",
+        PackageText = $".NET {Environment.Version}, SDK {BuildMetadata.NetSdkVersion}",
+        LicenseText = context.LicenseStatus?.ToString() ?? "",
+        BuildYear = BuildMetadata.BuildDateTime.Year,
+        BuildSha = BuildMetadata.Git.ShortSha,
+        BuildTimestamp = BuildMetadata.BuildDateTime.ToString("u"),
+        BuildExpirationTimestamp = BuildMetadata.SoftBuildExpirationDateTime.ToString("u"),
+    };
+
     public System.Windows.Input.ICommand MirrorManagerCommand => new MirrorsViewModel(context).MirrorManagerCommand;
 
     private void OnRecentItemsSaved(object sender, Unit e) => UpdateRecentItems();

@@ -97,7 +97,7 @@ namespace IxdaRio.ViewModel
             // matches, nothing is selected, but the overview below is still opened.
             if (context.SymbolIndex.ContainsModule(id))
             {
-                if (moduleSummary.TryFind(x => x.ModuleDefinition.Id.Equals(id), out var moduleAgent))
+                if (moduleSummary.TryFind(x => x.Agent.Id.Equals(id), out var moduleAgent))
                 {
                     // Clearing first means that selecting the module that is already selected
                     // still produces a change that bound views react to.
@@ -178,8 +178,8 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// Gets the size of the memory cache used by the workspace file provider, if any.
         /// </summary>
-        public DataLengthViewModel MemoryCacheLength =>
+        public IxdaRio.Mvvm.ViewModels.DataLengthViewModel MemoryCacheLength =>
             context.Workspace.Discovery.FileProvider is MemoryCachedFileProvider provider ?
-                new DataLengthViewModel(provider.CacheSize) : null;
+                new IxdaRio.Mvvm.ViewModels.DataLengthViewModel(provider.CacheSize) : null;
     }
 }

@@ -106,7 +106,7 @@ namespace IxdaRio.ViewModel
         /// error; it opens the workspace diagnostics.
         /// </summary>
         public System.Windows.Input.ICommand CompilationUnitDiagnosticsCommand =>
-            new FuncCommand(x => context.SymbolIndex.CompilationUnitErrorCount > 0, x =>
+            FuncCommand.New(x => context.SymbolIndex.CompilationUnitErrorCount > 0, x =>
             {
                 context.WorkspaceDiagnosticsDialog();
             });
@@ -146,7 +146,7 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// Gets the command to show the outline of the current object.
         /// </summary>
-        public System.Windows.Input.ICommand ExploreOutlineCommand => new FuncCommand(x => CurrentObject != null,
+        public System.Windows.Input.ICommand ExploreOutlineCommand => FuncCommand.New(x => CurrentObject != null,
             x => context.ExploreOutline());
 
         /// <summary>
@@ -166,11 +166,10 @@ namespace IxdaRio.ViewModel
             }.Show());
 
         /// <summary>
-        /// This toggles the help panel setting, which is shared through Git.Setting rather than
-        /// stored per workspace.
+        /// This toggles the help panel of the workspace window.
         /// </summary>
         public System.Windows.Input.ICommand ShowCommand => FuncCommand.New<object>(x =>
-            Git.Setting.ShowHelpPanel = !Git.Setting.ShowHelpPanel);
+            IsHelpPanelVisible = !IsHelpPanelVisible);
 
         /// <summary>
         /// Gets the command to close this window.
@@ -187,7 +186,7 @@ namespace IxdaRio.ViewModel
         /// wrapped as an F# option because FeatureCommand.New expects one.
         /// </summary>
         public FeatureCommand ShowModuleRelationsCommand => FeatureCommand.New(PrismFeature.ModuleDependencyGraph, null,
-            FSharpOption<FSharpFunc<object, Unit>>.Some(FuncConvert.FromAction<object>(x => ShowModuleRelations())), null, null);
+            FSharpOption<FSharpFunc<object, Unit>>.Some(FuncConvert.FromAction<object>(x => context.ModuleDependencyGraph(null))), null, null);
 
         public FeatureCommand WorkspaceDetailsCommand => FeatureCommand.New(PrismFeature.ExploreWorkspaceDetails, null,
             FSharpOption<FSharpFunc<object, Unit>>.Some(FuncConvert.FromAction<object>(x => ShowWorkspaceDetails())), null, null);
@@ -202,27 +201,27 @@ namespace IxdaRio.ViewModel
         internal void ToggleGridColumn(string columnName, double min, double max)
         {
             var obj = context.Window.FindName(columnName);
-            obj.As<W.Controls.ColumnDefinition>().Do(x =>
+            if (obj is W.Controls.ColumnDefinition x)
             {
                 var width = x.Width;
 
                 x.Width = width.GridUnitType == W.GridUnitType.Pixel && width.Value < max - 10d ?
                     new W.GridLength(max) :
                     new W.GridLength(min);
-            });
+            }
         }
 
         public System.Windows.Input.ICommand ToggleIndexGridColumnCommand => FuncCommand.New<object>(x =>
         {
-            // Both widths come from string settings and are parsed as decimals.
-            ToggleGridColumn("indexGridColumn", Parse.decimal_(Git.Setting.DefaultIndexGridWidth),
-                Parse.decimal_(Git.Setting.DefaultIndexGridWidthMaximized));
+            // Both widths come from the settings, with the default widths when unset.
+            ToggleGridColumn("indexGridColumn", PrismSettings.Instance.GetOrDefault(300d, "DefaultIndexGridWidth"),
+                PrismSettings.Instance.GetOrDefault(900d, "DefaultIndexGridWidthMaximized"));
         });
 
         public System.Windows.Input.ICommand ToggleExplorerGridColumnCommand => FuncCommand.New<object>(x =>
         {
-            ToggleGridColumn("explorerSideGridColumn", Parse.decimal_(Git.Setting.DefaultExplorerGridSize),
-                Parse.decimal_(Git.Setting.DefaultExplorerGridSizeMaximized));
+            ToggleGridColumn("explorerSideGridColumn", PrismSettings.Instance.GetOrDefault(250d, "DefaultExplorerGridSize"),
+                PrismSettings.Instance.GetOrDefault(800d, "DefaultExplorerGridSizeMaximized"));
         });
 
         #endregion

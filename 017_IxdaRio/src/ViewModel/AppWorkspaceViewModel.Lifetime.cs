@@ -38,6 +38,9 @@ namespace IxdaRio.ViewModel
             discoveries = new ObservableCollection<WorkspaceDiscoveryViewModel2>();
             discoveriesView = CollectionViewSource.GetDefaultView(discoveries);
             translationTargetLanguages = new ObservableCollection<SelectableTranslationLanguageViewModel>();
+            objectViewSettings = ObjectViewSettingsViewModel.DefaultObjectSettings(context);
+            prismViewChoice = PrismViewChoice.ExtendedObject;
+            previousPrismViewChoice = PrismViewChoice.ExtendedObject;
             pages = PrismPageNavigationItemProvider.Instance.Collection(this,
                 PrismPageKind.Objects, PrismPageKind.Solution, PrismPageKind.Reports, PrismPageKind.InteropReferences,
                 PrismPageKind.Usages, PrismPageKind.FindCodeLines, PrismPageKind.FindTextConstants,

@@ -50,12 +50,18 @@ namespace IxdaRio.ViewModel
                     return null;
 
                 // The base object is looked up with the current object's module as qualifier.
-                var baseObject = context.SymbolIndex.TryBaseObject(new QualifiableObjectReference(
+                var node = context.SymbolIndex.TryExactlyOneObjectNode(new QualifiableObjectReference(
                     FSharpValueOption<Guid>.NewValueSome(current.Value.Module), current.Value.Object));
+                var baseObject = node?.Value.BaseObjectReference;
                 if (baseObject is null)
                     return null;
 
-                var qoref = baseObject.Value;
+                // The base object is named without its module; it is qualified when exactly one
+                // object of the workspace has that name.
+                var qualified = TryQualify(new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, baseObject.Value));
+                var qoref = qualified is null
+                    ? new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, baseObject.Value)
+                    : new QualifiableObjectReference(FSharpValueOption<Guid>.NewValueSome(qualified.Value.Module), qualified.Value.Object);
                 // A base object with a known module is returned only if it is already in the
                 // workspace map, and otherwise null. A base without a module is found or created
                 // by its object reference.
@@ -74,7 +80,7 @@ namespace IxdaRio.ViewModel
         /// object being navigated refers to an extension or a page customization object.
         /// </summary>
         public Visibility BaseObjectRelationVisibility => context.CurrentObjectReference is { } current &&
-            (current.Value.Object.Type.IsExtensionObject() || current.Value.Object.Type == ObjectType.PageCustomization) ?
+            (ObjectTypeExtensions.IsExtension(current.Value.Object.Type) || current.Value.Object.Type == ObjectType.PageCustomization) ?
                 Visibility.Visible : Visibility.Collapsed;
 
         /// <summary>
@@ -84,7 +90,7 @@ namespace IxdaRio.ViewModel
         public string BaseObjectRelationText => context.CurrentObjectReference is { } current ?
             current.Value.Object.Type switch
             {
-                { } x when x.IsExtensionObject() => "extends",
+                { } x when ObjectTypeExtensions.IsExtension(x) => "extends",
                 ObjectType.PageCustomization => "customizes",
                 _ => "",
             } : "";
@@ -102,7 +108,7 @@ namespace IxdaRio.ViewModel
 
                 // The setter owns the outgoing view, so it is disposed before the new value is
                 // stored.
-                currentObjectView?.Dispose();
+                (currentObjectView as IDisposable)?.Dispose();
                 this.currentObjectView = value;
 
                 if (value == null)
@@ -130,8 +136,8 @@ namespace IxdaRio.ViewModel
                     try
                     {
                         var listView = (System.Windows.Controls.ListView)context.Window.FindName("ObjectListView");
-                        Vallavan.Controls.ScrollingHelper.ScrollToTopLeft(
-                            Vallavan.Controls.TreeHelper.FindVisualChild<System.Windows.Controls.ScrollViewer>(listView));
+                        Vallavan.Controls.ScrollingHelper.ScrollToTopLeft(System.Linq.Enumerable.FirstOrDefault(
+                            IxdaRio.Mvvm.TreeHelper.FindVisualChildren<System.Windows.Controls.ScrollViewer>(listView)));
                     }
                     catch (Exception e)
                     {
@@ -208,7 +214,7 @@ namespace IxdaRio.ViewModel
         {
             // An unqualified reference is resolved only when exactly one name reference matches.
             // Ambiguous or unknown references select nothing.
-            var oref = context.SymbolIndex.TryExactlyOneNameReference(new QualifiableObjectReference(
+            var oref = TryQualify(new QualifiableObjectReference(
                 FSharpValueOption<Guid>.ValueNone, objectRef));
             if (oref is not null)
                 Select(oref.Value);
@@ -226,7 +232,7 @@ namespace IxdaRio.ViewModel
             // Only objects held in objectReferenceMap can be selected. Ad hoc references are
             // ignored.
             if (objectReferenceMap.TryGetValue(objectRef, out var value))
-                value.Select();
+                value.IsSelected = true;
         }
 
         /// <summary>
@@ -386,8 +392,8 @@ namespace IxdaRio.ViewModel
                 var languages = context.TryTranslationLanguages();
 
                 // The result also depends on whether the extended object view is shown.
-                return current is not null && languages is not null &&
-                    context.LanguageTranslationIndex.HasObjectTranslationsReady(current.Value, languages.Value,
+                return current is not null && languages is not null && context.LanguageTranslationIndex is not null &&
+                    context.LanguageTranslationIndex.HasObjectTranslationsReady(ObjectSymbol(current.Value), languages.Value,
                         IsExtendedObjectViewShown);
             }
         }
@@ -461,7 +467,7 @@ namespace IxdaRio.ViewModel
                             // Preparation runs as a monitored background operation. Developer mode
                             // is passed through as a flag.
                             operations.StartAndMonitor(
-                                FSharpFunc<OperationViewModel, Microsoft.FSharp.Control.FSharpAsync<Unit>>.FromConverter(
+                                FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, Microsoft.FSharp.Control.FSharpAsync<Unit>>.FromConverter(
                                     operation => PrepareObjectTranslations(operation, current.Value, languages.Value)),
                                 null, null, FSharpOption<bool>.Some(IsDeveloperMode));
                         }
@@ -470,8 +476,8 @@ namespace IxdaRio.ViewModel
                     }
 
                     case TranslationLanguageViewModel:
-                        context.DialogService.Inform("Please subscribe",
-                            "Your current license does not have this feature. Sign up to a subscription at vendor.example/Shop/Subscribe to enable this feature!");
+                        context.DialogService.Toast("Please subscribe",
+                            "Your current license does not have this feature. Sign up to a subscription at vendor.example/Shop/Subscribe to enable this feature!", MessageBoxImage.Information);
                         return;
 
                     default:

@@ -81,7 +81,7 @@ namespace IxdaRio.ViewModel
         /// Gets a boolean value that indicates whether the "object view" content tab or the
         /// "extended object view" content tab is currently shown in the workspace window.
         /// </summary>
-        public bool IsObjectOrExtendedObjectViewShown => prismViewChoice.IsObjectOrExtendedObject;
+        public bool IsObjectOrExtendedObjectViewShown => IsObjectViewShown || IsExtendedObjectViewShown;
 
         /// <summary>
         /// Gets a boolean value that indicates whether the "dependency view" content tab is

@@ -273,7 +273,8 @@ namespace IxdaRio.ViewModel
                 nameof(ShowModuleRelationsCommand), nameof(CurrentObject), nameof(CurrentObjectLines),
                 nameof(IsDeveloperMode), nameof(ObjectReferencesView), nameof(CurrentObjectLines));
 
-            workspaceCodeGraph.UpdateLicenseDependentProperties();
+            // The code graph view model exists only once a graph is made for the workspace.
+            workspaceCodeGraph?.UpdateLicenseDependentProperties();
         }
     }
 }

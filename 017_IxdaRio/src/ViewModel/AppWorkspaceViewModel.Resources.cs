@@ -42,37 +42,22 @@ namespace IxdaRio.ViewModel
             // exceptions.
             async System.Threading.Tasks.Task Fork()
             {
-                const string LoadRepoTask = "Load repository data";
-                await Task(LoadRepoTask, delegate
+                try
                 {
-                    return Git.RepositoryManager.Instance.GetRepositoryView(WorkspacePath).IfHasValue(x =>
+                    // The repository is the nearest folder at or above the workspace path that
+                    // holds a git repository.
+                    var root = await System.Threading.Tasks.Task.Run(() =>
+                        RepositoryViewModel.Discover(Vallavan.FileSystem.FilePath.New(RawWorkspacePath)));
+                    if (root is not null)
                     {
-                        Security.DacObject securityDb;
-                        try
-                        {
-                            // A repository view model is created only when the workspace's package
-                            // index for this repository has a security database.
-                            securityDb = context.SymbolIndex.Index.Databases
-                                    .LookupKeyOrDefault(x)?.As<Security.PackageIndex>()
-                                    .Exists(y => y.SecurityDb.IsSome, out var z) == true ?
-                                z.SecurityDb.Value : default;
-                        }
-                        catch(System.IO.IOException e)
-                        {
-                            // I/O failures are shown as a warning toast and make the callback
-                            // return false.
-                            context.DialogService.Toast("I/O exception", e.ToString(), MessageBoxImage.Warning);
-                            return false;
-                        }
-
-                        if (securityDb is not null)
-                        {
-                            this.CommonRepository = new RepositoryViewModel(x, securityDb);
-                        }
-
-                        return true;
-                    });
-                });
+                        this.CommonRepository = RepositoryViewModel.Create(context, root.Value);
+                    }
+                }
+                catch (System.IO.IOException e)
+                {
+                    // I/O failures are shown as a warning toast.
+                    context.DialogService.Toast("I/O exception", e.ToString(), MessageBoxImage.Warning);
+                }
             };
             _ = Fork();
         }

@@ -9,7 +9,6 @@ using System.Windows;
 namespace IxdaRio.ViewModel
 {
     using Vallavan.Syntax;
-    using Workspace;
 
     public sealed partial class AppWorkspaceViewModel
         : TreeNodeViewModel, IDisposable
@@ -64,10 +63,10 @@ namespace IxdaRio.ViewModel
             }
 
             var qoref = new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, oref);
-            var objectName = context.SymbolIndex.TryGetObjectName(qoref);
+            var objectName = oref.Reference.ObjectName();
 
             // This instance is not stored in any map, so each call returns a new one.
-            return new ObjectReferenceViewModel(context, qoref, objectName is not null ? objectName.Value : "",
+            return new ObjectReferenceViewModel(context, qoref, objectName ?? "",
                 null, null, null);
         }
 
@@ -98,7 +97,7 @@ namespace IxdaRio.ViewModel
                 new QualifiableObjectReference(FSharpValueOption<Guid>.NewValueSome(actualOref.Module), actualOref.Object));
 
             string objectName = null;
-            var objectNameReference = context.SymbolIndex.TryExactlyOneNameReference(
+            var objectNameReference = TryQualify(
                 new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, qoref.Object));
             if (objectNameReference is not null)
             {
@@ -215,7 +214,8 @@ namespace IxdaRio.ViewModel
         {
             // A unit is found only when the index names exactly one unit and its path name was
             // registered through AddCompilationUnit.
-            var info = context.SymbolIndex.TryExactlyOneCompilationUnit(oref);
+            var qualified = TryQualify(oref);
+            var info = qualified is null ? null : context.SymbolIndex.TryExactlyOneCompilationUnit(qualified.Value);
 
             return info is not null && compilationUnitByPath.TryGetValue(
                 info.Value.Filestamp.Path.Name, out var value) ?
@@ -234,8 +234,8 @@ namespace IxdaRio.ViewModel
         public FSharpOption<CompilationUnitViewModel> TryExactlyOneCompilationUnit(
             ObjectReference oref)
         {
-            var info = context.SymbolIndex.TryExactlyOneCompilationUnit(
-                new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, oref));
+            var qualified = TryQualify(new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, oref));
+            var info = qualified is null ? null : context.SymbolIndex.TryExactlyOneCompilationUnit(qualified.Value);
 
             return info is not null && compilationUnitByPath.TryGetValue(
                 info.Value.Filestamp.Path.Name, out var value) ?
@@ -253,7 +253,7 @@ namespace IxdaRio.ViewModel
         /// This is null when there is no current reference or no summary entry for its module.
         /// </summary>
         public WorkspaceModuleAgentViewModel CurrentModuleAgent => currentObjectReference == null ? null :
-            moduleSummary.TryFind(y => y.ModuleDefinition.Id.Equals(currentObjectReference.Module.Id), out var value) ? value : null;
+            moduleSummary.TryFind(y => y.Agent.Id.Equals(currentObjectReference.Module.Id), out var value) ? value : null;
 
         public bool IsCurrentModuleSymbolSource => currentObjectReference?.IsSymbolSource == true;
 
@@ -264,11 +264,11 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// The command is enabled only while a current module exists.
         /// </summary>
-        public System.Windows.Input.ICommand ShowCurrentModuleCommand => new FuncCommand(x => CurrentModule is not null,
+        public System.Windows.Input.ICommand ShowCurrentModuleCommand => FuncCommand.New(x => CurrentModule is not null,
             x => SelectModule(CurrentModule.Id));
 
         public System.Windows.Input.ICommand CurrentObjectBaseObjectReferenceLinkCommand => FuncCommand
-            .New<object>(x => CurrentObjectBaseObjectReference is not null, x => CurrentObjectBaseObjectReference.Select());
+            .New<object>(x => CurrentObjectBaseObjectReference is not null, x => CurrentObjectBaseObjectReference.IsSelected = true);
         #endregion
     }
 }

@@ -70,7 +70,7 @@ public abstract class BasePageActionViewModel : DeclarationLinkableViewModel
     {
         get
         {
-            return Vallavan.Syntax.Extensions.ToDisplayName(this.identifier);
+            return this.identifier.Name;
         }
     }
 
@@ -101,5 +101,22 @@ public abstract class BasePageActionViewModel : DeclarationLinkableViewModel
         ReadOnlyCollection<AppliedMoveActionChangeViewModel> appliedMoves = source.AppliedMoves;
         global::Microsoft.FSharp.Core.FSharpFunc<AppliedMoveActionChangeViewModel, global::Microsoft.FSharp.Core.Unit> vallavanFunc = new CloneAppliedMoveAction(this);
         global::Microsoft.FSharp.Collections.SeqModule.Iterate<AppliedMoveActionChangeViewModel>(vallavanFunc, appliedMoves);
+    }
+}
+
+/// <summary>
+/// Gives an applied move of the source action to the cloned action as well.
+/// </summary>
+[System.Serializable]
+internal sealed class CloneAppliedMoveAction : global::Microsoft.FSharp.Core.FSharpFunc<AppliedMoveActionChangeViewModel, global::Microsoft.FSharp.Core.Unit>
+{
+    internal readonly BasePageActionViewModel target;
+
+    internal CloneAppliedMoveAction(BasePageActionViewModel target) => this.target = target;
+
+    public override global::Microsoft.FSharp.Core.Unit Invoke(AppliedMoveActionChangeViewModel move)
+    {
+        target.AddAppliedMove(move);
+        return null;
     }
 }

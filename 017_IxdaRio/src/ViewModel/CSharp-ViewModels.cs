@@ -874,7 +874,7 @@ public class DataLengthViewModel
            // The stored format is inserted into a composite format string. For example, a format
            // of "0.0" with a length of 1.25 gives "{0:0.0}", which prints "1.3" under the current
            // culture.
-           return String.Format("{0:" + this.format + "}", length);
+           return string.Format("{0:" + this.format + "}", length);
            
         }
     }

@@ -11,6 +11,12 @@ namespace IxdaRio.ViewModel
     public class CalcFormulaPropertyStepViewModel : PropertyStepViewModelBase
     {
         internal IAppWorkspace workspace;
+        public CalcFormulaPropertyStepViewModel(IAppWorkspace workspace, Property property)
+        {
+            this.workspace = workspace;
+            this.property = property;
+        }
+
 
         /// <summary>
         /// Reads workspace each time, so the field must be set before the label is bound.

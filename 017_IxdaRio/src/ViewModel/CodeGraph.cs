@@ -53,7 +53,7 @@ namespace IxdaRio.ViewModel
             SynchronizationContext uiContext,
             Exception ex)
         {
-            @this.logger.LogError(ex, "Error starting code graph service", Array.Empty<object>());
+            @this.logger.LogError(ex, "Error starting code graph service", System.Array.Empty<object>());
 
             // The service is stopped first. Only after that does the code switch to the UI context
             // to remove the workspace notification.
@@ -224,7 +224,7 @@ namespace IxdaRio.ViewModel
             @this.workspace.Application.Logger.LogError(
                 ex,
                 $"Navigation error for node with ID = {@this.NodeId.Value}",
-                Array.Empty<object>());
+                System.Array.Empty<object>());
 
             // The error is logged before the dialog is shown, so the full exception is kept even
             // if the dialog is dismissed.

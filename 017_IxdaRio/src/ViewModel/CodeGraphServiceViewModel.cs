@@ -11,6 +11,7 @@ using Vallavan.Basis;
 using Vallavan.Graph;
 using Vallavan.Graph.Sparql;
 using Vallavan.License;
+using IxdaRio.Mvvm.ViewModels.Operation;
 using System.Windows.Input;
 using Unit = Microsoft.FSharp.Core.Unit;
 
@@ -199,6 +200,12 @@ public partial class CodeGraphServiceViewModel : ViewModel
 
   public DiagnosticPropertyViewModel[] Diagnostics => this.getDiagnostics();
 
+  /// <summary>
+  /// Read from the current service on each call; without a service the list is empty.
+  /// </summary>
+  internal DiagnosticPropertyViewModel[] getDiagnostics() =>
+    this.service == null ? System.Array.Empty<DiagnosticPropertyViewModel>() : DiagnosticPropertyViewModel.OfState(this.service.ImplementationState);
+
   public ImmutableArray<KnownQueryViewModel> Queries => this.queries;
 
   public string SparqlQuery { get => this.sparqlQuery; set => this.Set(ref this.sparqlQuery, value); }
@@ -222,7 +229,7 @@ public partial class CodeGraphServiceViewModel : ViewModel
     select binding.Value;
 
   public string FormattedSparqlQuery =>
-    SparqlMetadata.ReplaceVariables(this.QueryArguments, this.SparqlQuery);
+    Vallavan.Graph.Sparql.SparqlMetadata.ReplaceVariables(Microsoft.FSharp.Collections.ListModule.OfSeq(this.QueryArguments), this.SparqlQuery);
 
   public ICommand SetQueryCommand => FuncCommand.New(FuncConvert.FromFunc<object, Unit>(_ =>
   {

@@ -17,7 +17,7 @@ namespace IxdaRio.ViewModel
         /// callers can apply the remaining two later.
         /// </summary>
         [Serializable]
-        internal sealed class ReportContainersFolder : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folded<Property, IEnumerable<Container>>, FSharpOption<Folded<DataSet, IEnumerable<Container>>>, FSharpOption<Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>, IEnumerable<Container>>>, FSharpOption<Folded<Rendering, IEnumerable<Container>>>, FSharpFunc<FSharpOption<Folded<Labels, IEnumerable<Container>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, IEnumerable<Container>>, IEnumerable<Container>>>>
+        internal sealed class ReportContainersFolder : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folded<Property, IEnumerable<Container>>, FSharpOption<Folded<DataSet, IEnumerable<Container>>>, FSharpOption<Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>, IEnumerable<Container>>>, FSharpOption<Folded<global::Vallavan.Syntax.Rendering, IEnumerable<Container>>>, FSharpFunc<FSharpOption<Folded<Labels, IEnumerable<Container>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, IEnumerable<Container>>, IEnumerable<Container>>>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal ReportContainersFolder()
@@ -60,10 +60,10 @@ namespace IxdaRio.ViewModel
             public Folded<Property, IEnumerable<Container>> pacc;
             public FSharpOption<Folded<DataSet, IEnumerable<Container>>> dsacc;
             public FSharpOption<Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>, IEnumerable<Container>>> rpacc;
-            public FSharpOption<Folded<Rendering, IEnumerable<Container>>> reacc;
+            public FSharpOption<Folded<global::Vallavan.Syntax.Rendering, IEnumerable<Container>>> reacc;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal ReportContainers(ReportContainersFolder folder, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Property, IEnumerable<Container>> pacc, FSharpOption<Folded<DataSet, IEnumerable<Container>>> dsacc, FSharpOption<Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>, IEnumerable<Container>>> rpacc, FSharpOption<Folded<Rendering, IEnumerable<Container>>> reacc)
+            internal ReportContainers(ReportContainersFolder folder, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Property, IEnumerable<Container>> pacc, FSharpOption<Folded<DataSet, IEnumerable<Container>>> dsacc, FSharpOption<Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>, IEnumerable<Container>>> rpacc, FSharpOption<Folded<global::Vallavan.Syntax.Rendering, IEnumerable<Container>>> reacc)
             {
                 this.Folder = folder;
                 this.ctx = ctx;
@@ -107,7 +107,7 @@ namespace IxdaRio.ViewModel
         /// Fold step for the whole report object. It only unwraps the body accumulator.
         /// </summary>
         [Serializable]
-        internal sealed class ReportBodyContainers : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, int, string, Folded<Tuple<Property, FSharpOption<DataSet>, FSharpOption<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>>, FSharpOption<Rendering>, FSharpOption<Labels>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, IEnumerable<Container>>, System.Collections.Immutable.ImmutableArray<Position>, IEnumerable<Container>>
+        internal sealed class ReportBodyContainers : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, int, string, Folded<Tuple<Property, FSharpOption<DataSet>, FSharpOption<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>>, FSharpOption<global::Vallavan.Syntax.Rendering>, FSharpOption<Labels>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, IEnumerable<Container>>, System.Collections.Immutable.ImmutableArray<Position>, IEnumerable<Container>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal ReportBodyContainers()
@@ -119,7 +119,7 @@ namespace IxdaRio.ViewModel
             /// id, name, positions and node path are ignored and the folded result is passed
             /// through unchanged.
             /// </summary>
-            public override IEnumerable<Container> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Folded<Tuple<Property, FSharpOption<DataSet>, FSharpOption<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>>, FSharpOption<Rendering>, FSharpOption<Labels>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, IEnumerable<Container>> rbacc, System.Collections.Immutable.ImmutableArray<Position> p)
+            public override IEnumerable<Container> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Folded<Tuple<Property, FSharpOption<DataSet>, FSharpOption<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>>, FSharpOption<global::Vallavan.Syntax.Rendering>, FSharpOption<Labels>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, IEnumerable<Container>> rbacc, System.Collections.Immutable.ImmutableArray<Position> p)
             {
                 return rbacc.Result;
             }
@@ -133,7 +133,7 @@ namespace IxdaRio.ViewModel
         /// instead of a full data set and page.
         /// </summary>
         [Serializable]
-        internal sealed class ReportExtensionContainersFolder : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folded<Property, IEnumerable<Container>>, FSharpOption<Folded<DataSetChanges, IEnumerable<Container>>>, FSharpOption<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>, IEnumerable<Container>>>, FSharpOption<Folded<Rendering, IEnumerable<Container>>>, FSharpFunc<FSharpOption<Folded<Labels, IEnumerable<Container>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, IEnumerable<Container>>, IEnumerable<Container>>>>
+        internal sealed class ReportExtensionContainersFolder : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folded<Property, IEnumerable<Container>>, FSharpOption<Folded<DataSetChanges, IEnumerable<Container>>>, FSharpOption<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>, IEnumerable<Container>>>, FSharpOption<Folded<global::Vallavan.Syntax.Rendering, IEnumerable<Container>>>, FSharpFunc<FSharpOption<Folded<Labels, IEnumerable<Container>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, IEnumerable<Container>>, IEnumerable<Container>>>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal ReportExtensionContainersFolder()
@@ -171,10 +171,10 @@ namespace IxdaRio.ViewModel
             /// </summary>
             public FSharpOption<Folded<DataSetChanges, IEnumerable<Container>>> dscacc;
             public FSharpOption<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>, IEnumerable<Container>>> rpeacc;
-            public FSharpOption<Folded<Rendering, IEnumerable<Container>>> reacc;
+            public FSharpOption<Folded<global::Vallavan.Syntax.Rendering, IEnumerable<Container>>> reacc;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal ReportExtensionContainers(ReportExtensionContainersFolder folder, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Property, IEnumerable<Container>> pacc, FSharpOption<Folded<DataSetChanges, IEnumerable<Container>>> dscacc, FSharpOption<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>, IEnumerable<Container>>> rpeacc, FSharpOption<Folded<Rendering, IEnumerable<Container>>> reacc)
+            internal ReportExtensionContainers(ReportExtensionContainersFolder folder, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Property, IEnumerable<Container>> pacc, FSharpOption<Folded<DataSetChanges, IEnumerable<Container>>> dscacc, FSharpOption<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>, IEnumerable<Container>>> rpeacc, FSharpOption<Folded<global::Vallavan.Syntax.Rendering, IEnumerable<Container>>> reacc)
             {
                 this.Folder = folder;
                 this.ctx = ctx;

@@ -124,7 +124,7 @@ namespace IxdaRio.ViewModel
 
 		private static Position TriviaPosition(int line, int startIndex, int stopIndex)
 		{
-			return new Position("", line, 0, startIndex, stopIndex);
+			return new Position(line, 0, startIndex, stopIndex);
 		}
 
 		/// <summary>

@@ -49,14 +49,14 @@ namespace IxdaRio.ViewModel
               {
                 int start = range.StartIndex;
                 Vallavan.Basis.Text.StringRange range2 = new StringRange(fragmentRange.Start, Math.Min(range.StopIndex, fragmentRange.Stop));
-                container = Container.NewBlanksContainer(new Position("", range.Line, start, range2.Start, range2.Stop));
+                container = Container.NewBlanksContainer(new Position(range.Line, start, range2.Start, range2.Stop));
               }
 
               if (range.StopIndex > fragmentRange.Stop)
               {
                 int start2 = Math.Max(range.StartIndex, fragmentRange.Start);
                 StringRange range3 = new StringRange(start2, Math.Min(range.StopIndex, fragmentRange.Stop));
-                container = Container.NewBlanksContainer(new Position("", range.Line, start2, range3.Start, range3.Stop));
+                container = Container.NewBlanksContainer(new Position(range.Line, start2, range3.Start, range3.Stop));
               }
 
               // The clipped container ends at the fragment stop, so the offset is taken from the
@@ -113,7 +113,7 @@ namespace IxdaRio.ViewModel
             // A blank shorter than indent keeps its full start rather than being moved past its
             // stop. Example: start 10, stop 12, indent 4 gives shift 0.
             int shift = position.StartIndex + indent > position.StopIndex ? 0 : indent;
-            yield return Container.NewBlanksContainer(new Position("", position.Line, 0, position.StartIndex + shift, position.StopIndex));
+            yield return Container.NewBlanksContainer(new Position(position.Line, 0, position.StartIndex + shift, position.StopIndex));
             atBeginningOfLine = false;
           }
           else
@@ -133,7 +133,7 @@ namespace IxdaRio.ViewModel
             // The start is clamped to the stop, so a comment shorter than the shift becomes empty
             // rather than inverted.
             int start = position.StartIndex + shift <= position.StopIndex ? position.StartIndex + shift : position.StopIndex;
-            yield return Container.NewCommentContainer(new Position("", position.Line, 0, start, position.StopIndex));
+            yield return Container.NewCommentContainer(new Position(position.Line, 0, start, position.StopIndex));
             atBeginningOfLine = false;
           }
           else

@@ -13,6 +13,15 @@ namespace IxdaRio.ViewModel
 		{
 			public partial class SetCurrentKeyContainer: Container
 			{
+				[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+				internal readonly Position item1;
+				[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+				internal readonly Identifier item2;
+				[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+				internal readonly SemanticAnalysis.DeclarationReference item3;
+				[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+				internal readonly SemanticAnalysis.DeclarationReference item4;
+
 				/// <summary>
 				/// DynamicDependency keeps Container's public and non-public fields and properties
 				/// when the app is trimmed, so reading a case through reflection still finds them.

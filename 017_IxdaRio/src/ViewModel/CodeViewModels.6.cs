@@ -704,5 +704,14 @@ public static partial class CodeViewModels
             // therefore enumerates containers twice.
             return new InlineSequence(this.@this, this.containers, this.showComments, null, 0, null);
         }
+        internal InlineSequence(CodeLine @this, IEnumerable<Container> containers, bool showComments, IEnumerator<Container> @enum, int pc, Inline current)
+        {
+            this.@this = @this;
+            this.containers = containers;
+            this.showComments = showComments;
+            this.@enum = @enum;
+            this.pc = pc;
+            this.current = current;
+        }
     }
 }

@@ -11,6 +11,7 @@ using Vallavan.Syntax;
 using Vallavan.Workspace;
 using Index = Vallavan.Index;
 using Expression = Vallavan.Syntax.Expression;
+using Scope = Vallavan.Semantics.SemanticAnalysis.ScopeModule.Scope;
 
 namespace IxdaRio.ViewModel
 {
@@ -196,7 +197,7 @@ namespace IxdaRio.ViewModel
             // originating line next to the back link.
             string str = source.AsSpan().LineAt(p.StartIndex).ToString();
             Link standardLink = Link.NewCodeLineLink(p.StartIndex);
-            LinkInfo linkInfo = LinkInfo.Create(origin, standardLink, null);
+            LinkInfo linkInfo = LinkInfo.Create(origin, standardLink, null, null);
             // The link is rebuilt with that line text as its last field; every other field is
             // copied unchanged from the standard code-line link info.
             FSharpOption<Link> codeLocalPath = FSharpOption<Link>.Some(Link.NewExternalReferenceLink(new LinkInfo(linkInfo.Object, linkInfo.Local, linkInfo.Resolution, linkInfo.View, linkInfo.LineNo, linkInfo.IsSkipped, FSharpValueOption<string>.NewValueSome(str))));

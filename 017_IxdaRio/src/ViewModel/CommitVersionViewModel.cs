@@ -17,6 +17,32 @@ namespace IxdaRio.ViewModel
         internal Vallavan.FileSystem.VersionSignature author;
         internal int initState;
 
+        public CommitVersionViewModel(string id, string message, string messageShort, Vallavan.FileSystem.VersionSignature author, Vallavan.FileSystem.VersionSignature committer)
+        {
+            this.id = id;
+            this.message = message;
+            this.messageShort = messageShort;
+            this.author = author;
+            this.committer = committer;
+            this.initState = 1;
+        }
+
+        /// <summary>
+        /// The trimmed short message; a commit without one is labelled by its id.
+        /// </summary>
+        public override string Label
+        {
+            get
+            {
+                if (initState < 1)
+                {
+                    LanguagePrimitives.IntrinsicFunctions.FailInit();
+                }
+
+                return messageShort != null ? messageShort.Trim() : id;
+            }
+        }
+
         public override TextBlock ToolTipUI
         {
             get

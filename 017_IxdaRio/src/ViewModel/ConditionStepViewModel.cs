@@ -10,6 +10,13 @@ namespace IxdaRio.ViewModel
     {
         internal Condition cond;
 
+        public ConditionStepViewModel(IAppWorkspace workspace, Condition cond)
+        {
+            this.cond = cond;
+        }
+
+        public override string SyntaxName => "Condition";
+
         /// <summary>
         /// Assumes cond and its field are set; there is no null guard here.
         /// </summary>

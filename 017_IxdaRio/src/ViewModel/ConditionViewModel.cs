@@ -14,6 +14,14 @@ namespace IxdaRio.ViewModel
   [AllowNullLiteral]
   public partial class ConditionViewModel : DeclarationLinkableViewModel
   {
+      public ConditionViewModel(ProjectionContextViewModel context, Identifier field, ConditionExpression value)
+      {
+          this.field = field;
+          this.value = value;
+          Rendering.BindDeclaration(this, context, OutlineNodeTypes.Generic);
+          this.context = context;
+      }
+
     internal ConditionExpression value;
     internal Identifier field;
     internal ProjectionContextViewModel context;

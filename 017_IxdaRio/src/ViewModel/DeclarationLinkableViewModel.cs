@@ -45,6 +45,12 @@ public abstract partial class DeclarationLinkableViewModel : DeclarationViewMode
 		}
 	}
 
+	/// <summary>
+	/// The link of the declaration, None while the node has no link.
+	/// </summary>
+	public FSharpOption<Link>? GetLink() =>
+		this.link == null ? null : FSharpOption<Link>.Some(this.link.GetLink());
+
 	public DeclarationLinkViewModel? Link
 	{
 		get => this.link;

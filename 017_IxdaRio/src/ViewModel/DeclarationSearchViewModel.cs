@@ -15,6 +15,8 @@ namespace IxdaRio.ViewModel
     using System.Windows.Data;
     using System.Windows.Input;
     using System.Windows.Threading;
+    using IxdaRio.Mvvm.ViewModels.Operation;
+    using Unit = Microsoft.FSharp.Core.Unit;
 
     [Serializable]
     public partial class DeclarationSearchViewModel : TreeNodeViewModel

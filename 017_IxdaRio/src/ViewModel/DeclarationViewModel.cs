@@ -56,11 +56,11 @@ public abstract partial class DeclarationViewModel : ObjectElementViewModel
 				return SyntaxName;
 			}
 
-			return context!.globalData.GetToolTip(DeclarationReference.Value, null);
+			return context!.appWorkspace.GetToolTip(DeclarationReference.Value, null);
 		}
 	}
 
-	public ObjectViewSettingsViewModel ViewSettings => context!.viewSettings;
+	public ObjectViewSettingsViewModel ViewSettings => context!.objectViewSettings;
 
 	public virtual string SyntaxName
 	{
@@ -74,7 +74,7 @@ public abstract partial class DeclarationViewModel : ObjectElementViewModel
 
 	public virtual bool IsDeclarationEnabled => true;
 
-	public virtual ObsoleteState ObsoleteState => ObsoleteState.Default;
+	public virtual ObsoleteState ObsoleteState => ObsoleteState.No;
 
 	/// <summary>
 	/// Para criar um SuperViewModel de maneira mais interna.
@@ -152,7 +152,7 @@ public abstract partial class DeclarationViewModel : ObjectElementViewModel
 		return this.UIClone(FSharpOption<ProjectionContextViewModel>.Some(update.Invoke(this.context!)));
 	}
 
-	public bool IsCodeGraphReady => this.context!.globalData.GraphService != null;
+	public bool IsCodeGraphReady => this.context!.appWorkspace.GraphService != null;
 
 	public FeatureCommand CreateSearchCommand(PrismFeature feature, DeclarationReference globalDeclRef) {
 		return this.DefaultSearchCommand(feature, FSharpOption<DeclarationReference>.Some(globalDeclRef), null, null);
@@ -291,7 +291,7 @@ public abstract partial class DeclarationViewModel : ObjectElementViewModel
 		a1 = a.Items.Add(gotoinVSCodeMenuItem);
 
 		// Two developer items are added, one with list set and one without.
-		if (this.context!.globalData.Application.HasDeveloperFeature) {
+		if (this.context!.appWorkspace.Application.HasDeveloperFeature) {
 			a1 = a.Items.Add(createDevFeaturesDeclMenuItem(list: true));
 			a1 = a.Items.Add(createDevFeaturesDeclMenuItem(list: false));
 		}
@@ -326,13 +326,13 @@ public abstract partial class DeclarationViewModel : ObjectElementViewModel
 		// menu are set either way.
 		if (this.ViewSettings.LeftClickToFindUsages) {
 			run.DataContext = findUsages;
-			run.Event<System.Windows.Input.MouseButtonEventHandler>().Add(_ => this.OnFindUsagesClick());
+			run.MouseLeftButtonDown += (_, _) => this.OnFindUsagesClick(findUsages);
 		}
 	}
 
 	public System.Windows.UIElement? GetConditionExpressionUI(ConditionExpression expr)
 	{
-		var style = this.context!.globalData.Application.CodeStyle;
+		var style = this.context!.appWorkspace.Application.CodeStyle;
 
 		// An expression kind not listed below returns an empty TextBlock, not null.
 		var tb = new System.Windows.Controls.TextBlock();
@@ -367,30 +367,30 @@ public abstract partial class DeclarationViewModel : ObjectElementViewModel
 				
 				// The data item and the field each get their own run and link, so both parts of
 				// "item.field" can be clicked.
-				var run1 = new System.Windows.Documents.Run(dataItem.ToName());
+				var run1 = new System.Windows.Documents.Run(dataItem.Name);
 
-				var dataItemDeclRef = this.Context.nodePath.Resolve(dataItem, this.Context.globalData.SymbolIndex);
+				var dataItemDeclRef = this.Context.nodePath.Resolve(dataItem, this.Context.appWorkspace.SymbolIndex);
 				var dataItemLink = this.Context.Globalize(Link.NewConditionLink(dataItem, FSharpValueOption<Identifier>.ValueNone));
-				dataItemDeclRef.UIAddLink(
-					this.Context.globalData,
+				dataItemDeclRef.AttachToRun(
+					this.Context.appWorkspace,
 					run1,
 					FSharpOption<Link>.Some(dataItemLink),
 					null,
-					FSharpOption<bool>.Some(this.Context.viewSettings.LeftClickToNavigate));
+					FSharpOption<bool>.Some(this.Context.objectViewSettings.LeftClickToNavigate));
 
 				tb.Inlines.Add(run1);
 				tb.Inlines.Add(new System.Windows.Documents.Run("."));
 
-				var run2 = new System.Windows.Documents.Run(field.ToName());
+				var run2 = new System.Windows.Documents.Run(field.Name);
 
-				var fieldDeclRef = this.Context.nodePath.Resolve(field, this.Context.globalData.SymbolIndex);
+				var fieldDeclRef = this.Context.nodePath.Resolve(field, this.Context.appWorkspace.SymbolIndex);
 				var fieldLink = this.Context.Globalize(Link.NewConditionLink(field, FSharpValueOption<Identifier>.ValueNone));
-				fieldDeclRef.UIAddLink(
-					this.Context.globalData,
+				fieldDeclRef.AttachToRun(
+					this.Context.appWorkspace,
 					run2,
 					FSharpOption<Link>.Some(fieldLink),
 					null,
-					FSharpOption<bool>.Some(this.Context.viewSettings.LeftClickToNavigate));
+					FSharpOption<bool>.Some(this.Context.objectViewSettings.LeftClickToNavigate));
 
 				tb.Inlines.Add(run2);
 				break;
@@ -419,16 +419,16 @@ public abstract partial class DeclarationViewModel : ObjectElementViewModel
 				}
 				
 				tb.Inlines.Add(new System.Windows.Documents.Run("field(" + prefix));
-				var run = new System.Windows.Documents.Run(fieldIdentifier.ToName());
+				var run = new System.Windows.Documents.Run(fieldIdentifier.Name);
 
-				var fieldDeclRef = this.Context.nodePath.Resolve(fieldIdentifier, this.Context.globalData.SymbolIndex);
+				var fieldDeclRef = this.Context.nodePath.Resolve(fieldIdentifier, this.Context.appWorkspace.SymbolIndex);
 				var fieldLink = this.Context.Globalize(Link.NewConditionLink(fieldIdentifier, FSharpValueOption<Identifier>.ValueNone));
-				fieldDeclRef.UIAddLink(
-					this.Context.globalData,
+				fieldDeclRef.AttachToRun(
+					this.Context.appWorkspace,
 					run,
 					FSharpOption<Link>.Some(fieldLink),
 					null,
-					FSharpOption<bool>.Some(this.Context.viewSettings.LeftClickToNavigate));
+					FSharpOption<bool>.Some(this.Context.objectViewSettings.LeftClickToNavigate));
 				tb.Inlines.Add(run);
 				tb.Inlines.Add(new System.Windows.Documents.Run(")" + suffix));
 				break;
@@ -443,6 +443,6 @@ public abstract partial class DeclarationViewModel : ObjectElementViewModel
 		// Table relations get a fixed group name; other nodes use their collection type's
 		// plural-style pretty name.
 		var cloneName = node is TableRelationViewModel ? "Table Relation" : node.OutlineNodeType.CollectionType.ToPrettyString(true, true);
-		return new SuperViewModel(this.context!.globalData, cloneName);
+		return new SuperViewModel(this.context!, cloneName);
 	}
 }

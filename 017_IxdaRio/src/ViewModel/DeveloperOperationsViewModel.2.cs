@@ -15,6 +15,20 @@ public partial class DeveloperOperationsViewModel {
     /// Only one simulated operation can exist at a time; the run loop clears Operation when it
     /// ends, which re-enables creation.
     /// </summary>
+    public bool HasOperation => operation != null;
+
+    /// <summary>
+    /// The command states follow the current operation.
+    /// </summary>
+    internal void UpdateCompletionProperties() {
+        OnPropertyChanged(nameof(HasOperation));
+        OnPropertyChanged(nameof(CanCreateOperation));
+        OnPropertyChanged(nameof(CanIncrementProgress));
+        OnPropertyChanged(nameof(CanCancel));
+        OnPropertyChanged(nameof(CanSimulateFault));
+        OnPropertyChanged(nameof(CanSimlateSuccess));
+    }
+
     public bool CanCreateOperation => !HasOperation;
 
     public void CreateOperation() {
@@ -36,7 +50,7 @@ public partial class DeveloperOperationsViewModel {
             null,
             null);
 
-        op.Tag = DeveloperOperationTag.Simulated;
+        op.Tag = DeveloperOperationTag.DeveloperOperation;
         op.Title = newOperationTitle;
 
         // An indeterminate operation leaves Progress unset; otherwise it starts at 0 of

@@ -94,7 +94,8 @@ namespace IxdaRio.ViewModel
     {
         internal Reporting.ReportOutputSpec spec;
         internal bool isEnabled;
-        public bool IsEnabled { set { this.Set(ref this.isEnabled, value); } }
+        public bool IsEnabled { get => this.isEnabled; set { this.Set(ref this.isEnabled, value); } }
+        public Reporting.ReportOutputSpec Specification => this.spec;
     }
 
     /// <summary>
@@ -163,6 +164,8 @@ namespace IxdaRio.ViewModel
         internal Reporting.ReportKind kind;
         internal ReportGroup group;
         internal System.Collections.ObjectModel.ObservableCollection<ReportOutputViewModel> outputs;
+        public Reporting.ReportKind Kind => this.kind;
+        public System.Collections.ObjectModel.ObservableCollection<ReportOutputViewModel> Outputs => this.outputs;
         public System.Collections.Generic.IEnumerable<ReportOutputViewModel> EnabledOutputs
         {
             get
@@ -213,7 +216,7 @@ namespace IxdaRio.ViewModel
         /// token.
         /// </summary>
         public FeatureCommand RunCommand { get =>
-            FeatureCommand.New(License.PrismFeature.Developer, null, null, null, null).SetHandler<object>(new DeveloperHandlers.RunReports(this), default(Microsoft.FSharp.Core.FSharpOption<System.Threading.CancellationToken>)); }
+            FeatureCommand.New(Vallavan.License.PrismFeature.Developer, null, null, null, null).SetHandler<object>(new DeveloperHandlers.RunReports(this), default(Microsoft.FSharp.Core.FSharpOption<System.Threading.CancellationToken>)); }
 
         /// <summary>
         /// Returns the spec unchanged when every requirement holds. Otherwise returns only the
@@ -225,7 +228,7 @@ namespace IxdaRio.ViewModel
         {
             var profile = workspace.Application.ActiveProfile;
             var hasFeature = profile.Features.Contains(report.Feature);
-            var hasDeveloperFeature = profile.Features.Contains(License.PrismFeature.Developer);
+            var hasDeveloperFeature = profile.Features.Contains(Vallavan.License.PrismFeature.Developer);
             // Only specs that require the developer feature depend on the license's developer
             // feature. Other specs pass this check regardless.
             bool hasDeveloper = spec.RequiresDeveloperFeature ? hasDeveloperFeature : true;

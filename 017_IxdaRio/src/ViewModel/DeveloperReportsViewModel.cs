@@ -66,6 +66,17 @@ public partial class DeveloperReportsViewModel {
         return new Tuple<ReportKind, ReportOutputKind>(tupledArg.Item1, OutputKind(tupledArg.Item2));
     }
 
+    /// <summary>
+    /// Turns every output of every listed report on or off.
+    /// </summary>
+    internal void SetAllReportsEnabled(bool enabled) {
+        foreach (var r in reports) {
+            foreach (var o in r.Outputs) {
+                o.IsEnabled = enabled;
+            }
+        }
+    }
+
     public void SelectAllReports() {
         SetAllReportsEnabled(true);
     }

@@ -130,6 +130,11 @@ namespace IxdaRio.ViewModel {
         this.@this.TotalSize = new DataLengthViewModel(this.totalSizeInBytes.contents);
         return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
       }
+        internal AssignTotalSize(PackageCacheAgentViewModel @this, FSharpRef<long> totalSizeInBytes)
+        {
+            this.@this = @this;
+            this.totalSizeInBytes = totalSizeInBytes;
+        }
     }
     [System.Serializable]
     internal sealed class AssignTotalSizeBind : FSharpFunc<AsyncActivation<Unit>,AsyncReturn> {
@@ -155,6 +160,11 @@ namespace IxdaRio.ViewModel {
         FSharpFunc<Unit,FSharpAsync<Unit>> assign = new Diagnostic.AssignTotalSize(this.@this, this.totalSizeInBytes);
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.AssignTotalSizeBind(switchToUi, assign));
       }
+        internal UpdateTotalSizeOnUi(PackageCacheAgentViewModel @this, FSharpRef<long> totalSizeInBytes)
+        {
+            this.@this = @this;
+            this.totalSizeInBytes = totalSizeInBytes;
+        }
     }
     [System.Serializable]
     internal sealed class UpdateTotalSizeContinuation : FSharpFunc<Unit,FSharpAsync<Unit>> {
@@ -205,6 +215,10 @@ namespace IxdaRio.ViewModel {
           return false;
         return true;
       }
+        internal CanWipeSelectedPackageFunc(PackageCacheAgentViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
     [System.Serializable]
     internal sealed partial class RemoveSelectedPackage : FSharpFunc<Unit,FSharpAsync<Unit>> {
@@ -219,6 +233,10 @@ namespace IxdaRio.ViewModel {
         this.@this.SelectedPackage = null;
         return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
       }
+        internal RemoveSelectedPackage(PackageCacheAgentViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
     [System.Serializable]
     internal sealed class RemoveSelectedPackageBind : FSharpFunc<AsyncActivation<Unit>,AsyncReturn> {
@@ -243,6 +261,10 @@ namespace IxdaRio.ViewModel {
         FSharpFunc<Unit,FSharpAsync<Unit>> remove = new Diagnostic.RemoveSelectedPackage(this.@this);
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.RemoveSelectedPackageBind(switchToUi, remove));
       }
+        internal RemoveSelectedPackageOnUi(PackageCacheAgentViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
     [System.Serializable]
     internal sealed class WipeSelectedPackageBind : FSharpFunc<AsyncActivation<Unit>,AsyncReturn> {
@@ -268,6 +290,11 @@ namespace IxdaRio.ViewModel {
         FSharpFunc<Unit,FSharpAsync<Unit>> removeOnUi = new Diagnostic.RemoveSelectedPackageOnUi(this.@this);
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.WipeSelectedPackageBind(wipe, removeOnUi));
       }
+        internal WipeSelectedPackageAsync(PackageCacheAgentViewModel @this, FilePath localPath)
+        {
+            this.@this = @this;
+            this.localPath = localPath;
+        }
     }
     [System.Serializable]
     internal sealed class IgnoreWipeSelectedFailure : FSharpFunc<Exception,FSharpOption<FSharpAsync<Unit>>> {
@@ -301,6 +328,10 @@ namespace IxdaRio.ViewModel {
         var wipe = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new Diagnostic.WipeSelectedPackageAsync(this.@this, localPath));
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.WipeSelectedPackageTryWith(wipe));
       }
+        internal WipeSelectedPackageBody(PackageCacheAgentViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
     [System.Serializable]
     internal sealed partial class WipeSelectedPackageFunc<T> : FSharpFunc<T,Unit> {
@@ -312,6 +343,10 @@ namespace IxdaRio.ViewModel {
         FSharpAsync.Start(wipe, null);
         return null;
       }
+        internal WipeSelectedPackageFunc(PackageCacheAgentViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
     [System.Serializable]
     internal sealed partial class CanWipeAllPackagesFunc<T> : FSharpFunc<T,bool> {
@@ -319,6 +354,10 @@ namespace IxdaRio.ViewModel {
       public override bool Invoke(T _arg8) {
         return this.@this.agent.Packages.Length > 0;
       }
+        internal CanWipeAllPackagesFunc(PackageCacheAgentViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
     [System.Serializable]
     internal sealed class AddClosingHandler : FSharpFunc<CancelEventHandler,Unit> {
@@ -412,6 +451,12 @@ namespace IxdaRio.ViewModel {
         this.progressViewModel.Increment();
         return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
       }
+        internal RemoveWipedPackage(PackageCacheAgentViewModel @this, ProgressDialogViewModel progressViewModel, PackageCacheModuleAgentViewModel packageToWipe)
+        {
+            this.@this = @this;
+            this.progressViewModel = progressViewModel;
+            this.packageToWipe = packageToWipe;
+        }
     }
     [System.Serializable]
     internal sealed class RemoveWipedPackageBind : FSharpFunc<AsyncActivation<Unit>,AsyncReturn> {
@@ -438,6 +483,12 @@ namespace IxdaRio.ViewModel {
         FSharpFunc<Unit,FSharpAsync<Unit>> remove = new Diagnostic.RemoveWipedPackage(this.@this, this.progressViewModel, this.packageToWipe);
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.RemoveWipedPackageBind(switchToUi, remove));
       }
+        internal RemoveWipedPackageOnUi(PackageCacheAgentViewModel @this, ProgressDialogViewModel progressViewModel, PackageCacheModuleAgentViewModel packageToWipe)
+        {
+            this.@this = @this;
+            this.progressViewModel = progressViewModel;
+            this.packageToWipe = packageToWipe;
+        }
     }
     [System.Serializable]
     internal sealed class RemoveWipedPackageOnUiBind : FSharpFunc<AsyncActivation<Unit>,AsyncReturn> {
@@ -465,6 +516,13 @@ namespace IxdaRio.ViewModel {
         FSharpFunc<Unit,FSharpAsync<Unit>> removeOnUi = new Diagnostic.RemoveWipedPackageOnUi(this.@this, this.progressViewModel, this.packageToWipe);
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.RemoveWipedPackageOnUiBind(wipe, removeOnUi));
       }
+        internal WipePackageOnThreadPool(PackageCacheAgentViewModel @this, ProgressDialogViewModel progressViewModel, PackageCacheModuleAgentViewModel packageToWipe, FilePath localPath)
+        {
+            this.@this = @this;
+            this.progressViewModel = progressViewModel;
+            this.packageToWipe = packageToWipe;
+            this.localPath = localPath;
+        }
     }
     [System.Serializable]
     internal sealed class WipePackageOnThreadPoolBind : FSharpFunc<AsyncActivation<Unit>,AsyncReturn> {
@@ -497,6 +555,13 @@ namespace IxdaRio.ViewModel {
         FSharpFunc<Unit,FSharpAsync<Unit>> wipe = new Diagnostic.WipePackageOnThreadPool(this.@this, this.progressViewModel, this.packageToWipe, this.localPath);
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.WipePackageOnThreadPoolBind(switchToThreadPool, wipe));
       }
+        internal StartWipingPackage(PackageCacheAgentViewModel @this, ProgressDialogViewModel progressViewModel, PackageCacheModuleAgentViewModel packageToWipe, FilePath localPath)
+        {
+            this.@this = @this;
+            this.progressViewModel = progressViewModel;
+            this.packageToWipe = packageToWipe;
+            this.localPath = localPath;
+        }
     }
     [System.Serializable]
     internal sealed class StartWipingPackageBind : FSharpFunc<AsyncActivation<Unit>,AsyncReturn> {
@@ -523,6 +588,11 @@ namespace IxdaRio.ViewModel {
         FSharpFunc<Unit,FSharpAsync<Unit>> start = new Diagnostic.StartWipingPackage(this.@this, this.progressViewModel, packageToWipe, localPath);
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.StartWipingPackageBind(switchToUi, start));
       }
+        internal WipePackage(PackageCacheAgentViewModel @this, ProgressDialogViewModel progressViewModel)
+        {
+            this.@this = @this;
+            this.progressViewModel = progressViewModel;
+        }
     }
     [System.Serializable]
     internal sealed partial class WipeAllPackagesLoop : FSharpFunc<IDisposable,FSharpAsync<Unit>> {
@@ -538,6 +608,11 @@ namespace IxdaRio.ViewModel {
         this.progressViewModel.SetTotal((uint)packagesToWipe.Length);
         return ExtraTopLevelOperators.DefaultAsyncBuilder.For<PackageCacheModuleAgentViewModel>(packagesToWipe, new Diagnostic.WipePackage(this.@this, this.progressViewModel));
       }
+        internal WipeAllPackagesLoop(PackageCacheAgentViewModel @this, ProgressDialogViewModel progressViewModel)
+        {
+            this.@this = @this;
+            this.progressViewModel = progressViewModel;
+        }
     }
     [System.Serializable]
     internal sealed partial class UseCancellationRegistration : FSharpFunc<IDisposable,FSharpAsync<Unit>> {
@@ -546,6 +621,11 @@ namespace IxdaRio.ViewModel {
       public override FSharpAsync<Unit> Invoke(IDisposable cleanup) {
         return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<IDisposable,Unit>(cleanup, new Diagnostic.WipeAllPackagesLoop(this.@this, this.progressViewModel));
       }
+        internal UseCancellationRegistration(PackageCacheAgentViewModel @this, ProgressDialogViewModel progressViewModel)
+        {
+            this.@this = @this;
+            this.progressViewModel = progressViewModel;
+        }
     }
     [System.Serializable]
     internal sealed class WipeAllPackagesBind : FSharpFunc<AsyncActivation<Unit>,AsyncReturn> {
@@ -572,6 +652,12 @@ namespace IxdaRio.ViewModel {
         FSharpFunc<IDisposable,FSharpAsync<Unit>> wipeAll = new Diagnostic.UseCancellationRegistration(this.@this, this.progressViewModel);
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.WipeAllPackagesBind(onCancel, wipeAll));
       }
+        internal WipeAllPackagesOnUi(PackageCacheAgentViewModel @this, System.Windows.Window progressWindow, ProgressDialogViewModel progressViewModel)
+        {
+            this.@this = @this;
+            this.progressWindow = progressWindow;
+            this.progressViewModel = progressViewModel;
+        }
     }
     [System.Serializable]
     internal sealed class WipeAllPackagesOnUiBind : FSharpFunc<AsyncActivation<Unit>,AsyncReturn> {
@@ -598,6 +684,12 @@ namespace IxdaRio.ViewModel {
         FSharpFunc<Unit,FSharpAsync<Unit>> wipeAll = new Diagnostic.WipeAllPackagesOnUi(this.@this, this.progressWindow, this.progressViewModel);
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.WipeAllPackagesOnUiBind(switchToUi, wipeAll));
       }
+        internal WipeAllPackagesBody(PackageCacheAgentViewModel @this, System.Windows.Window progressWindow, ProgressDialogViewModel progressViewModel)
+        {
+            this.@this = @this;
+            this.progressWindow = progressWindow;
+            this.progressViewModel = progressViewModel;
+        }
     }
     [System.Serializable]
     internal sealed class ReturnUnit : FSharpFunc<AsyncActivation<Unit>,AsyncReturn> {
@@ -642,6 +734,10 @@ namespace IxdaRio.ViewModel {
         FSharpFunc<Unit,FSharpAsync<Unit>> continuation = Diagnostic.ReturnUnitContinuation.Instance;
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.WipeCleanBind(wipeClean, continuation));
       }
+        internal WipeCleanAll(PackageCacheAgentViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
     [System.Serializable]
     internal sealed class WipeCleanAllBind : FSharpFunc<AsyncActivation<Unit>,AsyncReturn> {
@@ -666,6 +762,10 @@ namespace IxdaRio.ViewModel {
         FSharpFunc<Unit,FSharpAsync<Unit>> wipeClean = new Diagnostic.WipeCleanAll(this.@this);
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.WipeCleanAllBind(switchToThreadPool, wipeClean));
       }
+        internal WipeCleanOnThreadPool(PackageCacheAgentViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
     [System.Serializable]
     internal sealed class IgnoreWipeCleanFailure : FSharpFunc<Exception,FSharpOption<FSharpAsync<Unit>>> {
@@ -704,6 +804,10 @@ namespace IxdaRio.ViewModel {
         this.@this.SelectedPackage = null;
         return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
       }
+        internal ResetPackages(PackageCacheAgentViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
     [System.Serializable]
     internal sealed class ResetPackagesBind : FSharpFunc<AsyncActivation<Unit>,AsyncReturn> {
@@ -728,6 +832,10 @@ namespace IxdaRio.ViewModel {
         FSharpFunc<Unit,FSharpAsync<Unit>> reset = new Diagnostic.ResetPackages(this.@this);
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.ResetPackagesBind(switchToUi, reset));
       }
+        internal ResetPackagesOnUi(PackageCacheAgentViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
     [System.Serializable]
     internal sealed class ResetPackagesContinuation : FSharpFunc<Unit,FSharpAsync<Unit>> {
@@ -762,6 +870,10 @@ namespace IxdaRio.ViewModel {
       public override FSharpOption<FSharpAsync<Unit>> Invoke(Exception exn) {
         return FSharpOption<FSharpAsync<Unit>>.Some(Diagnostic.WipeCleanAfterFailure(this.@this, exn));
       }
+        internal HandleWipeAllFailure(PackageCacheAgentViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
     [System.Serializable]
     internal sealed partial class WipeAllPackagesTryWith : FSharpFunc<AsyncActivation<Unit>,AsyncReturn> {
@@ -771,6 +883,11 @@ namespace IxdaRio.ViewModel {
       public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) {
         return AsyncPrimitives.TryWith<Unit>(ctxt, this.computation, new Diagnostic.HandleWipeAllFailure(this.@this));
       }
+        internal WipeAllPackagesTryWith(PackageCacheAgentViewModel @this, FSharpAsync<Unit> computation)
+        {
+            this.@this = @this;
+            this.computation = computation;
+        }
     }
     [System.Serializable]
     internal sealed class StopProgress : FSharpFunc<Unit,FSharpAsync<Unit>> {
@@ -812,6 +929,12 @@ namespace IxdaRio.ViewModel {
         FSharpFunc<Unit,FSharpAsync<Unit>> stop = new Diagnostic.StopProgress(this.progressWindow, this.progressViewModel);
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.StopProgressBind(switchToUi, stop));
       }
+        internal StopProgressOnUi(PackageCacheAgentViewModel @this, System.Windows.Window progressWindow, ProgressDialogViewModel progressViewModel)
+        {
+            this.@this = @this;
+            this.progressWindow = progressWindow;
+            this.progressViewModel = progressViewModel;
+        }
     }
     [System.Serializable]
     internal sealed class StopProgressContinuation : FSharpFunc<Unit,FSharpAsync<Unit>> {
@@ -855,6 +978,12 @@ namespace IxdaRio.ViewModel {
         FSharpFunc<Unit,FSharpAsync<Unit>> continuation = new Diagnostic.StopProgressContinuation(stop);
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.WipeAllPackagesThenStopBind(guardedWipeAll, continuation));
       }
+        internal WipeAllPackagesWithProgress(PackageCacheAgentViewModel @this, System.Windows.Window progressWindow, ProgressDialogViewModel progressViewModel)
+        {
+            this.@this = @this;
+            this.progressWindow = progressWindow;
+            this.progressViewModel = progressViewModel;
+        }
     }
     [System.Serializable]
     internal sealed partial class CopyWindowsDefenderScript : FSharpFunc<object,Unit> {
@@ -890,6 +1019,10 @@ namespace IxdaRio.ViewModel {
       public override bool Invoke(T _arg26) {
         return !string.IsNullOrWhiteSpace(this.@this.physicalPath);
       }
+        internal CanRevealPhysicalPathFunc(TraceableVersionConstraintViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
     [System.Serializable]
     internal sealed partial class RevealPhysicalPathFunc<T> : FSharpFunc<T,Unit> {
@@ -898,6 +1031,10 @@ namespace IxdaRio.ViewModel {
         Vallavan.Basis.Shell.RevealInFileExplorer(this.@this.physicalPath);
         return null;
       }
+        internal RevealPhysicalPathFunc(TraceableVersionConstraintViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
     [System.Serializable]
     internal sealed class CreateTraceableVersionConstraintViewModel : FSharpFunc<Vallavan.Workspace.TraceableVersionConstraint,TraceableVersionConstraintViewModel> {
@@ -1025,6 +1162,10 @@ namespace IxdaRio.ViewModel {
         FSharpFunc<Unit,FSharpAsync<Unit>> continuation = Diagnostic.ReturnUnitAfterTaskContinuation.Instance;
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.AwaitTaskBind(awaitTask, continuation));
       }
+        internal AwaitObservedTask(TaskViewModel<TResult> @this)
+        {
+            this.@this = @this;
+        }
     }
     [System.Serializable]
     internal sealed class IgnoreTaskFailure : FSharpFunc<Exception,FSharpOption<FSharpAsync<Unit>>> {
@@ -1065,6 +1206,11 @@ namespace IxdaRio.ViewModel {
         LanguagePrimitives.IntrinsicFunctions.CheckThis<TaskViewModel<TResult>>(this.this0.contents).OnPropertyChanged("Result");
         return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
       }
+        internal RaiseCompletionProperties(TaskViewModel<TResult> @this, FSharpRef<TaskViewModel<TResult>> this0)
+        {
+            this.@this = @this;
+            this.this0 = this0;
+        }
     }
     [System.Serializable]
     internal sealed class RaiseCompletionContinuation : FSharpFunc<Unit,FSharpAsync<Unit>> {
@@ -1115,6 +1261,11 @@ namespace IxdaRio.ViewModel {
         FSharpFunc<Unit,FSharpAsync<Unit>> continuation = new Diagnostic.RaiseCompletionContinuation(completion);
         return AsyncPrimitives.MakeAsync<Unit>(new Diagnostic.RaiseStatusBind(canceled, continuation));
       }
+        internal RaiseStatusProperties(TaskViewModel<TResult> @this, FSharpRef<TaskViewModel<TResult>> this0)
+        {
+            this.@this = @this;
+            this.this0 = this0;
+        }
     }
     [System.Serializable]
     internal sealed class RaiseStatusContinuation : FSharpFunc<Unit,FSharpAsync<Unit>> {
@@ -1170,6 +1321,32 @@ namespace IxdaRio.ViewModel {
     [System.Serializable]
     internal sealed partial class WipeAllPackagesFunc<T> : FSharpFunc<T,Unit> {
       public PackageCacheAgentViewModel @this;
+      internal WipeAllPackagesFunc(PackageCacheAgentViewModel @this) {
+        this.@this = @this;
+      }
+      /// <summary>
+      /// Shows a progress window and wipes the packages one by one in the background; closing the
+      /// window before the end cancels the wipe.
+      /// </summary>
+      public override Unit Invoke(T _arg9) {
+        var cts = new System.Threading.CancellationTokenSource();
+        var progressViewModel = new ProgressDialogViewModel();
+        var progressWindow = new System.Windows.Window {
+          Title = "Wiping package cache",
+          Width = 420,
+          SizeToContent = System.Windows.SizeToContent.Height,
+          WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner,
+          Owner = System.Windows.Application.Current?.MainWindow,
+          DataContext = progressViewModel,
+          Content = new System.Windows.Controls.ProgressBar { IsIndeterminate = true, Height = 16, Margin = new System.Windows.Thickness(16) },
+        };
+        var cancelOnClosing = new Diagnostic.CancelOnClosing(cts, progressViewModel);
+        progressWindow.Closing += (sender, e) => cancelOnClosing.Invoke(e);
+        progressWindow.Show();
+        var wipeAll = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new Diagnostic.WipeAllPackagesWithProgress(this.@this, progressWindow, progressViewModel));
+        FSharpAsync.Start(wipeAll, FSharpOption<System.Threading.CancellationToken>.Some(cts.Token));
+        return null;
+      }
     }
   }
 }

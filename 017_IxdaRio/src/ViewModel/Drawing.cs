@@ -18,7 +18,7 @@ public static class StyleTemplateObjects
     {
         get
         {
-            return PaletteResources.NodeTemplate;
+            return IxdaRio.GraphControlStartup.GraphControl.nodeTemplate;
         }
     }
     /// <summary>
@@ -29,7 +29,7 @@ public static class StyleTemplateObjects
     {
         get
         {
-            return PaletteResources.EdgeTemplate;
+            return IxdaRio.GraphControlStartup.GraphControl.edgeTemplate;
         }
     }
 }
@@ -53,7 +53,7 @@ public static class GraphPalette
         {
             get
             {
-                return PaletteResources.DefaultNodeColor;
+                return IxdaRio.GraphControlStartup.GraphControl.defaultNodeColor;
             }
         }
 
@@ -65,7 +65,7 @@ public static class GraphPalette
         {
             get
             {
-                return PaletteResources.NodeUnderCursorColor;
+                return IxdaRio.GraphControlStartup.GraphControl.nodeUnderCursorColor;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -73,7 +73,7 @@ public static class GraphPalette
         {
             get
             {
-                return PaletteResources.ContextNodeColor;
+                return IxdaRio.GraphControlStartup.GraphControl.contextNodeColor;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -81,7 +81,7 @@ public static class GraphPalette
         {
             get
             {
-                return PaletteResources.HistoricNodeFillColor;
+                return IxdaRio.GraphControlStartup.GraphControl.historicNodeFillColor;
             }
         }
         /// <summary>
@@ -92,7 +92,7 @@ public static class GraphPalette
         {
             get
             {
-                return PaletteResources.TransparentNodeColor;
+                return IxdaRio.GraphControlStartup.GraphControl.transparentNodeColor;
             }
         }
 
@@ -101,7 +101,7 @@ public static class GraphPalette
         {
             get
             {
-                return PaletteResources.DefaultEdgeColor;
+                return IxdaRio.GraphControlStartup.GraphControl.defaultEdgeColor;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -109,7 +109,7 @@ public static class GraphPalette
         {
             get
             {
-                return PaletteResources.EdgeUnderCursorColor;
+                return IxdaRio.GraphControlStartup.GraphControl.edgeUnderCursorColor;
             }
         }
 
@@ -127,7 +127,7 @@ public static class GraphPalette
         {
             get
             {
-                return PaletteResources.DefaultNodeBrush;
+                return IxdaRio.GraphControlStartup.GraphControl.defaultNodeBrush;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -135,7 +135,7 @@ public static class GraphPalette
         {
             get
             {
-                return PaletteResources.DefaultEdgeBrush;
+                return IxdaRio.GraphControlStartup.GraphControl.defaultEdgeBrush;
             }
         }
 
@@ -144,7 +144,7 @@ public static class GraphPalette
         {
             get
             {
-                return PaletteResources.EdgeUnderCursorBrush;
+                return IxdaRio.GraphControlStartup.GraphControl.edgeUnderCursorBrush;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -152,7 +152,7 @@ public static class GraphPalette
         {
             get
             {
-                return PaletteResources.ContextNodeBrush;
+                return IxdaRio.GraphControlStartup.GraphControl.contextNodeBrush;
             }
         }
         /// <summary>
@@ -164,7 +164,7 @@ public static class GraphPalette
         {
             get
             {
-                return PaletteResources.HistoricNodeFillBrush;
+                return IxdaRio.GraphControlStartup.GraphControl.historicNodeFillBrush;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -172,7 +172,7 @@ public static class GraphPalette
         {
             get
             {
-                return PaletteResources.TransparentNodeBrush;
+                return IxdaRio.GraphControlStartup.GraphControl.transparentNodeBrush;
             }
         }
     }

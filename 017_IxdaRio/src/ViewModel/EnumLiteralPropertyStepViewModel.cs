@@ -12,6 +12,13 @@ namespace IxdaRio.ViewModel
     {
         internal IAppWorkspace workspace;
         internal Reference reference;
+        public EnumLiteralPropertyStepViewModel(IAppWorkspace workspace, Property property, Reference reference)
+        {
+            this.workspace = workspace;
+            this.property = property;
+            this.reference = reference;
+        }
+
 
         /// <summary>
         /// Label combines "EnumLiteral" with the pretty property type name through the workspace.

@@ -15,7 +15,7 @@ namespace IxdaRio.ViewModel
         /// </summary>
         public string ExceptionMessage
         {
-            get { return String.IsNullOrWhiteSpace(this.message) ? this.ex.Message : this.message; }
+            get { return string.IsNullOrWhiteSpace(this.message) ? this.ex.Message : this.message; }
         }
 
         string title;

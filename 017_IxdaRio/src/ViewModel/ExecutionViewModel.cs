@@ -7,6 +7,16 @@ using Vallavan.Basis;
 
 namespace IxdaRio.ViewModel
 {
+    /// <summary>
+    /// Kind of the installed execution point handler, as HandlerType reports it.
+    /// </summary>
+    public enum ExecutionHandlerType
+    {
+        Passive = 0,
+        Active = 1,
+        Custom = 2,
+    }
+
     [Serializable]
     public class ExecutionViewModel : ViewModel
     {
@@ -14,18 +24,19 @@ namespace IxdaRio.ViewModel
 
         public void SubscribeToHandlerChanged()
         {
-            var execution = Execution.Instance;
+            var execution = Vallavan.Basis.Execution.Instance;
             // Each call adds another handler; IsActive guards this so it runs only once per view
             // model.
             execution.HandlerChanged += (_, _) =>
-                Async.onCtxAsyncStart(FuncConvert.FromAction(() => this.NotifyPropertyChanged("HandlerType")));
+                // The change is raised on the UI thread, where the bindings live.
+                System.Windows.Application.Current?.Dispatcher.BeginInvoke(new Action(() => this.OnPropertyChanged("HandlerType")));
         }
 
         public int HandlerType
         {
             get
             {
-                var execution = Execution.Instance;
+                var execution = Vallavan.Basis.Execution.Instance;
 
                 var handler = execution.HandlerImplementation;
 
@@ -54,7 +65,7 @@ namespace IxdaRio.ViewModel
                     this.SubscribeToHandlerChanged();
                 }
 
-                var execution = Execution.Instance;
+                var execution = Vallavan.Basis.Execution.Instance;
                 var handler = execution.HandlerImplementation;
 
                 // Anything not passive, including a null handler, counts as active.
@@ -67,7 +78,7 @@ namespace IxdaRio.ViewModel
         /// </summary>
         public ICommand ShowCommand =>
             new FuncCommand(
-                FuncConvert.FromFunc<object, bool>(_ => Execution2.CanExecute),
-                FuncConvert.FromAction<object>(_ => Execution2.Execute()));
+                IxdaRio.Execution.executionIsEnabled<object>(),
+                IxdaRio.Execution.executionIsDisabled<object>());
     }
 }

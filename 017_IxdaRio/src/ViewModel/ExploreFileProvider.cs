@@ -33,13 +33,13 @@ partial class FileViewModel
     {
         get
         {
-            switch (fileName)
             {
-                case FileName.FilePath { filePath: var filePath }:
+                if (fileName.HasFile)
                 {
+                    var filePath = fileName.Path;
                     if (IsCompilationUnit)
                     {
-                        if (context is AppWorkspace appWorkspace)
+                        if (context is ExploreFileProviderContext.AppWorkspace appWorkspace)
                         {
                             var context = appWorkspace.item;
 
@@ -51,10 +51,10 @@ partial class FileViewModel
                         }
                     }
 
-                    break;
                 }
-                case FileName.DirectoryPath { directoryPath: var directoryPath }:
+                else
                 {
+                    var directoryPath = fileName.Path;
                     // A depth of zero lists only direct entries; deeper levels are produced lazily
                     // when each child's own Children is enumerated.
                     foreach (var fileName in provider.List(directoryPath, PathRecursionDepth.NewDownTo(0u)))
@@ -98,7 +98,6 @@ partial class FileViewModel
                             yield return fileViewModel;
                     }
 
-                    break;
                 }
             }
         }
@@ -113,14 +112,14 @@ partial class FileViewModel
     void RevealInFileExplorer(object _)
     {
         if (provider.TryMakeAbsolutePath(fileName) is { Value: var absoluteFileName })
-            Basis.Shell.RevealInFileExplorer(absoluteFileName.Name);
+            Vallavan.Basis.Shell.RevealInFileExplorer(absoluteFileName.Name);
     }
 
     bool CanUseText(object _) =>
         IsTextFile;
 
     void CopyText(object _) =>
-        Clipboard.SetText(ReadAllText());
+        System.Windows.Clipboard.SetText(ReadAllText());
 
     void Open(object _) =>
         OpenFile(true, false, FSharpOption<bool>.None);
@@ -138,7 +137,7 @@ partial class FileViewModel
     void RevealTempCopyInFileExplorer(object _)
     {
         var tempFilePath = WriteToTempFilePath();
-        Basis.Shell.RevealInFileExplorer(tempFilePath.Name);
+        Vallavan.Basis.Shell.RevealInFileExplorer(tempFilePath.Name);
     }
 
     void OpenExternally(object _) =>
@@ -173,7 +172,7 @@ partial class AlObjectInfoViewModel
                 AsyncSeqEx.exactlyOne(context.Workspace.TryGetLiteralValueAsync(qualifiableObjectRef)),
                 FuncConvert.FromFunc<ModuleItem<string>, FSharpAsync<Unit>>(txtInfo =>
                 {
-                    Clipboard.SetText(txtInfo.Item);
+                    System.Windows.Clipboard.SetText(txtInfo.Item);
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }))));
 }

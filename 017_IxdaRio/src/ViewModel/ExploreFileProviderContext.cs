@@ -48,12 +48,12 @@ namespace IxdaRio.ViewModel
     {
       // "%+0.8A" prints the structure to a limited depth, so large item graphs do not flood the
       // debugger.
-      return PrintfModule.PrintFormatToString<FSharpFunc<ExploreFileProviderContext, string>>(new PrintfFormat<FSharpFunc<ExploreFileProviderContext, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
+      return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ExploreFileProviderContext, string>>(new PrintfFormat<FSharpFunc<ExploreFileProviderContext, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
     }
 
     public override string ToString()
     {
-      return PrintfModule.PrintFormatToString<FSharpFunc<ExploreFileProviderContext, string>>(new PrintfFormat<FSharpFunc<ExploreFileProviderContext, string>, Unit, string, string, ExploreFileProviderContext>("%+A")).Invoke(this);
+      return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ExploreFileProviderContext, string>>(new PrintfFormat<FSharpFunc<ExploreFileProviderContext, string>, Unit, string, string, ExploreFileProviderContext>("%+A")).Invoke(this);
     }
 
     public int GetHashCode(IEqualityComparer comp)

@@ -6,6 +6,7 @@ namespace IxdaRio.ViewModel
   using Microsoft.FSharp.Core;
   using IxdaRio;
   using IxdaRio.ViewModel;
+  using Vallavan.FileSystem;
 
   [Serializable, CompilationMapping(SourceConstructFlags.ObjectType)]
   public class ExploreFileProviderViewModel : ViewModel, IDisposable
@@ -21,6 +22,18 @@ namespace IxdaRio.ViewModel
     /// example when a base constructor calls a virtual member.
     /// </summary>
     internal int initState;
+
+    /// <summary>
+    /// Lists the entries directly under the root name as the top level of the tree.
+    /// </summary>
+    public ExploreFileProviderViewModel(ExploreFileProviderContext context, IFileProvider provider, FileName root)
+    {
+      this.disposable = new CompositeDisposable();
+      this.windowTitle = "";
+      this.initState = 1;
+      this.files = new ObservableCollection<FileViewModel>(
+        System.Linq.Enumerable.Select(provider.List(root.Path, PathRecursionDepth.NewDownTo(0u)), name => new FileViewModel(context, this, provider, name, 0)));
+    }
 
     public string WindowTitle
     {

@@ -20,15 +20,15 @@ namespace IxdaRio.ViewModel {
     /// </summary>
     public sealed partial class ExploreOutlineViewModel : ViewModel, IDisposable {
         private String? windowTitle;
-        private OutlineSharedStateViewModel sharedState;
+        internal OutlineSharedStateViewModel sharedState;
         private FSharpFunc<Tuple<ObjectViewSettingsViewModel, OutlineSharedStateViewModel, ILogger>, OutlineResult> generator;
         private IAppWorkspace appWorkspace;
         private ILogger logger;
         private CompositeDisposable resources;
-        private OutlineViewType viewType;
+        internal OutlineViewType viewType;
         private WeakReference<ObjectViewSettingsViewModel> objectViewSettings;
         private ObservableCollection<OutlineViewModel> outlines;
-        private ListCollectionView outlinesView;
+        internal ListCollectionView outlinesView;
         private OutlineViewModel? selectedItem;
 
         private OutlineNodeTypes typesInTree;
@@ -199,7 +199,7 @@ namespace IxdaRio.ViewModel {
                             var lnode = new TextBlock();
                             // Shows the declaration's type name and its name, falling back to "xx"
                             // and "n/a" when the item has no declaration.
-                            lnode.Inlines.Add(new Run($"{cur.Declaration?.GetType().Name ?? "xx"} {cur.Declaration?.Name ?? "n/a"}"));
+                            lnode.Inlines.Add(new Run($"{cur.Declaration?.GetType().Name ?? "xx"} {(cur.Declaration as DeclarationViewModel)?.Label ?? "n/a"}"));
                             #pragma warning restore FUSE20
                             path = FSharpList<UIElement>.Cons(lnode, path);
                         }
@@ -245,7 +245,7 @@ namespace IxdaRio.ViewModel {
         /// Gets a command that refreshes output.
         /// </summary>
         public ICommand RefreshCommand =>
-            FuncCommand.New((_) => this.Refresh(Unit.it));
+            FuncCommand.New((_) => this.Refresh(null));
 
         /// <summary>
         /// Gets a command that applies new options.

@@ -15,6 +15,13 @@ namespace IxdaRio.ViewModel
         internal IAppWorkspace workspace;
         internal Property property;
         internal NodePath nodePath;
+        public ExpressionPropertyStepViewModel(IAppWorkspace workspace, NodePath nodePath, Property property)
+        {
+            this.workspace = workspace;
+            this.nodePath = nodePath;
+            this.property = property;
+        }
+
 
         public override string SyntaxName =>
             Developer.Append("Expression", workspace, OutlineNodeTypes.Property.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false)));

@@ -10,6 +10,12 @@ namespace IxdaRio.ViewModel
     public class FieldListPropertyStepViewModel : PropertyStepViewModelBase
     {
         internal IAppWorkspace workspace;
+        public FieldListPropertyStepViewModel(IAppWorkspace workspace, Property property)
+        {
+            this.workspace = workspace;
+            this.property = property;
+        }
+
 
         /// <summary>
         /// Reads workspace on each access, so it must be assigned before binding.

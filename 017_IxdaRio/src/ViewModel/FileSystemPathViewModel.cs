@@ -10,6 +10,21 @@ namespace IxdaRio.ViewModel
     {
         internal FSharpOption<FileKind> kind;
         internal ObservableCollection<global::IxdaRio.ViewModel.FileSystemPathSegmentViewModel> segments;
+        internal string path;
+
+        /// <summary>
+        /// Starts with no segments; the Of* builders add them.
+        /// </summary>
+        public FileSystemPathViewModel(string path, FSharpOption<FileKind> kind)
+        {
+            this.path = path;
+            this.kind = kind;
+            this.segments = new ObservableCollection<global::IxdaRio.ViewModel.FileSystemPathSegmentViewModel>();
+        }
+
+        public string Path => path;
+
+        public ObservableCollection<global::IxdaRio.ViewModel.FileSystemPathSegmentViewModel> Segments => segments;
 
         /// <summary>
         /// An F# None option is represented as null, so an unknown kind surfaces as a null
@@ -72,7 +87,7 @@ namespace IxdaRio.ViewModel
         {
             // The same kind goes to both the view model and its segments, so a folder name is
             // marked as a directory at both levels.
-            FileKind kind = fileName.IsFolder ? FileKind.Directory : FileKind.File;
+            FileKind kind = fileName.HasDirectory ? FileKind.Directory : FileKind.File;
             global::IxdaRio.ViewModel.FileSystemPathViewModel fileSystemPathViewModel = new global::IxdaRio.ViewModel.FileSystemPathViewModel(fileName.Name, FSharpOption<FileKind>.Some(kind));
             global::System.Collections.Immutable.ImmutableArray<global::IxdaRio.ViewModel.FileSystemPathSegmentViewModel> imma = OfSegmentStrings(global::System.Collections.Immutable.ImmutableArray.CreateRange<string>(fileName.Path.Segments), FSharpValueOption<FileKind>.NewValueSome(kind));
             global::System.Collections.Immutable.ImmutableArray<global::IxdaRio.ViewModel.FileSystemPathSegmentViewModel>.Enumerator e = imma.GetEnumerator();
@@ -82,6 +97,18 @@ namespace IxdaRio.ViewModel
                 fileSystemPathViewModel.Segments.Add(s);
             }
             return fileSystemPathViewModel;
+        }
+    }
+
+    /// <summary>
+    /// Path segments as view models, one per segment in path order.
+    /// </summary>
+    public static class FileSystemPath
+    {
+        public static global::System.Collections.Generic.IEnumerable<global::IxdaRio.ViewModel.FileSystemPathSegmentViewModel> SegmentViewModels(global::System.Collections.Immutable.ImmutableArray<string> segments, FSharpValueOption<FileKind> kind)
+        {
+            foreach (var segment in segments)
+                yield return new global::IxdaRio.ViewModel.FileSystemPathSegmentViewModel(segment);
         }
     }
 }

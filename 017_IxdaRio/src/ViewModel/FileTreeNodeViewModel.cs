@@ -22,6 +22,12 @@ namespace IxdaRio.ViewModel
 
     internal int initState;
 
+    protected FileTreeNodeViewModel()
+    {
+      this.children = new ObservableCollection<FileTreeNodeViewModel>();
+      this.initState = 1;
+    }
+
     /// <summary>
     /// The results are nodes of this same base type, so the tree can grow to any depth.
     /// </summary>

@@ -31,6 +31,15 @@ namespace IxdaRio.ViewModel
         internal ExploreFileProviderContext context;
         internal VersionInfoViewModel version;
 
+        public FileViewModel(ExploreFileProviderContext context, ExploreFileProviderViewModel root, IFileProvider provider, FileName fileName, int level)
+        {
+            this.context = context;
+            this.root = root;
+            this.provider = provider;
+            this.fileName = fileName;
+            this.level = level;
+        }
+
         public override System.Collections.Generic.IEnumerable<FileTreeNodeViewModel> GenerateChildren()
         {
             FileViewModel owner = this;
@@ -38,7 +47,7 @@ namespace IxdaRio.ViewModel
               // Lists only direct children (depth 0). Each child is one level deeper and shares
               // the root, provider and context, but is created without version info.
               return owner.provider.List(owner.fileName.Path, PathRecursionDepth.NewDownTo(0u))
-                .Select(child => (FileTreeNodeViewModel)new FileViewModel(owner.root, owner.provider, owner.level + 1, child, owner.context));
+                .Select(child => (FileTreeNodeViewModel)new FileViewModel(owner.context, owner.root, owner.provider, child, owner.level + 1));
             }
         }
         public ExploreFileProviderViewModel Root
@@ -507,7 +516,7 @@ namespace IxdaRio.ViewModel
                 // The closed folder glyph shows only while children have not been generated yet
                 // and the folder has something to list. An empty folder, or one whose children are
                 // already generated, shows the open glyph.
-                if (owner.Children.Count == 0 && owner.HasContents)
+                if (((FileTreeNodeViewModel)owner).Children.Count == 0 && owner.HasContents)
                 {
                   return owner.FileFolderCharacter + " ";
                 }
@@ -854,8 +863,8 @@ namespace IxdaRio.ViewModel
               FSharpFunc<object, bool> canExecute = FSharpFunc<object, bool>.FromConverter(obj => owner.provider.TryGetPhysicalPath(owner.fileName) != null);
               FSharpFunc<object, Unit> execute = FSharpFunc<object, Unit>.FromConverter(delegate(object x)
               {
-                  owner.provider.TryGetPhysicalPath(
-                  owner.fileName).Value.AsFileName.ShowInExplorer();
+                  Vallavan.Basis.Shell.RevealInFileExplorer(owner.provider.TryGetPhysicalPath(
+                  owner.fileName).Value.Name);
                     return null;
               });
 

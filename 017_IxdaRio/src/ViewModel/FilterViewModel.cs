@@ -56,7 +56,7 @@ namespace IxdaRio.ViewModel {
 		internal int objectNumber;
 		internal Lazy<UIElement> objectDescriptionUI;
 
-		public string ObjectType => objectTypeId.GetName();
+		public string ObjectType => Vallavan.Syntax.Extensions.SyntaxExtensions.GetName(objectTypeId);
 		public int ObjectNumber => objectNumber;
 		public string Permissions => permissions;
 		public UIElement ObjectDescriptionUI => objectDescriptionUI.Value;

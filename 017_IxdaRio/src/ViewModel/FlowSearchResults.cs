@@ -21,7 +21,7 @@ namespace IxdaRio.ViewModel
         /// Null or empty input is returned unchanged; values holding a space are wrapped in » and «
         /// so the boundaries stay readable in space-separated output.
         /// </summary>
-        internal static string QuoteIfSpaced(string s) => String.IsNullOrEmpty(s) ? s : ((s.Contains(' ')) ? $"»{s}«" : s);
+        internal static string QuoteIfSpaced(string s) => string.IsNullOrEmpty(s) ? s : ((s.Contains(' ')) ? $"»{s}«" : s);
 
         /// <summary>
         /// With includeInvisible the full child collection is used; otherwise only the children in
@@ -140,6 +140,11 @@ namespace IxdaRio.ViewModel
 
                 return null;
             }
+            internal NodeLabelCountsScope(NodeLabelCounter @this, PrettyTextBuilder sb)
+            {
+                this.@this = @this;
+                this.sb = sb;
+            }
         }
 
         internal sealed partial class OtherCountsScope : FSharpFunc<Unit, Unit>
@@ -153,6 +158,11 @@ namespace IxdaRio.ViewModel
                 sb.AppendLine($"CrudCount = {this.@this.crudCount}");
                 sb.AppendLine($"UserActionCount = {this.@this.userActionCount}");
                 return null;
+            }
+            internal OtherCountsScope(NodeLabelCounter @this, PrettyTextBuilder sb)
+            {
+                this.@this = @this;
+                this.sb = sb;
             }
         }
 
@@ -372,6 +382,20 @@ namespace IxdaRio.ViewModel
                 this.getChildren = getChildren;
                 this.node = node;
             }
+
+            /// <summary>
+            /// Writes the node's children (visible ones only unless includeInvisible) inside the
+            /// scope opened for the node.
+            /// </summary>
+            public override Unit Invoke(Unit unitVar0)
+            {
+                var children = (FSharpFunc<GraphNodeViewModel, IEnumerable<object>>)getChildren.Specialize<object>();
+                foreach (object child in children.Invoke(node))
+                {
+                    FlowSearchResults.AppendNode(sb, includeInvisible, getChildren, child);
+                }
+                return null;
+            }
         }
 
         internal sealed partial class ObjectNodeScope : FSharpFunc<Unit, Unit>
@@ -394,6 +418,20 @@ namespace IxdaRio.ViewModel
                 this.getChildren = getChildren;
                 this.node = node;
             }
+
+            /// <summary>
+            /// Writes the node's children (visible ones only unless includeInvisible) inside the
+            /// scope opened for the node.
+            /// </summary>
+            public override Unit Invoke(Unit unitVar0)
+            {
+                var children = (FSharpFunc<GraphNodeViewModel, IEnumerable<object>>)getChildren.Specialize<object>();
+                foreach (object child in children.Invoke(node))
+                {
+                    FlowSearchResults.AppendNode(sb, includeInvisible, getChildren, child);
+                }
+                return null;
+            }
         }
 
         internal sealed partial class GenericNodeScope : FSharpFunc<Unit, Unit>
@@ -415,6 +453,20 @@ namespace IxdaRio.ViewModel
                 this.includeInvisible = includeInvisible;
                 this.getChildren = getChildren;
                 this.node = node;
+            }
+
+            /// <summary>
+            /// Writes the node's children (visible ones only unless includeInvisible) inside the
+            /// scope opened for the node.
+            /// </summary>
+            public override Unit Invoke(Unit unitVar0)
+            {
+                var children = (FSharpFunc<GraphNodeViewModel, IEnumerable<object>>)getChildren.Specialize<object>();
+                foreach (object child in children.Invoke(node))
+                {
+                    FlowSearchResults.AppendNode(sb, includeInvisible, getChildren, child);
+                }
+                return null;
             }
         }
 
@@ -490,6 +542,10 @@ namespace IxdaRio.ViewModel
                 // Runs the navigation and then finishes with unit once it has completed.
                 return AsyncPrimitives.MakeAsync<Unit>(new BindUnit(navigation, ReturnUnit.Instance));
             }
+            internal GoToDeclaration(FlowSearchResultsViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         internal sealed partial class GoToDeclarationCommand<b> : FSharpFunc<b, FSharpAsync<Unit>>
@@ -502,6 +558,10 @@ namespace IxdaRio.ViewModel
             /// </summary>
             public override FSharpAsync<Unit> Invoke(b _arg3) =>
                 ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new GoToDeclaration(this.@this));
+            internal GoToDeclarationCommand(FlowSearchResultsViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         internal sealed class RestoreWindowSize : FSharpFunc<object, Unit>
@@ -641,6 +701,10 @@ namespace IxdaRio.ViewModel
                 this.@this.IsFilterPanelVisible = !this.@this.IsFilterPanelVisible;
                 this.@this.FilterPanelToggledCommand.Execute(win);
                 return null;
+            }
+            internal FilterPanelToggle(FlowSearchResultsViewModel @this)
+            {
+                this.@this = @this;
             }
         }
 
@@ -790,6 +854,21 @@ namespace IxdaRio.ViewModel
         internal sealed partial class ViewCallback<b> : FSharpFunc<b, Unit>
         {
             public FlowSearchResultsViewModel @this;
+
+            [DebuggerNonUserCode]
+            internal ViewCallback(FlowSearchResultsViewModel @this)
+            {
+                this.@this = @this;
+            }
+
+            /// <summary>
+            /// Recomputes the results view, whether or not automatic validation is on.
+            /// </summary>
+            public override Unit Invoke(b _arg)
+            {
+                this.@this.ValiateView();
+                return null;
+            }
         }
     }
 }

@@ -55,6 +55,15 @@ public class FuncCommand : ICommand
     public static FuncCommand New(FSharpFunc<object, bool> canExecute, FSharpFunc<object, Unit> execute) =>
         new FuncCommand(canExecute, execute);
 
+    /// <summary>
+    /// The command starts the async work on the calling (UI) thread and returns at once.
+    /// </summary>
+    public static FuncCommand New(FSharpFunc<object, Microsoft.FSharp.Control.FSharpAsync<Unit>> execute) =>
+        new FuncCommand(Always, p => Microsoft.FSharp.Control.FSharpAsync.StartImmediate(execute.Invoke(p), null));
+
+    public static FuncCommand New(FSharpFunc<object, bool> canExecute, FSharpFunc<object, Microsoft.FSharp.Control.FSharpAsync<Unit>> execute) =>
+        new FuncCommand(p => canExecute.Invoke(p), p => Microsoft.FSharp.Control.FSharpAsync.StartImmediate(execute.Invoke(p), null));
+
     public static FuncCommand New(Action<object?> execute) => new FuncCommand(Always, execute);
 
     public static FuncCommand New(Func<object?, bool> canExecute, Action<object?> execute) => new FuncCommand(canExecute, execute);

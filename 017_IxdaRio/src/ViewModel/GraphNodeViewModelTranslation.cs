@@ -32,7 +32,7 @@ public static partial class GraphNodeViewModelTranslation
         // The recursion climbs to the root before anything is appended, so the text reads from the
         // root down to x. Stack depth grows by one frame per tree level.
         var parent = Vallavan.Basis.Forest.tryFindParent(x, forest);
-        if (parent != null)
+        if (parent.IsSome)
         {
             IxdaRio.ViewModel.GraphNodeViewModelTranslation.AppendNodePath(forest, node, sb, parent.Value);
         }
@@ -52,7 +52,7 @@ public static partial class GraphNodeViewModelTranslation
         // Works the same way as AppendNodePath: ancestors come first, so the path reads from the
         // root down.
         var parent = Vallavan.Basis.Forest.tryFindParent(x, forest);
-        if (parent != null)
+        if (parent.IsSome)
         {
             IxdaRio.ViewModel.GraphNodeViewModelTranslation.AppendNodePath2(forest, node, sb, parent.Value);
         }
@@ -85,7 +85,7 @@ public static partial class GraphNodeViewModelTranslation
     {
         // Ancestors are appended first, so the path runs from the root down to x.
         var parent = Vallavan.Basis.Forest.tryFindParent(x, forest);
-        if (parent != null)
+        if (parent.IsSome)
         {
             IxdaRio.ViewModel.GraphNodeViewModelTranslation.AppendNodePath3(forest, node, sb, parent.Value);
         }
@@ -102,7 +102,7 @@ public static partial class GraphNodeViewModelTranslation
     {
         // Ancestors are appended first, so the path runs from the root down to x.
         var parent = Vallavan.Basis.Forest.tryFindParent(x, forest);
-        if (parent != null)
+        if (parent.IsSome)
         {
             IxdaRio.ViewModel.GraphNodeViewModelTranslation.AppendNodePath4(forest, node, sb, parent.Value);
         }
@@ -527,7 +527,7 @@ public static partial class GraphNodeViewModelTranslation
             }
             // A node without a LocalKey gets -1. It sorts after both priority bands but before any
             // node whose LocalKey is 0 or more.
-            result = ValueOption.DefaultValue(-1, ValueOption.Map(IxdaRio.ViewModel.GraphNodeViewModelTranslation.Identity.Instance, node.LocalKey));
+            result = Microsoft.FSharp.Core.ValueOption.DefaultValue(-1, Microsoft.FSharp.Core.ValueOption.Map(IxdaRio.ViewModel.GraphNodeViewModelTranslation.Identity.Instance, node.LocalKey));
             return result;
         }
     }
@@ -801,7 +801,7 @@ public static partial class GraphNodeViewModelTranslation
         // Ancestors are appended before x, so the trace path reads from the root down. Recursion
         // depth equals the depth of x in the trace forest.
         var parent = Vallavan.Basis.Forest.tryFindParent(x, forest);
-        if (parent != null)
+        if (parent.IsSome)
         {
             IxdaRio.ViewModel.GraphNodeViewModelTranslation.AppendTracePath(forest, node, sb, parent.Value);
         }
@@ -820,7 +820,7 @@ public static partial class GraphNodeViewModelTranslation
     {
         // Ancestors come first, so the trace path reads from the root down to x.
         var parent = Vallavan.Basis.Forest.tryFindParent(x, forest);
-        if (parent != null)
+        if (parent.IsSome)
         {
             IxdaRio.ViewModel.GraphNodeViewModelTranslation.AppendTracePath2(forest, node, sb, parent.Value);
         }
@@ -852,7 +852,7 @@ public static partial class GraphNodeViewModelTranslation
     {
         // Ancestors come first, so the trace path reads from the root down to x.
         var parent = Vallavan.Basis.Forest.tryFindParent(x, forest);
-        if (parent != null)
+        if (parent.IsSome)
         {
             IxdaRio.ViewModel.GraphNodeViewModelTranslation.AppendTracePath3(forest, node, sb, parent.Value);
         }
@@ -869,7 +869,7 @@ public static partial class GraphNodeViewModelTranslation
     {
         // Ancestors come first, so the trace path reads from the root down to x.
         var parent = Vallavan.Basis.Forest.tryFindParent(x, forest);
-        if (parent != null)
+        if (parent.IsSome)
         {
             IxdaRio.ViewModel.GraphNodeViewModelTranslation.AppendTracePath4(forest, node, sb, parent.Value);
         }

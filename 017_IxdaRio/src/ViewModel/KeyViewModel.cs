@@ -16,6 +16,20 @@ using Vallavan.License;
 namespace IxdaRio.ViewModel {
     [Serializable]
     public sealed partial class KeyViewModel : DeclarationLinkableViewModel {
+        public KeyViewModel(ProjectionContextViewModel context, Identifier keyIdentifier, FSharpList<Identifier> fields, bool enabled, Vallavan.Syntax.ObsoleteState obsoleteState, bool maintainSqlIndex, bool maintainSiftIndex)
+        {
+            this.keyIdentifier = keyIdentifier;
+            this.fields = fields;
+            this.enabled = enabled;
+            this.obsoleteState = obsoleteState;
+            this.maintainSqlIndex = maintainSqlIndex;
+            this.maintainSiftIndex = maintainSiftIndex;
+            this.properties = new List<PropertyViewModel>();
+            this.triggers = new List<TriggerViewModel>();
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.TableKey);
+            this.context = context;
+        }
+
         internal Vallavan.Syntax.ObsoleteState obsoleteState;
         internal bool maintainSqlIndex;
         internal bool maintainSiftIndex;
@@ -53,6 +67,12 @@ namespace IxdaRio.ViewModel {
         /// A key matches if the base search matches, or if any one of its fields matches. With an
         /// empty field list the base result alone decides.
         /// </summary>
+        /// <summary>
+        /// A key field matches the search by its name.
+        /// </summary>
+        internal bool FieldMatches(OutlineSearchExpressionEvaluator searchExpression, Identifier field) =>
+            searchExpression.Matches(field.Name);
+
         public override Boolean Matches(OutlineSearchExpressionEvaluator searchExpression) {
             if (!base.Matches(searchExpression)) {
                 var a = this.fields;

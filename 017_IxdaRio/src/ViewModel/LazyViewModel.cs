@@ -19,6 +19,19 @@ namespace IxdaRio.ViewModel
     /// </summary>
     internal Lazy<object>? eval;
 
+    public LazyViewModel(Lazy<object> eval)
+    {
+      this.eval = eval;
+    }
+
+    /// <summary>
+    /// The function runs once, on the first read of Value.
+    /// </summary>
+    public LazyViewModel(FSharpFunc<Unit, object> eval)
+    {
+      this.eval = eval == null ? null : new Lazy<object>(() => eval.Invoke(null));
+    }
+
     /// <summary>
     /// The first read runs the lazy evaluation; later reads return the cached result.
     /// </summary>

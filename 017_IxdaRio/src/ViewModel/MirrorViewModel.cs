@@ -370,11 +370,11 @@ namespace IxdaRio.ViewModel
         {
             // Ranges are shown joined by "|" and parsed back through the object filter on set, so
             // the text a user types may come back normalized.
-            get => mirror.ObjectRanges.JoinWith("|");
+            get => Vallavan.Basis.Text.__nd5d4243e5309a4e96974c209(mirror.ObjectRanges, "|");
 
             set
             {
-                var filter = ObjectFilter.Parse(value);
+                var filter = global::Vallavan.Syntax.ObjectFilter.Parse(value);
 
                 var ranges = filter.AsMirrorObjectRanges;
 
@@ -386,12 +386,12 @@ namespace IxdaRio.ViewModel
 
         public string VersionExclusions
         {
-            get => mirror.VersionExclusions.JoinWith("|");
+            get => Vallavan.Basis.Text.__nd5d4243e5309a4e96974c209(mirror.VersionExclusions, "|");
 
             set
             {
                 // Exclusions use the plain text filter, not the object filter used for ranges.
-                var filter = Basis.TextFilterModule.TextFilter.Parse(value);
+                var filter = global::Vallavan.Basis.TextFilterModule.TextFilter.Parse(value);
 
                 var strings = filter.AsStrings;
 
@@ -435,7 +435,7 @@ namespace IxdaRio.ViewModel
                     window.Show();
                 }
 
-                return new FuncCommand(CanExecute, Execute);
+                return FuncCommand.New(_ => CanExecute(), _ => Execute());
             }
         }
 
@@ -455,7 +455,7 @@ namespace IxdaRio.ViewModel
                 bool CanExecute()
                     => !deleted;
 
-                return new FuncCommand(CanExecute, Execute);
+                return FuncCommand.New(_ => CanExecute(), _ => Execute());
             }
         }
 
@@ -478,7 +478,7 @@ namespace IxdaRio.ViewModel
                     mirrorManagerwindow?.Close();
                 }
 
-                return new FuncCommand(CanExecute, Execute);
+                return FuncCommand.New(_ => CanExecute(), _ => Execute());
             }
         }
 
@@ -496,7 +496,7 @@ namespace IxdaRio.ViewModel
                     context.Gui.Present(window);
                 }
 
-                return new FuncCommand(CanExecute, Execute);
+                return FuncCommand.New(_ => CanExecute(), _ => Execute());
             }
         }
 
@@ -512,7 +512,7 @@ namespace IxdaRio.ViewModel
                 bool CanExecute()
                     => false;
 
-                return new FuncCommand(CanExecute, Execute);
+                return FuncCommand.New(_ => CanExecute(), _ => Execute());
             }
         }            
 
@@ -523,7 +523,7 @@ namespace IxdaRio.ViewModel
                 void Execute()
                     => OpenWindow(new MirrorViewModel(context, master, mirror, mirrorManagerwindow));
 
-                return new FuncCommand(Support.IsTest, Execute);
+                return FuncCommand.New(_ => Support.IsTest(), _ => Execute());
             }
         }
 
@@ -538,7 +538,7 @@ namespace IxdaRio.ViewModel
                     context.Gui.Show(window);
                 }
 
-                return new FuncCommand(Support.IsTest, Execute);
+                return FuncCommand.New(_ => Support.IsTest(), _ => Execute());
             }
         }
     }

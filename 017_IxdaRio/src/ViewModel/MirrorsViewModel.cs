@@ -114,7 +114,7 @@ namespace IxdaRio.ViewModel
 
                 // Whether a mirror can be added is decided when the command is read, not at each
                 // click.
-                return new FuncCommand(Support.CanNewMirror(context), Execute);
+                return FuncCommand.New(Support.CanNewMirror(context), _ => Execute());
             }
         }
 
@@ -133,7 +133,7 @@ namespace IxdaRio.ViewModel
                 // The can-execute value is taken from the flag when the command is read;
                 // UpdateChangeStatus raises a change for this property so bindings fetch a fresh
                 // command.
-                return new FuncCommand(Support.CanSave(hasUnsavedChanges), Execute);
+                return FuncCommand.New(Support.CanSave(hasUnsavedChanges), _ => Execute());
             }
         }
 
@@ -170,7 +170,7 @@ namespace IxdaRio.ViewModel
                     window?.Close();
                 }
 
-                return new FuncCommand(Support.CanRevert(hasUnsavedChanges), Execute);
+                return FuncCommand.New(Support.CanRevert(hasUnsavedChanges), _ => Execute());
             }
         }
 
@@ -181,7 +181,7 @@ namespace IxdaRio.ViewModel
                 void Execute()
                     => _ = Support.TrySynchronizeMirrors(context, this);
 
-                return new FuncCommand(Support.CanSynchronizeMirrors(mirrors), Execute);
+                return FuncCommand.New(Support.CanSynchronizeMirrors(mirrors), _ => Execute());
             }
         }
 
@@ -204,7 +204,7 @@ namespace IxdaRio.ViewModel
                     }
                 }
 
-                return new FuncCommand(Support.IsTest, Execute);
+                return FuncCommand.New(_ => Support.IsTest(), _ => Execute());
             }
         }
 
@@ -251,7 +251,7 @@ namespace IxdaRio.ViewModel
                             Sub(filter.Count * 2, directory);
                 }
 
-                return new FuncCommand(Support.CanExport, Execute);
+                return FuncCommand.New(_ => Support.CanExport(), _ => Execute());
             }
         }
 
@@ -263,7 +263,7 @@ namespace IxdaRio.ViewModel
                 {
                 }
 
-                return new FuncCommand(Support.IsTest, Execute);
+                return FuncCommand.New(_ => Support.IsTest(), _ => Execute());
             }
         }
 
@@ -275,7 +275,7 @@ namespace IxdaRio.ViewModel
                 {
                 }
 
-                return new FuncCommand(Support.IsTest, Execute);
+                return FuncCommand.New(_ => Support.IsTest(), _ => Execute());
             }
         }
 
@@ -301,7 +301,7 @@ namespace IxdaRio.ViewModel
                     OpenWindow(new MirrorManagerWindowViewModel(context, this));
                 }
 
-                return new FuncCommand(Support.IsTest, Execute);
+                return FuncCommand.New(_ => Support.IsTest(), _ => Execute());
             }
         }
 

@@ -17,6 +17,16 @@ namespace IxdaRio.ViewModel
     [CompilationMapping(SourceConstructFlags.ObjectType)]
     public sealed partial class ModifyActionChangeViewModel : ActionChangeViewModel
     {
+        public ModifyActionChangeViewModel(ProjectionContextViewModel context, Identifier actionId)
+        {
+            this.actionId = actionId;
+            this.properties = new List<PropertyViewModel>();
+            this.triggers = new List<TriggerViewModel>();
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.ModifyAction);
+            this.context = context;
+            this.initCount = 1;
+        }
+
         /// <summary>
         /// A node of the "modify action" change, identified by actionId. Its children are the
         /// property and trigger declarations that are added later.

@@ -17,6 +17,16 @@ namespace IxdaRio.ViewModel
     [CompilationMapping(SourceConstructFlags.ObjectType)]
     public sealed partial class ModifyControlChangeViewModel : ControlChangeViewModel
     {
+        public ModifyControlChangeViewModel(ProjectionContextViewModel context, Identifier anchorId)
+        {
+            this.anchorId = anchorId;
+            this.properties = new List<PropertyViewModel>();
+            this.triggers = new List<TriggerViewModel>();
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.ModifyControl);
+            this.context = context;
+            this.initCount = 1;
+        }
+
         /// <summary>
         /// A node of the "modify control" change, whose children are the property and trigger
         /// declarations added through AddProperty and AddTrigger.

@@ -57,10 +57,10 @@ namespace IxdaRio.ViewModel
         public string Publisher => moduleDefinition.Publisher;
         public string Version => moduleDefinition.Version;
         public string Brief => moduleDefinition.Brief;
-        public string Description => moduleDefinition.Description;
-        public string Logo => moduleDefinition.Logo;
-        public string Platform => moduleDefinition.Platform;
-        public string Runtime => moduleDefinition.Runtime;
+        public string Description => OptionModule.ToObj(moduleDefinition.Description);
+        public string Logo => OptionModule.ToObj(moduleDefinition.Logo);
+        public string Platform => OptionModule.ToObj(moduleDefinition.Platform);
+        public string Runtime => OptionModule.ToObj(moduleDefinition.Runtime);
         public string RuntimeDescriptor
         {
             get
@@ -90,11 +90,11 @@ namespace IxdaRio.ViewModel
         public bool IsSymbolSource => !moduleDefinition.IsProtected();
         public bool IsPackageAndSymbolSource => this.IsSymbolSource && this.sourceType == ModuleSourceType.Package;
 
-        public string CompatibilityId => moduleDefinition.CompatibilityId;
+        public string CompatibilityId => OptionModule.ToObj(moduleDefinition.CompatibilityId);
         public IdRange[] IdRanges => idRanges;
         public ModuleDependencyViewModel[] Dependencies => dependencies;
         public ModuleVisibilityViewModel[] InternalsVisibleTo => internalsVisibleTo;
-        public string Application => moduleDefinition.Application;
+        public string Application => OptionModule.ToObj(moduleDefinition.Application);
         public bool PropagateDependencies => moduleDefinition.IsPropagateDependenciesTrue();
         public string PropagateDependenciesDefaultText => this.moduleDefinition.PropagateDependencies != null ? null : "(default)";
         public UIElement DependenciesUI
@@ -154,7 +154,7 @@ namespace IxdaRio.ViewModel
         public FSharpSet<String> KeyVaultURLs => this.moduleDefinition.KeyVaultUrls;
         public FSharpSet<String> SuppressWarnings => this.moduleDefinition.SuppressWarnings;
         #endregion Preprocessor
-        public string ApplicationInsightsKey => this.moduleDefinition.ApplicationInsightsKey;
+        public string ApplicationInsightsKey => OptionModule.ToObj(this.moduleDefinition.ApplicationInsightsKey);
         public string[] Features => ListModule.ToArray(moduleDefinition.Features);
 
         /// <summary>

@@ -16,6 +16,16 @@ namespace IxdaRio.ViewModel
     [CompilationMapping(SourceConstructFlags.ObjectType)]
     public sealed partial class MoveActionChangeViewModel : ActionChangeViewModel
     {
+        public MoveActionChangeViewModel(ProjectionContextViewModel context, Identifier anchorId, Positioning positioning, FSharpList<Identifier> actionIdsToMove)
+        {
+            this.anchorId = anchorId;
+            this.positioning = positioning;
+            this.actionIdsToMove = actionIdsToMove;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.MoveActionsTo(positioning));
+            this.context = context;
+            this.initCount = 1;
+        }
+
         /// <summary>
         /// A node of the "move actions" change. It has no child declarations and is described by
         /// its positioning, its anchor and the action ids to move.
@@ -84,7 +94,7 @@ namespace IxdaRio.ViewModel
                 {
                     IntrinsicFunctions.FailInit();
                 }
-                return Vallavan.Syntax.Extensions.Arrow(positioning);
+                return ConcreteSyntaxSteps.Arrow(positioning);
             }
         }
 
@@ -132,7 +142,7 @@ namespace IxdaRio.ViewModel
                 return true;
             }
             FSharpList<Identifier> identifiers = actionIdsToMove;
-            return SeqModule.Exists(FSharpFunc<Identifier, bool>.FromConverter((Identifier i) => searchExpression.HasIdentifier(i)), identifiers);
+            return SeqModule.Exists(FSharpFunc<Identifier, bool>.FromConverter((Identifier i) => searchExpression.Matches(i.Name)), identifiers);
         }
 
         /// <summary>

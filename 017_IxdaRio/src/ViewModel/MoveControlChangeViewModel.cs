@@ -16,6 +16,16 @@ namespace IxdaRio.ViewModel
     [CompilationMapping(SourceConstructFlags.ObjectType)]
     public sealed partial class MoveControlChangeViewModel : ControlChangeViewModel
     {
+        public MoveControlChangeViewModel(ProjectionContextViewModel context, Identifier anchorControlId, Positioning positioning, FSharpList<Identifier> controlsToMoveIds)
+        {
+            this.anchorControlId = anchorControlId;
+            this.positioning = positioning;
+            this.controlsToMoveIds = controlsToMoveIds;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.MoveControlsTo(positioning));
+            this.context = context;
+            this.initCount = 1;
+        }
+
         /// <summary>
         /// A node of the "move controls" change. It has no child declarations and is described only
         /// by its positioning, its anchor and the ids to move.
@@ -66,7 +76,7 @@ namespace IxdaRio.ViewModel
                 {
                     IntrinsicFunctions.FailInit();
                 }
-                return Vallavan.Syntax.Extensions.Arrow(positioning);
+                return ConcreteSyntaxSteps.Arrow(positioning);
             }
         }
 
@@ -134,7 +144,7 @@ namespace IxdaRio.ViewModel
                 return true;
             }
             FSharpList<Identifier> identifiers = controlsToMoveIds;
-            return SeqModule.Exists(FSharpFunc<Identifier, bool>.FromConverter((Identifier i) => searchExpression.HasIdentifier(i)), identifiers);
+            return SeqModule.Exists(FSharpFunc<Identifier, bool>.FromConverter((Identifier i) => searchExpression.Matches(i.Name)), identifiers);
         }
 
         /// <summary>

@@ -18,11 +18,11 @@ namespace IxdaRio.ViewModel
     [Serializable]
     public class NavObjectInfoViewModel : FileTreeNodeViewModel
     {
-        internal NavObjectInfo info;
+        internal AlObjectInfo info;
         internal IAppWorkspace context;
         internal QualifiableObjectReference qualifiableObjectRef;
 
-        public NavObjectInfoViewModel(NavObjectInfo info, IAppWorkspace context, QualifiableObjectReference qualifiableObjectRef)
+        public NavObjectInfoViewModel(AlObjectInfo info, IAppWorkspace context, QualifiableObjectReference qualifiableObjectRef)
         {
             this.info = info;
             this.context = context;
@@ -85,6 +85,6 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// Leaf node, so it never has children.
         /// </summary>
-        public override IEnumerable<FileTreeNodeViewModel> Children => FSharpList<FileTreeNodeViewModel>.Empty;
+        public override IEnumerable<FileTreeNodeViewModel> GenerateChildren() => FSharpList<FileTreeNodeViewModel>.Empty;
     }
 }

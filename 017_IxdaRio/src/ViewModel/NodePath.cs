@@ -7,7 +7,6 @@ using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
 using System;
-using static Vallavan.Semantics.SemanticAnalysis.GlobalCallTarget;
 using static Vallavan.Syntax.ReferenceExtensions;
 
 namespace IxdaRio.ViewModel
@@ -19,6 +18,11 @@ namespace IxdaRio.ViewModel
 	public class PageControlStepViewModel : NodePathStepViewModel
 	{
 		internal PageControlStep step;
+		public PageControlStepViewModel(IAppWorkspace workspace, PageControlStep step)
+		{
+			this.step = step;
+		}
+
 
 		public override string SyntaxName
 		{
@@ -46,7 +50,7 @@ namespace IxdaRio.ViewModel
 			{
 				// Map keeps None as None, so the type is null when the step has no sub object
 				// reference.
-				var reference = step.SubObjectReference.Map(x => x.Type).ToNullable();
+				var reference = step.Target == null ? (ObjectType?)null : step.Target.Value.Type;
 				return reference;
 			}
 		}
@@ -55,12 +59,12 @@ namespace IxdaRio.ViewModel
 		{
 			get
 			{
-				var reference = step.SubObjectReference;
+				var reference = step.Target;
 				// A None option is null, so a step without a sub object yields null here, as does
 				// a reference without a name.
 				if (reference is null) return null;
-				var nameOpt = reference.Value.Reference.NameOpt();
-				if (nameOpt.IsNone) return null;
+				var nameOpt = reference.Value.Reference.TryGetName();
+				if (!nameOpt.IsSome) return null;
 				return nameOpt.Value;
 			}
 		}
@@ -70,6 +74,20 @@ namespace IxdaRio.ViewModel
 	public class PageControlAreaStepViewModel : NodePathStepViewModel
 	{
 		internal Identifier id;
+
+		public PageControlAreaStepViewModel(IAppWorkspace workspace, Identifier id)
+		{
+			this.id = id;
+		}
+
+		public override string SyntaxName
+		{
+			get
+			{
+				OutlineNodeTypes type = OutlineNodeTypes.PageControlArea;
+				return type.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
+			}
+		}
 
 		public string Name
 		{
@@ -84,6 +102,11 @@ namespace IxdaRio.ViewModel
 	public class PageControlChangeStepViewModel : NodePathStepViewModel
 	{
 		internal PageControlChangeStep step;
+		public PageControlChangeStepViewModel(IAppWorkspace workspace, PageControlChangeStep step)
+		{
+			this.step = step;
+		}
+
 
 		public override string SyntaxName
 		{
@@ -108,7 +131,7 @@ namespace IxdaRio.ViewModel
 			get
 			{
 				// Keeps the order of AdditionalIdentifiers; an empty list maps to an empty list.
-				return ListModule.Map(FSharpFunc<Identifier, string>.FromConverter(id => id.Name), step.AdditionalIdentifiers);
+				return ListModule.Map(FSharpFunc<Identifier, string>.FromConverter(id => id.Name), step.Descendants);
 			}
 		}
 	}
@@ -120,6 +143,11 @@ namespace IxdaRio.ViewModel
 	public class PageActionStepViewModel : NodePathStepViewModel
 	{
 		internal PageActionStep step;
+		public PageActionStepViewModel(IAppWorkspace workspace, PageActionStep step)
+		{
+			this.step = step;
+		}
+
 
 		public override string SyntaxName
 		{
@@ -144,7 +172,7 @@ namespace IxdaRio.ViewModel
 			get
 			{
 				// Null when the step has no run object reference.
-				var reference = step.RunObjectReference.Map(x => x.Type).ToNullable();
+				var reference = step.Target == null ? (ObjectType?)null : step.Target.Value.Type;
 				return reference;
 			}
 		}
@@ -154,10 +182,10 @@ namespace IxdaRio.ViewModel
 			get
 			{
 				// Same rule as SubObjectName: null when there is no run object or it has no name.
-				var reference = step.RunObjectReference;
+				var reference = step.Target;
 				if (reference is null) return null;
-				var nameOpt = reference.Value.Reference.NameOpt();
-				if (nameOpt.IsNone) return null;
+				var nameOpt = reference.Value.Reference.TryGetName();
+				if (!nameOpt.IsSome) return null;
 				return nameOpt.Value;
 			}
 		}
@@ -167,6 +195,11 @@ namespace IxdaRio.ViewModel
 	public class PageActionRefStepViewModel : NodePathStepViewModel
 	{
 		internal PageActionRefStep step;
+		public PageActionRefStepViewModel(IAppWorkspace workspace, PageActionRefStep step)
+		{
+			this.step = step;
+		}
+
 
 		public override string SyntaxName
 		{
@@ -190,7 +223,7 @@ namespace IxdaRio.ViewModel
 		{
 			get
 			{
-				return step.ActionReference.Name;
+				return step.Target.Name;
 			}
 		}
 	}
@@ -199,6 +232,11 @@ namespace IxdaRio.ViewModel
 	public class PageActionAreaStepViewModel : NodePathStepViewModel
 	{
 		internal Identifier id;
+		public PageActionAreaStepViewModel(IAppWorkspace workspace, Identifier id)
+		{
+			this.id = id;
+		}
+
 
 		public override string SyntaxName
 		{
@@ -224,6 +262,11 @@ namespace IxdaRio.ViewModel
 	public class PageActionChangeStepViewModel : NodePathStepViewModel
 	{
 		internal PageActionChangeStep step;
+		public PageActionChangeStepViewModel(IAppWorkspace workspace, PageActionChangeStep step)
+		{
+			this.step = step;
+		}
+
 
 		public override string SyntaxName
 		{
@@ -247,7 +290,7 @@ namespace IxdaRio.ViewModel
 		{
 			get
 			{
-				return ListModule.Map(FSharpFunc<Identifier, string>.FromConverter(id => id.Name), step.AdditionalIdentifiers);
+				return ListModule.Map(FSharpFunc<Identifier, string>.FromConverter(id => id.Name), step.Descendants);
 			}
 		}
 	}
@@ -256,6 +299,11 @@ namespace IxdaRio.ViewModel
 	public class PageViewStepViewModel : NodePathStepViewModel
 	{
 		internal Identifier id;
+		public PageViewStepViewModel(IAppWorkspace workspace, Identifier id)
+		{
+			this.id = id;
+		}
+
 
 		public override string SyntaxName
 		{
@@ -283,6 +331,11 @@ namespace IxdaRio.ViewModel
 	public class PageViewChangeStepViewModel : NodePathStepViewModel
 	{
 		internal PageViewChangeStep step;
+		public PageViewChangeStepViewModel(IAppWorkspace workspace, PageViewChangeStep step)
+		{
+			this.step = step;
+		}
+
 
 		public override string SyntaxName
 		{
@@ -309,7 +362,7 @@ namespace IxdaRio.ViewModel
 		{
 			get
 			{
-				return ListModule.Map(FSharpFunc<Identifier, string>.FromConverter(id => id.Name), step.AdditionalIdentifiers);
+				return ListModule.Map(FSharpFunc<Identifier, string>.FromConverter(id => id.Name), step.Descendants);
 			}
 		}
 
@@ -326,6 +379,11 @@ namespace IxdaRio.ViewModel
 	public class EnumValueStepViewModel : NodePathStepViewModel
 	{
 		internal Identifier id;
+		public EnumValueStepViewModel(IAppWorkspace workspace, Identifier id)
+		{
+			this.id = id;
+		}
+
 
 		public override string SyntaxName
 		{
@@ -349,6 +407,11 @@ namespace IxdaRio.ViewModel
 	public class DotNetAssemblyStepViewModel : NodePathStepViewModel
 	{
 		internal Identifier id;
+		public DotNetAssemblyStepViewModel(IAppWorkspace workspace, Identifier id)
+		{
+			this.id = id;
+		}
+
 
 		public override string SyntaxName
 		{
@@ -369,6 +432,11 @@ namespace IxdaRio.ViewModel
 	public class DotNetTypeStepViewModel : NodePathStepViewModel
 	{
 		internal DotNetTypeStep step;
+		public DotNetTypeStepViewModel(IAppWorkspace workspace, DotNetTypeStep step)
+		{
+			this.step = step;
+		}
+
 
 		public override string SyntaxName
 		{
@@ -381,17 +449,16 @@ namespace IxdaRio.ViewModel
 
 		public string Name
 		{
-			get { return step.Identifier.Name; }
+			get { return step.dotnetType.Name; }
 		}
 
 		public string Alias
 		{
 			get 
 			{
-				var aliasOpt = step.Alias;
-				// A type with no alias gives null.
-				if (aliasOpt is null) return null;
-				return aliasOpt.Value.Name;
+				// A type with no alias has an empty alias identifier and gives null.
+				var alias = step.Alias;
+				return string.IsNullOrEmpty(alias.Name) ? null : alias.Name;
 			}
 		}
 	}
@@ -399,7 +466,12 @@ namespace IxdaRio.ViewModel
 	[Serializable]
 	public class EventSubscriberStepViewModel : NodePathStepViewModel
 	{
-		internal Extensions.EventSubscriberReference step;
+		internal EventSubscriberReference step;
+		public EventSubscriberStepViewModel(IAppWorkspace workspace, EventSubscriberReference step)
+		{
+			this.step = step;
+		}
+
 
 		public override string SyntaxName
 		{
@@ -435,7 +507,7 @@ namespace IxdaRio.ViewModel
 			{
 				var refernce = step.ObjectReference.Reference;
 				// An unnamed object reference gives null rather than an empty string.
-				return ValueOption.DefaultValue<string>(null, refernce.NameOpt());
+				return ValueOption.DefaultValue<string>(null, refernce.TryGetName());
 			}
 		}
 	}
@@ -443,12 +515,20 @@ namespace IxdaRio.ViewModel
 	[Serializable]
 	public partial class DataTypeStepViewModel : NodePathStepViewModel
 	{
-		internal Extensions.TypeId typeId;
+		internal Vallavan.Syntax.TypeId typeId;
 		/// <summary>
 		/// A value option, so unlike the F# options elsewhere in this file it is never null, and
 		/// IsSome is the only test.
 		/// </summary>
 		internal FSharpValueOption<QualifiedObjectReference> instanceObjectTypeOpt;
+
+		public DataTypeStepViewModel(IAppWorkspace workspace, Vallavan.Syntax.TypeId typeId, FSharpValueOption<QualifiedObjectReference> instanceObjectTypeOpt)
+		{
+			this.typeId = typeId;
+			this.instanceObjectTypeOpt = instanceObjectTypeOpt;
+		}
+
+		public override string SyntaxName => "Data Type";
 
 		public bool HasInstanceObjectType
 		{
@@ -466,7 +546,7 @@ namespace IxdaRio.ViewModel
 				if (instanceObjectTypeOpt.IsSome)
 				{
 					var instanceObjectType = instanceObjectTypeOpt.Value;
-					return instanceObjectType.Object.Reference.Name();
+					return instanceObjectType.Object.Reference.ObjectName();
 				}
 				// Without an instance object type this returns an empty string, not null; check
 				// HasInstanceObjectType to tell the two apart.
@@ -477,8 +557,18 @@ namespace IxdaRio.ViewModel
 
 	[Serializable]
 	public partial class NodePathViewModel {
+		internal IAppWorkspace workspace;
 		internal NodePathStepViewModel root;
 		internal FSharpOption<CompilationUnitInfo> compilationUnit;
+
+		public NodePathViewModel(IAppWorkspace workspace, NodePathStepViewModel root, FSharpOption<CompilationUnitInfo> compilationUnit)
+		{
+			this.workspace = workspace;
+			this.root = root;
+			this.compilationUnit = compilationUnit;
+		}
+
+		public NodePathStepViewModel Root => root;
 		public string CompilationUnitFilePath
 		{
 			get
@@ -497,22 +587,65 @@ namespace IxdaRio.ViewModel
 		{
 			// The data type step is the root; the method step is its only child, so the path reads
 			// type then method.
+			var scope = scopeOpt == null ? null : scopeOpt.Value;
 			var dataTypeStepViewModel =
-				new DataTypeStepViewModel(workspace, sfd.TypeId, scopeOpt.ValueOr(null).DataTypeObject());
-			// Only a StaticMethod scope gives a static method step; Method and every other scope
-			// give an instance method step. With no scope at all the step is static.
-			var methodStepViewModel = scopeOpt
-				.Map(scope => scope switch
-				{
-					Scope.Method _ => (NodePathStepViewModel)new InstanceMethodStepViewModel(workspace, sfd, scopeOpt),
-					Scope.StaticMethod _ => new StaticMethodStepViewModel(workspace, sfd),
-					_ => new InstanceMethodStepViewModel(workspace, sfd, scopeOpt)
-				}).ValueOr(new StaticMethodStepViewModel(workspace, sfd));
+				new DataTypeStepViewModel(workspace, sfd.TypeId, scope == null ? FSharpValueOption<QualifiedObjectReference>.ValueNone : DefForSource(scope));
+			// A call with a scope is made on a value of the type, so it is an instance method; with
+			// no scope at all the step is static.
+			NodePathStepViewModel methodStepViewModel = scope != null
+				? new InstanceMethodStepViewModel(workspace, sfd, scopeOpt)
+				: new StaticMethodStepViewModel(workspace, sfd);
 
 			dataTypeStepViewModel.AddChild(methodStepViewModel);
 			// The path is built with a null compilation unit, so CompilationUnitFilePath is null
 			// for built-in functions.
 			return new NodePathViewModel(workspace, dataTypeStepViewModel, null);
 		}
+	}
+
+	/// <summary>
+	/// A built-in function called on its type (no value).
+	/// </summary>
+	[Serializable]
+	public class StaticMethodStepViewModel : NodePathStepViewModel
+	{
+		internal IAppWorkspace workspace;
+		internal SystemFunctionDefinition function;
+
+		public StaticMethodStepViewModel(IAppWorkspace workspace, SystemFunctionDefinition function)
+		{
+			this.workspace = workspace;
+			this.function = function;
+		}
+
+		public override string SyntaxName => "Static Method";
+
+		public string Name => function.Name;
+
+		public string Parameters => function.Parameters;
+	}
+
+	/// <summary>
+	/// A built-in function called on a value of its type, with the scope of that value.
+	/// </summary>
+	[Serializable]
+	public class InstanceMethodStepViewModel : NodePathStepViewModel
+	{
+		internal IAppWorkspace workspace;
+		internal SystemFunctionDefinition function;
+		internal FSharpOption<Scope> scopeOpt;
+
+		public InstanceMethodStepViewModel(IAppWorkspace workspace, SystemFunctionDefinition function, FSharpOption<Scope> scopeOpt)
+		{
+			this.workspace = workspace;
+			this.function = function;
+			this.scopeOpt = scopeOpt;
+		}
+
+		public override string SyntaxName => "Method";
+
+		public string Name => function.Name;
+
+		public string Parameters => function.Parameters;
 	}
 }

@@ -18,6 +18,53 @@ namespace IxdaRio.ViewModel
 
         public abstract string SyntaxName { get; }
 
+        /// <summary>
+        /// The name an expression step shows: the identifier, or the called function's name.
+        /// </summary>
+        internal static string ExpressionName(Vallavan.Syntax.Expression expression) => expression switch
+        {
+            Vallavan.Syntax.Expression.Identifier identifier => identifier.Item.Name,
+            Vallavan.Syntax.Expression.Call call => call.Item.Item1.Name,
+            null => null,
+            _ => expression.ToString(),
+        };
+
+        /// <summary>
+        /// The single properties of a property list, in order.
+        /// </summary>
+        internal static System.Collections.Generic.IEnumerable<Property> PropertyItems(Property property)
+        {
+            if (property == null || property.IsPropertyEmpty)
+                yield break;
+            if (property is Property.PropertySequence sequence)
+            {
+                var (left, right, _) = sequence.Item;
+                foreach (var item in PropertyItems(left))
+                    yield return item;
+                foreach (var item in PropertyItems(right))
+                    yield return item;
+                yield break;
+            }
+            yield return property;
+        }
+
+        /// <summary>
+        /// Steps inside code (expressions) are left out of the shown path unless developer mode is on.
+        /// </summary>
+        public virtual bool IsDeveloperCentric => false;
+
+        /// <summary>
+        /// Appends the step at the end of a single-child chain; a node with several children takes nothing.
+        /// </summary>
+        public void AddLastInChain(NodePathStepViewModel step)
+        {
+            switch (Children.Count)
+            {
+                case 0: AddChild(step); break;
+                case 1: ((NodePathStepViewModel)Children[0]).AddLastInChain(step); break;
+            }
+        }
+
         public string TranslationKey
         {
             // Write-only; raises change notification under the name "TranslationKey" so bindings
@@ -32,6 +79,14 @@ namespace IxdaRio.ViewModel
         internal FSharpOption<string> publisher;
         internal FSharpOption<string> name;
         internal Guid moduleId;
+        public ModuleStepViewModel(IAppWorkspace workspace, Guid moduleId, FSharpOption<string> publisher, FSharpOption<string> name, FSharpOption<string> version)
+        {
+            this.moduleId = moduleId;
+            this.publisher = publisher;
+            this.name = name;
+            this.version = version;
+        }
+
 
         /// <summary>
         /// Most steps pass false as the second ToPrettyString flag; the declarations step passes
@@ -45,6 +100,14 @@ namespace IxdaRio.ViewModel
     {
         internal QualifiedObjectReference step;
 
+        public ObjectStepViewModel(IAppWorkspace workspace, QualifiedObjectReference step)
+        {
+            this.step = step;
+        }
+
+        public override string SyntaxName =>
+            OutlineNodeTypes.OfObjectType(step.Object.Type).ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
+
         public ObjectType Type => step.Object.Type;
 
         /// <summary>
@@ -57,6 +120,13 @@ namespace IxdaRio.ViewModel
     public partial class CompilationUnitStepViewModel : NodePathStepViewModel
     {
         internal CompilationUnitInfo compilationUnit;
+
+        public CompilationUnitStepViewModel(IAppWorkspace workspace, CompilationUnitInfo compilationUnit)
+        {
+            this.compilationUnit = compilationUnit;
+        }
+
+        public override string SyntaxName => "File";
 
         public FileSystemPathViewModel PhysicalPath
         {
@@ -78,6 +148,14 @@ namespace IxdaRio.ViewModel
         internal TypedIdentifier typedId;
         internal VariableScope scope;
         internal SemanticAnalysis.NodePath nodePath;
+        public VariableStepViewModel(IAppWorkspace workspace, SemanticAnalysis.NodePath nodePath, VariableScope scope, TypedIdentifier typedId)
+        {
+            this.workspace = workspace;
+            this.nodePath = nodePath;
+            this.scope = scope;
+            this.typedId = typedId;
+        }
+
 
         public override string SyntaxName
         {
@@ -94,7 +172,7 @@ namespace IxdaRio.ViewModel
         public string Name => typedId.Identifier.Name;
 
         public bool IsTextConstant =>
-            Vallavan.Syntax.Extensions.GetTypeId(typedId.Type).Equals(Vallavan.Syntax.Extensions.TypeId.TextConst);
+            typedId.Type is TypeDefinition.TypeTextConst;
 
         /// <summary>
         /// Only a global scope carrying a non-null item counts as protected; local variables are
@@ -113,6 +191,11 @@ namespace IxdaRio.ViewModel
     public class VariableDeclarationsStepViewModel : NodePathStepViewModel
     {
         internal FSharpOption<VariableAccessModifier> accessModifier;
+        public VariableDeclarationsStepViewModel(IAppWorkspace workspace, FSharpOption<VariableAccessModifier> accessModifier)
+        {
+            this.accessModifier = accessModifier;
+        }
+
 
         public override string SyntaxName
         {
@@ -134,6 +217,14 @@ namespace IxdaRio.ViewModel
         internal TypedIdentifier typedId;
         internal SemanticAnalysis.NodePath nodePath;
         internal ParameterEvaluation eval;
+        public ParameterStepViewModel(IAppWorkspace workspace, SemanticAnalysis.NodePath nodePath, TypedIdentifier typedId, ParameterEvaluation eval)
+        {
+            this.workspace = workspace;
+            this.nodePath = nodePath;
+            this.typedId = typedId;
+            this.eval = eval;
+        }
+
 
         public override string SyntaxName =>
             OutlineNodeTypes.Parameter.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
@@ -152,6 +243,15 @@ namespace IxdaRio.ViewModel
         internal FSharpOption<ReturnType> returnType;
         internal SemanticAnalysis.NodePath nodePath;
         internal Identifier id;
+        public ProcedureStepViewModel(IAppWorkspace workspace, SemanticAnalysis.NodePath nodePath, Identifier id, ProcedureScope scope, FSharpOption<ReturnType> returnType)
+        {
+            this.workspace = workspace;
+            this.nodePath = nodePath;
+            this.id = id;
+            this.scope = scope;
+            this.returnType = returnType;
+        }
+
 
         /// <summary>
         /// The procedure label is combined with flags from its scope, so one label reflects both
@@ -179,6 +279,11 @@ namespace IxdaRio.ViewModel
     public class EventStepViewModel : NodePathStepViewModel
     {
         internal Identifier id;
+        public EventStepViewModel(IAppWorkspace workspace, Identifier id)
+        {
+            this.id = id;
+        }
+
 
         public override string SyntaxName =>
             OutlineNodeTypes.Event.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
@@ -191,6 +296,13 @@ namespace IxdaRio.ViewModel
         internal IAppWorkspace workspace;
         internal TypeDefinition typeDef;
         internal SemanticAnalysis.NodePath nodePath;
+        public TypeDefinitionStepViewModel(IAppWorkspace workspace, SemanticAnalysis.NodePath nodePath, TypeDefinition typeDef)
+        {
+            this.workspace = workspace;
+            this.nodePath = nodePath;
+            this.typeDef = typeDef;
+        }
+
 
         public override string SyntaxName =>
             OutlineNodeTypes.Type.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
@@ -202,12 +314,31 @@ namespace IxdaRio.ViewModel
         internal SemanticAnalysis.NodePath nodePath;
         internal SemanticAnalysis.DotExpression expr;
 
-        public string RhsName => expr.Rhs.Name;
+        public DotStepViewModel(IAppWorkspace workspace, SemanticAnalysis.NodePath nodePath, SemanticAnalysis.DotExpression expr)
+        {
+            this.workspace = workspace;
+            this.nodePath = nodePath;
+            this.expr = expr;
+        }
+
+        /// <summary>
+        /// Member access inside code is an expression step, shown only in developer mode.
+        /// </summary>
+        public override bool IsDeveloperCentric => true;
+
+        public override string SyntaxName => "Member Access";
+
+        public string RhsName => NodePathStepViewModel.ExpressionName(expr.Rhs);
     }
 
     public class TriggerStepViewModel : NodePathStepViewModel
     {
         internal Identifier id;
+        public TriggerStepViewModel(IAppWorkspace workspace, Identifier id)
+        {
+            this.id = id;
+        }
+
 
         public override string SyntaxName =>
             OutlineNodeTypes.Trigger.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
@@ -219,7 +350,16 @@ namespace IxdaRio.ViewModel
     {
         internal SemanticAnalysis.CallExpression expr;
 
-        public string FunctionName => expr.Function.Name;
+        public CallStepViewModel(IAppWorkspace workspace, SemanticAnalysis.CallExpression expr)
+        {
+            this.expr = expr;
+        }
+
+        public override bool IsDeveloperCentric => true;
+
+        public override string SyntaxName => "Call";
+
+        public string FunctionName => NodePathStepViewModel.ExpressionName(expr.Function);
     }
 
     public class FieldStepViewModel : NodePathStepViewModel
@@ -230,6 +370,16 @@ namespace IxdaRio.ViewModel
         internal bool isEnabled;
         internal Identifier id;
         internal int fieldNumber;
+        public FieldStepViewModel(IAppWorkspace workspace, SemanticAnalysis.NodePath nodePath, int fieldNumber, bool isEnabled, Identifier id, TypeDefinition typeDef)
+        {
+            this.workspace = workspace;
+            this.nodePath = nodePath;
+            this.fieldNumber = fieldNumber;
+            this.isEnabled = isEnabled;
+            this.id = id;
+            this.typeDef = typeDef;
+        }
+
 
         public override string SyntaxName =>
             OutlineNodeTypes.TableField.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
@@ -240,6 +390,11 @@ namespace IxdaRio.ViewModel
     public class FieldModificationStepViewModel : NodePathStepViewModel
     {
         internal Identifier id;
+        public FieldModificationStepViewModel(IAppWorkspace workspace, Identifier id)
+        {
+            this.id = id;
+        }
+
 
         public override string SyntaxName =>
             OutlineNodeTypes.TableFieldModification.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
@@ -251,6 +406,12 @@ namespace IxdaRio.ViewModel
     {
         internal Identifier id;
         internal FSharpList<Identifier> fields;
+        public KeyStepViewModel(IAppWorkspace workspace, Identifier id, FSharpList<Identifier> fields)
+        {
+            this.id = id;
+            this.fields = fields;
+        }
+
 
         public override string SyntaxName =>
             OutlineNodeTypes.TableKey.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
@@ -261,13 +422,19 @@ namespace IxdaRio.ViewModel
         /// Field names keep the order of the key's fields.
         /// </summary>
         public FSharpList<string> FieldNames =>
-            ListModule.Map(FuncConvert.FromFunc<Identifier, string>(field => field.Name), fields);
+            ListModule.Map(FuncConvert.FromFunc<Identifier, string>(f => f.Name), fields);
     }
 
     public class FieldGroupStepViewModel : NodePathStepViewModel
     {
         internal Identifier id;
         internal FSharpList<Identifier> fields;
+        public FieldGroupStepViewModel(IAppWorkspace workspace, Identifier id, FSharpList<Identifier> fields)
+        {
+            this.id = id;
+            this.fields = fields;
+        }
+
 
         public override string SyntaxName =>
             OutlineNodeTypes.TableFieldGroup.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
@@ -278,13 +445,19 @@ namespace IxdaRio.ViewModel
         /// Field names keep the order of the group's fields.
         /// </summary>
         public FSharpList<string> FieldNames =>
-            ListModule.Map(FuncConvert.FromFunc<Identifier, string>(field => field.Name), fields);
+            ListModule.Map(FuncConvert.FromFunc<Identifier, string>(f => f.Name), fields);
     }
 
     public class FieldGroupModificationStepViewModel : NodePathStepViewModel
     {
         internal Identifier id;
         internal FSharpList<Identifier> fields;
+        public FieldGroupModificationStepViewModel(IAppWorkspace workspace, Identifier id, FSharpList<Identifier> fields)
+        {
+            this.id = id;
+            this.fields = fields;
+        }
+
 
         public override string SyntaxName =>
             OutlineNodeTypes.TableFieldGroupModification.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
@@ -295,7 +468,7 @@ namespace IxdaRio.ViewModel
         /// Field names keep the order of the modified group's fields.
         /// </summary>
         public FSharpList<string> FieldNames =>
-            ListModule.Map(FuncConvert.FromFunc<Identifier, string>(field => field.Name), fields);
+            ListModule.Map(FuncConvert.FromFunc<Identifier, string>(f => f.Name), fields);
     }
 
     public abstract class PropertyStepViewModelBase : NodePathStepViewModel
@@ -308,10 +481,10 @@ namespace IxdaRio.ViewModel
             {
                 // A name is shown only when the property holds exactly one item; zero or several
                 // give null.
-                var single = SeqModule.TryExactlyOne(Vallavan.Syntax.Extensions.GetProperties(property));
+                var single = SeqModule.TryExactlyOne(NodePathStepViewModel.PropertyItems(property));
                 if (single == null)
                     return null;
-                var identifier = Vallavan.Syntax.Extensions.TryGetIdentifier(single.Value);
+                var identifier = Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetIdentifier(single.Value);
                 // An item without an identifier also gives null.
                 return identifier.IsSome ? identifier.Value.Name : null;
             }
@@ -321,6 +494,12 @@ namespace IxdaRio.ViewModel
     public class RootPropertyStepViewModel : PropertyStepViewModelBase
     {
         internal IAppWorkspace workspace;
+        public RootPropertyStepViewModel(IAppWorkspace workspace, Property property)
+        {
+            this.workspace = workspace;
+            this.property = property;
+        }
+
 
         /// <summary>
         /// The "Root" prefix is added through Developer.Append with the workspace, so the result
@@ -332,6 +511,11 @@ namespace IxdaRio.ViewModel
 
     public class PropertyStepViewModel : PropertyStepViewModelBase
     {
+
+        public PropertyStepViewModel(IAppWorkspace workspace, Property property)
+        {
+            this.property = property;
+        }
         public override string SyntaxName =>
             OutlineNodeTypes.Property.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
     }
@@ -339,6 +523,12 @@ namespace IxdaRio.ViewModel
     public class LinkPropertyStepViewModel : PropertyStepViewModelBase
     {
         internal IAppWorkspace workspace;
+        public LinkPropertyStepViewModel(IAppWorkspace workspace, Property property)
+        {
+            this.workspace = workspace;
+            this.property = property;
+        }
+
 
         /// <summary>
         /// Same as the root step, but with the "Link" prefix.

@@ -18,7 +18,7 @@ namespace IxdaRio.ViewModel {
 
       switch (nodePath) {
         case SemanticAnalysis.NodePath.Top top: {
-          var moduleId = top.Item;
+          var moduleId = top.Item.ModuleId;
           var definition = index.TryGetModule(moduleId);
           // A module missing from the symbol index still gets a module step, only without
           // publisher, name and version. The chain therefore keeps its top step even for unknown
@@ -58,7 +58,7 @@ namespace IxdaRio.ViewModel {
         case SemanticAnalysis.NodePath.ProcedureStep step: {
           // Only a full procedure declaration carries the header this step needs. Any other
           // procedure node produces no step.
-          if (step.Item.Node is ProcedureDeclaration.ProcedureDeclaration declaration) {
+          if (step.Item.Node is ProcedureDeclaration.ProcedureDefinition declaration) {
             var (header, _, _) = declaration.Item;
             // The header is a six-part tuple. Only scope, identifier and return type are used
             // here.
@@ -135,7 +135,7 @@ namespace IxdaRio.ViewModel {
         }
         case SemanticAnalysis.NodePath.CalcFormulaPropertyStep step: {
           var property = step.Item.Node;
-          return FSharpOption<NodePathStepViewModel>.Some(new CalcFormulaPropertyStepViewModel(workspace, property));
+          return FSharpOption<NodePathStepViewModel>.Some(new CalcFormulaPropertyStepViewModel(workspace, property.Property));
         }
         case SemanticAnalysis.NodePath.ExpressionPropertyStep step: {
           var property = step.Item.Node;
@@ -292,6 +292,14 @@ namespace IxdaRio.ViewModel {
     }
 
     /// <summary>
+    /// A module defined by a package manifest (not an app.json of a source folder) is a package.
+    /// </summary>
+    internal static bool isPackage(IAppWorkspace workspace, Guid moduleId) {
+      var definition = workspace.SymbolIndex.TryGetModule(moduleId);
+      return definition != null && definition.Value.FileType != null && definition.Value.FileType.Value.IsXml;
+    }
+
+    /// <summary>
     /// The first node appended becomes the root, and every later one becomes a child of the
     /// previous node. Each call moves `current` to the new node, so repeated calls build a single
     /// chain, not a wider tree.
@@ -314,7 +322,7 @@ namespace IxdaRio.ViewModel {
     /// </summary>
     internal static void TryToStepViewModelChain(IAppWorkspace workspace, SemanticAnalysis.NodePath nodePath, bool isDeveloperMode, ref FSharpOption<NodePathStepViewModel> root, ref FSharpOption<NodePathStepViewModel> current, SemanticAnalysis.NodePath step) {
       var up = step.TryUp;
-      if (up.IsSome) {
+      if (up != null) {
         TryToStepViewModelChain(workspace, nodePath, isDeveloperMode, ref root, ref current, up.Value);
       }
 
@@ -356,7 +364,7 @@ namespace IxdaRio.ViewModel {
         // The lookup uses the object of the whole `nodePath`, not of `step`. A unit step is added
         // only when exactly one compilation unit is found. Otherwise the object step goes straight
         // under `current`.
-        var compilationUnit = workspace.SymbolIndex.TryExactlyOneCompilationUnit(nodePath.QualifiedObjectRef);
+        var compilationUnit = workspace.SymbolIndex.TryExactlyOneCompilationUnit(workspace.SymbolIndex.QualifiedObjectReference(nodePath.ObjectSymbol));
         if (compilationUnit != null) {
           var unitStep = new CompilationUnitStepViewModel(workspace, compilationUnit.Value);
           AppendUnderCurrent(ref root, ref current, unitStep);

@@ -26,4 +26,65 @@ public abstract partial class ObjectElementViewModel
     public virtual string ExplorerName => ToString();
 
     public virtual FSharpValueOption<string> SourceText => FSharpValueOption<string>.ValueNone;
+
+    /// <summary>
+    /// A range can be shown only when the element knows where it starts and stops.
+    /// </summary>
+    internal bool CanGoToRangeInSourceView(object _) => TrySourceRange.IsSome;
+
+    internal void GoToRangeInSourceViewHandler(object _)
+    {
+        var range = TrySourceRange;
+        if (range.IsSome)
+            context.AppWorkspace.GoToRangeInSourceView(range.Value.StartIndex, range.Value.StopIndex - range.Value.StartIndex);
+    }
+
+    internal bool CanGoToPositionInSourceView(object _) => TryPosition != null;
+
+    internal void GoToPositionInSourceView(object _)
+    {
+        var position = TryPosition;
+        if (position != null)
+            context.AppWorkspace.GoToPositionInSourceView(position.Value.StartIndex);
+    }
+
+    /// <summary>
+    /// Copies the element's source text; an element without a source range copies nothing.
+    /// </summary>
+    internal void CopySourceToClipboard(object _)
+    {
+        var source = Source;
+        if (source != null)
+            System.Windows.Clipboard.SetText(source);
+    }
+
+    internal IxdaRio.CommandArgumentStatus CopySourceToClipboardStatus(object _) =>
+        TrySourceRange.IsSome
+            ? IxdaRio.CommandArgumentStatus.Enabled
+            : IxdaRio.CommandArgumentStatus.NewConditionFailure("The element has no source range.");
+
+    internal bool CanCopyTranslationIdToClipboard(object _) => !string.IsNullOrEmpty(CreatePathKey(true, true));
+
+    internal void CopyTranslationIdToClipboard(object _) => System.Windows.Clipboard.SetText(CreatePathKey(true, true));
+
+    internal bool CanCopyTranslationKeySourceToClipboard(object _) => !string.IsNullOrEmpty(CreatePathKey(false, true));
+
+    internal void CopyTranslationKeySourceToClipboard(object _) => System.Windows.Clipboard.SetText(CreatePathKey(false, true));
+
+    /// <summary>
+    /// A search needs the declaration; a given condition must hold too (see the search closures).
+    /// </summary>
+    internal IxdaRio.CommandArgumentStatus DefaultSearchCondition(Vallavan.License.PrismFeature feature, FSharpOption<SemanticAnalysis.DeclarationReference> declarationRef, FSharpOption<FSharpFunc<object, IxdaRio.CommandArgumentStatus>> condition, FSharpOption<object> argument) =>
+        new h.aa.Container.bvz { @this = this, feature = feature, declarationRef = declarationRef, condition = condition }.Invoke(argument);
+
+    /// <summary>
+    /// Opens the usages (or flows) window of the declaration, narrowed to the target object.
+    /// </summary>
+    internal void DefaultSearch(Vallavan.License.PrismFeature feature, FSharpOption<SemanticAnalysis.DeclarationReference> declarationRef, FSharpOption<Vallavan.Workspace.QualifiedObjectReference> targetObjectRef, FSharpOption<object> argument) =>
+        new h.aa.Container.bwc { @this = this, feature = feature, declarationRef = declarationRef, targetObjectRef = targetObjectRef }.Invoke(argument);
+
+    /// <summary>
+    /// The node path of the element, as the workspace shows it.
+    /// </summary>
+    internal object CreateVisualNodePath() => context.AppWorkspace.GetVisualNodePath(context.nodePath);
 }

@@ -25,6 +25,10 @@ namespace IxdaRio.ViewModel {
         /// no member can be used from a base constructor before this class has finished setting up.
         /// </summary>
         internal int initState;
+
+        protected ObjectElementViewModel() {
+            this.initState = 1;
+        }
         
         /// <summary>
         /// Is present only when both a start position and a stop index are known; if either is
@@ -146,7 +150,7 @@ namespace IxdaRio.ViewModel {
                 Vallavan.Semantics.Xliff.XliffSemanticExtensions.FillTranslationId(builder, this.context.Element, Microsoft.FSharp.Core.FSharpOption<bool>.Some(contextualize));
                 // The string is read before the finally block runs, so the value is taken before
                 // the builder goes back to the pool.
-                return Microsoft.FSharp.Core.ValueOptionModule.DefaultValue<string>("", builder.TryToString(hashed));
+                return Microsoft.FSharp.Core.ValueOption.DefaultValue<string>("", builder.TryToString(hashed));
             }
             finally {
                 objectPool.Return(builder);

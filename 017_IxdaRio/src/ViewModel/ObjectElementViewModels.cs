@@ -74,11 +74,53 @@ public sealed partial class VariableViewModel : DeclarationLinkableViewModel
         variableViewModel.Link = _this.Link;
         return variableViewModel;
     }
+
+    public VariableViewModel(ProjectionContextViewModel context, Identifier identifier, TypeDefinitionViewModel varType, Vallavan.Syntax.VariableScope scope)
+    {
+        this.identifier = identifier;
+        this.varType = varType;
+        this.scope = scope;
+        this.annotations = new List<AnnotationViewModel>();
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.Variable);
+        this.context = context;
+    }
+
+    public string Name => identifier.Name;
+
+    public TypeDefinitionViewModel Type => varType;
+
+    /// <summary>
+    /// A variable is written with its annotations as children.
+    /// </summary>
+    public override void Outline(OutlineWriter writer)
+    {
+        writer.StartWriteOutline(this.context, this.OutlineNodeType, this);
+        this.WriteItemsOutline<AnnotationViewModel>(writer, this.annotations);
+        writer.StopWriteOutline();
+    }
+
+    public void AddAnnotation(AnnotationViewModel item)
+    {
+        this.annotations.Add(item);
+        this.cached = false;
+    }
 }
 
 [Serializable]
 public sealed partial class TextConstViewModel : DeclarationLinkableViewModel
 {
+    public TextConstViewModel(ProjectionContextViewModel context, Identifier identifier, TypeDefinition varType, Vallavan.Syntax.VariableScope scope, string constName, string constValue, string constValueTooltip = null)
+    {
+        this.identifier = identifier;
+        this.varType = varType;
+        this.scope = scope;
+        this.constName = constName;
+        this.constValue = constValue;
+        this.constValueTooltip = constValueTooltip;
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.TextConstant);
+        this.context = context;
+    }
+
     internal TypeDefinition varType;
     internal Vallavan.Syntax.VariableScope scope;
     internal Identifier identifier;
@@ -249,11 +291,94 @@ public sealed partial class FieldViewModel : DeclarationLinkableViewModel
         fieldViewModel.Link = _this.Link;
         return fieldViewModel;
     }
+
+    public FieldViewModel(ProjectionContextViewModel context, Identifier fieldIdentifier, int fieldNo, TypeDefinitionViewModel fieldType, bool enabled, ObsoleteState obsoleteState, bool isFlowField)
+    {
+        this.fieldIdentifier = fieldIdentifier;
+        this.fieldNo = fieldNo;
+        this.fieldType = fieldType;
+        this.enabled = enabled;
+        this.obsoleteState = obsoleteState;
+        this.isFlowField = isFlowField;
+        this.properties = new List<PropertyViewModel>();
+        this.tableRelations = new List<TableRelationViewModel>();
+        this.triggers = new List<TriggerViewModel>();
+        this.databaseTriggerEvents = new List<DatabaseTriggerEventViewModel>();
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.TableField);
+        this.context = context;
+    }
+
+    public override bool IsDeclarationEnabled => enabled;
+
+    public override ObsoleteState ObsoleteState => obsoleteState;
+
+    /// <summary>
+    /// Children are written in the order properties, table relations, triggers, trigger events.
+    /// </summary>
+    public override void Outline(OutlineWriter writer)
+    {
+        writer.StartWriteOutline(this.context, this.OutlineNodeType, this);
+        this.WriteItemsOutline<PropertyViewModel>(writer, this.properties);
+        this.WriteItemsOutline<TableRelationViewModel>(writer, this.tableRelations);
+        this.WriteItemsOutline<TriggerViewModel>(writer, this.triggers);
+        this.WriteItemsOutline<DatabaseTriggerEventViewModel>(writer, this.databaseTriggerEvents);
+        writer.StopWriteOutline();
+    }
+
+    internal void Update()
+    {
+        this.ClearChildren();
+        this.WriteDeclarations<PropertyViewModel>(this.properties);
+        this.WriteDeclarations<TableRelationViewModel>(this.tableRelations);
+        this.WriteDeclarations<TriggerViewModel>(this.triggers);
+        this.WriteDeclarations<DatabaseTriggerEventViewModel>(this.databaseTriggerEvents);
+        this.cached = true;
+    }
+
+    public void Snapshot()
+    {
+        if (!this.cached)
+            this.Update();
+    }
+
+    public void AddProperty(PropertyViewModel item)
+    {
+        this.properties.Add(item);
+        this.cached = false;
+    }
+
+    public void AddTableRelation(TableRelationViewModel item)
+    {
+        this.tableRelations.Add(item);
+        this.cached = false;
+    }
+
+    public void AddTrigger(TriggerViewModel item)
+    {
+        this.triggers.Add(item);
+        this.cached = false;
+    }
+
+    public void AddDatabaseTriggerEvent(DatabaseTriggerEventViewModel item)
+    {
+        this.databaseTriggerEvents.Add(item);
+        this.cached = false;
+    }
 }
 
 [Serializable]
 public sealed partial class FieldModificationViewModel : DeclarationLinkableViewModel
 {
+    public FieldModificationViewModel(ProjectionContextViewModel context, Identifier fieldIdentifier)
+    {
+        this.fieldIdentifier = fieldIdentifier;
+        this.properties = new List<PropertyViewModel>();
+        this.tableRelations = new List<TableRelationViewModel>();
+        this.triggers = new List<TriggerViewModel>();
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.TableFieldModification);
+        this.context = context;
+    }
+
     internal Identifier fieldIdentifier;
     internal ProjectionContextViewModel context;
     internal bool cached;
@@ -353,6 +478,15 @@ public sealed partial class FieldModificationViewModel : DeclarationLinkableView
 [Serializable]
 public sealed partial class FieldGroupViewModel : DeclarationLinkableViewModel
 {
+    public FieldGroupViewModel(ProjectionContextViewModel context, Identifier groupIdentifier, FieldGroupIndexNode<SemanticAnalysis.NodePath> node)
+    {
+        this.groupIdentifier = groupIdentifier;
+        this.node = node;
+        this.properties = new List<PropertyViewModel>();
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.TableFieldGroup);
+        this.context = context;
+    }
+
     internal FieldGroupIndexNode<SemanticAnalysis.NodePath> node;
     internal Identifier groupIdentifier;
     internal ProjectionContextViewModel context;
@@ -501,6 +635,15 @@ public sealed partial class FieldGroupViewModel : DeclarationLinkableViewModel
 [Serializable]
 public sealed partial class FieldGroupModificationViewModel : DeclarationLinkableViewModel
 {
+    public FieldGroupModificationViewModel(ProjectionContextViewModel context, Identifier fieldGroupIdentifier, FSharpList<Identifier> fieldsToAddIds)
+    {
+        this.fieldGroupIdentifier = fieldGroupIdentifier;
+        this.fieldsToAddIds = fieldsToAddIds;
+        this.properties = new List<PropertyViewModel>();
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.TableFieldGroupModification);
+        this.context = context;
+    }
+
     internal FSharpList<Identifier> fieldsToAddIds;
     internal Identifier fieldGroupIdentifier;
     internal ProjectionContextViewModel context;

@@ -223,6 +223,22 @@ namespace IxdaRio.ViewModel
     {
         internal ObservableCollection<IndexLevelViewModel> levels;
 
+        /// <summary>
+        /// The index levels, outermost first.
+        /// </summary>
+        public ObservableCollection<IndexLevelViewModel> Levels => levels;
+
+        /// <summary>
+        /// Moves a level to the given position; the others keep their order.
+        /// </summary>
+        public void MoveLevelTo(IndexLevelViewModel level, int index)
+        {
+            var from = levels.IndexOf(level);
+            if (from < 0 || index < 0 || index >= levels.Count || from == index)
+                return;
+            levels.Move(from, index);
+        }
+
         public void ApplyGroupsAndSorts(ICollectionView view, ImmutableArray<GroupDescription> groups, ImmutableArray<SortDescription> sorts)
         {
             // Both lists are cleared first so the view ends up holding only the given groups and
@@ -249,6 +265,22 @@ namespace IxdaRio.ViewModel
 
             for (var i = 0; i < levels_copy.Length; ++i)
                 levels.Add(levels_copy[i]);
+        }
+    }
+}
+
+namespace IxdaRio.ViewModel
+{
+    /// <summary>
+    /// Breaks into an attached debugger at a failure before it is thrown.
+    /// </summary>
+    internal static class Debugger
+    {
+        internal static Exception BreakIf(Exception error)
+        {
+            if (System.Diagnostics.Debugger.IsAttached)
+                System.Diagnostics.Debugger.Break();
+            return error;
         }
     }
 }

@@ -11,6 +11,14 @@ namespace IxdaRio.ViewModel
     [Serializable]
     public sealed partial class XmlPortTableElementViewModel : XmlPortNodeViewModel
     {
+        public XmlPortTableElementViewModel(ProjectionContextViewModel context, Identifier identifier, ObjectReference oref)
+        {
+            this.identifier = identifier;
+            this.oref = oref;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.XmlPortTableElement);
+            this.context = context;
+        }
+
         internal ObjectReference oref;
         internal Identifier identifier;
         internal ProjectionContextViewModel context;
@@ -105,6 +113,14 @@ namespace IxdaRio.ViewModel
     [Serializable]
     public sealed partial class XmlPortFieldAttributeViewModel : XmlPortNodeViewModel
     {
+        public XmlPortFieldAttributeViewModel(ProjectionContextViewModel context, Identifier identifier, Position expressionPosition)
+        {
+            this.identifier = identifier;
+            this.expressionPosition = expressionPosition;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.XmlPortFieldAttribute);
+            this.context = context;
+        }
+
         internal Identifier identifier;
         internal Position expressionPosition;
         internal ProjectionContextViewModel context;
@@ -119,7 +135,7 @@ namespace IxdaRio.ViewModel
         public override string SyntaxName
             => OutlineNodeTypes.XmlPortFieldAttribute.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
 
-        public string Name => Extensions.GetName(identifier);
+        public string Name => Vallavan.Syntax.Extensions.SyntaxExtensions.GetName(identifier);
 
         public Position ExpressionPosition => expressionPosition;
 
@@ -134,7 +150,7 @@ namespace IxdaRio.ViewModel
             // expression shows no empty group.
             if (expCodeLines.Count > 0)
             {
-                var super = new SuperViewModel(context.settings, "Expression");
+                var super = new SuperViewModel(context, "Expression");
                 // Code lines are moved under the group node rather than being added to this node
                 // directly, so they display as one collapsible Expression entry.
                 foreach (var item in expCodeLines) { super.AddChild(item); }
@@ -205,6 +221,13 @@ namespace IxdaRio.ViewModel
     [Serializable]
     public sealed partial class XmlPortTextAttributeViewModel : XmlPortNodeViewModel
     {
+        public XmlPortTextAttributeViewModel(ProjectionContextViewModel context, Identifier identifier)
+        {
+            this.identifier = identifier;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.XmlPortTextAttribute);
+            this.context = context;
+        }
+
         internal Identifier identifier;
         internal ProjectionContextViewModel context;
         internal bool cached;
@@ -217,7 +240,7 @@ namespace IxdaRio.ViewModel
         public override string SyntaxName
             => OutlineNodeTypes.XmlPortTextAttribute.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
 
-        public string Name => Extensions.GetName(identifier);
+        public string Name => Vallavan.Syntax.Extensions.SyntaxExtensions.GetName(identifier);
 
         internal void Update()
         {
@@ -271,6 +294,14 @@ namespace IxdaRio.ViewModel
     [Serializable]
     public sealed partial class XmlPortFieldElementViewModel : XmlPortNodeViewModel
     {
+        public XmlPortFieldElementViewModel(ProjectionContextViewModel context, Identifier identifier, Position expressionPosition)
+        {
+            this.identifier = identifier;
+            this.expressionPosition = expressionPosition;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.XmlPortFieldElement);
+            this.context = context;
+        }
+
         internal Identifier identifier;
         internal Position expressionPosition;
         internal ProjectionContextViewModel context;
@@ -280,7 +311,7 @@ namespace IxdaRio.ViewModel
         internal List<XmlPortNodeViewModel> subNodes = new List<XmlPortNodeViewModel>();
         internal List<TriggerViewModel> triggers = new List<TriggerViewModel>();
 
-        public string Name => Extensions.GetName(identifier);
+        public string Name => Vallavan.Syntax.Extensions.SyntaxExtensions.GetName(identifier);
 
         public override string SyntaxName
              => OutlineNodeTypes.XmlPortFieldElement.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
@@ -299,7 +330,7 @@ namespace IxdaRio.ViewModel
 
             if (expCodeLines.Count > 0)
             {
-                var super = new SuperViewModel(context.settings, "Expression");
+                var super = new SuperViewModel(context, "Expression");
                 foreach (var item in expCodeLines) { super.AddChild(item); }
                 AddChild(super);
             }
@@ -367,6 +398,13 @@ namespace IxdaRio.ViewModel
     [Serializable]
     public sealed partial class XmlPortTextElementViewModel : XmlPortNodeViewModel
     {
+        public XmlPortTextElementViewModel(ProjectionContextViewModel context, Identifier identifier)
+        {
+            this.identifier = identifier;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.XmlPortTextElement);
+            this.context = context;
+        }
+
         internal Identifier identifier;
         internal ProjectionContextViewModel context;
         internal bool cached;
@@ -380,7 +418,7 @@ namespace IxdaRio.ViewModel
         public override string SyntaxName
             => OutlineNodeTypes.XmlPortTextElement.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
 
-        public string Name => Extensions.GetName(identifier);
+        public string Name => Vallavan.Syntax.Extensions.SyntaxExtensions.GetName(identifier);
 
         public override IEnumerable<XmlPortNodeViewModel> SubNodes => SeqModule.ReadOnly(subNodes);
 
@@ -450,6 +488,28 @@ namespace IxdaRio.ViewModel
         internal List<TriggerViewModel> triggers = new List<TriggerViewModel>();
         internal bool cached;
 
+        public SectionViewModel(ProjectionContextViewModel context, string name)
+        {
+            this.context = context;
+            this.name = name;
+            ((ObjectElementViewModel)this).context = context;
+            ((DeclarationViewModel)this).context = context;
+            this.defaultNodeType = OutlineNodeTypes.ReportSection;
+        }
+
+        public string Name => name;
+
+        public override string Label => name;
+
+        public override void Outline(OutlineWriter writer)
+        {
+            writer.StartWriteOutline(context, OutlineNodeType, this);
+            WriteItemsOutline(writer, properties);
+            WriteItemsOutline(writer, controls);
+            WriteItemsOutline(writer, triggers);
+            writer.StopWriteOutline();
+        }
+
         public override DeclarationViewModel UIClone(
             [OptionalArgument] Microsoft.FSharp.Core.FSharpOption<ProjectionContextViewModel> replaceContextOpt)
         {
@@ -467,6 +527,26 @@ namespace IxdaRio.ViewModel
         internal ProjectionContextViewModel context;
         internal bool cached;
         internal List<PropertyViewModel> properties = new List<PropertyViewModel>();
+
+        public SectionControlViewModel(ProjectionContextViewModel context, string name)
+        {
+            this.context = context;
+            this.name = name;
+            ((ObjectElementViewModel)this).context = context;
+            ((DeclarationViewModel)this).context = context;
+            this.defaultNodeType = OutlineNodeTypes.ReportSectionControl;
+        }
+
+        public string Name => name;
+
+        public override string Label => name;
+
+        public override void Outline(OutlineWriter writer)
+        {
+            writer.StartWriteOutline(context, OutlineNodeType, this);
+            WriteItemsOutline(writer, properties);
+            writer.StopWriteOutline();
+        }
 
         public override DeclarationViewModel UIClone(
             [OptionalArgument] Microsoft.FSharp.Core.FSharpOption<ProjectionContextViewModel> replaceContextOpt)

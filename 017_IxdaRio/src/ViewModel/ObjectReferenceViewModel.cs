@@ -44,6 +44,44 @@ public partial class ObjectReferenceViewModel : TreeNodeViewModel
     internal Lazy<int> objectTopologicalSortOrder;
     internal LazyViewModel toolTipUI;
 
+    /// <summary>
+    /// For subclasses that have no constructor of their own yet; they must fill the fields before
+    /// the reference is used.
+    /// </summary>
+    protected ObjectReferenceViewModel()
+    {
+    }
+
+    public ObjectReferenceViewModel(IAppWorkspace context, QualifiableObjectReference qualifiableObjectRef, string name, CompilationUnitViewModel compilationUnit, ModuleDefinitionViewModel moduleDefinition, FSharpOption<SourceLocation> sourceLocationOpt)
+    {
+        this.context = context;
+        this.qualifiableObjectRef = qualifiableObjectRef;
+        this.name = name;
+        this.compilationUnit = compilationUnit;
+        this.moduleDefinition = moduleDefinition;
+        this.sourceLocationOpt = sourceLocationOpt;
+        this.logger = context.Application.Logger;
+        this.xamlResources = context.Application.XamlResources;
+        this.idBiasedReference = new Lazy<QualifiableObjectReference>(() => context.SymbolIndex.ConvertExactlyOneOrInput(qualifiableObjectRef, ReferenceBias.Id));
+        // Without a module the object is looked up in the index; it must be found exactly once.
+        this.qualifiedObjectRef = new Lazy<QualifiedObjectReference>(() =>
+        {
+            if (qualifiableObjectRef.Module.IsSome)
+                return new QualifiedObjectReference(qualifiableObjectRef.Module.Value, qualifiableObjectRef.Object);
+            var node = context.SymbolIndex.TryExactlyOneObjectNode(qualifiableObjectRef);
+            if (node == null)
+                throw new InvalidOperationException($"Object reference {qualifiableObjectRef} does not resolve to exactly one object.");
+            return node.Value.QualifiedNameReference;
+        });
+        this.objectTopologicalSortOrder = new Lazy<int>(() => context.SymbolIndex.TopologicalSortOrder(this.qualifiedObjectRef.Value.Module, Vallavan.Index.TopologicalDirection.TopDown));
+        this.declarationReference = new Lazy<FSharpOption<DeclarationReference>>(() =>
+            qualifiableObjectRef.Module.IsSome || context.SymbolIndex.TryExactlyOneObjectNode(qualifiableObjectRef) != null
+                ? FSharpOption<DeclarationReference>.Some(DeclarationReference.NewObjectReference(this.qualifiedObjectRef.Value))
+                : null);
+        this.toolTipUI = new LazyViewModel(new Lazy<object>(() =>
+            this.declarationReference.Value is { } declRef ? context.GetToolTip(declRef.Value, null) : (object)name));
+    }
+
     #region 1. Creation and initialization logic
 
     /// <summary>

@@ -47,7 +47,7 @@ public static class ObjectSelectorViewModels {
         if (this.init < 1) { global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailInit(); }
         // A new command is made on every read; bindings that compare command instances see a
         // different one each time.
-        return FuncCommand.New<object>(new ObjectSelectorViewModels.OkCommandHandler(this));
+        return FuncCommand.New(new ObjectSelectorViewModels.OkCommandHandler(this));
       }
     }
 
@@ -95,6 +95,11 @@ public static class ObjectSelectorViewModels {
     internal bool isChecked;
     internal int init;
 
+    public SelectableObjectViewModel(IAppWorkspace context, Vallavan.Workspace.QualifiableObjectReference qualifiableObjectRef, string name)
+      : base(context, qualifiableObjectRef, name, null, null, null) {
+      this.init = 1;
+    }
+
     public bool IsSelected {
       get {
         if (this.init < 1) { global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailInit(); }
@@ -125,6 +130,10 @@ public static class ObjectSelectorViewModels {
   [Serializable]
   internal sealed class OkCommandHandler : FSharpFunc<object, Unit> {
     public ObjectSelectorViewModels.ObjectSelectorViewModel @this;
+
+    internal OkCommandHandler(ObjectSelectorViewModels.ObjectSelectorViewModel @this) {
+      this.@this = @this;
+    }
 
     public override Unit Invoke(object _arg1) =>
         this.@this.closeOk.Invoke(null);

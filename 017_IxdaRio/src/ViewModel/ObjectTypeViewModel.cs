@@ -29,6 +29,24 @@ public sealed class ObjectTypeViewModel {
     internal static ObjectTypeViewModel entitlement;
     internal static ObjectTypeViewModel dotNet;
     internal static ObjectTypeViewModel intrface;
+    /// <summary>
+    /// Number of shared instances made so far (set by the startup registration in Container).
+    /// </summary>
+    internal static int lastTagBasedId;
+
+    internal ObjectTypeViewModel(ObjectType objectType)
+    {
+        this.objectType = objectType;
+    }
+
+    /// <summary>
+    /// The shared instances are made by the registration in Container's static constructor; it
+    /// runs before the first instance is looked up.
+    /// </summary>
+    static ObjectTypeViewModel()
+    {
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Container).TypeHandle);
+    }
 
     public ObjectType ObjectType => objectType;
     /// <summary>
@@ -85,5 +103,23 @@ public sealed class ObjectTypeViewModel {
     public static ObjectTypeViewModel Entitlement => entitlement;
     public static ObjectTypeViewModel DotNet => dotNet;
     public static ObjectTypeViewModel Interface => intrface;
+}
+}
+
+namespace IxdaRio.ViewModel {
+/// <summary>
+/// Texts of an object type as the views show them.
+/// </summary>
+public static class ObjectTypeTexts {
+    /// <summary>
+    /// The type's name as written in source, e.g. "Table" or "XmlPort".
+    /// </summary>
+    public static string ToText(this ObjectType objectType) => objectType.ToString();
+
+    /// <summary>
+    /// The plural used as a group heading, e.g. "Tables", "Queries".
+    /// </summary>
+    public static string GroupName(this ObjectType objectType) =>
+        objectType == ObjectType.Query ? "Queries" : objectType.ToString() + "s";
 }
 }

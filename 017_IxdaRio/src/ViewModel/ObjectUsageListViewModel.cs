@@ -14,15 +14,50 @@ namespace IxdaRio.ViewModel;
 /// </summary>
 public sealed class ObjectUsageListViewModel : ViewModel, IDisposable
 {
-    private TextSearchViewModel textSearch;
-    private ObservableCollection<ObjectUsageViewModel> items;
-    private ICollectionView itemsView;
-    private DependencyViewSettingsViewModel dependencyViewSettings;
-    private Dictionary<ObjectDependencyType, int> dependencyTypeCounts;
-    private int totalDependencyTypeCount;
-    private int viewCount;
-    private IDisposable filterSubscription;
-    private IDisposable observePropertyChangesSubscription;
+    internal TextSearchViewModel textSearch;
+    internal ObservableCollection<ObjectUsageViewModel> items;
+    internal ICollectionView itemsView;
+    internal DependencyViewSettingsViewModel dependencyViewSettings;
+    internal Dictionary<ObjectDependencyType, int> dependencyTypeCounts;
+    internal int totalDependencyTypeCount;
+    internal int viewCount;
+    internal IDisposable filterSubscription;
+    internal IDisposable observePropertyChangesSubscription;
+
+    /// <summary>
+    /// The list is filtered by the text search; a change of the search text refilters it and
+    /// recounts the shown items.
+    /// </summary>
+    public ObjectUsageListViewModel(TextSearchViewModel textSearch, DependencyViewSettingsViewModel dependencyViewSettings)
+    {
+        var selfReference = new Microsoft.FSharp.Core.FSharpRef<ObjectUsageListViewModel>(null);
+        this.textSearch = textSearch;
+        this.dependencyViewSettings = dependencyViewSettings;
+        this.items = new ObservableCollection<ObjectUsageViewModel>();
+        this.itemsView = new ListCollectionView(this.items);
+        this.dependencyTypeCounts = new Dictionary<ObjectDependencyType, int>();
+        setupItemsView();
+        selfReference.contents = this;
+        this.filterSubscription = Microsoft.FSharp.Control.ObservableModule.Subscribe(
+            new Container.TextSearchChangedHandler { @this = this, selfReference = selfReference },
+            textSearch.FilterUpdated);
+        this.items.CollectionChanged += (_, _) =>
+        {
+            this.viewCount = getViewCount();
+            OnPropertiesChanged(new[] { "ViewCount", "HiddenViewCount", "ResultNamePlurality" });
+        };
+    }
+
+    /// <summary>
+    /// Number of items the filtered view shows.
+    /// </summary>
+    internal int getViewCount()
+    {
+        var count = 0;
+        foreach (var _ in itemsView)
+            count++;
+        return count;
+    }
 
     /// <summary>
     /// Restores the default module grouping and module, type, name ordering, discarding any

@@ -95,7 +95,7 @@ public sealed partial class ObjectViewModel : DeclarationLinkableViewModel, IDis
         var topItems = tops;
         // Matches by exact equality, not by flag test, so a title whose type combines several
         // flags is not found by a single flag. With duplicates, the first title in tops wins.
-        return SeqModule.TryFind(FuncConvert.FromFunc<TopViewModel, bool>(a => a.OutlineNodeType == outlineType), topItems);
+        return SeqModule.TryFind(FuncConvert.FromFunc<TopViewModel, bool>(a => a.OutlineType.Equals(outlineType)), topItems);
     }
 
     public void GoToDeclarationTitle(OutlineNodeTypes outlineType)

@@ -34,9 +34,22 @@ namespace IxdaRio.ViewModel
       /// This counter is static and shared by all instances, so ids are unique only within the
       /// process.
       /// </summary>
-      static int lastInstanceId = 0;
+      internal static int lastInstanceId = 0;
+      internal static int tagSeed;
 
       int instanceId;
+
+      /// <summary>
+      /// Each instance gets the next id of the process; the label names the preset it was made
+      /// from.
+      /// </summary>
+      public ObjectViewSettingsViewModel(string instanceLabel)
+      {
+        this.instanceLabel = instanceLabel;
+        this.instanceId = System.Threading.Interlocked.Increment(ref lastInstanceId);
+        this.filterExpression = "";
+        this.searchExpression = new OutlineSearchExpressionEvaluator("", caseSensitive: true);
+      }
 
       FSharpEvent<ObjectViewSettingsChangedEvent> settingsChanged = new FSharpEvent<ObjectViewSettingsChangedEvent>();
       public event FSharpHandler<ObjectViewSettingsChangedEvent> SettingsChanged
@@ -452,6 +465,16 @@ namespace IxdaRio.ViewModel
         // settings event.
         if (this.TrySetOutlineNodeTypeVisibility(nodeType, enable))
           this.OnPropertyExprChanged(propertyExpr);
+      }
+
+      /// <summary>
+      /// Raises the change notice of the property the quotation reads.
+      /// </summary>
+      internal void OnPropertyExprChanged(FSharpExpr propertyExpr)
+      {
+        var get = Microsoft.FSharp.Quotations.PatternsModule.PropertyGetPattern(propertyExpr);
+        if (get != null)
+          this.OnPropertyChanged(get.Value.Item2.Name);
       }
 
       FSharpExpr PropertyExpr(string propertyName)

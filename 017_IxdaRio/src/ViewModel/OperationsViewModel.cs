@@ -19,6 +19,22 @@ public partial class OperationsViewModel : ViewModel, IAsyncDisposable, IDisposa
     internal AtomicBool disposed;
     internal ObservableCollection<OperationViewModel> processing = new ObservableCollection<OperationViewModel>();
     internal ObservableCollection<OperationViewModel> processed = new ObservableCollection<OperationViewModel>();
+    internal SynchronizationContext uiContext;
+
+    /// <summary>
+    /// List changes are posted to uiContext; without one (no UI thread) a default context runs them
+    /// on the thread pool.
+    /// </summary>
+    public OperationsViewModel(SynchronizationContext uiContext, Serilog.ILogger logger)
+    {
+        this.uiContext = uiContext ?? new SynchronizationContext();
+        this.logger = logger;
+        this.disposed = new AtomicBool(false);
+    }
+
+    public ObservableCollection<OperationViewModel> Processing => this.processing;
+
+    public ObservableCollection<OperationViewModel> Processed => this.processed;
 
     /// Design-time sample
     public static OperationsViewModel DesignTimeSample
@@ -40,7 +56,7 @@ public partial class OperationsViewModel : ViewModel, IAsyncDisposable, IDisposa
                 // cancellable and non-cancellable operations.
                 var op = 
                     StatisticalActivePatterns.WithProbability(0.7) != null
-                        ? new OperationViewModel(log, null, FSharpOption<CancellationTokenSource>.Some(new CancellationTokenSource()), null)
+                        ? new OperationViewModel(log, null, new CancellationTokenSource(), null)
                         : new OperationViewModel(log);
 
                 // The value ranges from -1 to 3; only 0, 1 and 2 pick their own titles, and -1 and
@@ -84,82 +100,54 @@ public partial class OperationsViewModel : ViewModel, IAsyncDisposable, IDisposa
 
     public int ProcessingVisibleCount =>
         this.processing
-            .Where(op => op.visible)
+            .Where(op => op.IsVisible)
             .Count();
 
     public int ProcessedVisibleCount =>
         this.processed
-            .Where(op => op.visible)
+            .Where(op => op.IsVisible)
             .Count();
 
     /// Returns a value indicating whether a given tag exists within a operation view-model that is being processed.
     public bool ContainsTag(object tag) =>
         this.processing
-            .Any(op => op.tags.Contains(tag));
+            .Any(op => Equals(op.Tag, tag));
 
     public bool TagExists(FSharpFunc<object, bool> test) =>
         this.processing
-            .Any(op => op.tags.Any(t => test.Invoke(t)));
+            .Any(op => test.Invoke(op.Tag));
 
 
     /// Monitors the specified operation until it completes or terminates.
     public void Monitor(OperationViewModel op)
     {
+        // The operation is listed as processing on the UI context before it is awaited.
+        uiContext.Post(_ =>
+        {
+            this.processing.Add(op);
+            OnPropertyChanged(nameof(ProcessingVisibleCount));
+        }, null);
+
         Task.Run(async () =>
         {
-            // Sets the operation's tracker for this pooled thread for as long as the monitor runs;
-            // the using restores the earlier value when the lambda ends.
-            using var restoreOpTracker = op.SetTrackedInTLS(op.tracker);
-
-            FSharpChoice<Unit, Exception> result;
             try
             {
-                // A faulted or cancelled task ends up in the catch, so every outcome is recorded,
-                // not thrown.
-                await op.task;
-                result = FSharpChoice<Unit, Exception>.NewChoice1Of2(null);
+                // A faulted or cancelled task ends up in the catch, so every outcome moves the
+                // operation on, nothing is thrown.
+                await op.Completion;
             }
             catch (Exception ex)
             {
-                result = FSharpChoice<Unit, Exception>.NewChoice2Of2(ex);
-            }
-            var outcome = Tuple.Create(DateTimeOffset.Now, result);
-
-            bool ended;
-            // A detached operation is terminated and dropped from both lists, while any other
-            // state is completed and kept in the processed list.
-            if (op.operation.Tag == OperationState.Tags.DETACHED)
-            {
-                op.operation = OperationState.NewTERMINATED(outcome);
-                ended = true;
-            }
-            else
-            {
-                op.operation = OperationState.NewCOMPLETED(outcome);
-                ended = false;
+                logger?.Debug(ex, "Operation {Title} ended with an error", op.Title);
             }
 
-
-            // Raise the 'completed' event on the UI context
+            // Move the operation to the list of completed operations on the UI context.
             uiContext.Post(_ =>
             {
-                // Signals a change to processing before the move and to processed after it.
-                var h = Ext.Event.uiEvent<object>(this.processing);
-                h.Trigger(Ext.exref(this.processing).Value, EventArgs.Empty);
-
-
-                // Move the operation to the list of completed operations.
-                if (!ended)
-                {
-                    this.processing.Remove(op);
-                    this.processed.Add(op);
-                }
-                else
-                {
-                    this.processing.Remove(op);
-                }
-
-                h.Trigger(Ext.exref(this.processed).Value, EventArgs.Empty);
+                this.processing.Remove(op);
+                this.processed.Add(op);
+                OnPropertyChanged(nameof(ProcessingVisibleCount));
+                OnPropertyChanged(nameof(ProcessedVisibleCount));
             }, null);
         });
     }
@@ -175,7 +163,7 @@ public partial class OperationsViewModel : ViewModel, IAsyncDisposable, IDisposa
                 : cancellationTokenSource.Value;
 
         var op = 
-            new OperationViewModel(logger, suspendResumeTokenSource, FSharpOption<CancellationTokenSource>.Some(cts), isVisible);
+            new OperationViewModel(logger, suspendResumeTokenSource?.Value, cts, isVisible == null ? (bool?)null : isVisible.Value);
 
         // Delaying the call keeps createOperation from running until StartAsTask starts the
         // computation with the cancellation token.
@@ -188,13 +176,66 @@ public partial class OperationsViewModel : ViewModel, IAsyncDisposable, IDisposa
 
         // The operation watches its own task on the UI context; this Monitor call then moves it
         // between the lists when the task ends.
-        op.Monitor(task, uiContext);
+        op.Monitor(task);
 
         this.Monitor(op);
 
         return op;
     }
 
+
+    /// <summary>
+    /// Like StartAndMonitor, with a suspend/resume token source made for the operation; the
+    /// operation gets its token and the source is disposed when the operation has ended.
+    /// </summary>
+    public OperationViewModel StartAndMonitorWithSuspendResume(FSharpFunc<Tuple<OperationViewModel, FSharpAsync<Unit>>, FSharpAsync<Unit>> createOperation, [OptionalArgument] FSharpOption<CancellationTokenSource> cancellationTokenSource, [OptionalArgument] FSharpOption<bool> isVisible)
+    {
+        var source = new SuspendResumeTokenSource();
+        var op = StartAndMonitor(
+            FuncConvert.FromFunc<OperationViewModel, FSharpAsync<Unit>>(vm => createOperation.Invoke(Tuple.Create(vm, source.Token))),
+            FSharpOption<SuspendResumeTokenSource>.Some(source),
+            cancellationTokenSource,
+            isVisible);
+        _ = op.Completion.ContinueWith(_ => ((IDisposable)source).Dispose(), TaskScheduler.Default);
+        return op;
+    }
+
+    /// <summary>
+    /// Cancels the operation and waits until it has ended; its outcome is not looked at.
+    /// </summary>
+    internal static async Task CancelAndForget(OperationViewModel op)
+    {
+        if (!op.TryCancel())
+        {
+            return;
+        }
+
+        try
+        {
+            await op.Completion;
+        }
+        catch (Exception)
+        {
+            // The operation was cancelled; how it ended does not matter here.
+        }
+    }
+
+    /// <summary>
+    /// Cancels the operations being processed one after the other and waits for each; a second
+    /// call does nothing.
+    /// </summary>
+    public async ValueTask DisposeAsync()
+    {
+        if (!this.disposed.TrySet())
+        {
+            return;
+        }
+
+        foreach (var op in this.processing.ToArray())
+        {
+            await CancelAndForget(op);
+        }
+    }
 
     /// <summary>
     /// Returns before the cancellations are done; each operation is cancelled only after the one
@@ -207,7 +248,7 @@ public partial class OperationsViewModel : ViewModel, IAsyncDisposable, IDisposa
         {
             foreach (var op in this.processing)
             {
-                await FSharpAsync.StartAsTask(op.CancelAndForget(), null, null);
+                await CancelAndForget(op);
             }
         });
     }

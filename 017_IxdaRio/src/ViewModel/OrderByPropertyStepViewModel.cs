@@ -10,6 +10,12 @@ namespace IxdaRio.ViewModel
     public class OrderByPropertyStepViewModel : PropertyStepViewModelBase
     {
         internal IAppWorkspace workspace;
+        public OrderByPropertyStepViewModel(IAppWorkspace workspace, Property property)
+        {
+            this.workspace = workspace;
+            this.property = property;
+        }
+
 
         /// <summary>
         /// Reads workspace on each access, so it must be assigned before binding.

@@ -2059,6 +2059,33 @@ public readonly struct OutlineNodeTypes : IEquatable<OutlineNodeTypes>, ICompara
   }
 
   /// <summary>
+  /// The object kind flag of an object type; a kind without one gives Object.
+  /// </summary>
+  public static OutlineNodeTypes OfObjectType(ObjectType type) => type switch
+  {
+    ObjectType.Table => TableObject,
+    ObjectType.TableExtension => TableExtensionObject,
+    ObjectType.Page => PageObject,
+    ObjectType.PageExtension => PageExtensionObject,
+    ObjectType.PageCustomization => PageCustomizationObject,
+    ObjectType.Report => ReportObject,
+    ObjectType.ReportExtension => ReportExtensionObject,
+    ObjectType.Codeunit => CodeunitObject,
+    ObjectType.XmlPort => XmlPortObject,
+    ObjectType.Query => QueryObject,
+    ObjectType.ControlAddIn => ControlAddInObject,
+    ObjectType.Enum => EnumObject,
+    ObjectType.EnumExtension => EnumExtensionObject,
+    ObjectType.Profile => ProfileObject,
+    ObjectType.DotNet => DotNetObject,
+    ObjectType.PermissionSet => PermissionSetObject,
+    ObjectType.PermissionSetExtension => PermissionSetExtensionObject,
+    ObjectType.Entitlement => EntitlementObject,
+    ObjectType.Interface => InterfaceObject,
+    _ => Object,
+  };
+
+  /// <summary>
   /// Tag 1 maps to Before, 2 to First, 3 to Last. Tag 0 and any other tag fall through to After.
   /// </summary>
   public static OutlineNodeTypes OfPositioning(Positioning psng)

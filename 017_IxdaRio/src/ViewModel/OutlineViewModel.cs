@@ -144,6 +144,12 @@ namespace IxdaRio.ViewModel
   [global::Microsoft.FSharp.Core.SealedAttribute()]
   public sealed class OutlineSharedStateViewModel : IxdaRio.ViewModel.ViewModel
   {
+    public OutlineSharedStateViewModel()
+    {
+      this.expansionStateChanged = new global::Microsoft.FSharp.Control.FSharpEvent<global::Microsoft.FSharp.Core.Unit>();
+      this.initState = 1;
+    }
+
     /// <summary>
     /// Below 1 means construction has not finished. Every member checks this and fails instead of
     /// reading fields that are not yet set.
@@ -242,7 +248,7 @@ namespace IxdaRio.ViewModel
         if (initState < 1) global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailInit();
         // Each read creates a new command object bound to this shared state, so callers should not
         // expect the same instance twice.
-        return global::IxdaRio.ViewModel.FuncCommand.New(new OutlineCommandClosures.MouseDown(this));
+        return global::IxdaRio.ViewModel.FuncCommand.New(new Container.MouseDownHandler { self = this });
       }
     }
 
@@ -251,7 +257,7 @@ namespace IxdaRio.ViewModel
       get
       {
         if (initState < 1) global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailInit();
-        return global::IxdaRio.ViewModel.FuncCommand.New(new OutlineCommandClosures.MouseUp(this));
+        return global::IxdaRio.ViewModel.FuncCommand.New(new Container.MouseUpHandler { self = this });
       }
     }
   }
@@ -273,6 +279,27 @@ namespace IxdaRio.ViewModel
     internal IxdaRio.ViewModel.OutlineNodeTypes inheritedNodeTypes;
     internal IxdaRio.ViewModel.OutlineNodeTypes baseNodeTypes;
     internal global::System.Int32 initState;
+
+    /// <summary>
+    /// A node of the outline; its children are added by the writer when they close. The children
+    /// view shows only the visible outlines.
+    /// </summary>
+    public OutlineViewModel(IxdaRio.ViewModel.ProjectionContextViewModel context, IxdaRio.ViewModel.OutlineSharedStateViewModel sharedState, IxdaRio.ViewModel.OutlineViewModel parent, IxdaRio.ViewModel.ObjectViewSettingsViewModel viewSettings, IxdaRio.ViewModel.OutlineNodeTypes nodeTypes, IxdaRio.ViewModel.OutlineNodeTypes inheritedNodeTypes, object declaration)
+    {
+      this.context = context;
+      this.sharedState = sharedState;
+      this.parent = parent;
+      this.viewSettings = viewSettings;
+      this.nodeTypes = nodeTypes;
+      this.inheritedNodeTypes = inheritedNodeTypes;
+      this.declaration = declaration;
+      this.baseNodeTypes = IxdaRio.ViewModel.OutlineNodeTypes.None;
+      this.outlines = new global::System.Collections.ObjectModel.ObservableCollection<IxdaRio.ViewModel.OutlineViewModel>();
+      this.initState = 1;
+      var view = new global::System.Windows.Data.ListCollectionView(this.outlines);
+      view.Filter = this.Filter;
+      this.outlinesView = view;
+    }
     /// <summary>
     /// Bound to the instance so the collection view can call it as its filter; the check makes use
     /// before construction finishes fail rather than read unset fields.
@@ -775,7 +802,7 @@ namespace IxdaRio.ViewModel
       get
       {
         if (initState < 1) global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailInit();
-        return global::IxdaRio.ViewModel.FuncCommand.New(new OutlineCommandClosures.ToggleExpansion(this));
+        return global::IxdaRio.ViewModel.FuncCommand.New(new Container.ExpanderClickHandler { self = this });
       }
     }
   }

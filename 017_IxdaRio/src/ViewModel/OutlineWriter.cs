@@ -1,6 +1,7 @@
 namespace IxdaRio.ViewModel
 {
   using System;
+  using IxdaRio.Mvvm.ViewModels.Tree;
   using System.Runtime.CompilerServices;
   using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
   using Microsoft.FSharp.Core;

@@ -81,12 +81,9 @@ namespace IxdaRio.ViewModel
         }
         public ICommand WipeSelectedPackageCommand {
             get {
-                // Always returns false, so the command never reports itself as runnable while this
-                // getter is unchanged.
-                FSharpFunc<Object, Boolean> canExecute = FSharpFunc<Object, Boolean>.FromConverter(input =>
-                        false);
+                FSharpFunc<Object, Boolean> canExecute = Diagnostic.CanWipeSelectedPackage<Object>(this);
                 FSharpFunc<Object, Unit> execute = FSharpFunc<Object, Unit>.FromConverter(input =>
-                        PackageCacheAgentViewModel.wipeSelectedPackage(input, this));
+                        Diagnostic.WipeSelectedPackage<object>(this).Invoke(input));
                 // Each read builds a new command object, so raising a change for this property
                 // gives bindings a fresh instance.
                 return new FuncCommand(
@@ -97,11 +94,9 @@ namespace IxdaRio.ViewModel
         }
         public ICommand WipeAllPackagesCommand {
             get {
-                // Always returns false, the same as the selected-package command.
-                FSharpFunc<Object, Boolean> canExecute = FSharpFunc<Object, Boolean>.FromConverter(input =>
-                        false);
+                FSharpFunc<Object, Boolean> canExecute = Diagnostic.CanWipeAllPackages<Object>(this);
                 FSharpFunc<Object, Unit> execute = FSharpFunc<Object, Unit>.FromConverter(input =>
-                        PackageCacheAgentViewModel.wipeAllPackages(input, this));
+                        Diagnostic.WipeAllPackages<object>(this).Invoke(input));
                 return new FuncCommand(
                     canExecute,
                     execute

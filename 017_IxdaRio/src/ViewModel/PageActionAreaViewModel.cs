@@ -54,4 +54,56 @@ public sealed partial class PageActionAreaViewModel : BasePageActionViewModel
         pageActionAreaViewModel.Link = baseObj.Link;
         return pageActionAreaViewModel;
     }
+
+    public PageActionAreaViewModel(ProjectionContextViewModel context, SemanticAnalysis.DeclarationReference globalDeclRef, Identifier identifier, bool enabled, ObsoleteState obsoleteState)
+    {
+        this.context = context;
+        this.globalDeclRef = globalDeclRef;
+        this.identifier = identifier;
+        this.enabled = enabled;
+        this.obsoleteState = obsoleteState;
+        this.properties = new List<PropertyViewModel>();
+        this.actions = new List<BasePageActionViewModel>();
+        Rendering.BindPageAction(this, context, OutlineNodeTypes.PageActionArea, globalDeclRef, identifier, enabled, obsoleteState);
+    }
+
+    public override void Outline(OutlineWriter writer)
+    {
+        writer.StartWriteOutline(context, this.OutlineNodeType, this);
+        this.WriteItemsOutline<PropertyViewModel>(writer, properties);
+        this.WriteItemsOutline<BasePageActionViewModel>(writer, actions);
+        writer.StopWriteOutline();
+    }
+
+    /// <summary>
+    /// Clears the children before writing the lists again, so a rebuild does not produce
+    /// duplicates.
+    /// </summary>
+    internal void Update()
+    {
+        this.ClearChildren();
+        this.WriteDeclarations(properties);
+        this.WriteDeclarations(actions);
+        cached = true;
+    }
+
+    public void Snapshot()
+    {
+        if (!cached)
+        {
+            this.Update();
+        }
+    }
+
+    public void AddProperty(PropertyViewModel item)
+    {
+        properties.Add(item);
+        cached = false;
+    }
+
+    public void AddAction(BasePageActionViewModel item)
+    {
+        actions.Add(item);
+        cached = false;
+    }
 }

@@ -56,4 +56,65 @@ public sealed partial class PageActionGroupViewModel : BasePageActionViewModel
         pageActionGroupViewModel.Link = baseObj.Link;
         return pageActionGroupViewModel;
     }
+
+    public PageActionGroupViewModel(ProjectionContextViewModel context, SemanticAnalysis.DeclarationReference globalDeclRef, Identifier identifier, bool enabled, ObsoleteState obsoleteState)
+    {
+        this.context = context;
+        this.globalDeclRef = globalDeclRef;
+        this.identifier = identifier;
+        this.enabled = enabled;
+        this.obsoleteState = obsoleteState;
+        this.properties = new List<PropertyViewModel>();
+        this.actions = new List<BasePageActionViewModel>();
+        this.triggers = new List<TriggerViewModel>();
+        Rendering.BindPageAction(this, context, OutlineNodeTypes.PageActionGroup, globalDeclRef, identifier, enabled, obsoleteState);
+    }
+
+    public override void Outline(OutlineWriter writer)
+    {
+        writer.StartWriteOutline(context, this.OutlineNodeType, this);
+        this.WriteItemsOutline<PropertyViewModel>(writer, properties);
+        this.WriteItemsOutline<BasePageActionViewModel>(writer, actions);
+        this.WriteItemsOutline<TriggerViewModel>(writer, triggers);
+        writer.StopWriteOutline();
+    }
+
+    /// <summary>
+    /// Clears the children before writing the lists again, so a rebuild does not produce
+    /// duplicates.
+    /// </summary>
+    internal void Update()
+    {
+        this.ClearChildren();
+        this.WriteDeclarations(properties);
+        this.WriteDeclarations(actions);
+        this.WriteDeclarations(triggers);
+        cached = true;
+    }
+
+    public void Snapshot()
+    {
+        if (!cached)
+        {
+            this.Update();
+        }
+    }
+
+    public void AddProperty(PropertyViewModel item)
+    {
+        properties.Add(item);
+        cached = false;
+    }
+
+    public void AddAction(BasePageActionViewModel item)
+    {
+        actions.Add(item);
+        cached = false;
+    }
+
+    public void AddTrigger(TriggerViewModel item)
+    {
+        triggers.Add(item);
+        cached = false;
+    }
 }

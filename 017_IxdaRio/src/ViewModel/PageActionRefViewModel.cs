@@ -35,6 +35,19 @@ public sealed partial class PageActionRefViewModel : BasePageActionViewModel
 
     internal Vallavan.Basis.LazyCache<TextBlock> headerUI;
 
+    public PageActionRefViewModel(ProjectionContextViewModel context, SemanticAnalysis.DeclarationReference globalDeclRef, Identifier identifier, Identifier referencedActionId, bool enabled, ObsoleteState obsoleteState)
+    {
+        this.context = context;
+        this.globalDeclRef = globalDeclRef;
+        this.identifier = identifier;
+        this.referencedActionId = referencedActionId;
+        this.enabled = enabled;
+        this.obsoleteState = obsoleteState;
+        this.properties = new List<PropertyViewModel>();
+        Rendering.BindPageAction(this, context, OutlineNodeTypes.PageActionRef, globalDeclRef, identifier, enabled, obsoleteState);
+        this.headerUI = ((BasePageActionViewModel)this).headerUI;
+    }
+
     public UIElement HeaderUI
     {
         get

@@ -52,4 +52,47 @@ public sealed partial class PageActionSeparatorViewModel : BasePageActionViewMod
         pageActionSeparatorViewModel.Link = baseObj.Link;
         return pageActionSeparatorViewModel;
     }
+
+    public PageActionSeparatorViewModel(ProjectionContextViewModel context, SemanticAnalysis.DeclarationReference globalDeclRef, Identifier identifier, bool enabled, ObsoleteState obsoleteState)
+    {
+        this.context = context;
+        this.globalDeclRef = globalDeclRef;
+        this.identifier = identifier;
+        this.enabled = enabled;
+        this.obsoleteState = obsoleteState;
+        this.properties = new List<PropertyViewModel>();
+        Rendering.BindPageAction(this, context, OutlineNodeTypes.PageActionSeparator, globalDeclRef, identifier, enabled, obsoleteState);
+    }
+
+    public override void Outline(OutlineWriter writer)
+    {
+        writer.StartWriteOutline(context, this.OutlineNodeType, this);
+        this.WriteItemsOutline<PropertyViewModel>(writer, properties);
+        writer.StopWriteOutline();
+    }
+
+    /// <summary>
+    /// Clears the children before writing the lists again, so a rebuild does not produce
+    /// duplicates.
+    /// </summary>
+    internal void Update()
+    {
+        this.ClearChildren();
+        this.WriteDeclarations(properties);
+        cached = true;
+    }
+
+    public void Snapshot()
+    {
+        if (!cached)
+        {
+            this.Update();
+        }
+    }
+
+    public void AddProperty(PropertyViewModel item)
+    {
+        properties.Add(item);
+        cached = false;
+    }
 }

@@ -59,4 +59,74 @@ public sealed partial class PageActionViewModel : BasePageActionViewModel
         pageActionViewModel.Link = baseObj.Link;
         return pageActionViewModel;
     }
+
+    public PageActionViewModel(ProjectionContextViewModel context, SemanticAnalysis.DeclarationReference globalDeclRef, Identifier identifier, bool enabled, ObsoleteState obsoleteState)
+    {
+        this.context = context;
+        this.globalDeclRef = globalDeclRef;
+        this.identifier = identifier;
+        this.enabled = enabled;
+        this.obsoleteState = obsoleteState;
+        this.properties = new List<PropertyViewModel>();
+        this.actions = new List<BasePageActionViewModel>();
+        this.triggers = new List<TriggerViewModel>();
+        this.pageTriggerEvents = new List<PageTriggerEventViewModel>();
+        Rendering.BindPageAction(this, context, OutlineNodeTypes.PageAction, globalDeclRef, identifier, enabled, obsoleteState);
+    }
+
+    public override void Outline(OutlineWriter writer)
+    {
+        writer.StartWriteOutline(context, this.OutlineNodeType, this);
+        this.WriteItemsOutline<PropertyViewModel>(writer, properties);
+        this.WriteItemsOutline<BasePageActionViewModel>(writer, actions);
+        this.WriteItemsOutline<TriggerViewModel>(writer, triggers);
+        this.WriteItemsOutline<PageTriggerEventViewModel>(writer, pageTriggerEvents);
+        writer.StopWriteOutline();
+    }
+
+    /// <summary>
+    /// Clears the children before writing the lists again, so a rebuild does not produce
+    /// duplicates.
+    /// </summary>
+    internal void Update()
+    {
+        this.ClearChildren();
+        this.WriteDeclarations(properties);
+        this.WriteDeclarations(actions);
+        this.WriteDeclarations(triggers);
+        this.WriteDeclarations(pageTriggerEvents);
+        cached = true;
+    }
+
+    public void Snapshot()
+    {
+        if (!cached)
+        {
+            this.Update();
+        }
+    }
+
+    public void AddProperty(PropertyViewModel item)
+    {
+        properties.Add(item);
+        cached = false;
+    }
+
+    public void AddAction(BasePageActionViewModel item)
+    {
+        actions.Add(item);
+        cached = false;
+    }
+
+    public void AddTrigger(TriggerViewModel item)
+    {
+        triggers.Add(item);
+        cached = false;
+    }
+
+    public void AddPageTriggerEvent(PageTriggerEventViewModel item)
+    {
+        pageTriggerEvents.Add(item);
+        cached = false;
+    }
 }

@@ -29,6 +29,18 @@ public sealed partial class PageCustomActionViewModel : BasePageActionViewModel
 
     internal Vallavan.Basis.LazyCache<TextBlock> headerUI;
 
+    public PageCustomActionViewModel(ProjectionContextViewModel context, SemanticAnalysis.DeclarationReference globalDeclRef, Identifier identifier, bool enabled, ObsoleteState obsoleteState)
+    {
+        this.context = context;
+        this.globalDeclRef = globalDeclRef;
+        this.identifier = identifier;
+        this.enabled = enabled;
+        this.obsoleteState = obsoleteState;
+        this.properties = new List<PropertyViewModel>();
+        Rendering.BindPageAction(this, context, OutlineNodeTypes.PageCustomAction, globalDeclRef, identifier, enabled, obsoleteState);
+        this.headerUI = ((BasePageActionViewModel)this).headerUI;
+    }
+
     public UIElement HeaderUI
     {
         get

@@ -12,6 +12,18 @@ namespace IxdaRio.ViewModel;
 [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
 public sealed partial class PagePartViewModel : PageControlViewModel
 {
+    public PagePartViewModel(ProjectionContextViewModel context, SemanticAnalysis.DeclarationReference globalDeclRef, Identifier identifier, ObjectReferenceViewModel partRef, bool enabled, ObsoleteState obsoleteState)
+    {
+        this.context = context;
+        this.globalDeclRef = globalDeclRef;
+        this.identifier = identifier;
+        this.partRef = partRef;
+        this.enabled = enabled;
+        this.obsoleteState = obsoleteState;
+        this.properties = new List<PropertyViewModel>();
+        Rendering.BindPageControl(this, context, OutlineNodeTypes.PagePart, globalDeclRef, identifier);
+    }
+
 
     /// <summary>
     /// Reference to the part this node shows. UIClone passes it to the clone unchanged.

@@ -12,6 +12,18 @@ namespace IxdaRio.ViewModel;
 [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
 public sealed partial class PageUserControlViewModel : PageControlViewModel
 {
+    public PageUserControlViewModel(ProjectionContextViewModel context, SemanticAnalysis.DeclarationReference globalDeclRef, Identifier identifier, string controlRefName, ObjectReferenceViewModel controlRef)
+    {
+        this.context = context;
+        this.globalDeclRef = globalDeclRef;
+        this.identifier = identifier;
+        this.controlRefName = controlRefName;
+        this.controlRef = controlRef;
+        this.properties = new List<PropertyViewModel>();
+        this.triggers = new List<TriggerViewModel>();
+        Rendering.BindPageControl(this, context, OutlineNodeTypes.PageUserControl, globalDeclRef, identifier);
+    }
+
 
     /// <summary>
     /// Identifier of the control declaration. UIClone passes it to the clone unchanged.

@@ -17,6 +17,18 @@ namespace IxdaRio.ViewModel
     [CompilationMapping(SourceConstructFlags.ObjectType)]
     public sealed partial class PageViewViewModel : DeclarationLinkableViewModel
     {
+        public PageViewViewModel(ProjectionContextViewModel context, SemanticAnalysis.DeclarationReference globalDeclRef, Identifier identifier, bool enabled, ObsoleteState obsoleteState)
+        {
+            this.context = context;
+            this.globalDeclRef = globalDeclRef;
+            this.identifier = identifier;
+            this.enabled = enabled;
+            this.obsoleteState = obsoleteState;
+            this.properties = new List<PropertyViewModel>();
+            this.controlChanges = new List<ControlChangeViewModel>();
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.PageView);
+        }
+
         /// <summary>
         /// A view declared on a page. Its children are its properties followed by its control
         /// changes.
@@ -64,7 +76,7 @@ namespace IxdaRio.ViewModel
                 {
                     IntrinsicFunctions.FailInit();
                 }
-                return Vallavan.Syntax.Extensions.Name(identifier);
+                return Vallavan.Syntax.Extensions.SyntaxExtensions.GetName(identifier);
             }
         }
 

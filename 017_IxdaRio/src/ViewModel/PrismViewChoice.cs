@@ -21,6 +21,8 @@ public sealed class PrismViewChoice : IEquatable<PrismViewChoice>, IStructuralEq
 
     public int Tag { get; }
 
+    public bool IsObjectOrExtendedObject => Tag == Tags.Object || Tag == Tags.ExtendedObject;
+
     public static PrismViewChoice Object { get; } = new PrismViewChoice(Tags.Object);
     public static PrismViewChoice ExtendedObject { get; } = new PrismViewChoice(Tags.ExtendedObject);
     public static PrismViewChoice Dependency { get; } = new PrismViewChoice(Tags.Dependency);

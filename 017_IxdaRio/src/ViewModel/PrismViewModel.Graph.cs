@@ -246,13 +246,28 @@ namespace IxdaRio.ViewModel
         internal IGraphNodeContext context;
         internal ModuleDefinition details;
 
+        public override long Id => nodeId;
+
+        public override NodeLabel Label => NodeLabel.Module;
+
+        /// <summary>
+        /// A module has no declaration link; navigation goes through NavigateCommand.
+        /// </summary>
+        public override FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.Link> Link =>
+            FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.Link>.ValueNone;
+
+        public Guid ModuleId => moduleId;
+
+        public ModuleDefinition Details => details;
+
+        public override bool NodeMatches(string text, StringComparison comparison) =>
+            (details.Name ?? "").Contains(text, comparison) || (details.Publisher ?? "").Contains(text, comparison);
+
         public override ICommand NavigateCommand {
             get {
                 return FuncCommand.New(FuncConvert.FromAction<object>(delegate (object _) {
-                    // The target comes from details.ModuleId, not from moduleId. The load policy
-                    // reloads as needed, and errors are shown in a dialog.
-                    var opts = new NavigatorOptions(LinkFactory.moduleDefinition(this.details.ModuleId), null, ReloadPolicy.Load, NavigationErrorPolicy.Dialog);
-                    context.Workspace.Navigator.GoTo(opts);
+                    // A module has no declaration link to navigate to; the workspace selects it.
+                    context.Workspace.SelectModule(this.details.Id);
                 }));
             }
         }
@@ -265,11 +280,25 @@ namespace IxdaRio.ViewModel
         internal long nodeId;
         internal IGraphNodeContext context;
 
+        public override long Id => nodeId;
+
+        public override NodeLabel Label => Vallavan.Graph.ALSyntaxExtensions.ToNodeLabel(qoref.Object.Type);
+
+        public override FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.Link> Link =>
+            FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.Link>.NewValueSome(
+                global::Vallavan.Semantics.SemanticAnalysis.Link.NewExternalObjectLink(qoref, FSharpValueOption<ObjectUsageMetadata>.ValueNone));
+
+        /// <summary>
+        /// Matches the object's name; an object without a name matches nothing.
+        /// </summary>
+        public override bool NodeMatches(string text, StringComparison comparison) =>
+            Name is { } name && name.Contains(text, comparison);
+
         public override ICommand NavigateCommand {
             get {
-                // Navigation is asynchronous. The command wraps an FSharpAsync that resolves the
-                // definition from this node's Id.
-                return FuncCommand.New(FuncConvert.FromFunc<object, FSharpAsync<Unit>>((object _) => ObjectGraphNodeViewModelModule.navigateToEntityDefinition(this.Id, context)));
+                // Navigation is asynchronous. The command wraps an FSharpAsync that goes to the
+                // object's link.
+                return FuncCommand.New(FuncConvert.FromFunc<object, FSharpAsync<Unit>>((object _) => h.aa.CodeGraph.GoTo(this)));
             }
         }
 
@@ -301,6 +330,24 @@ namespace IxdaRio.ViewModel
         internal NodeLabel label;
         internal bool isPublisher;
         internal IGraphNodeContext context;
+
+        public override long Id => nodeId;
+
+        public override NodeLabel Label => label;
+
+        public override FSharpValueOption<global::Vallavan.Semantics.SemanticAnalysis.Link> Link => link;
+
+        public string Name => name.IsSome ? name.Value : null;
+
+        public int? StepNumber => ValueOption.ToNullable(stepNumber);
+
+        public override bool IsEventPublisher => isPublisher;
+
+        /// <summary>
+        /// Matches the node's name, or the label's name when the node has none.
+        /// </summary>
+        public override bool NodeMatches(string text, StringComparison comparison) =>
+            (name.IsSome ? name.Value : label.ToString()).Contains(text, comparison);
 
         public int? StepTotal {
             get {
@@ -397,7 +444,7 @@ namespace IxdaRio.ViewModel
         /// </summary>
         public int? LocalKey {
             get {
-                return ValueOption.ToNullable(ValueOption.Bind(FuncConvert.FromFunc<global::Vallavan.Semantics.SemanticAnalysis.Link, FSharpValueOption<int>>((link) => SpecificationModule.linkId(link)), this.link));
+                return ValueOption.ToNullable(ValueOption.Bind(FuncConvert.FromFunc<global::Vallavan.Semantics.SemanticAnalysis.Link, FSharpValueOption<int>>((link) => link.LocalKey), this.link));
             }
         }
         /// <summary>

@@ -27,6 +27,8 @@ public partial class ProgressDialogViewModel : ViewModel, IDisposable
     internal FSharpOption<TimeSpan> remainingTime = null;
     internal IDisposable timer = null;
     internal ObservableCollection<string> errors = new ObservableCollection<string>();
+    // The context the dialog was made on; the interval ticks are handled there.
+    internal SynchronizationContext uiCtx = SynchronizationContext.Current ?? new SynchronizationContext();
 
     /// Defines the label text where such a text is required.
     public string Label 
@@ -52,9 +54,52 @@ public partial class ProgressDialogViewModel : ViewModel, IDisposable
         }
     }
 
+    /// Stops the clock and the interval ticks; a second call does nothing.
+    public void Stop()
+    {
+        if (this.stopped == null)
+        {
+            this.stopped = FSharpOption<DateTimeOffset>.Some(DateTimeOffset.Now);
+        }
+        this.clock.Stop();
+        this.timer?.Dispose();
+        this.timer = null;
+        this.HandleTimeElapsed();
+    }
+
+    public void Dispose()
+    {
+        this.Stop();
+    }
+
+    /// Remaining time at the pace so far: the elapsed time per finished step times the steps left;
+    /// no estimate before the first step or without a total.
+    internal static FSharpValueOption<TimeSpan> EstimateRemainingTime(ProgressIndex progress, TimeSpan elapsed)
+    {
+        if (progress.Total.IsNone || progress.Index == 0u)
+        {
+            return FSharpValueOption<TimeSpan>.ValueNone;
+        }
+        var left = progress.Total.Value > progress.Index ? progress.Total.Value - progress.Index : 0u;
+        return FSharpValueOption<TimeSpan>.NewValueSome(elapsed / progress.Index * left);
+    }
+
+    public TimeSpan Elapsed => this.clock.Elapsed;
+
+    public FSharpOption<TimeSpan> RemainingTime => this.remainingTime;
+
+    /// Refreshes the time displays; called on every tick and after each progress change.
+    internal void HandleTimeElapsed()
+    {
+        this.OnPropertyChanged(nameof(Elapsed));
+        this.OnPropertyChanged(nameof(RemainingTime));
+        this.OnPropertyChanged(nameof(ElapsedPerItem));
+    }
+
     /// Defines the currently active progress state.
     public ProgressIndex Progress 
     {
+        get { return this.progress; }
         set
         {
             // The estimate is recomputed only when the value really changes.
@@ -66,7 +111,7 @@ public partial class ProgressDialogViewModel : ViewModel, IDisposable
                     // is cleared and not left stale.
                     if (this.progress.Total.IsSome)
                     {
-                        var ts = this.progress.RemainingTime(this.clock.Elapsed);
+                        var ts = EstimateRemainingTime(this.progress, this.clock.Elapsed);
                         this.remainingTime =
                             ts.IsSome
                                 ? FSharpOption<TimeSpan>.Some(ts.Value)

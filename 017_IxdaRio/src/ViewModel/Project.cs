@@ -20,19 +20,23 @@ namespace IxdaRio.ViewModel
     /// </summary>
     public sealed class ObjectTriggerViewModel : TriggerViewModel
     {
-        private readonly FSharpOption<TypeDefinitionViewModel> returnTypeOpt;
-        private readonly TriggerHeader header;
-        private readonly ProjectionContextViewModel context;
-        private readonly Identifier id;
-        private readonly FSharpOption<Identifier> returnIdOpt;
+        internal readonly FSharpOption<TypeDefinitionViewModel> returnTypeOpt;
+        internal readonly TriggerHeader header;
+        internal readonly ProjectionContextViewModel context;
+        internal readonly Identifier id;
+        internal readonly FSharpOption<Identifier> returnIdOpt;
 
         public ObjectTriggerViewModel(ProjectionContextViewModel context, TriggerHeader header, FSharpOption<TypeDefinitionViewModel> returnTypeOpt)
+            : base(context, header, returnTypeOpt)
         {
             this.context = context;
             this.header = header;
             this.returnTypeOpt = returnTypeOpt;
-            id = header.Name;
-            returnIdOpt = header.ReturnIdentifierOpt;
+            id = header.Identifier;
+            // Only a named return gives an identifier to search for.
+            returnIdOpt = header.ReturnType != null && header.ReturnType.Value is ReturnType.NamedReturn namedReturn
+                ? FSharpOption<Identifier>.Some(namedReturn.Item.Item1)
+                : null;
         }
 
         /// <summary>
@@ -45,11 +49,11 @@ namespace IxdaRio.ViewModel
                 // The trigger type comes from the trigger's own name, so a renamed header maps to
                 // a different TriggerType.
                 var t = SemanticAnalysis.TriggerType.OfName(id.Name);
-                var reference = SemanticAnalysis.DeclarationReference.NewTriggerDeclarationReference(t, header);
+                var reference = SemanticAnalysis.DeclarationReference.NewTriggerDeclarationReference(t, id);
                 // A new reference is built on every read and globalized against the object the
                 // context says it is defined in, so a cloned view model with a replaced context
                 // yields a reference to that context's object.
-                return FSharpOption<SemanticAnalysis.DeclarationReference>.Some(reference.Globalize(context.DefinedInObject));
+                return FSharpOption<SemanticAnalysis.DeclarationReference>.Some(reference.Globalize(context.DefinedInObject.Module, context.DefinedInObject.Object));
             }
         }
 
@@ -79,8 +83,8 @@ namespace IxdaRio.ViewModel
                 var typedId = new TypedIdentifier(returnIdOpt.Value, returnTypeOpt.Value.TypeDefinition);
                 returnReference = FSharpOption<SemanticAnalysis.DeclarationReference>.Some(
                     SemanticAnalysis.DeclarationReference.NewExternalReference(
-                        context.ObjectReference,
-                        SemanticAnalysis.DeclarationReference.NewReturnDeclarationReference(typedId, SemanticAnalysis.ReturnKind.Trigger)));
+                        context.DefinedInObject,
+                        SemanticAnalysis.DeclarationReference.NewReturnDeclarationReference(typedId)));
             }
 
             // The validator accepts any argument, so return searches never block on argument
@@ -90,7 +94,7 @@ namespace IxdaRio.ViewModel
                 returnReference,
                 null,
                 FSharpOption<FSharpFunc<object, CommandArgumentStatus>>.Some(
-                    FuncConvert.FromFunc<object, CommandArgumentStatus>(o => CommandArgumentStatus.Valid)));
+                    FuncConvert.FromFunc<object, CommandArgumentStatus>(o => CommandArgumentStatus.Enabled)));
         }
 
         public override FeatureCommand FindUsagesCommand => CreateSearchCommand(PrismFeature.FindTriggerUsages);
@@ -123,10 +127,10 @@ namespace IxdaRio.ViewModel
     /// </summary>
     public sealed class DatabaseTriggerEventViewModel : DeclarationLinkableViewModel
     {
-        private readonly SemanticAnalysis.DeclarationReference ownerDeclRef;
-        private readonly FSharpOption<Identifier> fieldOpt;
-        private readonly DatabaseTriggerEvent @event;
-        private readonly ProjectionContextViewModel context;
+        internal readonly SemanticAnalysis.DeclarationReference ownerDeclRef;
+        internal readonly FSharpOption<Identifier> fieldOpt;
+        internal readonly DatabaseTriggerEvent @event;
+        internal readonly ProjectionContextViewModel context;
 
         public DatabaseTriggerEventViewModel(ProjectionContextViewModel context, DatabaseTriggerEvent @event, SemanticAnalysis.DeclarationReference ownerDeclRef, FSharpOption<Identifier> fieldOpt)
         {
@@ -134,6 +138,14 @@ namespace IxdaRio.ViewModel
             this.@event = @event;
             this.ownerDeclRef = ownerDeclRef;
             this.fieldOpt = fieldOpt;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.TriggerEvent);
+        }
+
+        public override void Outline(OutlineWriter writer)
+        {
+            // Trigger events have no child declarations, so the node is opened and closed at once.
+            writer.StartWriteOutline(context, OutlineNodeType, this);
+            writer.StopWriteOutline();
         }
 
         public override DeclarationViewModel UIClone([OptionalArgument] FSharpOption<ProjectionContextViewModel> replaceContextOpt)
@@ -149,7 +161,7 @@ namespace IxdaRio.ViewModel
         /// created on each property read, so repeated reads do not share a computed result.
         /// </summary>
         public LazyViewModel VisualNodePath =>
-            new LazyViewModel(new Lazy<object>(() => TestUtilities.Data.DependencyHandler.GetPathOfField(ownerDeclRef, "Table Triggers", @event.ToString(), "Table Trigger")));
+            new LazyViewModel(new Lazy<object>(() => CreateVisualNodePath()));
     }
 
     /// <summary>
@@ -158,10 +170,10 @@ namespace IxdaRio.ViewModel
     /// </summary>
     public sealed class PageTriggerEventViewModel : DeclarationLinkableViewModel
     {
-        private readonly SemanticAnalysis.DeclarationReference ownerDeclRef;
-        private readonly FSharpOption<Identifier> fieldOpt;
-        private readonly PageTriggerEvent @event;
-        private readonly ProjectionContextViewModel context;
+        internal readonly SemanticAnalysis.DeclarationReference ownerDeclRef;
+        internal readonly FSharpOption<Identifier> fieldOpt;
+        internal readonly PageTriggerEvent @event;
+        internal readonly ProjectionContextViewModel context;
 
         public PageTriggerEventViewModel(ProjectionContextViewModel context, PageTriggerEvent @event, SemanticAnalysis.DeclarationReference ownerDeclRef, FSharpOption<Identifier> fieldOpt)
         {
@@ -169,6 +181,14 @@ namespace IxdaRio.ViewModel
             this.@event = @event;
             this.ownerDeclRef = ownerDeclRef;
             this.fieldOpt = fieldOpt;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.TriggerEvent);
+        }
+
+        public override void Outline(OutlineWriter writer)
+        {
+            // Trigger events have no child declarations, so the node is opened and closed at once.
+            writer.StartWriteOutline(context, OutlineNodeType, this);
+            writer.StopWriteOutline();
         }
 
         public override DeclarationViewModel UIClone([OptionalArgument] FSharpOption<ProjectionContextViewModel> replaceContextOpt)
@@ -180,7 +200,7 @@ namespace IxdaRio.ViewModel
         }
 
         public LazyViewModel VisualNodePath =>
-            new LazyViewModel(new Lazy<object>(() => TestUtilities.Data.DependencyHandler.GetPathOfField(ownerDeclRef, "Page Triggers", @event.ToString(), "Page Trigger")));
+            new LazyViewModel(new Lazy<object>(() => CreateVisualNodePath()));
     }
 
     /// <summary>
@@ -189,11 +209,11 @@ namespace IxdaRio.ViewModel
     /// </summary>
     public sealed class EventViewModel : DeclarationLinkableViewModel
     {
-        private readonly string name;
-        private readonly Tuple<FSharpList<Annotation>, Identifier, ParameterDeclaration, ImmutableArray<Position>> header;
-        private readonly ProjectionContextViewModel context;
-        private readonly List<AnnotationViewModel> annotations = new List<AnnotationViewModel>();
-        private readonly List<ParameterViewModel> parameters = new List<ParameterViewModel>();
+        internal readonly string name;
+        internal readonly Tuple<FSharpList<Annotation>, Identifier, ParameterDeclaration, ImmutableArray<Position>> header;
+        internal readonly ProjectionContextViewModel context;
+        internal readonly List<AnnotationViewModel> annotations = new List<AnnotationViewModel>();
+        internal readonly List<ParameterViewModel> parameters = new List<ParameterViewModel>();
         private bool cached;
 
         public EventViewModel(ProjectionContextViewModel context, string name, Tuple<FSharpList<Annotation>, Identifier, ParameterDeclaration, ImmutableArray<Position>> header)
@@ -201,6 +221,42 @@ namespace IxdaRio.ViewModel
             this.context = context;
             this.name = name;
             this.header = header;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.Event);
+        }
+
+        public override void Outline(OutlineWriter writer)
+        {
+            writer.StartWriteOutline(context, OutlineNodeType, this);
+            this.WriteItemsOutline(writer, annotations);
+            this.WriteItemsOutline(writer, parameters);
+            writer.StopWriteOutline();
+        }
+
+        public void AddAnnotation(AnnotationViewModel item)
+        {
+            annotations.Add(item);
+            cached = false;
+        }
+
+        public void AddParameter(ParameterViewModel item)
+        {
+            parameters.Add(item);
+            cached = false;
+        }
+
+        /// <summary>
+        /// Rebuilds the children only when an annotation or parameter was added since the last
+        /// rebuild.
+        /// </summary>
+        public void Snapshot()
+        {
+            if (!cached)
+            {
+                ClearChildren();
+                WriteDeclarations(annotations);
+                WriteDeclarations(parameters);
+                cached = true;
+            }
         }
 
         public override DeclarationViewModel UIClone([OptionalArgument] FSharpOption<ProjectionContextViewModel> replaceContextOpt)
@@ -220,14 +276,15 @@ namespace IxdaRio.ViewModel
     /// </summary>
     public sealed class AnnotationViewModel : DeclarationLinkableViewModel
     {
-        private readonly ProjectionContextViewModel context;
-        private readonly Annotation annotation;
-        private readonly Vallavan.Basis.LazyCache<UIElement> cache;
+        internal readonly ProjectionContextViewModel context;
+        internal readonly Annotation annotation;
+        internal readonly Vallavan.Basis.LazyCache<UIElement> cache;
 
         public AnnotationViewModel(ProjectionContextViewModel context, Annotation annotation)
         {
             this.context = context;
             this.annotation = annotation;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.Annotation);
             // The element is built once per view model on first access of UI and then reused; a
             // clone gets its own cache and builds a fresh element, since a WPF element can have
             // only one visual parent.
@@ -279,10 +336,10 @@ namespace IxdaRio.ViewModel
 
     public sealed class ParameterViewModel : DeclarationLinkableViewModel
     {
-        private readonly TypeDefinitionViewModel paramType;
-        private readonly ParameterEvaluation paramEval;
-        private readonly Identifier identifier;
-        private readonly ProjectionContextViewModel context;
+        internal readonly TypeDefinitionViewModel paramType;
+        internal readonly ParameterEvaluation paramEval;
+        internal readonly Identifier identifier;
+        internal readonly ProjectionContextViewModel context;
 
         public ParameterViewModel(ProjectionContextViewModel context, Identifier identifier, TypeDefinitionViewModel paramType, ParameterEvaluation paramEval)
         {
@@ -290,6 +347,14 @@ namespace IxdaRio.ViewModel
             this.identifier = identifier;
             this.paramType = paramType;
             this.paramEval = paramEval;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.Parameter);
+        }
+
+        public override void Outline(OutlineWriter writer)
+        {
+            // A parameter is a leaf in the outline; its type is not written as a child.
+            writer.StartWriteOutline(context, OutlineNodeType, this);
+            writer.StopWriteOutline();
         }
 
         public override DeclarationViewModel UIClone([OptionalArgument] FSharpOption<ProjectionContextViewModel> replaceContextOpt)

@@ -21,7 +21,7 @@ namespace IxdaRio.ViewModel
                 System.Collections.Generic.IEnumerable<System.Linq.IGrouping<string,Vallavan.Index.PropertyIndexNode<Vallavan.Semantics.SemanticAnalysis.NodePath>>> groups;
                 // Groups case-insensitively by lower-casing the name, so "Total" and "total" fall
                 // into one group. GroupBy keeps the source order within each group.
-                groups = properties.GroupBy(node => ((Vallavan.Index.AbstractDeclarationIndexNode<Vallavan.Semantics.SemanticAnalysis.NodePath>)node).Identifier.Item1.ToLower());
+                groups = properties.GroupBy(node => ((Vallavan.Index.AbstractDeclarationIndexNode<Vallavan.Semantics.SemanticAnalysis.NodePath>)node).Identifier.Name.ToLower());
                 foreach (System.Linq.IGrouping<string,Vallavan.Index.PropertyIndexNode<Vallavan.Semantics.SemanticAnalysis.NodePath>> item in groups)
                 {
                     int countdown;

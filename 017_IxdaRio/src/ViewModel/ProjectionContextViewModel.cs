@@ -106,7 +106,12 @@ public sealed partial class ProjectionContextViewModel
 
                 // The key uses DefinedInObject, so nodes imported from an extension look up that
                 // extension's translations, not the selection's.
-                ObjectLanguageTranslationKey key = ObjectLanguageTranslationKey.Create(definedInObject, languageToLanguage);
+                var symbol = pctx.SymbolIndex.TryExactlyOneObjectSymbol(definedInObject);
+                if (symbol.IsNone)
+                {
+                    return null;
+                }
+                ObjectLanguageTranslationKey key = ObjectLanguageTranslationKey.Create(symbol.Value, languageToLanguage, pctx.SymbolIndex);
 
                 return this.appWorkspace.LanguageTranslationIndex.TryFind(key);
             }
@@ -165,8 +170,8 @@ public sealed partial class ProjectionContextViewModel
 
     public ProjectionContextViewModel WithNodePath(Guid moduleId, AlObject no)
     {
-        // The node path is rebuilt as an object step directly under the top of the given module.
-        return new ProjectionContextViewModel(this.appWorkspace, this.appWorkspaceVM, this.selectionObjectRef, this.extensionObjectRefs, this.customizationObjectRefs, NodePath.NewObjectStep(new Vallavan.Semantics.SemanticAnalysis.Step<AlObject>(no, NodePath.NewTop(moduleId))), this.extensionMetadata, this.visualizeExtensionImport, this.isExtendedObjectView, this.projectionCache, this.objectViewSettings, this.LineNoPadding);
+        // The node path is rebuilt as an object step directly under the top of the given object.
+        return new ProjectionContextViewModel(this.appWorkspace, this.appWorkspaceVM, this.selectionObjectRef, this.extensionObjectRefs, this.customizationObjectRefs, NodePath.NewObjectStep(new Vallavan.Semantics.SemanticAnalysis.Step<AlObject>(no, this.TopOf(moduleId, no))), this.extensionMetadata, this.visualizeExtensionImport, this.isExtendedObjectView, this.projectionCache, this.objectViewSettings, this.LineNoPadding);
     }
 
     public ProjectionContextViewModel WithNodePath(NodePath nodePath)
@@ -210,8 +215,8 @@ public sealed partial class ProjectionContextViewModel
             new WorkspaceSnapshotContextIndexOptions<NodePath>
             (
                 pctx.Workspace,
-                NodePath.NewTop(moduleId),
-                NodePathContextBuilder.NodePathContextBuilder(pctx.SymbolIndex, new NodePathContextBuilder.NodePathContextBuilderOptions(true, true, true, true))
+                this.TopOf(moduleId, no),
+                NodePathContextBuilder.BuildContext(new NodePathContextBuilder.NodePathContextBuilderOptions(true, true, true, true, FSharpOption<WorkspaceSymbolIndex>.Some(pctx.SymbolIndex), null))
             );
 
         // The snapshot is indexed with an empty file path, so it is tied to no source file.
@@ -270,7 +275,7 @@ public sealed partial class ProjectionContextViewModel
         get
         {
             ProjectionContextViewModel pctx = this;
-            return pctx.SymbolIndex.TryExactlyOneBaseObject(new QualifiableObjectReference(FSharpValueOption<Guid>.NewValueSome(pctx.DefinedInObject.Module), pctx.DefinedInObject.Object));
+            return pctx.RelatedObject(pctx.SymbolIndex.TryExactlyOneBaseObject);
         }
     }
 
@@ -292,7 +297,7 @@ public sealed partial class ProjectionContextViewModel
             var incompleteObject = definedInObjectType == ObjectType.XmlPort || definedInObjectType == ObjectType.Report;
             if (incompleteObject)
             {
-                var basisObject = this.appWorkspace.SymbolIndex.TryExactlyOneBasisObject(new QualifiableObjectReference(FSharpValueOption<Guid>.NewValueSome(definedInObjectRef.Module), definedInObjectRef.Object));
+                var basisObject = this.RelatedObject(this.appWorkspace.SymbolIndex.TryExactlyOneBasisObject);
                 return basisObject;
             }
             else
@@ -347,7 +352,7 @@ public sealed partial class ProjectionContextViewModel
                 var qualifiableObjectRef = new QualifiableObjectReference(FSharpValueOption<Guid>.NewValueSome(importedFromExtensionObjectRef.Module), importedFromExtensionObjectRef.Object);
                 // This uses the long reference format, for example "Defined in module 'X' : <long
                 // object name>".
-                return String.Format("Defined in module '{0}' : {1}", pctx.ExtensionModuleName, pctx.Format(qualifiableObjectRef));
+                return string.Format("Defined in module '{0}' : {1}", pctx.ExtensionModuleName, pctx.Format(qualifiableObjectRef));
             }
             else
             {
@@ -356,7 +361,7 @@ public sealed partial class ProjectionContextViewModel
         }
     }
 
-    public DeclarationReference Globalize(DeclarationReference localDeclRef) => localDeclRef.Globalize(DefinedInObject);
+    public DeclarationReference Globalize(DeclarationReference localDeclRef) => localDeclRef.Globalize(DefinedInObject.Module, DefinedInObject.Object);
 
     /// <summary>
     /// An empty array is passed as Some, which is distinct from passing None for the declaration
@@ -412,4 +417,38 @@ public sealed partial class ProjectionContextViewModel
         return target;
     }
 
+    /// <summary>
+    /// The reference as the symbol index names it when exactly one object matches by name;
+    /// otherwise the reference itself.
+    /// </summary>
+    public QualifiedObjectReference ChangeReferenceBias(QualifiedObjectReference qoref)
+    {
+        var found = this.SymbolIndex.TryExactlyOneNameReference(qoref);
+        return found != null ? found.Value : qoref;
+    }
+
+    /// <summary>
+    /// The object the symbol index relates to the defining object by the given lookup over symbols;
+    /// None when either symbol is not found.
+    /// </summary>
+    internal FSharpOption<QualifiedObjectReference> RelatedObject(Func<int, FSharpValueOption<int>> lookup)
+    {
+        var symbol = this.SymbolIndex.TryExactlyOneObjectSymbol(this.DefinedInObject);
+        if (symbol.IsNone)
+        {
+            return null;
+        }
+        var related = lookup(symbol.Value);
+        return related.IsNone ? null : FSharpOption<QualifiedObjectReference>.Some(this.SymbolIndex.QualifiedObjectReference(related.Value));
+    }
+
+    /// <summary>
+    /// The top of a node path: the object's metadata, with its symbol when the index knows the
+    /// object by name in that module (0 otherwise).
+    /// </summary>
+    internal NodePath TopOf(Guid moduleId, AlObject no)
+    {
+        var symbol = this.SymbolIndex.TryExactlyOneObjectSymbol(new QualifiedObjectReference(moduleId, no.NameReference));
+        return NodePath.NewTop(new Vallavan.Semantics.SemanticAnalysis.ObjectMetadataStep(moduleId, symbol.IsSome ? symbol.Value : 0));
+    }
 }

@@ -19,6 +19,25 @@ using Vallavan.FileSystem;
 [Serializable()]
 public class PropertyViewModel : DeclarationLinkableViewModel
 {
+    public PropertyViewModel(ProjectionContextViewModel context, Position position, string name, string value, SyntaxView syntaxView, FSharpOption<FSharpFunc<ProjectionContextViewModel, UIElement>> generate, UIElement cache)
+    {
+        this.context = context;
+        this.position = position;
+        this.name = name;
+        this.value = value;
+        this.syntaxView = syntaxView;
+        this.generate = generate;
+        this.cache = cache;
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.Property);
+    }
+
+    /// <summary>
+    /// For the subclasses, which bind their own fields.
+    /// </summary>
+    protected PropertyViewModel()
+    {
+    }
+
     internal string value;
     internal SyntaxView syntaxView;
     internal Position position;
@@ -115,6 +134,17 @@ public class PropertyViewModel : DeclarationLinkableViewModel
 [Serializable()]
 public sealed class LabelPropertyViewModel : PropertyViewModel
 {
+    public LabelPropertyViewModel(ProjectionContextViewModel context, Position position, string name, string value, FSharpOption<LabelAttributes> attrs, SyntaxView syntaxView)
+    {
+        this.context = context;
+        this.position = position;
+        this.name = name;
+        this.value = value;
+        this.attrs = attrs;
+        this.syntaxView = syntaxView;
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.Property);
+    }
+
     internal string value;
     internal SyntaxView syntaxView;
     internal Position position;
@@ -200,6 +230,17 @@ public sealed class LabelPropertyViewModel : PropertyViewModel
 [Serializable()]
 public sealed class TableRelationViewModel : DeclarationLinkableViewModel
 {
+    public TableRelationViewModel(ProjectionContextViewModel context, Identifier tableIdentifier, FSharpOption<Identifier> fieldIdentifierOpt, bool isValid)
+    {
+        this.context = context;
+        this.tableIdentifier = tableIdentifier;
+        this.fieldIdentifierOpt = fieldIdentifierOpt;
+        this.isValid = isValid;
+        this.conditions = new List<ConditionViewModel>();
+        this.filters = new List<ConditionViewModel>();
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.TableRelation);
+    }
+
     internal Identifier tableIdentifier;
     internal bool isValid;
     internal FSharpOption<Identifier> fieldIdentifierOpt;
@@ -226,7 +267,7 @@ public sealed class TableRelationViewModel : DeclarationLinkableViewModel
         // children at all.
         if (self.conditions.Count > 0)
         {
-            var super = new SuperViewModel(context.fgd, "Conditions");
+            var super = new SuperViewModel(context, "Conditions");
             foreach (var condition in self.conditions)
             {
                 super.AddChild(condition);
@@ -235,7 +276,7 @@ public sealed class TableRelationViewModel : DeclarationLinkableViewModel
         }
         if (self.filters.Count > 0)
         {
-            var super = new SuperViewModel(context.fgd, "Filters");
+            var super = new SuperViewModel(context, "Filters");
             foreach (var filter in self.filters)
             {
                 super.AddChild(filter);
@@ -313,19 +354,19 @@ public sealed class ViewPropertyViewModel : PropertyViewModel
         self.ClearChildren();
         if (self.sorting is { } _sorting)
         {
-            var super = new SuperViewModel(context.fgd, "Sorting");
+            var super = new SuperViewModel(context, "Sorting");
             super.AddChild(_sorting.Value);
             self.AddChild(super);
         }
         if (self.order is { } _order)
         {
-            var super = new SuperViewModel(context.fgd, "Order");
+            var super = new SuperViewModel(context, "Order");
             super.AddChild(_order.Value);
             self.AddChild(super);
         }
         if (self.filters.Count > 0)
         {
-            var super = new SuperViewModel(context.fgd, "Filters");
+            var super = new SuperViewModel(context, "Filters");
             foreach (var filter in self.filters)
             {
                 super.AddChild(filter);
@@ -392,12 +433,20 @@ public sealed class ViewPropertyFilterViewModel : PropertyViewModel
 [Serializable()]
 public sealed class FieldListPropertyViewModel : PropertyViewModel
 {
+    public FieldListPropertyViewModel(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, FSharpList<Identifier> ids)
+    {
+        this.context = context;
+        this.node = node;
+        this.ids = ids;
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.Property);
+    }
+
     internal PropertyIndexNode<NodePath> node;
     internal FSharpList<Identifier> ids;
     internal ProjectionContextViewModel context;
     internal LazyCache<TextBlock> fieldListUI;
 
-    public string Name => node.Identifier.Name();
+    public string Name => node.Identifier.Name;
     public UIElement FieldListUI => fieldListUI.Value;
 
     public override DeclarationViewModel UIClone([OptionalArgument] FSharpOption<ProjectionContextViewModel> replaceContextOpt = null)
@@ -410,12 +459,20 @@ public sealed class FieldListPropertyViewModel : PropertyViewModel
 [Serializable()]
 public sealed class PageFieldReferencePropertyViewModel : PropertyViewModel
 {
+    public PageFieldReferencePropertyViewModel(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, Identifier pageField)
+    {
+        this.context = context;
+        this.node = node;
+        this.pageField = pageField;
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.Property);
+    }
+
     internal Identifier pageField;
     internal PropertyIndexNode<NodePath> node;
     internal ProjectionContextViewModel context;
     internal LazyCache<TextBlock> fieldUI;
 
-    public string Name => node.Identifier.Name();
+    public string Name => node.Identifier.Name;
     public UIElement FieldUI => fieldUI.Value;
 
     public override DeclarationViewModel UIClone([OptionalArgument] FSharpOption<ProjectionContextViewModel> replaceContextOpt = null)
@@ -427,11 +484,19 @@ public sealed class PageFieldReferencePropertyViewModel : PropertyViewModel
 [Serializable()]
 public sealed class OrderByPropertyViewModel : PropertyViewModel
 {
+    public OrderByPropertyViewModel(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, FSharpList<OrderByExpression> obes)
+    {
+        this.context = context;
+        this.node = node;
+        this.obes = obes;
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.Property);
+    }
+
     internal FSharpList<OrderByExpression> obes;
     internal PropertyIndexNode<NodePath> node;
     internal ProjectionContextViewModel context;
 
-    public string Name => node.Identifier.Name();
+    public string Name => node.Identifier.Name;
 
     public override DeclarationViewModel UIClone([OptionalArgument] FSharpOption<ProjectionContextViewModel> replaceContextOpt = null)
     {
@@ -442,6 +507,16 @@ public sealed class OrderByPropertyViewModel : PropertyViewModel
 [Serializable()]
 public sealed class CalcFormulaPropertyViewModel : PropertyViewModel
 {
+    public CalcFormulaPropertyViewModel(ProjectionContextViewModel context, Identifier propertyId, ObjectReferenceViewModel tableOrefViewModel, CalcFormula cf)
+    {
+        this.context = context;
+        this.propertyId = propertyId;
+        this.tableOrefViewModel = tableOrefViewModel;
+        this.cf = cf;
+        this.filters = new List<ConditionViewModel>();
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.Property);
+    }
+
     internal ObjectReferenceViewModel tableOrefViewModel;
     internal Identifier propertyId;
     internal ProjectionContextViewModel context;
@@ -463,7 +538,7 @@ public sealed class CalcFormulaPropertyViewModel : PropertyViewModel
         self.ClearChildren();
         if (self.filters.Count > 0)
         {
-            var super = new SuperViewModel(context.fgd, "Where");
+            var super = new SuperViewModel(context, "Where");
             foreach (var filter in self.filters)
             {
                 super.AddChild(filter);

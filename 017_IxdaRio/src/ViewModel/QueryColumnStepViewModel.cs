@@ -11,10 +11,15 @@ namespace IxdaRio.ViewModel
     {
         internal QueryColumnStep step;
 
+        public QueryColumnStepViewModel(IAppWorkspace workspace, QueryColumnStep step)
+        {
+            this.step = step;
+        }
+
         public override string SyntaxName =>
             OutlineNodeTypes.QueryColumn.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
 
-        public string Name => step.Name.Name;
+        public string Name => step.Identifier.Name;
 
         public string DataItemTableName
         {
@@ -22,7 +27,7 @@ namespace IxdaRio.ViewModel
             {
                 // Copied into a local so the null check and the read use the same value.
                 var dataItemTable = step.DataItemTable;
-                if (dataItemTable == null)
+                if (dataItemTable.IsNone)
                 {
                     return null;
                 }
@@ -34,6 +39,6 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// The field is optional; a column without one yields null.
         /// </summary>
-        public string FieldName => step.Field?.Value.Name;
+        public string FieldName => step.ColumnSource is Identifier source ? source.Name : null;
     }
 }

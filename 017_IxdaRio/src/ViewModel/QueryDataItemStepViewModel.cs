@@ -12,6 +12,12 @@ namespace IxdaRio.ViewModel
         internal ObjectReference tableReference;
         internal Identifier id;
 
+        public QueryDataItemStepViewModel(IAppWorkspace workspace, Identifier id, ObjectReference tableReference)
+        {
+            this.id = id;
+            this.tableReference = tableReference;
+        }
+
         public override string SyntaxName =>
             OutlineNodeTypes.QueryDataItem.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
 

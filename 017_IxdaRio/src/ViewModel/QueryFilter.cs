@@ -22,6 +22,14 @@ namespace IxdaRio.ViewModel
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly int _tag;
 
+    public static class Tags
+    {
+      public const int General = 0;
+      public const int UserAction = 1;
+      public const int EventPublisher = 2;
+      public const int CRUD = 3;
+    }
+
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly FlowFilterMode _unique_General = new FlowFilterMode(0);
 

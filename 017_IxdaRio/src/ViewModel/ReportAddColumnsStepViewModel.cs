@@ -15,6 +15,12 @@ namespace IxdaRio.ViewModel
         internal FSharpValueOption<ObjectReference> tableReference;
         internal Identifier anchor;
 
+        public ReportAddColumnsStepViewModel(IAppWorkspace workspace, Identifier anchor, FSharpValueOption<ObjectReference> tableReference)
+        {
+            this.anchor = anchor;
+            this.tableReference = tableReference;
+        }
+
         public override string SyntaxName =>
             OutlineNodeTypes.ReportAddColumns.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
 

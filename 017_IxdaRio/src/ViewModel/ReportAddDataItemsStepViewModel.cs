@@ -11,11 +11,16 @@ namespace IxdaRio.ViewModel
     {
         internal ReportAddDataItemsStep step;
 
+        public ReportAddDataItemsStepViewModel(IAppWorkspace workspace, ReportAddDataItemsStep step)
+        {
+            this.step = step;
+        }
+
         /// <summary>
         /// Positioning picks the node type, so steps placed differently get different labels.
         /// </summary>
         public override string SyntaxName =>
-            OutlineNodeTypes.AddDataItemsTo(step.Positioning).ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
+            OutlineNodeTypes.AddDataItemsTo(step.positioning).ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
 
         public string AnchorName => step.Anchor.Name;
     }

@@ -12,6 +12,12 @@ namespace IxdaRio.ViewModel
         internal ObjectReference tableReference;
         internal Identifier dataItem;
 
+        public ReportDataItemStepViewModel(IAppWorkspace workspace, Identifier dataItem, ObjectReference tableReference)
+        {
+            this.dataItem = dataItem;
+            this.tableReference = tableReference;
+        }
+
         public override string SyntaxName =>
             OutlineNodeTypes.ReportDataItem.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
 

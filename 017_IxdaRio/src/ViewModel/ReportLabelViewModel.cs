@@ -16,6 +16,16 @@ using IxdaRio;
 [Serializable]
 public sealed partial class ReportLabelViewModel : DeclarationLinkableViewModel
 {
+    public ReportLabelViewModel(ProjectionContextViewModel context, Identifier identifier, FSharpValueOption<string> sourceText, FSharpOption<LabelAttributes> attributes, FSharpList<IdentifierEqualsString> translations)
+    {
+        this.context = context;
+        this.identifier = identifier;
+        this.sourceText = sourceText;
+        this.attributes = attributes;
+        this.translations = translations;
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.ReportLabel);
+    }
+
     // Assigned at construction
     internal FSharpList<IdentifierEqualsString> translations;
     internal FSharpValueOption<string> sourceText;
@@ -33,7 +43,7 @@ public sealed partial class ReportLabelViewModel : DeclarationLinkableViewModel
     
     public UIElement HeaderUI => this.headerUI.Value;
     
-    public String Name => Vallavan.Syntax.Extensions.IdentifierText(this.identifier);
+    public String Name => Vallavan.Syntax.Extensions.SyntaxExtensions.GetName(this.identifier);
     
     internal void Update()
     {
@@ -80,6 +90,13 @@ public sealed partial class ReportLabelViewModel : DeclarationLinkableViewModel
 [Serializable]
 public sealed partial class AddColumnsReportChangeViewModel : ReportDataItemChangeViewModel
 {
+    public AddColumnsReportChangeViewModel(ProjectionContextViewModel context, Identifier anchorId)
+    {
+        this.context = context;
+        this.anchorId = anchorId;
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.ReportAddColumns);
+    }
+
     // Assigned at construction
     
     internal ProjectionContextViewModel context;
@@ -145,6 +162,14 @@ public sealed partial class AddColumnsReportChangeViewModel : ReportDataItemChan
 [Serializable]
 public sealed partial class AddDataItemsReportChangeViewModel : ReportDataItemChangeViewModel
 {
+    public AddDataItemsReportChangeViewModel(ProjectionContextViewModel context, Identifier anchorId, Positioning positioning)
+    {
+        this.context = context;
+        this.anchorId = anchorId;
+        this.positioning = positioning;
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.ReportAddDataItems);
+    }
+
     // Assigned at construction
     internal Positioning positioning;
     
@@ -216,6 +241,13 @@ public sealed partial class AddDataItemsReportChangeViewModel : ReportDataItemCh
 [Serializable]
 public sealed partial class ModifyDataSetItemReportChangeViewModel : ReportDataItemChangeViewModel
 {
+    public ModifyDataSetItemReportChangeViewModel(ProjectionContextViewModel context, Identifier anchorId)
+    {
+        this.context = context;
+        this.anchorId = anchorId;
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.ReportModifyDataItem);
+    }
+
     // Assigned at construction
     
     internal ProjectionContextViewModel context;
@@ -290,6 +322,15 @@ public sealed partial class ModifyDataSetItemReportChangeViewModel : ReportDataI
 [Serializable]
 public sealed partial class QueryDataItemViewModel : DeclarationLinkableViewModel
 {
+    public QueryDataItemViewModel(ProjectionContextViewModel context, Vallavan.Semantics.SemanticAnalysis.DeclarationReference globalDeclRef, Identifier identifier, ObjectReference oref)
+    {
+        this.context = context;
+        this.globalDeclRef = globalDeclRef;
+        this.identifier = identifier;
+        this.oref = oref;
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.QueryDataItem);
+    }
+
     // Assigned at construction
     internal ObjectReference oref;
     internal Identifier identifier;
@@ -307,7 +348,7 @@ public sealed partial class QueryDataItemViewModel : DeclarationLinkableViewMode
     
     public UIElement HeaderUI => this.headerUI.Value;
     
-    public String Name => Vallavan.Syntax.Extensions.IdentifierText(this.identifier);
+    public String Name => Vallavan.Syntax.Extensions.SyntaxExtensions.GetName(this.identifier);
     
     /// <summary>
     /// Callers get a read-only view of subitems, so nested data items can be added only through
@@ -404,6 +445,18 @@ public sealed partial class QueryDataItemViewModel : DeclarationLinkableViewMode
 [Serializable]
 public sealed partial class QueryColumnViewModel : DeclarationLinkableViewModel
 {
+    public QueryColumnViewModel(ProjectionContextViewModel context, Vallavan.Semantics.SemanticAnalysis.DeclarationReference globalDeclRef, Identifier identifier, ObjectReference dataItemTable, FSharpOption<Identifier> fieldOpt, bool enabled, ObsoleteState obsoleteState)
+    {
+        this.context = context;
+        this.globalDeclRef = globalDeclRef;
+        this.identifier = identifier;
+        this.dataItemTable = dataItemTable;
+        this.fieldOpt = fieldOpt;
+        this.enabled = enabled;
+        this.obsoleteState = obsoleteState;
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.QueryColumn);
+    }
+
     // Assigned at construction
     internal ObsoleteState obsoleteState;
     internal Identifier identifier;
@@ -428,7 +481,7 @@ public sealed partial class QueryColumnViewModel : DeclarationLinkableViewModel
     
     public override ObsoleteState ObsoleteState => this.obsoleteState;
     
-    public String Name => Vallavan.Syntax.Extensions.IdentifierText(this.identifier);
+    public String Name => Vallavan.Syntax.Extensions.SyntaxExtensions.GetName(this.identifier);
     
     internal void Update()
     {
@@ -439,10 +492,9 @@ public sealed partial class QueryColumnViewModel : DeclarationLinkableViewModel
         // An empty list skips the group entirely, leaving Children empty after ClearChildren.
         if (this.properties.Count > 0)
         {
-            // Properties are grouped under one "Properties" node owned by context.owner rather
-            // than written as direct children, so a column with no properties gets no group node
-            // at all.
-            var super = new SuperViewModel(context.owner, "Properties");
+            // Properties are grouped under one "Properties" node rather than written as direct
+            // children, so a column with no properties gets no group node at all.
+            var super = new SuperViewModel(context, "Properties");
             foreach (var prop in this.properties)
                 super.AddChild(prop);
             x.AddChild(super);
@@ -489,6 +541,18 @@ public sealed partial class QueryColumnViewModel : DeclarationLinkableViewModel
 [Serializable]
 public sealed partial class QueryFilterViewModel : DeclarationLinkableViewModel
 {
+    public QueryFilterViewModel(ProjectionContextViewModel context, Vallavan.Semantics.SemanticAnalysis.DeclarationReference globalDeclRef, Identifier identifier, ObjectReference dataItemTable, Identifier @field, bool enabled, ObsoleteState obsoleteState)
+    {
+        this.context = context;
+        this.globalDeclRef = globalDeclRef;
+        this.identifier = identifier;
+        this.dataItemTable = dataItemTable;
+        this.@field = @field;
+        this.enabled = enabled;
+        this.obsoleteState = obsoleteState;
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.QueryFilter);
+    }
+
     // Assigned at construction
     internal ObsoleteState obsoleteState;
     internal Identifier identifier;
@@ -547,7 +611,7 @@ public sealed partial class QueryFilterViewModel : DeclarationLinkableViewModel
         writer.StopWriteOutline();
     }
     
-    public String Name => Vallavan.Syntax.Extensions.IdentifierText(this.identifier);
+    public String Name => Vallavan.Syntax.Extensions.SyntaxExtensions.GetName(this.identifier);
     
     public void AddProperty(PropertyViewModel item)
     {

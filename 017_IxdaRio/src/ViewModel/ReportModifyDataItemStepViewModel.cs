@@ -11,6 +11,11 @@ namespace IxdaRio.ViewModel
     {
         internal Identifier anchor;
 
+        public ReportModifyDataItemStepViewModel(IAppWorkspace workspace, Identifier anchor)
+        {
+            this.anchor = anchor;
+        }
+
         /// <summary>
         /// Label comes straight from the node type, without the workspace.
         /// </summary>

@@ -29,7 +29,7 @@ namespace IxdaRio.ViewModel {
         /// </summary>
         public override FSharpOption<DeclarationReference> DeclarationReference { get { return FSharpOption<DeclarationReference>.Some(globalDeclRef); } }
         public TextBlock HeaderUI { get { return this.headerUI.Value; } }
-        public String Name { get { return Vallavan.Syntax.Extensions.DisplayName(this.identifier); } }
+        public String Name { get { return Vallavan.Syntax.Extensions.SyntaxExtensions.GetName(this.identifier); } }
         public Identifier ControlId { get { return this.identifier; } }
         /// <summary>
         /// A new read-only wrapper is made on each call over the live list. Later calls to
@@ -52,6 +52,16 @@ namespace IxdaRio.ViewModel {
     }
     [Serializable]
     public sealed partial class PageControlAreaViewModel : PageControlViewModel {
+        public PageControlAreaViewModel(ProjectionContextViewModel context, DeclarationReference globalDeclRef, Identifier identifier)
+        {
+            this.context = context;
+            this.globalDeclRef = globalDeclRef;
+            this.identifier = identifier;
+            this.properties = new List<PropertyViewModel>();
+            this.controls = new List<PageControlViewModel>();
+            Rendering.BindPageControl(this, context, OutlineNodeTypes.PageControlArea, globalDeclRef, identifier);
+        }
+
         internal Identifier identifier;
         internal DeclarationReference globalDeclRef;
         internal ProjectionContextViewModel context;
@@ -78,6 +88,17 @@ namespace IxdaRio.ViewModel {
     }
     [Serializable]
     public sealed partial class LabelControlViewModel : PageControlViewModel {
+        public LabelControlViewModel(ProjectionContextViewModel context, DeclarationReference globalDeclRef, Identifier identifier, Boolean enabled, Vallavan.Syntax.ObsoleteState obsoleteState)
+        {
+            this.context = context;
+            this.globalDeclRef = globalDeclRef;
+            this.identifier = identifier;
+            this.enabled = enabled;
+            this.obsoleteState = obsoleteState;
+            this.properties = new List<PropertyViewModel>();
+            Rendering.BindPageControl(this, context, OutlineNodeTypes.PageLabel, globalDeclRef, identifier);
+        }
+
         internal Vallavan.Syntax.ObsoleteState obsoleteState;
         internal Identifier identifier;
         internal DeclarationReference globalDeclRef;
@@ -100,6 +121,21 @@ namespace IxdaRio.ViewModel {
     }
     [Serializable]
     public sealed partial class FieldControlViewModel : PageControlViewModel {
+        public FieldControlViewModel(ProjectionContextViewModel context, DeclarationReference globalDeclRef, Identifier identifier, Boolean enabled, Vallavan.Syntax.ObsoleteState obsoleteState)
+        {
+            this.context = context;
+            this.globalDeclRef = globalDeclRef;
+            this.identifier = identifier;
+            this.enabled = enabled;
+            this.obsoleteState = obsoleteState;
+            this.properties = new List<PropertyViewModel>();
+            this.tableRelations = new List<TableRelationViewModel>();
+            this.triggers = new List<TriggerViewModel>();
+            this.pageTriggerEvents = new List<PageTriggerEventViewModel>();
+            this.codeLines = new List<CodeLineViewModel>();
+            Rendering.BindPageControl(this, context, OutlineNodeTypes.PageField, globalDeclRef, identifier);
+        }
+
         internal Vallavan.Syntax.ObsoleteState obsoleteState;
         internal Identifier identifier;
         internal DeclarationReference globalDeclRef;
@@ -135,7 +171,7 @@ namespace IxdaRio.ViewModel {
             var me = this;
             me.ClearChildren();
             if (this.codeLines.Count > 0) {
-                var expHeader = new SuperViewModel(context.fgd, "Expression");
+                var expHeader = new SuperViewModel(context, "Expression");
                 foreach (var line in this.codeLines) {
                     expHeader.AddChild(line);
                 }
@@ -151,6 +187,18 @@ namespace IxdaRio.ViewModel {
     }
     [Serializable]
     public sealed partial class ChartPartControlViewModel : PageControlViewModel {
+        public ChartPartControlViewModel(ProjectionContextViewModel context, DeclarationReference globalDeclRef, Identifier identifier, Identifier chartPartType, Boolean enabled, Vallavan.Syntax.ObsoleteState obsoleteState)
+        {
+            this.context = context;
+            this.globalDeclRef = globalDeclRef;
+            this.identifier = identifier;
+            this.chartPartType = chartPartType;
+            this.enabled = enabled;
+            this.obsoleteState = obsoleteState;
+            this.properties = new List<PropertyViewModel>();
+            Rendering.BindPageControl(this, context, OutlineNodeTypes.PageChartPart, globalDeclRef, identifier);
+        }
+
         internal Vallavan.Syntax.ObsoleteState obsoleteState;
         internal Identifier identifier;
         internal DeclarationReference globalDeclRef;
@@ -174,6 +222,20 @@ namespace IxdaRio.ViewModel {
     }
     [Serializable]
     public sealed partial class PageGroupControlViewModel : PageControlViewModel {
+        public PageGroupControlViewModel(ProjectionContextViewModel context, Vallavan.Syntax.PageGroupKind kind, DeclarationReference globalDeclRef, Identifier identifier, Boolean enabled, Vallavan.Syntax.ObsoleteState obsoleteState)
+        {
+            this.context = context;
+            this.kind = kind;
+            this.globalDeclRef = globalDeclRef;
+            this.identifier = identifier;
+            this.enabled = enabled;
+            this.obsoleteState = obsoleteState;
+            this.properties = new List<PropertyViewModel>();
+            this.controls = new List<PageControlViewModel>();
+            this.actions = new List<BasePageActionViewModel>();
+            Rendering.BindPageControl(this, context, OutlineNodeTypes.OfPageGroupKind(kind), globalDeclRef, identifier);
+        }
+
         internal Vallavan.Syntax.ObsoleteState obsoleteState;
         internal Vallavan.Syntax.PageGroupKind kind;
         internal Identifier identifier;
@@ -211,6 +273,18 @@ namespace IxdaRio.ViewModel {
     }
     [Serializable]
     public sealed partial class SystemPartControlViewModel : PageControlViewModel {
+        public SystemPartControlViewModel(ProjectionContextViewModel context, DeclarationReference globalDeclRef, Identifier identifier, Identifier systemPartType, Boolean enabled, Vallavan.Syntax.ObsoleteState obsoleteState)
+        {
+            this.context = context;
+            this.globalDeclRef = globalDeclRef;
+            this.identifier = identifier;
+            this.systemPartType = systemPartType;
+            this.enabled = enabled;
+            this.obsoleteState = obsoleteState;
+            this.properties = new List<PropertyViewModel>();
+            Rendering.BindPageControl(this, context, OutlineNodeTypes.PageSystemPart, globalDeclRef, identifier);
+        }
+
         internal Identifier systemPartType;
         internal Vallavan.Syntax.ObsoleteState obsoleteState;
         internal Identifier identifier;

@@ -11,6 +11,11 @@ namespace IxdaRio.ViewModel
     {
         internal Identifier keyword;
 
+        public RequestPageStepViewModel(IAppWorkspace workspace, Identifier keyword)
+        {
+            this.keyword = keyword;
+        }
+
         /// <summary>
         /// Label comes straight from the node type, without the workspace.
         /// </summary>

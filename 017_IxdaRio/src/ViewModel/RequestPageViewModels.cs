@@ -20,6 +20,52 @@ namespace IxdaRio.ViewModel {
         internal List<VariableViewModel> variables;
         internal List<ProcedureViewModel> procedures;
         internal Boolean cached;
+
+        public RequestPageViewModel(ProjectionContextViewModel context, Boolean enabled, Vallavan.Syntax.ObsoleteState obsoleteState) {
+            this.context = context;
+            this.enabled = enabled;
+            this.obsoleteState = obsoleteState;
+            this.properties = new List<PropertyViewModel>();
+            this.controlAreas = new List<PageControlAreaViewModel>();
+            this.actionAreas = new List<PageActionAreaViewModel>();
+            this.triggers = new List<TriggerViewModel>();
+            this.variables = new List<VariableViewModel>();
+            this.procedures = new List<ProcedureViewModel>();
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.RequestPage);
+        }
+        public override Boolean IsDeclarationEnabled { get { return this.enabled; } }
+        public override Vallavan.Syntax.ObsoleteState ObsoleteState { get { return this.obsoleteState; } }
+        public override void Outline(OutlineWriter writer) {
+            writer.StartWriteOutline(this.context, this.OutlineNodeType, this);
+            this.WriteItemsOutline<PropertyViewModel>(writer, this.properties);
+            this.WriteItemsOutline<PageControlAreaViewModel>(writer, this.controlAreas);
+            this.WriteItemsOutline<PageActionAreaViewModel>(writer, this.actionAreas);
+            this.WriteItemsOutline<TriggerViewModel>(writer, this.triggers);
+            this.WriteItemsOutline<VariableViewModel>(writer, this.variables);
+            this.WriteItemsOutline<ProcedureViewModel>(writer, this.procedures);
+            writer.StopWriteOutline();
+        }
+        public void AddProperty(PropertyViewModel item) { this.properties.Add(item); this.cached = false; }
+        public void AddControlArea(PageControlAreaViewModel item) { this.controlAreas.Add(item); this.cached = false; }
+        public void AddActionArea(PageActionAreaViewModel item) { this.actionAreas.Add(item); this.cached = false; }
+        public void AddTrigger(TriggerViewModel item) { this.triggers.Add(item); this.cached = false; }
+        public void AddVariable(VariableViewModel item) { this.variables.Add(item); this.cached = false; }
+        public void AddProcedure(ProcedureViewModel item) { this.procedures.Add(item); this.cached = false; }
+        /// <summary>
+        /// Rebuilds the children only when something was added since the last rebuild.
+        /// </summary>
+        public void Snapshot() {
+            if (!this.cached) {
+                this.ClearChildren();
+                this.WriteDeclarations(this.properties);
+                this.WriteDeclarations(this.controlAreas);
+                this.WriteDeclarations(this.actionAreas);
+                this.WriteDeclarations(this.triggers);
+                this.WriteDeclarations(this.variables);
+                this.WriteDeclarations(this.procedures);
+                this.cached = true;
+            }
+        }
         /// <summary>
         /// Uses the given context, or the current one when the option is null. Only enabled, the
         /// obsolete state and Link are passed on. The property, area, trigger, variable and
@@ -39,6 +85,25 @@ namespace IxdaRio.ViewModel {
         internal List<ControlChangeViewModel> controlChanges;
         internal List<ActionChangeViewModel> actionChanges;
         internal Boolean cached;
+
+        public ReportExtensionRequestPageViewModel(ProjectionContextViewModel context) {
+            this.context = context;
+            this.triggers = new List<TriggerViewModel>();
+            this.variables = new List<VariableViewModel>();
+            this.procedures = new List<ProcedureViewModel>();
+            this.controlChanges = new List<ControlChangeViewModel>();
+            this.actionChanges = new List<ActionChangeViewModel>();
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.ReportExtensionRequestPage);
+        }
+        public override void Outline(OutlineWriter writer) {
+            writer.StartWriteOutline(this.context, this.OutlineNodeType, this);
+            this.WriteItemsOutline<TriggerViewModel>(writer, this.triggers);
+            this.WriteItemsOutline<VariableViewModel>(writer, this.variables);
+            this.WriteItemsOutline<ProcedureViewModel>(writer, this.procedures);
+            this.WriteItemsOutline<ControlChangeViewModel>(writer, this.controlChanges);
+            this.WriteItemsOutline<ActionChangeViewModel>(writer, this.actionChanges);
+            writer.StopWriteOutline();
+        }
         /// <summary>
         /// Only the context and Link go into the clone. Triggers, variables, procedures and the
         /// control and action changes are not passed to the new instance.

@@ -8,15 +8,8 @@ public class StartCodeGraphServiceOperationViewModel : CodeGraphOperationViewMod
 {
   public Progress<ProgressInfo> Handler => new(n =>
     {
-      // Counts are shown one higher, so a count of 0 appears as 1.
-      this.Progress = n.IsIndex
-        ? ProgressIndex.NewIndex(n.AsIndex.Item.value, n.AsIndex.Item.maxValue)
-        : ProgressIndex.NewCount((uint)n.AsCount.Item + 1);
-
-      // Only the first count report, item 0, carries the message shown.
-      if (n.IsCount && n.AsCount.Item == 0)
-      {
-        this.Message = n.AsCount.Label.ValueOrDefault;
-      }
+      this.Progress = n.Progress;
+      // The report's title is the message shown with the progress.
+      this.Title = n.Title;
     });
 }

@@ -121,6 +121,15 @@ namespace IxdaRio.ViewModel
   }
 
   /// <summary>
+  /// Tree node for one entry of a form control's menu.
+  /// </summary>
+  [CompilationMapping(SourceConstructFlags.ObjectType)]
+  [global::System.Serializable]
+  public class MenuItemViewModel : TreeNodeViewModel
+  {
+  }
+
+  /// <summary>
   /// General list entry: a display label plus any object kept as the tag.
   /// </summary>
   [CompilationMapping(SourceConstructFlags.ObjectType)]
@@ -157,6 +166,12 @@ namespace IxdaRio.ViewModel
     internal bool isSelected;
 
     internal int TierIndex;
+
+    public bool IsSelected
+    {
+      get => isSelected;
+      set => Set(ref isSelected, value, nameof(IsSelected));
+    }
   }
 
   /// <summary>
@@ -242,5 +257,23 @@ namespace IxdaRio.ViewModel
     internal string name;
 
     internal int PortIndex;
+
+    public override DeclarationViewModel UIClone(FSharpOption<ProjectionContextViewModel> replaceContextOpt = null)
+    {
+      var c = replaceContextOpt != null ? replaceContextOpt.Value : this.context;
+      var cloned = new XmlPortEventViewModel { name = this.name, PortIndex = this.PortIndex, Link = this.Link };
+      cloned.context = c;
+      ((DeclarationViewModel)cloned).context = c;
+      return cloned;
+    }
+
+    /// <summary>
+    /// An event has no declarations of its own: it is written as one outline node.
+    /// </summary>
+    public override void Outline(OutlineWriter writer)
+    {
+      writer.StartWriteOutline(this.context, OutlineNodeType, this);
+      writer.StopWriteOutline();
+    }
   }
 }

@@ -24,6 +24,24 @@ namespace IxdaRio.ViewModel
     [Serializable]
     public sealed partial class ProcedureViewModel : DeclarationLinkableViewModel
     {
+        public ProcedureViewModel(ProjectionContextViewModel context, string name, FSharpOption<Identifier> returnId, FSharpOption<TypeDefinitionViewModel> returnType, ProcedureScope scope, Tuple<FSharpList<Annotation>, ProcedureScope, Identifier, ParameterDeclaration, FSharpOption<ReturnType>, ImmutableArray<Position>> header, StringRange sourceRange, ObsoleteState obsoleteState)
+        {
+            this.context = context;
+            this.name = name;
+            this.returnId = returnId;
+            this.returnType = returnType;
+            this.scope = scope;
+            this.header = header;
+            this.sourceRange = sourceRange;
+            this.obsoleteState = obsoleteState;
+            this.annotations = new List<AnnotationViewModel>();
+            this.parameters = new List<ParameterViewModel>();
+            this.textConstants = new List<TextConstViewModel>();
+            this.variables = new List<VariableViewModel>();
+            this.codelines = new List<CodeLineViewModel>();
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.Procedure | OutlineNodeTypes.OfProcedureScope(scope));
+        }
+
         internal StringRange sourceRange;
         internal ProcedureScope scope;
         internal FSharpOption<TypeDefinitionViewModel> returnType;
@@ -210,6 +228,10 @@ namespace IxdaRio.ViewModel
             this.Update();
         }
 
+        public bool IsEventPublisher => annotations.Exists(a => a.IsEventPublisher);
+
+        public bool IsEventSubscriber => annotations.Exists(a => a.IsEventSubscriber);
+
         public override OutlineNodeTypes OutlineNodeType
         {
             get
@@ -271,7 +293,7 @@ namespace IxdaRio.ViewModel
         {
             get
             {
-                return FSharpOption<SemanticAnalysis.DeclarationReference>.Some(SemanticAnalysis.DeclarationReference.NewExternalReference(context.DefinedInObject, SemanticAnalysis.DeclarationReference.NewProcedureDeclarationReference(header)));
+                return FSharpOption<SemanticAnalysis.DeclarationReference>.Some(SemanticAnalysis.DeclarationReference.NewExternalReference(context.DefinedInObject, SemanticAnalysis.DeclarationReference.NewProcedureDeclarationReference(header.Item3)));
             }
         }
 
@@ -279,7 +301,7 @@ namespace IxdaRio.ViewModel
         {
             // A return reference exists only for a named return; this assumes a named return
             // always has a return type, since returnType.Value is read without a check.
-            var dr = this.returnId == default ? default : Microsoft.FSharp.Core.FSharpOption<SemanticAnalysis.DeclarationReference>.Some(SemanticAnalysis.DeclarationReference.NewExternalReference(context.DefinedInObject, SemanticAnalysis.DeclarationReference.NewReturnDeclarationReference(new TypedIdentifier(this.returnId.Value, returnType.Value.TypeDefinition), SemanticAnalysis.ReturnKind.Procedure)));
+            var dr = this.returnId == default ? default : Microsoft.FSharp.Core.FSharpOption<SemanticAnalysis.DeclarationReference>.Some(SemanticAnalysis.DeclarationReference.NewExternalReference(context.DefinedInObject, SemanticAnalysis.DeclarationReference.NewReturnDeclarationReference(new TypedIdentifier(this.returnId.Value, returnType.Value.TypeDefinition))));
             return this.DefaultSearchCommand(feature, dr, null, null);
         }
 
@@ -387,10 +409,8 @@ namespace IxdaRio.ViewModel
                 return FuncCommand.New(FuncConvert.FromFunc<object, bool>(arg => this.HasSource), FuncConvert.FromFunc<object, Microsoft.FSharp.Control.FSharpAsync<Unit>>(arg => 
                     ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(this.GetSourceAsync(false), FuncConvert.FromFunc<string, Microsoft.FSharp.Control.FSharpAsync<Unit>>(sourceContents =>
                     {
-                        // The new file is named from the procedure name with a "src_" prefix, for
-                        // example "src_Calculate".
-                        TextEditor.WriteNewFile($"src_{name}", sourceContents);
-                        return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                        // The source goes to a new temporary text file, opened in the associated editor.
+                        return Vallavan.Basis.Shell.OpenTemporaryTextFileAsync(sourceContents);
                     }))));
             }
         }
@@ -441,6 +461,13 @@ namespace IxdaRio.ViewModel
     {
         internal ProcedureViewModel procedure;
         internal int currentOverloadId;
+
+        public int CurrentOverloadId => currentOverloadId;
+
+        /// <summary>
+        /// True for the member that is the procedure currently shown.
+        /// </summary>
+        public bool IsCurrentMember => OverloadId == currentOverloadId;
 
         public int OverloadId
         {
@@ -502,5 +529,7 @@ namespace IxdaRio.ViewModel
                 return members.First(m => m.OverloadId == m.currentOverloadId);
             }
         }
+
+        public IReadOnlyList<OverloadedProcedureViewModel> Members => members;
     }
 }

@@ -40,6 +40,10 @@ namespace IxdaRio.ViewModel
                 }
             }
         }
+        /// <summary>
+        /// True when at least one function is selected for the search.
+        /// </summary>
+        public bool AnySelected => systemFunctionViewModels.Any(vm => vm.IsSelected);
         public ICollectionView SystemFunctionsView { get { return systemFunctionsView; } }
         public ICollectionView SystemFunctionsChosenView { get { return systemFunctionsChosenView; } }
         public Visibility SearchSpaceVisibility

@@ -8,6 +8,7 @@ using Microsoft.Msagl.Core.Geometry.Curves;
 using Microsoft.Msagl.Drawing;
 
 using System.Xml.XPath;
+using Vallavan.Syntax;
 #nullable enable
 namespace IxdaRio.ViewModel
 {
@@ -17,6 +18,24 @@ namespace IxdaRio.ViewModel
         internal SystemFunctionDefinition systemFunction;
         internal SystemFunctionSearchViewModel parent;
         internal bool chosen;
+
+        public SystemFunctionViewModel(SystemFunctionDefinition systemFunction)
+        {
+            this.systemFunction = systemFunction;
+        }
+
+        public SystemFunctionDefinition Function => this.systemFunction;
+
+        public string Name => this.systemFunction.Name;
+
+        /// <summary>
+        /// Whether the function is picked for the usage search.
+        /// </summary>
+        public bool Chosen
+        {
+            get => this.chosen;
+            set => this.Set(ref this.chosen, value, nameof(Chosen));
+        }
         /// <summary>
         /// Every tag other than Read, Update or Delete lands in "Create", including any Crud case
         /// added later.

@@ -11,14 +11,19 @@ namespace IxdaRio.ViewModel
     {
         internal TableRelation tr;
 
+        public TableRelationStepViewModel(IAppWorkspace workspace, TableRelation tr)
+        {
+            this.tr = tr;
+        }
+
         public override string SyntaxName =>
             OutlineNodeTypes.TableRelation.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
 
-        public string TableName => tr.Table.Name;
+        public string TableName => tr.RelatedTableField.Identifiers[0].Name;
 
         /// <summary>
         /// The field is optional; a relation without one yields null instead of throwing.
         /// </summary>
-        public string FieldName => tr.Field?.Value.Name;
+        public string FieldName => tr.RelatedTableField.HasQualifiers ? tr.RelatedTableField.UnqualifiedId.Name : null;
     }
 }

@@ -66,9 +66,9 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// A new command object is built on every read.
         /// </summary>
-        public System.Windows.Input.ICommand ShowCommand => new FuncCommand<object>(Show);
+        public System.Windows.Input.ICommand ShowCommand => FuncCommand.New(Show);
 
-        public System.Windows.Input.ICommand CopyToClipboardCommand => new FuncCommand<object>(CopyToClipboard);
+        public System.Windows.Input.ICommand CopyToClipboardCommand => FuncCommand.New(CopyToClipboard);
 
     }
 }

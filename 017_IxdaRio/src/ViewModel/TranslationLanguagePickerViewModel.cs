@@ -61,4 +61,12 @@ namespace IxdaRio.ViewModel
         public bool IsBlank => this is BlankTranslationLanguageViewModel;
 
     }
+
+    /// <summary>
+    /// The choice of no translation language: the object is shown untranslated.
+    /// </summary>
+    [Serializable]
+    public sealed class BlankTranslationLanguageViewModel : SelectableTranslationLanguageViewModel
+    {
+    }
 }

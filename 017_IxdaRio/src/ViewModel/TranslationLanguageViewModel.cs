@@ -139,12 +139,12 @@ public sealed class TranslationLanguageViewModel : SelectableTranslationLanguage
             var regionInfo = new RegionInfo(culture.Value.LCID);
             // A culture with no region name has no flag, and null is returned instead of an empty
             // string.
-            if (String.IsNullOrWhiteSpace(regionInfo.TwoLetterISORegionName))
+            if (string.IsNullOrWhiteSpace(regionInfo.TwoLetterISORegionName))
                 return null;
             // Upper-cased before each letter is mapped, so mixed-case region names give the same
             // flag text.
             var twoLetterISORegionName = regionInfo.TwoLetterISORegionName.ToUpper();
-            return string.Concat(SeqModule.Map<char, string>(h.aa.Container.cjk.hcq, twoLetterISORegionName));
+            return string.Concat(SeqModule.Map<char, string>(Development.Akin.Container.cjk.Instance, twoLetterISORegionName));
         }
     }
 }

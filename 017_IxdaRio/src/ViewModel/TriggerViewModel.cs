@@ -17,6 +17,20 @@ namespace IxdaRio.ViewModel;
 [Serializable]
 public partial class TriggerViewModel : DeclarationLinkableViewModel
 {
+    public TriggerViewModel(ProjectionContextViewModel context, TriggerHeader header, FSharpOption<TypeDefinitionViewModel> returnTypeOpt)
+    {
+        this.context = context;
+        this.header = header;
+        this.returnTypeOpt = returnTypeOpt;
+        this.annotations = new List<AnnotationViewModel>();
+        this.parameters = new List<ParameterViewModel>();
+        this.textConsts = new List<TextConstViewModel>();
+        this.variables = new List<VariableViewModel>();
+        this.codelines = new List<CodeLineViewModel>();
+        Rendering.BindDeclaration(this, context, OutlineNodeTypes.Trigger);
+    }
+
+
     /// <summary>
     /// <see cref="ReturnType"/> if it exists.
     /// </summary>
@@ -65,7 +79,7 @@ public partial class TriggerViewModel : DeclarationLinkableViewModel
     {
         get
         {
-            return Vallavan.Syntax.Extensions.GetText(header.Identifier);
+            return Vallavan.Syntax.Extensions.SyntaxExtensions.GetName(header.Identifier);
         }
     }
 
@@ -319,7 +333,7 @@ public partial class TriggerViewModel : DeclarationLinkableViewModel
             var c = this;
             // The trigger reference is wrapped in an external reference on the context's
             // DefinedInObject. It is always Some, which lets FindNodeCommand read Value directly.
-            var innerRef = SemanticAnalysis.DeclarationReference.NewTriggerDeclarationReference(c.TriggerType, this.header);
+            var innerRef = SemanticAnalysis.DeclarationReference.NewTriggerDeclarationReference(c.TriggerType, this.header.Identifier);
             return new FSharpOption<SemanticAnalysis.DeclarationReference>(SemanticAnalysis.DeclarationReference.NewExternalReference(this.context.DefinedInObject, innerRef));
         }
     }
@@ -342,10 +356,10 @@ public partial class TriggerViewModel : DeclarationLinkableViewModel
             // This assumes a return identifier never exists without a return type. If returnIdOpt
             // were Some while returnTypeOpt was None, the Value access would throw.
             var tid = new Vallavan.Syntax.TypedIdentifier(id, this.returnTypeOpt.Value.TypeDefinition);
-            var innerRef = SemanticAnalysis.DeclarationReference.NewReturnDeclarationReference(tid, SemanticAnalysis.ReturnKind.Trigger);
+            var innerRef = SemanticAnalysis.DeclarationReference.NewReturnDeclarationReference(tid);
 
             return new FSharpOption<SemanticAnalysis.DeclarationReference>(
-                SemanticAnalysis.DeclarationReference.NewExternalReference(this.context.DefiningObject, innerRef));
+                SemanticAnalysis.DeclarationReference.NewExternalReference(this.context.DefinedInObject, innerRef));
         }
     }
 

@@ -15,6 +15,15 @@ namespace IxdaRio.ViewModel
   [Sealed]
   public sealed partial class TypeDefinitionViewModel : ObjectElementViewModel
   {
+    public TypeDefinitionViewModel(ProjectionContextViewModel context, TypeDefinitionIndexNode<NodePath> node, Link ownerLink)
+    {
+        this.context = context;
+        this.node = node;
+        this.ownerLink = ownerLink;
+        ((ObjectElementViewModel)this).context = context;
+        this.initState = 1;
+    }
+
     internal Link ownerLink;
     internal TypeDefinitionIndexNode<NodePath> node;
     internal ProjectionContextViewModel context;

@@ -60,7 +60,7 @@ public class UsageSearchResultsViewModel : global::IxdaRio.Mvvm.ViewModels.Tree.
 
     // Cycles the shared busy cursor on the application's dispatcher so the user sees feedback
     // while a large result set is filtered.
-    global::IxdaRio.ViewModel.BusyCursor.Instance.Cycle(x.dispatcher, null);
+    x.Cycle(null);
     // A fresh predicate bound to this instance is installed on every call, so it always reads the
     // current filter fields.
     this.usageResultsData.View.Filter = new global::System.Predicate<object>(new global::IxdaRio.ViewModel.UsageSearchResults.UsageFilter(this).Invoke);
@@ -132,8 +132,8 @@ public class UsageSearchResultsViewModel : global::IxdaRio.Mvvm.ViewModels.Tree.
       };
       this.usageResultsData = new global::IxdaRio.ViewModel.DataViewModel(this.context, value);
       // Both settings default to true when unset. Virtualization is on and groups start expanded.
-      this.usageResultsData.EnableUiVirtualization = global::IxdaRio.ViewModel.PrismSettings.Instance.GetOrDefault<bool>(true, "EnableUiVirtualizationInUsagesWindows");
-      this.usageResultsData.IsExpanded = global::IxdaRio.ViewModel.PrismSettings.Instance.GetOrDefault<bool>(true, "FindUsagesResultGroupsExpanded");
+      this.usageResultsData.EnableUiVirtualization = global::IxdaRio.PrismSettings.Instance.GetOrDefault<bool>(true, "EnableUiVirtualizationInUsagesWindows");
+      this.usageResultsData.IsExpanded = global::IxdaRio.PrismSettings.Instance.GetOrDefault<bool>(true, "FindUsagesResultGroupsExpanded");
       this.totalUsages = this.usageResultsData.Count;
       PropertyChangeNotifier.UpdateFilter();
       PropertyChangeNotifier.OnPropertyChanged("UsageResultsData");
@@ -594,7 +594,7 @@ public class UsageSearchResultsViewModel : global::IxdaRio.Mvvm.ViewModels.Tree.
   /// defaults.
   /// </summary>
   internal bool settingsAreDefault() {
-    var settings = global::IxdaRio.ViewModel.PrismSettings.Instance;
+    var settings = global::IxdaRio.PrismSettings.Instance;
     bool isDefault;
     if (this.fieldFilter == global::IxdaRio.ViewModel.FieldFilterEnum.AssignAndRead) {
       if (this.assignAndReadTransferFields == settings.GetOrDefault<bool>(true, "DefaultAssignAndReadTransferFields") && this.assignAndReadClear == settings.GetOrDefault<bool>(true, "DefaultAssignAndReadClearRecord") && this.assignAndReadKeyDefinitions == settings.GetOrDefault<bool>(true, "DefaultAssignAndReadKeyDefinitions") && this.assignAndReadProperties == settings.GetOrDefault<bool>(true, "DefaultAssignAndReadProperties") && this.assignAndReadMessageParameters == settings.GetOrDefault<bool>(true, "DefaultAssignAndReadMessageParameters")) {
@@ -691,7 +691,7 @@ public class UsageSearchResultsViewModel : global::IxdaRio.Mvvm.ViewModels.Tree.
           };
         };
         bool excludeProperty;
-        if (link.IsProperty) {
+        if (link.Localize.IsPropertyLink) {
           excludeProperty = !this.assignAndReadProperties;
         }
         else {
@@ -699,7 +699,7 @@ public class UsageSearchResultsViewModel : global::IxdaRio.Mvvm.ViewModels.Tree.
         };
         var propertyExcluded = excludeProperty;
         bool excludeKey;
-        if (link.IsKey) {
+        if (link.Localize.IsKeyLink) {
           excludeKey = !this.assignAndReadKeyDefinitions;
         }
         else {

@@ -14,6 +14,22 @@ namespace IxdaRio.ViewModel
         internal ObjectReferenceViewModel interfaceRef;
         internal ProjectionContextViewModel context;
 
+        public ImplementsInterfaceViewModel(ProjectionContextViewModel context, ObjectReferenceViewModel interfaceRef)
+        {
+            this.context = context;
+            this.interfaceRef = interfaceRef;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.ImplementsInterface);
+        }
+
+        /// <summary>
+        /// The related object is shown as a leaf; its own declarations are not written here.
+        /// </summary>
+        public override void Outline(OutlineWriter writer)
+        {
+            writer.StartWriteOutline(context, OutlineNodeType, this);
+            writer.StopWriteOutline();
+        }
+
         /// <summary>
         /// Returns a new view model bound to either the same or a replacement context, with the
         /// same interface reference and the same Link.
@@ -38,6 +54,22 @@ namespace IxdaRio.ViewModel
         internal ProjectionContextViewModel context;
         internal ObjectReferenceViewModel concreteObjectRef;
 
+        public InterfaceImplementationViewModel(ProjectionContextViewModel context, ObjectReferenceViewModel concreteObjectRef)
+        {
+            this.context = context;
+            this.concreteObjectRef = concreteObjectRef;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.InterfaceImplementation);
+        }
+
+        /// <summary>
+        /// The related object is shown as a leaf; its own declarations are not written here.
+        /// </summary>
+        public override void Outline(OutlineWriter writer)
+        {
+            writer.StartWriteOutline(context, OutlineNodeType, this);
+            writer.StopWriteOutline();
+        }
+
         public override DeclarationViewModel UIClone(FSharpOption<ProjectionContextViewModel> replaceContextOpt = null)
         {
             var clone1 = this;
@@ -55,6 +87,22 @@ namespace IxdaRio.ViewModel
         internal ObjectReferenceViewModel extensionRef;
         internal ProjectionContextViewModel context;
 
+        public ExtensionViewModel(ProjectionContextViewModel context, ObjectReferenceViewModel extensionRef)
+        {
+            this.context = context;
+            this.extensionRef = extensionRef;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.ObjectExtension);
+        }
+
+        /// <summary>
+        /// The related object is shown as a leaf; its own declarations are not written here.
+        /// </summary>
+        public override void Outline(OutlineWriter writer)
+        {
+            writer.StartWriteOutline(context, OutlineNodeType, this);
+            writer.StopWriteOutline();
+        }
+
         public override DeclarationViewModel UIClone(FSharpOption<ProjectionContextViewModel> replaceContextOpt = null)
         {
             var clone1 = this;
@@ -71,6 +119,22 @@ namespace IxdaRio.ViewModel
     {
         internal ObjectReferenceViewModel customizationRef;
         internal ProjectionContextViewModel context;
+
+        public CustomizationViewModel(ProjectionContextViewModel context, ObjectReferenceViewModel customizationRef)
+        {
+            this.context = context;
+            this.customizationRef = customizationRef;
+            Rendering.BindDeclaration(this, context, OutlineNodeTypes.ObjectCustomization);
+        }
+
+        /// <summary>
+        /// The related object is shown as a leaf; its own declarations are not written here.
+        /// </summary>
+        public override void Outline(OutlineWriter writer)
+        {
+            writer.StartWriteOutline(context, OutlineNodeType, this);
+            writer.StopWriteOutline();
+        }
 
         public override DeclarationViewModel UIClone(FSharpOption<ProjectionContextViewModel> replaceContextOpt = null)
         {

@@ -54,17 +54,14 @@ namespace IxdaRio.ViewModel
         public bool IncludesOnAfterRenameUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeTriggerOnAfterRename);}
         public bool IncludesOnAfterValidateUsage{get => usage.UsageTypes.Item(ObjectDependencyType.ObjectDependencyTypeTriggerOnAfterValidate);}
         /// <summary>
-        /// Returns an external object link only when the reference carries a module id; a reference
-        /// without a module yields null, which is how F# represents None for an option.
+        /// Returns an external object link only when the usage names a symbol of the index; a
+        /// reference known only by its syntax yields null, which is how F# represents None.
         /// </summary>
         public FSharpOption<Link> GetLink(){
-          QualifiableObjectReference reference=usage.Reference;
-          FSharpValueOption<Guid> objectModule=reference.Module;
-          if(objectModule.IsSome){
-            reference=usage.Reference;
-            objectModule=reference.Module;
+          FSharpValueOption<int> symbol=usage.Reference.Symbol;
+          if(symbol.IsSome){
             return FSharpOption<Link>.Some(Vallavan.Semantics.SemanticAnalysis.Link.NewExternalObjectLink(
-              new Vallavan.Workspace.QualifiedObjectReference(objectModule.Value,reference.Object),FSharpValueOption<ObjectUsageMetadata>.ValueNone));}
+              context.SymbolIndex.QualifiedObjectReference(symbol.Value),FSharpValueOption<ObjectUsageMetadata>.ValueNone));}
           return null;}
         
         
@@ -189,6 +186,21 @@ namespace IxdaRio.ViewModel
       /// only this one, while Dereference and the `Link` property read the base field.
       /// </summary>
       internal new Link link;
+
+      /// <summary>
+      /// A search hit: the link to the line, the line's text, and the element cache shared by all
+      /// hits of one search. The declaration path comes from the link when it carries one.
+      /// </summary>
+      public FreeTextSearchResultViewModel(IAppWorkspace context, Link link, string line, Dictionary<string, System.Windows.UIElement> cache){
+        ((UsageViewModel)this).link=link;
+        this.link=link;
+        this.line=line;
+        this.context=context;
+        this.cache=cache;
+        this.localLink=link.Localize;
+        this.declarationPath=link is Link.ExternalReferenceLink externalRef
+          ? ImmutableArray.CreateRange(externalRef.Item.DeclarationReferences)
+          : ImmutableArray<DeclarationReference>.Empty;}
       /// <summary>
       /// Gives the hit's line number only for external reference links that carry one; otherwise 0,
       /// which can't be told apart from a real 0, so use LineNumberVisible to decide whether to

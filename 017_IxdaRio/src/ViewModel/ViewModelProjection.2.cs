@@ -10,9 +10,9 @@ namespace IxdaRio.ViewModel{
   public static partial class ViewModelProjection{
     public static RequestPageViewModel ProjectRequestPage(ProjectionContextViewModel context, RequestPageIndexNode<NodePath> node) {
       ProjectionContextViewModel projectionContextViewModel = context.TryWithNodePath(((IIndexNode<NodePath>)node).Context);
-      ObsoleteState obsoleteState = IndexExtensions.GetObsoleteState<NodePath>((IMetaContainerIndexNode<NodePath>)node);
+      ObsoleteState obsoleteState = global::Vallavan.Index.IndexExtensions.GetObsoleteState<NodePath>((IMetaContainerIndexNode<NodePath>)node);
       bool enabled;
-      FSharpOption<bool> val = IndexExtensions.TryGetKnownMetaBool<NodePath>((IMetaContainerIndexNode<NodePath>)node, "Enabled");
+      FSharpOption<bool> val = global::Vallavan.Index.IndexExtensions.TryFindBooleanProperty<NodePath>((IMetaContainerIndexNode<NodePath>)node, "Enabled");
       // A missing "Enabled" property means enabled; only an explicit value can turn it off.
       enabled = ((val == null) ? true : val.Value);
       RequestPageViewModel reqPage = new RequestPageViewModel(projectionContextViewModel, enabled, obsoleteState);
@@ -103,7 +103,7 @@ namespace IxdaRio.ViewModel{
     }
     public static PageControlAreaViewModel ProjectPageControlArea(ProjectionContextViewModel context, PageControlAreaIndexNode<NodePath> node) {
       ProjectionContextViewModel projectionContextViewModel = context.TryWithNodePath(((AbstractDeclarationIndexNode<NodePath>)node).Context);
-      DeclarationReference val = SemanticAnalysis.ResolvePageControlReference<NodePath>((AbstractPageControlIndexNode<NodePath>)node, projectionContextViewModel.Session.SymbolIndex).Globalize(projectionContextViewModel.DefinedInObject);
+      DeclarationReference val = SemanticAnalysis.ResolvePageControlReference<NodePath>((AbstractPageControlIndexNode<NodePath>)node, projectionContextViewModel.Session.SymbolIndex).Globalize(projectionContextViewModel.DefinedInObject.Module, projectionContextViewModel.DefinedInObject.Object);
       PageControlAreaViewModel controlArea = new PageControlAreaViewModel(projectionContextViewModel, val, ((AbstractDeclarationIndexNode<NodePath>)node).Identifier);
       Link val2 = projectionContextViewModel.Globalize(Link.NewPageControlLink(((AbstractDeclarationIndexNode<NodePath>)node).Identifier, FSharpValueOption<Identifier>.ValueNone));
       DeclarationLinkViewModel link = new DeclarationLinkViewModel(projectionContextViewModel, val2);
@@ -204,7 +204,7 @@ namespace IxdaRio.ViewModel{
     }
     public static QueryDataItemViewModel ProjectQueryDataItem(ProjectionContextViewModel context, QueryDataItemIndexNode<NodePath> node) {
       ProjectionContextViewModel projectionContextViewModel = context.TryWithNodePath(((AbstractDeclarationIndexNode<NodePath>)node).Context);
-      DeclarationReference val = SemanticAnalysis.ResolveQueryDataItemReference<NodePath>(node).Globalize(projectionContextViewModel.DefinedInObject);
+      DeclarationReference val = SemanticAnalysis.ResolveQueryDataItemReference<NodePath>(node).Globalize(projectionContextViewModel.DefinedInObject.Module, projectionContextViewModel.DefinedInObject.Object);
       QueryDataItemViewModel queryDataItem = new QueryDataItemViewModel(projectionContextViewModel, val, ((AbstractDeclarationIndexNode<NodePath>)node).Identifier, node.ObjectReference);
       Link val2 = projectionContextViewModel.Globalize(Link.NewQueryDataItemLink(((AbstractDeclarationIndexNode<NodePath>)node).Identifier));
       projectionContextViewModel.Session.RegisterLink(val2, queryDataItem);
@@ -250,11 +250,11 @@ namespace IxdaRio.ViewModel{
     }
     public static QueryColumnViewModel ProjectQueryColumn(ProjectionContextViewModel context, ObjectReference dataItemTable, QueryColumnIndexNode<NodePath> node) {
       ProjectionContextViewModel projectionContextViewModel = context.TryWithNodePath(((AbstractDeclarationIndexNode<NodePath>)node).Context);
-      ObsoleteState obsoleteState = IndexExtensions.GetObsoleteState<NodePath>((IMetaContainerIndexNode<NodePath>)node);
+      ObsoleteState obsoleteState = global::Vallavan.Index.IndexExtensions.GetObsoleteState<NodePath>((IMetaContainerIndexNode<NodePath>)node);
       bool enabled;
-      FSharpOption<bool> val = IndexExtensions.TryGetKnownMetaBool<NodePath>((IMetaContainerIndexNode<NodePath>)node, "Enabled");
+      FSharpOption<bool> val = global::Vallavan.Index.IndexExtensions.TryFindBooleanProperty<NodePath>((IMetaContainerIndexNode<NodePath>)node, "Enabled");
       enabled = ((val == null) ? true : val.Value);
-      DeclarationReference val2 = SemanticAnalysis.ResolveQueryColumnReference<NodePath>(node).Globalize(projectionContextViewModel.DefinedInObject);
+      DeclarationReference val2 = SemanticAnalysis.ResolveQueryColumnReference<NodePath>(node).Globalize(projectionContextViewModel.DefinedInObject.Module, projectionContextViewModel.DefinedInObject.Object);
       QueryColumnViewModel queryColumn = new QueryColumnViewModel(projectionContextViewModel, val2, ((AbstractDeclarationIndexNode<NodePath>)node).Identifier, dataItemTable, node.Field, enabled, obsoleteState);
       Link val3 = projectionContextViewModel.Globalize(Link.NewQueryColumnLink(((AbstractDeclarationIndexNode<NodePath>)node).Identifier));
       projectionContextViewModel.Session.RegisterLink(val3, queryColumn);
@@ -272,13 +272,13 @@ namespace IxdaRio.ViewModel{
     }
     public static QueryFilterViewModel ProjectQueryFilter(ProjectionContextViewModel context, ObjectReference dataItemTable, QueryFilterIndexNode<NodePath> node) {
       ProjectionContextViewModel projectionContextViewModel = context.TryWithNodePath(((AbstractDeclarationIndexNode<NodePath>)node).Context);
-      ObsoleteState obsoleteState = IndexExtensions.GetObsoleteState<NodePath>((IMetaContainerIndexNode<NodePath>)node);
+      ObsoleteState obsoleteState = global::Vallavan.Index.IndexExtensions.GetObsoleteState<NodePath>((IMetaContainerIndexNode<NodePath>)node);
       bool enabled;
-      FSharpOption<bool> val = IndexExtensions.TryGetKnownMetaBool<NodePath>((IMetaContainerIndexNode<NodePath>)node, "Enabled");
+      FSharpOption<bool> val = global::Vallavan.Index.IndexExtensions.TryFindBooleanProperty<NodePath>((IMetaContainerIndexNode<NodePath>)node, "Enabled");
       enabled = ((val == null) ? true : val.Value);
       // A filter's reference is built directly from its identifier rather than resolved through
       // semantic analysis as columns are.
-      DeclarationReference val2 = DeclarationReference.NewQueryFilterDeclarationReference(((AbstractDeclarationIndexNode<NodePath>)node).Identifier).Globalize(projectionContextViewModel.DefinedInObject);
+      DeclarationReference val2 = DeclarationReference.NewQueryFilterDeclarationReference(((AbstractDeclarationIndexNode<NodePath>)node).Identifier).Globalize(projectionContextViewModel.DefinedInObject.Module, projectionContextViewModel.DefinedInObject.Object);
       QueryFilterViewModel queryFilter = new QueryFilterViewModel(projectionContextViewModel, val2, ((AbstractDeclarationIndexNode<NodePath>)node).Identifier, dataItemTable, node.Field, enabled, obsoleteState);
       Link val3 = projectionContextViewModel.Globalize(Link.NewQueryFilterLink(((AbstractDeclarationIndexNode<NodePath>)node).Identifier));
       projectionContextViewModel.Session.RegisterLink(val3, queryFilter);
@@ -316,7 +316,7 @@ namespace IxdaRio.ViewModel{
         triggers = tailOrNull2;
         tailOrNull2 = triggers.TailOrNull;
       }
-      Expression sourceExpression = node.SourceExpression;
+      Vallavan.Syntax.Expression sourceExpression = node.SourceExpression;
       Position expressionPosition = node.ExpressionPosition;
       // The expression is rendered into code lines through the session, then materialized into an
       // F# list so it can be walked the same way as the other child lists; Context.Value assumes

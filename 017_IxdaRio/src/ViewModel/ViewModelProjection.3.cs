@@ -44,7 +44,7 @@ namespace IxdaRio.ViewModel
       {
         xmlPortFieldElementViewModel.AddSubNode(gbp(context2, child));
       }
-      Expression sourceExpression = node.SourceExpression;
+      Vallavan.Syntax.Expression sourceExpression = node.SourceExpression;
       // The expression is materialised into a list before the loop, so its code lines are
       // enumerated once and kept in order.
       Microsoft.FSharp.Collections.FSharpList<CodeLine> codeLines = SeqModule.ToList(CodeViewModels.Container.Expression2CodeLines(context2.fgd, node.ExpressionPosition, sourceExpression, node.Context.Value, true));
@@ -277,7 +277,7 @@ namespace IxdaRio.ViewModel
         int item = intProperty.Item.Item2;
         // The UI element is built lazily by the function when it is given a context, instead of
         // passing a display string.
-        FSharpFunc<ProjectionContextViewModel, UIElement> buildAction = new aqn(item);
+        FSharpFunc<ProjectionContextViewModel, UIElement> buildAction = new IntegerValueCell(item);
         return new PropertyViewModel(context2, node.Identifier.Position, intProperty.Item.Item1.Name, syntaxView, FSharpOption<FSharpFunc<ProjectionContextViewModel, UIElement>>.Some(buildAction), null);
       }
       throw new Exception("Unexpected discriminator");
@@ -289,7 +289,7 @@ namespace IxdaRio.ViewModel
       if (node.Node is Property.BooleanProperty booleanProperty)
       {
         bool item = booleanProperty.Item.Item2;
-        FSharpFunc<ProjectionContextViewModel, UIElement> buildAction = new aqo(item);
+        FSharpFunc<ProjectionContextViewModel, UIElement> buildAction = new BooleanValueCell(item);
         return new PropertyViewModel(context2, node.Identifier.Position, booleanProperty.Item.Item1.Name, syntaxView, FSharpOption<FSharpFunc<ProjectionContextViewModel, UIElement>>.Some(buildAction), null);
       }
       throw new Exception("Unexpected discriminator");

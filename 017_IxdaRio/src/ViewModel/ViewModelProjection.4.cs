@@ -229,7 +229,7 @@ namespace IxdaRio.ViewModel
 
                 // The inner option is only a way to carry the name; a None identifier leaves
                 // identifierName null, which selects the empty text below.
-                var identifierName = FSharpOption<Identifier>.IsNone(translation.Identifier)
+                var identifierName = (translation.Identifier == null)
                     ? null
                     : FSharpOption<string>.Some(translation.Identifier.Value.Name);
 
@@ -308,7 +308,7 @@ namespace IxdaRio.ViewModel
                     
                     ident, 
                     
-                    FSharpOption<string>.IsNone(node.Text) ? FSharpValueOption<string>.ValueNone : 
+                    (node.Text == null) ? FSharpValueOption<string>.ValueNone : 
                         FSharpValueOption<string>.NewValueSome(node.Text.Value),
                     node.TryAttributes, node.Translations);
 
@@ -341,7 +341,7 @@ namespace IxdaRio.ViewModel
 
                         // A translation without its own identifier takes the label identifier's
                         // position, so every row still points at a real place in the source.
-                        var child = new GenericTabularViewModel(context2, FSharpOption<Identifier>.IsNone(translation.Identifier) ? ((AbstractDeclarationIndexNode<NodePath>)node).Identifier.Position : translation.Identifier.Value.Position, ViewModelProjection.ProjectTranslationIdentifier<ProjectionContextViewModel>(translation), translationProjection, null);
+                        var child = new GenericTabularViewModel(context2, (translation.Identifier == null) ? ((AbstractDeclarationIndexNode<NodePath>)node).Identifier.Position : translation.Identifier.Value.Position, ViewModelProjection.ProjectTranslationIdentifier<ProjectionContextViewModel>(translation), translationProjection, null);
 
                         translationsSu.AddChild(child);
                     }
@@ -372,19 +372,19 @@ namespace IxdaRio.ViewModel
 
             public override ReportColumnViewModel Invoke(Unit unitVar0)
             {
-                var obsoleteState = IndexExtensions.__naa968d9bff2cba51bbf7f49c((IMetaContainerIndexNode<NodePath>)node);
+                var obsoleteState = global::Vallavan.Index.IndexExtensions.__naa968d9bff2cba51bbf7f49c((IMetaContainerIndexNode<NodePath>)node);
 
                 // When the "Enabled" lookup returns None the column counts as enabled; only an
                 // explicit value turns it off. The lookup runs twice when it yields a value.
-                var enabled = FSharpOption<bool>.IsNone(IndexExtensions.__nd38ed1b4286e31f4db85854a((IMetaContainerIndexNode<NodePath>)node, "Enabled")) ? true : IndexExtensions.__nd38ed1b4286e31f4db85854a((IMetaContainerIndexNode<NodePath>)node, "Enabled").Value;
+                var enabled = (global::Vallavan.Index.IndexExtensions.__nd38ed1b4286e31f4db85854a((IMetaContainerIndexNode<NodePath>)node, "Enabled") == null) ? true : global::Vallavan.Index.IndexExtensions.__nd38ed1b4286e31f4db85854a((IMetaContainerIndexNode<NodePath>)node, "Enabled").Value;
 
                 // The declaration reference is globalized against the object the column is defined
                 // in, so it identifies the column beyond this object's local scope.
-                var declarationReference = DeclarationReference.NewReportColumnDeclarationReference(((AbstractDeclarationIndexNode<NodePath>)node).Identifier).Globalize(context.DefinedInObject);
+                var declarationReference = DeclarationReference.NewReportColumnDeclarationReference(((AbstractDeclarationIndexNode<NodePath>)node).Identifier).Globalize(context.DefinedInObject.Module, context.DefinedInObject.Object);
 
                 var result = new ReportColumnViewModel(context, declarationReference, ((AbstractDeclarationIndexNode<NodePath>)node).Identifier, node.ExpressionPosition, enabled, obsoleteState);
 
-                var link = context.Globalize(SemanticAnalysis.__n767c444bd85cd8628eb2600d(node));
+                var link = context.Globalize(__n767c444bd85cd8628eb2600d(node));
 
                 context.Host.RegisterLink(link, result);
 

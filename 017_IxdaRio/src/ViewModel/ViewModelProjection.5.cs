@@ -481,6 +481,20 @@ namespace IxdaRio.ViewModel
             public SyntaxView syntaxView;
             public bool isValid;
             public ProjectionContextViewModel context;
+
+            [DebuggerNonUserCode]
+            internal TableRelationViewModelFactory(TableRelationIndexNode<NodePath> node, SyntaxView syntaxView, bool isValid, ProjectionContextViewModel context)
+            {
+                this.node = node;
+                this.syntaxView = syntaxView;
+                this.isValid = isValid;
+                this.context = context;
+            }
+
+            public override TableRelationViewModel Invoke(Unit unitVar0)
+            {
+                return Thunk(node, syntaxView, isValid, context);
+            }
         }
     }
 }

@@ -201,10 +201,10 @@ public static partial class ViewModelProjection
         // Both index flags default to true when the key does not set them.
         bool maintainSQLIndex = KeyBoolPropertyOrDefault(node, "MaintainSQLIndex", true);
         bool maintainSIFTIndex = KeyBoolPropertyOrDefault(node, "MaintainSIFTIndex", true);
-        ObsoleteState obsoleteState = IndexExtensions.ObsoleteStateOrDefault(node);
+        ObsoleteState obsoleteState = global::Vallavan.Index.IndexExtensions.ObsoleteStateOrDefault(node);
         // A key counts as enabled unless an Enabled property says otherwise.
-        bool enabled = IndexExtensions
-                          .BoolPropertyOption(node, "Enabled")
+        bool enabled = global::Vallavan.Index.IndexExtensions
+                          .TryFindBooleanProperty(node, "Enabled")
                           ?.Value ?? true;
 
         var key = new KeyViewModel(
@@ -269,9 +269,9 @@ public static partial class ViewModelProjection
     public static EnumValueViewModel ProjectEnumValue(ProjectionContextViewModel context, EnumValueIndexNode<NodePath> node)
     {
         ProjectionContextViewModel projectionContextViewModel = context.TryWithNodePath(node.Context);
-        ObsoleteState obsoleteState = Vallavan.Index.IndexExtensions.ObsoleteStateOrDefault(node);
+        ObsoleteState obsoleteState = global::Vallavan.Index.IndexExtensions.ObsoleteStateOrDefault(node);
         // When no Enabled property is present, the value defaults to true.
-        bool hasAssignedValue = Vallavan.Index.IndexExtensions.BoolPropertyOption(node, "Enabled")?.Value ?? true;
+        bool hasAssignedValue = global::Vallavan.Index.IndexExtensions.TryFindBooleanProperty(node, "Enabled")?.Value ?? true;
         EnumValueViewModel enumValueViewModel = new EnumValueViewModel(projectionContextViewModel, node.Identifier, node.Number, hasAssignedValue, obsoleteState);
         EnumValueViewModel enumValueViewModel2 = enumValueViewModel;
         Link lnk = projectionContextViewModel.Globalize(Link.NewEnumValueLink(node.Identifier));

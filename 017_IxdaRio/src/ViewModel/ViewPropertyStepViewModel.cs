@@ -11,6 +11,12 @@ namespace IxdaRio.ViewModel
     {
         internal IAppWorkspace workspace;
 
+        public ViewPropertyStepViewModel(IAppWorkspace workspace, Property property)
+        {
+            this.workspace = workspace;
+            this.property = property;
+        }
+
         /// <summary>
         /// Reads workspace on each access, so it must be assigned before binding.
         /// </summary>

@@ -88,31 +88,31 @@ namespace IxdaRio.ViewModel {
       }
 
       switch (op) {
-      case BinaryOperator.Add:
-      case BinaryOperator.Subtract:
-      case BinaryOperator.Multiply:
-      case BinaryOperator.Divide:
-      case BinaryOperator.Equal:
-      case BinaryOperator.NotEqual:
-      case BinaryOperator.Less:
-      case BinaryOperator.LessOrEqual:
-      case BinaryOperator.Greater:
-      case BinaryOperator.GreaterOrEqual:
+      case BinaryOperator.Plus:
+      case BinaryOperator.Minus:
+      case BinaryOperator.Mult:
+      case BinaryOperator.DDiv:
+      case BinaryOperator.Eq:
+      case BinaryOperator.NotEq:
+      case BinaryOperator.Lt:
+      case BinaryOperator.Le:
+      case BinaryOperator.Gt:
+      case BinaryOperator.Ge:
       // Range is listed with the symbol operators, so it is drawn like "+" or "<".
-      case BinaryOperator.Range:
+      case BinaryOperator.DotDot:
         yield return Container.NewSymbolOperatorContainer(p_BinaryOp);
         break;
       // These operators are highlighted as words rather than symbols.
-      case BinaryOperator.IntegerDivide:
-      case BinaryOperator.Modulo:
+      case BinaryOperator.IDiv:
+      case BinaryOperator.Mod:
       case BinaryOperator.And:
       case BinaryOperator.Or:
       case BinaryOperator.Xor:
         yield return Container.NewTextOperatorContainer(p_BinaryOp);
         break;
       // Both access forms are drawn as a dot between their operands.
-      case BinaryOperator.MemberAccess:
-      case BinaryOperator.ScopeAccess:
+      case BinaryOperator.Dot:
+      case BinaryOperator.Scope:
         yield return Container.NewDotOperatorContainer(p_BinaryOp);
         break;
       // Any operator not listed above raises a match failure when the sequence is enumerated, not

@@ -8,10 +8,9 @@ namespace IxdaRio.ViewModel
     public sealed class NodeLabelCounter
     {
         /// <summary>
-        /// One slot per NodeLabel value, sized by the __Count sentinel; indexing relies on labels
-        /// being dense, zero-based enum values.
+        /// One slot per NodeLabel value up to the largest one; labels index the array directly.
         /// </summary>
-        internal int[] counters = new int[(int)NodeLabel.__Count];
+        internal int[] counters = new int[(int)System.Linq.Enumerable.Max(Enum.GetValues<NodeLabel>()) + 1];
         internal int eventPublisherCount;
         internal int crudCount;
         internal int userActionCount;
@@ -85,6 +84,8 @@ namespace IxdaRio.ViewModel
             this.mode = mode;
             this.counter = counter;
         }
+
+        public FlowFilterMode Value => mode;
 
         public bool HasData
         {

@@ -28,7 +28,7 @@ namespace IxdaRio.ViewModel
     internal static WeakWindowsSet windowsWithDisabledToolTips = new();
 
     /// <summary>
-    /// True when any open window is the recording assistant view itself or a type derived directly
+    /// True when any open window is the recording assistant window itself or a type derived directly
     /// from it.
     /// </summary>
     public static bool IsWindowOpen
@@ -38,8 +38,8 @@ namespace IxdaRio.ViewModel
             .Cast<Window>()
             .Any(window
               => window.GetType()
-                .Func((type) => type == typeof(Views.WindowsAdjustmentView)
-                  || type.BaseType == typeof(Views.WindowsAdjustmentView)))
+                .Func((type) => type == typeof(IxdaRio.Windows.WindowsAdjustmentWindow)
+                  || type.BaseType == typeof(IxdaRio.Windows.WindowsAdjustmentWindow)))
         );
 
     /// <summary>
@@ -54,8 +54,8 @@ namespace IxdaRio.ViewModel
           .Cast<Window>()
           .FirstOrDefault(window
             => window.GetType()
-              .Func((type) => type == typeof(Views.WindowsAdjustmentView)
-                || type.BaseType == typeof(Views.WindowsAdjustmentView))));
+              .Func((type) => type == typeof(IxdaRio.Windows.WindowsAdjustmentWindow)
+                || type.BaseType == typeof(IxdaRio.Windows.WindowsAdjustmentWindow))));
 
       if (found is not null)
       {
@@ -134,28 +134,19 @@ namespace IxdaRio.ViewModel
     #region -- CurrentScreenWorkingArea: Rect
 
     /// <summary>
-    /// Reads the selected window without a null check, so a binding must not evaluate this while
-    /// nothing is selected.
+    /// The size of the screen area that windows are placed in.
     /// </summary>
     public Rect CurrentScreenWorkingArea
     {
       get
       {
-        var selectedWindow = this.selectedWindow;
-
-        // The screen is chosen by the window's top-left corner, truncated to whole pixels.
-        var screen
-          = Screen.FromPoint(new System.Drawing.Point(
-            (int) selectedWindow.Left,
-            (int) selectedWindow.Top));
-
-        // Working area is in physical pixels; dividing by the DPI scale gives WPF
-        // device-independent units, e.g. 2560 / 1.25 = 2048.
-        var dpi = VisualTreeHelper.GetDpi(selectedWindow);
+        // The work area of the primary screen, already in device-independent units, so it
+        // compares directly with the window's size.
+        var workArea = SystemParameters.WorkArea;
 
         return new Rect() {
-          Width = screen.WorkingArea.Width / dpi.DpiScaleX,
-          Height = screen.WorkingArea.Height / dpi.DpiScaleY
+          Width = workArea.Width,
+          Height = workArea.Height
         };
       }
     }
@@ -170,7 +161,7 @@ namespace IxdaRio.ViewModel
       {
         // Can-execute is re-evaluated against the current selection, so the command disables
         // itself when no window is selected.
-        return new FuncCommand(
+        return FuncCommand.New(
           // Execute if there is a selected window
           (_arg) => this.selectedWindow is not null,
 
@@ -188,7 +179,7 @@ namespace IxdaRio.ViewModel
     {
       get
       {
-        return new FuncCommand(
+        return FuncCommand.New(
           // Execute if there is a selected window
           (_arg) => this.selectedWindow is not null,
 
@@ -206,7 +197,7 @@ namespace IxdaRio.ViewModel
     {
       get
       {
-        return new FuncCommand(
+        return FuncCommand.New(
           // Execute if there is a selected window
           (_arg) => this.selectedWindow is not null,
 
@@ -224,7 +215,7 @@ namespace IxdaRio.ViewModel
     {
       get
       {
-        return new FuncCommand(
+        return FuncCommand.New(
           // Execute if there is a selected window
           (_arg) => this.selectedWindow is not null,
 
@@ -242,7 +233,7 @@ namespace IxdaRio.ViewModel
     {
       get
       {
-        return new FuncCommand(
+        return FuncCommand.New(
           // Execute if there is a selected window
           (_arg) => this.selectedWindow is not null,
 
@@ -260,7 +251,7 @@ namespace IxdaRio.ViewModel
     {
       get
       {
-        return new FuncCommand(
+        return FuncCommand.New(
           // Execute if there is a selected window
           (_arg) => this.selectedWindow is not null,
 
@@ -278,7 +269,7 @@ namespace IxdaRio.ViewModel
     {
       get
       {
-        return new FuncCommand(
+        return FuncCommand.New(
           // Execute if there is a selected window
           (_arg) => this.selectedWindow is not null,
 
@@ -296,7 +287,7 @@ namespace IxdaRio.ViewModel
     {
       get
       {
-        return new FuncCommand(
+        return FuncCommand.New(
           // Execute if there is a selected window
           (_arg) => this.selectedWindow is not null,
 

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Input;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
@@ -280,24 +281,24 @@ public partial class WorkspaceCodeGraphViewModel : ViewModel, IAsyncDisposable, 
     /// The command to start the service.
     /// </summary>
     public FeatureCommand StartServiceCommand => FeatureCommand
-        .New(License.PrismFeature.CodeGraph, null, null, null, null)
-        .SetCondition(FuncConvert.FromFunc<FSharpOption<object>, bool>(_ => !this.IsAvailable))
+        .New(Vallavan.License.PrismFeature.CodeGraph, null, null, null, null)
+        .SetCondition(FuncConvert.FromFunc<FSharpOption<object>, CommandArgumentStatus>(_ => !this.IsAvailable ? CommandArgumentStatus.Enabled : CommandArgumentStatus.NewConditionFailure("The code graph service is already available")))
         .SetHandler(FuncConvert.FromFunc<FSharpOption<object>, FSharpAsync<Unit>>(_ => this.StartServiceAsync()), null);
 
     /// <summary>
     /// The command to stop the service.
     /// </summary>
     public FeatureCommand StopServiceCommand => FeatureCommand
-        .New(License.PrismFeature.CodeGraph, null, null, null, null)
-        .SetCondition(FuncConvert.FromFunc<FSharpOption<object>, bool>(_ => this.IsRunning))
+        .New(Vallavan.License.PrismFeature.CodeGraph, null, null, null, null)
+        .SetCondition(FuncConvert.FromFunc<FSharpOption<object>, CommandArgumentStatus>(_ => this.IsRunning ? CommandArgumentStatus.Enabled : CommandArgumentStatus.NewConditionFailure("The code graph service is not running")))
         .SetHandler(FuncConvert.FromFunc<FSharpOption<object>, FSharpAsync<Unit>>(_ => this.StopServiceAsync()), null);
 
     /// <summary>
     /// The command to stop and then start the service.
     /// </summary>
     public FeatureCommand RestartServiceCommand => FeatureCommand
-        .New(License.PrismFeature.CodeGraph, null, null, null, null)
-        .SetCondition(FuncConvert.FromFunc<FSharpOption<object>, bool>(_ => this.IsRunning))
+        .New(Vallavan.License.PrismFeature.CodeGraph, null, null, null, null)
+        .SetCondition(FuncConvert.FromFunc<FSharpOption<object>, CommandArgumentStatus>(_ => this.IsRunning ? CommandArgumentStatus.Enabled : CommandArgumentStatus.NewConditionFailure("The code graph service is not running")))
         .SetHandler(FuncConvert.FromFunc<FSharpOption<object>, FSharpAsync<Unit>>(_ =>
              ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(
                  this.StopServiceAsync(),
@@ -309,4 +310,31 @@ public partial class WorkspaceCodeGraphViewModel : ViewModel, IAsyncDisposable, 
     /// True if the <see cref="progressCts"/> is not null and has been canceled.
     /// </summary>
     internal bool isProgressCtsCanceled() => this.progressCts?.Token.IsCancellationRequested == true;
+
+    /// <summary>
+    /// Cancels an export or service start still in progress.
+    /// </summary>
+    public void Dispose()
+    {
+        var cts = this.progressCts;
+        this.progressCts = null;
+        if (cts != null)
+        {
+            cts.Cancel();
+            cts.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Cancels work in progress and stops the service when it is running.
+    /// </summary>
+    public async ValueTask DisposeAsync()
+    {
+        var wasRunning = this.IsRunning;
+        this.Dispose();
+        if (wasRunning)
+        {
+            await FSharpAsync.StartAsTask(this.StopServiceAsync(), null, null);
+        }
+    }
 }

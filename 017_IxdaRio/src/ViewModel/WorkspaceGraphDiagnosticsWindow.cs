@@ -82,6 +82,11 @@ public sealed class WorkspaceGraphTranslationError
     internal readonly ObjectReferenceViewModel      oref;
     internal readonly WorkspaceGraphTranslationErrorKind kind;
     internal readonly Exception                        error;
+
+    /// <summary>
+    /// The messages of the error and of its inner errors, one per line.
+    /// </summary>
+    public string DiagnosticText => error.CombinedMessage();
     public System.Windows.Input.ICommand CopyDiagnosticErrorToClipboardCommand {
         // Each read of this property builds a new command. The clipboard receives the exception's
         // combined message.
@@ -150,5 +155,39 @@ public sealed class WorkspaceGraphDiagnosticsWindowViewModel: TreeNodeViewModel 
     /// errors)" or "(3 errors)".
     /// </summary>
     public string WindowTitle => $"Graph diagnostics ({errors.Count} error{(errors.Count == 1 ? "" : "s")})";
+}
+
+internal static class ExceptionMessages
+{
+    /// <summary>
+    /// The message of the exception followed by the messages of its inner exceptions, one per line;
+    /// an aggregate lists each of its inner exceptions.
+    /// </summary>
+    internal static string CombinedMessage(this Exception error)
+    {
+        var sb = new System.Text.StringBuilder();
+        void add(Exception e)
+        {
+            if (e is AggregateException aggregate)
+            {
+                foreach (var inner in aggregate.InnerExceptions)
+                {
+                    add(inner);
+                }
+                return;
+            }
+            if (sb.Length > 0)
+            {
+                sb.AppendLine();
+            }
+            sb.Append(e.Message);
+            if (e.InnerException != null)
+            {
+                add(e.InnerException);
+            }
+        }
+        add(error);
+        return sb.ToString();
+    }
 }
 }

@@ -14,5 +14,10 @@ namespace IxdaRio.ViewModel
         /// The index these metrics are shown for.
         /// </summary>
         internal WorkspaceCodeGraphIndex index;
+
+        public WorkspaceGraphMetricsViewModel(WorkspaceCodeGraphIndex index)
+        {
+            this.index = index;
+        }
     }
 }

@@ -17,7 +17,7 @@ namespace IxdaRio.ViewModel {
     [SealedAttribute()]
     [AllowNullLiteralAttribute()]
     [CompilationMappingAttribute(SourceConstructFlags.ObjectType)]
-    public sealed class WorkspaceModuleAgentViewModel : IxdaRio.ViewModel.ViewModel {
+    public sealed partial class WorkspaceModuleAgentViewModel : IxdaRio.ViewModel.ViewModel {
         internal SharedModuleStateViewModel sharedState;
         internal WorkspaceDiscoveryViewModel2 discovery;
         internal IAppWorkspace context;
@@ -424,8 +424,8 @@ namespace IxdaRio.ViewModel {
             // on the application's dispatcher before raising the property change.
             if (value != this.selectedTabIndex) {
                 BusyCursorHandler busyCursor = this.context.Application.BusyCursor;
-                FSharpOption<DispatcherPriority> priority = null;
-                BusyCursor.Instance.Cycle(busyCursor.dispatcher, priority);
+                DispatcherPriority? priority = null;
+                busyCursor.Cycle(priority);
                 self.Set<int>(ref this.selectedTabIndex, value, "SelectedTabIndex");
             }
         }

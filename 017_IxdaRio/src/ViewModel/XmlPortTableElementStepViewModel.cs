@@ -11,10 +11,15 @@ namespace IxdaRio.ViewModel
     {
         internal XmlPortTableElementStep step;
 
+        public XmlPortTableElementStepViewModel(IAppWorkspace workspace, XmlPortTableElementStep step)
+        {
+            this.step = step;
+        }
+
         public override string SyntaxName =>
             OutlineNodeTypes.XmlPortTableElement.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
 
-        public string Name => step.Name.Name;
+        public string Name => step.Identifier.Name;
 
         /// <summary>
         /// An unresolved table reference gives null, as in the other data item steps.

@@ -11,6 +11,11 @@ namespace IxdaRio.ViewModel
     {
         internal Identifier id;
 
+        public XmlPortTextAttributeStepViewModel(IAppWorkspace workspace, Identifier id)
+        {
+            this.id = id;
+        }
+
         /// <summary>
         /// Label comes straight from the node type, without the workspace.
         /// </summary>

@@ -7,6 +7,9 @@ using global::System.Runtime.InteropServices;
 using global::Microsoft.FSharp.Core;
 namespace Vallavan.License
 {
+    /// <summary>The product version of a profile, as the version check reports it.</summary>
+    public static partial class VersionClient
+    {
     /// <summary>
     /// This is a plain class without generated equality, so instances compare by reference.
     /// </summary>
@@ -34,6 +37,10 @@ namespace Vallavan.License
 
         /// <summary>The product name, without source or profile.</summary>
         public string Name => name;
+
+        /// <summary>The full product line as shown to users: source, name, profile short name and version.</summary>
+        public string Format => source + " " + name + " " + profileShortName + " " + version;
+    }
     }
 
     [Serializable]

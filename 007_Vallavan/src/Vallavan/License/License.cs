@@ -99,6 +99,8 @@ namespace Vallavan.License
             [DebuggerNonUserCode] get => _tag == 3;
         }
 
+        public bool IsCritical => IsCriticalError;
+
         [DebuggerNonUserCode]
         public int Tag
         {

@@ -110,7 +110,7 @@ public string Name => PrintfModule.PrintFormatToStringThen(new PrintfFormat<stri
 /// The product and profile this profile stands for; ProfileName reads "Vallavan Prism for AL" and
 /// the edition name.
 /// </summary>
-public ProductVersion Version => new ProductVersion
+public VersionClient.ProductVersion Version => new VersionClient.ProductVersion
 {
     version = PrismEnv.ProductVersion,
     source = "Vallavan",

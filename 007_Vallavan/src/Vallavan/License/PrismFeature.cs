@@ -16,7 +16,7 @@ namespace Vallavan.License;
 [Serializable]
 [DebuggerDisplay("{ToString(),nq}")]
 [CompilationMapping(SourceConstructFlags.SumType)]
-public sealed class PrismFeature : IEquatable<PrismFeature>, IStructuralEquatable, IComparable<PrismFeature>, IComparable, IStructuralComparable
+public sealed partial class PrismFeature : IEquatable<PrismFeature>, IStructuralEquatable, IComparable<PrismFeature>, IComparable, IStructuralComparable
 {
     internal readonly int _tag;
 

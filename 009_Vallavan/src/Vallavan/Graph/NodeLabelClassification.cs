@@ -26,6 +26,10 @@ public static class NodeLabelClassification
             or (>= 550 and <= 562);
     }
 
+    /// <summary>The dispatch labels (every *Dispatch kind) are exactly the action labels.</summary>
+    [CompilationArgumentCounts(new int[] { 1, 0 })]
+    public static bool isDispatch(NodeLabel a) => IsActionLabel(a);
+
     [CompilationArgumentCounts(new int[] { 1, 0 })]
     public static bool IsRunLabel(NodeLabel a)
     {

@@ -261,7 +261,7 @@ namespace Vallavan.Semantics
       public sealed partial record ScopeMetadata(Vallavan.Workspace.QualifiedObjectReference Source);
 
       [Serializable]
-      public abstract class Scope
+      public abstract partial class Scope
       {
         internal Scope() { }
 

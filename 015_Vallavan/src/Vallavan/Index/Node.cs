@@ -31,6 +31,10 @@ namespace Vallavan.Index
         Identifier IDeclarationIndexNode<c>.Identifier => this.identifier;
 
         FSharpOption<c> IIndexNode<c>.Context => this.context;
+
+        public Identifier Identifier => this.identifier;
+
+        public FSharpOption<c> Context => this.context;
     }
 
 
@@ -49,6 +53,8 @@ namespace Vallavan.Index
 
         FSharpList<PropertyIndexNode<c>> IMetaContainerIndexNode<c>.Properties => properties;
 
+        public FSharpList<PropertyIndexNode<c>> Properties => properties;
+
         internal AbstractMetaContainerIndexNode(Identifier id, FSharpOption<c> context)
             : base(id, context)
         {
@@ -65,6 +71,8 @@ namespace Vallavan.Index
         internal FSharpList<TriggerIndexNode<c>> extensionTriggers = FSharpList<TriggerIndexNode<c>>.Empty;
 
         FSharpList<TriggerIndexNode<c>> IContainerIndexNode<c>.Triggers => triggers;
+
+        public FSharpList<TriggerIndexNode<c>> Triggers => triggers;
 
         internal AbstractContainerIndexNode(Identifier id, FSharpOption<c> context)
             : base(id, context)
@@ -117,6 +125,9 @@ namespace Vallavan.Index
         /// Fields added by extensions. This is a mutable list, unlike the declared fields.
         /// </summary>
         internal List<Tuple<Identifier, FSharpOption<c>>> extensionFields = new List<Tuple<Identifier, FSharpOption<c>>>();
+
+        /// <summary>The fields named in the group's own declaration.</summary>
+        public FSharpList<Identifier> Fields => fieldIdentifiers ?? FSharpList<Identifier>.Empty;
 
         internal FieldGroupIndexNode(FSharpList<Identifier> fieldIdentifiers, Identifier id, FSharpOption<c> context)
             : base(id, context)

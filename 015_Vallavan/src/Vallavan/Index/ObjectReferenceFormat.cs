@@ -7,7 +7,7 @@ namespace Vallavan.Syntax;
 /// <summary>
 /// How an object reference is written for users: which of type, id, name and module are shown.
 /// </summary>
-public sealed class ObjectReferenceFormat
+public sealed partial class ObjectReferenceFormat
 {
     public bool ShowType { get; }
     public bool ShowId { get; }

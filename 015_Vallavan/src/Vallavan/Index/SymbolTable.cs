@@ -85,6 +85,9 @@ namespace Vallavan.Index
     internal Expression sourceExpression;
     internal Identifier id;
 
+    public Position ExpressionPosition => sourceExpressionPosition;
+    public Expression SourceExpression => sourceExpression;
+
     /// <summary>
     /// The key is the identifier's start offset in the source, so two columns whose names start at
     /// the same index get the same key. For example, a column named at offset 120 gets key 120.

@@ -21,6 +21,12 @@ public sealed class TableRelationIndexNode<C> : global::Vallavan.Index.AbstractD
     internal FSharpList<ConditionIndexNode<C>> filters;
     internal FSharpList<ConditionIndexNode<C>> conditions;
     public QualifiedName RelatedTableField => relatedTableField;
+    /// <summary>The related table: the part before the field of <c>Table.Field</c>, or the whole name.</summary>
+    public Identifier Table => relatedTableField.HasQualifiers
+        ? relatedTableField.Identifiers[relatedTableField.Identifiers.Length - 2]
+        : relatedTableField.Identifiers[0];
+    /// <summary>The related field, when the relation names one.</summary>
+    public FSharpOption<Identifier> Field => relatedTableField.HasQualifiers ? FSharpOption<Identifier>.Some(relatedTableField.UnqualifiedId) : null;
     /// <summary>
     /// FSharpList is immutable, so both lists are returned without copying.
     /// </summary>

@@ -28,6 +28,62 @@ public sealed partial class WorkspaceSymbolIndex
         return symbol.IsSome ? FSharpOption<ObjectSymbolIndexNode>.Some(Object(symbol.Item)) : null;
     }
 
+    /// <summary>Whether the reference names at least one object of the index.</summary>
+    public bool ContainsObjectNode(QualifiableObjectReference objectRef) =>
+        System.Linq.Enumerable.Any(objectSymbolsByQualifiableRef.GetValues(objectRef));
+
+    /// <summary>Whether the reference names exactly one object of the index.</summary>
+    public bool ContainsExactlyOneObjectNode(QualifiableObjectReference objectRef) => TryContextFreeObjectSymbol(objectRef).IsSome;
+
+    /// <summary>The node of the one object the reference names; throws when none or several do.</summary>
+    public ObjectSymbolIndexNode ExactlyOneObjectNode(QualifiableObjectReference objectRef)
+    {
+        FSharpValueOption<int> symbol = TryContextFreeObjectSymbol(objectRef);
+        return symbol.IsSome ? Object(symbol.Item) : throw new System.InvalidOperationException($"Expected exactly one object for {objectRef}.");
+    }
+
+    public ObjectSymbolIndexNode ExactlyOneObjectNode(QualifiedObjectReference objectRef) => Symbol(objectRef);
+
+    /// <summary>The module-qualified reference of the one object the reference names; None when it names none or several.</summary>
+    public FSharpOption<QualifiedObjectReference> TryExactlyOneQualified(Vallavan.Syntax.ObjectReference objectRef)
+    {
+        var symbol = TryContextFreeObjectSymbol(objectRef);
+        return symbol.IsOne ? FSharpOption<QualifiedObjectReference>.Some(QualifiedObjectReference(symbol.Item)) : null;
+    }
+
+    public FSharpOption<QualifiedObjectReference> TryExactlyOneQualified(QualifiableObjectReference objectRef)
+    {
+        FSharpValueOption<int> symbol = TryContextFreeObjectSymbol(objectRef);
+        return symbol.IsSome ? FSharpOption<QualifiedObjectReference>.Some(QualifiedObjectReference(symbol.Item)) : null;
+    }
+
+    /// <summary>The id and name of the one object the reference names; None when it names none or several.</summary>
+    public FSharpOption<Vallavan.Syntax.IdAndName> TryExactlyOneIdAndName(QualifiableObjectReference objectRef)
+    {
+        FSharpValueOption<int> symbol = TryContextFreeObjectSymbol(objectRef);
+        return symbol.IsSome ? FSharpOption<Vallavan.Syntax.IdAndName>.Some(IdAndName(symbol.Item)) : null;
+    }
+
+    public FSharpOption<Vallavan.Syntax.IdAndName> TryExactlyOneIdAndName(QualifiedObjectReference objectRef)
+    {
+        FSharpValueOption<int> symbol = TryContextFreeObjectSymbol(objectRef);
+        return symbol.IsSome ? FSharpOption<Vallavan.Syntax.IdAndName>.Some(IdAndName(symbol.Item)) : null;
+    }
+
+    /// <summary>Whether the reference names one object of the index and that object parsed without errors.</summary>
+    public bool IsParsedOk(QualifiedObjectReference objectRef)
+    {
+        FSharpValueOption<int> symbol = TryContextFreeObjectSymbol(objectRef);
+        return symbol.IsSome && !Object(symbol.Item).ParseError;
+    }
+
+    /// <summary>The object as text in the given format (names as the index knows them).</summary>
+    public string FormatObjectReference(QualifiableObjectReference objectRef, Vallavan.Syntax.ObjectReferenceFormat format) =>
+        format.ToString(Formattable(objectRef, null));
+
+    public string FormatObjectReference(QualifiedObjectReference objectRef, Vallavan.Syntax.ObjectReferenceFormat format) =>
+        FormatObjectReference(new QualifiableObjectReference(FSharpValueOption<System.Guid>.NewValueSome(objectRef.Module), objectRef.Object), format);
+
     /// <summary>
     /// The modules extending the one object the reference names; empty when it names none or several.
     /// </summary>

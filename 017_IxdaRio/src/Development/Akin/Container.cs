@@ -322,6 +322,10 @@ namespace Development.Akin {
         // copy falls back to revealing that copy.
         return AsyncPrimitives.MakeAsync<Unit>(new cjf (tempPath, computation));
       }
+        internal cjg(ThirdPartyLicenseViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
     [Serializable]
     internal sealed class cjh<c> : FSharpFunc<c, FSharpAsync<Unit>> {
@@ -441,14 +445,52 @@ namespace Development.Akin {
     [Serializable]
     internal sealed class buh<c> : FSharpFunc<c, Unit> {
       public AppWorkspaceViewModel @this;
+        internal buh(AppWorkspaceViewModel @this)
+        {
+            this.@this = @this;
+        }
+      /// <summary>
+      /// Selects the object the current object extends or customizes; nothing happens when it has none.
+      /// </summary>
+      public override Unit Invoke (c _arg31)
+      {
+        @this.CurrentObjectBaseObjectReference?.SelectNode();
+        return null;
+      }
     }
     [Serializable]
     internal sealed class bws<c> : FSharpFunc<c, Unit> {
       public ObjectElementViewModel @this;
+        internal bws(ObjectElementViewModel @this)
+        {
+            this.@this = @this;
+        }
+      /// <summary>
+      /// Translation diagnostics are part of the workspace diagnostics, so their dialog is opened.
+      /// </summary>
+      public override Unit Invoke (c _arg32)
+      {
+        @this.context.fgd.WorkspaceDiagnosticsDialog();
+        return null;
+      }
     }
     [Serializable]
     internal sealed class chx<c> : FSharpFunc<c, Unit> {
       public CodeBlockViewModel @this;
+        internal chx(CodeBlockViewModel @this)
+        {
+            this.@this = @this;
+        }
+      /// <summary>
+      /// Copies the block's code lines as plain text; an empty block leaves the clipboard alone.
+      /// </summary>
+      public override Unit Invoke (c _arg64)
+      {
+        if (@this.codelines.Count > 0) {
+          Clipboard.SetText(CodeLineViewModel.PrettyText(@this.codelines, false, false));
+        }
+        return null;
+      }
     }
   }
 }

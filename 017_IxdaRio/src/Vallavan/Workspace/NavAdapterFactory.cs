@@ -4,6 +4,7 @@ using Microsoft.FSharp.Core;
 using Vallavan.Basis;
 using IxdaRio;
 using Vallavan.IO.FS;
+using Vallavan.NavAdapter;
 
 namespace Vallavan.Workspace;
 
@@ -34,7 +35,7 @@ public static class NavAdapterFactory {
             case "TestAdapter":
                 var tmpParser = new ObjectParser.Parser.ObjectParser(Text.OemCodePage);
                 var tmpStoreFile = new FileInfo(@"C:\tmp\seminar.txt");
-                var tmpTextFileSystem = new ObjectTextFileSystem(NativeFileSystemModule.parentDirectoryProperty(tmpStoreFile),
+                var tmpTextFileSystem = new ObjectTextFileSystem(NativeFileSystemModule.FromFileInfo(tmpStoreFile),
                                                                  tmpParser);
                 var tmpObjectStore = new FileSystemObjectStore(tmpTextFileSystem,
                                                                tmpParser);

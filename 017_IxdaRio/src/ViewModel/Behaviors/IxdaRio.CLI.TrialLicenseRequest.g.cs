@@ -67,7 +67,7 @@ namespace IxdaRio.ViewModel.Behaviors
 
             public override global::Microsoft.FSharp.Core.Unit Invoke(object parameter)
             {
-                this.@this.context.DialogService.BrowseTo(global::IxdaRio.VallavanSite.PrivacyPolicy);
+                this.@this.context.DialogService.BrowseTo(global::IxdaRio.VallavanSite.Current.PrivacyPolicy);
                 return null;
             }
         }

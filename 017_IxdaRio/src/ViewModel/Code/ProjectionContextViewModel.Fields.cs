@@ -5,9 +5,9 @@ namespace IxdaRio.ViewModel;
 
 /// <summary>
 /// The names the projection code reads the context's fields by: the workspace (also as its
-/// session, host of links and service provider), the workspace view model (also as the index of
-/// object references), the node path, the extension metadata and the view settings (also as the
-/// options).
+/// session, document, host and registry of links and service provider), the workspace view model
+/// (also as the index of object references), the node path, the extension metadata and the view
+/// settings (also as the options and settings).
 /// </summary>
 public sealed partial class ProjectionContextViewModel
 {
@@ -26,6 +26,12 @@ public sealed partial class ProjectionContextViewModel
     public IAppWorkspace Host => appWorkspace;
 
     public IAppWorkspace Services => appWorkspace;
+
+    public IAppWorkspace Document => appWorkspace;
+
+    public IAppWorkspace GlobalLinkRegistry => appWorkspace;
+
+    public ObjectViewSettingsViewModel Settings => objectViewSettings;
 
     public AppWorkspaceViewModel Index => appWorkspaceVM;
 

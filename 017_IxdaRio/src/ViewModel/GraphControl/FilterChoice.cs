@@ -16,6 +16,12 @@ public sealed class FilterChoice : IEquatable<FilterChoice>
 
     public int Tag { get; }
 
+    /// <summary>
+    /// Calls the function of this case with the value itself.
+    /// </summary>
+    public TResult Match<TResult>(Func<FilterChoice, TResult> unfiltered, Func<FilterChoice, TResult> filtered) =>
+        Tag == Tags.Unfiltered ? unfiltered(this) : filtered(this);
+
     public static FilterChoice Unfiltered { get; } = new FilterChoice(Tags.Unfiltered);
 
     public static FilterChoice Filtered { get; } = new FilterChoice(Tags.Filtered);

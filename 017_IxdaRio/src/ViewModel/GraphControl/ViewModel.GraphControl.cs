@@ -87,6 +87,11 @@ namespace IxdaRio.ViewModel.GraphControl
         [DebuggerNonUserCode]
         public bool IsOut => Tag == 1;
 
+        /// <summary>
+        /// Calls the function of this case with the value itself.
+        /// </summary>
+        public TResult Match<TResult>(Func<DirectionChoice, TResult> @in, Func<DirectionChoice, TResult> @out) => IsIn ? @in(this) : @out(this);
+
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public int Tag => _tag;
@@ -526,6 +531,11 @@ namespace IxdaRio.ViewModel.GraphControl
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsExcluded => Tag == 1;
+
+        /// <summary>
+        /// Calls the function of this case with the value itself.
+        /// </summary>
+        public TResult Match<TResult>(Func<InclusionChoice, TResult> included, Func<InclusionChoice, TResult> excluded) => IsIncluded ? included(this) : excluded(this);
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]

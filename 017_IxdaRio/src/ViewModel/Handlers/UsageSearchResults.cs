@@ -9,11 +9,11 @@ using IxdaRio;
 using IxdaRio.ViewModel;
 using Vallavan.Semantics;
 
-namespace IxdaRio.ViewModel.Handlers
+namespace IxdaRio.ViewModel
 {
     static partial class UsageSearchResults
     {
-        internal static FSharpFunc<T, bool> hasResults<T>(UsageSearchResultsViewModel @this) =>
+        internal static FSharpFunc<T, bool> canCopyToClipboard<T>(UsageSearchResultsViewModel @this) =>
             new HasResults<T>(@this);
 
         internal static void appendRow(StringBuilder sb, string first, string second, string third, string fourth)
@@ -21,22 +21,22 @@ namespace IxdaRio.ViewModel.Handlers
             var _ = sb.Append(first).Append("\t").Append(second).Append("\t").Append(third).Append(fourth).AppendLine();
         }
 
-        internal static FSharpFunc<T, Unit> resultsCommand<T>(UsageSearchResultsViewModel @this) =>
+        internal static FSharpFunc<T, Unit> copyToClipboard<T>(UsageSearchResultsViewModel @this) =>
             new ResultsCommand<T>(@this);
 
-        internal static FSharpFunc<T, bool> canSaveAssignAndReadDefaults<T>(UsageSearchResultsViewModel @this) =>
+        internal static FSharpFunc<T, bool> canSaveDefaultAssignAndRead<T>(UsageSearchResultsViewModel @this) =>
             new CanSaveAssignAndReadDefaults<T>(@this);
 
-        internal static FSharpFunc<T, Unit> saveAssignAndReadDefaults<T>(UsageSearchResultsViewModel @this) =>
+        internal static FSharpFunc<T, Unit> saveDefaultAssignAndRead<T>(UsageSearchResultsViewModel @this) =>
             new SaveAssignAndReadDefaults<T>(@this);
 
-        internal static FSharpFunc<T, bool> canSaveAssignOnlyDefaults<T>(UsageSearchResultsViewModel @this) =>
+        internal static FSharpFunc<T, bool> canSaveDefaultAssignOnly<T>(UsageSearchResultsViewModel @this) =>
             new CanSaveAssignOnlyDefaults<T>(@this);
 
-        internal static FSharpFunc<T, Unit> saveAssignOnlyDefaults<T>(UsageSearchResultsViewModel @this) =>
+        internal static FSharpFunc<T, Unit> saveDefaultAssignOnly<T>(UsageSearchResultsViewModel @this) =>
             new SaveAssignOnlyDefaults<T>(@this);
 
-        internal static FSharpFunc<T, bool> alwaysTrue<T>() =>
+        internal static FSharpFunc<T, bool> canGoToDeclaration<T>() =>
             AlwaysTrue<T>.Instance;
 
         internal static FSharpFunc<T, FSharpAsync<Unit>> goToDeclaration<T>(UsageSearchResultsViewModel @this) =>
@@ -90,6 +90,10 @@ namespace IxdaRio.ViewModel.Handlers
                 }
                 return false;
             }
+            internal UsageFilter(UsageSearchResultsViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         internal sealed partial class HasResults<T> : FSharpFunc<T, bool>
@@ -101,6 +105,10 @@ namespace IxdaRio.ViewModel.Handlers
             /// not merely when the result data holds rows.
             /// </summary>
             public override bool Invoke(T _arg1) => !@this.usageResultsData.View.IsEmpty;
+            internal HasResults(UsageSearchResultsViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         internal sealed partial class CanSaveAssignAndReadDefaults<T> : FSharpFunc<T, bool>
@@ -111,6 +119,10 @@ namespace IxdaRio.ViewModel.Handlers
             /// Saving is only offered while the current settings differ from the stored defaults.
             /// </summary>
             public override bool Invoke(T _arg3) => !@this.settingsAreDefault();
+            internal CanSaveAssignAndReadDefaults(UsageSearchResultsViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         internal sealed partial class SaveAssignAndReadDefaults<T> : FSharpFunc<T, Unit>
@@ -135,6 +147,10 @@ namespace IxdaRio.ViewModel.Handlers
                 viewModel.UpdateFilter();
                 return null;
             }
+            internal SaveAssignAndReadDefaults(UsageSearchResultsViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         internal sealed partial class CanSaveAssignOnlyDefaults<T> : FSharpFunc<T, bool>
@@ -143,6 +159,10 @@ namespace IxdaRio.ViewModel.Handlers
             public UsageSearchResultsViewModel @this;
 
             public override bool Invoke(T _arg5) => !@this.settingsAreDefault();
+            internal CanSaveAssignOnlyDefaults(UsageSearchResultsViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         internal sealed partial class SaveAssignOnlyDefaults<T> : FSharpFunc<T, Unit>
@@ -161,6 +181,10 @@ namespace IxdaRio.ViewModel.Handlers
                 // assign-only defaults.
                 viewModel.UpdateFilter();
                 return null;
+            }
+            internal SaveAssignOnlyDefaults(UsageSearchResultsViewModel @this)
+            {
+                this.@this = @this;
             }
         }
 
@@ -239,6 +263,10 @@ namespace IxdaRio.ViewModel.Handlers
                 // GoToAsync has finished.
                 return AsyncPrimitives.MakeAsync(new BindAsync(binder, f));
             }
+            internal GoToDeclarationAsync(UsageSearchResultsViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         internal sealed partial class GoToDeclarationCommand<T> : FSharpFunc<T, FSharpAsync<Unit>>
@@ -247,9 +275,13 @@ namespace IxdaRio.ViewModel.Handlers
 
             public override FSharpAsync<Unit> Invoke(T _arg8) =>
                 ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new GoToDeclarationAsync(@this));
+            internal GoToDeclarationCommand(UsageSearchResultsViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
-        internal sealed partial class RestoreWindowSize : FSharpFunc<object, Unit>
+        internal sealed partial class WindowLoadedHandler : FSharpFunc<object, Unit>
         {
             public UsageSearchResultsViewModel @this;
 
@@ -273,9 +305,13 @@ namespace IxdaRio.ViewModel.Handlers
                 }
                 return null;
             }
+            internal WindowLoadedHandler(UsageSearchResultsViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
-        internal sealed partial class WindowSizeChanged : FSharpFunc<object, Unit>
+        internal sealed partial class WindowSizeChangedHandler : FSharpFunc<object, Unit>
         {
             public UsageSearchResultsViewModel @this;
 
@@ -298,9 +334,13 @@ namespace IxdaRio.ViewModel.Handlers
                 }
                 return null;
             }
+            internal WindowSizeChangedHandler(UsageSearchResultsViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
-        internal sealed partial class ToggleFilterPanelWidth : FSharpFunc<object, Unit>
+        internal sealed partial class FilterPanelToggledHandler : FSharpFunc<object, Unit>
         {
             public UsageSearchResultsViewModel @this;
 
@@ -344,9 +384,13 @@ namespace IxdaRio.ViewModel.Handlers
                 }
                 return null;
             }
+            internal FilterPanelToggledHandler(UsageSearchResultsViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
-        internal sealed partial class ToggleExpanded : FSharpFunc<object, Unit>
+        internal sealed partial class ToggleUsageGroupsHandler : FSharpFunc<object, Unit>
         {
             public UsageSearchResultsViewModel @this;
 
@@ -356,6 +400,10 @@ namespace IxdaRio.ViewModel.Handlers
                 // data.
                 @this.usageResultsData.IsExpanded = !@this.usageResultsData.IsExpanded;
                 return null;
+            }
+            internal ToggleUsageGroupsHandler(UsageSearchResultsViewModel @this)
+            {
+                this.@this = @this;
             }
         }
 
@@ -372,9 +420,13 @@ namespace IxdaRio.ViewModel.Handlers
                 @this.FilterPanelToggledCommand.Execute(win);
                 return null;
             }
+            internal ToggleFilterPanel(UsageSearchResultsViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
-        internal sealed partial class OpenSettings : FSharpFunc<object, Unit>
+        internal sealed partial class OpenSettingsHandler : FSharpFunc<object, Unit>
         {
             public UsageSearchResultsViewModel @this;
 
@@ -382,6 +434,10 @@ namespace IxdaRio.ViewModel.Handlers
             {
                 @this.context.Application.SettingsDialog();
                 return null;
+            }
+            internal OpenSettingsHandler(UsageSearchResultsViewModel @this)
+            {
+                this.@this = @this;
             }
         }
 
@@ -495,6 +551,29 @@ namespace IxdaRio.ViewModel.Handlers
         internal sealed partial class ResultsCommand<T> : FSharpFunc<T, Unit>
         {
             public UsageSearchResultsViewModel @this;
+
+            /// <summary>
+            /// Copies the rows the filtered view shows, one tab-separated line per usage group
+            /// (module, object, declaration path), under a header line.
+            /// </summary>
+            public override Unit Invoke(T _arg2)
+            {
+                var sb = new StringBuilder();
+                UsageSearchResults.appendRow(sb, "Module", "Object", "Declaration", "");
+                foreach (object row in @this.usageResultsData!.View)
+                {
+                    if (row is UsageGroupViewModel group)
+                    {
+                        UsageSearchResults.appendRow(sb, group.Level0, group.Level1, group.declarationPathString, "");
+                    }
+                }
+                Clipboard.SetText(sb.ToString());
+                return null!;
+            }
+            internal ResultsCommand(UsageSearchResultsViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
     }
 }

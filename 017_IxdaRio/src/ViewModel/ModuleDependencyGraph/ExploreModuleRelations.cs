@@ -47,6 +47,22 @@ internal static partial class ExploreModuleRelations
     /// a count map counts as 0. For example, 3 inbound and 0 outbound gives the count glyphs for 3,
     /// then " → name". With no counts at all, the bare name is returned unchanged.
     /// </summary>
+    /// <summary>
+    /// Appends the count as circled digits (①..⑳ up to 20, plain digits above), so counts stand
+    /// apart from the module name.
+    /// </summary>
+    internal static void GlyphCountDisplayString(System.Text.StringBuilder bldr, int count)
+    {
+        if (count >= 1 && count <= 20)
+        {
+            bldr.Append((char)('\u2460' + count - 1));
+        }
+        else
+        {
+            bldr.Append(count);
+        }
+    }
+
     internal static string ModuleNodeLabel(ModuleDependencyGraphViewModel @this, Guid moduleId, FSharpRef<string> name, Unit unit)
     {
         FSharpOption<int> moduleInboundDependencyCount = @this.inboundModuleDependencyCount.TryFind(moduleId);
@@ -83,23 +99,28 @@ internal static partial class ExploreModuleRelations
         return name.contents;
     }
 
-    internal static FSharpFunc<T, bool> ParameterPredicate<T>()
+    internal static FSharpFunc<T, bool> CanNavigateToUri<T>()
     where T : class
     {
         return ParameterPredicateClosure<T>.Instance;
     }
 
-    internal static FSharpFunc<T, Unit> CreateActionHandler<T>(ModuleDependencyGraphViewModel @this)
+    internal static FSharpFunc<T, Unit> NavigateToUri<T>(ModuleDependencyGraphViewModel @this)
     {
         return new ActionHandlerClosure<T>(@this);
     }
 
-    internal static FSharpFunc<T, bool> CreateCanUpdateGraph<T>(ModuleDependencyGraphViewModel @this)
+    internal static FSharpFunc<T, bool> CanUpdate<T>(ModuleDependencyGraphViewModel @this)
     {
         return new CanUpdateGraphClosure<T>(@this);
     }
 
-    internal static FSharpFunc<T, Unit> CreateUpdateGraphHandler<T>(ModuleDependencyGraphViewModel @this)
+    internal static FSharpFunc<IViewerObject, FSharpOption<IViewerObject>> PickModuleEntity(Guid moduleId)
+    {
+        return new FindModuleNodeClosure(moduleId);
+    }
+
+    internal static FSharpFunc<T, Unit> Update<T>(ModuleDependencyGraphViewModel @this)
     {
         return new UpdateGraphClosure<T>(@this);
     }
@@ -636,6 +657,15 @@ internal static partial class ExploreModuleRelations
             // context again when it is first advanced.
             return new ModuleIdsSequence(@this, null, null, null, 0, default(Guid));
         }
+        internal ModuleIdsSequence(ModuleDependencyGraphViewModel @this, ModuleDefinition m, IEnumerator<ModuleDefinition> @enum, IEnumerator<ModuleDependency> dependencyEnumerator, int pc, Guid current)
+        {
+            this.@this = @this;
+            this.m = m;
+            this.@enum = @enum;
+            this.dependencyEnumerator = dependencyEnumerator;
+            this.pc = pc;
+            this.current = current;
+        }
     }
 
     [Serializable]
@@ -797,6 +827,14 @@ internal static partial class ExploreModuleRelations
         internal ParameterPredicateClosure()
         {
         }
+
+        /// <summary>
+        /// Only an absolute address (a Uri, or text that parses as one) can be navigated to.
+        /// </summary>
+        public override bool Invoke(T parameter)
+        {
+            return parameter is Uri || (parameter is string text && Uri.TryCreate(text, UriKind.Absolute, out _));
+        }
     }
 
     [Serializable]
@@ -812,6 +850,10 @@ internal static partial class ExploreModuleRelations
         {
             return !@this.LayoutInProgress;
         }
+        internal CanUpdateGraphClosure(ModuleDependencyGraphViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
 
     [Serializable]
@@ -825,11 +867,36 @@ internal static partial class ExploreModuleRelations
             @this.UpdateGraph(null);
             return null;
         }
+        internal UpdateGraphClosure(ModuleDependencyGraphViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
 
     [Serializable]
     internal sealed partial class ActionHandlerClosure<T> : FSharpFunc<T, Unit>
     {
         public ModuleDependencyGraphViewModel @this;
+        internal ActionHandlerClosure(ModuleDependencyGraphViewModel @this)
+        {
+            this.@this = @this;
+        }
+
+        /// <summary>
+        /// Opens the command parameter's address in the browser.
+        /// </summary>
+        public override Unit Invoke(T parameter)
+        {
+            Uri uri = parameter as Uri;
+            if (uri == null && parameter is string text)
+            {
+                Uri.TryCreate(text, UriKind.Absolute, out uri);
+            }
+            if (uri != null)
+            {
+                @this.context.Application.DialogService.BrowseTo(uri);
+            }
+            return null;
+        }
     }
 }

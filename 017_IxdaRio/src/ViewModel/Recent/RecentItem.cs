@@ -11,10 +11,10 @@ namespace IxdaRio.ViewModel.Recent {
       // message.
       if (source.IsError) {
         if (source.ErrorValue == null) {
-          @this.context.DialogService.ShowError("Error", $"Recent item path \"{@this.recent.Path.Name}\" not found");
+          @this.context.DialogService.Toast("Error", $"Recent item path \"{@this.recent.Path.Name}\" not found", System.Windows.MessageBoxImage.Error);
         }
         else {
-          @this.context.DialogService.ShowError("Error", $"Recent item path \"{@this.recent.Path.Name}\" not found (unknown file type)");
+          @this.context.DialogService.Toast("Error", $"Recent item path \"{@this.recent.Path.Name}\" not found (unknown file type)", System.Windows.MessageBoxImage.Error);
         }
         // On any error no workspace is opened; the caller only sees the dialog.
         return;
@@ -103,7 +103,7 @@ namespace IxdaRio.ViewModel.Recent {
           // Bindings are refreshed before the dialog so the entry shows as missing by the time the
           // user reads the error.
           this.@this.UpdateBindings();
-          this.@this.context.DialogService.ShowError("Error", $"Recent item path \"{this.@this.recent.Path.Name}\" not found");
+          this.@this.context.DialogService.Toast("Error", $"Recent item path \"{this.@this.recent.Path.Name}\" not found", System.Windows.MessageBoxImage.Error);
           return null;
         }
       }

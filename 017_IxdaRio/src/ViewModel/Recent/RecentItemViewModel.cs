@@ -45,13 +45,13 @@ public sealed class RecentItemViewModel : ViewModel
 
     public FSharpResult<WorkspaceSourceRef, FSharpOption<WorkspaceSourceType>> TrySourceRef => WorkspaceSourceRef.FromFilePath(recent.Path);
 
-    public ICommand OpenCommand => new FuncCommand(RecentItem.CreateExists<object>(this), RecentItem.CreateOpen<object>(this));
+    public ICommand OpenCommand => FuncCommand.New(IxdaRio.ViewModel.Recent.RecentItem.CreateExists<object>(this), IxdaRio.ViewModel.Recent.RecentItem.CreateOpen<object>(this));
 
-    public ICommand RemoveCommand => FuncCommand.New(RecentItem.CreateRemove<object>(this));
+    public ICommand RemoveCommand => FuncCommand.New(IxdaRio.ViewModel.Recent.RecentItem.CreateRemove<object>(this));
 
-    public ICommand ClearAllCommand => FuncCommand.New(RecentItem.CreateClearAll<object>(this));
+    public ICommand ClearAllCommand => FuncCommand.New(IxdaRio.ViewModel.Recent.RecentItem.CreateClearAll<object>(this));
 
-    public ICommand RevealCommand => new FuncCommand(RecentItem.CreateExists<object>(this), RecentItem.CreateReveal<object>(this));
+    public ICommand RevealCommand => FuncCommand.New(IxdaRio.ViewModel.Recent.RecentItem.CreateExists<object>(this), IxdaRio.ViewModel.Recent.RecentItem.CreateReveal<object>(this));
 
     public void UpdateBindings()
     {

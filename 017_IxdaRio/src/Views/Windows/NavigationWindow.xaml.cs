@@ -44,15 +44,15 @@ public partial class NavigationWindow
         _primaryDataContext = dataContext;
         
         Pages.Clear();
-        Pages.Add(PageNavigationItems.create(pageKind, true));
-        Pages.Add(PageNavigationItems.create(PrismPageKind.Settings, false));
+        Pages.Add(PrismPageNavigationItemProvider.Instance.Create(pageKind, true));
+        Pages.Add(PrismPageNavigationItemProvider.Instance.Create(PrismPageKind.Settings, false));
 
         Page primaryPage = PrismPages.CreatePage(pageKind);
         if (dataContext is not null)
         {
             primaryPage.DataContext = dataContext;
         }
-        RootContentFrame.NavigateToPage(primaryPage);
+        FrameExtensions.NavigateToPage(RootContentFrame, primaryPage);
     }
     
     private void NavigationListView_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -77,7 +77,7 @@ public partial class NavigationWindow
                 {
                     page.DataContext = _primaryDataContext;
                 }
-                RootContentFrame.NavigateToPage(page);
+                FrameExtensions.NavigateToPage(RootContentFrame, page);
             }
         }
     }

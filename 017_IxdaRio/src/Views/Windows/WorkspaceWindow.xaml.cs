@@ -258,7 +258,7 @@ public partial class WorkspaceWindow : Window, IRecipient<OpenObjectFromSolution
 		{
 			// Runs even when the page switch failed, so the message's object reference is always
 			// released.
-			message.Object.Dereference();
+			message.Object.Dereference(ReloadPolicy.Load, null);
 		}
 		catch { /* Do nothing if object is disposed */ }
 	}

@@ -51,6 +51,11 @@ namespace h.aa
                 FSharpFunc<Unit, FSharpAsync<Unit>> binder = new cqg(@this, result);
                 return AsyncPrimitives.MakeAsync<Unit>(new cqh(unitAsync, binder));
             }
+            internal cqi(IxdaRio.ViewModel.CodeGraphServiceViewModel @this, FSharpResult<string, string> result)
+            {
+                this.@this = @this;
+                this.result = result;
+            }
         }
 
         [Serializable]
@@ -63,6 +68,10 @@ namespace h.aa
                 // Delay defers all work until the async is started, so capturing the result here
                 // does not yet touch the UI.
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new cqi(@this, result));
+            }
+            internal cqj(IxdaRio.ViewModel.CodeGraphServiceViewModel @this)
+            {
+                this.@this = @this;
             }
         }
 
@@ -100,7 +109,7 @@ namespace h.aa
                     return IxdaRio.CommandArgumentStatus.NewConditionFailure("No node id");
                 }
 
-                Vallavan.Graph.ICodeGraphService codeGraphService = @this.fdv;
+                Vallavan.Graph.ICodeGraphService codeGraphService = @this.service;
 
                 // The specialized interface is required because contextualizing calls
                 // ContextualizeNodesAsync, which the plain ICodeGraphService does not offer. The
@@ -162,6 +171,11 @@ namespace h.aa
                 FSharpFunc<Unit, FSharpAsync<Unit>> binder = new cqm(@this, head);
                 return AsyncPrimitives.MakeAsync<Unit>(new cqn(unitAsync, binder));
             }
+            internal cqo(IxdaRio.ViewModel.CodeGraphServiceViewModel @this, long nodeId)
+            {
+                this.@this = @this;
+                this.nodeId = nodeId;
+            }
         }
 
         /// <summary>
@@ -210,13 +224,18 @@ namespace h.aa
                 op.Title = PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, long>("Contextualize %P()", new object[] { nodeId }, null));
                 // This is a hard cast, not a type test. It throws if the service was swapped for
                 // one without the specialized interface after cqt enabled the command.
-                Vallavan.Graph.ISpecializedCodeGraphService graph = (Vallavan.Graph.ISpecializedCodeGraphService)@this.fdv;
+                Vallavan.Graph.ISpecializedCodeGraphService graph = (Vallavan.Graph.ISpecializedCodeGraphService)@this.service;
                 // Only the single selected node is sent, so the returned forest is expected to
                 // contain that node under the same id.
                 ImmutableArray<long> immutableArr = ImmutableArray.CreateRange<long>(FSharpList<long>.Cons(nodeId, FSharpList<long>.Empty));
                 FSharpAsync<Vallavan.Basis.Forest<long, Vallavan.Graph.GraphNode>> forestAsync = graph.ContextualizeNodesAsync(immutableArr);
                 FSharpFunc<Vallavan.Basis.Forest<long, Vallavan.Graph.GraphNode>, FSharpAsync<Unit>> binder = new cqo(@this, nodeId);
                 return AsyncPrimitives.MakeAsync<Unit>(new cqp(forestAsync, binder));
+            }
+            internal cqq(IxdaRio.ViewModel.CodeGraphServiceViewModel @this, IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op)
+            {
+                this.@this = @this;
+                this.op = op;
             }
         }
 
@@ -230,6 +249,10 @@ namespace h.aa
                 // Delay keeps the title updates and the service call from running until
                 // StartAndMonitor starts the operation.
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new cqq(@this, op));
+            }
+            internal cqr(IxdaRio.ViewModel.CodeGraphServiceViewModel @this)
+            {
+                this.@this = @this;
             }
         }
 
@@ -262,7 +285,7 @@ namespace h.aa
                     return IxdaRio.CommandArgumentStatus.NewConditionFailure("No node id");
                 }
 
-                Vallavan.Graph.ICodeGraphService codeGraphService = @this.fdv;
+                Vallavan.Graph.ICodeGraphService codeGraphService = @this.service;
 
                 if (!(codeGraphService is Vallavan.Graph.ISpecializedCodeGraphService graph))
                 {

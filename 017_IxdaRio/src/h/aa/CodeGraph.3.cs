@@ -19,7 +19,7 @@ namespace h.aa {
     }
 
     private static FSharpAsync<Unit> ContextualizeAsync(CodeGraphServiceViewModel @this, long nodeId) {
-      var service = (ISpecializedCodeGraphService)(object)@this.fdv;
+      var service = (ISpecializedCodeGraphService)(object)@this.service;
       FSharpAsync<Forest<long, GraphNode>> computation = service.ContextualizeNodesAsync(ImmutableArray.Create(nodeId));
 
       return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(computation, FSharpFunc<Forest<long, GraphNode>, FSharpAsync<Unit>>.FromConverter(forest => {
@@ -74,7 +74,7 @@ namespace h.aa {
     }
 
     public static bool HasTranslationErrors(CodeGraphServiceViewModel @this) {
-      var ti = @this.fdv.Configuration.WorkspaceGraphIndex;
+      var ti = @this.service.Configuration.WorkspaceGraphIndex;
       // Errors from either translation stage count; both lists must be empty for a false result.
       return ti.SyntaxTranslationErrors.Count > 0 || ti.NameResolutionTranslationErrors.Count > 0;
     }

@@ -55,9 +55,42 @@ namespace h.aa
   {
     internal sealed partial class cop : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<__expr35>, global::Microsoft.FSharp.Control.AsyncReturn>
     {
+      public global::Microsoft.FSharp.Control.FSharpAsync<__expr35> computation;
+
+      public global::Microsoft.FSharp.Core.FSharpFunc<__expr35, global::Microsoft.FSharp.Control.FSharpAsync<__expr35>> binder;
+
+      internal cop(global::Microsoft.FSharp.Control.FSharpAsync<__expr35> computation, global::Microsoft.FSharp.Core.FSharpFunc<__expr35, global::Microsoft.FSharp.Control.FSharpAsync<__expr35>> binder)
+      {
+        this.computation = computation;
+        this.binder = binder;
+      }
+
       public override global::Microsoft.FSharp.Control.AsyncReturn Invoke(global::Microsoft.FSharp.Control.AsyncActivation<__expr35> ctxt)
       {
         return __expr40.Bind<Microsoft.FSharp.Core.Unit, __expr35>(ctxt, this.computation, this.binder);
+      }
+    }
+
+    /// <summary>
+    /// Back on the UI context: the restarted service replaces the old one in the view model.
+    /// </summary>
+    [Serializable]
+    internal sealed class coo : global::Microsoft.FSharp.Core.FSharpFunc<__expr35, global::Microsoft.FSharp.Control.FSharpAsync<__expr35>>
+    {
+      public global::IxdaRio.ViewModel.WorkspaceCodeGraphViewModel @this;
+
+      public global::Vallavan.Graph.ICodeGraphService newService;
+
+      internal coo(global::IxdaRio.ViewModel.WorkspaceCodeGraphViewModel @this, global::Vallavan.Graph.ICodeGraphService newService)
+      {
+        this.@this = @this;
+        this.newService = newService;
+      }
+
+      public override global::Microsoft.FSharp.Control.FSharpAsync<__expr35> Invoke(__expr35 unitVar)
+      {
+        this.@this.Service = new global::IxdaRio.ViewModel.CodeGraphServiceViewModel(this.@this.workspace, this.newService);
+        return global::Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
       }
     }
 
@@ -65,6 +98,14 @@ namespace h.aa
     internal sealed partial class OnServiceRestarted : global::Microsoft.FSharp.Core.FSharpFunc<__expr39, global::Microsoft.FSharp.Control.FSharpAsync<__expr35>>
     {
       public global::IxdaRio.ViewModel.WorkspaceCodeGraphViewModel @this;
+
+      public global::System.Threading.SynchronizationContext uiCtx;
+
+      internal OnServiceRestarted(global::IxdaRio.ViewModel.WorkspaceCodeGraphViewModel @this, global::System.Threading.SynchronizationContext uiCtx)
+      {
+        this.@this = @this;
+        this.uiCtx = uiCtx;
+      }
 
       public override global::Microsoft.FSharp.Control.FSharpAsync<__expr35> Invoke(global::Vallavan.Graph.ICodeGraphService newService)
       {
@@ -121,6 +162,10 @@ namespace h.aa
         global::Microsoft.FSharp.Core.FSharpFunc<__expr39, global::Microsoft.FSharp.Control.FSharpAsync<__expr35>> binder = new h.aa.CodeGraph.OnServiceRestarted(this.@this, uiCtx);
         return __expr40.MakeAsync<Microsoft.FSharp.Core.Unit>(new h.aa.CodeGraph.BindRestartService(_arg1, binder));
       }
+        internal RestartServiceStep(global::IxdaRio.ViewModel.WorkspaceCodeGraphViewModel @this)
+        {
+            this.@this = @this;
+        }
     }
 
     [Serializable]
@@ -148,6 +193,35 @@ namespace h.aa
       public global::IxdaRio.ViewModel.WorkspaceCodeGraphViewModel @this;
 
       public global::System.Runtime.CompilerServices.TaskAwaiter<__expr35> awaiter;
+
+      /// <summary>
+      /// Runs the restart step as a task and completes when the service has been restarted.
+      /// </summary>
+      public void MoveNext()
+      {
+        try
+        {
+          if (this.ResumptionPoint == 0)
+          {
+            var restart = __expr41.DefaultAsyncBuilder.Delay(new h.aa.CodeGraph.RestartServiceStep(this.@this));
+            this.awaiter = global::Microsoft.FSharp.Control.FSharpAsync.StartAsTask(restart, null, null).GetAwaiter();
+            if (!this.awaiter.IsCompleted)
+            {
+              this.ResumptionPoint = 1;
+              this.Data.MethodBuilder.AwaitUnsafeOnCompleted(ref this.awaiter, ref this);
+              return;
+            }
+          }
+          this.ResumptionPoint = -1;
+          this.Data.MethodBuilder.SetResult(this.awaiter.GetResult());
+        }
+        catch (global::System.Exception e)
+        {
+          this.Data.MethodBuilder.SetException(e);
+        }
+      }
+
+      public void SetStateMachine(global::System.Runtime.CompilerServices.IAsyncStateMachine stateMachine) => this.Data.MethodBuilder.SetStateMachine(stateMachine);
 
       int global::Microsoft.FSharp.Core.CompilerServices.IResumableStateMachine<global::Microsoft.FSharp.Control.TaskStateMachineData<Microsoft.FSharp.Core.Unit>>.ResumptionPoint
       {
@@ -324,6 +398,13 @@ namespace h.aa
         // the parameters twice.
         return new h.aa.CodeGraph.SelectedBindings(this.@this, null, 0, default);
       }
+        internal SelectedBindings(global::IxdaRio.ViewModel.CodeGraphServiceViewModel @this, global::System.Collections.Generic.IEnumerator<global::IxdaRio.ViewModel.SparqlTemplateArgumentViewModel> @enum, int pc, __expr48 current)
+        {
+            this.@this = @this;
+            this.@enum = @enum;
+            this.pc = pc;
+            this.current = current;
+        }
     }
 
     [Serializable]
@@ -414,7 +495,7 @@ namespace h.aa
       {
         // Stopping reports through the progress passed in; the result is discarded and the step
         // completes with unit.
-        global::Microsoft.FSharp.Control.FSharpAsync<__expr63> _arg23 = ((__expr66)this.@this).fdv.StopAsync(this.progress);
+        global::Microsoft.FSharp.Control.FSharpAsync<__expr63> _arg23 = ((__expr66)this.@this).service.StopAsync(this.progress);
 
         global::Microsoft.FSharp.Core.FSharpFunc<__expr64, global::Microsoft.FSharp.Control.FSharpAsync<__expr65>> binder = h.aa.CodeGraph.AfterStop.Instance;
         return __expr60.MakeAsync<Microsoft.FSharp.Core.Unit>(new h.aa.CodeGraph.BindStopService(_arg23, binder));
@@ -430,7 +511,7 @@ namespace h.aa
       {
         // The argument is ignored; the check reads the current WebPage on every call, so it tracks
         // the service's state rather than a value fixed at creation.
-        return ((__expr43)this.@this).fdv.WebPage != null;
+        return ((__expr43)this.@this).service.WebPage != null;
       }
     }
 
@@ -582,6 +663,11 @@ namespace h.aa
       public global::IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
 
       public string query;
+        internal cpk(global::IxdaRio.ViewModel.CodeGraphServiceViewModel @this, string query)
+        {
+            this.@this = @this;
+            this.query = query;
+        }
     }
   }
 }

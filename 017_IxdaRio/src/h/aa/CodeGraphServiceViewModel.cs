@@ -20,7 +20,7 @@ namespace h.aa
             /// </summary>
             public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpResult<string, string>> Invoke(System.Threading.CancellationToken cancellationToken)
             {
-                Vallavan.Graph.ICodeGraphService service = @this.fdv;
+                Vallavan.Graph.ICodeGraphService service = @this.service;
                 string sparqlQuery = query;
                 Microsoft.FSharp.Control.FSharpAsync<Vallavan.Graph.SparqlResultsStream> execution;
                 // The result set holds exactly one format, Json. The continuation therefore
@@ -78,6 +78,11 @@ namespace h.aa
                 Microsoft.FSharp.Core.FSharpFunc<System.Threading.CancellationToken, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpResult<string, string>>> binder = new cpk(@this, query);
                 return AsyncPrimitives.MakeAsync<Microsoft.FSharp.Core.FSharpResult<string, string>>(new CodeGraph.BindCancellationToken(tokenComputation, binder));
             }
+            internal QueryWithTokenBody(IxdaRio.ViewModel.CodeGraphServiceViewModel @this, string query)
+            {
+                this.@this = @this;
+                this.query = query;
+            }
         }
         [System.Serializable]
         internal sealed class cpn : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Control.AsyncActivation<Microsoft.FSharp.Core.FSharpResult<string, string>>, Microsoft.FSharp.Control.AsyncReturn>
@@ -126,6 +131,10 @@ namespace h.aa
                 // failure.
                 return Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpResult<string, string>>>.Some(CodeGraph.hei(@this, exn));
             }
+            internal ExecuteSparqlExceptionHandler(IxdaRio.ViewModel.CodeGraphServiceViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
         [System.Serializable]
         internal sealed class TryExecuteSparql : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Control.AsyncActivation<Microsoft.FSharp.Core.FSharpResult<string, string>>, Microsoft.FSharp.Control.AsyncReturn>
@@ -140,6 +149,11 @@ namespace h.aa
                 // query and running the continuation. A failure in any of these steps ends up as a
                 // value produced by hei, not as a faulted async.
                 return AsyncPrimitives.TryWith<Microsoft.FSharp.Core.FSharpResult<string, string>>(ctxt, computation, new ExecuteSparqlExceptionHandler(@this));
+            }
+            internal TryExecuteSparql(IxdaRio.ViewModel.CodeGraphServiceViewModel @this, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpResult<string, string>> computation)
+            {
+                this.@this = @this;
+                this.computation = computation;
             }
         }
         [System.Serializable]
@@ -290,6 +304,13 @@ namespace h.aa
                 Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpResult<string, string>> execution = @this.ExecuteSparqlAsync(query);
                 Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpResult<string, string>, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> binder = new InvokeResultHandler(resultHandler);
                 return AsyncPrimitives.MakeAsync<Microsoft.FSharp.Core.Unit>(new BindSparqlResult(execution, binder));
+            }
+            internal ExecuteSparqlOperationBody(IxdaRio.ViewModel.CodeGraphServiceViewModel @this, string query, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpResult<string, string>, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> resultHandler, IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op)
+            {
+                this.@this = @this;
+                this.query = query;
+                this.resultHandler = resultHandler;
+                this.op = op;
             }
         }
         [System.Serializable]
@@ -481,6 +502,11 @@ namespace h.aa
                 // so a stale error marking never outlives a later successful run.
                 @this.IsNodeOutputError = true;
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+            }
+            internal cqg(IxdaRio.ViewModel.CodeGraphServiceViewModel @this, Microsoft.FSharp.Core.FSharpResult<string, string> result)
+            {
+                this.@this = @this;
+                this.result = result;
             }
         }
     }

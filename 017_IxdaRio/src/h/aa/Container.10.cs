@@ -149,7 +149,7 @@ namespace h.aa
                 {
                     // Accept-all filters are passed for both objects and links, so the usages
                     // search is limited only by the single declaration.
-                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(null, h.aa.Container.cdy.hbs, DeclarationSearch.NewSingle(((ObjectElementViewModel)(this.@this)).DeclarationReference.Value), FSharpValueOption<bool>.ValueNone, h.aa.Container.cdz.hbt));
+                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(null, h.aa.Container.cdy.hbs, Vallavan.Semantics.DeclarationSearch.NewSingle(((ObjectElementViewModel)(this.@this)).DeclarationReference.Value), FSharpValueOption<bool>.ValueNone, h.aa.Container.cdz.hbt));
                 }
                 // F# Unit is represented by null, so returning null is the normal way to finish.
                 return null;
@@ -213,7 +213,7 @@ namespace h.aa
                 Run propNameRun;
                 textBlock = new TextBlock();
                 // The group name is shown as plain text here, without a navigation link.
-                propNameRun = new Run(Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(this.@this.groupIdentifier));
+                propNameRun = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(this.@this.groupIdentifier));
                 textBlock.Inlines.Add((Inline) propNameRun);
                 return textBlock;
             }
@@ -266,7 +266,7 @@ namespace h.aa
                                     resultTextBlock.Inlines.Add((Inline) separatorRun);
                                 }
                                 resultTextBlock.Inlines.Add(" ");
-                                separatorRun = new Run(Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(nextField));
+                                separatorRun = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(nextField));
                                 // Each field links to its own declaration, while the outline link
                                 // points at the owning group.
                                 IxdaRio.DeclarationReferenceExtensions.iaj(this.@this.context.fgi.Resolve(nextField, this.@this.context.fgd.SymbolIndex), this.@this.context.fgd, separatorRun, FSharpOption<Link>.Some(this.@this.context.Globalize(Link.NewFieldGroupLink(this.@this.groupIdentifier))), null, FSharpOption<bool>.Some(this.@this.context.fgo.LeftClickToNavigate));
@@ -334,7 +334,7 @@ namespace h.aa
                 }
                 else
                 {
-                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(null, h.aa.Container.ceh.hbv, DeclarationSearch.NewSingle(((ObjectElementViewModel)(this.@this)).DeclarationReference.Value), FSharpValueOption<bool>.ValueNone, h.aa.Container.cei.hbw));
+                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(null, h.aa.Container.ceh.hbv, Vallavan.Semantics.DeclarationSearch.NewSingle(((ObjectElementViewModel)(this.@this)).DeclarationReference.Value), FSharpValueOption<bool>.ValueNone, h.aa.Container.cei.hbw));
                 }
                 return null;
             }
@@ -353,7 +353,7 @@ namespace h.aa
                 FSharpList<Identifier> fieldIds;
                 textBlock = new TextBlock();
                 // Field group linking
-                propNameRun = new Run(Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(this.@this.fieldGroupIdentifier));
+                propNameRun = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(this.@this.fieldGroupIdentifier));
                 IxdaRio.DeclarationReferenceExtensions.iaj(this.@this.context.fgi.Resolve(this.@this.fieldGroupIdentifier, this.@this.context.fgd.SymbolIndex), this.@this.context.fgd, propNameRun, FSharpOption<Link>.Some(this.@this.context.Globalize(Link.NewFieldGroupLink(this.@this.fieldGroupIdentifier))), null, FSharpOption<bool>.Some(this.@this.context.fgo.LeftClickToNavigate));
                 textBlock.Inlines.Add((Inline) propNameRun);
                 // As for field groups, the first added field gets a semicolon and later ones
@@ -389,7 +389,7 @@ namespace h.aa
                                 }
                                 textBlock.Inlines.Add(" ");
                                 Run nextField;
-                                nextField = new Run(Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(nextFieldId));
+                                nextField = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(nextFieldId));
                                 // Added fields link their outline entry to the group modification,
                                 // not to the group itself.
                                 IxdaRio.DeclarationReferenceExtensions.iaj(this.@this.context.fgi.Resolve(nextFieldId, this.@this.context.fgd.SymbolIndex), this.@this.context.fgd, nextField, FSharpOption<Link>.Some(this.@this.context.Globalize(Link.NewFieldGroupModificationLink(this.@this.fieldGroupIdentifier))), null, FSharpOption<bool>.Some(this.@this.context.fgo.LeftClickToNavigate));
@@ -590,7 +590,7 @@ namespace h.aa
                 {
                     // Accept-all filters, as for fields and field groups, so only the single key
                     // declaration restricts the search.
-                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(null, h.aa.Container.cer.hbz, DeclarationSearch.NewSingle(declRef), FSharpValueOption<bool>.ValueNone, h.aa.Container.ces.hca));
+                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(null, h.aa.Container.cer.hbz, Vallavan.Semantics.DeclarationSearch.NewSingle(declRef), FSharpValueOption<bool>.ValueNone, h.aa.Container.ces.hca));
                 }
                 return null;
             }

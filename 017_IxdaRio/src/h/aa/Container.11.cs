@@ -17,7 +17,7 @@ namespace h.aa
                 global::System.Windows.Controls.TextBlock row = new global::System.Windows.Controls.TextBlock();
                 // Custom action rows hold a single inline: the identifier Run that RunWith builds
                 // from the view model and its FSharpRef.
-                row.Inlines.Add(global::IxdaRio.ViewModel.UIHelper.RunWith(global::Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(@this.identifier), new global::h.aa.Container.cfo(@this, this0)));
+                row.Inlines.Add(global::IxdaRio.ViewModel.UIHelper.RunWith(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.identifier), new global::h.aa.Container.cfo(@this, this0)));
                 return row;
             }
         }
@@ -33,7 +33,7 @@ namespace h.aa
             public override global::System.Windows.Controls.TextBlock Invoke(Microsoft.FSharp.Core.Unit unitVar0)
             {
                 global::System.Windows.Controls.TextBlock row = new global::System.Windows.Controls.TextBlock();
-                global::System.Windows.Documents.Run anchor = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(@this.anchorId));
+                global::System.Windows.Documents.Run anchor = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.anchorId));
 
                 global::Vallavan.Semantics.SemanticAnalysis.DeclarationReference anchorRef =
                     @this.context.fgi.Resolve(@this.anchorId, @this.context.fgd.SymbolIndex);
@@ -98,7 +98,7 @@ namespace h.aa
             public override global::System.Windows.Controls.TextBlock Invoke(Microsoft.FSharp.Core.Unit unitVar0)
             {
                 global::System.Windows.Controls.TextBlock row = new global::System.Windows.Controls.TextBlock();
-                global::System.Windows.Documents.Run anchor = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(@this.anchorId));
+                global::System.Windows.Documents.Run anchor = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.anchorId));
 
                 global::Vallavan.Semantics.SemanticAnalysis.DeclarationReference anchorRef =
                     @this.context.fgi.Resolve(@this.anchorId, @this.context.fgd.SymbolIndex);
@@ -144,7 +144,7 @@ namespace h.aa
                 global::h.aa.Container.gww(@this, anchorLabel);
                 row.Inlines.Add(anchorLabel);
                 row.Inlines.Add(global::IxdaRio.ViewModel.UIHelper.ColonSeparator(codeStyle));
-                global::System.Windows.Documents.Run anchorControl = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(@this.anchorControlId));
+                global::System.Windows.Documents.Run anchorControl = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.anchorControlId));
 
                 global::Vallavan.Semantics.SemanticAnalysis.DeclarationReference anchorRef =
                     @this.context.fgi.Resolve(@this.anchorControlId, @this.context.fgd.SymbolIndex);
@@ -177,7 +177,7 @@ namespace h.aa
                 for (; !identifiers.IsEmpty; identifiers = identifiers.TailOrNull)
                 {
                     global::Vallavan.Syntax.Identifier actionId = identifiers.HeadOrDefault;
-                    var action = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(actionId));
+                    var action = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(actionId));
 
                     global::Vallavan.Semantics.SemanticAnalysis.DeclarationReference actionRef =
                         @this.context.fgi.Resolve(actionId, @this.context.fgd.SymbolIndex);
@@ -252,7 +252,7 @@ namespace h.aa
                 global::h.aa.Container.gwy(@this, anchorLabel);
                 row.Inlines.Add(anchorLabel);
                 row.Inlines.Add(global::IxdaRio.ViewModel.UIHelper.ColonSeparator(@this.context.fgo.CodeStyle));
-                global::System.Windows.Documents.Run anchor = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(@this.anchorId));
+                global::System.Windows.Documents.Run anchor = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.anchorId));
 
                 global::Vallavan.Semantics.SemanticAnalysis.DeclarationReference anchorRef =
                     @this.context.fgi.Resolve(@this.anchorId, @this.context.fgd.SymbolIndex);
@@ -305,7 +305,7 @@ namespace h.aa
             public override global::System.Windows.Controls.TextBlock Invoke(Microsoft.FSharp.Core.Unit unitVar0)
             {
                 global::System.Windows.Controls.TextBlock row = new global::System.Windows.Controls.TextBlock();
-                global::System.Windows.Documents.Run anchor = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(@this.actionId));
+                global::System.Windows.Documents.Run anchor = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.actionId));
 
                 global::Vallavan.Semantics.SemanticAnalysis.DeclarationReference anchorRef =
                     @this.context.fgi.Resolve(@this.actionId, @this.context.fgd.SymbolIndex);
@@ -349,7 +349,7 @@ namespace h.aa
                 global::h.aa.Container.gxa(@this, anchorLabel);
                 row.Inlines.Add(anchorLabel);
                 row.Inlines.Add(global::IxdaRio.ViewModel.UIHelper.ColonSeparator(codeStyle));
-                global::System.Windows.Documents.Run anchorControl = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(@this.anchorId));
+                global::System.Windows.Documents.Run anchorControl = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.anchorId));
 
                 global::Vallavan.Semantics.SemanticAnalysis.DeclarationReference anchorRef =
                     @this.context.fgi.Resolve(@this.anchorId, @this.context.fgd.SymbolIndex);
@@ -377,7 +377,7 @@ namespace h.aa
                 for (; !identifiers.IsEmpty; identifiers = identifiers.TailOrNull)
                 {
                     global::Vallavan.Syntax.Identifier actionId = identifiers.HeadOrDefault;
-                    var action = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(actionId));
+                    var action = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(actionId));
 
                     global::Vallavan.Semantics.SemanticAnalysis.DeclarationReference actionRef =
                         @this.context.fgi.Resolve(actionId, @this.context.fgd.SymbolIndex);
@@ -480,7 +480,7 @@ namespace h.aa
                     global::h.aa.Container.gxc(@this, anchorLabel);
                     row.Inlines.Add(anchorLabel);
                     row.Inlines.Add(global::IxdaRio.ViewModel.UIHelper.ColonSeparator(@this.context.fgo.CodeStyle));
-                    global::System.Windows.Documents.Run anchor = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(anchorId));
+                    global::System.Windows.Documents.Run anchor = new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(anchorId));
 
                     global::Vallavan.Semantics.SemanticAnalysis.DeclarationReference anchorRef =
                         @this.context.fgi.Resolve(anchorId, @this.context.fgd.SymbolIndex);
@@ -541,7 +541,7 @@ namespace h.aa
             {
                 global::System.Windows.Controls.TextBlock row = new global::System.Windows.Controls.TextBlock();
                 row.Inlines.Add(new global::System.Windows.Documents.Run("modify "));
-                row.Inlines.Add(new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(@this.viewId)));
+                row.Inlines.Add(new global::System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.viewId)));
                 return row;
             }
         }

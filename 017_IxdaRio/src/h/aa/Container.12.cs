@@ -21,6 +21,16 @@ namespace h.aa
   {
     internal sealed partial class ModifyViewChangeHeaderFunc : FSharpFunc<Unit, TextBlock>
     {
+      public global::IxdaRio.ViewModel.ModifyViewChangeViewModel @this;
+      /// <summary>Self reference of the view model, filled once it is constructed.</summary>
+      public FSharpRef<global::IxdaRio.ViewModel.ModifyViewChangeViewModel> this0;
+
+      internal ModifyViewChangeHeaderFunc(global::IxdaRio.ViewModel.ModifyViewChangeViewModel @this, FSharpRef<global::IxdaRio.ViewModel.ModifyViewChangeViewModel> this0)
+      {
+        this.@this = @this;
+        this.this0 = this0;
+      }
+
       /// <summary>
       /// Builds the header for a modify-view change. It contains only the view name, linked to its
       /// declaration when that resolves.
@@ -67,7 +77,7 @@ namespace h.aa
           Container.gxd(@this, anchorRun);
           ((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)anchorRun);
           ((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)UIHelper.ColonSeparator(codeStyle));
-          Run run = new Run(Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(anchorViewId));
+          Run run = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(anchorViewId));
           DeclarationReference anchorReference = @this.context.fgi.Resolve(anchorViewId, @this.context.fgd.SymbolIndex);
           // Only a resolvable anchor gets navigation. Otherwise the anchor name is still shown,
           // but as plain text.
@@ -95,7 +105,7 @@ namespace h.aa
         while (tail != null)
         {
           Identifier viewId = list.HeadOrDefault;
-          Run run = new Run(Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(viewId));
+          Run run = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(viewId));
           DeclarationReference viewReference = @this.context.fgi.Resolve(viewId, @this.context.fgd.SymbolIndex);
           if (viewReference.IsResolvable)
           {
@@ -151,7 +161,7 @@ namespace h.aa
       public override TextBlock Invoke(Unit unitVar0)
       {
         TextBlock textBlock = new TextBlock();
-        Run run = new Run(Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(@this.identifier));
+        Run run = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.identifier));
         LanguagePrimitives.IntrinsicFunctions.CheckThis(this0.contents).AddDeclarationReferenceContextMenu(PrismFeature.FindDotNetTypeUsages, @this.globalDeclRef, run);
         ((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)run);
         // A null alias means there is no alias, so the semicolon and alias run are skipped. When
@@ -160,7 +170,7 @@ namespace h.aa
         if (@this.@alias != null)
         {
           ((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)UIHelper.SemiColonSeparator(@this.context.fgo.CodeStyle));
-          Run aliasRun = new Run(Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(@this.@alias.Value));
+          Run aliasRun = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.@alias.Value));
           LanguagePrimitives.IntrinsicFunctions.CheckThis(this0.contents).AddDeclarationReferenceContextMenu(PrismFeature.FindDotNetTypeUsages, @this.globalDeclRef, aliasRun);
           ((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)aliasRun);
         }
@@ -239,7 +249,7 @@ namespace h.aa
       public override TextBlock Invoke(Unit unitVar0)
       {
         TextBlock textBlock = new TextBlock();
-        ((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)new Run(Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(@this.identifier)));
+        ((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.identifier)));
         return textBlock;
       }
     }
@@ -263,7 +273,7 @@ namespace h.aa
         CodeStyle codeStyle = @this.context.fgd.Application.CodeStyle;
 
         TextBlock textBlock = new TextBlock();
-        ((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)new Run(Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(@this.identifier)));
+        ((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.identifier)));
         FSharpValueOption<string> sourceText = @this.sourceText;
         // Tag 1 is the ValueSome case of FSharpValueOption. Without source text the header shows
         // only the label identifier, with no semicolon and no formatted label.

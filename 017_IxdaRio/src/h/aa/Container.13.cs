@@ -55,7 +55,7 @@ namespace h.aa {
                 Vallavan.Semantics.SemanticAnalysis.DeclarationReference declarationReferenceAtCursor = fgi.ResolveFieldInTable(field, dataItemTable, @this.context.fgd.SymbolIndex);
                 IxdaRio.ViewModel.CodeViewModels.DeclarationReferenceViewModel declarationReferenceViewModel = new IxdaRio.ViewModel.CodeViewModels.DeclarationReferenceViewModel(@this.context.fgd, declarationReferenceAtCursor, null);
                 Vallavan.Semantics.SemanticAnalysis.Link link = @this.globalDeclRef.Link;
-                System.Windows.Documents.Run fieldRun = new System.Windows.Documents.Run(Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(@this.field));
+                System.Windows.Documents.Run fieldRun = new System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.field));
                 declarationReferenceViewModel.Adorn(fieldRun, Microsoft.FSharp.Core.FSharpOption<Vallavan.Semantics.SemanticAnalysis.Link>.Some(link), Microsoft.FSharp.Core.FSharpOption<bool>.Some(@this.context.fgo.LeftClickToNavigate));
                 ((System.Windows.Documents.TextElementCollection<System.Windows.Documents.Inline>)textBlock.Inlines).Add((System.Windows.Documents.Inline)fieldRun);
                 return textBlock;
@@ -156,7 +156,7 @@ namespace h.aa {
                     textBlock.TextDecorations = System.Windows.TextDecorations.Strikethrough;
                     textBlock.Foreground = (System.Windows.Media.Brush)System.Windows.Media.Brushes.Red;
                 }
-                System.Windows.Documents.Run run = new System.Windows.Documents.Run(Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(@this.tableIdentifier));
+                System.Windows.Documents.Run run = new System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.tableIdentifier));
                 // The table is looked up by name only, so a relation written with a numeric id
                 // still resolves through its identifier's name.
                 Vallavan.Syntax.ObjectReference oref = new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Table, Vallavan.Syntax.Reference.NewNameReference(@this.tableIdentifier.Name));
@@ -174,7 +174,7 @@ namespace h.aa {
                     // added elsewhere.
                     System.Windows.Documents.Run run2 = new System.Windows.Documents.Run(" . ");
                     ((System.Windows.Documents.TextElementCollection<System.Windows.Documents.Inline>)textBlock.Inlines).Add((System.Windows.Documents.Inline)run2);
-                    System.Windows.Documents.Run run3 = new System.Windows.Documents.Run(Vallavan.Syntax.Extensions.__n0c7bdf5df355abbfa6547603(value));
+                    System.Windows.Documents.Run run3 = new System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(value));
                     Vallavan.Semantics.SemanticAnalysis.NodePath fgi = @this.context.fgi;
                     Vallavan.Syntax.Identifier identifier = value;
                     context = @this.context;

@@ -210,7 +210,7 @@ namespace h.aa
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> gug<c>(global::IxdaRio.ViewModel.AppWorkspaceViewModel @this)
         {
-            return new global::h.aa.Container.buh<c>(@this);
+            return new global::Development.Akin.Container.buh<c>(@this);
         }
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> guh<c>()
@@ -392,7 +392,7 @@ namespace h.aa
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> guy<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
         {
-            return new global::h.aa.Container.bws<c>(@this);
+            return new global::Development.Akin.Container.bws<c>(@this);
         }
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> guz<c>(global::IxdaRio.ViewModel.DeclarationViewModel @this)

@@ -91,12 +91,12 @@ namespace h.aa
             // Plain form of an annotation. Arguments are rendered with their own text and joined
             // with ", ". With no arguments the parentheses are omitted entirely, so "Name" is
             // shown, not "Name()".
-            var name = @this.annotation.Identifier.String();
+            var name = @this.annotation.Identifier.Name;
             var arguments = @this.annotation.Arguments.Expressions();
             string text;
             if (arguments.Any())
             {
-                var argumentTexts = arguments.Select((Expression expression) => expression.String());
+                var argumentTexts = arguments.Select((Vallavan.Syntax.Expression expression) => expression.EvaluatesToString());
                 text = $"{name}({argumentTexts.Join(", ")})";
             }
             else
@@ -146,9 +146,9 @@ namespace h.aa
             {
                 var reference = referenceOpt.Value;
                 var objectName = @this.context.fgd.SymbolIndex.FormatObjectReference(new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, reference.ObjectReference), ObjectReferenceFormat.basis);
-                var fieldName = reference.Identifier.String();
+                var fieldName = reference.Identifier.Name;
                 var textBlock = new TextBlock();
-                textBlock.Inlines.Add(new Run(@this.annotation.Identifier.String()));
+                textBlock.Inlines.Add(new Run(@this.annotation.Identifier.Name));
                 textBlock.Inlines.Add(new Run(" ("));
                 textBlock.Inlines.Add(gwq(@this, new Run(objectName), objectDeclRefOpt));
                 textBlock.Inlines.Add(new Run(", "));
@@ -159,7 +159,7 @@ namespace h.aa
                 if (count > 3)
                 {
                     textBlock.Inlines.Add(new Run(", "));
-                    textBlock.Inlines.Add(new Run(arguments.Skip(3).Select((Expression expression) => expression.String()).Join(", ")));
+                    textBlock.Inlines.Add(new Run(arguments.Skip(3).Select((Vallavan.Syntax.Expression expression) => expression.EvaluatesToString()).Join(", ")));
                 }
 
                 textBlock.Inlines.Add(new Run(")"));
@@ -273,7 +273,7 @@ namespace h.aa
         /// </summary>
         internal static string gxn(string s, int n) => n < s.Length ? s.Substring(n) : s;
 
-        internal static FSharpFunc<c,Unit> gxo<c>(CodeBlockViewModel @this) => new chx<c>(@this);
+        internal static FSharpFunc<c,Unit> gxo<c>(CodeBlockViewModel @this) => new global::Development.Akin.Container.chx<c>(@this);
 
         /// <summary>
         /// Each of these helpers wraps the text in a single Run, applies one StyleKey from the

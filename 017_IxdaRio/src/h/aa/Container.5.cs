@@ -131,6 +131,10 @@
                         return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                     }
                 }
+                internal ConfirmWipeCleanPackageCache(AppViewModel @this)
+                {
+                    this.@this = @this;
+                }
             }
 
             [Serializable]
@@ -673,6 +677,14 @@
                     // Each fresh enumerator starts in state 0 with no enumerator and no current
                     // item, sharing only the view model and shared module state.
                     return new ModuleAgentViewModelSequence(this.@this, this.moduleSharedStateViewModel, null, 0, null);
+                }
+                internal ModuleAgentViewModelSequence(AppWorkspaceViewModel @this, SharedModuleStateViewModel moduleSharedStateViewModel, IEnumerator<Vallavan.Workspace.IWorkspaceModuleAgent> @enum, int pc, WorkspaceModuleAgentViewModel current)
+                {
+                    this.@this = @this;
+                    this.moduleSharedStateViewModel = moduleSharedStateViewModel;
+                    this.@enum = @enum;
+                    this.pc = pc;
+                    this.current = current;
                 }
             }
 

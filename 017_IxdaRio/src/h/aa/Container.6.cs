@@ -540,6 +540,10 @@ namespace h.aa
                 // completes only after the navigation has finished.
                 return AsyncPrimitives.MakeAsync<Unit>(new BindAsync(navigation, binder));
             }
+            internal GoToBaseObjectAsync(AppWorkspaceViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         [Serializable]
@@ -633,6 +637,10 @@ namespace h.aa
                 // can post progress to the monitored operation.
                 return Reports.SaveObjectDependenciesAsync(this.@this.context, Reports.DeveloperSqlOutput, FSharpOption<OperationViewModel>.Some(op));
             }
+            internal SaveObjectDependenciesSqlAsync(AppWorkspaceViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         [Serializable]
@@ -676,6 +684,10 @@ namespace h.aa
                 OperationViewModel operation = tupledArg.Item1;
                 FSharpAsync<Unit> suspend = tupledArg.Item2;
                 return Reports.SaveNameResolutionAsync(this.@this.context, null, Reports.DeveloperSqlOutput, suspend, FSharpOption<OperationViewModel>.Some(operation));
+            }
+            internal SaveNameResolutionSqlAsync(AppWorkspaceViewModel @this)
+            {
+                this.@this = @this;
             }
         }
 

@@ -280,6 +280,10 @@ namespace h.aa
             }
 
             public ObjectElementViewModel @this;
+            internal bvr(ObjectElementViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         [Serializable]
@@ -303,6 +307,10 @@ namespace h.aa
                 return null;
             }
             public ObjectElementViewModel @this;
+            internal bvs(ObjectElementViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
         
         [Serializable]
@@ -314,6 +322,10 @@ namespace h.aa
             }
 
             public ObjectElementViewModel @this;
+            internal bvt(ObjectElementViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
         
         [Serializable]
@@ -418,6 +430,10 @@ namespace h.aa
             }
 
             public ObjectElementViewModel @this;
+            internal bvx(ObjectElementViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
         
         [Serializable]
@@ -430,6 +446,10 @@ namespace h.aa
             }
 
             public ObjectElementViewModel @this;
+            internal bvy(ObjectElementViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         [Serializable]
@@ -533,7 +553,7 @@ namespace h.aa
                     this.@this.context.fgd.UsagesWindow(
                         new DeclarationReferenceSearchOptions(this.targetObjectRef,
                             bwa.Instance,
-                            DeclarationSearch.NewSingle(this.declarationRef.Value),
+                            Vallavan.Semantics.DeclarationSearch.NewSingle(this.declarationRef.Value),
                             FSharpValueOption<bool>.ValueNone,
                             bwb.Instance));
                 }
@@ -569,6 +589,10 @@ namespace h.aa
             }
 
             public ObjectElementViewModel @this;
+            internal bwe(ObjectElementViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         [Serializable]
@@ -602,6 +626,10 @@ namespace h.aa
             }
 
             public ObjectElementViewModel @this;
+            internal bwf(ObjectElementViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         [Serializable]
@@ -617,6 +645,10 @@ namespace h.aa
             }
 
             public ObjectElementViewModel @this;
+            internal bwg(ObjectElementViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         [Serializable]
@@ -649,6 +681,10 @@ namespace h.aa
             }
 
             public ObjectElementViewModel @this;
+            internal bwh(ObjectElementViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
         
         [Serializable]
@@ -664,6 +700,10 @@ namespace h.aa
             }
 
             public ObjectElementViewModel @this;
+            internal bwi(ObjectElementViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         [Serializable]

@@ -543,6 +543,11 @@ namespace h.aa
         global::h.aa.Container.gvm<c>(this.@this, before, tupledArg);
         return null;
       }
+        internal UpdateDeclarationsAction(global::IxdaRio.ViewModel.ObjectViewModel @this, global::Microsoft.FSharp.Core.FSharpRef<bool> before)
+        {
+            this.@this = @this;
+            this.before = before;
+        }
     }
 
     [global::System.Serializable]

@@ -38,6 +38,10 @@ namespace h.aa
                 return AsyncPrimitives.MakeAsync<Unit>(
                     new Container.byx(tryGetClipboardText, handle));
             }
+            internal ReadClipboardTextAsync(WorkspaceModuleAgentViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
 
         [Serializable]
@@ -362,7 +366,7 @@ namespace h.aa
             /// </summary>
             public override string Invoke(Unit unitVar)
             {
-                return IFileProviderExtensions.__n55d4cb35d637a5d9ecde8b22((
+                return Vallavan.FileSystem.IFileProviderExtensions.__n55d4cb35d637a5d9ecde8b22((
                     (IWorkspaceFileScope)this.@this.context.Workspace).FileProvider, this.@this.cuf.Filestamp.Path);
             }
         }
@@ -609,6 +613,39 @@ namespace h.aa
                 this.pc = 3;
             }
 
+            /// <summary>
+            /// Yields the object type, then the quoted name (or the id when the reference has no
+            /// name). pc 0 is the start, 1 after the type, 2 after the name or id, 3 finished.
+            /// </summary>
+            public override int GenerateNext(ref IEnumerable<TextContent> next)
+            {
+                switch (this.pc)
+                {
+                    case 0:
+                        this.pc = 1;
+                        this.current = TextContent.NewInline(new Run(this.formattable.Type.ToString() + " "));
+                        return 1;
+                    case 1:
+                        this.pc = 2;
+                        FSharpValueOption<string> name = this.formattable.Name;
+                        if (name.Tag == 1)
+                        {
+                            next = this.@this.quoted(name.Item);
+                            return 2;
+                        }
+                        FSharpValueOption<int> id = this.formattable.Id;
+                        if (id.Tag == 1)
+                        {
+                            this.current = TextContent.NewInline(new Run(id.Item.ToString()));
+                            return 1;
+                        }
+                        break;
+                }
+                this.pc = 3;
+                this.current = null;
+                return 0;
+            }
+
             public override bool CheckClose
             {
                 get
@@ -728,6 +765,13 @@ namespace h.aa
             public override IEnumerator<TextContent> GetFreshEnumerator()
             {
                 return new Container.QuotedNameSequence(this.@this, this.formattable, 0, null);
+            }
+            internal QuotedNameSequence(ObjectReferenceViewModel @this, IFormattableObjectReference formattable, int pc, TextContent current)
+            {
+                this.@this = @this;
+                this.formattable = formattable;
+                this.pc = pc;
+                this.current = current;
             }
         }
 

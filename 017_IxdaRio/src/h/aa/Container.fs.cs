@@ -93,7 +93,7 @@ namespace h.aa {
             public override Microsoft.FSharp.Core.Unit Invoke(object x) {
                 // A parameter that is not a bool, including null, is treated as false, so
                 // automation is disabled unless a true bool is passed.
-                bool enabled=ValueOption.DefaultValue<bool>(false, Vallavan.Basis.TypeCasting.tryCastAs<bool>(x));
+                bool enabled=Microsoft.FSharp.Core.ValueOptionModule.DefaultValue<bool>(false, Vallavan.Basis.TypeCasting.tryCastAs<bool>(x));
                 this.@this.context.UIAutomation(enabled);
                 return null;
             }
@@ -149,6 +149,12 @@ namespace h.aa {
                 this.repositoryMap[this.repositoryPath] = repository;
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
             }
+            internal CreateRepositoryStep(AppWorkspaceViewModel @this, Dictionary<FilePath,RepositoryViewModel> repositoryMap, FilePath repositoryPath)
+            {
+                this.@this = @this;
+                this.repositoryMap = repositoryMap;
+                this.repositoryPath = repositoryPath;
+            }
         }
         
         [Serializable()]
@@ -160,6 +166,10 @@ namespace h.aa {
                 // Always returns Some, so every exception from repository creation is handled by
                 // gul and none is rethrown; the path that failed is then absent from the map.
                 return FSharpOption<FSharpAsync<Microsoft.FSharp.Core.Unit>>.Some(Container.gul(this.@this, exn));
+            }
+            internal RepositoryErrorHandler(AppWorkspaceViewModel @this)
+            {
+                this.@this = @this;
             }
         }
         
@@ -173,6 +183,11 @@ namespace h.aa {
             
             public override Microsoft.FSharp.Control.AsyncReturn Invoke(AsyncActivation<Microsoft.FSharp.Core.Unit> ctxt) {
                 return AsyncPrimitives.TryWith<Microsoft.FSharp.Core.Unit>(ctxt, this.computation, new Container.RepositoryErrorHandler(this.@this));
+            }
+            internal TryCreateRepository(AppWorkspaceViewModel @this, FSharpAsync<Microsoft.FSharp.Core.Unit> computation)
+            {
+                this.@this = @this;
+                this.computation = computation;
             }
         }
         
@@ -275,6 +290,10 @@ namespace h.aa {
                 // a computation that does nothing.
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.For<WorkspaceModuleAgentViewModel>(this.@this.moduleSummaryArray, Container.CalculateObjectMetricsStep.Instance);
             }
+            internal CalculateAllObjectMetrics(AppWorkspaceViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
         
         [Serializable()]
@@ -350,6 +369,11 @@ namespace h.aa {
                 // whether or not a common repository was set.
                 return AsyncPrimitives.MakeAsync<Microsoft.FSharp.Core.Unit>(new Container.BindCommonRepository(setCommonRepository, part2));
             }
+            internal SetCommonRepositoryStep(AppWorkspaceViewModel @this, Dictionary<FilePath,RepositoryViewModel> repositoryMap)
+            {
+                this.@this = @this;
+                this.repositoryMap = repositoryMap;
+            }
         }
         
         [Serializable()]
@@ -404,6 +428,11 @@ namespace h.aa {
                 FSharpAsync<Microsoft.FSharp.Core.Unit> computation2 = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Microsoft.FSharp.Core.Unit>(new Container.SetCommonRepositoryStep(this.@this, this.repositoryMap));
                 FSharpFunc<Microsoft.FSharp.Core.Unit,FSharpAsync<Microsoft.FSharp.Core.Unit>> part2 = new Container.ContinueWithCommonRepository(computation2);
                 return AsyncPrimitives.MakeAsync<Microsoft.FSharp.Core.Unit>(new Container.BindAssignRepositories(assignRepositories, part2));
+            }
+            internal AssignRepositoriesStep(AppWorkspaceViewModel @this, Dictionary<FilePath,RepositoryViewModel> repositoryMap)
+            {
+                this.@this = @this;
+                this.repositoryMap = repositoryMap;
             }
         }
         

@@ -126,7 +126,11 @@ namespace h.aa
         @this.SelectedSorting = Vallavan.Basis.TypeCasting.castAs<IndexSortViewModel>(sorting);
         // F# represents Unit as null, so the action returns null.
         result = null;
-        return result; } }
+        return result; }     internal SelectSortingAction(IndexLevelViewModel @this)
+    {
+        this.@this = @this;
+    }
+}
 
     [Serializable]
     internal sealed partial class CanMoveUpPredicate<T> : FSharpFunc<T, bool>
@@ -140,7 +144,11 @@ namespace h.aa
         { return @this.settings.Levels.IndexOf(@this) == 1; }
         // These checks only ever allow positions 0 and 1 to move, so moving up and moving down
         // both swap those two levels.
-        return false; } }
+        return false; }     internal CanMoveUpPredicate(IndexLevelViewModel @this)
+    {
+        this.@this = @this;
+    }
+}
 
     [Serializable]
     internal sealed partial class MoveUpAction<T> : FSharpFunc<T, Microsoft.FSharp.Core.Unit>
@@ -151,7 +159,11 @@ namespace h.aa
         // is offered.
         @this.Swap();
         result = null;
-        return result; } }
+        return result; }     internal MoveUpAction(IndexLevelViewModel @this)
+    {
+        this.@this = @this;
+    }
+}
 
     [Serializable]
     internal sealed partial class CanMoveDownPredicate<T> : FSharpFunc<T, bool>
@@ -162,7 +174,11 @@ namespace h.aa
       public override bool Invoke(T value)
       { if (!@this.IsObjectLevel)
         { return @this.settings.Levels.IndexOf(@this) == 0; }
-        return false; } }
+        return false; }     internal CanMoveDownPredicate(IndexLevelViewModel @this)
+    {
+        this.@this = @this;
+    }
+}
 
     [Serializable]
     internal sealed partial class MoveDownAction<T> : FSharpFunc<T, Microsoft.FSharp.Core.Unit>
@@ -171,6 +187,10 @@ namespace h.aa
       { Microsoft.FSharp.Core.Unit result;
         @this.Swap();
         result = null;
-        return result; } }
+        return result; }     internal MoveDownAction(IndexLevelViewModel @this)
+    {
+        this.@this = @this;
+    }
+}
   }
 }

@@ -93,6 +93,10 @@ namespace h.aa
                 Operation.NotifyCompletionChanged(this.@this, (Unit) null);
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
             }
+            internal CancelAndNotify(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
         /// <summary>
         /// Runs computation and then the binder with its unit result. The binder does not start
@@ -128,6 +132,11 @@ namespace h.aa
                 FSharpAsync<Unit> computation = FSharpAsync.SwitchToContext(uiContext);
                 FSharpFunc<Unit, FSharpAsync<Unit>> binder = new Operation.CancelAndNotify(this.@this);
                 return AsyncPrimitives.MakeAsync<Unit>(new Operation.CancelBinder(computation, binder));
+            }
+            internal CancelOnContext(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel @this, SynchronizationContext uiContext)
+            {
+                this.@this = @this;
+                this.uiContext = uiContext;
             }
         }
         [System.Serializable]
@@ -174,6 +183,45 @@ namespace h.aa
             /// </summary>
             public Exception ex;
             public System.Runtime.CompilerServices.TaskAwaiter<Unit> awaiter3;
+
+            /// <summary>
+            /// Awaits the run task once. A cancelled task calls the cancel handler and ends the run
+            /// normally; any other failure is kept in ex and faults the run.
+            /// </summary>
+            public void MoveNext()
+            {
+                try
+                {
+                    if (ResumptionPoint == 0)
+                    {
+                        awaiter0 = task.GetAwaiter();
+                        if (!awaiter0.IsCompleted)
+                        {
+                            ResumptionPoint = 1;
+                            Data.MethodBuilder.AwaitUnsafeOnCompleted(ref awaiter0, ref this);
+                            return;
+                        }
+                    }
+                    ResumptionPoint = -1;
+                    try
+                    {
+                        awaiter0.GetResult();
+                    }
+                    catch (Exception e) when (e is OperationCanceledException)
+                    {
+                        handleCancel.Invoke(null);
+                    }
+                    Data.MethodBuilder.SetResult(null);
+                }
+                catch (Exception e)
+                {
+                    ex = e;
+                    Data.MethodBuilder.SetException(e);
+                }
+            }
+
+            public void SetStateMachine(System.Runtime.CompilerServices.IAsyncStateMachine stateMachine) => Data.MethodBuilder.SetStateMachine(stateMachine);
+
             int IResumableStateMachine<TaskStateMachineData<Unit>>.ResumptionPoint => (this).ResumptionPoint;
             TaskStateMachineData<Unit> IResumableStateMachine<TaskStateMachineData<Unit>>.Data
             {
@@ -304,6 +352,10 @@ namespace h.aa
             /// source.
             /// </summary>
             public override bool Invoke(T _) => (this.@this).IsCancelable;
+            internal CanCancelFunc(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
         [System.Serializable]
         internal sealed class CancelFunc<T> : FSharpFunc<T, Unit>
@@ -315,6 +367,10 @@ namespace h.aa
                 // property notifications.
                 bool cancelled = this.@this.TryCancel();
                 return (Unit) null;
+            }
+            internal CancelFunc(IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel @this)
+            {
+                this.@this = @this;
             }
         }
         /// <summary>
@@ -400,6 +456,11 @@ namespace h.aa
                 this.@this.OnPropertiesChanged(new string[]{ @"ProcessingCount", @"ProcessingVisibleCount", @"ProcessedCount", @"ProcessedVisibleCount" });
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
             }
+            internal MoveToProcessed(IxdaRio.ViewModel.OperationsViewModel @this, IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op)
+            {
+                this.@this = @this;
+                this.op = op;
+            }
         }
         /// <summary>
         /// Makes the list move run only after the switch to the UI context has finished.
@@ -433,6 +494,11 @@ namespace h.aa
                 FSharpFunc<Unit, FSharpAsync<Unit>> binder = new Operation.MoveToProcessed(this.@this, this.op);
                 return AsyncPrimitives.MakeAsync<Unit>(new Operation.MoveToProcessedBinder(computation, binder));
             }
+            internal MoveToProcessedOnContext(IxdaRio.ViewModel.OperationsViewModel @this, IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op)
+            {
+                this.@this = @this;
+                this.op = op;
+            }
         }
         [System.Serializable]
         internal sealed class StartMoveToProcessed : FSharpFunc<Unit, Unit>
@@ -450,6 +516,11 @@ namespace h.aa
                 FSharpAsync<Unit> loader = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new Operation.MoveToProcessedOnContext(this.@this, this.op));
                 FSharpAsync.Start(loader, (FSharpOption<CancellationToken>) null);
                 return (Unit) null;
+            }
+            internal StartMoveToProcessed(IxdaRio.ViewModel.OperationsViewModel @this, IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op)
+            {
+                this.@this = @this;
+                this.op = op;
             }
         }
         /// <summary>
@@ -601,6 +672,10 @@ namespace h.aa
                 FSharpFunc<Unit, FSharpAsync<Unit>> binder = Operation.SwitchBackContinuation.Instance;
                 return AsyncPrimitives.MakeAsync<Unit>(new Operation.SwitchBackBinder(computation, binder));
             }
+            internal SwitchBackToContext(IxdaRio.ViewModel.OperationsViewModel @this)
+            {
+                this.@this = @this;
+            }
         }
         /// <summary>
         /// Holds an async that is already built and hands it back unchanged as the continuation.
@@ -660,6 +735,11 @@ namespace h.aa
                 FSharpFunc<Unit, FSharpAsync<Unit>> binder = new Operation.NextComputation(step);
                 return AsyncPrimitives.MakeAsync<Unit>(new Operation.SequenceBinder(awaitCompletion, binder));
             }
+            internal AwaitThenSwitchBack(IxdaRio.ViewModel.OperationsViewModel @this, IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op)
+            {
+                this.@this = @this;
+                this.op = op;
+            }
         }
         /// <summary>
         /// Runs the await-and-return chain only after the switch to the thread pool has finished.
@@ -701,6 +781,11 @@ namespace h.aa
                 FSharpFunc<Unit, FSharpAsync<Unit>> binder = new Operation.AwaitThenSwitchBack(this.@this, this.op);
                 return AsyncPrimitives.MakeAsync<Unit>(new Operation.ThreadPoolBinder(computation, binder));
             }
+            internal TrackProcessing(IxdaRio.ViewModel.OperationsViewModel @this, IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op)
+            {
+                this.@this = @this;
+                this.op = op;
+            }
         }
         [System.Serializable]
         internal sealed class BeginTracking : FSharpFunc<Unit, FSharpAsync<Unit>>
@@ -723,6 +808,11 @@ namespace h.aa
                 // happens whether the operation succeeded, faulted or was cancelled, because
                 // exceptions from the await are swallowed first.
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<IDisposable, Unit>(cancelScope, new Operation.TrackProcessing(this.@this, this.op));
+            }
+            internal BeginTracking(IxdaRio.ViewModel.OperationsViewModel @this, IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op)
+            {
+                this.@this = @this;
+                this.op = op;
             }
         }
         [System.Serializable]
@@ -894,6 +984,43 @@ namespace h.aa
             public Vallavan.Basis.SuspendResumeTokenSource suspendResumeTokenSource;
             public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op;
             public System.Runtime.CompilerServices.TaskAwaiter awaiter;
+
+            /// <summary>
+            /// Waits until the operation has ended, then releases its suspend/resume token source.
+            /// </summary>
+            public void MoveNext()
+            {
+                try
+                {
+                    if (ResumptionPoint == 0)
+                    {
+                        awaiter = op.Completion.GetAwaiter();
+                        if (!awaiter.IsCompleted)
+                        {
+                            ResumptionPoint = 1;
+                            Data.MethodBuilder.AwaitUnsafeOnCompleted(ref awaiter, ref this);
+                            return;
+                        }
+                    }
+                    ResumptionPoint = -1;
+                    try
+                    {
+                        awaiter.GetResult();
+                    }
+                    finally
+                    {
+                        ((IDisposable)suspendResumeTokenSource).Dispose();
+                    }
+                    Data.MethodBuilder.SetResult(null);
+                }
+                catch (Exception e)
+                {
+                    Data.MethodBuilder.SetException(e);
+                }
+            }
+
+            public void SetStateMachine(System.Runtime.CompilerServices.IAsyncStateMachine stateMachine) => Data.MethodBuilder.SetStateMachine(stateMachine);
+
             int IResumableStateMachine<TaskStateMachineData<Unit>>.ResumptionPoint => (this).ResumptionPoint;
             TaskStateMachineData<Unit> IResumableStateMachine<TaskStateMachineData<Unit>>.Data
             {
@@ -941,6 +1068,36 @@ namespace h.aa
             public int ResumptionPoint;
             public IxdaRio.ViewModel.OperationsViewModel @this;
             public System.Runtime.CompilerServices.TaskAwaiter awaiter;
+
+            /// <summary>
+            /// Awaits the collection's disposal, which cancels the running operations one by one.
+            /// </summary>
+            public void MoveNext()
+            {
+                try
+                {
+                    if (ResumptionPoint == 0)
+                    {
+                        awaiter = @this.DisposeAsync().AsTask().GetAwaiter();
+                        if (!awaiter.IsCompleted)
+                        {
+                            ResumptionPoint = 1;
+                            Data.MethodBuilder.AwaitUnsafeOnCompleted(ref awaiter, ref this);
+                            return;
+                        }
+                    }
+                    ResumptionPoint = -1;
+                    awaiter.GetResult();
+                    Data.MethodBuilder.SetResult(null);
+                }
+                catch (Exception e)
+                {
+                    Data.MethodBuilder.SetException(e);
+                }
+            }
+
+            public void SetStateMachine(System.Runtime.CompilerServices.IAsyncStateMachine stateMachine) => Data.MethodBuilder.SetStateMachine(stateMachine);
+
             int IResumableStateMachine<TaskStateMachineData<Unit>>.ResumptionPoint => (this).ResumptionPoint;
             TaskStateMachineData<Unit> IResumableStateMachine<TaskStateMachineData<Unit>>.Data
             {
@@ -1011,7 +1168,7 @@ namespace h.aa
             public override FSharpAsync<Unit> Invoke(Unit _)
             {
                 // Awaiting here makes the outer async finish only after disposal has finished.
-                FSharpAsync<Unit> computation = FSharpAsync.AwaitTask<Unit>((this.@this).DisposeAsync());
+                FSharpAsync<Unit> computation = FSharpAsync.AwaitTask((this.@this).DisposeAsync().AsTask());
                 FSharpFunc<Unit, FSharpAsync<Unit>> binder = Operation.DisposeContinuation.Instance;
                 return AsyncPrimitives.MakeAsync<Unit>(new Operation.DisposeBinder(computation, binder));
             }

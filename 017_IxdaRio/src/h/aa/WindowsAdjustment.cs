@@ -26,8 +26,8 @@ static class WindowsAdjustment
     internal static int CompareSnapshots(WindowSnapshot _this, WindowSnapshot obj, Microsoft.FSharp.Core.Unit unitVar)
     {
         IComparer genericComparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-        double left = _this.ewi;
-        double right = obj.ewi;
+        double left = _this.top;
+        double right = obj.top;
         // The fall-through to the generic comparer is reached only when a NaN is involved, since
         // ordinary doubles satisfy one of <, > or ==.
         int topOrder;
@@ -59,8 +59,8 @@ static class WindowsAdjustment
         // The comparer is fetched again for each field, but it is the same generic comparer every
         // time.
         genericComparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-        left = _this.ewj;
-        right = obj.ewj;
+        left = _this.width;
+        right = obj.width;
         int widthOrder;
         if (left < right)
         {
@@ -87,8 +87,8 @@ static class WindowsAdjustment
             return widthOrder;
         }
         genericComparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-        left = _this.ewk;
-        right = obj.ewk;
+        left = _this.height;
+        right = obj.height;
         if (left < right)
         {
             return -1;
@@ -109,8 +109,8 @@ static class WindowsAdjustment
     /// </summary>
     internal static int CompareSnapshotsWith(IComparer comp, WindowSnapshot _this, WindowSnapshot objTemp, Microsoft.FSharp.Core.Unit unitVar)
     {
-        double left = _this.ewi;
-        double right = objTemp.ewi;
+        double left = _this.top;
+        double right = objTemp.top;
         int topOrder;
         if (left < right)
         {
@@ -136,8 +136,8 @@ static class WindowsAdjustment
         {
             return topOrder;
         }
-        left = _this.ewj;
-        right = objTemp.ewj;
+        left = _this.width;
+        right = objTemp.width;
         int widthOrder;
         if (left < right)
         {
@@ -163,8 +163,8 @@ static class WindowsAdjustment
         {
             return widthOrder;
         }
-        left = _this.ewk;
-        right = objTemp.ewk;
+        left = _this.height;
+        right = objTemp.height;
         if (left < right)
         {
             return -1;
@@ -184,8 +184,8 @@ static class WindowsAdjustment
     /// </summary>
     internal static bool SnapshotsEqual(WindowSnapshot _this, WindowSnapshot obj, Microsoft.FSharp.Core.Unit unitVar)
     {
-        double left = _this.ewh;
-        double right = obj.ewh;
+        double left = _this.left;
+        double right = obj.left;
         bool leftEqual;
         if (left == right)
         {
@@ -201,8 +201,8 @@ static class WindowsAdjustment
         }
         if (leftEqual)
         {
-            left = _this.ewi;
-            right = obj.ewi;
+            left = _this.top;
+            right = obj.top;
             bool topEqual;
             if (left == right)
             {
@@ -218,8 +218,8 @@ static class WindowsAdjustment
             }
             if (topEqual)
             {
-                left = _this.ewj;
-                right = obj.ewj;
+                left = _this.width;
+                right = obj.width;
                 bool widthEqual;
                 if (left == right)
                 {
@@ -235,8 +235,8 @@ static class WindowsAdjustment
                 }
                 if (widthEqual)
                 {
-                    left = _this.ewk;
-                    right = obj.ewk;
+                    left = _this.height;
+                    right = obj.height;
                     if (left == right)
                     {
                         return true;
@@ -254,13 +254,13 @@ static class WindowsAdjustment
         return false;
     }
     /// <summary>
-    /// ewm is set last so that a value below 2 means the set is not ready yet; the tooltip commands
+    /// init is set last so that a value below 2 means the set is not ready yet; the tooltip commands
     /// check it before touching the set.
     /// </summary>
     static WindowsAdjustment()
     {
         windowsWithDisabledToolTips = new WeakWindowsSet();
-        ewm = 2;
+        init = 2;
     }
     /// <summary>
     /// Predicate that matches one captured window, using F# generic equality.
@@ -354,7 +354,7 @@ static class WindowsAdjustment
         public WindowsAdjustmentViewModel @this;
         public override bool Invoke(object _arg1)
         {
-            if (@this.ewl == null)
+            if (@this.selectedWindow == null)
             {
                 return false;
             }
@@ -374,12 +374,12 @@ static class WindowsAdjustment
         /// </summary>
         public override Microsoft.FSharp.Core.Unit Invoke(object _arg2)
         {
-            Window window = @this.ewl;
+            Window window = @this.selectedWindow;
             WindowsAdjustmentViewModel windowsAdjustmentViewModel = @this;
-            window.Left = windowsAdjustmentViewModel.selectedWindowSnapshot.Value.ewh;
-            window = @this.ewl;
+            window.Left = windowsAdjustmentViewModel.selectedWindowSnapshot.Value.left;
+            window = @this.selectedWindow;
             windowsAdjustmentViewModel = @this;
-            window.Top = windowsAdjustmentViewModel.selectedWindowSnapshot.Value.ewi;
+            window.Top = windowsAdjustmentViewModel.selectedWindowSnapshot.Value.top;
             return null;
         }
     }
@@ -389,7 +389,7 @@ static class WindowsAdjustment
         public WindowsAdjustmentViewModel @this;
         public override bool Invoke(object _arg3)
         {
-            if (@this.ewl == null)
+            if (@this.selectedWindow == null)
             {
                 return false;
             }
@@ -406,12 +406,12 @@ static class WindowsAdjustment
         public WindowsAdjustmentViewModel @this;
         public override Microsoft.FSharp.Core.Unit Invoke(object _arg4)
         {
-            Window window = @this.ewl;
+            Window window = @this.selectedWindow;
             WindowsAdjustmentViewModel windowsAdjustmentViewModel = @this;
-            window.Width = windowsAdjustmentViewModel.selectedWindowSnapshot.Value.ewj;
-            window = @this.ewl;
+            window.Width = windowsAdjustmentViewModel.selectedWindowSnapshot.Value.width;
+            window = @this.selectedWindow;
             windowsAdjustmentViewModel = @this;
-            window.Height = windowsAdjustmentViewModel.selectedWindowSnapshot.Value.ewk;
+            window.Height = windowsAdjustmentViewModel.selectedWindowSnapshot.Value.height;
             return null;
         }
     }
@@ -421,7 +421,7 @@ static class WindowsAdjustment
         public WindowsAdjustmentViewModel @this;
         public override bool Invoke(object _arg5)
         {
-            if (@this.ewl == null)
+            if (@this.selectedWindow == null)
             {
                 return false;
             }
@@ -437,7 +437,7 @@ static class WindowsAdjustment
         public WindowsAdjustmentViewModel @this;
         public override Microsoft.FSharp.Core.Unit Invoke(object _arg6)
         {
-            WindowExtensions.igs(@this.ewl, FSharpOption<bool>.Some(true));
+            WindowExtensions.igs(@this.selectedWindow, FSharpOption<bool>.Some(true));
             return null;
         }
     }
@@ -447,7 +447,7 @@ static class WindowsAdjustment
         public WindowsAdjustmentViewModel @this;
         public override bool Invoke(object _arg7)
         {
-            if (@this.ewl == null)
+            if (@this.selectedWindow == null)
             {
                 return false;
             }
@@ -464,8 +464,8 @@ static class WindowsAdjustment
         public WindowsAdjustmentViewModel @this;
         public override Microsoft.FSharp.Core.Unit Invoke(object _arg8)
         {
-            @this.ewl.Width = 1280.0;
-            @this.ewl.Height = 720.0;
+            @this.selectedWindow.Width = 1280.0;
+            @this.selectedWindow.Height = 720.0;
             return null;
         }
     }
@@ -475,7 +475,7 @@ static class WindowsAdjustment
         public WindowsAdjustmentViewModel @this;
         public override bool Invoke(object _arg9)
         {
-            if (@this.ewl == null)
+            if (@this.selectedWindow == null)
             {
                 return false;
             }
@@ -491,8 +491,8 @@ static class WindowsAdjustment
         public WindowsAdjustmentViewModel @this;
         public override Microsoft.FSharp.Core.Unit Invoke(object _arg10)
         {
-            @this.ewl.Width = 1920.0;
-            @this.ewl.Height = 1080.0;
+            @this.selectedWindow.Width = 1920.0;
+            @this.selectedWindow.Height = 1080.0;
             return null;
         }
     }
@@ -502,7 +502,7 @@ static class WindowsAdjustment
         public WindowsAdjustmentViewModel @this;
         public override bool Invoke(object _arg11)
         {
-            if (@this.ewl == null)
+            if (@this.selectedWindow == null)
             {
                 return false;
             }
@@ -523,10 +523,10 @@ static class WindowsAdjustment
         /// </summary>
         public override Microsoft.FSharp.Core.Unit Invoke(object _arg12)
         {
-            Window window = @this.ewl;
-            window.Width = @this.ewl.Width * 1.2;
-            window = @this.ewl;
-            window.Height = @this.ewl.Height * 1.2;
+            Window window = @this.selectedWindow;
+            window.Width = @this.selectedWindow.Width * 1.2;
+            window = @this.selectedWindow;
+            window.Height = @this.selectedWindow.Height * 1.2;
             return null;
         }
     }
@@ -536,7 +536,7 @@ static class WindowsAdjustment
         public WindowsAdjustmentViewModel @this;
         public override bool Invoke(object _arg13)
         {
-            if (@this.ewl == null)
+            if (@this.selectedWindow == null)
             {
                 return false;
             }
@@ -552,10 +552,10 @@ static class WindowsAdjustment
         public WindowsAdjustmentViewModel @this;
         public override Microsoft.FSharp.Core.Unit Invoke(object _arg14)
         {
-            Window window = @this.ewl;
-            window.Width = @this.ewl.Width * 0.8;
-            window = @this.ewl;
-            window.Height = @this.ewl.Height * 0.8;
+            Window window = @this.selectedWindow;
+            window.Width = @this.selectedWindow.Width * 0.8;
+            window = @this.selectedWindow;
+            window.Height = @this.selectedWindow.Height * 0.8;
             return null;
         }
     }
@@ -569,14 +569,14 @@ static class WindowsAdjustment
         public WindowsAdjustmentViewModel @this;
         public override bool Invoke(object _arg15)
         {
-            if (@this.ewl != null)
+            if (@this.selectedWindow != null)
             {
                 // Guards against use before the static constructor has created the set.
-                if (ewm < 2)
+                if (init < 2)
                 {
                     Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailStaticInit();
                 }
-                if (!windowsWithDisabledToolTips.Contains(@this.ewl))
+                if (!windowsWithDisabledToolTips.Contains(@this.selectedWindow))
                 {
                     return true;
                 }
@@ -595,12 +595,12 @@ static class WindowsAdjustment
         public WindowsAdjustmentViewModel @this;
         public override Microsoft.FSharp.Core.Unit Invoke(object _arg16)
         {
-            WindowExtensions.igz(@this.ewl, false);
-            if (ewm < 2)
+            WindowExtensions.igz(@this.selectedWindow, false);
+            if (init < 2)
             {
                 Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailStaticInit();
             }
-            windowsWithDisabledToolTips.Add(@this.ewl);
+            windowsWithDisabledToolTips.Add(@this.selectedWindow);
             // The raised name must match the command property name, or the UI will not requery it.
             @this.OnPropertyChanged("DisableToolTipsCommand");
             return null;

@@ -62,7 +62,7 @@ internal static partial class Container {
 		/// </summary>
 		public override TextBlock Invoke(Unit unitVar0) {
 			TextBlock textBlock = new TextBlock();
-			Run run = new Run(SyntaxExtensions.__n0c7bdf5df355abbfa6547603(fieldIdentifier));
+			Run run = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(fieldIdentifier));
 			if (tableORefOpt != null) {
 				FSharpOption<FieldIndexNode<SymbolContext>> fSharpOption = context.fgd.SymbolIndex.SearchField(context.DefinedInObject.Module, tableORefOpt.Value, fieldIdentifier.Name);
 				if (fSharpOption != null) {
@@ -99,7 +99,7 @@ internal static partial class Container {
 		public FieldListPropertyViewModel @this;
 
 		public override Run Invoke(Identifier field) {
-			Run run = new Run(SyntaxExtensions.__n0c7bdf5df355abbfa6547603(field));
+			Run run = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(field));
 			// Resolution needs the node's context path. Without one the field is returned as
 			// unstyled, unlinked text.
 			FSharpOption<NodePath> context = ((AbstractDeclarationIndexNode<NodePath>)@this.node).Context;
@@ -114,6 +114,10 @@ internal static partial class Container {
 			}
 			return run;
 		}
+	    internal chj(FieldListPropertyViewModel @this)
+	    {
+	        this.@this = @this;
+	    }
 	}
 
 	/// <summary>
@@ -149,7 +153,7 @@ internal static partial class Container {
 
 		public override TextBlock Invoke(Unit unitVar0) {
 			TextBlock textBlock = new TextBlock();
-			Run run = new Run(SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.pageField));
+			Run run = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.pageField));
 			DeclarationReference declarationReference = @this.context.fgi.Resolve(@this.pageField, @this.context.fgd.SymbolIndex);
 			Link link = @this.context.Globalize(Link.NewPropertyLink(((AbstractDeclarationIndexNode<NodePath>)@this.node).Identifier, FSharpValueOption<Identifier>.NewValueSome(@this.pageField)));
 			DeclarationReferenceExtensions.iaj(declarationReference, @this.context.fgd, run, FSharpOption<Link>.Some(link), null, FSharpOption<bool>.Some(@this.context.fgo.LeftClickToNavigate));
@@ -200,7 +204,7 @@ internal static partial class Container {
 					((TextElement)run).FontWeight = context.fgo.CodeStyle.commaFontWeight;
 					((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)run);
 				}
-				run = new Run(SyntaxExtensions.__n0c7bdf5df355abbfa6547603(headOrDefault));
+				run = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(headOrDefault));
 				((TextElement)run).Foreground = (Brush)(object)context.fgo.CodeStyle.identifierForeground;
 				((TextElement)run).FontWeight = context.fgo.CodeStyle.identifierFontWeight;
 				// Each field is resolved and linked on its own, and its property link carries that
@@ -261,7 +265,7 @@ internal static partial class Container {
 			if (@this.cf.Field != null) {
 				run2 = new Run(" . ");
 				((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)run2);
-				Run run3 = new Run(SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.cf.Field.Value));
+				Run run3 = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.cf.Field.Value));
 				DeclarationReference declarationReference = @this.context.fgi.Resolve(@this.cf.Field.Value, @this.context.fgd.SymbolIndex);
 				Link link2 = @this.context.Globalize(Link.NewPropertyLink(@this.propertyId, FSharpValueOption<Identifier>.NewValueSome(@this.cf.Field.Value)));
 				DeclarationReferenceExtensions.iaj(declarationReference, @this.context.fgd, run3, FSharpOption<Link>.Some(link2), null, FSharpOption<bool>.Some(@this.context.fgo.LeftClickToNavigate));
@@ -279,7 +283,7 @@ internal static partial class Container {
 
 		public override TextBlock Invoke(Unit unitVar0) {
 			TextBlock textBlock = new TextBlock();
-			Run run = new Run(SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.@field));
+			Run run = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.@field));
 			DeclarationReference declarationReference = @this.context.fgi.Resolve(@this.@field, @this.context.fgd.SymbolIndex);
 			// A condition link is built from the field itself rather than from a property of the
 			// node.
@@ -318,6 +322,10 @@ internal static partial class Container {
 			}
 			return null;
 		}
+	    internal chr(CodeBlockViewModel @this)
+	    {
+	        this.@this = @this;
+	    }
 	}
 
 	[Serializable]
@@ -489,5 +497,13 @@ internal static partial class Container {
 		public override IEnumerator<TextContent> GetFreshEnumerator() {
 			return new chz(typeName, indent, @this, 0, null);
 		}
+	    internal chz(string typeName, bool indent, TypeDefinitionViewModel @this, int pc, TextContent current)
+	    {
+	        this.typeName = typeName;
+	        this.indent = indent;
+	        this.@this = @this;
+	        this.pc = pc;
+	        this.current = current;
+	    }
 	}
 }

@@ -25,6 +25,8 @@ public readonly struct LineTokenInfo : IEquatable<LineTokenInfo>, IComparable<Li
     [CompilationMapping(SourceConstructFlags.Field, 1)]
     public int LineNumber => lineNumber;
 
+    public int LineNo => lineNumber;
+
     public bool Equals(LineTokenInfo other) => range.Equals(other.range) && lineNumber == other.lineNumber;
 
     public override bool Equals(object obj) => obj is LineTokenInfo other && Equals(other);

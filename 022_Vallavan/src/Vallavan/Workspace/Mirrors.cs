@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using NavAdapter;
+using Vallavan.NavAdapter;
 
 namespace Vallavan.Workspace;
 

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using FSharp.Control;
+using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Vallavan.NavAdapter;
 using Vallavan.Syntax;
@@ -15,6 +17,28 @@ namespace Vallavan.Workspace
         /// Store the collectors below read from; both fetch each object's full text through it.
         /// </summary>
         internal ObjectStore proxyStore;
+
+        public NavTestAdapter(ObjectStore proxyStore)
+        {
+            this.proxyStore = proxyStore;
+        }
+
+        public HashSet<NavObjectMetadata> ObjectMetadata()
+        {
+            var result = new HashSet<NavObjectMetadata>();
+            FSharpAsync.RunSynchronously(AsyncSeq.iter(new MirrorSupport.NavTestAdapterAsync.MetadataCollector { @this = this, result = result }, proxyStore.Scan()), null, null);
+            return result;
+        }
+
+        public void ExportObjects(string filePath) =>
+            FSharpAsync.RunSynchronously(AsyncSeq.iter(new MirrorSupport.NavTestAdapterAsync.FileExportWriter { @this = this, filePath = filePath }, proxyStore.Scan()), null, null);
+
+        /// <summary>
+        /// The store belongs to whoever built it; the adapter holds nothing else.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 }
 

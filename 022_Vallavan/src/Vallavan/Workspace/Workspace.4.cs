@@ -28,6 +28,14 @@ namespace Vallavan.Workspace
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal readonly int _tag;
 
+        public static class Tags
+        {
+            public const int Workspace = 0;
+            public const int WorkspaceToPackage = 1;
+            public const int WorkspaceToPackageAndPropagated = 2;
+            public const int Transitive = 3;
+        }
+
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly PackageResolutionDepth _unique_Workspace = new PackageResolutionDepth(0);
 

@@ -175,7 +175,7 @@ public sealed class Feedback :
         
         // The machine-id element appears only when an ID is returned. A null leaves it out
         // entirely.
-        if (Net.Network.GetMachineID() is { } mid) root.Add
+        if (global::Vallavan.Net.Network.GetMachineID() is { } mid) root.Add
         (   new XElement(XName.Get("machine-id"), mid));
         
         // Always written, even when Description is null, which produces an empty message element.

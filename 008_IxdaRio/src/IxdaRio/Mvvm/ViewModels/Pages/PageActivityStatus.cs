@@ -11,4 +11,13 @@ public enum PageActivityStatus
     Activating,
     Active,
     Deactivating,
+
+    /// <summary>The page's job can be started (nothing found yet).</summary>
+    Ready,
+
+    /// <summary>The page's job is running.</summary>
+    Work,
+
+    /// <summary>The page's job finished.</summary>
+    Success,
 }

@@ -14,7 +14,13 @@ public enum PrismPageKind
 
     Mirrors,
 
+    /// <summary>The mirror manager opens through a command, not as a frame page.</summary>
+    MirrorManager = 5,
+
     Solution = 41,
+
+    /// <summary>The load report of a workspace's objects (parse and name errors).</summary>
+    ObjectLoadInfo = 42,
 
     Objects = 40,
 
@@ -25,6 +31,9 @@ public enum PrismPageKind
     McpServer = 64,
 
     Usages = 54,
+
+    /// <summary>The find-usages page under its older name (same page as Usages).</summary>
+    FindUsagesPage = Usages,
 
     FindCodeLines = 60,
 

@@ -1,0 +1,603 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows;
+using IxdaRio.Mvvm.ViewModels.Pages;
+using IxdaRio.ViewModel;
+using Microsoft.Extensions.ObjectPool;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using Vallavan.Basis;
+using Vallavan.FileSystem;
+using Vallavan.Index;
+using Vallavan.Syntax;
+using Vallavan.Syntax.Xliff;
+using Vallavan.Workspace;
+using Link = Vallavan.Semantics.SemanticAnalysis.Link;
+using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
+using DeclarationReference = Vallavan.Semantics.SemanticAnalysis.DeclarationReference;
+using ITreeNode = Vallavan.Controls.ITreeNode;
+using OperationViewModel = IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel;
+using ReportOutput = IxdaRio.Developer.Reports.ReportOutput;
+
+namespace IxdaRio;
+
+/// <summary>
+/// One open workspace: the startup agent's workspace and symbol index, the workspace window and its
+/// view model, the navigation history and the links and marks of the shown object.
+/// </summary>
+public sealed class AppWorkspace : IAppWorkspace
+{
+    private readonly IApp application;
+    private readonly PrismWindowService windowService;
+    private readonly IWorkspaceStartupAgent startup;
+    private readonly WorkspaceSymbolIndex symbolIndex;
+    private readonly Serilog.ILogger logger;
+    private readonly Dictionary<Link, ITreeNode> links = new();
+    private readonly List<string> linkErrors = new();
+    private readonly HashSet<(QualifiedObjectReference, int)> codeLineMarks = new();
+    private readonly TaskCompletionSource closed = new();
+    private FSharpOption<QualifiedObjectReference> currentObjectReference;
+    private FSharpOption<Vallavan.Graph.ICodeGraphService> graphService;
+    private PrismViewChoice viewChoice = PrismViewChoice.ExtendedObject;
+    private SolutionViewChoice solutionViewChoice;
+    private bool isSolutionViewVisible;
+    private string source;
+    private bool isDisposed;
+    private bool forceClosing;
+    private readonly bool memoryCached;
+
+    public AppWorkspace(IApp application, PrismWindowService windowService, IWorkspaceStartupAgent startup,
+        WorkspaceSymbolIndex symbolIndex, AppViewModel appViewModel, bool memoryCached)
+    {
+        this.memoryCached = memoryCached;
+        this.application = application;
+        this.windowService = windowService;
+        this.startup = startup;
+        this.symbolIndex = symbolIndex;
+        logger = application.Logger;
+        Window = windowService.GetWindow(WindowKind.WorkspaceWindow);
+        DialogService = application.DialogService.ForWindow(Window);
+        Operations = new OperationsViewModel(SynchronizationContext.Current, logger);
+        Navigator = new WorkspaceNavigator(this);
+        TranslationIdBuilderPool = new DefaultObjectPool<TranslationIdBuilder>(new TranslationIdBuilderPoolPolicy());
+        ObjectFilter = new ObjectFilterEvaluator(Vallavan.Syntax.ObjectFilter.Parse(""));
+        ViewModel = new AppWorkspaceViewModel(appViewModel, this);
+        Window.Closing += OnWindowClosing;
+        Window.Closed += (_, _) => closed.TrySetResult();
+    }
+
+    public event PropertyChangedEventHandler PropertyChanged;
+    public event FSharpHandler<Unit> CheckRepositoryUpdate;
+
+    private void Changed(string name) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+
+    /// The view model the workspace window shows.
+    public AppWorkspaceViewModel ViewModel { get; }
+
+    public IApp Application => application;
+    public bool IsMemoryCached => memoryCached;
+    public bool IsCurrentModuleSymbolSource => ViewModel.IsCurrentModuleSymbolSource;
+    public Window Window { get; }
+    public IDialogService DialogService { get; }
+    public ObjectPool<TranslationIdBuilder> TranslationIdBuilderPool { get; }
+    public bool IsDisposed => isDisposed;
+    public FSharpOption<StartupPerformanceMetric> PerformanceMetrics { get; set; }
+    public OperationsViewModel Operations { get; }
+    public INavigator Navigator { get; }
+    public WorkspaceSymbolIndex SymbolIndex => symbolIndex;
+    public IWorkspaceAgent Workspace => startup.Workspace;
+    public WorkspaceSourceRef WorkspaceSource => startup.SourceRef;
+    public WorkspaceId WorkspaceId { get; } = WorkspaceId.NewWorkspaceId(Ulid.NewUlid());
+    public ObjectFilterEvaluator ObjectFilter { get; private set; }
+    public FSharpOption<QualifiedObjectReference> CurrentObjectReference => currentObjectReference;
+
+    /// Fills the view model with the modules, compilation units and objects of the loaded workspace.
+    public void Initialize()
+    {
+        ViewModel.LoadWorkspace();
+        Window.DataContext = ViewModel;
+        Window.Title = ViewModel.WindowTitle;
+        CheckRepositoryUpdate?.Invoke(this, null);
+    }
+
+    public Task Show()
+    {
+        Window.Show();
+        return closed.Task;
+    }
+
+    public void Activate()
+    {
+        if (Window.WindowState == WindowState.Minimized) Window.WindowState = WindowState.Normal;
+        Window.Activate();
+    }
+
+    public void NavigateTo(FilePath path, int offset)
+    {
+        var unit = Workspace.ObjectCompilationUnitMap.Where(p => p.Value.Filestamp.Path.Equals(path)).Select(p => p.Key).ToList();
+        if (unit.Count == 0)
+        {
+            DialogService.Toast("Navigate", $"{path.Name} holds no object of this workspace.", MessageBoxImage.Warning);
+            return;
+        }
+        Navigator.GoTo(new NavigatorOptions(Link.NewExternalObjectLink(unit[0], FSharpValueOption<Vallavan.Semantics.SemanticAnalysis.ObjectUsageMetadata>.ValueNone),
+            null, ReloadPolicy.Load, NavigationErrorPolicy.Dialog));
+        GoToPositionInSourceView(offset);
+    }
+
+    /// Opens the same source again in a new workspace and closes this one.
+    public void Reopen()
+    {
+        var source = WorkspaceSource;
+        ForceClose();
+        application.OpenWorkspace(source);
+    }
+
+    public void Close() => Window.Close();
+
+    public void ForceClose()
+    {
+        forceClosing = true;
+        Window.Close();
+    }
+
+    private void OnWindowClosing(object sender, CancelEventArgs e)
+    {
+        if (!forceClosing && Operations.processing.Count > 0
+            && !DialogService.ConfirmDialog("Close workspace", "Operations are still running. Close the workspace anyway?"))
+        {
+            e.Cancel = true;
+            return;
+        }
+        application.DisposeWorkspace(this);
+    }
+
+    public void UpdateLicenseStatus() => ViewModel.UpdateLicenseDependentProperties();
+
+    public LanguageTag TranslationSourceLanguage => LanguageTagModule.DefaultXliffSourceLanguage;
+
+    public FSharpValueOption<LanguageTag> TranslationTargetLanguage => ViewModel.SelectedTranslationLanguageTag;
+
+    /// No translation index agent can be created for a workspace in this build (the library has no
+    /// factory for it), so translations stay unavailable.
+    public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent LanguageTranslationIndex => null;
+
+    public FSharpOption<Vallavan.Graph.ICodeGraphService> GraphService => graphService;
+
+    public void OnGraphServiceChanged() => Changed(nameof(GraphService));
+
+    /// Attaches or detaches the code graph service of this workspace.
+    public void SetGraphService(FSharpOption<Vallavan.Graph.ICodeGraphService> service)
+    {
+        graphService = service;
+        OnGraphServiceChanged();
+    }
+
+    public PrismViewChoice ViewChoice
+    {
+        get => viewChoice;
+        set
+        {
+            viewChoice = value;
+            Changed(nameof(ViewChoice));
+        }
+    }
+
+    public SolutionViewChoice SolutionViewChoice
+    {
+        get => solutionViewChoice;
+        set
+        {
+            solutionViewChoice = value;
+            Changed(nameof(SolutionViewChoice));
+        }
+    }
+
+    public bool IsSolutionViewVisible
+    {
+        get => isSolutionViewVisible;
+        set
+        {
+            isSolutionViewVisible = value;
+            Changed(nameof(IsSolutionViewVisible));
+        }
+    }
+
+    public string Source
+    {
+        get => source;
+        set
+        {
+            source = value;
+            Changed(nameof(Source));
+        }
+    }
+
+    public void Dereference(NavigationOptions options) =>
+        FSharpAsync.StartImmediate(DereferenceAsync(options), null);
+
+    public FSharpAsync<Unit> DereferenceAsync(NavigationOptions options) =>
+        Cold(() => FSharpAsync.AwaitTask(DereferenceTask(options)));
+
+    /// An async that starts the task only when the async itself is started.
+    private static FSharpAsync<T> Cold<T>(Func<FSharpAsync<T>> start) =>
+        ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FuncConvert.FromFunc<Unit, FSharpAsync<T>>(_ => start()));
+
+    /// Opens the object the link is in (unless it is shown already and no reload is asked for) and
+    /// selects the node registered for the link's local part.
+    private async Task DereferenceTask(NavigationOptions options)
+    {
+        var target = options.Target;
+        try
+        {
+            var objectRef = target.Object;
+            if (objectRef != null && (options.ReloadPolicy.IsReload || currentObjectReference == null || !currentObjectReference.Value.Equals(objectRef.Value)))
+            {
+                await OpenObject(objectRef.Value);
+            }
+            if (links.TryGetValue(target.Localize, out var node) || links.TryGetValue(target, out node))
+            {
+                ViewModel.SelectedNode = node;
+            }
+        }
+        catch (Exception e)
+        {
+            logger.Warning(e, "Navigation to {Link} failed", target);
+            if (options.ErrorPolicy.IsDialog)
+                DialogService.ExceptionToast($"Cannot navigate to {target.Group}", e);
+            else if (options.ErrorPolicy.IsFail)
+                throw;
+        }
+    }
+
+    private async Task OpenObject(QualifiedObjectReference objectRef)
+    {
+        var item = await FSharpAsync.StartAsTask(
+            SymbolIndex.Workspace.FindOrParseObjectAsync(objectRef, SymbolIndex.ObjectLookupAction(objectRef)), null, null);
+        var no = item.Item;
+        links.Clear();
+        linkErrors.Clear();
+        currentObjectReference = FSharpOption<QualifiedObjectReference>.Some(objectRef);
+        Source = Workspace.ObjectCompilationUnitMap.TryGetValue(objectRef, out var unit) && File.Exists(unit.Filestamp.Path.Name)
+            ? await File.ReadAllTextAsync(unit.Filestamp.Path.Name)
+            : null;
+        var context = new ProjectionContextViewModel(this, ViewModel, objectRef, FSharpList<QualifiedObjectReference>.Empty,
+            FSharpList<QualifiedObjectReference>.Empty,
+            NodePath.NewObjectStep(new Vallavan.Semantics.SemanticAnalysis.Step<AlObject>(no, NodePath.NewTop(new Vallavan.Semantics.SemanticAnalysis.ObjectMetadataStep(objectRef.Module, 0)))),
+            FSharpList<ExtensionObjectMetadata>.Empty, false, ViewModel.IsExtendedObjectViewShown,
+            new Dictionary<Vallavan.Index.IIndexNode<NodePath>, IxdaRio.Mvvm.ViewModels.Tree.TreeNodeViewModel>(),
+            ViewModel.ObjectViewSettings, new FSharpRef<int>(0));
+        ViewModel.CurrentObject = ViewModelProjection.ViewObject(context, no);
+        Changed(nameof(CurrentObjectReference));
+        if (linkErrors.Count > 0)
+            logger.Debug("{Count} link registration conflicts in {Object}", linkErrors.Count, objectRef);
+    }
+
+    /// The projection registers every node that a link can point at; a link registered twice keeps
+    /// its first node and is recorded as an error.
+    public void RegisterLink(Link link, ITreeNode node)
+    {
+        if (!links.TryAdd(link, node))
+            linkErrors.Add($"{link.Group} link registered twice: {link}");
+    }
+
+    /// A local link is made global with the object shown now; a link that already names an object
+    /// stays as it is, and without a shown object nothing can be globalized.
+    public FSharpOption<Link> TryGlobalize(FSharpOption<Link> link)
+    {
+        if (link == null) return null;
+        if (link.Value.Object != null) return link;
+        return currentObjectReference == null ? null : FSharpOption<Link>.Some(link.Value.WithObject(currentObjectReference.Value));
+    }
+
+    public void RegisterCodeLineMark(QualifiedObjectReference objectRef, int line, bool mark)
+    {
+        if (mark) codeLineMarks.Add((objectRef, line));
+        else codeLineMarks.Remove((objectRef, line));
+    }
+
+    public bool IsCodeLineMarkRegistered(QualifiedObjectReference objectRef, int line) => codeLineMarks.Contains((objectRef, line));
+
+    public void ClearCodeLineMarkRegistrations(FSharpOption<QualifiedObjectReference> objectRef)
+    {
+        if (objectRef == null) codeLineMarks.Clear();
+        else codeLineMarks.RemoveWhere(m => m.Item1.Equals(objectRef.Value));
+    }
+
+    public bool HasLinkRegistrationErrors => linkErrors.Count > 0;
+
+    public void ShowLinkRegistrationErrors() =>
+        DialogService.Toast("Link registration", string.Join(Environment.NewLine, linkErrors), MessageBoxImage.Warning);
+
+    public void GotoLineInVSCode(string filePath, int lineNo)
+    {
+        try
+        {
+            Process.Start(new ProcessStartInfo("code", $"--goto \"{filePath}:{lineNo}\"") { UseShellExecute = true });
+        }
+        catch (Exception e)
+        {
+            DialogService.ExceptionToast("Cannot start Visual Studio Code", e);
+        }
+    }
+
+    public void GoToPositionInSourceView(int position) => GoToRangeInSourceView(position, 0);
+
+    /// Shows the source view and selects the range in its text box.
+    public void GoToRangeInSourceView(int position, int length)
+    {
+        ViewModel.SetViewChoice(PrismViewChoice.Source);
+        if (Window.FindName("SourceTextBox") is System.Windows.Controls.TextBox box && position <= box.Text.Length)
+        {
+            box.Focus();
+            box.Select(position, Math.Min(length, box.Text.Length - position));
+        }
+    }
+
+    /// The source file of the object, read through the workspace's file provider.
+    public SourceFileInfo ObjectSource(QualifiableObjectReference objectRef)
+    {
+        var qualified = SymbolIndex.FindQualified(objectRef).First();
+        var unit = Workspace.ObjectCompilationUnitMap[qualified];
+        return new SourceFileInfo(unit.Filestamp, Vallavan.Workspace.Source.NewText(File.ReadAllText(unit.Filestamp.Path.Name)), 0,
+            FSharpValueOption<SymbolRef>.ValueNone, unit.ModuleId);
+    }
+
+    public void SelectModule(Guid moduleId) => ViewModel.SelectModule(moduleId);
+
+    public UIElement GetTypeDefinitionUI(NodePath nodePath, TypeDefinition typeDefinition) =>
+        new System.Windows.Controls.TextBlock { Text = typeDefinition.ToString() };
+
+    public IEnumerable<UIElement> GetExpressionUI(NodePath nodePath, Vallavan.Syntax.Expression expression, Position position) =>
+        new UIElement[] { new System.Windows.Controls.TextBlock { Text = expression.ToString() } };
+
+    public object GetVisualNodePath(NodePath nodePath) => nodePath.ToString();
+
+    public object GetToolTip(DeclarationReference primary, FSharpOption<DeclarationReference> secondary) =>
+        secondary == null ? primary.ToString() : $"{primary}{Environment.NewLine}{secondary.Value}";
+
+    private void NotAvailable(string caption) =>
+        DialogService.Toast(caption, $"{caption} is not available in this build.", MessageBoxImage.Information);
+
+    public void UsagesWindow(Vallavan.Semantics.DeclarationReferenceSearchOptions options) => NotAvailable("Find usages");
+
+    public void FlowsWindow(Vallavan.Semantics.FlowSearchOptions options) => NotAvailable("Find flows");
+
+    public void ShortestPathWindow(long sourceId, long targetId, Vallavan.Semantics.FlowSearchOptions options) => NotAvailable("Shortest path");
+
+    public void SystemFunctionSearchWindow(QualifiedObjectReference targetObjectRef) => NotAvailable("System function search");
+
+    public void OpenTransferFieldsDialog(QualifiedObjectReference sourceTableRef, QualifiedObjectReference targetTableRef) =>
+        NotAvailable("Transfer fields");
+
+    /// Asks for a source position of the shown object and goes there in the source view.
+    public void GoToPositionDialog()
+    {
+        var window = windowService.GetWindow(WindowKind.GoToPositionWindow);
+        window.Owner = Window;
+        var start = Window.FindName("SourceTextBox") is System.Windows.Controls.TextBox box ? box.SelectionStart : 0;
+        window.DataContext = new IxdaRio.Mvvm.ViewModels.Windows.GoToPositionViewModel(start, position =>
+        {
+            if (Source == null || position < 0 || position > Source.Length) return false;
+            GoToPositionInSourceView(position);
+            return true;
+        }, EscapeCloses.Instance);
+        window.ShowDialog();
+    }
+
+    /// Escape closes the workspace's dialogs.
+    private sealed class EscapeCloses : IxdaRio.Mvvm.ViewModels.Windows.IEscapeClosesWindow
+    {
+        internal static readonly EscapeCloses Instance = new();
+
+        public bool EscapeClosesWindow(IxdaRio.Mvvm.ViewModels.Windows.WindowViewModel viewModel) => true;
+    }
+
+    public void FreeTextSearchDialog(SearchScopeEnum scope) => NotAvailable("Free text search");
+
+    public void SearchFieldsDialog() => NotAvailable("Search fields");
+
+    public void SearchProceduresDialog() => NotAvailable("Search procedures");
+
+    public void SearchPublishersDialog() => NotAvailable("Search publishers");
+
+    public void WorkspaceDiagnosticsDialog() => NotAvailable("Workspace diagnostics");
+
+    public void WorkspaceGraphDiagnosticsDialog() => NotAvailable("Code graph diagnostics");
+
+    public void WorkspaceExplorerDialog() => ExploreWorkspacePath();
+
+    private string WorkspacePath => WorkspaceSource switch
+    {
+        WorkspaceSourceRef.Directory d => d.Item.Name,
+        WorkspaceSourceRef.WorkspaceFile f => Path.GetDirectoryName(f.Item1.Name),
+        WorkspaceSourceRef.SinglePackage p => Path.GetDirectoryName(p.Item.Name),
+        WorkspaceSourceRef.Service v => v.Item1.Name,
+        WorkspaceSourceRef.SingleCompilationUnit c => Path.GetDirectoryName(c.modulePath.Name),
+        _ => null,
+    };
+
+    public void ExploreWorkspacePath()
+    {
+        if (WorkspacePath is { } path && Directory.Exists(path))
+            DialogService.BrowseTo(new Uri(path));
+    }
+
+    public void ModuleDependencyGraph(FSharpOption<Guid> moduleId)
+    {
+        if (moduleId != null) SelectModule(moduleId.Value);
+        ViewModel.SolutionViewChoice = SolutionViewChoice.CodeGraph;
+        IsSolutionViewVisible = true;
+    }
+
+    /// Selects the Solution page of the workspace window, which shows the workspace's details.
+    public void WorkspaceDetails()
+    {
+        if (ViewModel.Pages.TryFindPageByKind(PrismPageKind.Solution, out var page))
+            page.IsSelected = true;
+        Activate();
+    }
+
+    public void ExploreTableRelations(QualifiedObjectReference tableRef) => NotAvailable("Explore table relations");
+
+    /// Shows the outline of the shown object in its own window.
+    public void ExploreOutline()
+    {
+        if (ViewModel.CurrentObject is not { } current || currentObjectReference == null) return;
+        var title = $"Outline of {currentObjectReference.Value.FormatQuoted}";
+        new IxdaRio.Views.Windows.ExploreOutlineWindow
+        {
+            Owner = Window,
+            Title = title,
+            DataContext = current.CreateExploreOutlineViewModel(title, ViewModel.ObjectViewSettings),
+        }.Show();
+    }
+
+    public void CodeFragmentWindow(ITreeNode[] nodes, ITreeNode selected, string title)
+    {
+        var window = new IxdaRio.Views.Windows.CodeFragmentWindow { Owner = Window, Title = title };
+        window.CodeLinesListView.ItemsSource = nodes;
+        window.CodeLinesListView.SelectedItem = selected;
+        window.Show();
+    }
+
+    public void OpenDependencyWindow() => ModuleDependencyGraph(null);
+
+    /// Asks for the report file and runs the report as a monitored operation of this workspace.
+    private void SaveReport(string caption, string extension, string filter,
+        Func<ReportOutput, FSharpOption<OperationViewModel>, FSharpAsync<Unit>> report)
+    {
+        var file = DialogService.SaveFileDialog(caption, extension, filter, FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
+        if (file == null) return;
+        var name = file.Value.FullName;
+        var output = Path.GetExtension(name).ToLowerInvariant() switch
+        {
+            ".csv" => ReportOutput.NewCsv(name),
+            ".xml" => ReportOutput.NewXml(name),
+            _ => ReportOutput.NewTxt(name),
+        };
+        Operations.StartAndMonitor(FuncConvert.FromFunc<OperationViewModel, FSharpAsync<Unit>>(
+            op => report(output, FSharpOption<OperationViewModel>.Some(op))), null, null, null);
+    }
+
+    private static readonly FSharpAsync<Unit> NoSuspension = FSharpAsync.AwaitTask(Task.CompletedTask);
+
+    private const string ReportFilter = "CSV files (*.csv)|*.csv|XML files (*.xml)|*.xml|Text files (*.txt)|*.txt";
+
+    public void SaveObjectDependenciesDialog() =>
+        SaveReport("Save object dependencies", ".csv", ReportFilter, (o, op) => Developer.Reports.SaveObjectDependenciesAsync(this, o, op));
+
+    public void SaveDependenciesDialog() => SaveObjectDependenciesDialog();
+
+    public void SaveUnreferencedObjectsDialog() => NotAvailable("Unreferenced objects report");
+
+    public void SaveOnPremProcedureUsagesDialog() => NotAvailable("On-premises procedure usages report");
+
+    public void SaveModuleScopesDialog() =>
+        SaveReport("Save module scopes", ".csv", ReportFilter, (o, op) => Developer.Reports.SaveModuleScopesAsync(this, o, op));
+
+    public void SaveNameResolutionDialog() =>
+        SaveReport("Save name resolution", ".csv", ReportFilter, (o, op) => Developer.Reports.SaveNameResolutionAsync(this, null, o, NoSuspension, op));
+
+    /// Only references that did not resolve to any declaration.
+    public void SaveUnresolvedNamesDialog() =>
+        SaveReport("Save unresolved names", ".csv", ReportFilter, (o, op) => Developer.Reports.SaveNameResolutionAsync(this,
+            FSharpOption<FSharpFunc<DeclarationReference, bool>>.Some(FuncConvert.FromFunc<DeclarationReference, bool>(d => !d.IsResolvable)), o, NoSuspension, op));
+
+    public void SaveUsagesDialog() =>
+        SaveReport("Save declaration usages", ".csv", ReportFilter, (o, op) => Developer.Reports.SaveDeclarationUsagesAsync(this, o, NoSuspension, op));
+
+    /// Writes the syntax tree of the shown object as text.
+    public void SaveObjectAstDialog()
+    {
+        if (currentObjectReference == null) return;
+        var file = DialogService.SaveFileDialog("Save object syntax tree", ".txt", "Text files (*.txt)|*.txt", FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
+        if (file == null) return;
+        var objectRef = currentObjectReference.Value;
+        var item = FSharpAsync.RunSynchronously(SymbolIndex.Workspace.FindOrParseObjectAsync(objectRef, SymbolIndex.ObjectLookupAction(objectRef)), null, null);
+        File.WriteAllText(file.Value.FullName, item.Item.ToString());
+    }
+
+    /// Writes every object of the symbol index with its module, one line each.
+    public void DumpSymbolIndex()
+    {
+        var file = DialogService.SaveFileDialog("Dump symbol index", ".txt", "Text files (*.txt)|*.txt", FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(false));
+        if (file == null) return;
+        File.WriteAllLines(file.Value.FullName, Workspace.ObjectCompilationUnitMap.Keys
+            .Select(r => $"{r.Module}\t{r.FormatQuoted}").OrderBy(l => l, StringComparer.Ordinal));
+    }
+
+    /// Navigates to every object of the workspace in turn and times it; failures are collected.
+    public FSharpAsync<UIAutomationReport> GenerateUIAutomationReportAsync(bool internalNavigation, bool includeSystemInfo) =>
+        Cold(() => FSharpAsync.AwaitTask(GenerateUIAutomationReport(internalNavigation)));
+
+    private async Task<UIAutomationReport> GenerateUIAutomationReport(bool internalNavigation)
+    {
+        var start = DateTimeOffset.Now;
+        var clock = Stopwatch.StartNew();
+        var errors = MultiMap<string, Exception>.New();
+        var objects = Workspace.ObjectCompilationUnitMap.Keys.ToList();
+        foreach (var objectRef in objects)
+        {
+            try
+            {
+                await OpenObject(objectRef);
+            }
+            catch (Exception e)
+            {
+                errors.Add(objectRef.FormatQuoted, e);
+            }
+        }
+        clock.Stop();
+        return new UIAutomationReport(WorkspaceSource, null, null, Environment.Is64BitProcess, null, start, DateTimeOffset.Now,
+            clock.Elapsed, objects.Count == 0 ? TimeSpan.Zero : clock.Elapsed / objects.Count, (uint)objects.Count, ObjectFilter.Filter.ToString(),
+            internalNavigation, startup.Progress, application.PerformanceMetrics?.Value, PerformanceMetrics?.Value,
+            (IReadOnlyMultiMap<string, Exception>)errors, System.Collections.Immutable.ImmutableArray<ProcessDataLine>.Empty,
+            System.Collections.Immutable.ImmutableArray<string>.Empty);
+    }
+
+    public void UIAutomation(bool internalNavigation) =>
+        Operations.StartAndMonitor(FuncConvert.FromFunc<OperationViewModel, FSharpAsync<Unit>>(
+            _ => FSharpAsync.AwaitTask(GenerateUIAutomationReport(internalNavigation).ContinueWith(t =>
+                DialogService.Toast("UI automation", t.IsFaulted ? t.Exception.Message : t.Result.ToString(), MessageBoxImage.Information),
+                TaskScheduler.FromCurrentSynchronizationContext()))), null, null, null);
+
+    public FSharpAsync<Unit> ExportUIAutomationReportAsync(Uri outputFile, bool internalNavigation) =>
+        Cold(() => FSharpAsync.AwaitTask(ExportUIAutomationReport(outputFile, internalNavigation)));
+
+    private async Task ExportUIAutomationReport(Uri outputFile, bool internalNavigation)
+    {
+        var report = await GenerateUIAutomationReport(internalNavigation);
+        await using var stream = File.Create(outputFile.LocalPath);
+        await FSharpAsync.StartAsTask(report.WriteJsonAsync(stream, true, logger), null, null);
+    }
+
+    /// Writes the declaration usages report of the workspace to the output file; the named object
+    /// must be one of the workspace's objects.
+    public FSharpAsync<Unit> ExportFindUsagesReportAsync(Uri outputFile, Guid moduleId, ObjectType objectType, string objectName)
+    {
+        if (!Workspace.ObjectCompilationUnitMap.Keys.Any(r => r.Module == moduleId && r.Object.Type.Equals(objectType)
+                && string.Equals(r.Object.Reference.ObjectName(), objectName, StringComparison.OrdinalIgnoreCase)))
+            throw new ArgumentException($"{objectType} \"{objectName}\" is not an object of module {moduleId}");
+        return Developer.Reports.SaveDeclarationUsagesAsync(this, ReportOutput.NewCsv(outputFile.LocalPath), NoSuspension, null);
+    }
+
+    public void Dispose()
+    {
+        if (isDisposed) return;
+        isDisposed = true;
+        ((IDisposable)ViewModel).Dispose();
+        ViewModel.DisposeMcpHostService();
+        ((IDisposable)Operations).Dispose();
+        // The startup agent owns the workspace, its agents and the symbol index.
+        startup.Dispose();
+        Changed(nameof(IsDisposed));
+    }
+}

@@ -1,0 +1,61 @@
+using Microsoft.FSharp.Core;
+using Vallavan.Index;
+using Vallavan.Syntax;
+using static Vallavan.Semantics.SemanticAnalysis;
+
+namespace IxdaRio.ViewModel;
+
+public static partial class ViewModelProjection
+{
+    /// <summary>
+    /// Projects a property by its kind: null, string (one line or several), integer, boolean,
+    /// expression, literal (InitValue of an enum field as an expression); every other kind goes
+    /// through the cached general projection.
+    /// </summary>
+    public static PropertyViewModel ProjectProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
+    {
+        switch (node.Node)
+        {
+            case Property.PropertyNull:
+                return gbu(context, node, syntaxView);
+            case Property.StringProperty:
+                return gbv(context, node, syntaxView);
+            case Property.IntProperty:
+                return gcb(context, node, syntaxView);
+            case Property.BooleanProperty:
+                return gcc(context, node, syntaxView);
+            case Property.ExpressionProperty:
+                return gce(context, node, syntaxView);
+            case Property.LiteralOrEnumLiteralProperty:
+                return gcf(context, node, syntaxView);
+            default:
+                return gbt(context, node, syntaxView);
+        }
+    }
+
+    /// <summary>
+    /// Line clean-up for multi-line string properties split at '\n': drops the '\r' of CRLF text.
+    /// </summary>
+    internal sealed class aqm : FSharpFunc<string, string>
+    {
+        internal static readonly aqm gdm = new aqm();
+
+        public override string Invoke(string line) => line.TrimEnd('\r');
+    }
+
+    /// <summary>The link of a page view node (its name).</summary>
+    internal static Link __n767c444bd85cd8628eb2600d(PageViewIndexNode<NodePath> node) =>
+        Link.NewPageViewLink(((IDeclarationIndexNode<NodePath>)node).Identifier);
+
+    /// <summary>The link of a report layout node (its name).</summary>
+    internal static Link __n767c444bd85cd8628eb2600d(ReportLayoutIndexNode<NodePath> node) =>
+        Link.NewReportLayoutLink(((IDeclarationIndexNode<NodePath>)node).Identifier);
+
+    /// <summary>The link of a report data item node (its name).</summary>
+    internal static Link __n767c444bd85cd8628eb2600d(ReportDataItemIndexNode<NodePath> node) =>
+        Link.NewReportDataItemLink(((IDeclarationIndexNode<NodePath>)node).Identifier);
+
+    /// <summary>The link of a report column node (its name, no data item qualifier).</summary>
+    internal static Link __n767c444bd85cd8628eb2600d(ReportColumnIndexNode<NodePath> node) =>
+        Link.NewReportColumnLink(((IDeclarationIndexNode<NodePath>)node).Identifier, FSharpValueOption<Identifier>.ValueNone);
+}
