@@ -55,7 +55,7 @@ namespace IxdaRio {
             TextBlock signature = new TextBlock();
             signature.Inlines.Add(new Run(displayName));
             if (typeDefinition != null) {
-                string typeName = TypeDefinitionExtensions.__n690caf473cd26ebeabb70ac6(typeDefinition.Value, context.SymbolIndex);
+                string typeName = Vallavan.Services.ModelContextProtocol.Data.McpDeclarationText.declaredType(typeDefinition.Value);
                 Run arrow = new Run(" → ");
                 arrow.Foreground = Brushes.Black;
                 arrow.FontWeight = FontWeights.Bold;
@@ -85,10 +85,10 @@ namespace IxdaRio {
                 if (secondary.IsResolvable) {
                     string hint;
                     switch (secondary.Tag) {
-                        case SemanticAnalysis.DeclarationReference.Tags.KeyReference:
+                        case SemanticAnalysis.DeclarationReference.Tags.KeyDeclarationReference:
                             hint = "A matching key was found. Use context menu on SETCURRENTKEY to navigate to the key.";
                             break;
-                        case SemanticAnalysis.DeclarationReference.Tags.TriggerReference:
+                        case SemanticAnalysis.DeclarationReference.Tags.TriggerDeclarationReference:
                             hint = "Trigger code is available. Use context menu to navigate to trigger.";
                             break;
                         default:
@@ -98,10 +98,10 @@ namespace IxdaRio {
                     panel.Children.Add(new TextBlock(new Run("")));
                     panel.Children.Add(new TextBlock(new Run(hint)));
                 } else {
-                    // Only the unresolvable case carries an error; any other unresolvable shape
+                    // Only the unresolvable case names what failed; any other unresolvable shape
                     // shows an empty line.
                     string message = secondary is SemanticAnalysis.DeclarationReference.UnresolvableReference unresolvable
-                        ? unresolvable.Item2.Message
+                        ? "'" + unresolvable.Item1.Name + "' cannot be resolved."
                         : "";
                     panel.Children.Add(new TextBlock(new Run("")));
                     panel.Children.Add(new TextBlock(new Run(message)));

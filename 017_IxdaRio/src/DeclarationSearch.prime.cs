@@ -7,6 +7,19 @@ public static partial class DeclarationSearch
 {
   internal sealed partial class bje : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
+    public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc;
+    public global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>> pelaccOpt;
+    public global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionActions, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>> peaaccOpt;
+    public global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionViews, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>> pvaccOpt;
+
+    internal bje(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>> pelaccOpt, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionActions, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>> peaaccOpt, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionViews, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>> pvaccOpt)
+    {
+      this.pacc = pacc;
+      this.pelaccOpt = pelaccOpt;
+      this.peaaccOpt = peaaccOpt;
+      this.pvaccOpt = pvaccOpt;
+    }
+
     /// <summary>
     /// Joins the links of one page extension into a single sequence, in the fixed order properties,
     /// layout, views, actions, then code (cacc). The reports rely on this order, so keep it when

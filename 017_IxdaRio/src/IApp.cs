@@ -26,6 +26,8 @@ namespace IxdaRio
         global::Vallavan.Graph.ICodeGraphServiceSupervisor GraphServiceSupervisor { get; }
 
         void ShutDown();
+        /// <summary>Starts a new instance and closes this one; false when the new instance could not start.</summary>
+        bool Restart();
         global::IxdaRio.ViewModel.OperationsViewModel Operations { get; }
         /// <summary>
         /// Immutable F# list; each read returns a snapshot, so adding or closing workspaces yields

@@ -46,3 +46,24 @@ public static partial class LabelFormatter
         }
     }
 }
+
+/// <summary>
+/// Mouse clicks of an element as observables: one event per left click, or per left double click
+/// (ClickCount 2). Each subscription attaches its own handler and detaches it when disposed.
+/// </summary>
+internal static class XamlHelpers
+{
+    internal static System.IObservable<System.Windows.Input.MouseButtonEventArgs> LeftClicks(System.Windows.UIElement element) =>
+        LeftButtonDowns(element, 1);
+
+    internal static System.IObservable<System.Windows.Input.MouseButtonEventArgs> DoubleLeftClicks(System.Windows.UIElement element) =>
+        LeftButtonDowns(element, 2);
+
+    static System.IObservable<System.Windows.Input.MouseButtonEventArgs> LeftButtonDowns(System.Windows.UIElement element, int clickCount) =>
+        System.Reactive.Linq.Observable.Where(
+            System.Reactive.Linq.Observable.Select(
+                System.Reactive.Linq.Observable.FromEventPattern<System.Windows.Input.MouseButtonEventHandler, System.Windows.Input.MouseButtonEventArgs>(
+                    h => element.MouseLeftButtonDown += h, h => element.MouseLeftButtonDown -= h),
+                e => e.EventArgs),
+            e => e.ClickCount == clickCount);
+}

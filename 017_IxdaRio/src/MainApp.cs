@@ -147,7 +147,7 @@ public static partial class MainApp
         // Errors here are logged but never thrown, so a bad execution-point setup cannot stop
         // startup.
         Vallavan.Basis.ILoggerExtensions.__n53029882100f748671efe218(logger, ex, "Error checking execution point configuration or installing execution handler", new object[]{}); }}
-    internal void EnsureExitOnWindowClose(IxdaRio.App prism, Window window) {
+    internal void EnsureExitOnWindowClose(IxdaRio.PrismApplication prism, Window window) {
       FSharpFunc<EventHandler, Microsoft.FSharp.Core.Unit> addHandler = new MainApp.AddClosedHandler(window);
       FSharpFunc<EventHandler, Microsoft.FSharp.Core.Unit> removeHandler = new MainApp.RemoveClosedHandler(window);
       // Subscribes to Window.Closed; WindowClosedHandler then disposes prism and exits the

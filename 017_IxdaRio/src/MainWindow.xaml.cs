@@ -128,7 +128,7 @@ public static partial class MainApp
         public override FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit unitVar) {
           // The delete is retried up to 10 times, one second apart, which allows for files still
           // held by the stopping service.
-          FSharpAsync<Microsoft.FSharp.Core.Unit> computation = Vallavan.Basis.IOExtensions.__n67f0813eb081f75609fd9f42(this.path, true, 10u, FSharpOption<TimeSpan>.Some(TimeSpan.FromSeconds(1.0)), (FSharpOption<IProgress<string>>)null);
+          FSharpAsync<Microsoft.FSharp.Core.Unit> computation = Vallavan.Basis.IOExtensions.DeleteWithRetriesAsync(this.path, true, 10u, FSharpOption<TimeSpan>.Some(TimeSpan.FromSeconds(1.0)), (FSharpOption<IProgress<string>>)null);
           FSharpFunc<Microsoft.FSharp.Core.Unit, FSharpAsync<Microsoft.FSharp.Core.Unit>> binder = MainApp.ReturnUnit.Instance;
           return Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<Microsoft.FSharp.Core.Unit>((Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Control.AsyncActivation<Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Control.AsyncReturn>)new MainApp.CleanupBind(computation, binder));
         }
@@ -147,6 +147,11 @@ public static partial class MainApp
           return FSharpOption<FSharpAsync<Microsoft.FSharp.Core.Unit>>.Some(MainApp.fpl(this.logger, exn));
         }
       }
+  /// The catch of the service data cleanup: the failure is logged and the cleanup ends.
+  internal static FSharpAsync<Microsoft.FSharp.Core.Unit> fpl(Serilog.ILogger logger, Exception exn) {
+    logger.Warning(exn, "Deleting the code graph service data failed");
+    return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+  }
   /// <summary>
   /// Wraps the delete in try/with, using CleanupFailureHandler as the catch.
   /// </summary>
@@ -263,12 +268,12 @@ public static partial class MainApp
   /// </summary>
   [Serializable]
   internal sealed class CycleBusyCursorOnComponentLoad : FSharpFunc<string, Microsoft.FSharp.Core.Unit> {
-        public IxdaRio.App prism;
+        public IxdaRio.PrismApplication prism;
         [DebuggerNonUserCode]
-        internal CycleBusyCursorOnComponentLoad(IxdaRio.App prism) {
+        internal CycleBusyCursorOnComponentLoad(IxdaRio.PrismApplication prism) {
           this.prism = prism;}
         public override Microsoft.FSharp.Core.Unit Invoke(string componentName) {
-          IxdaRio.BusyCursorHandler busyCursor = this.prism.Context.BusyCursor;
+          IxdaRio.BusyCursorHandler busyCursor = this.prism.BusyCursor;
           // No priority is given, so Cycle uses its own default.
           DispatcherPriority? dispatcher = null;
           IxdaRio.BusyCursor.Instance.Cycle(busyCursor.dispatcher, dispatcher);
@@ -473,12 +478,12 @@ public static partial class MainApp
   /// disposed when this body ends, which is after the switch.
   /// </summary>
   [Serializable]
-  internal sealed class DelayThenSwitchToUi : FSharpFunc<IxdaRio.App, FSharpAsync<Microsoft.FSharp.Core.Unit>> {
+  internal sealed class DelayThenSwitchToUi : FSharpFunc<IxdaRio.PrismApplication, FSharpAsync<Microsoft.FSharp.Core.Unit>> {
         public SynchronizationContext uiCtx;
         [DebuggerNonUserCode]
         internal DelayThenSwitchToUi(SynchronizationContext uiCtx) {
           this.uiCtx = uiCtx;}
-        public override FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(IxdaRio.App usedPrism) {
+        public override FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(IxdaRio.PrismApplication usedPrism) {
           FSharpAsync<Microsoft.FSharp.Core.Unit> computation = FSharpAsync.Sleep(TimeSpan.FromSeconds(1.0));
           FSharpFunc<Microsoft.FSharp.Core.Unit, FSharpAsync<Microsoft.FSharp.Core.Unit>> binder = new MainApp.SwitchToUiContextStep(this.uiCtx);
           return AsyncPrimitives.MakeAsync<Microsoft.FSharp.Core.Unit>(new MainApp.SleepBind(computation, binder));
@@ -489,16 +494,16 @@ public static partial class MainApp
   /// </summary>
   [Serializable]
   internal sealed class UsingPrismStep : FSharpFunc<Microsoft.FSharp.Core.Unit, FSharpAsync<Microsoft.FSharp.Core.Unit>> {
-        public IxdaRio.App prism;
+        public IxdaRio.PrismApplication prism;
         public SynchronizationContext uiCtx;
         [DebuggerNonUserCode]
-        internal UsingPrismStep(IxdaRio.App prism, SynchronizationContext uiCtx) {
+        internal UsingPrismStep(IxdaRio.PrismApplication prism, SynchronizationContext uiCtx) {
           this.prism = prism;
           this.uiCtx = uiCtx;}
         public override FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit unitVar) {
           // Disposal happens before the finally in ExitOnCompletion, so prism is always disposed
           // before the process exits.
-          return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<IxdaRio.App, Microsoft.FSharp.Core.Unit>(this.prism, new MainApp.DelayThenSwitchToUi(this.uiCtx));
+          return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<IxdaRio.PrismApplication, Microsoft.FSharp.Core.Unit>(this.prism, new MainApp.DelayThenSwitchToUi(this.uiCtx));
         }
       }
   /// <summary>
@@ -540,10 +545,10 @@ public static partial class MainApp
   /// </summary>
   [Serializable]
   internal sealed class ShutdownSequence : FSharpFunc<Microsoft.FSharp.Core.Unit, FSharpAsync<Microsoft.FSharp.Core.Unit>> {
-        public IxdaRio.App prism;
+        public IxdaRio.PrismApplication prism;
         public SynchronizationContext uiCtx;
         [DebuggerNonUserCode]
-        internal ShutdownSequence(IxdaRio.App prism, SynchronizationContext uiCtx) {
+        internal ShutdownSequence(IxdaRio.PrismApplication prism, SynchronizationContext uiCtx) {
           this.prism = prism;
           this.uiCtx = uiCtx;}
         public override FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit unitVar) {
@@ -557,9 +562,9 @@ public static partial class MainApp
   /// </summary>
   [Serializable]
   internal sealed class WindowClosedHandler : FSharpFunc<EventArgs, Microsoft.FSharp.Core.Unit> {
-        public IxdaRio.App prism;
+        public IxdaRio.PrismApplication prism;
         [DebuggerNonUserCode]
-        internal WindowClosedHandler(IxdaRio.App prism) {
+        internal WindowClosedHandler(IxdaRio.PrismApplication prism) {
           this.prism = prism;}
         public override Microsoft.FSharp.Core.Unit Invoke(EventArgs eventArgs) {
           // Captured while still on the UI thread inside the Closed event. Reading it later from

@@ -128,10 +128,14 @@ public class AlWorkspaceTests
             using (cache)
             using ((IDisposable)startup)
             {
-                Run(((IProcessAgent<DisposableReference<WorkspaceSymbolIndex>>)startup).StartAsync());
+                var process = (IProcessAgent<DisposableReference<WorkspaceSymbolIndex>>)startup;
+                Run(process.StartAsync());
                 Assert.True(startup.Workspace.Completion.Wait(TimeSpan.FromMinutes(2)));
                 var module = Assert.Single(startup.Workspace.Modules, m => m.Id == Guid.Parse(BaseId));
                 Assert.Equal(2, module.Files.OfType<WorkspaceFile.CompilationUnitFile>().Count());
+                // Disposing the startup agent while its indexing stage still runs can hang: let it finish first.
+                Assert.True(process.Completion.Wait(TimeSpan.FromMinutes(2)));
+                process.Completion.Result.Dispose();
             }
         }
         finally

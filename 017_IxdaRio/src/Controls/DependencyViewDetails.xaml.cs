@@ -43,7 +43,7 @@ namespace IxdaRio.Controls
             {
                 return false;
             }
-            usage.Object.NavigateCommand.Execute(null);
+            usage.NavigateCommand.Execute(null);
             return true;
         }
     }

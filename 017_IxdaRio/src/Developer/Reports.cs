@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Control;
+using DeclarationUsagesReport = IxdaRio.Reporting.DeclarationUsagesReport;
+using NameResolutionReport = IxdaRio.Reporting.NameResolutionReport;
 using IxdaRio.Reporting.Developer;
 using IxdaRio.ViewModel;
 using OperationViewModel = IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel;
@@ -176,7 +178,7 @@ namespace IxdaRio.Developer
       public override string ToString()
       {
         // Formats through F# printf "%+A", so the text shows the case name and its field.
-        return PrintfModule.PrintFormatToString<FSharpFunc<ReportOutput, string>>(new PrintfFormat<FSharpFunc<ReportOutput, string>, Unit, string, string, ReportOutput>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ReportOutput, string>>(new PrintfFormat<FSharpFunc<ReportOutput, string>, Unit, string, string, ReportOutput>("%+A")).Invoke(this);
       }
 
       public int CompareTo(ReportOutput obj)

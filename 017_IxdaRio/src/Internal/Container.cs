@@ -5,6 +5,23 @@ namespace IxdaRio.Internal
 {
 internal static partial class Container
 {
+    /// <summary>The delegate target of CallbackToHandler: hands the sender and the unit argument to the callback.</summary>
+    [Serializable]
+    internal sealed class bqy
+    {
+        public Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>> callback;
+
+        internal bqy(Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>> callback)
+        {
+            this.callback = callback;
+        }
+
+        internal void Invoke(object sender, Microsoft.FSharp.Core.Unit args)
+        {
+            Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.Unit>.InvokeFast<Microsoft.FSharp.Core.Unit>(this.callback, sender, args);
+        }
+    }
+
     /// <summary>
     /// Adapts an F# callback taking a sender and a unit argument into an FSharpHandler for unit
     /// events; one shared instance is reused.
@@ -52,7 +69,7 @@ internal static partial class Container
         /// </summary>
         internal bool Invoke(object delegateArg0)
         {
-            return Container.gty(this.@this, delegateArg0);
+            return global::h.aa.Container.gty(this.@this, delegateArg0);
         }
     }
     
@@ -338,7 +355,7 @@ internal static partial class Container
         {
             // Tag 1 marks a successful cast to DataGrid; any other argument type falls through to
             // the empty completion.
-            Microsoft.FSharp.Core.FSharpValueOption<System.Windows.Controls.DataGrid> matchValue = Basis.TypeCasting.tryCastAs<System.Windows.Controls.DataGrid>(this.arg);
+            Microsoft.FSharp.Core.FSharpValueOption<System.Windows.Controls.DataGrid> matchValue = Vallavan.Basis.TypeCasting.tryCastAs<System.Windows.Controls.DataGrid>(this.arg);
             if (matchValue.Tag == 1)
             {
                 System.Windows.Controls.DataGrid control = matchValue.Item;
@@ -441,7 +458,7 @@ internal static partial class Container
             // The busy cursor is cycled on the application's busy cursor dispatcher.
             BusyCursorHandler busyCursor = this.@this.Context.Application.BusyCursor;
             // Passing null leaves the dispatcher priority unset, so Cycle uses its own default.
-            Microsoft.FSharp.Core.FSharpOption<System.Windows.Threading.DispatcherPriority> p = null;
+            System.Windows.Threading.DispatcherPriority? p = null;
             BusyCursor.Instance.Cycle(busyCursor.dispatcher, p);
             return null;
         }
@@ -465,7 +482,7 @@ internal static partial class Container
         public IxdaRio.ViewModel.AppWorkspaceViewModel @this;
         public override bool Invoke(T x)
         {
-            Microsoft.FSharp.Core.FSharpValueOption<IxdaRio.ViewModel.PrismViewChoice> matchValue = Basis.TypeCasting.tryCastAs<IxdaRio.ViewModel.PrismViewChoice>(x);
+            Microsoft.FSharp.Core.FSharpValueOption<IxdaRio.ViewModel.PrismViewChoice> matchValue = Vallavan.Basis.TypeCasting.tryCastAs<IxdaRio.ViewModel.PrismViewChoice>(x);
             bool result;
             if (matchValue.Tag == 1)
             {
@@ -549,7 +566,7 @@ internal static partial class Container
         public T x;
         public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
-            Microsoft.FSharp.Core.FSharpValueOption<IxdaRio.ViewModel.PrismViewChoice> matchValue = Basis.TypeCasting.tryCastAs<IxdaRio.ViewModel.PrismViewChoice>(this.x);
+            Microsoft.FSharp.Core.FSharpValueOption<IxdaRio.ViewModel.PrismViewChoice> matchValue = Vallavan.Basis.TypeCasting.tryCastAs<IxdaRio.ViewModel.PrismViewChoice>(this.x);
             if (matchValue.Tag == 1)
             {
                 IxdaRio.ViewModel.PrismViewChoice viewChoice = matchValue.Item;

@@ -158,7 +158,7 @@ static partial class CodeGraph
             // The triple directory is deleted on every run of this cleanup, whether or not startup
             // was cancelled, since the service was started from those files. The deletion runs in
             // the background with retries.
-            FSharpAsync.Start(IOExtensions.DeleteDirectoryAsync(triplePath, true, 5u, null, null), null);
+            FSharpAsync.Start(IOExtensions.DeleteWithRetriesAsync(triplePath, true, 5u, null, null), null);
             return null!;
         }
     }

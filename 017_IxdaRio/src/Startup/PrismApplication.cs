@@ -103,6 +103,21 @@ public sealed class PrismApplication : IApp, IDisposable
 
     public void ShutDown() => Window.Close();
 
+    public bool Restart()
+    {
+        try
+        {
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(Environment.ProcessPath!, Environment.GetCommandLineArgs().Skip(1)));
+        }
+        catch (Exception e)
+        {
+            Logger.Warning(e, "Restart failed");
+            return false;
+        }
+        ShutDown();
+        return true;
+    }
+
     private static FilePath? SourcePath(WorkspaceSourceRef source) => source switch
     {
         WorkspaceSourceRef.Directory d => d.Item,

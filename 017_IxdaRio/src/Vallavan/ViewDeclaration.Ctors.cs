@@ -48,6 +48,16 @@ namespace IxdaRio.ViewModel
             this.context = context;
             this.properties = new List<PropertyViewModel>();
         }
+
+        public void Snapshot()
+        {
+            if (!this.cached)
+            {
+                this.ClearChildren();
+                this.WriteDeclarations<PropertyViewModel>(this.properties);
+                this.cached = true;
+            }
+        }
     }
 
     public sealed partial class DotNetTypeViewModel
@@ -74,6 +84,14 @@ namespace IxdaRio.ViewModel
             this.context = context;
             this.properties = new List<PropertyViewModel>();
             this.dotNetTypes = new List<DotNetTypeViewModel>();
+        }
+
+        public void Snapshot()
+        {
+            if (!this.cached)
+            {
+                this.Update();
+            }
         }
     }
 

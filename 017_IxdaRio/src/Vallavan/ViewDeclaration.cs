@@ -141,7 +141,7 @@ namespace IxdaRio
             		get {
             		    // The arrow is derived from positioning on every read, so it is never
             		    // stored separately.
-            		    return Vallavan.Syntax.Extensions.ToArrow(this.positioning);
+            		    return IxdaRio.ViewModel.ConcreteSyntaxSteps.Arrow(this.positioning);
             		}
             	}
             	public override string SyntaxName
@@ -508,7 +508,7 @@ namespace IxdaRio
             		get {
             		    // DisplayName is used here, while the enum and assembly names read
             		    // identifier.Name directly.
-            		    return Vallavan.Syntax.Extensions.DisplayName(this.identifier);
+            		    return Vallavan.Syntax.Extensions.SyntaxExtensions.QuoteIdentifier(this.identifier.Name);
             		}
             	}
             	/// <summary>
@@ -613,7 +613,7 @@ namespace IxdaRio
             	public string Name
             	{
             		get {
-            		    return Vallavan.Syntax.Extensions.DisplayName(this.identifier);
+            		    return Vallavan.Syntax.Extensions.SyntaxExtensions.QuoteIdentifier(this.identifier.Name);
             		}
             	}
             	/// <summary>
@@ -730,7 +730,7 @@ namespace IxdaRio
             	public string Name
             	{
             		get {
-            		    return Vallavan.Syntax.Extensions.DisplayName(this.identifier);
+            		    return Vallavan.Syntax.Extensions.SyntaxExtensions.QuoteIdentifier(this.identifier.Name);
             		}
             	}
             	internal void Update()

@@ -570,8 +570,9 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// Gets the number of runtime package discoveries in the current workspace, if any.
         /// </summary>
-        public int RuntimePackageDiscoveryCount => discoveries.Where(x => x.PackageResolution is
-            PlatformPackageResolution or PackageResolution_CacheFile { RuntimePackages: { NodeCount: > 0 } }).Count();
+        /// A runtime package is discovered as a package module that failed with the runtime format error.
+        public int RuntimePackageDiscoveryCount => discoveries.Count(x => x.discovery is
+            WorkspaceDiscovery.PackageModule { Item7: { IsError: true, ErrorValue: RuntimePackageFormatNotSupportedException } });
 
         #endregion
     }

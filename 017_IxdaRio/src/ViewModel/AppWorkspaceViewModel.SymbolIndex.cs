@@ -162,7 +162,7 @@ namespace IxdaRio.ViewModel
 
             return module is not null ?
                 GetModuleDefinitionOrDefault(module.Value.Id) :
-                new ModuleDefinitionViewModel(context, ModuleExtensions.NilDefinition(), ModuleSourceType.WorkspaceSource);
+                new ModuleDefinitionViewModel(context, ModuleExtensions.CreateDefault(), ModuleSourceType.WorkspaceSource);
         }
 
         /// <summary>

@@ -833,6 +833,24 @@ public class DataLengthViewModel
     internal string unitName;
     internal double length;
     internal string format;
+
+    /// <summary>Scales the byte count to the largest unit (bytes, KB, MB, GB, TB) that keeps it at 1 or more.</summary>
+    public DataLengthViewModel(long lengthInBytes)
+    {
+        string[] units = { "bytes", "KB", "MB", "GB", "TB" };
+        this.lengthInBytes = lengthInBytes;
+        double length = lengthInBytes;
+        int unit = 0;
+        while (System.Math.Abs(length) >= 1024.0 && unit < units.Length - 1)
+        {
+            length /= 1024.0;
+            unit++;
+        }
+        this.length = length;
+        this.unitName = units[unit];
+        this.format = unit == 0 ? "0" : "0.0";
+    }
+
     public long LengthInBytes
     {
         get

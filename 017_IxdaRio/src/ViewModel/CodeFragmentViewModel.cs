@@ -123,6 +123,8 @@ public partial class CodeFragmentViewModel : TreeNodeViewModel
     /// Clipboard access can fail when another process holds the clipboard, so failures become a
     /// toast plus a log entry, not an exception.
     /// </summary>
+    internal string GetSourceText() => CodeLineViewModel.PrettyText(CodeLines, false, false);
+
     internal void CopyToClipboard()
     {
         try

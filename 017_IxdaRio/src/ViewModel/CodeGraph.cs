@@ -106,7 +106,7 @@ namespace IxdaRio.ViewModel
             }
 
             // Take the first line of the error message, cut to at most 51 characters.
-            string firstErrorMessageLine = ex.Message.AsSpan().LineAt(0).ToString();
+            string firstErrorMessageLine = ex.Message.Split('\n')[0].TrimEnd('\r');
             // A first line of 60 characters becomes its first 51 characters, and an ellipsis is
             // added below.
             if (firstErrorMessageLine.Length > 50)
@@ -132,8 +132,8 @@ namespace IxdaRio.ViewModel
         {
             // The recursion runs before appending, so the ancestors are written root first and
             // this node comes last.
-            FSharpOption<GraphNode> parent = Forest.tryFindParent<GraphNode, long>(node, forest);
-            if (parent != null)
+            FSharpValueOption<GraphNode> parent = Forest.tryFindParent<GraphNode, long>(node, forest);
+            if (parent.IsSome)
                 traverse(forest, sb, parent.Value);
 
             if (node is GraphNode.Object objectNode)
@@ -187,8 +187,8 @@ namespace IxdaRio.ViewModel
             // The ancestors are applied first, so the values of the nearest node overwrite those
             // of its ancestors. A syntax node always sets position, even when its own position is
             // ValueNone.
-            FSharpOption<GraphNode> parent = Forest.tryFindParent<GraphNode, long>(step, forest);
-            if (parent != null)
+            FSharpValueOption<GraphNode> parent = Forest.tryFindParent<GraphNode, long>(step, forest);
+            if (parent.IsSome)
                 updateRailMarkers(forest, moduleId, objectType, objectName, position, parent.Value);
 
             if (step is GraphNode.Object objectNode)

@@ -302,7 +302,7 @@ public partial class CodeGraphServiceViewModel : ViewModel
   internal FSharpAsync<FSharpResult<string, string>> ExecuteSparqlAsync(string query) =>
     ToAsync(async () =>
     {
-      var output = await FSharpAsync.StartAsTask(SparqlTerm.readOutput(query), null, null);
+      var output = await this.ReadOutputAsync(query);
       return output.IsError
         ? FSharpResult<string, string>.NewError(output.ErrorValue)
         : FSharpResult<string, string>.NewOk(output.ResultValue);
@@ -355,7 +355,7 @@ public partial class CodeGraphServiceViewModel : ViewModel
   public FeatureCommand DescribeSparqlCommand =>
     FeatureCommand
       .New(PrismFeature.Developer, null, null, null, null)
-      .SetCondition(FuncConvert.FromFunc<FSharpOption<object>, bool>(_ => this.NodeId != null))
+      .SetCondition(FuncConvert.FromFunc<FSharpOption<object>, CommandArgumentStatus>(_ => this.NodeId != null ? CommandArgumentStatus.Enabled : CommandArgumentStatus.NewConditionFailure("No node id is given.")))
       .SetHandler(FuncConvert.FromAction<FSharpOption<object>>(_ =>
       {
         // Re-checks NodeId because it may have been cleared after the condition was evaluated.
@@ -376,7 +376,7 @@ public partial class CodeGraphServiceViewModel : ViewModel
   public FeatureCommand ContextualizeCommand =>
     FeatureCommand
       .New(PrismFeature.Developer, null, null, null, null)
-      .SetCondition(FuncConvert.FromFunc<FSharpOption<object>, bool>(_ => this.NodeId != null))
+      .SetCondition(FuncConvert.FromFunc<FSharpOption<object>, CommandArgumentStatus>(_ => this.NodeId != null ? CommandArgumentStatus.Enabled : CommandArgumentStatus.NewConditionFailure("No node id is given.")))
       .SetHandler(FuncConvert.FromAction<FSharpOption<object>>(_ =>
         {
           if (this.NodeId is int n)
@@ -395,7 +395,7 @@ public partial class CodeGraphServiceViewModel : ViewModel
   public FeatureCommand NavigateToNodeCommand =>
     FeatureCommand
       .New(PrismFeature.Developer, null, null, null, null)
-      .SetCondition(FuncConvert.FromFunc<FSharpOption<object>, bool>(_ => this.NodeId != null))
+      .SetCondition(FuncConvert.FromFunc<FSharpOption<object>, CommandArgumentStatus>(_ => this.NodeId != null ? CommandArgumentStatus.Enabled : CommandArgumentStatus.NewConditionFailure("No node id is given.")))
       .SetHandler(FuncConvert.FromAction<FSharpOption<object>>(_ =>
       {
         if (this.NodeId is int nodeId)

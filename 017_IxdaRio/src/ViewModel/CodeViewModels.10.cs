@@ -11,6 +11,13 @@ using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
 namespace IxdaRio.ViewModel {
 public static partial class CodeViewModels {
     internal sealed partial class dfo : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, string, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.LabelAttributes>, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>> {
+      public System.Collections.Generic.IEnumerable<CodeViewModels.Container> initial;
+
+      internal dfo(System.Collections.Generic.IEnumerable<CodeViewModels.Container> initial)
+      {
+        this.initial = initial;
+      }
+
         /// <summary>
         /// Takes five arguments and returns a function still waiting for the positions, so a label
         /// property is handled in two steps; the closure built here carries everything needed for

@@ -20,6 +20,19 @@ namespace IxdaRio.ViewModel
     {
         internal sealed partial class dih : FSharpFunc<Identifier, ImmutableArray<Position>, IEnumerable<Container>>
         {
+            internal Folded<Property, IEnumerable<Container>> pacc;
+            internal FSharpOption<Folded<PageExtensionLayout, IEnumerable<Container>>> pelacc;
+            internal FSharpOption<Folded<PageExtensionActions, IEnumerable<Container>>> peaacc;
+            internal Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<Container>> cacc;
+
+            internal dih(Folded<Property, IEnumerable<Container>> pacc, FSharpOption<Folded<PageExtensionLayout, IEnumerable<Container>>> pelacc, FSharpOption<Folded<PageExtensionActions, IEnumerable<Container>>> peaacc, Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<Container>> cacc)
+            {
+                this.pacc = pacc;
+                this.pelacc = pelacc;
+                this.peaacc = peaacc;
+                this.cacc = cacc;
+            }
+
             /// <summary>
             /// Joins the folded results in a fixed order: properties first, then page extension
             /// layout, then page extension actions, then the trailing tuple accumulator. keywordId

@@ -16,6 +16,18 @@ namespace IxdaRio.ViewModel {
                   /*labels     */ FSharpOption<Folded<Labels, IEnumerable<Container>>>,
                   /*code       */ Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<Container>>,
                   /*result     */ IEnumerable<Container>> {
+            internal Folded<Property, IEnumerable<Container>> pacc;
+            internal FSharpOption<Folded<DataSetChanges, IEnumerable<Container>>> dscacc;
+            internal FSharpOption<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>, IEnumerable<Container>>> rpeacc;
+            internal FSharpOption<Folded<global::Vallavan.Syntax.Rendering, IEnumerable<Container>>> reacc;
+
+            internal dmo(Folded<Property, IEnumerable<Container>> pacc, FSharpOption<Folded<DataSetChanges, IEnumerable<Container>>> dscacc, FSharpOption<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>, IEnumerable<Container>>> rpeacc, FSharpOption<Folded<global::Vallavan.Syntax.Rendering, IEnumerable<Container>>> reacc) {
+                this.pacc = pacc;
+                this.dscacc = dscacc;
+                this.rpeacc = rpeacc;
+                this.reacc = reacc;
+            }
+
 
             /// <summary>
             /// This receives the labels and code accumulators. The properties, dataset, request

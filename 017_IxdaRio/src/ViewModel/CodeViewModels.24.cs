@@ -17,7 +17,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Case, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> c1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Case, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> c2acc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
-                return new CodeViewModels.doa(c1acc, c2acc, default, 0, default);
+                return global::Microsoft.FSharp.Collections.SeqModule.Append(c1acc.Result, c2acc.Result);
             }
         }
         

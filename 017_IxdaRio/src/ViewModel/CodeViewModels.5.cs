@@ -265,12 +265,12 @@ namespace IxdaRio.ViewModel
 
             /// <summary>
             /// This builds a new TextBlock on every call and bypasses the cache used by UI. Each
-            /// call also re-runs toInlineList over every container.
+            /// call also re-runs him over every container.
             /// </summary>
             public UIElement CreateUI()
             {
                 var textBlock = new System.Windows.Controls.TextBlock();
-                textBlock.Inlines.AddRange(toInlineList(this, containers, showComments));
+                textBlock.Inlines.AddRange(him(this, containers, showComments));
                 return textBlock;
             }
 
@@ -467,6 +467,12 @@ public IEnumerable<Identifier> Identifiers { get {
             }
         }
 
+        /// <summary>The click handler of a declaration link: each click navigates to the declaration.</summary>
+        internal static FSharpFunc<RoutedEventArgs, Unit> createLink<T>(IAppWorkspace context, DeclarationReference functionDeclRef, T sender)
+        {
+            return new DereferenceLinkHandler(context, functionDeclRef);
+        }
+
         [Serializable]
         internal sealed class DereferenceLinkHandler : FSharpFunc<RoutedEventArgs, Unit>
         {
@@ -485,7 +491,7 @@ public IEnumerable<Identifier> Identifiers { get {
             {
                 // A new NavigationOptions is built from the declaration's Link on every
                 // invocation, so nothing is shared between clicks.
-                context.Dereference(new NavigationOptions(functionDeclRef.Link, ReloadPolicy.Load, NavigationErrorPolicy.Dialog)); return null;
+                context.Dereference(new NavigationOptions(functionDeclRef.Link(context.SymbolIndex), ReloadPolicy.Load, NavigationErrorPolicy.Dialog)); return null;
             }
         }
 

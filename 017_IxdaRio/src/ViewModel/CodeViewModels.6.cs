@@ -18,6 +18,13 @@ public static partial class CodeViewModels
 {
     internal sealed partial class dbn
     {
+        internal FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>> callback;
+
+        internal dbn(FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>> callback)
+        {
+            this.callback = callback;
+        }
+
         internal void Invoke(object delegateArg0, MouseButtonEventArgs delegateArg1)
         {
             FSharpFunc<object, MouseButtonEventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
@@ -248,7 +255,7 @@ public static partial class CodeViewModels
         {
             // Link is loaded if needed (ReloadPolicy.Load), and a navigation failure is shown as a
             // dialog rather than thrown back into the click handler.
-            this.context.Dereference(new NavigationOptions(this.functionDeclRef.Link, ReloadPolicy.Load, NavigationErrorPolicy.Dialog));
+            this.context.Dereference(new NavigationOptions(this.functionDeclRef.Link(this.context.SymbolIndex), ReloadPolicy.Load, NavigationErrorPolicy.Dialog));
             // Unit is represented as null, so null is the only value this returns.
             return null;
         }

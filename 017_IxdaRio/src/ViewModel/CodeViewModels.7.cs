@@ -14,6 +14,17 @@ public static partial class CodeViewModels
   internal sealed partial class ForStatementFold
     : OptimizedClosures.FSharpFunc<Folded<Statement, IEnumerable<Container>>, ImmutableArray<Position>, IEnumerable<Container>>
   {
+    public Folded<Expression, IEnumerable<Container>> e1acc;
+    public Folded<Expression, IEnumerable<Container>> e2acc;
+    public Folded<Expression, IEnumerable<Container>> e3acc;
+
+    internal ForStatementFold(Folded<Expression, IEnumerable<Container>> e1acc, Folded<Expression, IEnumerable<Container>> e2acc, Folded<Expression, IEnumerable<Container>> e3acc)
+    {
+      this.e1acc = e1acc;
+      this.e2acc = e2acc;
+      this.e3acc = e3acc;
+    }
+
     /// <summary>
     /// Joins the containers of the for statement's three expressions and its body. The parameter p
     /// is not used.

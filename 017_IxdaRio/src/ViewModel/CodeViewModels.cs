@@ -180,7 +180,7 @@ namespace IxdaRio.ViewModel
           DeclarationReference functionDeclRef,
           TSender sender)
         {
-            return new CodeViewModels.dbi(context, functionDeclRef);
+            return new CodeViewModels.DereferenceLinkHandler(context, functionDeclRef);
         }
 
         internal static void hij<TSender>(
@@ -203,7 +203,23 @@ namespace IxdaRio.ViewModel
             FSharpOption<Link> codeLocalPath = FSharpOption<Link>.Some(Link.NewExternalReferenceLink(new LinkInfo(linkInfo.Object, linkInfo.Local, linkInfo.Resolution, linkInfo.View, linkInfo.LineNo, linkInfo.IsSkipped, FSharpValueOption<string>.NewValueSome(str))));
             // The key reference is globalized against this module and the origin object before
             // navigation, and errors are reported through a dialog.
-            context.Navigator.GoTo(new NavigatorOptions(keyDeclRef.Globalize(moduleId, origin.Object).Link, codeLocalPath, ReloadPolicy.Load, NavigationErrorPolicy.Dialog));
+            context.Navigator.GoTo(new NavigatorOptions(keyDeclRef.Globalize(moduleId, origin.Object).Link(context.SymbolIndex), codeLocalPath, ReloadPolicy.Load, NavigationErrorPolicy.Dialog));
+        }
+
+        /// <summary>
+        /// A trigger reached from a code line: navigates like hij, with the trigger as the target.
+        /// </summary>
+        internal static void hil<TSender>(
+          string source,
+          Guid moduleId,
+          IAppWorkspace context,
+          QualifiedObjectReference origin,
+          DeclarationReference triggerDeclRef,
+          Position p,
+          TSender sender,
+          RoutedEventArgs args)
+        {
+            hij(source, moduleId, context, origin, p, triggerDeclRef, sender, args);
         }
 
         internal static FSharpFunc<RoutedEventArgs, Unit> hik<TSender>(
@@ -211,7 +227,7 @@ namespace IxdaRio.ViewModel
           DeclarationReference functionDeclRef,
           TSender sender)
         {
-            return new CodeViewModels.dbx(context, functionDeclRef);
+            return new CodeViewModels.NavigateToFunction(context, functionDeclRef);
         }
 
         internal static IEnumerable<Inline> him(

@@ -425,7 +425,7 @@ namespace IxdaRio.ViewModel
                 this.@this.context.fgd.UsagesWindow(
                     new DeclarationReferenceSearchOptions(null,
                         new UnqualifiedEquivalenceFilter(this.@this),
-                        DeclarationSearch.NewSingle(declaration),
+                        global::Vallavan.Semantics.DeclarationSearch.NewSingle(declaration),
                         FSharpValueOption<bool>.ValueNone,
                         AcceptAllUsedByLinks.Instance));
                 return null;
@@ -498,7 +498,7 @@ namespace IxdaRio.ViewModel
                 this.@this.context.fgd.UsagesWindow(
                     new DeclarationReferenceSearchOptions(null,
                         new EquivalentTargetFilter(this.@this),
-                        DeclarationSearch.NewSingle(declaration),
+                        global::Vallavan.Semantics.DeclarationSearch.NewSingle(declaration),
                         FSharpValueOption<bool>.ValueNone,
                         AcceptAllUsingLinks.Instance));
                 return null;

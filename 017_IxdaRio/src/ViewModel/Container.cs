@@ -333,11 +333,11 @@ namespace IxdaRio.ViewModel
         }
         LanguagePrimitives.IntrinsicFunctions.CheckThis(this.this0.contents).SetSelectedItem(null, false);
         // Recomputing hit lists is costly, so it happens only when the event asks for it.
-        if (ev.UpdateAllHitLists)
+        if (ev.NodeDetailChange)
         {
           LanguagePrimitives.IntrinsicFunctions.CheckThis(this.this0.contents).OnOptionsChanged();
         }
-        FSharpOption<TreeChangeKind> updated = ev.Updated;
+        FSharpOption<TreeChangeKind> updated = ev.TreeChange;
         // No tree change was requested, so the outlines are left as they are.
         if (updated == null)
         {

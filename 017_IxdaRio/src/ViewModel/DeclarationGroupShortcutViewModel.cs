@@ -86,20 +86,7 @@ namespace IxdaRio.ViewModel
                                     return null;
                                 }
 
-                                // Nothing is sent when no connection is found for the current
-                                // object's Id.
-                                MJsonRpcClient.client.FindConnection(context.fge.CurrentObject.Id)?.Send(
-                                    new
-                                    {
-                                        id = context.fge.CurrentObject.Id.ToString(),
-                                        report = new
-                                        {
-                                            method = jsonmethod.Get((int)ClientRequests.SnapToSource),
-                                            location = title.Value.Source.Value.Location,
-                                            trigger = "navigator"
-                                        }
-                                    }
-                                );
+                                context.fge.CurrentObject.GoToDeclarationTitle(nodeType);
 
                                 // F# unit is null at runtime, so the converter returns null.
                                 return null;

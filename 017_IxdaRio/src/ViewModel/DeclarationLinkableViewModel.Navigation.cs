@@ -25,6 +25,24 @@ public abstract partial class DeclarationLinkableViewModel
 	}
 
 	/// <summary>
+	/// Opens the object an absolute link points into at this declaration's position in VS Code.
+	/// </summary>
+	internal void GotoAbsoluteLinkInVSCode(Link absLink)
+	{
+		var target = absLink.Object;
+		if (target == null) {
+			return;
+		}
+
+		var position = this.TryPosition;
+		var location = new IxdaRio.SourceLocation(target.Value, position != null ? position.Value : default(Vallavan.Syntax.Position));
+		var command = IxdaRio.CommonFeatureCommands.GotoLineInVSCodeCommand(this.context!.AppWorkspace, location);
+		if (command.CanExecute(null)) {
+			command.Execute(null);
+		}
+	}
+
+	/// <summary>
 	/// Opens the extension object the declaration was imported from at its position in VS Code.
 	/// </summary>
 	internal void GotoImportedExtensionObjectInVSCode()

@@ -305,12 +305,12 @@ public abstract partial class DeclarationViewModel : ObjectElementViewModel
 
 		// Flow commands exist only when the feature can be turned into a flow in that direction;
 		// otherwise the option stays null and its menu item is left out.
-		var flowsFromFeature = findUsagesFeature.TryToFlow(FlowDirection.FlowsFrom);
+		var flowsFromFeature = findUsagesFeature.TryToFlow(Vallavan.License.FlowDirection.Out);
 		var findFlowsFrom = flowsFromFeature == null
 			? null
 			: FSharpOption<FeatureCommand>.Some(this.CreateSearchCommand(flowsFromFeature.Value, globalDeclRef));
 		
-		var flowsToFeature = findUsagesFeature.TryToFlow(FlowDirection.FlowsTo);
+		var flowsToFeature = findUsagesFeature.TryToFlow(Vallavan.License.FlowDirection.In);
 		var findFlowsTo = flowsToFeature == null
 			? null
 			: FSharpOption<FeatureCommand>.Some(this.CreateSearchCommand(flowsToFeature.Value, globalDeclRef));
@@ -343,7 +343,7 @@ public abstract partial class DeclarationViewModel : ObjectElementViewModel
 			{
 				var coste = constExpr.Item;
 				tb.Inlines.Add(new System.Windows.Documents.Run("const("));
-				tb.Inlines.Add(new System.Windows.Documents.Run(coste));
+				tb.Inlines.Add(new System.Windows.Documents.Run(global::ParserHelper.PrintLiteralExpCommaList(FSharpList<Expression>.Cons(coste, FSharpList<Expression>.Empty))));
 				tb.Inlines.Add(new System.Windows.Documents.Run(")"));
 				break;
 			}

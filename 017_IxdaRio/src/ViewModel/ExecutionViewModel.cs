@@ -32,6 +32,9 @@ namespace IxdaRio.ViewModel
                 System.Windows.Application.Current?.Dispatcher.BeginInvoke(new Action(() => this.OnPropertyChanged("HandlerType")));
         }
 
+        /// <summary>Tells the bindings that the execution handler changed.</summary>
+        public void NotifyExecutionChanged() => this.OnPropertiesChanged("HandlerType", "IsActive");
+
         public int HandlerType
         {
             get

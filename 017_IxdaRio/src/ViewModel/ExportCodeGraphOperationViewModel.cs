@@ -65,29 +65,13 @@ public class ExportCodeGraphOperationViewModel : CodeGraphOperationViewModel
       // Progress reports other than index updates of the two phases only refresh counts and total.
       switch (progress)
       {
-        case
-        {
-          IsSyntaxTranslatorProgress: true,
-          SyntaxTranslatorProgress:
-          {
-            IsIndex: true,
-            Item: var syntaxProgress
-          }
-        }:
+        case WorkspaceCodeGraphTranslatorProgress.SyntaxTranslated { Item: var syntaxProgress }:
 
           this.HasSyntaxTranslationStarted = true;
           this.SyntaxProgress = syntaxProgress;
           break;
 
-        case
-        {
-          IsNameResolutionTranslatorProgress: true,
-          NameResolutionTranslatorProgress:
-          {
-            IsIndex: true,
-            Item: var index
-          }
-        }:
+        case WorkspaceCodeGraphTranslatorProgress.NameResolutionTranslated { Item: var index }:
 
           this.HasNameResolutionTranslationStarted = true;
           this.NameResolutionProgress = index;

@@ -35,7 +35,7 @@ public static class ExtensionProjection
                     // 2, 1, 0, so just the third is Active.
                     var syntaxView = countdown == 0 ? SyntaxView.Active : SyntaxView.Overwritten;
 
-                    yield return ViewModelProjection.createProperty(context, property, syntaxView);
+                    yield return ViewModelProjection.ProjectProperty(context, property, syntaxView);
                 }
             }
         }
@@ -58,7 +58,7 @@ public static class ExtensionProjection
                 // A relation is reachable until an unconditional one has been passed. The first
                 // unconditional relation is still reachable itself, since the flag is set only
                 // after it is yielded.
-                yield return ViewModelProjection.createTableRelation(context, FSharpOption<ObjectReference>.Some(table), tableRelation, SyntaxView.Active, !unconditionalFound);
+                yield return new ViewModelProjection.TableRelationViewModelFactory(tableRelation, SyntaxView.Active, !unconditionalFound, context).Invoke(null);
                 if (tableRelation.Conditions.Length == 0)
                 {
                     unconditionalFound = true;
@@ -75,7 +75,7 @@ public static class ExtensionProjection
         {
             foreach (var trigger in triggers)
             {
-                yield return ViewModelProjection.createTrigger(context, trigger);
+                yield return ViewModelProjection.ProjectTrigger(context, trigger);
             }
         }
     }

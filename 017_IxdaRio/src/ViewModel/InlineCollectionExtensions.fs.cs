@@ -14,7 +14,7 @@ namespace IxdaRio.ViewModel
 {
   /// <summary>Extension methods for <see cref="T:System.Windows.Documents.InlineCollection" /> and related types.</summary>
   [AutoOpen]
-  public static class InlineCollectionExtensions
+  public static partial class InlineCollectionExtensions
   {
     /// <summary>Update <paramref name="this" /> to match <paramref name="key" />.</summary>
     public static void ife(this Run @this, StyleKey key, CodeStyle style) {

@@ -182,23 +182,10 @@ namespace IxdaRio.ViewModel {
             }
         }
         /// <summary>
-        /// The condition permits the command only while ExpressionText is not null. The handler
-        /// builds an external constructor reference to the key and fills a new references pane. The
-        /// flag passed to that pane is true only for FindKeyUsages.
+        /// The licensed search for the key's declaration in the object it is defined in.
         /// </summary>
         public FeatureCommand CreateSearchCommand(Vallavan.License.PrismFeature feature) {
-            return FeatureCommand.New(feature, null, null, null, null).SetCondition<object>(FuncConvert.FromFunc<FSharpOption<object>, bool>(_ => ExpressionText != null)).SetHandler<object>(FuncConvert.FromAction<FSharpOption<object>>(_ => {
-                    var ouri = context.DefinedInObject;
-                    ConstructorReference constRef = ConstructorReference.NewKey(keyIdentifier);
-                    var dRef = Vallavan.Semantics.SemanticAnalysis.DeclarationReference.NewExternalReference(ouri, constRef.AsDeclarationReference);
-                    var refPane = new GlobalReferencesPaneViewModel(context.fgo.RootConstructor(), context.fgo.AllModuleUris, Vallavan.Semantics.SemanticAnalysis.DeclarationReference.NewConstructorReference(constRef), feature == Vallavan.License.PrismFeature.FindKeyUsages);
-                    // The start call comes before the references are written, and the kick-down
-                    // call comes last. Keep this bracket in order around the pane updates.
-                    context.fgo.StartAlterDeclarations(refPane, ouri);
-                    refPane.WriteReferencesDescendingFrom(keyIdentifier);
-                    context.fgo.FocusOnPanel(refPane);
-                    context.fgo.KickDownAlterDeclarations();
-            }));
+            return DefaultSearchCommand(feature, DeclarationReference, FSharpOption<Vallavan.Workspace.QualifiedObjectReference>.Some(context.DefinedInObject), null);
         }
         public override FeatureCommand FindUsagesCommand {
             get {

@@ -21,7 +21,7 @@ namespace IxdaRio.ViewModel
     /// </summary>
     [Serializable]
     [AllowNullLiteral]
-    public class ModuleDefinitionViewModel : ViewModel
+    public partial class ModuleDefinitionViewModel : ViewModel
     {
         internal ModuleDefinition moduleDefinition;
         internal IAppWorkspace context;
@@ -165,7 +165,7 @@ namespace IxdaRio.ViewModel
                 // The busy cursor is shown before the selection change, since changing the
                 // selected module can trigger a slow reload.
                 BusyCursor.Instance.Cycle(context.Application.BusyCursor.dispatcher, null);
-                context.Application.SelectedModuleSet.SelectedModule = this;
+                (context as IxdaRio.AppWorkspace)?.ViewModel.SelectModule(this.Id);
             }));
     }
 }

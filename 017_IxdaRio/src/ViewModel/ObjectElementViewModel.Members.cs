@@ -72,6 +72,31 @@ public abstract partial class ObjectElementViewModel
     internal void CopyTranslationKeySourceToClipboard(object _) => System.Windows.Clipboard.SetText(CreatePathKey(false, true));
 
     /// <summary>
+    /// Translation diagnostics need the workspace's translation index and a translation id of the element.
+    /// </summary>
+    internal bool CanShowTranslationDiagnostics(object _) =>
+        context.AppWorkspace.LanguageTranslationIndex != null && !string.IsNullOrEmpty(CreatePathKey(true, true));
+
+    /// <summary>
+    /// Shows the element's translation id, the text it is made from and the translation files that
+    /// apply to the module of the element's object.
+    /// </summary>
+    internal void ShowTranslationDiagnostics(object _)
+    {
+        var index = context.AppWorkspace.LanguageTranslationIndex;
+        if (index == null)
+            return;
+        var text = new System.Text.StringBuilder();
+        text.AppendLine("Translation ID: " + CreatePathKey(true, true));
+        text.AppendLine("Key source: " + CreatePathKey(false, true));
+        var files = index.TranslationFilesApplicableToModule(context.DefinedInObject.Module);
+        text.AppendLine(files.Length == 0 ? "No translation file applies to the module." : "Translation files:");
+        foreach (var file in files)
+            text.AppendLine("  " + file.FilePath.Name + " (" + file.ContainerModuleName + ")");
+        context.AppWorkspace.DialogService.ShowInformation("Translation diagnostics", text.ToString());
+    }
+
+    /// <summary>
     /// A search needs the declaration; a given condition must hold too (see the search closures).
     /// </summary>
     internal IxdaRio.CommandArgumentStatus DefaultSearchCondition(Vallavan.License.PrismFeature feature, FSharpOption<SemanticAnalysis.DeclarationReference> declarationRef, FSharpOption<FSharpFunc<object, IxdaRio.CommandArgumentStatus>> condition, FSharpOption<object> argument) =>

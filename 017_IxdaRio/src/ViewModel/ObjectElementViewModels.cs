@@ -253,30 +253,10 @@ public sealed partial class FieldViewModel : DeclarationLinkableViewModel
         var _this = this;
         // The command is enabled only while the field is enabled; a disabled field, which is also
         // drawn in gray, offers no search.
-        FeatureCommand variable = FeatureCommand.New(feature, null, null, null, null)
-            .SetCondition<object>(FSharpFunc<object, bool>.FromConverter(_ => _this.enabled))
-            .SetHandler<object>(
-                FSharpFunc<FSharpOption<object>, Unit>.FromConverter(_ =>
-                {
-                    try
-                    {
-                        // The status is set before the search call and reset in finally, so it
-                        // returns to NoSearch even when Connector.Search throws.
-                        _this.searchStatus = SearchStatus.FlowSearchRunning;
-                        // The search covers exactly this one field, passed as a single-element
-                        // array.
-                        Connector.Search(new TableFieldFlowSearch(context.FileName, new ObjectElementViewModel[1]
-                        {
-                            (ObjectElementViewModel) _this
-                        }, context.startupArguments, feature));
-                    }
-                    finally
-                    {
-                        _this.searchStatus = SearchStatus.NoSearch;
-                    }
-                    // Returns null as the F# unit value that the handler's signature requires.
-                    return null;
-                }));
+        FeatureCommand variable = DefaultSearchCommand(feature, DeclarationReference,
+            FSharpOption<Vallavan.Workspace.QualifiedObjectReference>.Some(context.DefinedInObject),
+            FSharpOption<FSharpFunc<object, CommandArgumentStatus>>.Some(FSharpFunc<object, CommandArgumentStatus>.FromConverter(_ =>
+                _this.enabled ? CommandArgumentStatus.Enabled : CommandArgumentStatus.NewConditionFailure("The field is disabled."))));
         return variable;
     }
 
@@ -587,38 +567,8 @@ public sealed partial class FieldGroupViewModel : DeclarationLinkableViewModel
     public FeatureCommand CreateSearchCommand(PrismFeature feature)
     {
         var _this = this;
-        // The condition blocks the command only when the command parameter is an element with a
-        // search in progress. Any other parameter, including null, leaves the command enabled.
-        FeatureCommand variable = FeatureCommand.New(feature, null, null, null, null).SetCondition<object>(FSharpFunc<object, bool>.FromConverter(_ =>
-        {
-            if (_ is ObjectElementViewModel objectElementViewModel)
-                return objectElementViewModel.searchStatus == SearchStatus.NoSearch;
-            return true;
-        })).SetHandler<object>(FSharpFunc<FSharpOption<object>, Unit>.FromConverter(_ =>
-        {
-            try
-            {
-                GlobalSearchStatus globalSearchStatus = new GlobalSearchStatus(context);
-                FSharpOption<SemanticAnalysis.DeclarationReference> declarationReference = _this.DeclarationReference;
-                string fileName = context.FileName;
-                // Reads declarationReference.Value without a check. This relies on the
-                // DeclarationReference getter of this class always returning Some.
-                FSharpList<SemanticAnalysis.DeclarationReference> list = ListModule.OfArray(new SemanticAnalysis.DeclarationReference[1] { declarationReference.Value });
-                StartupArguments startupArguments = context.startupArguments;
-                PrismFeature prismFeature = feature;
-                // Wraps the single group reference in a one-item F# list, because GlobalSearch
-                // takes a list of references.
-                GlobalSearch search = new GlobalSearch(fileName, list, startupArguments, false, prismFeature);
-                Connector.Search(search);
-            }
-            finally
-            {
-                // Resets the status even when the search throws, so a failed search does not leave
-                // the command disabled through the condition above.
-                _this.searchStatus = SearchStatus.NoSearch;
-            }
-            return null;
-        }));
+        FeatureCommand variable = DefaultSearchCommand(feature, DeclarationReference,
+            FSharpOption<Vallavan.Workspace.QualifiedObjectReference>.Some(context.DefinedInObject), null);
         return variable;
     }
 

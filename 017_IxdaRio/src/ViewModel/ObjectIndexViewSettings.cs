@@ -239,6 +239,41 @@ namespace IxdaRio.ViewModel
             levels.Move(from, index);
         }
 
+        /// <summary>
+        /// Groups the object references view by each enabled level above the objects (module, then
+        /// type) and sorts it by each enabled level's chosen sorting and direction, top down.
+        /// </summary>
+        public void ApplySettings(ICollectionView view)
+        {
+            var groups = ImmutableArray.CreateBuilder<GroupDescription>();
+            var sorts = ImmutableArray.CreateBuilder<SortDescription>();
+            foreach (var level in levels.Where(l => l.isEnabled))
+            {
+                var direction = level.selectedSortDirection == SortDirection.Ascending ? ListSortDirection.Ascending : ListSortDirection.Descending;
+                var sort = level.selectedSorting?.sort;
+                if (level.level == IndexLevel.Module)
+                {
+                    groups.Add(new System.Windows.Data.PropertyGroupDescription("ModuleName"));
+                    if (sort != null && sort.IsPublisher)
+                        sorts.Add(new SortDescription("Module.Publisher", direction));
+                    sorts.Add(new SortDescription(sort != null && sort.IsId ? "Module.Id" : "ModuleName", direction));
+                }
+                else if (level.level == IndexLevel.Type)
+                {
+                    groups.Add(new System.Windows.Data.PropertyGroupDescription("ObjectType"));
+                    sorts.Add(new SortDescription("ObjectType", direction));
+                }
+                else
+                {
+                    sorts.Add(new SortDescription(sort != null && sort.IsId ? "Id" : "Name", direction));
+                }
+            }
+            using (view.DeferRefresh())
+            {
+                ApplyGroupsAndSorts(view, groups.ToImmutable(), sorts.ToImmutable());
+            }
+        }
+
         public void ApplyGroupsAndSorts(ICollectionView view, ImmutableArray<GroupDescription> groups, ImmutableArray<SortDescription> sorts)
         {
             // Both lists are cleared first so the view ends up holding only the given groups and

@@ -129,7 +129,7 @@ public partial class ObjectReferenceViewModel : TreeNodeViewModel
     {
         get
         {
-            var nameReferenceOpt = this.context.SymbolIndex.TryExactlyOneNameReference(this.qualifiableObjectRef);
+            var nameReferenceOpt = this.context.SymbolIndex.TryExactlyOneNameReference(this.qualifiedObjectRef.Value);
             // An absent name reference comes back as a null FSharpOption (None). It is widened to
             // an option of object so that binding sees either the reference value or null.
             var referenceOpt = nameReferenceOpt != null ? FSharpOption<object>.Some(nameReferenceOpt.Value) : null;
@@ -155,7 +155,7 @@ public partial class ObjectReferenceViewModel : TreeNodeViewModel
     public FSharpOption<QualifiedObjectReference> TryConvertExactlyOne(ReferenceBias bias)
     {
         var symbolIndex = this.context.SymbolIndex;
-        var reference = this.qualifiableObjectRef;
+        var reference = this.qualifiedObjectRef.Value;
         // Tag 1 selects name-biased lookup. Every other bias tag falls through to id-biased
         // lookup, so adding a new ReferenceBias case silently behaves as id.
         if (bias.Tag == 1)
@@ -246,7 +246,7 @@ public partial class ObjectReferenceViewModel : TreeNodeViewModel
             ObjectReference objectRef;
             var idReference = this.idBiasedReference.Value;
             objectRef = idReference.Object;
-            return ObjectTypeExtensions.ObjectType(objectRef.Type);
+            return objectRef.TypeName;
         }
     }
     /// <summary>
@@ -278,7 +278,7 @@ public partial class ObjectReferenceViewModel : TreeNodeViewModel
             // must treat -1 as "no id" rather than a real identifier.
             if (reference.Tag == 0)
             {
-                return reference.id;
+                return ((Reference.IdReference)reference).Item;
             }
             return -1;
         }
@@ -442,7 +442,7 @@ public partial class ObjectReferenceViewModel : TreeNodeViewModel
         get
         {
             var objectRef = this.qualifiableObjectRef.Object;
-            return ObjectTypeExtensions.OrderIndex(objectRef.Type);
+            return ObjectTypeExtensions.GetSortOrder(objectRef.Type);
         }
     }
     /// <summary>
@@ -598,7 +598,7 @@ public partial class ObjectReferenceViewModel : TreeNodeViewModel
             }
             var codeGraphService = graphServiceOpt.Value;
             var errorOpt =
-              CodeGraphServiceExtensions.LastTranslationErrorOpt(
+              this.LastTranslationErrorOpt(
                 codeGraphService,
                 qualifiedObjectReference
               );
@@ -630,7 +630,7 @@ public partial class ObjectReferenceViewModel : TreeNodeViewModel
             }
             var codeGraphService = graphServiceOpt.Value;
             var errorOpt =
-              CodeGraphServiceExtensions.LastGraphNameResolutionTranslationErrorOpt(
+              this.LastGraphNameResolutionTranslationErrorOpt(
                 codeGraphService,
                 qualifiedObjectReference
               );
@@ -663,8 +663,9 @@ public partial class ObjectReferenceViewModel : TreeNodeViewModel
     {
         // This builds the link from the reference itself without consulting the symbol index,
         // unlike Dereference. A link can therefore exist for an object the index does not contain.
-        var qualifiedReferenceOpt =
-            Vallavan.Workspace.ObjectReferenceExtensions.TryCreateQualified(this.qualifiableObjectRef);
+        var qualifiedReferenceOpt = this.qualifiableObjectRef.Module.IsSome
+            ? FSharpOption<QualifiedObjectReference>.Some(new QualifiedObjectReference(this.qualifiableObjectRef.Module.Value, this.qualifiableObjectRef.Object))
+            : null;
         if (qualifiedReferenceOpt == null)
         {
             return null;
@@ -1200,7 +1201,7 @@ public partial class ObjectReferenceViewModel : TreeNodeViewModel
                   this.qualifiableObjectRef.Module.Value,
                   this.qualifiableObjectRef.Object
                 ),
-                new Position("", 0, 0, 0, 0)
+                new Position(0, 0, 0, 0)
               );
             return CommonFeatureCommands.GotoLineInVSCodeCommand(
               this.context,

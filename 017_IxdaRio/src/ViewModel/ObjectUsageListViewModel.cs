@@ -67,7 +67,7 @@ public sealed class ObjectUsageListViewModel : ViewModel, IDisposable
     {
         resetGroupingsAndSortings();
     }
-    public bool AreEmptyDependencyViewColumnsShown => dependencyViewSettings.AreEmptyDependencyViewColumnsShown;
+    public bool AreEmptyDependencyViewColumnsShown => dependencyViewSettings.areEmptyDependencyViewColumnsShown;
     public DependencyViewSettingsViewModel ViewSettings => dependencyViewSettings;
     public ObservableCollection<ObjectUsageViewModel> Items => items;
     public ICollectionView ItemsView => itemsView;

@@ -69,6 +69,8 @@ public sealed partial class ObjectViewModel
     /// </summary>
     internal void OpenDependencyWindow() => context.fgd.OpenDependencyWindow();
 
+    internal void ShowLinkRegistrationErrors() => context.fgd.ShowLinkRegistrationErrors();
+
     /// <summary>
     /// The object node holds its members grouped by kind, in the order of the lists: links to
     /// interfaces and extensions first, then properties, declarations, triggers, fields, code and

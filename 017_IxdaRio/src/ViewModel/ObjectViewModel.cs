@@ -600,8 +600,8 @@ public sealed partial class ObjectViewModel : DeclarationLinkableViewModel, IDis
     {
         get
         {
-            // A new command is built on every get, and it can run only when commands are routed.
-            var canExecute = FuncConvert.FromFunc<object, bool>(parameter => this.Context.CommandExecutionContext == CommandExecutionContext.Routed);
+            // A new command is built on every get, and it can run only when there is a workspace to route it to.
+            var canExecute = FuncConvert.FromFunc<object, bool>(parameter => this.Context.appWorkspace != null);
             var execute = FuncConvert.FromAction<object>(parameter => this.OpenDependencyWindow());
             return new FuncCommand(canExecute, execute);
         }
@@ -612,8 +612,8 @@ public sealed partial class ObjectViewModel : DeclarationLinkableViewModel, IDis
         get
         {
             // Also requires at least one link registration error, so the command is disabled when
-            // the link has none.
-            var canExecute = FuncConvert.FromFunc<object, bool>(parameter => this.Context.CommandExecutionContext == CommandExecutionContext.Routed && this.Link.ErrorCount > 0);
+            // the workspace has none.
+            var canExecute = FuncConvert.FromFunc<object, bool>(parameter => this.Context.appWorkspace != null && this.Context.appWorkspace.HasLinkRegistrationErrors);
             var execute = FuncConvert.FromAction<object>(parameter => this.ShowLinkRegistrationErrors());
             return new FuncCommand(canExecute, execute);
         }

@@ -200,7 +200,7 @@ namespace IxdaRio.ViewModel
         }
         public bool IsCrud {
             get {
-                return NodeLabelClassification.isCrud(this.Label);
+                return NodeLabelClassification.HasRimdOperation(this.Label);
             }
         }
         internal IGraphNodeContext context;
@@ -222,15 +222,18 @@ namespace IxdaRio.ViewModel
         public FeatureCommand FindShortestPathCommand {
             get {
                 return FeatureCommand.New(PrismFeature.FindShortestPath, null, null, null, null)
-                    .SetCondition<object>(FuncConvert.FromFunc<object, bool>((object _) => {
-                        // The condition holds when WhyNotSatisfied returns a non-null value for
-                        // the FindShortestPath feature.
-                        return ObjectExtensions.WhyNotSatisfied(context.Workspace.Application.License, PrismFeature.FindShortestPath) is { };
+                    .SetCondition<object>(FuncConvert.FromFunc<FSharpOption<object>, CommandArgumentStatus>((FSharpOption<object> _) => {
+                        // The licence is checked by the FeatureCommand itself; the path needs a
+                        // flow search origin other than this node.
+                        return context.FlowSearchOrigin != null && context.FlowSearchOrigin.Value != this.Id
+                            ? CommandArgumentStatus.Enabled
+                            : CommandArgumentStatus.NewConditionFailure("No other flow search origin");
                     }))
-                    .SetHandler<object>(FuncConvert.FromAction<FSharpOption<object>>(delegate (FSharpOption<object> param) {
-                        // The search is anchored at this node's Id.
-                        context.OnRequestFindShortestPath(
-                                relativeTo: this.Id);
+                    .SetHandler<object>(FuncConvert.FromFunc<FSharpOption<object>, Unit>(delegate (FSharpOption<object> param) {
+                        // The path runs from the flow search origin to this node's Id.
+                        context.Workspace.ShortestPathWindow(context.FlowSearchOrigin.Value,
+                                this.Id, context.SearchOptions);
+                        return null;
                     }));
             }
         }

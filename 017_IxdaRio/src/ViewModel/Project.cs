@@ -328,8 +328,8 @@ namespace IxdaRio.ViewModel
             writer.StopWriteOutline();
         }
 
-        public bool IsEventPublisher => Vallavan.Syntax.Extensions.IsEventPublisher(annotation);
-        public bool IsEventSubscriber => Vallavan.Syntax.Extensions.IsEventSubscriber(annotation);
+        public bool IsEventPublisher => Vallavan.Syntax.AnnotationActivePatterns.TryAsIntegrationEvent(annotation) != null || Vallavan.Syntax.AnnotationActivePatterns.TryAsBusinessEvent(annotation) != null || Vallavan.Syntax.AnnotationActivePatterns.TryAsExternalBusinessEvent(annotation) != null;
+        public bool IsEventSubscriber => string.Equals(annotation.Identifier.Name, "EventSubscriber", StringComparison.OrdinalIgnoreCase);
         public Annotation Annotation => annotation;
         public UIElement UI => cache.Value;
     }

@@ -190,7 +190,7 @@ public sealed partial class AddDataItemsReportChangeViewModel : ReportDataItemCh
     public UIElement HeaderUI => this.headerUI.Value;
     
     public Vallavan.Syntax.Positioning Positioning => this.positioning;
-    public Char PositioningArrow => Vallavan.Syntax.Extensions.PositioningArrow(this.positioning);
+    public Char PositioningArrow => ConcreteSyntaxSteps.Arrow(this.positioning);
     
     internal void Update()
     {

@@ -72,7 +72,7 @@ namespace IxdaRio.ViewModel
         {
             get
             {
-                var moduleReference = this.context.SymbolIndex.FormattableModuleReference(this.usageObject.Module);
+                var moduleReference = this.context.SymbolIndex.Formattable(this.usageObject.Module);
                 // A module the symbol index cannot format still gets a row, labelled "Unknown
                 // module".
                 return ((moduleReference) != null)? moduleReference.Value.Name: "Unknown module";

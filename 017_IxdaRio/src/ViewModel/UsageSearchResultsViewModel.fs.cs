@@ -646,13 +646,13 @@ public class UsageSearchResultsViewModel : global::IxdaRio.Mvvm.ViewModels.Tree.
   internal bool acceptFieldFilter(global::IxdaRio.ViewModel.UsageViewModel usage) {
     var link = usage.Link;
     bool flag;
-    global::Vallavan.Semantics.SemanticAnalysis.CodeUsageFlags metadata;
+    global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Semantics.SemanticAnalysis.CodeUsageMetadata> metadata;
     switch (this.fieldFilter) {
       case global::IxdaRio.ViewModel.FieldFilterEnum.AssignAndRead:
         metadata = link.Localize.TryGetCodeUsageMetadata;
         // A usage with no code-usage metadata is not rejected by the flag checks here. It can
         // still be dropped by the property and key checks below.
-        if (metadata == 0) {
+        if (metadata == null) {
           flag = false;
         }
         else {
@@ -660,7 +660,7 @@ public class UsageSearchResultsViewModel : global::IxdaRio.Mvvm.ViewModels.Tree.
           // Each flag counts against the usage only when the usage carries it and the matching
           // checkbox is cleared. For example, a ClearRecord usage with AssignAndReadClearRecord
           // off is hidden, while the same usage with the box on passes this step.
-          if (true == metadata.HasFlag(global::Vallavan.Semantics.SemanticAnalysis.CodeUsageFlags.TransferFields)) {
+          if (true == (metadata?.Value.IsFieldTransfer == true)) {
             assignAndRead = !this.assignAndReadTransferFields;
           }
           else {
@@ -668,14 +668,14 @@ public class UsageSearchResultsViewModel : global::IxdaRio.Mvvm.ViewModels.Tree.
           };
           var assignAndReadTransferField = assignAndRead;
           bool assignAndReadMessageParameter;
-          if (true == metadata.HasFlag(global::Vallavan.Semantics.SemanticAnalysis.CodeUsageFlags.MessageParameter)) {
+          if (true == (metadata?.Value.IsMessageParameter == true)) {
             assignAndReadMessageParameter = !this.assignAndReadMessageParameters;
           }
           else {
             assignAndReadMessageParameter = false;
           };
           bool assignAndReadClear;
-          if (true == metadata.HasFlag(global::Vallavan.Semantics.SemanticAnalysis.CodeUsageFlags.ClearRecord)) {
+          if (true == (metadata?.Value.IsClear == true)) {
             assignAndReadClear = !this.assignAndReadClear;
           }
           else {
@@ -718,19 +718,19 @@ public class UsageSearchResultsViewModel : global::IxdaRio.Mvvm.ViewModels.Tree.
         metadata = link.Localize.TryGetCodeUsageMetadata;
         // In assign-only mode a usage without metadata cannot be shown as an assignment, so it is
         // always filtered out.
-        if (metadata == 0) {
+        if (metadata == null) {
           return false;
         }
         else {
           bool transferFieldsExcluded;
-          if (true == metadata.HasFlag(global::Vallavan.Semantics.SemanticAnalysis.CodeUsageFlags.TransferFields)) {
+          if (true == (metadata?.Value.IsFieldTransfer == true)) {
             transferFieldsExcluded = !this.assignOnlyTransferFields;
           }
           else {
             transferFieldsExcluded = false;
           };
           bool clearExcluded;
-          if (true == metadata.HasFlag(global::Vallavan.Semantics.SemanticAnalysis.CodeUsageFlags.ClearRecord)) {
+          if (true == (metadata?.Value.IsClear == true)) {
             clearExcluded = !this.assignOnlyClear;
           }
           else {
@@ -739,7 +739,7 @@ public class UsageSearchResultsViewModel : global::IxdaRio.Mvvm.ViewModels.Tree.
           // Assignment is required, and an excluded TransferFields or ClearRecord kind vetoes it.
           // For example, metadata with Assignment and ClearRecord passes only while
           // AssignOnlyClearRecord is on.
-          if (true == metadata.HasFlag(global::Vallavan.Semantics.SemanticAnalysis.CodeUsageFlags.Assignment) && !transferFieldsExcluded) {
+          if (true == (metadata?.Value.IsAssignmentTarget == true) && !transferFieldsExcluded) {
             return !clearExcluded;
           }
           else {
@@ -765,10 +765,10 @@ public class UsageSearchResultsViewModel : global::IxdaRio.Mvvm.ViewModels.Tree.
         return true;
       case global::IxdaRio.ViewModel.TemporaryRecordFilterEnum.ZoomInOnPhysical:
         var metadata = link.Localize.TryGetCodeUsageMetadata;
-        var onTemporary = metadata.HasFlag(global::Vallavan.Semantics.SemanticAnalysis.CodeUsageFlags.TemporaryRecord);
+        var onTemporary = (metadata?.Value.IsRecordTemporary == true);
         // A by-reference parameter usage is kept under All even when it is on a temporary record.
         // Under OnlyPhysical it is kept only when it is not on a temporary record.
-        if (true == metadata.HasFlag(global::Vallavan.Semantics.SemanticAnalysis.CodeUsageFlags.ByReferenceParameter)) {
+        if (true == (metadata?.Value.IsParameterByReference == true)) {
           switch (this.byReferenceParameterFilter) {
             case global::IxdaRio.ViewModel.ByReferenceParameterFilterEnum.All:
               return true;

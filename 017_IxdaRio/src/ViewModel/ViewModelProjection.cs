@@ -68,11 +68,11 @@ public static partial class ViewModelProjection
     {
         foreach (ExtensionObjectMetadata extensionObjectMetadata in context.fgj)
         {
-            ObjectSnapshotIndexNode<NodePath> objectSnapshotIndexNode = extensionObjectMetadata.fgc;
+            ObjectSnapshotIndexNode<NodePath> objectSnapshotIndexNode = extensionObjectMetadata.IndexNode;
             // Each extension member is projected in a context switched to the extension's module
             // and node path, so its links resolve against the extension and not the extended
             // object.
-            ProjectionContextViewModel context2 = context.WithNodePath(extensionObjectMetadata.fgc.ModuleId, extensionObjectMetadata.fgb);
+            ProjectionContextViewModel context2 = context.WithNodePath(extensionObjectMetadata.IndexNode.ModuleId, extensionObjectMetadata.Object);
 
             foreach (ProcedureIndexNode<NodePath> node in objectSnapshotIndexNode.Procedures)
                 objectViewModel.AddProcedure(fzc(context2, node));

@@ -31,7 +31,7 @@ namespace IxdaRio.ViewModel
             counters[(int)label] = counters[(int)label] + 1;
             // A label adds to at most one group total, crud taking precedence over user action, so
             // CrudCount plus UserActionCount never exceeds the per-label sum.
-            if (NodeLabelClassification.IsGraphNodeKindCrud(label))
+            if (NodeLabelClassification.HasRimdOperation(label))
             {
                 crudCount = crudCount + 1;
             }

@@ -27,7 +27,7 @@ public sealed class WorkspaceDiagnosticsWindowViewModel: TreeNodeViewModel {
                 filterExpr = value;
                 // Matching is a case-insensitive substring test on the unit name. For example,
                 // "sales" matches "SalesLine".
-                filter = node => node.Unit.Name.Contains(value, StringComparison.OrdinalIgnoreCase);
+                filter = node => node.Name.Contains(value, StringComparison.OrdinalIgnoreCase);
                 // The view must be refreshed after the filter is replaced, or it keeps showing the
                 // previous matches.
                 diagnosticCompilationUnitsView.Refresh();

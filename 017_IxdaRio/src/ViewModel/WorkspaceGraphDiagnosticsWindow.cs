@@ -190,4 +190,29 @@ internal static class ExceptionMessages
         return sb.ToString();
     }
 }
+
+internal static class SymbolIndexComparers
+{
+    /// <summary>
+    /// Object references are equal when they are the same reference or resolve to one and the same
+    /// symbol of the index (so a reference by name equals one by id).
+    /// </summary>
+    internal static IEqualityComparer<QualifiableObjectReference> GetObjectReferenceComparer(this WorkspaceSymbolIndex symbols) =>
+        new SymbolObjectReferenceComparer(symbols);
+
+    private sealed class SymbolObjectReferenceComparer : EqualityComparer<QualifiableObjectReference>
+    {
+        private readonly WorkspaceSymbolIndex symbols;
+        internal SymbolObjectReferenceComparer(WorkspaceSymbolIndex symbols) { this.symbols = symbols; }
+
+        public override bool Equals(QualifiableObjectReference a, QualifiableObjectReference b) =>
+            EqualityComparer<QualifiableObjectReference>.Default.Equals(a, b) || symbols.AreEquivalent(a, b);
+
+        public override int GetHashCode(QualifiableObjectReference r)
+        {
+            var symbol = symbols.TryContextFreeObjectSymbol(r);
+            return symbol.IsSome ? symbol.Item : r.GetHashCode();
+        }
+    }
+}
 }

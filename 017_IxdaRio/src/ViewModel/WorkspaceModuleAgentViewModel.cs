@@ -130,7 +130,7 @@ namespace IxdaRio.ViewModel {
                         pub = declaredDependency.Publisher;
                         name = declaredDependency.Name;
                         magic = declaredDependency.Magic;
-                        FSharpOption<Vallavan.Workspace.VersionConstraint> declaredConstraint = ModuleExtensions.VersionConstraint(declaredDependency);
+                        FSharpOption<Vallavan.Workspace.VersionConstraint> declaredConstraint = ModuleExtensions.ParseDependencyVersionConstraint(declaredDependency);
                         if (declaredConstraint != null) {
                             constraint = VersionConstraintViewModel.Create(declaredConstraint.Value);
                         }
@@ -441,8 +441,8 @@ namespace IxdaRio.ViewModel {
             }
             WorkspaceModuleAgentViewModel self = this;
             FSharpFunc<object,FSharpAsync<Unit>> func = FSharpFunc<object,FSharpAsync<Unit>>.FromConverter(x => {
-                IModuleResource compilation = self.agent.Compilation;
-                FileName fileName = compilation.FileReference.FileName;
+                FSharpOption<FileName> compilation = self.physicalFileNameOpt;
+                FileName fileName = compilation.Value;
                 return OpenCommand.Open(fileName.Path);
             });
             return FuncCommand.New(func);
@@ -450,8 +450,7 @@ namespace IxdaRio.ViewModel {
         }
 
         /// <summary>
-        /// Expands every module node in the dependency inspection out to the visual system's
-        /// maximum depth. Nodes without a module view model are skipped.
+        /// Shows this module in the workspace's module dependency graph.
         /// </summary>
         public ICommand ShowModuleRelationsCommand { get {
             if (this.initCount < 1) {
@@ -459,17 +458,7 @@ namespace IxdaRio.ViewModel {
             }
             WorkspaceModuleAgentViewModel self = this;
             FSharpFunc<object,Unit> func = FSharpFunc<object,Unit>.FromConverter(x => {
-                foreach (DependencyNodeViewModel node in self.appWorkspace.DependencyInspection.Nodes) {
-                    if (node is ModuleDependencyNodeViewModel item) {
-                        AppStateViewModel state = item.State;
-                        int maxDepth = state.VisualSystem.MaxDepth;
-                        FSharpOption<ModuleDefinitionViewModel> moduleView = item.ModuleViewModel;
-                        if (moduleView != null) {
-                            ModuleDefinitionViewModel m = moduleView.Value;
-                            state.ExpandOut(m.Id, maxDepth);
-                        }
-                    }
-                }
+                self.context.ModuleDependencyGraph(FSharpOption<Guid>.Some(self.moduleDef.Id));
                 return null;
             });
             return FuncCommand.New(func);
@@ -482,11 +471,7 @@ namespace IxdaRio.ViewModel {
             }
             WorkspaceModuleAgentViewModel self = this;
             FSharpFunc<object,Unit> func = FSharpFunc<object,Unit>.FromConverter(x => {
-                foreach (DependencyNodeViewModel node in self.appWorkspace.DependencyInspection.Nodes) {
-                    if (node is ModuleDependencyNodeViewModel item) {
-                        DispatcherObservable.ObserveOnDispatcher(item.Select);
-                    }
-                }
+                self.context.SelectModule(self.moduleDef.Id);
                 return null;
             });
             return FuncCommand.New(func);

@@ -123,7 +123,7 @@ namespace IxdaRio.ViewModel
                     case (1)
                     :
                         var packageModule = ((WorkspaceDiscovery.PackageModule)matchValue);
-                        return FSharpList<PackagePathSettingResolution>.Cons(packageModule.Item5, FSharpList<PackagePathSettingResolution>.Empty);
+                        return FSharpList<PackagePathSettingResolution>.Cons(packageModule.Item6, FSharpList<PackagePathSettingResolution>.Empty);
                     default:
                         return FSharpList<PackagePathSettingResolution>.Empty;
                 }
@@ -300,8 +300,8 @@ namespace IxdaRio.ViewModel
                     case (1)
                     :
                         var packageModule = ((WorkspaceDiscovery.PackageModule)matchValue);
-                        var matchValue2 = packageModule.Item6;
-                        // Item6 for packages and Item5 for workspace modules hold the discovery
+                        var matchValue2 = packageModule.Item7;
+                        // Item7 for packages and Item5 for workspace modules hold the discovery
                         // result; a failed result counts as an error.
                         return matchValue2.IsOk;
                     case (0)
@@ -323,13 +323,13 @@ namespace IxdaRio.ViewModel
                 if(matchValue.Tag == (1))
                 {
                     var packageModule = ((WorkspaceDiscovery.PackageModule)matchValue);
-                    var matchValue2 = packageModule.Item6;
+                    var matchValue2 = packageModule.Item7;
                     if(matchValue2.Tag == (1))
                     {
                         var error = matchValue2.ErrorValue;
                         // True only when a package failed because its runtime package format is
                         // not supported.
-                        return Vallavan.Basis.ExceptionExtensions.Is<RuntimePackageFormatNotSupportedException>(error);
+                        return error is RuntimePackageFormatNotSupportedException;
                     }
                     else
                     {
@@ -439,7 +439,7 @@ namespace IxdaRio.ViewModel
                     case (1)
                     :
                         var packageModule = ((WorkspaceDiscovery.PackageModule)matchValue);
-                        var matchValue2 = packageModule.Item6;
+                        var matchValue2 = packageModule.Item7;
                         if(matchValue2.Tag == (1))
                         {
                             var error = matchValue2.ErrorValue;

@@ -265,8 +265,8 @@ namespace IxdaRio.ViewModel.FreeTextSearch
 
                     // Results are published only when both link blocks are empty. Otherwise this
                     // path leaves the visible lists as they are.
-                    if (df.deepLinksBlock.Count == 0
-                    && df.flatLinksBlock.Count == 0)
+                    if (df.deepLinksBlock.OutputCount == 0
+                    && df.flatLinksBlock.OutputCount == 0)
                     {
                         // The temp lists are copied, so the published collections do not share
                         // storage with the lists reused by the next search.
@@ -357,6 +357,22 @@ namespace IxdaRio.ViewModel.FreeTextSearch
             }
         }
 
+        /// <summary>Shows the gathered flat results: they replace the visible ones.</summary>
+        internal void initializeFlatResults(List<FreeTextSearchResultViewModel> results)
+        {
+            flatResults.Clear();
+            foreach (var result in results)
+                flatResults.Add(result);
+        }
+
+        /// <summary>Shows the gathered deep results: they replace the visible ones.</summary>
+        internal void initializeDeepResults(List<FreeTextSearchResultViewModel> results)
+        {
+            deepResults.Clear();
+            foreach (var result in results)
+                deepResults.Add(result);
+        }
+
         internal void UpdateBindings()
         {
             // The commands build new FuncCommand instances on every get, so raising their names
@@ -369,7 +385,7 @@ namespace IxdaRio.ViewModel.FreeTextSearch
             {
                 SearchScopeEnum.AllObjects => true,
                 SearchScopeEnum.CurrentObjectFilter =>
-                    (context.SymbolIndex.TryExactlyOneIdAndName(new QualifiableObjectReference(FSharpValueOption<Guid>.NewValueSome(oref.Module), oref.Object)) is { } objNameTuple)
+                    (context.SymbolIndex.TryIdAndName(oref) is { IsSome: true } objNameTuple)
                     ? context.ObjectFilter.Accept(objNameTuple.Value.Id, objNameTuple.Value.Name)
                     : throw new Exception($"Expected Some of Object Reference: {oref}"),
                 SearchScopeEnum.CurrentObject => context.SymbolIndex.AreEquivalent(context.CurrentObjectReference, FSharpOption<QualifiedObjectReference>.Some(oref)),

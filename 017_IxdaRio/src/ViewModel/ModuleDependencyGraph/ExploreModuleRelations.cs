@@ -706,7 +706,7 @@ internal static partial class ExploreModuleRelations
             if (entity is IViewerNode)
             {
                 Node node = TypeCasting.castAs<Node>(entity.DrawingObject);
-                if (node != null && GraphDrawingNodeExtensions.gdx(node).foy == moduleId)
+                if (node != null && node.GetModuleTag().Id == moduleId)
                 {
                     return FSharpOption<IViewerObject>.Some(entity);
                 }

@@ -250,7 +250,7 @@ namespace IxdaRio.ViewModel.ModuleDependencyGraph
                 else
                 {
                     // Assumes every node in the graph carries a module tag.
-                    return FSharpOption<Guid>.Some(nodeUnderCursor.GetModuleTag().ModuleId);
+                    return FSharpOption<Guid>.Some(nodeUnderCursor.GetModuleTag().Id);
                 }
             }
         }
@@ -348,7 +348,7 @@ namespace IxdaRio.ViewModel.ModuleDependencyGraph
                     return null;
                 }
                 // Assumes both end nodes of the edge carry module tags.
-                return FSharpOption<Tuple<Guid, Guid>>.Some(new Tuple<Guid, Guid>(this.EdgeUnderCursor.SourceNode.GetModuleTag().ModuleId, this.EdgeUnderCursor.TargetNode.GetModuleTag().ModuleId));
+                return FSharpOption<Tuple<Guid, Guid>>.Some(new Tuple<Guid, Guid>(this.EdgeUnderCursor.SourceNode.GetModuleTag().Id, this.EdgeUnderCursor.TargetNode.GetModuleTag().Id));
             }
         }
         
@@ -856,7 +856,7 @@ namespace IxdaRio.ViewModel.ModuleDependencyGraph
             catch(Exception ex)
             {
                 // Failures are logged and swallowed so a hover error cannot break mouse handling.
-                this.logger.Exception(ex, "GViewerObjectUnderMouseCursorChanged");
+                this.logger.Error(ex, "GViewerObjectUnderMouseCursorChanged");
             }
         }
         
@@ -944,7 +944,7 @@ namespace IxdaRio.ViewModel.ModuleDependencyGraph
                         // Without a magic tag the checks run in a fixed order: an edge into
                         // Application is blue, one out of Artificial is light gray, then the
                         // target module is looked up.
-                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Guid>(edge.TargetNode.GetModuleTag().ModuleId, Vallavan.Workspace.Modules.Application.Id))
+                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Guid>(edge.TargetNode.GetModuleTag().Id, Vallavan.Workspace.Modules.Application.Id))
                         {
                             edge.Attr.Color = Microsoft.Msagl.Drawing.Color.Blue;
                             if (this.showDependencyVersion)
@@ -954,7 +954,7 @@ namespace IxdaRio.ViewModel.ModuleDependencyGraph
                         }
                         else
                         {
-                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Guid>(edge.SourceNode.GetModuleTag().ModuleId, Vallavan.Workspace.Modules.Artificial.Id))
+                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Guid>(edge.SourceNode.GetModuleTag().Id, Vallavan.Workspace.Modules.Artificial.Id))
                             {
                                 edge.Attr.Color = Microsoft.Msagl.Drawing.Color.LightGray;
                                 if (this.showDependencyVersion)
@@ -964,7 +964,7 @@ namespace IxdaRio.ViewModel.ModuleDependencyGraph
                             }
                             else
                             {
-                                var p2_1 = this.context.SymbolIndex.TryGetModule(edge.TargetNode.GetModuleTag().ModuleId);
+                                var p2_1 = this.context.SymbolIndex.TryGetModule(edge.TargetNode.GetModuleTag().Id);
                                 // A target missing from the symbol index is drawn dotted red and
                                 // dashed, marking it as unresolved.
                                 if (p2_1 == null)
@@ -1002,9 +1002,9 @@ namespace IxdaRio.ViewModel.ModuleDependencyGraph
                         // the inbound deep pink wins over the outbound fuchsia.
                         if (this.selectedRelationalEmphasis.Tag is RelationalEmphasis highlightPaint)
                         {
-                            // Path and Reverse emphasis mark edges that end at the selected
+                            // In and InOut emphasis mark edges that end at the selected
                             // module.
-                            var p3 = (highlightPaint.IsPath || highlightPaint.IsReverse) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Guid>(edge.TargetNode.GetModuleTag().ModuleId, ((ModuleDefinitionViewModel)this.activelySelectedModule).Id);
+                            var p3 = (highlightPaint.IsInOut || highlightPaint.IsIn) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Guid>(edge.TargetNode.GetModuleTag().Id, ((ModuleDefinitionViewModel)this.activelySelectedModule).Id);
                             if (p3)
                             {
                                 edge.Attr.LineWidth = 2;
@@ -1012,9 +1012,9 @@ namespace IxdaRio.ViewModel.ModuleDependencyGraph
                             }
                             else
                             {
-                                // Path and Forward emphasis mark edges that start at the selected
+                                // Out and InOut emphasis mark edges that start at the selected
                                 // module.
-                                var p4 = (highlightPaint.IsPath || highlightPaint.IsForward) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Guid>(edge.SourceNode.GetModuleTag().ModuleId, ((ModuleDefinitionViewModel)this.activelySelectedModule).Id);
+                                var p4 = (highlightPaint.IsInOut || highlightPaint.IsOut) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Guid>(edge.SourceNode.GetModuleTag().Id, ((ModuleDefinitionViewModel)this.activelySelectedModule).Id);
                                 if (p4)
                                 {
                                     edge.Attr.LineWidth = 2;
@@ -1028,7 +1028,7 @@ namespace IxdaRio.ViewModel.ModuleDependencyGraph
                 {
                     // Errors are logged and swallowed so one bad edge does not stop the rest of
                     // the graph from being formatted.
-                    logger.Exception(ex, "Module relations failed on FormatEdge.");
+                    logger.Error(ex, "Module relations failed on FormatEdge.");
                 }
             }
         }

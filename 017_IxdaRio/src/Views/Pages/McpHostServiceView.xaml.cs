@@ -458,15 +458,14 @@ public sealed partial class McpHostServiceViewModel : PageViewModel,
         IsCheckingPortAvailability = true;
 
         try {
-            FSharpValueOption<int> found = await Task.Run(() => McpPortProbe.tryFindAvailableInDefaultRange());
+            FSharpValueOption<int> found = await Task.Run(() => McpPortProbe.tryFindAvailable(47821, 47920));
 
             if (found.IsSome) {
                 // Assigning Port goes through OnPortChanged, which saves the port and schedules
                 // the debounced probe. No separate availability refresh is needed here.
                 Port = (ushort)found.Value;
             } else {
-                // The range in this message is hard-coded. It has to be kept in step with the
-                // range McpPortProbe actually searches.
+                // The range in this message is the one searched just above.
                 ErrorMessage = "No free port found in the default range 47821..47920.";
             }
         } finally {

@@ -132,9 +132,9 @@ namespace h.aa {
       // Guards direct calls that skip CanFlowSearchTo; without an origin the command does nothing.
       if (origin == null) return;
       long value = origin.Value;
-      // Forward searches run from this node to the origin; any other direction swaps the
-      // endpoints, so the origin is always the start when not Forward.
-      if (@this.context.SearchOptions.Direction == Vallavan.License.FlowDirection.Forward) {
+      // Forward (Out) searches run from this node to the origin; any other direction swaps the
+      // endpoints, so the origin is always the start when not Out.
+      if (@this.context.SearchOptions.Direction == Vallavan.License.FlowDirection.Out) {
         @this.context.Workspace.ShortestPathWindow(@this.Id, value, @this.context.SearchOptions);
       } else {
         @this.context.Workspace.ShortestPathWindow(value, @this.Id, @this.context.SearchOptions);

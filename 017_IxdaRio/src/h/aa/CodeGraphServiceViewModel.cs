@@ -450,7 +450,7 @@ namespace h.aa
                 // The value computed here is never passed on. The query that actually runs is
                 // FormattedSparqlQuery, so argument substitution does not reach the executed query
                 // unless FormattedSparqlQuery already includes it.
-                string replacedQuery = SparqlMetadata.ReplaceVariables(@this.QueryArguments, @this.SparqlQuery);
+                string replacedQuery = Vallavan.Graph.Sparql.SparqlMetadata.ReplaceVariables(Microsoft.FSharp.Collections.ListModule.OfSeq(@this.QueryArguments), @this.SparqlQuery);
                 string query = @this.FormattedSparqlQuery;
                 Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpResult<string, string>, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> handler = OpenResultHandler.Instance;
                 // The call's return value is not used. The operation's lifetime and display are

@@ -26,7 +26,7 @@ namespace h.aa {
                     // can resolve differently in other contexts.
                     Vallavan.Semantics.SemanticAnalysis.DeclarationReference declarationReferenceAtCursor = fgi.Resolve(identifier, context.fgd.SymbolIndex);
                     IxdaRio.ViewModel.CodeViewModels.DeclarationReferenceViewModel declarationReferenceViewModel = new IxdaRio.ViewModel.CodeViewModels.DeclarationReferenceViewModel(@this.context.fgd, declarationReferenceAtCursor, null);
-                    Vallavan.Semantics.SemanticAnalysis.Link link = @this.globalDeclRef.Link;
+                    Vallavan.Semantics.SemanticAnalysis.Link link = @this.globalDeclRef.Link(@this.context.fgd.SymbolIndex);
                     System.Windows.Documents.Run fieldRun = new System.Windows.Documents.Run(fieldIdentifier.Name);
                     // The field run shares the column's global link, so navigating from the field
                     // uses the column's location.
@@ -54,7 +54,7 @@ namespace h.aa {
                 // from the cursor context.
                 Vallavan.Semantics.SemanticAnalysis.DeclarationReference declarationReferenceAtCursor = fgi.ResolveFieldInTable(field, dataItemTable, @this.context.fgd.SymbolIndex);
                 IxdaRio.ViewModel.CodeViewModels.DeclarationReferenceViewModel declarationReferenceViewModel = new IxdaRio.ViewModel.CodeViewModels.DeclarationReferenceViewModel(@this.context.fgd, declarationReferenceAtCursor, null);
-                Vallavan.Semantics.SemanticAnalysis.Link link = @this.globalDeclRef.Link;
+                Vallavan.Semantics.SemanticAnalysis.Link link = @this.globalDeclRef.Link(@this.context.fgd.SymbolIndex);
                 System.Windows.Documents.Run fieldRun = new System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.field));
                 declarationReferenceViewModel.Adorn(fieldRun, Microsoft.FSharp.Core.FSharpOption<Vallavan.Semantics.SemanticAnalysis.Link>.Some(link), Microsoft.FSharp.Core.FSharpOption<bool>.Some(@this.context.fgo.LeftClickToNavigate));
                 ((System.Windows.Documents.TextElementCollection<System.Windows.Documents.Inline>)textBlock.Inlines).Add((System.Windows.Documents.Inline)fieldRun);

@@ -172,6 +172,50 @@ namespace h.aa
 
         internal static FSharpFunc<RoutedEventArgs, Unit> gwt<c>(PageUserControlViewModel @this, DeclarationReference sourceDeclRef, DeclarationReference targetDeclRef, c sender) => new cey(sourceDeclRef, targetDeclRef, @this);
 
+        #region Anchor hints of the add and move change rules
+        internal static void gwu(AddControlChangeViewModel @this, Run r)
+        {
+            r.ToolTip = "Add controls to this anchor.";
+            r.Foreground = @this.context.fgo.CodeStyle.headerStyles.hintNameForeground;
+            r.FontWeight = @this.context.fgo.CodeStyle.headerStyles.hintNameFontWeight;
+        }
+
+        internal static void gww(MoveControlChangeViewModel @this, Run r)
+        {
+            r.ToolTip = "Move the controls next to this anchor.";
+            r.Foreground = @this.context.fgo.CodeStyle.headerStyles.hintNameForeground;
+            r.FontWeight = @this.context.fgo.CodeStyle.headerStyles.hintNameFontWeight;
+        }
+
+        internal static void gwy(AddActionChangeViewModel @this, Run r)
+        {
+            r.ToolTip = "Add actions to this anchor.";
+            r.Foreground = @this.context.fgo.CodeStyle.headerStyles.hintNameForeground;
+            r.FontWeight = @this.context.fgo.CodeStyle.headerStyles.hintNameFontWeight;
+        }
+
+        internal static void gxa(MoveActionChangeViewModel @this, Run r)
+        {
+            r.ToolTip = "Move the actions next to this anchor.";
+            r.Foreground = @this.context.fgo.CodeStyle.headerStyles.hintNameForeground;
+            r.FontWeight = @this.context.fgo.CodeStyle.headerStyles.hintNameFontWeight;
+        }
+
+        internal static void gxc(AddViewChangeViewModel @this, Run r)
+        {
+            r.ToolTip = "Add views next to this anchor.";
+            r.Foreground = @this.context.fgo.CodeStyle.headerStyles.hintNameForeground;
+            r.FontWeight = @this.context.fgo.CodeStyle.headerStyles.hintNameFontWeight;
+        }
+
+        internal static void gxd(MoveViewChangeViewModel @this, Run r)
+        {
+            r.ToolTip = "Move the views next to this anchor.";
+            r.Foreground = @this.context.fgo.CodeStyle.headerStyles.hintNameForeground;
+            r.FontWeight = @this.context.fgo.CodeStyle.headerStyles.hintNameFontWeight;
+        }
+        #endregion
+
         #region Modify control change rule
         /// <summary>
         /// Change-marker hints all share the header hint-name foreground and font weight, so they
@@ -314,6 +358,12 @@ namespace h.aa
             var codeStyle = @this.codeStyle;
             InlineCollectionExtensions.ife(run, styleKey, codeStyle);
             return TextContent.NewInline(run);
+        }
+
+        /// <summary>The dimension count between the brackets of an array type.</summary>
+        internal static TextContent gxu(TypeDefinitionViewModel @this, int dim)
+        {
+            return TextContent.NewInline(new Run(dim.ToString(System.Globalization.CultureInfo.InvariantCulture)));
         }
 
         internal static TextContent gxt(TypeDefinitionViewModel @this, string text)

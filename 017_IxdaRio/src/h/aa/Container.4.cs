@@ -82,8 +82,8 @@ internal static partial class Container
         /// </summary>
         public override int Invoke(ExtensionObjectMetadata eom)
         {
-            // No override option is passed, so the index applies its default ordering.
-            return index.TopologicalSortOrder(eom.fgc.ModuleId, FSharpOption<bool>.None);
+            // Top-down is the index's default order: dependencies first.
+            return index.TopologicalSortOrder(eom.IndexNode.ModuleId, Vallavan.Index.TopologicalDirection.TopDown);
         }
     }
 
@@ -328,7 +328,7 @@ internal static partial class Container
 
         public override Unit Invoke(object _arg11)
         {
-            @this.dialogService.BrowseTo(VallavanSite.Learn);
+            @this.dialogService.BrowseTo(VallavanSite.Current.Learn);
             return null;
         }
     }

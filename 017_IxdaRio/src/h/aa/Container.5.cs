@@ -316,7 +316,7 @@
                     }
                     else
                     {
-                        WindowsAdjustmentViewModel viewModel = new WindowsAdjustmentViewModel(null);
+                        WindowsAdjustmentViewModel viewModel = new WindowsAdjustmentViewModel();
                         Window window = this.@this.context.XamlResources.WindowsAdjustmentWindow();
 
                         window.Topmost = true;

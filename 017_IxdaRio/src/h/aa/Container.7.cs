@@ -21,6 +21,8 @@ namespace h.aa
     {
         internal sealed partial class bve : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
+            public FSharpAsync<Unit> computation2;
+
             [DebuggerNonUserCode]
             internal bve(FSharpAsync<Unit> computation2)
             {
@@ -218,8 +220,8 @@ namespace h.aa
             public override Unit Invoke(object _arg83)
             {
                 var handler = this.@this.workspace.Application.BusyCursor;
-                // A null priority is F# None, so Cycle chooses its own dispatcher priority.
-                FSharpOption<DispatcherPriority> priority = null;
+                // A null priority lets Cycle choose its own dispatcher priority.
+                DispatcherPriority? priority = null;
                 BusyCursor.Instance.Cycle(handler.dispatcher, priority);
                 return null;
             }
@@ -250,7 +252,7 @@ namespace h.aa
         {
             public override Unit Invoke(object _arg85)
             {
-                StringRange range;
+                Text.StringRange range;
 
                 var matchValue = this.@this.TrySourceRange;
 

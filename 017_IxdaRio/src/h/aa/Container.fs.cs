@@ -93,7 +93,7 @@ namespace h.aa {
             public override Microsoft.FSharp.Core.Unit Invoke(object x) {
                 // A parameter that is not a bool, including null, is treated as false, so
                 // automation is disabled unless a true bool is passed.
-                bool enabled=Microsoft.FSharp.Core.ValueOptionModule.DefaultValue<bool>(false, Vallavan.Basis.TypeCasting.tryCastAs<bool>(x));
+                bool enabled=Microsoft.FSharp.Core.ValueOption.DefaultValue<bool>(false, Vallavan.Basis.TypeCasting.tryCastAs<bool>(x));
                 this.@this.context.UIAutomation(enabled);
                 return null;
             }

@@ -64,7 +64,7 @@ internal static partial class Container {
 			TextBlock textBlock = new TextBlock();
 			Run run = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(fieldIdentifier));
 			if (tableORefOpt != null) {
-				FSharpOption<FieldIndexNode<SymbolContext>> fSharpOption = context.fgd.SymbolIndex.SearchField(context.DefinedInObject.Module, tableORefOpt.Value, fieldIdentifier.Name);
+				FSharpOption<FieldIndexNode<SymbolContext>> fSharpOption = context.fgd.SymbolIndex.TryBasisObjectSymbol(new global::Vallavan.Workspace.QualifiedObjectReference(context.DefinedInObject.Module, tableORefOpt.Value)) is { IsSome: true } tableSymbol ? context.fgd.SymbolIndex.SearchField(context.DefinedInObject.Module, tableSymbol.Item, fieldIdentifier.Name) : null;
 				if (fSharpOption != null) {
 					((FrameworkContentElement)run).Cursor = Cursors.Hand;
 					// The found field option is passed on to the click handler, so a click does
