@@ -77,5 +77,9 @@ namespace IxdaRio
         void ShowOpenJdkSourceDistributionOffer();
         void CloseAllWorkspacesDialog();
         void ApplySettings();
+        /// <summary>Shows the busy cursor until the UI thread is idle again.</summary>
+        void SetBusy();
+        /// <summary>Runs a signal process on the scheduler, calling the lifetime callbacks; errors are shown in the owner window.</summary>
+        IDisposable StartProcess<T>(global::System.Windows.Window owner, IObservable<global::Vallavan.Process.Signal.Signal<T>> process, string title, global::IxdaRio.ProcessLifetimeSemantics semantics, global::System.Reactive.Concurrency.IScheduler scheduler);
     }
 }

@@ -150,6 +150,21 @@ namespace IxdaRio
         /// Names the workspace's message channel; unique for each opened workspace.
         /// </summary>
         global::Vallavan.Workspace.WorkspaceId WorkspaceId { get; }
+        /// <summary>Shows the code graph on the solution view, with the module selected when one is given.</summary>
+        void ShowCodeGraphSolutionView(global::Microsoft.FSharp.Core.FSharpOption<Guid> moduleId);
+        /// <summary>Reloads the shown object (after the graph service went away) and restores the view choices.</summary>
+        FSharpAsync<Unit> ClearPrismViewAsync(global::IxdaRio.ViewModel.PrismViewChoice viewChoice, bool showCodeGraphPanel);
+        FSharpAsync<Unit> StartGraphServiceAsync();
+        FSharpAsync<Unit> StopGraphServiceAsync();
+        /// <summary>The token source of the workspace's running work; replaced when the work is cancelled, cancelled on dispose.</summary>
+        global::Microsoft.FSharp.Core.FSharpRef<global::System.Threading.CancellationTokenSource> CancellationTokenRef { get; }
+        /// <summary>Asks the code graph view to open the graph node; NodeOpenRequested tells the views.</summary>
+        void RequestOpenNode(int nodeId);
+        event FSharpHandler<int> NodeOpenRequested;
+        /// <summary>The graph service when it was made with full flow detail, else null.</summary>
+        global::Vallavan.Graph.ICodeGraphService GetFullFeaturedGraphService();
+        /// <summary>Opens text documents (logs, outputs) of the workspace in an outside editor.</summary>
+        global::IxdaRio.IWorkspaceDocumentView View { get; }
 
     }
     /// <summary>

@@ -182,7 +182,7 @@ namespace IxdaRio.Closures
             {
                 // The module id is always passed as a present value, so the search is qualified by
                 // the defining module as well as the object.
-                Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpOption<Vallavan.Workspace.SourceFileInfo>> computation = this.@this.context.fgd.Workspace.SearchSourceFileAsync(new Vallavan.Workspace.QualifiableObjectReference(Microsoft.FSharp.Core.FSharpValueOption<System.Guid>.NewValueSome(this.@this.context.DefinedInObject.Module), this.@this.context.DefinedInObject.Object));
+                Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpOption<Vallavan.Workspace.SourceFileInfo>> computation = Vallavan.Workspace.IWorkspaceAgentExtensions.TryGetSourceFileInfoAsync(this.@this.context.fgd.Workspace, new Vallavan.Workspace.QualifiedObjectReference(this.@this.context.DefinedInObject.Module, this.@this.context.DefinedInObject.Object));
                 // The async chain runs in a fixed order: search for the file, read its text, then
                 // slice the procedure's range.
                 Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpOption<Vallavan.Workspace.SourceFileInfo>, Microsoft.FSharp.Control.FSharpAsync<string>> binder = new Container.ReadSourceFromFileInfo(this.@this, this.addTrailingSemicolon);

@@ -121,7 +121,7 @@ internal static partial class Container
             this.op.Title = "Indexing translations";
             // Indexing covers the extended object view only when that view is currently shown,
             // read at the moment indexing starts.
-            Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> action = this.@this.context.LanguageTranslationIndex.CreateAsync(this.objectRef, this.langMapping, this.@this.IsExtendedObjectViewShown);
+            Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> action = this.@this.context.LanguageTranslationIndex.CreateAsync(this.@this.context.SymbolIndex.ContextFreeObjectSymbol(this.objectRef), this.langMapping, this.@this.IsExtendedObjectViewShown);
             // After indexing completes, the current item is reloaded so the new translations
             // appear.
             Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> binder = new Container.ReloadCurrentAfterIndexing { @this = this.@this };

@@ -69,6 +69,7 @@ public sealed class AppWorkspace : IAppWorkspace
         TranslationIdBuilderPool = new DefaultObjectPool<TranslationIdBuilder>(new TranslationIdBuilderPoolPolicy());
         ObjectFilter = new ObjectFilterEvaluator(Vallavan.Syntax.ObjectFilter.Parse(""));
         ViewModel = new AppWorkspaceViewModel(appViewModel, this);
+        ViewModel.workspaceCodeGraph = new WorkspaceCodeGraphViewModel { workspace = this, logger = logger };
         Window.Closing += OnWindowClosing;
         Window.Closed += (_, _) => closed.TrySetResult();
     }
@@ -171,14 +172,51 @@ public sealed class AppWorkspace : IAppWorkspace
 
     public FSharpOption<Vallavan.Graph.ICodeGraphService> GraphService => graphService;
 
-    public void OnGraphServiceChanged() => Changed(nameof(GraphService));
-
-    /// Attaches or detaches the code graph service of this workspace.
-    public void SetGraphService(FSharpOption<Vallavan.Graph.ICodeGraphService> service)
+    /// The graph service is the one the code graph view model runs; it tells of every change.
+    public void OnGraphServiceChanged()
     {
-        graphService = service;
-        OnGraphServiceChanged();
+        graphService = ViewModel.WorkspaceCodeGraph?.Service?.Service is { } service ? FSharpOption<Vallavan.Graph.ICodeGraphService>.Some(service) : null;
+        Changed(nameof(GraphService));
     }
+
+    public FSharpAsync<Unit> StartGraphServiceAsync() => IxdaRio.Startup.CodeGraph.StartAsync(ViewModel.WorkspaceCodeGraph);
+
+    public FSharpAsync<Unit> StopGraphServiceAsync() => IxdaRio.Startup.CodeGraph.StopAsync(ViewModel.WorkspaceCodeGraph);
+
+    /// The graph service when it was made with full flow detail (every start of this build is), else null.
+    public Vallavan.Graph.ICodeGraphService GetFullFeaturedGraphService() =>
+        graphService != null && graphService.Value.Configuration.FlowDetail.Equals(Vallavan.Graph.FlowDetail.Full) ? graphService.Value : null;
+
+    public FSharpRef<CancellationTokenSource> CancellationTokenRef { get; } = new(new CancellationTokenSource());
+
+    public event FSharpHandler<int> NodeOpenRequested;
+
+    public IWorkspaceDocumentView View { get; } = new WorkspaceDocumentView();
+
+    /// Shows the code graph view and asks it to open the node.
+    public void RequestOpenNode(int nodeId)
+    {
+        ShowCodeGraphSolutionView(null);
+        NodeOpenRequested?.Invoke(this, nodeId);
+    }
+
+    public void ShowCodeGraphSolutionView(FSharpOption<Guid> moduleId)
+    {
+        ModuleDependencyGraph(moduleId);
+        Activate();
+    }
+
+    /// Reloads the shown object, so nothing of a gone graph service stays on the view, and puts the
+    /// view choices back.
+    public FSharpAsync<Unit> ClearPrismViewAsync(PrismViewChoice viewChoice, bool showCodeGraphPanel) =>
+        ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Navigator.GoToCurrentAsync(ReloadPolicy.Reload),
+            FSharpFunc<Unit, FSharpAsync<Unit>>.FromConverter(_ =>
+            {
+                ViewChoice = viewChoice;
+                IsSolutionViewVisible = showCodeGraphPanel;
+                return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+            }));
+
 
     public PrismViewChoice ViewChoice
     {
@@ -593,6 +631,8 @@ public sealed class AppWorkspace : IAppWorkspace
     {
         if (isDisposed) return;
         isDisposed = true;
+        CancellationTokenRef.Value.Cancel();
+        ((IDisposable)ViewModel.WorkspaceCodeGraph)?.Dispose();
         ((IDisposable)ViewModel).Dispose();
         ViewModel.DisposeMcpHostService();
         ((IDisposable)Operations).Dispose();

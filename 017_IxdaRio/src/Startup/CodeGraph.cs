@@ -66,7 +66,7 @@ static partial class CodeGraph
                       FSharpFunc<WorkspaceCodeGraphIndex, FSharpAsync<Unit>> continuation = FSharpFunc<WorkspaceCodeGraphIndex, FSharpAsync<Unit>>.FromConverter(workspaceGraphIndex =>
                       {
                           @this.Metrics = new WorkspaceGraphMetricsViewModel(workspaceGraphIndex);
-                          @this.SetStartingStatus(null);
+                          @this.SetStartingStatus(new StartCodeGraphServiceOperationViewModel { workspace = @this.workspace, parent = @this });
 
                           var workspace = @this.workspace.Workspace;
 
@@ -135,6 +135,63 @@ static partial class CodeGraph
             });
 
             return DefaultAsyncBuilder.Bind(switchContextWorkflow, afterSwitch);
+        }));
+    }
+
+    /// <summary>
+    /// Exports the workspace's graph as triples into a new temporary directory and starts a graph service over
+    /// them; the directory is deleted afterwards, and a start that did not reach the running state leaves the
+    /// view model unavailable again.
+    /// </summary>
+    internal static FSharpAsync<Unit> StartAsync(WorkspaceCodeGraphViewModel @this)
+    {
+        return DefaultAsyncBuilder.Delay(FSharpFunc<Unit, FSharpAsync<Unit>>.FromConverter(_ =>
+        {
+            if (@this.IsAvailable)
+                return DefaultAsyncBuilder.Zero();
+            var serviceId = Ulid.NewUlid();
+            var triplePath = Path.Combine(Path.GetTempPath(), "codegraph-" + serviceId);
+            @this.progressCts = new CancellationTokenSource();
+            @this.ExportProgress = new ExportCodeGraphOperationViewModel { workspace = @this.workspace, parent = @this };
+            @this.Status = WorkspaceCodeGraphServiceViewModelStatus.ExportingTriples;
+            var cleanup = new CodeGraphStartupCleanup { @this = @this, cancellationToken = @this.progressCts.Token, triplePath = triplePath };
+            var run = DefaultAsyncBuilder.TryFinally(MakeCodeGraphInternal(@this, serviceId, triplePath), cleanup);
+            return DefaultAsyncBuilder.TryFinally(run, FSharpFunc<Unit, Unit>.FromConverter(__ =>
+            {
+                if (!@this.IsRunning && !@this.IsStoppingService && @this.progressCts != null)
+                    @this.SetUnavailableStatus();
+                return null!;
+            }));
+        }));
+    }
+
+    /// <summary>
+    /// Stops the running graph service through the supervisor, or cancels a start still in progress.
+    /// </summary>
+    internal static FSharpAsync<Unit> StopAsync(WorkspaceCodeGraphViewModel @this)
+    {
+        return DefaultAsyncBuilder.Delay(FSharpFunc<Unit, FSharpAsync<Unit>>.FromConverter(_ =>
+        {
+            var service = @this.Service?.Service;
+            if (service == null)
+            {
+                if (@this.progressCts != null)
+                {
+                    @this.progressCts.Cancel();
+                    @this.SetUnavailableStatus();
+                }
+                return DefaultAsyncBuilder.Zero();
+            }
+            var progress = new StopCodeGraphServiceOperationViewModel { workspace = @this.workspace, parent = @this };
+            @this.StopServiceProgress = progress;
+            @this.Status = WorkspaceCodeGraphServiceViewModelStatus.Stopping;
+            var stop = @this.workspace.Application.GraphServiceSupervisor.StopServiceAsync(service.Configuration.ServiceId, progress.Handler);
+            return DefaultAsyncBuilder.TryFinally(stop, FSharpFunc<Unit, Unit>.FromConverter(__ =>
+            {
+                @this.progressCts ??= new CancellationTokenSource();
+                @this.SetUnavailableStatus();
+                return null!;
+            }));
         }));
     }
 

@@ -103,6 +103,39 @@ public sealed class PrismApplication : IApp, IDisposable
 
     public void ShutDown() => Window.Close();
 
+    public void SetBusy() => BusyCursor.Cycle();
+
+    /// Runs the process on the scheduler; its callbacks run on the calling (UI) context: OnStarting now,
+    /// OnCompleted or OnInterrupted at the end, then OnDisposing. Error signals are logged, a failure is shown.
+    public IDisposable StartProcess<T>(Window owner, IObservable<Vallavan.Process.Signal.Signal<T>> process, string title,
+        ProcessLifetimeSemantics semantics, System.Reactive.Concurrency.IScheduler scheduler)
+    {
+        var dialogs = owner != null ? DialogService.ForWindow(owner) : DialogService;
+        var ui = SynchronizationContext.Current;
+        void OnUi(Action action) { if (ui != null) ui.Post(_ => action(), null); else action(); }
+        semantics.OnStarting.Invoke(null);
+        return System.ObservableExtensions.Subscribe(
+            System.Reactive.Linq.Observable.SubscribeOn(process, scheduler),
+            signal =>
+            {
+                if (signal is Vallavan.Process.Signal.Signal<T>.ErrorSignal error)
+                    Logger.Warning(error.Item, "{Process}: error signal", title);
+                else if (signal is Vallavan.Process.Signal.Signal<T>.StatusSignal status)
+                    Logger.Debug("{Process}: {Status}", title, status.Item);
+            },
+            failure => OnUi(() =>
+            {
+                dialogs.ExceptionToast(title, failure);
+                semantics.OnInterrupted.Invoke(null);
+                semantics.OnDisposing.Invoke(null);
+            }),
+            () => OnUi(() =>
+            {
+                semantics.OnCompleted.Invoke(null);
+                semantics.OnDisposing.Invoke(null);
+            }));
+    }
+
     public bool Restart()
     {
         try

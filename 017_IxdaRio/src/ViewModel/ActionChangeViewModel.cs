@@ -344,6 +344,13 @@ namespace IxdaRio.ViewModel
         internal string fileName;
         internal int initCounter;
 
+        public KnownQueryViewModel(string fileName, string query)
+        {
+            this.fileName = fileName;
+            this.query = query;
+            this.initCounter = 1;
+        }
+
         public string Query => query;
 
         public string FileName => fileName;

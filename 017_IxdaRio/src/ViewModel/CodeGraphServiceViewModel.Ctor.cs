@@ -13,11 +13,32 @@ public partial class CodeGraphServiceViewModel
         this.workspace = workspace;
         this.service = service;
         this.queries = Vallavan.Graph.Sparql.SparqlQueries.Known
-            .Select(q => new KnownQueryViewModel { query = q.Sparql, fileName = q.FileName })
+            .Select(q => new KnownQueryViewModel(q.FileName, q.Sparql))
             .ToImmutableArray();
         this.selectedQueryParameters = new ObservableCollection<SparqlTemplateArgumentViewModel>();
         this.selectedQueryIndex = 0;
         this.sparqlQuery = "";
+        this.uiContext = System.Threading.SynchronizationContext.Current;
+    }
+
+    /// <summary>The UI thread's context (the page is made there); query answers switch back to it.</summary>
+    internal System.Threading.SynchronizationContext uiContext;
+
+    /// <summary>Rebuilds the parameter inputs from the template comments at the head of the current query.</summary>
+    internal void SetQueryParameters()
+    {
+        this.selectedQueryParameters.Clear();
+        foreach (var parameter in Vallavan.Graph.Sparql.SparqlMetadata.ParseSparqlTemplateParameters(this.sparqlQuery ?? ""))
+        {
+            SparqlTemplateArgumentViewModel argument = parameter.Type switch
+            {
+                Vallavan.Graph.Sparql.SparqlTemplateType.Uri uri => new SparqlUriTemplateParameterViewModel(uri.prefix, parameter.Name),
+                Vallavan.Graph.Sparql.SparqlTemplateType.Literal literal => new SparqlLiteralTemplateParameterViewModel(literal.dataType, parameter.Name),
+                _ => null,
+            };
+            if (argument != null)
+                this.selectedQueryParameters.Add(argument);
+        }
     }
 
     /// <summary>The ports the service listens on (its ping port and its web page port), where it has them.</summary>

@@ -278,7 +278,8 @@ public partial class CodeGraphServiceViewModel : ViewModel
         await Task.Delay(250);
       }
 
-      await FSharpAsync.StartAsTask(this.Service.ShutDownAsync(), null, null);
+      // Shut down: the stopped service releases what it holds.
+      (this.Service as IDisposable)?.Dispose();
     });
 
   /// <summary>

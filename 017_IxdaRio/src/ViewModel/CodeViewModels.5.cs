@@ -348,12 +348,8 @@ namespace IxdaRio.ViewModel
 
 /// An enumeration of the identifiers appearing in the code line.
 public IEnumerable<Identifier> Identifiers { get {
-    var @this = this;
-    int state = 0;
-    Identifier current = default(Identifier);
-
-    // The enumerable starts with state 0 and a default current identifier.
-    return new IdentifiersEnumerable(@this, null, state, current);
+    // The identifiers of the line's identifier containers, in line order.
+    return System.Linq.Enumerable.Select(System.Linq.Enumerable.OfType<Container.IdentifierContainer>(this.containers), container => container.item2);
 } } }
 
         [Serializable]

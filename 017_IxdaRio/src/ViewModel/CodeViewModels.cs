@@ -193,14 +193,11 @@ namespace IxdaRio.ViewModel
           TSender sender,
           RoutedEventArgs args)
         {
-            // The full source line holding the usage is captured so the destination can show the
-            // originating line next to the back link.
-            string str = source.AsSpan().LineAt(p.StartIndex).ToString();
+            // The back link points at the code line of the usage in the origin object (LinkInfo
+            // has no field for the line's text).
             Link standardLink = Link.NewCodeLineLink(p.StartIndex);
             LinkInfo linkInfo = LinkInfo.Create(origin, standardLink, null, null);
-            // The link is rebuilt with that line text as its last field; every other field is
-            // copied unchanged from the standard code-line link info.
-            FSharpOption<Link> codeLocalPath = FSharpOption<Link>.Some(Link.NewExternalReferenceLink(new LinkInfo(linkInfo.Object, linkInfo.Local, linkInfo.Resolution, linkInfo.View, linkInfo.LineNo, linkInfo.IsSkipped, FSharpValueOption<string>.NewValueSome(str))));
+            FSharpOption<Link> codeLocalPath = FSharpOption<Link>.Some(Link.NewExternalReferenceLink(linkInfo));
             // The key reference is globalized against this module and the origin object before
             // navigation, and errors are reported through a dialog.
             context.Navigator.GoTo(new NavigatorOptions(keyDeclRef.Globalize(moduleId, origin.Object).Link(context.SymbolIndex), codeLocalPath, ReloadPolicy.Load, NavigationErrorPolicy.Dialog));
@@ -269,7 +266,7 @@ namespace IxdaRio.ViewModel
                         // The table is looked up again by object alone with no module, and only an
                         // exact single match in the basis is accepted; zero or several matches
                         // fall through to a plain identifier.
-                        FSharpOption<QualifiedObjectReference> tableDeclarationRef1 = index.TryExactlyOneBasisObject(new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, tableObjectRef.Object));
+                        FSharpOption<QualifiedObjectReference> tableDeclarationRef1 = TryExactlyOneBasisObjectReference(index, new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, tableObjectRef.Object));
                         if (tableDeclarationRef1 != null)
                         {
                             FSharpOption<QualifiedObjectReference> tableDeclarationRef2 = tableDeclarationRef1;
@@ -381,7 +378,7 @@ namespace IxdaRio.ViewModel
                                 TableTrigger tableTriggerType = TableTrigger.TryOfFunctionName(functionDef1.Name).Value;
                                 // Same rule as in hin: the table must resolve to exactly one basis
                                 // object before a trigger container is made.
-                                FSharpOption<QualifiedObjectReference> tableDeclarationRef1 = index.TryExactlyOneBasisObject(new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, tableObjectRef.Object));
+                                FSharpOption<QualifiedObjectReference> tableDeclarationRef1 = TryExactlyOneBasisObjectReference(index, new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, tableObjectRef.Object));
                                 if (tableDeclarationRef1 != null)
                                 {
                                     FSharpOption<QualifiedObjectReference> tableDeclarationRef2 = tableDeclarationRef1;

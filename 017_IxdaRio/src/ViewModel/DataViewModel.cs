@@ -5,7 +5,7 @@ using System.ComponentModel;
 namespace IxdaRio.ViewModel
 {
     [Serializable]
-    public sealed class DataViewModel : TreeNodeViewModel
+    public sealed partial class DataViewModel : TreeNodeViewModel
     {
         internal ICollectionView nodesView;
 

@@ -368,7 +368,7 @@ public partial class FlowSearchResultsViewModel : ViewModel, IGraphNodeContext
 
     public ICommand ChangeExpansionStateCommand
     {
-        get { return FuncCommand.New(_ => changeExpansionState()); }
+        get { return FuncCommand.New(x => changeExpansionState(x)); }
     }
 
     public ICommand CopyToClipboardCommand
@@ -384,17 +384,17 @@ public partial class FlowSearchResultsViewModel : ViewModel, IGraphNodeContext
 
     public ICommand WindowLoadedCommand
     {
-        get { return FuncCommand.New(_ => windowLoaded()); }
+        get { return FuncCommand.New(w => windowLoaded(w)); }
     }
 
     public ICommand WindowSizeChangedCommand
     {
-        get { return FuncCommand.New(_ => windowSizeChanged()); }
+        get { return FuncCommand.New(w => windowSizeChanged(w)); }
     }
 
     public ICommand FilterPanelToggledCommand
     {
-        get { return FuncCommand.New(_ => filterPanelToggled()); }
+        get { return FuncCommand.New(w => filterPanelToggled(w)); }
     }
 
     public ICommand ToggleUsageGroupsCommand
@@ -404,7 +404,7 @@ public partial class FlowSearchResultsViewModel : ViewModel, IGraphNodeContext
 
     public ICommand ToggleFilterPanelCommand
     {
-        get { return FuncCommand.New(_ => toggleFilterPanel()); }
+        get { return FuncCommand.New(w => toggleFilterPanel(w)); }
     }
 
     public ICommand OpenSettingsCommand
@@ -436,7 +436,7 @@ public partial class FlowSearchResultsViewModel : ViewModel, IGraphNodeContext
 
     internal IEnumerable<GraphNodeViewModel> viewModels(bool recurse)
     {
-        return GraphNodeViewModel.ViewModels(resultsData.Items, recurse);
+        return new FlowSearchResults.ResultNodes { @this = this, recurse = recurse }.Invoke(null);
     }
 
     /// <summary>

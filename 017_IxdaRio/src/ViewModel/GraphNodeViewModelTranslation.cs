@@ -626,10 +626,9 @@ public static partial class GraphNodeViewModelTranslation
             if (nodeModuleId.IsValueSome)
             {
                 var moduleId = nodeModuleId.Value;
-                var isImported = FSharpOption<bool>.Some(true);
-                // Passes Some(true) as the second argument on every call, so all roots are ranked
+                // Passes TopDown (dependencies first) on every call, so all roots are ranked
                 // under the same setting.
-                result = this.symbols.TopologicalSortOrder(moduleId, isImported);
+                result = this.symbols.TopologicalSortOrder(moduleId, Vallavan.Index.TopologicalDirection.TopDown);
                 return result;
             }
 

@@ -365,11 +365,13 @@ namespace IxdaRio.ViewModel
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Return<string>(null);
                 }
 
-                var extracted = LookupFile(context.Workspace).CheckedResource
-                    .Then(file => file.ExtractStringRange(sourceRange).AsPromise());
-                var content = extracted.GetResultLive();
-                // The lookup or extraction can yield no content; a null result is passed on rather
-                // than an empty string, so callers must handle null.
+                // The range indexes the source text of the object the workspace shows.
+                var source = context.fgd.Source;
+                var content = source != null && sourceRange.StartIndex >= 0 && sourceRange.StartIndex + sourceRange.Length <= source.Length
+                    ? source.Substring(sourceRange.StartIndex, sourceRange.Length)
+                    : null;
+                // No source, or a range outside it, yields no content; a null result is passed on
+                // rather than an empty string, so callers must handle null.
                 if (content == null)
                 {
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Return<string>(null);

@@ -4,6 +4,7 @@ namespace IxdaRio.ViewModel
     using System;
     using System.Collections.Generic;
     using Microsoft.FSharp.Core;
+    using Microsoft.FSharp.Collections;
     using System.ComponentModel;
     using System.Linq;
     using Vallavan.Workspace;
@@ -59,15 +60,15 @@ namespace IxdaRio.ViewModel
         /// </summary>
         public int CatalogueColumnSpan { get { return (AnySelected ? 1 : 3); } }
 
-        public SystemFunctionSearchViewModel(ObjectReferenceViewModel target, IAppWorkspace context) : base(false)
+        public SystemFunctionSearchViewModel(ObjectReferenceViewModel target, IAppWorkspace context) : base()
         {
             this.targetViewModel = target;
             this.context = context;
-            this.target = target.qualifiedObjectReference;
+            this.target = target.qualifiedObjectRef.Value;
 
             // Each usage vector carries the function in its first slot; an object with no usages
             // gives an empty catalogue.
-            var functions = context.SymbolIndex.QueryObjectUsageIndex<SystemFunctionUsageVector>(target.qualifiedObjectReference, default(SystemFunctionUsageVector)).Select(u => (SystemFunction)u[0]);
+            var functions = context.SymbolIndex.QueryObjectUsageIndex<SystemFunctionUsageVector>(this.target, default(SystemFunctionUsageVector)).Select(u => (SystemFunction)u[0]);
             systemFunctionViewModels = functions.Select(func => new SystemFunctionViewModel(func)).ToList();
             // Both views are built over the same view model instances, so a selection made in one
             // is seen by the other's filter once that view is refreshed.
@@ -86,11 +87,7 @@ namespace IxdaRio.ViewModel
                 {
                     // Only the functions selected at the moment of execution are passed, taken
                     // from the master list rather than from either filtered view.
-                    var usageSearchArgs = new UsageSearchArgs(ModuleVertices.createUsages(
-                        context.SymbolIndex, target, systemFunctionViewModels.Where(vm => vm.IsSelected).Select(vm => vm.Function)));
-                    var options = NavigatorOptions.NewReload();
-                    options.usageSearchArgs = usageSearchArgs;
-                    context.RequestNavigation(Vallavan.Semantics.SemanticAnalysis.Link.NewLocalRelation(usageSearchArgs, ImmutableArray<Vallavan.Workspace.SourceLocation>.Empty, FSharpValueOption<Vallavan.Semantics.SemanticAnalysis.ObjectUsageMetadata>.ValueNone), options);
+                    Search();
                 });
                 return new FuncCommand(canExecute, execute);
             }
@@ -100,8 +97,22 @@ namespace IxdaRio.ViewModel
             get
             {
                 var options = new NavigatorOptions(Vallavan.Semantics.SemanticAnalysis.Link.NewExternalObjectLink(this.target, FSharpValueOption<Vallavan.Semantics.SemanticAnalysis.ObjectUsageMetadata>.ValueNone), null, ReloadPolicy.Reload, NavigationErrorPolicy.Dialog);
-                return FuncCommand.New(FuncConvert.FromAction<Object>((_) => { context.RequestNavigation(this.target, options); }));
+                return FuncCommand.New(new UsageSearchResults.NavigateTo { @this = this, options = options });
             }
+        }
+        /// <summary>
+        /// Opens the usages of the selected functions inside the target object.
+        /// </summary>
+        internal void Search()
+        {
+            var functions = ListModule.OfSeq(systemFunctionViewModels.Where(vm => vm.IsSelected)
+                .Select(vm => Vallavan.Semantics.SemanticAnalysis.DeclarationReference.NewSystemFunctionDeclarationReference(vm.Function, null)));
+            context.UsagesWindow(new Vallavan.Semantics.DeclarationReferenceSearchOptions(
+                Vallavan.Semantics.DeclarationSearch.NewSystemFunctions(functions),
+                FSharpValueOption<int>.ValueNone,
+                Vallavan.Semantics.SearchObjectFilter.NewSingle(context.SymbolIndex.ExactlyOneObjectSymbol(target)),
+                FSharpValueOption<bool>.ValueNone,
+                UsageSearchResults.AcceptAnyLink.Instance));
         }
         /// <summary>
         /// The chosen view's filter reads IsSelected and is not re-run on its own, so this must be

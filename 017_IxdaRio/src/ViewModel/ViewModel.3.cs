@@ -92,24 +92,14 @@ namespace IxdaRio.ViewModel
             FeatureCommand.New(feature,null,null,null,null)
             .SetHandler<object>(FuncConvert.FromFunc<FSharpOption<object>,Unit>(unitArg0=>{
               // The previous override cursor is kept so the finally block restores it even when
-              // projection or tab opening throws; a null start leaves the cursor under normal
+              // opening the window throws; a null start leaves the cursor under normal
               // control again.
               var start=Mouse.OverrideCursor;
               Mouse.OverrideCursor=Cursors.Wait;
               try{
-          // The target is resolved with its module given explicitly, and the resolved references
-          // are passed to the projection so the search covers every object this reference resolves
-          // to.
-          var resolvedReferences=ObjectReferenceExtensions.ResolveQualifiedObjectReference(new QualifiableObjectReference(targetRef.Object,FSharpValueOption<Guid>.ValueSome(targetRef.Module)));
-          var projection=ContextViewModel.projectFunc(context.context,ProjectionOptions.newRow(RelationshipDirection.UsedBy,usage.UsageTypes,Vallavan.Semantics.SemanticAnalysis.DeclarationReference.NewFromReference(targetRef.AsReference()),resolvedReferences.ToImmutableArray()));
-          LinkTarget projectionTarget=projection;
-          var id=ContextViewModel.getSearchId(projectionTarget);
-          var stsOptions=projection.AsSearchTabOptions(FSharpValueOption<Guid>.ValueSome(id));
-          ReplaceOption replaceOption=ReplaceOption.Replace;
-          // Replace makes an existing tab with the same search id be reused rather than
-          // duplicated; the id comes from the projection target, so equal projections map to the
-          // same tab.
-          TabManager.openOrSwitchTo(context.tabManager,stsOptions,FSharpValueOption<ReplaceOption>.ValueSome(replaceOption));
+          // The used-by search (or the flows window for a flows feature) over every object this
+          // reference resolves to.
+          new Container.OpenUsedByWindowAction{@this=this,feature=feature}.Invoke(unitArg0);
               }finally{
            Mouse.OverrideCursor=start;
               }
@@ -128,21 +118,16 @@ namespace IxdaRio.ViewModel
           internal ProjectionContextViewModel context;
           internal QualifiedObjectReference targetRef;
           /// <summary>
-          /// The command is enabled only when the target's object type is searchable; the condition
+          /// The command is enabled only when the reference names exactly one object node; the condition
           /// is re-evaluated each time, and each read of this property builds a new command.
           /// </summary>
-          public FeatureCommand FindUsagesCommand{get => FeatureCommand.New(PrismFeature.FindObjectUsages,null,null,null,null).SetCondition<object>(FuncConvert.FromFunc<FSharpOption<object>,bool>(unitArg0=>targetRef.Object.Type.IsSearchableObjectType(false))).SetHandler<object>(FuncConvert.FromFunc<FSharpOption<object>,Unit>(unitArg0=>{
+          public FeatureCommand FindUsagesCommand{get => FeatureCommand.New(PrismFeature.FindObjectUsages,null,null,null,null).SetCondition<object>(new Container.UsingCommandStatus{@this=this}).SetHandler<object>(FuncConvert.FromFunc<FSharpOption<object>,Unit>(unitArg0=>{
             var start=Mouse.OverrideCursor;
             Mouse.OverrideCursor=Cursors.Wait;
             try{
-          // Unlike the used-by search, no resolved references are supplied here; the projection
-          // receives an empty array and works from the declaration reference alone.
-          var projection=ContextViewModel.projectFunc(context.context,ProjectionOptions.newRow(RelationshipDirection.UsedBy,usage.UsageTypes,Vallavan.Semantics.SemanticAnalysis.DeclarationReference.NewFromReference(targetRef.AsReference()),ImmutableArray<Vallavan.Index.ObjectReference>.Empty));
-          LinkTarget projectionTarget=projection;
-          var id=ContextViewModel.getSearchId(projectionTarget);
-          var stsOptions=projection.AsSearchTabOptions(FSharpValueOption<Guid>.ValueSome(id));
-          var replaceOption=ReplaceOption.Replace;
-          TabManager.openOrSwitchTo(context.tabManager,stsOptions,FSharpValueOption<ReplaceOption>.ValueSome(replaceOption));
+          // The usages of the one object node this reference stands for; the condition keeps the
+          // command disabled when the reference is ambiguous.
+          new Container.OpenUsingUsagesAction{@this=this}.Invoke(unitArg0);
             }finally{
              Mouse.OverrideCursor=start;
             }

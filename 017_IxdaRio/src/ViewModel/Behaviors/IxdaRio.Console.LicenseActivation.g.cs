@@ -16,7 +16,8 @@ namespace IxdaRio.ViewModel.Behaviors
 
             public override global::Microsoft.FSharp.Core.Unit Invoke(object parameter)
             {
-                this.@this.TryActivate();
+                // The window's own activate command: it activates only a key whose preview was accepted.
+                this.@this.OkCommand.Execute(null);
                 return null;
             }
         }

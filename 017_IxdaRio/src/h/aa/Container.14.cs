@@ -34,7 +34,7 @@ namespace h.aa
             // The type definition must carry an object reference; a value-option tag of 0 means
             // none was found, and that is treated as an error rather than rendering a partial
             // signature.
-            FSharpValueOption<Vallavan.Syntax.ObjectReference> matchValue = Vallavan.Syntax.Extensions.TryGetObjectReference(tydef);
+            FSharpValueOption<Vallavan.Syntax.ObjectReference> matchValue = Vallavan.Syntax.Extensions.SyntaxExtensions.TryObjectReference(tydef);
             if (matchValue.Tag == 0)
             {
                 throw new Exception("Expected typedef to contain object reference");

@@ -22,16 +22,6 @@ namespace h.aa
             return (global::System.Windows.UIElement)uiElement;
         }
 
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> gtq<c>(global::IxdaRio.ViewModel.ExploreOutlineViewModel @this)
-        {
-            return new global::h.aa.Container.bnw<c>(@this);
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> gtr<c>(global::IxdaRio.ViewModel.ExploreOutlineViewModel @this)
-        {
-            return new global::h.aa.Container.bnx<c>(@this);
-        }
-
         /// <summary>
         /// Worded expiry uses x for the cut-offs but the rounded TotalDays for the count, so the
         /// two can disagree near a boundary. With x &lt;= 1 the text is "today", with 1 &lt; x
@@ -87,26 +77,6 @@ namespace h.aa
             }
         }
 
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> gtu<c>(global::IxdaRio.ViewModel.AppViewModel @this)
-        {
-            return new global::h.aa.Container.bpq<c>(@this);
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> gtv<c>(global::IxdaRio.ViewModel.AppViewModel @this)
-        {
-            return new global::h.aa.Container.bpr<c>(@this);
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> gtw<c>(global::IxdaRio.ViewModel.AppViewModel @this)
-        {
-            return new global::h.aa.Container.bps<c>(@this);
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> gtx<c>(global::IxdaRio.ViewModel.AppViewModel @this)
-        {
-            return new global::h.aa.Container.bpt<c>(@this);
-        }
-
         /// <summary>
         /// Filter predicate for the object reference list, shaped for a collection view filter that
         /// hands over a plain object.
@@ -158,26 +128,6 @@ namespace h.aa
             viewModel.Value.HasSelectedCodeLines = default != set.Count;
         }
 
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> gua<c>(global::IxdaRio.ViewModel.AppWorkspaceViewModel @this)
-        {
-            return new global::h.aa.Container.brz<c>(@this);
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> gub<c>(global::IxdaRio.ViewModel.AppWorkspaceViewModel @this)
-        {
-            return new global::h.aa.Container.bse<c>(@this);
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> guc<c>(global::IxdaRio.ViewModel.AppWorkspaceViewModel @this)
-        {
-            return new global::h.aa.Container.btb<c>(@this);
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> gud<c>(global::IxdaRio.ViewModel.AppWorkspaceViewModel @this)
-        {
-            return new global::h.aa.Container.btc<c>(@this);
-        }
-
         /// <summary>
         /// Resolves the current object reference to its single base object, or None when there is
         /// no current reference or the symbol index cannot find exactly one.
@@ -216,11 +166,6 @@ namespace h.aa
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> guh<c>()
         {
             return global::h.aa.Container.bui<c>.gzo;
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> gui<c>(global::IxdaRio.ViewModel.AppWorkspaceViewModel @this)
-        {
-            return new global::h.aa.Container.buj<c>(@this);
         }
 
         /// <summary>
@@ -393,16 +338,6 @@ namespace h.aa
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> guy<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
         {
             return new global::Development.Akin.Container.bws<c>(@this);
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> guz<c>(global::IxdaRio.ViewModel.DeclarationViewModel @this)
-        {
-            return new global::h.aa.Container.bwt<c>(@this);
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> gva<c>(global::IxdaRio.ViewModel.DeclarationViewModel @this, global::Vallavan.Semantics.SemanticAnalysis.DeclarationReference globalDeclRef)
-        {
-            return new global::h.aa.Container.bwu<c>(@this, globalDeclRef);
         }
 
         /// <summary>
@@ -664,12 +599,6 @@ namespace h.aa
             @this.shortcuts.Add(shortcut);
         }
 
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Generic.IEnumerable<c>, global::Microsoft.FSharp.Core.Unit> gvn<c>(global::IxdaRio.ViewModel.ObjectViewModel @this, global::Microsoft.FSharp.Core.FSharpRef<bool> before)
-            where c : global::IxdaRio.ViewModel.DeclarationViewModel
-        {
-            return new global::h.aa.Container.bxp<c>(@this, before);
-        }
-
         /// <summary>
         /// Label text of the form "SyntaxType() → DisplayName()", with the display name resolved
         /// through the symbol index.
@@ -677,20 +606,6 @@ namespace h.aa
         internal static string gvo(global::IxdaRio.ViewModel.UsageGroupViewModel @this, global::Vallavan.Semantics.SemanticAnalysis.DeclarationReference declRef)
         {
             return global::Microsoft.FSharp.Core.PrintfModule.PrintFormatToStringThen<string>(new global::Microsoft.FSharp.Core.PrintfFormat<string, global::Microsoft.FSharp.Core.Unit, string, string, global::System.Tuple<string, string>>("%P() → %P()", new object[] { declRef.SyntaxType, declRef.DisplayName(@this.context.SymbolIndex) }, null));
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit> gvp<c>(global::IxdaRio.ViewModel.UsageGroupViewModel @this, global::Vallavan.Semantics.SemanticAnalysis.DeclarationReference declRef, c sender)
-        {
-            var _that = @this;
-
-            return new global::h.aa.Container.bxy(declRef, _that);
-        }
-
-        internal static global::System.Collections.Generic.IEnumerable<global::System.Windows.Documents.Run> gvq(global::IxdaRio.ViewModel.UsageGroupViewModel @this, global::Vallavan.Semantics.SemanticAnalysis.DeclarationReference declRef)
-        {
-            var _that = @this;
-
-            return new global::h.aa.Container.byi(declRef, _that, default, default);
         }
 
         /// <summary>
@@ -718,54 +633,10 @@ namespace h.aa
             return relativePath;
         }
 
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> gvs<c>(global::IxdaRio.ViewModel.WorkspaceDiscoveryViewModel2 @this)
-        {
-            return new global::h.aa.Container.byl<c>(@this);
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> gvt<c>(global::IxdaRio.ViewModel.WorkspaceDiscoveryViewModel2 @this)
-        {
-            return new global::h.aa.Container.bym<c>(@this);
-        }
-
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> gvu<c>()
         {
             return global::h.aa.Container.byn<c>.hal;
         }
 
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> gvv<c>(global::IxdaRio.ViewModel.PackageCachePathSettingViewModel @this)
-        {
-            return new global::h.aa.Container.byo<c>(@this);
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> gvw<c>(global::IxdaRio.ViewModel.UnresolvedModuleDependencyViewModel @this)
-        {
-            return new global::h.aa.Container.bzh<c>(@this);
-        }
-
-        internal static global::System.Collections.Generic.IEnumerable<global::IxdaRio.ViewModel.TextContent> gvx(global::IxdaRio.ViewModel.ObjectReferenceViewModel @this, global::Vallavan.Syntax.IFormattableObjectReference formattable, global::Microsoft.FSharp.Core.Unit unitVar0)
-        {
-            return new global::h.aa.Container.cac(@this, formattable, default, default);
-        }
-
-        internal static global::System.Collections.Generic.IEnumerable<global::IxdaRio.ViewModel.TextContent> gvy(global::IxdaRio.ViewModel.ObjectReferenceViewModel @this, global::Vallavan.Syntax.IFormattableObjectReference formattable, global::Microsoft.FSharp.Core.Unit unitVar0)
-        {
-            return new global::h.aa.Container.cad(@this, formattable, default, default);
-        }
-
-        internal static global::System.Collections.Generic.IEnumerable<global::IxdaRio.ViewModel.TextContent> gvz(global::IxdaRio.ViewModel.ObjectReferenceViewModel @this, string str)
-        {
-            return new global::h.aa.Container.cae(@this, str, default, default);
-        }
-
-        internal static global::System.Collections.Generic.IEnumerable<global::IxdaRio.ViewModel.TextContent> gwa(global::IxdaRio.ViewModel.ObjectReferenceViewModel @this, global::Microsoft.FSharp.Core.FSharpRef<bool> requireSep, global::Microsoft.FSharp.Core.Unit unitVar0)
-        {
-            return new global::h.aa.Container.caf(@this, requireSep, default, default);
-        }
-
-        internal static global::System.Collections.Generic.IEnumerable<global::IxdaRio.ViewModel.TextContent> gwb(global::IxdaRio.ViewModel.ObjectReferenceViewModel @this, global::Microsoft.FSharp.Core.FSharpRef<bool> requireSep, string name)
-        {
-            return new global::h.aa.Container.cag(@this, requireSep, name, default, default, default);
-        }
     }
 }

@@ -19,14 +19,6 @@ namespace h.aa
 {
     internal static partial class Container
     {
-        internal static FSharpFunc<RoutedEventArgs, Unit> gwc<c>(ObjectReferenceViewModel @this, FSharpOption<Link> sourceLink, DeclarationReference declRef, c sender) => new cai(@this, sourceLink, declRef);
-
-        internal static FSharpFunc<c,CommandArgumentStatus> gwd<c>(ObjectReferenceViewModel @this) => new cay<c>(@this);
-
-        internal static FSharpFunc<c,Unit> gwe<c>(ObjectReferenceViewModel @this) => new caz<c>(@this);
-
-        internal static FSharpFunc<c,CommandArgumentStatus> gwf<c>(ObjectReferenceViewModel @this) => new cbb<c>(@this);
-
         /// <summary>
         /// Logs the failure and returns an empty async, so the error ends here and is not rethrown
         /// to the caller.
@@ -36,10 +28,6 @@ namespace h.aa
             @this.logger.LogError(ex, "Error getting source code for {ObjectReference}.", @this.qualifiableObjectRef);
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
         }
-
-        internal static FSharpFunc<c,FSharpAsync<Unit>> gwh<c>(ObjectReferenceViewModel @this) => new cbi<c>(@this);
-
-        internal static FSharpFunc<c,CommandArgumentStatus> gwi<c>(ObjectReferenceViewModel @this) => new cbj<c>(@this);
 
         /// <summary>
         /// Dereferences with ReloadPolicy.Load, passing the given link as the source.
@@ -57,16 +45,6 @@ namespace h.aa
             @this.logger.LogError(ex, "Error opening source code for {ObjectReference} in text editor.", @this.qualifiableObjectRef);
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
         }
-
-        internal static FSharpFunc<c,FSharpAsync<Unit>> gwk<c>(ObjectReferenceViewModel @this) => new cbt<c>(@this);
-
-        internal static FSharpFunc<c,CommandArgumentStatus> gwl<c>(ObjectReferenceViewModel @this) => new cbv<c>(@this);
-
-        internal static FSharpFunc<c,Unit> gwm<c>(ObjectReferenceViewModel @this) => new cbw<c>(@this);
-
-        internal static FSharpFunc<c,Unit> gwo<c>(ObjectReferenceViewModel @this) => new cby<c>(@this);
-
-        internal static FSharpFunc<c,CommandArgumentStatus> gwp<c>(ObjectTriggerViewModel @this) => new cdp<c>(@this);
 
         #region Annotation with reference argument rule
         /// <summary>
@@ -169,8 +147,6 @@ namespace h.aa
             return gwr(@this, null);
         }
         #endregion
-
-        internal static FSharpFunc<RoutedEventArgs, Unit> gwt<c>(PageUserControlViewModel @this, DeclarationReference sourceDeclRef, DeclarationReference targetDeclRef, c sender) => new cey(sourceDeclRef, targetDeclRef, @this);
 
         #region Anchor hints of the add and move change rules
         internal static void gwu(AddControlChangeViewModel @this, Run r)
@@ -376,18 +352,6 @@ namespace h.aa
         }
 
         internal static IEnumerable<TextContent> gxv(TypeDefinitionViewModel @this, string typeName, bool indent) => new chz(typeName, indent, @this, 0, null);
-
-        internal static IEnumerable<TextContent> gxw(TypeDefinitionViewModel @this, string typeName, int dim) => new cia(@this, typeName, dim, null, 0, null);
-
-        /// <summary>
-        /// Module details are omitted if the caller asks, or if ShowInferredModuleMetadata is off.
-        /// Either condition alone is enough.
-        /// </summary>
-        internal static IEnumerable<TextContent> gxx(TypeDefinitionViewModel @this, bool omitModuleDetails, string rawTypeName, IEnumerable<TextContent> typeName, Vallavan.Syntax.TypeDefinition tydef) => new cib(rawTypeName, typeName, tydef, @this, omitModuleDetails || !@this.objectViewSettings.ShowInferredModuleMetadata, null, null, null, null, 0, null);
-
-        internal static IEnumerable<TextContent> gxy(TypeDefinitionViewModel @this, string typeName, string literal) => new cic(@this, typeName, literal, null, 0, null);
-
-        internal static IEnumerable<TextContent> gxz(TypeDefinitionViewModel @this, Vallavan.Syntax.SecurityFiltering sf) => new cie(@this, sf, null, null, 0, null);
 
         /// <summary>
         /// A missing identifier yields the string alone. Otherwise it yields "Id = text", for

@@ -13,16 +13,11 @@ namespace h.aa
     internal static class TreeNode
     {
         /// <summary>
-        /// Sets shared defaults on TreeNodeViewModel once, before the first use of TreeNode. The
-        /// assignment of 2 to ezx replaces the earlier 1, so 2 is the value that remains.
+        /// The shared defaults (zero Thickness, indentation factor 20) are held by the library's
+        /// TreeNodeViewModel itself, so nothing is set here.
         /// </summary>
         static TreeNode()
         {
-            Thickness thickness = default(Thickness);
-            TreeNodeViewModel.defaultThickness = thickness;
-            TreeNodeViewModel.ezx = 1;
-            TreeNodeViewModel.indentationFactor = 20;
-            TreeNodeViewModel.ezx = 2;
         }
 
         internal static IEnumerable<TreeNodeViewModel> Flatten(
