@@ -44,32 +44,6 @@ public sealed partial class WorkspaceSymbolIndex
 
     public ObjectSymbolIndexNode ExactlyOneObjectNode(QualifiedObjectReference objectRef) => Symbol(objectRef);
 
-    /// <summary>The module-qualified reference of the one object the reference names; None when it names none or several.</summary>
-    public FSharpOption<QualifiedObjectReference> TryExactlyOneQualified(Vallavan.Syntax.ObjectReference objectRef)
-    {
-        var symbol = TryContextFreeObjectSymbol(objectRef);
-        return symbol.IsOne ? FSharpOption<QualifiedObjectReference>.Some(QualifiedObjectReference(symbol.Item)) : null;
-    }
-
-    public FSharpOption<QualifiedObjectReference> TryExactlyOneQualified(QualifiableObjectReference objectRef)
-    {
-        FSharpValueOption<int> symbol = TryContextFreeObjectSymbol(objectRef);
-        return symbol.IsSome ? FSharpOption<QualifiedObjectReference>.Some(QualifiedObjectReference(symbol.Item)) : null;
-    }
-
-    /// <summary>The id and name of the one object the reference names; None when it names none or several.</summary>
-    public FSharpOption<Vallavan.Syntax.IdAndName> TryExactlyOneIdAndName(QualifiableObjectReference objectRef)
-    {
-        FSharpValueOption<int> symbol = TryContextFreeObjectSymbol(objectRef);
-        return symbol.IsSome ? FSharpOption<Vallavan.Syntax.IdAndName>.Some(IdAndName(symbol.Item)) : null;
-    }
-
-    public FSharpOption<Vallavan.Syntax.IdAndName> TryExactlyOneIdAndName(QualifiedObjectReference objectRef)
-    {
-        FSharpValueOption<int> symbol = TryContextFreeObjectSymbol(objectRef);
-        return symbol.IsSome ? FSharpOption<Vallavan.Syntax.IdAndName>.Some(IdAndName(symbol.Item)) : null;
-    }
-
     /// <summary>Whether the reference names one object of the index and that object parsed without errors.</summary>
     public bool IsParsedOk(QualifiedObjectReference objectRef)
     {
