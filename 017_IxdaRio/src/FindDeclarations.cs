@@ -53,31 +53,37 @@ public static partial class FindDeclarations
       // The pattern is compiled once here and shared by every declaration this fold visits.
       var regex = (new NavPattern(valuePattern)).RegexCompiled;
 
+      // The fold starts at the object's own top path, named by its symbol when the index knows it.
+      var symbol = index.TryContextFreeObjectSymbol(no.NameReference).TryExactlyOne;
+      var moduleId = symbol.IsValueSome ? index.QualifiedObjectReference(symbol.Item).Module : Guid.Empty;
+      var top = NodePath.NewTop(new ObjectMetadataStep(moduleId, symbol.IsValueSome ? symbol.Item : 0));
+      var source = new Vallavan.Workspace.QualifiedObjectReference(moduleId, no.NameReference);
+
       // The default combiners return empty sequences and join results with a lazy append, so only
       // the variable-declaration combiner replaced below adds links.
-      var _combiners =
-         SuperCombiner.SuperCombiner(NodePath.Top, SeqModule.Empty<Link>(), FindDeclarations.SequenceAppender.Instance);
+      var _combiners = SuperCombiner.ContextSeqCombiners<NodePath, Link>(top);
+      var code = _combiners.CodeCombiners;
 
       // A copy of the defaults with one change: the third code combiner, for a single variable
       // declaration, becomes TextConstantLinkFactory. All other arguments must keep their
       // positions.
       var combiners = new Combiners<NodePath, IEnumerable<Link>>(
-         _combiners.StmtCombiners, _combiners.ExpCombiners, new CodeCombiners<NodePath, IEnumerable<Link>>(_combiners.CodeCombiners.fVariableDeclarationEmpty, _combiners.CodeCombiners.fVariableDeclarationSequence,
-         new FindDeclarations.TextConstantLinkFactory(no, regex), _combiners.CodeCombiners.fVariableDeclarations, _combiners.CodeCombiners.fParameterDeclarationEmpty, _combiners.CodeCombiners.fParameterDeclarationSequence, _combiners.CodeCombiners.fParameterDeclaration, _combiners.CodeCombiners.fProcedureBody, _combiners.CodeCombiners.fProcedureHeader, _combiners.CodeCombiners.fProcedureDeclarationEmpty, _combiners.CodeCombiners.fProcedureDeclarationSequence, _combiners.CodeCombiners.fProcedureDeclaration, _combiners.CodeCombiners.fEventHeader, _combiners.CodeCombiners.fEventDeclarationEmpty, _combiners.CodeCombiners.fEventDeclarationSequence, _combiners.CodeCombiners.fEventDeclaration, _combiners.CodeCombiners.fCode), _combiners.PropertyCombiners, _combiners.FormCombiners, _combiners.PageCombiners, _combiners.ReportCombiners, _combiners.TableCombiners, _combiners.MenuSuiteCombiners, _combiners.QueryCombiners, _combiners.XmlPortCombiners, _combiners.DataportCombiners, _combiners.ObjectCombiners);
+         _combiners.StmtCombiners, _combiners.ExpCombiners, new CodeCombiners<NodePath, IEnumerable<Link>>(code.fVariableDeclarationEmpty, code.fVariableDeclarationSequence,
+         new FindDeclarations.TextConstantLinkFactory(no, regex, source, index), code.fVariableDeclarations, code.fVariableDeclarationsList, code.fParameterDeclarationEmpty, code.fParameterDeclarationSequence, code.fParameterDeclaration, code.fProcedureBody, code.fReturnType, code.fProcedureHeader, code.fProcedureDeclarationEmpty, code.fProcedureDeclarationSequence, code.fProcedureDeclaration, code.fEventHeader, code.fEventDeclarationEmpty, code.fEventDeclarationSequence, code.fEventDeclaration, code.fCode, code.fTypeDotNet, code.fTypeOption, code.fOptionValue, code.fOptionValues, code.fTypeArray, code.fTypeDictionary, code.fTypeList, code.fTypeDefault, code.fAnnotation, code.fAnnotations), _combiners.PropertyCombiners, _combiners.PageCombiners, _combiners.ReportCombiners, _combiners.TableCombiners, _combiners.QueryCombiners, _combiners.XmlPortCombiners, _combiners.EnumCombiners, _combiners.DotNetCombiners, _combiners.ObjectCombiners);
 
       // The fold starts at the top path with an empty result. Links come out in traversal order,
       // and the search runs only as the result is enumerated.
-      return Vallavan.Folder.Folder.Fold(no, NodePath.Top, NodePathContextBuilder.NodePathContextBuilder(index), RecursionControl.NoCal<NodePath>(), SeqModule.Empty<Link>(), combiners);
+      return Vallavan.Folder.Folder.Fold(no, top, NodePathContextBuilder.Build(index), RecursionControl.NoCal<NodePath>(), SeqModule.Empty<Link>(), combiners);
    }
 
-   internal static IDisposable ScheduleTextConstantSearch(ObjectIndexStore store, TextConstantSearch search, IScheduler scheduler, WorkspaceSymbolIndex index, IObserver<Signal<Link>> observer)
+   internal static IDisposable ScheduleTextConstantSearch(Vallavan.Workspace.IWorkspaceAgent store, TextConstantSearch search, IScheduler scheduler, WorkspaceSymbolIndex index, IObserver<Signal<Link>> observer)
    {
       var cancel = new CancellationDisposable();
       Scheduler.Schedule(scheduler, new Action(new FindDeclarations.TextConstantSearchRunner(store, search, index, observer, cancel).Invoke));
       return cancel;
    }
 
-   public static IObservable<Signal<Link>> FindTextConstantProcess(TextConstantSearch search, ObjectIndexStore store, WorkspaceSymbolIndex index, IScheduler scheduler)
+   public static IObservable<Signal<Link>> FindTextConstantProcess(TextConstantSearch search, Vallavan.Workspace.IWorkspaceAgent store, WorkspaceSymbolIndex index, IScheduler scheduler)
    {
       // Checked eagerly for the same reason as in FindDeclarationsProcess.
       if (LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<IScheduler>(scheduler, null))
@@ -102,7 +108,7 @@ public static partial class FindDeclarations
       /// Applies the search's object filter to the descriptor's reference rather than to the
       /// descriptor itself.
       /// </summary>
-      public override bool Invoke(ObjectDescriptor odesc) => this.search.ObjectFilter.Invoke(odesc.Reference);
+      public override bool Invoke(ObjectDescriptor odesc) => this.search.ObjectFilter.Invoke(odesc.QualifiedObjectReference);
    }
 
    [Serializable]
@@ -114,7 +120,7 @@ public static partial class FindDeclarations
       {
       }
 
-      public override bool Invoke(ObjectDescriptor odesc) => odesc.Reference.IsSupportedObjectType;
+      public override bool Invoke(ObjectDescriptor odesc) => ObjectReferenceExtensions.IsSupportedObjectType(odesc.NameReference);
    }
 
    [Serializable]
@@ -225,6 +231,10 @@ public static partial class FindDeclarations
 
       public FSharpFunc<string, bool> isMatch;
 
+      public Vallavan.Workspace.QualifiedObjectReference source;
+
+      public WorkspaceSymbolIndex index;
+
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public int State;
 
@@ -232,8 +242,10 @@ public static partial class FindDeclarations
       public Link current;
 
       public TextConstantLinkSequence(AlObject no, NodePath nodePath, Identifier id, TypeDefinition td, FSharpFunc<string, bool> isMatch, int state,
-         Link current)
+         Link current, Vallavan.Workspace.QualifiedObjectReference source, WorkspaceSymbolIndex index)
       {
+         this.source = source;
+         this.index = index;
          this.no = no;
          this.nodePath = nodePath;
          this.id = id;
@@ -253,22 +265,15 @@ public static partial class FindDeclarations
          {
             if (this.td is TypeDefinition.TypeTextConst text)
             {
-               FSharpList<string> values = text.Item1;
+               FSharpList<string> values = ListModule.Map(FSharpFunc<IdentifierEqualsString, string>.FromConverter(v => v.String ?? ""), text.Item1);
                // The declaration matches if any one of its text-constant values passes the filter.
                if (ListModule.Exists<string>(this.isMatch, values))
                {
-                  // With tag 1, the variable link is wrapped in an external reference link built
-                  // from the object's reference and the path's declaration references. Every other
-                  // path builds its own link.
-                  if (this.nodePath.Tag == 1)
-                  {
-                     Link link = Link.NewVariableLink(this.id);
-                     this.State = 1;
-                     this.current = Link.NewExternalReferenceLink(this.no.Reference, this.nodePath.DeclationReferences(), link);
-                     return 1;
-                  }
-                  this.State = 2;
-                  this.current = this.nodePath.Link(this.id, this.no.Reference, null);
+                  // The variable link is wrapped in an external reference link built from the
+                  // object's reference and the path's declaration references.
+                  Link link = Link.NewVariableLink(this.id);
+                  this.State = 1;
+                  this.current = Link.NewExternalReferenceLink(LinkInfo.Create(this.source, link, this.nodePath.DeclarationReferences(this.index), null));
                   return 1;
                }
             }
@@ -316,34 +321,41 @@ public static partial class FindDeclarations
       /// enumerated more than once.
       /// </summary>
       [global::System.Diagnostics.DebuggerNonUserCode()]
-      public override IEnumerator<Link> GetFreshEnumerator() => new FindDeclarations.TextConstantLinkSequence(this.no, this.nodePath, this.id, this.td, this.isMatch, 0, null);
+      public override IEnumerator<Link> GetFreshEnumerator() => new FindDeclarations.TextConstantLinkSequence(this.no, this.nodePath, this.id, this.td, this.isMatch, 0, null, this.source, this.index);
    }
 
    [Serializable]
-   internal sealed class TextConstantLinkFactory : OptimizedClosures.FSharpFunc<NodePath, Identifier, TypeDefinition, bool, FSharpList<Position>, IEnumerable<Link>>
+   internal sealed class TextConstantLinkFactory : OptimizedClosures.FSharpFunc<NodePath, Folded<FSharpList<Annotation>, IEnumerable<Link>>, Identifier, Folded<TypeDefinition, IEnumerable<Link>>, VariableScope, FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, IEnumerable<Link>>>
    {
       public AlObject no;
 
       public Regex regex;
 
+      public Vallavan.Workspace.QualifiedObjectReference source;
+
+      public WorkspaceSymbolIndex index;
+
       [global::System.Diagnostics.DebuggerNonUserCode()]
-      internal TextConstantLinkFactory(AlObject no, Regex regex)
+      internal TextConstantLinkFactory(AlObject no, Regex regex, Vallavan.Workspace.QualifiedObjectReference source, WorkspaceSymbolIndex index)
       {
          this.no = no;
          this.regex = regex;
+         this.source = source;
+         this.index = index;
       }
 
-      public override IEnumerable<Link> Invoke(NodePath nodePath, Identifier id, TypeDefinition td, bool globl, FSharpList<Position> p)
+      public override FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, IEnumerable<Link>> Invoke(NodePath nodePath, Folded<FSharpList<Annotation>, IEnumerable<Link>> annotations, Identifier id, Folded<TypeDefinition, IEnumerable<Link>> td, VariableScope scope)
       {
          // Holds only the shared regex, so building one per declaration costs little.
          FSharpFunc<string, bool> isMatch = new FindDeclarations.ValueRegexFilter(this.regex);
 
-         return (new FindDeclarations.TextConstantLinkSequence(this.no, nodePath, id, td, isMatch, 0, null));
+         IEnumerable<Link> links = new FindDeclarations.TextConstantLinkSequence(this.no, nodePath, id, td.Source, isMatch, 0, null, this.source, this.index);
+         return FuncConvert.FromFunc((System.Collections.Immutable.ImmutableArray<Position> p) => links);
       }
    }
 
    [Serializable]
-   internal sealed class TextConstantReferenceFilter : FSharpFunc<ObjectReference, bool>
+   internal sealed class TextConstantReferenceFilter : FSharpFunc<Vallavan.Workspace.QualifiedObjectReference, bool>
    {
       public TextConstantSearch search;
 
@@ -352,13 +364,13 @@ public static partial class FindDeclarations
          this.search = search;
       }
 
-      public override bool Invoke(ObjectReference oref) => this.search.ObjectFilter.Invoke(oref);
+      public override bool Invoke(Vallavan.Workspace.QualifiedObjectReference oref) => this.search.ObjectFilter.Invoke(oref);
    }
 
    [Serializable]
    internal sealed class TextConstantSearchRunner
    {
-      public ObjectIndexStore store;
+      public Vallavan.Workspace.IWorkspaceAgent store;
 
       public TextConstantSearch search;
 
@@ -368,7 +380,7 @@ public static partial class FindDeclarations
 
       public CancellationDisposable cancel;
 
-      internal TextConstantSearchRunner(ObjectIndexStore store, TextConstantSearch search, WorkspaceSymbolIndex index, IObserver<Signal<Link>> observer, CancellationDisposable cancel)
+      internal TextConstantSearchRunner(Vallavan.Workspace.IWorkspaceAgent store, TextConstantSearch search, WorkspaceSymbolIndex index, IObserver<Signal<Link>> observer, CancellationDisposable cancel)
       {
          this.store = store;
          this.search = search;
@@ -385,13 +397,13 @@ public static partial class FindDeclarations
    {
       public TextConstantSearch search;
 
-      public ObjectIndexStore store;
+      public Vallavan.Workspace.IWorkspaceAgent store;
 
       public WorkspaceSymbolIndex index;
 
       public IScheduler scheduler;
 
-      internal TextConstantSearchSubscription(TextConstantSearch search, ObjectIndexStore store, WorkspaceSymbolIndex index, IScheduler scheduler)
+      internal TextConstantSearchSubscription(TextConstantSearch search, Vallavan.Workspace.IWorkspaceAgent store, WorkspaceSymbolIndex index, IScheduler scheduler)
       {
          this.search = search;
          this.store = store;

@@ -209,6 +209,25 @@ namespace IxdaRio {
     }
     #endregion
 
+    /// <summary>SHA-256 of a text (UTF-8), lower-case hex; the service gets hashes, never the plain user or domain name.</summary>
+    internal static string HashOf(string text) =>
+      Convert.ToHexStringLower(System.Security.Cryptography.SHA256.HashData(Encoding.UTF8.GetBytes(text ?? "")));
+
+    /// <summary>The check request: the site's service credentials around the licence hash, version and hashed user and domain.</summary>
+    internal static LicenseServiceRequest<CheckPrismLicenseRequest> CreateRequest(string licenseHash, string prismVersion) {
+      var site = VallavanSite.Current;
+      return new LicenseServiceRequest<CheckPrismLicenseRequest>(
+        site.LicenseServiceAuthKey,
+        site.LicenseServiceUserName,
+        site.LicenseServicePassword,
+        new CheckPrismLicenseRequest(licenseHash, prismVersion, HashOf(Environment.UserName), HashOf(Environment.UserDomainName)));
+    }
+
+    /// <summary>A failed check (no answer, network failure, cancellation) is an error result: it never reads as a valid licence.</summary>
+    internal static FSharpAsync<FSharpResult<LicenseCheckStatus, string>> HandleCheckException(Exception exn) =>
+      ExtraTopLevelOperators.DefaultAsyncBuilder.Return(
+        FSharpResult<LicenseCheckStatus, string>.NewError("License check failed: " + exn.Message));
+
     // Core functionality for making request, run lazily as F# async with failures turned into a result.
     public static FSharpAsync<FSharpResult<LicenseCheckStatus, string>> CheckLicenseAsync(string licenseHash, string prismVersion, Serilog.ILogger logger) {
       // The cancellation token of the running F# async is bound and passed down, so cancelling the
@@ -239,9 +258,9 @@ namespace IxdaRio {
 
       // Form request for check license
       client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-      var content = new StringContent(requestStr, Encoding.UTF8, "application/json");
+      var content = new StringContent(requestStr, Encoding.UTF8, new MediaTypeHeaderValue("application/json"));
       // request license service with serialized request "LicenseServiceCheck" from sites
-      var response = await client.PostAsync(VallavanSite.LicenseServiceCheck, content);
+      var response = await client.PostAsync(VallavanSite.Current.LicenseServiceCheck, content, cancellationToken);
 
       // Get response string back from license service
       var responseStr = await response.Content.ReadAsStringAsync(cancellationToken);

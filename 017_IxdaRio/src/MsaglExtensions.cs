@@ -31,6 +31,17 @@ namespace IxdaRio
         internal static Lazy<MethodInfo> LayoutEditor_UnselectEverything { get; } =
             new Lazy<MethodInfo>(() => findByName(nameof(LayoutEditor.UnselectEverything)));
 
+        static void invoke(Lazy<MethodInfo> method, string name, LayoutEditor editor, params object[] args) =>
+            (method.Value ?? throw new MissingMethodException(nameof(LayoutEditor), name)).Invoke(editor, args);
+
+        /// <summary>Adds the object to the editor's drag group.</summary>
+        public static void MarkForDragging(this LayoutEditor editor, IViewerObject obj) =>
+            invoke(LayoutEditor_SelectObjectForDragging, nameof(LayoutEditor.SelectObjectForDragging), editor, obj);
+
+        /// <summary>Takes the object out of the editor's drag group.</summary>
+        public static void UnmarkForDragging(this LayoutEditor editor, IViewerObject obj) =>
+            invoke(LayoutEditor_UnselectObjectForDragging, nameof(LayoutEditor.UnselectObjectForDragging), editor, obj);
+
         /// <summary>
         /// Copies only these style fields onto the node's existing Attr; a null source or target
         /// attr makes this a no-op.

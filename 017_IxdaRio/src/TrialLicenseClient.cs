@@ -177,6 +177,35 @@ namespace IxdaRio
             }
         }
 
+        /// <summary>
+        /// Asks the trial licence service (the library's trial client) for a trial licence and
+        /// waits for the answer. Any failure, cancellation included, is a Failed response.
+        /// </summary>
+        public static Response RequestTrialLicense(string name, string email, string company, string phone, string howDidYouLearn, string version, string machineCode, Serilog.ILogger logger)
+        {
+            try
+            {
+                var input = new Vallavan.Services.Trial.TrialLicenseClient.Arguments(name, email, company, phone, howDidYouLearn, version, machineCode);
+                var response = Microsoft.FSharp.Control.FSharpAsync.RunSynchronously(Vallavan.Services.Trial.TrialLicenseClient.requestAsync(input, logger), null, null);
+                if (response.IsOk)
+                {
+                    return Response.Ok;
+                }
+
+                if (response.IsLicenseExists)
+                {
+                    return Response.LicenseExists;
+                }
+
+                return Response.NewFailed(((Vallavan.Services.Trial.TrialLicenseClient.Response.Failed)response).msg);
+            }
+            catch (Exception ex)
+            {
+                logger.Error(ex, "Trial license request failed");
+                return Response.NewFailed(ex.Message);
+            }
+        }
+
         internal static async Task<string> RequestNexusSubscriberLicense(string requestContent, CancellationToken cancellationToken)
         {
             using (var client = new HttpClient())

@@ -180,6 +180,12 @@ namespace Vallavan.Syntax
 			return FSharpValueOption<ObjectType>.ValueNone;
 		}
 
+		/// <summary>The same parse as <see cref="TryParseObjectType"/>.</summary>
+		public static FSharpValueOption<ObjectType> TryParse(ReadOnlySpan<char> name) => TryParseObjectType(name);
+
+		/// <summary>The type as written in source: the member's own spelling (see <see cref="GetObjectTypeName"/>).</summary>
+		public static string ToSource(ObjectType objectType) => GetObjectTypeName(objectType);
+
 		/// <summary>
 		/// Gives the member's own spelling for every listed value. Any other value throws.
 		/// </summary>

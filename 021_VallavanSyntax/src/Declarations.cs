@@ -203,7 +203,20 @@ public sealed class Annotation
 
     /// <summary>The arguments of the annotation (the same expression as <see cref="Args"/>).</summary>
     public Expression Arguments => Args;
+
+    /// <summary>
+    /// The note of a comment annotation, <c>[Comment('text')]</c> (name matched without case, one
+    /// text argument); None for any other annotation.
+    /// </summary>
+    public FSharpOption<AnnotationComment> TryAsComment =>
+        string.Equals(Identifier.Name, "Comment", StringComparison.OrdinalIgnoreCase) && Args is Expression.String text
+            ? FSharpOption<AnnotationComment>.Some(new AnnotationComment(text.Item.Item1))
+            : null;
 }
+
+/// <summary>The text of a comment annotation.</summary>
+[Serializable]
+public sealed record AnnotationComment(string CommentText);
 
 /// <summary>The attribute names that AnnotationActivePatterns reads the arguments of.</summary>
 public enum AnnotationKind

@@ -327,6 +327,52 @@ namespace Microsoft.Msagl.Drawing
     public interface IViewerObject
     {
         DrawingObject DrawingObject { get; }
+
+        /// <summary>Whether the layout editor has the object in its drag group.</summary>
+        bool MarkedForDragging { get; set; }
+    }
+
+    /// <summary>
+    /// Keeps the objects a viewer has marked for dragging and tells the viewer (through the callback
+    /// it was made with) whenever an object becomes marked or unmarked, so it can show the mark.
+    /// </summary>
+    public class LayoutEditor
+    {
+        private readonly HashSet<IViewerObject> dragGroup = new HashSet<IViewerObject>();
+        private readonly Action<IViewerObject, bool> markChanged;
+
+        public LayoutEditor(Action<IViewerObject, bool> markChanged) => this.markChanged = markChanged;
+
+        public IEnumerable<IViewerObject> DragGroup => dragGroup;
+
+        public void SelectObjectForDragging(IViewerObject obj)
+        {
+            if (obj != null && dragGroup.Add(obj))
+            {
+                obj.MarkedForDragging = true;
+                markChanged?.Invoke(obj, true);
+            }
+        }
+
+        public void UnselectObjectForDragging(IViewerObject obj)
+        {
+            if (obj != null && dragGroup.Remove(obj))
+            {
+                obj.MarkedForDragging = false;
+                markChanged?.Invoke(obj, false);
+            }
+        }
+
+        public void UnselectEverything()
+        {
+            var marked = new List<IViewerObject>(dragGroup);
+            dragGroup.Clear();
+            foreach (var obj in marked)
+            {
+                obj.MarkedForDragging = false;
+                markChanged?.Invoke(obj, false);
+            }
+        }
     }
 
     public interface IViewerNode : IViewerObject

@@ -32,6 +32,61 @@ namespace Microsoft.Msagl.WpfGraphControl
 
         private readonly List<IViewerObject> entities = new List<IViewerObject>();
         private readonly Dictionary<IViewerEdge, Path> edgePaths = new Dictionary<IViewerEdge, Path>();
+        private readonly Dictionary<IViewerNode, Border> nodeBorders = new Dictionary<IViewerNode, Border>();
+        private Microsoft.Msagl.Core.Geometry.Rectangle box;
+        private double zoom = 1;
+        private Vector offset;
+        private LayoutEditor layoutEditor;
+
+        /// <summary>Marks objects for dragging; a marked node or edge is drawn thicker and blue.</summary>
+        public LayoutEditor LayoutEditor => layoutEditor ??= new LayoutEditor(ShowMark);
+
+        /// <summary>The scale of the graph on the screen; 1 shows layout units as pixels.</summary>
+        public double ZoomFactor => zoom;
+
+        /// <summary>
+        /// Scales the graph to <paramref name="factor"/> while the canvas point <paramref name="center"/>
+        /// stays where it is on the screen.
+        /// </summary>
+        public void ZoomAbout(double factor, System.Windows.Point center)
+        {
+            if (factor <= 0 || double.IsNaN(factor) || double.IsInfinity(factor))
+                return;
+            var flipped = new Vector(center.X - box.Left, box.Top - center.Y);
+            var onScreen = zoom * flipped + offset;
+            offset = onScreen - factor * flipped;
+            zoom = factor;
+            ApplyTransform();
+        }
+
+        /// <summary>Fits the whole graph into the panel (scale 1 when the panel has no size yet) and centres it.</summary>
+        public void SetInitialTransform()
+        {
+            double width = panel?.ActualWidth ?? 0, height = panel?.ActualHeight ?? 0;
+            zoom = width > 0 && height > 0 && box.Width > 0 && box.Height > 0
+                ? Math.Min(width / box.Width, height / box.Height)
+                : 1;
+            offset = new Vector(Math.Max(0, (width - zoom * box.Width) / 2), Math.Max(0, (height - zoom * box.Height) / 2));
+            ApplyTransform();
+        }
+
+        private void ApplyTransform() =>
+            // Layout space has Y up: flip it, move the box's top left corner to the origin, then zoom and shift.
+            GraphCanvas.RenderTransform = new MatrixTransform(zoom, 0, 0, -zoom, offset.X - zoom * box.Left, offset.Y + zoom * box.Top);
+
+        private void ShowMark(IViewerObject obj, bool marked)
+        {
+            if (obj is IViewerNode node && nodeBorders.TryGetValue(node, out Border border))
+            {
+                border.BorderBrush = marked ? Brushes.Blue : Brushes.Black;
+                border.BorderThickness = new Thickness(marked ? 3 : 1);
+            }
+            else if (obj is IViewerEdge edge && edgePaths.TryGetValue(edge, out Path path))
+            {
+                path.Stroke = marked ? Brushes.Blue : Brushes.Black;
+                path.StrokeThickness = marked ? 3 : 1;
+            }
+        }
         private Graph graph;
         private Panel panel;
         private IViewerObject objectUnderMouseCursor;
@@ -85,6 +140,8 @@ namespace Microsoft.Msagl.WpfGraphControl
         {
             this.panel = panel;
             panel.Children.Add(GraphCanvas);
+            GraphCanvas.HorizontalAlignment = HorizontalAlignment.Left;
+            GraphCanvas.VerticalAlignment = VerticalAlignment.Top;
             panel.ClipToBounds = true;
             panel.Background ??= Brushes.Transparent;
             panel.MouseDown += (_, e) => MouseDown?.Invoke(this, new ViewerMouseEventArgs(e, panel));
@@ -108,6 +165,8 @@ namespace Microsoft.Msagl.WpfGraphControl
         {
             entities.Clear();
             edgePaths.Clear();
+            nodeBorders.Clear();
+            layoutEditor?.UnselectEverything();
             GraphCanvas.Children.Clear();
             SetObjectUnderMouseCursor(null);
         }
@@ -144,9 +203,10 @@ namespace Microsoft.Msagl.WpfGraphControl
         private void Show(Graph shown, GeometryGraph geometry)
         {
             Clear();
-            var box = geometry.BoundingBox;
-            // Layout space has Y up: flip it and move the box's top left corner to the canvas origin.
-            GraphCanvas.RenderTransform = new MatrixTransform(1, 0, 0, -1, -box.Left, box.Top);
+            box = geometry.BoundingBox;
+            zoom = 1;
+            offset = new Vector();
+            ApplyTransform();
             GraphCanvas.Width = box.Width;
             GraphCanvas.Height = box.Height;
             foreach (Edge edge in shown.Edges)
@@ -176,6 +236,7 @@ namespace Microsoft.Msagl.WpfGraphControl
                 Canvas.SetLeft(border, nodeBox.Left);
                 Canvas.SetTop(border, nodeBox.Bottom);
                 entities.Add(viewerNode);
+                nodeBorders.Add(viewerNode, border);
                 GraphCanvas.Children.Add(border);
             }
             LayoutComplete?.Invoke(this, EventArgs.Empty);
@@ -220,6 +281,7 @@ namespace Microsoft.Msagl.WpfGraphControl
             public ViewerNode(Node node) => Node = node;
             public Node Node { get; }
             public DrawingObject DrawingObject => Node;
+            public bool MarkedForDragging { get; set; }
         }
 
         private sealed class ViewerEdge : IViewerEdge
@@ -227,6 +289,7 @@ namespace Microsoft.Msagl.WpfGraphControl
             public ViewerEdge(Edge edge) => Edge = edge;
             public Edge Edge { get; }
             public DrawingObject DrawingObject => Edge;
+            public bool MarkedForDragging { get; set; }
         }
 
         private sealed class ViewerMouseEventArgs : MsaglMouseEventArgs

@@ -401,19 +401,89 @@ public sealed class AppWorkspace : IAppWorkspace
     public object GetToolTip(DeclarationReference primary, FSharpOption<DeclarationReference> secondary) =>
         secondary == null ? primary.ToString() : $"{primary}{Environment.NewLine}{secondary.Value}";
 
-    private void NotAvailable(string caption) =>
-        DialogService.Toast(caption, $"{caption} is not available in this build.", MessageBoxImage.Information);
+    /// Runs the usage search and shows its results in their own window.
+    public void UsagesWindow(Vallavan.Semantics.DeclarationReferenceSearchOptions options) =>
+        ShowResultsWindow("Usages", new IxdaRio.Views.UserControls.UsageResultsDataView(), new UsageSearchResultsViewModel(this, options));
 
-    public void UsagesWindow(Vallavan.Semantics.DeclarationReferenceSearchOptions options) => NotAvailable("Find usages");
+    public void FlowsWindow(Vallavan.Semantics.FlowSearchOptions options) => ShowFlowsWindow(options, null);
 
-    public void FlowsWindow(Vallavan.Semantics.FlowSearchOptions options) => NotAvailable("Find flows");
+    public void ShortestPathWindow(long sourceId, long targetId, Vallavan.Semantics.FlowSearchOptions options) =>
+        ShowFlowsWindow(options, FSharpOption<Tuple<long, long>>.Some(Tuple.Create(sourceId, targetId)));
 
-    public void ShortestPathWindow(long sourceId, long targetId, Vallavan.Semantics.FlowSearchOptions options) => NotAvailable("Shortest path");
+    /// The flows from or to a declaration, or the shortest path between two graph nodes.
+    private void ShowFlowsWindow(Vallavan.Semantics.FlowSearchOptions options, FSharpOption<Tuple<long, long>> shortestPath)
+    {
+        var window = new IxdaRio.Views.Windows.FlowsWindow { Owner = Window, Title = shortestPath == null ? "Flows" : "Shortest path" };
+        window.DataContext = new FlowSearchResultsViewModel(this, options, shortestPath);
+        window.Show();
+    }
 
-    public void SystemFunctionSearchWindow(QualifiedObjectReference targetObjectRef) => NotAvailable("System function search");
+    /// A plain window around a results view whose data context is the view model.
+    private void ShowResultsWindow(string title, System.Windows.Controls.UserControl view, object viewModel) =>
+        new Window { Owner = Window, Title = title, Width = 1000, Height = 700, Content = view, DataContext = viewModel }.Show();
 
-    public void OpenTransferFieldsDialog(QualifiedObjectReference sourceTableRef, QualifiedObjectReference targetTableRef) =>
-        NotAvailable("Transfer fields");
+    /// Lists the system functions the object calls; the chosen ones open in a usages window.
+    public void SystemFunctionSearchWindow(QualifiedObjectReference targetObjectRef)
+    {
+        var target = ViewModel.FindObjectReference(targetObjectRef);
+        if (target == null)
+        {
+            DialogService.Toast("System function search", $"{targetObjectRef.FormatQuoted} is not an object of this workspace.", MessageBoxImage.Warning);
+            return;
+        }
+        new IxdaRio.Views.Windows.FindSystemFunctionUsagesWindow
+        {
+            Owner = Window,
+            Title = $"System functions of {targetObjectRef.FormatQuoted}",
+            DataContext = new SystemFunctionSearchViewModel(target.Value, this),
+        }.Show();
+    }
+
+    /// Shows which fields TransferFields copies from the source table to the target table: the
+    /// fields of equal number (from the tables' own field sections).
+    public void OpenTransferFieldsDialog(QualifiedObjectReference sourceTableRef, QualifiedObjectReference targetTableRef)
+    {
+        var source = TableFields(sourceTableRef);
+        var target = TableFields(targetTableRef);
+        string describe(Dictionary<int, (Vallavan.Syntax.Identifier Name, TypeDefinition Type)> fields, int number) =>
+            fields.TryGetValue(number, out var f) ? $"{f.Name.Name}: {f.Type}" : "";
+        var rows = source.Keys.Union(target.Keys).OrderBy(n => n).Select(n => new TransferFieldRow(n, describe(source, n), describe(target, n),
+            source.ContainsKey(n) && target.ContainsKey(n) ? "Yes" : "No")).ToList();
+        new IxdaRio.Windows.FilteredListWindow($"Transfer fields from {sourceTableRef.FormatQuoted} to {targetTableRef.FormatQuoted}", null,
+            nameof(TransferFieldRows.Rows), null, (nameof(TransferFieldRow.Number), "No."), (nameof(TransferFieldRow.Source), "Source field"),
+            (nameof(TransferFieldRow.Target), "Target field"), (nameof(TransferFieldRow.Transferred), "Transferred"))
+        {
+            Owner = Window,
+            DataContext = new TransferFieldRows(rows),
+        }.Show();
+    }
+
+    public sealed record TransferFieldRow(int Number, string Source, string Target, string Transferred);
+
+    public sealed record TransferFieldRows(IReadOnlyList<TransferFieldRow> Rows);
+
+    /// The fields of a table object's fields section by number (empty for an object that is no table).
+    private Dictionary<int, (Vallavan.Syntax.Identifier Name, TypeDefinition Type)> TableFields(QualifiedObjectReference tableRef)
+    {
+        var fields = new Dictionary<int, (Vallavan.Syntax.Identifier, TypeDefinition)>();
+        var item = FSharpAsync.RunSynchronously(SymbolIndex.Workspace.FindOrParseObjectAsync(tableRef, SymbolIndex.ObjectLookupAction(tableRef)), null, null);
+        void collect(Field field)
+        {
+            switch (field)
+            {
+                case Field.FieldSequence sequence:
+                    collect(sequence.Item.Item1);
+                    collect(sequence.Item.Item2);
+                    break;
+                case Field._Field f:
+                    fields[f.Item.Item1.Item1] = (f.Item.Item1.Item3, f.Item.Item1.Item4);
+                    break;
+            }
+        }
+        if (item.Item is AlObject.Table table)
+            collect(table.Item3.Item2.Item.Item1);
+        return fields;
+    }
 
     /// Asks for a source position of the shown object and goes there in the source view.
     public void GoToPositionDialog()
@@ -438,17 +508,78 @@ public sealed class AppWorkspace : IAppWorkspace
         public bool EscapeClosesWindow(IxdaRio.Mvvm.ViewModels.Windows.WindowViewModel viewModel) => true;
     }
 
-    public void FreeTextSearchDialog(SearchScopeEnum scope) => NotAvailable("Free text search");
+    public void FreeTextSearchDialog(SearchScopeEnum scope) =>
+        ShowResultsWindow("Free text search", new IxdaRio.Views.UserControls.FreeTextResultsDataView(), new IxdaRio.ViewModel.FreeTextSearch.FreeTextSearchViewModel(this, scope));
 
-    public void SearchFieldsDialog() => NotAvailable("Search fields");
+    public void SearchFieldsDialog() => DeclarationSearchDialog("Search fields", DeclarationSearchKind.Field, false, false, false);
 
-    public void SearchProceduresDialog() => NotAvailable("Search procedures");
+    public void SearchProceduresDialog() => DeclarationSearchDialog("Search procedures", DeclarationSearchKind.Procedure, true, true, true);
 
-    public void SearchPublishersDialog() => NotAvailable("Search publishers");
+    public void SearchPublishersDialog() => DeclarationSearchDialog("Search event publishers", DeclarationSearchKind.Publisher, true, false, false);
 
-    public void WorkspaceDiagnosticsDialog() => NotAvailable("Workspace diagnostics");
+    /// Opens a declaration search window of the kind over the whole workspace; the search runs when
+    /// the text is submitted.
+    private void DeclarationSearchDialog(string title, DeclarationSearchKind kind, bool publishers, bool subscribers, bool normalProcedures)
+    {
+        var results = new System.Collections.ObjectModel.ObservableCollection<DeclarationLinkViewModel2>();
+        new IxdaRio.Views.Windows.DeclarationSearchWindow
+        {
+            Owner = Window,
+            Title = title,
+            DataContext = new DeclarationSearchViewModel
+            {
+                windowTitle = title,
+                searchKind = kind,
+                context = this,
+                results = results,
+                resultsView = System.Windows.Data.CollectionViewSource.GetDefaultView(results),
+                searchText = "",
+                searchScope = SearchScopeEnum.AllObjects,
+                includePublishers = publishers,
+                includeSubscribers = subscribers,
+                includeNormalProcedures = normalProcedures,
+            },
+        }.Show();
+    }
 
-    public void WorkspaceGraphDiagnosticsDialog() => NotAvailable("Code graph diagnostics");
+    /// Lists the compilation units whose parse or conversion failed, filterable by name.
+    public void WorkspaceDiagnosticsDialog()
+    {
+        var units = ViewModel.compilationUnits.Where(u => u.HasException).ToList();
+        var view = new System.Windows.Data.ListCollectionView(units);
+        var model = new WorkspaceDiagnosticsWindowViewModel { errorCount = units.Count, diagnosticCompilationUnitsView = view };
+        view.Filter = o => model.filter == null || model.filter((CompilationUnitViewModel)o);
+        new IxdaRio.Windows.FilteredListWindow(model.WindowTitle, nameof(model.FilterExpression), nameof(model.DiagnosticCompilationUnitsView),
+            nameof(model.SelectedNode), (nameof(CompilationUnitViewModel.Name), "Unit"), (nameof(CompilationUnitViewModel.DiagnosticError), "Error"))
+        {
+            Owner = Window,
+            DataContext = model,
+        }.Show();
+    }
+
+    /// Lists the objects the code graph could not translate (syntax or name resolution errors).
+    public void WorkspaceGraphDiagnosticsDialog()
+    {
+        if (graphService == null)
+        {
+            DialogService.Toast("Code graph diagnostics", "The code graph of this workspace is not running.", MessageBoxImage.Information);
+            return;
+        }
+        var index = graphService.Value.Configuration.WorkspaceGraphIndex;
+        IEnumerable<WorkspaceGraphTranslationError> errors(System.Collections.Frozen.FrozenDictionary<int, Exception> map, WorkspaceGraphTranslationErrorKind kind) =>
+            map.Select(p => (objectRef: ViewModel.FindObjectReference(SymbolIndex.QualifiedObjectReference(p.Key)), error: p.Value))
+                .Where(e => e.objectRef != null)
+                .Select(e => new WorkspaceGraphTranslationError(this, e.objectRef.Value, kind, e.error));
+        var model = new WorkspaceGraphDiagnosticsWindowViewModel(this,
+            errors(index.SyntaxTranslationErrors, WorkspaceGraphTranslationErrorKind.Syntax)
+                .Concat(errors(index.NameResolutionTranslationErrors, WorkspaceGraphTranslationErrorKind.NameResolution)));
+        new IxdaRio.Windows.FilteredListWindow(model.WindowTitle, null, nameof(model.ErrorsView), nameof(model.SelectedItem),
+            (nameof(WorkspaceGraphTranslationError.DiagnosticText), "Error"))
+        {
+            Owner = Window,
+            DataContext = model,
+        }.Show();
+    }
 
     public void WorkspaceExplorerDialog() => ExploreWorkspacePath();
 
@@ -483,7 +614,13 @@ public sealed class AppWorkspace : IAppWorkspace
         Activate();
     }
 
-    public void ExploreTableRelations(QualifiedObjectReference tableRef) => NotAvailable("Explore table relations");
+    /// Shows the table's relations graph in its own window.
+    public void ExploreTableRelations(QualifiedObjectReference tableRef)
+    {
+        var window = new IxdaRio.Views.Windows.ExploreTableRelationsWindow { Owner = Window, Title = $"Table relations of {tableRef.FormatQuoted}" };
+        window.DataContext = new ExploreTableRelationsViewModel(this, tableRef, window.GraphCtrl.GraphViewer, FuncConvert.FromAction(() => { window.Activate(); }));
+        window.Show();
+    }
 
     /// Shows the outline of the shown object in its own window.
     public void ExploreOutline()
@@ -534,9 +671,45 @@ public sealed class AppWorkspace : IAppWorkspace
 
     public void SaveDependenciesDialog() => SaveObjectDependenciesDialog();
 
-    public void SaveUnreferencedObjectsDialog() => NotAvailable("Unreferenced objects report");
+    /// Writes the workspace's own (AL source) objects that no other object depends on (one line
+    /// each: module, object type, object), by the dependents the symbol index's object graph records.
+    public void SaveUnreferencedObjectsDialog() =>
+        SaveReport("Save unreferenced objects", ".csv", ReportFilter, (o, op) => Cold(() => FSharpAsync.AwaitTask(Task.Run(() =>
+        {
+            var graph = SymbolIndex.ObjectGraph;
+            var rows = new List<string> { string.Join("\t", "Module", "ObjectType", "Object") };
+            foreach (var objectRef in Workspace.ObjectCompilationUnitMap.Where(p => p.Value.Type.IsAL).Select(p => p.Key)
+                         .OrderBy(r => r.FormatQuoted, StringComparer.Ordinal))
+            {
+                var symbol = SymbolIndex.ExactlyOneObjectSymbol(objectRef);
+                if (!graph.GetDependentSources(ObjectGraphNode.NewSymbolic(symbol), null).Any(s => s != symbol))
+                    rows.Add(string.Join("\t", objectRef.Module, objectRef.Object.Type, objectRef.FormatQuoted));
+            }
+            if (o.IsXml)
+                new System.Xml.Linq.XElement("UnreferencedObjects", rows.Skip(1).Select(r => r.Split('\t')).Select(r =>
+                    new System.Xml.Linq.XElement("Object", new System.Xml.Linq.XAttribute("Module", r[0]),
+                        new System.Xml.Linq.XAttribute("Type", r[1]), new System.Xml.Linq.XAttribute("Name", r[2])))).Save(o.FileName);
+            else
+                File.WriteAllLines(o.FileName, rows);
+        }))));
 
-    public void SaveOnPremProcedureUsagesDialog() => NotAvailable("On-premises procedure usages report");
+    /// Runs the on-premises usages report over the code graph (started first when it is not running).
+    public void SaveOnPremProcedureUsagesDialog() =>
+        SaveReport("Save on-premises procedure usages", ".csv", "CSV files (*.csv)|*.csv", (o, op) =>
+            ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(
+                this.TryGetSpecializedGraphService() == null ? StartGraphServiceAsync() : ExtraTopLevelOperators.DefaultAsyncBuilder.Zero(),
+                FSharpFunc<Unit, FSharpAsync<Unit>>.FromConverter(_ =>
+                {
+                    var service = this.TryGetSpecializedGraphService()
+                        ?? throw new InvalidOperationException("The code graph service of this workspace did not start.");
+                    var progress = op == null ? new Progress<ProgressInfo>() : new Progress<ProgressInfo>(p =>
+                    {
+                        op.Value.Title = $"On-premises procedure usages: {p.Title}";
+                        op.Value.Progress = p.Progress;
+                    });
+                    return IxdaRio.Reporting.OnPremUsagesReport.SaveCsvAsync(new IxdaRio.Reporting.OnPremUsagesReport.Options(service.Value, SymbolIndex,
+                        FuncConvert.FromFunc<Unit, Stream>(_ => File.Create(o.FileName)), SuspendResumeTokenSource.ResumedToken, progress, logger));
+                })));
 
     public void SaveModuleScopesDialog() =>
         SaveReport("Save module scopes", ".csv", ReportFilter, (o, op) => Developer.Reports.SaveModuleScopesAsync(this, o, op));

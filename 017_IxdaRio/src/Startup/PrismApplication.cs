@@ -325,13 +325,50 @@ public sealed class PrismApplication : IApp, IDisposable
         }
     }
 
-    public void PartitionSymbolReferenceFile() =>
-        DialogService.Toast("Partition symbol reference file", "Not available in this build.", MessageBoxImage.Information);
+    /// Splits a symbol reference file into one file per object list (Tables, Codeunits, ...), the
+    /// lists of each namespace in files named after the namespace path, in a folder beside it.
+    public void PartitionSymbolReferenceFile()
+    {
+        var file = DialogService.OpenFileDialog("Partition symbol reference file", ".json", "Symbol reference files (*.json)|*.json");
+        if (file == null) return;
+        var folder = Path.Combine(file.Value.DirectoryName!, Path.GetFileNameWithoutExtension(file.Value.Name) + ".partitions");
+        try
+        {
+            Directory.CreateDirectory(folder);
+            using var stream = file.Value.OpenRead();
+            using var document = System.Text.Json.JsonDocument.Parse(stream);
+            var count = 0;
+            void partition(System.Text.Json.JsonElement element, string prefix)
+            {
+                foreach (var property in element.EnumerateObject().Where(p => p.Value.ValueKind == System.Text.Json.JsonValueKind.Array))
+                {
+                    if (property.NameEquals("Namespaces"))
+                    {
+                        foreach (var ns in property.Value.EnumerateArray().Where(n => n.ValueKind == System.Text.Json.JsonValueKind.Object))
+                            partition(ns, prefix + (ns.TryGetProperty("Name", out var name) ? name.GetString() : "Namespace") + ".");
+                        continue;
+                    }
+                    File.WriteAllText(Path.Combine(folder, prefix + property.Name + ".json"), property.Value.GetRawText());
+                    count++;
+                }
+            }
+            partition(document.RootElement, "");
+            DialogService.Toast("Partition symbol reference file", $"{count} files written to {folder}.", MessageBoxImage.Information);
+        }
+        catch (Exception e) when (e is IOException or System.Text.Json.JsonException or UnauthorizedAccessException or InvalidOperationException)
+        {
+            DialogService.ExceptionToast("Cannot partition the symbol reference file", e);
+        }
+    }
 
     public void OpenEnvironmentExplorerDialog() => DialogService.BrowseTo(new Uri(PrismEnv.LocalDataPath));
 
-    public void OpenIconDesignDialog() =>
-        DialogService.Toast("Icon design", "Not available in this build.", MessageBoxImage.Information);
+    /// Shows every glyph of the app's icon font with its code point.
+    public void OpenIconDesignDialog()
+    {
+        var font = XamlResources.loader.TryGetResource<System.Windows.Media.FontFamily>("FluentSystemIcons-Regular");
+        new IxdaRio.Windows.IconDesignWindow(font != null ? font.Value : new System.Windows.Media.FontFamily("Segoe Fluent Icons")) { Owner = Window }.Show();
+    }
 
     public void PackageCacheDialog() => DialogService.BrowseTo(new Uri(PackageCachePath.Name));
 

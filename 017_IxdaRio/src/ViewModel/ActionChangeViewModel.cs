@@ -171,7 +171,7 @@ namespace IxdaRio.ViewModel
 
     [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
     [global::System.Serializable]
-    public class DeclarationLinkViewModel2 : TreeNodeViewModel
+    public partial class DeclarationLinkViewModel2 : TreeNodeViewModel
     {
         internal Vallavan.Semantics.SemanticAnalysis.Link link;
         internal IxdaRio.IAppWorkspace context;
@@ -202,6 +202,14 @@ namespace IxdaRio.ViewModel
         /// apart.
         /// </summary>
         internal int directoryInitCounter;
+
+        public DirectoryPathSegmentViewModel(string name, global::Microsoft.FSharp.Core.FSharpOption<string> aliasedPath)
+        {
+            this.name = name;
+            this.initCounter = 1;
+            this.aliasedPath = aliasedPath;
+            this.directoryInitCounter = 1;
+        }
     }
 
     /// <summary>
@@ -248,6 +256,13 @@ namespace IxdaRio.ViewModel
         /// FileSystemPathSegmentViewModel.initCounter.
         /// </summary>
         internal int fileInitCounter;
+
+        public FilePathSegmentViewModel(string name)
+        {
+            this.name = name;
+            this.initCounter = 1;
+            this.fileInitCounter = 1;
+        }
     }
 
     [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
@@ -334,6 +349,23 @@ namespace IxdaRio.ViewModel
     {
         internal string version;
         internal int initCounter;
+        internal string publisher;
+        internal string name;
+
+        /// <summary>A module that depends on the shown one: its id, publisher, name and version ("?" when not in the workspace).</summary>
+        public InboundModuleDependencyViewModel(IxdaRio.IAppWorkspace context, AppWorkspaceViewModel appWorkspaceViewModel, Guid id, string publisher, string name, string version)
+        {
+            this.appWorkspace = context;
+            this.id = id;
+            this.publisher = publisher;
+            this.name = name;
+            this.version = version;
+            this.initCounter = 1;
+        }
+
+        public string Publisher => publisher;
+        public string Name => name;
+        public string Version => version;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
@@ -424,6 +456,43 @@ namespace IxdaRio.ViewModel
         internal FSharpOption<Vallavan.Workspace.DependencyMagic> magic;
         internal Guid id;
         internal int initCounter;
+        internal string publisher;
+        internal string name;
+        internal FSharpOption<Vallavan.Workspace.ModuleSource> source;
+
+        /// <summary>
+        /// A module the shown one depends on: its id, publisher, name, resolved version (empty while
+        /// unresolved), version constraint, the resolution source the dependency was declared from
+        /// (None when discovery does not know the dependency) and its magic.
+        /// </summary>
+        public OutboundModuleDependencyViewModel(IxdaRio.IAppWorkspace context, AppWorkspaceViewModel appWorkspaceViewModel, Guid id, string publisher, string name, string version,
+            VersionConstraintViewModel versionConstraint, FSharpOption<Vallavan.Workspace.ModuleSource> source, FSharpOption<Vallavan.Workspace.DependencyMagic> magic)
+        {
+            this.appWorkspace = context;
+            this.id = id;
+            ((CommonModuleDependencyViewModel)this).id = id;
+            this.publisher = publisher;
+            this.name = name;
+            this.version = version;
+            this.versionConstraint = versionConstraint;
+            this.source = source;
+            this.magic = magic;
+            this.initCounter = 1;
+        }
+
+        public string Publisher => publisher;
+        public string Name => name;
+        public string Version => version;
+        public VersionConstraintViewModel VersionConstraint => versionConstraint;
+
+        /// <summary>The resolution source, or an error while the dependency is not resolved.</summary>
+        public FSharpResult<Vallavan.Workspace.ModuleSource, string> Source =>
+            source != null && !string.IsNullOrEmpty(version)
+                ? FSharpResult<Vallavan.Workspace.ModuleSource, string>.NewOk(source.Value)
+                : FSharpResult<Vallavan.Workspace.ModuleSource, string>.NewError($"The dependency {name} by {publisher} is not resolved");
+
+        /// <summary>True when the dependency was declared by a module of the workspace sources.</summary>
+        public bool IsWorkspaceSource => source != null && source.Value.IsWorkspace;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]

@@ -527,7 +527,7 @@ namespace IxdaRio.ViewModel
             AvailableTranslationTargetLanguages.All(
                 x => x.CanTranslate switch
                     {
-                        { HasValue: true } target => 0 == target.Value.CompareTo(context.TranslationSourceLanguage),
+                        { } target => 0 == target.CompareTo(context.TranslationSourceLanguage),
                         _ => false,
                     });
 

@@ -16,7 +16,7 @@ namespace IxdaRio.ViewModel
 {
 [AllowNullLiteralAttribute()]
 [Serializable()]
-public class PackageCacheModuleAgentViewModel : ViewModel
+public partial class PackageCacheModuleAgentViewModel : ViewModel
 {
     internal PackageCacheAgentViewModel cache;
     internal IPackageCacheModuleAgent agent;
@@ -420,7 +420,7 @@ public partial class ResolvedModuleViewModel
 [AllowNullLiteralAttribute()]
 [Serializable()]
 [SealedAttribute()]
-public sealed class TaskViewModel<TResult> : ViewModel
+public sealed partial class TaskViewModel<TResult> : ViewModel
 {
     internal Task<TResult> task;
     public Task<TResult> Task

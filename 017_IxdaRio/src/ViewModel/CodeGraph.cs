@@ -24,20 +24,21 @@ namespace IxdaRio.ViewModel
                 return previous;
 
             // Each flag counts as 0 or 1, so a filter with the flag off sorts before one with it
-            // on. ShowObjects decides first, then ShowSyntax, then ShowFlow, then CrudFilter.
-            int result = (@this.ShowObjects ? 1 : 0) - (obj.ShowObjects ? 1 : 0);
+            // on. IncludeUnpinned decides first, then IncludeIntermediateFlowChildSteps, then
+            // IncludeFlowChildSteps, then the CRUD filter.
+            int result = (@this.IncludeUnpinned ? 1 : 0) - (obj.IncludeUnpinned ? 1 : 0);
             if (result != 0)
                 return result;
 
-            result = (@this.ShowSyntax ? 1 : 0) - (obj.ShowSyntax ? 1 : 0);
+            result = (@this.IncludeIntermediateFlowChildSteps ? 1 : 0) - (obj.IncludeIntermediateFlowChildSteps ? 1 : 0);
             if (result != 0)
                 return result;
 
-            result = (@this.ShowFlow ? 1 : 0) - (obj.ShowFlow ? 1 : 0);
+            result = (@this.IncludeFlowChildSteps ? 1 : 0) - (obj.IncludeFlowChildSteps ? 1 : 0);
             if (result != 0)
                 return result;
 
-            return @this.CrudFilter.CompareTo(obj.CrudFilter);
+            return @this.crud.CompareTo(obj.crud);
         }
 
 
@@ -56,14 +57,18 @@ namespace IxdaRio.ViewModel
             @this.logger.LogError(ex, "Error starting code graph service", System.Array.Empty<object>());
 
             // The service is stopped first. Only after that does the code switch to the UI context
-            // to remove the workspace notification.
+            // to mark the service unavailable.
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(
                 @this.StopServiceAsync(),
                 FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(_ =>
                     ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(
                         FSharpAsync.SwitchToContext(uiContext),
                         FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(__ =>
-                            @this.workspace.RemoveNotificationAsync()))));
+                            ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(___ =>
+                            {
+                                @this.Status = WorkspaceCodeGraphServiceViewModelStatus.Unavailable;
+                                return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                            }))))));
         }
 
 

@@ -135,7 +135,7 @@ namespace IxdaRio.ViewModel
 		/// </summary>
 		internal static IEnumerable<Container> TriviaContainers(FSharpRef<int> offset, string text)
 		{
-			var commentRange = StringTypeExtensionsForStringRange.__n2ab48bcf33c5b1a30b2934c5(text);
+			var commentRange = Vallavan.Basis.Text.__n2ab48bcf33c5b1a30b2934c5(text);
 			var commentStart = commentRange.StartIndex;
 			var commentStop = commentRange.StopIndex;
 
@@ -152,7 +152,7 @@ namespace IxdaRio.ViewModel
 
 				var token = textToken.Item;
 				var str = text.Substring(token.Range.StartIndex, token.Range.Length);
-				var trimRange = StringTypeExtensionsForStringRange.__n2ab48bcf33c5b1a30b2934c5(str);
+				var trimRange = Vallavan.Basis.Text.__n2ab48bcf33c5b1a30b2934c5(str);
 
 				// If the trimmed range is empty, the whole token becomes one piece. It is a
 				// comment if it lies inside the overall comment range, and blanks otherwise.

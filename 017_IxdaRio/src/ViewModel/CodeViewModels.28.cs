@@ -151,7 +151,7 @@ namespace IxdaRio.ViewModel
 
     /// <summary>
     /// Stray blanks are buffered and flushed together with the ranged container they sit next to.
-    /// Each newline, break, or comment without a range flushes the buffer first, so groups never
+    /// Each newline or comment without a range flushes the buffer first, so groups never
     /// cross lines.
     /// </summary>
     private static IEnumerable<Container> alignedBlankAndCommentLines(this PipeLine @this, IEnumerable<Container> containers)
@@ -160,11 +160,11 @@ namespace IxdaRio.ViewModel
       FSharpRef<FSharpOption<Container>> drivingContainer = new FSharpRef<FSharpOption<Container>>(null);
       foreach (Container container in containers)
       {
-        if (container is Container.NewlineContainer || container.IsBreakContainer)
+        if (container is Container.NewlineContainer)
         {
           if (buffer.Count != 0)
           {
-            yield return flushBuffer(buffer, drivingContainer, null);
+            foreach (Container flushed in flushBuffer(buffer, drivingContainer, null)) yield return flushed;
           }
           yield return container;
         }
@@ -181,7 +181,7 @@ namespace IxdaRio.ViewModel
         {
           if (buffer.Count != 0)
           {
-            yield return flushBuffer(buffer, drivingContainer, null);
+            foreach (Container flushed in flushBuffer(buffer, drivingContainer, null)) yield return flushed;
           }
           yield return container;
         }
@@ -191,7 +191,7 @@ namespace IxdaRio.ViewModel
           // holds at most one driving container.
           if (drivingContainer.contents != null)
           {
-            yield return flushBuffer(buffer, drivingContainer, null);
+            foreach (Container flushed in flushBuffer(buffer, drivingContainer, null)) yield return flushed;
           }
           drivingContainer.contents = FSharpOption<Container>.Some(container);
           buffer.Add(container);
@@ -206,7 +206,7 @@ namespace IxdaRio.ViewModel
 
       if (buffer.Count != 0)
       {
-        yield return flushBuffer(buffer, drivingContainer, null);
+        foreach (Container flushed in flushBuffer(buffer, drivingContainer, null)) yield return flushed;
       }
     }
 

@@ -246,7 +246,7 @@ namespace IxdaRio.ViewModel
 
         [Serializable]
         [CompilationMapping(SourceConstructFlags.ObjectType)]
-        public class CodeLine
+        public partial class CodeLine
         {
             internal string source;
             internal bool showComments;

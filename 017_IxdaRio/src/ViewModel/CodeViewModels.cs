@@ -168,11 +168,6 @@ namespace IxdaRio.ViewModel
                     return;
                 }
             }
-            else if (declRef.Tag == DeclarationReference.Tags.SystemFunctionNamespaceDeclarationReference)
-            {
-                run.Foreground = codeStyle.systemFunctionNamespaceForeground;
-                run.FontWeight = codeStyle.systemFunctionNamespaceFontWeight;
-            }
         }
 
         internal static FSharpFunc<RoutedEventArgs, Unit> hii<TSender>(
@@ -234,7 +229,7 @@ namespace IxdaRio.ViewModel
         {
             // Lazily builds the inlines for this line from the containers; comments are included
             // or skipped by showComments.
-            return new CodeViewModels.dcm(@this, containers, showComments, null, 0, null);
+            return new CodeViewModels.InlineSequence(@this, containers, showComments, null, 0, null);
         }
 
         internal static CodeViewModels.Container hin(
@@ -312,7 +307,7 @@ namespace IxdaRio.ViewModel
                     string name = functionDeclRef.Item1.Name;
                     if (MemoryExtensions.Equals(MemoryExtensions.AsSpan(name), MemoryExtensions.AsSpan("CLEAR"), StringComparison.OrdinalIgnoreCase))
                     {
-                        FSharpOption<Expression> head2 = SeqModule.TryHead<Expression>(Vallavan.Syntax.Extensions.__n27c33b4dd251be75ca02a0c0(args));
+                        FSharpOption<Expression> head2 = SeqModule.TryHead<Expression>(Vallavan.Syntax.Extensions.SyntaxExtensions.__n27c33b4dd251be75ca02a0c0(args));
                         // With no argument this fails with a formatted message and throws, so the
                         // Value access below is reached only when an argument exists.
                         if (head2 == null)
@@ -346,13 +341,13 @@ namespace IxdaRio.ViewModel
                             // Only the first identifier of the arguments is kept for key
                             // resolution; an empty argument list gives an empty list, which is
                             // passed on as is.
-                            FSharpList<Identifier> keyName = SeqModule.ToList(SeqModule.Truncate(1, Vallavan.Syntax.Extensions.__nd67096347ce7947f8083ed45(args)));
-                            return CodeViewModels.Container.NewSetCurrentKeyContainer(position, usage, search, NodePath.ResolveKey(nodePath.ModuleId, tableObjectRef.Object, keyName, index));
+                            FSharpList<Identifier> keyName = SeqModule.ToList(SeqModule.Truncate(1, Vallavan.Syntax.Extensions.SyntaxExtensions.__nd67096347ce7947f8083ed45(args)));
+                            return CodeViewModels.Container.NewSetCurrentKeyContainer(position, usage, search, ResolveKeyOfTable(nodePath.ModuleId, tableObjectRef.Object, keyName, index));
                         }
                     }
                     else if (MemoryExtensions.Equals(MemoryExtensions.AsSpan(functionDeclRef.Item1.Name), MemoryExtensions.AsSpan("TRANSFERFIELDS"), StringComparison.OrdinalIgnoreCase))
                     {
-                        FSharpOption<Expression> head1 = SeqModule.TryHead<Expression>(Vallavan.Syntax.Extensions.__n27c33b4dd251be75ca02a0c0(args));
+                        FSharpOption<Expression> head1 = SeqModule.TryHead<Expression>(Vallavan.Syntax.Extensions.SyntaxExtensions.__n27c33b4dd251be75ca02a0c0(args));
                         if (head1 == null)
                             PrintfModule.PrintFormatToStringThenFail(new PrintfFormat<FSharpFunc<DeclarationReference, Unit>, Unit, string, Unit, DeclarationReference>("Syntax error: Expected an argument to TRANSFERFIELDS function: %A")).Invoke(search);
                         Expression firstArg = head1.Value;
@@ -425,7 +420,7 @@ namespace IxdaRio.ViewModel
             // one call.
             if (fsharpOption2 != null && fsharpOption2.Value.StartIndex == p_T_ID.StartIndex)
             {
-                DeclarationReference functionDeclRef = ctx.Up.Resolve(callExpr.Function, index);
+                DeclarationReference functionDeclRef = callExpr.Function is Expression.Identifier functionId ? ctx.Up.Resolve(functionId.Item, index) : null;
                 if (functionDeclRef is DeclarationReference.SystemFunctionDeclarationReference tuple3)
                 {
                     if (tuple3.Item2 != null)
@@ -433,10 +428,11 @@ namespace IxdaRio.ViewModel
                         FSharpOption<Scope> fsharpOption3 = tuple3.Item2;
                         // Only a namespace scope with a positive number is looked up, so zero and
                         // negative values stay numeric literals.
-                        if (fsharpOption3.Value is Scope.NamespaceScope tuple4 && n > 0)
+                        if (fsharpOption3.Value is Scope.DataTypeScope tuple4 && n > 0)
                         {
-                            SystemFunctionNamespace functionNamespace = tuple4.Item;
-                            FSharpOption<ObjectReference> fsharpOption4 = functionNamespace.TryGetObjectIdReference(n);
+                            DataType functionNamespace = tuple4.Item1;
+                            FSharpValueOption<ObjectReference> idReference = functionNamespace.TryGetObjectIdReference(n);
+                            FSharpOption<ObjectReference> fsharpOption4 = idReference.IsSome ? FSharpOption<ObjectReference>.Some(idReference.Item) : null;
                             // A positive number the namespace cannot map yields no container at
                             // all, so that token gets no container from here, unlike the numeric
                             // literal fallback below.

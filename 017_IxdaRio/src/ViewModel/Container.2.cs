@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Windows;
 using System.Windows.Documents;
@@ -17,18 +18,6 @@ namespace IxdaRio.ViewModel
 {
     internal static partial class Container
     {
-        [Serializable]
-        internal sealed class ReferenceAsyncCommand<TArg> : FSharpFunc<TArg, FSharpAsync<Unit>>
-        {
-            public ObjectReferenceViewModel @this;
-
-            public override FSharpAsync<Unit> Invoke(TArg argument)
-            {
-                // The workflow is delayed, so no work starts until the returned async is run.
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new Container.cbs(this.@this));
-            }
-        }
-
         [Serializable]
         internal sealed class SelectModuleAction : FSharpFunc<object, Unit>
         {
@@ -379,7 +368,7 @@ namespace IxdaRio.ViewModel
             {
                 ProjectionContextViewModel context = this.@this.context;
                 return WorkspaceSymbolIndexComparisonExtensions.AreUnqualifiedEquivalent(
-                    context.fgd.SymbolIndex, this.@this.usage.Reference, qoref);
+                    context.fgd.SymbolIndex, Container.GraphNodeObject(context.fgd.SymbolIndex, this.@this.usage.Reference), new QualifiableObjectReference(FSharpValueOption<Guid>.NewValueSome(qoref.Module), qoref.Object));
             }
         }
 
@@ -423,9 +412,10 @@ namespace IxdaRio.ViewModel
                 }
 
                 this.@this.context.fgd.UsagesWindow(
-                    new DeclarationReferenceSearchOptions(null,
-                        new UnqualifiedEquivalenceFilter(this.@this),
+                    new DeclarationReferenceSearchOptions(
                         global::Vallavan.Semantics.DeclarationSearch.NewSingle(declaration),
+                        FSharpValueOption<int>.ValueNone,
+                        Container.UsageObjectFilter(this.@this.context.fgd.SymbolIndex, this.@this.usage.Reference, new UnqualifiedEquivalenceFilter(this.@this)),
                         FSharpValueOption<bool>.ValueNone,
                         AcceptAllUsedByLinks.Instance));
                 return null;
@@ -442,7 +432,7 @@ namespace IxdaRio.ViewModel
                 ProjectionContextViewModel context = this.@this.context;
                 // When a reference matches no object node, or several, the command is disabled
                 // rather than left to fail inside OpenUsingUsagesAction.
-                if (!context.fgd.SymbolIndex.ContainsExactlyOneObjectNode(this.@this.usage.Reference))
+                if (!context.fgd.SymbolIndex.ContainsExactlyOneObjectNode(Container.GraphNodeReference(context.fgd.SymbolIndex, this.@this.usage.Reference)))
                 {
                     return CommandArgumentStatus.NewConditionFailure("ambiguous object");
                 }
@@ -491,14 +481,15 @@ namespace IxdaRio.ViewModel
             {
                 ProjectionContextViewModel context = this.@this.context;
                 WorkspaceSymbolIndex symbolIndex = context.fgd.SymbolIndex;
-                QualifiableObjectReference reference = this.@this.usage.Reference;
+                QualifiableObjectReference reference = Container.GraphNodeReference(symbolIndex, this.@this.usage.Reference);
                 var declaration =
                     SemanticAnalysis.DeclarationReference.NewObjectReference(
                         SeqModule.ExactlyOne<QualifiedObjectReference>(symbolIndex.FindQualified(reference)));
                 this.@this.context.fgd.UsagesWindow(
-                    new DeclarationReferenceSearchOptions(null,
-                        new EquivalentTargetFilter(this.@this),
+                    new DeclarationReferenceSearchOptions(
                         global::Vallavan.Semantics.DeclarationSearch.NewSingle(declaration),
+                        FSharpValueOption<int>.ValueNone,
+                        Container.TargetObjectFilter(symbolIndex, symbolIndex.FindQualified(this.@this.targetRef.Object).Where(new EquivalentTargetFilter(this.@this).Invoke)),
                         FSharpValueOption<bool>.ValueNone,
                         AcceptAllUsingLinks.Instance));
                 return null;

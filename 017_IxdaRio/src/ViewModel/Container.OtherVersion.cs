@@ -1,3 +1,4 @@
+using System;
 using static Vallavan.Services.ModelContextProtocol.Tools.ReloadWorkspaceMcpData;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Control;
@@ -68,6 +69,20 @@ namespace IxdaRio.ViewModel
     {
       return returnThis.ControllingLocDiff == obj.ControllingLocDiff ? returnThis.CyclomaticComplexityDiff == obj.CyclomaticComplexityDiff ? returnThis.DocumentationPercentageDiff == obj.DocumentationPercentageDiff ? returnThis.FieldsWithComplexInitExprDiff == obj.FieldsWithComplexInitExprDiff ? returnThis.ImportedDotNetAssembliesDiff == obj.ImportedDotNetAssembliesDiff ? returnThis.ImportedFieldUsagesDiff == obj.ImportedFieldUsagesDiff ? returnThis.ImportedIdentifiersDiff == obj.ImportedIdentifiersDiff ? returnThis.ImportedRoutineCallsDiff == obj.ImportedRoutineCallsDiff ? returnThis.ProceduresDiff == obj.ProceduresDiff ? returnThis.TotalLocDiff == obj.TotalLocDiff : false : false : false : false : false : false : false : false : false;
     }
+
+
+    // Moved unchanged from Container.2.cs: nothing builds this command, and its workflow closure Container.cbs stands nowhere.
+        [Serializable]
+        internal sealed class ReferenceAsyncCommand<TArg> : FSharpFunc<TArg, FSharpAsync<Unit>>
+        {
+            public ObjectReferenceViewModel @this;
+
+            public override FSharpAsync<Unit> Invoke(TArg argument)
+            {
+                // The workflow is delayed, so no work starts until the returned async is run.
+                return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new Container.cbs(this.@this));
+            }
+        }
 
   }
 }

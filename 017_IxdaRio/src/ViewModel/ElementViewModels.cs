@@ -18,6 +18,16 @@ namespace IxdaRio.ViewModel
         internal Position position;
         internal string key;
 
+        public TabularViewModel(ProjectionContextViewModel context, Position position, string key, string value, string tooltip = null)
+        {
+            ((ObjectElementViewModel)this).context = context;
+            this.position = position;
+            this.key = key;
+            this.value = value;
+            this.tooltip = tooltip;
+            this.initState = 1;
+        }
+
         public string Key => key;
         
         public string Value => value;
@@ -34,6 +44,16 @@ namespace IxdaRio.ViewModel
         internal FSharpOption<bool> emptyKey;
         internal LazyCache<UIElement> keyUI;
         internal LazyCache<UIElement> valueUI;
+
+        public GenericTabularViewModel(ProjectionContextViewModel context, Position position, FSharpFunc<ProjectionContextViewModel, UIElement> key, FSharpFunc<ProjectionContextViewModel, UIElement> value, FSharpOption<bool> emptyKey)
+        {
+            ((ObjectElementViewModel)this).context = context;
+            this.position = position;
+            this.emptyKey = emptyKey;
+            this.keyUI = new LazyCache<UIElement>(FuncConvert.FromFunc(() => key.Invoke(context)));
+            this.valueUI = new LazyCache<UIElement>(FuncConvert.FromFunc(() => value.Invoke(context)));
+            this.initState = 1;
+        }
 
         /// <summary>
         /// Each UI element is built on first read through its LazyCache rather than at

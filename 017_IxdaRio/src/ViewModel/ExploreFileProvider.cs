@@ -160,16 +160,15 @@ partial class AlObjectInfoViewModel
         }));
 
     bool CanCopy(object _) =>
-        context.Workspace.HasLiteralValue(qualifiableObjectRef);
+        qualifiableObjectRef.Module.IsSome;
 
     /// <summary>
-    /// The literal value is expected to arrive as exactly one item before it is copied to the
-    /// clipboard.
+    /// The object's source text (read from its module) is copied to the clipboard.
     /// </summary>
     FSharpAsync<Unit> Copy(object _) =>
         ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FuncConvert.FromFunc(() =>
             ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(
-                AsyncSeqEx.exactlyOne(context.Workspace.TryGetLiteralValueAsync(qualifiableObjectRef)),
+                IWorkspaceAgentExtensions.GetModuleSourceTextAsync(context.Workspace, new QualifiedObjectReference(qualifiableObjectRef.Module.Value, qualifiableObjectRef.Object)),
                 FuncConvert.FromFunc<ModuleItem<string>, FSharpAsync<Unit>>(txtInfo =>
                 {
                     System.Windows.Clipboard.SetText(txtInfo.Item);

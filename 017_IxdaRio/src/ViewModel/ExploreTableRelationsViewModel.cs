@@ -183,8 +183,8 @@ namespace IxdaRio.ViewModel
 
         public void ExploreDetailsObject(Vallavan.Syntax.ObjectReference exploringObjectRef, DirectionChoice direction, UpdateChoice update)
         {
-            var wnd = (Window)XamlLoader.LoadComponent("Xaml/ObjectSelectorWindow.xaml");
-            var wvm = new ObjectSelectorViewModel(context, "Select related objects to include in graph", FuncConvert.FromAction(() => wnd.DragMove()));
+            var wnd = new IxdaRio.Views.Windows.ObjectSelectorWindow();
+            var wvm = new ObjectSelectorViewModel { context = context, windowTitle = "Select related objects to include in graph", closeOk = FuncConvert.FromAction(() => wnd.DragMove()) };
 
             // Keeps only the far end of each connection: the source for inbound, the target for
             // outbound.
@@ -210,7 +210,7 @@ namespace IxdaRio.ViewModel
             {
                 // This is a lazy sequence enumerated twice: HighlightObjects copies it at once,
                 // and ConnectObjects enumerates it again.
-                var checkedObjectsRefs = wvm.CheckedObjects.Cast<Vallavan.Syntax.ObjectReference>();
+                var checkedObjectsRefs = wvm.CheckedObjects.Cast<Vallavan.Workspace.QualifiableObjectReference>().Select(x => x.Object);
 
                 HighlightObjects(checkedObjectsRefs);
 
@@ -237,10 +237,17 @@ namespace IxdaRio.ViewModel
         {
             // The invariant is checked before and after opening the usages window.
             Invariant(InvariantLevel.Lax);
+            // The table relations of the source object that lead to the target table.
+            var targetQualified = context.SymbolIndex.FindQualified(target).First();
+            var sourceQualified = context.SymbolIndex.FindQualified(source).FirstOrDefault();
+            var sourceSymbol = sourceQualified == null ? FSharpValueOption<int>.ValueNone : context.SymbolIndex.TryExactlyOneObjectSymbol(sourceQualified);
             var declRefSearch =
-                new DeclarationReferenceSearch(FSharpOption<Vallavan.Syntax.ObjectReference>.Some(target), new DeclarationReferenceSearchParameters(source),
-                    FSharpList<Vallavan.Semantics.SemanticAnalysis.DeclarationReference>.Cons(Vallavan.Semantics.SemanticAnalysis.DeclarationReference.NewObjectReference(target), FSharpList<Vallavan.Semantics.SemanticAnalysis.DeclarationReference>.Empty),
-                    new DeclarationReferenceLocationInformation(Semantics.ProjectWideNames.EmptyLocation, Semantics.ProjectWideNames.EmptyScope));
+                new Vallavan.Semantics.DeclarationReferenceSearchOptions(
+                    Vallavan.Semantics.DeclarationSearch.NewSingle(Vallavan.Semantics.SemanticAnalysis.DeclarationReference.NewObjectReference(targetQualified)),
+                    FSharpValueOption<int>.ValueNone,
+                    sourceSymbol.IsSome ? Vallavan.Semantics.SearchObjectFilter.NewSingle(sourceSymbol.Value) : Vallavan.Semantics.SearchObjectFilter.All,
+                    FSharpValueOption<bool>.ValueNone,
+                    FuncConvert.FromFunc<Vallavan.Semantics.SemanticAnalysis.Link, bool>(link => link.IsTableRelationLink));
             context.UsagesWindow(declRefSearch);
             Invariant(InvariantLevel.Lax);
         }
@@ -404,7 +411,7 @@ namespace IxdaRio.ViewModel
             ObservableCollection<GraphObjectReferenceViewModel> objVMs;
             if (inclusion.IsIncluded) objVMs = this.includedObjectViewModels;
             else objVMs = this.excludedObjectViewModels;
-            return SeqModule.TryFind(FuncConvert.FromFunc<GraphObjectReferenceViewModel, bool>(x => x.ObjectRef.Equals(objectRef)), objVMs);
+            return SeqModule.TryFind(FuncConvert.FromFunc<GraphObjectReferenceViewModel, bool>(x => x.oref.Equals(objectRef)), objVMs);
         }
 
         public IEnumerable<GraphObjectReferenceViewModel> FindObjectViewModelsWhere(Criteria<SelectionChoice> selection, InclusionChoice inclusion)
@@ -459,12 +466,12 @@ namespace IxdaRio.ViewModel
 
         public IEnumerable<Vallavan.Syntax.ObjectReference> FindObjectsWhere(Criteria<SelectionChoice> selection, InclusionChoice inclusion)
         {
-            return FindObjectViewModelsWhere(selection, inclusion).Select(x => x.ObjectRef);
+            return FindObjectViewModelsWhere(selection, inclusion).Select(x => x.oref);
         }
 
         public IEnumerable<Vallavan.Syntax.ObjectReference> FindObjectsWhere(Criteria<SelectionChoice> selection, Criteria<InclusionChoice> inclusion)
         {
-            return FindObjectViewModelsWhere(selection, inclusion).Select(x => x.ObjectRef);
+            return FindObjectViewModelsWhere(selection, inclusion).Select(x => x.oref);
         }
 
 
@@ -1261,12 +1268,12 @@ namespace IxdaRio.ViewModel
 
         public void UpdateIncludedObjectsBindings()
         {
-            SeqModule.Iterate(FuncConvert.FromAction<GraphObjectReferenceViewModel>(vm => vm.UpdateBindings()), FindObjectViewModelsWhere(Criteria<SelectionChoice>.All, InclusionChoice.Included));
+            SeqModule.Iterate(FuncConvert.FromAction<GraphObjectReferenceViewModel>(vm => vm.OnPropertyChanged(string.Empty)), FindObjectViewModelsWhere(Criteria<SelectionChoice>.All, InclusionChoice.Included));
         }
 
         public void UpdateExcludedObjectsBindings()
         {
-            SeqModule.Iterate(FuncConvert.FromAction<GraphObjectReferenceViewModel>(vm => vm.UpdateBindings()), FindObjectViewModelsWhere(Criteria<SelectionChoice>.All, InclusionChoice.Excluded));
+            SeqModule.Iterate(FuncConvert.FromAction<GraphObjectReferenceViewModel>(vm => vm.OnPropertyChanged(string.Empty)), FindObjectViewModelsWhere(Criteria<SelectionChoice>.All, InclusionChoice.Excluded));
         }
 
         public bool LayoutInProgress
@@ -1489,7 +1496,9 @@ namespace IxdaRio.ViewModel
                     {
                         var optionObj = ObjectUnderCursor;
                         if (optionObj != null)
-                            context.OpenObject(optionObj.Value, Semantics.ProjectWideNames.EmptyLocation, Semantics.ProjectWideNames.EmptyLocation);
+                            context.Navigator.GoTo(new NavigatorOptions(
+                                Vallavan.Semantics.SemanticAnalysis.Link.NewExternalObjectLink(context.SymbolIndex.FindQualified(optionObj.Value).First(), FSharpValueOption<Vallavan.Semantics.SemanticAnalysis.ObjectUsageMetadata>.ValueNone),
+                                null, ReloadPolicy.Load, NavigationErrorPolicy.Dialog));
                     }),
                     FuncConvert.FromFunc<object, bool>(_ =>
                     {
@@ -1596,7 +1605,7 @@ namespace IxdaRio.ViewModel
                         throw new Exception($"Rule19: viewer entity for object {objectRef} is marked but not member of selected included objects");
                     var existingIncludedObjVM =
                         SeqModule.TryFind(
-                            FuncConvert.FromFunc<GraphObjectReferenceViewModel, bool>(x => x.ObjectRef.Equals(objectRef)),
+                            FuncConvert.FromFunc<GraphObjectReferenceViewModel, bool>(x => x.oref.Equals(objectRef)),
                             includedObjectViewModels
                         );
                     if (existingIncludedObjVM == null)
@@ -1610,7 +1619,7 @@ namespace IxdaRio.ViewModel
                         throw new Exception($"Rule16: viewer entity for object {objectRef} is unmarked and member of selected included objects");
                     var existingIncludedObjVM =
                         SeqModule.TryFind(
-                            FuncConvert.FromFunc<GraphObjectReferenceViewModel, bool>(x => x.ObjectRef.Equals(objectRef)),
+                            FuncConvert.FromFunc<GraphObjectReferenceViewModel, bool>(x => x.oref.Equals(objectRef)),
                             includedObjectViewModels
                         );
                     if (existingIncludedObjVM == null)
@@ -1624,7 +1633,7 @@ namespace IxdaRio.ViewModel
                 if (excludedSelectedObjects.Contains(objectRef))
                     throw new Exception($"Rule23: object {objectRef} of viewer entity unexpectedly member of excluded selected objects");
 
-                if (SeqModule.Exists(FuncConvert.FromFunc<GraphObjectReferenceViewModel, bool>(x => x.ObjectRef.Equals(objectRef)), excludedObjectViewModels))
+                if (SeqModule.Exists(FuncConvert.FromFunc<GraphObjectReferenceViewModel, bool>(x => x.oref.Equals(objectRef)), excludedObjectViewModels))
                     throw new Exception($"Rule24: object {objectRef} of viewer entity has corresponding excluded view model");
             }
         }

@@ -78,7 +78,7 @@ public class ExportCodeGraphOperationViewModel : CodeGraphOperationViewModel
           break;
       }
 
-      (this.NodeCount, this.EdgeCount) = SemanticGraphResult.countNodesAndEdges(((SemanticGraphEventChannel)progress.EventChannel).CurrentResult);
+      // NodeCount and EdgeCount are set by the export loop, which polls the graph counter.
 
       // Overwrites the sum set by the property setters with the combined value after every report.
       this.Progress = ProgressIndex.Combine(this.SyntaxProgress, this.NameResolutionProgress);

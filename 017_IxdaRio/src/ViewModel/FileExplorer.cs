@@ -33,9 +33,9 @@ namespace IxdaRio.ViewModel
 				AccessControlToken.GrantAccessTo(physicalRootPath.Name, new AccessControl[] { AccessControl.Read, AccessControl.Write }),
 				app.Logger);
 			var physicalProvider = new PhysicalFileProvider(fileOptions);
-			// DirectoryTransform makes the folder's entries appear beneath virtualParentPath, not
+			// Mounting makes the folder's entries appear beneath virtualParentPath, not
 			// at the composite's root.
-			fileProvider.AddProvider(physicalProvider.DirectoryTransform(virtualParentPath));
+			fileProvider.AddProvider(physicalProvider, virtualParentPath);
 		}
     }
 }

@@ -164,12 +164,12 @@ namespace IxdaRio.ViewModel
                 level2View.GroupDescriptions.Add(new PropertyGroupDescription("Level2"));
                 this.groupingEstablished = true;
             }
-            FindCode.CodeSearch criteria = new FindCode.CodeSearch(this.searchText, FSharpFunc<Vallavan.Syntax.ObjectReference, bool>.FromConverter(reference => SearchScopePredicate.CheckCommon(this.searchScope, reference)));
+            FindCode.CodeSearch criteria = new FindCode.CodeSearch(this.searchText, FSharpFunc<Vallavan.Workspace.QualifiedObjectReference, bool>.FromConverter(reference => SearchScopePredicate.CheckCommon(this.searchScope, this.context, reference)));
             List<UsageViewModel> show = new List<UsageViewModel>();
             // The highlighter dictionary and source cache are shared by every signal of one run
             // and are created again for each search.
             Dictionary<string, UIElement> highlighters = new Dictionary<string, UIElement>();
-            SourceCache sources = new SourceCache(findCodeLinesViewModel.Context.Workspace);
+            FindCode.SourceCache sources = new FindCode.SourceCache(findCodeLinesViewModel.Context.Workspace);
             IObservable<Vallavan.Process.Signal.Signal<Vallavan.Semantics.SemanticAnalysis.Link>> proc = Observable.Do<Vallavan.Process.Signal.Signal<Vallavan.Semantics.SemanticAnalysis.Link>>(FindCode.FindCodeLinesProcess(criteria, findCodeLinesViewModel.Context.Workspace, findCodeLinesViewModel.Context.SymbolIndex, scheduler), new Action<Vallavan.Process.Signal.Signal<Vallavan.Semantics.SemanticAnalysis.Link>>(new CodeLineSearchHandlers.ResultCollector(this, show, highlighters, sources).Invoke));
             ProcessLifetimeSemantics semantics = new ProcessLifetimeSemantics(ProcessLifetimeSemanticsModule.DefaultProcessLifetimeSemantics.Prepare, CodeLineSearchHandlers.OnStartHandler.Instance, CodeLineSearchHandlers.OnStopHandler.Instance, new CodeLineSearchHandlers.SearchCompleted(this, show));
             this.context.Application.StartProcess<Vallavan.Semantics.SemanticAnalysis.Link>(this.context.Window, proc, "Searching for code lines", semantics, scheduler);

@@ -87,7 +87,7 @@ namespace IxdaRio.ViewModel
                 this.groupingEstablished = true;
             }
             // The scope lambda reads searchScope on each call rather than taking a copy.
-            TextConstantSearch criteria = new TextConstantSearch(this.searchText, FSharpFunc<Vallavan.Syntax.ObjectReference, bool>.FromConverter(reference => SearchScopePredicate.CheckCommon(this.searchScope, reference)));
+            TextConstantSearch criteria = new TextConstantSearch(this.searchText, FSharpFunc<Vallavan.Workspace.QualifiedObjectReference, bool>.FromConverter(reference => SearchScopePredicate.CheckCommon(this.searchScope, this.context, reference)));
             List<TextConstantSearchResultViewModel> show = new List<TextConstantSearchResultViewModel>();
             // Signals pass through the collector, which fills show; SearchCompleted receives that
             // same list afterwards.

@@ -15,6 +15,7 @@ public partial class FlowSearchResultsViewModel
         if (resultsData == null)
             return;
         validationVersion++;
+        updateAcceptance();
         foreach (var node in viewModels(true))
             node.ChildrenView?.Refresh();
         resultsData.View.Refresh();

@@ -53,8 +53,8 @@ public partial class GenerateRdfGraphViewModel : ViewModel
       this.cts!.Cancel();
       this.cts.Dispose();
       this.cts = null;
-      // The panel is closed through a new view wrapping this model.
-      this.Application.ClosePanel(new GenerateRdfGraphView(this));
+      // The window that shows this model is closed.
+      System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<IxdaRio.Windows.GenerateRdfGraphWindow>(System.Windows.Application.Current.Windows), w => w.DataContext == this)?.Close();
 
       return default;
     }));

@@ -128,6 +128,35 @@ namespace IxdaRio.ViewModel
     public partial class MirrorsViewModel
     {
         internal void OpenWindow(object viewModel) => MirrorWindows.Open(viewModel, window);
+
+        /// <summary>
+        /// Writes a mirror config file (*.mirrorconfig.json, the files LoadMirrorCommand picks) into
+        /// exportPath for each mirror whose development client is one of the files. The file is named
+        /// by the client's folders below the common root (filter), cut to exportLength characters;
+        /// the database password is not written.
+        /// </summary>
+        internal void Export(Microsoft.FSharp.Collections.FSharpList<string> files, int exportLength, System.Collections.Generic.List<string> filter, string exportPath)
+        {
+            foreach (var model in mirrors.Where(m => !m.deleted && files.Contains(m.mirror.FinSqlPath)))
+            {
+                var m = model.mirror;
+                var folders = (Path.GetDirectoryName(m.FinSqlPath) ?? "").Split(Path.DirectorySeparatorChar).Skip(filter.Count);
+                var name = string.Join("_", folders.Append(m.Name));
+                if (exportLength > 0 && name.Length > exportLength)
+                    name = name.Substring(name.Length - exportLength);
+                foreach (var bad in Path.GetInvalidFileNameChars())
+                    name = name.Replace(bad, '_');
+                var config = new
+                {
+                    m.Guid, m.Name, m.FinSqlPath, m.DbServer, m.DbName, m.DbUserId, m.NavServerName, m.NavServerInstance,
+                    m.NavServerManagementPort, m.NavAdapter, m.SynchronizationEnabled,
+                    ObjectRanges = m.ObjectRanges.Select(r => new[] { r.From, r.To }).ToArray(),
+                    VersionExclusions = m.VersionExclusions.ToArray()
+                };
+                File.WriteAllText(Path.Combine(exportPath, name + ".mirrorconfig.json"),
+                    System.Text.Json.JsonSerializer.Serialize(config, new System.Text.Json.JsonSerializerOptions { WriteIndented = true }));
+            }
+        }
     }
 
     internal static class MirrorWindows
@@ -145,6 +174,33 @@ namespace IxdaRio.ViewModel
             window.Owner = owner ?? Application.Current?.MainWindow;
             window.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             window.Show();
+        }
+
+        /// <summary>
+        /// The service tier window for a mirror: it lists the service tiers the stored mirrors use,
+        /// and the tier selected when the window closes becomes the mirror's service tier.
+        /// </summary>
+        internal static Views.Windows.SelectServiceTierWindow SelectServiceTier(IApp context, MirrorViewModel viewModel)
+        {
+            var tiers = context.MirrorManager.Mirrors.Seq
+                .Where(m => !string.IsNullOrEmpty(m.NavServerName))
+                .Select(m => new NavServiceTier(m.NavServerName, m.NavServerInstance, m.NavServerManagementPort))
+                .GroupBy(t => t.ToString()).Select(g => g.First())
+                .ToList();
+            var window = new Views.Windows.SelectServiceTierWindow { Title = "Select service tier" };
+            window.ServiceTiersGrid.ItemsSource = tiers;
+            window.Closed += (_, _) =>
+            {
+                if (window.ServiceTiersGrid.SelectedItem is NavServiceTier tier)
+                {
+                    viewModel.SetMirror(viewModel.mirror.WithNavServerName(tier.ServerName).WithNavServerInstance(tier.ServerInstance)
+                        .WithNavServerManagementPort(tier.ManagementServicesPort));
+                    viewModel.OnPropertyChanged("NavServerName");
+                    viewModel.OnPropertyChanged("NavServerInstance");
+                    viewModel.OnPropertyChanged("NavServerManagementPort");
+                }
+            };
+            return window;
         }
 
         /// <summary>
@@ -207,10 +263,15 @@ namespace IxdaRio.ViewModel
             return Task.Run(() =>
             {
                 var all = true;
+                var synchronizer = context.MirrorSynchronizerScheduler;
+                var token = synchronizer.Token;
                 foreach (var target in targets)
                 {
+                    if (token.IsCancellationRequested)
+                        break;
                     var mirror = target.mirror;
                     MirrorStatus status;
+                    synchronizer.Begin(mirror);
                     try
                     {
                         var file = MirrorObjectFile(mirror);
@@ -232,6 +293,10 @@ namespace IxdaRio.ViewModel
                         all = false;
                         Log.Error(e, "Synchronizing mirror {Mirror} failed", target.HeaderLabel);
                         status = MirrorStatus.NewError(DateTime.UtcNow, MirrorError.OfException(e));
+                    }
+                    finally
+                    {
+                        synchronizer.End(mirror);
                     }
                     manager.SetStatus(mirror, status);
                 }

@@ -412,14 +412,14 @@ namespace IxdaRio.ViewModel
 
                 void Execute()
                 {
-                    var window = new SelectServiceTierDialogWindow(context, this);
+                    var window = MirrorWindows.SelectServiceTier(context, this);
 
                     var owner = selectServiceTierWindow;
 
                     // Was a owner window specified?
                     if (owner == null)
                         // Use the main window as the owner
-                        owner = context.Gui.MainWindow;
+                        owner = Application.Current.MainWindow;
 
                     // Was the owner window found?
                     if (owner != null)
@@ -472,9 +472,8 @@ namespace IxdaRio.ViewModel
                     // is then restarted so it reloads without it.
                     deleted = true;
                     Save();
-                    NavSecrets.Save();
                     Application.Current.MainWindow?.Close();
-                    MainWindow.Start();
+                    context.Restart();
                     mirrorManagerwindow?.Close();
                 }
 
@@ -493,7 +492,7 @@ namespace IxdaRio.ViewModel
                 {
                     var window = new TestResultViewModel(context, this);
 
-                    context.Gui.Present(window);
+                    OpenWindow(window);
                 }
 
                 return FuncCommand.New(_ => CanExecute(), _ => Execute());
@@ -505,7 +504,7 @@ namespace IxdaRio.ViewModel
             get
             {
                 void Execute()
-                    => context.Gui.Present(new MirrorViewModel(context, master, mirror, mirrorManagerwindow));
+                    => OpenWindow(new MirrorViewModel(context, master, mirror, mirrorManagerwindow));
 
                 // This command is never executable, so its Execute body never runs through the
                 // command.
@@ -533,9 +532,11 @@ namespace IxdaRio.ViewModel
             {
                 void Execute()
                 {
-                    var window = new LookupFinSqlWindow(context, this);
+                    // The development client is looked up as its program file.
+                    var window = new Microsoft.Win32.OpenFileDialog { Filter = "Development client|finsql.exe", CheckFileExists = true };
 
-                    context.Gui.Show(window);
+                    if (window.ShowDialog() == true)
+                        FinSqlPath = window.FileName;
                 }
 
                 return FuncCommand.New(_ => Support.IsTest(), _ => Execute());

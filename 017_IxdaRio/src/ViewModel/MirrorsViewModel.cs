@@ -103,7 +103,7 @@ namespace IxdaRio.ViewModel
                 {
                     // New mirrors start with the app's stored secrets and an empty Guid, so Save
                     // adds them rather than updating.
-                    var mirror = new Mirror(context.NavSecrets);
+                    var mirror = context.NewMirror();
 
                     mirrors.Add(new MirrorViewModel(context, this, mirror, window));
 
@@ -166,7 +166,7 @@ namespace IxdaRio.ViewModel
 
                     HasUnsavedChanges = false;
                     Application.Current.MainWindow?.Close();
-                    MainWindow.Start();
+                    context.Restart();
                     window?.Close();
                 }
 
@@ -195,7 +195,7 @@ namespace IxdaRio.ViewModel
 
                     ofd.Multiselect = true;
                     ofd.CheckFileExists = true;
-                    ofd.InitialDirectory = Path.GetDirectoryName(context.VcsMirrorMetaDataFiles.Metadata);
+                    ofd.InitialDirectory = Path.GetDirectoryName(MirrorAppExtensions.MirrorsFile);
                     ofd.Filter = "Mirror config files|*.mirrorconfig.json";
 
                     if (ofd.ShowDialog() == true)
@@ -229,7 +229,7 @@ namespace IxdaRio.ViewModel
                     }
 
                         var saving = new ObservableCollection<MirrorViewModel>(whitelisted);
-                        var filter = Path.GetDirectoryName(context.VcsMirrorMetaDataFiles.Metadata).Split(Path.DirectorySeparatorChar).ToList();
+                        var filter = Path.GetDirectoryName(MirrorAppExtensions.MirrorsFile).Split(Path.DirectorySeparatorChar).ToList();
 
                         // Drops the last directory segment; for example "C:\a\b\meta" gives ["C:",
                         // "a", "b"], so the export length passed below is 6.

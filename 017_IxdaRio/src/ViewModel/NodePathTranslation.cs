@@ -13,6 +13,27 @@ namespace IxdaRio.ViewModel {
     /// node is not a `ProcedureDeclaration` and for any path kind not listed. Callers treat null as
     /// "nothing to show" for that step.
     /// </summary>
+    /// <summary>
+    /// The publisher and field of the [EventSubscriber] attribute (for the named event when the
+    /// procedure has several) of the procedure at or above the path; null when there is none.
+    /// </summary>
+    static EventSubscriberReference EventSubscription(SemanticAnalysis.NodePath path, Identifier eventName) {
+      for (var cursor = path; !cursor.IsTop; cursor = cursor.Up) {
+        if (cursor is SemanticAnalysis.NodePath.ProcedureStep procedure) {
+          EventSubscriberReference first = null;
+          foreach (var annotation in Vallavan.Syntax.Extensions.SyntaxExtensions.Annotations(procedure.Item.Node)) {
+            var subscriber = Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetEventSubscriber(annotation);
+            if (subscriber == null) continue;
+            var reference = new EventSubscriberReference(subscriber.Value.ObjectReference, subscriber.Value.Field);
+            if (string.Equals(subscriber.Value.Identifier.Name, eventName.Name, StringComparison.OrdinalIgnoreCase)) return reference;
+            first ??= reference;
+          }
+          return first;
+        }
+      }
+      return null;
+    }
+
     public static FSharpOption<NodePathStepViewModel> TryToStepViewModel(IAppWorkspace workspace, SemanticAnalysis.NodePath nodePath) {
       var index = workspace.SymbolIndex;
 
@@ -282,8 +303,13 @@ namespace IxdaRio.ViewModel {
           return FSharpOption<NodePathStepViewModel>.Some(new DotNetTypeStepViewModel(workspace, node));
         }
         case SemanticAnalysis.NodePath.EventSubscriberStep step: {
-          var node = step.Item.Node;
-          return FSharpOption<NodePathStepViewModel>.Some(new EventSubscriberStepViewModel(workspace, node));
+          // The step names the subscribed event; what it subscribes to is read from the
+          // [EventSubscriber] attribute of the procedure the step is in.
+          var subscription = EventSubscription(step, step.Item.Node);
+          if (subscription != null) {
+            return FSharpOption<NodePathStepViewModel>.Some(new EventSubscriberStepViewModel(workspace, subscription));
+          }
+          break;
         }
       }
 

@@ -147,7 +147,7 @@ namespace IxdaRio.ViewModel {
             // returned.
             Vallavan.Syntax.Xliff.TranslationIdBuilder builder = objectPool.Get();
             try {
-                Vallavan.Semantics.Xliff.XliffSemanticExtensions.FillTranslationId(builder, this.context.Element, Microsoft.FSharp.Core.FSharpOption<bool>.Some(contextualize));
+                Vallavan.Semantics.Xliff.XliffSemanticExtensions.FillTranslationId(builder, this.context.NodePath, Microsoft.FSharp.Core.FSharpOption<bool>.Some(contextualize));
                 // The string is read before the finally block runs, so the value is taken before
                 // the builder goes back to the pool.
                 return Microsoft.FSharp.Core.ValueOption.DefaultValue<string>("", builder.TryToString(hashed));
@@ -169,7 +169,7 @@ namespace IxdaRio.ViewModel {
                 Microsoft.Extensions.ObjectPool.ObjectPool<Vallavan.Syntax.Xliff.TranslationIdBuilder> objectPool = this.context.Document.TranslationIdBuilderPool;
                 Vallavan.Syntax.Xliff.TranslationIdBuilder builder = objectPool.Get();
                 try {
-                    Vallavan.Semantics.Xliff.XliffSemanticExtensions.FillTranslationId(builder, this.context.Element, Microsoft.FSharp.Core.FSharpOption<bool>.Some(true));
+                    Vallavan.Semantics.Xliff.XliffSemanticExtensions.FillTranslationId(builder, this.context.NodePath, Microsoft.FSharp.Core.FSharpOption<bool>.Some(true));
                     // The ID is created before the finally block returns the builder to the pool.
                     return builder.ToTranslationId();
                 }

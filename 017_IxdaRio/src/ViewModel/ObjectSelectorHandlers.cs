@@ -11,9 +11,9 @@ namespace IxdaRio.ViewModel;
 internal static class ObjectSelectorHandlers
 {
     /// <summary>
-    /// OK itself does nothing: the dialog reads the selection when it closes.
+    /// OK closes the selector through its close function; the opener reads the selection then.
     /// </summary>
-    internal static FSharpFunc<T, Unit> OkExecute<T>() => FuncConvert.FromAction<T>(_ => { });
+    internal static FSharpFunc<T, Unit> OkExecute<T>(ObjectSelectorViewModel vm) => FuncConvert.FromAction<T>(_ => vm.closeOk.Invoke(null));
 
     /// <summary>
     /// OK is possible once at least one object is selected or checked.

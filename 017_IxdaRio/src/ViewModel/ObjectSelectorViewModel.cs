@@ -40,7 +40,7 @@ namespace IxdaRio.ViewModel
             {
                 // Whether OK is enabled depends on this instance; the command is rebuilt on each
                 // get.
-                return new FuncCommand(ObjectSelectorHandlers.OkExecute<object>(), ObjectSelectorHandlers.OkCanExecute<object>(this));
+                return new FuncCommand(ObjectSelectorHandlers.OkExecute<object>(this), ObjectSelectorHandlers.OkCanExecute<object>(this));
             }
         }
 

@@ -193,6 +193,21 @@ namespace IxdaRio.ViewModel
                 return this.HasAcceptedDescendant;
             }
         }
+        /// <summary>
+        /// True when the tree shows this node: its path and the path of every graph node above it
+        /// are accepted (the views filter every level on IsPathAccepted).
+        /// </summary>
+        public bool IsDisplayed {
+            get {
+                for (object node = this; node is GraphNodeViewModel graphNode; node = graphNode.Parent)
+                {
+                    if (!graphNode.IsPathAccepted) return false;
+                }
+                return true;
+            }
+        }
+        /// <summary>True when the current filter accepts this node itself.</summary>
+        public bool PassesFilter => this.IsAccepted;
         public bool IsDispatch {
             get {
                 return NodeLabelClassification.isDispatch(this.Label);

@@ -19,7 +19,7 @@ using Vallavan.FileSystem;
 [Serializable()]
 public class PropertyViewModel : DeclarationLinkableViewModel
 {
-    public PropertyViewModel(ProjectionContextViewModel context, Position position, string name, string value, SyntaxView syntaxView, FSharpOption<FSharpFunc<ProjectionContextViewModel, UIElement>> generate, UIElement cache)
+    public PropertyViewModel(ProjectionContextViewModel context, Position position, string name, string value, SyntaxView syntaxView, FSharpOption<FSharpFunc<ProjectionContextViewModel, UIElement>> generate, FSharpOption<bool> isStringLiteral)
     {
         this.context = context;
         this.position = position;
@@ -27,8 +27,15 @@ public class PropertyViewModel : DeclarationLinkableViewModel
         this.value = value;
         this.syntaxView = syntaxView;
         this.generate = generate;
-        this.cache = cache;
+        this.isStringLiteral = isStringLiteral;
+        this.codeStyle = context.fgd.Application.CodeStyle;
         Rendering.BindDeclaration(this, context, OutlineNodeTypes.Property);
+    }
+
+    /// <summary>A property shown by its generator (the value text is empty).</summary>
+    public PropertyViewModel(ProjectionContextViewModel context, Position position, string name, SyntaxView syntaxView, FSharpOption<FSharpFunc<ProjectionContextViewModel, UIElement>> generate, FSharpOption<bool> isStringLiteral)
+        : this(context, position, name, "", syntaxView, generate, isStringLiteral)
+    {
     }
 
     /// <summary>
@@ -117,7 +124,7 @@ public class PropertyViewModel : DeclarationLinkableViewModel
     {
         // The clone gets a null cache, so its UI is rebuilt against the new context rather than
         // sharing an element parented elsewhere.
-        var res = new PropertyViewModel(replaceContextOpt is null ? context : replaceContextOpt.Value, position, name, value, syntaxView, generate, null);
+        var res = new PropertyViewModel(replaceContextOpt is null ? context : replaceContextOpt.Value, position, name, value, syntaxView, generate, isStringLiteral);
         res.Link = Link;
         return res;
     }

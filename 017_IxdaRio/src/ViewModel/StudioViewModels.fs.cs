@@ -93,6 +93,12 @@ namespace IxdaRio.ViewModel
     internal bool isSelected;
 
     internal int Depth;
+
+    /// <summary>
+    /// The selection in the graph window; unlike the tree selection it does not navigate the main
+    /// window to the object.
+    /// </summary>
+    public new bool IsSelected { get => isSelected; set => Set(ref isSelected, value, nameof(IsSelected)); }
   }
 
   /// <summary>

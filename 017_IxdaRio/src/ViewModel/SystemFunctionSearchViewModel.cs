@@ -66,9 +66,9 @@ namespace IxdaRio.ViewModel
             this.context = context;
             this.target = target.qualifiedObjectRef.Value;
 
-            // Each usage vector carries the function in its first slot; an object with no usages
-            // gives an empty catalogue.
-            var functions = context.SymbolIndex.QueryObjectUsageIndex<SystemFunctionUsageVector>(this.target, default(SystemFunctionUsageVector)).Select(u => (SystemFunction)u[0]);
+            // The catalogue holds the system functions that objects of the target's type offer
+            // (one entry per function name).
+            var functions = Vallavan.Syntax.BuiltInFunctionIndex.Instance.ObjectInstanceMethods(this.target.Object.Type, false);
             systemFunctionViewModels = functions.Select(func => new SystemFunctionViewModel(func)).ToList();
             // Both views are built over the same view model instances, so a selection made in one
             // is seen by the other's filter once that view is refreshed.

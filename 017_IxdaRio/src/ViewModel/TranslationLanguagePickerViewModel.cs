@@ -60,6 +60,14 @@ namespace IxdaRio.ViewModel
         /// </summary>
         public bool IsBlank => this is BlankTranslationLanguageViewModel;
 
+        /// <summary>A target language that translation files of the workspace apply to.</summary>
+        public bool IsAvailableForTranslation =>
+            this is TranslationLanguageViewModel t && t.isApplicable && !t.isSource;
+
+        /// <summary>The language a translation can go into from this node; null when none.</summary>
+        public LanguageTag? CanTranslate =>
+            IsAvailableForTranslation ? ((TranslationLanguageViewModel)this).LanguageTag : null;
+
     }
 
     /// <summary>

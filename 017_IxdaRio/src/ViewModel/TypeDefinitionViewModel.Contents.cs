@@ -19,17 +19,17 @@ namespace IxdaRio.ViewModel
       switch (tydef)
       {
         case TypeDefinition.TypeCode code:
-          return TypeContents.gxw(this, "Code", code.Item1);
+          return TypeContents.DimensionedTypeContents(this, "Code", code.Item1);
         case TypeDefinition.TypeText { Item1: not null } text:
-          return TypeContents.gxw(this, "Text", text.Item1.Value);
+          return TypeContents.DimensionedTypeContents(this, "Text", text.Item1.Value);
         case TypeDefinition.TypeSecretText { Item1: not null } secret:
-          return TypeContents.gxw(this, "SecretText", secret.Item1.Value);
+          return TypeContents.DimensionedTypeContents(this, "SecretText", secret.Item1.Value);
         case TypeDefinition.TypeBinary binary:
-          return TypeContents.gxw(this, "Binary", binary.Item1);
+          return TypeContents.DimensionedTypeContents(this, "Binary", binary.Item1);
         case TypeDefinition.TypeLabel label:
-          return TypeContents.gxy(this, "Label", label.Item1);
+          return TypeContents.ElidedLiteralContents(this, "Label", label.Item1);
         case TypeDefinition.TypeTextConst textConst:
-          return TypeContents.gxy(this, "TextConst", textConst.Item1.Aggregate("", TypeContents.JoinDisplayText));
+          return TypeContents.ElidedLiteralContents(this, "TextConst", textConst.Item1.Aggregate("", TypeContents.JoinDisplayText));
         case TypeDefinition.TypeArray array:
           return TypeContents.gxv(this, $"Array[{string.Join(", ", array.Item1)}] of {array.Item2.DebuggerDisplay}", false);
       }
@@ -53,7 +53,7 @@ namespace IxdaRio.ViewModel
       };
       if (objectTypeName != null)
       {
-        return TypeContents.gxx(this, false, objectTypeName, TypeContents.gxv(this, objectTypeName, false), tydef);
+        return TypeContents.SignatureContents(this, objectTypeName, TypeContents.gxv(this, objectTypeName, false), tydef, !this.objectViewSettings.ShowInferredModuleMetadata);
       }
       return TypeContents.gxv(this, tydef.DebuggerDisplay, false);
     }

@@ -21,7 +21,24 @@ namespace IxdaRio.ViewModel
         this.node = node;
         this.ownerLink = ownerLink;
         ((ObjectElementViewModel)this).context = context;
+        this.objectViewSettings = context.ObjectViewSettings;
+        this.codeStyle = context.fgd.Application.CodeStyle;
+        this.objectRefFormatSansType = new ObjectReferenceFormat(false, true, true, true);
+        this.objectRefFormatSansTypeAndModule = new ObjectReferenceFormat(false, true, true, false);
+        this.cache = new LazyCache<UIElement>(new h.aa.Container.chy { @this = this });
         this.initState = 1;
+    }
+
+    /// <summary>The type's text contents in one text block.</summary>
+    internal UIElement generate() {
+      var textBlock = new TextBlock();
+      foreach (var content in this.GetTextContents()) {
+        if (content is TextContent.Inline inline)
+          textBlock.Inlines.Add(inline.item);
+        else
+          textBlock.Inlines.Add(new System.Windows.Documents.InlineUIContainer(((TextContent.UI)content).item));
+      }
+      return textBlock;
     }
 
     internal Link ownerLink;

@@ -20,7 +20,7 @@ namespace IxdaRio.ViewModel{
 /// finished.
 /// </summary>
 [global::System.Serializable, global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
-public class UsageSearchResultsViewModel : global::IxdaRio.Mvvm.ViewModels.Tree.TreeNodeViewModel {
+public partial class UsageSearchResultsViewModel : global::IxdaRio.Mvvm.ViewModels.Tree.TreeNodeViewModel {
   internal bool isRecordSystemFunctionSearch;
   internal bool isFieldSearch;
   internal global::IxdaRio.IAppWorkspace context;

@@ -198,7 +198,7 @@ namespace IxdaRio.ViewModel
           if(link.IsExternalReferenceLink){
             Link.ExternalReferenceLink externalRef=((Link.ExternalReferenceLink)link);
             var linkInfo=externalRef.Item;
-            if(linkInfo.LineNo.IsSome){
+            if(linkInfo.LineNo!=null){
               linkInfo=externalRef.Item;
               var lineNo=linkInfo.LineNo;
               return lineNo.Value;}}
@@ -210,7 +210,7 @@ namespace IxdaRio.ViewModel
           if(link.IsExternalReferenceLink){
             Link.ExternalReferenceLink externalRef=((Link.ExternalReferenceLink)link);
             var linkInfo=externalRef.Item;
-            if(linkInfo.LineNo.IsSome){
+            if(linkInfo.LineNo!=null){
               return true;}}
           return false;}}
       /// <summary>
@@ -225,7 +225,7 @@ namespace IxdaRio.ViewModel
             Link.ExternalReferenceLink externalRef=((Link.ExternalReferenceLink)link);
             var linkInfo=externalRef.Item;
             var skipped=linkInfo.IsSkipped;
-            if(skipped.IsSome){
+            if(skipped!=null){
               var isSkipped=skipped.Value;
               if(isSkipped==true){
                 return true;}}}
@@ -240,7 +240,7 @@ namespace IxdaRio.ViewModel
           if(link.IsExternalReferenceLink){
             Link.ExternalReferenceLink externalRef=((Link.ExternalReferenceLink)link);
             var linkInfo=externalRef.Item;
-            if(linkInfo.IsSkipped.IsSome){
+            if(linkInfo.IsSkipped!=null){
               return true;}}
           return false;}
       }

@@ -103,7 +103,7 @@ namespace IxdaRio.ViewModel{
     }
     public static PageControlAreaViewModel ProjectPageControlArea(ProjectionContextViewModel context, PageControlAreaIndexNode<NodePath> node) {
       ProjectionContextViewModel projectionContextViewModel = context.TryWithNodePath(((AbstractDeclarationIndexNode<NodePath>)node).Context);
-      DeclarationReference val = SemanticAnalysis.ResolvePageControlReference<NodePath>((AbstractPageControlIndexNode<NodePath>)node, projectionContextViewModel.Session.SymbolIndex).Globalize(projectionContextViewModel.DefinedInObject.Module, projectionContextViewModel.DefinedInObject.Object);
+      DeclarationReference val = DeclarationReference.NewPageControlDeclarationReference(new PageControlNode(((AbstractDeclarationIndexNode<NodePath>)node).Identifier, null)).Globalize(projectionContextViewModel.DefinedInObject.Module, projectionContextViewModel.DefinedInObject.Object);
       PageControlAreaViewModel controlArea = new PageControlAreaViewModel(projectionContextViewModel, val, ((AbstractDeclarationIndexNode<NodePath>)node).Identifier);
       Link val2 = projectionContextViewModel.Globalize(Link.NewPageControlLink(((AbstractDeclarationIndexNode<NodePath>)node).Identifier, FSharpValueOption<Identifier>.ValueNone));
       DeclarationLinkViewModel link = new DeclarationLinkViewModel(projectionContextViewModel, val2);
@@ -128,15 +128,15 @@ namespace IxdaRio.ViewModel{
       // The area is wrapped back into a control node so the shared change logic can read its
       // applied changes; this runs after the link is assigned, because each applied move copies
       // controlArea.Link as its source link.
-      ViewModelProjection.ApplyPageControlChanges(controlArea, projectionContextViewModel, PageControlIndexNode<NodePath>.NewControlArea(node));
+      ViewModelProjection.ApplyPageControlChanges(controlArea, projectionContextViewModel, PageControlIndexNode<NodePath>.NewArea(node));
       controlArea.Snapshot();
       return controlArea;
     }
     public static ControlChangeViewModel ProjectControlChange(ProjectionContextViewModel context, PageControlChangeIndexNode<NodePath> node) {
-      return context.GetOrAddProjectionCache<ControlChangeViewModel>(node, new ControlChangeProjection(context, node));
+      return context.GetOrAddProjectionCache<ControlChangeViewModel>(node, new ProjectPageControlChangeClosure(context, node));
     }
     public static ViewChangeViewModel ProjectViewChange(ProjectionContextViewModel context, PageViewChangeIndexNode<NodePath> node) {
-      return context.GetOrAddProjectionCache<ViewChangeViewModel>(node, new ViewChangeProjection(context, node));
+      return context.GetOrAddProjectionCache<ViewChangeViewModel>(node, new ProjectPageViewChangeClosure(context, node));
     }
     public static MoveViewChangeViewModel ProjectMoveViewChange(ProjectionContextViewModel context, MoveViewChangeIndexNode<NodePath> node) {
       ProjectionContextViewModel projectionContextViewModel = context.TryWithNodePath(((IIndexNode<NodePath>)node).Context);
@@ -192,19 +192,19 @@ namespace IxdaRio.ViewModel{
     /// value.
     /// </summary>
     internal static FSharpFunc<T, UIElement> RenderTranslation<T>(IdentifierEqualsString translation) {
-      return new TranslationRenderer<T>(translation);
+      return new TranslationIdentifierCell<T>(translation);
     }
     public static ReportLabelViewModel ProjectReportLabel(ProjectionContextViewModel context, ReportLabelIndexNode<NodePath> node) {
       ProjectionContextViewModel projectionContextViewModel = context.TryWithNodePath(((AbstractDeclarationIndexNode<NodePath>)node).Context);
-      return projectionContextViewModel.GetOrAddProjectionCache<ReportLabelViewModel>(node, new ReportLabelProjection(node, projectionContextViewModel));
+      return projectionContextViewModel.GetOrAddProjectionCache<ReportLabelViewModel>(node, new ProjectReportLabelClosure(node, projectionContextViewModel));
     }
     public static ReportColumnViewModel ProjectReportColumn(ProjectionContextViewModel context, ReportColumnIndexNode<NodePath> node) {
       ProjectionContextViewModel projectionContextViewModel = context.TryWithNodePath(((AbstractDeclarationIndexNode<NodePath>)node).Context);
-      return projectionContextViewModel.GetOrAddProjectionCache<ReportColumnViewModel>(node, new ReportColumnProjection(node, projectionContextViewModel));
+      return projectionContextViewModel.GetOrAddProjectionCache<ReportColumnViewModel>(node, new ProjectReportColumnClosure(node, projectionContextViewModel));
     }
     public static QueryDataItemViewModel ProjectQueryDataItem(ProjectionContextViewModel context, QueryDataItemIndexNode<NodePath> node) {
       ProjectionContextViewModel projectionContextViewModel = context.TryWithNodePath(((AbstractDeclarationIndexNode<NodePath>)node).Context);
-      DeclarationReference val = SemanticAnalysis.ResolveQueryDataItemReference<NodePath>(node).Globalize(projectionContextViewModel.DefinedInObject.Module, projectionContextViewModel.DefinedInObject.Object);
+      DeclarationReference val = DeclarationReference.NewQueryDataItemDeclarationReference(FSharpOption<string>.Some(((AbstractDeclarationIndexNode<NodePath>)node).Identifier.Name), FSharpOption<ObjectReference>.Some(node.ObjectReference)).Globalize(projectionContextViewModel.DefinedInObject.Module, projectionContextViewModel.DefinedInObject.Object);
       QueryDataItemViewModel queryDataItem = new QueryDataItemViewModel(projectionContextViewModel, val, ((AbstractDeclarationIndexNode<NodePath>)node).Identifier, node.ObjectReference);
       Link val2 = projectionContextViewModel.Globalize(Link.NewQueryDataItemLink(((AbstractDeclarationIndexNode<NodePath>)node).Identifier));
       projectionContextViewModel.Session.RegisterLink(val2, queryDataItem);
@@ -254,7 +254,7 @@ namespace IxdaRio.ViewModel{
       bool enabled;
       FSharpOption<bool> val = global::Vallavan.Index.IndexExtensions.TryFindBooleanProperty<NodePath>((IMetaContainerIndexNode<NodePath>)node, "Enabled");
       enabled = ((val == null) ? true : val.Value);
-      DeclarationReference val2 = SemanticAnalysis.ResolveQueryColumnReference<NodePath>(node).Globalize(projectionContextViewModel.DefinedInObject.Module, projectionContextViewModel.DefinedInObject.Object);
+      DeclarationReference val2 = DeclarationReference.NewQueryColumnDeclarationReference(FSharpOption<string>.Some(((AbstractDeclarationIndexNode<NodePath>)node).Identifier.Name), FSharpOption<ObjectReference>.Some(dataItemTable)).Globalize(projectionContextViewModel.DefinedInObject.Module, projectionContextViewModel.DefinedInObject.Object);
       QueryColumnViewModel queryColumn = new QueryColumnViewModel(projectionContextViewModel, val2, ((AbstractDeclarationIndexNode<NodePath>)node).Identifier, dataItemTable, node.Field, enabled, obsoleteState);
       Link val3 = projectionContextViewModel.Globalize(Link.NewQueryColumnLink(((AbstractDeclarationIndexNode<NodePath>)node).Identifier));
       projectionContextViewModel.Session.RegisterLink(val3, queryColumn);

@@ -30,7 +30,7 @@ namespace IxdaRio.ViewModel
       SemanticAnalysis.Link link = context2.Globalize(SemanticAnalysis.Link.NewXmlPortFieldElementLink(node.Identifier));
       // The link is registered before children are projected, so the link exists before any child
       // is built.
-      context2.fgd.RegisterLink<XmlPortFieldElementViewModel>(link, xmlPortFieldElementViewModel);
+      context2.fgd.RegisterLink(link, xmlPortFieldElementViewModel);
       xmlPortFieldElementViewModel.Link = new DeclarationLinkViewModel(context2, link);
       foreach (PropertyIndexNode<NodePath> item in node.Properties)
       {
@@ -38,7 +38,7 @@ namespace IxdaRio.ViewModel
       }
       foreach (TriggerIndexNode<NodePath> trigger in node.Triggers)
       {
-        xmlPortFieldElementViewModel.AddTrigger(fzp(context2, trigger));
+        xmlPortFieldElementViewModel.AddTrigger(ProjectTrigger(context2, trigger));
       }
       foreach (IAbstractXmlPortIndexNode<NodePath> child in node.Children)
       {
@@ -105,7 +105,7 @@ namespace IxdaRio.ViewModel
       ProjectionContextViewModel context2 = context.TryWithNodePath(node.Context);
       VariableScope variableScope = node.VariableScope;
       TextConstViewModel textConstViewModel = new TextConstViewModel(context2, node.Identifier, node.TypeNode.TypeDefinition, variableScope, node.Identifier.Name, "");
-      Microsoft.FSharp.Collections.FSharpList<IdentifierEqualsString> value = node.TypeNode.TypeDefinition.values.Value;
+      Microsoft.FSharp.Collections.FSharpList<IdentifierEqualsString> value = ((TypeDefinition.TypeTextConst)node.TypeNode.TypeDefinition).Item1;
       // This replaces the instance built just above, so only this one receives the children and
       // the link.
       textConstViewModel = new TextConstViewModel(context2, node.Identifier, node.TypeNode.TypeDefinition, variableScope, node.Identifier.Name, "", "");
@@ -127,7 +127,7 @@ namespace IxdaRio.ViewModel
         textConstViewModel.AddChild(new TabularViewModel(context2, node.Identifier.Position, code, gbq(item.String), gbr(item.String)));
       }
       SemanticAnalysis.Link value2 = context2.Globalize(SemanticAnalysis.Link.NewVariableLink(node.Identifier));
-      context2.fgd.RegisterLink<TextConstViewModel>(value2, textConstViewModel);
+      context2.fgd.RegisterLink(value2, textConstViewModel);
       textConstViewModel.Link = new DeclarationLinkViewModel(context2, value2);
       return textConstViewModel;
     }
@@ -137,7 +137,7 @@ namespace IxdaRio.ViewModel
       ProjectionContextViewModel context2 = context.TryWithNodePath(node.Context);
       // The result is cached per node, so repeated projection of the same property returns the
       // stored view model.
-      return context2.GetOrAddProjectionCache<PropertyViewModel>(node, new aql(node, syntaxView, context2));
+      return context2.GetOrAddProjectionCache<PropertyViewModel>(node, new ProjectPropertyClosure(node, syntaxView, context2));
     }
 
     public static PropertyViewModel gbu(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)

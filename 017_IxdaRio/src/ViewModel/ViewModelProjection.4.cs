@@ -31,7 +31,7 @@ namespace IxdaRio.ViewModel
             {
             }
 
-            public override List<TableRelationIndexNode<NodePath>> Invoke(PropertyIndexNode<NodePath> x) => x.TableRelations;
+            public override List<TableRelationIndexNode<NodePath>> Invoke(PropertyIndexNode<NodePath> x) => new List<TableRelationIndexNode<NodePath>>(x.TableRelations);
 
             internal static readonly TableRelationsSelector Instance = new TableRelationsSelector();
         }
@@ -333,7 +333,7 @@ namespace IxdaRio.ViewModel
                 // adding an empty one.
                 if (node.Translations.TailOrNull != null)
                 {
-                    var translationsSu = new SuperViewModel(context2.Host, "Translations");
+                    var translationsSu = new SuperViewModel(context2, "Translations");
 
                     foreach (var translation in node.Translations)
                     {
@@ -341,7 +341,7 @@ namespace IxdaRio.ViewModel
 
                         // A translation without its own identifier takes the label identifier's
                         // position, so every row still points at a real place in the source.
-                        var child = new GenericTabularViewModel(context2, (translation.Identifier == null) ? ((AbstractDeclarationIndexNode<NodePath>)node).Identifier.Position : translation.Identifier.Value.Position, ViewModelProjection.ProjectTranslationIdentifier<ProjectionContextViewModel>(translation), translationProjection, null);
+                        var child = new GenericTabularViewModel(context2, (translation.Identifier == null) ? ((AbstractDeclarationIndexNode<NodePath>)node).Identifier.Position : translation.Identifier.Value.Position, ViewModelProjection.RenderTranslation<ProjectionContextViewModel>(translation), translationProjection, null);
 
                         translationsSu.AddChild(child);
                     }
@@ -380,7 +380,7 @@ namespace IxdaRio.ViewModel
 
                 // The declaration reference is globalized against the object the column is defined
                 // in, so it identifies the column beyond this object's local scope.
-                var declarationReference = DeclarationReference.NewReportColumnDeclarationReference(((AbstractDeclarationIndexNode<NodePath>)node).Identifier).Globalize(context.DefinedInObject.Module, context.DefinedInObject.Object);
+                var declarationReference = DeclarationReference.NewReportColumnDeclarationReference(FSharpOption<string>.Some(((AbstractDeclarationIndexNode<NodePath>)node).Identifier.Name)).Globalize(context.DefinedInObject.Module, context.DefinedInObject.Object);
 
                 var result = new ReportColumnViewModel(context, declarationReference, ((AbstractDeclarationIndexNode<NodePath>)node).Identifier, node.ExpressionPosition, enabled, obsoleteState);
 
@@ -527,7 +527,7 @@ namespace IxdaRio.ViewModel
 
                             break;
                         }
-                    case 13:
+                    case Property.Tags.ViewProperty:
                         {
                             // Only tags 13 to 18 unpack the property payload here; the other cases
                             // hand the whole node to their projector.
@@ -537,7 +537,7 @@ namespace IxdaRio.ViewModel
 
                             break;
                         }
-                    case 14:
+                    case Property.Tags.OrderByProperty:
                         {
                             // Only the second payload item is passed on for an order-by property;
                             // the first is not used.
@@ -547,7 +547,7 @@ namespace IxdaRio.ViewModel
 
                             break;
                         }
-                    case 15:
+                    case Property.Tags.LinkProperty:
                         {
                             var result15 = ViewModelProjection.ProjectLinkProperty(context, node, ((Property.LinkProperty)tagged).Item.Item1, ((Property.LinkProperty)tagged).Item.Item2, syntaxView);
 
@@ -555,7 +555,7 @@ namespace IxdaRio.ViewModel
 
                             break;
                         }
-                    case 16:
+                    case Property.Tags.CalcFormulaProperty:
                         {
                             var calcFormula = ((Property.CalcFormulaProperty)tagged).Item.Item2;
 
@@ -565,7 +565,7 @@ namespace IxdaRio.ViewModel
 
                             break;
                         }
-                    case 17:
+                    case Property.Tags.FieldListProperty:
                         {
                             var result17 = ViewModelProjection.ProjectFieldListProperty(context, node, ((Property.FieldListProperty)tagged).Item.Item1.Name, ((Property.FieldListProperty)tagged).Item.Item2, syntaxView);
 
@@ -573,7 +573,7 @@ namespace IxdaRio.ViewModel
 
                             break;
                         }
-                    case 18:
+                    case Property.Tags.PageFieldReferenceProperty:
                         {
                             var result18 = ViewModelProjection.ProjectPageFieldReferenceProperty(context, node, ((Property.PageFieldReferenceProperty)tagged).Item.Item1.Name, ((Property.PageFieldReferenceProperty)tagged).Item.Item2, syntaxView);
 
@@ -581,7 +581,7 @@ namespace IxdaRio.ViewModel
 
                             break;
                         }
-                    case 19:
+                    case Property.Tags.EnumLiteralsProperty:
                         {
                             var result19 = ViewModelProjection.ProjectPropertyCase19(context, node, syntaxView);
 
@@ -589,7 +589,7 @@ namespace IxdaRio.ViewModel
 
                             break;
                         }
-                    case 20:
+                    case Property.Tags.InterfaceImplementationsProperty:
                         {
                             var result20 = ViewModelProjection.ProjectPropertyCase20(context, node, syntaxView);
 
@@ -597,7 +597,7 @@ namespace IxdaRio.ViewModel
 
                             break;
                         }
-                    case 21:
+                    case Property.Tags.CommaSeparatedObjectsProperty:
                         {
                             var result21 = ViewModelProjection.ProjectPropertyCase21(context, node, syntaxView);
 
@@ -605,12 +605,20 @@ namespace IxdaRio.ViewModel
 
                             break;
                         }
-                    // Tags 0, 1, 12, 22 and any unknown tag share this fallback, so an unhandled
+                    // Kinds the library added to the property union: a literal goes through the
+                    // literal projection, a table relation shows its relation as written.
+                    case Property.Tags.LiteralOrEnumLiteralProperty:
+                        result = ViewModelProjection.gcf(context, node, syntaxView);
+                        break;
+                    case Property.Tags.TableRelationProperty:
+                        result = ViewModelProjection.ValueProperty(context, node, ViewModelProjection.SourceValue(context, node, ((Property.TableRelationProperty)tagged).Item.Item3), syntaxView);
+                        break;
+                    // Empty, sequence, expression and trigger properties and any unknown tag share this fallback, so an unhandled
                     // property kind shows as a message row instead of throwing.
                     case 0:
                     case 1:
                     case 12:
-                    case 22:
+                    case Property.Tags.TriggerProperty:
                     default:
                         {
                             var identifier = ((AbstractDeclarationIndexNode<NodePath>)node).Identifier;
@@ -626,11 +634,11 @@ namespace IxdaRio.ViewModel
                             // source.
                             var stringProperty = Property.NewStringProperty(new ValueTuple<Identifier, string, ImmutableArray<Vallavan.Syntax.Position>>(identifier, text, ImmutableArray.Create<Vallavan.Syntax.Position>(identifier2.Position)));
 
-                            // A new node is built rather than changing the original; the link
-                            // registered below still uses the original node.
-                            fallBackNode = new PropertyIndexNode<NodePath>(((AbstractDeclarationIndexNode<NodePath>)node).Context, ((AbstractDeclarationIndexNode<NodePath>)node).Identifier, stringProperty);
+                            // The message row is shown like a string property of the original node;
+                            // the link registered below uses the original node.
+                            fallBackNode = node;
 
-                            result = ViewModelProjection.ProjectStringProperty(context, fallBackNode, syntaxView);
+                            result = ViewModelProjection.ValueProperty(context, fallBackNode, ((Property.StringProperty)stringProperty).Item.Item2, syntaxView);
 
                             break;
                         }
@@ -642,7 +650,7 @@ namespace IxdaRio.ViewModel
                 {
                     // Link registration comes after the switch so every branch, the fallback
                     // included, is linked the same way.
-                    var link = context.Globalize(SemanticAnalysis.__nfc0be61eb9c9efe056bebe06(node, null));
+                    var link = context.Globalize(Link.NewPropertyLink(((AbstractDeclarationIndexNode<NodePath>)node).Identifier, FSharpValueOption<Identifier>.ValueNone));
 
                     context.Host.RegisterLink(link, result);
 

@@ -299,7 +299,7 @@ namespace IxdaRio.ViewModel
             /// </summary>
             public override UIElement Invoke(ProjectionContextViewModel context)
             {
-                FSharpOption<ObjectReference> objectReference = Vallavan.Syntax.Extensions.TryGetObjectReference(pi);
+                FSharpOption<ObjectReference> objectReference = ViewModelProjection.TryGetObjectReference(pi);
                 var sourceLocation = new SourceLocation(context.DefinedInObject, position);
                 var textBlock = new TextBlock();
                 // A permission whose target parses as an object reference is shown as a clickable
@@ -363,7 +363,7 @@ namespace IxdaRio.ViewModel
                     }
                     else
                     {
-                        typeRun = new Run(Vallavan.Syntax.Extensions.ToSource(pi.Identifier));
+                        typeRun = new Run(pi.Identifier.Format);
                     }
                 }
                 typeRun.Foreground = context.Options.CodeStyle.typeStyles.typeNameForeground;

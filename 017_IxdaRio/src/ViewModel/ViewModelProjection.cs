@@ -125,7 +125,9 @@ public static partial class ViewModelProjection
     {
         ProjectionContextViewModel projectionContextViewModel = context.TryWithNodePath(node.Context);
         string name = node.Identifier.Name;
-        Link link = projectionContextViewModel.Globalize(Link.NewEventLink(node.Identifier));
+        // An event link pairs the variable an event is raised on with the event; a declared event
+        // (control add-in) has no variable, so its own name stands in both places.
+        Link link = projectionContextViewModel.Globalize(Link.NewEventLink(node.Identifier, node.Identifier));
         EventViewModel eventViewModel = new EventViewModel(projectionContextViewModel, name, node.Header);
         // The link is registered before the declaration link view model is attached, and both use
         // the same globalized link.
@@ -172,7 +174,7 @@ public static partial class ViewModelProjection
 
     internal static bool KeyBoolPropertyOrDefault(Vallavan.Index.KeyIndexNode<Vallavan.Semantics.SemanticAnalysis.NodePath> node, string name, bool propNotFoundValue)
     {
-        FSharpOption<Vallavan.Syntax.Expression> fSharpOption = Vallavan.Index.IndexExtensions.PropertyExpressionOption(node, name);
+        FSharpOption<Vallavan.Syntax.Expression> fSharpOption = Vallavan.Index.IndexExtensions.FindLiteralExpressionProperty<NodePath>(node, name);
         // An F# None option is represented as null, so this branch covers a property that is
         // missing altogether.
         if (fSharpOption == null)
@@ -183,9 +185,9 @@ public static partial class ViewModelProjection
         FSharpOption<Expression> fSharpOption2 = fSharpOption;
         switch (fSharpOption2.Value.Tag)
         {
-            case Expression.Tags.FalseLiteral:
+            case Expression.Tags.False:
                 return false;
-            case Expression.Tags.TrueLiteral:
+            case Expression.Tags.True:
                 return true;
         }
         // Any value other than a true or false literal ends in a formatted failure, so this method
@@ -298,19 +300,18 @@ public static partial class ViewModelProjection
     public static DotNetTypeViewModel ProjectDotNetType(ProjectionContextViewModel context, DotNetTypeIndexNode<NodePath> node)
     {
         ProjectionContextViewModel projectionContextViewModel = context.TryWithNodePath(node.Context);
-        // The declaration reference is globalized against the object the type is defined in, and
-        // it carries the alias when one is given.
-        DeclarationReference declarationReference = DeclarationReference.NewDotNetTypeDeclarationReference(node.Identifier, node.Alias).Globalize(projectionContextViewModel.DefinedInObject);
+        // The declaration reference is globalized against the object the type is defined in; the
+        // alias is shown by the view model, the reference names the .NET type.
+        DeclarationReference declarationReference = DeclarationReference.NewGlobalDotnetTypeDeclarationReference(node.Identifier).Globalize(projectionContextViewModel.DefinedInObject.Module, projectionContextViewModel.DefinedInObject.Object);
         DotNetTypeViewModel dotNetTypeViewModel = new DotNetTypeViewModel(projectionContextViewModel, declarationReference, node.Identifier, node.Alias);
         DotNetTypeViewModel dotNetTypeViewModel2 = dotNetTypeViewModel;
         ProjectionContextViewModel projectionContextViewModel2 = projectionContextViewModel;
         Identifier identifier = node.Identifier;
-        // The reference-type option alias is converted to the value-option form that the link
-        // constructor takes. A missing alias becomes ValueNone.
+        // The link names the type only (the library's .NET type link has no alias slot).
         FSharpValueOption<Identifier> alias = node.Alias != null
             ? FSharpValueOption<Identifier>.NewValueSome(node.Alias.Value)
             : FSharpValueOption<Identifier>.ValueNone;
-        Link lnk = projectionContextViewModel2.Globalize(Link.NewDotNetTypeLink(identifier, alias));
+        Link lnk = projectionContextViewModel2.Globalize(Link.NewDotNetTypeLink(identifier));
         DeclarationLinkViewModel link = new DeclarationLinkViewModel(projectionContextViewModel, lnk);
         projectionContextViewModel.fgd.RegisterLink(lnk, dotNetTypeViewModel);
         dotNetTypeViewModel2.Link = link;

@@ -83,6 +83,14 @@ public sealed class WorkspaceGraphTranslationError
     internal readonly WorkspaceGraphTranslationErrorKind kind;
     internal readonly Exception                        error;
 
+    public WorkspaceGraphTranslationError(IAppWorkspace workspace, ObjectReferenceViewModel oref, WorkspaceGraphTranslationErrorKind kind, Exception error)
+    {
+        this.workspace = workspace;
+        this.oref = oref;
+        this.kind = kind;
+        this.error = error;
+    }
+
     /// <summary>
     /// The messages of the error and of its inner errors, one per line.
     /// </summary>
@@ -104,6 +112,8 @@ public sealed class WorkspaceGraphTranslationError
 /// </summary>
 public sealed class WorkspaceGraphTranslationErrorEqualityComparer: EqualityComparer<WorkspaceGraphTranslationError> {
     internal readonly WorkspaceSymbolIndex   symbols;
+
+    public WorkspaceGraphTranslationErrorEqualityComparer(WorkspaceSymbolIndex symbols) => this.symbols = symbols;
 
     public override bool Equals (WorkspaceGraphTranslationError err1, WorkspaceGraphTranslationError err2) {
         // Kind is checked first, so the object reference comparison runs only for same-kind
@@ -141,6 +151,15 @@ public sealed class WorkspaceGraphDiagnosticsWindowViewModel: TreeNodeViewModel 
     internal readonly ListCollectionView    errorsView;
     internal WorkspaceGraphTranslationError selectedItem;
 
+    /// <summary>The errors, each object and kind once (the first error of each is kept).</summary>
+    public WorkspaceGraphDiagnosticsWindowViewModel(IAppWorkspace workspace, IEnumerable<WorkspaceGraphTranslationError> errors)
+    {
+        this.workspace = workspace;
+        this.errors = new ObservableCollection<WorkspaceGraphTranslationError>(
+            System.Linq.Enumerable.Distinct(errors, new WorkspaceGraphTranslationErrorEqualityComparer(workspace.SymbolIndex)));
+        this.errorsView = new ListCollectionView(this.errors);
+    }
+
     public ObservableCollection<WorkspaceGraphTranslationError> Errors => errors;
     public ListCollectionView ErrorsView => errorsView;
     public WorkspaceGraphTranslationError? SelectedItem {
@@ -148,6 +167,7 @@ public sealed class WorkspaceGraphDiagnosticsWindowViewModel: TreeNodeViewModel 
         set => Set(ref selectedItem, value, nameof(SelectedItem));
     }
     public ICommand BusyCycleCommand => FuncCommand.New(_ => {
+        workspace.Application.SetBusy();
     });
 
     /// <summary>

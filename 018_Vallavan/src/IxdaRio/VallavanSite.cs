@@ -71,6 +71,7 @@ namespace IxdaRio
     public Uri Download => Environment.Resolve(@"PrismForCAL/Download");
     public Uri Learn => Environment.Resolve(@"learn.html");
     public Uri Troubleshoot => Environment.Resolve(@"PrismForCAL/Learn#TroubleshootingMirrors");
+    public Uri UpgradeToStandardEdition => Environment.Resolve(@"PrismForCAL/Upgrade");
     
     public Uri LicenseServiceCheck => Environment.Resolve(@"api/license/check");
     /// <summary>

@@ -14,6 +14,12 @@ public sealed class CodeGraphCounter {
     public void AddNode() => Interlocked.Increment(ref nodeCount);
     public void AddEdge() => Interlocked.Increment(ref edgeCount);
 
+    /// <summary>
+    /// Volatile reads, so a poller on another thread sees the latest counts.
+    /// </summary>
+    public int NodeCount => Volatile.Read(ref nodeCount);
+    public int EdgeCount => Volatile.Read(ref edgeCount);
+
     internal int nodeCount;
 
     internal int edgeCount;

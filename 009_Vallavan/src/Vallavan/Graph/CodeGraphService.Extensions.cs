@@ -106,6 +106,40 @@ public static partial class CodeGraphServiceExtensions {
 	}
 
 	/// <summary>
+	/// The graph node of a declaration: the object node for an object, else the node filed under
+	/// the declaration's identifier position in its object; ValueNone when the object or the
+	/// declaration is not in the graph.
+	/// </summary>
+	public static FSharpValueOption<long> __n4f1d46e1a55f795db232a1b3(ICodeGraphService theService,
+	                                                                 SemanticAnalysis.DeclarationReference declarationReference,
+	                                                                 WorkspaceSymbolIndex symbols) {
+		Vallavan.Workspace.QualifiedObjectReference objectRef;
+		SemanticAnalysis.DeclarationReference local;
+		switch (declarationReference) {
+			case SemanticAnalysis.DeclarationReference.ExternalReference external:
+				objectRef = external.Item1;
+				local = external.Item2;
+				break;
+			case SemanticAnalysis.DeclarationReference.ObjectReference o:
+				objectRef = o.Item;
+				local = null;
+				break;
+			default:
+				return FSharpValueOption<long>.ValueNone;
+		}
+		var objectSymbol = symbols.TryContextFreeObjectSymbol(objectRef);
+		if (!objectSymbol.IsSome) {
+			return FSharpValueOption<long>.ValueNone;
+		}
+		if (local == null || local is SemanticAnalysis.DeclarationReference.ObjectReference) {
+			return theService.Configuration.WorkspaceGraphIndex.objectIndex.TryGetValue(objectSymbol.Item, out var objectNode)
+				? FSharpValueOption<long>.NewValueSome(objectNode)
+				: FSharpValueOption<long>.ValueNone;
+		}
+		return TryGetNodeIdFromKey(theService, objectSymbol.Item, local.Identifier.Position.StartIndex);
+	}
+
+	/// <summary>
 	/// Looks up a navigation key to find the corresponding graph node ID.
 	/// </summary>
 	/// <param name="key">The navigation key containing an object reference and optional local key.</param>

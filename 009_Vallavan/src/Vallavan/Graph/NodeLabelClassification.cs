@@ -38,6 +38,34 @@ public static class NodeLabelClassification
         return (int)a is (>= 156 and <= 167) or 171 or 173;
     }
 
+    /// <summary>
+    /// User actions are the page kinds (156-167): running a page and everything a user does in it.
+    /// </summary>
+    [CompilationArgumentCounts(new int[] { 1, 0 })]
+    public static bool IsGraphNodeKindUserAction(NodeLabel a)
+    {
+        return (int)a is >= 156 and <= 167;
+    }
+
+    /// <summary>
+    /// Recurring dispatches happen again and again while a page is open (157-167: closing, record
+    /// browsing and editing, lookup, drill-down, validation, actions, request page). Only the user
+    /// triggers them; running the page itself (156) is not recurring.
+    /// </summary>
+    [CompilationArgumentCounts(new int[] { 1, 0 })]
+    public static bool isRecurring(NodeLabel a)
+    {
+        return (int)a is >= 157 and <= 167;
+    }
+
+    /// <summary>Sorted first among siblings: the container labels (modules, objects and the like).</summary>
+    [CompilationArgumentCounts(new int[] { 1, 0 })]
+    public static bool IsTopPriorityLabel(NodeLabel a) => IsContainerLabel(a);
+
+    /// <summary>Sorted next among siblings: the action (dispatch) labels.</summary>
+    [CompilationArgumentCounts(new int[] { 1, 0 })]
+    public static bool IsHighPriorityLabel(NodeLabel a) => IsActionLabel(a);
+
     [CompilationArgumentCounts(new int[] { 1, 0 })]
     public static bool IsEventLabel(NodeLabel a)
     {

@@ -82,6 +82,17 @@ namespace Vallavan.Semantics
         _ => null,
       };
 
+      /// <summary>
+      /// The online documentation of a built-in or system method (the catalogue files its address
+      /// as the definition's parameters text); null for any other declaration or when none is known.
+      /// </summary>
+      public string DocumentationLink => Localize switch
+      {
+        SystemFunctionDeclarationReference s => string.IsNullOrWhiteSpace(s.item1.Parameters) ? null : s.item1.Parameters,
+        BuiltInFunctionDeclarationReference s => string.IsNullOrWhiteSpace(s.item1.Parameters) ? null : s.item1.Parameters,
+        _ => null,
+      };
+
       /// <summary>True when the reference names a declaration (it resolved, and not just to a source position).</summary>
       public bool ReferencesDeclaration() => IsResolvable && !(Localize is PositionDeclarationReference);
 

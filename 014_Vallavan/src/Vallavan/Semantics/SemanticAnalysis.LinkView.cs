@@ -50,8 +50,18 @@ namespace Vallavan.Semantics
 
       public FSharpOption<LinkView> View => evf == null ? null : FSharpOption<LinkView>.Some(evf);
 
+      /// <summary>The line of the usage in its object, when the producer knew it; None otherwise.</summary>
+      internal FSharpOption<int> evg;
+
+      /// <summary>Whether the usage sits in code the analysis skipped; None when the producer did not say.</summary>
+      internal FSharpOption<bool> evh;
+
+      public FSharpOption<int> LineNo => evg;
+
+      public FSharpOption<bool> IsSkipped => evh;
+
       internal LinkInfo WithView(LinkView view) =>
-        new LinkInfo(eux, euy, DeclarationReferences, eva, evb, evc, evd, eve) { evf = view };
+        new LinkInfo(eux, euy, DeclarationReferences, eva, evb, evc, evd, eve) { evf = view, evg = evg, evh = evh };
     }
 
     public abstract partial class Link

@@ -105,7 +105,11 @@ namespace Vallavan.Semantics
     public sealed record PageActionChangeStep(ConcreteActionChange Change, FSharpList<Identifier> Descendants);
 
     [Serializable]
-    public sealed record PageViewChangeStep(ConcreteViewChange Change, FSharpList<Identifier> Descendants, object Columns);
+    public sealed record PageViewChangeStep(ConcreteViewChange Change, FSharpList<Identifier> Descendants, object Columns)
+    {
+      /// <summary>The view the change is linked by: its anchor, else the first view it adds or moves.</summary>
+      public Identifier LinkId => PrismPath.PrismPathResolution.ViewChangeName(this);
+    }
 
     [Serializable]
     public sealed record XmlPortTableElementStep(Identifier Identifier, ObjectReference TableReference, Property TableProperty);
@@ -114,6 +118,7 @@ namespace Vallavan.Semantics
     public sealed record QueryDataItemStep(Identifier dataItem, ObjectReference TableReference)
     {
       public Identifier Identifier => dataItem;
+      public Identifier Name => dataItem;
     }
 
     [Serializable]

@@ -93,6 +93,23 @@ namespace Vallavan.Semantics
         return DeclarationReference.NewUnresolvableReference(ids[0], null);
       }
 
+      /// <summary>
+      /// A field named inside the given table (as a query filter names it), seen from this path's
+      /// object: the field of the table or its extensions visible from this module, else an
+      /// unresolvable name in the table's scope; unresolvable when the table is unknown.
+      /// </summary>
+      public DeclarationReference ResolveFieldInTable(Identifier field, ObjectReference table, WorkspaceSymbolIndex index)
+      {
+        var tableSymbol = index.TryObjectSymbol(ObjectSymbol, table);
+        if (!tableSymbol.IsSome)
+          return DeclarationReference.NewUnresolvableReference(field, null);
+        var qualified = index.QualifiedObjectReference(tableSymbol.Item);
+        var found = index.SearchField(ModuleId, tableSymbol.Item, field.Name);
+        return DeclarationReference.NewExternalReference(qualified, found != null
+          ? DeclarationReference.NewFieldDeclarationReference(Vallavan.Index.IndexExtensions.FieldToTypedIdentifier(found.Value))
+          : DeclarationReference.NewUnresolvableReference(field, FSharpOption<ScopeModule.Scope>.Some(new ScopeModule.Scope.ObjectScope(qualified))));
+      }
+
       static QualifiedObjectReference TryTable(int objectSymbol, QualifiedName name, WorkspaceSymbolIndex index)
       {
         var symbol = index.TryObjectSymbol(objectSymbol, new ObjectReference(ObjectType.Table, Reference.NewNameReference(name)));

@@ -14,6 +14,8 @@ public sealed class FieldGroupModificationIndexNode<TMetadata> : AbstractMetaCon
     internal Identifier identifier;
     internal FSharpList<Identifier> fieldsToAddIds;
 
+    public FSharpList<Identifier> FieldsToAdd => fieldsToAddIds ?? FSharpList<Identifier>.Empty;
+
     /// <summary>
     /// The name comes from the stored identifier, not from the declaration.
     /// </summary>

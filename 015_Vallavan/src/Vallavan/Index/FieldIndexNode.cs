@@ -17,6 +17,11 @@ public sealed class FieldIndexNode<TMetadata>
     internal int index;
     internal bool enabled;
 
+    /// <summary>The field number.</summary>
+    public int Number => index;
+    public bool Enabled => enabled;
+    public TypeDefinitionIndexNode<TMetadata> TypeNode => typeDefinition;
+
     /// <summary>
     /// The explicit interface cast is needed because Identifier is implemented explicitly on the
     /// declaration interface.

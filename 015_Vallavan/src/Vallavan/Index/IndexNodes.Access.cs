@@ -19,6 +19,22 @@ public sealed partial class VariableIndexNode<c>
     public TypeDefinitionIndexNode<c> TypeNode => VariableType;
 }
 
+public sealed partial class ParameterIndexNode<c>
+{
+    public TypeDefinitionIndexNode<c> TypeNode => ParameterType;
+    public ParameterEvaluation ParameterEvaluation => eval;
+}
+
+public partial class ReturnTypeIndexNode<c>
+{
+    public TypeDefinitionIndexNode<c> TypeNode => ReturnDefinition;
+}
+
+public sealed partial class KeyIndexNode<c>
+{
+    public FSharpList<Identifier> Fields => fields ?? FSharpList<Identifier>.Empty;
+}
+
 public sealed partial class TypeDefinitionIndexNode<c>
 {
     public TypeDefinition TypeDefinition => Definition;
@@ -64,4 +80,36 @@ public sealed partial class MoveViewChangeIndexNode<c>
     public Identifier KeywordId => keywordId;
     public Positioning Positioning => positioning;
     public FSharpList<Identifier> Identifiers => identifiers ?? FSharpList<Identifier>.Empty;
+}
+
+public sealed partial class ChartPartControlIndexNode<c>
+{
+    public Identifier ChartPartType => chartPartType;
+}
+
+public sealed partial class SystemPartControlIndexNode<c>
+{
+    public Identifier SystemPartType => systemPartType;
+}
+
+public sealed partial class MoveActionChangeIndexNode<c>
+{
+    public Positioning Positioning => positioning;
+    public FSharpList<Identifier> Identifiers => identifiers ?? FSharpList<Identifier>.Empty;
+}
+
+public sealed partial class MoveControlChangeIndexNode<c>
+{
+    public Positioning Positioning => positioning;
+    public FSharpList<Identifier> Identifiers => identifiers ?? FSharpList<Identifier>.Empty;
+}
+
+public sealed partial class XmlPortTableElementIndexNode<c>
+{
+    public ObjectReference ObjectReference => table;
+}
+
+public sealed partial class XmlPortTextElementIndexNode<c>
+{
+    public FSharpList<IAbstractXmlPortIndexNode<c>> Children => subitems ?? FSharpList<IAbstractXmlPortIndexNode<c>>.Empty;
 }

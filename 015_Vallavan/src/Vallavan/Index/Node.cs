@@ -103,6 +103,8 @@ namespace Vallavan.Index
 
         public Annotation Annotation => annotation;
 
+        public FSharpOption<c> Context => context;
+
         /// <summary>The attribute's name in upper case (EVENTSUBSCRIBER for [EventSubscriber]).</summary>
         public string Name => annotation.Identifier.Name.ToUpperInvariant();
 
@@ -245,6 +247,12 @@ namespace Vallavan.Index
         internal ConditionExpression value;
         internal Identifier field;
 
+        /// <summary>The condition's value expression (what the field is compared with).</summary>
+        public ConditionExpression Value => value;
+
+        /// <summary>The field the condition tests.</summary>
+        public Identifier Field => field;
+
         /// <summary>
         /// When no identifier is given, Identifier.empty is used. All unnamed conditions then share
         /// the same identifier and cannot be told apart by it.
@@ -294,7 +302,7 @@ namespace Vallavan.Index
     /// </typeparam>
     public sealed class ActionRefIndexNode<c> : AbstractPageActionContainerIndexNode<c>
     {
-        internal Identifier ReferenceIdentifier;
+        public Identifier ReferenceIdentifier;
         /// <summary>
         /// The ordinal is stored as given. This class never checks its range or uniqueness.
         /// </summary>
@@ -368,6 +376,9 @@ namespace Vallavan.Index
         internal Positioning positioning;
         internal FSharpList<PageActionIndexNode<c>> actions;
 
+        public Positioning Positioning => positioning;
+        public FSharpList<PageActionIndexNode<c>> Actions => actions ?? FSharpList<PageActionIndexNode<c>>.Empty;
+
         /// <summary>
         /// An unnamed change falls back to Identifier.empty, so several such changes share one
         /// identifier.
@@ -388,6 +399,9 @@ namespace Vallavan.Index
     {
         internal Positioning positioning;
         internal FSharpList<PageControlIndexNode<c>> controls;
+
+        public Positioning Positioning => positioning;
+        public FSharpList<PageControlIndexNode<c>> Controls => controls ?? FSharpList<PageControlIndexNode<c>>.Empty;
 
         /// <summary>
         /// An unnamed change falls back to Identifier.empty, the same as the other add-change
@@ -416,6 +430,11 @@ namespace Vallavan.Index
         internal FSharpList<PageViewIndexNode<c>> controls;
         internal FSharpOption<c> context;
 
+        public Positioning Positioning => positioning;
+        public Identifier KeywordId => keywordId;
+        public FSharpOption<Identifier> Identifier => identifierOpt;
+        public FSharpList<PageViewIndexNode<c>> Views => controls ?? FSharpList<PageViewIndexNode<c>>.Empty;
+
         internal AddViewChangeIndexNode(
             Positioning positioning,
             Identifier keyword,
@@ -437,6 +456,8 @@ namespace Vallavan.Index
     {
         internal FSharpList<ReportColumnIndexNode<c>> columns;
 
+        public FSharpList<ReportColumnIndexNode<c>> Columns => columns ?? FSharpList<ReportColumnIndexNode<c>>.Empty;
+
         /// <summary>
         /// This node holds no positioning, unlike the other add-change nodes.
         /// </summary>
@@ -454,6 +475,9 @@ namespace Vallavan.Index
     {
         internal Positioning positioning;
         internal FSharpList<ReportDataItemIndexNode<c>> dataItems;
+
+        public Positioning Positioning => positioning;
+        public FSharpList<ReportDataItemIndexNode<c>> DataItems => dataItems ?? FSharpList<ReportDataItemIndexNode<c>>.Empty;
 
         /// <summary>
         /// An unnamed change falls back to Identifier.empty.
@@ -491,5 +515,9 @@ namespace Vallavan.Index
             this.header = header;
             this.annotations = annotations;
         }
+
+        public Tuple<FSharpList<Annotation>, Identifier, ParameterDeclaration, ImmutableArray<Position>> Header => header;
+        public FSharpList<ParameterIndexNode<c>> Parameters => parameters;
+        public FSharpList<AnnotationIndexNode<c>> Annotations => annotations;
     }
 }

@@ -70,6 +70,14 @@ namespace Vallavan.Index
         return ListModule.Exists(FuncConvert.FromFunc<AnnotationIndexNode<c>, bool>(a => a.Name == "EVENTPUBLISHER"), annotations);
       }
     }
+
+    public Tuple<FSharpList<Annotation>, ProcedureScope, Identifier, ParameterDeclaration, FSharpOption<ReturnType>, ImmutableArray<Position>> Header => header;
+    public ProcedureScope Scope => scope;
+    public FSharpList<ParameterIndexNode<c>> Parameters => parameters;
+    public FSharpList<VariableIndexNode<c>> Variables => variables;
+    public FSharpList<AnnotationIndexNode<c>> Annotations => annotations;
+    public ImmutableArray<Position> Positions => positions;
+    public FSharpOption<ProcedureDeclaration> Node => node;
   }
 
   [Serializable]

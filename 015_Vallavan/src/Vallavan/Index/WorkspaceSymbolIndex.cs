@@ -280,6 +280,19 @@ namespace Vallavan.Index
         /// Attempts to find a unique symbol for the supplied object reference.
         /// </summary>
         /// <param name="objectRef">For an unqualified reference, the workspace must contain exactly one object of the supplied type with the supplied name.</param>
+        /// <summary>
+        /// The object's place in the topological order of the workspace (a base object before the
+        /// extensions built on it); None when the reference names no single object or the order
+        /// has not been computed.
+        /// </summary>
+        public FSharpOption<int> TryTopologicalSortOrder(QualifiableObjectReference objectRef)
+        {
+            var symbol = TryContextFreeObjectSymbol(objectRef);
+            if (symbol.IsValueSome && objectTopologyMap != null && objectTopologyMap.TryGetValue(symbol.Value, out var order))
+                return FSharpOption<int>.Some(order);
+            return null;
+        }
+
         public FSharpValueOption<int> TryContextFreeObjectSymbol(QualifiableObjectReference objectRef)
         {
             // This is the same exactly-one rule, but keyed by a qualifiable reference. A reference

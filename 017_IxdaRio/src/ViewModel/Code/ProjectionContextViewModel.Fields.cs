@@ -17,6 +17,9 @@ public sealed partial class ProjectionContextViewModel
 
     internal NodePath fgi => nodePath;
 
+    /// <summary>The node path of the element being projected (translation ids are built from it).</summary>
+    public NodePath Element => nodePath;
+
     internal FSharpList<ExtensionObjectMetadata> fgj => extensionMetadata;
 
     internal ObjectViewSettingsViewModel fgo => objectViewSettings;

@@ -4,6 +4,7 @@ using System.Text;
 using System.Windows;
 
 using Vallavan.Basis;
+using Vallavan.Semantics;
 using IxdaRio.ViewModel;
 using static Vallavan.Semantics.SemanticAnalysis;
 
@@ -22,7 +23,7 @@ namespace IxdaRio.ViewModel.FreeTextSearch
                 string source;
                 if (searchResult is Link.ExternalReferenceLink externalReference)
                 {
-                    source = externalReference.Item.Source.Value;
+                    source = FreeTextSearchDataflow.ReadSourceLine(@this.context, externalReference);
                 }
                 else
                 {
@@ -67,7 +68,7 @@ namespace IxdaRio.ViewModel.FreeTextSearch
                 string source;
                 if (searchResult is Link.ExternalReferenceLink externalReference)
                 {
-                    source = externalReference.Item.Source.Value;
+                    source = FreeTextSearchDataflow.ReadSourceLine(@this.context, externalReference);
                 }
                 else
                 {

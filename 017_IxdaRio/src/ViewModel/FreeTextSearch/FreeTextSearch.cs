@@ -362,7 +362,7 @@ public sealed class FreeTextSearchOptions
 /// </summary>
 [Serializable]
 [CompilationMapping(SourceConstructFlags.ObjectType)]
-public class FreeTextSearchDataflow
+public partial class FreeTextSearchDataflow
 {
     internal FreeTextSearchOptions options;
     /// <summary>

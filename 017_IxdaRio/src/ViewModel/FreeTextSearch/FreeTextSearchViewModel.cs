@@ -203,7 +203,7 @@ namespace IxdaRio.ViewModel.FreeTextSearch
             // The link sinks write to the temp lists, so the bound collections are not touched
             // while the search runs.
             df.flatLinksBlock.AsObservable().Subscribe(
-                link => FreeTextSearchDataflow.ViewLinksSink(context, flatResultsTemp, flatLinkDependencies, link),
+                link => df.ViewLinksSink(context, flatResultsTemp, flatLinkDependencies, link),
                 ex => flatLinkExceptions.Add(ex),
                 cancellationTokenSource.Token
             );
@@ -212,7 +212,7 @@ namespace IxdaRio.ViewModel.FreeTextSearch
             var deepLinkExceptions = new List<Exception>();
 
             df.deepLinksBlock.AsObservable().Subscribe(
-                link => FreeTextSearchDataflow.ViewLinksSink(context, deepResultsTemp, deepLinkDependencies, link),
+                link => df.ViewLinksSink(context, deepResultsTemp, deepLinkDependencies, link),
                 ex => deepLinkExceptions.Add(ex),
                 cancellationTokenSource.Token
             );
@@ -240,7 +240,7 @@ namespace IxdaRio.ViewModel.FreeTextSearch
                     {
                         var allExceptions = new AggregateException(flatLinkExceptions.Concat(deepLinkExceptions));
                         logger.Error(allExceptions, "Exceptions after search portion of workflow served widh FreeTextSearchViewModel.Search");
-                        Mediator.Instance.NotifyColleagues(GlobalAppContext.DisplayMessageBox, allExceptions.Message + ".\nSee *ALRealTimeServices* and *Activity Log* for more details.", "fts_error");
+                        context.DialogService.ExceptionToast("Free text search", allExceptions);
                     }
 
                     IsSearching = false;
@@ -335,7 +335,7 @@ namespace IxdaRio.ViewModel.FreeTextSearch
                         string.Join(
                             '\n',
                             ((flatResultsData.View.Cast<CollectionViewGroup>().Single().Items).Cast<FreeTextSearchResultViewModel>())
-                            .Select(obj => (obj as FreeTextSearchResultViewModel).LineText)))));
+                            .Select(obj => (obj as FreeTextSearchResultViewModel).Line)))));
             }
         }
 

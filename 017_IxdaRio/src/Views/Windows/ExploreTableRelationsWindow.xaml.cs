@@ -33,6 +33,22 @@ public partial class ExploreTableRelationsWindow
         // Unhooks the per-frame handler on close, so the Rendering event does not keep calling
         // into a closed window.
         Closed += (_, _) => StopZoomAnimation();
+        // The graph's context menu acts on the object under the cursor, so the view model picks
+        // the selection before the menu opens.
+        ContextMenuOpening += (_, _) => (DataContext as IxdaRio.ViewModel.ExploreTableRelationsViewModel)?.BeforeOpenContextMenu();
+    }
+
+    /// <summary>
+    /// Shows the table relations of the table in this window's graph control; the view model
+    /// becomes the data context and brings the window to the front when it updates the graph.
+    /// </summary>
+    public IxdaRio.ViewModel.ExploreTableRelationsViewModel Explore(IxdaRio.IAppWorkspace context, Vallavan.Workspace.QualifiedObjectReference tableRef)
+    {
+        var viewModel = new IxdaRio.ViewModel.ExploreTableRelationsViewModel(context, tableRef, GraphCtrl.GraphViewer,
+            Microsoft.FSharp.Core.FuncConvert.FromAction(() => { Activate(); }));
+        DataContext = viewModel;
+        Title = viewModel.WindowTitle;
+        return viewModel;
     }
 
     private void ZoomInButton_OnClick(object sender, RoutedEventArgs e)

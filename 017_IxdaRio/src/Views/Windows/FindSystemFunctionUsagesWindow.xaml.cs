@@ -15,6 +15,12 @@ namespace IxdaRio.Views.Windows
             this.InitializeComponent();
         }
 
+        /// The chosen list, the search button and the column span follow the catalogue's selection.
+        private void SystemFunctions_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (DataContext is IxdaRio.ViewModel.SystemFunctionSearchViewModel vm) vm.UpdateSelectionDependencies();
+        }
+
 
     }
 }

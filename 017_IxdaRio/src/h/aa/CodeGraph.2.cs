@@ -160,10 +160,15 @@ namespace h.aa
                 Vallavan.Basis.StringBuilderOperators.op_PlusDivideEquals(head, "Node Path");
                 Vallavan.Basis.StringBuilderOperators.op_PlusDivideEquals(head, "=========");
                 Vallavan.Basis.StringBuilderOperators.op_PlusDivideEquals(head, "");
-                // The indexer lookup assumes the forest holds nodeId itself. If the service left
-                // it out, this line fails before any text reaches the UI.
-                Vallavan.Graph.GraphNode node = forest.Nodes[nodeId];
-                CodeGraph.hej(forest, head, node);
+                // A forest without the node itself gets a note in place of the path.
+                if (forest.Nodes.TryGetValue(nodeId, out Vallavan.Graph.GraphNode node))
+                {
+                    CodeGraph.hej(forest, head, node);
+                }
+                else
+                {
+                    Vallavan.Basis.StringBuilderOperators.op_PlusDivideEquals(head, "The node is not in the contextualized graph.");
+                }
                 // Results must be applied on the UI synchronization context because cqm updates
                 // view-model state bound to WPF. The switch has to run before the binder, not
                 // after.

@@ -26,18 +26,18 @@ namespace h.aa {
         // These refs start as ValueNone and are filled by contextualNodeInfo; any field it leaves
         // unset reaches ShowContextualNode as ValueNone.
         var moduleId = new FSharpRef<FSharpValueOption<Guid>>(FSharpValueOption<Guid>.ValueNone);
-        var syntaxType = new FSharpRef<FSharpValueOption<ObjectType>>(FSharpValueOption<ObjectType>.ValueNone);
-        var displayName = new FSharpRef<FSharpValueOption<string>>(FSharpValueOption<string>.ValueNone);
-        var cyclePathLength = new FSharpRef<FSharpValueOption<int>>(FSharpValueOption<int>.ValueNone);
+        var objectType = new FSharpRef<FSharpValueOption<ObjectType>>(FSharpValueOption<ObjectType>.ValueNone);
+        var objectName = new FSharpRef<FSharpValueOption<string>>(FSharpValueOption<string>.ValueNone);
+        var position = new FSharpRef<FSharpValueOption<int>>(FSharpValueOption<int>.ValueNone);
         // Indexing the forest assumes ContextualizeNodesAsync returned an entry for the requested
         // id; a missing id throws here and goes to the error list through TryWith in GoToAsync.
         GraphNode node = forest.Nodes[nodeId];
-        contextualNodeInfo(forest, moduleId, syntaxType, displayName, cyclePathLength, node);
+        contextualNodeInfo(forest, moduleId, objectType, objectName, position, node);
 
         // The result is shown after switching to the window dispatcher's context, since
         // ShowContextualNode touches UI state.
         FSharpAsync<SynchronizationContext> syncCtx = @this.workspace.Window.Dispatcher.inFSharp();
-        FSharpFunc<SynchronizationContext, FSharpAsync<Unit>> binder = new ShowContextualNode(@this, moduleId, syntaxType, displayName, cyclePathLength);
+        FSharpFunc<SynchronizationContext, FSharpAsync<Unit>> binder = new ShowContextualNode(@this, moduleId, objectType, objectName, position);
 
         return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(syncCtx, binder);
       }));

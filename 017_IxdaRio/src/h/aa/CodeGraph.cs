@@ -257,7 +257,7 @@ namespace h.aa
       public override global::IxdaRio.ViewModel.KnownQueryViewModel Invoke(__expr45 x)
       {
         // Only file name and query text are carried over to the list entry.
-        return new global::IxdaRio.ViewModel.KnownQueryViewModel(x.FileName, x.Query);
+        return new global::IxdaRio.ViewModel.KnownQueryViewModel(x.FileName, x.Sparql);
       }
     }
 

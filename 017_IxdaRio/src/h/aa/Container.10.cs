@@ -32,7 +32,7 @@ namespace h.aa
             internal cdu() {}
             public override string Invoke(Vallavan.Syntax.Expression arg)
             {
-                return Vallavan.Syntax.Extensions.__na9b3517fdb328541d9347dcc(arg);
+                return arg.EvaluatesToString();
             }
             internal static readonly h.aa.Container.cdu hbq = new h.aa.Container.cdu();
         }
@@ -42,7 +42,7 @@ namespace h.aa
             internal cdv() {}
             public override string Invoke(Vallavan.Syntax.Expression arg)
             {
-                return Vallavan.Syntax.Extensions.__na9b3517fdb328541d9347dcc(arg);
+                return arg.EvaluatesToString();
             }
             internal static readonly h.aa.Container.cdv hbr = new h.aa.Container.cdv();
         }
@@ -53,7 +53,7 @@ namespace h.aa
             public IxdaRio.ViewModel.AnnotationViewModel @this;
             public override UIElement Invoke(Unit unitVar0)
             {
-                if (Vallavan.Syntax.Extensions.__nec46725d192cd11c8b223c3b(this.@this.annotation))
+                if (Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetEventSubscriber(this.@this.annotation) != null)
                 {
                     return Container.gws(this.@this, null);
                 }
@@ -84,7 +84,7 @@ namespace h.aa
                     // The None check above must come first, because graphServiceOption.Value would
                     // throw on None. A non-null result from this lookup means the object's graph
                     // is faulty, and the command is refused with that reason.
-                    if (this.feature.IsFindFlows && Vallavan.Graph.CodeGraphServiceExtensions.__n2249225f65c3cc43f1071e58(graphServiceOption.Value, this.@this.context.DefinedInObject) is not null)
+                    if (this.feature.IsFindFlows && global::h.aa.Container.graphSyntaxTranslationError(graphServiceOption.Value, this.@this.context.fgd.SymbolIndex, this.@this.context.DefinedInObject) is not null)
                     {
                         return CommandArgumentStatus.NewConditionFailure("graph syntax translation error");
                     }
@@ -92,7 +92,7 @@ namespace h.aa
                     {
                         // Checked only after the syntax check passes, so the user sees the first
                         // failing stage, never both.
-                        if (this.feature.IsFindFlows && Vallavan.Graph.CodeGraphServiceExtensions.__n4f663ddf84c4404446fbe875(graphServiceOption.Value, this.@this.context.DefinedInObject) is not null)
+                        if (this.feature.IsFindFlows && global::h.aa.Container.graphNameResolutionTranslationError(graphServiceOption.Value, this.@this.context.fgd.SymbolIndex, this.@this.context.DefinedInObject) is not null)
                         {
                             return CommandArgumentStatus.NewConditionFailure("graph name resolution translation error");
                         }
@@ -149,7 +149,7 @@ namespace h.aa
                 {
                     // Accept-all filters are passed for both objects and links, so the usages
                     // search is limited only by the single declaration.
-                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(null, h.aa.Container.cdy.hbs, Vallavan.Semantics.DeclarationSearch.NewSingle(((ObjectElementViewModel)(this.@this)).DeclarationReference.Value), FSharpValueOption<bool>.ValueNone, h.aa.Container.cdz.hbt));
+                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(((ObjectElementViewModel)(this.@this)).DeclarationReference.Value), FSharpValueOption<int>.ValueNone, Vallavan.Semantics.SearchObjectFilter.All, FSharpValueOption<bool>.ValueNone, h.aa.Container.cdz.hbt));
                 }
                 // F# Unit is represented by null, so returning null is the normal way to finish.
                 return null;
@@ -334,7 +334,7 @@ namespace h.aa
                 }
                 else
                 {
-                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(null, h.aa.Container.ceh.hbv, Vallavan.Semantics.DeclarationSearch.NewSingle(((ObjectElementViewModel)(this.@this)).DeclarationReference.Value), FSharpValueOption<bool>.ValueNone, h.aa.Container.cei.hbw));
+                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(((ObjectElementViewModel)(this.@this)).DeclarationReference.Value), FSharpValueOption<int>.ValueNone, Vallavan.Semantics.SearchObjectFilter.All, FSharpValueOption<bool>.ValueNone, h.aa.Container.cei.hbw));
                 }
                 return null;
             }
@@ -533,13 +533,13 @@ namespace h.aa
                 }
                 else
                 {
-                    if (this.feature.IsFindFlows && Vallavan.Graph.CodeGraphServiceExtensions.__n2249225f65c3cc43f1071e58(graphServiceOption.Value, this.@this.context.DefinedInObject) is not null)
+                    if (this.feature.IsFindFlows && global::h.aa.Container.graphSyntaxTranslationError(graphServiceOption.Value, this.@this.context.fgd.SymbolIndex, this.@this.context.DefinedInObject) is not null)
                     {
                         return CommandArgumentStatus.NewConditionFailure("graph syntax translation error");
                     }
                     else
                     {
-                        if (this.feature.IsFindFlows && Vallavan.Graph.CodeGraphServiceExtensions.__n4f663ddf84c4404446fbe875(graphServiceOption.Value, this.@this.context.DefinedInObject) is not null)
+                        if (this.feature.IsFindFlows && global::h.aa.Container.graphNameResolutionTranslationError(graphServiceOption.Value, this.@this.context.fgd.SymbolIndex, this.@this.context.DefinedInObject) is not null)
                         {
                             return CommandArgumentStatus.NewConditionFailure("graph name resolution translation error");
                         }
@@ -590,7 +590,7 @@ namespace h.aa
                 {
                     // Accept-all filters, as for fields and field groups, so only the single key
                     // declaration restricts the search.
-                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(null, h.aa.Container.cer.hbz, Vallavan.Semantics.DeclarationSearch.NewSingle(declRef), FSharpValueOption<bool>.ValueNone, h.aa.Container.ces.hca));
+                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(declRef), FSharpValueOption<int>.ValueNone, Vallavan.Semantics.SearchObjectFilter.All, FSharpValueOption<bool>.ValueNone, h.aa.Container.ces.hca));
                 }
                 return null;
             }

@@ -5,24 +5,6 @@ namespace h.aa
     internal static partial class Container
     {
         [System.Serializable]
-        internal sealed class cfp : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
-        {
-            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public global::IxdaRio.ViewModel.PageCustomActionViewModel @this;
-
-            public Microsoft.FSharp.Core.FSharpRef<global::IxdaRio.ViewModel.PageCustomActionViewModel> this0;
-
-            public override global::System.Windows.Controls.TextBlock Invoke(Microsoft.FSharp.Core.Unit unitVar0)
-            {
-                global::System.Windows.Controls.TextBlock row = new global::System.Windows.Controls.TextBlock();
-                // Custom action rows hold a single inline: the identifier Run that RunWith builds
-                // from the view model and its FSharpRef.
-                row.Inlines.Add(global::IxdaRio.ViewModel.UIHelper.RunWith(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.identifier), new global::h.aa.Container.cfo(@this, this0)));
-                return row;
-            }
-        }
-
-        [System.Serializable]
         internal sealed class cfq : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]

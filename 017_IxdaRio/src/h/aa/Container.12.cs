@@ -255,52 +255,6 @@ namespace h.aa
     }
 
     [Serializable]
-    internal sealed class ReportLabelHeaderFunc : FSharpFunc<Unit, TextBlock>
-    {
-      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public ReportLabelViewModel @this;
-
-      public FSharpRef<ReportLabelViewModel> this0;
-
-      /// <summary>
-      /// Builds "identifier; label", where the label text is rendered along with its translations.
-      /// </summary>
-      public override TextBlock Invoke(Unit unitVar0)
-      {
-        // The style passed to the label formatter is read from the application, while the
-        // separator in the branch below uses the fgo style. These two sources are kept apart on
-        // purpose, so replacing one with the other changes how the label is rendered.
-        CodeStyle codeStyle = @this.context.fgd.Application.CodeStyle;
-
-        TextBlock textBlock = new TextBlock();
-        ((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.identifier)));
-        FSharpValueOption<string> sourceText = @this.sourceText;
-        // Tag 1 is the ValueSome case of FSharpValueOption. Without source text the header shows
-        // only the label identifier, with no semicolon and no formatted label.
-        if (sourceText.Tag == 1)
-        {
-          string text = sourceText.Item;
-          ((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)UIHelper.SemiColonSeparator(@this.context.fgo.CodeStyle));
-          bool isTranslating = LanguagePrimitives.IntrinsicFunctions.CheckThis(this0.contents).IsTranslating;
-          ReadOnlyMemory<Tuple<TranslationUnitMatch, ContextualizedXliffTranslationUnit>> translations;
-          // Translations are looked up only while translating. Otherwise an empty memory is
-          // passed, so the formatter gets the same argument shape in both modes.
-          if (isTranslating)
-          {
-            translations = LanguagePrimitives.IntrinsicFunctions.CheckThis(this0.contents).Translate(text);
-          }
-          else
-          {
-            translations = ReadOnlyMemory<Tuple<TranslationUnitMatch, ContextualizedXliffTranslationUnit>>.Empty;
-          }
-          UIElement labelElement = LabelFormatter.Format(new LabelFormatter.Options(@this.context.fgd, LanguagePrimitives.IntrinsicFunctions.CheckThis(this0.contents).TranslationId, text, @this.attributes, isTranslating, translations, @this.context.fgd.TranslationSourceLanguage, @this.context.fgd.TranslationTargetLanguage, codeStyle, LabelFormatter.ShowText.All, true));
-          textBlock.Inlines.Add(labelElement);
-        }
-        return textBlock;
-      }
-    }
-
-    [Serializable]
     internal sealed class AddColumnsReportChangeHeaderFunc : FSharpFunc<Unit, TextBlock>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]

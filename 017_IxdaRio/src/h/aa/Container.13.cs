@@ -37,31 +37,6 @@ namespace h.aa {
             }
         }
         [System.Serializable]
-        internal sealed class cgq : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
-            [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public IxdaRio.ViewModel.QueryFilterViewModel @this;
-            public Microsoft.FSharp.Core.FSharpRef<IxdaRio.ViewModel.QueryFilterViewModel> this0;
-            public override System.Windows.Controls.TextBlock Invoke(Microsoft.FSharp.Core.Unit unitVar0) {
-                System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
-                System.Windows.Documents.Run run = new System.Windows.Documents.Run(this0.contents.Name);
-                this0.contents.AddDeclarationReferenceContextMenu(Vallavan.License.PrismFeature.FindQueryFilterUsages, @this.globalDeclRef, run);
-                ((System.Windows.Documents.TextElementCollection<System.Windows.Documents.Inline>)textBlock.Inlines).Add((System.Windows.Documents.Inline)run);
-                ((System.Windows.Documents.TextElementCollection<System.Windows.Documents.Inline>)textBlock.Inlines).Add((System.Windows.Documents.Inline)IxdaRio.ViewModel.UIHelper.SemiColonSeparator(@this.context.fgo.CodeStyle));
-                Vallavan.Semantics.SemanticAnalysis.NodePath fgi = @this.context.fgi;
-                Vallavan.Syntax.Identifier field = @this.field;
-                Vallavan.Syntax.ObjectReference dataItemTable = @this.dataItemTable;
-                // Unlike a column, a filter's field is resolved inside the data item's table, not
-                // from the cursor context.
-                Vallavan.Semantics.SemanticAnalysis.DeclarationReference declarationReferenceAtCursor = fgi.ResolveFieldInTable(field, dataItemTable, @this.context.fgd.SymbolIndex);
-                IxdaRio.ViewModel.CodeViewModels.DeclarationReferenceViewModel declarationReferenceViewModel = new IxdaRio.ViewModel.CodeViewModels.DeclarationReferenceViewModel(@this.context.fgd, declarationReferenceAtCursor, null);
-                Vallavan.Semantics.SemanticAnalysis.Link link = @this.globalDeclRef.Link(@this.context.fgd.SymbolIndex);
-                System.Windows.Documents.Run fieldRun = new System.Windows.Documents.Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.field));
-                declarationReferenceViewModel.Adorn(fieldRun, Microsoft.FSharp.Core.FSharpOption<Vallavan.Semantics.SemanticAnalysis.Link>.Some(link), Microsoft.FSharp.Core.FSharpOption<bool>.Some(@this.context.fgo.LeftClickToNavigate));
-                ((System.Windows.Documents.TextElementCollection<System.Windows.Documents.Inline>)textBlock.Inlines).Add((System.Windows.Documents.Inline)fieldRun);
-                return textBlock;
-            }
-        }
-        [System.Serializable]
         internal sealed class cgr : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public IxdaRio.ViewModel.XmlPortTableElementViewModel @this;
@@ -209,7 +184,7 @@ namespace h.aa {
             public override Microsoft.FSharp.Core.Unit Invoke(System.Windows.RoutedEventArgs args) {
                 // tableFieldOpt.Value throws if the option is None, so this handler is only safe
                 // to attach when a table field was found.
-                Vallavan.Semantics.SemanticAnalysis.Link localizedLink = Vallavan.Semantics.SemanticAnalysis.__n08518e9a32a059d81a7428e2<Vallavan.Index.SymbolContext>(this.tableFieldOpt.Value);
+                Vallavan.Semantics.SemanticAnalysis.Link localizedLink = Vallavan.Semantics.SemanticAnalysis.Link.NewFieldLink(((Vallavan.Index.IDeclarationIndexNode<Vallavan.Index.SymbolContext>)this.tableFieldOpt.Value).Identifier);
                 // The property link names the field twice, once as the property and once as the
                 // optional member, so navigation lands on that field inside the table.
                 Vallavan.Semantics.SemanticAnalysis.Link globalizedLink = this.context.Globalize(Vallavan.Semantics.SemanticAnalysis.Link.NewPropertyLink(this.fieldIdentifier, Microsoft.FSharp.Core.FSharpValueOption<Vallavan.Syntax.Identifier>.NewValueSome(this.fieldIdentifier)));

@@ -150,22 +150,15 @@ namespace h.aa
 
             // The module is passed as a present value, so the lookup is qualified by both the
             // module and the object of the current reference.
-            return (@this.context.SymbolIndex).TryExactlyOneBaseObject(new global::Vallavan.Workspace.QualifiableObjectReference(global::Microsoft.FSharp.Core.FSharpValueOption<global::System.Guid>.NewValueSome(qualifiedRef.Module), qualifiedRef.Object));
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> guf<c>()
-        {
-            return global::h.aa.Container.bug<c>.gzn;
+            var symbolIndex = @this.context.SymbolIndex;
+            var symbol = symbolIndex.TryContextFreeObjectSymbol(new global::Vallavan.Workspace.QualifiableObjectReference(global::Microsoft.FSharp.Core.FSharpValueOption<global::System.Guid>.NewValueSome(qualifiedRef.Module), qualifiedRef.Object));
+            var baseSymbol = symbol.IsSome ? symbolIndex.TryExactlyOneBaseObject(symbol.Value) : global::Microsoft.FSharp.Core.FSharpValueOption<int>.ValueNone;
+            return baseSymbol.IsSome ? global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Workspace.QualifiedObjectReference>.Some(symbolIndex.QualifiedObjectReference(baseSymbol.Value)) : null;
         }
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> gug<c>(global::IxdaRio.ViewModel.AppWorkspaceViewModel @this)
         {
             return new global::Development.Akin.Container.buh<c>(@this);
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> guh<c>()
-        {
-            return global::h.aa.Container.bui<c>.gzo;
         }
 
         /// <summary>
@@ -238,19 +231,9 @@ namespace h.aa
             return wVar1;
         }
 
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::IxdaRio.CommandArgumentStatus> gun<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
-        {
-            return new global::h.aa.Container.bvr<c>(@this);
-        }
-
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> guo<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
         {
             return new global::h.aa.Container.bvs<c>(@this);
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> gup<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
-        {
-            return new global::h.aa.Container.bvt<c>(@this);
         }
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> guq<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
@@ -267,7 +250,7 @@ namespace h.aa
         {
             if (feature.IsFindUsages)
             {
-                var support = global::Vallavan.Semantics.DeclarationReferenceExtensions.__n15f2592ffad8fd4079699ca6(declarationRef);
+                var support = global::Vallavan.Semantics.DeclarationReferenceExtensions.GetApplicability(declarationRef);
 
                 // Tag 1 reads as "not applicable" and tag 2 as "unsupported"; any other tag
                 // enables the command.
@@ -293,7 +276,7 @@ namespace h.aa
 
                 // The syntax translation error is checked before the name resolution error, so
                 // when both exist only the syntax one is reported.
-                return (object)(global::Vallavan.Graph.CodeGraphServiceExtensions.__n2249225f65c3cc43f1071e58(graphService, @this.context.DefinedInObject)) != null ? (global::IxdaRio.CommandArgumentStatus.NewConditionFailure("graph syntax translation error")) : ((object)(global::Vallavan.Graph.CodeGraphServiceExtensions.__n4f663ddf84c4404446fbe875(graphService, @this.context.DefinedInObject)) != null ? (global::IxdaRio.CommandArgumentStatus.NewConditionFailure("graph name resolution translation error")) : (global::IxdaRio.CommandArgumentStatus.Enabled));
+                return (object)(global::h.aa.Container.graphSyntaxTranslationError(graphService, @this.context.fgd.SymbolIndex, @this.context.DefinedInObject)) != null ? (global::IxdaRio.CommandArgumentStatus.NewConditionFailure("graph syntax translation error")) : ((object)(global::h.aa.Container.graphNameResolutionTranslationError(graphService, @this.context.fgd.SymbolIndex, @this.context.DefinedInObject)) != null ? (global::IxdaRio.CommandArgumentStatus.NewConditionFailure("graph name resolution translation error")) : (global::IxdaRio.CommandArgumentStatus.Enabled));
             }
             else
             {
@@ -301,29 +284,9 @@ namespace h.aa
             }
         }
 
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> gus<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
-        {
-            return new global::h.aa.Container.bwe<c>(@this);
-        }
-
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> gut<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
         {
             return new global::h.aa.Container.bwf<c>(@this);
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> guu<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
-        {
-            return new global::h.aa.Container.bwg<c>(@this);
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> guv<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
-        {
-            return new global::h.aa.Container.bwh<c>(@this);
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> guw<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
-        {
-            return new global::h.aa.Container.bwi<c>(@this);
         }
 
         /// <summary>
@@ -332,7 +295,7 @@ namespace h.aa
         /// </summary>
         internal static void gux(global::Vallavan.Basis.PrettyTextBuilder sb, global::Vallavan.Index.Xliff.ContextualizedXliffTranslationUnit ctu)
         {
-            sb.Scope("ContextualizedXliffTranslationUnit", new global::h.aa.Container.bwp(sb, ctu));
+            sb.Scope("ContextualizedXliffTranslationUnit", new global::h.aa.Container.PrintContextualizedUnitScope(sb, ctu));
         }
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> guy<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
@@ -548,11 +511,6 @@ namespace h.aa
             return true;
         }
 
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<string, global::Microsoft.FSharp.Core.FSharpFunc<c, bool>> gvi<c>()
-        {
-            return global::h.aa.Container.bxh<c>.hab;
-        }
-
         /// <summary>
         /// A set with a single name returns that name unchanged; with more names only the first, in
         /// set order, is returned in title case. An empty set makes Head throw.
@@ -560,43 +518,6 @@ namespace h.aa
         internal static string gvj(global::System.Globalization.TextInfo invariantTextInfo, global::Microsoft.FSharp.Collections.FSharpSet<string> nameSet)
         {
             return (1 == nameSet.Count) ? (global::Microsoft.FSharp.Collections.SeqModule.Head<string>(nameSet)) : (invariantTextInfo.ToTitleCase(global::Microsoft.FSharp.Collections.SeqModule.Head<string>(nameSet)));
-        }
-
-        /// <summary>
-        /// Adds a spacer before every group except the first: the shared flag is false until the
-        /// first call and then stays true.
-        /// </summary>
-        internal static void gvk(global::IxdaRio.ViewModel.ObjectViewModel @this, global::Microsoft.FSharp.Core.FSharpRef<bool> before, global::Microsoft.FSharp.Core.Unit unitVar0)
-        {
-            if (before.contents)
-            {
-                @this.AddChild(new global::IxdaRio.ViewModel.Spacer(@this.context.fgd));
-            }
-            else
-            {
-            }
-
-            before.contents = true;
-        }
-
-        /// <summary>
-        /// Adds a shortcut for a node type only when items has at least one element; the shortcut
-        /// carries the item count.
-        /// </summary>
-        internal static void gvl(global::IxdaRio.ViewModel.ObjectViewModel @this, global::IxdaRio.ViewModel.OutlineNodeTypes nodeType, global::System.Collections.Generic.IEnumerable<global::IxdaRio.ViewModel.DeclarationLinkableViewModel> items)
-        {
-            // TryHead and Length each enumerate items, so a lazy sequence is walked twice.
-            if ((object)global::Microsoft.FSharp.Collections.SeqModule.TryHead<global::IxdaRio.ViewModel.DeclarationLinkableViewModel>(items) != null)
-            {
-            }
-            else
-            {
-                return;
-            }
-
-            var shortcut = new global::IxdaRio.ViewModel.DeclarationGroupShortcutViewModel(@this.context, nodeType, global::Microsoft.FSharp.Collections.SeqModule.Length<global::IxdaRio.ViewModel.DeclarationLinkableViewModel>(items));
-
-            @this.shortcuts.Add(shortcut);
         }
 
         /// <summary>
@@ -631,11 +552,6 @@ namespace h.aa
             }
 
             return relativePath;
-        }
-
-        internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> gvu<c>()
-        {
-            return global::h.aa.Container.byn<c>.hal;
         }
 
     }

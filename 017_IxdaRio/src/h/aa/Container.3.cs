@@ -70,12 +70,12 @@ namespace h.aa
             // with ", ". With no arguments the parentheses are omitted entirely, so "Name" is
             // shown, not "Name()".
             var name = @this.annotation.Identifier.Name;
-            var arguments = @this.annotation.Arguments.Expressions();
+            var arguments = Vallavan.Syntax.Extensions.SyntaxExtensions.Expressions(@this.annotation.Arguments);
             string text;
             if (arguments.Any())
             {
                 var argumentTexts = arguments.Select((Vallavan.Syntax.Expression expression) => expression.EvaluatesToString());
-                text = $"{name}({argumentTexts.Join(", ")})";
+                text = $"{name}({string.Join(", ", argumentTexts)})";
             }
             else
             {
@@ -91,9 +91,9 @@ namespace h.aa
         /// </summary>
         internal static UIElement gws(AnnotationViewModel @this, Unit unitVar0)
         {
-            var arguments = @this.annotation.Arguments.Expressions();
+            var arguments = Vallavan.Syntax.Extensions.SyntaxExtensions.Expressions(@this.annotation.Arguments);
             var count = arguments.Count();
-            var referenceOpt = @this.annotation.EventSubscriberReference();
+            var referenceOpt = Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetEventSubscriber(@this.annotation);
             FSharpOption<DeclarationReference> objectDeclRefOpt = null;
             FSharpOption<DeclarationReference> fieldDeclRefOpt = null;
             // The object link is resolved first. A field link is only attempted once exactly one
@@ -104,7 +104,7 @@ namespace h.aa
                 // The reference is built with ValueNone for the Guid, so the lookup is not
                 // narrowed by any Guid. If the match is missing or ambiguous, the object name is
                 // still shown, but as plain text.
-                var objectRefOpt = @this.context.fgd.SymbolIndex.TryExactlyOneBasisObject(new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, reference.ObjectReference));
+                var objectRefOpt = IxdaRio.ViewModel.CodeViewModels.TryExactlyOneBasisObjectReference(@this.context.fgd.SymbolIndex, new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, reference.ObjectReference));
                 if (objectRefOpt != null)
                 {
                     objectDeclRefOpt = FSharpOption<DeclarationReference>.Some(DeclarationReference.NewObjectReference(objectRefOpt.Value));
@@ -137,7 +137,7 @@ namespace h.aa
                 if (count > 3)
                 {
                     textBlock.Inlines.Add(new Run(", "));
-                    textBlock.Inlines.Add(new Run(arguments.Skip(3).Select((Vallavan.Syntax.Expression expression) => expression.EvaluatesToString()).Join(", ")));
+                    textBlock.Inlines.Add(new Run(string.Join(", ", arguments.Skip(3).Select((Vallavan.Syntax.Expression expression) => expression.EvaluatesToString()))));
                 }
 
                 textBlock.Inlines.Add(new Run(")"));
@@ -360,7 +360,7 @@ namespace h.aa
         internal static string gya(Vallavan.Syntax.IdentifierEqualsString ies)
         {
             var identifierOpt = ies.Identifier;
-            return identifierOpt == null ? ies.String : $"{identifierOpt.Value.String()} = {ies.String}";
+            return identifierOpt == null ? ies.String : $"{identifierOpt.Value.Name} = {ies.String}";
         }
 
         /// <summary>

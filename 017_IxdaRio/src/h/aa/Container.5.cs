@@ -27,7 +27,7 @@
                 /// </summary>
                 public override Unit Invoke(object _arg33)
                 {
-                    this.@this.dialogService.BrowseTo(VallavanSite.UpgradeToStandardEdition);
+                    this.@this.dialogService.BrowseTo(VallavanSite.Current.UpgradeToStandardEdition);
                     return null;
                 }
             }

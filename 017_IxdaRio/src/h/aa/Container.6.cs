@@ -139,7 +139,7 @@ namespace h.aa
                     AnyFilePredicate.Instance,
                     SeqModule.Filter<CompilationUnitFile>(
                         FailedCompilationUnitPredicate.Instance,
-                        IWorkspaceAgentExtensions.__nb28e1df08c60475c54afa70c((IWorkspaceFileScope)this.@this.context.Workspace)));
+                        IWorkspaceAgentExtensions.EnumerateCompilationUnitFiles((IWorkspaceFileScope)this.@this.context.Workspace)));
             }
         }
 

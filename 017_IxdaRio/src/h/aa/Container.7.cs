@@ -63,43 +63,6 @@ namespace h.aa
         }
 
         [Serializable]
-        internal sealed class bvg : FSharpFunc<Unit, FSharpAsync<Unit>>
-        {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public AppWorkspaceViewModel @this;
-
-            /// <summary>
-            /// Builds the refresh as two steps that share one stale dictionary: first a loop over
-            /// every module summary, then the deferred step built from bvd. Both closures receive
-            /// the same dictionary instance, so whatever the loop stores in it is visible to the
-            /// second step.
-            /// </summary>
-            public override FSharpAsync<Unit> Invoke(Unit unitVar)
-            {
-                var stale = new Dictionary<FilePath, RepositoryViewModel>();
-
-                var computation1 =
-                    ExtraTopLevelOperators.DefaultAsyncBuilder.For<WorkspaceModuleAgentViewModel>(
-                        @this.moduleSummaryArray,
-                        new bus(@this, stale));
-
-                // Delay defers the body of bvd until the async is actually run, so nothing in it
-                // runs while this method is only assembling the computation.
-                var computation2 =
-                    ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(
-                        new bvd(@this, stale));
-
-                var part2 = new bve(computation2);
-
-                // The bind in bvf runs the module loop to completion before asking part2 for the
-                // next step. That keeps the second step strictly after every module has been
-                // visited.
-                return AsyncPrimitives.MakeAsync<Unit>(
-                    new bvf(computation1, part2));
-            }
-        }
-
-        [Serializable]
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [SpecialName]
         [CompilationMapping(SourceConstructFlags.Closure)]
@@ -268,27 +231,6 @@ namespace h.aa
         }
 
         [Serializable]
-        internal sealed class bvr<c> : FSharpFunc<c, CommandArgumentStatus>
-        {
-            /// <summary>
-            /// The disabled state carries the reason "Unknown position" so the UI can show why the
-            /// command is unavailable.
-            /// </summary>
-            public override CommandArgumentStatus Invoke(c _arg21)
-            {
-                return this.@this.HasPosition
-                    ? CommandArgumentStatus.Enabled
-                    : CommandArgumentStatus.NewConditionFailure("Unknown position");
-            }
-
-            public ObjectElementViewModel @this;
-            internal bvr(ObjectElementViewModel @this)
-            {
-                this.@this = @this;
-            }
-        }
-
-        [Serializable]
         internal sealed class bvs<c> : FSharpFunc<c, Unit>
         {
             public override Unit Invoke(c _arg22)
@@ -310,21 +252,6 @@ namespace h.aa
             }
             public ObjectElementViewModel @this;
             internal bvs(ObjectElementViewModel @this)
-            {
-                this.@this = @this;
-            }
-        }
-        
-        [Serializable]
-        internal sealed class bvt<c> : FSharpFunc<c, bool>
-        {
-            public override bool Invoke(c _arg23)
-            {
-                return this.@this.HasPosition;
-            }
-
-            public ObjectElementViewModel @this;
-            internal bvt(ObjectElementViewModel @this)
             {
                 this.@this = @this;
             }
@@ -549,13 +476,12 @@ namespace h.aa
                 }
                 else
                 {
-                    // bwa and bwb accept every object reference and every link, so the usages
-                    // search is narrowed only by the single declaration and the target object
-                    // reference.
+                    // bwb accepts every link, so the usages search is narrowed only by the
+                    // single declaration and the target object reference.
                     this.@this.context.fgd.UsagesWindow(
-                        new DeclarationReferenceSearchOptions(this.targetObjectRef,
-                            bwa.Instance,
-                            Vallavan.Semantics.DeclarationSearch.NewSingle(this.declarationRef.Value),
+                        new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(this.declarationRef.Value),
+                            this.targetObjectRef != null ? this.@this.context.fgd.SymbolIndex.TryExactlyOneObjectSymbol(this.targetObjectRef.Value) : FSharpValueOption<int>.ValueNone,
+                            Vallavan.Semantics.SearchObjectFilter.All,
                             FSharpValueOption<bool>.ValueNone,
                             bwb.Instance));
                 }
@@ -580,21 +506,6 @@ namespace h.aa
             }
 
             public ObjectElementViewModel @this;
-        }
-
-        [Serializable]
-        internal sealed class bwe<c> : FSharpFunc<c, bool>
-        {
-            public override bool Invoke(c _arg26)
-            {
-                return this.@this.IsTranslationNode;
-            }
-
-            public ObjectElementViewModel @this;
-            internal bwe(ObjectElementViewModel @this)
-            {
-                this.@this = @this;
-            }
         }
 
         [Serializable]
@@ -629,80 +540,6 @@ namespace h.aa
 
             public ObjectElementViewModel @this;
             internal bwf(ObjectElementViewModel @this)
-            {
-                this.@this = @this;
-            }
-        }
-
-        [Serializable]
-        internal sealed class bwg<c> : FSharpFunc<c, bool>
-        {
-            public override bool Invoke(c _arg28)
-            {
-                // The command is offered only on translation nodes, and only when the application
-                // has the developer feature.
-                return this.@this.IsTranslationNode
-                    ? this.@this.context.fgd.Application.HasDeveloperFeature
-                    : false;
-            }
-
-            public ObjectElementViewModel @this;
-            internal bwg(ObjectElementViewModel @this)
-            {
-                this.@this = @this;
-            }
-        }
-
-        [Serializable]
-        internal sealed class bwh<c> : FSharpFunc<c, Unit>
-        {
-            public override Unit Invoke(c _arg29)
-            {
-                var translation_key_path = this.@this.NodePathKey;
-
-                // A null node path key shows an information dialog instead of writing to the
-                // clipboard.
-                if (translation_key_path == null)
-                {
-                    IDialogServiceExtensions.ica(this.@this.context.fgd.DialogService,
-                        "Translation key not found",
-                        "No translation key found for node.");
-
-                    return null;
-                }
-
-                var translation_key_path1 = translation_key_path;
-
-                System.Windows.Clipboard.SetText(translation_key_path1);
-
-                IDialogServiceExtensions.ibx(this.@this.context.fgd.DialogService,
-                    "Translation key copied to clipboard",
-                    translation_key_path1);
-
-                return null;
-            }
-
-            public ObjectElementViewModel @this;
-            internal bwh(ObjectElementViewModel @this)
-            {
-                this.@this = @this;
-            }
-        }
-        
-        [Serializable]
-        internal sealed class bwi<c> : FSharpFunc<c, bool>
-        {
-            public override bool Invoke(c _arg30)
-            {
-                // Same gating as bwg: a translation node and the developer feature are both
-                // required.
-                return this.@this.IsTranslationNode
-                    ? this.@this.context.fgd.Application.HasDeveloperFeature
-                    : false;
-            }
-
-            public ObjectElementViewModel @this;
-            internal bwi(ObjectElementViewModel @this)
             {
                 this.@this = @this;
             }

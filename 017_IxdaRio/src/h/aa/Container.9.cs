@@ -23,43 +23,6 @@ namespace h.aa
     internal static partial class Container
     {
         [Serializable]
-        internal sealed partial class ReadClipboardTextAsync : FSharpFunc<Unit, FSharpAsync<Unit>>
-        {
-            public WorkspaceModuleAgentViewModel @this;
-            /// <summary>
-            /// Reads the clipboard through the agent and then hands the optional text to the shared
-            /// handler; a missing text arrives as None.
-            /// </summary>
-            public override FSharpAsync<Unit> Invoke(Unit unitVar)
-            {
-                FSharpAsync<FSharpOption<string>> tryGetClipboardText =
-                    IWorkspaceAgentExtensions.__n5a50116c060e516af7642789(this.@this.agent);
-                FSharpFunc<FSharpOption<string>, FSharpAsync<Unit>> handle = Container.byw.hap;
-                return AsyncPrimitives.MakeAsync<Unit>(
-                    new Container.byx(tryGetClipboardText, handle));
-            }
-            internal ReadClipboardTextAsync(WorkspaceModuleAgentViewModel @this)
-            {
-                this.@this = @this;
-            }
-        }
-
-        [Serializable]
-        internal sealed class ClipboardTextCommand : FSharpFunc<object, FSharpAsync<Unit>>
-        {
-            public WorkspaceModuleAgentViewModel @this;
-            /// <summary>
-            /// Delay defers the whole read until the async is started, so creating the async on
-            /// command invocation does not touch the clipboard yet.
-            /// </summary>
-            public override FSharpAsync<Unit> Invoke(object parameter)
-            {
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(
-                    new Container.ReadClipboardTextAsync(this.@this));
-            }
-        }
-
-        [Serializable]
         internal sealed class ShowModuleDependencyGraph : FSharpFunc<object, Unit>
         {
             public WorkspaceModuleAgentViewModel @this;
@@ -85,42 +48,6 @@ namespace h.aa
                 this.@this.appWorkspace.SelectModule(this.@this.moduleDef.Id);
                 return null;
             }
-        }
-
-        [Serializable]
-        internal sealed class IsUnresolvedWorkspaceDependency
-            : FSharpFunc<OutboundModuleDependencyViewModel, bool>
-        {
-            [DebuggerNonUserCode]
-            internal IsUnresolvedWorkspaceDependency()
-            {
-            }
-            /// <summary>
-            /// Stateless predicate, so the single Instance is shared by all filters.
-            /// </summary>
-            public override bool Invoke(OutboundModuleDependencyViewModel x)
-            {
-                return x.IsUnresolvedWorkspaceDependency;
-            }
-            internal static readonly Container.IsUnresolvedWorkspaceDependency Instance = new Container.IsUnresolvedWorkspaceDependency();
-        }
-
-        [Serializable]
-        internal sealed class IsUnresolvedNonWorkspaceDependency
-            : FSharpFunc<OutboundModuleDependencyViewModel, bool>
-        {
-            [DebuggerNonUserCode]
-            internal IsUnresolvedNonWorkspaceDependency()
-            {
-            }
-            /// <summary>
-            /// Stateless predicate, so the single Instance is shared by all filters.
-            /// </summary>
-            public override bool Invoke(OutboundModuleDependencyViewModel x)
-            {
-                return x.IsUnresolvedNonWorkspaceDependency;
-            }
-            internal static readonly Container.IsUnresolvedNonWorkspaceDependency Instance = new Container.IsUnresolvedNonWorkspaceDependency();
         }
 
         [Serializable]

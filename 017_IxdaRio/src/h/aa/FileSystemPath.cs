@@ -106,11 +106,10 @@ static class FileSystemPath
             {
                 switch (kind.Item)
                 {
-                    // Both named kinds produce a FilePathSegmentViewModel for the last segment;
-                    // they differ only in the pc value recorded.
+                    // A directory path ends in a directory segment, a file path in a file segment.
                     case FileKind.Directory:
                         pc = 4;
-                        this.current = new FilePathSegmentViewModel(text);
+                        this.current = new DirectoryPathSegmentViewModel(text, null);
                         return 1;
                     case FileKind.File:
                         break;

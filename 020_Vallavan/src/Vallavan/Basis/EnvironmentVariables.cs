@@ -366,6 +366,20 @@ public static class EnvironmentVariables
     }
 
     /// <summary>
+    /// The culture name (such as <c>en-US</c>) the user interface should use instead of the
+    /// system culture, from <c>PRISM_AL_CULTURE</c>. Unset or blank gives ValueNone.
+    /// </summary>
+    public static FSharpValueOption<string> CultureOverride
+    {
+        get
+        {
+            var value = Environment.GetEnvironmentVariable("PRISM_AL_CULTURE");
+            if (string.IsNullOrWhiteSpace(value)) return FSharpValueOption<string>.ValueNone;
+            return FSharpValueOption<string>.NewValueSome(value.Trim());
+        }
+    }
+
+    /// <summary>
     /// Adjust an environment for a non-interactive run of <i>Vallavan</i>.
     /// </summary>
     public static void SetNonInteractiveEnvironment(StringDictionary env)

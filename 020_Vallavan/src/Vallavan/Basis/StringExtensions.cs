@@ -9,6 +9,9 @@ namespace Vallavan.Basis {
 
 [AutoOpen]
 public static partial class StringTypeExtensions {
+  /// <summary>The texts joined by <paramref name="separator"/> (as string.Join).</summary>
+  public static string Join(this IEnumerable<string> @this, string separator) => string.Join(separator, @this);
+
   public static string Out<T>(T x) where T : class =>
     x is null ? null : x.ToString();
 

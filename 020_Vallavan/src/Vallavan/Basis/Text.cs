@@ -47,6 +47,9 @@ public static partial class Text
         /// <summary>True when index lies in the range (the stop index is outside).</summary>
         public bool Contains(int index) => index >= startIndex && index < stopIndex;
 
+        /// <summary>The part of <paramref name="text"/> this range covers.</summary>
+        public ReadOnlySpan<char> Apply(ReadOnlySpan<char> text) => text.Slice(startIndex, Length);
+
         public bool Equals(StringRange other) => startIndex == other.startIndex && stopIndex == other.stopIndex;
 
         public override bool Equals(object obj) => obj is StringRange other && Equals(other);

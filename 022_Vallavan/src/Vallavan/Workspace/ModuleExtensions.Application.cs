@@ -31,6 +31,10 @@ public static partial class ModuleExtensions
     public static string Description(ModuleDefinition @this) =>
         $"{@this.modulePublisher} {@this.moduleName} {@this.moduleVersion}";
 
+    /// Whether the module's package carries its source in the symbol file (ShowMyCode, overridden
+    /// by an explicit IncludeSourceInSymbolFile of the resource exposure policy); false when neither is set.
+    public static bool IsSymbolSource(ModuleDefinition @this) => ShouldPropagateDependencies(@this);
+
     /// A policy alone propagates dependencies when it puts the source into the symbol file.
     internal static bool dlr(ResourceExposurePolicy policy) =>
         policy.sourceInSymbolFile is not null && policy.sourceInSymbolFile.Value;

@@ -589,6 +589,18 @@ namespace Vallavan.Semantics.Xliff
       }
     }
     /// <summary>
+    /// Fills the builder with the translation id of an element's path: the whole path from its
+    /// object down unless contextualize is an explicit false (then only the element's own id).
+    /// </summary>
+    [CompilationArgumentCounts(new int[] {1, 1, 1})]
+    public static void FillTranslationId(Vallavan.Syntax.Xliff.TranslationIdBuilder builder, SemanticAnalysis.NodePath element, Microsoft.FSharp.Core.FSharpOption<bool> contextualize) =>
+      Append(builder, element, contextualize);
+
+    /// <summary>Adds the id of a path step to the builder; see <see cref="FillTranslationId"/>.</summary>
+    public static void Add(this Vallavan.Syntax.Xliff.TranslationIdBuilder builder, SemanticAnalysis.NodePath step, Microsoft.FSharp.Core.FSharpOption<bool> contextualize) =>
+      Append(builder, step, contextualize);
+
+    /// <summary>
     /// Appends the id of one declaration only, with no parent path. A declaration that has no id,
     /// such as a non-record variable, appends nothing.
     /// </summary>

@@ -94,6 +94,23 @@ public static class LanguageTranslation
         return TryResolveObjectReferenceByTranslationNodeId(translationNodeId, symbols);
     }
 
+    /// <summary>
+    /// The translation to show for a label: the first unit that matched cleanly; Invalid when
+    /// units were found but every one is a duplicate or a source text mismatch; NotFound when none.
+    /// </summary>
+    public static TranslationUnitResult ResolveTranslation(
+        ReadOnlyMemory<Tuple<TranslationUnitMatch, ContextualizedXliffTranslationUnit>> translations)
+    {
+        if (translations.IsEmpty)
+            return TranslationUnitResult.NotFound;
+        foreach (var (match, unit) in translations.Span)
+        {
+            if (match.IsMatch)
+                return TranslationUnitResult.NewMatch(unit);
+        }
+        return TranslationUnitResult.Invalid;
+    }
+
     public static string PrintTranslations(
         WorkspaceSymbolIndex symbols,
         TranslationId translationId,

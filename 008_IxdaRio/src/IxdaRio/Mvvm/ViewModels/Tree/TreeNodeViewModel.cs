@@ -14,7 +14,7 @@ using IxdaRio.Mvvm.Interfaces;
 
 namespace IxdaRio.Mvvm.ViewModels.Tree;
 
-public abstract partial class TreeNodeViewModel : ViewModel, ITreeNode, ISelectable
+public abstract partial class TreeNodeViewModel : ViewModel, ITreeNode, Vallavan.Controls.ITreeNode, ISelectable
 {
     /// <summary>
     /// Each tree level shifts the node right by this many units, so level 3 gives a left indent of
@@ -246,4 +246,7 @@ public abstract partial class TreeNodeViewModel : ViewModel, ITreeNode, ISelecta
     }
 
     ITreeNode ITreeNode.Parent { get => Parent; set => Parent = value; }
+
+    // The desktop app's workspace registers its tree nodes under the Vallavan.Controls name of this interface.
+    Vallavan.Controls.ITreeNode Vallavan.Controls.ITreeNode.Parent { get => Parent as Vallavan.Controls.ITreeNode; set => Parent = value as ITreeNode; }
 }
