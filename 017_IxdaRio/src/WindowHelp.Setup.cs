@@ -36,5 +36,10 @@ public partial class WindowHelp
         });
 
     internal static FSharpFunc<object, Unit> DoFeedback<T>() =>
-        FuncConvert.FromAction<object>(_ => windowService?.GetWindow(WindowKind.FeedbackWindow)?.Show());
+        FuncConvert.FromAction<object>(origin =>
+        {
+            // The app is the one behind the main window.
+            if (windowService?.TryFindWindows(WindowKind.MainWindow).FirstOrDefault()?.DataContext is ViewModel.AppViewModel main)
+                WindowViewModelDialogs.ShowFeedback(main.Application, windowService, origin as string ?? "");
+        });
 }

@@ -133,9 +133,7 @@ public class AlWorkspaceTests
                 Assert.True(startup.Workspace.Completion.Wait(TimeSpan.FromMinutes(2)));
                 var module = Assert.Single(startup.Workspace.Modules, m => m.Id == Guid.Parse(BaseId));
                 Assert.Equal(2, module.Files.OfType<WorkspaceFile.CompilationUnitFile>().Count());
-                // Disposing the startup agent while its indexing stage still runs can hang: let it finish first.
-                Assert.True(process.Completion.Wait(TimeSpan.FromMinutes(2)));
-                process.Completion.Result.Dispose();
+                // The startup agent is disposed while its indexing stage may still run.
             }
         }
         finally

@@ -189,7 +189,8 @@ namespace Vallavan.Index
 
         /// <summary>
         /// The loop checks the state before each receive. A message that sets Stopped ends the loop
-        /// after it has been handled.
+        /// after it has been handled; a Stop posted later (Stop and DisposeAsync read the state outside
+        /// the loop) is then answered with Ok, until the mailbox is disposed.
         /// </summary>
         private FSharpAsync<Unit> RunMessageLoop(FSharpMailboxProcessor<WorkspaceSymbolsAgentMessage> inbox, DisposableReference<WorkspaceSymbolIndexBuilder> indexBuilder) =>
             Builder.Combine(
@@ -201,6 +202,14 @@ namespace Vallavan.Index
                     Options.Logger.Debug("{agent:l} exited", agentDescriptor);
                     return Builder.Zero();
                 }));
+
+        // Runs after Loop (its scope is disposed), so the loop's resources are released as before.
+        private FSharpAsync<Unit> AnswerLateStops(FSharpMailboxProcessor<WorkspaceSymbolsAgentMessage> inbox) =>
+            Builder.While(FuncConvert.FromFunc(() => true), Delay(() => Then(inbox.Receive(null), msg =>
+            {
+                (msg as WorkspaceSymbolsAgentMessage.Stop)?.Item.Reply(FSharpResult<Unit, Exception>.NewOk(null));
+                return Builder.Zero();
+            })));
 
         private FSharpAsync<Unit> HandleMessage(DisposableReference<WorkspaceSymbolIndexBuilder> indexBuilder, WorkspaceSymbolsAgentMessage msg)
         {

@@ -62,6 +62,7 @@ public sealed class AppWorkspace : IAppWorkspace
         this.startup = startup;
         this.symbolIndex = symbolIndex;
         logger = application.Logger;
+        LanguageTranslationIndex = new Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent(symbolIndex, logger);
         Window = windowService.GetWindow(WindowKind.WorkspaceWindow);
         DialogService = application.DialogService.ForWindow(Window);
         Operations = new OperationsViewModel(SynchronizationContext.Current, logger);
@@ -166,9 +167,8 @@ public sealed class AppWorkspace : IAppWorkspace
 
     public FSharpValueOption<LanguageTag> TranslationTargetLanguage => ViewModel.SelectedTranslationLanguageTag;
 
-    /// No translation index agent can be created for a workspace in this build (the library has no
-    /// factory for it), so translations stay unavailable.
-    public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent LanguageTranslationIndex => null;
+    /// The translation index of the loaded workspace: object translation indexes are built on demand.
+    public Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent LanguageTranslationIndex { get; }
 
     public FSharpOption<Vallavan.Graph.ICodeGraphService> GraphService => graphService;
 
@@ -664,7 +664,7 @@ public sealed class AppWorkspace : IAppWorkspace
 
     private static readonly FSharpAsync<Unit> NoSuspension = FSharpAsync.AwaitTask(Task.CompletedTask);
 
-    private const string ReportFilter = "CSV files (*.csv)|*.csv|XML files (*.xml)|*.xml|Text files (*.txt)|*.txt";
+    private const string ReportFilter = "CSV files (*.csv)|*.csv|XML files (*.xml)|*.xml";
 
     public void SaveObjectDependenciesDialog() =>
         SaveReport("Save object dependencies", ".csv", ReportFilter, (o, op) => Developer.Reports.SaveObjectDependenciesAsync(this, o, op));
@@ -674,45 +674,14 @@ public sealed class AppWorkspace : IAppWorkspace
     /// Writes the workspace's own (AL source) objects that no other object depends on (one line
     /// each: module, object type, object), by the dependents the symbol index's object graph records.
     public void SaveUnreferencedObjectsDialog() =>
-        SaveReport("Save unreferenced objects", ".csv", ReportFilter, (o, op) => Cold(() => FSharpAsync.AwaitTask(Task.Run(() =>
-        {
-            var graph = SymbolIndex.ObjectGraph;
-            var rows = new List<string> { string.Join("\t", "Module", "ObjectType", "Object") };
-            foreach (var objectRef in Workspace.ObjectCompilationUnitMap.Where(p => p.Value.Type.IsAL).Select(p => p.Key)
-                         .OrderBy(r => r.FormatQuoted, StringComparer.Ordinal))
-            {
-                var symbol = SymbolIndex.ExactlyOneObjectSymbol(objectRef);
-                if (!graph.GetDependentSources(ObjectGraphNode.NewSymbolic(symbol), null).Any(s => s != symbol))
-                    rows.Add(string.Join("\t", objectRef.Module, objectRef.Object.Type, objectRef.FormatQuoted));
-            }
-            if (o.IsXml)
-                new System.Xml.Linq.XElement("UnreferencedObjects", rows.Skip(1).Select(r => r.Split('\t')).Select(r =>
-                    new System.Xml.Linq.XElement("Object", new System.Xml.Linq.XAttribute("Module", r[0]),
-                        new System.Xml.Linq.XAttribute("Type", r[1]), new System.Xml.Linq.XAttribute("Name", r[2])))).Save(o.FileName);
-            else
-                File.WriteAllLines(o.FileName, rows);
-        }))));
+        SaveReport("Save unreferenced objects", ".csv", ReportFilter, (o, op) => Developer.Reports.SaveUnreferencedObjectsAsync(this, o, op));
 
     /// Runs the on-premises usages report over the code graph (started first when it is not running).
     public void SaveOnPremProcedureUsagesDialog() =>
-        SaveReport("Save on-premises procedure usages", ".csv", "CSV files (*.csv)|*.csv", (o, op) =>
-            ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(
-                this.TryGetSpecializedGraphService() == null ? StartGraphServiceAsync() : ExtraTopLevelOperators.DefaultAsyncBuilder.Zero(),
-                FSharpFunc<Unit, FSharpAsync<Unit>>.FromConverter(_ =>
-                {
-                    var service = this.TryGetSpecializedGraphService()
-                        ?? throw new InvalidOperationException("The code graph service of this workspace did not start.");
-                    var progress = op == null ? new Progress<ProgressInfo>() : new Progress<ProgressInfo>(p =>
-                    {
-                        op.Value.Title = $"On-premises procedure usages: {p.Title}";
-                        op.Value.Progress = p.Progress;
-                    });
-                    return IxdaRio.Reporting.OnPremUsagesReport.SaveCsvAsync(new IxdaRio.Reporting.OnPremUsagesReport.Options(service.Value, SymbolIndex,
-                        FuncConvert.FromFunc<Unit, Stream>(_ => File.Create(o.FileName)), SuspendResumeTokenSource.ResumedToken, progress, logger));
-                })));
+        SaveReport("Save on-premises procedure usages", ".csv", "CSV files (*.csv)|*.csv", (o, op) => Developer.Reports.SaveOnPremUsagesAsync(this, o, op));
 
     public void SaveModuleScopesDialog() =>
-        SaveReport("Save module scopes", ".csv", ReportFilter, (o, op) => Developer.Reports.SaveModuleScopesAsync(this, o, op));
+        SaveReport("Save module scopes", ".xml", "XML files (*.xml)|*.xml", (o, op) => Developer.Reports.SaveModuleScopesAsync(this, o, op));
 
     public void SaveNameResolutionDialog() =>
         SaveReport("Save name resolution", ".csv", ReportFilter, (o, op) => Developer.Reports.SaveNameResolutionAsync(this, null, o, NoSuspension, op));
@@ -809,6 +778,7 @@ public sealed class AppWorkspace : IAppWorkspace
         ((IDisposable)ViewModel).Dispose();
         ViewModel.DisposeMcpHostService();
         ((IDisposable)Operations).Dispose();
+        LanguageTranslationIndex.Dispose();
         // The startup agent owns the workspace, its agents and the symbol index.
         startup.Dispose();
         Changed(nameof(IsDisposed));

@@ -325,40 +325,24 @@ public sealed class PrismApplication : IApp, IDisposable
         }
     }
 
-    /// Splits a symbol reference file into one file per object list (Tables, Codeunits, ...), the
-    /// lists of each namespace in files named after the namespace path, in a folder beside it.
+    /// Splits a symbol reference file into one .prism-symbol file per object, as the package cache
+    /// does for a package's SymbolReference.json, in the folder "<file name>.partition" beside it.
     public void PartitionSymbolReferenceFile()
     {
         var file = DialogService.OpenFileDialog("Partition symbol reference file", ".json", "Symbol reference files (*.json)|*.json");
         if (file == null) return;
-        var folder = Path.Combine(file.Value.DirectoryName!, Path.GetFileNameWithoutExtension(file.Value.Name) + ".partitions");
-        try
+        var directory = FilePath.New(file.Value.DirectoryName!);
+        var provider = new PhysicalFileProvider(new PhysicalFileProviderOptions(directory, false, FileNameFilter.Accept, null, null,
+            AccessControlToken.GrantAccessTo(directory.Name, new[] { AccessControl.Read, AccessControl.Write }), Logger));
+        var builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
+        Operations.StartAndMonitor(FuncConvert.FromFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, Microsoft.FSharp.Control.FSharpAsync<Unit>>(op =>
         {
-            Directory.CreateDirectory(folder);
-            using var stream = file.Value.OpenRead();
-            using var document = System.Text.Json.JsonDocument.Parse(stream);
-            var count = 0;
-            void partition(System.Text.Json.JsonElement element, string prefix)
-            {
-                foreach (var property in element.EnumerateObject().Where(p => p.Value.ValueKind == System.Text.Json.JsonValueKind.Array))
-                {
-                    if (property.NameEquals("Namespaces"))
-                    {
-                        foreach (var ns in property.Value.EnumerateArray().Where(n => n.ValueKind == System.Text.Json.JsonValueKind.Object))
-                            partition(ns, prefix + (ns.TryGetProperty("Name", out var name) ? name.GetString() : "Namespace") + ".");
-                        continue;
-                    }
-                    File.WriteAllText(Path.Combine(folder, prefix + property.Name + ".json"), property.Value.GetRawText());
-                    count++;
-                }
-            }
-            partition(document.RootElement, "");
-            DialogService.Toast("Partition symbol reference file", $"{count} files written to {folder}.", MessageBoxImage.Information);
-        }
-        catch (Exception e) when (e is IOException or System.Text.Json.JsonException or UnauthorizedAccessException or InvalidOperationException)
-        {
-            DialogService.ExceptionToast("Cannot partition the symbol reference file", e);
-        }
+            op.GeneralTitle = $"Partitioning {file.Value.Name} into {file.Value.FullName}.partition";
+            return builder.TryFinally(
+                Packages.PartitionObjectsAsync(provider, directory, file.Value.Name, true,
+                    FuncConvert.FromFunc<PackageCachingStatus, Microsoft.FSharp.Control.FSharpAsync<Unit>>(_ => builder.Zero()), Logger),
+                FuncConvert.FromAction(() => provider.Dispose()));
+        }), null, null, null);
     }
 
     public void OpenEnvironmentExplorerDialog() => DialogService.BrowseTo(new Uri(PrismEnv.LocalDataPath));
@@ -380,25 +364,26 @@ public sealed class PrismApplication : IApp, IDisposable
         Clipboard.SetText("Add-MpPreference -ExclusionPath " + string.Join(",", folders.Select(f => $"'{f}'")));
     }
 
-    private void ShowDialogWindow(WindowKind kind)
+    private void ShowDialogWindow(WindowKind kind, Func<Window, object> dataContext)
     {
         var window = windowService.GetWindow(kind);
         if (window != null)
         {
             window.Owner = Window;
+            window.DataContext = dataContext(window);
             window.ShowDialog();
         }
     }
 
     public void OpenActivationDialog()
     {
-        ShowDialogWindow(WindowKind.ActivationWindow);
+        ShowDialogWindow(WindowKind.ActivationWindow, w => WindowViewModelDialogs.Activation(this, w));
         UpdateLicenseStatus();
     }
 
     public void OpenTrialLicenseRequestDialog()
     {
-        ShowDialogWindow(WindowKind.TrialLicenseRequestWindow);
+        ShowDialogWindow(WindowKind.TrialLicenseRequestWindow, w => WindowViewModelDialogs.TrialLicenseRequest(this, w));
         UpdateLicenseStatus();
     }
 
@@ -406,7 +391,7 @@ public sealed class PrismApplication : IApp, IDisposable
 
     public void AboutDialog() => windowService.NavigateMainWindowToPage((int)PrismPageKind.About);
 
-    public void FeedbackDialog() => windowService.GetWindow(WindowKind.FeedbackWindow)?.Show();
+    public void FeedbackDialog() => WindowViewModelDialogs.ShowFeedback(this, windowService, nameof(Views.Windows.MainWindow));
 
     private void ShowLegal(string fileName) => DialogService.BrowseTo(new Uri(Path.Combine(PrismEnv.LegalPath, fileName)));
 

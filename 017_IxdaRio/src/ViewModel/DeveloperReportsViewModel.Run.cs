@@ -46,8 +46,19 @@ public partial class DeveloperReportsViewModel
     /// <summary>Writes one report to its output, reporting on the operation.</summary>
     FSharpAsync<Unit> runReport(ReportKind kind, ReportOutputSpec spec, string folder, OperationViewModel operation)
     {
-        var output = outputOf(spec.Kind, Path.Combine(folder, kind.FileName + spec.Kind.Extension));
+        var fileName = Path.Combine(folder, kind.FileName + spec.Kind.Extension);
         var op = FSharpOption<OperationViewModel>.Some(operation);
+        if (kind.IsSolutionMetrics && spec.Kind.IsXlsx)
+            return IxdaRio.Developer.Reports.SaveSolutionMetricsAsync(workspace, fileName, op);
+        var output = outputOf(spec.Kind, fileName);
+        if (kind.IsCategorizedObjectUsages)
+            return IxdaRio.Developer.Reports.SaveCategorizedObjectUsagesAsync(workspace, output, op);
+        if (kind.IsUnreferencedObjects)
+            return IxdaRio.Developer.Reports.SaveUnreferencedObjectsAsync(workspace, output, op);
+        if (kind.IsOnPremUsages)
+            return IxdaRio.Developer.Reports.SaveOnPremUsagesAsync(workspace, output, op);
+        if (kind.IsParseErrors)
+            return IxdaRio.Developer.Reports.SaveParseErrorsAsync(workspace, output, op);
         if (kind.IsObjectDependencies)
             return IxdaRio.Developer.Reports.SaveObjectDependenciesAsync(workspace, output, op);
         if (kind.IsDeclarationUsages)

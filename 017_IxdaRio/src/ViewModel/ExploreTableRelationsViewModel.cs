@@ -184,7 +184,7 @@ namespace IxdaRio.ViewModel
         public void ExploreDetailsObject(Vallavan.Syntax.ObjectReference exploringObjectRef, DirectionChoice direction, UpdateChoice update)
         {
             var wnd = new IxdaRio.Views.Windows.ObjectSelectorWindow();
-            var wvm = new ObjectSelectorViewModel { context = context, windowTitle = "Select related objects to include in graph", closeOk = FuncConvert.FromAction(() => wnd.DragMove()) };
+            var wvm = new ObjectSelectorViewModel { context = context, windowTitle = "Select related objects to include in graph", closeOk = FuncConvert.FromAction(() => { wnd.DialogResult = true; }) };
 
             // Keeps only the far end of each connection: the source for inbound, the target for
             // outbound.

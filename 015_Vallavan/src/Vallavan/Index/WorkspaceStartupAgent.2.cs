@@ -148,6 +148,7 @@ public partial class WorkspaceStartupAgent : IWorkspaceStartupAgent,
     internal DisposableReference<IWorkspaceAgent>          workspaceAgent;
     internal DisposableReference<IWorkspaceSymbolsAgent>   workspaceSymbolsAgent;
     internal FSharpMailboxProcessor<WorkspaceStartupAgentMessage> agent;
+    internal Lazy<Unit> disposeAgents;
 
 
 
@@ -174,8 +175,21 @@ public partial class WorkspaceStartupAgent : IWorkspaceStartupAgent,
             options.packageCache, workspaceDiscoveryAgent.Value, options.keepObjectsInMemory, options.loading, options.logger, options.reactor)));
         workspaceSymbolsAgent = DisposableReference<IWorkspaceSymbolsAgent>.Of(WorkspaceSymbolsAgent.New(
             new WorkspaceSymbolsAgentOptions(workspaceAgent.Value, options.onObject, options.logger, options.reactor)));
-        var dispose = new Lazy<Unit>(() => new AgentClosures.DisposeAgentsClosure { @this = this }.Invoke(null));
-        agent = FSharpMailboxProcessor<WorkspaceStartupAgentMessage>.Start(new AgentClosures.DelayedInboxClosure(this, dispose), null);
+        // The symbol index a completed startup hands out reads the workspace agent, so the end of the
+        // loop (Complete also ends it) disposes them only when this agent is being disposed; Dispose
+        // disposes them otherwise.
+        disposeAgents = new Lazy<Unit>(() => new AgentClosures.DisposeAgentsClosure { @this = this }.Invoke(null));
+        var loop = new AgentClosures.DelayedInboxClosure(this, new Lazy<Unit>(() => disposed.State ? disposeAgents.Value : null));
+        // StopAsync posts Stop when it sees the agent running; a Complete or internal stop handled
+        // first ends the loop, so a Stop that comes after it is answered here, until the mailbox is disposed.
+        var builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
+        agent = FSharpMailboxProcessor<WorkspaceStartupAgentMessage>.Start(FuncConvert.FromFunc<FSharpMailboxProcessor<WorkspaceStartupAgentMessage>, FSharpAsync<Unit>>(inbox =>
+            builder.Combine(loop.Invoke(inbox), builder.While(FuncConvert.FromFunc(() => true), builder.Delay(FuncConvert.FromFunc(() =>
+                builder.Bind(inbox.Receive(null), FuncConvert.FromFunc<WorkspaceStartupAgentMessage, FSharpAsync<Unit>>(msg =>
+                {
+                    (msg as WorkspaceStartupAgentMessage.Stop)?.item.Reply(FSharpResult<Unit, Exception>.NewOk(null));
+                    return builder.Zero();
+                }))))))), null);
     }
 
 
@@ -293,6 +307,7 @@ public partial class WorkspaceStartupAgent : IWorkspaceStartupAgent,
         // This blocks the calling thread until the whole disposal workflow has finished. Any
         // exception raised inside the workflow is rethrown here, to the caller of Dispose.
         FSharpAsync.RunSynchronously (disposal, null, null);
+        _ = disposeAgents.Value;
     }
 
 
@@ -403,8 +418,8 @@ public partial class WorkspaceStartupAgent : IWorkspaceStartupAgent,
 
 
     /// <summary>
-    /// All four of these accessors read references that the constructor leaves null. Until the
-    /// startup workflow assigns them, they throw a NullReferenceException.
+    /// All four of these accessors read the agents the constructor builds; they stay readable after
+    /// the startup completes and throw ObjectDisposedException once this agent is disposed.
     /// </summary>
     ICompilationUnitParserAgent IWorkspaceStartupAgent.Parser =>
         workspaceAgent.Value.Parser;

@@ -20,7 +20,7 @@ namespace Vallavan.Index
             progress = new ProgressIndex(0u, FSharpValueOption<uint>.ValueNone);
             objectCount = 0;
             agent = FSharpMailboxProcessor<WorkspaceSymbolsAgentMessage>.Start(
-                FuncConvert.FromFunc<FSharpMailboxProcessor<WorkspaceSymbolsAgentMessage>, FSharpAsync<Unit>>(Loop), null);
+                FuncConvert.FromFunc<FSharpMailboxProcessor<WorkspaceSymbolsAgentMessage>, FSharpAsync<Unit>>(inbox => Builder.Combine(Loop(inbox), AnswerLateStops(inbox))), null);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using IxdaRio.ViewModel;
 
 namespace IxdaRio.Views.Pages;
 
@@ -14,9 +15,17 @@ public partial class MirrorsPage : Page
   }
 
   /// <summary>
-  /// The handler is left empty; the markup wires it and needs it to exist.
+  /// Shows the stored mirrors of the app behind the hosting frame, each wrapped for editing;
+  /// the list is read once per page.
   /// </summary>
   private void Page_Loaded(object sender, RoutedEventArgs e)
   {
+    if (DataContext is MirrorsViewModel || !SettingsPage.TryGetApp(this, out var app))
+      return;
+    var mirrors = new MirrorsViewModel(app) { window = Window.GetWindow(this) };
+    foreach (var mirror in app.MirrorManager.Mirrors.Seq)
+      mirrors.mirrors.Add(mirrors.Wrap(mirror));
+    mirrors.mirrorsView.Refresh();
+    DataContext = mirrors;
   }
 }

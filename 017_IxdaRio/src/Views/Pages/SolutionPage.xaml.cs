@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -27,6 +29,14 @@ public partial class SolutionPage : Page
       // A new view model is made on each activation, so page state does not carry over from the
       // previous workspace.
       DataContext = new SolutionPageViewModel(workspace);
+      // The breakdown cards are measured over the workspace's objects as they stand now.
+      var objects = workspace.ObjectReferences.ToList();
+      var byType = objects.GroupBy(o => o.Type ?? "").ToDictionary(g => g.Key, g => (IReadOnlyList<ObjectReferenceViewModel>)g.ToList());
+      ObjectTypes.DataContext = SolutionPageViewModel.BuildStats(byType.Select(kv => (kv.Key, kv.Value.Count)), objects.Count, byType, "Design area",
+        o => o.Classification ?? "");
+      var byArea = objects.GroupBy(o => string.IsNullOrWhiteSpace(o.Classification) ? "(unclassified)" : o.Classification)
+        .ToDictionary(g => g.Key, g => (IReadOnlyList<ObjectReferenceViewModel>)g.ToList());
+      DesignAreas.DataContext = SolutionDesignAreas.Build(objects, byArea);
     }
   }
 }

@@ -16,6 +16,22 @@ namespace Vallavan.Index.Xliff;
 [Sealed]
 [CompilationMapping(SourceConstructFlags.ObjectType)]
 public sealed partial class WorkspaceLanguageTranslationIndexAgent : IDisposable {
+  /// <summary>
+  /// Reads the language pairs of the workspace's translation files once, then starts the mailbox
+  /// loop that creates and destroys the object translation indexes.
+  /// </summary>
+  public WorkspaceLanguageTranslationIndexAgent(WorkspaceSymbolIndex symbols, ILogger logger) {
+    this.symbols = symbols;
+    this.logger = logger;
+    objectsAgentsSnapshot = ImmutableDictionary<ObjectLanguageTranslationKey, ObjectLanguageTranslationIndexAgent>.Empty;
+    languageMappings = LanguageTranslation.GetLanguageMappings(symbols);
+    objectTranslationIndexCreated = new FSharpEvent<ImmutableArray<ObjectLanguageTranslationKey>>();
+    objectTranslationIndexDestroyed = new FSharpEvent<ImmutableArray<ObjectLanguageTranslationKey>>();
+    disposed = new AtomicBool();
+    agent = FSharpMailboxProcessor<WorkspaceLanguageTranslationIndexAgentMessage>.Start(
+      new global::GraphTraversal.AgentWorkflows.WorkspaceMailboxStep { @this = this }, null);
+  }
+
   public WorkspaceSymbolIndex Symbols => symbols;
   /// <summary>
   /// Exposes the current immutable snapshot, so callers keep a consistent view while the field is
