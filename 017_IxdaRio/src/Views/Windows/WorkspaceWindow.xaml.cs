@@ -23,6 +23,9 @@ public partial class WorkspaceWindow : Window, IRecipient<OpenObjectFromSolution
 {
 	private McpHostServiceViewModel? mcpHostServiceViewModel;
 	private InteropReferencesViewModel? interopReferencesViewModel;
+	// The search pages read their view model from the page's DataContext; each is made once per window.
+	private FindCodeLinesViewModel? findCodeLinesViewModel;
+	private FindTextConstantsViewModel? findTextConstantsViewModel;
 	private PrismMessenger? workspaceMessenger;
 
 	/// <summary>Gap kept between the search button and the title grid's last column.</summary>
@@ -146,6 +149,10 @@ public partial class WorkspaceWindow : Window, IRecipient<OpenObjectFromSolution
 					NavigateToMcpServer();
 				else if (pageNavigationItemViewModel.PageKind == PrismPageKind.InteropReferences)
 					NavigateToInteropReferences();
+				else if (pageNavigationItemViewModel.PageKind == PrismPageKind.FindCodeLines)
+					RootContentFrame.NavigateToPage(pageNavigationItemViewModel, findCodeLinesViewModel ??= new(Vm.Context));
+				else if (pageNavigationItemViewModel.PageKind == PrismPageKind.FindTextConstants)
+					RootContentFrame.NavigateToPage(pageNavigationItemViewModel, findTextConstantsViewModel ??= new(Vm.Context));
 				else
 					RootContentFrame.NavigateToPage(pageNavigationItemViewModel);
 			}
