@@ -350,11 +350,6 @@ namespace IxdaRio.Developer
     }
 
     /// <summary>
-    /// Save all range-declaration usage associations of <paramref name="workspace"/> to the specified <paramref name="output"/>.
-    /// 
-    /// Async version supports suspension of long-running operation.
-    /// </summary>
-    /// <summary>
     /// Names the report being written on the operation, when there is one.
     /// </summary>
     internal static void setGeneralTitle(FSharpOption<OperationViewModel> operation, string title)
@@ -365,6 +360,11 @@ namespace IxdaRio.Developer
       }
     }
 
+    /// <summary>
+    /// Save all range-declaration usage associations of <paramref name="workspace"/> to the specified <paramref name="output"/>.
+    /// 
+    /// Async version supports suspension of long-running operation.
+    /// </summary>
     public static FSharpAsync<Unit> SaveDeclarationUsagesAsync(IAppWorkspace workspace, ReportOutput output, FSharpAsync<Unit> suspendResume, FSharpOption<OperationViewModel> operation)
     {
       // Progress handling

@@ -662,7 +662,6 @@ public sealed class AppWorkspace : IAppWorkspace
             op => report(output, FSharpOption<OperationViewModel>.Some(op))), null, null, null);
     }
 
-    private static readonly FSharpAsync<Unit> NoSuspension = FSharpAsync.AwaitTask(Task.CompletedTask);
 
     private const string ReportFilter = "CSV files (*.csv)|*.csv|XML files (*.xml)|*.xml";
 
@@ -684,15 +683,15 @@ public sealed class AppWorkspace : IAppWorkspace
         SaveReport("Save module scopes", ".xml", "XML files (*.xml)|*.xml", (o, op) => Developer.Reports.SaveModuleScopesAsync(this, o, op));
 
     public void SaveNameResolutionDialog() =>
-        SaveReport("Save name resolution", ".csv", ReportFilter, (o, op) => Developer.Reports.SaveNameResolutionAsync(this, null, o, NoSuspension, op));
+        SaveReport("Save name resolution", ".csv", ReportFilter, (o, op) => Developer.Reports.SaveNameResolutionAsync(this, null, o, SuspendResumeTokenSource.ResumedToken, op));
 
     /// Only references that did not resolve to any declaration.
     public void SaveUnresolvedNamesDialog() =>
         SaveReport("Save unresolved names", ".csv", ReportFilter, (o, op) => Developer.Reports.SaveNameResolutionAsync(this,
-            FSharpOption<FSharpFunc<DeclarationReference, bool>>.Some(FuncConvert.FromFunc<DeclarationReference, bool>(d => !d.IsResolvable)), o, NoSuspension, op));
+            FSharpOption<FSharpFunc<DeclarationReference, bool>>.Some(FuncConvert.FromFunc<DeclarationReference, bool>(d => !d.IsResolvable)), o, SuspendResumeTokenSource.ResumedToken, op));
 
     public void SaveUsagesDialog() =>
-        SaveReport("Save declaration usages", ".csv", ReportFilter, (o, op) => Developer.Reports.SaveDeclarationUsagesAsync(this, o, NoSuspension, op));
+        SaveReport("Save declaration usages", ".csv", ReportFilter, (o, op) => Developer.Reports.SaveDeclarationUsagesAsync(this, o, SuspendResumeTokenSource.ResumedToken, op));
 
     /// Writes the syntax tree of the shown object as text.
     public void SaveObjectAstDialog()
@@ -766,7 +765,7 @@ public sealed class AppWorkspace : IAppWorkspace
         if (!Workspace.ObjectCompilationUnitMap.Keys.Any(r => r.Module == moduleId && r.Object.Type.Equals(objectType)
                 && string.Equals(r.Object.Reference.ObjectName(), objectName, StringComparison.OrdinalIgnoreCase)))
             throw new ArgumentException($"{objectType} \"{objectName}\" is not an object of module {moduleId}");
-        return Developer.Reports.SaveDeclarationUsagesAsync(this, ReportOutput.NewCsv(outputFile.LocalPath), NoSuspension, null);
+        return Developer.Reports.SaveDeclarationUsagesAsync(this, ReportOutput.NewCsv(outputFile.LocalPath), SuspendResumeTokenSource.ResumedToken, null);
     }
 
     public void Dispose()

@@ -62,8 +62,11 @@ namespace IxdaRio.ViewModel
         /// Builds the translation index of the object for the language pair, then shows the object
         /// again with its translations.
         internal Microsoft.FSharp.Control.FSharpAsync<Unit> PrepareObjectTranslations(
-            IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel operation, QualifiedObjectReference oref, Vallavan.Basis.LanguageToLanguage languages) =>
-            Microsoft.FSharp.Control.FSharpAsync.AwaitTask(PrepareObjectTranslationsTask(oref, languages));
+            IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel operation, QualifiedObjectReference oref, Vallavan.Basis.LanguageToLanguage languages)
+        {
+            operation.Title = "Indexing translations";
+            return Microsoft.FSharp.Control.FSharpAsync.AwaitTask(PrepareObjectTranslationsTask(oref, languages));
+        }
 
         private async System.Threading.Tasks.Task PrepareObjectTranslationsTask(QualifiedObjectReference oref, Vallavan.Basis.LanguageToLanguage languages)
         {

@@ -17,7 +17,6 @@ namespace IxdaRio.ViewModel;
 
 public partial class DeveloperReportsViewModel
 {
-    static readonly FSharpAsync<Unit> noSuspension = FSharpAsync.AwaitTask(Task.CompletedTask);
 
     /// <summary>
     /// The report batch folder: a new time-stamped folder under the last report path (else under the
@@ -62,14 +61,14 @@ public partial class DeveloperReportsViewModel
         if (kind.IsObjectDependencies)
             return IxdaRio.Developer.Reports.SaveObjectDependenciesAsync(workspace, output, op);
         if (kind.IsDeclarationUsages)
-            return IxdaRio.Developer.Reports.SaveDeclarationUsagesAsync(workspace, output, noSuspension, op);
+            return IxdaRio.Developer.Reports.SaveDeclarationUsagesAsync(workspace, output, Vallavan.Basis.SuspendResumeTokenSource.ResumedToken, op);
         if (kind.IsNameResolution)
-            return IxdaRio.Developer.Reports.SaveNameResolutionAsync(workspace, null, output, noSuspension, op);
+            return IxdaRio.Developer.Reports.SaveNameResolutionAsync(workspace, null, output, Vallavan.Basis.SuspendResumeTokenSource.ResumedToken, op);
         if (kind.IsUnresolvedNames)
             return IxdaRio.Developer.Reports.SaveNameResolutionAsync(workspace,
                 FSharpOption<FSharpFunc<Vallavan.Semantics.SemanticAnalysis.DeclarationReference, bool>>.Some(
                     FuncConvert.FromFunc<Vallavan.Semantics.SemanticAnalysis.DeclarationReference, bool>(d => !d.IsResolvable)),
-                output, noSuspension, op);
+                output, Vallavan.Basis.SuspendResumeTokenSource.ResumedToken, op);
         throw new NotSupportedException($"Report \"{kind.Name}\" is not written by the developer reports");
     }
 

@@ -19,13 +19,8 @@ namespace IxdaRio.ViewModel
                     return context.CurrentObjectReference != null && context.CurrentObjectReference.Value.Equals(reference);
                 case SearchScopeEnum.CurrentObjectFilter:
                     // The object passes when its id and name pass the workspace's object filter.
-                    var symbol = context.SymbolIndex.TryContextFreeObjectSymbol(reference);
-                    if (!symbol.IsValueSome)
-                    {
-                        return false;
-                    }
-                    var node = context.SymbolIndex.Object(symbol.Item);
-                    return context.ObjectFilter.Accept(node.Id.IsValueSome ? node.Id.Item : 0, node.Name);
+                    var idAndName = context.SymbolIndex.TryIdAndName(reference);
+                    return idAndName.IsValueSome && context.ObjectFilter.Accept(idAndName.Item.Id, idAndName.Item.Name);
                 default:
                     return true;
             }

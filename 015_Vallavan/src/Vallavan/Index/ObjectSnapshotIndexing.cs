@@ -439,7 +439,7 @@ public static partial class ObjectSnapshotIndexing
                         One(ObjectIndexSearchResult<c>.NewPageActionIndex(PageActionIndexNode<c>.NewArea(new PageActionAreaIndexNode<c>(S(ctx), id, Properties(ps.Result), PageActions(actions.Result)))))),
                     FuncConvert.FromFunc((c ctx, Identifier id, Folded<Property, IEnumerable<ObjectIndexSearchResult<c>>> ps, FSharpOption<Folded<PageExtensionLayout, IEnumerable<ObjectIndexSearchResult<c>>>> layout, Positions _) =>
                         One(ObjectIndexSearchResult<c>.NewPageViewIndex(new PageViewIndexNode<c>(S(ctx), id, Properties(ps.Result),
-                            layout == null ? FSharpList<PageControlChangeIndexNode<c>>.Empty : Of(layout.Value.Result, r => (r as ObjectIndexSearchResult<c>.PageControlChangeIndex)?.Item))))),
+                            layout == null ? FSharpList<PageControlChangeIndexNode<c>>.Empty : ControlChanges(layout.Value.Result))))),
                     page.fPageViewList,
                     page.fAnalysisView,
                     page.fAnalysisViewList,

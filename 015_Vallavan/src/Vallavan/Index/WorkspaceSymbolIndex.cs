@@ -277,10 +277,6 @@ namespace Vallavan.Index
         }
 
         /// <summary>
-        /// Attempts to find a unique symbol for the supplied object reference.
-        /// </summary>
-        /// <param name="objectRef">For an unqualified reference, the workspace must contain exactly one object of the supplied type with the supplied name.</param>
-        /// <summary>
         /// The object's place in the topological order of the workspace (a base object before the
         /// extensions built on it); None when the reference names no single object or the order
         /// has not been computed.
@@ -293,6 +289,10 @@ namespace Vallavan.Index
             return null;
         }
 
+        /// <summary>
+        /// Attempts to find a unique symbol for the supplied object reference.
+        /// </summary>
+        /// <param name="objectRef">For an unqualified reference, the workspace must contain exactly one object of the supplied type with the supplied name.</param>
         public FSharpValueOption<int> TryContextFreeObjectSymbol(QualifiableObjectReference objectRef)
         {
             // This is the same exactly-one rule, but keyed by a qualifiable reference. A reference

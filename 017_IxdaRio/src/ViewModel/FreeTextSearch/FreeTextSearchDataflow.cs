@@ -77,7 +77,12 @@ public partial class FreeTextSearchDataflow
         }, blockOptions);
         this.deepLinksBlock = new TransformManyBlock<ObjectLinksBlockInfo, Link>(info =>
         {
-            var sourceCache = new FindCode.SourceCache(context.Workspace);
+            // The flat stage has read this object's source already: the cache starts with it.
+            var sourceCache = new FindCode.SourceCache(context.Workspace)
+            {
+                currentObjectReference = FSharpOption<QualifiedObjectReference>.Some(info.objectRef),
+                currentSource = sourceTexts[info.objectRef]
+            };
             var links = info.@object == null
                 ? new List<Link>()
                 : FindCode.FindCodeLinesForObject(info.@object.Value, info.objectRef, sourceCache, regex, index).ToList();
@@ -98,7 +103,7 @@ public partial class FreeTextSearchDataflow
                 {
                     break;
                 }
-                var source = FSharpAsync.RunSynchronously(IWorkspaceAgentExtensions.GetModuleSourceTextAsync(context.Workspace, objectRef), null, null).Item;
+                var source = ReadSource(context, objectRef);
                 var hits = new List<Link>();
                 foreach (var line in SourceLines(source))
                 {

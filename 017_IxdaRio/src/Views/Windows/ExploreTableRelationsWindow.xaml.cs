@@ -38,19 +38,6 @@ public partial class ExploreTableRelationsWindow
         ContextMenuOpening += (_, _) => (DataContext as IxdaRio.ViewModel.ExploreTableRelationsViewModel)?.BeforeOpenContextMenu();
     }
 
-    /// <summary>
-    /// Shows the table relations of the table in this window's graph control; the view model
-    /// becomes the data context and brings the window to the front when it updates the graph.
-    /// </summary>
-    public IxdaRio.ViewModel.ExploreTableRelationsViewModel Explore(IxdaRio.IAppWorkspace context, Vallavan.Workspace.QualifiedObjectReference tableRef)
-    {
-        var viewModel = new IxdaRio.ViewModel.ExploreTableRelationsViewModel(context, tableRef, GraphCtrl.GraphViewer,
-            Microsoft.FSharp.Core.FuncConvert.FromAction(() => { Activate(); }));
-        DataContext = viewModel;
-        Title = viewModel.WindowTitle;
-        return viewModel;
-    }
-
     private void ZoomInButton_OnClick(object sender, RoutedEventArgs e)
     {
         AnimateZoomBy(ZoomStep);
