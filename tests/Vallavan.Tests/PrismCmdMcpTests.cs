@@ -21,7 +21,7 @@ namespace Vallavan.Tests;
 
 /// <summary>
 /// PrismCmd's MCP commands as a user runs them: `mcp` and `stdio` start the built program as a child process,
-/// `schema` runs through Program.main. The vendor site is a stand-in listener on 127.0.0.1 (PRISM_SITE_URL).
+/// `schema` runs through Program.main. The vendor site is the site stand-in (stubs/VendorSite) on 127.0.0.1 (PRISM_SITE_URL).
 /// </summary>
 [Collection("Console")]
 public class PrismCmdMcpTests : IDisposable
@@ -31,9 +31,8 @@ public class PrismCmdMcpTests : IDisposable
 
     readonly string root = Path.Combine(Path.GetTempPath(), "prismcmd_mcp_" + Guid.NewGuid().ToString("N"));
     readonly string ws;
-    readonly HttpListener site = new();
+    readonly VendorSite.Site site;
     readonly string siteUrl = $"http://127.0.0.1:{FreePort()}/";
-    readonly ConcurrentQueue<string> siteCalls = new();
     readonly List<System.Diagnostics.Process> children = new();
 
     public PrismCmdMcpTests()
@@ -45,9 +44,8 @@ public class PrismCmdMcpTests : IDisposable
             Directory.CreateDirectory(Path.GetDirectoryName(target)!);
             File.Copy(file, target);
         }
-        site.Prefixes.Add(siteUrl);
+        site = new VendorSite.Site(new Uri(siteUrl), Path.Combine(AppContext.BaseDirectory, "release.xml"), Path.Combine(root, "feedback.log"));
         site.Start();
-        _ = ServeSite();
     }
 
     public void Dispose()
@@ -57,24 +55,8 @@ public class PrismCmdMcpTests : IDisposable
             if (!p.HasExited) { p.Kill(true); p.WaitForExit(10000); }
             p.Dispose();
         }
-        site.Close();
+        site.Dispose();
         Directory.Delete(root, true);
-    }
-
-    /// Stand-in for the vendor site: licence and trial calls are refused, feedback is recorded and taken.
-    async Task ServeSite()
-    {
-        while (site.IsListening)
-        {
-            HttpListenerContext ctx;
-            try { ctx = await site.GetContextAsync(); } catch (Exception) { return; }
-            var path = ctx.Request.Url!.AbsolutePath;
-            siteCalls.Enqueue(path + " " + await new StreamReader(ctx.Request.InputStream).ReadToEndAsync());
-            bool feedback = path.Contains("feedback");
-            ctx.Response.StatusCode = feedback ? 200 : 403;
-            await ctx.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(feedback ? "<response status=\"ok\" message=\"recorded\"/>" : "refused"));
-            ctx.Response.Close();
-        }
     }
 
     static int FreePort()
@@ -146,7 +128,7 @@ public class PrismCmdMcpTests : IDisposable
 
         var sent = await Call(client, "submit_mcp_feedback", new { subjectKind = "tool", subjectName = "find_symbols", outcome = "success", intent = "find a procedure", comment = "found it" });
         Assert.True((bool?)sent["isSuccess"], sent.ToJsonString());
-        Assert.Contains(siteCalls, c => c.StartsWith("/feedback/") && c.Contains("found it"));
+        Assert.Contains("found it", File.ReadAllText(site.FeedbackFile));
 
         // Gated tool, --no-license-check given: it answers as for an unlicensed user.
         var gated = await Call(client, "find_references", new { prismPathUri = "prism:codeunit/Test%20Mgt./procedure/AddBalance" });

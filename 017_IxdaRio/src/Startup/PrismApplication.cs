@@ -94,10 +94,28 @@ public sealed class PrismApplication : IApp, IDisposable
         Changed(nameof(ActiveProfile));
     }
 
-    /// No update service address is configured in this build, so the status stays Unchecked.
-    public void VersionCheck()
+    /// Reads the release document from the site (VallavanSite.ProductVersionService) off the UI thread and sets the
+    /// status from ProductVersionClient.Check; a failed read is a CheckError. The status changes on the calling (UI) context.
+    public async void VersionCheck()
     {
-        Logger.Information("Version check: no update service configured; status {Status}", productVersionStatus);
+        var service = VallavanSite.Current.ProductVersionService;
+        var client = new ProductVersionClient(Logger);
+        productVersionStatus = await Task.Run(async () =>
+        {
+            var http = client.tryCreateHttpClient();
+            if (http.IsError)
+                return ProductVersionStatus.NewCheckError(http.ErrorValue);
+            try
+            {
+                using var httpClient = http.ResultValue;
+                return client.Check(System.Xml.Linq.XDocument.Parse(await httpClient.GetStringAsync(service)), service);
+            }
+            catch (Exception e)
+            {
+                return ProductVersionStatus.NewCheckError(e);
+            }
+        });
+        Logger.Information("Version check of {Service}: status {Status}", service, productVersionStatus);
         Changed(nameof(ProductVersionStatus));
     }
 

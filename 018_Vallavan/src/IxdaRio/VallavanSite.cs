@@ -74,6 +74,8 @@ namespace IxdaRio
     public Uri UpgradeToStandardEdition => Environment.Resolve(@"PrismForCAL/Upgrade");
     
     public Uri LicenseServiceCheck => Environment.Resolve(@"api/license/check");
+    /// <summary>The release document that ProductVersionClient.Check reads (the update check).</summary>
+    public Uri ProductVersionService => Environment.Resolve(@"release.xml");
     /// <summary>
     /// These values are fixed for both environments. Only the check address depends on the
     /// environment.

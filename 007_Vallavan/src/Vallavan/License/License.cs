@@ -414,6 +414,8 @@ namespace Vallavan.License
     {
         internal Serilog.ILogger logger;
 
+        public ProductVersionClient(Serilog.ILogger logger) => this.logger = logger;
+
         /// <summary>
         /// Every failure, including a missing element, a bad date or a non-numeric version part, is
         /// caught and returned as CheckError, so this method does not throw for bad input.
@@ -472,7 +474,7 @@ namespace Vallavan.License
         /// Failing to read OS info is not fatal. The user agent is then built from an empty string,
         /// and only a failure to create the client yields an Error.
         /// </summary>
-        internal FSharpResult<HttpClient, Exception> tryCreateHttpClient() {
+        public FSharpResult<HttpClient, Exception> tryCreateHttpClient() {
             CancellationTokenSource cancellationTokenSource = new CancellationTokenSource();
             // Caps the OS query at 10 seconds so a slow shell call cannot stall the update check.
             cancellationTokenSource.CancelAfter(TimeSpan.FromSeconds(10.0));
