@@ -83,6 +83,7 @@ public class PrismCmdDumpTests : IDisposable
         string dump = Dump(ws, "broken");
         Assert.Contains("Codeunit", File.ReadAllText(Path.Combine(dump, "diagnostics", "parseFailures.ndjson")).Split('\n')[1]);
         Assert.Contains("\"failedCount\":1", File.ReadAllText(Path.Combine(dump, "diagnostics", "workspaceDiagnostics.ndjson")));
+        Assert.Contains(File.ReadAllLines(Path.Combine(dump, "symbolIndex", "objects", "objectInfo.ndjson")), l => l.Contains("Codeunit") && l.Contains("\"parseError\":true"));
     }
 
     [Fact]

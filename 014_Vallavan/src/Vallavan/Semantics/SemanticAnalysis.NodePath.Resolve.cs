@@ -14,7 +14,8 @@ namespace Vallavan.Semantics
       /// <summary>
       /// The declaration a name stands for at this point of the object: the innermost procedure's
       /// or trigger's parameters and locals first, then the object's globals, procedures and
-      /// (for a table) fields; an unresolvable reference when nothing of that name is in scope.
+      /// (for a table) fields; a name right of a record's dot is first looked up as the field of
+      /// the record's table; an unresolvable reference when nothing of that name is in scope.
       /// </summary>
       public DeclarationReference Resolve(Identifier name, Vallavan.Index.WorkspaceSymbolIndex index)
       {
@@ -44,11 +45,44 @@ namespace Vallavan.Semantics
             case ObjectStep o:
               found = ResolveInObject(o.Item.Node, name);
               break;
+            case DotStep d when d.Item.Node.Rhs is Expression.Identifier member && SameName(member.Item, name) && member.Item.Position.Equals(name.Position):
+              found = ResolveRecordField(d.Item.Node.Lhs, name, index);
+              break;
           }
           if (found != null)
             return found;
         }
         return DeclarationReference.NewUnresolvableReference(name, null);
+      }
+
+      /// <summary>
+      /// A field named through a record (<c>Cust.Balance</c>, <c>Cust</c> a record variable or parameter): the field
+      /// of the table the record's type names, as the C/AL index holds it; null when the left side is no record of
+      /// a table the index knows, or the table has no field of that name.
+      /// </summary>
+      DeclarationReference ResolveRecordField(Expression record, Identifier name, Vallavan.Index.WorkspaceSymbolIndex index)
+      {
+        if (index == null || record is not Expression.Identifier recordName)
+          return null;
+        TypedIdentifier? typed = Resolve(recordName.Item, index) switch
+        {
+          DeclarationReference.VariableDeclarationReference v => v.Item1,
+          DeclarationReference.ParameterDeclarationReference p => p.Item1,
+          _ => null,
+        };
+        var table = typed == null ? FSharpValueOption<ObjectReference>.ValueNone : Vallavan.Syntax.Extensions.SyntaxExtensions.TryObjectReference(typed.Value.Type);
+        if (!table.IsValueSome || table.Value.Type != ObjectType.Table)
+          return null;
+        var node = index.Lookup(table.Value);
+        if (node == null)
+          return null;
+        foreach (var field in node.Value.Fields)
+        {
+          if (SameName(field.identifier, name))
+            return DeclarationReference.NewExternalReference(new Vallavan.Workspace.QualifiedObjectReference(ModuleId, node.Value.Reference),
+              DeclarationReference.NewFieldDeclarationReference(new TypedIdentifier(field.identifier, field.typ)));
+        }
+        return null;
       }
 
       /// <summary>The table field at or above this step.</summary>

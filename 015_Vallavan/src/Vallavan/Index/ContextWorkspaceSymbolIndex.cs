@@ -9,8 +9,8 @@ using Vallavan.Syntax;
 namespace Vallavan.Index;
 
 /// <summary>
-/// The index of a C/AL workspace: one <see cref="ObjectIndexNode{c}"/> per parsed object, the objects that failed,
-/// and the dependency edges between objects (usings: what an object uses; usages: who uses an object).
+/// The index of a C/AL workspace: one <see cref="ObjectIndexNode{c}"/> per parsed object, the objects that failed
+/// (one that failed to parse also has an entry with ParseError set), and the dependency edges between objects (usings: what an object uses; usages: who uses an object).
 /// Filled by one writer (the loader's index stage), read afterwards.
 /// </summary>
 [Serializable]
@@ -21,6 +21,7 @@ public class ContextWorkspaceSymbolIndex<c>
     internal readonly Dictionary<ObjectReference, ObjectReference> idByName = new();
     internal readonly List<Vallavan.Syntax.ObjectDescriptor> descriptors = new();
     internal readonly Dictionary<ObjectReference, Exception> failed = new();
+    internal readonly Dictionary<ObjectReference, ObjectIndexNode<c>> unparsed = new();
     internal readonly Dictionary<ObjectReference, HashSet<ObjectDependency>> usings = new();
     internal readonly Dictionary<ObjectReference, HashSet<ObjectDependency>> usages = new();
     internal ImmutableArray<ObjectReference> order = ImmutableArray<ObjectReference>.Empty;
@@ -66,6 +67,16 @@ public class ContextWorkspaceSymbolIndex<c>
         descriptors.Add(descriptor);
     }
 
+    /// <summary>
+    /// Records an object whose source failed to parse: a failed object that Lookup also answers, with an entry
+    /// that has ParseError set and the kind, id and name of its header (no members).
+    /// </summary>
+    public void AddUnparsedObject(Vallavan.Syntax.ObjectDescriptor descriptor, Exception error)
+    {
+        AddFailedObject(descriptor, error);
+        unparsed[descriptor.Reference] = new ObjectIndexNode<c>(descriptor.Reference, descriptor.Name, true, null, null);
+    }
+
     /// <summary>The id reference an object is filed under, for an id or a name reference (names compare case-insensitively); none when the index does not know it.</summary>
     public FSharpOption<ObjectReference> IdReference(ObjectReference oref)
     {
@@ -79,7 +90,8 @@ public class ContextWorkspaceSymbolIndex<c>
     public FSharpOption<ObjectIndexNode<c>> Lookup(ObjectReference oref)
     {
         var id = IdReference(oref);
-        return id is not null && nodes.TryGetValue(id.Value, out var node) ? FSharpOption<ObjectIndexNode<c>>.Some(node) : null;
+        return id is not null && (nodes.TryGetValue(id.Value, out var node) || unparsed.TryGetValue(id.Value, out node))
+            ? FSharpOption<ObjectIndexNode<c>>.Some(node) : null;
     }
 
     /// <summary>Every object seen, parsed or failed, in the order it reached the index.</summary>
@@ -195,6 +207,7 @@ public class ContextWorkspaceSymbolIndex<c>
         idByName.Clear();
         descriptors.Clear();
         failed.Clear();
+        unparsed.Clear();
         usings.Clear();
         usages.Clear();
         order = ImmutableArray<ObjectReference>.Empty;

@@ -277,7 +277,11 @@ public static class WorkspaceLoader
                         {
                             var error = failed.item;
                             tracker.Indexed();
-                            index.AddFailedObject(error.Descriptor, error.Exception);
+                            // A source that failed to parse enters the index with ParseError set.
+                            if (error.Kind is LoadErrorKind.Failed { phase.IsParsing: true })
+                                index.AddUnparsedObject(error.Descriptor, error.Exception);
+                            else
+                                index.AddFailedObject(error.Descriptor, error.Exception);
                             errors.Add(error);
                             break;
                         }

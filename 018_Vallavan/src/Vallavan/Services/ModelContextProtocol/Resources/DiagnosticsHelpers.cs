@@ -69,17 +69,18 @@ internal static partial class DiagnosticsHelpers
                                         nameToOut = entry.Name;
                                     }
 
+                                    // The exception is the one the index keeps for the failed object.
                                     // With no stored exception, both exception fields become empty
                                     // strings, never null, so the ordinal comparers and the JSON
                                     // output see a plain value.
+                                    FSharpOption<Exception> failure = symbols.TryGetFailure(reference);
                                     return FSharpOption<DiagnosticEntry>.Some(
                                         new DiagnosticEntry(
                                             objectKindString(reference),
                                             tryObjectId(reference),
                                             nameToOut,
-                                            // The index node records only that parsing failed, not the exception.
-                                            "",
-                                            ""
+                                            failure is null ? "" : failure.Value.GetType().FullName,
+                                            failure is null ? "" : failure.Value.Message
                                         )
                                     );
                                 }

@@ -795,7 +795,7 @@ public static partial class DiagnosticsStreams
         public override FSharpOption<Tuple<ParseFailureRecord, string[]>> Invoke(ObjectDescriptor d)
         {
             ObjectReference oref = d.Reference;
-            // An object the loader could not parse has no node; the index keeps its exception.
+            // An object the loader could not load or parse: the index keeps its exception.
             if (ctx.index.TryGetFailure(oref) is FSharpOption<Exception> failure) {
                 return CreateParseFailure(d, oref, null, failure.Value);
             }
@@ -817,7 +817,7 @@ public static partial class DiagnosticsStreams
     }
 
     /// <summary>
-    /// Builds the row for one failed object. node is null for an object the loader could not parse, else it has
+    /// Builds the row for one failed object. node is null for an object the loader recorded as failed, else it has
     /// ParseError set. The row key equals objectKey, so two references with the same type name and
     /// canonical ref give rows with the same key.
     /// </summary>
