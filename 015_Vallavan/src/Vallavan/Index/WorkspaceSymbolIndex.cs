@@ -24,7 +24,7 @@ namespace Vallavan.Index
     [Serializable]
     public sealed partial class WorkspaceSymbolIndex : ContextWorkspaceSymbolIndex<Unit>, IObjectSymbolizerContext
     {
-        /// <summary>An empty C/AL index, filled by the loader through Add and AddFailedObject.</summary>
+        /// <summary>An empty C/AL index, filled by the loader through Add, AddUnparsedObject and AddFailedObject.</summary>
         public WorkspaceSymbolIndex(bool topological) : base(topological)
         {
         }
