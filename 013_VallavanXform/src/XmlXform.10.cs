@@ -222,7 +222,7 @@ namespace Vallavan.Xform
 
             public override FSharpFunc<ImmutableArray<Position>, Markup.ls> Invoke(TContext ctx, Folder.Folded<AbstractQueryElement, Markup.ls> aqeacc)
             {
-                throw new Exception("todo");
+                return FuncConvert.FromFunc((ImmutableArray<Position> p) => XmlXform.PositionedElement1(XmlXform.u.nl, "Element", aqeacc.Result, p));
             }
 
             internal static readonly AbstractQueryElementFolder<TContext> Instance = new AbstractQueryElementFolder<TContext>();
@@ -236,35 +236,35 @@ namespace Vallavan.Xform
 
             public override Markup.ls Invoke(TContext ctx, Identifier id, ObjectReference tref, Folder.Folded<QueryElement, Markup.ls> qeacc, Folder.Folded<Property, Markup.ls> pracc)
             {
-                throw new Exception("todo");
+                return XmlXform.Element4("QueryDataItem", XmlXform.NameAttribute(id), XmlXform.ReferenceAttribute("Table", tref), qeacc.Result, pracc.Result);
             }
 
             internal static readonly QueryDataItemFolder<TContext> Instance = new QueryDataItemFolder<TContext>();
         }
 
-        internal sealed class QueryFilterFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<FSharpOption<Identifier>, Markup.ls>, Folder.Folded<Property, Markup.ls>, Markup.ls>
+        internal sealed class QueryFilterFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<Identifier, Markup.ls>, Folder.Folded<Property, Markup.ls>, Markup.ls>
         {
             internal QueryFilterFolder()
             {
             }
 
-            public override Markup.ls Invoke(TContext ctx, Identifier name, Folder.Folded<FSharpOption<Identifier>, Markup.ls> field, Folder.Folded<Property, Markup.ls> pracc)
+            public override Markup.ls Invoke(TContext ctx, Identifier name, Folder.Folded<Identifier, Markup.ls> field, Folder.Folded<Property, Markup.ls> pracc)
             {
-                throw new Exception("todo");
+                return XmlXform.Element3("QueryFilter", XmlXform.NameAttribute(name), field.Result, pracc.Result);
             }
 
             internal static readonly QueryFilterFolder<TContext> Instance = new QueryFilterFolder<TContext>();
         }
 
-        internal sealed class QueryColumnFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<Identifier, Markup.ls>, Folder.Folded<Property, Markup.ls>, Markup.ls>
+        internal sealed class QueryColumnFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, Folder.Folded<FSharpOption<Identifier>, Markup.ls>, Folder.Folded<Property, Markup.ls>, Markup.ls>
         {
             internal QueryColumnFolder()
             {
             }
 
-            public override Markup.ls Invoke(TContext ctx, Identifier name, Folder.Folded<Identifier, Markup.ls> field, Folder.Folded<Property, Markup.ls> pracc)
+            public override Markup.ls Invoke(TContext ctx, Identifier name, Folder.Folded<FSharpOption<Identifier>, Markup.ls> field, Folder.Folded<Property, Markup.ls> pracc)
             {
-                throw new Exception("todo");
+                return XmlXform.Element3("QueryColumn", XmlXform.NameAttribute(name), field.Result, pracc.Result);
             }
 
             internal static readonly QueryColumnFolder<TContext> Instance = new QueryColumnFolder<TContext>();
@@ -337,7 +337,7 @@ namespace Vallavan.Xform
 
             public override FSharpFunc<ImmutableArray<Position>, Markup.ls> Invoke(TContext ctx, Folder.Folded<AbstractXmlPortNode, Markup.ls> nacc)
             {
-                throw new Exception("todo");
+                return FuncConvert.FromFunc((ImmutableArray<Position> p) => XmlXform.PositionedElement1(XmlXform.u.nl, "Node", nacc.Result, p));
             }
 
             internal static readonly AbstractXmlPortNodeFolder<TContext> Instance = new AbstractXmlPortNodeFolder<TContext>();
@@ -351,7 +351,7 @@ namespace Vallavan.Xform
 
             public override Markup.ls Invoke(TContext ctx, Identifier name, ObjectReference table, Folder.Folded<XmlPortNode, Markup.ls> nacc, Folder.Folded<Property, Markup.ls> pacc)
             {
-                throw new Exception("todo");
+                return XmlXform.Element4("TableElement", XmlXform.NameAttribute(name), XmlXform.ReferenceAttribute("Table", table), nacc.Result, pacc.Result);
             }
 
             internal static readonly XmlPortTableElementFolder<TContext> Instance = new XmlPortTableElementFolder<TContext>();
@@ -365,7 +365,7 @@ namespace Vallavan.Xform
 
             public override Markup.ls Invoke(TContext ctx, Identifier name, Folder.Folded<XmlPortNode, Markup.ls> nacc, Folder.Folded<Property, Markup.ls> pacc)
             {
-                throw new Exception("todo");
+                return XmlXform.Element3("TextElement", XmlXform.NameAttribute(name), nacc.Result, pacc.Result);
             }
 
             internal static readonly XmlPortTextElementFolder<TContext> Instance = new XmlPortTextElementFolder<TContext>();
@@ -379,7 +379,9 @@ namespace Vallavan.Xform
 
             public override FSharpFunc<Position, Markup.ls> Invoke(TContext ctx, Identifier name, Folder.Folded<Expression, Markup.ls> eacc, Folder.Folded<XmlPortNode, Markup.ls> nacc, Folder.Folded<Property, Markup.ls> pacc)
             {
-                throw new Exception("todo");
+                // The position is the one of the source expression.
+                return FuncConvert.FromFunc((Position pos) =>
+                    XmlXform.PositionedElement4(XmlXform.u.nl, "FieldElement", XmlXform.NameAttribute(name), eacc.Result, nacc.Result, pacc.Result, ImmutableArray.Create(pos)));
             }
 
             internal static readonly XmlPortFieldElementFolder<TContext> Instance = new XmlPortFieldElementFolder<TContext>();
@@ -393,7 +395,7 @@ namespace Vallavan.Xform
 
             public override Markup.ls Invoke(TContext ctx, Identifier name, Folder.Folded<Property, Markup.ls> pacc)
             {
-                throw new Exception("todo");
+                return XmlXform.Element2("TextAttribute", XmlXform.NameAttribute(name), pacc.Result);
             }
 
             internal static readonly XmlPortTextAttributeFolder<TContext> Instance = new XmlPortTextAttributeFolder<TContext>();
@@ -407,7 +409,8 @@ namespace Vallavan.Xform
 
             public override FSharpFunc<Position, Markup.ls> Invoke(TContext ctx, Identifier name, Folder.Folded<Expression, Markup.ls> eacc, Folder.Folded<Property, Markup.ls> pacc)
             {
-                throw new Exception("todo");
+                return FuncConvert.FromFunc((Position pos) =>
+                    XmlXform.PositionedElement3(XmlXform.u.nl, "FieldAttribute", XmlXform.NameAttribute(name), eacc.Result, pacc.Result, ImmutableArray.Create(pos)));
             }
 
             internal static readonly XmlPortFieldAttributeFolder<TContext> Instance = new XmlPortFieldAttributeFolder<TContext>();
@@ -456,7 +459,8 @@ namespace Vallavan.Xform
 
             public override FSharpFunc<ImmutableArray<Position>, Markup.ls> Invoke(TContext ctx, int id, Identifier name, Folder.Folded<Property, Markup.ls> pacc)
             {
-                throw new Exception("TODO");
+                return FuncConvert.FromFunc((ImmutableArray<Position> p) =>
+                    XmlXform.PositionedElement3(XmlXform.u.nl, "EnumValue", Markup.ls.NewAttribute("Id", id.ToString()), XmlXform.NameAttribute(name), pacc.Result, p));
             }
 
             internal static readonly EnumValueFolder<TContext> Instance = new EnumValueFolder<TContext>();
@@ -470,7 +474,7 @@ namespace Vallavan.Xform
 
             public override Markup.ls Invoke(TContext ctx)
             {
-                throw new Exception("TODO");
+                return Markup.ls.NewElement("DotNetAssemblyEmpty", Markup.ls.Empty);
             }
 
             internal static readonly DotNetAssembliesEmptyFolder<TContext> Instance = new DotNetAssembliesEmptyFolder<TContext>();
@@ -484,7 +488,7 @@ namespace Vallavan.Xform
 
             public override Markup.ls Invoke(TContext ctx, Folder.Folded<DotNetAssembly, Markup.ls> a1acc, Folder.Folded<DotNetAssembly, Markup.ls> a2acc)
             {
-                throw new Exception("TODO");
+                return XmlXform.Element2("DotNetAssemblySequence", a1acc.Result, a2acc.Result);
             }
 
             internal static readonly DotNetAssemblySequenceFolder<TContext> Instance = new DotNetAssemblySequenceFolder<TContext>();
@@ -498,7 +502,8 @@ namespace Vallavan.Xform
 
             public override FSharpFunc<ImmutableArray<Position>, Markup.ls> Invoke(TContext ctx, Identifier name, Folder.Folded<Property, Markup.ls> pacc, Folder.Folded<DotNetTypeDeclaration, Markup.ls> tacc)
             {
-                throw new Exception("TODO");
+                return FuncConvert.FromFunc((ImmutableArray<Position> p) =>
+                    XmlXform.PositionedElement3(XmlXform.u.nl, "DotNetAssembly", XmlXform.NameAttribute(name), pacc.Result, tacc.Result, p));
             }
 
             internal static readonly DotNetAssemblyFolder<TContext> Instance = new DotNetAssemblyFolder<TContext>();
@@ -512,7 +517,7 @@ namespace Vallavan.Xform
 
             public override Markup.ls Invoke(TContext ctx)
             {
-                throw new Exception("TODO");
+                return Markup.ls.NewElement("DotNetTypeDeclarationEmpty", Markup.ls.Empty);
             }
 
             internal static readonly DotNetTypeDeclarationsEmptyFolder<TContext> Instance = new DotNetTypeDeclarationsEmptyFolder<TContext>();

@@ -37,7 +37,7 @@ public static partial class XmlXform
         FSharpOption<Folded<DataSet, ls>> dsacc, FSharpOption<Folded<PageSection, ls>> rpacc,
         FSharpOption<Folded<Rendering, ls>> reacc) =>
         FuncConvert.FromFunc<FSharpOption<Folded<Labels, ls>>, Folded<Members, ls>, ls>(
-            (lsacc, cacc) => throw new Exception("TODO"));
+            (lsacc, cacc) => Elements("ReportBody", pacc.Result, Optional(dsacc), Optional(rpacc), Optional(reacc), Optional(lsacc), cacc.Result));
 
     /// <summary>
     /// Builds the "Report" element. Id and Name become attributes, the folded body supplies the
@@ -52,9 +52,8 @@ public static partial class XmlXform
     static LabelsStep ReportExtensionBodyDeclaration<TContext>(TContext ctx, Folded<Property, ls> pacc,
         FSharpOption<Folded<DataSetChanges, ls>> dsacc, FSharpOption<Folded<PageExtensionSection, ls>> rpacc,
         FSharpOption<Folded<Rendering, ls>> lsacc) =>
-        LabelsStep.FromConverter(
-        delegate(FSharpOption<Folded<Labels, ls>> cacc)
-        { throw new Exception("TODO"); });
+        FuncConvert.FromFunc<FSharpOption<Folded<Labels, ls>>, Folded<Members, ls>, ls>(
+            (lbacc, cacc) => Elements("ReportExtensionBody", pacc.Result, Optional(dsacc), Optional(rpacc), Optional(lsacc), Optional(lbacc), cacc.Result));
 
     /// <summary>
     /// Returns a function rather than the finished markup, so the caller supplies the source

@@ -288,9 +288,8 @@ global::Markup.ls>, global::Markup.ls>
   FSharpOption<global::Vallavan.Syntax.PageActions>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Vallavan.Syntax.Identifier, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls>> rpacc, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
   global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls> cacc)
   {
-    // Any XML port body that reaches this fold throws. Because of that, the XmlPort element built
-    // by ld can only complete for input where this body callback is never invoked.
-    throw new Exception("todo");
+    // Properties, the schema and the request page when present, then the code.
+    return global::Vallavan.Xform.XmlXform.Element4("XmlPortBody", pacc.Result, Optional(eacc), Optional(rpacc), cacc.Result);
   }
 }
 
@@ -339,9 +338,7 @@ global::Markup.ls>
   public override global::Markup.ls Invoke(b ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ProcedureDeclaration,
   global::Markup.ls> pdacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EventDeclaration, global::Markup.ls> edacc)
   {
-    // Any object that reaches this callback throws; no markup is produced for the combination of
-    // properties, procedures and events.
-    throw new Exception("TODO");
+    return global::Vallavan.Xform.XmlXform.Element3("ControlAddInBody", pacc.Result, pdacc.Result, edacc.Result);
   }
 }
 
@@ -363,9 +360,10 @@ global::Markup.ls>>
   public override FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls> Invoke(b ctx, string name, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property,
   global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration>, global::Markup.ls> p)
   {
-    // Any named object of this shape that reaches this callback throws before the positions are
-    // ever requested.
-    throw new Exception("TODO");
+    // The positions come last, through the returned function.
+    return FuncConvert.FromFunc((ImmutableArray<global::Vallavan.Syntax.Position> positions) =>
+      global::Vallavan.Xform.XmlXform.PositionedElement2(global::Vallavan.Xform.XmlXform.u.nl, "ControlAddIn",
+        global::Markup.ls.NewAttribute("Name", name), p.Result, positions));
   }
 }
 
@@ -386,8 +384,7 @@ global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EnumValue, global::Markup
   public override global::Markup.ls Invoke(b ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EnumValue,
   global::Markup.ls> evacc)
   {
-    // Any enum body that reaches this callback throws, so no enum values reach the output.
-    throw new Exception("TODO");
+    return global::Vallavan.Xform.XmlXform.Element2("EnumBody", pacc.Result, evacc.Result);
   }
 }
 
@@ -409,9 +406,11 @@ global::Markup.ls>>>
   public override FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.EnumValue>, global::Markup.ls>,
   FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>> Invoke(b ctx, int id, string name, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference> p)
   {
-    // Any enum object that reaches this callback throws, whatever its id, name or list of object
-    // references.
-    throw new Exception("TODO");
+    // Id and Name attributes and the folded body, as for a codeunit; implemented interfaces are not written.
+    return FuncConvert.FromFunc((global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.EnumValue>, global::Markup.ls> bacc,
+      ImmutableArray<global::Vallavan.Syntax.Position> positions) =>
+      global::Vallavan.Xform.XmlXform.PositionedElement3(global::Vallavan.Xform.XmlXform.u.nl, "Enum",
+        global::Markup.ls.NewAttribute("Id", id.ToString()), global::Markup.ls.NewAttribute("Name", name), bacc.Result, positions));
   }
 }
 }

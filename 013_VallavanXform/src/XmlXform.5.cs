@@ -108,7 +108,10 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class IdentifierTypeMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, FSharpOption<Identifier>, FSharpFunc<tdFoldTy, ls>> {
             public override FSharpFunc<tdFoldTy, ls> Invoke(TContext ctx, FSharpOption<Identifier> idacc) {
-                throw new Exception("todo");
+                // A named return type carries its name; an unnamed one only its type.
+                return FuncConvert.FromFunc((tdFoldTy tdacc) => idacc == null
+                    ? ls.NewElement("ReturnType", tdacc.Result)
+                    : Element2("ReturnType", ls.NewAttribute("Name", idacc.Value.Name), tdacc.Result));
             }
 
             internal static readonly IdentifierTypeMarkup<TContext> Instance = new IdentifierTypeMarkup<TContext>();
@@ -232,7 +235,7 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class EventHeaderMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, annoFoldTy, Identifier, pFoldTy, ImmutableArray<Position>, ls> {
             public override ls Invoke(TContext ctx, annoFoldTy annos, Identifier id, pFoldTy pdacc, ImmutableArray<Position> p) {
-                throw new Exception("TODO");
+                return PositionedElement3(XmlXform.u.nl, "EventHeader", ls.NewAttribute("Name", id.Name), annos.Result, pdacc.Result, p);
             }
 
             internal static readonly EventHeaderMarkup<TContext> Instance = new EventHeaderMarkup<TContext>();
@@ -241,7 +244,7 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class EventDeclarationEmptyMarkup<TContext> : FSharpFunc<TContext, ls> {
             public override ls Invoke(TContext ctx) {
-                throw new Exception("TODO");
+                return ls.NewElement("EventDeclarationEmpty", ls.Empty);
             }
 
             internal static readonly EventDeclarationEmptyMarkup<TContext> Instance = new EventDeclarationEmptyMarkup<TContext>();
@@ -250,7 +253,7 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class EventDeclarationSequenceMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, edFoldTy, edFoldTy, ls> {
             public override ls Invoke(TContext ctx, edFoldTy ed1acc, edFoldTy ed2acc) {
-                throw new Exception("TODO");
+                return Element2("EventDeclarationSequence", ed1acc.Result, ed2acc.Result);
             }
 
             internal static readonly EventDeclarationSequenceMarkup<TContext> Instance = new EventDeclarationSequenceMarkup<TContext>();
@@ -259,7 +262,7 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class EventDeclarationMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Folded<Tuple<FSharpList<Annotation>, Identifier, ParameterDeclaration, ImmutableArray<Position>>, ls>, ls> {
             public override ls Invoke(TContext ctx, Folded<Tuple<FSharpList<Annotation>, Identifier, ParameterDeclaration, ImmutableArray<Position>>, ls> ehacc) {
-                throw new Exception("TODO");
+                return ls.NewElement("EventDeclaration", ehacc.Result);
             }
 
             internal static readonly EventDeclarationMarkup<TContext> Instance = new EventDeclarationMarkup<TContext>();
@@ -286,7 +289,7 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class QualifiedTypeMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, TypeDefinition, Folded<QualifiedName, ls>, ImmutableArray<Position>, ls> {
             public override ls Invoke(TContext ctx, TypeDefinition td, Folded<QualifiedName, ls> idacc, ImmutableArray<Position> p) {
-                throw new Exception("todo");
+                return PositionedElement1(XmlXform.u.nl, "DotNetType", idacc.Result, p);
             }
 
             internal static readonly QualifiedTypeMarkup<TContext> Instance = new QualifiedTypeMarkup<TContext>();
@@ -295,7 +298,7 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class ArrayTypeMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, TypeDefinition, FSharpList<int>, tdFoldTy, ImmutableArray<Position>, ls> {
             public override ls Invoke(TContext ctx, TypeDefinition td, FSharpList<int> dimensions, tdFoldTy tdacc, ImmutableArray<Position> p) {
-                throw new Exception("todo");
+                return PositionedElement2(XmlXform.u.nl, "ArrayType", DimensionsMarkup(dimensions), tdacc.Result, p);
             }
 
             internal static readonly ArrayTypeMarkup<TContext> Instance = new ArrayTypeMarkup<TContext>();
@@ -304,7 +307,7 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class MapTypeMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, TypeDefinition, tdFoldTy, tdFoldTy, ImmutableArray<Position>, ls> {
             public override ls Invoke(TContext ctx, TypeDefinition td, tdFoldTy keyacc, tdFoldTy valueacc, ImmutableArray<Position> p) {
-                throw new Exception("todo");
+                return PositionedElement2(XmlXform.u.nl, "DictionaryType", keyacc.Result, valueacc.Result, p);
             }
 
             internal static readonly MapTypeMarkup<TContext> Instance = new MapTypeMarkup<TContext>();
@@ -313,7 +316,7 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class NestedTypeMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, TypeDefinition, tdFoldTy, ImmutableArray<Position>, ls> {
             public override ls Invoke(TContext ctx, TypeDefinition td, tdFoldTy eacc, ImmutableArray<Position> p) {
-                throw new Exception("todo");
+                return PositionedElement1(XmlXform.u.nl, "ListType", eacc.Result, p);
             }
 
             internal static readonly NestedTypeMarkup<TContext> Instance = new NestedTypeMarkup<TContext>();
@@ -322,7 +325,8 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class SimpleTypeMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, TypeDefinition, ls> {
             public override ls Invoke(TContext ctx, TypeDefinition td) {
-                throw new Exception("todo");
+                // A type of no other kind is written by its kind, as parameters and return types are.
+                return mw(XmlXform.u.nl, ctx, td);
             }
 
             internal static readonly SimpleTypeMarkup<TContext> Instance = new SimpleTypeMarkup<TContext>();
@@ -331,7 +335,7 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class IdentifierExpressionMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, exFoldTy, ImmutableArray<Position>, ls> {
             public override ls Invoke(TContext ctx, Identifier id, exFoldTy eacc, ImmutableArray<Position> p) {
-                throw new Exception("todo");
+                return PositionedElement2(XmlXform.u.nl, "Annotation", ls.NewAttribute("Name", id.Name), eacc.Result, p);
             }
 
             internal static readonly IdentifierExpressionMarkup<TContext> Instance = new IdentifierExpressionMarkup<TContext>();
@@ -340,7 +344,7 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class AnnotationConsMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Folded<Annotation, ls>, annoFoldTy, ls> {
             public override ls Invoke(TContext ctx, Folded<Annotation, ls> aacc, annoFoldTy asacc) {
-                throw new Exception("todo");
+                return Element2("Annotations", aacc.Result, asacc.Result);
             }
 
             internal static readonly AnnotationConsMarkup<TContext> Instance = new AnnotationConsMarkup<TContext>();

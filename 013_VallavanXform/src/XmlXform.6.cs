@@ -275,7 +275,9 @@ namespace Vallavan.Xform {
         }
 
         public override ls Invoke(b ctx, Property node, Identifier k, FSharpList<ObjectReference> v, ImmutableArray<Position> p) {
-            return PositionedElement2(PositionMarkup, "ObjectReferencesProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", "TODO"), p);
+            // The references in order, each as its friendly string, separated by ", ".
+            return PositionedElement2(PositionMarkup, "ObjectReferencesProperty", Attr.NewAttribute("Name", k.Name),
+                Attr.NewAttribute("Value", string.Join(", ", System.Linq.Enumerable.Select(v, ObjectReferenceExtensions.ToFriendlyString))), p);
         }
     }
 
@@ -290,9 +292,8 @@ namespace Vallavan.Xform {
         }
 
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<Permission, ls> v, ImmutableArray<Position> p) {
-            // The folded permission markup in v is not used. The element name is the same as for a
-            // single object reference, and Value is a fixed text.
-            return PositionedElement2(PositionMarkup, "ObjectReferenceProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", "TODO"), p);
+            // The folded permissions follow the property name.
+            return PositionedElement2(PositionMarkup, "PermissionProperty", Attr.NewAttribute("Name", k.Name), v.Result, p);
         }
     }
 

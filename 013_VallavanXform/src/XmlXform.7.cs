@@ -26,15 +26,14 @@ public static partial class XmlXform {
             this.PositionMarkup = PositionMarkup;
         }
         /// <summary>
-        /// Unlike most properties here, this one gets no Name attribute. Only the placeholder note
-        /// and the positions go through mj. The folded relation list is not rendered.
+        /// The property name and the folded relation list.
         /// </summary>
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<FSharpList<TableRelation>, ls> trsacc, ImmutableArray<Position> p) =>
-                PositionedElement1(PositionMarkup, "TableRelationProperty", ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
+                PositionedElement2(PositionMarkup, "TableRelationProperty", ls.NewAttribute("Name", k.Name), trsacc.Result, p);
     }
 
     /// <summary>
-    /// This turns a view property into markup carrying its name and a placeholder note.
+    /// This turns a view property into markup carrying its name and the folded view.
     /// </summary>
     [Serializable]
     internal sealed class ed<b> : FSharpFunc<b, Property, Identifier, Folded<ViewExpression, ls>, ImmutableArray<Position>, ls> {
@@ -42,17 +41,12 @@ public static partial class XmlXform {
         internal ed(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
-        /// <summary>
-        /// The folded content is not rendered. Only the property name and a fixed placeholder note
-        /// are emitted, so the output keeps the property's position without its value.
-        /// </summary>
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<ViewExpression, ls> ve, ImmutableArray<Position> p) =>
-                PositionedElement2(PositionMarkup, "ViewProperty", ls.NewAttribute("Name", k.Name), ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
+                PositionedElement2(PositionMarkup, "ViewProperty", ls.NewAttribute("Name", k.Name), ve.Result, p);
     }
 
     /// <summary>
-    /// This turns an order-by property into markup carrying its name and a placeholder note. The
-    /// folded sort list is ignored.
+    /// This turns an order-by property into markup carrying its name and the folded sort list.
     /// </summary>
     [Serializable]
     internal sealed class ee<b> : FSharpFunc<b, Property, Identifier, Folded<FSharpList<OrderByExpression>, ls>, ImmutableArray<Position>, ls> {
@@ -61,12 +55,11 @@ public static partial class XmlXform {
             this.PositionMarkup = PositionMarkup;
         }
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<FSharpList<OrderByExpression>, ls> obes, ImmutableArray<Position> p) =>
-                PositionedElement2(PositionMarkup, "OrderByProperty", ls.NewAttribute("Name", k.Name), ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
+                PositionedElement2(PositionMarkup, "OrderByProperty", ls.NewAttribute("Name", k.Name), obes.Result, p);
     }
 
     /// <summary>
-    /// This turns a link property into markup carrying its name and a placeholder note. The folded
-    /// condition list is ignored.
+    /// This turns a link property into markup carrying its name and the folded condition list.
     /// </summary>
     [Serializable]
     internal sealed class ef<b> : FSharpFunc<b, Property, Identifier, Folded<FSharpList<Condition>, ls>, ImmutableArray<Position>, ls> {
@@ -75,11 +68,11 @@ public static partial class XmlXform {
             this.PositionMarkup = PositionMarkup;
         }
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<FSharpList<Condition>, ls> le, ImmutableArray<Position> p) =>
-                PositionedElement2(PositionMarkup, "LinkProperty", ls.NewAttribute("Name", k.Name), ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
+                PositionedElement2(PositionMarkup, "LinkProperty", ls.NewAttribute("Name", k.Name), le.Result, p);
     }
 
     /// <summary>
-    /// This turns a calculated formula property into a placeholder element.
+    /// This turns a calculated formula property into markup carrying its name and the folded formula.
     /// </summary>
     [Serializable]
     internal sealed class eg<b> : FSharpFunc<b, Property, Identifier, Folded<CalcFormula, ls>, ImmutableArray<Position>, ls> {
@@ -87,17 +80,12 @@ public static partial class XmlXform {
         internal eg(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
-        /// <summary>
-        /// Like the table relation case, the formula property emits no Name attribute, only the
-        /// placeholder note. The folded formula markup is ignored.
-        /// </summary>
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<CalcFormula, ls> cf, ImmutableArray<Position> p) =>
-                PositionedElement1(PositionMarkup, "CalcFormulaProperty", ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
+                PositionedElement2(PositionMarkup, "CalcFormulaProperty", ls.NewAttribute("Name", k.Name), cf.Result, p);
     }
 
     /// <summary>
-    /// This turns a field list property into markup carrying its name and a placeholder note.
-    /// Listed fields are not emitted one by one.
+    /// This turns a field list property into markup carrying its name and the folded field names.
     /// </summary>
     [Serializable]
     internal sealed class eh<b> : FSharpFunc<b, Property, Identifier, Folded<FSharpList<Identifier>, ls>, ImmutableArray<Position>, ls> {
@@ -106,12 +94,11 @@ public static partial class XmlXform {
             this.PositionMarkup = PositionMarkup;
         }
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<FSharpList<Identifier>, ls> ids, ImmutableArray<Position> p) =>
-                PositionedElement2(PositionMarkup, "FieldListProperty", ls.NewAttribute("Name", k.Name), ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
+                PositionedElement2(PositionMarkup, "FieldListProperty", ls.NewAttribute("Name", k.Name), ids.Result, p);
     }
 
     /// <summary>
-    /// This turns a page field reference into markup carrying its name and a placeholder note. The
-    /// referenced identifier is not emitted.
+    /// This turns a page field reference into markup carrying its name and the referenced identifier.
     /// </summary>
     [Serializable]
     internal sealed class ei<b> : FSharpFunc<b, Property, Identifier, Folded<Identifier, ls>, ImmutableArray<Position>, ls> {
@@ -120,7 +107,7 @@ public static partial class XmlXform {
             this.PositionMarkup = PositionMarkup;
         }
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<Identifier, ls> idacc, ImmutableArray<Position> p) =>
-                PositionedElement2(PositionMarkup, "PageFieldReferenceProperty", ls.NewAttribute("Name", k.Name), ls.NewAttribute("TODO", "Currently Not Displayed in Supervision"), p);
+                PositionedElement2(PositionMarkup, "PageFieldReferenceProperty", ls.NewAttribute("Name", k.Name), idacc.Result, p);
     }
 
     /// <summary>
@@ -197,7 +184,8 @@ public static partial class XmlXform {
     internal sealed class em<b> : FSharpFunc<b, Folded<TableRelation, ls>, Folded<FSharpList<TableRelation>, ls>, ls> {
         internal em() {
         }
-        public override ls Invoke(b ctx, Folded<TableRelation, ls> tracc, Folded<FSharpList<TableRelation>, ls> trsacc) => throw new Exception("todo");
+        public override ls Invoke(b ctx, Folded<TableRelation, ls> tracc, Folded<FSharpList<TableRelation>, ls> trsacc) =>
+            Element2("TableRelationList", tracc.Result, trsacc.Result);
         /// <summary>
         /// The class holds no state, so one shared instance per type argument serves every call.
         /// </summary>
@@ -208,7 +196,8 @@ public static partial class XmlXform {
     internal sealed class en<b> : FSharpFunc<b, Folded<FSharpList<Condition>, ls>, Folded<QualifiedName, ls>, Folded<FSharpList<Condition>, ls>, ls> {
         internal en() {
         }
-        public override ls Invoke(b ctx, Folded<FSharpList<Condition>, ls> cacc, Folded<QualifiedName, ls> relatedTableFieldAcc, Folded<FSharpList<Condition>, ls> facc) => throw new Exception("todo");
+        public override ls Invoke(b ctx, Folded<FSharpList<Condition>, ls> cacc, Folded<QualifiedName, ls> relatedTableFieldAcc, Folded<FSharpList<Condition>, ls> facc) =>
+            Element3("TableRelation", cacc.Result, relatedTableFieldAcc.Result, facc.Result);
         /// <summary>
         /// This is a stateless shared instance, like the other no-field handlers in this file.
         /// </summary>
@@ -219,7 +208,8 @@ public static partial class XmlXform {
     internal sealed class eo<b> : FSharpFunc<b, Folded<Condition, ls>, Folded<FSharpList<Condition>, ls>, ls> {
         internal eo() {
         }
-        public override ls Invoke(b ctx, Folded<Condition, ls> cacc, Folded<FSharpList<Condition>, ls> csacc) => throw new Exception("todo");
+        public override ls Invoke(b ctx, Folded<Condition, ls> cacc, Folded<FSharpList<Condition>, ls> csacc) =>
+            Element2("ConditionList", cacc.Result, csacc.Result);
         internal static readonly eo<b> pg = new eo<b>();
     }
 
@@ -227,7 +217,8 @@ public static partial class XmlXform {
     internal sealed class ep<b> : FSharpFunc<b, Folded<Identifier, ls>, Folded<ConditionExpression, ls>, ls> {
         internal ep() {
         }
-        public override ls Invoke(b ctx, Folded<Identifier, ls> facc, Folded<ConditionExpression, ls> vacc) => throw new Exception("todo");
+        public override ls Invoke(b ctx, Folded<Identifier, ls> facc, Folded<ConditionExpression, ls> vacc) =>
+            Element2("Condition", facc.Result, vacc.Result);
         /// <summary>
         /// Identifier and condition-expression handlers take no constructor input, so a single
         /// static instance is reused.
@@ -239,7 +230,7 @@ public static partial class XmlXform {
     internal sealed class eq<b> : FSharpFunc<b, Folded<Expression, ls>, ls> {
         internal eq() {
         }
-        public override ls Invoke(b ctx, Folded<Expression, ls> str) => throw new Exception("todo");
+        public override ls Invoke(b ctx, Folded<Expression, ls> str) => ls.NewElement("ConditionExpressionConst", str.Result);
         internal static readonly eq<b> pj = new eq<b>();
     }
 
@@ -247,7 +238,7 @@ public static partial class XmlXform {
     internal sealed class er<b> : FSharpFunc<b, Folded<FilterExpression, ls>, ls> {
         internal er() {
         }
-        public override ls Invoke(b ctx, Folded<FilterExpression, ls> feacc) => throw new Exception("todo");
+        public override ls Invoke(b ctx, Folded<FilterExpression, ls> feacc) => ls.NewElement("ConditionExpressionFilter", feacc.Result);
         internal static readonly er<b> pk = new er<b>();
     }
 
@@ -255,7 +246,7 @@ public static partial class XmlXform {
     internal sealed class es<b> : FSharpFunc<b, Folded<Expression, ls>, ls> {
         internal es() {
         }
-        public override ls Invoke(b _ctx, Folded<Expression, ls> eacc) => throw new Exception("todo");
+        public override ls Invoke(b _ctx, Folded<Expression, ls> eacc) => ls.NewElement("AtomicFilterExpression", eacc.Result);
         internal static readonly es<b> pl = new es<b>();
     }
 
@@ -267,7 +258,8 @@ public static partial class XmlXform {
         /// The operator string is passed in separately from the operand, so one handler serves
         /// every unary operator.
         /// </summary>
-        public override ls Invoke(b _ctx, string _op, Folded<Expression, ls> eacc) => throw new Exception("todo");
+        public override ls Invoke(b _ctx, string _op, Folded<Expression, ls> eacc) =>
+            Element2("UnaryFilterExpression", ls.NewAttribute("Op", _op), eacc.Result);
         internal static readonly et<b> pm = new et<b>();
     }
 
@@ -275,7 +267,7 @@ public static partial class XmlXform {
     internal sealed class eu<b> : FSharpFunc<b, Folded<Expression, ls>, ls> {
         internal eu() {
         }
-        public override ls Invoke(b _ctx, Folded<Expression, ls> eacc) => throw new Exception("todo");
+        public override ls Invoke(b _ctx, Folded<Expression, ls> eacc) => ls.NewElement("RangeFromFilterExpression", eacc.Result);
         internal static readonly eu<b> pn = new eu<b>();
     }
 
@@ -287,7 +279,8 @@ public static partial class XmlXform {
         /// Binary expressions arrive as left operand, operator text, right operand, already folded
         /// in that order.
         /// </summary>
-        public override ls Invoke(b _ctx, Folded<Expression, ls> fe1acc, string _op, Folded<Expression, ls> fe2acc) => throw new Exception("todo");
+        public override ls Invoke(b _ctx, Folded<Expression, ls> fe1acc, string _op, Folded<Expression, ls> fe2acc) =>
+            Element3("SimpleBinaryFilterExpression", ls.NewAttribute("Op", _op), fe1acc.Result, fe2acc.Result);
         internal static readonly ev<b> po = new ev<b>();
     }
 
@@ -295,7 +288,8 @@ public static partial class XmlXform {
     internal sealed class ew<b> : FSharpFunc<b, Folded<FilterExpression, ls>, string, Folded<FilterExpression, ls>, ls> {
         internal ew() {
         }
-        public override ls Invoke(b _ctx, Folded<FilterExpression, ls> _fe1acc, string _op, Folded<FilterExpression, ls> _fe2acc) => throw new Exception("todo");
+        public override ls Invoke(b _ctx, Folded<FilterExpression, ls> _fe1acc, string _op, Folded<FilterExpression, ls> _fe2acc) =>
+            Element3("CompositeBinaryFilterExpression", ls.NewAttribute("Op", _op), _fe1acc.Result, _fe2acc.Result);
         internal static readonly ew<b> pp = new ew<b>();
     }
 
@@ -303,7 +297,10 @@ public static partial class XmlXform {
     internal sealed class ex<b> : FSharpFunc<b, Folded<Identifier, ls>, FSharpOption<FieldFilterExpressionExtra>, ls> {
         internal ex() {
         }
-        public override ls Invoke(b ctx, Folded<Identifier, ls> fieldacc, FSharpOption<FieldFilterExpressionExtra> extraOpt) => throw new Exception("todo");
+        public override ls Invoke(b ctx, Folded<Identifier, ls> fieldacc, FSharpOption<FieldFilterExpressionExtra> extraOpt) => extraOpt == null
+            ? ls.NewElement("ConditionExpressionField", fieldacc.Result)
+            : Element3("ConditionExpressionField", ls.NewAttribute("UpperLimit", extraOpt.Value.UpperLimit ? "true" : "false"),
+                ls.NewAttribute("Filter", extraOpt.Value.Filter ? "true" : "false"), fieldacc.Result);
         internal static readonly ex<b> pq = new ex<b>();
     }
 
@@ -311,7 +308,8 @@ public static partial class XmlXform {
     internal sealed class ey<b> : FSharpFunc<b, Folded<Identifier, ls>, Folded<Identifier, ls>, ls> {
         internal ey() {
         }
-        public override ls Invoke(b ctx, Folded<Identifier, ls> diacc, Folded<Identifier, ls> fieldacc) => throw new Exception("todo");
+        public override ls Invoke(b ctx, Folded<Identifier, ls> diacc, Folded<Identifier, ls> fieldacc) =>
+            Element2("ConditionExpressionDataItemField", diacc.Result, fieldacc.Result);
         internal static readonly ey<b> pr = new ey<b>();
     }
 
@@ -323,7 +321,8 @@ public static partial class XmlXform {
     internal sealed class ez<b> : FSharpFunc<b, CalcMethod, bool, Folded<QualifiedName, ls>, Folded<FSharpList<Condition>, ls>, ls> {
         internal ez() {
         }
-        public override ls Invoke(b ctx, CalcMethod cm, bool neg, Folded<QualifiedName, ls> destinationacc, Folded<FSharpList<Condition>, ls> conditionsacc) => throw new Exception("todo");
+        public override ls Invoke(b ctx, CalcMethod cm, bool neg, Folded<QualifiedName, ls> destinationacc, Folded<FSharpList<Condition>, ls> conditionsacc) =>
+            Element4("CalcFormula", ls.NewAttribute("Method", cm.Name), ls.NewAttribute("Negated", neg ? "true" : "false"), destinationacc.Result, conditionsacc.Result);
         internal static readonly ez<b> pt = new ez<b>();
     }
 

@@ -12,39 +12,30 @@ using static Markup.ls;
 
 public static partial class XmlXform
 {
-    /// <summary>
-    /// Every ordering callback fails when reached. A page that contains sorting cannot be
-    /// transformed yet.
-    /// </summary>
     static FSharpFunc<TContext, FSharpFunc<Folded<OrderByExpression, ls>, FSharpFunc<Folded<FSharpList<OrderByExpression>, ls>, ls>>> FoldOrderByExpressions<TContext>()
     {
         return FuncConvert.FromFunc<TContext, Folded<OrderByExpression, ls>, Folded<FSharpList<OrderByExpression>, ls>, ls>((TContext ctx, Folded<OrderByExpression, ls> obeacc, Folded<FSharpList<OrderByExpression>, ls> obesacc) =>
-        {
-            throw new Exception("todo");
-        });
+            Element2("OrderByExpressionList", obeacc.Result, obesacc.Result));
     }
 
+    static string SortDirectionName(SortDirection sd) => sd.IsDescending ? "Descending" : "Ascending";
+
     /// <summary>
-    /// Fails for every sort direction, including the default direction.
+    /// The sort direction as an Order attribute, then the folded field names.
     /// </summary>
     static FSharpFunc<TContext, FSharpFunc<SortDirection, FSharpFunc<Folded<FSharpList<Identifier>, ls>, ls>>> FoldSortBy<TContext>()
     {
         return FuncConvert.FromFunc<TContext, SortDirection, Folded<FSharpList<Identifier>, ls>, ls>((TContext ctx, SortDirection sd, Folded<FSharpList<Identifier>, ls> fieldsacc) =>
-        {
-            throw new Exception("todo");
-        });
+            Element2("OrderByExpression", NewAttribute("Order", SortDirectionName(sd)), fieldsacc.Result));
     }
 
     /// <summary>
-    /// Both the sort direction and the filters are accepted here, but any table view stops the
-    /// transformation.
+    /// The sort direction, when the view names one, then the sorting fields and the filters.
     /// </summary>
     static FSharpFunc<TContext, FSharpFunc<Folded<FSharpList<Identifier>, ls>, FSharpFunc<FSharpOption<SortDirection>, FSharpFunc<Folded<FSharpList<Condition>, ls>, ls>>>> FoldTableView<TContext>()
     {
         return FuncConvert.FromFunc<TContext, Folded<FSharpList<Identifier>, ls>, FSharpOption<SortDirection>, Folded<FSharpList<Condition>, ls>, ls>((TContext ctx, Folded<FSharpList<Identifier>, ls> fieldsacc, FSharpOption<SortDirection> sd, Folded<FSharpList<Condition>, ls> filtersacc) =>
-        {
-            throw new Exception("todo");
-        });
+            Element3("ViewExpression", sd == null ? Empty : NewAttribute("Order", SortDirectionName(sd.Value)), fieldsacc.Result, filtersacc.Result));
     }
 
     /// <summary>
@@ -65,20 +56,14 @@ public static partial class XmlXform
             Element2("PageControlSequence", pc1acc.Result, pc2acc.Result));
     }
 
-    static FSharpFunc<TContext, FSharpFunc<Folded<ConcretePageControl, ls>, FSharpFunc<ImmutableArray<Position>, ls>>> FoldConcretePageControl<TContext>()
+    static FSharpFunc<TContext, FSharpFunc<Folded<ConcretePageControl, ls>, FSharpFunc<ImmutableArray<Position>, ls>>> FoldConcretePageControl<TContext>(FSharpFunc<Position, ls> PositionMarkup)
     {
-        // The delegate takes two arguments and returns the position step itself. The exception
-        // therefore fires as soon as the context and accumulator are applied, before any positions
-        // are passed.
-        return FuncConvert.FromFunc<TContext, Folded<ConcretePageControl, ls>, FSharpFunc<ImmutableArray<Position>, ls>>((TContext ctx, Folded<ConcretePageControl, ls> cpcacc) =>
-        {
-            throw new Exception("TODO");
-        });
+        return FuncConvert.FromFunc((TContext ctx, Folded<ConcretePageControl, ls> cpcacc, ImmutableArray<Position> p) =>
+            PositionedElement1(PositionMarkup, "PageControl", cpcacc.Result, p));
     }
 
     /// <summary>
-    /// The only callback here that renders positions. Every entry in p is passed through
-    /// PositionMarkup, while the other position-taking callbacks drop them.
+    /// Renders the first position in p through PositionMarkup.
     /// </summary>
     static FSharpFunc<TContext, FSharpFunc<Folded<PageControl, ls>, FSharpFunc<ImmutableArray<Position>, ls>>> FoldPageControls<TContext>(FSharpFunc<Position, ls> PositionMarkup)
     {
@@ -95,14 +80,11 @@ public static partial class XmlXform
             pacc.Result);
     }
 
-    static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<Folded<Expression, ls>, FSharpFunc<Folded<Property, ls>, FSharpFunc<Position, ls>>>>> FoldPageField<TContext>()
+    static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<Folded<Expression, ls>, FSharpFunc<Folded<Property, ls>, FSharpFunc<Position, ls>>>>> FoldPageField<TContext>(FSharpFunc<Position, ls> PositionMarkup)
     {
-        // Same pattern as the concrete control: it throws after four arguments, and the position
-        // step is never built.
-        return FuncConvert.FromFunc<TContext, Identifier, Folded<Expression, ls>, Folded<Property, ls>, FSharpFunc<Position, ls>>((TContext ctx, Identifier fid, Folded<Expression, ls> eacc, Folded<Property, ls> pacc) =>
-        {
-            throw new Exception("TODO");
-        });
+        // The position is the one of the source expression.
+        return FuncConvert.FromFunc((TContext ctx, Identifier fid, Folded<Expression, ls> eacc, Folded<Property, ls> pacc, Position pos) =>
+            PositionedElement3(PositionMarkup, "FieldControl", NewAttribute("Name", fid.Name), eacc.Result, pacc.Result, ImmutableArray.Create(pos)));
     }
 
     static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<Identifier, FSharpFunc<Folded<Property, ls>, ls>>>> FoldPagePart<TContext>()
@@ -143,7 +125,7 @@ public static partial class XmlXform
     static FSharpFunc<TContext, FSharpFunc<PageGroupKind, FSharpFunc<Identifier, FSharpFunc<Folded<Property, ls>, FSharpFunc<Folded<PageControl, ls>, FSharpFunc<Folded<PageAction, ls>, ls>>>>>> FoldPageGroup<TContext>()
     {
         // Returns a closure after five arguments instead of markup, so the curried signature still
-        // has six steps. Nothing is thrown until the actions accumulator is applied.
+        // has six steps. The element is built when the actions accumulator is applied.
         return FuncConvert.FromFunc<TContext, PageGroupKind, Identifier, Folded<Property, ls>, Folded<PageControl, ls>, FSharpFunc<Folded<PageAction, ls>, ls>>((TContext ctx, PageGroupKind kind, Identifier id, Folded<Property, ls> pacc, Folded<PageControl, ls> pcacc) => new PageGroupClosure<TContext>(ctx, kind, id, pacc, pcacc));
     }
 
@@ -174,62 +156,42 @@ public static partial class XmlXform
         }
 
         /// <summary>
-        /// Runs only once all six arguments are present, so a page group fails only when its
-        /// actions are supplied.
+        /// Runs only once all six arguments are present: kind and name, then properties, controls
+        /// and actions.
         /// </summary>
         public override ls Invoke(Folded<PageAction, ls> paacc) {
-            throw new Exception("TODO");
+            return Element5("PageGroupControl", NewAttribute("Kind", kind.ToString()), NewAttribute("Name", id.Name), pacc.Result, pcacc.Result, paacc.Result);
         }
     }
 
-    /// <summary>
-    /// An empty control area fails, so even a page with no areas cannot be rendered.
-    /// </summary>
     static FSharpFunc<TContext, ls> FoldPageControlAreaEmpty<TContext>()
     {
-        return FuncConvert.FromFunc<TContext, ls>((TContext ctx) =>
-        {
-            throw new Exception("TODO");
-        });
+        return FuncConvert.FromFunc((TContext ctx) =>
+            NewElement("PageControlAreaEmpty", Empty));
     }
 
     static FSharpFunc<TContext, FSharpFunc<Folded<PageControlArea, ls>, FSharpFunc<Folded<PageControlArea, ls>, ls>>> FoldPageControlAreaSequence<TContext>()
     {
         return FuncConvert.FromFunc<TContext, Folded<PageControlArea, ls>, Folded<PageControlArea, ls>, ls>((TContext ctx, Folded<PageControlArea, ls> pca1acc, Folded<PageControlArea, ls> pca2acc) =>
-        {
-            throw new Exception("TODO");
-        });
+            Element2("PageControlAreaSequence", pca1acc.Result, pca2acc.Result));
     }
 
     static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<Folded<PageControl, ls>, FSharpFunc<Folded<Property, ls>, ls>>>> FoldPageControlArea<TContext>()
     {
         return FuncConvert.FromFunc<TContext, Identifier, Folded<PageControl, ls>, Folded<Property, ls>, ls>((TContext ctx, Identifier aid, Folded<PageControl, ls> pcacc, Folded<Property, ls> pacc) =>
-        {
-            throw new Exception("TODO");
-        });
+            Element3("PageControlArea", NewAttribute("Name", aid.Name), pcacc.Result, pacc.Result));
     }
 
-    /// <summary>
-    /// An empty action list fails. Because every action group ends in an empty tail, a group with
-    /// actions also fails.
-    /// </summary>
     static FSharpFunc<TContext, ls> FoldPageActionEmpty<TContext>()
     {
-        return FuncConvert.FromFunc<TContext, ls>((TContext ctx) =>
-        {
-            throw new Exception("TODO");
-        });
+        return FuncConvert.FromFunc((TContext ctx) =>
+            NewElement("PageActionEmpty", Empty));
     }
 
-    /// <summary>
-    /// Any page with two or more actions in sequence stops here.
-    /// </summary>
     static FSharpFunc<TContext, FSharpFunc<Folded<PageAction, ls>, FSharpFunc<Folded<PageAction, ls>, ls>>> FoldPageActionSequence<TContext>()
     {
         return FuncConvert.FromFunc<TContext, Folded<PageAction, ls>, Folded<PageAction, ls>, ls>((TContext ctx, Folded<PageAction, ls> pa1cc, Folded<PageAction, ls> pa2cc) =>
-        {
-            throw new Exception("TODO");
-        });
+            Element2("PageActionSequence", pa1cc.Result, pa2cc.Result));
     }
 
     static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<Folded<Property, ls>, ls>>> FoldPageAction<TContext>()
@@ -242,25 +204,19 @@ public static partial class XmlXform
     static FSharpFunc<TContext, FSharpFunc<Identifier, ls>> FoldPageActionSeparator<TContext>()
     {
         return FuncConvert.FromFunc<TContext, Identifier, ls>((TContext ctx, Identifier aid) =>
-        {
-            throw new Exception("TODO");
-        });
+            NewElement("ActionSeparator", NewAttribute("Name", aid.Name)));
     }
 
     static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<Folded<Property, ls>, FSharpFunc<Folded<PageAction, ls>, ls>>>> FoldPageActionGroup<TContext>()
     {
         return FuncConvert.FromFunc<TContext, Identifier, Folded<Property, ls>, Folded<PageAction, ls>, ls>((TContext ctx, Identifier aid, Folded<Property, ls> pacc, Folded<PageAction, ls> paacc) =>
-        {
-            throw new Exception("TODO");
-        });
+            Element3("PageActionGroup", NewAttribute("Name", aid.Name), pacc.Result, paacc.Result));
     }
 
     static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<Folded<Identifier, ls>, FSharpFunc<Folded<Property, ls>, ls>>>> FoldPageActionReference<TContext>()
     {
         return FuncConvert.FromFunc<TContext, Identifier, Folded<Identifier, ls>, Folded<Property, ls>, ls>((TContext ctx, Identifier aid, Folded<Identifier, ls> ridacc, Folded<Property, ls> paacc) =>
-        {
-            throw new Exception("TODO");
-        });
+            Element3("ActionRef", NewAttribute("Name", aid.Name), ridacc.Result, paacc.Result));
     }
 
     static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<Folded<Property, ls>, ls>>> FoldPageCustomAction<TContext>()
@@ -292,53 +248,38 @@ public static partial class XmlXform
             cpaacc.Result);
     }
 
-    /// <summary>
-    /// An empty action area list fails, just as an empty control area does.
-    /// </summary>
     static FSharpFunc<TContext, ls> FoldPageActionAreaEmpty<TContext>()
     {
-        return FuncConvert.FromFunc<TContext, ls>((TContext ctx) =>
-        {
-            throw new Exception("TODO");
-        });
+        return FuncConvert.FromFunc((TContext ctx) =>
+            NewElement("PageActionAreaEmpty", Empty));
     }
 
     static FSharpFunc<TContext, FSharpFunc<Folded<PageActionArea, ls>, FSharpFunc<Folded<PageActionArea, ls>, ls>>> FoldPageActionAreaSequence<TContext>()
     {
         return FuncConvert.FromFunc<TContext, Folded<PageActionArea, ls>, Folded<PageActionArea, ls>, ls>((TContext ctx, Folded<PageActionArea, ls> paa1cc, Folded<PageActionArea, ls> paa2cc) =>
-        {
-            throw new Exception("TODO");
-        });
+            Element2("PageActionAreaSequence", paa1cc.Result, paa2cc.Result));
     }
 
     static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<Folded<PageAction, ls>, FSharpFunc<Folded<Property, ls>, ls>>>> FoldPageActionArea<TContext>()
     {
         return FuncConvert.FromFunc<TContext, Identifier, Folded<PageAction, ls>, Folded<Property, ls>, ls>((TContext ctx, Identifier aaid, Folded<PageAction, ls> paacc, Folded<Property, ls> pacc) =>
-        {
-            throw new Exception("TODO");
-        });
+            Element3("PageActionArea", NewAttribute("Name", aaid.Name), paacc.Result, pacc.Result));
     }
 
-    static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<Folded<Property, ls>, FSharpFunc<FSharpOption<Folded<PageExtensionLayout, ls>>, FSharpFunc<ImmutableArray<Position>, ls>>>>> FoldPageView<TContext>()
+    static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<Folded<Property, ls>, FSharpFunc<FSharpOption<Folded<PageExtensionLayout, ls>>, FSharpFunc<ImmutableArray<Position>, ls>>>>> FoldPageView<TContext>(FSharpFunc<Position, ls> PositionMarkup)
     {
-        // Throws once the optional layout is applied, so the position step that the signature
-        // promises is never reached.
-        return FuncConvert.FromFunc<TContext, Identifier, Folded<Property, ls>, FSharpOption<Folded<PageExtensionLayout, ls>>, FSharpFunc<ImmutableArray<Position>, ls>>((TContext ctx, Identifier vid, Folded<Property, ls> pacc, FSharpOption<Folded<PageExtensionLayout, ls>> laccOpt) =>
-        {
-            throw new Exception("TODO");
-        });
+        // The view's layout changes are optional; without them the element holds name and properties.
+        return FuncConvert.FromFunc((TContext ctx, Identifier vid, Folded<Property, ls> pacc, FSharpOption<Folded<PageExtensionLayout, ls>> laccOpt, ImmutableArray<Position> p) =>
+            PositionedElement3(PositionMarkup, "PageView", NewAttribute("Name", vid.Name), pacc.Result, Optional(laccOpt), p));
     }
 
     /// <summary>
-    /// The first view and the remaining views are both needed here. A page with any views fails at
-    /// this point.
+    /// The first view and the remaining views.
     /// </summary>
     static FSharpFunc<TContext, FSharpFunc<Folded<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>, ls>, FSharpFunc<Folded<FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, ls>, ls>>> FoldPageViews<TContext>()
     {
         return FuncConvert.FromFunc<TContext, Folded<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>, ls>, Folded<FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, ls>, ls>((TContext ctx, Folded<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>, ls> pv1acc, Folded<FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, ls> pv2acc) =>
-        {
-            throw new Exception("TODO");
-        });
+            Element2("PageViewList", pv1acc.Result, pv2acc.Result));
     }
 
     static FSharpFunc<TContext, FSharpFunc<Folded<PageActionArea, ls>, FSharpFunc<ImmutableArray<Position>, ls>>> FoldPageActions<TContext>()

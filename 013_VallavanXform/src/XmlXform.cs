@@ -519,10 +519,10 @@ public static partial class XmlXform
         new PageCombiners<TContext, M.ls>(
           fPageControlEmpty:       FoldPageControlEmpty<TContext>(),
           fPageControlSequence:    FoldPageControlSequence<TContext>(),
-          fPageControl:            FoldConcretePageControl<TContext>(),
+          fPageControl:            FoldConcretePageControl<TContext>(PositionMarkup),
           fPageControls:           FoldPageControls<TContext>(PositionMarkup),
           fLabelControl:           FoldPageLabel<TContext>(),
-          fFieldControl:           FoldPageField<TContext>(),
+          fFieldControl:           FoldPageField<TContext>(PositionMarkup),
           fChartPartControl:       FoldPagePart<TContext>(),
           fSystemPartControl:      FoldPageSystemPart<TContext>(),
           fPagePart:               FoldPageObjectPart<TContext>(),
@@ -544,7 +544,7 @@ public static partial class XmlXform
           fPageActionAreaEmpty:    FoldPageActionAreaEmpty<TContext>(),
           fPageActionAreaSequence: FoldPageActionAreaSequence<TContext>(),
           fPageActionArea:         WithPositions(FoldPageActionArea<TContext>()),
-          fPageView:               FoldPageView<TContext>(),
+          fPageView:               FoldPageView<TContext>(PositionMarkup),
           fPageViewList:           FoldPageViews<TContext>(),
           fAnalysisView:           PositionedNamedMarkup<TContext>(PositionMarkup, "AnalysisView"),
           fAnalysisViewList:       PairMarkup<TContext, AnalysisView, FSharpList<AnalysisView>>("AnalysisViewList"),
@@ -645,8 +645,8 @@ public static partial class XmlXform
           fElementSequence:        XmlXform.QueryElementSequenceFolder<TContext>.Instance,
           fElement:                XmlXform.AbstractQueryElementFolder<TContext>.Instance,
           fQueryDataItem:          WithPositions(XmlXform.QueryDataItemFolder<TContext>.Instance),
-          fQueryColumn:            WithPositions(XmlXform.QueryFilterFolder<TContext>.Instance),
-          fQueryFilter:            WithPositions(XmlXform.QueryColumnFolder<TContext>.Instance));
+          fQueryColumn:            WithPositions(XmlXform.QueryColumnFolder<TContext>.Instance),
+          fQueryFilter:            WithPositions(XmlXform.QueryFilterFolder<TContext>.Instance));
 
     /// <summary>
     /// Only fSchema receives PositionMarkup.
@@ -664,7 +664,7 @@ public static partial class XmlXform
           fFieldAttribute:         XmlXform.XmlPortFieldAttributeFolder<TContext>.Instance);
 
     /// <summary>
-    /// No PositionMarkup parameter is taken, so none of these combinators can emit positions.
+    /// No PositionMarkup parameter is taken; the enum value writes its positions through the shared PositionMarkup.
     /// </summary>
     internal static EnumCombiners<TContext, M.ls> EnumMarkupCombiners<TContext>() =>
         new EnumCombiners<TContext, M.ls>(
@@ -673,7 +673,7 @@ public static partial class XmlXform
           fEnumValue:              XmlXform.EnumValueFolder<TContext>.Instance);
 
     /// <summary>
-    /// Only the type declaration takes positions, through the shared PositionMarkup.
+    /// The assembly and the type declaration take positions, through the shared PositionMarkup.
     /// </summary>
     internal static DotNetCombiners<TContext, M.ls> DotNetMarkupCombiners<TContext>() =>
         new DotNetCombiners<TContext, M.ls>(
