@@ -245,7 +245,7 @@ public class XformTests
         {
             assembly(mscorlib)
             {
-                type(System.DateTime; MyDateTime) { }
+                type("System.DateTime"; MyDateTime) { }
             }
         }
         """;
@@ -255,6 +255,7 @@ public class XformTests
     {
         var parsed = AlParser.Parse(AlObjects, FSharpOption<string>.None, FSharpOption<int>.None, ParserHelper.AlParseState.Create(0));
         var roots = Assert.IsType<ParseResult.Success>(parsed).Item.Objects.Select(Xml).ToArray();
+        // A table extension is written as a Table element that names its base (BaseId).
         Assert.Equal(new[] { "Table", "Table", "Codeunit", "Interface", "Page", "PageExtension", "PageCustomization", "Report", "ReportExtension",
             "Query", "XmlPort", "Enum", "EnumExtension", "Profile", "ProfileExtension", "PermissionSet", "PermissionSetExtension", "Entitlement",
             "ControlAddIn", "DotNet" }, roots.Select(r => r.Name.LocalName));
