@@ -422,6 +422,16 @@ public sealed class AppWorkspace : IAppWorkspace
     private void ShowResultsWindow(string title, System.Windows.Controls.UserControl view, object viewModel) =>
         new Window { Owner = Window, Title = title, Width = 1000, Height = 700, Content = view, DataContext = viewModel }.Show();
 
+    /// Opens the search palette over the workspace window; pinning it moves it to the window's Search page.
+    public void SearchPaletteDialog()
+    {
+        var palette = new WorkspaceSearchPalette(this);
+        var window = windowService.GetWindow(WindowKind.SearchPaletteWindow);
+        window.Owner = Window;
+        window.DataContext = palette.ViewModel(state => (Window as IxdaRio.Views.Windows.WorkspaceWindow)?.ShowSearchPalette(palette.ViewModel(null, state)));
+        window.Show();
+    }
+
     /// Lists the system functions the object calls; the chosen ones open in a usages window.
     public void SystemFunctionSearchWindow(QualifiedObjectReference targetObjectRef)
     {
@@ -449,13 +459,11 @@ public sealed class AppWorkspace : IAppWorkspace
             fields.TryGetValue(number, out var f) ? $"{f.Name.Name}: {f.Type}" : "";
         var rows = source.Keys.Union(target.Keys).OrderBy(n => n).Select(n => new TransferFieldRow(n, describe(source, n), describe(target, n),
             source.ContainsKey(n) && target.ContainsKey(n) ? "Yes" : "No")).ToList();
-        new IxdaRio.Windows.FilteredListWindow($"Transfer fields from {sourceTableRef.FormatQuoted} to {targetTableRef.FormatQuoted}", null,
-            nameof(TransferFieldRows.Rows), null, (nameof(TransferFieldRow.Number), "No."), (nameof(TransferFieldRow.Source), "Source field"),
-            (nameof(TransferFieldRow.Target), "Target field"), (nameof(TransferFieldRow.Transferred), "Transferred"))
-        {
-            Owner = Window,
-            DataContext = new TransferFieldRows(rows),
-        }.Show();
+        var window = windowService.GetWindow(WindowKind.TransferFieldsWindow);
+        window.Owner = Window;
+        window.Title = $"Transfer fields from {sourceTableRef.FormatQuoted} to {targetTableRef.FormatQuoted}";
+        window.DataContext = new TransferFieldRows(rows);
+        window.Show();
     }
 
     public sealed record TransferFieldRow(int Number, string Source, string Target, string Transferred);
@@ -501,7 +509,7 @@ public sealed class AppWorkspace : IAppWorkspace
     }
 
     /// Escape closes the workspace's dialogs.
-    private sealed class EscapeCloses : IxdaRio.Mvvm.ViewModels.Windows.IEscapeClosesWindow
+    internal sealed class EscapeCloses : IxdaRio.Mvvm.ViewModels.Windows.IEscapeClosesWindow
     {
         internal static readonly EscapeCloses Instance = new();
 

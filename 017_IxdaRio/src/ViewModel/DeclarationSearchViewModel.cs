@@ -89,6 +89,10 @@ namespace IxdaRio.ViewModel
         
         public bool IncludePublishers
         {
+            get
+            {
+                return this.includePublishers;
+            }
             set
             {
                 Set(ref this.includePublishers, value, nameof(this.IncludePublishers));
@@ -97,6 +101,10 @@ namespace IxdaRio.ViewModel
         
         public bool IncludeSubscribers
         {
+            get
+            {
+                return this.includeSubscribers;
+            }
             set
             {
                 Set(ref this.includeSubscribers, value, nameof(this.IncludeSubscribers));
@@ -105,6 +113,10 @@ namespace IxdaRio.ViewModel
         
         public bool IncludeNormalProcedures
         {
+            get
+            {
+                return this.includeNormalProcedures;
+            }
             set
             {
                 Set(ref this.includeNormalProcedures, value, nameof(this.IncludeNormalProcedures));

@@ -122,6 +122,7 @@ namespace IxdaRio.ViewModel
                         @this.results.Add(result);
                     }
                 }
+                @this.FillForest();
                 @this.UpdateBindings();
                 return null;
             }
@@ -188,6 +189,7 @@ namespace IxdaRio.ViewModel
                         @this.results.Add(result);
                     }
                 }
+                @this.FillForest();
                 @this.UpdateBindings();
                 return null;
             }

@@ -148,6 +148,7 @@ namespace IxdaRio.ViewModel
             FindCodeLinesViewModel findCodeLinesViewModel = this;
             TaskPoolScheduler scheduler = TaskPoolScheduler.Default;
             this.results.Clear();
+            this.forest.Roots.Clear();
             this.resultsView.Refresh();
             // searching is set first so that the following UpdateBindings disables input and
             // submit for the run.
@@ -172,7 +173,7 @@ namespace IxdaRio.ViewModel
             FindCode.SourceCache sources = new FindCode.SourceCache(findCodeLinesViewModel.Context.Workspace);
             IObservable<Vallavan.Process.Signal.Signal<Vallavan.Semantics.SemanticAnalysis.Link>> proc = Observable.Do<Vallavan.Process.Signal.Signal<Vallavan.Semantics.SemanticAnalysis.Link>>(FindCode.FindCodeLinesProcess(criteria, findCodeLinesViewModel.Context.Workspace, findCodeLinesViewModel.Context.SymbolIndex, scheduler), new Action<Vallavan.Process.Signal.Signal<Vallavan.Semantics.SemanticAnalysis.Link>>(new CodeLineSearchHandlers.ResultCollector(this, show, highlighters, sources).Invoke));
             ProcessLifetimeSemantics semantics = new ProcessLifetimeSemantics(ProcessLifetimeSemanticsModule.DefaultProcessLifetimeSemantics.Prepare, CodeLineSearchHandlers.OnStartHandler.Instance, CodeLineSearchHandlers.OnStopHandler.Instance, new CodeLineSearchHandlers.SearchCompleted(this, show));
-            this.context.Application.StartProcess<Vallavan.Semantics.SemanticAnalysis.Link>(this.context.Window, proc, "Searching for code lines", semantics, scheduler);
+            this.process = this.context.Application.StartProcess<Vallavan.Semantics.SemanticAnalysis.Link>(this.context.Window, proc, "Searching for code lines", semantics, scheduler);
         }
 
         /// <summary>
@@ -184,6 +185,7 @@ namespace IxdaRio.ViewModel
             FindCodeLinesViewModel findCodeLinesViewModel = this;
             findCodeLinesViewModel.UpdateBindings();
             this.results.Clear();
+            this.forest.Roots.Clear();
         }
 
         public FuncCommand SearchCommand

@@ -6,19 +6,27 @@ namespace IxdaRio.ViewModel
     {
         private readonly ObservableTreeForest forest = new ObservableTreeForest();
 
+        /// <summary>The running search (its subscription); disposing it stops the search.</summary>
+        private System.IDisposable process;
+
         public IAppWorkspace Context => this.context;
 
         /// <summary>The result tree the page shows (groups above the code lines).</summary>
         public ObservableTreeForest Forest => this.forest;
+
+        /// <summary>The found code lines as the page's tree: by object, then by declaration.</summary>
+        internal void FillForest() => UsageForest.Fill(this.forest, this.context, this.results);
 
         /// <summary>Shows the code line of a usage in the workspace view.</summary>
         public void ShowPreview(UsageViewModel usage) => usage.Dereference();
 
         internal bool CanCancel() => this.searching;
 
-        /// <summary>Stops waiting for the running search: input is enabled again and results are cleared.</summary>
+        /// <summary>Stops the running search: input is enabled again and results are cleared.</summary>
         internal void Cancel()
         {
+            this.process?.Dispose();
+            this.process = null;
             this.searching = false;
             this.CancelSearch();
         }
@@ -34,6 +42,9 @@ namespace IxdaRio.ViewModel
     {
         private readonly ObservableTreeForest forest = new ObservableTreeForest();
 
+        /// <summary>The running search (its subscription); disposing it stops the search.</summary>
+        private System.IDisposable process;
+
         public IAppWorkspace Context => this.context;
 
         /// <summary>The result tree the page shows.</summary>
@@ -42,12 +53,32 @@ namespace IxdaRio.ViewModel
         internal void UpdateBindings() =>
             this.OnPropertiesChanged("SearchCommand", "CancelCommand", "CanInputSearchText", "CanSubmitSearch", "CopyToClipboardCommand");
 
+        /// <summary>The found text constants as the page's tree: one row per object, the constants under it.</summary>
+        internal void FillForest()
+        {
+            this.forest.SelectedNode = null;
+            this.forest.Roots.Clear();
+            foreach (var byObject in this.results.GroupBy(r => r.link.ObjectReference))
+            {
+                var objectNode = new IxdaRio.Mvvm.ViewModels.Tree.ObservableTreeNode
+                {
+                    Data = this.context.SymbolIndex.FormatObjectReference(byObject.Key, Vallavan.Syntax.ObjectReferenceFormat.Default),
+                };
+                foreach (var result in byObject)
+                    objectNode.AddChild(new IxdaRio.Mvvm.ViewModels.Tree.ObservableTreeNode { Data = result });
+                this.forest.Roots.Add(objectNode);
+            }
+        }
+
         internal bool CanCancel() => this.searching;
 
         internal void Cancel()
         {
+            this.process?.Dispose();
+            this.process = null;
             this.searching = false;
             this.results.Clear();
+            this.forest.Roots.Clear();
             this.UpdateBindings();
         }
 

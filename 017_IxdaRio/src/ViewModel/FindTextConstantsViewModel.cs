@@ -73,6 +73,7 @@ namespace IxdaRio.ViewModel
             // Clearing and refreshing first ensures earlier results never show beside the new
             // run's results.
             this.results.Clear();
+            this.forest.Roots.Clear();
             this.resultsView.Refresh();
             // Set before UpdateBindings so that the commands and the text input read the running
             // state.
@@ -94,7 +95,7 @@ namespace IxdaRio.ViewModel
             IObservable<Vallavan.Process.Signal.Signal<Vallavan.Semantics.SemanticAnalysis.Link>> proc = Observable.Do<Vallavan.Process.Signal.Signal<Vallavan.Semantics.SemanticAnalysis.Link>>(FindDeclarations.FindTextConstantProcess(criteria, findTextConstantsViewModel.Context.Workspace, findTextConstantsViewModel.Context.SymbolIndex, scheduler), new Action<Vallavan.Process.Signal.Signal<Vallavan.Semantics.SemanticAnalysis.Link>>(new TextConstantSearchHandlers.ResultCollector(this, show).Invoke));
             ProcessLifetimeSemantics semantics = new ProcessLifetimeSemantics(ProcessLifetimeSemanticsModule.DefaultProcessLifetimeSemantics.Prepare, TextConstantSearchHandlers.OnStartHandler.Instance, TextConstantSearchHandlers.OnStopHandler.Instance, new TextConstantSearchHandlers.SearchCompleted(this, show));
             // The search runs on task pool threads, off the UI thread.
-            this.context.Application.StartProcess<Vallavan.Semantics.SemanticAnalysis.Link>(this.context.Window, proc, "Searching for text constants", semantics, scheduler);
+            this.process = this.context.Application.StartProcess<Vallavan.Semantics.SemanticAnalysis.Link>(this.context.Window, proc, "Searching for text constants", semantics, scheduler);
         }
 
         public FuncCommand SearchCommand

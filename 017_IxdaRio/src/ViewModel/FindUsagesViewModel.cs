@@ -71,6 +71,10 @@ namespace IxdaRio.ViewModel
 
         public string UsagesTargetLabel
         {
+            get
+            {
+                return this.usagesTargetLabel;
+            }
             set
             {
                 FindUsagesViewModel findUsagesViewModel = this;
@@ -84,6 +88,10 @@ namespace IxdaRio.ViewModel
 
         public string SearchText
         {
+            get
+            {
+                return this.searchText;
+            }
             set
             {
                 FindUsagesViewModel findUsagesViewModel = this;

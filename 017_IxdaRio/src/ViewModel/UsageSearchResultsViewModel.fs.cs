@@ -136,7 +136,7 @@ public partial class UsageSearchResultsViewModel : global::IxdaRio.Mvvm.ViewMode
       this.usageResultsData.IsExpanded = global::IxdaRio.PrismSettings.Instance.GetOrDefault<bool>(true, "FindUsagesResultGroupsExpanded");
       this.totalUsages = this.usageResultsData.Count;
       PropertyChangeNotifier.UpdateFilter();
-      PropertyChangeNotifier.OnPropertyChanged("UsageResultsData");
+      PropertyChangeNotifier.OnPropertiesChanged(new string[]{"UsageResultsData", "UsagesView"});
     }
   }
   public global::IxdaRio.ViewModel.DataViewModel? UsageResultsData {

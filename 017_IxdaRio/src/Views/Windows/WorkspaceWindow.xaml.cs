@@ -153,6 +153,10 @@ public partial class WorkspaceWindow : Window, IRecipient<OpenObjectFromSolution
 					RootContentFrame.NavigateToPage(pageNavigationItemViewModel, findCodeLinesViewModel ??= new(Vm.Context));
 				else if (pageNavigationItemViewModel.PageKind == PrismPageKind.FindTextConstants)
 					RootContentFrame.NavigateToPage(pageNavigationItemViewModel, findTextConstantsViewModel ??= new(Vm.Context));
+				else if (pageNavigationItemViewModel.PageKind is PrismPageKind.Usages or PrismPageKind.FindSystemFunctionUsages)
+					RootContentFrame.NavigateToPage(pageNavigationItemViewModel, ObjectSearchViewModel(pageNavigationItemViewModel.PageKind)!);
+				else if (pageNavigationItemViewModel.PageKind == PrismPageKind.SearchPalette)
+					RootContentFrame.NavigateToPage(pageNavigationItemViewModel, PinnedSearchPalette());
 				else
 					RootContentFrame.NavigateToPage(pageNavigationItemViewModel);
 			}
