@@ -214,6 +214,13 @@ namespace IxdaRio.ViewModel
     internal string constantLanguage;
 
     internal int MatchCount;
+
+    /// <summary>Goes to the constant's declaration (as a usage row goes to its line).</summary>
+    public override void OnSelect() =>
+      this.context.Navigator.GoTo(new NavigatorOptions(this.link, null, ReloadPolicy.Load, NavigationErrorPolicy.Dialog));
+
+    /// <summary>The constant's name and, when known, its language (the row text of the result tree).</summary>
+    public override string ToString() => string.IsNullOrEmpty(constantLanguage) ? constantName : constantName + " (" + constantLanguage + ")";
   }
 
   [CompilationMapping(SourceConstructFlags.ObjectType)]
