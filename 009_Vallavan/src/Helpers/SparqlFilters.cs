@@ -37,11 +37,12 @@ namespace Helpers
             }
 
             /// <summary>
-            /// Each format's MIME text is parsed to a ContentType before comparing, so a badly
-            /// formed MimeType in a format makes the Parse call throw instead of returning false.
+            /// Each format's MIME text is parsed to a ContentType before comparing its media type and
+            /// subtype (parameters such as charset are not compared), so a badly formed MimeType in
+            /// a format makes the Parse call throw instead of returning false.
             /// </summary>
             public override bool Invoke(SparqlResultsFormat fmt) =>
-                object.Equals(ContentType.Parse(fmt.MimeType), contentType);
+                ContentType.Parse(fmt.MimeType).IsMimeType(contentType.MediaType, contentType.MediaSubtype);
         }
     }
 }

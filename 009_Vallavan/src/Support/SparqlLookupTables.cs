@@ -106,4 +106,32 @@ internal static class SparqlLookupTables
     /// </summary>
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
     internal static int RegistrationCount;
+
+    /// <summary>
+    /// The query templates of SparqlQueries, each under its file name; the two general flow
+    /// queries need the full flow detail. The name maps key every XsType by its "xs:" name and by
+    /// its URI.
+    /// </summary>
+    static SparqlLookupTables()
+    {
+        var xsTypes = Reflection.GetAllUnionCases<XsType>();
+        XsTypesByName = xsTypes.ToFrozenDictionary(XmlSchemaMetadata.PrefixedNameFormatter.Invoke);
+        XsTypesByAlias = xsTypes.ToFrozenDictionary(XmlSchemaMetadata.UriFormatter.Invoke);
+
+        var none = FSharpValueOption<FlowDetail>.ValueNone;
+        var full = FSharpValueOption<FlowDetail>.NewValueSome(FlowDetail.Full);
+        TypeListQuery = new KnownQuery(SparqlQueries.DeclarationNodeFileName, SparqlQueries.DeclarationNode, none);
+        PropertyListQuery = new KnownQuery(SparqlQueries.OnPremUsagesFileName, SparqlQueries.OnPremUsages, none);
+        NodeCountQuery = new KnownQuery(SparqlQueries.FlowsInFileName, SparqlQueries.FlowsIn, full);
+        EdgeQuery = new KnownQuery(SparqlQueries.FlowsOutFileName, SparqlQueries.FlowsOut, full);
+        ScopeQuery = new KnownQuery(SparqlQueries.InboundProceduralFlowFileName, SparqlQueries.InboundProceduralFlow, none);
+        ModuleQuery = new KnownQuery(SparqlQueries.OutboundProceduralFlowFileName, SparqlQueries.OutboundProceduralFlow, none);
+        TableQuery = new KnownQuery(SparqlQueries.ProceduralCommitsFileName, SparqlQueries.ProceduralCommits, none);
+        FieldQuery = new KnownQuery(SparqlQueries.ProceduralCommittingFileName, SparqlQueries.ProceduralCommitting, none);
+        ProcedureQuery = new KnownQuery(SparqlQueries.ProceduralRimdFileName, SparqlQueries.ProceduralRimd, none);
+        ControlQuery = new KnownQuery(SparqlQueries.ProceduralRimdingFileName, SparqlQueries.ProceduralRimding, none);
+
+        AllKnownQueries = [TypeListQuery, PropertyListQuery, NodeCountQuery, EdgeQuery, ScopeQuery, ModuleQuery, TableQuery, FieldQuery, ProcedureQuery, ControlQuery];
+        KnownQueryList = ListModule.OfSeq(AllKnownQueries);
+    }
 }

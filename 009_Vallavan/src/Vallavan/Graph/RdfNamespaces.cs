@@ -26,11 +26,11 @@ public static class RdfNamespaces
     public static RdfNamespace Rdfs { get; }        = new (nameof(Rdfs),            "http://www.w3.org/2000/01/rdf-schema#",            "rdfs"); 
     public static RdfNamespace Xsd { get; }         = new (nameof(Xsd),             "http://www.w3.org/2001/XMLSchema#",                "xsd");
 
-    public static RdfNamespace Al { get; }          = new (nameof(Al), "http://ontology.example/ontology/",    AlPrefix);
+    public static RdfNamespace Al { get; }          = new (nameof(Al), "https://analyzer.example/ontology/al/",    AlPrefix);
     /// <summary>
     /// This URI extends the Al URI, so prefix matching must try AlNode before Al.
     /// </summary>
-    public static RdfNamespace AlNode { get; }      = new (nameof(AlNode), "http://ontology.example/ontology/node/", "aln");
+    public static RdfNamespace AlNode { get; }      = new (nameof(AlNode), "https://analyzer.example/ontology/al/bnode/", "aln");
 
     /// <summary>
     /// Declared after the namespaces it lists, because static initialisers run in textual order and

@@ -16,7 +16,7 @@ System.IEquatable<SparqlResultsFormat>, System.Collections.IStructuralEquatable,
 /* cases > _unique_Json */
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)] internal static readonly SparqlResultsFormat _unique_Json = new SparqlResultsFormat(0);
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-[System.Diagnostics.DebuggerNonUserCode]
+[System.Diagnostics.DebuggerNonUserCode] [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
 public static SparqlResultsFormat Json => _unique_Json;
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 [System.Diagnostics.DebuggerNonUserCode]
@@ -25,7 +25,7 @@ public bool IsJson {
 /* cases > _unique_Xml */
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)] internal static readonly SparqlResultsFormat _unique_Xml  = new SparqlResultsFormat(1);
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-[System.Diagnostics.DebuggerNonUserCode]
+[System.Diagnostics.DebuggerNonUserCode] [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
 public static SparqlResultsFormat Xml => _unique_Xml;
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 [System.Diagnostics.DebuggerNonUserCode]
@@ -34,7 +34,7 @@ public bool IsXml {
 /* cases > _unique_Csv */
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)] internal static readonly SparqlResultsFormat _unique_Csv  = new SparqlResultsFormat(2);
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-[System.Diagnostics.DebuggerNonUserCode]
+[System.Diagnostics.DebuggerNonUserCode] [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
 public static SparqlResultsFormat Csv => _unique_Csv;
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 [System.Diagnostics.DebuggerNonUserCode]
@@ -43,7 +43,7 @@ public bool IsCsv {
 /* cases > _unique_Tsv */
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)] internal static readonly SparqlResultsFormat _unique_Tsv  = new SparqlResultsFormat(3);
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-[System.Diagnostics.DebuggerNonUserCode]
+[System.Diagnostics.DebuggerNonUserCode] [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
 public static SparqlResultsFormat Tsv => _unique_Tsv;
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 [System.Diagnostics.DebuggerNonUserCode]
@@ -52,7 +52,7 @@ public bool IsTsv {
 /* cases > _unique_RdfXml */
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)] internal static readonly SparqlResultsFormat _unique_RdfXml = new SparqlResultsFormat(4);
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-[System.Diagnostics.DebuggerNonUserCode]
+[System.Diagnostics.DebuggerNonUserCode] [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
 public static SparqlResultsFormat RdfXml => _unique_RdfXml;
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 [System.Diagnostics.DebuggerNonUserCode]
@@ -61,7 +61,7 @@ public bool IsRdfXml {
 /* cases > _unique_RdfN3 */
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)] internal static readonly SparqlResultsFormat _unique_RdfN3  = new SparqlResultsFormat(5);
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-[System.Diagnostics.DebuggerNonUserCode]
+[System.Diagnostics.DebuggerNonUserCode] [CompilationMapping(SourceConstructFlags.UnionCase, 5)]
 public static SparqlResultsFormat RdfN3 => _unique_RdfN3;
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 [System.Diagnostics.DebuggerNonUserCode]

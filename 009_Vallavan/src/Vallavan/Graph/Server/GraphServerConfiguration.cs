@@ -104,7 +104,7 @@ public sealed class GraphServerConfiguration
     /// </summary>
     [Diagnostic]
     [DisplayName("Server uri")]
-    public Uri ServerUri => new Uri(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, PortNumber>("http://localhost:%P()/", new object[] { port }, null)));
+    public Uri ServerUri => new Uri($"http://localhost:{port.Item}/");
 
     /// <summary>
     /// Path to the server's queryable data.

@@ -57,22 +57,24 @@ public static partial class SparqlMetadata {
       .Select(parameter => parameter.Value);
 
   /// <summary>
-  /// A parameter is declared in a comment line of the template, as <c># ?name: { "type": ... }</c>;
-  /// any other line declares nothing.
+  /// A parameter is declared in a comment line of the template, as
+  /// <c># { "input": "name", "type": ... }</c>; any other line declares nothing.
   /// </summary>
   static FSharpOption<SparqlTemplateParameter> TryParseParameterCommentLine(string line) {
     var text = line.Trim();
     if (!text.StartsWith('#'))
       return null;
-    var colon = text.IndexOf(':');
     var brace = text.IndexOf('{');
-    if (colon < 0 || brace < colon)
-      return null;
-    var name = text.Substring(1, colon - 1).Trim().TrimStart('?', '$');
-    if (name.Length == 0)
+    if (brace < 0)
       return null;
     try {
       using var document = JsonDocument.Parse(text.Substring(brace));
+      if (document.RootElement.FindProperty("input") is not { IsValueSome: true, Value: var input } ||
+          input.AsString() is not { IsValueSome: true, Value: var inputName })
+        return null;
+      var name = inputName.Trim().TrimStart('?', '$');
+      if (name.Length == 0)
+        return null;
       return TryParseSparqlTemplateParameterLine(document.RootElement, name, null);
     }
     catch (JsonException) {

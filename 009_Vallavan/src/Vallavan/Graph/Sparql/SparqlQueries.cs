@@ -138,7 +138,7 @@ namespace Vallavan.Graph.Sparql
         /// <summary>The procedures declared by the base object, given by its symbol.</summary>
         public static string GetProceduralRimdSparql(int baseObjectSymbol) =>
             SparqlMetadata.ReplaceVariables(
-                FSharpList<TypedVariableBinding>.Cons(new TypedVariableBinding("baseObject", baseObjectSymbol), FSharpList<TypedVariableBinding>.Empty),
+                FSharpList<TypedVariableBinding>.Cons(new TypedVariableBinding("baseObjectId", baseObjectSymbol), FSharpList<TypedVariableBinding>.Empty),
                 ProceduralRimdQuery.SparqlText);
 
         /// <summary>The rimding query from the origin node into the table node.</summary>

@@ -136,6 +136,8 @@ public static class TDB2Loader
         var triplesDataPath =
             normalizePath(options.TriplesDataPath);
 
+        Directory.CreateDirectory(options.AppDataPath);
+
         var cmd =
             Cli
                 .Wrap(javaExePath)
@@ -165,21 +167,25 @@ public static class TDB2Loader
                         }
                     }
 
-                    // The classpath joins jars from the app data folder and from a lib folder
-                    // under the triples directory with ":", which is the Unix path separator.
+                    // The classpath joins the jars of the graph server folder and of a lib folder
+                    // under the triples directory with the platform's path separator; the database
+                    // goes to the data folder the server opens, and the Turtle files are loaded.
                     builder
                         .Add("-cp")
                         .Add(
-                            $"{appDataPath}/*:{triplesDataPath}/lib/*"
+                            $"{graphServerPath}/*{Path.PathSeparator}{triplesDataPath}/lib/*"
                         )
                         .Add(
                             "tdb2.tdbloader"
                         )
                         .Add(
-                            $"--loc={graphServerPath}/data"
+                            $"--loc={appDataPath}/data"
                         )
                         .Add(
                             "--graph=urn:x-arq:UnionGraph"
+                        )
+                        .Add(
+                            Directory.EnumerateFiles(options.TriplesDataPath, "*.ttl").Order().Select(normalizePath)
                         );
                 })
                 .WithWorkingDirectory(normalizePath(Path.Combine(options.AppDataPath)));
