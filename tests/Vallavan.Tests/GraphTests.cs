@@ -15,7 +15,7 @@ namespace Vallavan.Tests;
 
 public class GraphTests
 {
-    static WorkspaceSymbolIndex Load(string folder)
+    internal static WorkspaceSymbolIndex Load(string folder)
     {
         var root = new ObjectStorePath(folder);
         var store = Storage.openStore(Storage.directory(root, Encoding.UTF8, null));
