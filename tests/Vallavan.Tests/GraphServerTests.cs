@@ -9,6 +9,7 @@ using Microsoft.FSharp.Core;
 using Vallavan.Basis;
 using Vallavan.Graph;
 using Vallavan.Graph.Server;
+using Vallavan.Graph.Sparql;
 using Vallavan.License;
 using Xunit;
 
@@ -72,5 +73,38 @@ public class GraphServerTests
             if (appDataPath != null && Directory.Exists(Path.GetDirectoryName(appDataPath)))
                 Directory.Delete(Path.GetDirectoryName(appDataPath), true);
         }
+    }
+
+    [Fact]
+    public void A_flow_query_binds_its_origin_to_the_node_in_the_namespace_of_the_exported_nodes()
+    {
+        var query = SparqlQueries.GetFlowsSparql(42, FlowDirection.Out, FSharpOption<int>.Some(10), FlowDetail.Procedural);
+        Assert.Contains("aln:42 (:nonCommittingProceduralFlow|:possiblyCommittingProceduralFlow)+ ?flowResult", query);
+        Assert.DoesNotContain("?origin", query);
+        Assert.EndsWith("LIMIT 10", query);
+        Assert.Contains($"PREFIX aln:  <{RdfNamespaces.AlNode.Uri}>", query);
+        Assert.Contains($"PREFIX :     <{RdfNamespaces.Al.Uri}>", query);
+    }
+
+    [Fact]
+    public void The_templates_declare_their_parameters_with_types_and_a_binding_must_match_them()
+    {
+        var parameters = Vallavan.Graph.Sparql.SparqlMetadata.ParseSparqlTemplateParameters(SparqlQueries.DeclarationNodeQuery.Sparql).ToArray();
+        Assert.Equal(new[] { "declType", "localKey", "objectType", "objectName" }, parameters.Select(p => p.Name));
+        Assert.Equal("al", ((SparqlTemplateType.Uri)parameters[0].Type).prefix);
+        Assert.Equal(XsType.Integer, ((SparqlTemplateType.Literal)parameters[1].Type).dataType.Value);
+        Assert.Equal(10, SparqlQueries.Known.Length);
+        Assert.Contains("?extentionOrBase :extends{0,1} 7 ;", SparqlQueries.GetProceduralRimdSparql(7));
+        // A binding the template does not declare is refused.
+        Assert.ThrowsAny<Exception>(() => Vallavan.Graph.Sparql.SparqlMetadata.ReplaceVariables(
+            Microsoft.FSharp.Collections.ListModule.OfSeq(new[] { new TypedVariableBinding("other", 1) }), SparqlQueries.FlowsOutQuery.Sparql));
+    }
+
+    [Fact]
+    public void Sparql_results_formats_are_recognised_by_their_media_type()
+    {
+        Assert.Equal(SparqlResultsFormat.Json, SparqlResultsFormat.TryParse("application/sparql-results+json").Value);
+        Assert.Equal(SparqlResultsFormat.Xml, SparqlResultsFormat.TryParse("application/sparql-results+xml; charset=utf-8").Value);
+        Assert.Null(SparqlResultsFormat.TryParse("application/json"));
     }
 }
