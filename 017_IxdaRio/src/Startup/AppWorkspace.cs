@@ -45,8 +45,6 @@ public sealed class AppWorkspace : IAppWorkspace
     private readonly TaskCompletionSource closed = new();
     private FSharpOption<QualifiedObjectReference> currentObjectReference;
     private FSharpOption<Vallavan.Graph.ICodeGraphService> graphService;
-    private PrismViewChoice viewChoice = PrismViewChoice.ExtendedObject;
-    private SolutionViewChoice solutionViewChoice;
     private bool isSolutionViewVisible;
     private string source;
     private bool isDisposed;
@@ -218,22 +216,23 @@ public sealed class AppWorkspace : IAppWorkspace
             }));
 
 
+    // The view choices are the view model's, which the workspace window shows.
     public PrismViewChoice ViewChoice
     {
-        get => viewChoice;
+        get => ViewModel.ViewChoice;
         set
         {
-            viewChoice = value;
+            ViewModel.ViewChoice = value;
             Changed(nameof(ViewChoice));
         }
     }
 
     public SolutionViewChoice SolutionViewChoice
     {
-        get => solutionViewChoice;
+        get => ViewModel.SolutionViewChoice;
         set
         {
-            solutionViewChoice = value;
+            ViewModel.SolutionViewChoice = value;
             Changed(nameof(SolutionViewChoice));
         }
     }

@@ -50,6 +50,8 @@ namespace IxdaRio.ViewModel
                 {
                     foreach (var x in moduleSummaryArray)
                         x.IsInSearchCriteria = x.MatchesText(moduleSummarySearchExpression);
+                    moduleSummaryView.Refresh();
+                    unresolvedModuleSummaryView.Refresh();
                 });
 
                 // This is raised only after all flags reflect the new expression, so listeners see

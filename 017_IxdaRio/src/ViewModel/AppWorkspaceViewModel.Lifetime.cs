@@ -34,6 +34,7 @@ namespace IxdaRio.ViewModel
             moduleSummaryView = CollectionViewSource.GetDefaultView(moduleSummary);
             unresolvedModuleSummary = new ObservableCollection<UnresolvedModuleDependencyViewModel>();
             unresolvedModuleSummaryView = CollectionViewSource.GetDefaultView(unresolvedModuleSummary);
+            new IxdaRio.Internal.Container.ModuleSummaryFiltersSetter { @this = this }.Invoke();
             moduleSummaryArray = Array.Empty<WorkspaceModuleAgentViewModel>();
             discoveries = new ObservableCollection<WorkspaceDiscoveryViewModel2>();
             discoveriesView = CollectionViewSource.GetDefaultView(discoveries);

@@ -11,8 +11,8 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// Fills the modules, compilation units and object references from the loaded workspace:
         /// one module definition per module manifest (a manifest read from an app.json is workspace
-        /// source, any other a package), one compilation unit per parsed file and one reference per
-        /// object the files declare.
+        /// source, any other a package), the module summary (one agent per workspace module), one
+        /// compilation unit per parsed file and one reference per object the files declare.
         /// </summary>
         internal void LoadWorkspace()
         {
@@ -26,6 +26,15 @@ namespace IxdaRio.ViewModel
                         : ModuleSourceType.Package;
                     AddModuleDefinition(new ModuleDefinitionViewModel(context, module.Module.ResultValue, sourceType));
                 }
+            }
+            // The module summary: an agent view model per workspace module, each given the others by id
+            // (its used-by and using lists).
+            moduleSummaryArray = new h.aa.Container.ModuleAgentViewModelSequence(this, new SharedModuleStateViewModel { workspace = context }, null, 0, null).ToArray();
+            var moduleMap = Microsoft.FSharp.Collections.MapModule.OfSeq(moduleSummaryArray.Select(m => Tuple.Create(m.Module.Id, m)));
+            foreach (var module in moduleSummaryArray)
+            {
+                module.SetModuleMap(moduleMap);
+                moduleSummary.Add(module);
             }
             foreach (var unit in workspace.ObjectCompilationUnitMap.Values.Distinct())
             {

@@ -450,7 +450,9 @@ namespace IxdaRio.ViewModel {
         }
 
         /// <summary>
-        /// Shows this module in the workspace's module dependency graph.
+        /// Walks the module's dependency nodes out to the deepest level (its using modules, theirs,
+        /// and so on, each module once, at most as many levels as there are modules) and shows the
+        /// module with every module it reaches in the module summary.
         /// </summary>
         public ICommand ShowModuleRelationsCommand { get {
             if (this.initCount < 1) {
@@ -458,7 +460,26 @@ namespace IxdaRio.ViewModel {
             }
             WorkspaceModuleAgentViewModel self = this;
             FSharpFunc<object,Unit> func = FSharpFunc<object,Unit>.FromConverter(x => {
-                self.context.ModuleDependencyGraph(FSharpOption<Guid>.Some(self.moduleDef.Id));
+                var reached = new System.Collections.Generic.HashSet<Guid> { self.moduleDef.Id };
+                var level = new System.Collections.Generic.List<WorkspaceModuleAgentViewModel> { self };
+                int maxDepth = self.resolvedModuleMap.Count;
+                for (int depth = 0; depth < maxDepth && level.Count > 0; depth++) {
+                    var next = new System.Collections.Generic.List<WorkspaceModuleAgentViewModel>();
+                    foreach (WorkspaceModuleAgentViewModel module in level) {
+                        foreach (OutboundModuleDependencyViewModel node in module.usingModules) {
+                            FSharpOption<WorkspaceModuleAgentViewModel> found = self.resolvedModuleMap.TryFind(node.Id);
+                            if (reached.Add(node.Id) && found != null) {
+                                next.Add(found.Value);
+                            }
+                        }
+                    }
+                    level = next;
+                }
+                foreach (var pair in self.resolvedModuleMap) {
+                    pair.Value.IsInSearchCriteria = reached.Contains(pair.Key);
+                }
+                self.appWorkspace.ModuleSummary.Refresh();
+                self.appWorkspace.SelectModule(self.moduleDef.Id);
                 return null;
             });
             return FuncCommand.New(func);

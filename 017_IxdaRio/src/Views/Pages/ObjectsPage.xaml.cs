@@ -27,6 +27,43 @@ public partial class ObjectsPage : Page
   {
     // Re-run on every activation: the parent workspace is a new scope.
     this.AssignParentDataContext<AppWorkspaceViewModel>();
+
+    // The workspace looks SourceTextBox and ObjectListView up by name on its window; the page keeps
+    // its own name scope, so both are registered on the window's as well.
+    if (Window.GetWindow(this) is { } window)
+    {
+      foreach (var (name, element) in new (string, object)[] { (nameof(SourceTextBox), SourceTextBox), (nameof(ObjectListView), ObjectListView) })
+      {
+        if (window.FindName(name) is not null)
+          window.UnregisterName(name);
+        window.RegisterName(name, element);
+      }
+    }
+
+    // The workspace's view choice picks the tab (Source or the object rows) and follows the tab the
+    // user picks.
+    if (DataContext is AppWorkspaceViewModel viewModel && !ReferenceEquals(viewModel, _viewChoiceSource))
+    {
+      if (_viewChoiceSource is not null)
+        _viewChoiceSource.PropertyChanged -= ViewModel_PropertyChanged;
+      _viewChoiceSource = viewModel;
+      viewModel.PropertyChanged += ViewModel_PropertyChanged;
+    }
+    ShowViewChoice();
+  }
+
+  private AppWorkspaceViewModel? _viewChoiceSource;
+
+  private void ViewModel_PropertyChanged(object? sender, System.ComponentModel.PropertyChangedEventArgs e)
+  {
+    if (e.PropertyName == nameof(AppWorkspaceViewModel.ViewChoice))
+      ShowViewChoice();
+  }
+
+  private void ShowViewChoice()
+  {
+    if (_viewChoiceSource is { } viewModel)
+      (viewModel.IsSourceViewShown ? SourceTabItem : ObjectsTabItem).IsSelected = true;
   }
 
   // ObjectListView's view is one retained ListView, scrolled internally: neither
@@ -55,12 +92,23 @@ public partial class ObjectsPage : Page
     _prismViewLines = ObjectListView.ItemsSource;
   }
 
-  // The source editor's caret offset is one past the captured position.
+  // The source box's caret goes to the captured position.
   private void ObjectViewTabs_SelectionChanged(object sender, SelectionChangedEventArgs e)
   {
     // Only the tab control's own selection: a ListView inside a tab bubbles its
     // changes here too.
-    if (!ReferenceEquals(e.OriginalSource, sender) || !SourceTabItem.IsSelected)
+    if (!ReferenceEquals(e.OriginalSource, sender))
+    {
+      return;
+    }
+
+    // Leaving the Source tab puts back the object view the workspace showed before it.
+    if (SourceTabItem.IsSelected)
+      _viewChoiceSource?.SetViewChoice(PrismViewChoice.Source);
+    else if (_viewChoiceSource is { IsSourceViewShown: true } viewModel)
+      viewModel.EnsureObjectContentView();
+
+    if (!SourceTabItem.IsSelected)
     {
       return;
     }
@@ -140,14 +188,15 @@ public partial class ObjectsPage : Page
 
   private void ScrollSourceTo(int position)
   {
-    // A position past the end of the document gives null, and the restore is then skipped.
-    if (SourceText.Document.ContentStart.GetPositionAtOffset(position + 1) is not { } caret)
+    // A position past the end of the text is skipped, and so is a line the box has not laid out.
+    if (position > SourceTextBox.Text.Length)
     {
       return;
     }
 
-    SourceText.CaretPosition = caret;
-    SourceScrollViewer.ScrollToVerticalOffset(
-      caret.GetCharacterRect(LogicalDirection.Forward).Top);
+    SourceTextBox.CaretIndex = position;
+    int line = SourceTextBox.GetLineIndexFromCharacterIndex(position);
+    if (line >= 0)
+      SourceTextBox.ScrollToLine(line);
   }
 }

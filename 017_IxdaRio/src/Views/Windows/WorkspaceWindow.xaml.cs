@@ -159,6 +159,13 @@ public partial class WorkspaceWindow : Window, IRecipient<OpenObjectFromSolution
 		}
 	}
 
+	/// <summary>Hides the solution panel, whether the overview or the solution view showed it.</summary>
+	private void SolutionViewClose_Click(object sender, RoutedEventArgs e)
+	{
+		Vm.IsSolutionOverviewVisible = false;
+		Vm.Context.IsSolutionViewVisible = false;
+	}
+
 	private void NavigateToSettings()
 	{
 		// A new settings view model is built on every visit.
