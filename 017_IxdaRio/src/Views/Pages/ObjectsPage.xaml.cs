@@ -103,15 +103,20 @@ public partial class ObjectsPage : Page
     }
 
     // Leaving the Source tab puts back the object view the workspace showed before it.
-    if (SourceTabItem.IsSelected)
-      _viewChoiceSource?.SetViewChoice(PrismViewChoice.Source);
-    else if (_viewChoiceSource is { IsSourceViewShown: true } viewModel)
-      viewModel.EnsureObjectContentView();
-
     if (!SourceTabItem.IsSelected)
+    {
+      if (_viewChoiceSource is { IsSourceViewShown: true } viewModel)
+        viewModel.EnsureObjectContentView();
+      return;
+    }
+
+    // A switch the view choice made (Go to position, Go to source) selects its own place in the
+    // source; only the user's switch restores the list's position, and it becomes the view choice.
+    if (_viewChoiceSource is { IsSourceViewShown: true })
     {
       return;
     }
+    _viewChoiceSource?.SetViewChoice(PrismViewChoice.Source);
 
     int position = _prismViewPosition;
 
