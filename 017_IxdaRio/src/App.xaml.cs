@@ -82,9 +82,13 @@ public partial class App : Application, ITelemetryHost {
             startupWindow.Show();
             startupWindow.Report("Initializing window help");
             WindowHelp.setup(windowService, Log.Logger);
+            // WPF made the startup window, the first window made, the MainWindow; the main window takes
+            // its place, so Application.MainWindow stays set once the startup window closes.
+            var mainWindow = windowService.GetWindow(WindowKind.MainWindow);
+            MainWindow = mainWindow;
             // The progress window closes on the main window's first render. The finally below also
             // completes it on failure, so Complete can run twice.
-            windowService.GetWindow(WindowKind.MainWindow).ContentRendered += (_, _) => startupWindow.Complete();
+            mainWindow.ContentRendered += (_, _) => startupWindow.Complete();
 
             // Slice(1) drops index 0, which holds the executable path rather than a user argument.
             var args = new ReadOnlyMemory<string>(Environment.GetCommandLineArgs()).Slice(1);

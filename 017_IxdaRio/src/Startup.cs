@@ -202,6 +202,9 @@ namespace IxdaRio
 
         internal ListCollectionView modulesView;
 
+        /// The UI context the view model was made on; the discovery, new-module and tick handlers run on it.
+        internal SynchronizationContext uiCtx = SynchronizationContext.Current;
+
         public WorkspaceStartupViewModel(
             string title,
             IWorkspaceStartupAgent startupAgent,
@@ -461,6 +464,10 @@ namespace IxdaRio
         {
             // With a debugger attached the tokenizer is not started, no cancellation token is
             // published, and exceptions are kept as diagnostics without sorting out cancellation.
+            // Subscribed before the agent starts, so no discovery or new module is missed.
+            subscribe();
+            clock.Start();
+
             if (Debugger.IsAttached)
             {
                 WorkflowState = WorkflowState.Working;
@@ -477,6 +484,7 @@ namespace IxdaRio
                 catch (Exception exn)
                 {
                     WorkflowState = WorkflowState.NewException(exn);
+                    await ok.Task;
                     return FSharpOption<WorkspaceSymbolIndex>.None;
                 }
             }
@@ -522,8 +530,73 @@ namespace IxdaRio
                     }
 
                     WorkflowState = WorkflowState.NewException(exn);
+
+                    // The diagnostics stay on screen until the user presses OK.
+                    logger.Information("{descriptor:l} Waiting for user to press ok.", descriptor);
+                    await ok.Task;
+                    logger.Information("{descriptor:l} User pressed ok.", descriptor);
                     return FSharpOption<WorkspaceSymbolIndex>.None;
                 }
+            }
+        }
+
+        /// <summary>
+        /// Lists each discovery and each new module as it comes (on the UI context), and refreshes the stage,
+        /// clock and progress every 0.1 s; disposing the view model ends the subscriptions.
+        /// </summary>
+        internal void subscribe()
+        {
+            disposables.Add(ObservableExtensions.Subscribe(
+                System.Reactive.Linq.Observable.ObserveOn((IObservable<WorkspaceDiscovery>)startupAgent.Discovery.OnDiscovery, uiCtx),
+                discovery => discoveries.Add(new WorkspaceDiscoveryViewModel { discovery = discovery })));
+            disposables.Add(ObservableExtensions.Subscribe(
+                System.Reactive.Linq.Observable.ObserveOn((IObservable<IWorkspaceModuleAgent>)startupAgent.Workspace.OnNewModule, uiCtx),
+                onNewModule));
+            disposables.Add(ObservableExtensions.Subscribe(
+                System.Reactive.Linq.Observable.ObserveOn(System.Reactive.Linq.Observable.Interval(TimeSpan.FromSeconds(0.1)), uiCtx),
+                _ => UpdateUI()));
+            logger.Verbose("{descriptor:l} subscribed to UI update event.", descriptor);
+        }
+
+        /// <summary>
+        /// Lists a module that has a resolution; after the first, the module list replaces the discovery list.
+        /// </summary>
+        internal void onNewModule(IWorkspaceModuleAgent newModuleAgent)
+        {
+            try
+            {
+                if (newModuleAgent.Module.Resolution.IsValueNone)
+                    return;
+                modules.Add(new ModuleStatusViewModel(ModuleDataModel.NewAgent(newModuleAgent), logger));
+                modulesView.Refresh();
+                ModulesVisible = true;
+                DiscoveriesVisible = false;
+            }
+            catch (Exception ex)
+            {
+                logger.Error(ex, "{object:l} raised an exception while handling a workspace new module event.", descriptor);
+            }
+        }
+
+        /// <summary>
+        /// The 0.1 s tick: raises the stage, clock and progress again and refreshes each listed module's progress.
+        /// </summary>
+        internal void UpdateUI()
+        {
+            updateCounter++;
+            try
+            {
+                OnPropertyChanged("Stage");
+                OnPropertyChanged("Elapsed");
+                OnPropertyChanged("Clockface");
+                OnPropertyChanged("Progress");
+                foreach (var module in modules)
+                    module.CheckProgressUpdate();
+            }
+            catch (Exception ex)
+            {
+                updateUIFailureCount++;
+                logger.Error(ex, "{descriptor:l} UI update {updateCounter} failed ({updateUIFailureCount} failures).", descriptor, updateCounter, updateUIFailureCount);
             }
         }
 

@@ -219,13 +219,16 @@ public sealed class PrismApplication : IApp, IDisposable
                 FSharpOption<Synchronicity>.Some(Synchronicity.Asynchronous), null, null, null, null, null, null);
             startupWindow = windowService.GetWindow(WindowKind.WorkspaceStartupWindow);
             startupWindow.Owner = Window;
-            var startupViewModel = new WorkspaceStartupViewModel(title, agent, Logger);
+            // Disposed when the open ends: its discovery, new-module and UI tick subscriptions end with it.
+            using var startupViewModel = new WorkspaceStartupViewModel(title, agent, Logger);
             startupWindow.DataContext = startupViewModel;
             startupWindow.Show();
-            var index = await Microsoft.FSharp.Control.FSharpAsync.StartAsTask(startupViewModel.RunAsync(), null, null);
+            // Started on the UI context, so the run sets its state and lists its diagnostics there.
+            var index = await Microsoft.FSharp.Control.FSharpAsync.StartImmediateAsTask(startupViewModel.RunAsync(), null);
             if (index == null)
             {
-                // Cancelled or failed: the startup window stays open with its diagnostics.
+                // Cancelled, or failed and the user has pressed OK under the diagnostics.
+                startupWindow.Close();
                 agent.Dispose();
                 return;
             }

@@ -186,6 +186,16 @@ namespace IxdaRio.ViewModel
         internal IxdaRio.ViewModel.DeveloperReportsViewModel reporting;
         internal IxdaRio.ViewModel.DeveloperOperationsViewModel operations;
         internal int initCounter;
+
+        /// <summary>The developer tools of the workspace: its reports.</summary>
+        public DeveloperToolsViewModel(IxdaRio.IAppWorkspace workspace)
+        {
+            reporting = new IxdaRio.ViewModel.DeveloperReportsViewModel(workspace);
+            initCounter = 1;
+        }
+
+        /// <summary>The developer reports (solution metrics, categorized usages, parse errors, ...), run into one folder.</summary>
+        public IxdaRio.ViewModel.DeveloperReportsViewModel Reporting => reporting;
     }
 
     [global::Microsoft.FSharp.Core.SealedAttribute]

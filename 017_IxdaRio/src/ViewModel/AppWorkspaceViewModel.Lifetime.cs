@@ -41,6 +41,7 @@ namespace IxdaRio.ViewModel
             objectViewSettings = ObjectViewSettingsViewModel.DefaultObjectSettings(context);
             prismViewChoice = PrismViewChoice.ExtendedObject;
             previousPrismViewChoice = PrismViewChoice.ExtendedObject;
+            developer = new DeveloperToolsViewModel(context);
             pages = PrismPageNavigationItemProvider.Instance.Collection(this,
                 PrismPageKind.Objects, PrismPageKind.Solution, PrismPageKind.Reports, PrismPageKind.InteropReferences,
                 PrismPageKind.Usages, PrismPageKind.FindCodeLines, PrismPageKind.FindTextConstants,

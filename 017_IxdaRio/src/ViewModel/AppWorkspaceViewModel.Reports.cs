@@ -89,11 +89,16 @@ namespace IxdaRio.ViewModel
             throw new InvalidOperationException();
         });
 
+        /// <summary>
+        /// Sets the automation help text of the window's element of that name; FindName gives null when the window
+        /// holds none, and SetHelpText takes no null, so then the command only logs that.
+        /// </summary>
         public System.Windows.Input.ICommand UIAutomationCommand => FuncCommand.Developer<object>(x =>
         {
-            System.Windows.Automation.AutomationProperties
-                .SetHelpText(context.Window.FindName("moduleSumaryDataGridColumn") as System.Windows.DependencyObject,
-                    "Automation Test 01");
+            if (context.Window.FindName("moduleSumaryDataGridColumn") is System.Windows.DependencyObject element)
+                System.Windows.Automation.AutomationProperties.SetHelpText(element, "Automation Test 01");
+            else
+                logger.Warning("UI automation: the window has no element named {Name}", "moduleSumaryDataGridColumn");
         });
         #endregion
 

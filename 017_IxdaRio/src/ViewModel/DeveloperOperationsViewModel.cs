@@ -96,6 +96,12 @@ namespace IxdaRio.ViewModel
         internal bool isEnabled;
         public bool IsEnabled { get => this.isEnabled; set { this.Set(ref this.isEnabled, value); } }
         public Reporting.ReportOutputSpec Specification => this.spec;
+
+        /// <summary>An output of a report, off until the user enables it.</summary>
+        public ReportOutputViewModel(Reporting.ReportOutputSpec spec)
+        {
+            this.spec = spec;
+        }
     }
 
     /// <summary>
@@ -166,6 +172,18 @@ namespace IxdaRio.ViewModel
         internal System.Collections.ObjectModel.ObservableCollection<ReportOutputViewModel> outputs;
         public Reporting.ReportKind Kind => this.kind;
         public System.Collections.ObjectModel.ObservableCollection<ReportOutputViewModel> Outputs => this.outputs;
+
+        /// <summary>
+        /// A report with one output per format it supports; a report none of whose outputs is open to end users
+        /// (each requires the developer feature) is in the Developer group.
+        /// </summary>
+        public ReportViewModel(Reporting.ReportKind kind)
+        {
+            this.kind = kind;
+            this.outputs = new System.Collections.ObjectModel.ObservableCollection<ReportOutputViewModel>(
+                System.Linq.Enumerable.Select(kind.SupportedOutputs, spec => new ReportOutputViewModel(spec)));
+            this.group = System.Linq.Enumerable.Any(kind.SupportedOutputs, DeveloperReportsViewModel.IsAvailableOutput) ? ReportGroup.EndUser : ReportGroup.Developer;
+        }
         public System.Collections.Generic.IEnumerable<ReportOutputViewModel> EnabledOutputs
         {
             get

@@ -18,6 +18,22 @@ namespace IxdaRio.ViewModel;
 
 public partial class DeveloperReportsViewModel {
 
+    /// <summary>The reports listed, in the order of their cases (runReport writes each kind).</summary>
+    static readonly ReportKind[] reportKinds = {
+        ReportKind.SolutionMetrics, ReportKind.ObjectDependencies, ReportKind.CategorizedObjectUsages,
+        ReportKind.UnreferencedObjects, ReportKind.OnPremUsages, ReportKind.DeclarationUsages,
+        ReportKind.NameResolution, ReportKind.UnresolvedNames, ReportKind.ParseErrors,
+    };
+
+    /// <summary>
+    /// Lists every report with its outputs, none enabled.
+    /// </summary>
+    public DeveloperReportsViewModel(IAppWorkspace workspace) {
+        this.workspace = workspace;
+        reports = new System.Collections.ObjectModel.ObservableCollection<ReportViewModel>(reportKinds.Select(k => new ReportViewModel(k)));
+        reportsView = new System.Windows.Data.ListCollectionView(reports);
+    }
+
     private sealed record ReportRunResult(bool IsCanceled, bool IsFaulted, string Report, string Status);
 
     /// <summary>

@@ -118,7 +118,7 @@ public partial class OperationsViewModel : ViewModel, IAsyncDisposable, IDisposa
             .Any(op => test.Invoke(op.Tag));
 
 
-    /// Monitors the specified operation until it completes or terminates.
+    /// Monitors the specified operation until it completes or terminates, and records its outcome.
     public void Monitor(OperationViewModel op)
     {
         // The operation is listed as processing on the UI context before it is awaited.
@@ -130,20 +130,30 @@ public partial class OperationsViewModel : ViewModel, IAsyncDisposable, IDisposa
 
         Task.Run(async () =>
         {
+            FSharpChoice<Unit, Exception> result;
             try
             {
-                // A faulted or cancelled task ends up in the catch, so every outcome moves the
-                // operation on, nothing is thrown.
+                // A faulted or cancelled task ends up in the catch, so every outcome is recorded,
+                // not thrown.
                 await op.Completion;
+                result = FSharpChoice<Unit, Exception>.NewChoice1Of2(null);
             }
             catch (Exception ex)
             {
-                logger?.Debug(ex, "Operation {Title} ended with an error", op.Title);
+                result = FSharpChoice<Unit, Exception>.NewChoice2Of2(ex);
+                // A cancelled operation is logged at Debug; a failed one is an error.
+                if (Ex.isCancel(ex))
+                    logger?.Debug(ex, "Operation {Title} was cancelled", op.Title);
+                else
+                    logger?.Error(ex, "Operation {Title} failed", op.Title);
             }
+            var outcome = Tuple.Create(DateTimeOffset.Now, result);
 
-            // Move the operation to the list of completed operations on the UI context.
+            // Record the outcome and move the operation to the list of completed operations on the
+            // UI context.
             uiContext.Post(_ =>
             {
+                op.Outcome = outcome;
                 this.processing.Remove(op);
                 this.processed.Add(op);
                 OnPropertyChanged(nameof(ProcessingVisibleCount));

@@ -8,6 +8,7 @@ using CommunityToolkit.Mvvm.Input;
 using IxdaRio.Mvvm.ViewModels.Pages;
 using IxdaRio.Navigation;
 using IxdaRio.Theming;
+using IxdaRio.Views.Pages;
 using IxdaRio.ViewModel;
 using IxdaRio.Views.UserControls;
 #pragma warning disable CS8618
@@ -65,6 +66,10 @@ public partial class MainWindow : Window
                         Vm.MirrorManagerCommand.Execute(null);
                         break;
                         
+                    case PrismPageKind.McpServer:
+                        NavigateToMcpServer(navigationItem);
+                        break;
+
                     default:
                         RootContentFrame.NavigateToPage(navigationItem);
                         break;
@@ -72,6 +77,37 @@ public partial class MainWindow : Window
 
                 break;
         }
+    }
+
+    private McpHostServiceViewModel? mcpHostServiceViewModel;
+    private AppWorkspaceViewModel? mcpWorkspace;
+
+    /// <summary>
+    /// The MCP server page reads its view model from its DataContext: it is handed the MCP host of the
+    /// workspace opened last, made as WorkspaceWindow makes it, and made again when that workspace changes.
+    /// With no workspace open the page has no host to show.
+    /// </summary>
+    private void NavigateToMcpServer(PageNavigationItemViewModel navigationItem)
+    {
+        var workspace = Vm.OpenItems.LastOrDefault();
+        if (workspace is null)
+        {
+            RootContentFrame.NavigateToPage(navigationItem);
+            return;
+        }
+
+        if (!ReferenceEquals(workspace, mcpWorkspace))
+        {
+            mcpHostServiceViewModel?.Dispose();
+            mcpHostServiceViewModel = new(
+                workspace.McpHostService,
+                workspace.StoragePath,
+                workspace.IsMirror,
+                new PrismSettingsMcpServerPreferences());
+            mcpWorkspace = workspace;
+        }
+
+        RootContentFrame.NavigateToPage(navigationItem, mcpHostServiceViewModel);
     }
     
     /// <summary>

@@ -79,6 +79,11 @@ public partial class OperationViewModel : ViewModel, IDisposable {
     [NotifyCanExecuteChangedFor(nameof(CancelCommand))]
     [ObservableProperty] public partial bool AllowCancel { get; set; } = true;
     [ObservableProperty] public partial object? Tag { get; set; }
+    /// <summary>
+    /// When and how the operation ended (Choice1Of2 on success, Choice2Of2 with the error or the
+    /// cancellation), recorded by the operations list that monitors it; null while it runs.
+    /// </summary>
+    [ObservableProperty] public partial Tuple<DateTimeOffset, Microsoft.FSharp.Core.FSharpChoice<Microsoft.FSharp.Core.Unit, Exception>>? Outcome { get; set; }
 
     #region Obsolete members
 
