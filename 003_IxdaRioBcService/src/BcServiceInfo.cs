@@ -841,13 +841,14 @@ public static class BcServiceInfo
                     var appService = new EndPointInfo(useSsl, EndPointInfo.NonDefaultPortVOption(port, (ushort)(useSsl ? 443 : 80)));
                     // OData and developer endpoints keep their defaults, with no SSL and no
                     // explicit port, so they resolve to http on 7048 and 7049 until changed. The
-                    // identifier defaults to Windows regardless of the credentials parsed above.
+                    // identifier is Basic with the user name of Basic credentials, else Windows.
                     var serviceInfo = OnPremServiceInfo.Default;
 
                     return FSharpValueOption<Tuple<ServiceInfo, Credentials>>
                         .NewValueSome(new Tuple<ServiceInfo, Credentials>(
                             ServiceInfo.NewOnPrem(new OnPremServiceInfo(uri.Host, GetPathSegment(segments, 1), tenant,
-                                serviceInfo.Identifier, appService, serviceInfo.ODataServices, serviceInfo.DeveloperServices)),
+                                identifier is Credentials.BasicCredentials basic ? CredentialIdentifier.NewBasic(basic.item.userNameValue) : serviceInfo.Identifier,
+                                appService, serviceInfo.ODataServices, serviceInfo.DeveloperServices)),
                             identifier));
                 }
             }

@@ -38,9 +38,9 @@ public interface IFileProvider : IDisposable
     Stream OpenWrite(FileName path);
 
     /// <summary>
-    /// Moves the file into targetDir, keeping its name.
+    /// Moves the file (or folder) to targetPath, its new path.
     /// </summary>
-    void Move(FileName source, FilePath targetDir);
+    void Move(FileName source, FilePath targetPath);
 
     void Delete(FileName path, PathRecursionDepth depth);
 

@@ -58,7 +58,8 @@ namespace Vallavan.FileSystem
         /// <summary>Opens the file for writing at its end, creating it when missing.</summary>
         public static Stream OpenAppend(this IFileProvider @this, FileName fileName)
         {
-            if (!@this.Exists(fileName)) @this.Create(fileName);
+            // OpenWrite creates a missing file itself (a provider without overwrite refuses to open one Create made).
+            if (!@this.Exists(fileName)) return @this.OpenWrite(fileName);
             var stream = @this.OpenWrite(fileName);
             if (stream.CanSeek) stream.Seek(0L, SeekOrigin.End);
             return stream;

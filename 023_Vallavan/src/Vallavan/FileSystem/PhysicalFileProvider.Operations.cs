@@ -73,14 +73,14 @@ public sealed partial class PhysicalFileProvider
         return new FileStream(path, options.allowOverwrite ? FileMode.Create : FileMode.CreateNew, FileAccess.Write, FileShare.Read);
     }
 
-    void IFileProvider.Move(FileName source, FilePath targetDir)
+    void IFileProvider.Move(FileName source, FilePath target)
     {
         checkDisposed();
         accessToken.CheckControl(AccessControl.Move, source.Name);
-        accessToken.CheckControl(AccessControl.Write, targetDir.item);
+        accessToken.CheckControl(AccessControl.Write, target.item);
         if (!accepts(source)) throw new FileNotFoundException("Source not accessible through physical file provider.", source.Name);
         var sourcePath = resolve(source.Path.item);
-        var targetPath = check(System.IO.Path.Combine(resolve(targetDir.item), System.IO.Path.GetFileName(sourcePath)));
+        var targetPath = resolve(target.item);
         logger.Debug("PhysicalFileProvider.Move({source}, {target}).", sourcePath, targetPath);
         if (source.IsDirectory) Directory.Move(sourcePath, targetPath);
         else File.Move(sourcePath, targetPath, options.allowOverwrite);
