@@ -121,11 +121,16 @@ public static partial class IWorkspaceAgentExtensions
     public static FSharpAsync<SourceFileInfo> GetSourceFileInfoAsync(IWorkspaceAgent @this, AlObjectInfo info)
     {
         FSharpValueOption<CompilationUnitType> unitType = WorkspaceFileExtensions.TryGetCompilationUnitType(info.stamp.path, ((IWorkspaceFileScope)@this).FileProvider.Comparison);
+        // The text is read through the provider of the module that holds the file: a package's
+        // files lie in the package cache, under paths the workspace's own provider does not show.
+        var fileProvider = IWorkspaceAgentExtensions.TryGetWorkspaceFile(@this, info.stamp.path) is { Value: WorkspaceFile.CompilationUnitFile { item: var unit } }
+            && ((IReadOnlyDictionary<Guid, IWorkspaceModuleAgent>)@this.ModuleMap).TryGetValue(unit.moduleGuid, out var module)
+            ? ((IWorkspaceFileScope)module).FileProvider : ((IWorkspaceFileScope)@this).FileProvider;
         // Only a compilation unit of the case with tag 2 is returned whole, so the source text is
         // the entire file and the start offset is 0; no slicing by object position happens here.
         if (unitType.Tag == 1 && unitType.Item.Tag == 2) {
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FSharpFunc<Unit, FSharpAsync<SourceFileInfo>>.FromConverter(unitVar => {
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Vallavan.FileSystem.IFileProviderExtensions.ReadTextAsync(((IWorkspaceFileScope)@this).FileProvider, info.stamp.path), FSharpFunc<string, FSharpAsync<SourceFileInfo>>.FromConverter(compilationUnitSource => {
+                return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Vallavan.FileSystem.IFileProviderExtensions.ReadTextAsync(fileProvider, info.stamp.path), FSharpFunc<string, FSharpAsync<SourceFileInfo>>.FromConverter(compilationUnitSource => {
                     var source = Source.NewText(compilationUnitSource);
                     // The path must map to a compilation unit file in the workspace. A missing
                     // entry makes .Value throw, and any other file kind throws the explicit
@@ -140,12 +145,12 @@ public static partial class IWorkspaceAgentExtensions
             // 0 takes this branch, which cuts the object's own span out of the file text. Any
             // other type falls through to the throw below.
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FSharpFunc<Unit, FSharpAsync<SourceFileInfo>>.FromConverter(unitVar => {
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Vallavan.FileSystem.IFileProviderExtensions.ReadTextAsync(((IWorkspaceFileScope)@this).FileProvider, info.stamp.path), FSharpFunc<string, FSharpAsync<SourceFileInfo>>.FromConverter(compilationUnitSource => {
+                return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Vallavan.FileSystem.IFileProviderExtensions.ReadTextAsync(fileProvider, info.stamp.path), FSharpFunc<string, FSharpAsync<SourceFileInfo>>.FromConverter(compilationUnitSource => {
                     var start = info.startPos.StartIndex;
-                    // The stop position is exclusive, so subtracting 1 gives the last character
-                    // index to keep. For example, with StartIndex 10 and StopIndex 25, characters
-                    // 10 to 24 are kept, which is 15 characters.
-                    var stop = info.stopPos.StopIndex - 1;
+                    // The stop position is the object's last character (the parser's positions
+                    // are inclusive). For example, with StartIndex 10 and StopIndex 25, characters
+                    // 10 to 25 are kept, which is 16 characters.
+                    var stop = info.stopPos.StopIndex;
                     var compilationUnitLength = compilationUnitSource.Length;
                     // The span is clamped to the text actually read, because the file can be
                     // shorter than the recorded positions, for instance when it changed after
