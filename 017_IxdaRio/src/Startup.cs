@@ -462,11 +462,12 @@ namespace IxdaRio
 
         private async Task<FSharpOption<WorkspaceSymbolIndex>> runTaskAsync()
         {
-            // With a debugger attached the tokenizer is not started, no cancellation token is
-            // published, and exceptions are kept as diagnostics without sorting out cancellation.
             // Subscribed before the agent starts, so no discovery or new module is missed.
             subscribe();
             clock.Start();
+
+            // With a debugger attached the tokenizer is not started, no cancellation token is
+            // published, and exceptions are kept as diagnostics without sorting out cancellation.
 
             if (Debugger.IsAttached)
             {

@@ -41,7 +41,8 @@ public static class SourceToXmlScenario
             progressInfo.Title = "Save";
             // Dividing by an empty list yields the root of the target file system.
             FileSystemResource data = global::Vallavan.IO.FS.FileSystemExtensions.op_Divide(target, ListModule.Empty<string>());
-            FileSystemResource file = data / oDesc.Name;
+            // A store's scan may leave the name out (it is only known by reading the file); the header gives it.
+            FileSystemResource file = data / (oDesc.Name ?? store.Descriptor(reference).Value.Name);
 
             // The resource is allocated before the write stream is opened.
             target.Alloc(file);

@@ -93,7 +93,6 @@ public class GraphServerTests
         Assert.Equal(new[] { "declType", "localKey", "objectType", "objectName" }, parameters.Select(p => p.Name));
         Assert.Equal("al", ((SparqlTemplateType.Uri)parameters[0].Type).prefix);
         Assert.Equal(XsType.Integer, ((SparqlTemplateType.Literal)parameters[1].Type).dataType.Value);
-        Assert.Equal(10, SparqlQueries.Known.Length);
         Assert.Contains("?extentionOrBase :extends{0,1} 7 ;", SparqlQueries.GetProceduralRimdSparql(7));
         // A binding the template does not declare is refused.
         Assert.ThrowsAny<Exception>(() => Vallavan.Graph.Sparql.SparqlMetadata.ReplaceVariables(

@@ -421,10 +421,15 @@ public sealed class AppWorkspace : IAppWorkspace
     private void ShowResultsWindow(string title, System.Windows.Controls.UserControl view, object viewModel) =>
         new Window { Owner = Window, Title = title, Width = 1000, Height = 700, Content = view, DataContext = viewModel }.Show();
 
+    private WorkspaceSearchPalette searchPalette;
+
+    /// The workspace's search palette; its index is built once, at the first search.
+    internal WorkspaceSearchPalette SearchPalette => searchPalette ??= new WorkspaceSearchPalette(this);
+
     /// Opens the search palette over the workspace window; pinning it moves it to the window's Search page.
     public void SearchPaletteDialog()
     {
-        var palette = new WorkspaceSearchPalette(this);
+        var palette = SearchPalette;
         var window = windowService.GetWindow(WindowKind.SearchPaletteWindow);
         window.Owner = Window;
         window.DataContext = palette.ViewModel(state => (Window as IxdaRio.Views.Windows.WorkspaceWindow)?.ShowSearchPalette(palette.ViewModel(null, state)));

@@ -240,6 +240,8 @@ public sealed class PrismApplication : IApp, IDisposable
             // Disposed when the open ends: its discovery, new-module and UI tick subscriptions end with it.
             using var startupViewModel = new WorkspaceStartupViewModel(title, agent, Logger);
             startupWindow.DataContext = startupViewModel;
+            // Closing the window after a failure answers as OK does, so the open ends.
+            startupWindow.Closed += (_, _) => startupViewModel.ok.TrySetResult(null);
             startupWindow.Show();
             // Started on the UI context, so the run sets its state and lists its diagnostics there.
             var index = await Microsoft.FSharp.Control.FSharpAsync.StartImmediateAsTask(startupViewModel.RunAsync(), null);

@@ -36,6 +36,8 @@ namespace IxdaRio.ViewModel
             this.usagesTargetLabel = search.UsagesTargetLabel;
             this.isFieldSearch = search.IsFieldSearch;
             this.isRecordSystemFunctionSearch = search.IsRecordSystemFunctionSearch;
+            // An empty view until the search ends, so the filters can be set before.
+            this.usagesView = System.Windows.Data.CollectionViewSource.GetDefaultView(new ObservableCollection<UsageViewModel>());
             search.PropertyChanged += (sender, e) =>
             {
                 if (e.PropertyName != nameof(UsageSearchResultsViewModel.UsagesView) || search.UsagesView is not { } groups)

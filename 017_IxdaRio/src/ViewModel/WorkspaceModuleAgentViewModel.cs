@@ -462,8 +462,7 @@ namespace IxdaRio.ViewModel {
             FSharpFunc<object,Unit> func = FSharpFunc<object,Unit>.FromConverter(x => {
                 var reached = new System.Collections.Generic.HashSet<Guid> { self.moduleDef.Id };
                 var level = new System.Collections.Generic.List<WorkspaceModuleAgentViewModel> { self };
-                int maxDepth = self.resolvedModuleMap.Count;
-                for (int depth = 0; depth < maxDepth && level.Count > 0; depth++) {
+                while (level.Count > 0) {
                     var next = new System.Collections.Generic.List<WorkspaceModuleAgentViewModel>();
                     foreach (WorkspaceModuleAgentViewModel module in level) {
                         foreach (OutboundModuleDependencyViewModel node in module.usingModules) {

@@ -44,7 +44,7 @@ public partial class WorkspaceWindow
 
 	/// <summary>The Search page's palette: the pinned one of the transient palette, or a new one.</summary>
 	private SearchPaletteViewModel PinnedSearchPalette() =>
-		searchPaletteViewModel ??= new WorkspaceSearchPalette((AppWorkspace)Vm.Context).ViewModel(null);
+		searchPaletteViewModel ??= ((AppWorkspace)Vm.Context).SearchPalette.ViewModel(null);
 
 	/// <summary>Shows a pinned search palette on the Search page.</summary>
 	public void ShowSearchPalette(SearchPaletteViewModel palette)

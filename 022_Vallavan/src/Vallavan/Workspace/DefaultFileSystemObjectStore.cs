@@ -103,12 +103,8 @@ namespace Vallavan.Workspace
             {
                 return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             }
-            // The name is the one the object's header line (the file's first line) gives.
-            string header;
-            using (var reader = new System.IO.StreamReader(resource.Read, parser.Encoding))
-                header = reader.ReadLine() ?? "";
-            var described = parser.ObjectDescriptorFromSource(header + "\n");
-            return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.Some(new Vallavan.Syntax.ObjectDescriptor(reference.Value, described == null ? "" : described.Value.Name));
+            // The name is left null because it would only be known by reading the file.
+            return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.Some(new Vallavan.Syntax.ObjectDescriptor(reference.Value, null));
         }
     }
 }
