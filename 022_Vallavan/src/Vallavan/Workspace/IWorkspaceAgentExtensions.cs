@@ -123,7 +123,8 @@ public static partial class IWorkspaceAgentExtensions
         FSharpValueOption<CompilationUnitType> unitType = WorkspaceFileExtensions.TryGetCompilationUnitType(info.stamp.path, ((IWorkspaceFileScope)@this).FileProvider.Comparison);
         // The text is read through the provider of the module that holds the file: a package's
         // files lie in the package cache, under paths the workspace's own provider does not show.
-        var fileProvider = IWorkspaceAgentExtensions.TryGetWorkspaceFile(@this, info.stamp.path) is { Value: WorkspaceFile.CompilationUnitFile { item: var unit } }
+        var workspaceFile = IWorkspaceAgentExtensions.TryGetWorkspaceFile(@this, info.stamp.path);
+        var fileProvider = workspaceFile is { Value: WorkspaceFile.CompilationUnitFile { item: var unit } }
             && ((IReadOnlyDictionary<Guid, IWorkspaceModuleAgent>)@this.ModuleMap).TryGetValue(unit.moduleGuid, out var module)
             ? ((IWorkspaceFileScope)module).FileProvider : ((IWorkspaceFileScope)@this).FileProvider;
         // Only a compilation unit of the case with tag 2 is returned whole, so the source text is
@@ -135,7 +136,7 @@ public static partial class IWorkspaceAgentExtensions
                     // The path must map to a compilation unit file in the workspace. A missing
                     // entry makes .Value throw, and any other file kind throws the explicit
                     // exception.
-                    var unitFile = IWorkspaceAgentExtensions.TryGetWorkspaceFile(@this, info.stamp.path).Value is WorkspaceFile.CompilationUnitFile unitFileCase ? unitFileCase.item : throw new Exception("Expected compilation unit file");
+                    var unitFile = workspaceFile.Value is WorkspaceFile.CompilationUnitFile unitFileCase ? unitFileCase.item : throw new Exception("Expected compilation unit file");
                     var sourceFileInfo = new SourceFileInfo(info.stamp, source, 0, FSharpValueOption<SymbolRef>.NewValueSome(SymbolRef.NewObject(info.nameRef)), unitFile.moduleGuid);
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Return(sourceFileInfo);
                 }));
@@ -163,7 +164,7 @@ public static partial class IWorkspaceAgentExtensions
                     // throwing.
                     var snippet = count <= 0 ? string.Empty : compilationUnitSource.Substring(start0, count);
                     var source = Source.NewText(snippet);
-                    var unitFile = IWorkspaceAgentExtensions.TryGetWorkspaceFile(@this, info.stamp.path).Value is WorkspaceFile.CompilationUnitFile unitFileCase ? unitFileCase.item : throw new Exception("Expected compilation unit file");
+                    var unitFile = workspaceFile.Value is WorkspaceFile.CompilationUnitFile unitFileCase ? unitFileCase.item : throw new Exception("Expected compilation unit file");
                     // The offset passed on is the unclamped StartIndex, so positions inside the
                     // snippet map back to file positions even when the snippet was clamped.
                     var sourceFileInfo = new SourceFileInfo(info.stamp, source, info.startPos.StartIndex, FSharpValueOption<SymbolRef>.NewValueSome(SymbolRef.NewObject(info.nameRef)), unitFile.moduleGuid);
