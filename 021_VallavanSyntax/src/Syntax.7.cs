@@ -416,7 +416,7 @@ public sealed class CalcFilter : IEquatable<CalcFilter>, IStructuralEquatable, I
     public Identifier Field
     {
         [DebuggerNonUserCode]
-        get => field;
+        get => this.field;
     }
 
     [CompilationMapping(SourceConstructFlags.Field, 1)]

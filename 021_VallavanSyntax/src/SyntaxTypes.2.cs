@@ -247,7 +247,7 @@ namespace Vallavan.Syntax
             this.filter = filter;
         }
 
-        public Identifier Field => field;
+        public Identifier Field => this.field;
         public bool UpperLimit => upperLimit;
         public bool Filter => filter;
 

@@ -220,7 +220,7 @@ public readonly struct TableFieldEvent
     [CompilationMapping(SourceConstructFlags.Field, 0)]
     public int Table => table;
     [CompilationMapping(SourceConstructFlags.Field, 1)]
-    public string Field => field;
+    public string Field => this.field;
     [CompilationMapping(SourceConstructFlags.Field, 2)]
     public DatabaseTriggerEvent Event => triggerEvent;
 

@@ -66,7 +66,7 @@ public sealed partial class QueryFilterIndexNode<c>
 
 public sealed partial class QueryColumnIndexNode<TMetadata>
 {
-    public FSharpOption<Identifier> Field => field;
+    public FSharpOption<Identifier> Field => this.field;
 }
 
 public sealed partial class QueryDataItemIndexNode<TMetadata>

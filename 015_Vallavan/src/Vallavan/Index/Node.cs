@@ -251,7 +251,7 @@ namespace Vallavan.Index
         public ConditionExpression Value => value;
 
         /// <summary>The field the condition tests.</summary>
-        public Identifier Field => field;
+        public Identifier Field => this.field;
 
         /// <summary>
         /// When no identifier is given, Identifier.empty is used. All unnamed conditions then share
