@@ -133,6 +133,9 @@ public class CalObjectParserTests
         var balance = Assert.IsType<Field._Field>(fields.Item.Item2);
         Assert.Equal("Balance", balance.Item.Item1.Item3.Name);
         Assert.Contains("CalcFormulaProperty", PropertyNames(balance.Item.Item2));
+        var condition = Assert.Single(CalcFormulaOf(balance.Item.Item2).Conditions);
+        Assert.Equal("Customer No.", condition.Field.Name);
+        Assert.Equal("No.", ((ConditionExpression.FIELD)condition.Value).Item1.Name);
         Assert.Equal("Test Customer", Parser.ParseObjectHeaderLine("OBJECT Table 50000 Test Customer").Value.Name);
     }
 
@@ -145,6 +148,13 @@ public class CalObjectParserTests
         Assert.Equal(11, ParseDiagnosticModule.lineAndColumn(broken, diagnostic.Offset).Item1);
         Assert.Contains("Expected", diagnostic.Message);
     }
+
+    static CalcFormula CalcFormulaOf(Property p) => p switch
+    {
+        Property.CalcFormulaProperty c => c.Item.Item2,
+        Property.PropertySequence s => CalcFormulaOf(s.Item.Item1) ?? CalcFormulaOf(s.Item.Item2),
+        _ => null,
+    };
 
     static string PropertyNames(Property p) =>
         p is Property.PropertySequence s ? PropertyNames(s.Item.Item1) + "," + PropertyNames(s.Item.Item2) : p.GetType().Name;
