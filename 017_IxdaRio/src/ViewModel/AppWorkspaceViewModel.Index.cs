@@ -50,8 +50,9 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// Gets the command to toggle main control visibilities.
         /// </summary>
-        public System.Windows.Input.ICommand SelectViewCommand => FuncCommand.New<object>(x => x is PrismViewChoice,
-            x => SetViewChoice((PrismViewChoice)x));
+        /// An object or extended object choice shows the current object again, built with or without its extensions.
+        public System.Windows.Input.ICommand SelectViewCommand => FuncCommand.New(new IxdaRio.Internal.Container.CanSelectViewChoice<object> { @this = this },
+            new IxdaRio.Internal.Container.SelectViewChoiceCommand<object> { @this = this });
 
         /// <summary>
         /// Gets the command to select the current index node.

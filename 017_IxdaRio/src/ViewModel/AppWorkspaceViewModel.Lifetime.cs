@@ -22,6 +22,9 @@ namespace IxdaRio.ViewModel
             operations = context.Operations;
             objectReferences = new ObservableCollection<ObjectReferenceViewModel>();
             objectReferencesView = CollectionViewSource.GetDefaultView(objectReferences);
+            // The Objects page's filter box sets the expression; until then every object passes.
+            objectReferencesFilter = new Vallavan.Syntax.ObjectFilterEvaluator(Vallavan.Syntax.ObjectFilter.NewAny);
+            objectReferencesView.Filter = new Predicate<object>(new IxdaRio.Internal.Container.ObjectFilterPredicate { @this = this }.Invoke);
             objectReferenceMap = new Dictionary<QualifiedObjectReference, ObjectReferenceViewModel>();
             adHocObjectReferenceMap = new Dictionary<QualifiedObjectReference, ObjectReferenceViewModel>();
             navigator = new NavigatorViewModel(context);

@@ -11,8 +11,9 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// Fills the modules, compilation units and object references from the loaded workspace:
         /// one module definition per module manifest (a manifest read from an app.json is workspace
-        /// source, any other a package), the module summary (one agent per workspace module), one
-        /// compilation unit per parsed file and one reference per object the files declare.
+        /// source, any other a package), the discoveries, the module summary (one agent per workspace
+        /// module) and its unresolved dependencies, one compilation unit per parsed file and one
+        /// reference per object the files declare.
         /// </summary>
         internal void LoadWorkspace()
         {
@@ -27,6 +28,16 @@ namespace IxdaRio.ViewModel
                     AddModuleDefinition(new ModuleDefinitionViewModel(context, module.Module.ResultValue, sourceType));
                 }
             }
+            // What discovery found (the workspace's app.json files and packages), each with its file on disk and its
+            // module's definition; the module agents below take theirs from this list by path.
+            var discovery = workspace.Discovery;
+            foreach (var found in discovery.Discoveries)
+            {
+                if (found.Path is { } path)
+                    discoveries.Add(new WorkspaceDiscoveryViewModel2(context, found, path.Value,
+                        Vallavan.FileSystem.IFileProviderExtensions.TryGetPhysicalPath(discovery.FileProvider, Vallavan.FileSystem.FileName.NewFile(path.Value)),
+                        found.TryGetModule is { } definition ? GetModuleDefinitionOrDefault(definition.Value.Id) : null));
+            }
             // The module summary: an agent view model per workspace module, each given the others by id
             // (its used-by and using lists).
             moduleSummaryArray = new h.aa.Container.ModuleAgentViewModelSequence(this, new SharedModuleStateViewModel { workspace = context }, null, 0, null).ToArray();
@@ -35,6 +46,14 @@ namespace IxdaRio.ViewModel
             {
                 module.SetModuleMap(moduleMap);
                 moduleSummary.Add(module);
+                // A dependency that discovery left without a resolution is unresolved; each listed once, with the
+                // first module that states it.
+                foreach (var dependency in module.Module.Dependencies)
+                {
+                    if (!(discovery.Modules.TryFind(ModuleRef.NewModuleId(dependency.Id)) is { } status && status.Value.Resolution.IsSome)
+                        && !Microsoft.FSharp.Collections.SeqModule.Exists(new IxdaRio.Internal.Container.UnresolvedDependencyIdMatch(dependency.Id), unresolvedModuleSummary))
+                        unresolvedModuleSummary.Add(new UnresolvedModuleDependencyViewModel(context, dependency, module.Module));
+                }
             }
             foreach (var unit in workspace.ObjectCompilationUnitMap.Values.Distinct())
             {

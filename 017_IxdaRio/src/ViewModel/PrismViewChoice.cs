@@ -9,11 +9,14 @@ namespace IxdaRio.ViewModel;
 [Serializable]
 public sealed class PrismViewChoice : IEquatable<PrismViewChoice>, IStructuralEquatable
 {
+    /// The workspace view model's arms read these numbers: 0 (Dependency) and 3 (Source) are the views
+    /// without the object's rows, and a new object shown in the dependency view switches to the
+    /// extended object view.
     public static class Tags
     {
-        public const int Object = 0;
-        public const int ExtendedObject = 1;
-        public const int Dependency = 2;
+        public const int Dependency = 0;
+        public const int Object = 1;
+        public const int ExtendedObject = 2;
         public const int Source = 3;
     }
 

@@ -5,6 +5,16 @@ namespace IxdaRio.ViewModel
 {
     public sealed partial class WorkspaceDiscoveryViewModel2
     {
+        public WorkspaceDiscoveryViewModel2(IAppWorkspace context, Vallavan.Workspace.WorkspaceDiscovery discovery, Vallavan.FileSystem.FilePath path,
+            FSharpOption<Vallavan.FileSystem.FileName> physicalPathOpt, ModuleDefinitionViewModel moduleDef)
+        {
+            this.context = context;
+            this.discovery = discovery;
+            this.path = path;
+            this.physicalPathOpt = physicalPathOpt;
+            this.moduleDef = moduleDef;
+        }
+
         /// <summary>
         /// True when the discovery failed with a message to show.
         /// </summary>

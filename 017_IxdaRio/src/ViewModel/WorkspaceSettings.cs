@@ -78,7 +78,7 @@ namespace IxdaRio.ViewModel
                 if(matchValue.Tag == (1))
                 {
                     var packageModule = ((WorkspaceDiscovery.PackageModule)matchValue);
-                    var matchValue2 = packageModule.Item4;
+                    var matchValue2 = packageModule.Item5;
                     // The package signature is lower-cased for display; an absent signature gives
                     // null.
                     return ((matchValue2) != null)? matchValue2.Value.Item.ToLower(): null;

@@ -7,8 +7,18 @@ namespace IxdaRio.Views.UserControls
     {
         public SolutionViewGeneral()
         {
-            // Loads the XAML-defined content; the control has no other setup.
             InitializeComponent();
+            // The workspace's UI automation command looks the module summary's column up by name on its window;
+            // the control keeps its own name scope, so the column is registered on the window's as well.
+            Loaded += (_, _) =>
+            {
+                if (Window.GetWindow(this) is { } window)
+                {
+                    if (window.FindName(nameof(moduleSumaryDataGridColumn)) is not null)
+                        window.UnregisterName(nameof(moduleSumaryDataGridColumn));
+                    window.RegisterName(nameof(moduleSumaryDataGridColumn), moduleSumaryDataGridColumn);
+                }
+            };
         }
     }
 }
