@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -22,7 +23,12 @@ public partial class ObjectReferenceContextMenu : ContextMenu
         var viewModel = (PlacementTarget as FrameworkElement)?.DataContext ?? DataContext;
         foreach (var item in Items.OfType<MenuItem>())
         {
-            var command = viewModel?.GetType().GetProperty((string)item.Tag)?.GetValue(viewModel) as ICommand;
+            // The most derived declaration: a row that hides or overrides a command with another type
+            // has several properties of that name, which GetProperty finds ambiguous.
+            PropertyInfo property = null;
+            for (var type = viewModel?.GetType(); type != null && property == null; type = type.BaseType)
+                property = type.GetProperty((string)item.Tag, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+            var command = property?.GetValue(viewModel) as ICommand;
             item.Command = command;
             item.Visibility = command != null ? Visibility.Visible : Visibility.Collapsed;
         }
