@@ -125,6 +125,12 @@ namespace IxdaRio.ViewModel
                 return this.content.IsSelectionEnabled;
             }
         }
+
+        /// <summary>Choosing the group goes to its usage.</summary>
+        public override void OnSelect()
+        {
+            this.content.OnSelect();
+        }
         
         /// <summary>
         /// The first path entry is always skipped; a path of length one shows "Ungrouped".
