@@ -78,7 +78,7 @@ public sealed class WorkspaceSearchPalette
         if (!publishersOnly && (kinds.Count == 0 || kinds.Contains("object")))
         {
             var (hits, total) = PaletteObjectSearch.runCounted(all, FuncConvert.FromFunc<PaletteObject, bool>(_ => true), query, limit, ct);
-            var rows = hits.Select(hit => new SearchPaletteHit(hit.Object.Name, Detail(hit.Object), null, null, hit.Object.Reference)
+            var rows = hits.Select(hit => new SearchPaletteHit(hit.Object.Name, Detail(hit.Object), hit.Object.ObjectType, null, hit.Object.Reference)
             {
                 Kind = hit.Object.ObjectType.ToString(),
                 ObjectName = hit.Object.Name,

@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Serilog;
 using IxdaRio.Mvvm;
+using IxdaRio.Mvvm.Interfaces;
 using IxdaRio.Mvvm.ViewModels.Tree;
 using IxdaRio.Mvvm.ViewModels.Windows;
 using Binding = System.Windows.Data.Binding;
@@ -28,6 +29,14 @@ public partial class SearchPaletteView
   {
     InitializeComponent();
     DataObject.AddPastingHandler(QueryTextBox, QueryTextBox_Pasting);
+    // The palette's keys go on the box, ahead of its own arrow and Tab handling.
+    DataContextChanged += (_, e) =>
+    {
+      QueryTextBox.InputBindings.Clear();
+      if (e.NewValue is IKeyBindingsProvider keys)
+        foreach (var keyBinding in keys.KeyBindings)
+          QueryTextBox.InputBindings.Add(keyBinding);
+    };
   }
   
   //相対値は無効のため、明示的にMaxHeightを参照することで、高さを与える

@@ -1,3 +1,4 @@
+using IxdaRio.Helpers;
 using IxdaRio.Mvvm.ViewModels.Windows;
 using IxdaRio.ViewModel;
 using IxdaRio.Views.UserControls;
@@ -41,6 +42,8 @@ public partial class SearchPaletteWindow : Window
             closing = true;
             (DataContext as SearchPaletteViewModel)?.LogPaintTimes();
         };
+        // The palette's keys also work when the focus has left its box.
+        DataContextChanged += (_, _) => this.UseInputBindingsFromDataContext(DataContext);
     }
 
     /// <summary>

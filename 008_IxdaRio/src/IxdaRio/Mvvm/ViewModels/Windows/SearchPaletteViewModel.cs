@@ -1,8 +1,12 @@
+using System.Collections.Immutable;
 using System.Collections.ObjectModel;
+using System.Windows.Input;
+using Key = System.Windows.Input.Key;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Serilog;
 using Vallavan.Basis;
+using IxdaRio.Mvvm.Interfaces;
 using IxdaRio.Mvvm.ViewModels.Tree;
 using Vallavan.Services.WorkspaceQuery;
 using Vallavan.Syntax;
@@ -13,7 +17,7 @@ namespace IxdaRio.Mvvm.ViewModels.Windows;
 /// The command palette: one search over every name in the workspace, with each row's
 /// actions attached. The Kinds menu and the mode picker write the same tokens the box accepts.
 /// </summary>
-public sealed partial class SearchPaletteViewModel : WindowViewModel
+public sealed partial class SearchPaletteViewModel : WindowViewModel, IKeyBindingsProvider
 {
   private static readonly TimeSpan PreviewPause = TimeSpan.FromMilliseconds(100);
   private static readonly TimeSpan PreviewSpansPause = TimeSpan.FromMilliseconds(400);
@@ -85,6 +89,17 @@ public sealed partial class SearchPaletteViewModel : WindowViewModel
     this.indexBeforeActions = -1;
     selectAfterSearch = -1;
   }
+
+  /// <summary>
+  /// The palette's keys: Enter opens the selection, Tab completes it, the arrows move it, and
+  /// Ctrl with T, S, P, G or F is a shortcut. New bindings on every read, one set per element.
+  /// </summary>
+  public ImmutableArray<KeyBinding> KeyBindings => [
+    new KeyBinding(OpenCommand, Key.Enter, ModifierKeys.None),
+    new KeyBinding(CompleteCommand, Key.Tab, ModifierKeys.None),
+    new KeyBinding(MoveSelectionCommand, Key.Up, ModifierKeys.None) { CommandParameter = -1 },
+    new KeyBinding(MoveSelectionCommand, Key.Down, ModifierKeys.None) { CommandParameter = 1 },
+    .. new[] { Key.T, Key.S, Key.P, Key.G, Key.F }.Select(key => new KeyBinding(ShortcutCommand, key, ModifierKeys.Control) { CommandParameter = key.ToString() })];
 
   /// <summary>True when the model is the Search tab's; false in the transient palette.</summary>
   public bool IsPinned => isPinned;
