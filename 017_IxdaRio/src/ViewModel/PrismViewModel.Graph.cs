@@ -253,6 +253,18 @@ namespace IxdaRio.ViewModel
             }
         }
 
+        /// <summary>
+        /// The shortest path between this node and the flow search origin, in the search's
+        /// direction (h.aa.CodeGraph's FlowSearchTo, when CanFlowSearchTo allows it).
+        /// </summary>
+        public FeatureCommand FlowSearchToCommand {
+            get {
+                return FeatureCommand.New(PrismFeature.FindShortestPath, null, null, null, null)
+                    .SetCondition<object>(FuncConvert.FromFunc<FSharpOption<object>, CommandArgumentStatus>(_ => h.aa.CodeGraph.CanFlowSearchTo(this)))
+                    .SetHandler<object>(FuncConvert.FromFunc<FSharpOption<object>, Unit>(_ => { h.aa.CodeGraph.FlowSearchTo(this); return null; }));
+            }
+        }
+
         public abstract ICommand NavigateCommand { get; }
     }
     [global::System.Serializable]

@@ -7,8 +7,23 @@ namespace IxdaRio.Views.UserControls
     {
         public SolutionViewCodeGraph()
         {
-            // Loads the XAML-defined content; the control has no other setup.
             InitializeComponent();
+            // The code graph view opens the node the workspace is asked for (RequestOpenNode) through
+            // its graph service's navigation to the node.
+            DataContextChanged += (_, e) =>
+            {
+                if (e.OldValue is IxdaRio.ViewModel.AppWorkspaceViewModel old) old.Context.NodeOpenRequested -= OpenNode;
+                if (e.NewValue is IxdaRio.ViewModel.AppWorkspaceViewModel vm) vm.Context.NodeOpenRequested += OpenNode;
+            };
+        }
+
+        private void OpenNode(object sender, int nodeId)
+        {
+            if ((DataContext as IxdaRio.ViewModel.AppWorkspaceViewModel)?.WorkspaceCodeGraph?.Service is { } service)
+            {
+                service.NodeId = nodeId;
+                h.aa.CodeGraph.Navigate(service);
+            }
         }
     }
 }
