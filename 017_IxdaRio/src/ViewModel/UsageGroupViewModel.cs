@@ -110,6 +110,15 @@ namespace IxdaRio.ViewModel
             }
         }
         
+        /// <summary>The declarations the usage lies in, as text (the Declaration column of Copy).</summary>
+        public string DeclarationPath
+        {
+            get
+            {
+                return this.declarationPathString;
+            }
+        }
+        
         public UsageViewModel Content
         {
             get
