@@ -110,6 +110,15 @@ namespace IxdaRio.ViewModel
             }
         }
         
+        /// <summary>The declarations the usage lies in, as text (the Declaration column of Copy).</summary>
+        public string DeclarationPath
+        {
+            get
+            {
+                return this.declarationPathString;
+            }
+        }
+        
         public UsageViewModel Content
         {
             get
@@ -124,6 +133,12 @@ namespace IxdaRio.ViewModel
             {
                 return this.content.IsSelectionEnabled;
             }
+        }
+
+        /// <summary>Choosing the group goes to its usage.</summary>
+        public override void OnSelect()
+        {
+            this.content.OnSelect();
         }
         
         /// <summary>
