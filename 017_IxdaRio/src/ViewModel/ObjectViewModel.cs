@@ -596,6 +596,33 @@ public sealed partial class ObjectViewModel : DeclarationLinkableViewModel, IDis
         objectUsings.Items.Add(item);
     }
 
+    /// <summary>
+    /// Fills the dependency view from the workspace's object graph: one row per object the shown
+    /// object uses and one per object that uses it, each with its dependency types merged. An
+    /// object the symbol index does not know has neither.
+    /// </summary>
+    internal void AddObjectDependencies()
+    {
+        var index = context.SymbolIndex;
+        var objectRef = context.SelectionObjectRef;
+        var symbol = index.TryExactlyOneObjectSymbol(objectRef);
+        if (symbol.IsNone)
+            return;
+        var graph = index.ObjectGraph;
+        foreach (var target in System.Linq.Enumerable.GroupBy(graph.Usings(symbol.Value), u => u.Target, Vallavan.Index.ObjectGraphNodeEqualityComparer.Instance))
+        {
+            var usage = new Vallavan.Index.ObjectGraphUsingAggregate(target.Key,
+                System.Linq.Enumerable.Aggregate(target, Flags64<Vallavan.Index.ObjectDependencyType>.Empty, (flags, u) => flags.Add(u.Type))).Generalized;
+            AddObjectUsing(new ObjectUsingViewModel(context, objectRef, context.FindViewModel(Container.GraphNodeReference(index, usage.Reference)), usage));
+        }
+        foreach (var source in System.Linq.Enumerable.GroupBy(graph.Usages(Vallavan.Index.ObjectGraphNode.NewSymbolic(symbol.Value)), u => u.Source))
+        {
+            var usage = new Vallavan.Index.ObjectGraphUsageAggregate(source.Key,
+                System.Linq.Enumerable.Aggregate(source, Flags64<Vallavan.Index.ObjectDependencyType>.Empty, (flags, u) => flags.Add(u.Type))).Generalized;
+            AddObjectUsage(new ObjectUsedByViewModel(context, objectRef, context.FindViewModel(Container.GraphNodeReference(index, usage.Reference)), usage));
+        }
+    }
+
     public ICommand OpenDependencyWindowCommand
     {
         get

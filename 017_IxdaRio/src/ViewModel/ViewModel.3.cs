@@ -16,7 +16,21 @@ namespace IxdaRio.ViewModel
     [Serializable]
     public class ObjectUsageViewModel: ObjectReferenceViewModel{
         internal AggregateObjectDependency usage;
+        /// <summary>
+        /// A row of the dependency view: the object at the other end, named as the workspace's
+        /// reference view model names it, with the dependency types aggregated for it.
+        /// </summary>
+        public ObjectUsageViewModel(ObjectReferenceViewModel reference, AggregateObjectDependency usage)
+            : base(reference.context, reference.qualifiableObjectRef, reference.name, reference.compilationUnit, reference.moduleDefinition, null){
+          this.usage=usage;}
         public AggregateObjectDependency GetUsage(){return usage;}
+        /// <summary>
+        /// The row's dependency types, one bulleted line each, in the order of UsageTypeLabels.
+        /// </summary>
+        public string UsageTypesText{get{
+          var sb=new System.Text.StringBuilder();
+          Microsoft.FSharp.Collections.SeqModule.Iterate(new Container.AppendUsageTypeAction{@this=this,sb=sb},new Container.UsageTypeLabels(this,0,null));
+          return sb.ToString().TrimEnd();}}
         /// <summary>
         /// Each flag reports whether the aggregated usage includes one dependency type, so a single
         /// usage row can show several kinds at once.
@@ -87,6 +101,14 @@ namespace IxdaRio.ViewModel
          internal new AggregateObjectDependency usage;
          internal ProjectionContextViewModel context;
          internal QualifiedObjectReference targetRef;
+         /// <summary>
+         /// An object that uses the shown object (targetRef); usage names the using object.
+         /// </summary>
+         public ObjectUsedByViewModel(ProjectionContextViewModel context, QualifiedObjectReference targetRef, ObjectReferenceViewModel reference, AggregateObjectDependency usage)
+            : base(reference, usage){
+          this.usage=usage;
+          this.context=context;
+          this.targetRef=targetRef;}
          public FeatureCommand CreateSearchCommand(PrismFeature feature){
           return
             FeatureCommand.New(feature,null,null,null,null)
@@ -117,6 +139,14 @@ namespace IxdaRio.ViewModel
           internal new AggregateObjectDependency usage;
           internal ProjectionContextViewModel context;
           internal QualifiedObjectReference targetRef;
+          /// <summary>
+          /// An object the shown object (targetRef) uses; usage names the used object.
+          /// </summary>
+          public ObjectUsingViewModel(ProjectionContextViewModel context, QualifiedObjectReference targetRef, ObjectReferenceViewModel reference, AggregateObjectDependency usage)
+            : base(reference, usage){
+            this.usage=usage;
+            this.context=context;
+            this.targetRef=targetRef;}
           /// <summary>
           /// The command is enabled only when the reference names exactly one object node; the condition
           /// is re-evaluated each time, and each read of this property builds a new command.

@@ -50,6 +50,7 @@ public static partial class ViewModelProjection
         foreach (var node in snapshot.Procedures) result.AddProcedure(ProjectProcedure(context, node));
         foreach (var node in snapshot.Events) result.AddEvent(ProjectEvent(context, node));
         AddExtensionMembers(context, result, null);
+        result.AddObjectDependencies();
         result.Snapshot();
         return result;
     }
