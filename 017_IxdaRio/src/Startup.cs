@@ -542,14 +542,19 @@ namespace IxdaRio
         }
 
         /// <summary>
-        /// Lists each discovery and each new module as it comes (on the UI context), and refreshes the stage,
+        /// Lists each discovered module and each new module as it comes (on the UI context), and refreshes the stage,
         /// clock and progress every 0.1 s; disposing the view model ends the subscriptions.
         /// </summary>
         internal void subscribe()
         {
             disposables.Add(ObservableExtensions.Subscribe(
                 System.Reactive.Linq.Observable.ObserveOn((IObservable<WorkspaceDiscovery>)startupAgent.Discovery.OnDiscovery, uiCtx),
-                discovery => discoveries.Add(new WorkspaceDiscoveryViewModel { discovery = discovery })));
+                discovery =>
+                {
+                    // Only the discovered modules are listed; the completion events are not rows.
+                    if (discovery.IsWorkspaceModule || discovery.IsPackageModule)
+                        discoveries.Add(new WorkspaceDiscoveryViewModel { discovery = discovery });
+                }));
             disposables.Add(ObservableExtensions.Subscribe(
                 System.Reactive.Linq.Observable.ObserveOn((IObservable<IWorkspaceModuleAgent>)startupAgent.Workspace.OnNewModule, uiCtx),
                 onNewModule));

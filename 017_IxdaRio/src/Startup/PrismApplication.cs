@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using IxdaRio.Mvvm.ViewModels.Pages;
 using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis;
 using Vallavan.FileSystem;
@@ -24,6 +25,7 @@ public sealed class PrismApplication : IApp, IDisposable
 {
     private readonly PrismWindowService windowService;
     private readonly IPackageCacheAgent packageCache;
+    private readonly Task<Unit> packageCacheStart;
     private FSharpList<IAppWorkspace> workspaces = FSharpList<IAppWorkspace>.Empty;
     private ProductVersionStatus productVersionStatus = ProductVersionStatus.Unchecked;
 
@@ -39,6 +41,8 @@ public sealed class PrismApplication : IApp, IDisposable
         Operations = new ViewModel.OperationsViewModel(SynchronizationContext.Current, logger);
         PackageCachePath = FilePath.New(PrismSettings.Instance.PackageCachePath);
         packageCache = NewPackageCache(PackageCachePath.Name, logger);
+        // The cache serves the workspaces' packages once started; each open waits for the start.
+        packageCacheStart = FSharpAsync.StartAsTask(packageCache.StartAsync(), null, null);
         RecentItemManager = new RecentItemManager(new System.IO.FileInfo(Path.Combine(PrismEnv.LocalDataPath, "RecentItems.xml")));
         GraphServiceSupervisor = new Vallavan.Graph.Server.GraphServerSupervisor(logger);
     }
@@ -233,6 +237,7 @@ public sealed class PrismApplication : IApp, IDisposable
         Window startupWindow = null;
         try
         {
+            await packageCacheStart;
             agent = Vallavan.Index.WorkspaceStartupAgent.Create(source, packageCache, Logger, null, FSharpOption<bool>.Some(false),
                 FSharpOption<Synchronicity>.Some(Synchronicity.Asynchronous), null, null, null, null, null, null);
             startupWindow = windowService.GetWindow(WindowKind.WorkspaceStartupWindow);

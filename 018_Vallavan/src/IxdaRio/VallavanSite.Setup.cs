@@ -28,22 +28,21 @@ namespace IxdaRio
 namespace Vallavan.Services
 {
   /// <summary>
-  /// Where the vendor site is reached: the PRISM_SITE_URL setting (environment variable), by
-  /// default a service on this machine, so no run reaches a remote host unless told to.
+  /// The PRISM_SITE_URL setting (environment variable) points the vendor site at this machine, where
+  /// the site stand-in answers; unset, the site is the vendor's own (SiteEnvironment.Root).
   /// </summary>
   public static class SiteAddress
   {
     public const string Setting = "PRISM_SITE_URL";
 
-    public const string DefaultRoot = "http://localhost:5780/";
-
+    /// <summary>The set address (with a trailing '/'), or null when the setting is not set.</summary>
     public static Uri Root
     {
       get
       {
         string text = Environment.GetEnvironmentVariable( Setting );
         if ( string.IsNullOrWhiteSpace( text ) )
-          text = DefaultRoot;
+          return null;
         return new Uri( text.EndsWith( "/", StringComparison.Ordinal ) ? text : text + "/" );
       }
     }

@@ -381,7 +381,9 @@ internal static partial class DiscoveryClosures
 
     /// <summary>
     /// Reports every module left without a resolution, and every discovered module that did not
-    /// parse, as module errors.
+    /// parse, as module errors. With no module resolved at all the workspace cannot be loaded: the
+    /// critical error (EmptyWorkspace when no module was found, UnusableWorkspace when none parsed)
+    /// is recorded and thrown, its parse errors inside, so the discovery fails.
     /// </summary>
     internal static void PublishResolutions(WorkspaceDiscoveryAgent @this, Unit unitVar)
     {
@@ -394,6 +396,11 @@ internal static partial class DiscoveryClosures
             else if (discovery is WorkspaceDiscovery.PackageModule packageModule && packageModule.item7.Tag == 1)
                 @this.moduleErrors = FSharpList<ModuleError>.Cons(ModuleError.NewParseError(packageModule.item1, ModuleSource.PackageModule, packageModule.item7.ErrorValue), @this.moduleErrors);
         }
+        if (@this.requiredModules.Any(required => required.Value.resolution.IsSome))
+            return;
+        CriticalModuleError critical = @this.discoveries.Any(d => d.IsWorkspaceModule || d.IsPackageModule) ? CriticalModuleError.UnusableWorkspace : CriticalModuleError.EmptyWorkspace;
+        @this.criticalModuleErrors = FSharpList<CriticalModuleError>.Cons(critical, @this.criticalModuleErrors);
+        throw new AggregateException(critical.PrettyPrint(), @this.moduleErrors.Select(error => error.Item3));
     }
 
     /// <summary>Builds the causal chain, numbered in the order the steps happened.</summary>

@@ -140,13 +140,15 @@ namespace Vallavan.Services
     /// </summary>
     [SuppressMessage( "CodeSmell", "S125:Sections of code should not be commented out", Justification = "<Pending>" )]
     public Uri Root() {
+      // PRISM_SITE_URL, when set, points both environments at this machine.
+      Uri local = SiteAddress.Root;
       if ( Tag == 1 )
       {
-        return SiteAddress.Root;
+        return local ?? new Uri("https://www.vendor-site.example/");
       }
       else
       {
-        return new Uri( SiteAddress.Root, "staging/" );
+        return local is null ? new Uri("https://staging.vendor-site.example/") : new Uri( local, "staging/" );
       }
     }
 

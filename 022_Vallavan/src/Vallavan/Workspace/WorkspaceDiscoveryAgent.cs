@@ -79,10 +79,11 @@ public sealed partial class WorkspaceDiscoveryAgent : IWorkspaceDiscoveryAgent, 
 
     void IDisposable.Dispose()
     {
-        // Dispose blocks the calling thread until the agent has stopped; a second call does nothing.
-        FSharpAsync.RunSynchronously(
+        // Dispose blocks the calling thread only until the stop message has been sent (the agent stops and its
+        // mailbox is disposed after); a second call does nothing.
+        FSharpAsync.StartImmediate(
             ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new PackageCacheAsync.DiscoveryClosures.DisposeOnce { @this = this }),
-            null, null);
+            null);
     }
 
     internal FSharpMailboxProcessor<WorkspaceDiscoveryAgentMessage> agent;
