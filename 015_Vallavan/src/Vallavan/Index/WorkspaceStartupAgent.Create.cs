@@ -18,7 +18,8 @@ public partial class WorkspaceStartupAgent
 
     /// <summary>
     /// Creates the agent for a workspace source: its files come from the source's file provider and
-    /// package folders from the setting resolver (or each module's ".alpackages" folder without one).
+    /// package folders from the setting resolver (or each module's ".alpackages" folder without one); a single
+    /// package is served with an app.json of its own, as the default startup does.
     /// Blocks while the file provider is created.
     /// </summary>
     public static IWorkspaceStartupAgent Create(WorkspaceSourceRef sourceRef, IPackageCacheAgent packageCache, ILogger logger,
@@ -31,7 +32,7 @@ public partial class WorkspaceStartupAgent
         Synchronicity loading_ = loading == null ? Synchronicity.Synchronous : loading.Value;
         ModuleFormats formats = acceptedModuleFormats == null ? ModuleFormats.AppJson : acceptedModuleFormats.Value;
         IFileProvider fileProvider = FSharpAsync.RunSynchronously(
-            sourceRef.CreateFileProviderAsync(logger, FSharpOption<Synchronicity>.Some(loading_), memoryCacheFiles, null), null, null);
+            sourceRef.CreateFileProviderAsync(logger, FSharpOption<Synchronicity>.Some(loading_), memoryCacheFiles, FSharpOption<bool>.Some(true)), null, null);
         FSharpFunc<FilePath, FSharpList<PackageCachePathResolution>> pathResolver =
             settingResolver == null
                 ? FSharpFunc<FilePath, FSharpList<PackageCachePathResolution>>.FromConverter(PackageCachePathResolvers.Default)
