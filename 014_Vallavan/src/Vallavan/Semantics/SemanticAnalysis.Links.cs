@@ -164,12 +164,16 @@ namespace Vallavan.Semantics
 
       /// <summary>
       /// The declaration a call of <paramref name="name"/> with the given arguments stands for at
-      /// this point: a procedure of the object with that name (one taking as many parameters as
-      /// there are arguments first), else a built-in function of that name, else what the name
-      /// resolves to in scope.
+      /// this point: for a call right of a dot, the member of the receiver's object; else a
+      /// procedure of the object with that name (one taking as many parameters as there are
+      /// arguments first), else a built-in function of that name, else what the name resolves to
+      /// in scope.
       /// </summary>
       public DeclarationReference ResolveCall(Identifier name, FSharpList<Expression> arguments, WorkspaceSymbolIndex index)
       {
+        var member = TryResolveMember(name, index);
+        if (member != null)
+          return member;
         for (var cursor = this; cursor != null; cursor = cursor.Parent)
         {
           if (cursor is not ObjectStep o)

@@ -14,8 +14,9 @@ namespace Vallavan.Semantics
       /// <summary>
       /// The declaration a name stands for at this point of the object: the innermost procedure's
       /// or trigger's parameters and locals first, then the object's globals, procedures and
-      /// (for a table) fields; a name right of a record's dot is first looked up as the field of
-      /// the record's table; an unresolvable reference when nothing of that name is in scope.
+      /// (for a table) fields; a name right of a dot through a variable of an object type is
+      /// first looked up as a member of that object (see ResolveMember); an unresolvable
+      /// reference when nothing of that name is in scope.
       /// </summary>
       public DeclarationReference Resolve(Identifier name, Vallavan.Index.WorkspaceSymbolIndex index)
       {
@@ -45,8 +46,8 @@ namespace Vallavan.Semantics
             case ObjectStep o:
               found = ResolveInObject(o.Item.Node, name);
               break;
-            case DotStep d when d.Item.Node.Rhs is Expression.Identifier member && SameName(member.Item, name) && member.Item.Position.Equals(name.Position):
-              found = ResolveRecordField(d.Item.Node.Lhs, name, index);
+            case DotStep d when IsMember(d.Item.Node.Rhs, name):
+              found = ResolveMember(d.Item.Node.Lhs, name, index);
               break;
           }
           if (found != null)
@@ -55,34 +56,90 @@ namespace Vallavan.Semantics
         return DeclarationReference.NewUnresolvableReference(name, null);
       }
 
-      /// <summary>
-      /// A field named through a record (<c>Cust.Balance</c>, <c>Cust</c> a record variable or parameter): the field
-      /// of the table the record's type names, as the C/AL index holds it; null when the left side is no record of
-      /// a table the index knows, or the table has no field of that name.
-      /// </summary>
-      DeclarationReference ResolveRecordField(Expression record, Identifier name, Vallavan.Index.WorkspaceSymbolIndex index)
+      /// <summary>Whether the name is the member right of a dot: the identifier or the called name there.</summary>
+      static bool IsMember(Expression rhs, Identifier name) => rhs switch
       {
-        if (index == null || record is not Expression.Identifier recordName)
+        Expression.Identifier member => SameName(member.Item, name) && member.Item.Position.Equals(name.Position),
+        Expression.Call call => SameName(call.Item.Item1, name) && call.Item.Item1.Position.Equals(name.Position),
+        _ => false,
+      };
+
+      /// <summary>
+      /// The member a call of this name stands for when it is named right of a dot; null when it is not, or when the
+      /// left side is no variable or parameter of an object type.
+      /// </summary>
+      internal DeclarationReference TryResolveMember(Identifier name, Vallavan.Index.WorkspaceSymbolIndex index)
+      {
+        for (var cursor = this; cursor != null; cursor = cursor.Parent)
+        {
+          if (cursor is DotStep d && IsMember(d.Item.Node.Rhs, name))
+            return ResolveMember(d.Item.Node.Lhs, name, index);
+        }
+        return null;
+      }
+
+      /// <summary>
+      /// A member named through a variable or parameter of an object type (<c>Cust.Balance</c>, <c>Cust.Post(..)</c>,
+      /// <c>Mgt.Check</c>): a field of the record's table, else a procedure of the object the type names, in the object
+      /// as the index holds it (the C/AL index by reference, the AL index by symbol); else the built-in method of that
+      /// name with the receiver's type as its scope; else an unresolvable name in that scope. Null when the left side
+      /// is no variable or parameter of an object type.
+      /// </summary>
+      DeclarationReference ResolveMember(Expression receiver, Identifier name, Vallavan.Index.WorkspaceSymbolIndex index)
+      {
+        if (index == null || receiver is not Expression.Identifier receiverName)
           return null;
-        TypedIdentifier? typed = Resolve(recordName.Item, index) switch
+        TypedIdentifier? typed = Resolve(receiverName.Item, index) switch
         {
           DeclarationReference.VariableDeclarationReference v => v.Item1,
           DeclarationReference.ParameterDeclarationReference p => p.Item1,
           _ => null,
         };
-        var table = typed == null ? FSharpValueOption<ObjectReference>.ValueNone : Vallavan.Syntax.Extensions.SyntaxExtensions.TryObjectReference(typed.Value.Type);
-        if (!table.IsValueSome || table.Value.Type != ObjectType.Table)
+        var target = typed == null ? FSharpValueOption<ObjectReference>.ValueNone : Vallavan.Syntax.Extensions.SyntaxExtensions.TryObjectReference(typed.Value.Type);
+        if (!target.IsValueSome)
           return null;
-        var node = index.Lookup(table.Value);
-        if (node == null)
-          return null;
-        foreach (var field in node.Value.Fields)
+        FSharpOption<ScopeModule.Scope> scope;
+        if (index.objectNodes == null)
         {
-          if (SameName(field.identifier, name))
-            return DeclarationReference.NewExternalReference(new Vallavan.Workspace.QualifiedObjectReference(ModuleId, node.Value.Reference),
-              DeclarationReference.NewFieldDeclarationReference(new TypedIdentifier(field.identifier, field.typ)));
+          var node = index.Lookup(target.Value);
+          if (node != null)
+          {
+            var qualified = new Vallavan.Workspace.QualifiedObjectReference(ModuleId, node.Value.Reference);
+            if (target.Value.Type == ObjectType.Table)
+            {
+              foreach (var field in node.Value.Fields)
+              {
+                if (SameName(field.identifier, name))
+                  return DeclarationReference.NewExternalReference(qualified, DeclarationReference.NewFieldDeclarationReference(new TypedIdentifier(field.identifier, field.typ)));
+              }
+            }
+            foreach (var procedure in node.Value.Procedures)
+            {
+              if (SameName(procedure.identifier, name))
+                return DeclarationReference.NewExternalReference(qualified, DeclarationReference.NewProcedureDeclarationReference(procedure.identifier));
+            }
+          }
+          scope = FSharpOption<ScopeModule.Scope>.Some(new ScopeModule.Scope.TypeScope(typed.Value.Type, 0, null));
         }
-        return null;
+        else
+        {
+          var symbol = index.TryObjectSymbol(ObjectSymbol, target.Value);
+          if (symbol.IsSome)
+          {
+            var qualified = index.QualifiedObjectReference(symbol.Item);
+            var field = target.Value.Type == ObjectType.Table ? index.SearchField(ModuleId, symbol.Item, name.Name) : null;
+            if (field != null)
+              return DeclarationReference.NewExternalReference(qualified, DeclarationReference.NewFieldDeclarationReference(Vallavan.Index.IndexExtensions.FieldToTypedIdentifier(field.Value)));
+            foreach (var procedure in index.SearchProcedures(ModuleId, symbol.Item, name.Name))
+              return DeclarationReference.NewExternalReference(qualified, DeclarationReference.NewProcedureDeclarationReference(procedure.Identifier));
+          }
+          scope = ResolveScope(receiver, index);
+        }
+        var typeId = Vallavan.Syntax.Extensions.SyntaxExtensions.ResolvedTypeId(target.Value.Type);
+        var builtIn = typeId.IsValueSome ? global::Vallavan.Syntax.BuiltInFunction.FindInstanceMethod(typeId.Value, name) : null;
+        return builtIn != null
+          ? DeclarationReference.NewBuiltInFunctionDeclarationReference(builtIn.Value, scope)
+          : DeclarationReference.NewUnresolvableReference(name, scope);
       }
 
       /// <summary>The table field at or above this step.</summary>

@@ -236,6 +236,7 @@ namespace Vallavan.Index
                         foreach (ObjectSymbolIndexNode node in objectsByModule[visible])
                         {
                             scope.Value.inScopeObjects.Add(node.options.nameRef, node);
+                            scope.Value.inScopeNamespaces.objects.Add(node.Symbol);
                             if (node.IdReference.IsSome) scope.Value.inScopeObjects.Add(node.IdReference.Value, node);
                         }
                 }

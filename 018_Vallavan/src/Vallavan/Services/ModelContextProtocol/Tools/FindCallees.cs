@@ -15,12 +15,12 @@ internal static FSharpOption<ObjectReference> calleeObjectReference(DeclarationR
 {
   // Only external and object declaration references carry an object. Every other case yields None,
   // and callers then fall back to the source object.
-  if (calleeDecl.Tag == 11)
+  if (calleeDecl.Tag == DeclarationReference.Tags.ExternalReference)
   {
     DeclarationReference.ExternalReference externalRef = (DeclarationReference.ExternalReference)calleeDecl;
     return FSharpOption<ObjectReference>.Some(externalRef.Item1.Object);
   }
-  else if (calleeDecl.Tag == 12)
+  else if (calleeDecl.Tag == DeclarationReference.Tags.ObjectReference)
   {
     DeclarationReference.ObjectReference objectRef = (DeclarationReference.ObjectReference)calleeDecl;
     return FSharpOption<ObjectReference>.Some(objectRef.Item.Object);
@@ -39,7 +39,7 @@ internal static FSharpOption<ObjectReference> calleeObjectReference(DeclarationR
 internal static FindReferencesMcpData.DeclarationNode toDeclarationNode(WorkspaceSymbolIndex symbols, bool includeLineText, DeclarationReference calleeDecl, FSharpList<WorkspaceQuery.CalleeSite> sites)
 {
   string display;
-  if (calleeDecl.Tag == 7)
+  if (calleeDecl.Tag == DeclarationReference.Tags.SystemFunctionDeclarationReference)
   {
     DeclarationReference.SystemFunctionDeclarationReference systemRef = (DeclarationReference.SystemFunctionDeclarationReference)calleeDecl;
     BuiltInFunctionDefinition func = systemRef.Item1;
@@ -512,7 +512,7 @@ internal sealed class CalleeKeyFormatter : FSharpFunc<WorkspaceQuery.CalleeSite,
     string nm = name;
     // System functions are keyed by name alone, so a system function called from many objects
     // counts as one distinct callee.
-    if (s.calleeDeclaration.Localize.Tag == 7)
+    if (s.calleeDeclaration.Localize.Tag == DeclarationReference.Tags.SystemFunctionDeclarationReference)
     {
       return "system|" + nm;
     }

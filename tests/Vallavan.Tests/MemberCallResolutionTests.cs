@@ -1,0 +1,156 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using CsvHelper;
+using CsvHelper.Configuration;
+using IxdaRio.Reporting;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using Vallavan.Basis;
+using Vallavan.FileSystem;
+using Vallavan.Index;
+using Vallavan.PrismCmd;
+using Vallavan.Semantics;
+using Vallavan.Services.ModelContextProtocol;
+using Vallavan.Services.ModelContextProtocol.Data;
+using Vallavan.Services.ModelContextProtocol.Tools;
+using Vallavan.Workspace;
+using Xunit;
+
+namespace Vallavan.Tests;
+
+/// <summary>
+/// Member calls through record and codeunit variables (C/AL through find_callees, AL through the name-resolution
+/// report), table relations in the C/AL index and the member counts of the dump.
+/// </summary>
+[Collection("Console")]
+public class MemberCallResolutionTests
+{
+    internal static readonly string CalMemberCalls = Path.Combine(AppContext.BaseDirectory, "Data", "CalMemberCalls");
+
+    static readonly Lazy<McpWorkspaceProvider> Workspace = new(() =>
+    {
+        var provider = new McpWorkspaceProvider();
+        provider.RunInitialLoadAsync(FuncConvert.FromFunc<Unit, Task<Unit>>(async _ =>
+        {
+            var store = await HeadlessLoader.loadAsync(HeadlessLoader.LoadSettings.Default, CalMemberCalls).Invoke(CancellationToken.None);
+            provider.UpdateSnapshot(new WorkspaceSnapshot(store.UnderlyingIndex, FSharpOption<ObjectIndexStore>.Some(store)));
+            return null;
+        })).GetAwaiter().GetResult();
+        return provider;
+    });
+
+    static (string, string, string)[] Callees(string path)
+    {
+        var result = new FindCalleesTool(Workspace.Value).FindCalleesAsync(new FindCalleesMcpData.Request(path, null, null, null, null, null, null), CancellationToken.None).Result;
+        var data = result is McpData.Result<FindCalleesMcpData.FindCalleesResult>.Success s ? s.data
+            : throw new Xunit.Sdk.XunitException(((McpData.Result<FindCalleesMcpData.FindCalleesResult>.Failure)result).error);
+        return data.Objects.SelectMany(o => o.Declarations.SelectMany(d => d.Results.Select(r => (o.ObjectName, d.Name, r.LineText)))).OrderBy(x => x.LineText).ToArray();
+    }
+
+    [Fact]
+    public void Find_callees_resolves_a_call_through_a_codeunit_or_record_variable_to_that_object_and_a_plain_call_to_the_local_procedure()
+    {
+        Assert.Equal(new[]
+        {
+            ("Probe Pricing", "PriceWithTax", "Total := Pricing.PriceWithTax(Item);"),
+            ("Probe Item", "PriceWithTax", "Total := Total + Item.PriceWithTax(10);"),
+            ("Probe Check", "PriceWithTax", "Total := Total + PriceWithTax(5);"),
+        }.OrderBy(x => x.Item3), Callees("prism:codeunit/Probe%20Check/procedure/Check"));
+        // With no local procedure of that name, the record's call is still found, in the table.
+        Assert.Equal(new[] { ("Probe Item", "PriceWithTax", "EXIT(Item.PriceWithTax(25));") }, Callees("prism:codeunit/Probe%20Other/procedure/Other"));
+    }
+
+    const string SalesId = "11111111-2222-3333-4444-555555555555";
+
+    [Fact]
+    public void The_name_resolution_report_of_an_AL_workspace_resolves_member_calls_to_the_other_objects()
+    {
+        var root = Directory.CreateTempSubdirectory().FullName;
+        var xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
+        try
+        {
+            var ws = Directory.CreateDirectory(Path.Combine(root, "ws")).FullName;
+            File.WriteAllText(Path.Combine(ws, "app.json"), $$"""
+                { "id": "{{SalesId}}", "name": "Sales", "publisher": "Acme", "version": "1.0.0.0", "idRanges": [ { "from": 50100, "to": 50199 } ] }
+                """);
+            File.WriteAllText(Path.Combine(ws, "Item.Table.al"), """
+                table 50100 "Probe Item"
+                {
+                    fields
+                    {
+                        field(1; "No."; Code[20]) { }
+                        field(2; Price; Decimal) { }
+                    }
+                    procedure PriceWithTax(Rate: Decimal): Decimal
+                    begin
+                        exit(Price * (1 + Rate / 100));
+                    end;
+                }
+                """);
+            File.WriteAllText(Path.Combine(ws, "Pricing.Codeunit.al"), """
+                codeunit 50121 "Probe Pricing"
+                {
+                    procedure PriceWithTax(var Item: Record "Probe Item"): Decimal
+                    begin
+                        exit(Item.Price);
+                    end;
+                }
+                """);
+            File.WriteAllText(Path.Combine(ws, "Check.Codeunit.al"), """
+                codeunit 50120 "Probe Check"
+                {
+                    procedure Check(): Decimal
+                    var
+                        Pricing: Codeunit "Probe Pricing";
+                        Item: Record "Probe Item";
+                    begin
+                        exit(Pricing.PriceWithTax(Item) + Item.PriceWithTax(10) + PriceWithTax(5));
+                    end;
+
+                    local procedure PriceWithTax(Rate: Decimal): Decimal
+                    begin
+                        exit(Rate);
+                    end;
+                }
+                """);
+            using var loaded = FSharpAsync.RunSynchronously(WorkspaceSymbolIndexHelper.LoadTempWorkspaceAsync(WorkspaceSourceRef.NewDirectory(FilePath.New(ws)), Serilog.Core.Logger.None), 120_000, null);
+            var symbols = loaded.SymbolIndex;
+            var csv = Path.Combine(root, "names.csv");
+            var all = FSharpFunc<SemanticAnalysis.DeclarationReference, bool>.FromConverter(_ => true);
+            using (var writer = new CsvWriter(new StreamWriter(csv), new CsvConfiguration(CultureInfo.InvariantCulture) { Delimiter = "\t" }))
+                FSharpAsync.RunSynchronously(NameResolutionBody(new NameResolutionReport.Options(symbols, all, new CsvNameResolutionWriter(writer, symbols),
+                    new PrismReportHeader(DateTimeOffset.Now, "ws", "test"), ExtraTopLevelOperators.DefaultAsyncBuilder.Return<Unit>(null), new Progress<ProgressInfo>())), 60_000, null);
+            using var reader = new CsvReader(new StreamReader(csv), new CsvConfiguration(CultureInfo.InvariantCulture) { Delimiter = "\t" });
+            reader.Read();
+            reader.ReadHeader();
+            var rows = new System.Collections.Generic.List<(string, string, string)>();
+            while (reader.Read())
+            {
+                if (reader.GetField("SourceObjectName") == "Probe Check" && reader.GetField("SourceId") == "PriceWithTax")
+                    rows.Add((reader.GetField("SourceId")!, reader.GetField("TargetObjectName")!, reader.GetField("TargetDeclRefType")!));
+            }
+            Assert.Equal(new[]
+            {
+                ("PriceWithTax", "", "ProcedureDeclarationReference"),
+                ("PriceWithTax", "Probe Item", "ProcedureDeclarationReference"),
+                ("PriceWithTax", "Probe Pricing", "ProcedureDeclarationReference"),
+            }, rows.OrderBy(r => r.Item1).ThenBy(r => r.Item2));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            Directory.Delete(root, true);
+        }
+    }
+
+    /// <summary>The report's body, the step its licence step binds to (as DeveloperReportsTests enters it).</summary>
+    static FSharpAsync<Unit> NameResolutionBody(NameResolutionReport.Options options) =>
+        ((FSharpFunc<Unit, FSharpAsync<Unit>>)Activator.CreateInstance(typeof(NameResolutionReport).GetNestedType("WriteReportBodyAsync", BindingFlags.NonPublic)!,
+            BindingFlags.Instance | BindingFlags.NonPublic, null, [options], null)!).Invoke(null);
+}
