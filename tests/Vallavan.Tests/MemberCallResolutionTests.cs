@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using CsvHelper;
@@ -63,6 +65,49 @@ public class MemberCallResolutionTests
         }.OrderBy(x => x.Item3), Callees("prism:codeunit/Probe%20Check/procedure/Check"));
         // With no local procedure of that name, the record's call is still found, in the table.
         Assert.Equal(new[] { ("Probe Item", "PriceWithTax", "EXIT(Item.PriceWithTax(25));") }, Callees("prism:codeunit/Probe%20Other/procedure/Other"));
+    }
+
+    /// <summary>
+    /// Dumps the C/AL folder with PrismCmd in-process; gives the object graph's edges and the member summary rows,
+    /// objects named by their type and id (from objectInfo).
+    /// </summary>
+    static (JsonElement[] Edges, Dictionary<string, JsonElement> Summary) DumpStreams()
+    {
+        var root = Directory.CreateTempSubdirectory().FullName;
+        TextWriter oldOut = Console.Out, oldErr = Console.Error;
+        var error = new StringWriter();
+        Console.SetOut(new StringWriter());
+        Console.SetError(error);
+        try
+        {
+            var code = Program.main(new[] { "dump", CalMemberCalls, Path.Combine(root, "dump"), "--log-file", Path.Combine(root, "log.txt") });
+            Assert.True(code == 0, error.ToString());
+            JsonElement[] Rows(params string[] stream) =>
+                File.ReadLines(Path.Combine([root, "dump", .. stream])).Skip(1).Select(l => JsonDocument.Parse(l).RootElement).ToArray();
+            var names = Rows("symbolIndex", "objects", "objectInfo.ndjson")
+                .ToDictionary(r => r.GetProperty("objectKey").GetString()!, r => r.GetProperty("objectType").GetString() + " " + r.GetProperty("objectId"));
+            var edges = Rows("objectGraph", "edges.ndjson");
+            var summary = Rows("symbolIndex", "objects", "objectMemberSummary.ndjson").ToDictionary(r => names[r.GetProperty("objectKey").GetString()!]);
+            return (edges.Select(e => JsonDocument.Parse(JsonSerializer.Serialize(new
+            {
+                source = names[e.GetProperty("sourceObjectKey").GetString()!], kind = e.GetProperty("dependencyKind").GetString(), target = e.GetProperty("targetRefKey").GetString(),
+            })).RootElement).ToArray(), summary);
+        }
+        finally
+        {
+            Console.SetOut(oldOut);
+            Console.SetError(oldErr);
+            Directory.Delete(root, true);
+        }
+    }
+
+    [Fact]
+    public void The_dump_counts_a_page_s_controls_and_a_report_s_data_items()
+    {
+        var (_, summary) = DumpStreams();
+        // The page's group and its two fields (the content area is no control); the report's data item and the one nested in it.
+        Assert.Equal(3, summary["Page 50130"].GetProperty("pageControlCount").GetInt32());
+        Assert.Equal(2, summary["Report 50131"].GetProperty("dataItemCount").GetInt32());
     }
 
     const string SalesId = "11111111-2222-3333-4444-555555555555";

@@ -40,7 +40,7 @@ public class ContextWorkspaceSymbolIndex<c>
 
     public bool Topological => topological;
 
-    /// <summary>Indexes one parsed object: its node, its name, and its outgoing dependencies.</summary>
+    /// <summary>Indexes one parsed object: its node, its name, and its outgoing dependencies (table relations among them).</summary>
     public void Add(NavObject navObject)
     {
         var key = KeyOf(navObject);
@@ -56,6 +56,15 @@ public class ContextWorkspaceSymbolIndex<c>
         {
             if (result is ObjectDependencyResult.Dependency d)
                 deps.Add(d.Item1);
+            else if (result is ObjectDependencyResult.TableRelation r && r.tableOrField.Length > 0)
+            {
+                // Table or Table.Field: a dependency on the related table, with the field as its member.
+                var related = r.tableOrField;
+                deps.Add(new ObjectDependency(
+                    ObjectGraphNode.NewSyntactic(new ObjectReference(ObjectType.Table, Reference.NewNameReference(related.HasQualifiers ? related.Qualifiers : related))),
+                    related.HasQualifiers ? FSharpValueOption<string>.NewValueSome(related.UnqualifiedId.Name) : FSharpValueOption<string>.ValueNone,
+                    ObjectDependencyType.TableRelationProperty));
+            }
         }
         usings[key] = deps;
     }

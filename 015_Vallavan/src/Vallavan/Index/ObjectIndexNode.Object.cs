@@ -52,7 +52,9 @@ public class ObjectIndexNode<c>
 
     /// <summary>
     /// Builds the entry of a parsed object, each kind in source order: its properties and triggers, a table's
-    /// fields and keys, and the global variables and procedures of its code sections.
+    /// fields and keys, the global variables and procedures of its code sections, a page's controls and actions,
+    /// a report's data items, a query's elements, an XMLport's elements and their triggers, the request page of a
+    /// report or XMLport, and the entries of its Permissions properties.
     /// </summary>
     public static ObjectIndexNode<c> OfObject(ObjectReference reference, NavObject source, FSharpOption<c> context)
     {
@@ -84,8 +86,188 @@ public class ObjectIndexNode<c>
                     node = FSharpOption<Key>.Some(k), context = context,
                 }));
         }
+        switch (source)
+        {
+            case AlObject.Page page:
+                if (page.Item3.Item2 != null) node.pageControls = ListModule.OfSeq(ControlsOf(page.Item3.Item2.Value.Item.Item1, context));
+                if (page.Item3.Item3 != null) node.actions = ListModule.OfSeq(ActionsOf(page.Item3.Item3.Value.Item.Item1, context));
+                break;
+            case AlObject.Report report:
+                if (report.Item3.Item2 != null) node.dataItems = ListModule.OfSeq(DataItemsOf(report.Item3.Item2.Value.Item.Item1, 0, context));
+                if (report.Item3.Item3 != null) node.requestPage = FSharpOption<ObjectIndexNode.RequestPageIndexNode<c>>.Some(RequestPageOf(report.Item3.Item3.Value.Item1, report.Item3.Item3.Value.Item2, context));
+                break;
+            case AlObject.Query query:
+                node.elements = ListModule.OfSeq(ElementsOf(query.Item3.Item2.Item.Item1, 0, context));
+                break;
+            case AlObject.XmlPort xmlPort:
+                if (xmlPort.Item3.Item2 != null)
+                {
+                    node.xmlPortElements = ListModule.OfSeq(XmlPortElementsOf(xmlPort.Item3.Item2.Value.Item.Item1, 0, context));
+                    node.xmlPortEvents = ListModule.OfSeq(node.xmlPortElements.SelectMany(e => e.triggers).Select(t => new ObjectIndexNode.XmlPortEventIndexNode<c>
+                    {
+                        identifier = t.identifier, triggers = ListModule.Singleton(t), variables = t.variables, context = context,
+                    }));
+                }
+                if (xmlPort.Item3.Item3 != null) node.requestPage = FSharpOption<ObjectIndexNode.RequestPageIndexNode<c>>.Some(RequestPageOf(xmlPort.Item3.Item3.Value.Item1, xmlPort.Item3.Item3.Value.Item2, context));
+                break;
+        }
+        node.permissions = ListModule.OfSeq(PermissionsOf(ObjectProperties(source), context));
         return node;
     }
+
+    /// <summary>The controls of a page layout's areas, a group's controls after the group, in source order.</summary>
+    internal static IEnumerable<ObjectIndexNode.PageControlIndexNode<c>> ControlsOf(PageControlArea areas, FSharpOption<c> context) =>
+        Leaves(areas, x => x is PageControlArea.PageControlAreaSequence s ? s.Item : null)
+            .OfType<PageControlArea.NamedPageControlArea>().SelectMany(a => ControlsOf(a.Item.Item2, 0, context));
+
+    internal static IEnumerable<ObjectIndexNode.PageControlIndexNode<c>> ControlsOf(PageControl controls, int level, FSharpOption<c> context)
+    {
+        foreach (var leaf in Leaves(controls, x => x is PageControl.PageControlSequence s ? s.Item : null).OfType<PageControl._PageControl>())
+        {
+            var (name, properties) = leaf.Item.Item1 switch
+            {
+                ConcretePageControl.LabelControl x => (x.Name, x.Properties),
+                ConcretePageControl.FieldControl x => (x.Name, x.Properties),
+                ConcretePageControl.ChartPartControl x => (x.Name, x.Properties),
+                ConcretePageControl.SystemPartControl x => (x.Name, x.Properties),
+                ConcretePageControl.PagePart x => (x.Name, x.Properties),
+                ConcretePageControl.UserControl x => (x.Name, x.Properties),
+                ConcretePageControl.PageGroupControl x => (x.Name, x.Properties),
+                _ => (Identifier.empty, Property.PropertyEmpty),
+            };
+            var group = leaf.Item.Item1 as ConcretePageControl.PageGroupControl;
+            yield return new ObjectIndexNode.PageControlIndexNode<c>
+            {
+                identifier = name, properties = PropertiesOf(properties, context), triggers = TriggersOf(properties, context),
+                node = FSharpOption<PageControl>.Some(leaf), level = FSharpOption<int>.Some(level), context = context,
+                subpage = leaf.Item.Item1 is ConcretePageControl.PagePart part ? FSharpOption<ObjectReference>.Some(part.Part) : null,
+                actions = group == null ? FSharpList<ObjectIndexNode.ActionIndexNode<c>>.Empty : ListModule.OfSeq(ActionsOf(group.Actions, 0, context)),
+                subitems = FSharpList<ObjectIndexNode.PageControlIndexNode<c>>.Empty,
+            };
+            if (group != null)
+                foreach (var child in ControlsOf(group.Controls, level + 1, context))
+                    yield return child;
+        }
+    }
+
+    /// <summary>The actions of a page's action areas, a group's actions after the group, in source order.</summary>
+    internal static IEnumerable<ObjectIndexNode.ActionIndexNode<c>> ActionsOf(PageActionArea areas, FSharpOption<c> context) =>
+        Leaves(areas, x => x is PageActionArea.PageActionAreaSequence s ? s.Item : null)
+            .OfType<PageActionArea.PageActionAreaTriple>().SelectMany(a => ActionsOf(a.Item.Item2, 0, context));
+
+    internal static IEnumerable<ObjectIndexNode.ActionIndexNode<c>> ActionsOf(PageAction actions, int level, FSharpOption<c> context)
+    {
+        foreach (var leaf in Leaves(actions, x => x is PageAction.PageActionSequence s ? s.Item : null).OfType<PageAction.ConcretePageActionWithPositions>())
+        {
+            var action = leaf.Item.Item1;
+            var (name, properties) = action switch
+            {
+                ConcretePageAction.RealPageAction x => (x.Name, x.Properties),
+                ConcretePageAction.ActionSeparator x => (x.Name, Property.PropertyEmpty),
+                ConcretePageAction.PageActionGroup x => (x.Name, x.Properties),
+                ConcretePageAction.ActionRef x => (x.Name, x.Properties),
+                ConcretePageAction.CustomAction x => (x.Name, x.Properties),
+                ConcretePageAction.SystemAction x => (x.Name, x.Properties),
+                ConcretePageAction.FileUploadAction x => (x.Name, x.Properties),
+                _ => (Identifier.empty, Property.PropertyEmpty),
+            };
+            yield return new ObjectIndexNode.ActionIndexNode<c>
+            {
+                identifier = name, typeName = action.GetType().Name, properties = PropertiesOf(properties, context), triggers = TriggersOf(properties, context),
+                level = FSharpOption<int>.Some(level), context = context, subactions = FSharpList<ObjectIndexNode.ActionIndexNode<c>>.Empty,
+            };
+            if (action is ConcretePageAction.PageActionGroup group)
+                foreach (var child in ActionsOf(group.Actions, level + 1, context))
+                    yield return child;
+        }
+    }
+
+    /// <summary>A report's data items, each followed by the data items nested in it, in source order.</summary>
+    internal static IEnumerable<ObjectIndexNode.DataItemIndexNode<c>> DataItemsOf(ReportDataItems items, int level, FSharpOption<c> context)
+    {
+        foreach (var item in Leaves(items, x => x is ReportDataItems.ReportDataItemsSequence s ? s.Item : null).OfType<ReportDataItems.ReportDataItem>())
+            foreach (var node in DataItemsOf(item.Item, level, context))
+                yield return node;
+    }
+
+    internal static IEnumerable<ObjectIndexNode.DataItemIndexNode<c>> DataItemsOf(Vallavan.Syntax.ReportDataItem item, int level, FSharpOption<c> context)
+    {
+        yield return new ObjectIndexNode.DataItemIndexNode<c>
+        {
+            properties = PropertiesOf(item.Properties, context), triggers = TriggersOf(item.Properties, context),
+            sections = FSharpList<ObjectIndexNode.SectionIndexNode<c>>.Empty, subitems = FSharpList<ObjectIndexNode.DataItemIndexNode<c>>.Empty,
+            level = FSharpOption<int>.Some(level), context = context,
+        };
+        var children = Leaves(item.Elements, x => x is ReportDataItemElement.ReportDataItemElementSequence s ? s.Item : null)
+            .OfType<ReportDataItemElement.SingleElement>().Select(e => e.Item).OfType<ReportElement.DataItem>();
+        foreach (var child in children)
+            foreach (var node in DataItemsOf(child.Item, level + 1, context))
+                yield return node;
+    }
+
+    /// <summary>A query's data items, columns and filters, a data item's elements after it, in source order.</summary>
+    internal static IEnumerable<ObjectIndexNode.ElementIndexNode<c>> ElementsOf(QueryElement elements, int level, FSharpOption<c> context)
+    {
+        foreach (var leaf in Leaves(elements, x => x is QueryElement.QueryElementSequence s ? s.Item : null).OfType<QueryElement.PositionedQueryElement>())
+        {
+            var (name, children, properties) = leaf.Item.Item1 switch
+            {
+                AbstractQueryElement.QueryDataItem x => (x.Item.Item1, x.Item.Item3, x.Item.Item4),
+                AbstractQueryElement.QueryColumn x => (x.Item.Item1, null, x.Item.Item3),
+                AbstractQueryElement.QueryFilter x => (x.Item.Item1, null, x.Item.Item3),
+                _ => (Identifier.empty, null, Property.PropertyEmpty),
+            };
+            yield return new ObjectIndexNode.ElementIndexNode<c>
+            {
+                identifier = name, properties = PropertiesOf(properties, context), triggers = TriggersOf(properties, context), level = FSharpOption<int>.Some(level), context = context,
+            };
+            if (children != null)
+                foreach (var child in ElementsOf(children, level + 1, context))
+                    yield return child;
+        }
+    }
+
+    /// <summary>An XMLport's elements and attributes, an element's children after it, in source order.</summary>
+    internal static IEnumerable<ObjectIndexNode.XmlPortElementIndexNode<c>> XmlPortElementsOf(XmlPortNode nodes, int level, FSharpOption<c> context)
+    {
+        foreach (var leaf in Leaves(nodes, x => x is XmlPortNode.XmlPortNodeSequence s ? s.Item : null).OfType<XmlPortNode.XmlPortNodeWithPositions>())
+        {
+            var (name, children, properties) = leaf.Item.Item1 switch
+            {
+                AbstractXmlPortNode.TableElement x => (x.Item.Item1, x.Item.Item3, x.Item.Item4),
+                AbstractXmlPortNode.TextElement x => (x.Item.Item1, x.Item.Item2, x.Item.Item3),
+                AbstractXmlPortNode.FieldElement x => (x.Name, x.Children, x.Properties),
+                AbstractXmlPortNode.TextAttribute x => (x.Item.Item1, null, x.Item.Item2),
+                AbstractXmlPortNode.FieldAttribute x => (x.Name, null, x.Properties),
+                _ => (Identifier.empty, null, Property.PropertyEmpty),
+            };
+            yield return new ObjectIndexNode.XmlPortElementIndexNode<c>
+            {
+                identifier = name, properties = PropertiesOf(properties, context), triggers = TriggersOf(properties, context), level = FSharpOption<int>.Some(level), context = context,
+            };
+            if (children != null)
+                foreach (var child in XmlPortElementsOf(children, level + 1, context))
+                    yield return child;
+        }
+    }
+
+    internal static ObjectIndexNode.RequestPageIndexNode<c> RequestPageOf(Property properties, FSharpOption<PageLayout> layout, FSharpOption<c> context) =>
+        new()
+        {
+            properties = PropertiesOf(properties, context), triggers = TriggersOf(properties, context), context = context,
+            pageControls = layout == null ? FSharpList<ObjectIndexNode.PageControlIndexNode<c>>.Empty : ListModule.OfSeq(ControlsOf(layout.Value.Item.Item1, context)),
+        };
+
+    /// <summary>Each entry of the object's Permissions properties: the object type as written, its number (0 for none) and the letters.</summary>
+    internal static IEnumerable<ObjectIndexNode.PermissionIndexNode<c>> PermissionsOf(Property properties, FSharpOption<c> context) =>
+        PropertyLeaves(properties).OfType<Property.PermissionProperty>().SelectMany(p =>
+            Leaves(p.Item.Item2, x => x is Permission.PermissionSequence s ? (s.Item.Item1, s.Item.Item2) : null).OfType<Permission._Permission>()
+                .Select(e => new ObjectIndexNode.PermissionIndexNode<c>
+                {
+                    propertyIdentifier = p.Item.Item1, permissionString = e.Item.Item1.Permissions, objectTypeIdentifier = e.Item.Item1.Identifier,
+                    objectNumber = e.Item.Item1.Reference?.Value is Reference.IdReference id ? id.Item : 0, context = context,
+                    subactions = FSharpList<ObjectIndexNode.ActionIndexNode<c>>.Empty,
+                }));
 
     /// <summary>The property list of the object kinds the C/AL parser yields.</summary>
     internal static Property ObjectProperties(NavObject source) => source switch
