@@ -45,10 +45,17 @@ public static partial class CalcFormulaParser
     public static CharParsers.ParserResult<CalcFormula, Unit> ParseCalcFormula(string s, int offset) =>
         CharParsers.run(calCalcFormula(offset), s);
 
-    /// <summary>The formula as the syntax tree holds it: the table (and field) as one name, each filter as a condition.</summary>
+    /// <summary>The formula as the syntax tree holds it: the table and the field apart, each filter as a condition.</summary>
     internal static CalcFormula CalcFormulaOf(CalcMethod method, bool negated, Identifier table, FSharpOption<Identifier> field, FSharpList<CalcFilter> filters) =>
-        new CalcFormula(method, negated, field == null ? QualifiedName.Of(table) : QualifiedName.Of(table, field.Value),
-            ListModule.OfSeq(filters.Select(f => new Condition(f.Field, ConditionOf(f.Value)))));
+        new CalcFormula(method, negated, table, field, Conditions(filters));
+
+    private static FSharpList<Condition> Conditions(FSharpList<CalcFilter> filters) =>
+        ListModule.OfSeq(filters.Select(f => new Condition(f.Field, ConditionOf(f.Value))));
+
+    /// <summary>The conditions of a C/AL filter list "Field=CONST(v),Field=FIELD(x)" (a WHERE, IF, link or view filter); none when it does not parse.</summary>
+    internal static FSharpList<Condition> ParseConditions(string filters, int offset) =>
+        CharParsers.run(cfWhere(offset - "WHERE (".Length), "WHERE (" + filters + ")") is CharParsers.ParserResult<FSharpList<CalcFilter>, Unit>.Success r
+            ? Conditions(r.Item1) : null;
 
     private static ConditionExpression ConditionOf(CalcFilterValue value)
     {

@@ -308,7 +308,7 @@ public static partial class ObjectParser
         r.Add(R(s => Seq(In<Property>(s, 1), In<Property>(s, 2))));
         r.Add(R(s => Value(s, 1)));                                                                 // Property : PropertyToken
         r.Add(R(s => Value(s, 1)));                                                                 // PropertyToken ;
-        r.Add(R(s => Value(s, 1)));                                                                 // PropertyToken { Items }
+        r.Add(R(s => { actionLists.AddOrUpdate(In<Property>(s, 1), In<List<ItemValue>>(s, 3)); return Value(s, 1); }));   // PropertyToken { Items }
         r.Add(R(s => NewTrigger(In<Identifier>(s, 1), (FSharpOption<VariableDeclarations>)s.GetInput(3), In<Tuple<Position, Position, string>>(s, 4), Pos(s, 1))));
         r.Add(R(s => NewTrigger(In<Identifier>(s, 1), (FSharpOption<VariableDeclarations>)s.GetInput(3), In<Tuple<Position, Position, string>>(s, 4), Pos(s, 1))));
         // PropertyToken : one production per property token, in the order of the grammar
@@ -463,11 +463,38 @@ public static partial class ObjectParser
         if (value.EndsWith(';'))
             value = value.Substring(0, value.Length - 1).TrimEnd();
         var positions = ImmutableArray.Create(position);
+        kind = kind == token.Tags.T_STRINGPROPERTY && kindsByName.TryGetValue(name.Name, out int named) ? named : kind;
         if (kind == token.Tags.T_INTPROPERTY && int.TryParse(value, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out int n))
             return Property.NewIntProperty((name, n, positions));
         if (kind == token.Tags.T_CALCFORMULAPROPERTY
             && CalcFormulaParser.ParseCalcFormula(value, position.StartIndex + eq + 1) is FParsec.CharParsers.ParserResult<CalcFormula, Unit>.Success formula)
             return Property.NewCalcFormulaProperty((name, formula.Item1, positions));
+        int at = position.StartIndex + eq + 1;
+        switch (kind)
+        {
+        case token.Tags.T_TABLERELATIONPROPERTY when TableRelations(value, at) is FSharpList<TableRelation> relations:
+            return Property.NewTableRelationProperty((name, relations, positions));
+        case token.Tags.T_VIEWPROPERTY when View(value, at) is ViewExpression view:
+            return Property.NewViewProperty((name, view, positions));
+        case token.Tags.T_LINKPROPERTY when CalcFormulaParser.ParseConditions(value, at) is FSharpList<Condition> links:
+            return Property.NewLinkProperty((name, links, positions));
+        case token.Tags.T_FIELDLISTPROPERTY:
+            return Property.NewFieldListProperty((name, ListModule.OfSeq(SplitList(value, ',').Select(f => Ident(f.Trim(), position))), positions));
+        case token.Tags.T_EXPRESSIONPROPERTY when name.Name != "SourceExpr":
+            return Property.NewExpressionProperty((name, ExpressionOf(value, position, at), position, positions));
+        case token.Tags.T_OPTIONSTRINGPROPERTY:
+            return Property.NewOptionStringProperty((name, OptionValues(value, position), positions));
+        case MultiLanguage when value.Length > 0:
+            return Property.NewMultiLanguageProperty((name, ListModule.OfSeq(SplitList(Unbracket(value), ';').Select(t =>
+            {
+                int e = t.IndexOf('=');
+                return new IdentifierEqualsString(e < 0 ? null : FSharpOption<Identifier>.Some(new Identifier(t.Substring(0, e), position)), t.Substring(e + 1), positions);
+            })), positions));
+        case QueryLink when QueryLinks(value, position) is FSharpList<Condition> links:
+            return Property.NewLinkProperty((name, links, positions));
+        case Permissions when PermissionsOf(value, position) is Permission permission:
+            return Property.NewPermissionProperty((name, permission, positions));
+        }
         if (kind == token.Tags.T_OBJECTREFERENCEPROPERTY)
         {
             Match m = objectReferenceValue.Match(value);
@@ -476,6 +503,120 @@ public static partial class ObjectParser
                 return Property.NewObjectReferenceProperty((name, reference.Value, positions));
         }
         return Property.NewStringProperty((name, value, positions));
+    }
+
+    private const int MultiLanguage = -1, Permissions = -2, QueryLink = -3;
+
+    /// <summary>The kinds of the properties the lexer gives as strings: the multi-language and permission values, and a typed
+    /// property that ends its item without ';' (PagePartID=Page50023 }).</summary>
+    private static readonly Dictionary<string, int> kindsByName = new Dictionary<string, int>
+    {
+        ["CaptionML"] = MultiLanguage, ["OptionCaptionML"] = MultiLanguage, ["ToolTipML"] = MultiLanguage, ["InstructionalTextML"] = MultiLanguage,
+        ["PromotedActionCategoriesML"] = MultiLanguage, ["Permissions"] = Permissions, ["DataItemLink"] = QueryLink, ["OptionString"] = token.Tags.T_OPTIONSTRINGPROPERTY,
+        ["MaxLength"] = token.Tags.T_INTPROPERTY, ["Width"] = token.Tags.T_INTPROPERTY, ["Height"] = token.Tags.T_INTPROPERTY,
+        ["XPos"] = token.Tags.T_INTPROPERTY, ["YPos"] = token.Tags.T_INTPROPERTY, ["DecimalPlaces"] = token.Tags.T_INTPROPERTY,
+        ["LookupPageID"] = token.Tags.T_OBJECTREFERENCEPROPERTY, ["DrillDownPageID"] = token.Tags.T_OBJECTREFERENCEPROPERTY,
+        ["CardPageID"] = token.Tags.T_OBJECTREFERENCEPROPERTY, ["SourceTable"] = token.Tags.T_OBJECTREFERENCEPROPERTY,
+        ["TableNo"] = token.Tags.T_OBJECTREFERENCEPROPERTY, ["RunObject"] = token.Tags.T_OBJECTREFERENCEPROPERTY,
+        ["DataItemTable"] = token.Tags.T_OBJECTREFERENCEPROPERTY, ["PagePartID"] = token.Tags.T_OBJECTREFERENCEPROPERTY,
+        ["SubPageID"] = token.Tags.T_OBJECTREFERENCEPROPERTY,
+    };
+
+    /// <summary>The parts of a list value split at the separators outside brackets, parentheses and quotes.</summary>
+    private static List<string> SplitList(string value, char separator)
+    {
+        var parts = new List<string>();
+        int depth = 0, start = 0;
+        bool quoted = false;
+        for (int i = 0; i < value.Length; i++)
+        {
+            char c = value[i];
+            if (c == '"') quoted = !quoted;
+            else if (!quoted && (c == '(' || c == '[')) depth++;
+            else if (!quoted && (c == ')' || c == ']')) depth--;
+            else if (!quoted && depth == 0 && c == separator)
+            {
+                parts.Add(value.Substring(start, i - start));
+                start = i + 1;
+            }
+        }
+        parts.Add(value.Substring(start));
+        return parts.Where(p => p.Trim().Length > 0).ToList();
+    }
+
+    private static string Unbracket(string value) =>
+        value.StartsWith('[') && value.EndsWith(']') ? value.Substring(1, value.Length - 2) : value;
+
+    private static FSharpList<FSharpOption<Identifier>> OptionValues(string value, Position position) =>
+        ListModule.OfSeq(Unbracket(value).Split(',').Select(o => o.Trim().Length == 0 ? null : FSharpOption<Identifier>.Some(new Identifier(o.Trim(), position))));
+
+    private static readonly Regex permissionEntry = new Regex(@"^\s*(\w+(?: \w+)?)\s+(\d+)\s*=\s*(\w*)\s*$", RegexOptions.Compiled);
+
+    /// <summary>Permissions=TableData 18=rimd,TableData 21=r</summary>
+    private static Permission PermissionsOf(string value, Position position)
+    {
+        var entries = SplitList(Unbracket(value), ',').Select(e => permissionEntry.Match(e)).ToList();
+        if (entries.Count == 0 || entries.Any(m => !m.Success))
+            return null;
+        return Fold(entries.Select(m => Permission.NewPermission((new PermissionInfo(new Identifier(m.Groups[1].Value, position),
+                FSharpOption<Reference>.Some(Reference.NewIdReference(int.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture))), m.Groups[3].Value),
+            ImmutableArray.Create(position)))), Permission.PermissionEmpty, (a, b) => Permission.NewPermissionSequence((a, b, ImmutableArray<Position>.Empty)));
+    }
+
+    private static readonly Regex queryLink = new Regex(@"^\s*(?<field>[^=]+?)\s*=\s*(?<item>[^.""]+)\.(?<source>.+?)\s*$", RegexOptions.Compiled);
+
+    /// <summary>A query's DataItemLink: Field=DataItem.Field,... (the lexer gives it as a string).</summary>
+    private static FSharpList<Condition> QueryLinks(string value, Position position)
+    {
+        var links = SplitList(value, ',').Select(l => queryLink.Match(l)).ToList();
+        return links.Count == 0 || links.Any(m => !m.Success) ? null : ListModule.OfSeq(links.Select(m => new Condition(Ident(m.Groups["field"].Value, position),
+            ConditionExpression.NewDataItemField(Ident(m.Groups["item"].Value, position), Ident(m.Groups["source"].Value, position)))));
+    }
+
+    private static readonly Regex viewParts = new Regex(@"^\s*(?:SORTING\((?<sorting>[^)]*)\))?\s*(?:ORDER\((?<order>\w+)\))?\s*(?:WHERE\s*\((?<where>.*)\))?\s*$",
+        RegexOptions.Compiled | RegexOptions.Singleline);
+
+    /// <summary>A table view: SORTING(Field,...) ORDER(Descending) WHERE(Field=CONST(v),...).</summary>
+    private static ViewExpression View(string value, int at)
+    {
+        Match m = viewParts.Match(value);
+        if (!m.Success)
+            return null;
+        var position = new Position(0, 0, at, at + value.Length);
+        FSharpList<Condition> filters = m.Groups["where"].Success ? CalcFormulaParser.ParseConditions(m.Groups["where"].Value, at + m.Groups["where"].Index) : FSharpList<Condition>.Empty;
+        if (filters == null)
+            return null;
+        FSharpOption<SortDirection> order = !m.Groups["order"].Success ? null
+            : FSharpOption<SortDirection>.Some(m.Groups["order"].Value.Equals("Descending", StringComparison.OrdinalIgnoreCase) ? SortDirection.Descending : SortDirection.Ascending);
+        return new ViewExpression(ListModule.OfSeq(SplitList(m.Groups["sorting"].Value, ',').Select(f => Ident(f.Trim(), position))), order, filters);
+    }
+
+    private static readonly Regex relationPart = new Regex(
+        @"\G\s*(?:IF\s*\((?<if>(?:[^()]|\((?<d>)|\)(?<-d>))*)\)\s*)?(?<table>""[^""]*""|[^"".\s]+)(?:\.(?<field>""[^""]*""|.+?))?(?:\s+WHERE\s*\((?<where>(?:[^()]|\((?<e>)|\)(?<-e>))*)\))?\s*(?:ELSE\b|$)",
+        RegexOptions.Compiled | RegexOptions.Singleline);
+
+    /// <summary>A TableRelation: [IF (conditions)] Table[.Field] [WHERE (filters)] [ELSE ...], one relation per branch.</summary>
+    private static FSharpList<TableRelation> TableRelations(string value, int at)
+    {
+        var relations = new List<TableRelation>();
+        int index = 0;
+        while (index < value.Length)
+        {
+            Match m = relationPart.Match(value, index);
+            if (!m.Success || m.Length == 0)
+                return null;
+            var table = new Identifier(Unquote(m.Groups["table"].Value, '"'), new Position(0, 0, at + m.Groups["table"].Index, at + m.Groups["table"].Index + m.Groups["table"].Length));
+            var names = m.Groups["field"].Success
+                ? ImmutableArray.Create(table, new Identifier(Unquote(m.Groups["field"].Value.Trim(), '"'), new Position(0, 0, at + m.Groups["field"].Index, at + m.Groups["field"].Index + m.Groups["field"].Length)))
+                : ImmutableArray.Create(table);
+            FSharpList<Condition> conditions = m.Groups["if"].Success ? CalcFormulaParser.ParseConditions(m.Groups["if"].Value, at + m.Groups["if"].Index) : FSharpList<Condition>.Empty;
+            FSharpList<Condition> filters = m.Groups["where"].Success ? CalcFormulaParser.ParseConditions(m.Groups["where"].Value, at + m.Groups["where"].Index) : FSharpList<Condition>.Empty;
+            if (conditions == null || filters == null)
+                return null;
+            relations.Add(new TableRelation(conditions, QualifiedName.Of(names), filters));
+            index = m.Index + m.Length;
+        }
+        return relations.Count == 0 ? null : ListModule.OfSeq(relations);
     }
 
     private static readonly Regex sizedType = new Regex(@"^(Code|Text)(\d+)$", RegexOptions.Compiled | RegexOptions.IgnoreCase);
@@ -573,6 +714,8 @@ public static partial class ObjectParser
         {
             ItemHeader h = i.Header;
             var type = TypeOf(new List<object> { Part(h, 3) }, ImmutableArray.Create(h.Position));
+            if (type.IsTypeOption && FindProperty(i.Properties, "OptionString") is Property.OptionStringProperty options)
+                type = TypeDefinition.NewTypeOption(options.Item.Item2, ImmutableArray.Create(h.Position));
             return Field.NewField((Tuple.Create(int.Parse(Part(h, 0), CultureInfo.InvariantCulture), !Part(h, 1).Equals("No", StringComparison.OrdinalIgnoreCase),
                 new Identifier(Part(h, 2), h.Position), type), i.Properties, ImmutableArray.Create(h.Position)));
         }), Field.FieldEmpty, (a, b) => Field.NewFieldSequence((a, b))), ImmutableArray<Position>.Empty));
@@ -754,6 +897,149 @@ public static partial class ObjectParser
             (a, b) => ReportDataItems.NewReportDataItemsSequence((a, b))), ImmutableArray<Position>.Empty)));
     }
 
+    /// <summary>The items of the action lists (ActionList=ACTIONS { ... }), by the property that opens them.</summary>
+    private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Property, List<ItemValue>> actionLists =
+        new System.Runtime.CompilerServices.ConditionalWeakTable<Property, List<ItemValue>>();
+
+    /// <summary>The first property of the list with that name.</summary>
+    private static Property FindProperty(Property p, string name) =>
+        p switch
+        {
+            Property.PropertySequence s => FindProperty(s.Item.Item1, name) ?? FindProperty(s.Item.Item2, name),
+            Property.StringProperty s when s.Item.Item1.Name == name => p,
+            Property.OptionStringProperty s when s.Item.Item1.Name == name => p,
+            Property.MultiLanguageProperty s when s.Item.Item1.Name == name => p,
+            Property.ObjectReferenceProperty s when s.Item.Item1.Name == name => p,
+            _ => null,
+        };
+
+    /// <summary>The page's actions: each ActionContainer of its ActionList is an area with the actions under it by their indents.</summary>
+    private static FSharpOption<PageActions> NewPageActions(Property properties)
+    {
+        if (!(FindProperty(properties, "ActionList") is Property list && actionLists.TryGetValue(list, out List<ItemValue> items)))
+            return null;
+        var areas = ControlTree(items.Where(i => i.Header != null)).Select(r =>
+        {
+            string area = (PropertyValue(r.Item.Properties, "ActionContainerType")?.Value) switch
+            {
+                "RelatedInformation" => "Navigation",
+                "Reports" => "Reporting",
+                "NewDocumentItems" => "Creation",
+                "HomeItems" => "Embedding",
+                "ActivityButtons" => "Sections",
+                _ => "Processing",
+            };
+            return PageActionArea.NewPageActionArea((new Identifier(area, r.Item.Header.Position), Actions(r.Children), r.Item.Properties));
+        });
+        return FSharpOption<PageActions>.Some(PageActions.NewPageActions((Fold(areas, PageActionArea.PageActionAreaEmpty,
+            (a, b) => PageActionArea.NewPageActionAreaSequence((a, b))), ImmutableArray<Position>.Empty)));
+    }
+
+    private static PageAction Actions(List<ControlNode> nodes) =>
+        Fold(nodes.Select(n =>
+        {
+            ItemHeader h = n.Item.Header;
+            var name = new Identifier(PropertyValue(n.Item.Properties, "Name")?.Value ?? "Action" + Part(h, 0), h.Position);
+            ConcretePageAction action = Part(h, 2) switch
+            {
+                "ActionGroup" => ConcretePageAction.NewPageActionGroup(name, n.Item.Properties, Actions(n.Children)),
+                "Separator" => ConcretePageAction.NewActionSeparator(name),
+                _ => ConcretePageAction.NewRealPageAction(name, n.Item.Properties),
+            };
+            return PageAction.NewPageAction((action, ImmutableArray.Create(h.Position)));
+        }), PageAction.PageActionEmpty, (a, b) => PageAction.NewPageActionSequence((a, b)));
+
+    /// <summary>The REQUESTPAGE section of a report or XMLport: its properties, controls and actions.</summary>
+    private static FSharpOption<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Code, Identifier, ImmutableArray<Position>>> NewRequestPage(List<SectionValue> sections)
+    {
+        var page = sections.Where(v => v.Kind == Section.RequestPage).Select(v => (List<SectionValue>)v.Value).FirstOrDefault();
+        if (page == null)
+            return null;
+        Property properties = page.Where(v => v.Kind == Section.Properties).Select(v => (Property)v.Value).Aggregate(Property.PropertyEmpty, Seq);
+        return FSharpOption<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Code, Identifier, ImmutableArray<Position>>>.Some(
+            Tuple.Create(properties, NewPageLayout(page), NewPageActions(properties), EmptyCode, new Identifier("RequestPage", Position.Empty), ImmutableArray<Position>.Empty));
+    }
+
+    /// <summary>The LABELS section of a report: "{ id ;Name ;CaptionML=[...] }".</summary>
+    private static FSharpOption<Labels> NewLabels(List<SectionValue> sections)
+    {
+        var labels = ItemsOf(sections, Section.Labels);
+        if (labels.Count == 0)
+            return null;
+        return FSharpOption<Labels>.Some(Labels.NewLabels((Fold(labels.Select(i =>
+        {
+            var name = new Identifier(Part(i.Header, 1).Trim(), i.Header.Position);
+            var positions = ImmutableArray.Create(i.Header.Position);
+            return FindProperty(i.Properties, "CaptionML") is Property.MultiLanguageProperty ml
+                ? ReportLabel.NewMultilanguageReportLabel((name, ml.Item.Item2, positions))
+                : ReportLabel.NewReportLabel((name, PropertyValue(i.Properties, "Caption")?.Value ?? "", null, positions));
+        }), ReportLabel.ReportLabelEmpty, (a, b) => ReportLabel.NewReportLabelSequence((a, b))), ImmutableArray<Position>.Empty)));
+    }
+
+    /// <summary>A query's element ("{ id ;indent ;DataItem|Column|Filter ;Name ;properties }") with the elements under it.</summary>
+    private static QueryElement QueryElementOf(ControlNode node)
+    {
+        ItemHeader h = node.Item.Header;
+        Property props = node.Item.Properties;
+        var name = new Identifier(Part(h, 3).Trim().Length > 0 ? Part(h, 3).Trim() : "DataItem" + Part(h, 0).Trim(), h.Position);
+        var source = PropertyValue(props, "DataSource");
+        AbstractQueryElement element;
+        switch (Part(h, 2).Trim())
+        {
+        case "DataItem":
+            element = AbstractQueryElement.NewQueryDataItem((name, TableReference(props, "DataItemTable", h.Position),
+                Fold(node.Children.Select(QueryElementOf), QueryElement.QueryElementEmpty, (a, b) => QueryElement.NewQueryElementSequence((a, b))), props));
+            break;
+        case "Filter":
+            element = AbstractQueryElement.NewQueryFilter((name, new Identifier(source?.Value ?? name.Name, source?.Position ?? h.Position), props));
+            break;
+        default:
+            element = AbstractQueryElement.NewQueryColumn((name, source == null ? null : FSharpOption<Identifier>.Some(new Identifier(source.Value.Value, source.Value.Position)), props));
+            break;
+        }
+        return QueryElement.NewQueryElement((element, ImmutableArray.Create(h.Position)));
+    }
+
+    private static ObjectReference TableReference(Property props, string property, Position position) =>
+        FindProperty(props, property) is Property.ObjectReferenceProperty o ? o.Item.Item2
+        : new ObjectReference(ObjectType.Table, Reference.NewNameReference(QualifiedName.Of(new Identifier(PropertyValue(props, property)?.Value ?? "", position))));
+
+    /// <summary>The nodes of an XMLport ("{ [{GUID}];indent ;Name ;Element|Attribute ;Text|Table|Field ;properties }") by their indents.</summary>
+    private static XmlPortNode XmlPortNodes(List<ControlNode> nodes) =>
+        Fold(nodes.Select(n =>
+        {
+            ItemHeader h = n.Item.Header;
+            Property props = n.Item.Properties;
+            var name = new Identifier(Part(h, 2).Trim(), h.Position);
+            bool attribute = Part(h, 3).Trim() == "Attribute";
+            AbstractXmlPortNode node;
+            switch (Part(h, 4).Trim())
+            {
+            case "Table":
+                node = AbstractXmlPortNode.NewTableElement((name, TableReference(props, "SourceTable", h.Position), XmlPortNodes(n.Children), props));
+                break;
+            case "Field":
+                var source = PropertyValue(props, "SourceField");
+                Position at = source?.Position ?? h.Position;
+                Expression expression = source == null ? Expression.ExpressionEmpty : SourceFieldExpression(source.Value.Value, at);
+                node = attribute ? AbstractXmlPortNode.NewFieldAttribute(name, expression, at, props)
+                    : AbstractXmlPortNode.NewFieldElement(name, expression, at, XmlPortNodes(n.Children), props);
+                break;
+            default:
+                node = attribute ? AbstractXmlPortNode.NewTextAttribute((name, props)) : AbstractXmlPortNode.NewTextElement((name, XmlPortNodes(n.Children), props));
+                break;
+            }
+            return XmlPortNode.NewXmlPortNode((node, ImmutableArray.Create(h.Position)));
+        }), XmlPortNode.XmlPortNodeEmpty, (a, b) => XmlPortNode.NewXmlPortNodeSequence((a, b)));
+
+    /// <summary>SourceField=Customer::No. as the expression Customer."No.".</summary>
+    private static Expression SourceFieldExpression(string value, Position at)
+    {
+        int scope = value.IndexOf("::", StringComparison.Ordinal);
+        string text = scope < 0 ? value : value.Substring(0, scope) + ".\"" + value.Substring(scope + 2).Replace("\"", "\"\"") + "\"";
+        return ExpressionOf(text, at, at.StartIndex + "SourceField=".Length);
+    }
+
     /// <summary>The object from its header and sections: the object properties come first in its properties.</summary>
     private static NavObject NewObject(Tuple<ObjectType, int, string, Position> header, List<SectionValue> sections, Position end)
     {
@@ -770,16 +1056,18 @@ public static partial class ObjectParser
         case ObjectType.Codeunit:
             return AlObject.NewCodeunit(id, name, FSharpList<ObjectReference>.Empty, Tuple.Create(properties, code), positions);
         case ObjectType.Page:
-            return AlObject.NewPage(id, name, Tuple.Create(properties, NewPageLayout(sections), (FSharpOption<PageActions>)null, (FSharpOption<PageViews>)null, code), positions);
+            return AlObject.NewPage(id, name, Tuple.Create(properties, NewPageLayout(sections), NewPageActions(properties), (FSharpOption<PageViews>)null, code), positions);
         case ObjectType.Report:
-            return AlObject.NewReport(id, name, Tuple.Create(properties, NewDataSet(sections),
-                (FSharpOption<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Code, Identifier, ImmutableArray<Position>>>)null,
-                (FSharpOption<Rendering>)null, (FSharpOption<Labels>)null, code), positions);
+            return AlObject.NewReport(id, name, Tuple.Create(properties, NewDataSet(sections), NewRequestPage(sections),
+                (FSharpOption<Rendering>)null, NewLabels(sections), code), positions);
         case ObjectType.Query:
-            return AlObject.NewQuery(id, name, Tuple.Create(properties, QueryElements.NewQueryElements((QueryElement.QueryElementEmpty, ImmutableArray<Position>.Empty)), code), positions);
+            return AlObject.NewQuery(id, name, Tuple.Create(properties, QueryElements.NewQueryElements((
+                Fold(ControlTree(ItemsOf(sections, Section.Elements)).Select(QueryElementOf), QueryElement.QueryElementEmpty, (a, b) => QueryElement.NewQueryElementSequence((a, b))),
+                ImmutableArray<Position>.Empty)), code), positions);
         case ObjectType.XmlPort:
-            return AlObject.NewXmlPort(id, name, Tuple.Create(properties, (FSharpOption<XmlPortSchema>)null,
-                (FSharpOption<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Code, Identifier, ImmutableArray<Position>>>)null, code), positions);
+            var nodes = ControlTree(ItemsOf(sections, Section.Elements));
+            return AlObject.NewXmlPort(id, name, Tuple.Create(properties, nodes.Count == 0 ? null
+                : FSharpOption<XmlPortSchema>.Some(XmlPortSchema.NewXmlPortSchema((XmlPortNodes(nodes), ImmutableArray<Position>.Empty))), NewRequestPage(sections), code), positions);
         default:
             throw new NotSupportedException(type + " objects have no case in the object union (NavObject)");
         }

@@ -48,8 +48,9 @@ public static partial class XmlXform
     internal sealed partial class PropertyPermissionMarkup<TContext>
     {
         public override ls Invoke(TContext ctx, Property prop, PermissionInfo pi, ImmutableArray<Position> p) =>
-            PositionedElement2(PositionMarkup, "Permission",
+            PositionedElement3(PositionMarkup, "Permission",
                 ls.NewAttribute("Object", pi.Identifier.Name),
+                pi.Reference == null ? ls.Empty : ls.NewAttribute("Reference", pi.Reference.Value.Format),
                 ls.NewAttribute("Permissions", pi.Permissions), p);
     }
 

@@ -4,6 +4,7 @@ using Microsoft.FSharp.Core;
 using Vallavan.Folder;
 using Vallavan.Syntax;
 using System;
+using System.Linq;
 using System.Collections.Immutable;
 using System.Diagnostics;
 namespace Vallavan.Xform {
@@ -182,9 +183,9 @@ namespace Vallavan.Xform {
         }
 
         public override ls Invoke(b ctx, Property node, Identifier k, FSharpList<IdentifierEqualsString> iess, ImmutableArray<Position> p) {
-            // Only the Name attribute is emitted. The identifier-equals-string pairs in iess do
-            // not appear in the output.
-            return PositionedElement1(PositionMarkup, "MultiLanguageProperty", Attr.NewAttribute("Name", k.Name), p);
+            // The texts follow the name, each "ENU = text", as a multi-language label writes them.
+            return PositionedElement2(PositionMarkup, "MultiLanguageProperty", Attr.NewAttribute("Name", k.Name),
+                Attr.NewAttribute("Value", string.Join(", ", iess.Select(IdentifierEqualsStringText))), p);
         }
     }
 

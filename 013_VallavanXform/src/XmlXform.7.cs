@@ -81,7 +81,9 @@ public static partial class XmlXform {
             this.PositionMarkup = PositionMarkup;
         }
         public override ls Invoke(b ctx, Property node, Identifier k, Folded<CalcFormula, ls> cf, ImmutableArray<Position> p) =>
-                PositionedElement2(PositionMarkup, "CalcFormulaProperty", ls.NewAttribute("Name", k.Name), cf.Result, p);
+                PositionedElement3(PositionMarkup, "CalcFormulaProperty", ls.NewAttribute("Name", k.Name),
+                    // A C/AL formula holds its field apart from the table.
+                    cf.Source.Field != null && !cf.Source.Table.HasQualifiers ? ls.NewAttribute("Field", cf.Source.Field.Value.Name) : ls.Empty, cf.Result, p);
     }
 
     /// <summary>

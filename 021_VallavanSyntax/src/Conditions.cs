@@ -181,11 +181,17 @@ public sealed class CalcFormula
         Conditions = conditions;
     }
 
+    /// <summary>A C/AL formula: the table and the field it reads apart ("Table"."Field").</summary>
+    public CalcFormula(CalcMethod function, bool negated, Identifier table, FSharpOption<Identifier> field, FSharpList<Condition> conditions)
+        : this(function, negated, QualifiedName.Of(table), conditions) => fieldRef = field;
+
+    private readonly FSharpOption<Identifier> fieldRef;
+
     public CalcMethod Function { get; }
     public bool Negated { get; }
     public QualifiedName Table { get; }
     public FSharpList<Condition> Conditions { get; }
 
-    /// <summary>The field the formula reads (the last part of <c>Table.Field</c>); none for a plain table (Count, Exist).</summary>
-    public FSharpOption<Identifier> Field => Table.HasQualifiers ? FSharpOption<Identifier>.Some(Table.UnqualifiedId) : null;
+    /// <summary>The field the formula reads (given apart, or the last part of <c>Table.Field</c>); none for a plain table (Count, Exist).</summary>
+    public FSharpOption<Identifier> Field => fieldRef ?? (Table.HasQualifiers ? FSharpOption<Identifier>.Some(Table.UnqualifiedId) : null);
 }

@@ -282,7 +282,7 @@ public class XformTests
         var fields = table.Descendants("Field").ToArray();
         Assert.Equal(new[] { "No.", "Name", "Group Code", "Balance", "Blocked" }, fields.Select(f => f.Attribute("Name").Value));
         Assert.All(fields, f => Assert.NotNull(f.Element("Type")));
-        Assert.Contains(fields[2].Descendants("StringProperty"), p => p.Attribute("Name").Value == "TableRelation");
+        Assert.Single(fields[2].Descendants("TableRelation"));
         Assert.Equal("Sum", fields[3].Descendants("CalcFormula").Single().Attribute("Method").Value);
         Assert.Equal(2, table.Descendants("Key").Count());
         Assert.Equal("Block", table.Descendants("ProcedureHeader").Single().Element("Id").Attribute("Name").Value);
