@@ -102,11 +102,14 @@ public class MemberCallResolutionTests
     }
 
     [Fact]
-    public void The_dump_counts_a_page_s_controls_and_a_report_s_data_items()
+    public void The_dump_holds_the_table_relation_edge_and_counts_a_page_s_controls_and_actions_and_a_report_s_data_items()
     {
-        var (_, summary) = DumpStreams();
-        // The page's group and its two fields (the content area is no control); the report's data item and the one nested in it.
-        Assert.Equal(3, summary["Page 50130"].GetProperty("pageControlCount").GetInt32());
+        var (edges, summary) = DumpStreams();
+        Assert.Contains(edges, e => e.GetProperty("source").GetString() == "Table 50100" && e.GetProperty("kind").GetString() == "TableRelationProperty"
+            && e.GetProperty("target").GetString() == "id:50101");
+        // The page's group and its two fields (the content area is no control) and its two actions (the container is none);
+        // the report's data item and the one nested in it.
+        Assert.Equal((3, 2), (summary["Page 50130"].GetProperty("pageControlCount").GetInt32(), summary["Page 50130"].GetProperty("actionCount").GetInt32()));
         Assert.Equal(2, summary["Report 50131"].GetProperty("dataItemCount").GetInt32());
     }
 
