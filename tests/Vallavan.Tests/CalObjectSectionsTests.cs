@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Xml.Linq;
@@ -131,13 +132,51 @@ public class CalObjectSectionsTests
         return provider;
     }
 
+    static FindReferencesMcpData.FindReferencesResult CustomerNoReferences() =>
+        ((McpData.Result<FindReferencesMcpData.FindReferencesResult>.Success)new FindReferencesTool(Provider()).FindReferencesAsync(
+            new FindReferencesMcpData.Request("prism:table/Probe%20Entry/field/Customer%20No.", null, null, null, null, null, null, null, null, null), CancellationToken.None).Result).data;
+
     [Fact]
     public void Find_references_of_a_field_finds_its_use_in_a_page_action()
     {
-        var references = new FindReferencesTool(Provider()).FindReferencesAsync(
-            new FindReferencesMcpData.Request("prism:table/Probe%20Entry/field/Customer%20No.", null, null, null, null, null, null, null, null, null), CancellationToken.None).Result;
-        var data = ((McpData.Result<FindReferencesMcpData.FindReferencesResult>.Success)references).data;
-        var page = data.Objects.Single(o => o.ObjectName == "Probe Customer Card");
+        var page = CustomerNoReferences().Objects.Single(o => o.ObjectName == "Probe Customer Card");
         Assert.Contains(page.Declarations.SelectMany(d => d.Results), r => r.LineText == "ProbeEntry.\"Customer No.\" := \"No.\";");
+    }
+
+    [Fact(Skip = "The parser gives the TableRelation, CalcFormula and XMLport element; the search still fails on them in 014/015: "
+        + "WorkspaceSymbolIndex.ModuleId throws on the C/AL index (from ResolveTableRelationTableAndField), and NodePathContextBuilder.xmlPortNodeStep "
+        + "casts every XMLport node, sequences too, to XmlPortNodeWithPositions")]
+    public void Find_references_of_a_field_finds_its_uses_in_a_table_relation_a_calc_formula_and_an_xmlport_trigger()
+    {
+        var data = CustomerNoReferences();
+        Assert.Null(data.SkippedObjects);
+        Assert.Contains(data.Objects, o => o.ObjectName == "Probe Customer");
+        Assert.Contains(data.Objects.Single(o => o.ObjectName == "Probe Import").Declarations.SelectMany(d => d.Results),
+            r => r.LineText.StartsWith("\"Probe Entry\".\"Customer No.\" := "));
+    }
+}
+
+/// <summary>The object graph of a dump reads a CalcFormula's table by the table's name alone.</summary>
+[Collection("Console")]
+public class CalObjectSectionsDumpTests : IDisposable
+{
+    readonly string root = Directory.CreateTempSubdirectory().FullName;
+
+    public void Dispose() => Directory.Delete(root, true);
+
+    [Fact]
+    public void The_dump_edge_of_a_calc_formula_names_its_table()
+    {
+        TextWriter oldOut = Console.Out, oldErr = Console.Error;
+        Console.SetOut(new StringWriter());
+        Console.SetError(new StringWriter());
+        int code;
+        try { code = Program.main(new[] { "dump", CalObjectSectionsTests.Workspace, Path.Combine(root, "d"), "--log-file", Path.Combine(root, "log.txt") }); }
+        finally { Console.SetOut(oldOut); Console.SetError(oldErr); }
+        Assert.Equal(0, code);
+        // "Probe Entry".Amount resolves to the table Probe Entry (50101), not to an unknown "PROBE ENTRY.AMOUNT".
+        var formula = File.ReadLines(Path.Combine(root, "d", "objectGraph", "edges.ndjson")).Skip(1).Select(l => JsonDocument.Parse(l).RootElement)
+            .Single(e => e.GetProperty("dependencyKind").GetString() == "DirectDependenceOfCalcFormula");
+        Assert.Equal("id:50101", formula.GetProperty("targetRefKey").GetString());
     }
 }
