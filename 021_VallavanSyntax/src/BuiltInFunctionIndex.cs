@@ -199,9 +199,9 @@ public sealed class BuiltInFunctionIndex
     public static BuiltInFunctionIndex Instance => instance.Value;
 
     /// <summary>
-    /// The data types the index is built from; empty: no catalog ships with the program.
+    /// The data types the index is built from: the catalog BuiltInFunctionCatalog.json, embedded in this assembly.
     /// </summary>
-    internal static FSharpList<ALDataType> catalog = FSharpList<ALDataType>.Empty;
+    internal static FSharpList<ALDataType> catalog = BuiltInFunctionParser.Parse(typeof(BuiltInFunctionIndex).Assembly.GetManifestResourceStream("Vallavan.Syntax.BuiltInFunctionCatalog.json"));
 
     // The registry's static constructor assigns instance.
     static BuiltInFunctionIndex() =>

@@ -1,0 +1,100 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using CsvHelper;
+using CsvHelper.Configuration;
+using IxdaRio.Reporting;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using Vallavan.Basis;
+using Vallavan.FileSystem;
+using Vallavan.Index;
+using Vallavan.Semantics;
+using Vallavan.Workspace;
+using Xunit;
+
+namespace Vallavan.Tests;
+
+/// <summary>
+/// Built-in methods (the catalog embedded with 021) through the name-resolution report: a record's Get/Insert and
+/// Commit, in AL's mixed case and in C/AL's upper case.
+/// </summary>
+[Collection("Console")]
+public class BuiltInMethodResolutionTests
+{
+    [Fact]
+    public void The_name_resolution_report_resolves_a_record_s_Get_and_Insert_and_Commit_to_built_in_methods_in_either_case()
+    {
+        var root = Directory.CreateTempSubdirectory().FullName;
+        var xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
+        try
+        {
+            var ws = Directory.CreateDirectory(Path.Combine(root, "ws")).FullName;
+            File.WriteAllText(Path.Combine(ws, "app.json"), """
+                { "id": "11111111-2222-3333-4444-666666666666", "name": "Stock", "publisher": "Acme", "version": "1.0.0.0", "idRanges": [ { "from": 50100, "to": 50199 } ] }
+                """);
+            File.WriteAllText(Path.Combine(ws, "Item.Table.al"), """
+                table 50100 "Probe Item"
+                {
+                    fields
+                    {
+                        field(1; "No."; Code[20]) { }
+                    }
+                }
+                """);
+            File.WriteAllText(Path.Combine(ws, "Post.Codeunit.al"), """
+                codeunit 50120 "Probe Post"
+                {
+                    procedure Post()
+                    var
+                        Item: Record "Probe Item";
+                    begin
+                        if not Item.Get('I1') then
+                            Item.Insert(true);
+                        Commit();
+                    end;
+
+                    procedure POSTUPPER()
+                    var
+                        Item: Record "Probe Item";
+                    begin
+                        IF NOT Item.GET('I1') THEN
+                            Item.INSERT(TRUE);
+                        COMMIT();
+                    end;
+                }
+                """);
+            using var loaded = FSharpAsync.RunSynchronously(WorkspaceSymbolIndexHelper.LoadTempWorkspaceAsync(WorkspaceSourceRef.NewDirectory(FilePath.New(ws)), Serilog.Core.Logger.None), 120_000, null);
+            var symbols = loaded.SymbolIndex;
+            var csv = Path.Combine(root, "names.csv");
+            var all = FSharpFunc<SemanticAnalysis.DeclarationReference, bool>.FromConverter(_ => true);
+            using (var writer = new CsvWriter(new StreamWriter(csv), new CsvConfiguration(CultureInfo.InvariantCulture) { Delimiter = "\t" }))
+                FSharpAsync.RunSynchronously(NameResolutionBody(new NameResolutionReport.Options(symbols, all, new CsvNameResolutionWriter(writer, symbols),
+                    new PrismReportHeader(DateTimeOffset.Now, "ws", "test"), ExtraTopLevelOperators.DefaultAsyncBuilder.Return<Unit>(null), new Progress<ProgressInfo>())), 60_000, null);
+            using var reader = new CsvReader(new StreamReader(csv), new CsvConfiguration(CultureInfo.InvariantCulture) { Delimiter = "\t" });
+            reader.Read();
+            reader.ReadHeader();
+            var rows = new System.Collections.Generic.List<(string, string)>();
+            while (reader.Read())
+            {
+                if (reader.GetField("SourceObjectName") == "Probe Post")
+                    rows.Add((reader.GetField("SourceId")!, reader.GetField("TargetDeclRefType")!));
+            }
+            foreach (var name in new[] { "Get", "GET", "Insert", "INSERT", "Commit", "COMMIT" })
+                Assert.Contains((name, "BuiltInFunctionDeclarationReference"), rows);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            Directory.Delete(root, true);
+        }
+    }
+
+    /// <summary>The report's body, the step its licence step binds to (as DeveloperReportsTests enters it).</summary>
+    static FSharpAsync<Unit> NameResolutionBody(NameResolutionReport.Options options) =>
+        ((FSharpFunc<Unit, FSharpAsync<Unit>>)Activator.CreateInstance(typeof(NameResolutionReport).GetNestedType("WriteReportBodyAsync", BindingFlags.NonPublic)!,
+            BindingFlags.Instance | BindingFlags.NonPublic, null, [options], null)!).Invoke(null);
+}
