@@ -19,7 +19,7 @@ namespace Vallavan.Tests;
 
 /// <summary>
 /// Built-in methods (the catalog embedded with 021) through the name-resolution report: a record's Get/Insert and
-/// Commit, in AL's mixed case and in C/AL's upper case.
+/// Commit, in AL's mixed case and in C/AL's upper case (a bare `COMMIT;` as well as `Commit()`).
 /// </summary>
 [Collection("Console")]
 public class BuiltInMethodResolutionTests
@@ -63,7 +63,7 @@ public class BuiltInMethodResolutionTests
                     begin
                         IF NOT Item.GET('I1') THEN
                             Item.INSERT(TRUE);
-                        COMMIT();
+                        COMMIT;
                     end;
                 }
                 """);
@@ -84,7 +84,7 @@ public class BuiltInMethodResolutionTests
                     rows.Add((reader.GetField("SourceId")!, reader.GetField("TargetDeclRefType")!));
             }
             foreach (var name in new[] { "Get", "GET", "Insert", "INSERT", "Commit", "COMMIT" })
-                Assert.Contains((name, "BuiltInFunctionDeclarationReference"), rows);
+                Assert.True(rows.Contains((name, "BuiltInFunctionDeclarationReference")), name + ": " + string.Join("; ", rows));
         }
         finally
         {

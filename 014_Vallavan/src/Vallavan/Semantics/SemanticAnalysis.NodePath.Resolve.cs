@@ -53,7 +53,11 @@ namespace Vallavan.Semantics
           if (found != null)
             return found;
         }
-        return DeclarationReference.NewUnresolvableReference(name, null);
+        // A name declared nowhere in scope may be a global built-in called without brackets (C/AL `COMMIT;`).
+        var builtIn = global::Vallavan.Syntax.BuiltInFunction.FindUnqualifiedStaticMethod(name);
+        return builtIn != null
+          ? DeclarationReference.NewBuiltInFunctionDeclarationReference(builtIn.Value, null)
+          : DeclarationReference.NewUnresolvableReference(name, null);
       }
 
       /// <summary>Whether the name is the member right of a dot: the identifier or the called name there.</summary>
