@@ -19,7 +19,7 @@ namespace Vallavan.Tests;
 
 /// <summary>
 /// Built-in methods (the catalog embedded with 021) through the name-resolution report: a record's Get/Insert and
-/// Commit, in AL's mixed case and in C/AL's upper case (a bare `COMMIT;` as well as `Commit()`).
+/// Commit and a codeunit's Run, in AL's mixed case and in C/AL's upper case (a bare `COMMIT;` as well as `Commit()`).
 /// </summary>
 [Collection("Console")]
 public class BuiltInMethodResolutionTests
@@ -55,6 +55,7 @@ public class BuiltInMethodResolutionTests
                         if not Item.Get('I1') then
                             Item.Insert(true);
                         Commit();
+                        Codeunit.Run(Codeunit::"Probe Post");
                     end;
 
                     procedure POSTUPPER()
@@ -64,6 +65,7 @@ public class BuiltInMethodResolutionTests
                         IF NOT Item.GET('I1') THEN
                             Item.INSERT(TRUE);
                         COMMIT;
+                        CODEUNIT.RUN(50120);
                     end;
                 }
                 """);
@@ -83,7 +85,7 @@ public class BuiltInMethodResolutionTests
                 if (reader.GetField("SourceObjectName") == "Probe Post")
                     rows.Add((reader.GetField("SourceId")!, reader.GetField("TargetDeclRefType")!));
             }
-            foreach (var name in new[] { "Get", "GET", "Insert", "INSERT", "Commit", "COMMIT" })
+            foreach (var name in new[] { "Get", "GET", "Insert", "INSERT", "Commit", "COMMIT", "Run", "RUN" })
                 Assert.True(rows.Contains((name, "BuiltInFunctionDeclarationReference")), name + ": " + string.Join("; ", rows));
         }
         finally

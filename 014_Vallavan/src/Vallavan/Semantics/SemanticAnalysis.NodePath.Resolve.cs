@@ -86,8 +86,9 @@ namespace Vallavan.Semantics
       /// A member named through a variable or parameter of an object type (<c>Cust.Balance</c>, <c>Cust.Post(..)</c>,
       /// <c>Mgt.Check</c>): a field of the record's table, else a procedure of the object the type names, in the object
       /// as the index holds it (the C/AL index by reference, the AL index by symbol); else the built-in method of that
-      /// name with the receiver's type as its scope; else an unresolvable name in that scope. Null when the left side
-      /// is no variable or parameter of an object type.
+      /// name with the receiver's type as its scope; else an unresolvable name in that scope. A data type's own method
+      /// when the left side names a data type (<c>CODEUNIT.RUN</c>). Null when the left side is no variable or parameter
+      /// of an object type, nor a data type with a method of that name.
       /// </summary>
       DeclarationReference ResolveMember(Expression receiver, Identifier name, Vallavan.Index.WorkspaceSymbolIndex index)
       {
@@ -99,6 +100,13 @@ namespace Vallavan.Semantics
           DeclarationReference.ParameterDeclarationReference p => p.Item1,
           _ => null,
         };
+        // A method of a data type named as the receiver (CODEUNIT.RUN, Page.RunModal, Database.Commit).
+        if (typed == null)
+        {
+          var dataType = global::Vallavan.Syntax.BuiltInFunctionIndex.Instance.TryFindDataType(receiverName.Item);
+          var staticMethod = dataType != null ? global::Vallavan.Syntax.BuiltInFunction.FindDataTypeStaticMethod(dataType.Value, name) : null;
+          return staticMethod != null ? DeclarationReference.NewBuiltInFunctionDeclarationReference(staticMethod.Value, null) : null;
+        }
         var target = typed == null ? FSharpValueOption<ObjectReference>.ValueNone : Vallavan.Syntax.Extensions.SyntaxExtensions.TryObjectReference(typed.Value.Type);
         if (!target.IsValueSome)
           return null;
