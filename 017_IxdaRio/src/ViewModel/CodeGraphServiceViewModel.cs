@@ -24,7 +24,6 @@ public partial class SparqlLiteralTemplateParameterViewModel : SparqlTemplateArg
   /// null.
   /// </summary>
   internal FSharpOption<XsType> xsType;
-  internal string name;
   internal string value = "";
 
   public SparqlLiteralTemplateParameterViewModel (FSharpOption<XsType> xsType, string name)
@@ -78,7 +77,6 @@ public partial class SparqlLiteralTemplateParameterViewModel : SparqlTemplateArg
 public class SparqlUriTemplateParameterViewModel : SparqlTemplateArgumentViewModel
 {
   internal string prefix;
-  internal string name;
   internal string value = "";
 
   public SparqlUriTemplateParameterViewModel (string prefix, string name)
@@ -189,7 +187,7 @@ public partial class CodeGraphServiceViewModel : ViewModel
   public void SetRestartedService (ICodeGraphService restartedService)
   {
     this.service = restartedService;
-    this.OnPropertyChanged(nameof(Diagnostics));
+    this.OnPropertiesChanged(nameof(Diagnostics), nameof(ShowDiagnostics));
   }
 
   /// <summary>
@@ -231,12 +229,7 @@ public partial class CodeGraphServiceViewModel : ViewModel
   public string FormattedSparqlQuery =>
     Vallavan.Graph.Sparql.SparqlMetadata.ReplaceVariables(Microsoft.FSharp.Collections.ListModule.OfSeq(this.QueryArguments), this.SparqlQuery);
 
-  public ICommand SetQueryCommand => FuncCommand.New(FuncConvert.FromFunc<object, Unit>(_ =>
-  {
-    // Throws if SelectedQueryIndex is outside Queries, e.g. -1 when nothing is selected.
-    this.SparqlQuery = this.Queries[this.SelectedQueryIndex].Query;
-    return default;
-  }));
+  public ICommand SetQueryCommand => FuncCommand.New(new h.aa.CodeGraph.SelectKnownQuery { @this = this });
 
   public int? NodeId
   {
@@ -263,18 +256,18 @@ public partial class CodeGraphServiceViewModel : ViewModel
   ) =>
     ToAsync(async () =>
     {
-      this.OnPropertyChanged(nameof(this.Diagnostics));
+      this.OnPropertiesChanged(nameof(this.Diagnostics), nameof(this.ShowDiagnostics));
 
       var stopWatch = new System.Diagnostics.Stopwatch();
       stopWatch.Start();
 
       await FSharpAsync.StartAsTask(this.Service.StopAsync(progress), null, null);
 
-      this.OnPropertyChanged(nameof(this.Diagnostics));
+      this.OnPropertiesChanged(nameof(this.Diagnostics), nameof(this.ShowDiagnostics));
 
       while (stopWatch.Elapsed.Ticks < TimeSpan.TicksPerSecond)
       {
-        this.OnPropertyChanged(nameof(this.Diagnostics));
+        this.OnPropertiesChanged(nameof(this.Diagnostics), nameof(this.ShowDiagnostics));
         await Task.Delay(250);
       }
 

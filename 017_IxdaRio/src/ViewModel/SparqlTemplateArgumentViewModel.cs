@@ -16,6 +16,8 @@ public abstract class SparqlTemplateArgumentViewModel : ViewModel
     internal string name;
     internal string? typeError;
 
+    public string Name => this.name;
+
     /// <summary>
     /// Legibly decodable text of the value.
     /// </summary>
