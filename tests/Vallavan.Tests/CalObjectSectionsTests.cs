@@ -143,9 +143,8 @@ public class CalObjectSectionsTests
         Assert.Contains(page.Declarations.SelectMany(d => d.Results), r => r.LineText == "ProbeEntry.\"Customer No.\" := \"No.\";");
     }
 
-    [Fact(Skip = "The parser gives the TableRelation, CalcFormula and XMLport element; the search still fails on them in 014/015: "
-        + "WorkspaceSymbolIndex.ModuleId throws on the C/AL index (from ResolveTableRelationTableAndField), and NodePathContextBuilder.xmlPortNodeStep "
-        + "casts every XMLport node, sequences too, to XmlPortNodeWithPositions")]
+    [Fact(Skip = "014 FindUsages has no collector for a field named in a TableRelation's or CalcFormula's WHERE (fCondition is passed through), "
+        + "and NodePath.Resolve does not know an XMLport table element's record (XmlPortTableElementStep), so \"Probe Entry\".\"Customer No.\" in its trigger stays unresolved")]
     public void Find_references_of_a_field_finds_its_uses_in_a_table_relation_a_calc_formula_and_an_xmlport_trigger()
     {
         var data = CustomerNoReferences();

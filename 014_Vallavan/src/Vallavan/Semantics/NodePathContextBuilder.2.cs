@@ -15,9 +15,9 @@ public static partial class NodePathContextBuilder
     /// </summary>
     internal static SemanticAnalysis.NodePath xmlPortNodeStep(XmlPortNode xpn, SemanticAnalysis.NodePath nodePath, Unit unitVar)
     {
-        // This cast assumes the node carries positions (the case the walk hands over). The abstract
-        // node is the first item of its tuple.
-        XmlPortNode.XmlPortNodeWithPositions nn = (XmlPortNode.XmlPortNodeWithPositions)xpn;
+        // Only a node with positions adds a step; sequences and the empty node pass the path through.
+        // The abstract node is the first item of its tuple.
+        if (!(xpn is XmlPortNode.XmlPortNodeWithPositions nn)) return nodePath;
         AbstractXmlPortNode n = nn.Item.Item1;
         switch (n.Tag)
         {

@@ -326,8 +326,9 @@ namespace Vallavan.Index
         /// </summary>
         /// <param name="referrerObject">The symbol of the object that is the context in which the reference appears.</param>
         /// <param name="referredObject">The object being referenced.</param>
+        /// <remarks>A C/AL index holds no object symbols (nor the referrer's module): none there.</remarks>
         public FSharpValueOption<int> TryObjectSymbol(int referrerObject, ObjectReference referredObject)
-            => ObjectSymbolizer.TryObjectSymbol(this, referrerObject, referredObject);
+            => objectNodes == null ? FSharpValueOption<int>.ValueNone : ObjectSymbolizer.TryObjectSymbol(this, referrerObject, referredObject);
 
         /// <summary>
         /// Resolves a fully qualified name as appearing in an AL reference (namespaced and maybe some .NET accesses) appearing in <paramref name="referrer"/>.
