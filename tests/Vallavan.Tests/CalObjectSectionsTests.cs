@@ -143,13 +143,13 @@ public class CalObjectSectionsTests
         Assert.Contains(page.Declarations.SelectMany(d => d.Results), r => r.LineText == "ProbeEntry.\"Customer No.\" := \"No.\";");
     }
 
-    [Fact(Skip = "014 FindUsages has no collector for a field named in a TableRelation's or CalcFormula's WHERE (fCondition is passed through), "
-        + "and NodePath.Resolve does not know an XMLport table element's record (XmlPortTableElementStep), so \"Probe Entry\".\"Customer No.\" in its trigger stays unresolved")]
+    [Fact]
     public void Find_references_of_a_field_finds_its_uses_in_a_table_relation_a_calc_formula_and_an_xmlport_trigger()
     {
         var data = CustomerNoReferences();
         Assert.Null(data.SkippedObjects);
-        Assert.Contains(data.Objects, o => o.ObjectName == "Probe Customer");
+        // The WHERE of the table relation and of the calc formula name the field.
+        Assert.Equal(new[] { "Balance", "Last Entry No." }, data.Objects.Single(o => o.ObjectName == "Probe Customer").Declarations.Select(d => d.Name).Order());
         Assert.Contains(data.Objects.Single(o => o.ObjectName == "Probe Import").Declarations.SelectMany(d => d.Results),
             r => r.LineText.StartsWith("\"Probe Entry\".\"Customer No.\" := "));
     }

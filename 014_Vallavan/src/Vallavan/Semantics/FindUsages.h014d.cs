@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
+using System.Linq;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Folder;
@@ -200,6 +201,34 @@ namespace Vallavan.Semantics
           CollectIdentifierUsage(options, false, targetDeclRef, results, sourceObjectRef, false, targetLinkName, ctx, field, null);
         foreach (Condition filter in view.Filters)
           CollectIdentifierUsage(options, false, targetDeclRef, results, sourceObjectRef, false, targetLinkName, ctx, filter.Field, null);
+        return null;
+      }
+    }
+
+    /// <summary>Condition slot of FindInObjectDeclarations: a field named in the WHERE of a table relation or a calc formula is a field of its table.</summary>
+    [Serializable]
+    internal sealed class RelatedTableConditionCollector : OptimizedClosures.FSharpFunc<NodePath, Folded<Identifier, Unit>, Folded<ConditionExpression, Unit>, Unit>
+    {
+      public FindUsageOptions options; public DeclarationReference targetDeclRef; public List<Link> results; public QualifiedObjectReference sourceObjectRef;
+
+      internal RelatedTableConditionCollector(FindUsageOptions options, DeclarationReference targetDeclRef, List<Link> results, QualifiedObjectReference sourceObjectRef)
+      {
+        this.options = options; this.targetDeclRef = targetDeclRef; this.results = results; this.sourceObjectRef = sourceObjectRef;
+      }
+
+      public override Unit Invoke(NodePath ctx, Folded<Identifier, Unit> fieldacc, Folded<ConditionExpression, Unit> valueacc)
+      {
+        if (!(ctx is NodePath.ConditionStep step)) return null;
+        FSharpOption<QualifiedObjectReference> table = step.Parent switch
+        {
+          NodePath.TableRelationStep t when t.Item.Node.Filters.Any(f => ReferenceEquals(f, step.Item.Node)) =>
+            ctx.ResolveTableRelationTableAndField(ctx.ObjectSymbol, t.Item.Node.RelatedTableField, options.workspaceSymbols).TryObjectRef,
+          NodePath.CalcFormulaPropertyStep c => FSharpOption<QualifiedObjectReference>.Some(new QualifiedObjectReference(ctx.ModuleId,
+            new ObjectReference(ObjectType.Table, Reference.NewNameReference(c.Item.Node.CalcFormula.Table)))),
+          _ => null,
+        };
+        if (table != null && ctx.ResolveFieldInTable(fieldacc.Source, table.Value.Object, options.workspaceSymbols).IsEquivalentTo(targetDeclRef, options.workspaceSymbols))
+          results.Add(ctx.Link(sourceObjectRef, options.workspaceSymbols, FSharpOption<Identifier>.Some(fieldacc.Source), null, null));
         return null;
       }
     }

@@ -43,6 +43,12 @@ namespace Vallavan.Semantics
               if (found == null && t.Item.Node.Body != null && t.Item.Node.Body.Item1 != null)
                 found = FindVariable(VariableList(t.Item.Node.Body.Item1.Value), name, VariableScope.Local);
               break;
+            case XmlPortTableElementStep x when index?.objectNodes == null && index?.Lookup(x.Item.Node.TableReference) is { } table
+              && string.Equals(table.Value.Name, name.Name, StringComparison.OrdinalIgnoreCase):
+              // A C/AL XMLport table element's record, named after its table (the default VariableName).
+              found = DeclarationReference.NewVariableDeclarationReference(new TypedIdentifier(name,
+                TypeDefinition.NewTypeRecord(x.Item.Node.TableReference.Reference, System.Collections.Immutable.ImmutableArray<Position>.Empty)), VariableScope.Local);
+              break;
             case ObjectStep o:
               found = ResolveInObject(o.Item.Node, name);
               break;

@@ -80,12 +80,12 @@ namespace Vallavan.Semantics
       public DeclarationReference ResolveTableRelationTableAndField(int objectSymbol, QualifiedName name, WorkspaceSymbolIndex index)
       {
         var ids = name.Identifiers;
-        var whole = TryTable(objectSymbol, name, index);
+        var whole = TryTable(objectSymbol, name, index, ModuleId);
         if (whole != null)
           return DeclarationReference.NewObjectReference(whole);
         if (ids.Length > 1)
         {
-          var table = TryTable(objectSymbol, new QualifiedName(ids.RemoveAt(ids.Length - 1)), index);
+          var table = TryTable(objectSymbol, new QualifiedName(ids.RemoveAt(ids.Length - 1)), index, ModuleId);
           if (table != null)
             return DeclarationReference.NewExternalReference(table,
               DeclarationReference.NewUnresolvableReference(ids[ids.Length - 1], FSharpOption<ScopeModule.Scope>.Some(new ScopeModule.Scope.ObjectScope(table))));
@@ -100,6 +100,15 @@ namespace Vallavan.Semantics
       /// </summary>
       public DeclarationReference ResolveFieldInTable(Identifier field, ObjectReference table, WorkspaceSymbolIndex index)
       {
+        if (index.objectNodes == null)
+        {
+          // A C/AL index holds no object symbols: the table and its field as the index holds them.
+          var node = index.Lookup(table);
+          var calField = node?.Value.Fields.FirstOrDefault(f => string.Equals(f.identifier.Name, field.Name, StringComparison.OrdinalIgnoreCase));
+          return calField != null
+            ? DeclarationReference.NewExternalReference(new QualifiedObjectReference(ModuleId, node.Value.Reference), DeclarationReference.NewFieldDeclarationReference(new TypedIdentifier(calField.identifier, calField.typ)))
+            : DeclarationReference.NewUnresolvableReference(field, null);
+        }
         var tableSymbol = index.TryObjectSymbol(ObjectSymbol, table);
         if (!tableSymbol.IsSome)
           return DeclarationReference.NewUnresolvableReference(field, null);
@@ -110,8 +119,11 @@ namespace Vallavan.Semantics
           : DeclarationReference.NewUnresolvableReference(field, FSharpOption<ScopeModule.Scope>.Some(new ScopeModule.Scope.ObjectScope(qualified))));
       }
 
-      static QualifiedObjectReference TryTable(int objectSymbol, QualifiedName name, WorkspaceSymbolIndex index)
+      static QualifiedObjectReference TryTable(int objectSymbol, QualifiedName name, WorkspaceSymbolIndex index, Guid moduleId)
       {
+        // A C/AL index holds no object symbols: the table is named by the reference the index files it under.
+        if (index.objectNodes == null)
+          return index.Lookup(new ObjectReference(ObjectType.Table, Reference.NewNameReference(name))) is { } node ? new QualifiedObjectReference(moduleId, node.Value.Reference) : null;
         var symbol = index.TryObjectSymbol(objectSymbol, new ObjectReference(ObjectType.Table, Reference.NewNameReference(name)));
         return symbol.IsSome ? index.QualifiedObjectReference(symbol.Item) : null;
       }
