@@ -334,6 +334,7 @@ public static class WorkspaceLoader
             tracker.Resolving();
             index.ResolveNamedObjectDependencies();
             index.ComputeTopologicalSortOrder();
+            index.BuildCalObjectGraph();
 
             return errors.ToImmutable();
         });

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Frozen;
 using System.Collections.Generic;
+using System.Collections.Immutable;
 using System.Linq;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -14,6 +16,28 @@ public sealed partial class WorkspaceSymbolIndex
     public ObjectSymbolIndexNode Object(int symbol) => objectNodes[symbol];
 
     public Guid ModuleId(int symbol) => objectNodes[symbol].ModuleId;
+
+    /// <summary>The parsed objects of a C/AL index by symbol: an object's symbol is its place in the index order.</summary>
+    internal ImmutableArray<ObjectReference> calSymbols;
+
+    /// <summary>
+    /// The object graph of a C/AL index, from the dependencies it keeps (table relations among them): a target
+    /// the workspace holds is the symbol of that object, one it does not hold stays the reference as written.
+    /// </summary>
+    public void BuildCalObjectGraph()
+    {
+        calSymbols = descriptors.Select(d => d.Reference).Where(nodes.ContainsKey).Distinct().ToImmutableArray();
+        var symbolOf = Enumerable.Range(0, calSymbols.Length).ToDictionary(i => calSymbols[i]);
+        ObjectGraphNode Node(ObjectGraphNode target) =>
+            target is ObjectGraphNode.Syntactic s && symbolOf.TryGetValue(s.Item, out var t) ? ObjectGraphNode.NewSymbolic(t) : target;
+        var forward = Enumerable.Range(0, calSymbols.Length).Where(i => usings.ContainsKey(calSymbols[i])).ToFrozenDictionary(i => i,
+            i => usings[calSymbols[i]].GroupBy(d => d.UsageType).ToFrozenDictionary(g => g.Key, g => g.Select(d => Node(d.Target)).ToFrozenSet(ObjectGraphNodeEqualityComparer.Instance)));
+        var triples = forward.SelectMany(s => s.Value.SelectMany(t => t.Value.Select(target => new ObjectGraphTriple(s.Key, t.Key, target)))).ToList();
+        var reverse = triples.GroupBy(t => t.Target, ObjectGraphNodeEqualityComparer.Instance).ToFrozenDictionary(g => g.Key,
+            g => g.GroupBy(t => t.Dependency).ToFrozenDictionary(t => t.Key, t => t.Select(x => x.Source).ToFrozenSet()), ObjectGraphNodeEqualityComparer.Instance);
+        objectGraph = new ObjectDependencyGraph(new ObjectDependencyGraphOptions(forward, reverse, ObjectReferenceEqualityComparer.Instance, ObjectGraphNodeEqualityComparer.Instance, null),
+            ObjectGraphUsingEqualityComparer.New(FSharpOption<IEqualityComparer<ObjectGraphNode>>.Some(ObjectGraphNodeEqualityComparer.Instance)), ObjectGraphUsageEqualityComparer.instance, forward, reverse, triples);
+    }
 
     public FSharpValueOption<int> Id(int symbol) => objectNodes[symbol].Id;
 

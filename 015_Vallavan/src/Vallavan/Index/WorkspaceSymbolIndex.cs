@@ -390,7 +390,8 @@ namespace Vallavan.Index
         #endregion
 
         #region Data for object symbols
-        public QualifiedObjectReference QualifiedObjectReference(int symbol) => Object(symbol).QualifiedNameReference;
+        public QualifiedObjectReference QualifiedObjectReference(int symbol) =>
+            objectNodes == null ? new QualifiedObjectReference(Guid.Empty, calSymbols[symbol]) : Object(symbol).QualifiedNameReference;
 
         public QualifiableObjectReference QualifiableObjectReference(int symbol) => Object(symbol).QualifiableNameReference;
 
@@ -551,7 +552,10 @@ namespace Vallavan.Index
         /// Attempts to return the symbol for the supplied object, and indicates the existence.
         /// </summary>
         public FSharpValueOption<int> TryExactlyOneObjectSymbol(QualifiedObjectReference qualifiedObjectRef)
-            => objectSymbolsByQualifiedRef.TryExactlyOneValue(qualifiedObjectRef) is FSharpOption<int> o
+            => objectSymbolsByQualifiedRef == null
+            ? (IdReference(qualifiedObjectRef.Object) is { } id && calSymbols.IndexOf(id.Value) is var calSymbol && calSymbol >= 0
+                ? FSharpValueOption<int>.NewValueSome(calSymbol) : FSharpValueOption<int>.ValueNone)
+            : objectSymbolsByQualifiedRef.TryExactlyOneValue(qualifiedObjectRef) is FSharpOption<int> o
             ? FSharpValueOption<int>.NewValueSome(o.Value)
             : FSharpValueOption<int>.ValueNone;
 
