@@ -326,7 +326,7 @@ namespace Vallavan.Index
         /// </summary>
         /// <param name="referrerObject">The symbol of the object that is the context in which the reference appears.</param>
         /// <param name="referredObject">The object being referenced.</param>
-        /// <remarks>A C/AL index holds no object symbols (nor the referrer's module): none there.</remarks>
+        /// <remarks>A C/AL index has no modules nor symbol nodes to resolve a reference by (its graph symbols are only places in its order): none there.</remarks>
         public FSharpValueOption<int> TryObjectSymbol(int referrerObject, ObjectReference referredObject)
             => objectNodes == null ? FSharpValueOption<int>.ValueNone : ObjectSymbolizer.TryObjectSymbol(this, referrerObject, referredObject);
 
