@@ -143,14 +143,13 @@ public class CalObjectSectionsTests
         Assert.Contains(page.Declarations.SelectMany(d => d.Results), r => r.LineText == "ProbeEntry.\"Customer No.\" := \"No.\";");
     }
 
-    [Fact(Skip = "The parser gives the TableRelation, CalcFormula and XMLport element; the search still fails on them in 014/015: "
-        + "WorkspaceSymbolIndex.ModuleId throws on the C/AL index (from ResolveTableRelationTableAndField), and NodePathContextBuilder.xmlPortNodeStep "
-        + "casts every XMLport node, sequences too, to XmlPortNodeWithPositions")]
+    [Fact]
     public void Find_references_of_a_field_finds_its_uses_in_a_table_relation_a_calc_formula_and_an_xmlport_trigger()
     {
         var data = CustomerNoReferences();
         Assert.Null(data.SkippedObjects);
-        Assert.Contains(data.Objects, o => o.ObjectName == "Probe Customer");
+        // The WHERE of the table relation and of the calc formula name the field.
+        Assert.Equal(new[] { "Balance", "Last Entry No." }, data.Objects.Single(o => o.ObjectName == "Probe Customer").Declarations.Select(d => d.Name).Order());
         Assert.Contains(data.Objects.Single(o => o.ObjectName == "Probe Import").Declarations.SelectMany(d => d.Results),
             r => r.LineText.StartsWith("\"Probe Entry\".\"Customer No.\" := "));
     }

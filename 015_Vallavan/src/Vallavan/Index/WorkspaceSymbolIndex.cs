@@ -326,8 +326,9 @@ namespace Vallavan.Index
         /// </summary>
         /// <param name="referrerObject">The symbol of the object that is the context in which the reference appears.</param>
         /// <param name="referredObject">The object being referenced.</param>
+        /// <remarks>A C/AL index has no modules nor symbol nodes to resolve a reference by (its graph symbols are only places in its order): none there.</remarks>
         public FSharpValueOption<int> TryObjectSymbol(int referrerObject, ObjectReference referredObject)
-            => ObjectSymbolizer.TryObjectSymbol(this, referrerObject, referredObject);
+            => objectNodes == null ? FSharpValueOption<int>.ValueNone : ObjectSymbolizer.TryObjectSymbol(this, referrerObject, referredObject);
 
         /// <summary>
         /// Resolves a fully qualified name as appearing in an AL reference (namespaced and maybe some .NET accesses) appearing in <paramref name="referrer"/>.
@@ -389,7 +390,8 @@ namespace Vallavan.Index
         #endregion
 
         #region Data for object symbols
-        public QualifiedObjectReference QualifiedObjectReference(int symbol) => Object(symbol).QualifiedNameReference;
+        public QualifiedObjectReference QualifiedObjectReference(int symbol) =>
+            objectNodes == null ? new QualifiedObjectReference(Guid.Empty, calSymbols[symbol]) : Object(symbol).QualifiedNameReference;
 
         public QualifiableObjectReference QualifiableObjectReference(int symbol) => Object(symbol).QualifiableNameReference;
 
@@ -550,7 +552,10 @@ namespace Vallavan.Index
         /// Attempts to return the symbol for the supplied object, and indicates the existence.
         /// </summary>
         public FSharpValueOption<int> TryExactlyOneObjectSymbol(QualifiedObjectReference qualifiedObjectRef)
-            => objectSymbolsByQualifiedRef.TryExactlyOneValue(qualifiedObjectRef) is FSharpOption<int> o
+            => objectSymbolsByQualifiedRef == null
+            ? (IdReference(qualifiedObjectRef.Object) is { } id && calSymbols.IndexOf(id.Value) is var calSymbol && calSymbol >= 0
+                ? FSharpValueOption<int>.NewValueSome(calSymbol) : FSharpValueOption<int>.ValueNone)
+            : objectSymbolsByQualifiedRef.TryExactlyOneValue(qualifiedObjectRef) is FSharpOption<int> o
             ? FSharpValueOption<int>.NewValueSome(o.Value)
             : FSharpValueOption<int>.ValueNone;
 
