@@ -114,6 +114,7 @@ public static partial class CodeGraphWriterExtensions
     }
 
     @this.WriteProperty(NodePropertyName.Position, id.Position.StartIndex);
+    @this.WriteProperty(NodePropertyName.LocalKey, id.Position.StartIndex);
     return @this.StopWriteNode();
   }
 
@@ -130,6 +131,7 @@ public static partial class CodeGraphWriterExtensions
     @this.StartWriteNode(NodeLabel.Trigger);
     @this.WriteProperty(NodePropertyName.Name, id.Name);
     @this.WriteProperty(NodePropertyName.Position, id.Position.StartIndex);
+    @this.WriteProperty(NodePropertyName.LocalKey, id.Position.StartIndex);
     return @this.StopWriteNode();
   }
 

@@ -9,9 +9,12 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Threading.Tasks.Dataflow;
+using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis;
+using Vallavan.Folder;
 using Vallavan.Index;
+using Vallavan.Semantics;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
 
@@ -24,6 +27,8 @@ public sealed partial class WorkspaceCodeGraphTranslator
     /// </summary>
     internal Dictionary<(Guid, ObjectReference), int> objectSymbols = new();
     internal ConcurrentDictionary<int, long> objectNodes = new();
+    /// <summary>The dispatch nodes of each table, by object symbol and label.</summary>
+    internal ConcurrentDictionary<(int, NodeLabel), long> tableDispatchNodes = new();
 
     public WorkspaceCodeGraphTranslator(WorkspaceCodeGraphTranslatorOptions options)
     {
@@ -69,9 +74,10 @@ public sealed partial class WorkspaceCodeGraphTranslator
     internal IEnumerable<(int, QualifiedObjectReference)> EnumerateObjects()
     {
         var symbols = options.symbolIndex;
-        if (symbols.objectNodes != null)
-            return symbols.objectNodes.Values.Select(n => (n.Symbol, n.QualifiedIdReference.IsSome ? n.QualifiedIdReference.Item : n.QualifiedNameReference));
-        return symbols.ParsedObjects.Select((o, i) => (i, new QualifiedObjectReference(Guid.Empty, o)));
+        var objects = symbols.objectNodes != null
+            ? symbols.objectNodes.Values.Select(n => (n.Symbol, n.QualifiedIdReference.IsSome ? n.QualifiedIdReference.Item : n.QualifiedNameReference))
+            : symbols.ParsedObjects.Select((o, i) => (i, new QualifiedObjectReference(Guid.Empty, o)));
+        return objects.Where(o => options.objectFilter == null || options.objectFilter.Invoke(o.Item2));
     }
 
     /// <summary>
@@ -105,6 +111,22 @@ public sealed partial class WorkspaceCodeGraphTranslator
                 objectSymbols[(objectRef.Module, objectRef.Object)] = symbol;
             dataflowSyntaxProgressCounter.total = objects.Count;
             dataflowNameResolutionProgressCounter.total = objects.Count;
+
+            // The built-in static method a commit calls: one node, the target of every commit.
+            var methodWriter = options.writerPool.Get();
+            try
+            {
+                methodWriter.StartWriteNode(NodeLabel.StaticMethod);
+                methodWriter.WriteProperty(NodePropertyName.Name, "Commit");
+                builtInFunctionIndex = new Dictionary<TypeId, IReadOnlyDictionary<string, long>>
+                {
+                    [TypeId.Database] = new Dictionary<string, long>(StringComparer.OrdinalIgnoreCase) { ["Commit"] = methodWriter.StopWriteNode() },
+                };
+            }
+            finally
+            {
+                options.writerPool.Return(methodWriter);
+            }
 
             // Syntax first: every object and declaration node exists before any edge between them.
             SetPhase(WorkspaceCodeGraphTranslatorPhase.NewTranslatingObjectSyntax(null));
@@ -158,11 +180,19 @@ public sealed partial class WorkspaceCodeGraphTranslator
             if (syntax)
                 WriteDeclarations(writer, symbol, alObject, declarations);
             else if (declarationIndices.TryGetValue(symbol, out var nodes))
-                WriteCalls(writer, declarations, nodes);
+                WriteCalls(writer, symbol, item, nodes);
         }
         catch (Exception ex)
         {
+            // The failure is kept, then goes to the options' handler; the default one rethrows in
+            // a debug build only.
             (syntax ? translateObjectSyntaxNodesErrors : translateObjectNameResolutionErrors)[symbol] = ex;
+            var handler = options.ExceptionHandler;
+            var block = syntax ? WorkspaceCodeGraphTranslatorBlock.TranslateObjectSyntax : WorkspaceCodeGraphTranslatorBlock.TranslateObjectNameResolution;
+            if (!handler.TryHandle.Invoke(Tuple.Create(block, ex)))
+                handler.RunDefaultHandler.Invoke(Tuple.Create(block, syntax
+                    ? (FSharpFunc<Unit, Unit>)new Support.WorkspaceTranslatorHelpers.SyntaxTranslationFailure(item, ex, null)
+                    : new Support.WorkspaceTranslatorHelpers.NameResolutionFailure(item, ex, null)));
         }
         finally
         {
@@ -175,6 +205,11 @@ public sealed partial class WorkspaceCodeGraphTranslator
             : WorkspaceCodeGraphTranslatorProgress.NewNameResolutionTranslated(counter.Progress));
     }
 
+    /// <summary>
+    /// Writes the object node, its procedure and trigger nodes (filed under their local key, the
+    /// start of their name), the annotations of the procedures with their arguments, and for a
+    /// table the dispatch nodes that its record methods flow into.
+    /// </summary>
     internal void WriteDeclarations(ICodeGraphWriter writer, int symbol, AlObject alObject, List<(Identifier, ProcedureScope, Statement)> declarations)
     {
         var name = alObject.NameReference.Reference.Name;
@@ -182,31 +217,265 @@ public sealed partial class WorkspaceCodeGraphTranslator
         var objectNode = CodeGraphWriterExtensions.WriteObjectNode(writer, alObject.NameReference.Type, name.IsSome ? name.Item : "", id);
         objectNodes[symbol] = objectNode;
         var nodes = new Dictionary<int, long>();
-        for (var key = 0; key < declarations.Count; key++)
+        var annotations = new List<ProcedureDeclaration.ProcedureDefinition>();
+        FindAnnotated(alObject, annotations);
+        foreach (var (declName, scope, _) in declarations)
         {
-            var (declName, scope, _) = declarations[key];
             // Procedures carry a scope; triggers have none.
-            nodes[key] = scope != null
+            var node = scope != null
                 ? CodeGraphWriterExtensions.WriteProcedureNode(writer, declName, scope)
                 : CodeGraphWriterExtensions.WriteTriggerNode(writer, declName);
-            CodeGraphWriterExtensions.WriteIndexedEdge(writer, objectNode, scope != null ? EdgeLabel.Procedure : EdgeLabel.Trigger, key, nodes);
+            nodes[declName.Position.StartIndex] = node;
+            writer.StartWriteEdge(objectNode, scope != null ? EdgeLabel.Procedure : EdgeLabel.Trigger, node);
+            writer.StopWriteEdge();
         }
+        foreach (var procedure in annotations)
+        {
+            if (!nodes.TryGetValue(procedure.Item.Item1.Item3.Position.StartIndex, out var procedureNode))
+                continue;
+            foreach (var annotation in procedure.Item.Item1.Item1)
+            {
+                var annotationNode = CodeGraphWriterExtensions.WriteAnnotationNode(writer, annotation.Identifier);
+                writer.StartWriteEdge(procedureNode, EdgeLabel.Annotation, annotationNode);
+                writer.StopWriteEdge();
+                var arguments = new CodeGraphWriterExtensions.SequenceWriter(annotationNode, EdgeLabel.ActualParameter, writer);
+                foreach (var argument in annotation.Args == null ? [] : Vallavan.Syntax.Extensions.SyntaxExtensions.Expressions(annotation.Args))
+                {
+                    if (argument is not Expression.String text)
+                    {
+                        arguments.SeqNo++;
+                        continue;
+                    }
+                    writer.StartWriteNode(NodeLabel.StringLiteral);
+                    writer.WriteProperty(NodePropertyName.StringValue, text.Item.Item1.Trim('\''));
+                    arguments.WriteEdgeTo(writer.StopWriteNode());
+                }
+            }
+        }
+        if (alObject.NameReference.Type == ObjectType.Table)
+            WriteTableDispatchNodes(writer, symbol, objectNode);
         declarationIndices[symbol] = nodes;
     }
 
     /// <summary>
-    /// A call names a procedure of the same object when it is not a member of another value
-    /// (Rec.MODIFY); names compare case-insensitively.
+    /// The nodes a record method of the table flows into: an insert, modify or delete that runs
+    /// the table's trigger, skips it, or may do either; a rename; a read. The table reaches each
+    /// through :tableAccess.
     /// </summary>
-    internal static void WriteCalls(ICodeGraphWriter writer, List<(Identifier, ProcedureScope, Statement)> declarations, IReadOnlyDictionary<int, long> nodes)
+    internal void WriteTableDispatchNodes(ICodeGraphWriter writer, int symbol, long tableNode)
     {
-        for (var caller = 0; caller < declarations.Count; caller++)
+        var dispatches = new List<long>();
+        foreach (var manipulation in new[] { TableManipulation.Insert, TableManipulation.Modify, TableManipulation.Delete })
+            foreach (var runTrigger in new[] { ThreeValuedLogic.True, ThreeValuedLogic.False, ThreeValuedLogic.Unknown })
+                dispatches.Add(CodeGraphWriterExtensions.WriteRenameDispatchNode(writer, manipulation, runTrigger, tableNode));
+        dispatches.Add(CodeGraphWriterExtensions.WriteRenameDispatchNode(writer, TableManipulation.Rename, ThreeValuedLogic.True, tableNode));
+        dispatches.Add(CodeGraphWriterExtensions.WriteDispatcherNode(writer, NodeLabel.ReadDispatch, tableNode));
+        var labels = new[]
         {
-            var calls = new List<Identifier>();
-            FindCalls(declarations[caller].Item3, calls);
-            foreach (var target in calls.Select(c => declarations.FindIndex(d => d.Item2 != null && string.Equals(d.Item1.Name, c.Name, StringComparison.OrdinalIgnoreCase))).Where(t => t >= 0).Distinct())
-                CodeGraphWriterExtensions.WriteIndexedEdge(writer, nodes[caller], EdgeLabel.InferredContainmentAndExecution, target, nodes);
+            NodeLabel.InsertTrueDispatch, NodeLabel.InsertFalseDispatch, NodeLabel.InsertMaybeDispatch,
+            NodeLabel.ModifyTrueDispatch, NodeLabel.ModifyFalseDispatch, NodeLabel.ModifyMaybeDispatch,
+            NodeLabel.DeleteTrueDispatch, NodeLabel.DeleteFalseDispatch, NodeLabel.DeleteMaybeDispatch,
+            NodeLabel.RenameDispatch, NodeLabel.ReadDispatch,
+        };
+        for (var i = 0; i < labels.Length; i++)
+        {
+            tableDispatchNodes[(symbol, labels[i])] = dispatches[i];
+            writer.StartWriteEdge(tableNode, EdgeLabel.TableAccess, dispatches[i]);
+            writer.StopWriteEdge();
         }
+    }
+
+    /// <summary>
+    /// Writes, for each call or name in a procedure's or trigger's code that 014's name
+    /// resolution takes to a procedure or trigger of this or another object, to the commit
+    /// method or to a record method of a table: a usage node inside the caller with its
+    /// :declaration edge, and the caller's flow edge to the target.
+    /// </summary>
+    internal void WriteCalls(ICodeGraphWriter writer, int symbol, ModuleItem<AlObject> item, IReadOnlyDictionary<int, long> nodes)
+    {
+        var index = options.symbolIndex;
+        var top = SemanticAnalysis.NodePath.NewTop(new SemanticAnalysis.ObjectMetadataStep(item.ModuleId, symbol));
+        var sites = new List<(SemanticAnalysis.NodePath, Identifier, FSharpList<Expression>)>();
+        Vallavan.Folder.Folder.folder(item.Item, top, NodePathContextBuilder.Build(index), RecursionControl.FullyRecursive<SemanticAnalysis.NodePath>(), 0,
+            CallSiteCombiners(top, sites));
+        var identifiers = new Dictionary<int, long>();
+        var flows = new HashSet<(long, long)>();
+        foreach (var (nodePath, name, arguments) in sites)
+        {
+            var caller = CallerKey(nodePath);
+            if (!caller.IsSome || !nodes.TryGetValue(caller.Item, out var callerNode))
+                continue;
+            var reference = arguments == null ? nodePath.Resolve(name, index) : nodePath.ResolveCall(name, arguments, index);
+            var target = TryTargetNode(symbol, nodePath, name, reference, arguments, nodes);
+            if (!target.IsSome)
+                continue;
+            // The usage is placed by its position; the name stays with the declaration.
+            writer.StartWriteNode(arguments == null ? NodeLabel.Identifier : NodeLabel.Call);
+            writer.WriteProperty(NodePropertyName.Position, name.Position.StartIndex);
+            var usage = writer.StopWriteNode();
+            identifiers[name.Position.StartIndex] = usage;
+            writer.StartWriteEdge(callerNode, EdgeLabel.Contains, usage);
+            writer.StopWriteEdge();
+            writer.StartWriteEdge(usage, EdgeLabel.Declaration, target.Item);
+            writer.StopWriteEdge();
+            if (flows.Add((callerNode, target.Item)))
+            {
+                writer.StartWriteEdge(callerNode, EdgeLabel.InferredContainmentAndExecution, target.Item);
+                writer.StopWriteEdge();
+            }
+        }
+        identifierIndices[symbol] = identifiers;
+    }
+
+    /// <summary>
+    /// The node of the declaration a name resolves to: a procedure or trigger of this object (not
+    /// for a member of another value, <c>Rec.MODIFY</c>), one of another object, the commit
+    /// method, or the dispatch node of the table of the record a record method is called on.
+    /// </summary>
+    internal FSharpValueOption<long> TryTargetNode(int symbol, SemanticAnalysis.NodePath nodePath, Identifier name, SemanticAnalysis.DeclarationReference reference, FSharpList<Expression> arguments, IReadOnlyDictionary<int, long> nodes)
+    {
+        var member = TryMemberOf(nodePath, name);
+        switch (reference)
+        {
+            case SemanticAnalysis.DeclarationReference.ExternalReference external:
+                var objectSymbol = TryObjectSymbol(external.Item1);
+                if (objectSymbol.IsSome && declarationIndices.TryGetValue(objectSymbol.Item, out var declarations)
+                    && declarations.TryGetValue(external.Item2.Identifier.Position.StartIndex, out var declaration))
+                    return FSharpValueOption<long>.NewValueSome(declaration);
+                return FSharpValueOption<long>.ValueNone;
+            case SemanticAnalysis.DeclarationReference.BuiltInFunctionDeclarationReference builtIn:
+                var definition = builtIn.Item1;
+                if (BuiltInFunctionExtensions.IsCommitFunction(definition))
+                    return FSharpValueOption<long>.NewValueSome(builtInFunctionIndex[TypeId.Database]["Commit"]);
+                if (member == null)
+                    return FSharpValueOption<long>.ValueNone;
+                var table = TryRecordTable(nodePath, member);
+                if (!table.IsSome)
+                    return FSharpValueOption<long>.ValueNone;
+                var label = DispatchLabel(definition, arguments);
+                return label.IsSome && tableDispatchNodes.TryGetValue((table.Item, label.Item), out var dispatch)
+                    ? FSharpValueOption<long>.NewValueSome(dispatch)
+                    : FSharpValueOption<long>.ValueNone;
+            case SemanticAnalysis.DeclarationReference.ProcedureDeclarationReference or SemanticAnalysis.DeclarationReference.TriggerDeclarationReference
+                when member == null && nodes.TryGetValue(reference.Identifier.Position.StartIndex, out var local):
+                return FSharpValueOption<long>.NewValueSome(local);
+        }
+        return FSharpValueOption<long>.ValueNone;
+    }
+
+    /// <summary>
+    /// The dispatch a record method flows into: Insert, Modify and Delete by whether their first
+    /// argument runs the trigger (true, false, or not known: none given counts as false), Rename,
+    /// and the reads.
+    /// </summary>
+    internal static FSharpValueOption<NodeLabel> DispatchLabel(BuiltInFunctionDefinition definition, FSharpList<Expression> arguments)
+    {
+        if (BuiltInFunctionExtensions.IsRenameFunction(definition))
+            return FSharpValueOption<NodeLabel>.NewValueSome(NodeLabel.RenameDispatch);
+        if (BuiltInFunctionExtensions.IsTableReadFunction(definition))
+            return FSharpValueOption<NodeLabel>.NewValueSome(NodeLabel.ReadDispatch);
+        var manipulation = BuiltInFunctionExtensions.TryGetTableManipulation(definition);
+        if (!manipulation.IsSome)
+            return FSharpValueOption<NodeLabel>.ValueNone;
+        var first = arguments == null || arguments.IsEmpty ? null : arguments.Head;
+        var runTrigger = first switch
+        {
+            null or Expression.False => 1,
+            Expression.True => 0,
+            _ => 2,
+        };
+        var labels = manipulation.Item switch
+        {
+            TableManipulation.Insert => new[] { NodeLabel.InsertTrueDispatch, NodeLabel.InsertFalseDispatch, NodeLabel.InsertMaybeDispatch },
+            TableManipulation.Modify => new[] { NodeLabel.ModifyTrueDispatch, NodeLabel.ModifyFalseDispatch, NodeLabel.ModifyMaybeDispatch },
+            _ => new[] { NodeLabel.DeleteTrueDispatch, NodeLabel.DeleteFalseDispatch, NodeLabel.DeleteMaybeDispatch },
+        };
+        return FSharpValueOption<NodeLabel>.NewValueSome(labels[runTrigger]);
+    }
+
+    /// <summary>The symbol the translation files an object under, by the index's own lookup or by its key.</summary>
+    internal FSharpValueOption<int> TryObjectSymbol(QualifiedObjectReference objectRef)
+    {
+        var symbols = options.symbolIndex;
+        if (symbols.objectNodes != null)
+            return symbols.TryContextFreeObjectSymbol(objectRef);
+        var key = symbols.IdReference(objectRef.Object);
+        return key != null && objectSymbols.TryGetValue((objectRef.Module, key.Value), out var symbol)
+            ? FSharpValueOption<int>.NewValueSome(symbol)
+            : FSharpValueOption<int>.ValueNone;
+    }
+
+    /// <summary>The left side of the dot when the name is the member part of <c>Value.Name</c>.</summary>
+    internal static Expression TryMemberOf(SemanticAnalysis.NodePath nodePath, Identifier name)
+    {
+        for (var cursor = nodePath; cursor != null; cursor = cursor.Parent)
+        {
+            if (cursor is SemanticAnalysis.NodePath.DotStep dot)
+            {
+                var rhs = dot.Item.Node.Rhs;
+                var memberName = rhs is Expression.Call call ? call.Item.Item1 : rhs is Expression.Identifier id ? id.Item : (Identifier?)null;
+                return memberName != null && memberName.Value.Position.Equals(name.Position) ? dot.Item.Node.Lhs : null;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>The table of the record variable or parameter left of a record method's dot.</summary>
+    internal FSharpValueOption<int> TryRecordTable(SemanticAnalysis.NodePath nodePath, Expression record)
+    {
+        if (record is not Expression.Identifier recordName)
+            return FSharpValueOption<int>.ValueNone;
+        var typed = nodePath.Resolve(recordName.Item, options.symbolIndex) switch
+        {
+            SemanticAnalysis.DeclarationReference.VariableDeclarationReference v => v.Item1,
+            SemanticAnalysis.DeclarationReference.ParameterDeclarationReference p => p.Item1,
+            _ => (TypedIdentifier?)null,
+        };
+        var table = typed == null ? FSharpValueOption<ObjectReference>.ValueNone : Vallavan.Syntax.Extensions.SyntaxExtensions.TryObjectReference(typed.Value.Type);
+        if (!table.IsValueSome || table.Value.Type != ObjectType.Table)
+            return FSharpValueOption<int>.ValueNone;
+        return TryObjectSymbol(new QualifiedObjectReference(nodePath.ModuleId, table.Value));
+    }
+
+    /// <summary>The local key of the procedure or trigger whose code holds the path.</summary>
+    internal static FSharpValueOption<int> CallerKey(SemanticAnalysis.NodePath nodePath)
+    {
+        for (var cursor = nodePath; cursor != null; cursor = cursor.Parent)
+        {
+            if (cursor is SemanticAnalysis.NodePath.ProcedureStep { Item.Node: ProcedureDeclaration.ProcedureDefinition definition })
+                return FSharpValueOption<int>.NewValueSome(definition.Item.Item1.Item3.Position.StartIndex);
+            if (cursor is SemanticAnalysis.NodePath.TriggerStep trigger)
+                return FSharpValueOption<int>.NewValueSome(trigger.Item.Node.Identifier.Position.StartIndex);
+        }
+        return FSharpValueOption<int>.ValueNone;
+    }
+
+    /// <summary>
+    /// Combiners that keep each name (arguments null) and each call (with its arguments) with
+    /// the path it stands at; the other syntax folds as the base combiners fold it.
+    /// </summary>
+    internal static Combiners<SemanticAnalysis.NodePath, int> CallSiteCombiners(SemanticAnalysis.NodePath top, List<(SemanticAnalysis.NodePath, Identifier, FSharpList<Expression>)> sites)
+    {
+        var baseCombiners = SuperCombiner.CreateCombiners<SemanticAnalysis.NodePath, int>(top, 0, FuncConvert.FromFunc((int a, int b) => a + b));
+        var e = baseCombiners.ExpCombiners;
+        var expCombiners = new ExpCombiners<SemanticAnalysis.NodePath, int>(
+            e.fExpressionEmpty, e.fIdentifierSequence, e.fExpressionSequence,
+            FuncConvert.FromFunc((SemanticAnalysis.NodePath nodePath, Identifier id) =>
+            {
+                sites.Add((nodePath, id, null));
+                return 1;
+            }),
+            e.fQualifiedName, e.fBigInt, e.fBracketedExp,
+            FuncConvert.FromFunc((SemanticAnalysis.NodePath nodePath, Identifier id, Folded<Expression, int> arguments, System.Collections.Immutable.ImmutableArray<Position> _) =>
+            {
+                sites.Add((nodePath, id, ListModule.OfSeq(Vallavan.Syntax.Extensions.SyntaxExtensions.Expressions(arguments.Source))));
+                return arguments.Result + 1;
+            }),
+            e.fDate, e.fDateTime, e.fFalse, e.fInt, e.fUnaryOp, e.fBinaryOp, e.fConditional, e.fArrayRef, e.fIn, e.fReal, e.fString, e.fTime, e.fTrue);
+        return new Combiners<SemanticAnalysis.NodePath, int>(
+            baseCombiners.StmtCombiners, expCombiners, baseCombiners.CodeCombiners, baseCombiners.PropertyCombiners, baseCombiners.PageCombiners,
+            baseCombiners.ReportCombiners, baseCombiners.TableCombiners, baseCombiners.QueryCombiners, baseCombiners.XmlPortCombiners,
+            baseCombiners.EnumCombiners, baseCombiners.DotNetCombiners, baseCombiners.ObjectCombiners);
     }
 
     /// <summary>
@@ -237,25 +506,20 @@ public sealed partial class WorkspaceCodeGraphTranslator
             FindDeclarations(part, declarations);
     }
 
-    internal static void FindCalls(object node, List<Identifier> calls)
+    /// <summary>The procedure definitions of an object that carry annotations.</summary>
+    internal static void FindAnnotated(object node, List<ProcedureDeclaration.ProcedureDefinition> procedures)
     {
         switch (node)
         {
-            case Expression.Call call:
-                calls.Add(call.Item.Item1);
-                FindCalls(call.Item.Item2, calls);
+            case ProcedureDeclaration.ProcedureDefinition p:
+                if (!p.Item.Item1.Item1.IsEmpty)
+                    procedures.Add(p);
                 return;
-            case Expression.BinaryOp { Item.Item2: BinaryOperator.Dot } member:
-                FindCalls(member.Item.Item1, calls);
-                FindCalls(member.Item.Item3 is Expression.Call method ? method.Item.Item2 : member.Item.Item3, calls);
-                return;
-            case Statement.StmtExp { Item: Expression.Identifier procedure }:
-                // A procedure called without brackets.
-                calls.Add(procedure.Item);
+            case Statement or Expression:
                 return;
         }
         foreach (var part in Parts(node))
-            FindCalls(part, calls);
+            FindAnnotated(part, procedures);
     }
 
     /// <summary>
