@@ -64,11 +64,13 @@ public class GraphTests
     }
 
     [Fact]
-    public void A_call_flows_only_to_a_procedure_of_the_same_object_whatever_its_case_or_brackets()
+    public void A_member_call_flows_to_the_procedure_of_the_other_object_and_a_call_to_its_own_whatever_its_case_or_brackets()
     {
         var (_, triples) = Build(Path.Combine(AppContext.BaseDirectory, "Data", "Graph"));
-        // Post calls Other.Check, Other.Check() (members of another codeunit, though it has a local
+        // Post calls Other.Check, Other.Check() (members of the other codeunit, though it has a local
         // Check too) and audit; (the local Audit); the other codeunit's Check calls Check2, no procedure.
-        Assert.Equal(new[] { $"{Node(triples, "Post")} :flow {Node(triples, "Audit")}." }, triples.Where(t => t.Contains(" :flow ")));
+        var otherCheck = triples.Select(t => Regex.Match(t, $"^{Node(triples, "Graph Callee")} :procedure (aln:\\d+)\\.$")).Single(m => m.Success).Groups[1].Value;
+        Assert.Equal(new[] { $"{Node(triples, "Post")} :flow {Node(triples, "Audit")}.", $"{Node(triples, "Post")} :flow {otherCheck}." }.Order(),
+            triples.Where(t => t.Contains(" :flow ")).Order());
     }
 }

@@ -1,0 +1,8 @@
+codeunit 50102 "Flow Mgt."
+{
+    [Scope('OnPrem')]
+    procedure Release()
+    begin
+        Commit();
+    end;
+}

@@ -1,0 +1,174 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using IxdaRio.Reporting;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using Vallavan.Basis;
+using Vallavan.FileSystem;
+using Vallavan.Graph;
+using Vallavan.Graph.Server;
+using Vallavan.Index;
+using Vallavan.License;
+using Vallavan.Semantics;
+using Vallavan.Syntax;
+using Vallavan.Workspace;
+using Xunit;
+using DeclarationReference = Vallavan.Semantics.SemanticAnalysis.DeclarationReference;
+
+namespace Vallavan.Tests;
+
+// The code graph a workspace translates into, through the graph server stand-in (needs java and
+// stubs/GraphServer/build.sh, as GraphServerTests): Post (codeunit Flow Posting) calls the table's
+// PriceWithTax through a record variable, Release of codeunit Flow Mgt. through a codeunit variable
+// (in AL [Scope('OnPrem')]); Release commits and Post inserts into the table.
+[Collection("Console")]
+public class GraphTranslationTests
+{
+    static readonly string Data = Path.Combine(AppContext.BaseDirectory, "Data", "GraphFlows");
+
+    static T Run<T>(FSharpAsync<T> computation) =>
+        FSharpAsync.StartAsTask(computation, null, null).WaitAsync(TimeSpan.FromSeconds(120)).GetAwaiter().GetResult();
+
+    /// <summary>
+    /// Translates the workspace into Turtle files, starts the graph server on them and runs the
+    /// check with the service and a lookup of a procedure's node by its name.
+    /// </summary>
+    static void WithService(WorkspaceSymbolIndex symbols, Action<ISpecializedCodeGraphService, Func<string, long>> check)
+    {
+        var triplesPath = Directory.CreateTempSubdirectory().FullName;
+        ICodeGraphServiceSupervisor supervisor = new GraphServerSupervisor(Serilog.Log.Logger);
+        ICodeGraphService service = null;
+        try
+        {
+            var index = TurtleUtils.BuildFilesAsync(new TurtleUtils.Options(GraphDetailingOptions.Full, symbols, triplesPath, true,
+                FSharpOption<CodeGraphCounter>.Some(new CodeGraphCounter()), 2u, 3u, false,
+                FSharpOption<SuperEdgeMaterialization>.Some(SuperEdgeMaterialization.GraphAsserted),
+                null, CancellationToken.None, null)).GetAwaiter().GetResult();
+            Assert.Empty(index.SyntaxTranslationErrors);
+            Assert.Empty(index.NameResolutionTranslationErrors);
+            var triples = Directory.GetFiles(triplesPath, "*.ttl").SelectMany(File.ReadAllLines).ToArray();
+            long procedure(string name) =>
+                long.Parse(triples.Select(t => Regex.Match(t, $"^aln:(\\d+) :name \"{name}\"\\.$")).Single(m => m.Success).Groups[1].Value);
+            var config = new CodeGraphServiceConfiguration(Ulid.NewUlid(), "Flows", index, null, CodeGraphStartupData.NewTriples(triplesPath));
+            service = Run(supervisor.StartServiceAsync(config, new Progress<ProgressInfo>()));
+            check((ISpecializedCodeGraphService)service, procedure);
+        }
+        finally
+        {
+            if (service != null)
+            {
+                var appDataPath = service.AppDataPath;
+                Run(supervisor.StopServiceAsync(service.Configuration.ServiceId, new Progress<ProgressInfo>()));
+                if (Directory.Exists(Path.GetDirectoryName(appDataPath)))
+                    Directory.Delete(Path.GetDirectoryName(appDataPath), true);
+            }
+            Directory.Delete(triplesPath, true);
+        }
+    }
+
+    /// <summary>
+    /// The flow search out of Post reaches the table's and the other codeunit's procedure, and the
+    /// one into PriceWithTax finds Post.
+    /// </summary>
+    static void CheckFlows(ISpecializedCodeGraphService service, long post, long priceWithTax, long release)
+    {
+        var flows = Run(service.FindFlowsAsync(new FindFlowsOptions(post, FlowDirection.Out, new Progress<ProgressInfo>(), null)));
+        Assert.Contains(priceWithTax, flows.Flows);
+        Assert.Contains(release, flows.Flows);
+        // Each found node stands in its context: the table's procedure inside the table.
+        Assert.Equal("Flow Item", Forest.tryFindParent(flows.FlowForest.Nodes[priceWithTax], flows.FlowForest).Item.ObjectName.Item);
+        Assert.Contains(post, Run(service.FindFlowsAsync(new FindFlowsOptions(priceWithTax, FlowDirection.In, new Progress<ProgressInfo>(), null))).Flows);
+    }
+
+    [Fact]
+    public void On_an_al_workspace_a_declaration_found_as_the_desktop_finds_it_flows_into_other_objects_and_its_on_prem_call_is_reported()
+    {
+        var root = Directory.CreateTempSubdirectory().FullName;
+        var xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
+        try
+        {
+            var ws = Directory.CreateDirectory(Path.Combine(root, "ws")).FullName;
+            foreach (var file in Directory.GetFiles(Path.Combine(Data, "al")))
+                File.Copy(file, Path.Combine(ws, Path.GetFileName(file)));
+            var (startup, cache) = Run(WorkspaceSymbolIndexHelper.CreateDefaultAsync(WorkspaceSourceRef.NewDirectory(FilePath.New(ws)), Serilog.Core.Logger.None));
+            using (cache)
+            using ((IDisposable)startup)
+            {
+                var process = (IProcessAgent<DisposableReference<WorkspaceSymbolIndex>>)startup;
+                Run(process.StartAsync());
+                Assert.True(process.Completion.Wait(TimeSpan.FromMinutes(2)));
+                using var symbols = process.Completion.Result;
+                var index = symbols.Value;
+                // A procedure declaration of an object, as the desktop's object and member views hold it.
+                DeclarationReference declaration(int objectId, ObjectType type, string procedure)
+                {
+                    var node = index.ExactlyOneObjectNode(new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, new ObjectReference(type, Reference.NewIdReference(objectId))));
+                    return DeclarationReference.NewExternalReference(node.QualifiedIdReference.Item,
+                        DeclarationReference.NewProcedureDeclarationReference(node.GetProcedures(procedure).Single().Identifier));
+                }
+                WithService(index, (service, procedure) =>
+                {
+                    // The flow search finds its origin as the desktop does (FlowSearchResultsViewModel.Search).
+                    long nodeOf(DeclarationReference d)
+                    {
+                        var node = CodeGraphServiceExtensions.__n4f1d46e1a55f795db232a1b3(service, d, index);
+                        Assert.True(node.IsSome, $"{d} is not in the code graph");
+                        return node.Value;
+                    }
+                    var post = nodeOf(declaration(50101, ObjectType.Codeunit, "Post"));
+                    Assert.Equal(procedure("Post"), post);
+                    CheckFlows(service, post, nodeOf(declaration(50100, ObjectType.Table, "PriceWithTax")), nodeOf(declaration(50102, ObjectType.Codeunit, "Release")));
+
+                    // The on-prem usages report (with the options the desktop's developer reports give it) lists Post's
+                    // call of Release; it runs from the step its licence step hands on to, since no key opens the gate here.
+                    var csv = new MemoryStream();
+                    var options = new OnPremUsagesReport.Options(service, index,
+                        FuncConvert.FromFunc<Unit, Stream>(_ => new NonClosingStream(csv)), SuspendResumeTokenSource.ResumedToken, new Progress<ProgressInfo>(),
+                        Serilog.Core.Logger.None);
+                    Assert.ThrowsAny<Exception>(() => Run(OnPremUsagesReport.SaveCsvAsync(options)));
+                    var behindTheGate = typeof(OnPremUsagesReport).GetNestedType("FindUsagesSetupStep", BindingFlags.NonPublic)!;
+                    Run(((FSharpFunc<Unit, FSharpAsync<Unit>>)Activator.CreateInstance(behindTheGate, BindingFlags.Instance | BindingFlags.NonPublic, null, [options], null)!).Invoke(null));
+                    var rows = Encoding.UTF8.GetString(csv.ToArray()).Split('\n', StringSplitOptions.RemoveEmptyEntries).Skip(1).Select(r => r.TrimEnd('\r').Split('\t')).ToArray();
+                    var row = Assert.Single(rows);
+                    Assert.Equal(("Flow Posting", "Post", "Flow Mgt.", "Release"), (row[5], row[7], row[17], row[19]));
+                });
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            Directory.Delete(root, true);
+        }
+    }
+
+    [Fact]
+    public void On_a_cal_workspace_a_procedure_flows_into_the_procedures_of_other_objects()
+    {
+        WithService(GraphTests.Load(Path.Combine(Data, "cal")), (service, procedure) =>
+        {
+            CheckFlows(service, procedure("Post"), procedure("PriceWithTax"), procedure("Release"));
+        });
+    }
+
+    /// <summary>A stream the report may close without the test losing what it wrote.</summary>
+    sealed class NonClosingStream(Stream inner) : Stream
+    {
+        public override bool CanRead => false;
+        public override bool CanSeek => false;
+        public override bool CanWrite => true;
+        public override long Length => inner.Length;
+        public override long Position { get => inner.Position; set => inner.Position = value; }
+        public override void Flush() => inner.Flush();
+        public override int Read(byte[] buffer, int offset, int count) => throw new NotSupportedException();
+        public override long Seek(long offset, SeekOrigin origin) => throw new NotSupportedException();
+        public override void SetLength(long value) => throw new NotSupportedException();
+        public override void Write(byte[] buffer, int offset, int count) => inner.Write(buffer, offset, count);
+    }
+}
