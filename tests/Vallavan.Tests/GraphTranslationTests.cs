@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -84,6 +85,13 @@ public class GraphTranslationTests
         // Each found node stands in its context: the table's procedure inside the table.
         Assert.Equal("Flow Item", Forest.tryFindParent(flows.FlowForest.Nodes[priceWithTax], flows.FlowForest).Item.ObjectName.Item);
         Assert.Contains(post, Run(service.FindFlowsAsync(new FindFlowsOptions(priceWithTax, FlowDirection.In, new Progress<ProgressInfo>(), null))).Flows);
+        // The shortest path, as the flow search runs it, goes from Post to the table's procedure.
+        var paths = new List<GraphNodePath>();
+        Run(FSharp.Control.AsyncSeq.iter(FuncConvert.FromAction<GraphNodePath>(paths.Add),
+            service.FindShortestPathToDeclarationAsync(post, priceWithTax, FlowDetail.Full, new Progress<ProgressInfo>())));
+        var nodes = paths.SelectMany(p => p is GraphNodePath.TopDown t ? t.Item : ((GraphNodePath.BottomUp)p).Item).Select(n => n.Id).ToArray();
+        Assert.Contains(post, nodes);
+        Assert.Contains(priceWithTax, nodes);
     }
 
     [Fact]

@@ -164,9 +164,9 @@ public sealed partial class WorkspaceCodeGraphTranslator
 
     /// <summary>
     /// Translates one object with a writer of the pool. The syntax stage writes the object node
-    /// and its procedure and trigger nodes; the name-resolution stage writes the edge from each
-    /// declaration to each declaration of the object that its code calls. A failure is kept per
-    /// object and stage, and the other objects go on.
+    /// and its declarations (WriteDeclarations); the name-resolution stage the usages and flows of
+    /// their code (WriteCalls). A failure is kept per object and stage, and the other objects go
+    /// on unless the options' exception handler rethrows it.
     /// </summary>
     internal void TranslateObject(ModuleItem<AlObject> item, bool syntax)
     {
