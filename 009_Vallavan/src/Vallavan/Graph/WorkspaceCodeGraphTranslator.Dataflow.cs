@@ -294,6 +294,13 @@ public sealed partial class WorkspaceCodeGraphTranslator
     internal void WriteCalls(ICodeGraphWriter writer, int symbol, ModuleItem<AlObject> item, IReadOnlyDictionary<int, long> nodes)
     {
         var index = options.symbolIndex;
+        // An extension extends the one object the AL index names as its base.
+        var baseObject = index.objectNodes != null ? index.TryBaseObjectSymbol(symbol) : FSharpValueOption<int>.ValueNone;
+        if (baseObject.IsSome && objectIndex.TryGetValue(baseObject.Item, out var baseNode) && objectIndex.TryGetValue(symbol, out var extensionNode))
+        {
+            writer.StartWriteEdge(extensionNode, EdgeLabel.Extends, baseNode);
+            writer.StopWriteEdge();
+        }
         var top = SemanticAnalysis.NodePath.NewTop(new SemanticAnalysis.ObjectMetadataStep(item.ModuleId, symbol));
         var sites = new List<(SemanticAnalysis.NodePath, Identifier, FSharpList<Expression>)>();
         Vallavan.Folder.Folder.folder(item.Item, top, NodePathContextBuilder.Build(index), RecursionControl.FullyRecursive<SemanticAnalysis.NodePath>(), 0,
