@@ -356,7 +356,7 @@ public sealed partial class WorkspaceCodeGraphTranslator
                     return FSharpValueOption<long>.NewValueSome(builtInFunctionIndex[TypeId.Database]["Commit"]);
                 if (member == null)
                     return FSharpValueOption<long>.ValueNone;
-                var table = TryRecordTable(nodePath, member);
+                var table = TryRecordTable(symbol, nodePath, member);
                 if (!table.IsSome)
                     return FSharpValueOption<long>.ValueNone;
                 var label = DispatchLabel(definition, arguments);
@@ -428,7 +428,7 @@ public sealed partial class WorkspaceCodeGraphTranslator
     }
 
     /// <summary>The table of the record variable or parameter left of a record method's dot.</summary>
-    internal FSharpValueOption<int> TryRecordTable(SemanticAnalysis.NodePath nodePath, Expression record)
+    internal FSharpValueOption<int> TryRecordTable(int symbol, SemanticAnalysis.NodePath nodePath, Expression record)
     {
         if (record is not Expression.Identifier recordName)
             return FSharpValueOption<int>.ValueNone;
@@ -441,7 +441,10 @@ public sealed partial class WorkspaceCodeGraphTranslator
         var table = typed == null ? FSharpValueOption<ObjectReference>.ValueNone : Vallavan.Syntax.Extensions.SyntaxExtensions.TryObjectReference(typed.Value.Type);
         if (!table.IsValueSome || table.Value.Type != ObjectType.Table)
             return FSharpValueOption<int>.ValueNone;
-        return TryObjectSymbol(new QualifiedObjectReference(nodePath.ModuleId, table.Value));
+        // The AL index finds the table as this object sees it (its module's dependencies).
+        return options.symbolIndex.objectNodes != null
+            ? options.symbolIndex.TryObjectSymbol(symbol, table.Value)
+            : TryObjectSymbol(new QualifiedObjectReference(nodePath.ModuleId, table.Value));
     }
 
     /// <summary>The local key of the procedure or trigger whose code holds the path.</summary>
