@@ -176,9 +176,8 @@ public sealed partial class WorkspaceCodeGraphTranslator
         var writer = options.writerPool.Get();
         try
         {
-            var declarations = Declarations(alObject);
             if (syntax)
-                WriteDeclarations(writer, symbol, alObject, declarations);
+                WriteDeclarations(writer, symbol, alObject, Declarations(alObject));
             else if (declarationIndices.TryGetValue(symbol, out var nodes))
                 WriteCalls(writer, symbol, item, nodes);
         }
