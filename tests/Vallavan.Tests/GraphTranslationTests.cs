@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading;
 using IxdaRio.Reporting;
@@ -14,6 +15,7 @@ using Vallavan.Basis;
 using Vallavan.FileSystem;
 using Vallavan.Graph;
 using Vallavan.Graph.Server;
+using Vallavan.Graph.Sparql;
 using Vallavan.Index;
 using Vallavan.License;
 using Vallavan.Semantics;
@@ -94,8 +96,8 @@ public class GraphTranslationTests
         Assert.Contains(priceWithTax, nodes);
     }
 
-    [Fact]
-    public void On_an_al_workspace_a_declaration_found_as_the_desktop_finds_it_flows_into_other_objects_and_its_on_prem_call_is_reported()
+    /// <summary>Loads the AL workspace of the data as the desktop's startup does and runs the check on its index.</summary>
+    static void WithAlIndex(Action<WorkspaceSymbolIndex> check)
     {
         var root = Directory.CreateTempSubdirectory().FullName;
         var xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
@@ -113,40 +115,7 @@ public class GraphTranslationTests
                 Run(process.StartAsync());
                 Assert.True(process.Completion.Wait(TimeSpan.FromMinutes(2)));
                 using var symbols = process.Completion.Result;
-                var index = symbols.Value;
-                // A procedure declaration of an object, as the desktop's object and member views hold it.
-                DeclarationReference declaration(int objectId, ObjectType type, string procedure)
-                {
-                    var node = index.ExactlyOneObjectNode(new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, new ObjectReference(type, Reference.NewIdReference(objectId))));
-                    return DeclarationReference.NewExternalReference(node.QualifiedIdReference.Item,
-                        DeclarationReference.NewProcedureDeclarationReference(node.GetProcedures(procedure).Single().Identifier));
-                }
-                WithService(index, (service, procedure) =>
-                {
-                    // The flow search finds its origin as the desktop does (FlowSearchResultsViewModel.Search).
-                    long nodeOf(DeclarationReference d)
-                    {
-                        var node = CodeGraphServiceExtensions.__n4f1d46e1a55f795db232a1b3(service, d, index);
-                        Assert.True(node.IsSome, $"{d} is not in the code graph");
-                        return node.Value;
-                    }
-                    var post = nodeOf(declaration(50101, ObjectType.Codeunit, "Post"));
-                    Assert.Equal(procedure("Post"), post);
-                    CheckFlows(service, post, nodeOf(declaration(50100, ObjectType.Table, "PriceWithTax")), nodeOf(declaration(50102, ObjectType.Codeunit, "Release")));
-
-                    // The on-prem usages report (with the options the desktop's developer reports give it) lists Post's
-                    // call of Release; it runs from the step its licence step hands on to, since no key opens the gate here.
-                    var csv = new MemoryStream();
-                    var options = new OnPremUsagesReport.Options(service, index,
-                        FuncConvert.FromFunc<Unit, Stream>(_ => new NonClosingStream(csv)), SuspendResumeTokenSource.ResumedToken, new Progress<ProgressInfo>(),
-                        Serilog.Core.Logger.None);
-                    Assert.ThrowsAny<Exception>(() => Run(OnPremUsagesReport.SaveCsvAsync(options)));
-                    var behindTheGate = typeof(OnPremUsagesReport).GetNestedType("FindUsagesSetupStep", BindingFlags.NonPublic)!;
-                    Run(((FSharpFunc<Unit, FSharpAsync<Unit>>)Activator.CreateInstance(behindTheGate, BindingFlags.Instance | BindingFlags.NonPublic, null, [options], null)!).Invoke(null));
-                    var rows = Encoding.UTF8.GetString(csv.ToArray()).Split('\n', StringSplitOptions.RemoveEmptyEntries).Skip(1).Select(r => r.TrimEnd('\r').Split('\t')).ToArray();
-                    var row = Assert.Single(rows);
-                    Assert.Equal(("Flow Posting", "Post", "Flow Mgt.", "Release"), (row[5], row[7], row[17], row[19]));
-                });
+                check(symbols.Value);
             }
         }
         finally
@@ -157,12 +126,87 @@ public class GraphTranslationTests
     }
 
     [Fact]
+    public void On_an_al_workspace_a_declaration_found_as_the_desktop_finds_it_flows_into_other_objects_and_its_on_prem_call_is_reported()
+    {
+        WithAlIndex(index =>
+        {
+            // A procedure declaration of an object, as the desktop's object and member views hold it.
+            DeclarationReference declaration(int objectId, ObjectType type, string procedure)
+            {
+                var node = index.ExactlyOneObjectNode(new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, new ObjectReference(type, Reference.NewIdReference(objectId))));
+                return DeclarationReference.NewExternalReference(node.QualifiedIdReference.Item,
+                    DeclarationReference.NewProcedureDeclarationReference(node.GetProcedures(procedure).Single().Identifier));
+            }
+            WithService(index, (service, procedure) =>
+            {
+                // The flow search finds its origin as the desktop does (FlowSearchResultsViewModel.Search).
+                long nodeOf(DeclarationReference d)
+                {
+                    var node = CodeGraphServiceExtensions.__n4f1d46e1a55f795db232a1b3(service, d, index);
+                    Assert.True(node.IsSome, $"{d} is not in the code graph");
+                    return node.Value;
+                }
+                var post = nodeOf(declaration(50101, ObjectType.Codeunit, "Post"));
+                Assert.Equal(procedure("Post"), post);
+                CheckFlows(service, post, nodeOf(declaration(50100, ObjectType.Table, "PriceWithTax")), nodeOf(declaration(50102, ObjectType.Codeunit, "Release")));
+
+                // The on-prem usages report (with the options the desktop's developer reports give it) lists Post's
+                // call of Release; it runs from the step its licence step hands on to, since no key opens the gate here.
+                var csv = new MemoryStream();
+                var options = new OnPremUsagesReport.Options(service, index,
+                    FuncConvert.FromFunc<Unit, Stream>(_ => new NonClosingStream(csv)), SuspendResumeTokenSource.ResumedToken, new Progress<ProgressInfo>(),
+                    Serilog.Core.Logger.None);
+                Assert.ThrowsAny<Exception>(() => Run(OnPremUsagesReport.SaveCsvAsync(options)));
+                var behindTheGate = typeof(OnPremUsagesReport).GetNestedType("FindUsagesSetupStep", BindingFlags.NonPublic)!;
+                Run(((FSharpFunc<Unit, FSharpAsync<Unit>>)Activator.CreateInstance(behindTheGate, BindingFlags.Instance | BindingFlags.NonPublic, null, [options], null)!).Invoke(null));
+                var rows = Encoding.UTF8.GetString(csv.ToArray()).Split('\n', StringSplitOptions.RemoveEmptyEntries).Skip(1).Select(r => r.TrimEnd('\r').Split('\t')).ToArray();
+                var row = Assert.Single(rows);
+                Assert.Equal(("Flow Posting", "Post", "Flow Mgt.", "Release"), (row[5], row[7], row[17], row[19]));
+            });
+        });
+    }
+
+    [Fact]
     public void On_a_cal_workspace_a_procedure_flows_into_the_procedures_of_other_objects()
     {
         WithService(GraphTests.Load(Path.Combine(Data, "cal")), (service, procedure) =>
         {
             CheckFlows(service, procedure("Post"), procedure("PriceWithTax"), procedure("Release"));
         });
+    }
+
+    /// <summary>
+    /// Runs a known query on the AL and the C/AL workspace's code graph as the Code graph page runs
+    /// its text as typed, and gives its JSON rows with the lookup of a node by its name.
+    /// </summary>
+    static void WithQueryRows(KnownQuery query, Action<JsonElement[], Func<string, string>> check)
+    {
+        void run(WorkspaceSymbolIndex index) => WithService(index, (service, node) =>
+        {
+            using var results = Run(service.ExecuteSparqlAsync(query.Sparql, SetModule.Singleton(SparqlResultsFormat.Json)));
+            using var json = JsonDocument.Parse(new StreamReader(results.Stream).ReadToEnd());
+            check(json.RootElement.EnumerateArray().ToArray(), name => $"https://analyzer.example/ontology/al/bnode/{node(name)}");
+        });
+        WithAlIndex(run);
+        run(GraphTests.Load(Path.Combine(Data, "cal")));
+    }
+
+    [Fact]
+    public void The_procedural_commits_query_finds_a_procedure_that_commits_through_a_procedure_of_another_object()
+    {
+        // Post (of Flow Posting) commits only through Release of Flow Mgt.
+        WithQueryRows(SparqlQueries.ProceduralCommitsQuery, (rows, node) =>
+            Assert.Contains(rows, r => r.GetProperty("owner").GetString() == node("Flow Posting")));
+    }
+
+    [Fact]
+    public void The_procedural_rimd_query_finds_a_procedure_that_inserts_into_a_table()
+    {
+        // Post's Item.Insert(true) runs the table's insert trigger.
+        WithQueryRows(SparqlQueries.ProceduralRimdQuery, (rows, node) =>
+            Assert.Contains(rows, r => r.GetProperty("extentionOrBase").GetString() == node("Flow Posting")
+                && r.GetProperty("table").GetString() == node("Flow Item")
+                && r.GetProperty("dispatchType").GetString() == "https://analyzer.example/ontology/al/InsertTrueDispatch"));
     }
 
     /// <summary>A stream the report may close without the test losing what it wrote.</summary>
