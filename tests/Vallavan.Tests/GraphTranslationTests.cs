@@ -167,11 +167,24 @@ public class GraphTranslationTests
     }
 
     [Fact]
-    public void On_a_cal_workspace_a_procedure_flows_into_the_procedures_of_other_objects()
+    public void On_a_cal_workspace_a_declaration_found_as_the_desktop_finds_it_flows_into_the_procedures_of_other_objects()
     {
-        WithService(GraphTests.Load(Path.Combine(Data, "cal")), (service, procedure) =>
+        var index = GraphTests.Load(Path.Combine(Data, "cal"));
+        WithService(index, (service, procedure) =>
         {
-            CheckFlows(service, procedure("Post"), procedure("PriceWithTax"), procedure("Release"));
+            // A procedure declaration of an object, as the desktop's object view of C/AL holds it, found as its flow search finds it.
+            long nodeOf(int objectId, ObjectType type, string name)
+            {
+                var objectRef = new ObjectReference(type, Reference.NewIdReference(objectId));
+                var declaration = DeclarationReference.NewExternalReference(new Vallavan.Workspace.QualifiedObjectReference(Guid.Empty, objectRef),
+                    DeclarationReference.NewProcedureDeclarationReference(index.Lookup(objectRef).Value.Procedures.Single(p => p.Identifier.Name == name).Identifier));
+                var node = CodeGraphServiceExtensions.__n4f1d46e1a55f795db232a1b3(service, declaration, index);
+                Assert.True(node.IsSome, $"{declaration} is not in the code graph");
+                return node.Value;
+            }
+            var post = nodeOf(50101, ObjectType.Codeunit, "Post");
+            Assert.Equal(procedure("Post"), post);
+            CheckFlows(service, post, nodeOf(50100, ObjectType.Table, "PriceWithTax"), nodeOf(50102, ObjectType.Codeunit, "Release"));
         });
     }
 

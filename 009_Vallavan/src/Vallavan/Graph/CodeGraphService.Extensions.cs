@@ -127,7 +127,8 @@ public static partial class CodeGraphServiceExtensions {
 			default:
 				return FSharpValueOption<long>.ValueNone;
 		}
-		var objectSymbol = symbols.TryContextFreeObjectSymbol(objectRef);
+		// The object's symbol in the AL index, or its place in the C/AL index, as the translation files it.
+		var objectSymbol = symbols.TryExactlyOneObjectSymbol(objectRef);
 		if (!objectSymbol.IsSome) {
 			return FSharpValueOption<long>.ValueNone;
 		}

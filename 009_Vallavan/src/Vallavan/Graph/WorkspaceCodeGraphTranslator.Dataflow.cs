@@ -69,14 +69,14 @@ public sealed partial class WorkspaceCodeGraphTranslator
 
     /// <summary>
     /// The objects of the index: the symbol nodes of an AL workspace index, else the parsed
-    /// objects of a C/AL index (numbered in index order, with no module).
+    /// objects of a C/AL index (each under its symbol there, its place in index order, with no module).
     /// </summary>
     internal IEnumerable<(int, QualifiedObjectReference)> EnumerateObjects()
     {
         var symbols = options.symbolIndex;
         var objects = symbols.objectNodes != null
             ? symbols.objectNodes.Values.Select(n => (n.Symbol, n.QualifiedIdReference.IsSome ? n.QualifiedIdReference.Item : n.QualifiedNameReference))
-            : symbols.ParsedObjects.Select((o, i) => (i, new QualifiedObjectReference(Guid.Empty, o)));
+            : Enumerable.Range(0, symbols.ParsedObjects.Count()).Select(i => (i, symbols.QualifiedObjectReference(i)));
         return objects.Where(o => options.objectFilter == null || options.objectFilter.Invoke(o.Item2));
     }
 
