@@ -124,7 +124,7 @@ public class SparqlUriTemplateParameterViewModel : SparqlTemplateArgumentViewMod
   /// <summary>
   /// Prefix "al" looks the text up in the node-label, edge-label, node-property and edge-property
   /// maps in that order, so a name present in several maps resolves to the first match. Prefix
-  /// "aln" needs an integer id, e.g. "42" gives 42L, "x" an error. Any other prefix accepts the raw
+  /// "aln" needs an integer id, e.g. "42" gives the node id 42 (written aln:42 in the query), "x" an error. Any other prefix accepts the raw
   /// text unchecked.
   /// </summary>
   public FSharpResult<object, string> TryParse()
@@ -143,7 +143,7 @@ public class SparqlUriTemplateParameterViewModel : SparqlTemplateArgumentViewMod
                 : FSharpResult<object, string>.NewError("Unknown node type"),
       "aln" =>
         long.TryParse(this.value, out var nodeId)
-          ? FSharpResult<object, string>.NewOk(nodeId)
+          ? FSharpResult<object, string>.NewOk(LiteralizableNodeId.Of(nodeId))
           : FSharpResult<object, string>.NewError("Invalid node Id"),
       _ => FSharpResult<object, string>.NewOk(this.value),
     };
