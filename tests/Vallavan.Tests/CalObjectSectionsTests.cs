@@ -132,24 +132,16 @@ public class CalObjectSectionsTests
         return provider;
     }
 
-    static FindReferencesMcpData.FindReferencesResult CustomerNoReferences() =>
-        ((McpData.Result<FindReferencesMcpData.FindReferencesResult>.Success)new FindReferencesTool(Provider()).FindReferencesAsync(
+    [Fact]
+    public void Find_references_of_a_field_finds_its_uses_in_a_table_relation_a_calc_formula_a_page_action_and_an_xmlport_trigger()
+    {
+        var data = ((McpData.Result<FindReferencesMcpData.FindReferencesResult>.Success)new FindReferencesTool(Provider()).FindReferencesAsync(
             new FindReferencesMcpData.Request("prism:table/Probe%20Entry/field/Customer%20No.", null, null, null, null, null, null, null, null, null), CancellationToken.None).Result).data;
-
-    [Fact]
-    public void Find_references_of_a_field_finds_its_use_in_a_page_action()
-    {
-        var page = CustomerNoReferences().Objects.Single(o => o.ObjectName == "Probe Customer Card");
-        Assert.Contains(page.Declarations.SelectMany(d => d.Results), r => r.LineText == "ProbeEntry.\"Customer No.\" := \"No.\";");
-    }
-
-    [Fact]
-    public void Find_references_of_a_field_finds_its_uses_in_a_table_relation_a_calc_formula_and_an_xmlport_trigger()
-    {
-        var data = CustomerNoReferences();
         Assert.Null(data.SkippedObjects);
         // The WHERE of the table relation and of the calc formula name the field.
         Assert.Equal(new[] { "Balance", "Last Entry No." }, data.Objects.Single(o => o.ObjectName == "Probe Customer").Declarations.Select(d => d.Name).Order());
+        Assert.Contains(data.Objects.Single(o => o.ObjectName == "Probe Customer Card").Declarations.SelectMany(d => d.Results),
+            r => r.LineText == "ProbeEntry.\"Customer No.\" := \"No.\";");
         Assert.Contains(data.Objects.Single(o => o.ObjectName == "Probe Import").Declarations.SelectMany(d => d.Results),
             r => r.LineText.StartsWith("\"Probe Entry\".\"Customer No.\" := "));
     }

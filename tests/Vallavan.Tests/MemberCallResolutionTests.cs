@@ -63,8 +63,10 @@ public class MemberCallResolutionTests
             ("Probe Item", "PriceWithTax", "Total := Total + Item.PriceWithTax(10);"),
             ("Probe Check", "PriceWithTax", "Total := Total + PriceWithTax(5);"),
         }.OrderBy(x => x.Item3), Callees("prism:codeunit/Probe%20Check/procedure/Check"));
-        // With no local procedure of that name, the record's call is still found, in the table.
-        Assert.Equal(new[] { ("Probe Item", "PriceWithTax", "EXIT(Item.PriceWithTax(25));") }, Callees("prism:codeunit/Probe%20Other/procedure/Other"));
+        // With no local procedure of that name, the record's call is still found, in the table; a codeunit
+        // variable's RUN is the codeunit's OnRun.
+        Assert.Equal(new[] { ("Probe Item", "PriceWithTax", "EXIT(Item.PriceWithTax(25));"), ("Probe Pricing", "OnRun", "Pricing.RUN;") },
+            Callees("prism:codeunit/Probe%20Other/procedure/Other"));
     }
 
     /// <summary>

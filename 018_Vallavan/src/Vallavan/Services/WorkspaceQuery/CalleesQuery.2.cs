@@ -154,12 +154,16 @@ namespace Vallavan.Services.WorkspaceQuery
         internal static DeclarationReference resolveCodeunitRun(WorkspaceSymbolIndex symbols, IEnumerable<Expression> args, DeclarationReference calleeDecl)
         {
             FSharpOption<ObjectReference> targetKey;
-            // Only a system RUN call that has a scope is redirected. Every other callee passes
-            // through unchanged.
+            // Only a system or built-in RUN call that has a scope is redirected. Every other callee
+            // passes through unchanged.
             if (calleeDecl is DeclarationReference.SystemFunctionDeclarationReference sf
              && sf.Item2 is not null
              && string.Equals(sf.Item1.Name, "RUN", StringComparison.OrdinalIgnoreCase))
                 targetKey = ResolveCodeunitRunTarget(args, sf.Item2.Value);
+            else if (calleeDecl is DeclarationReference.BuiltInFunctionDeclarationReference bf
+             && bf.Item2 is not null
+             && string.Equals(bf.Item1.Name, "RUN", StringComparison.OrdinalIgnoreCase))
+                targetKey = ResolveCodeunitRunTarget(args, bf.Item2.Value);
             else
                 targetKey = null;
 
