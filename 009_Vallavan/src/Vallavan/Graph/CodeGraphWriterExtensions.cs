@@ -404,7 +404,11 @@ public static partial class CodeGraphWriterExtensions
   /// The label is picked from the combination of manipulation and trigger value. True means the
   /// trigger runs, False means it is skipped, and any other value is treated as unknown.
   /// </summary>
-  public static long WriteRenameDispatchNode(ICodeGraphWriter @this, TableManipulation manipulation, ThreeValuedLogic runTrigger, long owner)
+  public static long WriteRenameDispatchNode(ICodeGraphWriter @this, TableManipulation manipulation, ThreeValuedLogic runTrigger, long owner) =>
+    WriteDispatcherNode(@this, DispatchNodeLabel(manipulation, runTrigger), owner);
+
+  /// <summary>The label of the dispatch node of a table manipulation that runs the table's trigger, skips it, or may do either.</summary>
+  public static NodeLabel DispatchNodeLabel(TableManipulation manipulation, ThreeValuedLogic runTrigger)
   {
     NodeLabel label;
     switch (manipulation)
@@ -446,14 +450,7 @@ public static partial class CodeGraphWriterExtensions
       default:
         throw new Exception($"Unexpected discriminator: {manipulation}");
     }
-
-    // The dispatch node has no properties. After it is closed, it is linked from its owner by a
-    // Dispatcher edge.
-    @this.StartWriteNode(label);
-    long nodeId = @this.StopWriteNode();
-    @this.StartWriteEdge(owner, EdgeLabel.Dispatcher, nodeId);
-    @this.StopWriteEdge();
-    return nodeId;
+    return label;
   }
 
   /// <summary>

@@ -177,7 +177,7 @@ public sealed partial class WorkspaceCodeGraphTranslator
         try
         {
             if (syntax)
-                WriteDeclarations(writer, symbol, alObject, Declarations(alObject));
+                WriteDeclarations(writer, symbol, alObject);
             else if (declarationIndices.TryGetValue(symbol, out var nodes))
                 WriteCalls(writer, symbol, item, nodes);
         }
@@ -209,15 +209,16 @@ public sealed partial class WorkspaceCodeGraphTranslator
     /// start of their name), the annotations of the procedures with their arguments, and for a
     /// table the dispatch nodes that its record methods flow into.
     /// </summary>
-    internal void WriteDeclarations(ICodeGraphWriter writer, int symbol, AlObject alObject, List<(Identifier, ProcedureScope, Statement)> declarations)
+    internal void WriteDeclarations(ICodeGraphWriter writer, int symbol, AlObject alObject)
     {
         var name = alObject.NameReference.Reference.Name;
         var id = alObject.IdReference?.Value.Id ?? FSharpValueOption<int>.ValueNone;
         var objectNode = CodeGraphWriterExtensions.WriteObjectNode(writer, alObject.NameReference.Type, name.IsSome ? name.Item : "", id);
         objectNodes[symbol] = objectNode;
         var nodes = new Dictionary<int, long>();
+        var declarations = new List<(Identifier, ProcedureScope, Statement)>();
         var annotations = new List<ProcedureDeclaration.ProcedureDefinition>();
-        FindAnnotated(alObject, annotations);
+        FindDeclarations(alObject, declarations, annotations);
         foreach (var (declName, scope, _) in declarations)
         {
             // Procedures carry a scope; triggers have none.
@@ -263,20 +264,14 @@ public sealed partial class WorkspaceCodeGraphTranslator
     /// </summary>
     internal void WriteTableDispatchNodes(ICodeGraphWriter writer, int symbol, long tableNode)
     {
-        var dispatches = new List<long>();
+        var labels = new List<NodeLabel>();
         foreach (var manipulation in new[] { TableManipulation.Insert, TableManipulation.Modify, TableManipulation.Delete })
             foreach (var runTrigger in new[] { ThreeValuedLogic.True, ThreeValuedLogic.False, ThreeValuedLogic.Unknown })
-                dispatches.Add(CodeGraphWriterExtensions.WriteRenameDispatchNode(writer, manipulation, runTrigger, tableNode));
-        dispatches.Add(CodeGraphWriterExtensions.WriteRenameDispatchNode(writer, TableManipulation.Rename, ThreeValuedLogic.True, tableNode));
-        dispatches.Add(CodeGraphWriterExtensions.WriteDispatcherNode(writer, NodeLabel.ReadDispatch, tableNode));
-        var labels = new[]
-        {
-            NodeLabel.InsertTrueDispatch, NodeLabel.InsertFalseDispatch, NodeLabel.InsertMaybeDispatch,
-            NodeLabel.ModifyTrueDispatch, NodeLabel.ModifyFalseDispatch, NodeLabel.ModifyMaybeDispatch,
-            NodeLabel.DeleteTrueDispatch, NodeLabel.DeleteFalseDispatch, NodeLabel.DeleteMaybeDispatch,
-            NodeLabel.RenameDispatch, NodeLabel.ReadDispatch,
-        };
-        for (var i = 0; i < labels.Length; i++)
+                labels.Add(CodeGraphWriterExtensions.DispatchNodeLabel(manipulation, runTrigger));
+        labels.Add(NodeLabel.RenameDispatch);
+        labels.Add(NodeLabel.ReadDispatch);
+        var dispatches = labels.Select(label => CodeGraphWriterExtensions.WriteDispatcherNode(writer, label, tableNode)).ToList();
+        for (var i = 0; i < labels.Count; i++)
         {
             tableDispatchNodes[(symbol, labels[i])] = dispatches[i];
             writer.StartWriteEdge(tableNode, EdgeLabel.TableAccess, dispatches[i]);
@@ -386,17 +381,11 @@ public sealed partial class WorkspaceCodeGraphTranslator
         var first = arguments == null || arguments.IsEmpty ? null : arguments.Head;
         var runTrigger = first switch
         {
-            null or Expression.False => 1,
-            Expression.True => 0,
-            _ => 2,
+            null or Expression.False => ThreeValuedLogic.False,
+            Expression.True => ThreeValuedLogic.True,
+            _ => ThreeValuedLogic.Unknown,
         };
-        var labels = manipulation.Item switch
-        {
-            TableManipulation.Insert => new[] { NodeLabel.InsertTrueDispatch, NodeLabel.InsertFalseDispatch, NodeLabel.InsertMaybeDispatch },
-            TableManipulation.Modify => new[] { NodeLabel.ModifyTrueDispatch, NodeLabel.ModifyFalseDispatch, NodeLabel.ModifyMaybeDispatch },
-            _ => new[] { NodeLabel.DeleteTrueDispatch, NodeLabel.DeleteFalseDispatch, NodeLabel.DeleteMaybeDispatch },
-        };
-        return FSharpValueOption<NodeLabel>.NewValueSome(labels[runTrigger]);
+        return FSharpValueOption<NodeLabel>.NewValueSome(CodeGraphWriterExtensions.DispatchNodeLabel(manipulation.Item, runTrigger));
     }
 
     /// <summary>The symbol the translation files an object under, by the index's own lookup or by its key.</summary>
@@ -489,21 +478,17 @@ public sealed partial class WorkspaceCodeGraphTranslator
 
     /// <summary>
     /// The procedures (with their scope) and triggers (scope null) of an object, in source order,
-    /// each with its body (null when it has none).
+    /// each with its body (null when it has none); and the procedure definitions that carry annotations.
     /// </summary>
-    internal static List<(Identifier, ProcedureScope, Statement)> Declarations(AlObject alObject)
-    {
-        var declarations = new List<(Identifier, ProcedureScope, Statement)>();
-        FindDeclarations(alObject, declarations);
-        return declarations;
-    }
-
-    internal static void FindDeclarations(object node, List<(Identifier, ProcedureScope, Statement)> declarations)
+    internal static void FindDeclarations(object node, List<(Identifier, ProcedureScope, Statement)> declarations,
+        List<ProcedureDeclaration.ProcedureDefinition> annotated)
     {
         switch (node)
         {
             case ProcedureDeclaration.ProcedureDefinition p:
                 declarations.Add((p.Item.Item1.Item3, p.Item.Item1.Item2, p.Item.Item2?.Value.Item2));
+                if (!p.Item.Item1.Item1.IsEmpty)
+                    annotated.Add(p);
                 return;
             case Trigger t:
                 declarations.Add((t.Identifier, null, t.Body?.Item2));
@@ -512,23 +497,7 @@ public sealed partial class WorkspaceCodeGraphTranslator
                 return;
         }
         foreach (var part in Parts(node))
-            FindDeclarations(part, declarations);
-    }
-
-    /// <summary>The procedure definitions of an object that carry annotations.</summary>
-    internal static void FindAnnotated(object node, List<ProcedureDeclaration.ProcedureDefinition> procedures)
-    {
-        switch (node)
-        {
-            case ProcedureDeclaration.ProcedureDefinition p:
-                if (!p.Item.Item1.Item1.IsEmpty)
-                    procedures.Add(p);
-                return;
-            case Statement or Expression:
-                return;
-        }
-        foreach (var part in Parts(node))
-            FindAnnotated(part, procedures);
+            FindDeclarations(part, declarations, annotated);
     }
 
     /// <summary>
