@@ -20,6 +20,9 @@ public sealed partial class WorkspaceSymbolIndex
     /// <summary>The parsed objects of a C/AL index by symbol: an object's symbol is its place in the index order.</summary>
     internal ImmutableArray<ObjectReference> calSymbols;
 
+    /// <summary>The symbol of each parsed object of a C/AL index (the inverse of calSymbols).</summary>
+    internal Dictionary<ObjectReference, int> calSymbolOf;
+
     /// <summary>
     /// The object graph of a C/AL index, from the dependencies it keeps (table relations among them): a target
     /// the workspace holds is the symbol of that object, one it does not hold stays the reference as written.
@@ -27,9 +30,9 @@ public sealed partial class WorkspaceSymbolIndex
     public void BuildCalObjectGraph()
     {
         calSymbols = descriptors.Select(d => d.Reference).Where(nodes.ContainsKey).Distinct().ToImmutableArray();
-        var symbolOf = Enumerable.Range(0, calSymbols.Length).ToDictionary(i => calSymbols[i]);
+        calSymbolOf = Enumerable.Range(0, calSymbols.Length).ToDictionary(i => calSymbols[i]);
         ObjectGraphNode Node(ObjectGraphNode target) =>
-            target is ObjectGraphNode.Syntactic s && symbolOf.TryGetValue(s.Item, out var t) ? ObjectGraphNode.NewSymbolic(t) : target;
+            target is ObjectGraphNode.Syntactic s && calSymbolOf.TryGetValue(s.Item, out var t) ? ObjectGraphNode.NewSymbolic(t) : target;
         var forward = Enumerable.Range(0, calSymbols.Length).Where(i => usings.ContainsKey(calSymbols[i])).ToFrozenDictionary(i => i,
             i => usings[calSymbols[i]].GroupBy(d => d.UsageType).ToFrozenDictionary(g => g.Key, g => g.Select(d => Node(d.Target)).ToFrozenSet(ObjectGraphNodeEqualityComparer.Instance)));
         var triples = forward.SelectMany(s => s.Value.SelectMany(t => t.Value.Select(target => new ObjectGraphTriple(s.Key, t.Key, target)))).ToList();

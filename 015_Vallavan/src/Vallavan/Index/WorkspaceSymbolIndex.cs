@@ -553,7 +553,7 @@ namespace Vallavan.Index
         /// </summary>
         public FSharpValueOption<int> TryExactlyOneObjectSymbol(QualifiedObjectReference qualifiedObjectRef)
             => objectSymbolsByQualifiedRef == null
-            ? (IdReference(qualifiedObjectRef.Object) is { } id && calSymbols.IndexOf(id.Value) is var calSymbol && calSymbol >= 0
+            ? (IdReference(qualifiedObjectRef.Object) is { } id && calSymbolOf.TryGetValue(id.Value, out var calSymbol)
                 ? FSharpValueOption<int>.NewValueSome(calSymbol) : FSharpValueOption<int>.ValueNone)
             : objectSymbolsByQualifiedRef.TryExactlyOneValue(qualifiedObjectRef) is FSharpOption<int> o
             ? FSharpValueOption<int>.NewValueSome(o.Value)
