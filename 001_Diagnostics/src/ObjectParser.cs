@@ -466,12 +466,11 @@ public static partial class ObjectParser
         kind = kind == token.Tags.T_STRINGPROPERTY && kindsByName.TryGetValue(name.Name, out int named) ? named : kind;
         if (kind == token.Tags.T_INTPROPERTY && int.TryParse(value, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out int n))
             return Property.NewIntProperty((name, n, positions));
-        if (kind == token.Tags.T_CALCFORMULAPROPERTY
-            && CalcFormulaParser.ParseCalcFormula(value, position.StartIndex + eq + 1) is FParsec.CharParsers.ParserResult<CalcFormula, Unit>.Success formula)
-            return Property.NewCalcFormulaProperty((name, formula.Item1, positions));
         int at = position.StartIndex + eq + 1;
         switch (kind)
         {
+        case token.Tags.T_CALCFORMULAPROPERTY when CalcFormulaParser.ParseCalcFormula(value, at) is FParsec.CharParsers.ParserResult<CalcFormula, Unit>.Success formula:
+            return Property.NewCalcFormulaProperty((name, formula.Item1, positions));
         case token.Tags.T_TABLERELATIONPROPERTY when TableRelations(value, at) is FSharpList<TableRelation> relations:
             return Property.NewTableRelationProperty((name, relations, positions));
         case token.Tags.T_VIEWPROPERTY when View(value, at) is ViewExpression view:
@@ -483,13 +482,9 @@ public static partial class ObjectParser
         case token.Tags.T_EXPRESSIONPROPERTY when name.Name != "SourceExpr":
             return Property.NewExpressionProperty((name, ExpressionOf(value, position, at), position, positions));
         case token.Tags.T_OPTIONSTRINGPROPERTY:
-            return Property.NewOptionStringProperty((name, OptionValues(value, position), positions));
+            return Property.NewOptionStringProperty((name, OptionValues(Unbracket(value), position), positions));
         case MultiLanguage when value.Length > 0:
-            return Property.NewMultiLanguageProperty((name, ListModule.OfSeq(SplitList(Unbracket(value), ';').Select(t =>
-            {
-                int e = t.IndexOf('=');
-                return new IdentifierEqualsString(e < 0 ? null : FSharpOption<Identifier>.Some(new Identifier(t.Substring(0, e), position)), t.Substring(e + 1), positions);
-            })), positions));
+            return Property.NewMultiLanguageProperty((name, LanguageTexts(SplitList(Unbracket(value), ';'), positions), positions));
         case QueryLink when QueryLinks(value, position) is FSharpList<Condition> links:
             return Property.NewLinkProperty((name, links, positions));
         case Permissions when PermissionsOf(value, position) is Permission permission:
@@ -547,8 +542,17 @@ public static partial class ObjectParser
     private static string Unbracket(string value) =>
         value.StartsWith('[') && value.EndsWith(']') ? value.Substring(1, value.Length - 2) : value;
 
-    private static FSharpList<FSharpOption<Identifier>> OptionValues(string value, Position position) =>
-        ListModule.OfSeq(Unbracket(value).Split(',').Select(o => o.Trim().Length == 0 ? null : FSharpOption<Identifier>.Some(new Identifier(o.Trim(), position))));
+    /// <summary>The options of a comma-separated list; a blank option is none.</summary>
+    private static FSharpList<FSharpOption<Identifier>> OptionValues(string list, Position position) =>
+        ListModule.OfSeq(list.Split(',').Select(o => o.Trim().Length == 0 ? null : FSharpOption<Identifier>.Some(new Identifier(o.Trim(), position))));
+
+    /// <summary>Texts "Lang=Text" (a text without '=' has no language).</summary>
+    private static FSharpList<IdentifierEqualsString> LanguageTexts(IEnumerable<string> texts, ImmutableArray<Position> positions) =>
+        ListModule.OfSeq(texts.Select(t =>
+        {
+            int eq = t.IndexOf('=');
+            return new IdentifierEqualsString(eq < 0 ? null : FSharpOption<Identifier>.Some(new Identifier(t.Substring(0, eq), positions[0])), t.Substring(eq + 1), positions);
+        }));
 
     private static readonly Regex permissionEntry = new Regex(@"^\s*(\w+(?: \w+)?)\s+(\d+)\s*=\s*(\w*)\s*$", RegexOptions.Compiled);
 
@@ -628,8 +632,7 @@ public static partial class ObjectParser
         if (words.Count == 0)
             return TypeDefinition.NewTypeGeneric(string.Join(" ", atoms));
         if (words[0] is string first && first.StartsWith('\''))
-            return TypeDefinition.NewTypeOption(ListModule.OfSeq(Unquote(first, '\'').Split(',')
-                .Select(o => o.Trim().Length == 0 ? null : FSharpOption<Identifier>.Some(new Identifier(o.Trim(), positions[0])))), positions);
+            return TypeDefinition.NewTypeOption(OptionValues(Unquote(first, '\''), positions[0]), positions);
         string name = words[0] as string ?? "";
         if (words.Count > 1 && words[1] is int id)
         {
@@ -644,13 +647,7 @@ public static partial class ObjectParser
             }
         }
         if (name.Equals("TextConst", StringComparison.OrdinalIgnoreCase) && words.Count > 1 && words[1] is string texts && texts.StartsWith('\''))
-            return TypeDefinition.NewTypeTextConst(ListModule.OfSeq(Unquote(texts, '\'').Split(';').Select(t =>
-            {
-                int eq = t.IndexOf('=');
-                return eq < 0
-                    ? new IdentifierEqualsString(null, t, positions)
-                    : new IdentifierEqualsString(FSharpOption<Identifier>.Some(new Identifier(t.Substring(0, eq), positions[0])), t.Substring(eq + 1), positions);
-            })), positions);
+            return TypeDefinition.NewTypeTextConst(LanguageTexts(Unquote(texts, '\'').Split(';'), positions), positions);
         Match sized = sizedType.Match(name);
         if (sized.Success)
         {
