@@ -156,14 +156,14 @@ namespace Vallavan.Services.WorkspaceQuery
             FSharpOption<ObjectReference> targetKey;
             // Only a system or built-in RUN call that has a scope is redirected. Every other callee
             // passes through unchanged.
-            if (calleeDecl is DeclarationReference.SystemFunctionDeclarationReference sf
-             && sf.Item2 is not null
-             && string.Equals(sf.Item1.Name, "RUN", StringComparison.OrdinalIgnoreCase))
-                targetKey = ResolveCodeunitRunTarget(args, sf.Item2.Value);
-            else if (calleeDecl is DeclarationReference.BuiltInFunctionDeclarationReference bf
-             && bf.Item2 is not null
-             && string.Equals(bf.Item1.Name, "RUN", StringComparison.OrdinalIgnoreCase))
-                targetKey = ResolveCodeunitRunTarget(args, bf.Item2.Value);
+            var (function, scope) = calleeDecl switch
+            {
+                DeclarationReference.SystemFunctionDeclarationReference sf => (sf.Item1, sf.Item2),
+                DeclarationReference.BuiltInFunctionDeclarationReference bf => (bf.Item1, bf.Item2),
+                _ => (null, null),
+            };
+            if (scope is not null && string.Equals(function.Name, "RUN", StringComparison.OrdinalIgnoreCase))
+                targetKey = ResolveCodeunitRunTarget(args, scope.Value);
             else
                 targetKey = null;
 
