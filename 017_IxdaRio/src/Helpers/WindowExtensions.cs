@@ -17,16 +17,16 @@ public static class WindowExtensions
            && pagesViewModel.Any(page => page.PageKind == kind);
 
     /// <summary>
-    /// Replaces every window binding only when the context provides key bindings. Any other context
-    /// leaves the existing bindings untouched.
+    /// Replaces every binding of the window (or other element) only when the context provides key
+    /// bindings. Any other context leaves the existing bindings untouched.
     /// </summary>
-    public static void UseInputBindingsFromDataContext(this Window window, object dataContext)
+    public static void UseInputBindingsFromDataContext(this UIElement element, object dataContext)
     {
         if (dataContext is IKeyBindingsProvider keyBindingsProvider)
         {
-            window.InputBindings.Clear();
+            element.InputBindings.Clear();
             foreach (var keyBinding in keyBindingsProvider.KeyBindings)
-                window.InputBindings.Add(keyBinding);
+                element.InputBindings.Add(keyBinding);
         }
     }
     

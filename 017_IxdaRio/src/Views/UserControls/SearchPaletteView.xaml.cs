@@ -11,6 +11,7 @@ using IxdaRio.Mvvm.ViewModels.Tree;
 using IxdaRio.Mvvm.ViewModels.Windows;
 using Binding = System.Windows.Data.Binding;
 using IxdaRio.ViewModel;
+using IxdaRio.Helpers;
 using DataObject = System.Windows.DataObject;
 
 namespace IxdaRio.Views.UserControls;
@@ -33,9 +34,7 @@ public partial class SearchPaletteView
     DataContextChanged += (_, e) =>
     {
       QueryTextBox.InputBindings.Clear();
-      if (e.NewValue is IKeyBindingsProvider keys)
-        foreach (var keyBinding in keys.KeyBindings)
-          QueryTextBox.InputBindings.Add(keyBinding);
+      QueryTextBox.UseInputBindingsFromDataContext(e.NewValue);
     };
   }
   
