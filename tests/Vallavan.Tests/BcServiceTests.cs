@@ -35,10 +35,7 @@ public class BcServiceTests
     [Fact]
     public void The_symbols_of_a_server_are_downloaded_with_the_user_and_password_of_its_connection_string()
     {
-        var tcp = new TcpListener(IPAddress.Loopback, 0);
-        tcp.Start();
-        var port = ((IPEndPoint)tcp.LocalEndpoint).Port;
-        tcp.Stop();
+        var port = PrismCmdMcpTests.FreePort();
         var companyId = Guid.NewGuid().ToString();
         var appId = Guid.NewGuid().ToString();
         var package = "NAVX symbols of Sales"u8.ToArray();

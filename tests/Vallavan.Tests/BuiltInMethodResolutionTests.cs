@@ -74,7 +74,7 @@ public class BuiltInMethodResolutionTests
             var csv = Path.Combine(root, "names.csv");
             var all = FSharpFunc<SemanticAnalysis.DeclarationReference, bool>.FromConverter(_ => true);
             using (var writer = new CsvWriter(new StreamWriter(csv), new CsvConfiguration(CultureInfo.InvariantCulture) { Delimiter = "\t" }))
-                FSharpAsync.RunSynchronously(NameResolutionBody(new NameResolutionReport.Options(symbols, all, new CsvNameResolutionWriter(writer, symbols),
+                FSharpAsync.RunSynchronously(DeveloperReportsTests.Body(new NameResolutionReport.Options(symbols, all, new CsvNameResolutionWriter(writer, symbols),
                     new PrismReportHeader(DateTimeOffset.Now, "ws", "test"), ExtraTopLevelOperators.DefaultAsyncBuilder.Return<Unit>(null), new Progress<ProgressInfo>())), 60_000, null);
             using var reader = new CsvReader(new StreamReader(csv), new CsvConfiguration(CultureInfo.InvariantCulture) { Delimiter = "\t" });
             reader.Read();
@@ -94,9 +94,4 @@ public class BuiltInMethodResolutionTests
             Directory.Delete(root, true);
         }
     }
-
-    /// <summary>The report's body, the step its licence step binds to (as DeveloperReportsTests enters it).</summary>
-    static FSharpAsync<Unit> NameResolutionBody(NameResolutionReport.Options options) =>
-        ((FSharpFunc<Unit, FSharpAsync<Unit>>)Activator.CreateInstance(typeof(NameResolutionReport).GetNestedType("WriteReportBodyAsync", BindingFlags.NonPublic)!,
-            BindingFlags.Instance | BindingFlags.NonPublic, null, [options], null)!).Invoke(null);
 }

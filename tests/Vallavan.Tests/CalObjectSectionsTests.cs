@@ -34,13 +34,6 @@ public class CalObjectSectionsTests
 
     static string Dotted(QualifiedName name) => string.Join(".", name.Identifiers.Select(i => i.Name));
 
-    static XElement Xml(AlObject navObject)
-    {
-        var stream = new MemoryStream();
-        Vallavan.Xform.XmlXform.toXml(navObject).Write(stream);
-        return XDocument.Parse(Encoding.UTF8.GetString(stream.ToArray()).TrimStart('\uFEFF')).Root;
-    }
-
     [Fact]
     public void Property_values_and_sections_of_each_object_kind_parse_into_their_syntax_cases()
     {
@@ -81,7 +74,7 @@ public class CalObjectSectionsTests
     [Fact]
     public void The_xml_of_the_objects_writes_the_structures_of_their_properties_and_sections()
     {
-        var table = Xml(Parse("table/50100.txt"));
+        var table = XformTests.Xml(Parse("table/50100.txt"));
         Assert.Equal("50101", table.Descendants("Permission").Single().Attribute("Reference").Value);
         Assert.Equal("ENU = Probe Customer, DEU = Probekunde", table.Descendants("MultiLanguageProperty").Single().Attribute("Value").Value);
         Assert.Equal(2, table.Descendants("TableRelation").Count());
@@ -89,7 +82,7 @@ public class CalObjectSectionsTests
         Assert.Equal(("Amount", "Probe Entry"), (formula.Attribute("Field").Value, formula.Element("CalcFormula").Element("Id").Attribute("Name").Value));
         Assert.Single(table.Descendants("OptionType"));
 
-        var page = Xml(Parse("page/50102.txt"));
+        var page = XformTests.Xml(Parse("page/50102.txt"));
         Assert.Single(page.Descendants("ViewExpression"));
         Assert.Single(page.Descendants("LinkProperty"));
         Assert.Equal("Page 50103", page.Descendants("ObjectReferenceProperty").Single(e => e.Attribute("Name").Value == "PagePartID").Attribute("Value").Value);
@@ -97,17 +90,17 @@ public class CalObjectSectionsTests
         var area = page.Descendants("PageActionArea").Single();
         Assert.Equal(("Processing", "OnAction"), (area.Attribute("Name").Value, area.Descendants("Trigger").Single().Attribute("Id").Value));
 
-        var report = Xml(Parse("report/50104.txt"));
+        var report = XformTests.Xml(Parse("report/50104.txt"));
         Assert.Equal("ShowDetails", report.Element("ReportBody").Element("RequestPage").Descendants("FieldControl").Single().Attribute("Name").Value);
         Assert.Equal("TotalLbl", report.Descendants("Label").Single().Attribute("Name").Value);
         Assert.Equal(new[] { "CalcFields", "DataItemLink", "DataItemTableView" },
             report.Descendants().Where(e => e.Name.LocalName is "FieldListProperty" or "LinkProperty" or "ViewProperty").Select(e => e.Attribute("Name").Value).Order());
 
-        var query = Xml(Parse("query/50105.txt"));
+        var query = XformTests.Xml(Parse("query/50105.txt"));
         Assert.Equal(new[] { "DataItem1", "No", "DataItem3", "Amount_Filter" },
             query.Descendants().Where(e => e.Name.LocalName is "QueryDataItem" or "QueryColumn" or "QueryFilter").Select(e => e.Attribute("Name").Value));
 
-        var xmlport = Xml(Parse("xmlport/50106.txt"));
+        var xmlport = XformTests.Xml(Parse("xmlport/50106.txt"));
         Assert.Equal(new[] { "Root", "Entry", "EntryNo", "CustomerNo" },
             xmlport.Descendants().Where(e => e.Name.LocalName is "TextElement" or "TableElement" or "FieldElement" or "FieldAttribute").Select(e => e.Attribute("Name").Value));
         Assert.Equal("Import::OnAfterInsertRecord", xmlport.Descendants("TableElement").Single().Descendants("Trigger").Single().Attribute("Id").Value);
@@ -119,23 +112,10 @@ public class CalObjectSectionsTests
                 "DataItemLink", "CalcFields", "SumIndexFields", "Visible", "Permissions", "CaptionML", "PagePartID" }));
     }
 
-    static McpWorkspaceProvider Provider()
-    {
-        // The program's path: HeadlessLoader loads the store, the provider's initial load puts the snapshot in place.
-        var provider = new McpWorkspaceProvider();
-        provider.RunInitialLoadAsync(FuncConvert.FromFunc<Unit, Task<Unit>>(async _ =>
-        {
-            var store = await HeadlessLoader.loadAsync(HeadlessLoader.LoadSettings.Default, Workspace).Invoke(CancellationToken.None);
-            provider.UpdateSnapshot(new WorkspaceSnapshot(store.UnderlyingIndex, FSharpOption<Vallavan.Index.ObjectIndexStore>.Some(store)));
-            return null;
-        })).GetAwaiter().GetResult();
-        return provider;
-    }
-
     [Fact]
     public void Find_references_of_a_field_finds_its_uses_in_a_table_relation_a_calc_formula_a_page_action_and_an_xmlport_trigger()
     {
-        var data = ((McpData.Result<FindReferencesMcpData.FindReferencesResult>.Success)new FindReferencesTool(Provider()).FindReferencesAsync(
+        var data = ((McpData.Result<FindReferencesMcpData.FindReferencesResult>.Success)new FindReferencesTool(CalParseFailureAndFieldReferenceTests.Provider(Workspace)).FindReferencesAsync(
             new FindReferencesMcpData.Request("prism:table/Probe%20Entry/field/Customer%20No.", null, null, null, null, null, null, null, null, null), CancellationToken.None).Result).data;
         Assert.Null(data.SkippedObjects);
         // The WHERE of the table relation and of the calc formula name the field.

@@ -39,7 +39,7 @@ public class CalParseFailureAndFieldReferenceTests
     }
 
     /// <summary>The program's path: HeadlessLoader loads the store, the provider's initial load puts the snapshot in place.</summary>
-    static McpWorkspaceProvider Provider(string root)
+    internal static McpWorkspaceProvider Provider(string root)
     {
         var provider = new McpWorkspaceProvider();
         provider.RunInitialLoadAsync(FuncConvert.FromFunc<Unit, Task<Unit>>(async _ =>

@@ -34,17 +34,7 @@ public class MemberCallResolutionTests
 {
     internal static readonly string CalMemberCalls = Path.Combine(AppContext.BaseDirectory, "Data", "CalMemberCalls");
 
-    static readonly Lazy<McpWorkspaceProvider> Workspace = new(() =>
-    {
-        var provider = new McpWorkspaceProvider();
-        provider.RunInitialLoadAsync(FuncConvert.FromFunc<Unit, Task<Unit>>(async _ =>
-        {
-            var store = await HeadlessLoader.loadAsync(HeadlessLoader.LoadSettings.Default, CalMemberCalls).Invoke(CancellationToken.None);
-            provider.UpdateSnapshot(new WorkspaceSnapshot(store.UnderlyingIndex, FSharpOption<ObjectIndexStore>.Some(store)));
-            return null;
-        })).GetAwaiter().GetResult();
-        return provider;
-    });
+    static readonly Lazy<McpWorkspaceProvider> Workspace = new(() => CalParseFailureAndFieldReferenceTests.Provider(CalMemberCalls));
 
     static (string, string, string)[] Callees(string path)
     {
@@ -174,7 +164,7 @@ public class MemberCallResolutionTests
             var csv = Path.Combine(root, "names.csv");
             var all = FSharpFunc<SemanticAnalysis.DeclarationReference, bool>.FromConverter(_ => true);
             using (var writer = new CsvWriter(new StreamWriter(csv), new CsvConfiguration(CultureInfo.InvariantCulture) { Delimiter = "\t" }))
-                FSharpAsync.RunSynchronously(NameResolutionBody(new NameResolutionReport.Options(symbols, all, new CsvNameResolutionWriter(writer, symbols),
+                FSharpAsync.RunSynchronously(DeveloperReportsTests.Body(new NameResolutionReport.Options(symbols, all, new CsvNameResolutionWriter(writer, symbols),
                     new PrismReportHeader(DateTimeOffset.Now, "ws", "test"), ExtraTopLevelOperators.DefaultAsyncBuilder.Return<Unit>(null), new Progress<ProgressInfo>())), 60_000, null);
             using var reader = new CsvReader(new StreamReader(csv), new CsvConfiguration(CultureInfo.InvariantCulture) { Delimiter = "\t" });
             reader.Read();
@@ -198,9 +188,4 @@ public class MemberCallResolutionTests
             Directory.Delete(root, true);
         }
     }
-
-    /// <summary>The report's body, the step its licence step binds to (as DeveloperReportsTests enters it).</summary>
-    static FSharpAsync<Unit> NameResolutionBody(NameResolutionReport.Options options) =>
-        ((FSharpFunc<Unit, FSharpAsync<Unit>>)Activator.CreateInstance(typeof(NameResolutionReport).GetNestedType("WriteReportBodyAsync", BindingFlags.NonPublic)!,
-            BindingFlags.Instance | BindingFlags.NonPublic, null, [options], null)!).Invoke(null);
 }

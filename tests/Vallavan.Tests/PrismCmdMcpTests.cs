@@ -59,7 +59,7 @@ public class PrismCmdMcpTests : IDisposable
         Directory.Delete(root, true);
     }
 
-    static int FreePort()
+    internal static int FreePort()
     {
         var l = new TcpListener(IPAddress.Loopback, 0);
         l.Start();

@@ -25,10 +25,7 @@ public class ProductVersionCheckTests
         Directory.CreateDirectory(root);
         var release = Path.Combine(root, "release.xml");
         File.Copy(Path.Combine(AppContext.BaseDirectory, "release.xml"), release);
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var siteUrl = $"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}/";
-        listener.Stop();
+        var siteUrl = $"http://127.0.0.1:{PrismCmdMcpTests.FreePort()}/";
         var savedSite = Environment.GetEnvironmentVariable("PRISM_SITE_URL");
         Environment.SetEnvironmentVariable("PRISM_SITE_URL", siteUrl);
         using var site = new VendorSite.Site(new Uri(siteUrl), release, Path.Combine(root, "feedback.log"));

@@ -38,7 +38,7 @@ public class XformTests
         Assert.Equal("2", root.Descendants("IntProperty").Single().Attribute("Value").Value);
     }
 
-    static XElement Xml(AlObject navObject)
+    internal static XElement Xml(AlObject navObject)
     {
         var stream = new MemoryStream();
         Vallavan.Xform.XmlXform.toXml(navObject).Write(stream);
