@@ -88,12 +88,18 @@ public class GraphTranslationTests
         Assert.Equal("Flow Item", Forest.tryFindParent(flows.FlowForest.Nodes[priceWithTax], flows.FlowForest).Item.ObjectName.Item);
         Assert.Contains(post, Run(service.FindFlowsAsync(new FindFlowsOptions(priceWithTax, FlowDirection.In, new Progress<ProgressInfo>(), null))).Flows);
         // The shortest path, as the flow search runs it, goes from Post to the table's procedure.
-        var paths = new List<GraphNodePath>();
-        Run(FSharp.Control.AsyncSeq.iter(FuncConvert.FromAction<GraphNodePath>(paths.Add),
-            service.FindShortestPathToDeclarationAsync(post, priceWithTax, FlowDetail.Full, new Progress<ProgressInfo>())));
-        var nodes = paths.SelectMany(p => p is GraphNodePath.TopDown t ? t.Item : ((GraphNodePath.BottomUp)p).Item).Select(n => n.Id).ToArray();
+        long[] path(long from, long to)
+        {
+            var paths = new List<GraphNodePath>();
+            Run(FSharp.Control.AsyncSeq.iter(FuncConvert.FromAction<GraphNodePath>(paths.Add),
+                service.FindShortestPathToDeclarationAsync(from, to, FlowDetail.Full, new Progress<ProgressInfo>())));
+            return paths.SelectMany(p => p is GraphNodePath.TopDown t ? t.Item : ((GraphNodePath.BottomUp)p).Item).Select(n => n.Id).ToArray();
+        }
+        var nodes = path(post, priceWithTax);
         Assert.Contains(post, nodes);
         Assert.Contains(priceWithTax, nodes);
+        // The flows window asks for it in either order (FlowSearchTo, FindShortestPathCommand): the same nodes, in flow order.
+        Assert.Equal(nodes, path(priceWithTax, post));
     }
 
     /// <summary>Loads the AL workspace of the data as the desktop's startup does and runs the check on its index.</summary>

@@ -9,7 +9,7 @@
 //                       localKey?, id?}; a node already sent in the same reply is sent as its id and
 //                       ends that path.
 //   GET shortestPath    the node ids of a shortest path from startNodeId to endNodeId over the
-//                       predicateUri edges.
+//                       predicateUri edges, else from endNodeId to startNodeId (in flow order).
 // Built by stubs/GraphServer/build.sh with javac and jar on Debian's libapache-jena-java.
 package graphserver;
 
@@ -283,7 +283,10 @@ public final class GraphServerMain {
 
     // ---- shortestPath
 
-    /** Breadth-first over the given predicates, from the start node forward to the end node. */
+    /**
+     * Breadth-first over the given predicates, from the start node forward to the end node, else from the end
+     * node forward to the start node (its callers give the two in either order); the nodes in flow order.
+     */
     Reply shortestPath(HttpExchange exchange, String body) {
         Map<String, List<String>> parameters = parameters(exchange.getRequestURI().getRawQuery());
         String start = first(parameters, "startNodeId");
@@ -295,6 +298,11 @@ public final class GraphServerMain {
             predicates.add(NodeFactory.createURI(uri));
 
         long startId = Long.parseLong(start), endId = Long.parseLong(end);
+        JsonArray path = path(startId, endId, predicates);
+        return Reply.json(path.isEmpty() ? path(endId, startId, predicates) : path);
+    }
+
+    JsonArray path(long startId, long endId, List<Node> predicates) {
         Map<Long, Long> previous = new HashMap<>();
         previous.put(startId, startId);
         ArrayDeque<Long> queue = new ArrayDeque<>();
@@ -324,7 +332,7 @@ public final class GraphServerMain {
             for (long id : ids)
                 path.add(id);
         }
-        return Reply.json(path);
+        return path;
     }
 
     // ---- helpers
