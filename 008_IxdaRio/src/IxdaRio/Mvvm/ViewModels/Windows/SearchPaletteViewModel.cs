@@ -140,10 +140,10 @@ public sealed partial class SearchPaletteViewModel : WindowViewModel, IKeyBindin
   /// and the grouping it was read by.
   /// </summary>
   public void Restore(SearchPalettePin state) {
-    // The index is applied by the next search only; GroupBy is set after it, and its change
-    // handler is what runs that search.
+    // The index is applied by the next search only: the group-by change handler runs it when
+    // the grouping changes, Refresh when it stays (the setter skips an unchanged value).
     selectAfterSearch = state.SelectedIndex;
-    GroupBy = state.GroupBy;
+    if (GroupBy == state.GroupBy) Refresh(); else GroupBy = state.GroupBy;
     OnPropertyChanged(nameof(GroupByLabel));
   }
 
