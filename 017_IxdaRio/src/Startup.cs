@@ -702,7 +702,7 @@ namespace IxdaRio
             // as it goes down the exception tree.
             var workspaceErrors = new FSharpRef<FSharpList<CriticalModuleError>>(FSharpList<CriticalModuleError>.Empty);
 
-            WorkspaceStartup.WalkExceptionTreeVisit(this, workspaceErrors, ex);
+            WorkspaceStartupDiagnostics.WalkExceptionTreeVisit(startupAgent.Discovery.CriticalModuleErrors, workspaceErrors, ex, diagnostics);
         }
     }
 }

@@ -10,6 +10,7 @@ namespace Vallavan.Workspace
     /// dependency version conflict, 2 empty workspace, 3 unusable workspace.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public class CriticalModuleError : IEquatable<CriticalModuleError>, IStructuralEquatable
     {
         internal readonly int _tag;
@@ -27,6 +28,7 @@ namespace Vallavan.Workspace
         }
 
         // workspace
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         public static CriticalModuleError NewDuplicateModuleId(Guid _originModuleId, FSharpList<WorkspaceDiscovery> _files)
         {
             return new DuplicateModuleId(_originModuleId, _files);
@@ -34,6 +36,7 @@ namespace Vallavan.Workspace
 
         public bool IsDuplicateModuleId => Tag == 0;
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         public static CriticalModuleError NewDependencyVersionConflict(ModuleRef _dependencyModuleId, VersionConstraintsConflict _conflict)
         {
             return new DependencyVersionConflict(_dependencyModuleId, _conflict);
@@ -41,11 +44,11 @@ namespace Vallavan.Workspace
 
         public bool IsDependencyVersionConflict => Tag == 1;
 
-        public static CriticalModuleError EmptyWorkspace => _unique_EmptyWorkspace;
+        public static CriticalModuleError EmptyWorkspace { [CompilationMapping(SourceConstructFlags.UnionCase, 2)] get => _unique_EmptyWorkspace; }
 
         public bool IsEmptyWorkspace => Tag == 2;
 
-        public static CriticalModuleError UnusableWorkspace => _unique_UnusableWorkspace;
+        public static CriticalModuleError UnusableWorkspace { [CompilationMapping(SourceConstructFlags.UnionCase, 3)] get => _unique_UnusableWorkspace; }
 
         public bool IsUnusableWorkspace => Tag == 3;
 
@@ -53,8 +56,8 @@ namespace Vallavan.Workspace
 
         public override string ToString()
         {
-            // Uses the F# "%+A" structured formatter, which prints the case and its fields rather
-            // than the PrettyPrint text meant for users.
+            // Uses the F# "%+A" structured formatter, which prints the case and its fields (read through
+            // the CompilationMapping attributes) rather than the PrettyPrint text meant for users.
             return ExtraTopLevelOperators.PrintFormatToString(
                 new PrintfFormat<FSharpFunc<CriticalModuleError, string>, Unit, string, string, CriticalModuleError>("%+A"))
                 .Invoke(this);
@@ -280,8 +283,10 @@ namespace Vallavan.Workspace
                 this._files = _files;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
             public Guid originModuleId => _originModuleId;
 
+            [CompilationMapping(SourceConstructFlags.Field, 0, 1)]
             public FSharpList<WorkspaceDiscovery> files => _files;
         }
 
@@ -297,8 +302,10 @@ namespace Vallavan.Workspace
                 this._conflict = _conflict;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             public ModuleRef dependencyModuleId => _dependencyModuleId;
 
+            [CompilationMapping(SourceConstructFlags.Field, 1, 1)]
             public VersionConstraintsConflict conflict => _conflict;
         }
     }

@@ -15,6 +15,7 @@ namespace Vallavan.Workspace {
   ///</summary>
   [Serializable]
   [Struct]
+  [CompilationMapping(SourceConstructFlags.RecordType)]
   [DebuggerDisplay("{ModuleId}")]
   public readonly struct ModuleItem<TValue> : IEquatable<ModuleItem<TValue>>, IStructuralEquatable, IComparable<ModuleItem<TValue>>, IComparable, IStructuralComparable
   {
@@ -31,7 +32,9 @@ namespace Vallavan.Workspace {
       this.moduleIdentifier = moduleId;
       this.itemValue = item;
     }
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public Guid ModuleId { [DebuggerNonUserCode] get => moduleIdentifier; }
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public TValue Item { [DebuggerNonUserCode] get => itemValue; }
     /// <summary>
     /// The %+A pattern prints the struct with its field names, so the text follows the shape of the
