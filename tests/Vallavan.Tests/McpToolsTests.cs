@@ -33,7 +33,7 @@ public class McpToolsTests
         return provider;
     });
 
-    static T Ok<T>(McpData.Result<T> r) =>
+    internal static T Ok<T>(McpData.Result<T> r) =>
         r is McpData.Result<T>.Success s ? s.data : throw new Xunit.Sdk.XunitException(((McpData.Result<T>.Failure)r).error + " " + ((McpData.Result<T>.Failure)r).errorDetails?.Value);
 
     static Dictionary<string, object> Args(object request) => new() { ["request"] = request };

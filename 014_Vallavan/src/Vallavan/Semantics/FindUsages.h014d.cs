@@ -182,29 +182,6 @@ namespace Vallavan.Semantics
       }
     }
 
-    /// <summary>View property slot of FindInObjectDeclarations: sorting and filter fields of a view are usages.</summary>
-    [Serializable]
-    internal sealed class ViewExpressionCollector : OptimizedClosures.FSharpFunc<NodePath, Property, Identifier, Folded<ViewExpression, Unit>, ImmutableArray<Position>, Unit>
-    {
-      public FindUsageOptions options; public DeclarationReference targetDeclRef; public List<Link> results; public QualifiedObjectReference sourceObjectRef;
-
-      internal ViewExpressionCollector(FindUsageOptions options, DeclarationReference targetDeclRef, List<Link> results, QualifiedObjectReference sourceObjectRef)
-      {
-        this.options = options; this.targetDeclRef = targetDeclRef; this.results = results; this.sourceObjectRef = sourceObjectRef;
-      }
-
-      public override Unit Invoke(NodePath ctx, Property property, Identifier name, Folded<ViewExpression, Unit> viewacc, ImmutableArray<Position> positions)
-      {
-        string targetLinkName = targetDeclRef.Link(options.workspaceSymbols).Name;
-        ViewExpression view = viewacc.Source;
-        foreach (Identifier field in view.Sorting)
-          CollectIdentifierUsage(options, false, targetDeclRef, results, sourceObjectRef, false, targetLinkName, ctx, field, null);
-        foreach (Condition filter in view.Filters)
-          CollectIdentifierUsage(options, false, targetDeclRef, results, sourceObjectRef, false, targetLinkName, ctx, filter.Field, null);
-        return null;
-      }
-    }
-
     /// <summary>Condition slot of FindInObjectDeclarations: a field named in the WHERE of a table relation or a calc formula is a field of its table.</summary>
     [Serializable]
     internal sealed class RelatedTableConditionCollector : OptimizedClosures.FSharpFunc<NodePath, Folded<Identifier, Unit>, Folded<ConditionExpression, Unit>, Unit>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
@@ -13,13 +14,30 @@ namespace Vallavan.Semantics
     {
       /// <summary>
       /// The declaration a name stands for at this point of the object: the innermost procedure's
-      /// or trigger's parameters and locals first, then the object's globals, procedures and
-      /// (for a table) fields; a name right of a dot through a variable of an object type is
-      /// first looked up as a member of that object (see ResolveMember); an unresolvable
-      /// reference when nothing of that name is in scope.
+      /// or trigger's parameters and locals first, then the fields of the nearest report or query
+      /// data item's table, then the object's globals, procedures and fields (a table's own, a
+      /// page's SourceTable's); a name right of a dot through a variable of an object type is
+      /// first looked up as a member of that object (see ResolveMember). In a data item link,
+      /// FIELD(x) is a field of the parent data item (report) and Item.x one of the named data
+      /// item (query). The related table and field of a table relation or calc formula and the
+      /// left fields of its WHERE are named in the related table (RelatedTableConditionCollector
+      /// finds those): unresolvable here, as is a name with nothing of that name in scope.
       /// </summary>
       public DeclarationReference Resolve(Identifier name, Vallavan.Index.WorkspaceSymbolIndex index)
       {
+        if (this is TableRelationStep or CalcFormulaPropertyStep || this is ConditionStep { Parent: TableRelationStep or CalcFormulaPropertyStep } where
+          && where.Item.Node.Field.Position.Equals(name.Position) && !(where.Parent is TableRelationStep relation && relation.Item.Node.Conditions.Any(c => ReferenceEquals(c, where.Item.Node))))
+          return DeclarationReference.NewUnresolvableReference(name, null);
+        if (this is ConditionStep { Parent: LinkPropertyStep } link && !link.Item.Node.Field.Position.Equals(name.Position))
+        {
+          for (var cursor = link.Parent; cursor != null; cursor = cursor.Parent)
+          {
+            if (cursor is ReportDataItemStep r)
+              return r.Parent.Resolve(name, index);
+            if (cursor is QueryDataItemStep q && link.Item.Node.Value is ConditionExpression.DataItemField named && SameName(q.Item.Node.Identifier, named.DataItem))
+              return TryFieldInTable(name, q.Item.Node.TableReference, index) ?? DeclarationReference.NewUnresolvableReference(name, null);
+          }
+        }
         for (var cursor = this; cursor != null; cursor = cursor.Parent)
         {
           DeclarationReference found = null;
@@ -49,8 +67,19 @@ namespace Vallavan.Semantics
               found = DeclarationReference.NewVariableDeclarationReference(new TypedIdentifier(name,
                 TypeDefinition.NewTypeRecord(x.Item.Node.TableReference.Reference, System.Collections.Immutable.ImmutableArray<Position>.Empty)), VariableScope.Local);
               break;
+            case ReportDataItemStep r:
+              found = TryFieldInTable(name, r.Item.Node.TableReference, index);
+              break;
+            case QueryDataItemStep q:
+              found = TryFieldInTable(name, q.Item.Node.TableReference, index);
+              break;
             case ObjectStep o:
-              found = ResolveInObject(o.Item.Node, name);
+              found = ResolveInObject(o.Item.Node, name) ?? TryFieldInTable(name, o.Item.Node switch
+              {
+                AlObject.Table => o.Item.Node.NameReference,
+                AlObject.Page p => Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetObjectReferenceProperty(p.Item3.Item1, "SourceTable")?.Value,
+                _ => null,
+              }, index);
               break;
             case DotStep d when IsMember(d.Item.Node.Rhs, name):
               found = ResolveMember(d.Item.Node.Lhs, name, index);
@@ -65,6 +94,10 @@ namespace Vallavan.Semantics
           ? DeclarationReference.NewBuiltInFunctionDeclarationReference(builtIn.Value, null)
           : DeclarationReference.NewUnresolvableReference(name, null);
       }
+
+      /// <summary>The field of that name in the table as the index holds it; null when there is no table or no such field.</summary>
+      DeclarationReference TryFieldInTable(Identifier name, ObjectReference table, Vallavan.Index.WorkspaceSymbolIndex index) =>
+        index != null && table != null && ResolveFieldInTable(name, table, index) is DeclarationReference.ExternalReference { item2: DeclarationReference.FieldDeclarationReference } field ? field : null;
 
       /// <summary>Whether the name is the member right of a dot: the identifier or the called name there.</summary>
       static bool IsMember(Expression rhs, Identifier name) => rhs switch
