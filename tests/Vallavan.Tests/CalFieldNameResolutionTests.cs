@@ -9,7 +9,7 @@ namespace Vallavan.Tests;
 
 /// <summary>
 /// Fields named without a record (Data/CalMemberCalls): in a table's own code, in page, report and query properties and
-/// in link and formula conditions, found by find_references.
+/// in link and formula conditions, found by find_references; callees in the caller's own object, given a path by find_callees.
 /// </summary>
 public class CalFieldNameResolutionTests
 {
@@ -49,5 +49,17 @@ public class CalFieldNameResolutionTests
         var links = new[] { ("Probe Price List", "DataItemLink=No.=FIELD(Item No.) }"), ("Probe Shelf Query", "DataItemLink=No.=Shelf.\"Item No.\" }") };
         Assert.Equal(links, Uses(Item + "/field/No.", "Probe Price List", "Probe Shelf Query"));
         Assert.Equal(links, Uses(Shelf + "/field/Item%20No.", "Probe Price List", "Probe Shelf Query"));
+    }
+
+    [Fact]
+    public void Find_callees_gives_a_callee_in_the_caller_s_own_object_its_path_which_the_tool_takes_back()
+    {
+        var provider = CalParseFailureAndFieldReferenceTests.Provider(ObjectStoreTests.CalWorkspace);
+        FindReferencesMcpData.DeclarationNode Callee(string path) => McpToolsTests.Ok(new FindCalleesTool(provider).FindCalleesAsync(
+            new FindCalleesMcpData.Request(path, null, null, null, null, null, null), CancellationToken.None).Result).Objects.SelectMany(o => o.Declarations).Single();
+        // OnRun calls AddBalance, which calls the local Rounded.
+        var addBalance = Callee("prism:codeunit/Test%20Mgt./trigger/OnRun");
+        Assert.Equal("prism:codeunit/Test%20Mgt./procedure/AddBalance", addBalance.PrismPathUri.Value);
+        Assert.Equal("prism:codeunit/Test%20Mgt./procedure/Rounded", Callee(addBalance.PrismPathUri.Value).PrismPathUri.Value);
     }
 }

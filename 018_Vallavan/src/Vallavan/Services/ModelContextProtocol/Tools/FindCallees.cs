@@ -66,7 +66,7 @@ internal static FindReferencesMcpData.DeclarationNode toDeclarationNode(Workspac
     }
   }
 
-  FSharpOption<string> path = FindCalleesHelpers.calleePrismPath(symbols, calleeDecl);
+  FSharpOption<string> path = FindCalleesHelpers.calleePrismPath(symbols, calleeDecl, sites.Head.sourceObject);
   FSharpList<FindReferencesMcpData.CodeLineNode> flatInstances = ListModule.Map<WorkspaceQuery.CalleeSite, FindReferencesMcpData.CodeLineNode>(new FindCalleesHelpers.CalleeToCodeLineFunc(includeLineText), sites);
   // The second argument is true when the mapped list is empty. A declaration group from GroupBy
   // always has at least one site, so here it is false.

@@ -44,10 +44,14 @@ namespace Vallavan.Services.ModelContextProtocol.Tools
 
     internal static partial class FindCalleesHelpers
     {
-        /// <summary>The Prism Path URI of a callee, when its object is in the workspace.</summary>
-        internal static FSharpOption<string> calleePrismPath(WorkspaceSymbolIndex symbols, DeclarationReference calleeDecl)
+        /// <summary>
+        /// The Prism Path URI of a callee, when its object is in the workspace: a declaration named by no object of its own
+        /// (a procedure or trigger of the caller's object) is in the caller's object.
+        /// </summary>
+        internal static FSharpOption<string> calleePrismPath(WorkspaceSymbolIndex symbols, DeclarationReference calleeDecl, ObjectReference caller)
         {
-            FSharpOption<ObjectReference> oref = calleeObjectReference(calleeDecl);
+            FSharpOption<ObjectReference> oref = calleeObjectReference(calleeDecl)
+                ?? (PrismToolServiceHelper.tryDeclPrismPathStep(calleeDecl).IsValueSome ? FSharpOption<ObjectReference>.Some(caller) : null);
             return oref == null ? null : PrismPathForCallee(symbols, calleeDecl, oref, null);
         }
 
