@@ -16,10 +16,12 @@ namespace Vallavan.Index {
     internal PageControlAreaIndexNode(FSharpOption<c> context, Identifier name, FSharpList<PropertyIndexNode<c>> properties, FSharpList<PageControlIndexNode<c>> controls) : base(name, context) {
       this.properties = properties;
       this.extendedControls = new List<PageControlIndexNode<c>>(controls);
+      this.initLevel = 1;
     }
 
       internal PageControlAreaIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
       {
+        this.initLevel = 1;
       }
     internal List<PageControlIndexNode<c>> extendedControls;
     internal int initLevel;

@@ -20,10 +20,12 @@ namespace Vallavan.Index {
       this.triggers = triggers;
       this.extendedControls = new List<PageControlIndexNode<c>>(controls);
       this.actions = actions;
+      this.initLevel = 1;
     }
 
       internal PageGroupControlIndexNode(Identifier identifier, FSharpOption<c> context) : base(identifier, context)
       {
+        this.initLevel = 1;
       }
     internal List<PageControlIndexNode<c>> extendedControls;
     internal FSharpList<PageActionIndexNode<c>> actions;
