@@ -81,4 +81,52 @@ public class SnapshotIndexTests
         Assert.Equal("Counter", Assert.Single(snapshot.Variables).Identifier.Name);
         Assert.True(snapshot.PropertyMap.ContainsKey("caption"));
     }
+
+    const string PageSource = """
+        page 50100 "Test Card"
+        {
+            layout
+            {
+                area(Content)
+                {
+                    group(General)
+                    {
+                        field("No."; Rec."No.") { }
+                        field(Name; Rec.Name) { }
+                    }
+                }
+            }
+        }
+        pageextension 50101 "Test Card Ext" extends "Test Card"
+        {
+            layout
+            {
+                addafter(Name)
+                {
+                    field(Balance; Rec.Balance) { }
+                }
+                moveafter(Balance; "No.")
+            }
+        }
+        """;
+
+    [Fact]
+    public void A_page_extension_adds_and_moves_controls_of_the_page_with_the_move_recorded_on_the_moved_control()
+    {
+        var parsed = AlParser.Parse(PageSource, FSharpOption<string>.None, FSharpOption<int>.None, ParserHelper.AlParseState.Create(0));
+        var objects = Assert.IsType<ParseResult.Success>(parsed).Item.Objects.ToArray();
+        var options = new WorkspaceSnapshotContextIndexOptions<Unit>(null, null, ContextBuilder.IdentityContextBuilder<Unit>());
+        var page = ObjectSnapshotIndexing.IndexSnapshot(Guid.Empty, objects[0], FilePath.Empty, options);
+        var extension = ObjectSnapshotIndexing.IndexSnapshot(Guid.Empty, objects[1], FilePath.Empty, options);
+
+        ObjectSnapshotIndexing.ApplyExtensionChanges(page, new[] { extension });
+
+        var general = Assert.IsType<PageControlIndexNode<Unit>.Group>(Assert.Single(Assert.Single(page.PageControlAreas).Controls)).Item;
+        Assert.Equal(new[] { "Name", "Balance", "No." }, general.Controls.Select(x => x.Identifier.Name).ToArray());
+        Assert.True(Assert.Single(general.Controls[1].AppliedChanges).IsAdd);
+        var move = Assert.IsType<PageControlChangeIndexNode<Unit>.Move>(Assert.Single(general.Controls[2].AppliedChanges));
+        Assert.Equal("Balance", move.Item.Identifier.Name);
+        Assert.True(move.Item.Positioning.IsAfter);
+        Assert.Empty(general.Controls[0].AppliedChanges);
+    }
 }
