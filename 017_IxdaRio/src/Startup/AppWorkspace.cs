@@ -305,12 +305,30 @@ public sealed class AppWorkspace : IAppWorkspace
         Source = Workspace.ObjectCompilationUnitMap.TryGetValue(objectRef, out var unit) && File.Exists(unit.Filestamp.Path.Name)
             ? await File.ReadAllTextAsync(unit.Filestamp.Path.Name)
             : null;
-        var context = new ProjectionContextViewModel(this, ViewModel, objectRef, FSharpList<QualifiedObjectReference>.Empty,
-            FSharpList<QualifiedObjectReference>.Empty,
-            NodePath.NewObjectStep(new Vallavan.Semantics.SemanticAnalysis.Step<AlObject>(no, NodePath.NewTop(new Vallavan.Semantics.SemanticAnalysis.ObjectMetadataStep(objectRef.Module, 0)))),
-            FSharpList<ExtensionObjectMetadata>.Empty, false, ViewModel.IsExtendedObjectViewShown,
-            new Dictionary<Vallavan.Index.IIndexNode<NodePath>, IxdaRio.Mvvm.ViewModels.Tree.TreeNodeViewModel>(),
-            ViewModel.ObjectViewSettings, new FSharpRef<int>(0));
+        var extended = ViewModel.IsExtendedObjectViewShown;
+        var projectionCache = new Dictionary<Vallavan.Index.IIndexNode<NodePath>, IxdaRio.Mvvm.ViewModels.Tree.TreeNodeViewModel>();
+        ProjectionContextViewModel Context(IEnumerable<QualifiedObjectReference> extensions, IEnumerable<QualifiedObjectReference> customizations, FSharpList<ExtensionObjectMetadata> metadata) =>
+            new ProjectionContextViewModel(this, ViewModel, objectRef, ListModule.OfSeq(extensions), ListModule.OfSeq(customizations),
+                NodePath.NewObjectStep(new Vallavan.Semantics.SemanticAnalysis.Step<AlObject>(no, NodePath.NewTop(new Vallavan.Semantics.SemanticAnalysis.ObjectMetadataStep(objectRef.Module, 0)))),
+                metadata, extended, extended, projectionCache, ViewModel.ObjectViewSettings, new FSharpRef<int>(0));
+        var context = Context([], [], FSharpList<ExtensionObjectMetadata>.Empty);
+        var symbol = SymbolIndex.TryExactlyOneObjectSymbol(objectRef);
+        if (extended && symbol.IsSome)
+        {
+            // The extended view: the object's extensions and customizations, and each extension's
+            // object with its snapshot, in module order.
+            var extensions = SymbolIndex.FindObjectExtensions(symbol.Value).Select(SymbolIndex.QualifiedObjectReference).ToList();
+            var customizations = SymbolIndex.FindObjectCustomizations(symbol.Value).Select(SymbolIndex.QualifiedObjectReference).ToList();
+            var metadata = new List<ExtensionObjectMetadata>();
+            foreach (var extensionRef in extensions)
+            {
+                var extension = await FSharpAsync.StartAsTask(
+                    SymbolIndex.Workspace.FindOrParseObjectAsync(extensionRef, SymbolIndex.ObjectLookupAction(extensionRef)), null, null);
+                metadata.Add(new ExtensionObjectMetadata(extension.Item, context.CreateSnapshotIndex(extensionRef.Module, extension.Item)));
+            }
+            context = Context(extensions, customizations,
+                ListModule.SortBy(new h.aa.Container.SortExtensionObjectMetadata(SymbolIndex), ListModule.OfSeq(metadata)));
+        }
         ViewModel.CurrentObject = ViewModelProjection.ViewObject(context, no);
         Changed(nameof(CurrentObjectReference));
         if (linkErrors.Count > 0)

@@ -94,6 +94,9 @@ namespace IxdaRio.ViewModel
             Rendering.BindDeclaration(this, context, OutlineNodeTypes.ObjectExtension);
         }
 
+        /// <summary>The extension object's type and name.</summary>
+        public override string Label => $"{extensionRef.Type} {extensionRef.Name}";
+
         /// <summary>
         /// The related object is shown as a leaf; its own declarations are not written here.
         /// </summary>
@@ -126,6 +129,9 @@ namespace IxdaRio.ViewModel
             this.customizationRef = customizationRef;
             Rendering.BindDeclaration(this, context, OutlineNodeTypes.ObjectCustomization);
         }
+
+        /// <summary>The customization object's type and name.</summary>
+        public override string Label => $"{customizationRef.Type} {customizationRef.Name}";
 
         /// <summary>
         /// The related object is shown as a leaf; its own declarations are not written here.

@@ -15,8 +15,13 @@ public static partial class ViewModelProjection
     {
         var moduleId = context.NodePath.ModuleId;
         var snapshot = context.CreateSnapshotIndex(moduleId, no);
+        // In the extended view the extensions' control and action changes are applied to the page.
+        if (context.MergeExtensionDeclarations)
+            ObjectSnapshotIndexing.ApplyExtensionChanges(snapshot, context.ExtensionMetadata.Select(m => m.IndexNode));
         var reference = context.Index.FindOrCreateObjectReference(new QualifiableObjectReference(FSharpValueOption<Guid>.NewValueSome(moduleId), snapshot.NameRef));
         var result = new ObjectViewModel(context, reference);
+        foreach (var objectRef in context.ExtensionObjectRefs) result.AddObjectExtension(new ExtensionViewModel(context, ObjectReferenceOf(context, objectRef)));
+        foreach (var objectRef in context.CustomizationObjectRefs) result.AddObjectCustomization(new CustomizationViewModel(context, ObjectReferenceOf(context, objectRef)));
         foreach (var property in Projection.CreateProperties(context, snapshot.Properties))
             result.AddProperty(property);
         foreach (var node in snapshot.Triggers) result.AddTrigger(ProjectObjectTrigger(context, node));
@@ -54,6 +59,9 @@ public static partial class ViewModelProjection
         result.Snapshot();
         return result;
     }
+
+    static ObjectReferenceViewModel ObjectReferenceOf(ProjectionContextViewModel context, QualifiedObjectReference objectRef) =>
+        context.Index.FindOrCreateObjectReference(new QualifiableObjectReference(FSharpValueOption<Guid>.NewValueSome(objectRef.Module), objectRef.Object));
 
     /// <summary>True when the node's FieldClass property is FlowField.</summary>
     static bool IsFlowField(IMetaContainerIndexNode<NodePath> node) =>
