@@ -9,15 +9,15 @@ namespace IxdaRio.ViewModel;
 [Serializable]
 public sealed class PrismViewChoice : IEquatable<PrismViewChoice>, IStructuralEquatable
 {
-    /// The workspace view model's arms read these numbers: 0 (Dependency) and 3 (Source) are the views
-    /// without the object's rows, and a new object shown in the dependency view switches to the
-    /// extended object view.
+    /// The workspace view model's arms read these numbers: a new object shown resets the dependency
+    /// view's (3) groupings and sortings and keeps every other view; tag 0, which those arms turn
+    /// into the extended object view, is no choice a user makes on an object.
     public static class Tags
     {
-        public const int Dependency = 0;
         public const int Object = 1;
         public const int ExtendedObject = 2;
-        public const int Source = 3;
+        public const int Dependency = 3;
+        public const int Source = 4;
     }
 
     private PrismViewChoice(int tag) => Tag = tag;

@@ -102,11 +102,12 @@ public partial class ObjectsPage : Page
       return;
     }
 
-    // Leaving the Source tab puts back the object view the workspace showed before it.
+    // Leaving the Source tab puts back the view the workspace showed before it (EnsureObjectContentView
+    // leaves Source, a view of the object's content, as it is).
     if (!SourceTabItem.IsSelected)
     {
       if (_viewChoiceSource is { IsSourceViewShown: true } viewModel)
-        viewModel.EnsureObjectContentView();
+        viewModel.SetViewChoice(viewModel.previousPrismViewChoice);
       return;
     }
 
