@@ -598,8 +598,9 @@ public sealed partial class ObjectViewModel : DeclarationLinkableViewModel, IDis
 
     /// <summary>
     /// Fills the dependency view from the workspace's object graph: one row per object the shown
-    /// object uses and one per object that uses it, each with its dependency types merged. An
-    /// object the symbol index does not know has neither.
+    /// object uses and one per object that uses it, each with its dependency types merged (with the
+    /// any-return-type and any-event-subscription kinds that its Includes flags read) and counted
+    /// per kind for the list's columns. An object the symbol index does not know has neither.
     /// </summary>
     internal void AddObjectDependencies()
     {
@@ -611,14 +612,16 @@ public sealed partial class ObjectViewModel : DeclarationLinkableViewModel, IDis
         var graph = index.ObjectGraph;
         foreach (var target in System.Linq.Enumerable.GroupBy(graph.Usings(symbol.Value), u => u.Target, Vallavan.Index.ObjectGraphNodeEqualityComparer.Instance))
         {
-            var usage = new Vallavan.Index.ObjectGraphUsingAggregate(target.Key,
-                System.Linq.Enumerable.Aggregate(target, Flags64<Vallavan.Index.ObjectDependencyType>.Empty, (flags, u) => flags.Add(u.Type))).Generalized;
+            var usage = new Vallavan.Index.ObjectGraphUsingAggregate(target.Key, Vallavan.Index.ObjectDependencyUtils.ObjectDependencyTypesWithCatchAll(
+                System.Linq.Enumerable.Aggregate(target, Flags64<Vallavan.Index.ObjectDependencyType>.Empty, (flags, u) => flags.Add(u.Type)))).Generalized;
+            foreach (var kind in usage.UsageTypes.Items) objectUsings.incrementCountOf(kind);
             AddObjectUsing(new ObjectUsingViewModel(context, objectRef, context.FindViewModel(Container.GraphNodeReference(index, usage.Reference)), usage));
         }
         foreach (var source in System.Linq.Enumerable.GroupBy(graph.Usages(Vallavan.Index.ObjectGraphNode.NewSymbolic(symbol.Value)), u => u.Source))
         {
-            var usage = new Vallavan.Index.ObjectGraphUsageAggregate(source.Key,
-                System.Linq.Enumerable.Aggregate(source, Flags64<Vallavan.Index.ObjectDependencyType>.Empty, (flags, u) => flags.Add(u.Type))).Generalized;
+            var usage = new Vallavan.Index.ObjectGraphUsageAggregate(source.Key, Vallavan.Index.ObjectDependencyUtils.ObjectDependencyTypesWithCatchAll(
+                System.Linq.Enumerable.Aggregate(source, Flags64<Vallavan.Index.ObjectDependencyType>.Empty, (flags, u) => flags.Add(u.Type)))).Generalized;
+            foreach (var kind in usage.UsageTypes.Items) objectUsages.incrementCountOf(kind);
             AddObjectUsage(new ObjectUsedByViewModel(context, objectRef, context.FindViewModel(Container.GraphNodeReference(index, usage.Reference)), usage));
         }
     }

@@ -25,13 +25,6 @@ namespace IxdaRio.ViewModel
           this.usage=usage;}
         public AggregateObjectDependency GetUsage(){return usage;}
         /// <summary>
-        /// The row's dependency types, one bulleted line each, in the order of UsageTypeLabels.
-        /// </summary>
-        public string UsageTypesText{get{
-          var sb=new System.Text.StringBuilder();
-          Microsoft.FSharp.Collections.SeqModule.Iterate(new Container.AppendUsageTypeAction{@this=this,sb=sb},new Container.UsageTypeLabels(this,0,null));
-          return sb.ToString().TrimEnd();}}
-        /// <summary>
         /// Each flag reports whether the aggregated usage includes one dependency type, so a single
         /// usage row can show several kinds at once.
         /// </summary>

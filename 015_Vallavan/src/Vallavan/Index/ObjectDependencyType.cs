@@ -67,7 +67,7 @@ public enum ObjectDependencyType
     EventSubscription = AnyEventSubscription,
     TableOrPageCustomization = Customization,
     PageCustomization = PageCustomizationProperty,
-    InterfaceImplementationSubType = Implementation,
+    InterfaceImplementationSubType = InterfaceImplementationProperty,
 
     // "...Dependency" spelling.
     ObjectReferenceDependency = ObjectReferenceProperty,
