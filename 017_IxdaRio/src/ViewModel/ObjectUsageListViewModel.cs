@@ -103,7 +103,7 @@ public sealed class ObjectUsageListViewModel : ViewModel, IDisposable
     public int ImplementationCount => dependencyTypeCounts.TryGetValue(ObjectDependencyType.Implementation, out var count) ? count : 0;
     public int ObjectReferencePropertyCount => dependencyTypeCounts.TryGetValue(ObjectDependencyType.ObjectReferenceProperty, out var count) ? count : 0;
     public int SourceTablePropertyCount => dependencyTypeCounts.TryGetValue(ObjectDependencyType.SourceTableProperty, out var count) ? count : 0;
-    public int InterfaceImplementationCount => dependencyTypeCounts.TryGetValue(ObjectDependencyType.InterfaceImplementationSubType, out var count) ? count : 0;
+    public int InterfaceImplementationCount => dependencyTypeCounts.TryGetValue(ObjectDependencyType.InterfaceImplementationProperty, out var count) ? count : 0;
     public int PageCustomizationCount => dependencyTypeCounts.TryGetValue(ObjectDependencyType.PageCustomization, out var count) ? count : 0;
     public int TableRelationPropertyCount => dependencyTypeCounts.TryGetValue(ObjectDependencyType.TableRelationProperty, out var count) ? count : 0;
     public int PermissionPropertyCount => dependencyTypeCounts.TryGetValue(ObjectDependencyType.PermissionProperty, out var count) ? count : 0;

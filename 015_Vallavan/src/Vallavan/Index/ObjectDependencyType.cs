@@ -67,7 +67,7 @@ public enum ObjectDependencyType
     EventSubscription = AnyEventSubscription,
     TableOrPageCustomization = Customization,
     PageCustomization = PageCustomizationProperty,
-    InterfaceImplementationSubType = InterfaceImplementationProperty,
+    InterfaceImplementationSubType = Implementation,
 
     // "...Dependency" spelling.
     ObjectReferenceDependency = ObjectReferenceProperty,
