@@ -228,6 +228,19 @@ public class GraphTranslationTests
                 && r.GetProperty("dispatchType").GetString() == "https://analyzer.example/ontology/al/InsertTrueDispatch"));
     }
 
+    [Fact]
+    public void An_object_the_index_does_not_hold_fails_the_context_free_lookup_with_the_reference_in_the_message()
+    {
+        // The lookup of the desktop's views, usage searches and graph translation; the message prints the reference
+        // with its fields (it overflowed the stack while QualifiedObjectReference had no record metadata).
+        WithAlIndex(index =>
+        {
+            var missing = new QualifiedObjectReference(Guid.Empty, new ObjectReference(ObjectType.Codeunit, Reference.NewIdReference(59999)));
+            var error = Assert.Throws<KeyNotFoundException>(() => index.ContextFreeObjectSymbol(missing));
+            Assert.Equal($"No unique object symbol for {{ Module = {Guid.Empty}\n  Object = Codeunit 59999 }}", error.Message.ReplaceLineEndings("\n"));
+        });
+    }
+
     /// <summary>A stream the report may close without the test losing what it wrote.</summary>
     sealed class NonClosingStream(Stream inner) : Stream
     {

@@ -9,6 +9,7 @@ using PackageCacheAsync;
 namespace Vallavan.Workspace;
 
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class EventAgentOptions : IEquatable<EventAgentOptions>, IStructuralEquatable
 {
     internal string name;
@@ -20,7 +21,9 @@ public sealed class EventAgentOptions : IEquatable<EventAgentOptions>, IStructur
         this.logger = logger;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public string Name => name;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public ILogger Logger => logger;
     internal ILogger chu => logger;
 

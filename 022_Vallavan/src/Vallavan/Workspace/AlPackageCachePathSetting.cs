@@ -12,6 +12,7 @@ using Vallavan.FileSystem;
 /// <summary>	Encapsulates 'al.packagecachepath'. </summary>
 ///
 /// <param name="paths">	The paths. </param>
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class AlPackageCachePathSetting(FSharpList<string> paths)
     : IEquatable<AlPackageCachePathSetting>,
       IStructuralEquatable,
@@ -25,6 +26,7 @@ public sealed class AlPackageCachePathSetting(FSharpList<string> paths)
     /// </summary>
     internal FSharpList<string> pathsValue = paths;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FSharpList<string> Paths => pathsValue;
 
     public override string ToString()
@@ -106,6 +108,7 @@ public sealed class AlPackageCachePathSetting(FSharpList<string> paths)
 }
 
 /// <summary>	Encapsulates Visual Studio Code Settings. </summary>
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class VsCodeSettings(FSharpOption<AlPackageCachePathSetting> alPackageCachePath)
     : IEquatable<VsCodeSettings>,
       IStructuralEquatable,
@@ -119,6 +122,7 @@ public sealed class VsCodeSettings(FSharpOption<AlPackageCachePathSetting> alPac
     /// </summary>
     internal FSharpOption<AlPackageCachePathSetting> alPackageCachePathValue = alPackageCachePath;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FSharpOption<AlPackageCachePathSetting> AlPackageCachePath => alPackageCachePathValue;
 
     public override string ToString()

@@ -14,6 +14,7 @@ namespace Vallavan.Workspace
     [Serializable]
     [RequireQualifiedAccess]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public abstract class ChangeModuleStatus : IEquatable<ChangeModuleStatus>, IStructuralEquatable
     {
         [Serializable]
@@ -36,7 +37,9 @@ namespace Vallavan.Workspace
                 _versionConstraint = versionConstraint;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
             public ModuleRef targetModuleRef => _targetModuleRef;
+            [CompilationMapping(SourceConstructFlags.Field, 0, 1)]
             public TraceableVersionConstraint versionConstraint => _versionConstraint;
         }
 
@@ -60,7 +63,9 @@ namespace Vallavan.Workspace
                 _versionConstraint = versionConstraint;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             public ModuleRef targetModuleRef => _targetModuleRef;
+            [CompilationMapping(SourceConstructFlags.Field, 1, 1)]
             public VersionConstraint versionConstraint => _versionConstraint;
         }
 
@@ -87,8 +92,11 @@ namespace Vallavan.Workspace
                 _versionConstraint = versionConstraint;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
             public ModuleRef targetModuleRef => _targetModuleRef;
+            [CompilationMapping(SourceConstructFlags.Field, 2, 1)]
             public ModuleDefinition application => _application;
+            [CompilationMapping(SourceConstructFlags.Field, 2, 2)]
             public VersionConstraint versionConstraint => _versionConstraint;
         }
 
@@ -109,6 +117,7 @@ namespace Vallavan.Workspace
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 3, 0)]
             public ResolvedModule Item => item;
         }
 
@@ -187,6 +196,7 @@ namespace Vallavan.Workspace
             _tag = tag;
         }
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         public static ChangeModuleStatus NewAddVersionConstraint(ModuleRef targetModuleRef, TraceableVersionConstraint versionConstraint)
         {
             return new ChangeModuleStatus.AddVersionConstraint(targetModuleRef, versionConstraint);
@@ -199,6 +209,7 @@ namespace Vallavan.Workspace
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public bool IsAddVersionConstraint => this.Tag == 0;
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         public static ChangeModuleStatus NewAddApplicationMagicVersionContraint(ModuleRef targetModuleRef, VersionConstraint versionConstraint)
         {
             return new ChangeModuleStatus.AddApplicationMagicVersionContraint(targetModuleRef, versionConstraint);
@@ -207,6 +218,7 @@ namespace Vallavan.Workspace
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public bool IsAddApplicationMagicVersionContraint => this.Tag == 1;
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
         public static ChangeModuleStatus NewAddApplicationMagicVersionContraint2(ModuleRef targetModuleRef, ModuleDefinition application, VersionConstraint versionConstraint)
         {
             return new ChangeModuleStatus.AddApplicationMagicVersionContraint2(targetModuleRef, application, versionConstraint);
@@ -215,6 +227,7 @@ namespace Vallavan.Workspace
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public bool IsAddApplicationMagicVersionContraint2 => this.Tag == 2;
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
         public static ChangeModuleStatus NewAddResolution(ResolvedModule item)
         {
             return new ChangeModuleStatus.AddResolution(item);

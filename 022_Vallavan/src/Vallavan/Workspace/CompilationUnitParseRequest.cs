@@ -15,6 +15,7 @@ using Vallavan.Syntax;
 /// CompilationUnitFile.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class CompilationUnitParseRequest
 {
     internal IFileProvider sourceProvider;
@@ -31,18 +32,23 @@ public sealed class CompilationUnitParseRequest
     /// </summary>
     internal FSharpFunc<CompilationUnitFile, Unit> handlerFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public IFileProvider FileProvider
         => sourceProvider;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FilePath FilePath
         => sourcePath;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public Guid ModuleId
         => moduleGuid;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpSet<PreprocessorSymbol> PreprocessorSymbols
         => symbolSet;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public FSharpFunc<CompilationUnitFile, Unit> Handler
         => handlerFunc;
 

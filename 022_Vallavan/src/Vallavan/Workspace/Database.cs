@@ -144,6 +144,7 @@ namespace Vallavan.Workspace {
   [NoEquality]
   [NoComparison]
   [DebuggerDisplay("{DebuggerDisplay}")]
+  [CompilationMapping(SourceConstructFlags.RecordType)]
   public sealed class QualifiedObjectReference {
     /// <summary>
     /// Equality and comparison are turned off, so two instances are only == when they are the same
@@ -159,7 +160,9 @@ namespace Vallavan.Workspace {
       this.moduleGuid = module;
       this.objectReference = @object;
     }
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public Guid Module { [DebuggerNonUserCode] get => moduleGuid; }
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public ObjectReference Object { [DebuggerNonUserCode] get => objectReference; }
     public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<QualifiedObjectReference, string>, Unit, string, string, QualifiedObjectReference>("%+A")).Invoke(this);
     /// <summary>
@@ -198,6 +201,7 @@ typeof(Guid)
   [NoEquality]
   [NoComparison]
   [DebuggerDisplay("{DebuggerDisplay}")]
+  [CompilationMapping(SourceConstructFlags.RecordType)]
   public readonly struct QualifiableObjectReference {
     /// <summary>
     /// ValueNone means unqualified. Display and equality treat it as different from every module
@@ -213,7 +217,9 @@ typeof(Guid)
       this.optionalModule = module;
       this.objectReference = @object;
     }
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FSharpValueOption<Guid> Module { [DebuggerNonUserCode] get => optionalModule; }
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public ObjectReference Object { [DebuggerNonUserCode] get => objectReference; }
     public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<QualifiableObjectReference, string>, Unit, string, string, QualifiableObjectReference>("%+A")).Invoke(this);
     /// <summary>

@@ -10,6 +10,7 @@ namespace Vallavan.Workspace
     /// </summary>
     [Serializable]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
+    [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
     internal abstract class EventAgentMessage<T>
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -26,36 +27,42 @@ namespace Vallavan.Workspace
         /// Cycle advances the agent one step and replies with unit when done, giving the caller a
         /// point to synchronise on.
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
         internal static EventAgentMessage<T> NewCycle(Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> item) => new EventAgentMessage<T>.Cycle(item);
         internal bool IsCycle => Tag == 0;
         /// <summary>
         /// Trigger carries no reply channel, so the sender gets no confirmation that subscribers
         /// ran; TriggerAsync is the variant that waits.
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
         internal static EventAgentMessage<T> NewTrigger(T item) => new EventAgentMessage<T>.Trigger(item);
         internal bool IsTrigger => Tag == 1;
         /// <summary>
         /// Item2 is replied to once the event has been raised, letting the caller await delivery; a
         /// handler on the agent side that never replies leaves that caller waiting.
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 2)]
         internal static EventAgentMessage<T> NewTriggerAsync(T item1, Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> item2) => new EventAgentMessage<T>.TriggerAsync(item1, item2);
         internal bool IsTriggerAsync => Tag == 2;
         /// <summary>
         /// The reply channel returns an IDisposable for the new subscription, so removal goes
         /// through that handle rather than through the handler value itself.
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 3)]
         internal static EventAgentMessage<T> NewSubscribe(EventHandlerChoice<T> item1, Microsoft.FSharp.Control.FSharpAsyncReplyChannel<IDisposable> item2) => new EventAgentMessage<T>.Subscribe(item1, item2);
         internal bool IsSubscribe => Tag == 3;
         /// <summary>
         /// Item1 is an integer key naming the subscriber to remove; this type does not check
         /// whether that key is known.
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 4)]
         internal static EventAgentMessage<T> NewUnsubscribe(int item1, Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> item2) => new EventAgentMessage<T>.Unsubscribe(item1, item2);
         internal bool IsUnsubscribe => Tag == 4;
         /// <summary>
         /// After Stop the agent has ended, so a message posted later is never answered and any
         /// caller waiting on its reply channel stays blocked.
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 5)]
         internal static EventAgentMessage<T> NewStop(Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> item) => new EventAgentMessage<T>.Stop(item);
         internal bool IsStop => Tag == 5;
         internal int Tag => _tag;
@@ -98,6 +105,7 @@ namespace Vallavan.Workspace
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal readonly Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> item;
             internal Cycle(Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> item) : base(0) { this.item = item; }
+            [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 0, 0)]
             internal Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> Item => item;
         }
 
@@ -109,6 +117,7 @@ namespace Vallavan.Workspace
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal readonly T item;
             internal Trigger(T item) : base(1) { this.item = item; }
+            [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
             internal T Item => item;
         }
 
@@ -122,7 +131,9 @@ namespace Vallavan.Workspace
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal readonly Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> item2;
             internal TriggerAsync(T item1, Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> item2) : base(2) { this.item1 = item1; this.item2 = item2; }
+            [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 2, 0)]
             internal T Item1 => item1;
+            [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 2, 1)]
             internal Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> Item2 => item2;
         }
 
@@ -136,7 +147,9 @@ namespace Vallavan.Workspace
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal readonly Microsoft.FSharp.Control.FSharpAsyncReplyChannel<IDisposable> item2;
             internal Subscribe(EventHandlerChoice<T> item1, Microsoft.FSharp.Control.FSharpAsyncReplyChannel<IDisposable> item2) : base(3) { this.item1 = item1; this.item2 = item2; }
+            [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 3, 0)]
             internal EventHandlerChoice<T> Item1 => item1;
+            [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 3, 1)]
             internal Microsoft.FSharp.Control.FSharpAsyncReplyChannel<IDisposable> Item2 => item2;
         }
 
@@ -150,7 +163,9 @@ namespace Vallavan.Workspace
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal readonly Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> item2;
             internal Unsubscribe(int item1, Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> item2) : base(4) { this.item1 = item1; this.item2 = item2; }
+            [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 4, 0)]
             internal int Item1 => item1;
+            [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 4, 1)]
             internal Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> Item2 => item2;
         }
 
@@ -162,6 +177,7 @@ namespace Vallavan.Workspace
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal readonly Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> item;
             internal Stop(Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> item) : base(5) { this.item = item; }
+            [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 5, 0)]
             internal Microsoft.FSharp.Control.FSharpAsyncReplyChannel<Microsoft.FSharp.Core.Unit> Item => item;
         }
 

@@ -12,6 +12,7 @@ namespace Vallavan.Workspace;
 /// </summary>
 [Serializable]
 [DebuggerDisplay("{Path}")]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed partial class FileStamp : IEquatable<FileStamp>, IStructuralEquatable, IComparable<FileStamp>, IComparable, IStructuralComparable {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal FilePath filePath;
@@ -32,8 +33,11 @@ public sealed partial class FileStamp : IEquatable<FileStamp>, IStructuralEquata
         this.modifiedValue = lastModified;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FilePath Path => filePath;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpOption<FilePath> PhysicalPath => physicalFilePath;
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public DateTimeOffset Timestamp => timestampValue;
 
     /// <summary>
@@ -42,8 +46,10 @@ public sealed partial class FileStamp : IEquatable<FileStamp>, IStructuralEquata
     /// </summary>
     public FileStamp TimestampToday => new FileStamp(filePath, physicalFilePath, new DateTimeOffset(DateTime.Today), sizeInBytes, modifiedValue);
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public long Length => sizeInBytes;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public DateTimeOffset LastModified => modifiedValue;
 
     /// <summary>

@@ -11,6 +11,7 @@ namespace Vallavan.Workspace
 	/// can serve as a key or sort element.
 	/// </summary>
 	[Serializable]
+	[CompilationMapping(SourceConstructFlags.RecordType)]
 	public sealed class ModuleDependency
 		: IEquatable<ModuleDependency>, IStructuralEquatable, IComparable<ModuleDependency>, IComparable, IStructuralComparable
 	{
@@ -48,12 +49,19 @@ namespace Vallavan.Workspace
 			magicOption = magic;
 		}
 
+		[CompilationMapping(SourceConstructFlags.Field, 0)]
 		public Guid Id => moduleId;
+		[CompilationMapping(SourceConstructFlags.Field, 1)]
 		public string Name => moduleName;
+		[CompilationMapping(SourceConstructFlags.Field, 2)]
 		public string Publisher => publisherName;
+		[CompilationMapping(SourceConstructFlags.Field, 3)]
 		public string Version => versionText;
+		[CompilationMapping(SourceConstructFlags.Field, 4)]
 		public string MinVersion => minVersionText;
+		[CompilationMapping(SourceConstructFlags.Field, 5)]
 		public string CompatibilityId => compatibilityKey;
+		[CompilationMapping(SourceConstructFlags.Field, 6)]
 		public FSharpOption<DependencyMagic> Magic => magicOption;
 
 		public override string ToString()
@@ -183,6 +191,7 @@ namespace Vallavan.Workspace
 	/// sorting.
 	/// </summary>
 	[Serializable]
+	[CompilationMapping(SourceConstructFlags.RecordType)]
 	public sealed class ModuleVisibility
 		: IEquatable<ModuleVisibility>, IStructuralEquatable, IComparable<ModuleVisibility>, IComparable, IStructuralComparable
 	{
@@ -208,8 +217,11 @@ namespace Vallavan.Workspace
 			publisherName = publisher;
 		}
 
+		[CompilationMapping(SourceConstructFlags.Field, 0)]
 		public Guid Id => moduleId;
+		[CompilationMapping(SourceConstructFlags.Field, 1)]
 		public string Name => moduleName;
+		[CompilationMapping(SourceConstructFlags.Field, 2)]
 		public string Publisher => publisherName;
 
 		public override string ToString()
@@ -322,6 +334,7 @@ namespace Vallavan.Workspace
 	/// Value type with no validation: From may exceed To, and default(IdRange) is (0, 0).
 	/// </summary>
 	[Serializable]
+	[CompilationMapping(SourceConstructFlags.RecordType)]
 	public readonly struct IdRange
 		: IEquatable<IdRange>, IStructuralEquatable, IComparable<IdRange>, IComparable, IStructuralComparable
 	{
@@ -341,7 +354,9 @@ namespace Vallavan.Workspace
 			endPosition = to;
 		}
 
+		[CompilationMapping(SourceConstructFlags.Field, 0)]
 		public int From => startPosition;
+		[CompilationMapping(SourceConstructFlags.Field, 1)]
 		public int To => endPosition;
 
 		/// <summary>

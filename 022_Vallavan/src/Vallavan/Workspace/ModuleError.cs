@@ -8,6 +8,7 @@ namespace Vallavan.Workspace;
 
 [Serializable]
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public sealed class ModuleError : IEquatable<ModuleError>, IStructuralEquatable
 {
     internal readonly FilePath item1;
@@ -20,6 +21,7 @@ public sealed class ModuleError : IEquatable<ModuleError>, IStructuralEquatable
     /// <param name="item1">filepath</param>
     /// <param name="item2">module content(raw text)</param>
     /// <param name="item3">raised exception</param>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
     public static ModuleError NewParseError(FilePath item1, ModuleSource item2, Exception item3) => new ModuleError(item1,item2,item3);
 
     internal ModuleError(FilePath item1, ModuleSource item2, Exception item3)
@@ -29,10 +31,13 @@ public sealed class ModuleError : IEquatable<ModuleError>, IStructuralEquatable
         this.item3 = item3;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
     public FilePath Item1 => item1;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0, 1)]
     public ModuleSource Item2 => item2;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0, 2)]
     public Exception Item3 => item3;
 
     /// <summary>

@@ -15,6 +15,7 @@ namespace Vallavan.Workspace;
 /// the tag alone decides which case an instance is.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructuralEquatable
 {
     /// <summary>
@@ -58,7 +59,7 @@ public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructura
     /// <summary>
     /// Gets the <c>Starting</c> instance.
     /// </summary>
-    public static PackageCachingStatus Starting { get { return _unique_Starting; } }
+    public static PackageCachingStatus Starting { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get { return _unique_Starting; } }
 
     /// <summary>
     /// Gets whether the instance is a <c>Starting_</c> instance.
@@ -68,7 +69,7 @@ public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructura
     /// <summary>
     /// Gets the <c>SeekingZipHeader</c> instance.
     /// </summary>
-    public static PackageCachingStatus SeekingZipHeader { get { return _unique_SeekingZipHeader; } }
+    public static PackageCachingStatus SeekingZipHeader { [CompilationMapping(SourceConstructFlags.UnionCase, 1)] get { return _unique_SeekingZipHeader; } }
 
     /// <summary>
     /// Gets whether the instance is a <c>SeekingZipHeader_</c> instance.
@@ -78,7 +79,7 @@ public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructura
     /// <summary>
     /// Gets the <c>SearchingForPackageManifestFile</c> instance.
     /// </summary>
-    public static PackageCachingStatus SearchingForPackageManifestFile { get { return _unique_SearchingForPackageManifestFile; } }
+    public static PackageCachingStatus SearchingForPackageManifestFile { [CompilationMapping(SourceConstructFlags.UnionCase, 2)] get { return _unique_SearchingForPackageManifestFile; } }
 
     /// <summary>
     /// Gets whether the instance is a <c>SearchingForPackageManifestFile_</c> instance.
@@ -88,7 +89,7 @@ public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructura
     /// <summary>
     /// Gets the <c>ExtracingPackageManifestFile</c> instance.
     /// </summary>
-    public static PackageCachingStatus ExtracingPackageManifestFile { get { return _unique_ExtracingPackageManifestFile; } }
+    public static PackageCachingStatus ExtracingPackageManifestFile { [CompilationMapping(SourceConstructFlags.UnionCase, 3)] get { return _unique_ExtracingPackageManifestFile; } }
 
     /// <summary>
     /// Gets whether the instance is a <c>ExtracingPackageManifestFile_</c> instance.
@@ -98,7 +99,7 @@ public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructura
     /// <summary>
     /// Gets the <c>ParsingPackageManifest</c> instance.
     /// </summary>
-    public static PackageCachingStatus ParsingPackageManifest { get { return _unique_ParsingPackageManifest; } }
+    public static PackageCachingStatus ParsingPackageManifest { [CompilationMapping(SourceConstructFlags.UnionCase, 4)] get { return _unique_ParsingPackageManifest; } }
 
     /// <summary>
     /// Gets whether the instance is a <c>ParsingPackageManifest_</c> instance.
@@ -108,6 +109,7 @@ public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructura
     /// <summary>
     /// Creates a <c>ParsingPackageManifestResult</c> instance.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 5)]
     public static PackageCachingStatus NewParsingPackageManifestResult(FSharpResult<ModuleDefinition, Exception> item) { return new ParsingPackageManifestResult(item); }
 
     /// <summary>
@@ -118,6 +120,7 @@ public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructura
     /// <summary>
     /// Creates a <c>PackageTransactionCommit</c> instance.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 6)]
     public static PackageCachingStatus NewPackageTransactionCommit(FSharpResult<PackageCommit, Exception> item) { return new PackageTransactionCommit(item); }
 
     /// <summary>
@@ -128,6 +131,7 @@ public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructura
     /// <summary>
     /// Creates an <c>ExtractingPackageFiles</c> instance.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 7)]
     public static PackageCachingStatus NewExtractingPackageFiles(int item) { return new ExtractingPackageFiles(item); }
 
     /// <summary>
@@ -138,6 +142,7 @@ public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructura
     /// <summary>
     /// Creates an <c>ExtractingPackageFile</c> instance.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 8)]
     public static PackageCachingStatus NewExtractingPackageFile(FilePath item1, ProgressIndex item2) { return new ExtractingPackageFile(item1, item2); }
 
     /// <summary>
@@ -148,6 +153,7 @@ public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructura
     /// <summary>
     /// Creates a <c>PartitioningSymbolFile</c> instance.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 9)]
     public static PackageCachingStatus NewPartitioningSymbolFile(FilePath _objectPath, ProgressIndex item2) { return new PartitioningSymbolFile(_objectPath, item2); }
 
     /// <summary>
@@ -158,7 +164,7 @@ public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructura
     /// <summary>
     /// Gets the <c>MountedPackage</c> instance.
     /// </summary>
-    public static PackageCachingStatus MountedPackage { get { return _unique_MountedPackage; } }
+    public static PackageCachingStatus MountedPackage { [CompilationMapping(SourceConstructFlags.UnionCase, 10)] get { return _unique_MountedPackage; } }
 
     /// <summary>
     /// Gets whether the instance is a <c>MountedPackage_</c> instance.
@@ -404,6 +410,7 @@ public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructura
             this.item = item;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 5, 0)]
         public FSharpResult<ModuleDefinition, Exception> Item { get { return item; } }
     }
 
@@ -417,6 +424,7 @@ public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructura
             this.item = item;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 6, 0)]
         public FSharpResult<PackageCommit, Exception> Item { get { return item; } }
     }
 
@@ -433,6 +441,7 @@ public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructura
             this.item = item;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 7, 0)]
         public int Item { get { return item; } }
     }
 
@@ -452,8 +461,10 @@ public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructura
             this.item2 = item2;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 8, 0)]
         public FilePath Item1 { get { return item1; } }
 
+        [CompilationMapping(SourceConstructFlags.Field, 8, 1)]
         public ProgressIndex Item2 { get { return item2; } }
     }
 
@@ -473,8 +484,10 @@ public class PackageCachingStatus : IEquatable<PackageCachingStatus>, IStructura
             this.item2 = item2;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 9, 0)]
         public FilePath objectPath { get { return _objectPath; } }
 
+        [CompilationMapping(SourceConstructFlags.Field, 9, 1)]
         public ProgressIndex Item2 { get { return item2; } }
     }
 }

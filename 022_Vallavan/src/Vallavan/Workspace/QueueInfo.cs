@@ -14,14 +14,17 @@ using Vallavan.Syntax;
 /// constructor, so equality, ordering and hash stay stable for the instance's lifetime.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class QueueInfo : IEquatable<QueueInfo>, System.Collections.IStructuralEquatable, IComparable<QueueInfo>, IComparable, System.Collections.IStructuralComparable
 {
     internal int inputTotal;
     internal int outputTotal;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public int InputCount
         => inputTotal;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public int OutputCount
         => outputTotal;
 

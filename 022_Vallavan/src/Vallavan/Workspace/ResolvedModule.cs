@@ -13,6 +13,7 @@ namespace Vallavan.Workspace
   /// structural comparison reach them by reflection.
   /// </summary>
   [Serializable]
+  [CompilationMapping(SourceConstructFlags.RecordType)]
   [method: DynamicDependency(
     DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicFields |
     DynamicallyAccessedMemberTypes.NonPublicProperties | DynamicallyAccessedMemberTypes.PublicProperties,
@@ -39,6 +40,7 @@ namespace Vallavan.Workspace
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly Version version = version;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public Version Version {
       [DebuggerNonUserCode]
       get => version;
@@ -47,6 +49,7 @@ namespace Vallavan.Workspace
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly uint resolutionOrder = resolutionOrder;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public uint ResolutionOrder {
       [DebuggerNonUserCode]
       get => resolutionOrder;
@@ -55,6 +58,7 @@ namespace Vallavan.Workspace
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly FilePath path = path;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FilePath Path {
       [DebuggerNonUserCode]
       get => path;
@@ -63,6 +67,7 @@ namespace Vallavan.Workspace
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly FSharpOption<FilePath> physicalPath = physicalPath;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpOption<FilePath> PhysicalPath {
       [DebuggerNonUserCode]
       get => physicalPath;
@@ -71,6 +76,7 @@ namespace Vallavan.Workspace
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly ModuleDefinition module = module;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public ModuleDefinition Module {
       [DebuggerNonUserCode]
       get => module;
@@ -79,6 +85,7 @@ namespace Vallavan.Workspace
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly FSharpOption<PackageSignature> packageSignature = packageSignature;
 
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public FSharpOption<PackageSignature> PackageSignature {
       [DebuggerNonUserCode]
       get => packageSignature;
@@ -87,6 +94,7 @@ namespace Vallavan.Workspace
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly FSharpOption<PackageCommit> packageCommit = packageCommit;
 
+    [CompilationMapping(SourceConstructFlags.Field, 6)]
     public FSharpOption<PackageCommit> PackageCommit {
       [DebuggerNonUserCode]
       get => packageCommit;
@@ -95,6 +103,7 @@ namespace Vallavan.Workspace
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly ModuleSource source = source;
 
+    [CompilationMapping(SourceConstructFlags.Field, 7)]
     public ModuleSource Source {
       [DebuggerNonUserCode]
       get => source;
@@ -103,6 +112,7 @@ namespace Vallavan.Workspace
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly FSharpOption<WorkspaceDiscovery> discovery = discovery;
 
+    [CompilationMapping(SourceConstructFlags.Field, 8)]
     public FSharpOption<WorkspaceDiscovery> Discovery {
       [DebuggerNonUserCode]
       get => discovery;
@@ -111,6 +121,7 @@ namespace Vallavan.Workspace
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly ModuleRef moduleRef = @ref;
 
+    [CompilationMapping(SourceConstructFlags.Field, 9)]
     public ModuleRef Ref {
       [DebuggerNonUserCode]
       get => moduleRef;

@@ -14,6 +14,7 @@ using Microsoft.FSharp.Core;
 /// <param name="symbol">      The symbol. </param>
 /// <param name="moduleId">    Identifier for the module. </param>
 [DebuggerDisplay("{FileStamp}")]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class SourceFileInfo(
     FileStamp filestamp,
     Source source,
@@ -42,14 +43,19 @@ public sealed class SourceFileInfo(
     /// </summary>
     internal Guid moduleIdValue = moduleId;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FileStamp Filestamp => stampValue;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public Source Source => sourceValue;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public int Offset => offsetValue;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpValueOption<SymbolRef> Symbol => symbolValue;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public Guid ModuleId => moduleIdValue;
 
     /// <summary>

@@ -7,13 +7,16 @@ namespace Vallavan.Workspace;
 /// Object reference
 [Serializable]
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public sealed class SymbolRef {
+    [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
     public static SymbolRef NewObject(Vallavan.Syntax.ObjectReference item) => new SymbolRef(item);
 
     internal SymbolRef(Vallavan.Syntax.ObjectReference item) {
         this.Item = item;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
     public Vallavan.Syntax.ObjectReference Item { get; }
 
     public int Tag => 0;

@@ -18,6 +18,7 @@ namespace Vallavan.Workspace;
 [Serializable]
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
 [RequireQualifiedAccess]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public abstract class TraceableVersionConstraint : IEquatable<TraceableVersionConstraint>, IStructuralEquatable
 {
     /// <summary>
@@ -27,16 +28,19 @@ public abstract class TraceableVersionConstraint : IEquatable<TraceableVersionCo
     [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicNestedTypes | DynamicallyAccessedMemberTypes.NonPublicNestedTypes | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(TraceableVersionConstraint))]
     internal TraceableVersionConstraint() { }
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
     public static TraceableVersionConstraint NewIntrinsic(FilePath item1, ModuleDefinition item2, VersionConstraint item3)
         => new TraceableVersionConstraint.Intrinsic(item1, item2, item3);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public bool IsIntrinsic => this is TraceableVersionConstraint.Intrinsic;
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
     public static TraceableVersionConstraint NewApplication(FilePath item1, ModuleDefinition item2, VersionConstraint item3, ModuleSource item4)
         => new TraceableVersionConstraint.Application(item1, item2, item3, item4);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public bool IsApplication => this is TraceableVersionConstraint.Application;
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
     public static TraceableVersionConstraint NewDependency(FilePath item1, ModuleDefinition item2, ModuleDependency item3, VersionConstraint item4, ModuleSource item5)
         => new TraceableVersionConstraint.Dependency(item1, item2, item3, item4, item5);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -13,6 +13,7 @@ using Vallavan.FileSystem;
 /// </summary>
 [Serializable]
 [DebuggerDisplay("{Location}")]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class LocatedModule(ModuleDefinition module, FilePath location) : IEquatable<LocatedModule>, IStructuralEquatable
 {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -24,11 +25,13 @@ public sealed class LocatedModule(ModuleDefinition module, FilePath location) : 
     /// <summary>
     /// Module definition
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public ModuleDefinition Module => moduleDefinition;
 
     /// <summary>
     /// Full path to the file containing the module
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FilePath Location => location;
 
     public static LocatedModule At(ModuleDefinition moduleDefinition, FilePath location) =>
@@ -95,6 +98,7 @@ public sealed class LocatedModule(ModuleDefinition module, FilePath location) : 
 /// </summary>
 [Serializable]
 [DebuggerDisplay("{Publisher} › {Name}")]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class BasicModuleData(Guid id, string name, string publisher, FSharpOption<ModuleDependency> dependency)
     : IEquatable<BasicModuleData>, IStructuralEquatable, IComparable<BasicModuleData>, IComparable, IStructuralComparable
 {
@@ -113,21 +117,25 @@ public sealed class BasicModuleData(Guid id, string name, string publisher, FSha
     /// <summary>
     /// Locally unique id of a module
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public Guid Id => moduleId;
     
     /// <summary>
     /// Module name
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string Name => moduleName;
     
     /// <summary>
     /// Module publisher
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public string Publisher => publisher;
     
     /// <summary>
     /// Module dependencies
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpOption<ModuleDependency> Dependency => dependency;
     
     public override string ToString() =>

@@ -8,6 +8,7 @@ namespace Vallavan.Workspace
 {
     [Serializable]
     [DebuggerDisplay("{DebuggerDisplay}")]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public abstract class ContextualFilePath : IEquatable<ContextualFilePath>, IStructuralEquatable, IComparable<ContextualFilePath>, IComparable, IStructuralComparable
     {
         /// <summary>
@@ -18,10 +19,12 @@ namespace Vallavan.Workspace
         {
         }
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         public static ContextualFilePath NewVirtual(FilePath item) => new Virtual(item);
 
         public bool IsVirtual => this is Virtual;
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         public static ContextualFilePath NewPhysical(FilePath item) => new Physical(item);
 
         public bool IsPhysical => this is Physical;
@@ -163,6 +166,7 @@ namespace Vallavan.Workspace
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
             public FilePath Item => item;
         }
 
@@ -177,12 +181,14 @@ namespace Vallavan.Workspace
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             public FilePath Item => item;
         }
     }
 
     [Serializable]
     [DebuggerDisplay("{ModuleDirectoryPath} into {PackageCachePath} as {Setting}")]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class PackageCachePathMapping : IEquatable<PackageCachePathMapping>, IStructuralEquatable, IComparable<PackageCachePathMapping>, IComparable, IStructuralComparable
     {
         /// <summary>
@@ -200,10 +206,13 @@ namespace Vallavan.Workspace
             settingResolution = setting;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public FilePath ModuleDirectoryPath => moduleDirectory;
 
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public ContextualFilePath PackageCachePath => cachePath;
 
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public PackagePathSettingResolution Setting => settingResolution;
 
         public override string ToString()

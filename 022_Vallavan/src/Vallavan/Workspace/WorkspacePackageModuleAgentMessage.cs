@@ -15,6 +15,7 @@ using Microsoft.FSharp.Control;
 [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
 [RequireQualifiedAccess]
 [System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public abstract class WorkspacePackageModuleAgentMessage
 {
     /// <summary>
@@ -29,6 +30,7 @@ public abstract class WorkspacePackageModuleAgentMessage
     /// <summary>
     /// Creates a <c>WorkspacePackageModuleAgentMessage.Start</c> value
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
     public static WorkspacePackageModuleAgentMessage NewStart(FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> item) => new Start(item);
 
     /// <summary>
@@ -39,6 +41,7 @@ public abstract class WorkspacePackageModuleAgentMessage
     /// <summary>
     /// Creates a <c>WorkspacePackageModuleAgentMessage.Stop</c> value
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
     public static WorkspacePackageModuleAgentMessage NewStop(FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> item) => new Stop(item);
 
     /// <summary>
@@ -49,6 +52,7 @@ public abstract class WorkspacePackageModuleAgentMessage
     /// <summary>
     /// Creates a <c>WorkspacePackageModuleAgentMessage.CompilationUnitParseResult</c> value
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
     public static WorkspacePackageModuleAgentMessage NewCompilationUnitParseResult(CompilationUnitFile item) => new CompilationUnitParseResult(item);
 
     /// <summary>
@@ -140,6 +144,7 @@ public abstract class WorkspacePackageModuleAgentMessage
         /// The awaiting caller holds the other end of this channel. Whoever handles Start must
         /// reply exactly once, either with the outcome or through ReplyDroppedMessage.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
         public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> Item => item;
     }
 
@@ -158,6 +163,7 @@ public abstract class WorkspacePackageModuleAgentMessage
         /// <summary>
         /// As with Start, the handler for Stop owes exactly one reply on this channel.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
         public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> Item => item;
     }
 
@@ -177,6 +183,7 @@ public abstract class WorkspacePackageModuleAgentMessage
         /// This is an internal event: the parsed file is pushed to the agent, and nothing waits for
         /// an acknowledgement.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
         public CompilationUnitFile Item => item;
     }
 }

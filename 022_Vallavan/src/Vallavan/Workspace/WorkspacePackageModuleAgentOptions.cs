@@ -14,6 +14,7 @@ using Vallavan.FileSystem;
 /// Represents the options required to start the WorkspacePackageModuleAgent.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class WorkspacePackageModuleAgentOptions
 {
     /// <summary>
@@ -56,32 +57,40 @@ public sealed class WorkspacePackageModuleAgentOptions
     /// All values are fixed at construction and exposed read-only, so one options instance can be
     /// shared across agent restarts without being mutated.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public IPackageCacheAgent PackageCache => packageCache;
 
     /// <summary>
     /// The internal field name scopePath differs from the public property and the constructor
-    /// parameter. Formatting output and reflection see the field name.
+    /// parameter. Reflection sees the field name; the %+A text shows the property name.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FilePath PackageCacheScopePath => scopePath;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public RequiredModuleStatus Status => status;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public IFileProvider WorkspaceFileProvider => fileProvider;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public ICompilationUnitParserAgent CompilationUnitParser => parserAgent;
 
     /// <summary>
     /// KeepObjectsInMemory only carries the flag. How memory is actually held is left to the agent
     /// that reads it.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public bool KeepObjectsInMemory => keepInMemory;
 
+    [CompilationMapping(SourceConstructFlags.Field, 6)]
     public ILogger Logger => logger;
 
     /// <summary>
     /// The reactor receives each PrismEvent operation and returns an async computation. Nothing
     /// here starts that computation; the caller must run it.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 7)]
     public FSharpFunc<Operation<PrismEvent>, FSharpAsync<Unit>> Reactor => reactor;
 
     /// <summary>

@@ -12,6 +12,7 @@ using Microsoft.FSharp.Core;
 [Serializable]
 [RequireQualifiedAccess]
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public class WorkspaceResolutionEvent : IEquatable<WorkspaceResolutionEvent>, IStructuralEquatable
 {
 	internal readonly int _tag;
@@ -31,19 +32,22 @@ public class WorkspaceResolutionEvent : IEquatable<WorkspaceResolutionEvent>, IS
 		this._tag = _tag;
 	}
 
+	[CompilationMapping(SourceConstructFlags.UnionCase, 0)]
 	public static WorkspaceResolutionEvent NewIntrinsic(ResolvedModule item) => new Intrinsic(item);
 
 	public bool IsIntrinsic => Tag == 0;
 
+	[CompilationMapping(SourceConstructFlags.UnionCase, 1)]
 	public static WorkspaceResolutionEvent NewDependency(ResolvedModule item) => new Dependency(item);
 
 	public bool IsDependency => Tag == 1;
 
+	[CompilationMapping(SourceConstructFlags.UnionCase, 2)]
 	public static WorkspaceResolutionEvent NewDependencyMagic(Vallavan.Workspace.DependencyMagic item) => new DependencyMagic(item);
 
 	public bool IsDependencyMagic => Tag == 2;
 
-	public static WorkspaceResolutionEvent Completed => _unique_Completed;
+	public static WorkspaceResolutionEvent Completed { [CompilationMapping(SourceConstructFlags.UnionCase, 3)] get => _unique_Completed; }
 
 	public bool IsCompleted => Tag == 3;
 
@@ -163,6 +167,7 @@ public class WorkspaceResolutionEvent : IEquatable<WorkspaceResolutionEvent>, IS
 			this.item = item;
 		}
 
+		[CompilationMapping(SourceConstructFlags.Field, 0, 0)]
 		public ResolvedModule Item => item;
 	}
 
@@ -178,6 +183,7 @@ public class WorkspaceResolutionEvent : IEquatable<WorkspaceResolutionEvent>, IS
 			this.item = item;
 		}
 
+		[CompilationMapping(SourceConstructFlags.Field, 1, 0)]
 		public ResolvedModule Item => item;
 	}
 
@@ -193,6 +199,7 @@ public class WorkspaceResolutionEvent : IEquatable<WorkspaceResolutionEvent>, IS
 			this.item = item;
 		}
 
+		[CompilationMapping(SourceConstructFlags.Field, 2, 0)]
 		public Vallavan.Workspace.DependencyMagic Item => item;
 	}
 

@@ -9,6 +9,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.IO;
 
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class WorkspaceRecorderFileContent : IEquatable<WorkspaceRecorderFileContent>, IStructuralEquatable
 {
     [DebuggerBrowsable (DebuggerBrowsableState.Never)]
@@ -33,12 +34,14 @@ public sealed class WorkspaceRecorderFileContent : IEquatable<WorkspaceRecorderF
         this.contentBytes = content;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public string Sha256 => this.sha256Hash;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public ReadOnlyMemory<byte> Content => this.contentBytes;
 
     /// <summary>
-    /// "%+A" prints every field, including the internal ones, in F# structured format.
+    /// "%+A" prints the record's fields (Sha256, Content) in F# structured format.
     /// </summary>
     public override string ToString () => ExtraTopLevelOperators.PrintFormatToString (
         new PrintfFormat<FSharpFunc<
@@ -100,6 +103,7 @@ public sealed class WorkspaceRecorderFileContent : IEquatable<WorkspaceRecorderF
 }
 
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class WorkspaceRecorderOptions
 {
     [DebuggerBrowsable (DebuggerBrowsableState.Never)]
@@ -154,18 +158,25 @@ public sealed class WorkspaceRecorderOptions
         this.isResolvingModulesUsingPackageCache = isResolvingModulesUsingPackageCache;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FilePath PackageCachePath => this.packageCachePath;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpFunc<WorkspaceRecorderFileKind, bool> FileKindFilter => this.fileKindFilter;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public bool UseRelativePaths => this.useRelativePaths;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpFunc<Unit, Stream> CreateOutputStream => this.createOutputStream;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public FSharpOption<FilePath> OverrideUserSettingsPath => this.overrideUserSettingsPath;
 
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public PackageResolutionDepth PackageResolutionDepth => this.packageResolutionDepth;
 
+    [CompilationMapping(SourceConstructFlags.Field, 6)]
     public bool IsResolvingModulesUsingPackageCache => this.isResolvingModulesUsingPackageCache;
 
     /// <summary>
