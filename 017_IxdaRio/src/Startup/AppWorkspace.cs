@@ -375,7 +375,8 @@ public sealed class AppWorkspace : IAppWorkspace
     {
         try
         {
-            Process.Start(new ProcessStartInfo("code", $"--goto \"{filePath}:{lineNo}\"") { UseShellExecute = true });
+            var codeCmdPath = PrismSettings.Instance.CodeCmdPath;
+            Process.Start(new ProcessStartInfo(string.IsNullOrEmpty(codeCmdPath) ? "code" : codeCmdPath, $"--goto \"{filePath}:{lineNo}\"") { UseShellExecute = true });
         }
         catch (Exception e)
         {

@@ -132,7 +132,12 @@ namespace IxdaRio.ViewModel
                 if (mcpHostService == null)
                 {
                     var provider = new Vallavan.Services.ModelContextProtocol.Tools.McpWorkspaceProvider();
-                    provider.UpdateSnapshot(new Vallavan.Services.ModelContextProtocol.Tools.WorkspaceSnapshot(context.SymbolIndex, null));
+                    // The index is loaded: the initial load puts it in place and makes the workspace Available.
+                    _ = provider.RunInitialLoadAsync(FuncConvert.FromFunc<Unit, System.Threading.Tasks.Task<Unit>>(_ =>
+                    {
+                        provider.UpdateSnapshot(new Vallavan.Services.ModelContextProtocol.Tools.WorkspaceSnapshot(context.SymbolIndex, null));
+                        return System.Threading.Tasks.Task.FromResult<Unit>(null);
+                    }));
                     mcpHostService = Vallavan.Services.ModelContextProtocol.McpHostService.New(provider,
                         Vallavan.Services.ModelContextProtocol.Tools.McpLicenseProvider.Live(
                             FuncConvert.FromFunc<Unit, Vallavan.License.PrismApplicationProfile>(_ => context.Application.ActiveProfile)),

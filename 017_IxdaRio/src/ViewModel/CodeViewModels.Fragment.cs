@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Documents;
+using System.Windows.Input;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
 using Vallavan.Workspace;
@@ -128,7 +129,23 @@ public static partial class CodeViewModels
                     break;
                 case TransferFieldsContainer t:
                     Paint(run, style.transferFieldsForeground, style.transferFieldsFontWeight);
-                    Navigable(context, run, t.item3);
+                    // With the table it names (item4), Ctrl+click opens the TransferFields window from that table to the
+                    // table of the record whose TRANSFERFIELDS it is; without it the token links to the declaration.
+                    if (t.item4 != null && t.item3 is DeclarationReference.SystemFunctionDeclarationReference { Item2: not null } f
+                        && f.Item2.Value.TryGetTableObjectReference(context.SymbolIndex) is { } recordTable)
+                    {
+                        var handler = new TransferFieldsLinkHandler(context, recordTable.Value, t.item4.Value);
+                        run.MouseLeftButtonUp += (sender, args) =>
+                        {
+                            if (Keyboard.Modifiers.HasFlag(ModifierKeys.Control))
+                            {
+                                handler.Invoke(sender, args);
+                                args.Handled = true;
+                            }
+                        };
+                    }
+                    else
+                        Navigable(context, run, t.item3);
                     break;
                 case ClearRecordContainer c:
                     Paint(run, style.clearRecordForeground, style.clearRecordFontWeight);

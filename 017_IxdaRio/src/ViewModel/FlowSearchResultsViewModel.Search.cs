@@ -42,9 +42,10 @@ public partial class FlowSearchResultsViewModel
         this.searchText = "";
         this.initialExpansionState = ExpansionStateInstruction.ExpandAll;
         this.isViewAutomaticallyValidated = true;
-        this.maxAutoValidationResultCount = 5000;
-        this.maxautoValidationDuration = TimeSpan.FromSeconds(2);
-        this.resultLimitCount = FSharpOption<int>.Some(PrismSettings.Instance.GetOrDefault(1000, "FlowSearchResultLimit"));
+        this.hasAutoRefreshCriteria = PrismSettings.Instance.HasAutoRefreshCriteria;
+        this.maxAutoValidationResultCount = PrismSettings.Instance.MaxFlowsAutoRefreshResultCount;
+        this.maxautoValidationDuration = TimeSpan.FromSeconds(PrismSettings.Instance.MaxFlowsAutoRefreshDurationInSeconds);
+        this.resultLimitCount = FSharpOption<int>.Some(PrismSettings.Instance.MaximumFlowResultSetCount);
         this.targetLabel = options.DeclarationReference.ToString();
         _ = SearchAsync(shortestPath);
     }

@@ -124,7 +124,8 @@ namespace IxdaRio.ViewModel
             {
                 void Execute()
                 {
-                    foreach (var mirrorViewModel in mirrors)
+                    // A copy of the list is walked because a deleted mirror's Save removes it.
+                    foreach (var mirrorViewModel in mirrors.ToList())
                         mirrorViewModel.Save();
 
                     HasUnsavedChanges = false;
