@@ -595,9 +595,7 @@ namespace Vallavan.Syntax {
         internal ObjectReferenceFactory() {
           }
         public override global::Vallavan.Syntax.ObjectReference Invoke(global::Vallavan.Syntax.Reference reference) {
-          // Every reference built here is tagged ObjectType.JsonObject, whatever the Reference
-          // holds. This factory must therefore only be used where that object type is meant.
-          return new global::Vallavan.Syntax.ObjectReference(global::Vallavan.Syntax.ObjectType.JsonObject, reference);
+          return new global::Vallavan.Syntax.ObjectReference(global::Vallavan.Syntax.ObjectType.Interface, reference);
           }
         internal static readonly global::Vallavan.Syntax.Parser.ObjectReferenceFactory ObjectReferenceFactorySingleton = new global::Vallavan.Syntax.Parser.ObjectReferenceFactory();
         }
