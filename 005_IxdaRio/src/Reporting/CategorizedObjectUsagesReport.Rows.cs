@@ -35,7 +35,9 @@ namespace IxdaRio.Reporting
             ReferenceExtensions.__n75a1764ce15a993845c6235f(symbols.GetObjectReference(node).Reference);
 
         internal static FSharpValueOption<int> GetObjectId(this WorkspaceSymbolIndex symbols, ObjectGraphNode node) =>
-            ReferenceExtensions.Id(symbols.GetObjectReference(node).Reference);
+            node is ObjectGraphNode.Symbolic symbolic && symbols.Object(symbolic.Item).QualifiedIdReference is { IsSome: true } idReference
+                ? ReferenceExtensions.Id(idReference.Item.Object.Reference)
+                : ReferenceExtensions.Id(symbols.GetObjectReference(node).Reference);
 
         /// <summary>
         /// The node as it is written in source: the type (when the format shows it), then the id,

@@ -100,13 +100,15 @@ public static partial class SolutionMetricsReport
         {
             FSharpOption<ModuleDefinition> module = symbols.TryGetModule(symbols.ModuleId(symbol));
             ObjectReference reference = symbols.Object(symbol).QualifiedNameReference.Object;
-            FSharpValueOption<int> id = ReferenceExtensions.Id(reference.Reference);
+            FSharpValueOption<QualifiedObjectReference> idReference = symbols.Object(symbol).QualifiedIdReference;
+            FSharpValueOption<int> id = idReference.IsSome ? ReferenceExtensions.Id(idReference.Item.Object.Reference) : FSharpValueOption<int>.ValueNone;
             sheet.Cell(row, ObjectColumn.ModulePublisher.Index).SetValue(module != null ? module.Value.Publisher : string.Empty);
             sheet.Cell(row, ObjectColumn.ModuleName.Index).SetValue(module != null ? module.Value.Name : string.Empty);
             sheet.Cell(row, ObjectColumn.Type.Index).SetValue(Vallavan.Syntax.ObjectReferenceExtensions.__n6e3fa2f8a64381d34ef9bdc9(reference));
             if (id.IsSome)
                 sheet.Cell(row, ObjectColumn.Id.Index).SetValue(id.Item);
             sheet.Cell(row, ObjectColumn.Name.Index).SetValue(symbols.Name(symbol));
+            sheet.Cell(row, ObjectColumn.CompilationUnit.Index).SetValue(symbols.CompilationUnitPath(symbol).Name);
             row++;
         }
         sheet.Row(1).Style.Font.Bold = true;

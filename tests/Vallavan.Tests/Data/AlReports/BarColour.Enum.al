@@ -1,0 +1,4 @@
+enum 50200 "Bar Colour"
+{
+    value(0; Red) { }
+}

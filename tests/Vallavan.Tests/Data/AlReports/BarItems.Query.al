@@ -1,0 +1,10 @@
+query 50203 "Bar Items"
+{
+    elements
+    {
+        dataitem(Item; "Bar Item")
+        {
+            column(No; "No.") { }
+        }
+    }
+}

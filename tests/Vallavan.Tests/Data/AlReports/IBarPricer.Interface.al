@@ -1,0 +1,4 @@
+interface "IBar Pricer"
+{
+    procedure Price(Item: Record "Bar Item"): Decimal;
+}
