@@ -129,4 +129,44 @@ public class SnapshotIndexTests
         Assert.True(move.Item.Positioning.IsAfter);
         Assert.Empty(general.Controls[0].AppliedChanges);
     }
+
+    const string MissingAnchorSource = """
+        page 50100 "Test Card"
+        {
+            layout
+            {
+                area(Content)
+                {
+                    group(General)
+                    {
+                        field("No."; Rec."No.") { }
+                        field(Name; Rec.Name) { }
+                    }
+                }
+            }
+        }
+        pageextension 50101 "Test Card Ext" extends "Test Card"
+        {
+            layout
+            {
+                moveafter(Missing; Name)
+            }
+        }
+        """;
+
+    [Fact]
+    public void A_page_extension_moving_a_control_after_an_anchor_the_page_lacks_leaves_the_page_unchanged()
+    {
+        var parsed = AlParser.Parse(MissingAnchorSource, FSharpOption<string>.None, FSharpOption<int>.None, ParserHelper.AlParseState.Create(0));
+        var objects = Assert.IsType<ParseResult.Success>(parsed).Item.Objects.ToArray();
+        var options = new WorkspaceSnapshotContextIndexOptions<Unit>(null, null, ContextBuilder.IdentityContextBuilder<Unit>());
+        var page = ObjectSnapshotIndexing.IndexSnapshot(Guid.Empty, objects[0], FilePath.Empty, options);
+        var extension = ObjectSnapshotIndexing.IndexSnapshot(Guid.Empty, objects[1], FilePath.Empty, options);
+
+        ObjectSnapshotIndexing.ApplyExtensionChanges(page, new[] { extension });
+
+        var general = Assert.IsType<PageControlIndexNode<Unit>.Group>(Assert.Single(Assert.Single(page.PageControlAreas).Controls)).Item;
+        Assert.Equal(new[] { "No.", "Name" }, general.Controls.Select(x => x.Identifier.Name).ToArray());
+        Assert.All(general.Controls, x => Assert.Empty(x.AppliedChanges));
+    }
 }

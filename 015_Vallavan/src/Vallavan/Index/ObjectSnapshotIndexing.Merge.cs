@@ -28,7 +28,7 @@ public static partial class ObjectSnapshotIndexing
                 var applied = change switch
                 {
                     PageControlChangeIndexNode<c>.Add add => controls.Place(add.Item.Positioning, add.Item.Identifier.Name, add.Item.Controls),
-                    PageControlChangeIndexNode<c>.Move move => controls.Place(move.Item.Positioning, move.Item.Identifier.Name, controls.Detach(move.Item.Identifiers)),
+                    PageControlChangeIndexNode<c>.Move move when controls.Find(move.Item.Identifier.Name).Any() => controls.Place(move.Item.Positioning, move.Item.Identifier.Name, controls.Detach(move.Item.Identifiers)),
                     _ => controls.Find(change.Identifier.Name).ToList(),
                 };
                 foreach (var node in applied) node.AppliedChanges.Add(change);
@@ -38,7 +38,7 @@ public static partial class ObjectSnapshotIndexing
                 var applied = change switch
                 {
                     PageActionChangeIndexNode<c>.Add add => actions.Place(add.Item.Positioning, add.Item.Identifier.Name, add.Item.Actions),
-                    PageActionChangeIndexNode<c>.Move move => actions.Place(move.Item.Positioning, move.Item.Identifier.Name, actions.Detach(move.Item.Identifiers)),
+                    PageActionChangeIndexNode<c>.Move move when actions.Find(move.Item.Identifier.Name).Any() => actions.Place(move.Item.Positioning, move.Item.Identifier.Name, actions.Detach(move.Item.Identifiers)),
                     _ => actions.Find(change.Identifier.Name).ToList(),
                 };
                 foreach (var node in applied) node.AppliedChanges.Add(change);
