@@ -43,6 +43,7 @@ namespace IxdaRio.ViewModel
             discoveriesView = CollectionViewSource.GetDefaultView(discoveries);
             translationTargetLanguages = new ObservableCollection<SelectableTranslationLanguageViewModel>();
             objectViewSettings = ObjectViewSettingsViewModel.DefaultObjectSettings(context);
+            dependencyViewSettings = new DependencyViewSettingsViewModel();
             prismViewChoice = PrismViewChoice.ExtendedObject;
             previousPrismViewChoice = PrismViewChoice.ExtendedObject;
             developer = new DeveloperToolsViewModel(context);

@@ -46,6 +46,23 @@ public sealed class ObjectUsageListViewModel : ViewModel, IDisposable
             this.viewCount = getViewCount();
             OnPropertiesChanged(new[] { "ViewCount", "HiddenViewCount", "ResultNamePlurality" });
         };
+        // The workspace's settings are shared by the lists: a change of AreEmptyDependencyViewColumnsShown
+        // (the Dependencies view's check box) refreshes every kind column's visibility.
+        PropertyChangedEventHandler settingsChanged = (_, _) => OnPropertiesChanged(new[]
+        {
+            "AreEmptyDependencyViewColumnsShown", "IsExtensionColumnVisible", "IsCustomizationColumnVisible", "IsImplementationColumnVisible",
+            "IsObjectReferencePropertyColumnVisible", "IsSourceTablePropertyColumnVisible", "IsInterfaceImplementationColumnVisible",
+            "IsPageCustomizationColumnVisible", "IsTableRelationPropertyColumnVisible", "IsPermissionPropertyColumnVisible",
+            "IsCalcFormulaPropertyColumnVisible", "IsFieldColumnVisible", "IsVariableColumnVisible", "IsParameterColumnVisible",
+            "IsReturnTypeColumnVisible", "IsReportDataItemColumnVisible", "IsQueryDataItemColumnVisible", "IsXmlPortTableElementColumnVisible",
+            "IsPagePartColumnVisible", "IsControlAddInColumnVisible", "IsCodeObjectNameColumnVisible", "IsCodeObjectIdColumnVisible",
+            "IsEventSubscriptionColumnVisible", "IsOnBeforeInsertColumnVisible", "IsOnBeforeModifyColumnVisible", "IsOnBeforeDeleteColumnVisible",
+            "IsOnBeforeRenameColumnVisible", "IsOnBeforeValidateColumnVisible", "IsOnAfterInsertColumnVisible", "IsOnAfterModifyColumnVisible",
+            "IsOnAfterDeleteColumnVisible", "IsOnAfterRenameColumnVisible", "IsOnAfterValidateColumnVisible",
+        });
+        dependencyViewSettings.PropertyChanged += settingsChanged;
+        this.observePropertyChangesSubscription = Disposable.Of(
+            Microsoft.FSharp.Core.FuncConvert.FromAction(() => dependencyViewSettings.PropertyChanged -= settingsChanged), null);
     }
 
     /// <summary>
@@ -67,7 +84,11 @@ public sealed class ObjectUsageListViewModel : ViewModel, IDisposable
     {
         resetGroupingsAndSortings();
     }
-    public bool AreEmptyDependencyViewColumnsShown => dependencyViewSettings.areEmptyDependencyViewColumnsShown;
+    public bool AreEmptyDependencyViewColumnsShown
+    {
+        get => dependencyViewSettings.areEmptyDependencyViewColumnsShown;
+        set => dependencyViewSettings.AreEmptyDependencyViewColumnsShown = value;
+    }
     public DependencyViewSettingsViewModel ViewSettings => dependencyViewSettings;
     public ObservableCollection<ObjectUsageViewModel> Items => items;
     public ICollectionView ItemsView => itemsView;

@@ -27,6 +27,7 @@ namespace IxdaRio.ViewModel
             this.properties = new List<PropertyViewModel>();
             this.controlChanges = new List<ControlChangeViewModel>();
             Rendering.BindDeclaration(this, context, OutlineNodeTypes.PageView);
+            this.initCount = 1;
         }
 
         /// <summary>
