@@ -7,22 +7,26 @@ namespace Vallavan.Syntax;
 #nullable enable
 
 [Serializable]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public abstract class AbstractQueryElement
 {
     internal AbstractQueryElement() {}
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
     public static AbstractQueryElement NewQueryDataItem((Identifier, ObjectReference, QueryElement, Property) item) =>
         new QueryDataItem(item);
 
     public bool IsQueryDataItem =>
         this is QueryDataItem;
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
     public static AbstractQueryElement NewQueryColumn((Identifier, FSharpOption<Identifier>, Property) item) =>
         new QueryColumn(item);
 
     public bool IsQueryColumn =>
         this is QueryColumn;
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
     public static AbstractQueryElement NewQueryFilter((Identifier, Identifier, Property) item) =>
         new QueryFilter(item);
 
@@ -54,6 +58,7 @@ public abstract class AbstractQueryElement
             this.item = item;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
         public (Identifier, ObjectReference, QueryElement, Property) Item =>
             item;
     }
@@ -72,6 +77,7 @@ public abstract class AbstractQueryElement
             this.item = item;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
         public (Identifier, FSharpOption<Identifier>, Property) Item =>
             item;
     }
@@ -86,6 +92,7 @@ public abstract class AbstractQueryElement
             this.item = item;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
         public (Identifier, Identifier, Property) Item =>
             item;
     }

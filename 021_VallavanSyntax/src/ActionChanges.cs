@@ -125,7 +125,7 @@ public abstract class ActionChange {
   /// inside the assembly also counts as empty.
   /// </summary>
   [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
-  public static ActionChange ActionChangeEmpty { get; } = new _ActionChangeEmpty();
+  public static ActionChange ActionChangeEmpty { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get; } = new _ActionChangeEmpty();
 
   public bool IsActionChangeEmpty => this is _ActionChangeEmpty;
 
@@ -183,6 +183,11 @@ public abstract class ActionChange {
     [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
     public (ActionChange, ActionChange) Item => item;
   }
+
+  // C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+  // reads the fields of case ActionChange from the union type.
+  [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+  internal (ConcreteActionChange, System.Collections.Immutable.ImmutableArray<Position>) ActionChangeItem => ((PositionedChange)this).Item;
 
   [Serializable]
   [DebuggerDisplay("{__DebugDisplay(),nq}")]

@@ -12,6 +12,7 @@ namespace Vallavan.Syntax
     /// </summary>
     [Serializable]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public readonly struct PageLayout
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -23,6 +24,7 @@ namespace Vallavan.Syntax
         }
 
         /// Creates an instance of the corresponding union case.
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         public static PageLayout NewPageLayout((PageControlArea, ImmutableArray<Position>) item)
         {
             return new PageLayout(item);
@@ -32,6 +34,7 @@ namespace Vallavan.Syntax
         /// The positions array is returned as stored; a default ImmutableArray is passed through
         /// unchanged and not replaced by an empty one.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
         public (PageControlArea, ImmutableArray<Position>) Item
         {
             get { return item; }
@@ -68,6 +71,7 @@ namespace Vallavan.Syntax
     /// </summary>
     [Serializable]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public abstract class PageActionArea
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -85,6 +89,7 @@ namespace Vallavan.Syntax
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public static PageActionArea PageActionAreaEmpty
         {
+            [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
             get { return _unique_PageActionAreaEmpty; }
         }
 
@@ -96,6 +101,7 @@ namespace Vallavan.Syntax
         }
 
         /// Creates an instance of the corresponding union case.
+        [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         public static PageActionArea NewPageActionAreaSequence((PageActionArea, PageActionArea) item)
         {
             // Neither half is checked, so a null or empty sub-area is stored as given.
@@ -110,6 +116,7 @@ namespace Vallavan.Syntax
         }
 
         /// Creates an instance of the corresponding union case.
+        [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
         public static PageActionArea NewPageActionArea((Identifier, PageAction, Property) item)
         {
             return new PageActionAreaTriple(item);
@@ -191,11 +198,17 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             public (PageActionArea, PageActionArea) Item
             {
                 get { return item; }
             }
         }
+
+        // C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+        // reads the fields of case PageActionArea from the union type.
+        [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+        internal (Identifier, PageAction, Property) PageActionAreaItem => ((PageActionAreaTriple)this).Item;
 
         [Serializable]
         [DebuggerTypeProxy(typeof(PageActionAreaTripleDebugView))]
@@ -210,6 +223,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
             public (Identifier, PageAction, Property) Item
             {
                 get { return item; }
@@ -268,6 +282,7 @@ namespace Vallavan.Syntax
     /// </summary>
     [Serializable]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public readonly struct PageActions
     {
         /// <summary>
@@ -283,11 +298,13 @@ namespace Vallavan.Syntax
         }
 
         /// Creates an instance of the corresponding union case.
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         public static PageActions NewPageActions((PageActionArea, ImmutableArray<Position>) item)
         {
             return new PageActions(item);
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
         public (PageActionArea, ImmutableArray<Position>) Item
         {
             get { return item; }
@@ -367,6 +384,7 @@ namespace Vallavan.Syntax
     /// </summary>
     [Serializable]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public readonly struct PageViews
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -378,11 +396,13 @@ namespace Vallavan.Syntax
         }
 
         /// Creates an instance of the corresponding union case.
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         public static PageViews NewPageViews(FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>> item)
         {
             return new PageViews(item);
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
         public FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>> Item
         {
             get { return item; }

@@ -49,9 +49,9 @@ namespace Vallavan.Syntax
     
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     [DebuggerNonUserCode]
-    [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
     public static ParameterDeclaration ParameterDeclarationEmpty
     {
+      [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
       get
       {
         return _unique_ParameterDeclarationEmpty;
@@ -118,6 +118,11 @@ namespace Vallavan.Syntax
       }
     }
     
+    // C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+    // reads the fields of case ParameterDeclaration from the union type.
+    [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+    internal (ParameterEvaluation, Identifier, TypeDefinition, ImmutableArray<Position>) ParameterDeclarationItem => ((TypedParameterDeclaration)this).Item;
+
     [Serializable]
     [SpecialName]
     [DebuggerTypeProxy(typeof(TypedParameterDeclarationDebugView))]
@@ -527,10 +532,10 @@ namespace Vallavan.Syntax
     
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     [DebuggerNonUserCode]
-    [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
     public static ProcedureScope Global
     {
       [DebuggerNonUserCode]
+      [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
       get
       {
         return _unique_Global;

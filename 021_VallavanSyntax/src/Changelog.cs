@@ -139,6 +139,11 @@ namespace Vallavan.Syntax
       public (DataSetChange, DataSetChange) Item { [DebuggerNonUserCode()] get { return item; } }
     }
 
+    // C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+    // reads the fields of case DataSetChange from the union type.
+    [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+    internal (ConcreteDataSetChange, ImmutableArray<Position>) DataSetChangeItem => ((PositionedChange)this).Item;
+
     [Serializable]
     [SpecialName]
     [DebuggerTypeProxyAttribute(typeof(PositionedChangeDebugView))]

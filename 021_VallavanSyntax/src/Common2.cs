@@ -160,6 +160,11 @@ public abstract class Key
 		public (Key, Key) Item => this.item;
 	}
 
+	// C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+	// reads the fields of case Key from the union type.
+	[CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+	internal (bool, Identifier, FSharpList<Identifier>, Property, ImmutableArray<Position>) KeyItem => ((PropertyKey)this).Item;
+
 	[SpecialName]
 	[Serializable]
 	[DebuggerDisplay(value: "{__DebugDisplay(),nq}")]

@@ -9,6 +9,7 @@ namespace Vallavan.Syntax;
 /// </summary>
 [Serializable]
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public abstract class ConcretePageControl
 {
     /// <summary>
@@ -27,6 +28,7 @@ public abstract class ConcretePageControl
     /// <summary>
     /// Create a page label control
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
     public static ConcretePageControl NewLabelControl(Identifier name, Property properties) =>
         new LabelControl(name, properties);
 
@@ -38,6 +40,7 @@ public abstract class ConcretePageControl
     /// <summary>
     /// Create a page field control
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
     public static ConcretePageControl NewFieldControl(Identifier name, Expression expression, Property properties,
         Position _expressionPosition) =>
         new FieldControl(name, expression, properties, _expressionPosition);
@@ -50,6 +53,7 @@ public abstract class ConcretePageControl
     /// <summary>
     /// Create a page-chart part control
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
     public static ConcretePageControl NewChartPartControl(Identifier name, Identifier chartPartType,
         Property properties) =>
         new ChartPartControl(name, chartPartType, properties);
@@ -62,6 +66,7 @@ public abstract class ConcretePageControl
     /// <summary>
     /// Create a page System Part control
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
     public static ConcretePageControl NewSystemPartControl(Identifier name, Identifier systemPartType,
         Property properties) =>
         new SystemPartControl(name, systemPartType, properties);
@@ -74,6 +79,7 @@ public abstract class ConcretePageControl
     /// <summary>
     /// Create a page part control
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
     public static ConcretePageControl NewPagePart(Identifier name, ObjectReference part, Property properties) =>
         new PagePart(name, part, properties);
 
@@ -85,6 +91,7 @@ public abstract class ConcretePageControl
     /// <summary>
     /// Create a page user control
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 5)]
     public static ConcretePageControl NewUserControl(Identifier name, ObjectReference control, Property properties) =>
         new UserControl(name, control, properties);
 
@@ -96,6 +103,7 @@ public abstract class ConcretePageControl
     /// <summary>
     /// Create a page group control
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 6)]
     public static ConcretePageControl NewPageGroupControl(PageGroupKind kind, Identifier name, Property properties,
         PageControl controls, PageAction actions) => new PageGroupControl(kind, name, properties, controls, actions);
 
@@ -125,11 +133,13 @@ public abstract class ConcretePageControl
         /// <summary>
         /// Name of the label
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
         public Identifier Name => name;
 
         /// <summary>
         /// Page label control properties
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 0, 1)]
         public Property Properties => properties;
 
         internal readonly Identifier name;
@@ -156,22 +166,26 @@ public abstract class ConcretePageControl
         /// <summary>
         /// Name of the field
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
         public Identifier Name => name;
 
         /// <summary>
         /// The expression this field control is bound to, as parsed.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 1, 1)]
         public Expression Expression => expression;
 
         /// <summary>
         /// Page field control properties
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 1, 2)]
         public Property Properties => properties;
 
         /// <summary>
         /// Position of the bound expression, kept apart from the expression itself. The lowercase
         /// name is part of the public surface, so renaming it breaks callers.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 1, 3)]
         public Position expressionPosition => _expressionPosition;
 
         internal readonly Identifier name;
@@ -197,16 +211,19 @@ public abstract class ConcretePageControl
         /// <summary>
         /// Name of the Chart Part Control
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
         public Identifier Name => name;
 
         /// <summary>
         /// Chart Part Type of the Chart Part Control
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 2, 1)]
         public Identifier ChartPartType => chartPartType;
 
         /// <summary>
         /// Properties of the Chart Part Control
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 2, 2)]
         public Property Properties => properties;
 
         internal readonly Identifier name;
@@ -231,11 +248,14 @@ public abstract class ConcretePageControl
         /// <summary>
         /// Name of the system part control.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 3, 0)]
         public Identifier Name => name;
         /// <summary>
         /// Identifier giving which system part this control shows.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 3, 1)]
         public Identifier SystemPartType => systemPartType;
+        [CompilationMapping(SourceConstructFlags.Field, 3, 2)]
         public Property Properties => properties;
 
         internal readonly Identifier name;
@@ -257,11 +277,14 @@ public abstract class ConcretePageControl
             this.properties = properties;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 4, 0)]
         public Identifier Name => name;
         /// <summary>
         /// Reference to the page object that is embedded as this part.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 4, 1)]
         public ObjectReference Part => part;
+        [CompilationMapping(SourceConstructFlags.Field, 4, 2)]
         public Property Properties => properties;
 
         internal readonly Identifier name;
@@ -283,11 +306,14 @@ public abstract class ConcretePageControl
             this.properties = properties;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 5, 0)]
         public Identifier Name => name;
         /// <summary>
         /// Reference to the object that supplies this user control.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 5, 1)]
         public ObjectReference Control => control;
+        [CompilationMapping(SourceConstructFlags.Field, 5, 2)]
         public Property Properties => properties;
 
         internal readonly Identifier name;
@@ -316,16 +342,21 @@ public abstract class ConcretePageControl
         /// <summary>
         /// Which kind of group this is, as given by PageGroupKind.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 6, 0)]
         public PageGroupKind Kind => kind;
+        [CompilationMapping(SourceConstructFlags.Field, 6, 1)]
         public Identifier Name => name;
+        [CompilationMapping(SourceConstructFlags.Field, 6, 2)]
         public Property Properties => properties;
         /// <summary>
         /// Child controls of the group; these may include further groups.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 6, 3)]
         public PageControl Controls => controls;
         /// <summary>
         /// Actions declared inside the group.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 6, 4)]
         public PageAction Actions => actions;
 
         internal readonly PageGroupKind kind;

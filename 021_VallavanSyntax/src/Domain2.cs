@@ -5,14 +5,17 @@ using System.Collections.Immutable;
 using FSharp = Microsoft.FSharp.Core;
 
 [Serializable]
+[FSharp.CompilationMapping(FSharp.SourceConstructFlags.SumType)]
 public readonly struct PageExtensionLayout {
   internal readonly ControlChange item;
 
   private PageExtensionLayout(ControlChange item) { this.item = item; }
 
+  [FSharp.CompilationMapping(FSharp.SourceConstructFlags.UnionCase, 0)]
   public static PageExtensionLayout NewPageExtensionLayout(
       ControlChange item) => new PageExtensionLayout(item);
 
+  [FSharp.CompilationMapping(FSharp.SourceConstructFlags.Field, 0, 0)]
   public ControlChange Item => item;
 
   /// <summary>
@@ -34,14 +37,17 @@ public readonly struct PageExtensionLayout {
 }
 
 [Serializable]
+[FSharp.CompilationMapping(FSharp.SourceConstructFlags.SumType)]
 public readonly struct PageExtensionActions {
   internal readonly ActionChange item;
 
   private PageExtensionActions(ActionChange item) { this.item = item; }
 
+  [FSharp.CompilationMapping(FSharp.SourceConstructFlags.UnionCase, 0)]
   public static PageExtensionActions NewPageExtensionActions(
       ActionChange item) => new PageExtensionActions(item);
 
+  [FSharp.CompilationMapping(FSharp.SourceConstructFlags.Field, 0, 0)]
   public ActionChange Item => item;
 
   public int Tag => 0;
@@ -56,14 +62,17 @@ public readonly struct PageExtensionActions {
 }
 
 [Serializable]
+[FSharp.CompilationMapping(FSharp.SourceConstructFlags.SumType)]
 public readonly struct PageExtensionViews {
   internal readonly ViewChange item;
 
   private PageExtensionViews(ViewChange item) { this.item = item; }
 
+  [FSharp.CompilationMapping(FSharp.SourceConstructFlags.UnionCase, 0)]
   public static PageExtensionViews NewPageExtensionViews(ViewChange item) =>
       new PageExtensionViews(item);
 
+  [FSharp.CompilationMapping(FSharp.SourceConstructFlags.Field, 0, 0)]
   public ViewChange Item => item;
 
   public int Tag => 0;
@@ -78,6 +87,7 @@ public readonly struct PageExtensionViews {
 }
 
 [Serializable]
+[FSharp.CompilationMapping(FSharp.SourceConstructFlags.SumType)]
 public abstract class ViewChange {
   /// <summary>
   /// One shared instance stands for every empty change; the constructor is internal, so code
@@ -92,15 +102,17 @@ public abstract class ViewChange {
   /// </summary>
   internal ViewChange() {}
 
-  public static ViewChange ViewChangeEmpty => UniqueViewChangeEmpty;
+  public static ViewChange ViewChangeEmpty { [FSharp.CompilationMapping(FSharp.SourceConstructFlags.UnionCase, 0)] get => UniqueViewChangeEmpty; }
 
   public bool IsViewChangeEmpty => this is _ViewChangeEmpty;
 
+  [FSharp.CompilationMapping(FSharp.SourceConstructFlags.UnionCase, 1)]
   public static ViewChange NewViewChangeSequence(
       (ViewChange, ViewChange) item) => new ViewChangeSequence(item);
 
   public bool IsViewChangeSequence => this is ViewChangeSequence;
 
+  [FSharp.CompilationMapping(FSharp.SourceConstructFlags.UnionCase, 2)]
   public static ViewChange NewViewChange(
       (ConcreteViewChange, ImmutableArray<Position>) item) =>
       new ViewChangeAtPositions(item);
@@ -143,8 +155,14 @@ public abstract class ViewChange {
       this.item = item;
     }
 
+    [FSharp.CompilationMapping(FSharp.SourceConstructFlags.Field, 1, 0)]
     public (ViewChange, ViewChange) Item => item;
   }
+
+  // C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+  // reads the fields of case ViewChange from the union type.
+  [FSharp.CompilationMapping(FSharp.SourceConstructFlags.Field, 2, 0)]
+  internal (ConcreteViewChange, ImmutableArray<Position>) ViewChangeItem => ((ViewChangeAtPositions)this).Item;
 
   [Serializable]
   public class ViewChangeAtPositions : ViewChange {
@@ -155,6 +173,7 @@ public abstract class ViewChange {
       this.item = item;
     }
 
+    [FSharp.CompilationMapping(FSharp.SourceConstructFlags.Field, 2, 0)]
     public (ConcreteViewChange, ImmutableArray<Position>) Item => item;
   }
 }

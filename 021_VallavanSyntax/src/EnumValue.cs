@@ -167,6 +167,11 @@ namespace Vallavan.Syntax
             public ValueTuple<EnumValue, EnumValue> Item => this.item;
         }
 
+        // C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+        // reads the fields of case EnumValue from the union type.
+        [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+        internal (int, Identifier, Property, ImmutableArray<Position>) EnumValueItem => ((EnumValueDetailed)this).Item;
+
         /// <summary>
         /// Case holding an int, an Identifier, a Property and the source positions.
         /// </summary>

@@ -12,6 +12,7 @@ namespace Vallavan.Syntax;
 [global::System.Serializable]
 [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Sequential, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public readonly struct Labels
 {
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -25,11 +26,13 @@ public readonly struct Labels
 	/// <summary>
 	/// The only public way to build a Labels other than default.
 	/// </summary>
+	[CompilationMapping(SourceConstructFlags.UnionCase, 0)]
 	public static Labels NewLabels(ValueTuple<ReportLabel, ImmutableArray<Position>> item)
 	{
 		return new Labels(item);
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 0, 0)]
 	public ValueTuple<ReportLabel, ImmutableArray<Position>> Item => item;
 
 	/// <summary>

@@ -128,6 +128,11 @@ public abstract class PageAction
         get => this is ConcretePageActionWithPositions;
     }
 
+    // C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+    // reads the fields of case PageAction from the union type.
+    [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+    internal (ConcretePageAction, ImmutableArray<Position>) PageActionItem => ((ConcretePageActionWithPositions)this).Item;
+
     /// <summary>
     /// Concrete case holding the action and the positions it came from; Item returns the stored
     /// tuple unchanged.

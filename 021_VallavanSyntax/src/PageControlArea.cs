@@ -126,6 +126,11 @@ public abstract class PageControlArea
         get => this is NamedPageControlArea;
     }
 
+    // C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+    // reads the fields of case PageControlArea from the union type.
+    [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+    internal (Identifier, PageControl, Property) PageControlAreaItem => ((NamedPageControlArea)this).Item;
+
     /// <summary>
     /// Named control case; Item gives back the triple exactly as it was passed in.
     /// </summary>

@@ -223,6 +223,12 @@ public abstract class ProcedureDeclaration
             }
         }
     }
+
+    // C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+    // reads the fields of case ProcedureDeclaration from the union type.
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2, 0)]
+    internal (global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::Vallavan.Syntax.ProcedureScope, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ParameterDeclaration, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.ReturnType>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>) ProcedureDeclarationItem => ((ProcedureDefinition)this).Item;
+
     [global::System.Serializable]
     [global::System.Diagnostics.DebuggerDisplayAttribute("{__DebugDisplay(),nq}")]
     [global::System.Diagnostics.DebuggerTypeProxyAttribute(typeof(global::Vallavan.Syntax.ProcedureDeclaration.DefinitionDebugView))]

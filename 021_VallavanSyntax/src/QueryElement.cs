@@ -160,6 +160,11 @@ namespace Vallavan.Syntax
             public ValueTuple<QueryElement, QueryElement> Item => this.item;
         }
 
+        // C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+        // reads the fields of case QueryElement from the union type.
+        [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+        internal (AbstractQueryElement, ImmutableArray<Position>) QueryElementItem => ((PositionedQueryElement)this).Item;
+
         /// <summary>
         /// Element together with the source positions it came from.
         /// </summary>

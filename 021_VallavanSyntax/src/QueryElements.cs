@@ -5,6 +5,7 @@ using Microsoft.FSharp.Core;
 namespace Vallavan.Syntax;
 
 [Serializable]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public readonly struct QueryElements
 {
     internal readonly (QueryElement, ImmutableArray<Position>) item;
@@ -14,9 +15,11 @@ public readonly struct QueryElements
         this.item = item;
     }
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
     public static QueryElements NewQueryElements((QueryElement, ImmutableArray<Position>) item) =>
         new QueryElements(item);
 
+    [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
     public (QueryElement, ImmutableArray<Position>) Item =>
         item;
 

@@ -202,6 +202,12 @@ public class ReportLabel
 			}
 		}
 	}
+
+	// C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+	// reads the fields of case ReportLabel from the union type.
+	[CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+	internal (Identifier, string, FSharpOption<LabelAttributes>, ImmutableArray<Position>) ReportLabelItem => ((SimpleReportLabel)this).Item;
+
 	/// <summary>
 	/// Case 2: a single label.
 	/// </summary>

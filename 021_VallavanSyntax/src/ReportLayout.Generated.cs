@@ -168,6 +168,11 @@ namespace Vallavan.Syntax
       }
     }
 
+    // C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+    // reads the fields of case ReportLayout from the union type.
+    [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+    internal (Identifier, Property) ReportLayoutItem => ((ReportLayoutProperty)this).Item;
+
     [Serializable]
     [SpecialName]
     [DebuggerTypeProxy(typeof (ReportLayout.ReportLayoutPropertyProxy))]

@@ -47,6 +47,7 @@ namespace Vallavan.Syntax
         /// is accepted here.
         /// </summary>
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         public static TypeDefinition NewTypeAction(ImmutableArray<Position> item) { return new TypeAction(item); }
         /// <summary>
         /// Each Is* test compares Tag with a fixed number. It matches only if the case type passes
@@ -62,84 +63,98 @@ namespace Vallavan.Syntax
         /// through 30.
         /// </summary>
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         public static TypeDefinition NewTypeBlob(ImmutableArray<Position> item) { return new TypeBlob(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeBlob => Tag == 1;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
         public static TypeDefinition NewTypeDate(ImmutableArray<Position> item) { return new TypeDate(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeDate => Tag == 2;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
         public static TypeDefinition NewTypeTime(ImmutableArray<Position> item) { return new TypeTime(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeTime => Tag == 3;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
         public static TypeDefinition NewTypeInteger(ImmutableArray<Position> item) { return new TypeInteger(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeInteger => Tag == 4;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 5)]
         public static TypeDefinition NewTypeBoolean(ImmutableArray<Position> item) { return new TypeBoolean(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeBoolean => Tag == 5;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 6)]
         public static TypeDefinition NewTypeDateTime(ImmutableArray<Position> item) { return new TypeDateTime(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeDateTime => Tag == 6;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 7)]
         public static TypeDefinition NewTypeDecimal(ImmutableArray<Position> item) { return new TypeDecimal(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeDecimal => Tag == 7;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 8)]
         public static TypeDefinition NewTypeByte(ImmutableArray<Position> item) { return new TypeByte(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeByte => Tag == 8;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 9)]
         public static TypeDefinition NewTypeRecordRef(ImmutableArray<Position> item) { return new TypeRecordRef(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeRecordRef => Tag == 9;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 10)]
         public static TypeDefinition NewTypeGUID(ImmutableArray<Position> item) { return new TypeGUID(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeGUID => Tag == 10;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 11)]
         public static TypeDefinition NewTypeDialog(ImmutableArray<Position> item) { return new TypeDialog(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeDialog => Tag == 11;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 12)]
         public static TypeDefinition NewTypeExecutionMode(ImmutableArray<Position> item) { return new TypeExecutionMode(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeExecutionMode => Tag == 12;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 13)]
         public static TypeDefinition NewTypeChar(ImmutableArray<Position> item) { return new TypeChar(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeChar => Tag == 13;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 14)]
         public static TypeDefinition NewTypeDateFormula(ImmutableArray<Position> item) { return new TypeDateFormula(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
@@ -150,6 +165,7 @@ namespace Vallavan.Syntax
         /// Identifier, so a None entry is a valid member. An empty FSharpList is also accepted.
         /// </summary>
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 15)]
         public static TypeDefinition NewTypeOption(FSharpList<FSharpOption<Identifier>> item1, ImmutableArray<Position> item2) { return new TypeOption(item1, item2); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
@@ -160,96 +176,112 @@ namespace Vallavan.Syntax
         /// numbering of the simple kinds that come after it.
         /// </summary>
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 16)]
         public static TypeDefinition NewTypeTableFilter(ImmutableArray<Position> item) { return new TypeTableFilter(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeTableFilter => Tag == 16;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 17)]
         public static TypeDefinition NewTypeTransactionType(ImmutableArray<Position> item) { return new TypeTransactionType(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeTransactionType => Tag == 17;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 18)]
         public static TypeDefinition NewTypeClientType(ImmutableArray<Position> item) { return new TypeClientType(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeClientType => Tag == 18;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 19)]
         public static TypeDefinition NewTypeVariant(ImmutableArray<Position> item) { return new TypeVariant(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeVariant => Tag == 19;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 20)]
         public static TypeDefinition NewTypeInStream(ImmutableArray<Position> item) { return new TypeInStream(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeInStream => Tag == 20;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 21)]
         public static TypeDefinition NewTypeOutStream(ImmutableArray<Position> item) { return new TypeOutStream(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeOutStream => Tag == 21;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 22)]
         public static TypeDefinition NewTypeFieldRef(ImmutableArray<Position> item) { return new TypeFieldRef(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeFieldRef => Tag == 22;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 23)]
         public static TypeDefinition NewTypeKeyRef(ImmutableArray<Position> item) { return new TypeKeyRef(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeKeyRef => Tag == 23;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 24)]
         public static TypeDefinition NewTypeFile(ImmutableArray<Position> item) { return new TypeFile(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeFile => Tag == 24;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 25)]
         public static TypeDefinition NewTypeRecordID(ImmutableArray<Position> item) { return new TypeRecordID(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeRecordID => Tag == 25;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 26)]
         public static TypeDefinition NewTypeBigInteger(ImmutableArray<Position> item) { return new TypeBigInteger(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeBigInteger => Tag == 26;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 27)]
         public static TypeDefinition NewTypeDuration(ImmutableArray<Position> item) { return new TypeDuration(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeDuration => Tag == 27;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 28)]
         public static TypeDefinition NewTypeBigText(ImmutableArray<Position> item) { return new TypeBigText(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeBigText => Tag == 28;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 29)]
         public static TypeDefinition NewTypeFilterPageBuilder(ImmutableArray<Position> item) { return new TypeFilterPageBuilder(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeFilterPageBuilder => Tag == 29;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 30)]
         public static TypeDefinition NewTypeTextEncoding(ImmutableArray<Position> item) { return new TypeTextEncoding(item); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [DebuggerNonUserCode]
         public bool IsTypeTextEncoding => Tag == 30;
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 31)]
         public static TypeDefinition NewTypeTableConnectionType(ImmutableArray<Position> item) { return new TypeTableConnectionType(item); }
 
     }

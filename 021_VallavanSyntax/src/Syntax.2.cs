@@ -1,9 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Immutable;
+using Microsoft.FSharp.Core;
 
 namespace Vallavan.Syntax
 {
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public abstract class ControlChange
     {
         /// <summary>
@@ -18,7 +20,7 @@ namespace Vallavan.Syntax
         {
         }
 
-        public static ControlChange ControlChangeEmpty => _unique_ControlChangeEmpty;
+        public static ControlChange ControlChangeEmpty { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get => _unique_ControlChangeEmpty; }
 
         public bool IsControlChangeEmpty => this is _ControlChangeEmpty;
 
@@ -26,6 +28,7 @@ namespace Vallavan.Syntax
         /// The pair is stored as given; either half may itself be empty or another sequence, so
         /// sequences can nest to any depth.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         public static ControlChange NewControlChangeSequence((ControlChange, ControlChange) item)
         {
             return new ControlChangeSequence(item);
@@ -36,6 +39,7 @@ namespace Vallavan.Syntax
         /// <summary>
         /// The case kept with its source positions, exposed under the shorter name IsControlChange.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
         public static ControlChange NewControlChange((ConcreteControlChange, ImmutableArray<Position>) item)
         {
             return new PositionedControlChange(item);
@@ -99,8 +103,14 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             public (ControlChange, ControlChange) Item => item;
         }
+
+        // C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+        // reads the fields of case ControlChange from the union type.
+        [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+        internal (ConcreteControlChange, ImmutableArray<Position>) ControlChangeItem => ((PositionedControlChange)this).Item;
 
         [Serializable]
         public class PositionedControlChange : ControlChange
@@ -112,6 +122,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
             public (ConcreteControlChange, ImmutableArray<Position>) Item => item;
         }
     }

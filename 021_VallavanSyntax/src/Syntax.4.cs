@@ -102,6 +102,11 @@ namespace Vallavan.Syntax {
       get{ return this is ReportDataItemElement.SingleElement;}
     }
     
+    // C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+    // reads the fields of case ReportDataItemElement from the union type.
+    [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+    internal ReportElement ReportDataItemElementItem => ((SingleElement)this).Item;
+
     /// <summary>
     /// Wraps exactly one report element, which may be a column or a nested data item.
     /// </summary>

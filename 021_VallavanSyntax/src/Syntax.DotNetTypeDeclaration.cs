@@ -126,6 +126,20 @@ public abstract class DotNetTypeDeclaration
         [DebuggerNonUserCode]
         public DotNetTypeDeclaration Item2 { [DebuggerNonUserCode] get { return item2; } }
     }
+
+    // C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+    // reads the fields of case DotNetTypeDeclaration from the union type.
+    [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+    internal Identifier DotNetTypeDeclarationIdentifier => ((TypeDefinition2)this).identifier;
+    [CompilationMapping(SourceConstructFlags.Field, 2, 1)]
+    internal Expression DotNetTypeDeclarationTypeExpression => ((TypeDefinition2)this).typeExpression;
+    [CompilationMapping(SourceConstructFlags.Field, 2, 2)]
+    internal FSharpOption<Identifier> DotNetTypeDeclarationAlias => ((TypeDefinition2)this).alias;
+    [CompilationMapping(SourceConstructFlags.Field, 2, 3)]
+    internal Property DotNetTypeDeclarationItem4 => ((TypeDefinition2)this).Item4;
+    [CompilationMapping(SourceConstructFlags.Field, 2, 4)]
+    internal ImmutableArray<Position> DotNetTypeDeclarationItem5 => ((TypeDefinition2)this).Item5;
+
     [Serializable]
     [DebuggerTypeProxy(typeof(DotNetTypeDeclaration.TypeDefinitionDebugView))]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]

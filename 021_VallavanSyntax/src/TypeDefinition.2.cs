@@ -1,6 +1,7 @@
 namespace Vallavan.Syntax;
 
 using System.Collections.Immutable;
+using Microsoft.FSharp.Core;
 using System.Diagnostics;
 
 public partial class TypeDefinition
@@ -10,6 +11,7 @@ public partial class TypeDefinition
     /// so callers decide whether it may be empty or default.
     /// </summary>
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 63)]
     public static TypeDefinition NewTypeXmlAttribute(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeXmlAttribute(item);
@@ -39,6 +41,7 @@ public partial class TypeDefinition
     /// not a wrapper around TypeXmlAttribute.
     /// </summary>
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 64)]
     public static TypeDefinition NewTypeXmlAttributeCollection(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeXmlAttributeCollection(item);
@@ -58,6 +61,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 65)]
     public static TypeDefinition NewTypeXmlCData(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeXmlCData(item);
@@ -75,6 +79,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 66)]
     public static TypeDefinition NewTypeXmlComment(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeXmlComment(item);
@@ -92,6 +97,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 67)]
     public static TypeDefinition NewTypeXmlDeclaration(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeXmlDeclaration(item);
@@ -109,6 +115,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 68)]
     public static TypeDefinition NewTypeXmlDocument(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeXmlDocument(item);
@@ -126,6 +133,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 69)]
     public static TypeDefinition NewTypeXmlDocumentType(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeXmlDocumentType(item);
@@ -143,6 +151,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 70)]
     public static TypeDefinition NewTypeXmlElement(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeXmlElement(item);
@@ -162,6 +171,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 71)]
     public static TypeDefinition NewTypeXmlNamespaceManager(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeXmlNamespaceManager(item);
@@ -179,6 +189,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 72)]
     public static TypeDefinition NewTypeXmlNameTable(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeXmlNameTable(item);
@@ -196,6 +207,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 73)]
     public static TypeDefinition NewTypeXmlNode(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeXmlNode(item);
@@ -215,6 +227,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 74)]
     public static TypeDefinition NewTypeXmlNodeList(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeXmlNodeList(item);
@@ -233,6 +246,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 75)]
     public static TypeDefinition NewTypeXmlProcessingInstruction(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeXmlProcessingInstruction(item);
@@ -250,6 +264,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 76)]
     public static TypeDefinition NewTypeXmlReadOptions(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeXmlReadOptions(item);
@@ -269,6 +284,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 77)]
     public static TypeDefinition NewTypeXmlText(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeXmlText(item);
@@ -286,6 +302,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 78)]
     public static TypeDefinition NewTypeXmlWriteOptions(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeXmlWriteOptions(item);
@@ -304,6 +321,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 79)]
     public static TypeDefinition NewTypeJsonArray(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeJsonArray(item);
@@ -323,6 +341,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 80)]
     public static TypeDefinition NewTypeJsonObject(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeJsonObject(item);
@@ -340,6 +359,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 81)]
     public static TypeDefinition NewTypeJsonToken(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeJsonToken(item);
@@ -357,6 +377,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 82)]
     public static TypeDefinition NewTypeJsonValue(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeJsonValue(item);
@@ -375,6 +396,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 83)]
     public static TypeDefinition NewTypeHttpHeaders(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeHttpHeaders(item);
@@ -394,6 +416,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 84)]
     public static TypeDefinition NewTypeHttpRequestType(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeHttpRequestType(item);
@@ -411,6 +434,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 85)]
     public static TypeDefinition NewTypeHttpRequestMessage(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeHttpRequestMessage(item);
@@ -428,6 +452,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 86)]
     public static TypeDefinition NewTypeHttpResponseMessage(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeHttpResponseMessage(item);
@@ -445,6 +470,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 87)]
     public static TypeDefinition NewTypeTestHttpRequestMessage(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeTestHttpRequestMessage(item);
@@ -464,6 +490,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 88)]
     public static TypeDefinition NewTypeTestHttpResponseMessage(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeTestHttpResponseMessage(item);
@@ -482,6 +509,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 89)]
     public static TypeDefinition NewTypeHttpClient(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeHttpClient(item);
@@ -499,6 +527,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 90)]
     public static TypeDefinition NewTypeHttpContent(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeHttpContent(item);
@@ -517,6 +546,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 91)]
     public static TypeDefinition NewTypeModuleDependencyInfo(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeModuleDependencyInfo(item);
@@ -536,6 +566,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 92)]
     public static TypeDefinition NewTypeModuleInfo(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeModuleInfo(item);
@@ -553,6 +584,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 93)]
     public static TypeDefinition NewTypeTextBuilder(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeTextBuilder(item);
@@ -571,6 +603,7 @@ public partial class TypeDefinition
     }
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.UnionCase, 94)]
     public static TypeDefinition NewTypeVersion(ImmutableArray<Position> item)
     {
         return new TypeDefinition.TypeVersion(item);

@@ -6,6 +6,7 @@ using Microsoft.FSharp.Core;
 
 namespace Vallavan.Syntax
 {
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public partial class TypeDefinition
     {
         /// <summary>

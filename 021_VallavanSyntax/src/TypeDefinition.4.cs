@@ -341,6 +341,7 @@ namespace Vallavan.Syntax
             /// <summary>
             /// Read-only access to the positions stored at construction.
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
             public ImmutableArray<Position> Item
             {
                 get
@@ -367,6 +368,7 @@ namespace Vallavan.Syntax
             {
                 this.item = item;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             public ImmutableArray<Position> Item
             {
                 get
@@ -393,6 +395,7 @@ namespace Vallavan.Syntax
             {
                 this.item = item;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
             public ImmutableArray<Position> Item
             {
                 get
@@ -419,6 +422,7 @@ namespace Vallavan.Syntax
             {
                 this.item = item;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 3, 0)]
             public ImmutableArray<Position> Item
             {
                 get
@@ -445,6 +449,7 @@ namespace Vallavan.Syntax
             {
                 this.item = item;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 4, 0)]
             public ImmutableArray<Position> Item
             {
                 get
@@ -471,6 +476,7 @@ namespace Vallavan.Syntax
             {
                 this.item = item;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 5, 0)]
             public ImmutableArray<Position> Item
             {
                 get
@@ -497,6 +503,7 @@ namespace Vallavan.Syntax
             {
                 this.item = item;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 6, 0)]
             public ImmutableArray<Position> Item
             {
                 get
@@ -523,6 +530,7 @@ namespace Vallavan.Syntax
             {
                 this.item = item;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 7, 0)]
             public ImmutableArray<Position> Item
             {
                 get
@@ -549,6 +557,7 @@ namespace Vallavan.Syntax
             {
                 this.item = item;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 8, 0)]
             public ImmutableArray<Position> Item
             {
                 get
@@ -575,6 +584,7 @@ namespace Vallavan.Syntax
             {
                 this.item = item;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 9, 0)]
             public ImmutableArray<Position> Item
             {
                 get
@@ -601,6 +611,7 @@ namespace Vallavan.Syntax
             {
                 this.item = item;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 10, 0)]
             public ImmutableArray<Position> Item
             {
                 get

@@ -39,6 +39,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 11, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }
@@ -61,6 +62,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 12, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }
@@ -80,6 +82,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 13, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }
@@ -99,6 +102,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 14, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }
@@ -136,6 +140,7 @@ namespace Vallavan.Syntax
                 this.item2 = item2;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 15, 0)]
             public FSharpList<FSharpOption<Identifier>> Item1
             {
                 get { return item1; }
@@ -144,6 +149,7 @@ namespace Vallavan.Syntax
             /// <summary>
             /// Same array as item2. Like Item in the other variants, it may be empty or default.
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 15, 1)]
             public ImmutableArray<Position> Item2
             {
                 get { return item2; }
@@ -163,6 +169,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 16, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }
@@ -182,6 +189,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 17, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }
@@ -201,6 +209,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 18, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }
@@ -220,6 +229,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 19, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }
@@ -239,6 +249,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 20, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }
@@ -258,6 +269,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 21, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }
@@ -277,6 +289,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 22, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }
@@ -296,6 +309,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 23, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }
@@ -315,6 +329,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 24, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }
@@ -334,6 +349,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 25, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }
@@ -353,6 +369,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 26, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }
@@ -372,6 +389,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 27, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }
@@ -391,6 +409,7 @@ namespace Vallavan.Syntax
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 28, 0)]
             public ImmutableArray<Position> Item
             {
                 get { return item; }

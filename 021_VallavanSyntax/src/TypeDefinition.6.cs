@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Immutable;
+using Microsoft.FSharp.Core;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 
@@ -29,6 +30,7 @@ namespace Vallavan.Syntax
             /// it cannot let a caller change this node.
             /// </summary>
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 73, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -60,6 +62,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 74, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -87,6 +90,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 75, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -113,6 +117,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 76, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -139,6 +144,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 77, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -166,6 +172,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 78, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -192,6 +199,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 79, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -218,6 +226,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 80, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -244,6 +253,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 81, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -271,6 +281,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 82, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -297,6 +308,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 83, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -324,6 +336,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 84, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -350,6 +363,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 85, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -376,6 +390,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 86, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -403,6 +418,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 87, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -430,6 +446,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 88, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -456,6 +473,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 89, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -482,6 +500,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 90, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]
@@ -510,6 +529,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 91, 0)]
             public ImmutableArray<Position> Item
             {
                 [DebuggerNonUserCode]

@@ -142,6 +142,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeTextEncoding(ImmutableArray<Position> item) : base(30) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 30, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -151,6 +152,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeTableConnectionType(ImmutableArray<Position> item) : base(31) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 31, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -160,6 +162,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeReportFormat(ImmutableArray<Position> item) : base(32) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 32, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -174,7 +177,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 33, 0)]
             public int Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 33, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -189,7 +194,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 34, 0)]
             public FSharpOption<int> Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 34, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -204,7 +211,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 35, 0)]
             public FSharpOption<int> Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 35, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -219,7 +228,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 36, 0)]
             public Reference Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 36, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -234,7 +245,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 37, 0)]
             public Reference Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 37, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -249,7 +262,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 38, 0)]
             public Reference Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 38, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -264,7 +279,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 39, 0)]
             public Reference Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 39, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -279,7 +296,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 40, 0)]
             public Reference Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 40, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -294,7 +313,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 41, 0)]
             public Reference Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 41, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -309,7 +330,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 42, 0)]
             public Reference Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 42, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -324,7 +347,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 43, 0)]
             public Reference Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 43, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -334,6 +359,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeTestPermissions(ImmutableArray<Position> item) : base(44) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 44, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -343,6 +369,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeNotification(ImmutableArray<Position> item) : base(45) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 45, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -352,6 +379,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeNotificationScope(ImmutableArray<Position> item) : base(46) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 46, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -361,6 +389,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeMedia(ImmutableArray<Position> item) : base(47) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 47, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -370,6 +399,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeMediaSet(ImmutableArray<Position> item) : base(48) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 48, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -379,6 +409,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeSessionSettings(ImmutableArray<Position> item) : base(49) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 49, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -388,6 +419,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeDataClassification(ImmutableArray<Position> item) : base(50) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 50, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -397,6 +429,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeVerbosity(ImmutableArray<Position> item) : base(51) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 51, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -411,7 +444,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 52, 0)]
             public Reference Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 52, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -426,7 +461,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 53, 0)]
             public Reference Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 53, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -441,7 +478,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 54, 0)]
             public Reference Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 54, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -456,7 +495,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 55, 0)]
             public QualifiedName Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 55, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -473,8 +514,11 @@ namespace Vallavan.Syntax
                 this.item2 = item2;
                 this.item3 = item3;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 56, 0)]
             public FSharpList<int> Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 56, 1)]
             public TypeDefinition Item2 => item2;
+            [CompilationMapping(SourceConstructFlags.Field, 56, 2)]
             public ImmutableArray<Position> Item3 => item3;
         }
 
@@ -489,7 +533,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 57, 0)]
             public Reference Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 57, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -504,7 +550,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 58, 0)]
             public FSharpList<IdentifierEqualsString> Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 58, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -519,7 +567,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 118, 0)]
             public Reference Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 118, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -534,7 +584,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 119, 0)]
             public Reference Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 119, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -549,7 +601,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 120, 0)]
             public FSharpOption<Identifier> Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 120, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -564,7 +618,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 121, 0)]
             public Identifier Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 121, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -579,7 +635,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 122, 0)]
             public Identifier Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 122, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -594,7 +652,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 123, 0)]
             public int Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 123, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -609,7 +669,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 59, 0)]
             public string Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 59, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -626,8 +688,11 @@ namespace Vallavan.Syntax
                 this.item2 = item2;
                 this.item3 = item3;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 60, 0)]
             public TypeDefinition Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 60, 1)]
             public TypeDefinition Item2 => item2;
+            [CompilationMapping(SourceConstructFlags.Field, 60, 2)]
             public ImmutableArray<Position> Item3 => item3;
         }
 
@@ -642,7 +707,9 @@ namespace Vallavan.Syntax
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 61, 0)]
             public TypeDefinition Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 61, 1)]
             public ImmutableArray<Position> Item2 => item2;
         }
 
@@ -659,8 +726,11 @@ namespace Vallavan.Syntax
                 this.item2 = item2;
                 this.item3 = item3;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 62, 0)]
             public string Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 62, 1)]
             public FSharpOption<LabelAttributes> Item2 => item2;
+            [CompilationMapping(SourceConstructFlags.Field, 62, 2)]
             public ImmutableArray<Position> Item3 => item3;
         }
 
@@ -670,6 +740,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeXmlAttribute(ImmutableArray<Position> item) : base(63) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 63, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -679,6 +750,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeXmlAttributeCollection(ImmutableArray<Position> item) : base(64) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 64, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -688,6 +760,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeXmlCData(ImmutableArray<Position> item) : base(65) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 65, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -697,6 +770,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeXmlComment(ImmutableArray<Position> item) : base(66) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 66, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -706,6 +780,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeXmlDeclaration(ImmutableArray<Position> item) : base(67) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 67, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -715,6 +790,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeXmlDocument(ImmutableArray<Position> item) : base(68) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 68, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -724,6 +800,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeXmlDocumentType(ImmutableArray<Position> item) : base(69) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 69, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -733,6 +810,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeXmlElement(ImmutableArray<Position> item) : base(70) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 70, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -742,6 +820,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeXmlNamespaceManager(ImmutableArray<Position> item) : base(71) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 71, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -751,6 +830,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeXmlNameTable(ImmutableArray<Position> item) : base(72) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 72, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -761,6 +841,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeIsolationLevel(ImmutableArray<Position> item) : base(112) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 112, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -771,6 +852,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypePromptMode(ImmutableArray<Position> item) : base(113) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 113, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -781,6 +863,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeFileUpload(ImmutableArray<Position> item) : base(114) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 114, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -791,6 +874,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeCookie(ImmutableArray<Position> item) : base(115) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 115, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -801,6 +885,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypePageStyle(ImmutableArray<Position> item) : base(116) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 116, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -811,6 +896,7 @@ namespace Vallavan.Syntax
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] internal readonly ImmutableArray<Position> item;
             internal TypeReportLayoutType(ImmutableArray<Position> item) : base(117) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 117, 0)]
             public ImmutableArray<Position> Item => item;
         }
 
@@ -1096,6 +1182,7 @@ namespace Vallavan.Syntax
         public partial class TypeFilterPageBuilder
         {
             internal TypeFilterPageBuilder(ImmutableArray<Position> item) : base(29) { this.item = item; }
+            [CompilationMapping(SourceConstructFlags.Field, 29, 0)]
             public ImmutableArray<Position> Item => item;
         }
 

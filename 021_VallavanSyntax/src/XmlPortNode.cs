@@ -51,6 +51,11 @@ namespace Vallavan.Syntax
             }
         }
 
+        // C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+        // reads the fields of case XmlPortNode from the union type.
+        [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+        internal (AbstractXmlPortNode, ImmutableArray<Position>) XmlPortNodeItem => ((XmlPortNodeWithPositions)this).Item;
+
         [Serializable]
         [SpecialName]
         [DebuggerTypeProxy(typeof(XmlPortNode.WithPositionsDebugView))]

@@ -241,6 +241,23 @@ public class GraphTranslationTests
         });
     }
 
+    [Fact]
+    public void The_developer_menus_object_syntax_tree_prints_the_objects_procedure_and_its_statements()
+    {
+        // The text Developer > Object syntax tree saves (AppWorkspace.SaveObjectAstDialog: the ToString of the object
+        // as the workspace parses it); it held only the type name while the AST's unions had no CompilationMapping metadata.
+        WithAlIndex(index =>
+        {
+            var objectRef = index.ExactlyOneObjectNode(new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone,
+                new ObjectReference(ObjectType.Codeunit, Reference.NewIdReference(50101)))).QualifiedIdReference.Item;
+            var text = Run(index.Workspace.FindOrParseObjectAsync(objectRef, index.ObjectLookupAction(objectRef))).Item.ToString();
+            Assert.StartsWith("Codeunit\n  (50101, \"Flow Posting\",", text.ReplaceLineEndings("\n"));
+            Assert.Matches(@"ProcedureDeclaration\s+struct \(\(\[\], Global,\s+\{ Name = ""Post"";", text);
+            // Its first statement, Item.PriceWithTax(25).
+            Assert.Matches(@"StmtExp\s+\(BinaryOp\s+struct \(Identifier\s+\{ Name = ""Item"";[\s\S]*?Dot,\s+Call\s+struct \(\{ Name = ""PriceWithTax"";", text);
+        });
+    }
+
     /// <summary>A stream the report may close without the test losing what it wrote.</summary>
     sealed class NonClosingStream(Stream inner) : Stream
     {

@@ -187,6 +187,17 @@ public abstract class DotNetAssembly
     }
   }
 
+  // C# cannot name a nested class as its union, so FSharp.Core, finding no class of the case's name,
+  // reads the fields of case DotNetAssembly from the union type.
+  [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
+  internal Identifier DotNetAssemblyId => ((DotNetAssemblyDeclaration)this).id;
+  [CompilationMapping(SourceConstructFlags.Field, 2, 1)]
+  internal Property DotNetAssemblyItem2 => ((DotNetAssemblyDeclaration)this).Item2;
+  [CompilationMapping(SourceConstructFlags.Field, 2, 2)]
+  internal DotNetTypeDeclaration DotNetAssemblyItem3 => ((DotNetAssemblyDeclaration)this).Item3;
+  [CompilationMapping(SourceConstructFlags.Field, 2, 3)]
+  internal ImmutableArray<Position> DotNetAssemblyItem4 => ((DotNetAssemblyDeclaration)this).Item4;
+
   [Serializable]
   [SpecialName]
   [DebuggerTypeProxy(typeof(DotNetAssembly.DotNetAssemblyDeclarationDebugView))]
