@@ -12,7 +12,15 @@ namespace IxdaRio.ViewModel;
 /// The actions behind AppViewModel's commands; each logs the command that started it.
 public sealed partial class AppViewModel
 {
-    private Ulid logMark = Ulid.NewUlid();
+    private Ulid logMark;
+
+    /// A new mark, logged as it is made, so that the in-memory log shown since it starts at its entry.
+    private Ulid NewLogMark()
+    {
+        var mark = Ulid.NewUlid();
+        logger.Information("Log mark {LogMark}", mark);
+        return mark;
+    }
 
     private void Run(NamingKey key, Action action)
     {
@@ -71,7 +79,7 @@ public sealed partial class AppViewModel
     private void OpenInMemoryLogSinceEvent(NamingKey key) => Run(key, () =>
     {
         var mark = logMark;
-        logMark = Ulid.NewUlid();
+        logMark = NewLogMark();
         context.LogService.OpenInMemoryLog(FSharpOption<Ulid>.Some(mark));
     });
 

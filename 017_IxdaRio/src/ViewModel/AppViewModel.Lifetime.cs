@@ -16,6 +16,7 @@ public sealed partial class AppViewModel
     {
         this.context = context;
         logger = context.Logger;
+        logMark = NewLogMark();
         dialogService = context.DialogService;
         operations = context.Operations;
         openItems = new ObservableCollection<AppWorkspaceViewModel>();
