@@ -8,8 +8,8 @@ using Xunit;
 namespace Vallavan.Tests;
 
 /// <summary>
-/// Fields named without a record (Data/CalMemberCalls): in a table's own code, in page, report and query properties and
-/// in link and formula conditions, found by find_references; callees in the caller's own object, given a path by find_callees.
+/// Fields named without a record (Data/CalMemberCalls): in a table's own code, in page, report and query properties, in
+/// link and formula conditions, as a relation's or formula's field and through an XMLport table element, found by find_references; callees in the caller's own object, given a path by find_callees.
 /// </summary>
 public class CalFieldNameResolutionTests
 {
@@ -25,7 +25,7 @@ public class CalFieldNameResolutionTests
     [Fact]
     public void Find_references_finds_a_field_named_in_its_own_table_s_code_and_in_a_page_on_the_table()
     {
-        // The key, the FlowField's FIELD(Item No.) and Restock's GET; the page's control and its view, counted once.
+        // The key, the FlowField's FIELD(Item No.) and Restock's GET; the page's control, its part's FIELD(Item No.) and its view, counted once.
         Assert.Equal(new[]
         {
             ("Probe Shelf", "{    ;Item No.                                ;Clustered=Yes }"),
@@ -33,6 +33,7 @@ public class CalFieldNameResolutionTests
             ("Probe Shelf", "Item.GET(\"Item No.\");"),
             ("Probe Shelf Card", "SourceExpr=\"Item No.\" }"),
             ("Probe Shelf Card", "SourceTableView=SORTING(Item No.);"),
+            ("Probe Shelf Card", "SubPageLink=No.=FIELD(Item No.);"),
         }, Uses(Shelf + "/field/Item%20No.", "Probe Shelf", "Probe Shelf Card"));
         Assert.Equal(new[] { ("Probe Item", "EXIT(Price * (1 + Rate / 100));"), ("Probe Item Card", "SourceExpr=Price }") },
             Uses(Item + "/field/Price", "Probe Item", "Probe Item Card"));
@@ -49,6 +50,37 @@ public class CalFieldNameResolutionTests
         var links = new[] { ("Probe Price List", "DataItemLink=No.=FIELD(Item No.) }"), ("Probe Shelf Query", "DataItemLink=No.=Shelf.\"Item No.\" }") };
         Assert.Equal(links, Uses(Item + "/field/No.", "Probe Price List", "Probe Shelf Query"));
         Assert.Equal(links, Uses(Shelf + "/field/Item%20No.", "Probe Price List", "Probe Shelf Query"));
+    }
+
+    [Fact]
+    public void Find_references_finds_the_related_field_of_a_table_relation_and_the_field_of_a_calc_formula_once()
+    {
+        // The relation's "Probe Item".No. and the formula's WHERE No.; the formula's "Probe Item".Price, the relation's WHERE Price and Restock's Item.Price.
+        Assert.Equal(new[]
+        {
+            ("Probe Shelf", "{ 1   ;   ;Item No.            ;Code20        ;TableRelation=\"Probe Item\".No. WHERE (Price=FILTER(>0)) }"),
+            ("Probe Shelf", "CalcFormula=Sum(\"Probe Item\".Price WHERE (No.=FIELD(Item No.))) }"),
+        }, Uses(Item + "/field/No.", "Probe Shelf"));
+        Assert.Equal(new[]
+        {
+            ("Probe Shelf", "{ 1   ;   ;Item No.            ;Code20        ;TableRelation=\"Probe Item\".No. WHERE (Price=FILTER(>0)) }"),
+            ("Probe Shelf", "CalcFormula=Sum(\"Probe Item\".Price WHERE (No.=FIELD(Item No.))) }"),
+            ("Probe Shelf", "EXIT(Item.Price);"),
+        }, Uses(Item + "/field/Price", "Probe Shelf"));
+    }
+
+    [Fact]
+    public void Find_references_finds_a_field_through_an_xmlport_table_element_s_name_in_its_trigger_and_a_field_element_s_source_field()
+    {
+        Assert.Equal(new[] { ("Probe Shelf Export", "IF Shelf.\"Item No.\" = '' THEN") }, Uses(Shelf + "/field/Item%20No.", "Probe Shelf Export"));
+        Assert.Equal(new[] { ("Probe Shelf Export", "SourceField=Shelf::Code }") }, Uses(Shelf + "/field/Code", "Probe Shelf Export"));
+    }
+
+    [Fact]
+    public void Find_references_finds_the_left_field_of_a_page_part_s_sub_page_link_in_the_part_page_s_table()
+    {
+        // No. is a field of the part page's table (Probe Item), not of the page's own (Probe Shelf).
+        Assert.Equal(new[] { ("Probe Shelf Card", "SubPageLink=No.=FIELD(Item No.);") }, Uses(Item + "/field/No.", "Probe Shelf Card"));
     }
 
     [Fact]

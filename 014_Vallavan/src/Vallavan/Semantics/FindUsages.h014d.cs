@@ -142,6 +142,30 @@ namespace Vallavan.Semantics
       }
     }
 
+    /// <summary>
+    /// Calc formula slot of FindInCode: the field a C/AL formula names apart from its table, which the fold
+    /// does not visit (it folds the table's name only), is checked as a usage like an identifier.
+    /// </summary>
+    [Serializable]
+    internal sealed class CalcFormulaFieldUsageCollector : OptimizedClosures.FSharpFunc<NodePath, CalcMethod, bool, Folded<QualifiedName, Unit>, Folded<FSharpList<Condition>, Unit>, Unit>
+    {
+      public FindUsageOptions options; public bool isQueryObject; public DeclarationReference targetDeclRef;
+      public List<Link> results; public QualifiedObjectReference sourceObjectRef; public bool isDotNetUsages; public string targetLinkName;
+
+      internal CalcFormulaFieldUsageCollector(FindUsageOptions options, bool isQueryObject, DeclarationReference targetDeclRef, List<Link> results, QualifiedObjectReference sourceObjectRef, bool isDotNetUsages, string targetLinkName)
+      {
+        this.options = options; this.isQueryObject = isQueryObject; this.targetDeclRef = targetDeclRef;
+        this.results = results; this.sourceObjectRef = sourceObjectRef; this.isDotNetUsages = isDotNetUsages; this.targetLinkName = targetLinkName;
+      }
+
+      public override Unit Invoke(NodePath ctx, CalcMethod function, bool negated, Folded<QualifiedName, Unit> tableacc, Folded<FSharpList<Condition>, Unit> conditionsacc)
+      {
+        if (!tableacc.Source.HasQualifiers && ctx is NodePath.CalcFormulaPropertyStep formula && formula.Item.Node.CalcFormula.Field is { } field)
+          CollectIdentifierUsage(options, isQueryObject, targetDeclRef, results, sourceObjectRef, isDotNetUsages, targetLinkName, ctx, field.Value, null);
+        return null;
+      }
+    }
+
     /// <summary>Table relation slot of FindInCode: relations naming the target field become links.</summary>
     [Serializable]
     internal sealed class TableRelationPropertyCollector : OptimizedClosures.FSharpFunc<NodePath, Property, Identifier, Folded<FSharpList<TableRelation>, Unit>, ImmutableArray<Position>, Unit>

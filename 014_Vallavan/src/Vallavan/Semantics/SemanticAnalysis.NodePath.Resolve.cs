@@ -19,15 +19,38 @@ namespace Vallavan.Semantics
       /// page's SourceTable's); a name right of a dot through a variable of an object type is
       /// first looked up as a member of that object (see ResolveMember). In a data item link,
       /// FIELD(x) is a field of the parent data item (report) and Item.x one of the named data
-      /// item (query). The related table and field of a table relation or calc formula and the
-      /// left fields of its WHERE are named in the related table (RelatedTableConditionCollector
-      /// finds those): unresolvable here, as is a name with nothing of that name in scope.
+      /// item (query); in a page part's SubPageLink, the left field is one of the part page's
+      /// SourceTable. The related field of a table relation and the field of a calc formula are
+      /// fields of the related table; its table name is unresolvable here, and the left fields of
+      /// its WHERE, named in the related table, are found by RelatedTableConditionCollector. In a
+      /// C/AL XMLport, a table element's name (or its table's) is a record of its table. A name
+      /// with nothing of that name in scope is unresolvable.
       /// </summary>
       public DeclarationReference Resolve(Identifier name, Vallavan.Index.WorkspaceSymbolIndex index)
       {
+        if (index != null && this is TableRelationStep related && related.Item.Node.RelatedTableField.Identifiers[^1].Position.Equals(name.Position)
+          && ResolveTableRelationTableAndField(ObjectSymbol, related.Item.Node.RelatedTableField, index) is DeclarationReference.ExternalReference relatedTable)
+          return TryFieldInTable(name, relatedTable.item1.Object, index) ?? DeclarationReference.NewUnresolvableReference(name, null);
+        if (this is CalcFormulaPropertyStep formula && formula.Item.Node.CalcFormula.Field is { } formulaField && formulaField.Value.Position.Equals(name.Position))
+        {
+          // An AL formula names its field last in Table.Field, a C/AL formula apart from its table.
+          var ids = formula.Item.Node.CalcFormula.Table.Identifiers;
+          var formulaTable = ids[^1].Position.Equals(name.Position) ? new QualifiedName(ids.RemoveAt(ids.Length - 1)) : formula.Item.Node.CalcFormula.Table;
+          return TryFieldInTable(name, new ObjectReference(ObjectType.Table, Reference.NewNameReference(formulaTable)), index) ?? DeclarationReference.NewUnresolvableReference(name, null);
+        }
         if (this is TableRelationStep or CalcFormulaPropertyStep || this is ConditionStep { Parent: TableRelationStep or CalcFormulaPropertyStep } where
           && where.Item.Node.Field.Position.Equals(name.Position) && !(where.Parent is TableRelationStep relation && relation.Item.Node.Conditions.Any(c => ReferenceEquals(c, where.Item.Node))))
           return DeclarationReference.NewUnresolvableReference(name, null);
+        if (this is ConditionStep { Parent: LinkPropertyStep } subPageLink && subPageLink.Item.Node.Field.Position.Equals(name.Position))
+        {
+          for (var cursor = subPageLink.Parent; cursor != null; cursor = cursor.Parent)
+          {
+            if (cursor is PageControlStep { Item.Node: { Control: ConcretePageControl.PagePart, Target: { } part } })
+              return TryFieldInTable(name, PartSourceTable(part.Value, index), index) ?? DeclarationReference.NewUnresolvableReference(name, null);
+            if (cursor is PageControlStep)
+              break;
+          }
+        }
         if (this is ConditionStep { Parent: LinkPropertyStep } link && !link.Item.Node.Field.Position.Equals(name.Position))
         {
           for (var cursor = link.Parent; cursor != null; cursor = cursor.Parent)
@@ -62,8 +85,8 @@ namespace Vallavan.Semantics
                 found = FindVariable(VariableList(t.Item.Node.Body.Item1.Value), name, VariableScope.Local);
               break;
             case XmlPortTableElementStep x when index?.objectNodes == null && index?.Lookup(x.Item.Node.TableReference) is { } table
-              && string.Equals(table.Value.Name, name.Name, StringComparison.OrdinalIgnoreCase):
-              // A C/AL XMLport table element's record, named after its table (the default VariableName).
+              && (SameName(x.Item.Node.Identifier, name) || string.Equals(table.Value.Name, name.Name, StringComparison.OrdinalIgnoreCase)):
+              // A C/AL XMLport table element's record, named after the element or its table (the default VariableName).
               found = DeclarationReference.NewVariableDeclarationReference(new TypedIdentifier(name,
                 TypeDefinition.NewTypeRecord(x.Item.Node.TableReference.Reference, System.Collections.Immutable.ImmutableArray<Position>.Empty)), VariableScope.Local);
               break;
@@ -98,6 +121,11 @@ namespace Vallavan.Semantics
       /// <summary>The field of that name in the table as the index holds it; null when there is no table or no such field.</summary>
       DeclarationReference TryFieldInTable(Identifier name, ObjectReference table, Vallavan.Index.WorkspaceSymbolIndex index) =>
         index != null && table != null && ResolveFieldInTable(name, table, index) is DeclarationReference.ExternalReference { item2: DeclarationReference.FieldDeclarationReference } field ? field : null;
+
+      /// <summary>The SourceTable of a page part's page as the index holds it; null when unknown.</summary>
+      ObjectReference PartSourceTable(ObjectReference part, Vallavan.Index.WorkspaceSymbolIndex index) => index == null ? null
+        : index.objectNodes == null ? (index.Lookup(part)?.Value.Object?.Value is AlObject.Page page ? Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetObjectReferenceProperty(page.Item3.Item1, "SourceTable")?.Value : null)
+        : index.TryObjectSymbol(ObjectSymbol, part) is { IsSome: true } symbol ? index.Object(symbol.Item).TryGetObjectReferenceProperty("SourceTable")?.Value : null;
 
       /// <summary>Whether the name is the member right of a dot: the identifier or the called name there.</summary>
       static bool IsMember(Expression rhs, Identifier name) => rhs switch

@@ -10,9 +10,10 @@ using Vallavan.Syntax;
 namespace Vallavan.Services.WorkspaceQuery;
 
 /// <summary>
-/// The usages of one declaration: the target's own object and every object the index records as
-/// using it are searched in turn; an object that cannot be loaded or searched is skipped and
-/// reported with its failure instead of failing the whole query.
+/// The usages of one declaration: the target's own object, every object the index records as
+/// using it and every page holding such a page as a part are searched in turn; an object that
+/// cannot be loaded or searched is skipped and reported with its failure instead of failing the
+/// whole query.
 /// </summary>
 public static class UsagesQuery
 {
@@ -23,6 +24,11 @@ public static class UsagesQuery
         foreach (var usage in options.Symbols.Usages(ObjectOf(options)))
             if (usage.Target is ObjectGraphNode.Syntactic user && !candidates.Contains(user.Item))
                 candidates.Add(user.Item);
+        // A page holding a user page as a part names the part page's table in its SubPageLink.
+        foreach (var page in candidates.Where(c => c.Type == ObjectType.Page).ToList())
+            foreach (var usage in options.Symbols.Usages(page))
+                if (usage.UsageType == ObjectDependencyType.PagePart && usage.Target is ObjectGraphNode.Syntactic host && !candidates.Contains(host.Item))
+                    candidates.Add(host.Item);
 
         var links = new List<SemanticAnalysis.Link>();
         var skipped = new List<UsagesQuerySkippedObject>();
