@@ -46,7 +46,7 @@ namespace IxdaRio.Reporting
         internal static string GetSourceCodeText(this WorkspaceSymbolIndex symbols, ObjectGraphNode node, ObjectReferenceFormat format)
         {
             ObjectReference reference = symbols.GetObjectReference(node);
-            FSharpValueOption<int> id = ReferenceExtensions.Id(reference.Reference);
+            FSharpValueOption<int> id = symbols.GetObjectId(node);
             FSharpValueOption<string> name = ReferenceExtensions.__n75a1764ce15a993845c6235f(reference.Reference);
             string text = format.ShowId && id.IsSome
                 ? id.Value.ToString(CultureInfo.InvariantCulture)
