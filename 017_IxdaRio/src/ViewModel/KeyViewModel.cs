@@ -26,6 +26,7 @@ namespace IxdaRio.ViewModel {
             this.maintainSiftIndex = maintainSiftIndex;
             this.properties = new List<PropertyViewModel>();
             this.triggers = new List<TriggerViewModel>();
+            this.fieldsUI = new LazyCache<UIElement>(FuncConvert.FromFunc<UIElement>(() => Rendering.createTextBlock(string.Join(", ", fields.Select(field => field.Name)))));
             Rendering.BindDeclaration(this, context, OutlineNodeTypes.TableKey);
             this.context = context;
         }
