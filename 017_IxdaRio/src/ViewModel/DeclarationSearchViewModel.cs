@@ -55,6 +55,10 @@ namespace IxdaRio.ViewModel
         
         public string SearchText
         {
+            get
+            {
+                return this.searchText;
+            }
             set
             {
                 // Command availability depends on the search text, so bindings are refreshed only

@@ -39,6 +39,10 @@ namespace IxdaRio.ViewModel
 
         public string SearchText
         {
+            get
+            {
+                return this.searchText;
+            }
             set
             {
                 FindTextConstantsViewModel findTextConstantsViewModel = this;
