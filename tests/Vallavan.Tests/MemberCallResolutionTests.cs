@@ -27,7 +27,7 @@ namespace Vallavan.Tests;
 
 /// <summary>
 /// Member calls through record and codeunit variables (C/AL through find_callees, AL through the name-resolution
-/// report), table relations in the C/AL index and the member counts of the dump.
+/// report), table relations in the C/AL index, the member counts of the dump and AL field usages (Data/AlFieldUsages).
 /// </summary>
 [Collection("Console")]
 public class MemberCallResolutionTests
@@ -181,6 +181,46 @@ public class MemberCallResolutionTests
                 ("PriceWithTax", "Probe Item", "ProcedureDeclarationReference"),
                 ("PriceWithTax", "Probe Pricing", "ProcedureDeclarationReference"),
             }, rows.OrderBy(r => r.Item1).ThenBy(r => r.Item2));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            Directory.Delete(root, true);
+        }
+    }
+
+    [Fact]
+    public void Usage_search_in_an_AL_workspace_finds_a_field_in_a_report_data_item_a_calc_formula_s_where_and_a_table_extension_s_code()
+    {
+        var root = Directory.CreateTempSubdirectory().FullName;
+        var xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
+        try
+        {
+            var ws = Directory.CreateDirectory(Path.Combine(root, "ws")).FullName;
+            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Data", "AlFieldUsages")))
+                File.Copy(file, Path.Combine(ws, Path.GetFileName(file)));
+            using var loaded = FSharpAsync.RunSynchronously(WorkspaceSymbolIndexHelper.LoadTempWorkspaceAsync(WorkspaceSourceRef.NewDirectory(FilePath.New(ws)), Serilog.Core.Logger.None), 120_000, null);
+            var symbols = loaded.SymbolIndex;
+            var item = symbols.ObjectSymbols.Single(s => symbols.Name(s) == "Probe Item");
+            // As the desktop's usage search runs it: the field's usages in every object, each as (object, line text).
+            (string, string)[] Uses(string field)
+            {
+                var target = SemanticAnalysis.DeclarationReference.NewExternalReference(symbols.QualifiedObjectReference(item), SemanticAnalysis.DeclarationReference.NewFieldDeclarationReference(
+                    Vallavan.Index.IndexExtensions.FieldToTypedIdentifier(symbols.SearchField(symbols.QualifiedObjectReference(item).Module, item, field).Value)));
+                return symbols.ObjectSymbols.SelectMany(s =>
+                {
+                    var source = symbols.QualifiedObjectReference(s);
+                    var parsed = FSharpAsync.RunSynchronously(symbols.Workspace.FindOrParseObjectAsync(source, symbols.ObjectLookupAction(source)), null, null).Item;
+                    var text = Directory.GetFiles(ws, "*.al").Select(File.ReadAllText).Single(t => t.Split('"')[1] == symbols.Name(s));
+                    return FindUsages.FindUsagesList(new FindUsages.FindUsageOptions(default, DeclarationSearch.NewSingle(target), parsed, s, source.Module, symbols))
+                        .Select(link => (symbols.Name(s), text.Split('\n')[text[..link.Key.Value].Count(c => c == '\n')].Trim()));
+                }).Order().ToArray();
+            }
+            // The report's data item link and the formula's WHERE name Probe Item's No.; the report's column and the extension's code its Price.
+            const string formula = "CalcFormula = sum(\"Probe Item\".Price where(\"No.\" = field(\"Item No.\")));";
+            Assert.Equal(new[] { ("Probe Price List", "DataItemLink = \"No.\" = field(\"Item No.\");"), ("Probe Shelf", formula) }, Uses("No."));
+            Assert.Equal(new[] { ("Probe Item Ext", "exit(Price = 0);"), ("Probe Price List", "column(Price; Price) { }"), ("Probe Shelf", formula) }, Uses("Price"));
         }
         finally
         {

@@ -237,9 +237,9 @@ namespace Vallavan.Syntax {
       internal ReportDataItemRule() {}
       public override object Invoke(FSharp.Text.Parsing.IParseState parseState) {
         // A data item always refers to a table, so the reference in slot 5 is wrapped as an
-        // ObjectReference with TableType before CreateReportDataItem receives it. Slot 9 holds the
+        // ObjectReference with Table before CreateReportDataItem receives it. Slot 9 holds the
         // nested columns and data items, and slot 10 the triggers.
-        var value = ((string)parseState.GetInput(1)); var name = ((Identifier)parseState.GetInput(3)); var reference = ((Reference)parseState.GetInput(5)); var properties = ((Property)parseState.GetInput(8)); var columns = ((ReportDataItemElement)parseState.GetInput(9)); var triggers = ((FSharpList<Trigger>)parseState.GetInput(10)); var objectRef = new ObjectReference(ObjectType.TableType, reference); var pos = ParserHelper.TokenPositions.Of(1, "T_DATAITEM", 7, "T_LCURLY", 11, "T_RCURLY", parseState); var value_pos6 = ParserHelper.CreateReportDataItem(name, objectRef, properties, columns, triggers, pos);
+        var value = ((string)parseState.GetInput(1)); var name = ((Identifier)parseState.GetInput(3)); var reference = ((Reference)parseState.GetInput(5)); var properties = ((Property)parseState.GetInput(8)); var columns = ((ReportDataItemElement)parseState.GetInput(9)); var triggers = ((FSharpList<Trigger>)parseState.GetInput(10)); var objectRef = new ObjectReference(ObjectType.Table, reference); var pos = ParserHelper.TokenPositions.Of(1, "T_DATAITEM", 7, "T_LCURLY", 11, "T_RCURLY", parseState); var value_pos6 = ParserHelper.CreateReportDataItem(name, objectRef, properties, columns, triggers, pos);
         return value_pos6;
       }
       internal static readonly Parser.ReportDataItemRule Instance = new Parser.ReportDataItemRule();

@@ -16,7 +16,7 @@ namespace Vallavan.Semantics
       /// The declaration a name stands for at this point of the object: the innermost procedure's
       /// or trigger's parameters and locals first, then the fields of the nearest report or query
       /// data item's table, then the object's globals, procedures and fields (a table's own, a
-      /// page's SourceTable's); a name right of a dot through a variable of an object type is
+      /// table extension's table's, a page's SourceTable's); a name right of a dot through a variable of an object type is
       /// first looked up as a member of that object (see ResolveMember). In a data item link,
       /// FIELD(x) is a field of the parent data item (report) and Item.x one of the named data
       /// item (query); in a page part's SubPageLink, the left field is one of the part page's
@@ -100,6 +100,7 @@ namespace Vallavan.Semantics
               found = ResolveInObject(o.Item.Node, name) ?? TryFieldInTable(name, o.Item.Node switch
               {
                 AlObject.Table => o.Item.Node.NameReference,
+                AlObject.TableExtension t => t.Item3,
                 AlObject.Page p => Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetObjectReferenceProperty(p.Item3.Item1, "SourceTable")?.Value,
                 _ => null,
               }, index);
