@@ -87,6 +87,14 @@ public class PrismCmdDumpTests : IDisposable
     }
 
     [Fact]
+    public void Dump_names_each_input_file_from_the_workspace_root_however_the_workspace_path_is_written()
+    {
+        Workspace("ws");
+        string dump = Dump(Path.Combine(root, "ws", "..", "ws"), "d");
+        Assert.Contains("{\"relPath\":\"codeunit/50001.txt\",", File.ReadAllText(Path.Combine(dump, "provenance", "inputs.ndjson")));
+    }
+
+    [Fact]
     public void Verify_admits_a_dump_in_text_and_json_and_refuses_it_after_a_stream_byte_changes()
     {
         string dump = Dump(Workspace("ws"), "d");

@@ -247,7 +247,7 @@ public static partial class ProvenanceCollector
             // classify only ever returns objectText or other, never "", so every enumerated file
             // gets a record. Records keep the enumeration order of Files.
             if (!string.Equals(Kind, string.Empty, StringComparison.Ordinal))
-                { string Rel = Normalization.workspaceRelative(Root.contents, full); return FSharpOption<ProvenanceStreams.InputRecord>.Some(buildRecord(Kind, Rel, full)); }
+                { string Rel = Normalization.workspaceRelative(Root.contents, Path.GetFullPath(full)); return FSharpOption<ProvenanceStreams.InputRecord>.Some(buildRecord(Kind, Rel, full)); }
             else
                 { return null; }
         }), Files);
