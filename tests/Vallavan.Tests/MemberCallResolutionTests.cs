@@ -221,6 +221,8 @@ public class MemberCallResolutionTests
             const string formula = "CalcFormula = sum(\"Probe Item\".Price where(\"No.\" = field(\"Item No.\")));";
             Assert.Equal(new[] { ("Probe Price List", "DataItemLink = \"No.\" = field(\"Item No.\");"), ("Probe Shelf", formula) }, Uses("No."));
             Assert.Equal(new[] { ("Probe Item Ext", "exit(Price = 0);"), ("Probe Price List", "column(Price; Price) { }"), ("Probe Shelf", formula) }, Uses("Price"));
+            // The index records the formula as Probe Shelf's use of its table, Probe Item (not of a table named Price).
+            Assert.Contains(symbols.ObjectGraph.UsagesAsSymbols(ObjectGraphNode.NewSymbolic(item), FSharpOption<ObjectDependencyType>.Some(ObjectDependencyType.CalcFormulaProperty)), s => symbols.Name(s) == "Probe Shelf");
         }
         finally
         {
