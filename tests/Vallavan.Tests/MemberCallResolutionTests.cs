@@ -190,7 +190,7 @@ public class MemberCallResolutionTests
     }
 
     [Fact]
-    public void Usage_search_in_an_AL_workspace_finds_a_field_in_a_report_data_item_a_calc_formula_s_where_and_a_table_extension_s_code()
+    public void Usage_search_in_an_AL_workspace_finds_a_field_in_a_report_data_item_a_calc_formula_s_where_and_table_and_page_extensions_code()
     {
         var root = Directory.CreateTempSubdirectory().FullName;
         var xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
@@ -217,10 +217,10 @@ public class MemberCallResolutionTests
                         .Select(link => (symbols.Name(s), text.Split('\n')[text[..link.Key.Value].Count(c => c == '\n')].Trim()));
                 }).Order().ToArray();
             }
-            // The report's data item link and the formula's WHERE name Probe Item's No.; the report's column and the extension's code its Price.
+            // The report's data item link and the formula's WHERE name Probe Item's No.; the report's column and the extensions' code its Price.
             const string formula = "CalcFormula = sum(\"Probe Item\".Price where(\"No.\" = field(\"Item No.\")));";
             Assert.Equal(new[] { ("Probe Price List", "DataItemLink = \"No.\" = field(\"Item No.\");"), ("Probe Shelf", formula) }, Uses("No."));
-            Assert.Equal(new[] { ("Probe Item Ext", "exit(Price = 0);"), ("Probe Price List", "column(Price; Price) { }"), ("Probe Shelf", formula) }, Uses("Price"));
+            Assert.Equal(new[] { ("Probe Item Card Ext", "if Price = 0 then"), ("Probe Item Ext", "exit(Price = 0);"), ("Probe Price List", "column(Price; Price) { }"), ("Probe Shelf", formula) }, Uses("Price"));
             // The index records the formula as Probe Shelf's use of its table, Probe Item (not of a table named Price).
             Assert.Contains(symbols.ObjectGraph.UsagesAsSymbols(ObjectGraphNode.NewSymbolic(item), FSharpOption<ObjectDependencyType>.Some(ObjectDependencyType.CalcFormulaProperty)), s => symbols.Name(s) == "Probe Shelf");
         }

@@ -16,7 +16,7 @@ namespace Vallavan.Semantics
       /// The declaration a name stands for at this point of the object: the innermost procedure's
       /// or trigger's parameters and locals first, then the fields of the nearest report or query
       /// data item's table, then the object's globals, procedures and fields (a table's own, a
-      /// table extension's table's, a page's SourceTable's); a name right of a dot through a variable of an object type is
+      /// table extension's table's, a page's SourceTable's, a page extension's page's); a name right of a dot through a variable of an object type is
       /// first looked up as a member of that object (see ResolveMember). In a data item link,
       /// FIELD(x) is a field of the parent data item (report) and Item.x one of the named data
       /// item (query); in a page part's SubPageLink, the left field is one of the part page's
@@ -101,6 +101,7 @@ namespace Vallavan.Semantics
               {
                 AlObject.Table => o.Item.Node.NameReference,
                 AlObject.TableExtension t => t.Item3,
+                AlObject.PageExtension e => PartSourceTable(e.Item3, index),
                 AlObject.Page p => Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetObjectReferenceProperty(p.Item3.Item1, "SourceTable")?.Value,
                 _ => null,
               }, index);
@@ -123,7 +124,7 @@ namespace Vallavan.Semantics
       DeclarationReference TryFieldInTable(Identifier name, ObjectReference table, Vallavan.Index.WorkspaceSymbolIndex index) =>
         index != null && table != null && ResolveFieldInTable(name, table, index) is DeclarationReference.ExternalReference { item2: DeclarationReference.FieldDeclarationReference } field ? field : null;
 
-      /// <summary>The SourceTable of a page part's page as the index holds it; null when unknown.</summary>
+      /// <summary>The SourceTable of a page (a page part's, an extended one) as the index holds it; null when unknown.</summary>
       ObjectReference PartSourceTable(ObjectReference part, Vallavan.Index.WorkspaceSymbolIndex index) => index == null ? null
         : index.objectNodes == null ? (index.Lookup(part)?.Value.Object?.Value is AlObject.Page page ? Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetObjectReferenceProperty(page.Item3.Item1, "SourceTable")?.Value : null)
         : index.TryObjectSymbol(ObjectSymbol, part) is { IsSome: true } symbol ? index.Object(symbol.Item).TryGetObjectReferenceProperty("SourceTable")?.Value : null;

@@ -1,0 +1,4 @@
+page 50104 "Probe Item Card"
+{
+    SourceTable = "Probe Item";
+}
