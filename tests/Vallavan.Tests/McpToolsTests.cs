@@ -81,6 +81,31 @@ public class McpToolsTests
     }
 
     [Fact]
+    public void Find_references_with_a_line_pattern_keeps_and_counts_only_the_matching_sites()
+    {
+        var found = Ok(new FindReferencesTool(Workspace.Value).FindReferencesAsync(new FindReferencesMcpData.Request(Table + "/field/No.", null, null, null, null, null, null, FSharpOption<string>.Some("^IF"), null, null), None).Result);
+        Assert.Equal((1, 3), (found.Pagination.TotalCount, found.UnfilteredCount.Value));
+        Assert.Equal("OnInsert", found.Objects.Single().Declarations.Single().Name);
+    }
+
+    [Fact]
+    public void Find_symbols_gives_a_procedure_s_signature_with_its_parameters()
+    {
+        var found = Ok(new FindSymbolsTool(Workspace.Value).FindSymbolsAsync(new SymbolMcpData.Request("^AddBalance$|^Rounded$", null, null, null, null, null, null, null, null, FSharpOption<bool>.Some(true)), None).Result);
+        Assert.Equal(new[] { "(CustNo : Code[20];Amount : Decimal)", "(Value : Decimal) : Decimal" }, found.Results.Select(s => s.Signature.Value));
+    }
+
+    [Fact]
+    public void Find_symbols_event_role_selects_the_c_al_publisher_and_subscriber_procedures()
+    {
+        var events = CalParseFailureAndFieldReferenceTests.Provider(System.IO.Path.Combine(AppContext.BaseDirectory, "Data", "CalEvents"));
+        string[] Named(McpData.McpEventRole role) =>
+            Ok(new FindSymbolsTool(events).FindSymbolsAsync(new SymbolMcpData.Request(".*", null, null, null, null, null, null, FSharpOption<McpData.McpEventRole>.Some(role), null, null), None).Result).Results.Select(s => s.Name).ToArray();
+        Assert.Equal(new[] { "OnAfterPost" }, Named(McpData.McpEventRole.Publisher));
+        Assert.Equal(new[] { "HandleAfterPost" }, Named(McpData.McpEventRole.Subscriber));
+    }
+
+    [Fact]
     public void Find_callees_follows_a_trigger_to_the_procedure_it_calls_and_on_to_the_next()
     {
         FindCalleesMcpData.FindCalleesResult Callees(string path, int depth) =>

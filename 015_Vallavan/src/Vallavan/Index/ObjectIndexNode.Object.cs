@@ -354,7 +354,15 @@ public class ObjectIndexNode<c>
             case ProcedureDeclaration.ProcedureDefinition def:
                 var h = def.Item.Item1;
                 var header = Tuple.Create(h.Item1, h.Item2, h.Item3, h.Item4, h.Item5, ListModule.OfSeq(h.Item6));
-                into.Add(new ObjectIndexNode.ProcedureIndexNode<c>(header, FSharpOption<ProcedureDeclaration>.Some(decl), context));
+                var procedure = new ObjectIndexNode.ProcedureIndexNode<c>(header, FSharpOption<ProcedureDeclaration>.Some(decl), context);
+                // The header's parameters and annotations (find_symbols' signatures and event roles read them).
+                procedure.parameters = ListModule.OfSeq(Leaves(h.Item4, x => x is ParameterDeclaration.ParameterDeclarationSequence s ? (s.Item.Item1, s.Item.Item2) : null)
+                    .OfType<ParameterDeclaration.TypedParameterDeclaration>().Select(p => new ObjectIndexNode.ParameterIndexNode<c>
+                    {
+                        eval = p.Item.Item1, identifier = p.Item.Item2, typ = p.Item.Item3, context = context,
+                    }));
+                procedure.annotations = ListModule.OfSeq(h.Item1.Select(a => new ObjectIndexNode.AnnotationIndexNode<c> { annotation = a, context = context }));
+                into.Add(procedure);
                 break;
         }
     }

@@ -51,14 +51,16 @@ namespace Vallavan.Index
             internal static readonly FSharpFunc<AnnotationIndexNode<T>, bool> afw = IsEventPublisherAnnotation<T>.Instance;
         }
 
-        /// <summary>[IntegrationEvent] and [BusinessEvent] make a procedure an event publisher.</summary>
+        /// <summary>[IntegrationEvent] and [BusinessEvent] (C/AL: [Integration] and [Business]) make a procedure an event publisher.</summary>
         internal sealed class IsEventPublisherAnnotation<c> : FSharpFunc<AnnotationIndexNode<c>, bool>
         {
             public override bool Invoke(AnnotationIndexNode<c> node)
             {
                 string name = SyntaxExtensions.__n9d3aebed79002da700a06ee0(node.Annotation.Identifier);
                 return string.Equals(name, "IntegrationEvent", StringComparison.OrdinalIgnoreCase)
-                    || string.Equals(name, "BusinessEvent", StringComparison.OrdinalIgnoreCase);
+                    || string.Equals(name, "BusinessEvent", StringComparison.OrdinalIgnoreCase)
+                    || string.Equals(name, "Integration", StringComparison.OrdinalIgnoreCase)
+                    || string.Equals(name, "Business", StringComparison.OrdinalIgnoreCase);
             }
             internal static readonly IsEventPublisherAnnotation<c> Instance = new IsEventPublisherAnnotation<c>();
         }

@@ -31,9 +31,9 @@ namespace Vallavan.Services.WorkspaceQuery {
     }
 
     public static bool linkMatches(Vallavan.Semantics.SemanticAnalysis.Link link, Vallavan.Index.ObjectIndexStore store, FSharpFunc<Vallavan.Semantics.SemanticAnalysis.DeclarationReference, bool> inScope, FSharpOption<FSharpFunc<string, bool>> lineFilter) {
-      // Every link kind other than tag 19 passes unchanged; only an ExternalReferenceLink is
-      // checked against scope and the line filter.
-      if (link.Tag != 19) {
+      // Every link kind other than an ExternalReferenceLink passes unchanged; only it is checked
+      // against scope and the line filter.
+      if (link.Tag != Vallavan.Semantics.SemanticAnalysis.Link.Tags.ExternalReferenceLink) {
         return true;
       }
 

@@ -105,20 +105,20 @@ internal static class FindSymbolsHelpers
         }
     }
 
-    /// <summary>Event roles of an event symbol: <c>[Publisher]</c>, <c>[Subscriber]</c>
-    /// or <c>[Publisher; Subscriber]</c>; <c>None</c> for non-event kinds and for
-    /// events that carry neither flag.</summary>
+    /// <summary>Event roles of a procedure symbol: <c>[Publisher]</c>, <c>[Subscriber]</c>
+    /// or <c>[Publisher; Subscriber]</c>; <c>None</c> for other kinds and for
+    /// procedures that carry neither flag.</summary>
     internal static FSharpOption<FSharpList<McpEventRole>> eventRolesOf(SymbolsQuery.SymbolsQueryResult r)
     {
-        if (!r.kind.IsEvent)
+        if (!r.kind.IsProcedure)
         {
             return null;
         }
 
         bool isPublisher = r.flags.isEventPublisher;
         bool isSubscriber = r.flags.isEventSubscriber;
-        // An event with neither flag returns None rather than an empty list, so callers never see
-        // Some [].
+        // A procedure with neither flag returns None rather than an empty list, so callers never
+        // see Some [].
         if (!isPublisher && !isSubscriber)
         {
             return null;
