@@ -117,6 +117,17 @@ public class McpToolsTests
     }
 
     [Fact]
+    public void Find_callees_lists_the_system_functions_called_only_when_asked_and_counts_each_as_reachable()
+    {
+        FindCalleesMcpData.FindCalleesResult Callees(string path, bool system, int depth) =>
+            Ok(new FindCalleesTool(Workspace.Value).FindCalleesAsync(new FindCalleesMcpData.Request(path, null, FSharpOption<bool>.Some(system), null, null, FSharpOption<int>.Some(depth), null), None).Result);
+        Assert.Equal(new[] { "Rounded" }, Callees(Codeunit + "/procedure/AddBalance", false, 1).Objects.SelectMany(o => o.Declarations).Select(d => d.Name));
+        Assert.Equal(new[] { "Get", "Rounded", "Modify" }, Callees(Codeunit + "/procedure/AddBalance", true, 1).Objects.SelectMany(o => o.Declarations).Select(d => d.Name));
+        // AddBalance, GET, Rounded, MODIFY and ROUND.
+        Assert.Equal(5, Callees(Codeunit + "/trigger/OnRun", true, 3).Reachability.Value.ReachableCount);
+    }
+
+    [Fact]
     public void Object_dependencies_and_dependency_paths_run_from_the_codeunit_and_page_to_the_table()
     {
         ObjectDependencyMcpData.FindObjectDependenciesResult Dependencies(string path, McpData.McpDirection direction) =>

@@ -249,6 +249,9 @@ namespace Vallavan.Services.WorkspaceQuery
                 case DeclarationReference.SystemFunctionDeclarationReference _:
                 case DeclarationReference.TriggerDeclarationReference _:
                     return makeCalleeSite(calleeDecl, pos, includeLineText, sourceOpt, lineStartsOpt, sourceOref);
+                // Name resolution gives a system function as a built-in function: it is a system function site.
+                case DeclarationReference.BuiltInFunctionDeclarationReference b:
+                    return makeCalleeSite(DeclarationReference.NewSystemFunctionDeclarationReference(b.Item1, b.Item2), pos, includeLineText, sourceOpt, lineStartsOpt, sourceOref);
                 // Unresolved references become sites only when the options ask for them.
                 case var unresolved when unresolved.IsUnresolvableReference:
                     return includeUnresolved

@@ -514,7 +514,7 @@ internal sealed class CalleeKeyFormatter : FSharpFunc<WorkspaceQuery.CalleeSite,
     // counts as one distinct callee.
     if (s.calleeDeclaration.Localize.Tag == DeclarationReference.Tags.SystemFunctionDeclarationReference)
     {
-      return "system|" + nm;
+      return "system|" + ((DeclarationReference.SystemFunctionDeclarationReference)s.calleeDeclaration.Localize).Item1.Name;
     }
     else
     {
