@@ -195,6 +195,9 @@ public class PrismCmdMcpTests : IDisposable
         Assert.Equal(ToolNames, tools["result"]!["tools"]!.AsArray().Select(t => (string)t!["name"]!).OrderBy(n => n, StringComparer.Ordinal));
         var found = await Rpc(3, "tools/call", new { name = "find_symbols", arguments = new { request = new { queryRegex = "Rounded" } } });
         Assert.Equal("prism:codeunit/Test%20Mgt./procedure/Rounded", (string?)found["result"]!["structuredContent"]!["result"]!["data"]!["results"]![0]!["prismPathUri"]);
+        // The build instant the program is stamped with (not 0001-01-01).
+        var server = await Rpc(4, "resources/read", new { uri = "mcp://server/information" });
+        Assert.True(DateTime.Parse((string)JsonNode.Parse((string)server["result"]!["contents"]![0]!["text"]!)!["buildDateTimeUtc"]!) > new DateTime(2020, 1, 1));
 
         p.StandardInput.Close();
         foreach (var rest in (await p.StandardOutput.ReadToEndAsync().WaitAsync(Timeout)).Split('\n', StringSplitOptions.RemoveEmptyEntries))
