@@ -81,6 +81,31 @@ public class McpToolsTests
     }
 
     [Fact]
+    public void Find_references_with_a_line_pattern_keeps_and_counts_only_the_matching_sites()
+    {
+        var found = Ok(new FindReferencesTool(Workspace.Value).FindReferencesAsync(new FindReferencesMcpData.Request(Table + "/field/No.", null, null, null, null, null, null, FSharpOption<string>.Some("^IF"), null, null), None).Result);
+        Assert.Equal((1, 3), (found.Pagination.TotalCount, found.UnfilteredCount.Value));
+        Assert.Equal("OnInsert", found.Objects.Single().Declarations.Single().Name);
+    }
+
+    [Fact]
+    public void Find_symbols_gives_a_procedure_s_signature_with_its_parameters()
+    {
+        var found = Ok(new FindSymbolsTool(Workspace.Value).FindSymbolsAsync(new SymbolMcpData.Request("^AddBalance$|^Rounded$", null, null, null, null, null, null, null, null, FSharpOption<bool>.Some(true)), None).Result);
+        Assert.Equal(new[] { "(CustNo : Code[20];Amount : Decimal)", "(Value : Decimal) : Decimal" }, found.Results.Select(s => s.Signature.Value));
+    }
+
+    [Fact]
+    public void Find_symbols_event_role_selects_the_c_al_publisher_and_subscriber_procedures()
+    {
+        var events = CalParseFailureAndFieldReferenceTests.Provider(System.IO.Path.Combine(AppContext.BaseDirectory, "Data", "CalEvents"));
+        string[] Named(McpData.McpEventRole role) =>
+            Ok(new FindSymbolsTool(events).FindSymbolsAsync(new SymbolMcpData.Request(".*", null, null, null, null, null, null, FSharpOption<McpData.McpEventRole>.Some(role), null, null), None).Result).Results.Select(s => s.Name).ToArray();
+        Assert.Equal(new[] { "OnAfterPost" }, Named(McpData.McpEventRole.Publisher));
+        Assert.Equal(new[] { "HandleAfterPost" }, Named(McpData.McpEventRole.Subscriber));
+    }
+
+    [Fact]
     public void Find_callees_follows_a_trigger_to_the_procedure_it_calls_and_on_to_the_next()
     {
         FindCalleesMcpData.FindCalleesResult Callees(string path, int depth) =>
@@ -89,6 +114,17 @@ public class McpToolsTests
         var deep = Callees(Codeunit + "/trigger/OnRun", 2);
         Assert.Equal(2, deep.Reachability.Value.ReachableCount);
         Assert.Equal(new[] { "AddBalance", "Rounded" }, deep.Objects.SelectMany(o => o.Declarations).Select(d => d.Name).OrderBy(n => n));
+    }
+
+    [Fact]
+    public void Find_callees_lists_the_system_functions_called_only_when_asked_and_counts_each_as_reachable()
+    {
+        FindCalleesMcpData.FindCalleesResult Callees(string path, bool system, int depth) =>
+            Ok(new FindCalleesTool(Workspace.Value).FindCalleesAsync(new FindCalleesMcpData.Request(path, null, FSharpOption<bool>.Some(system), null, null, FSharpOption<int>.Some(depth), null), None).Result);
+        Assert.Equal(new[] { "Rounded" }, Callees(Codeunit + "/procedure/AddBalance", false, 1).Objects.SelectMany(o => o.Declarations).Select(d => d.Name));
+        Assert.Equal(new[] { "Get", "Rounded", "Modify" }, Callees(Codeunit + "/procedure/AddBalance", true, 1).Objects.SelectMany(o => o.Declarations).Select(d => d.Name));
+        // AddBalance, GET, Rounded, MODIFY and ROUND.
+        Assert.Equal(5, Callees(Codeunit + "/trigger/OnRun", true, 3).Reachability.Value.ReachableCount);
     }
 
     [Fact]
