@@ -31,6 +31,9 @@ public class AutomationPipeTests
 
         cts.Cancel();
         await server;
+        // The answered connections close just after their answers (not awaited by the server); until then the
+        // pipe name still accepts a client on Unix, which then breaks. Give them that moment.
+        await Task.Delay(500);
         await Assert.ThrowsAsync<TimeoutException>(() => AutomationPipe.callAsync<SetWindowSizeRequest, StatusResult>(pipe, TimeSpan.FromMilliseconds(300), five, "status", new SetWindowSizeRequest("Main", 1, 1)).Invoke(CancellationToken.None));
     }
 }
