@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using System.Text.Json.Schema;
 using System.Text.Json.Serialization.Metadata;
 using System.Threading;
@@ -33,10 +34,12 @@ public static partial class McpSchema
             return null;
         try
         {
-            var options = new JsonSerializerOptions(defaultSerializerOptions) { TypeInfoResolver = new DefaultJsonTypeInfoResolver() };
+            var options = new JsonSerializerOptions(serializerOptions) { TypeInfoResolver = new DefaultJsonTypeInfoResolver() };
             var raw = JsonSerializer.SerializeToElement(options.GetJsonSchemaAsNode(type.Value));
+            // The server transforms the tool's arguments, whose one property "request" is the request.
+            var arguments = JsonSerializer.SerializeToElement(new JsonObject { ["properties"] = new JsonObject { ["request"] = options.GetJsonSchemaAsNode(type.Value) } });
             return input
-                ? McpSchemaTransform.transformInputWithType(type.Value, raw)
+                ? McpSchemaTransform.transformInputWithType(type.Value, arguments).GetProperty("properties").GetProperty("request")
                 : McpSchemaTransform.transformOutputWithType(type.Value, raw);
         }
         catch (Exception ex) when (ex is NotSupportedException || ex is InvalidOperationException || ex is ArgumentException)

@@ -225,4 +225,13 @@ public class PrismCmdMcpTests : IDisposable
         var findSymbols = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "tools", "find_symbols.json")))!;
         Assert.Equal(new[] { "queryRegex" }, findSymbols["inputSchema"]!["required"]!.AsArray().Select(n => (string)n!));
     }
+
+    [Fact]
+    public void Schema_gives_enum_inputs_as_the_strings_the_server_takes()
+    {
+        var file = Path.Combine(root, "schema.json");
+        Assert.Equal(0, Program.main(new[] { "schema", "--output", file }));
+        var feedback = JsonNode.Parse(File.ReadAllText(file))!["tools"]!.AsArray().Single(t => (string)t!["name"]! == "submit_mcp_feedback")!;
+        Assert.Equal(new[] { "tool", "resource", "server" }, feedback["inputSchema"]!["properties"]!["subjectKind"]!["enum"]!.AsArray().Select(n => (string)n!));
+    }
 }
