@@ -61,6 +61,25 @@ public class McpToolsTests
         finally { await host.StopAsync(); }
     }
 
+    [Fact]
+    public async Task Reload_workspace_lists_its_optional_reason_in_its_input_schema()
+    {
+        var toServer = new Pipe();
+        var toClient = new Pipe();
+        var lp = McpLicenseProvider.Live(FuncConvert.FromFunc<Unit, PrismApplicationProfile>(_ => PrismApplicationProfiles.Community));
+        using var host = McpHost.buildStreamServerWithServices(toServer.Reader.AsStream(), toClient.Writer.AsStream(), Workspace.Value, lp, _ => { });
+        await host.StartAsync();
+        try
+        {
+            await using var client = await McpClient.CreateAsync(new StreamClientTransport(toServer.Writer.AsStream(), toClient.Reader.AsStream()));
+            var reload = (await client.ListToolsAsync()).Single(t => t.Name == "reload_workspace");
+            var request = reload.ProtocolTool.InputSchema.GetProperty("properties").GetProperty("request");
+            Assert.Equal(new[] { "reason" }, request.GetProperty("properties").EnumerateObject().Select(p => p.Name));
+            Assert.False(reload.ProtocolTool.InputSchema.TryGetProperty("required", out _));
+        }
+        finally { await host.StopAsync(); }
+    }
+
     const string Table = "prism:table/Test%20Customer", Codeunit = "prism:codeunit/Test%20Mgt.", Page = "prism:page/Test%20Customer%20Card";
     static readonly CancellationToken None = CancellationToken.None;
 
