@@ -27,7 +27,7 @@ namespace Vallavan.Tests;
 
 /// <summary>
 /// Member calls through record and codeunit variables (C/AL through find_callees, AL through the name-resolution
-/// report), table relations in the C/AL index, the member counts of the dump and AL field usages (Data/AlFieldUsages).
+/// report), table relations in the C/AL index, the member counts of the dump and AL field and enum value usages (Data/AlFieldUsages).
 /// </summary>
 [Collection("Console")]
 public class MemberCallResolutionTests
@@ -190,7 +190,7 @@ public class MemberCallResolutionTests
     }
 
     [Fact]
-    public void Usage_search_in_an_AL_workspace_finds_a_field_in_a_report_data_item_a_calc_formula_s_where_and_table_and_page_extensions_code()
+    public void Usage_search_in_an_AL_workspace_finds_a_field_in_a_report_data_item_a_calc_formula_s_where_and_table_and_page_extensions_code_and_an_enum_value()
     {
         var root = Directory.CreateTempSubdirectory().FullName;
         var xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
@@ -204,10 +204,10 @@ public class MemberCallResolutionTests
             var symbols = loaded.SymbolIndex;
             var item = symbols.ObjectSymbols.Single(s => symbols.Name(s) == "Probe Item");
             // As the desktop's usage search runs it: the field's usages in every object, each as (object, line text).
-            (string, string)[] Uses(string field)
+            (string, string)[] Uses(string field) => UsesOf(SemanticAnalysis.DeclarationReference.NewExternalReference(symbols.QualifiedObjectReference(item), SemanticAnalysis.DeclarationReference.NewFieldDeclarationReference(
+                Vallavan.Index.IndexExtensions.FieldToTypedIdentifier(symbols.SearchField(symbols.QualifiedObjectReference(item).Module, item, field).Value))));
+            (string, string)[] UsesOf(SemanticAnalysis.DeclarationReference target)
             {
-                var target = SemanticAnalysis.DeclarationReference.NewExternalReference(symbols.QualifiedObjectReference(item), SemanticAnalysis.DeclarationReference.NewFieldDeclarationReference(
-                    Vallavan.Index.IndexExtensions.FieldToTypedIdentifier(symbols.SearchField(symbols.QualifiedObjectReference(item).Module, item, field).Value)));
                 return symbols.ObjectSymbols.SelectMany(s =>
                 {
                     var source = symbols.QualifiedObjectReference(s);
@@ -221,6 +221,12 @@ public class MemberCallResolutionTests
             const string formula = "CalcFormula = sum(\"Probe Item\".Price where(\"No.\" = field(\"Item No.\")));";
             Assert.Equal(new[] { ("Probe Price List", "DataItemLink = \"No.\" = field(\"Item No.\");"), ("Probe Shelf", formula) }, Uses("No."));
             Assert.Equal(new[] { ("Probe Item Card Ext", "if Price = 0 then"), ("Probe Item Ext", "exit(Price = 0);"), ("Probe Price List", "column(Price; Price) { }"), ("Probe Shelf", formula) }, Uses("Price"));
+            // An enum value, named through a field of the enum type or through the enum itself.
+            var colour = symbols.ObjectSymbols.Single(s => symbols.Name(s) == "Probe Colour");
+            (string, string)[] ValueUses(string value) => UsesOf(SemanticAnalysis.DeclarationReference.NewExternalReference(symbols.QualifiedObjectReference(colour),
+                SemanticAnalysis.DeclarationReference.NewEnumValueDeclarationReference(symbols.SearchEnumValue(symbols.QualifiedObjectReference(colour).Module, colour, value).Value.Identifier)));
+            Assert.Equal(new[] { ("Probe Item Ext", "exit(Item.Colour = Item.Colour::Red);") }, ValueUses("Red"));
+            Assert.Equal(new[] { ("Probe Item Card Ext", "if Colour = \"Probe Colour\"::Blue then") }, ValueUses("Blue"));
             // The index records the formula as Probe Shelf's use of its table, Probe Item (not of a table named Price).
             Assert.Contains(symbols.ObjectGraph.UsagesAsSymbols(ObjectGraphNode.NewSymbolic(item), FSharpOption<ObjectDependencyType>.Some(ObjectDependencyType.CalcFormulaProperty)), s => symbols.Name(s) == "Probe Shelf");
         }

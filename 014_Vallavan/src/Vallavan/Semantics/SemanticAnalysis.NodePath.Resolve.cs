@@ -17,7 +17,8 @@ namespace Vallavan.Semantics
       /// or trigger's parameters and locals first, then the fields of the nearest report or query
       /// data item's table, then the object's globals, procedures and fields (a table's own, a
       /// table extension's table's, a page's SourceTable's, a page extension's page's); a name right of a dot through a variable of an object type is
-      /// first looked up as a member of that object (see ResolveMember). In a data item link,
+      /// first looked up as a member of that object (see ResolveMember), a name right of <c>::</c> as a value of the
+      /// enum there (see ResolveEnumValue). In a data item link,
       /// FIELD(x) is a field of the parent data item (report) and Item.x one of the named data
       /// item (query); in a page part's SubPageLink, the left field is one of the part page's
       /// SourceTable. The related field of a table relation and the field of a calc formula are
@@ -108,6 +109,9 @@ namespace Vallavan.Semantics
               break;
             case DotStep d when IsMember(d.Item.Node.Rhs, name):
               found = ResolveMember(d.Item.Node.Lhs, name, index);
+              break;
+            case ScopeStep s when IsMember(s.Item.Node.Rhs, name):
+              found = ResolveEnumValue(s.Item.Node.Lhs, name, index);
               break;
           }
           if (found != null)
@@ -221,6 +225,35 @@ namespace Vallavan.Semantics
         return builtIn != null
           ? DeclarationReference.NewBuiltInFunctionDeclarationReference(builtIn.Value, scope)
           : DeclarationReference.NewUnresolvableReference(name, scope);
+      }
+
+      /// <summary>
+      /// The value right of <c>::</c> of the enum named left of it (<c>"Colour"::Red</c>) or of the enum type of the
+      /// variable, parameter or field there (<c>Item.Colour::Red</c>), as the AL index holds it; null otherwise.
+      /// </summary>
+      DeclarationReference ResolveEnumValue(Expression lhs, Identifier name, Vallavan.Index.WorkspaceSymbolIndex index)
+      {
+        if (index?.objectNodes == null)
+          return null;
+        var declared = lhs switch
+        {
+          Expression.Identifier id => Resolve(id.Item, index),
+          Expression.BinaryOp { Item.Item2: BinaryOperator.Dot, Item.Item3: Expression.Identifier member } dot => ResolveMember(dot.Item.Item1, member.Item, index),
+          _ => null,
+        };
+        TypedIdentifier? typed = (declared is DeclarationReference.ExternalReference external ? external.item2 : declared) switch
+        {
+          DeclarationReference.VariableDeclarationReference v => v.Item1,
+          DeclarationReference.ParameterDeclarationReference p => p.Item1,
+          DeclarationReference.FieldDeclarationReference f => f.Item,
+          _ => null,
+        };
+        var target = typed != null ? Vallavan.Syntax.Extensions.SyntaxExtensions.TryObjectReference(typed.Value.Type)
+          : lhs is Expression.Identifier named ? FSharpValueOption<ObjectReference>.NewValueSome(new ObjectReference(ObjectType.Enum, Reference.NewNameReference(new QualifiedName(System.Collections.Immutable.ImmutableArray.Create(named.Item)))))
+          : FSharpValueOption<ObjectReference>.ValueNone;
+        var symbol = target.IsValueSome && target.Value.Type == ObjectType.Enum ? index.TryObjectSymbol(ObjectSymbol, target.Value) : FSharpValueOption<int>.ValueNone;
+        var value = symbol.IsSome ? index.SearchEnumValue(ModuleId, symbol.Item, name.Name) : null;
+        return value != null ? DeclarationReference.NewExternalReference(index.QualifiedObjectReference(symbol.Item), DeclarationReference.NewEnumValueDeclarationReference(value.Value.Identifier)) : null;
       }
 
       /// <summary>The table field at or above this step.</summary>

@@ -4,4 +4,9 @@ tableextension 50150 "Probe Item Ext" extends "Probe Item"
     begin
         exit(Price = 0);
     end;
+
+    procedure IsRed(Item: Record "Probe Item"): Boolean
+    begin
+        exit(Item.Colour = Item.Colour::Red);
+    end;
 }
