@@ -89,6 +89,14 @@ public class McpToolsTests
     }
 
     [Fact]
+    public void Find_references_assignment_target_only_keeps_the_field_assigned_through_its_record()
+    {
+        var found = Ok(new FindReferencesTool(Workspace.Value).FindReferencesAsync(new FindReferencesMcpData.Request(Table + "/field/Balance", FSharpOption<bool>.Some(true), null, null, null, null, null, null, null, null), None).Result);
+        var line = found.Objects.Single().Declarations.Single().Results.Single();
+        Assert.Equal((17, "Cust.Balance := Rounded(Cust.Balance + Amount);"), (line.LineNo.Value, line.LineText));
+    }
+
+    [Fact]
     public void Find_symbols_gives_a_procedure_s_signature_with_its_parameters()
     {
         var found = Ok(new FindSymbolsTool(Workspace.Value).FindSymbolsAsync(new SymbolMcpData.Request("^AddBalance$|^Rounded$", null, null, null, null, null, null, null, null, FSharpOption<bool>.Some(true)), None).Result);
