@@ -50,7 +50,7 @@ namespace Vallavan.Semantics
         // The usage is an assignment's target when the left side is it (X := ...) or ends in it (Rec.X := ..., met under the member access's step).
         Expression assigned = (nodePath is NodePath.DotStep dot ? dot.Parent : nodePath) is NodePath.AssignStep assign ? (assign.Item.Node is Expression.BinaryOp { Item.Item2: BinaryOperator.Dot } member ? member.Item.Item3 : assign.Item.Node) : null;
         bool isTarget = assigned is Expression.Identifier target && target.Item.Position.StartIndex == usage.Position.StartIndex;
-        results.Add(nodePath.Link(sourceObjectRef, options.workspaceSymbols, FSharpOption<Identifier>.Some(usage), FSharpOption<CodeUsageFlags>.Some(CodeUsageFlagsModule.getAssignmentTarget(CodeUsageFlags.None, isTarget)), null));
+        results.Add(nodePath.Link(sourceObjectRef, options.workspaceSymbols, FSharpOption<Identifier>.Some(usage), isTarget ? FSharpOption<CodeUsageFlags>.Some(CodeUsageFlagsModule.getAssignmentTarget(CodeUsageFlags.None, true)) : null, null));
       }
     }
 
