@@ -228,6 +228,9 @@ public sealed class CalcFormula
     /// <summary>The field the formula reads (given apart, or the last part of <c>Table.Field</c>); none for a plain table (Count, Exist).</summary>
     public FSharpOption<Identifier> Field => fieldRef ?? (Table.HasQualifiers ? FSharpOption<Identifier>.Some(Table.UnqualifiedId) : null);
 
+    /// <summary>The table the formula reads: <see cref="Table"/> without the field an AL formula names last in it.</summary>
+    public QualifiedName TableName => fieldRef == null && Table.HasQualifiers ? Table.Qualifiers : Table;
+
     public override string ToString() =>
         ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<CalcFormula, string>, Unit, string, string, CalcFormula>("%+A")).Invoke(this);
 }

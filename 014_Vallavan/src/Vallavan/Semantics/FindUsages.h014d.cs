@@ -224,9 +224,8 @@ namespace Vallavan.Semantics
         {
           NodePath.TableRelationStep t when t.Item.Node.Filters.Any(f => ReferenceEquals(f, step.Item.Node)) =>
             ctx.ResolveTableRelationTableAndField(ctx.ObjectSymbol, t.Item.Node.RelatedTableField, options.workspaceSymbols).TryObjectRef,
-          // An AL formula names its field last in Table.Field (the table is the rest), a C/AL formula apart from its table.
-          NodePath.CalcFormulaPropertyStep { Item.Node.CalcFormula.Table: var formulaTable } => FSharpOption<QualifiedObjectReference>.Some(new QualifiedObjectReference(ctx.ModuleId,
-            new ObjectReference(ObjectType.Table, Reference.NewNameReference(formulaTable.HasQualifiers ? formulaTable.Qualifiers : formulaTable)))),
+          NodePath.CalcFormulaPropertyStep c => FSharpOption<QualifiedObjectReference>.Some(new QualifiedObjectReference(ctx.ModuleId,
+            new ObjectReference(ObjectType.Table, Reference.NewNameReference(c.Item.Node.CalcFormula.TableName)))),
           _ => null,
         };
         if (table != null && ctx.ResolveFieldInTable(fieldacc.Source, table.Value.Object, options.workspaceSymbols).IsEquivalentTo(targetDeclRef, options.workspaceSymbols))

@@ -33,12 +33,7 @@ namespace Vallavan.Semantics
           && ResolveTableRelationTableAndField(ObjectSymbol, related.Item.Node.RelatedTableField, index) is DeclarationReference.ExternalReference relatedTable)
           return TryFieldInTable(name, relatedTable.item1.Object, index) ?? DeclarationReference.NewUnresolvableReference(name, null);
         if (this is CalcFormulaPropertyStep formula && formula.Item.Node.CalcFormula.Field is { } formulaField && formulaField.Value.Position.Equals(name.Position))
-        {
-          // An AL formula names its field last in Table.Field, a C/AL formula apart from its table.
-          var ids = formula.Item.Node.CalcFormula.Table.Identifiers;
-          var formulaTable = ids[^1].Position.Equals(name.Position) ? new QualifiedName(ids.RemoveAt(ids.Length - 1)) : formula.Item.Node.CalcFormula.Table;
-          return TryFieldInTable(name, new ObjectReference(ObjectType.Table, Reference.NewNameReference(formulaTable)), index) ?? DeclarationReference.NewUnresolvableReference(name, null);
-        }
+          return TryFieldInTable(name, new ObjectReference(ObjectType.Table, Reference.NewNameReference(formula.Item.Node.CalcFormula.TableName)), index) ?? DeclarationReference.NewUnresolvableReference(name, null);
         if (this is TableRelationStep or CalcFormulaPropertyStep || this is ConditionStep { Parent: TableRelationStep or CalcFormulaPropertyStep } where
           && where.Item.Node.Field.Position.Equals(name.Position) && !(where.Parent is TableRelationStep relation && relation.Item.Node.Conditions.Any(c => ReferenceEquals(c, where.Item.Node))))
           return DeclarationReference.NewUnresolvableReference(name, null);
@@ -47,7 +42,7 @@ namespace Vallavan.Semantics
           for (var cursor = subPageLink.Parent; cursor != null; cursor = cursor.Parent)
           {
             if (cursor is PageControlStep { Item.Node: { Control: ConcretePageControl.PagePart, Target: { } part } })
-              return TryFieldInTable(name, PartSourceTable(part.Value, index), index) ?? DeclarationReference.NewUnresolvableReference(name, null);
+              return TryFieldInTable(name, PageSourceTable(part.Value, index), index) ?? DeclarationReference.NewUnresolvableReference(name, null);
             if (cursor is PageControlStep)
               break;
           }
@@ -102,7 +97,7 @@ namespace Vallavan.Semantics
               {
                 AlObject.Table => o.Item.Node.NameReference,
                 AlObject.TableExtension t => t.Item3,
-                AlObject.PageExtension e => PartSourceTable(e.Item3, index),
+                AlObject.PageExtension e => PageSourceTable(e.Item3, index),
                 AlObject.Page p => Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetObjectReferenceProperty(p.Item3.Item1, "SourceTable")?.Value,
                 _ => null,
               }, index);
@@ -129,9 +124,9 @@ namespace Vallavan.Semantics
         index != null && table != null && ResolveFieldInTable(name, table, index) is DeclarationReference.ExternalReference { item2: DeclarationReference.FieldDeclarationReference } field ? field : null;
 
       /// <summary>The SourceTable of a page (a page part's, an extended one) as the index holds it; null when unknown.</summary>
-      ObjectReference PartSourceTable(ObjectReference part, Vallavan.Index.WorkspaceSymbolIndex index) => index == null ? null
-        : index.objectNodes == null ? (index.Lookup(part)?.Value.Object?.Value is AlObject.Page page ? Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetObjectReferenceProperty(page.Item3.Item1, "SourceTable")?.Value : null)
-        : index.TryObjectSymbol(ObjectSymbol, part) is { IsSome: true } symbol ? index.Object(symbol.Item).TryGetObjectReferenceProperty("SourceTable")?.Value : null;
+      ObjectReference PageSourceTable(ObjectReference page, Vallavan.Index.WorkspaceSymbolIndex index) => index == null ? null
+        : index.objectNodes == null ? (index.Lookup(page)?.Value.Object?.Value is AlObject.Page node ? Vallavan.Syntax.Extensions.SyntaxExtensions.TryGetObjectReferenceProperty(node.Item3.Item1, "SourceTable")?.Value : null)
+        : index.TryObjectSymbol(ObjectSymbol, page) is { IsSome: true } symbol ? index.Object(symbol.Item).TryGetObjectReferenceProperty("SourceTable")?.Value : null;
 
       /// <summary>Whether the name is the member right of a dot: the identifier or the called name there.</summary>
       static bool IsMember(Expression rhs, Identifier name) => rhs switch

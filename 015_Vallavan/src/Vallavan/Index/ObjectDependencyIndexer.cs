@@ -451,16 +451,15 @@ public static class ObjectDependencyIndexer
         });
 
     /// <summary>
-    /// A CalcFormula always depends on the table it names, referenced by name (an AL formula names its
-    /// field last in Table.Field, the table being the rest). Fields and filters inside the formula are
-    /// not recorded here.
+    /// A CalcFormula always depends on the table it names, referenced by name. Fields and filters
+    /// inside the formula are not recorded here.
     /// </summary>
     private static FSharpFunc<FSharpList<Identifier>, FSharpFunc<Property, FSharpFunc<Identifier, FSharpFunc<Folded<CalcFormula, Unit>, FSharpFunc<ImmutableArray<Position>, Unit>>>>> fCalcFormulaProperty(List<ObjectDependencyResult> results) =>
         FuncConvert.FromAction((FSharpList<Identifier> ctx, Property node, Identifier k, Folded<CalcFormula, Unit> cfacc, ImmutableArray<Position> p) =>
         {
             results.Add(ObjectDependencyResult.NewDependency(
                 new ObjectDependency(
-                    ObjectGraphNode.NewSyntactic(new ObjectReference(ObjectType.Table, Reference.NewNameReference(cfacc.Source.Table.HasQualifiers ? cfacc.Source.Table.Qualifiers : cfacc.Source.Table))),
+                    ObjectGraphNode.NewSyntactic(new ObjectReference(ObjectType.Table, Reference.NewNameReference(cfacc.Source.TableName))),
                     FSharpValueOption<string>.ValueNone,
                     ObjectDependencyType.CalcFormulaProperty
                 ),
