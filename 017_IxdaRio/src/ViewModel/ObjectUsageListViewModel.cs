@@ -47,19 +47,9 @@ public sealed class ObjectUsageListViewModel : ViewModel, IDisposable
             OnPropertiesChanged(new[] { "ViewCount", "HiddenViewCount", "ResultNamePlurality" });
         };
         // The workspace's settings are shared by the lists: a change of AreEmptyDependencyViewColumnsShown
-        // (the Dependencies view's check box) refreshes every kind column's visibility.
-        PropertyChangedEventHandler settingsChanged = (_, _) => OnPropertiesChanged(new[]
-        {
-            "AreEmptyDependencyViewColumnsShown", "IsExtensionColumnVisible", "IsCustomizationColumnVisible", "IsImplementationColumnVisible",
-            "IsObjectReferencePropertyColumnVisible", "IsSourceTablePropertyColumnVisible", "IsInterfaceImplementationColumnVisible",
-            "IsPageCustomizationColumnVisible", "IsTableRelationPropertyColumnVisible", "IsPermissionPropertyColumnVisible",
-            "IsCalcFormulaPropertyColumnVisible", "IsFieldColumnVisible", "IsVariableColumnVisible", "IsParameterColumnVisible",
-            "IsReturnTypeColumnVisible", "IsReportDataItemColumnVisible", "IsQueryDataItemColumnVisible", "IsXmlPortTableElementColumnVisible",
-            "IsPagePartColumnVisible", "IsControlAddInColumnVisible", "IsCodeObjectNameColumnVisible", "IsCodeObjectIdColumnVisible",
-            "IsEventSubscriptionColumnVisible", "IsOnBeforeInsertColumnVisible", "IsOnBeforeModifyColumnVisible", "IsOnBeforeDeleteColumnVisible",
-            "IsOnBeforeRenameColumnVisible", "IsOnBeforeValidateColumnVisible", "IsOnAfterInsertColumnVisible", "IsOnAfterModifyColumnVisible",
-            "IsOnAfterDeleteColumnVisible", "IsOnAfterRenameColumnVisible", "IsOnAfterValidateColumnVisible",
-        });
+        // (the Dependencies view's check box) refreshes the list's bindings (an empty name stands for all of
+        // them), every kind column's visibility among them.
+        PropertyChangedEventHandler settingsChanged = (_, _) => OnPropertyChanged(string.Empty);
         dependencyViewSettings.PropertyChanged += settingsChanged;
         this.observePropertyChangesSubscription = Disposable.Of(
             Microsoft.FSharp.Core.FuncConvert.FromAction(() => dependencyViewSettings.PropertyChanged -= settingsChanged), null);
