@@ -35,12 +35,12 @@ public static partial class McpSchema
         try
         {
             var options = new JsonSerializerOptions(serializerOptions) { TypeInfoResolver = new DefaultJsonTypeInfoResolver() };
-            var raw = JsonSerializer.SerializeToElement(options.GetJsonSchemaAsNode(type.Value));
+            var raw = options.GetJsonSchemaAsNode(type.Value);
             // The server transforms the tool's arguments, whose one property "request" is the request.
-            var arguments = JsonSerializer.SerializeToElement(new JsonObject { ["properties"] = new JsonObject { ["request"] = options.GetJsonSchemaAsNode(type.Value) } });
             return input
-                ? McpSchemaTransform.transformInputWithType(type.Value, arguments).GetProperty("properties").GetProperty("request")
-                : McpSchemaTransform.transformOutputWithType(type.Value, raw);
+                ? McpSchemaTransform.transformInputWithType(type.Value, JsonSerializer.SerializeToElement(new JsonObject { ["properties"] = new JsonObject { ["request"] = raw } }))
+                    .GetProperty("properties").GetProperty("request")
+                : McpSchemaTransform.transformOutputWithType(type.Value, JsonSerializer.SerializeToElement(raw));
         }
         catch (Exception ex) when (ex is NotSupportedException || ex is InvalidOperationException || ex is ArgumentException)
         {
