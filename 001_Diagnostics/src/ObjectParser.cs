@@ -233,8 +233,9 @@ public static partial class ObjectParser
     /// <summary>A section of the object text: its kind and what it holds (a Property, items, nested sections or code).</summary>
     internal sealed record SectionValue(Section Kind, object Value);
 
-    /// <summary>An item of a section: its header (none for an item that opens with PROPERTIES), properties and nested sections.</summary>
-    internal sealed record ItemValue(ItemHeader Header, Property Properties, List<SectionValue> Sections);
+    /// <summary>An item of a section: its header (none for an item that opens with PROPERTIES), properties, nested sections and
+    /// the offset just past its closing brace.</summary>
+    internal sealed record ItemValue(ItemHeader Header, Property Properties, List<SectionValue> Sections, int End);
 
     /// <summary>The members of a CODE section as they are read.</summary>
     internal sealed class Members
@@ -301,9 +302,9 @@ public static partial class ObjectParser
         r.Add(R(s => null));                                                                        // WORDLAYOUT
         r.Add(R(s => new List<ItemValue>()));                                                      // Items : <empty>
         r.Add(R(s => { var l = In<List<ItemValue>>(s, 1); l.Add(In<ItemValue>(s, 2)); return l; }));
-        r.Add(R(s => new ItemValue(In<ItemHeader>(s, 1), In<Property>(s, 2), new List<SectionValue>())));   // Item
-        r.Add(R(s => new ItemValue(In<ItemHeader>(s, 1), Property.PropertyEmpty, new List<SectionValue>())));
-        r.Add(R(s => new ItemValue(null, In<Property>(s, 3), In<List<SectionValue>>(s, 5))));
+        r.Add(R(s => new ItemValue(In<ItemHeader>(s, 1), In<Property>(s, 2), new List<SectionValue>(), Pos(s, 3).StopIndex)));   // Item
+        r.Add(R(s => new ItemValue(In<ItemHeader>(s, 1), Property.PropertyEmpty, new List<SectionValue>(), Pos(s, 1).StopIndex)));
+        r.Add(R(s => new ItemValue(null, In<Property>(s, 3), In<List<SectionValue>>(s, 5), Pos(s, 6).StopIndex)));
         r.Add(R(s => Property.PropertyEmpty));                                                     // Properties : <empty>
         r.Add(R(s => Seq(In<Property>(s, 1), In<Property>(s, 2))));
         r.Add(R(s => Value(s, 1)));                                                                 // Property : PropertyToken
@@ -706,6 +707,9 @@ public static partial class ObjectParser
     private static FSharpList<Identifier> Names(string list, Position position) =>
         ListModule.OfSeq(list.Split(',').Select(n => n.Trim()).Where(n => n.Length > 0).Select(n => new Identifier(n, position)));
 
+    /// <summary>An item's position: its header's line and start, up to its closing brace (the last character it holds).</summary>
+    private static Position Span(ItemValue i) => new Position(i.Header.Position.Line, i.Header.Position.Column, i.Header.Position.StartIndex, i.End - 1);
+
     private static Fields NewFields(List<SectionValue> sections) =>
         Fields.NewFields((Fold(ItemsOf(sections, Section.Fields).Select(i =>
         {
@@ -714,13 +718,13 @@ public static partial class ObjectParser
             if (type.IsTypeOption && FindProperty(i.Properties, "OptionString") is Property.OptionStringProperty options)
                 type = TypeDefinition.NewTypeOption(options.Item.Item2, ImmutableArray.Create(h.Position));
             return Field.NewField((Tuple.Create(int.Parse(Part(h, 0), CultureInfo.InvariantCulture), !Part(h, 1).Equals("No", StringComparison.OrdinalIgnoreCase),
-                new Identifier(Part(h, 2), h.Position), type), i.Properties, ImmutableArray.Create(h.Position)));
+                new Identifier(Part(h, 2), h.Position), type), i.Properties, ImmutableArray.Create(Span(i))));
         }), Field.FieldEmpty, (a, b) => Field.NewFieldSequence((a, b))), ImmutableArray<Position>.Empty));
 
     private static Keys NewKeys(List<SectionValue> sections) =>
         Keys.NewKeys((Fold(ItemsOf(sections, Section.Keys).Select((i, n) =>
             Key.NewKey((!Part(i.Header, 0).Equals("No", StringComparison.OrdinalIgnoreCase), new Identifier("Key" + (n + 1), i.Header.Position),
-                Names(Part(i.Header, 1), i.Header.Position), i.Properties, ImmutableArray.Create(i.Header.Position)))),
+                Names(Part(i.Header, 1), i.Header.Position), i.Properties, ImmutableArray.Create(Span(i))))),
             Key.KeyEmpty, (a, b) => Key.NewKeySequence((a, b))), ImmutableArray<Position>.Empty));
 
     private static FSharpOption<FieldGroups> NewFieldGroups(List<SectionValue> sections)

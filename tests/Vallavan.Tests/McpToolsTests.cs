@@ -170,6 +170,14 @@ public class McpToolsTests
     }
 
     [Fact]
+    public void Get_source_code_returns_the_whole_item_of_a_c_al_field_and_key()
+    {
+        string Source(string path) => Ok(new GetSourceCodeTool(Workspace.Value).GetSourceCodeAsync(new GetSourceCodeMcpData.Request(path, null, null, null), None).Result).Source;
+        Assert.Equal("{ 3   ;   ;Balance             ;Decimal        }", Source(Table + "/field/Balance"));
+        Assert.Equal("{    ;No.                                     ;Clustered=Yes }", Source(Table + "/key/Key1"));
+    }
+
+    [Fact]
     public void Get_source_code_returns_a_procedure_and_check_object_source_reports_a_broken_object()
     {
         var source = Ok(new GetSourceCodeTool(Workspace.Value).GetSourceCodeAsync(new GetSourceCodeMcpData.Request(Codeunit + "/procedure/Rounded", null, null, null), None).Result);

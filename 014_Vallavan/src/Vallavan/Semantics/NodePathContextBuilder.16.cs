@@ -31,7 +31,7 @@ namespace Vallavan.Semantics
                         new SemanticAnalysis.KeyStep(
                             ((Key.PropertyKey)key).Item.Item2,
                             ((Key.PropertyKey)key).Item.Item3),
-                        nodePath))
+                        nodePath, ((Key.PropertyKey)key).Item.Item5))
                 : nodePath;
 
             // The callback always receives the new path. Callers rely on the returned value, not
@@ -47,7 +47,7 @@ namespace Vallavan.Semantics
             var nodePath_ = field.IsField
                 ? SemanticAnalysis.NodePath.NewFieldStep(
                     new SemanticAnalysis.Step<Tuple<int, bool, Identifier, TypeDefinition>>(
-                        ((Field._Field)field).Item.Item1, nodePath))
+                        ((Field._Field)field).Item.Item1, nodePath, ((Field._Field)field).Item.Item3))
                 : field.IsFieldModification
                     ? SemanticAnalysis.NodePath.NewFieldModificationStep(
                         new SemanticAnalysis.Step<Identifier>(

@@ -61,7 +61,7 @@ namespace Vallavan.Semantics
 
         /// <summary>
         /// The source range of the declaration a step stands for: the whole declaration for
-        /// procedures and triggers, the name for the other kinds; empty when it has no position.
+        /// procedures, triggers, fields and keys, the name for the other kinds; empty when it has no position.
         /// </summary>
         internal static FSharpList<Position> StepPositions(SemanticAnalysis.NodePath nodePath, SemanticAnalysis.DeclarationReference declaration)
         {
@@ -71,6 +71,10 @@ namespace Vallavan.Semantics
                     return ListModule.OfSeq(definition.Item.Item3);
                 case SemanticAnalysis.NodePath.TriggerStep t when !t.Item.Node.Positions.IsDefaultOrEmpty:
                     return ListModule.OfSeq(t.Item.Node.Positions);
+                case SemanticAnalysis.NodePath.FieldStep f when !f.Item.Positions.IsDefaultOrEmpty:
+                    return ListModule.OfSeq(f.Item.Positions);
+                case SemanticAnalysis.NodePath.KeyStep k when !k.Item.Positions.IsDefaultOrEmpty:
+                    return ListModule.OfSeq(k.Item.Positions);
             }
             if (declaration == null)
                 return FSharpList<Position>.Empty;

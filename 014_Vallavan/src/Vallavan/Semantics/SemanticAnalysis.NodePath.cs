@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Immutable;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
@@ -7,23 +8,27 @@ namespace Vallavan.Semantics
 {
   public static partial class SemanticAnalysis
   {
-    /// <summary>One step of a node path: the node of the step and the path of its parent.</summary>
+    /// <summary>One step of a node path: the node of the step, the path of its parent and, for a field or key (whose
+    /// node does not hold them), the source positions of its declaration.</summary>
     [Serializable]
     public sealed class Step<T>
     {
       internal readonly T node;
       internal readonly NodePath context;
+      internal readonly ImmutableArray<Position> positions;
 
-      public Step(T node, NodePath context)
+      public Step(T node, NodePath context, ImmutableArray<Position> positions = default)
       {
         this.node = node;
         this.context = context;
+        this.positions = positions;
       }
 
       public T Node => node;
       public T Value => node;
       public T value => node;
       public NodePath Context => context;
+      public ImmutableArray<Position> Positions => positions;
     }
 
     /// <summary>The root of every node path: the module and the symbol of the object walked.</summary>
