@@ -189,8 +189,11 @@ public class MemberCallResolutionTests
         }
     }
 
-    [Fact]
-    public void Usage_search_in_an_AL_workspace_finds_a_field_in_a_report_data_item_a_calc_formula_s_where_and_table_and_page_extensions_code_and_an_enum_value()
+    /// <summary>
+    /// Loads Data/AlFieldUsages and runs the test with its index and, as the desktop's usage search runs it, a declaration's
+    /// usages in every object, each as (object, line text).
+    /// </summary>
+    static void WithAlFieldUsages(Action<WorkspaceSymbolIndex, Func<SemanticAnalysis.DeclarationReference, (string, string)[]>> test)
     {
         var root = Directory.CreateTempSubdirectory().FullName;
         var xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
@@ -202,10 +205,6 @@ public class MemberCallResolutionTests
                 File.Copy(file, Path.Combine(ws, Path.GetFileName(file)));
             using var loaded = FSharpAsync.RunSynchronously(WorkspaceSymbolIndexHelper.LoadTempWorkspaceAsync(WorkspaceSourceRef.NewDirectory(FilePath.New(ws)), Serilog.Core.Logger.None), 120_000, null);
             var symbols = loaded.SymbolIndex;
-            var item = symbols.ObjectSymbols.Single(s => symbols.Name(s) == "Probe Item");
-            // As the desktop's usage search runs it: the field's usages in every object, each as (object, line text).
-            (string, string)[] Uses(string field) => UsesOf(SemanticAnalysis.DeclarationReference.NewExternalReference(symbols.QualifiedObjectReference(item), SemanticAnalysis.DeclarationReference.NewFieldDeclarationReference(
-                Vallavan.Index.IndexExtensions.FieldToTypedIdentifier(symbols.SearchField(symbols.QualifiedObjectReference(item).Module, item, field).Value))));
             (string, string)[] UsesOf(SemanticAnalysis.DeclarationReference target)
             {
                 return symbols.ObjectSymbols.SelectMany(s =>
@@ -217,6 +216,22 @@ public class MemberCallResolutionTests
                         .Select(link => (symbols.Name(s), text.Split('\n')[text[..link.Key.Value].Count(c => c == '\n')].Trim()));
                 }).Order().ToArray();
             }
+            test(symbols, UsesOf);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            Directory.Delete(root, true);
+        }
+    }
+
+    [Fact]
+    public void Usage_search_in_an_AL_workspace_finds_a_field_in_a_report_data_item_a_calc_formula_s_where_and_table_and_page_extensions_code_and_an_enum_value() =>
+        WithAlFieldUsages((symbols, UsesOf) =>
+        {
+            var item = symbols.ObjectSymbols.Single(s => symbols.Name(s) == "Probe Item");
+            (string, string)[] Uses(string field) => UsesOf(SemanticAnalysis.DeclarationReference.NewExternalReference(symbols.QualifiedObjectReference(item), SemanticAnalysis.DeclarationReference.NewFieldDeclarationReference(
+                Vallavan.Index.IndexExtensions.FieldToTypedIdentifier(symbols.SearchField(symbols.QualifiedObjectReference(item).Module, item, field).Value))));
             // The report's data item link and the formula's WHERE name Probe Item's No.; the report's column and the extensions' code its Price.
             const string formula = "CalcFormula = sum(\"Probe Item\".Price where(\"No.\" = field(\"Item No.\")));";
             Assert.Equal(new[] { ("Probe Price List", "DataItemLink = \"No.\" = field(\"Item No.\");"), ("Probe Shelf", formula) }, Uses("No."));
@@ -229,11 +244,21 @@ public class MemberCallResolutionTests
             Assert.Equal(new[] { ("Probe Item Card Ext", "if Colour = \"Probe Colour\"::Blue then") }, ValueUses("Blue"));
             // The index records the formula as Probe Shelf's use of its table, Probe Item (not of a table named Price).
             Assert.Contains(symbols.ObjectGraph.UsagesAsSymbols(ObjectGraphNode.NewSymbolic(item), FSharpOption<ObjectDependencyType>.Some(ObjectDependencyType.CalcFormulaProperty)), s => symbols.Name(s) == "Probe Shelf");
-        }
-        finally
+        });
+
+    [Fact]
+    public void Usage_search_from_a_table_extension_s_field_or_an_enum_extension_s_value_finds_their_uses_made_through_the_base_object() =>
+        WithAlFieldUsages((symbols, UsesOf) =>
         {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
-            Directory.Delete(root, true);
-        }
-    }
+            // Declared in the extension, as the extension's field or value row in the Objects page gives it.
+            SemanticAnalysis.DeclarationReference In(string objectName, Func<Guid, int, SemanticAnalysis.DeclarationReference> member)
+            {
+                var s = symbols.ObjectSymbols.Single(o => symbols.Name(o) == objectName);
+                return SemanticAnalysis.DeclarationReference.NewExternalReference(symbols.QualifiedObjectReference(s), member(symbols.QualifiedObjectReference(s).Module, s));
+            }
+            Assert.Equal(new[] { ("Probe Item Ext", "exit(\"Shelf Code\" <> '');"), ("Probe Shelver", "Item.\"Shelf Code\" := ShelfCode;") }, UsesOf(In("Probe Item Ext",
+                (m, s) => SemanticAnalysis.DeclarationReference.NewFieldDeclarationReference(Vallavan.Index.IndexExtensions.FieldToTypedIdentifier(symbols.SearchField(m, s, "Shelf Code").Value)))));
+            Assert.Equal(new[] { ("Probe Shelver", "exit(\"Probe Colour\"::Green);") }, UsesOf(In("Probe Colour Ext",
+                (m, s) => SemanticAnalysis.DeclarationReference.NewEnumValueDeclarationReference(symbols.SearchEnumValue(m, s, "Green").Value.Identifier))));
+        });
 }

@@ -57,8 +57,8 @@ namespace Vallavan.Semantics
 
       /// <summary>
       /// Two declarations are the same when they are equal after the object they belong to is
-      /// brought to one symbol of the index, and their identifiers match (names compared without
-      /// case, positions only when both have one).
+      /// brought to one symbol of the index (for a field or an enum value, the base object's), and
+      /// their identifiers match (names compared without case, positions only when both have one).
       /// </summary>
       public bool IsEquivalentTo(DeclarationReference other, Vallavan.Index.WorkspaceSymbolIndex index)
       {
@@ -72,7 +72,10 @@ namespace Vallavan.Semantics
           var sb = index?.TryContextFreeObjectSymbol(b.Value) ?? FSharpValueOption<int>.ValueNone;
           // A C/AL index has no object symbols: there the two must name the same object id.
           Vallavan.Syntax.ObjectReference IdOf(Vallavan.Syntax.ObjectReference r) => index?.IdReference(r) is { } id ? id.Value : r;
-          if (!(sa.IsValueSome && sb.IsValueSome && sa.Item == sb.Item)
+          // A field or an enum value that an extension adds is the one of that name reached through its base object.
+          bool SameBasis() => Localize is FieldDeclarationReference or EnumValueDeclarationReference
+            && index.TryBasisObjectSymbol(sa.Item) is { IsValueSome: true } ba && index.TryBasisObjectSymbol(sb.Item) is { IsValueSome: true } bb && ba.Item == bb.Item;
+          if (!(sa.IsValueSome && sb.IsValueSome && (sa.Item == sb.Item || SameBasis()))
               && !(a.Value.Module == b.Value.Module && IdOf(a.Value.Object).Equals(IdOf(b.Value.Object)))) return false;
         }
         var x = Localize;

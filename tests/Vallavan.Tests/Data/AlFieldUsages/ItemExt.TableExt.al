@@ -1,5 +1,15 @@
 tableextension 50150 "Probe Item Ext" extends "Probe Item"
 {
+    fields
+    {
+        field(50100; "Shelf Code"; Code[10]) { }
+    }
+
+    procedure HasShelf(): Boolean
+    begin
+        exit("Shelf Code" <> '');
+    end;
+
     procedure IsFree(): Boolean
     begin
         exit(Price = 0);
