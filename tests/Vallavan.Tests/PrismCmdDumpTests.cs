@@ -133,6 +133,18 @@ public class PrismCmdDumpTests : IDisposable
     }
 
     [Fact]
+    public void Diff_in_json_names_the_schema_versions_of_the_manifests_as_its_schema_version_mismatch()
+    {
+        string ws = Workspace("ws");
+        string before = Dump(ws, "before", "--scope", "symbol-index");
+        string after = Dump(ws, "after");
+        Edit(Path.Combine(after, "manifest.json"), "\"schemaVersion\": 1", "\"schemaVersion\": 2");
+
+        var json = JsonDocument.Parse(Run("diff", before, after, "--format", "json").Out).RootElement;
+        Assert.Equal(new[] { 1, 2 }, json.GetProperty("schemaVersionMismatch").EnumerateArray().Select(e => e.GetInt32()));
+    }
+
+    [Fact]
     public void Diff_leaves_out_the_fields_named_and_finds_identical_dumps_equal()
     {
         string ws = Workspace("ws");

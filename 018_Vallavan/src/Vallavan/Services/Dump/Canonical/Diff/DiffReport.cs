@@ -193,11 +193,10 @@ namespace Vallavan.Services.Dump.Canonical.Diff
       }
 
       var manifest = report.manifestResult;
-      var streamCounts = manifest.streamCountChange;
-      // Counts hold [before, after] only when the manifest records a stream-count change, and are
-      // empty otherwise.
-      int[] counts = streamCounts != null
-          ? new[] { streamCounts.Value.Item1, streamCounts.Value.Item2 }
+      var versions = manifest.SchemaVersionMismatch;
+      // Counts hold the [before, after] schema versions when they differ, and are empty otherwise.
+      int[] counts = versions != null
+          ? new[] { versions.Value.Item1, versions.Value.Item2 }
           : Array.Empty<int>();
       return JsonSerializer.Serialize(
           new DiffReport.JsonReport(manifest.BeforeRootSha256, manifest.AfterRootSha256, counts, report.isEqualOverall, buildJsonProvenance(report.provenanceComparison), jsonStreams),

@@ -716,9 +716,6 @@ public static partial class ManifestDiff {
     internal FSharpOption<Tuple<int, int>> schemaVersionMismatch;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal SectionChange[] sectionChanges;
-    /// <summary>Some((before, after)) total stream counts when they differ; not part of equality.</summary>
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal FSharpOption<Tuple<int, int>> streamCountChange;
   }
 
   /// <summary>
@@ -768,8 +765,6 @@ public static partial class ManifestDiff {
         changes.Add(SectionChange.NewSectionChanged(name, bs, as_, streamChanges.ToArray()));
     }
     var result = new ManifestDiffResult(rootEqual, before.rootSha256, after.rootSha256, schemaMismatch, changes.ToArray());
-    int countBefore = before.sections.Sum(x => x.streams.Length), countAfter = after.sections.Sum(x => x.streams.Length);
-    if (countBefore != countAfter) result.streamCountChange = FSharpOption<Tuple<int, int>>.Some(Tuple.Create(countBefore, countAfter));
     return result;
   }
 
