@@ -37,4 +37,13 @@ public class XliffTests
             new MemoryStream(Encoding.UTF8.GetBytes(Document)), AcceptedLanguages.All, AcceptedLanguages.All), null, null);
         Assert.Equal("en-US", Assert.Single(dom.Files).SourceLanguage.Name);
     }
+
+    [Fact]
+    public void A_note_of_a_translation_unit_keeps_its_priority()
+    {
+        var withNote = Document.Replace("</target>", "</target>\n<note from=\"Developer\" priority=\"2\">Check</note>");
+        var units = FSharpAsync.RunSynchronously(FSharp.Control.AsyncSeq.toArrayAsync(XliffStreamingParserU8.ParseTranslationUnitsAsync(
+            new MemoryStream(Encoding.UTF8.GetBytes(withNote)), TranslationSearchOptions.AcceptAll)), null, null);
+        Assert.Equal(2, Assert.Single(Assert.Single(units).TransUnit.Notes).Priority.Item);
+    }
 }

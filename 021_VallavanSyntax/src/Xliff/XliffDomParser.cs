@@ -42,7 +42,7 @@ namespace Vallavan.Syntax.Xliff
             => new(
                 xnote.Value ?? string.Empty,
                 XliffXmlExtensions.OptionalValue(xnote.Attribute(XNamespace.Xml + "lang")),
-                XliffXmlExtensions.ParseFlag(xnote.Attribute("note")),
+                XliffXmlExtensions.ParseFlag(xnote.Attribute("priority")),
                 XliffXmlExtensions.OptionalValue(xnote.Attribute("from")),
                 XliffXmlExtensions.OptionalValue(xnote.Attribute("annotates"))
             );
