@@ -21,7 +21,7 @@ public partial class FlowSearchResultsViewModel
         resultsData.View.Refresh();
         updateFlowCounts();
         IsViewInvalidated = false;
-        OnPropertiesChanged(nameof(DisplayedResultCount), nameof(NotDisplayedResultCount));
+        OnPropertiesChanged(nameof(DisplayedResultCount), nameof(NotDisplayedResultCount), nameof(FilterMessage), nameof(ResultsHeader));
     }
 
     /// <summary>Gives every result node a view of its children (the filter is set by setupFilterPredicate).</summary>

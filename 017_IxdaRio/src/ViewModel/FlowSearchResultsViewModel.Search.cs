@@ -47,6 +47,8 @@ public partial class FlowSearchResultsViewModel
         this.maxautoValidationDuration = TimeSpan.FromSeconds(PrismSettings.Instance.MaxFlowsAutoRefreshDurationInSeconds);
         this.resultLimitCount = FSharpOption<int>.Some(PrismSettings.Instance.MaximumFlowResultSetCount);
         this.targetLabel = options.DeclarationReference.ToString();
+        if (options.DeclarationReference.IsResolvable)
+            this.declarationLink = options.DeclarationReference.Link(context.SymbolIndex);
         _ = SearchAsync(shortestPath);
     }
 
