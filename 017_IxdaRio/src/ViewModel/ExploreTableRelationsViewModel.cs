@@ -1253,7 +1253,7 @@ namespace IxdaRio.ViewModel
         /// </summary>
         public void UpdateGraphContextMenuBindings()
         {
-            OnPropertyChanged("ExploreTableRelation");
+            OnPropertyChanged("ShowTableRelationsDetailsCommand");
             OnPropertyChanged("NavigateCommand");
             OnPropertyChanged("ExploreInObjectsCommand");
             OnPropertyChanged("ExploreOutObjectsCommand");
@@ -1264,6 +1264,7 @@ namespace IxdaRio.ViewModel
             OnPropertyChanged("IncludeObjectsCommand");
             OnPropertyChanged("ExcludeObjectsCommand");
             OnPropertyChanged("ExcludeUnselectedObjectsCommand");
+            OnPropertiesChanged("ExploreInObjectsFilterCommand", "ExploreOutObjectsFilterCommand", "ExploreInObjectsTextFiltered", "ExploreOutObjectsTextFiltered", "IncludeObjectsText", "ExcludeObjectsText", "ExcludeUnselectedObjectsText");
         }
 
         public void UpdateIncludedObjectsBindings()

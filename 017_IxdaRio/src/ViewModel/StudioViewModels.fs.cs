@@ -158,6 +158,9 @@ namespace IxdaRio.ViewModel
     internal bool isChecked;
 
     internal int Rank;
+
+    /// <summary>The object selector's check box; the selector's OK and CheckedObjects read it.</summary>
+    public bool IsChecked { get => isChecked; set => Set(ref isChecked, value, nameof(IsChecked)); }
   }
 
   /// <summary>
