@@ -48,5 +48,9 @@ namespace IxdaRio.ViewModel
         }
 
         public override string ToString() => $"{DeclarationType} {DeclaredIdentifier} ({ObjectReference})";
+
+        /// <summary>Goes to the found declaration (the search window's rows open on a double click).</summary>
+        public override void OnSelect() =>
+            context.Navigator.GoTo(new NavigatorOptions(link, null, ReloadPolicy.Load, NavigationErrorPolicy.Dialog));
     }
 }

@@ -143,7 +143,8 @@ namespace IxdaRio.ViewModel
             var collection = this.systemFunctionViewModels.ToArray().ToList();
             var view = CollectionViewSource.GetDefaultView(collection);
             view.GroupDescriptions.Add(prop("CrudGroup"));
-            view.SortDescriptions.Add(sort("NameSort"));
+            view.SortDescriptions.Add(sort("GroupSort"));
+            view.SortDescriptions.Add(sort("Name"));
             // Items come in boxed as object and are always SystemFunctionViewModel here, so the
             // cast holds; the F# predicate decides what stays visible.
             view.Filter = new Predicate<object>((o) => { return filter.Invoke((SystemFunctionViewModel)o); });
