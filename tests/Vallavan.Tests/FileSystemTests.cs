@@ -44,6 +44,18 @@ public sealed class FileSystemTests : IDisposable
     }
 
     [Fact]
+    public void A_folder_filter_joined_with_And_takes_only_the_names_both_filters_take()
+    {
+        File.WriteAllText(Path.Combine(dir, "src", "c.al"), "codeunit 50101 C {}");
+        var filter = FileNameFilter.FilesMust(FilePathPattern.HasExtension("al")).And(FileNameFilter.FilesMustNot(FilePathPattern.HasLastName("a.al", null)));
+        var options = PhysicalFileProviderOptions.Create(FilePath.New(dir), Serilog.Core.Logger.None,
+            ListModule.OfArray(new[] { AccessControl.Read }), null, null, FSharpOption<FileNameFilter>.Some(filter), null, null);
+        using IFileProvider folder = PhysicalFileProvider.New(options);
+
+        Assert.Equal(new[] { FilePath.New("src", "c.al") }, folder.ListFilePaths(FilePath.Empty, PathRecursionDepth.Bottom));
+    }
+
+    [Fact]
     public void A_git_repository_is_read_at_the_tip_of_its_branch()
     {
         Repository.Init(dir);

@@ -113,23 +113,19 @@ namespace FileSystemHelpers
         }
 
         [Serializable]
-        internal sealed class BoolDisjunction : OptimizedClosures.FSharpFunc<bool, bool, bool>
+        internal sealed class BoolConjunction : OptimizedClosures.FSharpFunc<bool, bool, bool>
         {
             [DebuggerNonUserCode]
-            internal BoolDisjunction()
+            internal BoolConjunction()
             {
             }
 
             public override bool Invoke(bool a, bool b)
             {
-                if (a)
-                {
-                    return true;
-                }
-                return b;
+                return a && b;
             }
 
-            internal static readonly BoolDisjunction Instance = new BoolDisjunction();
+            internal static readonly BoolConjunction Instance = new BoolConjunction();
         }
 
         [Serializable]

@@ -115,13 +115,12 @@ namespace Vallavan.FileSystem
 		}
 
 		/// <summary>
-		/// Uses BoolDisjunction as the merge function, while Or uses BoolOr. This method is named
-		/// And, and the result depends entirely on what BoolDisjunction computes.
+		/// Accepts a name only when both filters accept it.
 		/// </summary>
 		public FileNameFilter And(FileNameFilter filter)
 		{
 			FileNameFilter _arg = this;
-			return _arg.Combine(filter, FileProviderHelpers.FileFilters.BoolDisjunction.Instance);
+			return _arg.Combine(filter, FileProviderHelpers.FileFilters.BoolConjunction.Instance);
 		}
 
 		/// <summary>
