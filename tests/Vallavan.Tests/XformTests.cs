@@ -295,4 +295,17 @@ public class XformTests
             Assert.NotEmpty(root.Descendants(part));
         }
     }
+
+    [Fact]
+    public void Source_to_xml_replaces_an_older_longer_file_of_the_object()
+    {
+        var target = Directory.CreateTempSubdirectory().FullName;
+        var file = Path.Combine(Directory.CreateDirectory(Path.Combine(target, "Xform Mgt.")).FullName, "50011.xml");
+        File.WriteAllText(file, new string('x', 100_000));
+        var store = Storage.openStore(Storage.directory(new ObjectStorePath(Path.Combine(AppContext.BaseDirectory, "Data", "XformWorkspace")), Encoding.UTF8, null));
+        FSharpAsync.RunSynchronously(FSharp.Control.AsyncSeq.toArrayAsync(Vallavan.Scenario.SourceToXmlScenario.sourceToXmlAsync(store,
+            new NativeFileSystem(target), FSharpFunc<Vallavan.Syntax.ObjectDescriptor, bool>.FromConverter(d => d.Reference.Type == ObjectType.Codeunit), null)), null, null);
+
+        Assert.Equal("Codeunit", XDocument.Load(file).Root.Name.LocalName);
+    }
 }

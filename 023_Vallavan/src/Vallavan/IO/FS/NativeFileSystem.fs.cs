@@ -120,9 +120,8 @@ namespace Vallavan.IO.FS
       {
         throw new Exception("Invalid resource - filtered out");
       }
-      // OpenWrite creates the file or opens it without truncating, so existing bytes beyond what
-      // is written remain.
-      return File.OpenWrite(this.Resolve(resource.Path));
+      // Create truncates an existing file, so no bytes of an older, longer content remain.
+      return File.Create(this.Resolve(resource.Path));
     }
 
     /// <summary>
