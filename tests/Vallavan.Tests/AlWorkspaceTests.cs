@@ -62,6 +62,27 @@ public class AlWorkspaceTests
         return ws;
     }
 
+    [Fact]
+    public void A_table_relation_makes_the_related_package_table_referenced_by_the_relating_table()
+    {
+        var root = Directory.CreateTempSubdirectory().FullName;
+        var xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
+        try
+        {
+            using var loaded = Run(WorkspaceSymbolIndexHelper.LoadTempWorkspaceAsync(WorkspaceSourceRef.NewDirectory(FilePath.New(MakeWorkspace(root))), Serilog.Core.Logger.None));
+            var symbols = loaded.SymbolIndex;
+            // Test Customer's Item field relates to Base Item; the object graph gives its dependents as the unreferenced-objects report asks it.
+            var baseItem = symbols.ObjectSymbols.Single(s => symbols.Name(s) == "Base Item");
+            Assert.Contains(symbols.ObjectGraph.GetDependentSources(ObjectGraphNode.NewSymbolic(baseItem), null), s => symbols.Name(s) == "Test Customer");
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            Directory.Delete(root, true);
+        }
+    }
+
     static void Entry(ZipArchive zip, string name, string text)
     {
         using var writer = new StreamWriter(zip.CreateEntry(name).Open());

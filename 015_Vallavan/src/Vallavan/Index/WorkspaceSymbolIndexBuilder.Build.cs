@@ -281,6 +281,13 @@ namespace Vallavan.Index
                         ObjectSymbolHelpers.RegisterIncomingUsage(this, source, resolved, null);
                         break;
                     }
+                    case ObjectDependencyResult.TableRelation r when r.tableOrField.Length > 0:
+                        // Table or Table.Field: a dependency on the related table, with the field as its member (as the C/AL index records it).
+                        ResolveUsages(source, ImmutableArray.Create(ObjectDependencyResult.NewDependency(new ObjectDependency(
+                            ObjectGraphNode.NewSyntactic(new ObjectReference(ObjectType.Table, Reference.NewNameReference(r.tableOrField.HasQualifiers ? r.tableOrField.Qualifiers : r.tableOrField))),
+                            r.tableOrField.HasQualifiers ? FSharpValueOption<string>.NewValueSome(r.tableOrField.UnqualifiedId.Name) : FSharpValueOption<string>.ValueNone,
+                            ObjectDependencyType.TableRelationProperty), FSharpValueOption<string>.ValueNone)));
+                        break;
                     case ObjectDependencyResult.PotentialEnumReference e:
                     {
                         if (!this.objectsWithPotentialEnumReferences.TryGetValue(e.Item, out var users))
