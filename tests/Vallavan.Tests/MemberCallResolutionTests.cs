@@ -189,6 +189,53 @@ public class MemberCallResolutionTests
         }
     }
 
+    /// <summary>The name-resolution report of the AL workspace in Data/(folder), each row as (object, name, declaration kind).</summary>
+    static (string, string, string)[] ResolvedNames(string folder)
+    {
+        var root = Directory.CreateTempSubdirectory().FullName;
+        var xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
+        try
+        {
+            var ws = Directory.CreateDirectory(Path.Combine(root, "ws")).FullName;
+            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Data", folder)))
+                File.Copy(file, Path.Combine(ws, Path.GetFileName(file)));
+            using var loaded = FSharpAsync.RunSynchronously(WorkspaceSymbolIndexHelper.LoadTempWorkspaceAsync(WorkspaceSourceRef.NewDirectory(FilePath.New(ws)), Serilog.Core.Logger.None), 120_000, null);
+            var symbols = loaded.SymbolIndex;
+            var csv = Path.Combine(root, "names.csv");
+            var all = FSharpFunc<SemanticAnalysis.DeclarationReference, bool>.FromConverter(_ => true);
+            using (var writer = new CsvWriter(new StreamWriter(csv), new CsvConfiguration(CultureInfo.InvariantCulture) { Delimiter = "\t" }))
+                FSharpAsync.RunSynchronously(DeveloperReportsTests.Body(new NameResolutionReport.Options(symbols, all, new CsvNameResolutionWriter(writer, symbols),
+                    new PrismReportHeader(DateTimeOffset.Now, "ws", "test"), ExtraTopLevelOperators.DefaultAsyncBuilder.Return<Unit>(null), new Progress<ProgressInfo>())), 60_000, null);
+            using var reader = new CsvReader(new StreamReader(csv), new CsvConfiguration(CultureInfo.InvariantCulture) { Delimiter = "\t" });
+            reader.Read();
+            reader.ReadHeader();
+            var rows = new List<(string, string, string)>();
+            while (reader.Read())
+                rows.Add((reader.GetField("SourceObjectName")!, reader.GetField("SourceId")!, reader.GetField("TargetDeclRefType")!));
+            return rows.ToArray();
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            Directory.Delete(root, true);
+        }
+    }
+
+    [Fact]
+    public void The_name_resolution_report_finds_a_report_s_or_xmlport_s_global_in_its_data_item_code() =>
+        Assert.Equal(new[] { ("Deck Export", "Counter", "VariableDeclarationReference"), ("Deck List", "Counter", "VariableDeclarationReference") },
+            ResolvedNames("AlDataItems").Where(r => r.Item2 == "Counter").Order());
+
+    [Fact]
+    public void The_name_resolution_report_resolves_a_data_item_s_name_to_the_record_of_its_table() =>
+        // Item is the report's data item and the XMLport's table element; No. named through it is the table's field.
+        Assert.Equal(new[]
+        {
+            ("Deck Export", "Item", "VariableDeclarationReference"), ("Deck Export", "No.", "FieldDeclarationReference"),
+            ("Deck List", "Item", "VariableDeclarationReference"), ("Deck List", "No.", "FieldDeclarationReference"),
+        }, ResolvedNames("AlDataItems").Where(r => r.Item2 is "Item" or "No.").Order());
+
     /// <summary>
     /// Loads Data/AlFieldUsages and runs the test with its index and, as the desktop's usage search runs it, a declaration's
     /// usages in every object, each as (object, line text).

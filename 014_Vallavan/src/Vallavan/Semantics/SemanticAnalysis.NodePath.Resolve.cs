@@ -23,8 +23,8 @@ namespace Vallavan.Semantics
       /// item (query); in a page part's SubPageLink, the left field is one of the part page's
       /// SourceTable. The related field of a table relation and the field of a calc formula are
       /// fields of the related table; its table name is unresolvable here, and the left fields of
-      /// its WHERE, named in the related table, are found by RelatedTableConditionCollector. In a
-      /// C/AL XMLport, a table element's name (or its table's) is a record of its table. A name
+      /// its WHERE, named in the related table, are found by RelatedTableConditionCollector. A report
+      /// data item's name and an XMLport table element's (in C/AL its table's too) is a record of its table. A name
       /// with nothing of that name in scope is unresolvable.
       /// </summary>
       public DeclarationReference Resolve(Identifier name, Vallavan.Index.WorkspaceSymbolIndex index)
@@ -80,14 +80,13 @@ namespace Vallavan.Semantics
               if (found == null && t.Item.Node.Body != null && t.Item.Node.Body.Item1 != null)
                 found = FindVariable(VariableList(t.Item.Node.Body.Item1.Value), name, VariableScope.Local);
               break;
-            case XmlPortTableElementStep x when index?.objectNodes == null && index?.Lookup(x.Item.Node.TableReference) is { } table
-              && (SameName(x.Item.Node.Identifier, name) || string.Equals(table.Value.Name, name.Name, StringComparison.OrdinalIgnoreCase)):
-              // A C/AL XMLport table element's record, named after the element or its table (the default VariableName).
-              found = DeclarationReference.NewVariableDeclarationReference(new TypedIdentifier(name,
-                TypeDefinition.NewTypeRecord(x.Item.Node.TableReference.Reference, System.Collections.Immutable.ImmutableArray<Position>.Empty)), VariableScope.Local);
+            case XmlPortTableElementStep x when SameName(x.Item.Node.Identifier, name) || index?.objectNodes == null && index?.Lookup(x.Item.Node.TableReference) is { } table
+              && string.Equals(table.Value.Name, name.Name, StringComparison.OrdinalIgnoreCase):
+              // An XMLport table element's record, named after the element or (C/AL) its table (the default VariableName).
+              found = DataItemRecord(name, x.Item.Node.TableReference);
               break;
             case ReportDataItemStep r:
-              found = TryFieldInTable(name, r.Item.Node.TableReference, index);
+              found = TryFieldInTable(name, r.Item.Node.TableReference, index) ?? (SameName(r.Item.Node.Identifier, name) ? DataItemRecord(name, r.Item.Node.TableReference) : null);
               break;
             case QueryDataItemStep q:
               found = TryFieldInTable(name, q.Item.Node.TableReference, index);
@@ -118,6 +117,10 @@ namespace Vallavan.Semantics
           ? DeclarationReference.NewBuiltInFunctionDeclarationReference(builtIn.Value, null)
           : DeclarationReference.NewUnresolvableReference(name, null);
       }
+
+      /// <summary>The record a report data item or an XMLport table element stands for in code, named as it is used.</summary>
+      static DeclarationReference DataItemRecord(Identifier name, ObjectReference table) => DeclarationReference.NewVariableDeclarationReference(new TypedIdentifier(name,
+        TypeDefinition.NewTypeRecord(table.Reference, System.Collections.Immutable.ImmutableArray<Position>.Empty)), VariableScope.Local);
 
       /// <summary>The field of that name in the table as the index holds it; null when there is no table or no such field.</summary>
       DeclarationReference TryFieldInTable(Identifier name, ObjectReference table, Vallavan.Index.WorkspaceSymbolIndex index) =>
@@ -335,6 +338,8 @@ namespace Vallavan.Semantics
         AlObject.Page p => p.Item3.Item5,
         AlObject.PageExtension p => p.Item4.Item5,
         AlObject.Query q => q.Item3.Item3,
+        AlObject.Report r => r.Item3.Item6,
+        AlObject.XmlPort x => x.Item3.Item4,
         _ => null,
       };
 
