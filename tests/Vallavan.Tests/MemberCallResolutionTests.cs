@@ -238,7 +238,7 @@ public class MemberCallResolutionTests
 
     /// <summary>
     /// Loads Data/AlFieldUsages and runs the test with its index and, as the desktop's usage search runs it, a declaration's
-    /// usages in every object, each as (object, line text).
+    /// usages in every object, each as (object, line text; empty for a use with no position, as an object's extends).
     /// </summary>
     static void WithAlFieldUsages(Action<WorkspaceSymbolIndex, Func<SemanticAnalysis.DeclarationReference, (string, string)[]>> test)
     {
@@ -260,7 +260,7 @@ public class MemberCallResolutionTests
                     var parsed = FSharpAsync.RunSynchronously(symbols.Workspace.FindOrParseObjectAsync(source, symbols.ObjectLookupAction(source)), null, null).Item;
                     var text = Directory.GetFiles(ws, "*.al").Select(File.ReadAllText).Single(t => t.Split('"')[1] == symbols.Name(s));
                     return FindUsages.FindUsagesList(new FindUsages.FindUsageOptions(default, DeclarationSearch.NewSingle(target), parsed, s, source.Module, symbols))
-                        .Select(link => (symbols.Name(s), text.Split('\n')[text[..link.Key.Value].Count(c => c == '\n')].Trim()));
+                        .Select(link => (symbols.Name(s), link.Key == null ? "" : text.Split('\n')[text[..link.Key.Value].Count(c => c == '\n')].Trim()));
                 }).Order().ToArray();
             }
             test(symbols, UsesOf);
@@ -291,6 +291,15 @@ public class MemberCallResolutionTests
             Assert.Equal(new[] { ("Probe Item Card Ext", "if Colour = \"Probe Colour\"::Blue then") }, ValueUses("Blue"));
             // The index records the formula as Probe Shelf's use of its table, Probe Item (not of a table named Price).
             Assert.Contains(symbols.ObjectGraph.UsagesAsSymbols(ObjectGraphNode.NewSymbolic(item), FSharpOption<ObjectDependencyType>.Some(ObjectDependencyType.CalcFormulaProperty)), s => symbols.Name(s) == "Probe Shelf");
+        });
+
+    [Fact]
+    public void Usage_search_of_an_AL_table_finds_the_calc_formula_that_names_it_with_a_field() =>
+        WithAlFieldUsages((symbols, UsesOf) =>
+        {
+            var item = symbols.ObjectSymbols.Single(s => symbols.Name(s) == "Probe Item");
+            // Probe Shelf names Probe Item only in its Price's formula (a property link, with no position of its own).
+            Assert.Contains(("Probe Shelf", ""), UsesOf(SemanticAnalysis.DeclarationReference.NewObjectReference(symbols.QualifiedObjectReference(item))));
         });
 
     [Fact]

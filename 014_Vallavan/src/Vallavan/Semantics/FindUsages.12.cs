@@ -18,7 +18,7 @@ public static partial class FindUsages
             // The calculated formula names its source table by name, so the name is wrapped as a
             // Table object reference and resolved from the enclosing object's symbol in ctx. This
             // is how it gets compared with targetSymbol.
-            var objRef = new global::Vallavan.Syntax.ObjectReference(global::Vallavan.Syntax.ObjectType.Table, Syntax.Reference.NewNameReference(cfacc.Source.Table));
+            var objRef = new global::Vallavan.Syntax.ObjectReference(global::Vallavan.Syntax.ObjectType.Table, Syntax.Reference.NewNameReference(cfacc.Source.TableName));
             objSym = options.dkb.TryObjectSymbol(ctx.ObjectSymbol, objRef);
             // The value option's tag is 1 only for ValueSome. If the table name does not resolve
             // to a symbol, the tag is 0 and the formula is skipped. Item is read only after the
@@ -27,7 +27,7 @@ public static partial class FindUsages
             {
                 Vallavan.Syntax.Identifier item = id;
                 global::Vallavan.Semantics.SemanticAnalysis.Link linkTo;
-                var item1 = cfacc.Source.Table;
+                var item1 = cfacc.Source.TableName;
                 ImmutableArray<Vallavan.Syntax.Identifier> identifiers = item1.Identifiers;
                 ImmutableArray<Vallavan.Syntax.Identifier> identifiers1 = item1.Identifiers;
                 // The property link records the referring property id together with the last
