@@ -189,9 +189,56 @@ public class MemberCallResolutionTests
         }
     }
 
+    /// <summary>The name-resolution report of the AL workspace in Data/(folder), each row as (object, name, declaration kind).</summary>
+    static (string, string, string)[] ResolvedNames(string folder)
+    {
+        var root = Directory.CreateTempSubdirectory().FullName;
+        var xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
+        try
+        {
+            var ws = Directory.CreateDirectory(Path.Combine(root, "ws")).FullName;
+            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Data", folder)))
+                File.Copy(file, Path.Combine(ws, Path.GetFileName(file)));
+            using var loaded = FSharpAsync.RunSynchronously(WorkspaceSymbolIndexHelper.LoadTempWorkspaceAsync(WorkspaceSourceRef.NewDirectory(FilePath.New(ws)), Serilog.Core.Logger.None), 120_000, null);
+            var symbols = loaded.SymbolIndex;
+            var csv = Path.Combine(root, "names.csv");
+            var all = FSharpFunc<SemanticAnalysis.DeclarationReference, bool>.FromConverter(_ => true);
+            using (var writer = new CsvWriter(new StreamWriter(csv), new CsvConfiguration(CultureInfo.InvariantCulture) { Delimiter = "\t" }))
+                FSharpAsync.RunSynchronously(DeveloperReportsTests.Body(new NameResolutionReport.Options(symbols, all, new CsvNameResolutionWriter(writer, symbols),
+                    new PrismReportHeader(DateTimeOffset.Now, "ws", "test"), ExtraTopLevelOperators.DefaultAsyncBuilder.Return<Unit>(null), new Progress<ProgressInfo>())), 60_000, null);
+            using var reader = new CsvReader(new StreamReader(csv), new CsvConfiguration(CultureInfo.InvariantCulture) { Delimiter = "\t" });
+            reader.Read();
+            reader.ReadHeader();
+            var rows = new List<(string, string, string)>();
+            while (reader.Read())
+                rows.Add((reader.GetField("SourceObjectName")!, reader.GetField("SourceId")!, reader.GetField("TargetDeclRefType")!));
+            return rows.ToArray();
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            Directory.Delete(root, true);
+        }
+    }
+
+    [Fact]
+    public void The_name_resolution_report_finds_a_report_s_or_xmlport_s_global_in_its_data_item_code() =>
+        Assert.Equal(new[] { ("Deck Export", "Counter", "VariableDeclarationReference"), ("Deck List", "Counter", "VariableDeclarationReference") },
+            ResolvedNames("AlDataItems").Where(r => r.Item2 == "Counter").Order());
+
+    [Fact]
+    public void The_name_resolution_report_resolves_a_data_item_s_name_to_the_record_of_its_table() =>
+        // Item is the report's data item and the XMLport's table element; No. named through it is the table's field.
+        Assert.Equal(new[]
+        {
+            ("Deck Export", "Item", "VariableDeclarationReference"), ("Deck Export", "No.", "FieldDeclarationReference"),
+            ("Deck List", "Item", "VariableDeclarationReference"), ("Deck List", "No.", "FieldDeclarationReference"),
+        }, ResolvedNames("AlDataItems").Where(r => r.Item2 is "Item" or "No.").Order());
+
     /// <summary>
     /// Loads Data/AlFieldUsages and runs the test with its index and, as the desktop's usage search runs it, a declaration's
-    /// usages in every object, each as (object, line text).
+    /// usages in every object, each as (object, line text; empty for a use with no position, as an object's extends).
     /// </summary>
     static void WithAlFieldUsages(Action<WorkspaceSymbolIndex, Func<SemanticAnalysis.DeclarationReference, (string, string)[]>> test)
     {
@@ -213,7 +260,7 @@ public class MemberCallResolutionTests
                     var parsed = FSharpAsync.RunSynchronously(symbols.Workspace.FindOrParseObjectAsync(source, symbols.ObjectLookupAction(source)), null, null).Item;
                     var text = Directory.GetFiles(ws, "*.al").Select(File.ReadAllText).Single(t => t.Split('"')[1] == symbols.Name(s));
                     return FindUsages.FindUsagesList(new FindUsages.FindUsageOptions(default, DeclarationSearch.NewSingle(target), parsed, s, source.Module, symbols))
-                        .Select(link => (symbols.Name(s), text.Split('\n')[text[..link.Key.Value].Count(c => c == '\n')].Trim()));
+                        .Select(link => (symbols.Name(s), link.Key == null ? "" : text.Split('\n')[text[..link.Key.Value].Count(c => c == '\n')].Trim()));
                 }).Order().ToArray();
             }
             test(symbols, UsesOf);
@@ -244,6 +291,15 @@ public class MemberCallResolutionTests
             Assert.Equal(new[] { ("Probe Item Card Ext", "if Colour = \"Probe Colour\"::Blue then") }, ValueUses("Blue"));
             // The index records the formula as Probe Shelf's use of its table, Probe Item (not of a table named Price).
             Assert.Contains(symbols.ObjectGraph.UsagesAsSymbols(ObjectGraphNode.NewSymbolic(item), FSharpOption<ObjectDependencyType>.Some(ObjectDependencyType.CalcFormulaProperty)), s => symbols.Name(s) == "Probe Shelf");
+        });
+
+    [Fact]
+    public void Usage_search_of_an_AL_table_finds_the_calc_formula_that_names_it_with_a_field() =>
+        WithAlFieldUsages((symbols, UsesOf) =>
+        {
+            var item = symbols.ObjectSymbols.Single(s => symbols.Name(s) == "Probe Item");
+            // Probe Shelf names Probe Item only in its Price's formula (a property link, with no position of its own).
+            Assert.Contains(("Probe Shelf", ""), UsesOf(SemanticAnalysis.DeclarationReference.NewObjectReference(symbols.QualifiedObjectReference(item))));
         });
 
     [Fact]
