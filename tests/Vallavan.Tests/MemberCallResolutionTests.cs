@@ -317,4 +317,14 @@ public class MemberCallResolutionTests
             Assert.Equal(new[] { ("Probe Shelver", "exit(\"Probe Colour\"::Green);") }, UsesOf(In("Probe Colour Ext",
                 (m, s) => SemanticAnalysis.DeclarationReference.NewEnumValueDeclarationReference(symbols.SearchEnumValue(m, s, "Green").Value.Identifier))));
         });
+
+    [Fact]
+    public void Usage_search_of_an_AL_enum_finds_its_name_left_of_a_scope_operator() =>
+        WithAlFieldUsages((symbols, UsesOf) =>
+        {
+            var colour = symbols.ObjectSymbols.Single(s => symbols.Name(s) == "Probe Colour");
+            // Item.Colour::Red names the enum only through the field's type: not a use of the enum's name.
+            Assert.Equal(new[] { ("Probe Colour Ext", ""), ("Probe Item", ""), ("Probe Item Card Ext", "if Colour = \"Probe Colour\"::Blue then"), ("Probe Shelver", ""), ("Probe Shelver", "exit(\"Probe Colour\"::Green);") },
+                UsesOf(SemanticAnalysis.DeclarationReference.NewObjectReference(symbols.QualifiedObjectReference(colour))));
+        });
 }

@@ -300,7 +300,9 @@ namespace Vallavan.Semantics
 
     /// <summary>
     /// Binary operator slot of CollectObjectUsages: an object named with the scope operator
-    /// (<c>Codeunit::X</c>, <c>Database::X</c>) that resolves to the target adds a code line link.
+    /// (<c>Codeunit::X</c>, <c>Database::X</c>, or an enum left of it, <c>"Colour"::Red</c>, when no variable,
+    /// parameter or field of that name is in scope, as NodePath.ResolveEnumValue reads it) that resolves to the
+    /// target adds a code line link.
     /// </summary>
     [Serializable]
     internal sealed class ExpressionUsageCollector : OptimizedClosures.FSharpFunc<NodePath, Folded<Expression, Unit>, BinaryOperator, Folded<Expression, Unit>, ImmutableArray<Position>, Unit>
@@ -317,7 +319,12 @@ namespace Vallavan.Semantics
         if (op != BinaryOperator.Scope || !(lhsacc.Source is Expression.Identifier typeName) || !(rhsacc.Source is Expression.Identifier objectName)) return null;
         ObjectType objectType;
         if (string.Equals(typeName.Item.Name, "Database", StringComparison.OrdinalIgnoreCase)) objectType = ObjectType.Table;
-        else if (!System.Enum.TryParse(typeName.Item.Name, true, out objectType)) return null;
+        else if (!System.Enum.TryParse(typeName.Item.Name, true, out objectType))
+        {
+          var declared = ctx.Resolve(typeName.Item, options.dkb);
+          if ((declared is DeclarationReference.ExternalReference external ? external.item2 : declared) is DeclarationReference.VariableDeclarationReference or DeclarationReference.ParameterDeclarationReference or DeclarationReference.FieldDeclarationReference) return null;
+          (objectType, objectName) = (ObjectType.Enum, typeName);
+        }
         var reference = new ObjectReference(objectType, Reference.NewNameReference(new QualifiedName(ImmutableArray.Create(objectName.Item))));
         FSharpValueOption<int> symbol = options.dkb.TryObjectSymbol(ctx.ObjectSymbol, reference);
         if (symbol.IsValueSome && symbol.Value == targetSymbol)
