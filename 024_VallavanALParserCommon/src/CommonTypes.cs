@@ -20,42 +20,42 @@ public static class CommonTypes {
   /// Callers pass null for unitVar, which no helper reads.
   /// </summary>
   internal static TypeDefinition ParseSessionAndUiType(ImmutableArray<Position> positions,string name,Unit unitVar) {
-    bool isTelemetryScope = string.Equals("TelemetryScope",name,StringComparison.Ordinal);
+    bool isTelemetryScope = string.Equals("TelemetryScope",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition telemetryScopeDef = isTelemetryScope ? TypeDefinition.NewTypeTelemetryScope(positions) : null;
     if (!(telemetryScopeDef is null)) {
       return telemetryScopeDef;
     }
-    bool isDataTransfer = string.Equals("DataTransfer",name,StringComparison.Ordinal);
+    bool isDataTransfer = string.Equals("DataTransfer",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition dataTransferDef = isDataTransfer ? TypeDefinition.NewTypeDataTransfer(positions) : null;
     if (!(dataTransferDef is null)) {
       return dataTransferDef;
     }
-    bool isIsolationLevel = string.Equals("IsolationLevel",name,StringComparison.Ordinal);
+    bool isIsolationLevel = string.Equals("IsolationLevel",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition isolationLevelDef = isIsolationLevel ? TypeDefinition.NewTypeIsolationLevel(positions) : null;
     if (!(isolationLevelDef is null)) {
       return isolationLevelDef;
     }
-    bool isPromptMode = string.Equals("PromptMode",name,StringComparison.Ordinal);
+    bool isPromptMode = string.Equals("PromptMode",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition promptModeDef = isPromptMode ? TypeDefinition.NewTypePromptMode(positions) : null;
     if (!(promptModeDef is null)) {
       return promptModeDef;
     }
-    bool isFileUpload = string.Equals("FileUpload",name,StringComparison.Ordinal);
+    bool isFileUpload = string.Equals("FileUpload",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition fileUploadDef = isFileUpload ? TypeDefinition.NewTypeFileUpload(positions) : null;
     if (!(fileUploadDef is null)) {
       return fileUploadDef;
     }
-    bool isCookie = string.Equals("Cookie",name,StringComparison.Ordinal);
+    bool isCookie = string.Equals("Cookie",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition cookieDef = isCookie ? TypeDefinition.NewTypeCookie(positions) : null;
     if (!(cookieDef is null)) {
       return cookieDef;
     }
-    bool isPageStyle = string.Equals("PageStyle",name,StringComparison.Ordinal);
+    bool isPageStyle = string.Equals("PageStyle",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition pageStyleDef = isPageStyle ? TypeDefinition.NewTypePageStyle(positions) : null;
     if (!(pageStyleDef is null)) {
       return pageStyleDef;
     }
-    bool isReportLayoutType = string.Equals("ReportLayoutType",name,StringComparison.Ordinal);
+    bool isReportLayoutType = string.Equals("ReportLayoutType",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition reportLayoutTypeDef = isReportLayoutType ? TypeDefinition.NewTypeReportLayoutType(positions) : null;
     if (!(reportLayoutTypeDef is null)) {
       return reportLayoutTypeDef;
@@ -69,47 +69,47 @@ public static class CommonTypes {
   }
 
   internal static TypeDefinition ParseMetadataType(ImmutableArray<Position> positions,string name,Unit unitVar) {
-    bool isFieldType = string.Equals("FieldType",name,StringComparison.Ordinal);
+    bool isFieldType = string.Equals("FieldType",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition fieldTypeDef = isFieldType ? TypeDefinition.NewTypeFieldType(positions) : null;
     if (!(fieldTypeDef is null)) {
       return fieldTypeDef;
     }
-    bool isHttpContent = string.Equals("HttpContent",name,StringComparison.Ordinal);
+    bool isHttpContent = string.Equals("HttpContent",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition httpContentDef = isHttpContent ? TypeDefinition.NewTypeHttpContent(positions) : null;
     if (!(httpContentDef is null)) {
       return httpContentDef;
     }
-    bool isNotificationScope = string.Equals("NotificationScope",name,StringComparison.Ordinal);
+    bool isNotificationScope = string.Equals("NotificationScope",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition notificationScopeDef = isNotificationScope ? TypeDefinition.NewTypeNotificationScope(positions) : null;
     if (!(notificationScopeDef is null)) {
       return notificationScopeDef;
     }
-    bool isPageBackgroundTaskErrorLevel = string.Equals("PageBackgroundTaskErrorLevel",name,StringComparison.Ordinal);
+    bool isPageBackgroundTaskErrorLevel = string.Equals("PageBackgroundTaskErrorLevel",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition pageBackgroundTaskErrorLevelDef = isPageBackgroundTaskErrorLevel ? TypeDefinition.NewTypePageBackgroundTaskErrorLevel(positions) : null;
     if (!(pageBackgroundTaskErrorLevelDef is null)) {
       return pageBackgroundTaskErrorLevelDef;
     }
-    bool isDefaultLayout = string.Equals("DefaultLayout",name,StringComparison.Ordinal);
+    bool isDefaultLayout = string.Equals("DefaultLayout",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition defaultLayoutDef = isDefaultLayout ? TypeDefinition.NewTypeDefaultLayout(positions) : null;
     if (!(defaultLayoutDef is null)) {
       return defaultLayoutDef;
     }
-    bool isObjectType = string.Equals("ObjectType",name,StringComparison.Ordinal);
+    bool isObjectType = string.Equals("ObjectType",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition objectTypeDef = isObjectType ? TypeDefinition.NewTypeObjectType(positions) : null;
     if (!(objectTypeDef is null)) {
       return objectTypeDef;
     }
-    bool isSecurityFilter = string.Equals("SecurityFilter",name,StringComparison.Ordinal);
+    bool isSecurityFilter = string.Equals("SecurityFilter",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition securityFilterDef = isSecurityFilter ? TypeDefinition.NewTypeSecurityFilter(positions) : null;
     if (!(securityFilterDef is null)) {
       return securityFilterDef;
     }
-    bool isTransactionModel = string.Equals("TransactionModel",name,StringComparison.Ordinal);
+    bool isTransactionModel = string.Equals("TransactionModel",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition transactionModelDef = isTransactionModel ? TypeDefinition.NewTypeTransactionModel(positions) : null;
     if (!(transactionModelDef is null)) {
       return transactionModelDef;
     }
-    bool isWebServiceActionResultCode = string.Equals("WebServiceActionResultCode",name,StringComparison.Ordinal);
+    bool isWebServiceActionResultCode = string.Equals("WebServiceActionResultCode",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition webServiceActionResultCodeDef = isWebServiceActionResultCode ? TypeDefinition.NewTypeWebServiceActionResultCode(positions) : null;
     if (!(webServiceActionResultCodeDef is null)) {
       return webServiceActionResultCodeDef;
@@ -119,47 +119,47 @@ public static class CommonTypes {
   }
 
   internal static TypeDefinition ParseRuntimeInfoType(ImmutableArray<Position> positions,string name,Unit unitVar) {
-    bool isModuleInfo = string.Equals("ModuleInfo",name,StringComparison.Ordinal);
+    bool isModuleInfo = string.Equals("ModuleInfo",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition moduleInfoDef = isModuleInfo ? TypeDefinition.NewTypeModuleInfo(positions) : null;
     if (!(moduleInfoDef is null)) {
       return moduleInfoDef;
     }
-    bool isTextBuilder = string.Equals("TextBuilder",name,StringComparison.Ordinal);
+    bool isTextBuilder = string.Equals("TextBuilder",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition textBuilderDef = isTextBuilder ? TypeDefinition.NewTypeTextBuilder(positions) : null;
     if (!(textBuilderDef is null)) {
       return textBuilderDef;
     }
-    bool isVersion = string.Equals("Version",name,StringComparison.Ordinal);
+    bool isVersion = string.Equals("Version",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition versionDef = isVersion ? TypeDefinition.NewTypeVersion(positions) : null;
     if (!(versionDef is null)) {
       return versionDef;
     }
-    bool isWebServiceActionContext = string.Equals("WebServiceActionContext",name,StringComparison.Ordinal);
+    bool isWebServiceActionContext = string.Equals("WebServiceActionContext",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition webServiceActionContextDef = isWebServiceActionContext ? TypeDefinition.NewTypeWebServiceActionContext(positions) : null;
     if (!(webServiceActionContextDef is null)) {
       return webServiceActionContextDef;
     }
-    bool isDataScope = string.Equals("DataScope",name,StringComparison.Ordinal);
+    bool isDataScope = string.Equals("DataScope",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition dataScopeDef = isDataScope ? TypeDefinition.NewTypeDataScope(positions) : null;
     if (!(dataScopeDef is null)) {
       return dataScopeDef;
     }
-    bool isErrorInfo = string.Equals("ErrorInfo",name,StringComparison.Ordinal);
+    bool isErrorInfo = string.Equals("ErrorInfo",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition errorInfoDef = isErrorInfo ? TypeDefinition.NewTypeErrorInfo(positions) : null;
     if (!(errorInfoDef is null)) {
       return errorInfoDef;
     }
-    bool isErrorType = string.Equals("ErrorType",name,StringComparison.Ordinal);
+    bool isErrorType = string.Equals("ErrorType",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition errorTypeDef = isErrorType ? TypeDefinition.NewTypeErrorType(positions) : null;
     if (!(errorTypeDef is null)) {
       return errorTypeDef;
     }
-    bool isExecutionContext = string.Equals("ExecutionContext",name,StringComparison.Ordinal);
+    bool isExecutionContext = string.Equals("ExecutionContext",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition executionContextDef = isExecutionContext ? TypeDefinition.NewTypeExecutionContext(positions) : null;
     if (!(executionContextDef is null)) {
       return executionContextDef;
     }
-    bool isFieldClass = string.Equals("FieldClass",name,StringComparison.Ordinal);
+    bool isFieldClass = string.Equals("FieldClass",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition fieldClassDef = isFieldClass ? TypeDefinition.NewTypeFieldClass(positions) : null;
     if (!(fieldClassDef is null)) {
       return fieldClassDef;
@@ -169,47 +169,47 @@ public static class CommonTypes {
   }
 
   internal static TypeDefinition ParseHttpAndJsonType(ImmutableArray<Position> positions,string name,Unit unitVar) {
-    bool isJsonValue = string.Equals("JsonValue",name,StringComparison.Ordinal);
+    bool isJsonValue = string.Equals("JsonValue",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition jsonValueDef = isJsonValue ? TypeDefinition.NewTypeJsonValue(positions) : null;
     if (!(jsonValueDef is null)) {
       return jsonValueDef;
     }
-    bool isHttpHeaders = string.Equals("HttpHeaders",name,StringComparison.Ordinal);
+    bool isHttpHeaders = string.Equals("HttpHeaders",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition httpHeadersDef = isHttpHeaders ? TypeDefinition.NewTypeHttpHeaders(positions) : null;
     if (!(httpHeadersDef is null)) {
       return httpHeadersDef;
     }
-    bool isHttpRequestType = string.Equals("HttpRequestType",name,StringComparison.Ordinal);
+    bool isHttpRequestType = string.Equals("HttpRequestType",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition httpRequestTypeDef = isHttpRequestType ? TypeDefinition.NewTypeHttpRequestType(positions) : null;
     if (!(httpRequestTypeDef is null)) {
       return httpRequestTypeDef;
     }
-    bool isHttpRequestMessage = string.Equals("HttpRequestMessage",name,StringComparison.Ordinal);
+    bool isHttpRequestMessage = string.Equals("HttpRequestMessage",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition httpRequestMessageDef = isHttpRequestMessage ? TypeDefinition.NewTypeHttpRequestMessage(positions) : null;
     if (!(httpRequestMessageDef is null)) {
       return httpRequestMessageDef;
     }
-    bool isHttpResponseMessage = string.Equals("HttpResponseMessage",name,StringComparison.Ordinal);
+    bool isHttpResponseMessage = string.Equals("HttpResponseMessage",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition httpResponseMessageDef = isHttpResponseMessage ? TypeDefinition.NewTypeHttpResponseMessage(positions) : null;
     if (!(httpResponseMessageDef is null)) {
       return httpResponseMessageDef;
     }
-    bool isTestHttpRequestMessage = string.Equals("TestHttpRequestMessage",name,StringComparison.Ordinal);
+    bool isTestHttpRequestMessage = string.Equals("TestHttpRequestMessage",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition testHttpRequestMessageDef = isTestHttpRequestMessage ? TypeDefinition.NewTypeTestHttpRequestMessage(positions) : null;
     if (!(testHttpRequestMessageDef is null)) {
       return testHttpRequestMessageDef;
     }
-    bool isTestHttpResponseMessage = string.Equals("TestHttpResponseMessage",name,StringComparison.Ordinal);
+    bool isTestHttpResponseMessage = string.Equals("TestHttpResponseMessage",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition testHttpResponseMessageDef = isTestHttpResponseMessage ? TypeDefinition.NewTypeTestHttpResponseMessage(positions) : null;
     if (!(testHttpResponseMessageDef is null)) {
       return testHttpResponseMessageDef;
     }
-    bool isHttpClient = string.Equals("HttpClient",name,StringComparison.Ordinal);
+    bool isHttpClient = string.Equals("HttpClient",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition httpClientDef = isHttpClient ? TypeDefinition.NewTypeHttpClient(positions) : null;
     if (!(httpClientDef is null)) {
       return httpClientDef;
     }
-    bool isModuleDependencyInfo = string.Equals("ModuleDependencyInfo",name,StringComparison.Ordinal);
+    bool isModuleDependencyInfo = string.Equals("ModuleDependencyInfo",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition moduleDependencyInfoDef = isModuleDependencyInfo ? TypeDefinition.NewTypeModuleDependencyInfo(positions) : null;
     if (!(moduleDependencyInfoDef is null)) {
       return moduleDependencyInfoDef;
@@ -219,47 +219,47 @@ public static class CommonTypes {
   }
 
   internal static TypeDefinition ParseXmlAndJsonNodeType(ImmutableArray<Position> positions,string name,Unit unitVar) {
-    bool isXmlNode = string.Equals("XmlNode",name,StringComparison.Ordinal);
+    bool isXmlNode = string.Equals("XmlNode",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition xmlNodeDef = isXmlNode ? TypeDefinition.NewTypeXmlNode(positions) : null;
     if (!(xmlNodeDef is null)) {
       return xmlNodeDef;
     }
-    bool isXmlNodeList = string.Equals("XmlNodeList",name,StringComparison.Ordinal);
+    bool isXmlNodeList = string.Equals("XmlNodeList",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition xmlNodeListDef = isXmlNodeList ? TypeDefinition.NewTypeXmlNodeList(positions) : null;
     if (!(xmlNodeListDef is null)) {
       return xmlNodeListDef;
     }
-    bool isXmlProcessingInstruction = string.Equals("XmlProcessingInstruction",name,StringComparison.Ordinal);
+    bool isXmlProcessingInstruction = string.Equals("XmlProcessingInstruction",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition xmlProcessingInstructionDef = isXmlProcessingInstruction ? TypeDefinition.NewTypeXmlProcessingInstruction(positions) : null;
     if (!(xmlProcessingInstructionDef is null)) {
       return xmlProcessingInstructionDef;
     }
-    bool isXmlReadOptions = string.Equals("XmlReadOptions",name,StringComparison.Ordinal);
+    bool isXmlReadOptions = string.Equals("XmlReadOptions",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition xmlReadOptionsDef = isXmlReadOptions ? TypeDefinition.NewTypeXmlReadOptions(positions) : null;
     if (!(xmlReadOptionsDef is null)) {
       return xmlReadOptionsDef;
     }
-    bool isXmlText = string.Equals("XmlText",name,StringComparison.Ordinal);
+    bool isXmlText = string.Equals("XmlText",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition xmlTextDef = isXmlText ? TypeDefinition.NewTypeXmlText(positions) : null;
     if (!(xmlTextDef is null)) {
       return xmlTextDef;
     }
-    bool isXmlWriteOptions = string.Equals("XmlWriteOptions",name,StringComparison.Ordinal);
+    bool isXmlWriteOptions = string.Equals("XmlWriteOptions",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition xmlWriteOptionsDef = isXmlWriteOptions ? TypeDefinition.NewTypeXmlWriteOptions(positions) : null;
     if (!(xmlWriteOptionsDef is null)) {
       return xmlWriteOptionsDef;
     }
-    bool isJsonArray = string.Equals("JsonArray",name,StringComparison.Ordinal);
+    bool isJsonArray = string.Equals("JsonArray",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition jsonArrayDef = isJsonArray ? TypeDefinition.NewTypeJsonArray(positions) : null;
     if (!(jsonArrayDef is null)) {
       return jsonArrayDef;
     }
-    bool isJsonObject = string.Equals("JsonObject",name,StringComparison.Ordinal);
+    bool isJsonObject = string.Equals("JsonObject",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition jsonObjectDef = isJsonObject ? TypeDefinition.NewTypeJsonObject(positions) : null;
     if (!(jsonObjectDef is null)) {
       return jsonObjectDef;
     }
-    bool isJsonToken = string.Equals("JsonToken",name,StringComparison.Ordinal);
+    bool isJsonToken = string.Equals("JsonToken",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition jsonTokenDef = isJsonToken ? TypeDefinition.NewTypeJsonToken(positions) : null;
     if (!(jsonTokenDef is null)) {
       return jsonTokenDef;
@@ -269,47 +269,47 @@ public static class CommonTypes {
   }
 
   internal static TypeDefinition ParseXmlDocumentType(ImmutableArray<Position> positions,string name,Unit unitVar) {
-    bool isXmlAttributeCollection = string.Equals("XmlAttributeCollection",name,StringComparison.Ordinal);
+    bool isXmlAttributeCollection = string.Equals("XmlAttributeCollection",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition xmlAttributeCollectionDef = isXmlAttributeCollection ? TypeDefinition.NewTypeXmlAttributeCollection(positions) : null;
     if (!(xmlAttributeCollectionDef is null)) {
       return xmlAttributeCollectionDef;
     }
-    bool isXmlCData = string.Equals("XmlCData",name,StringComparison.Ordinal);
+    bool isXmlCData = string.Equals("XmlCData",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition xmlCDataDef = isXmlCData ? TypeDefinition.NewTypeXmlCData(positions) : null;
     if (!(xmlCDataDef is null)) {
       return xmlCDataDef;
     }
-    bool isXmlComment = string.Equals("XmlComment",name,StringComparison.Ordinal);
+    bool isXmlComment = string.Equals("XmlComment",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition xmlCommentDef = isXmlComment ? TypeDefinition.NewTypeXmlComment(positions) : null;
     if (!(xmlCommentDef is null)) {
       return xmlCommentDef;
     }
-    bool isXmlDeclaration = string.Equals("XmlDeclaration",name,StringComparison.Ordinal);
+    bool isXmlDeclaration = string.Equals("XmlDeclaration",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition xmlDeclarationDef = isXmlDeclaration ? TypeDefinition.NewTypeXmlDeclaration(positions) : null;
     if (!(xmlDeclarationDef is null)) {
       return xmlDeclarationDef;
     }
-    bool isXmlDocument = string.Equals("XmlDocument",name,StringComparison.Ordinal);
+    bool isXmlDocument = string.Equals("XmlDocument",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition xmlDocumentDef = isXmlDocument ? TypeDefinition.NewTypeXmlDocument(positions) : null;
     if (!(xmlDocumentDef is null)) {
       return xmlDocumentDef;
     }
-    bool isXmlDocumentType = string.Equals("XmlDocumentType",name,StringComparison.Ordinal);
+    bool isXmlDocumentType = string.Equals("XmlDocumentType",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition xmlDocumentTypeDef = isXmlDocumentType ? TypeDefinition.NewTypeXmlDocumentType(positions) : null;
     if (!(xmlDocumentTypeDef is null)) {
       return xmlDocumentTypeDef;
     }
-    bool isXmlElement = string.Equals("XmlElement",name,StringComparison.Ordinal);
+    bool isXmlElement = string.Equals("XmlElement",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition xmlElementDef = isXmlElement ? TypeDefinition.NewTypeXmlElement(positions) : null;
     if (!(xmlElementDef is null)) {
       return xmlElementDef;
     }
-    bool isXmlNamespaceManager = string.Equals("XmlNamespaceManager",name,StringComparison.Ordinal);
+    bool isXmlNamespaceManager = string.Equals("XmlNamespaceManager",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition xmlNamespaceManagerDef = isXmlNamespaceManager ? TypeDefinition.NewTypeXmlNamespaceManager(positions) : null;
     if (!(xmlNamespaceManagerDef is null)) {
       return xmlNamespaceManagerDef;
     }
-    bool isXmlNameTable = string.Equals("XmlNameTable",name,StringComparison.Ordinal);
+    bool isXmlNameTable = string.Equals("XmlNameTable",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition xmlNameTableDef = isXmlNameTable ? TypeDefinition.NewTypeXmlNameTable(positions) : null;
     if (!(xmlNameTableDef is null)) {
       return xmlNameTableDef;
@@ -319,48 +319,48 @@ public static class CommonTypes {
   }
 
   internal static TypeDefinition ParseMediaAndNotificationType(ImmutableArray<Position> positions,string name,Unit unitVar) {
-    bool isTextConst = string.Equals("TextConst",name,StringComparison.Ordinal);
+    bool isTextConst = string.Equals("TextConst",name,StringComparison.OrdinalIgnoreCase);
     // A bare TextConst keyword carries no values, so it is built with an empty list.
     TypeDefinition textConstDef = isTextConst ? TypeDefinition.NewTypeTextConst(FSharpList<IdentifierEqualsString>.Empty, positions) : null;
     if (!(textConstDef is null)) {
       return textConstDef;
     }
-    bool isTestPermissions = string.Equals("TestPermissions",name,StringComparison.Ordinal);
+    bool isTestPermissions = string.Equals("TestPermissions",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition testPermissionsDef = isTestPermissions ? TypeDefinition.NewTypeTestPermissions(positions) : null;
     if (!(testPermissionsDef is null)) {
       return testPermissionsDef;
     }
-    bool isNotification = string.Equals("Notification",name,StringComparison.Ordinal);
+    bool isNotification = string.Equals("Notification",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition notificationDef = isNotification ? TypeDefinition.NewTypeNotification(positions) : null;
     if (!(notificationDef is null)) {
       return notificationDef;
     }
-    bool isMedia = string.Equals("Media",name,StringComparison.Ordinal);
+    bool isMedia = string.Equals("Media",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition mediaDef = isMedia ? TypeDefinition.NewTypeMedia(positions) : null;
     if (!(mediaDef is null)) {
       return mediaDef;
     }
-    bool isMediaSet = string.Equals("MediaSet",name,StringComparison.Ordinal);
+    bool isMediaSet = string.Equals("MediaSet",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition mediaSetDef = isMediaSet ? TypeDefinition.NewTypeMediaSet(positions) : null;
     if (!(mediaSetDef is null)) {
       return mediaSetDef;
     }
-    bool isSessionSettings = string.Equals("SessionSettings",name,StringComparison.Ordinal);
+    bool isSessionSettings = string.Equals("SessionSettings",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition sessionSettingsDef = isSessionSettings ? TypeDefinition.NewTypeSessionSettings(positions) : null;
     if (!(sessionSettingsDef is null)) {
       return sessionSettingsDef;
     }
-    bool isDataClassification = string.Equals("DataClassification",name,StringComparison.Ordinal);
+    bool isDataClassification = string.Equals("DataClassification",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition dataClassificationDef = isDataClassification ? TypeDefinition.NewTypeDataClassification(positions) : null;
     if (!(dataClassificationDef is null)) {
       return dataClassificationDef;
     }
-    bool isVerbosity = string.Equals("Verbosity",name,StringComparison.Ordinal);
+    bool isVerbosity = string.Equals("Verbosity",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition verbosityDef = isVerbosity ? TypeDefinition.NewTypeVerbosity(positions) : null;
     if (!(verbosityDef is null)) {
       return verbosityDef;
     }
-    bool isXmlAttribute = string.Equals("XmlAttribute",name,StringComparison.Ordinal);
+    bool isXmlAttribute = string.Equals("XmlAttribute",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition xmlAttributeDef = isXmlAttribute ? TypeDefinition.NewTypeXmlAttribute(positions) : null;
     if (!(xmlAttributeDef is null)) {
       return xmlAttributeDef;
@@ -370,44 +370,44 @@ public static class CommonTypes {
   }
 
   internal static TypeDefinition ParseTextAndDurationType(ImmutableArray<Position> positions,string name,Unit unitVar) {
-    bool isDuration = string.Equals("Duration",name,StringComparison.Ordinal);
+    bool isDuration = string.Equals("Duration",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition durationDef = isDuration ? TypeDefinition.NewTypeDuration(positions) : null;
     if (!(durationDef is null)) {
       return durationDef;
     }
-    bool isBigText = string.Equals("BigText",name,StringComparison.Ordinal);
+    bool isBigText = string.Equals("BigText",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition bigTextDef = isBigText ? TypeDefinition.NewTypeBigText(positions) : null;
     if (!(bigTextDef is null)) {
       return bigTextDef;
     }
-    bool isTextEncoding = string.Equals("TextEncoding",name,StringComparison.Ordinal);
+    bool isTextEncoding = string.Equals("TextEncoding",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition textEncodingDef = isTextEncoding ? TypeDefinition.NewTypeTextEncoding(positions) : null;
     if (!(textEncodingDef is null)) {
       return textEncodingDef;
     }
-    bool isTableConnectionType = string.Equals("TableConnectionType",name,StringComparison.Ordinal);
+    bool isTableConnectionType = string.Equals("TableConnectionType",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition tableConnectionTypeDef = isTableConnectionType ? TypeDefinition.NewTypeTableConnectionType(positions) : null;
     if (!(tableConnectionTypeDef is null)) {
       return tableConnectionTypeDef;
     }
-    bool isFilterPageBuilder = string.Equals("FilterPageBuilder",name,StringComparison.Ordinal);
+    bool isFilterPageBuilder = string.Equals("FilterPageBuilder",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition filterPageBuilderDef = isFilterPageBuilder ? TypeDefinition.NewTypeFilterPageBuilder(positions) : null;
     if (!(filterPageBuilderDef is null)) {
       return filterPageBuilderDef;
     }
-    bool isReportFormat = string.Equals("ReportFormat",name,StringComparison.Ordinal);
+    bool isReportFormat = string.Equals("ReportFormat",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition reportFormatDef = isReportFormat ? TypeDefinition.NewTypeReportFormat(positions) : null;
     if (!(reportFormatDef is null)) {
       return reportFormatDef;
     }
-    bool isText = string.Equals("Text",name,StringComparison.Ordinal);
+    bool isText = string.Equals("Text",name,StringComparison.OrdinalIgnoreCase);
     // The capitalised "Text" keyword gives an unsized text, the same result as ParseSizedType with
     // "text" and no length.
     TypeDefinition textDef = isText ? TypeDefinition.NewTypeText(null, positions) : null;
     if (!(textDef is null)) {
       return textDef;
     }
-    bool isSecretText = string.Equals("SecretText",name,StringComparison.Ordinal);
+    bool isSecretText = string.Equals("SecretText",name,StringComparison.OrdinalIgnoreCase);
     // The same holds for the capitalised "SecretText": no length is attached.
     TypeDefinition secretTextDef = isSecretText ? TypeDefinition.NewTypeSecretText(null, positions) : null;
     if (!(secretTextDef is null)) {
@@ -418,49 +418,49 @@ public static class CommonTypes {
   }
 
   internal static TypeDefinition ParseStreamAndReferenceType(ImmutableArray<Position> positions,string name,Unit unitVar) {
-    bool isVariant = string.Equals("Variant",name,StringComparison.Ordinal);
+    bool isVariant = string.Equals("Variant",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition variantDef = isVariant ? TypeDefinition.NewTypeVariant(positions) : null;
     if (!(variantDef is null)) {
       return variantDef;
     }
-    bool isLabel = string.Equals("Label",name,StringComparison.Ordinal);
+    bool isLabel = string.Equals("Label",name,StringComparison.OrdinalIgnoreCase);
     // A bare Label keyword has no text of its own, so it is built with an empty string and null
     // for its second value.
     TypeDefinition labelDef = isLabel ? TypeDefinition.NewTypeLabel("", null, positions) : null;
     if (!(labelDef is null)) {
       return labelDef;
     }
-    bool isInStream = string.Equals("InStream",name,StringComparison.Ordinal);
+    bool isInStream = string.Equals("InStream",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition inStreamDef = isInStream ? TypeDefinition.NewTypeInStream(positions) : null;
     if (!(inStreamDef is null)) {
       return inStreamDef;
     }
-    bool isOutStream = string.Equals("OutStream",name,StringComparison.Ordinal);
+    bool isOutStream = string.Equals("OutStream",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition outStreamDef = isOutStream ? TypeDefinition.NewTypeOutStream(positions) : null;
     if (!(outStreamDef is null)) {
       return outStreamDef;
     }
-    bool isFieldRef = string.Equals("FieldRef",name,StringComparison.Ordinal);
+    bool isFieldRef = string.Equals("FieldRef",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition fieldRefDef = isFieldRef ? TypeDefinition.NewTypeFieldRef(positions) : null;
     if (!(fieldRefDef is null)) {
       return fieldRefDef;
     }
-    bool isKeyRef = string.Equals("KeyRef",name,StringComparison.Ordinal);
+    bool isKeyRef = string.Equals("KeyRef",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition keyRefDef = isKeyRef ? TypeDefinition.NewTypeKeyRef(positions) : null;
     if (!(keyRefDef is null)) {
       return keyRefDef;
     }
-    bool isFile = string.Equals("File",name,StringComparison.Ordinal);
+    bool isFile = string.Equals("File",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition fileDef = isFile ? TypeDefinition.NewTypeFile(positions) : null;
     if (!(fileDef is null)) {
       return fileDef;
     }
-    bool isRecordId = string.Equals("RecordID",name,StringComparison.Ordinal);
+    bool isRecordId = string.Equals("RecordID",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition recordIdDef = isRecordId ? TypeDefinition.NewTypeRecordID(positions) : null;
     if (!(recordIdDef is null)) {
       return recordIdDef;
     }
-    bool isBigInteger = string.Equals("BigInteger",name,StringComparison.Ordinal);
+    bool isBigInteger = string.Equals("BigInteger",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition bigIntegerDef = isBigInteger ? TypeDefinition.NewTypeBigInteger(positions) : null;
     if (!(bigIntegerDef is null)) {
       return bigIntegerDef;
@@ -470,47 +470,47 @@ public static class CommonTypes {
   }
 
   internal static TypeDefinition ParseDataAndDialogType(ImmutableArray<Position> positions,string name,Unit unitVar) {
-    bool isRecordRef = string.Equals("RecordRef",name,StringComparison.Ordinal);
+    bool isRecordRef = string.Equals("RecordRef",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition recordRefDef = isRecordRef ? TypeDefinition.NewTypeRecordRef(positions) : null;
     if (!(recordRefDef is null)) {
       return recordRefDef;
     }
-    bool isGuid = string.Equals("GUID",name,StringComparison.Ordinal);
+    bool isGuid = string.Equals("GUID",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition guidDef = isGuid ? TypeDefinition.NewTypeGUID(positions) : null;
     if (!(guidDef is null)) {
       return guidDef;
     }
-    bool isDialog = string.Equals("Dialog",name,StringComparison.Ordinal);
+    bool isDialog = string.Equals("Dialog",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition dialogDef = isDialog ? TypeDefinition.NewTypeDialog(positions) : null;
     if (!(dialogDef is null)) {
       return dialogDef;
     }
-    bool isExecutionMode = string.Equals("ExecutionMode",name,StringComparison.Ordinal);
+    bool isExecutionMode = string.Equals("ExecutionMode",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition executionModeDef = isExecutionMode ? TypeDefinition.NewTypeExecutionMode(positions) : null;
     if (!(executionModeDef is null)) {
       return executionModeDef;
     }
-    bool isChar = string.Equals("Char",name,StringComparison.Ordinal);
+    bool isChar = string.Equals("Char",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition charDef = isChar ? TypeDefinition.NewTypeChar(positions) : null;
     if (!(charDef is null)) {
       return charDef;
     }
-    bool isDateFormula = string.Equals("DateFormula",name,StringComparison.Ordinal);
+    bool isDateFormula = string.Equals("DateFormula",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition dateFormulaDef = isDateFormula ? TypeDefinition.NewTypeDateFormula(positions) : null;
     if (!(dateFormulaDef is null)) {
       return dateFormulaDef;
     }
-    bool isTableFilter = string.Equals("TableFilter",name,StringComparison.Ordinal);
+    bool isTableFilter = string.Equals("TableFilter",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition tableFilterDef = isTableFilter ? TypeDefinition.NewTypeTableFilter(positions) : null;
     if (!(tableFilterDef is null)) {
       return tableFilterDef;
     }
-    bool isTransactionType = string.Equals("TransactionType",name,StringComparison.Ordinal);
+    bool isTransactionType = string.Equals("TransactionType",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition transactionTypeDef = isTransactionType ? TypeDefinition.NewTypeTransactionType(positions) : null;
     if (!(transactionTypeDef is null)) {
       return transactionTypeDef;
     }
-    bool isClientType = string.Equals("ClientType",name,StringComparison.Ordinal);
+    bool isClientType = string.Equals("ClientType",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition clientTypeDef = isClientType ? TypeDefinition.NewTypeClientType(positions) : null;
     if (!(clientTypeDef is null)) {
       return clientTypeDef;
@@ -529,52 +529,51 @@ public static class CommonTypes {
   /// takes positions first.
   /// </summary>
   public static TypeDefinition ParseSimpleType(string name,ImmutableArray<Position> positions) {
-    // Matching is ordinal and case-sensitive, so keywords must arrive in exactly this casing.
-    // "BLOB", "GUID" and "RecordID" are upper-case, and an input such as "integer" or "blob"
-    // matches nothing and ends as an unspecified type with a warning.
-    bool isAction = string.Equals("Action",name,StringComparison.Ordinal);
+    // Matching ignores case, as AL does ("Blob" and "BLOB", "integer" and "Integer" are one type);
+    // an unknown name ends as an unspecified type with a warning.
+    bool isAction = string.Equals("Action",name,StringComparison.OrdinalIgnoreCase);
     // The conditional yields null on a mismatch, and null means "try the next name"; the same
     // pattern repeats in every block of the chain.
     TypeDefinition actionDef = isAction ? TypeDefinition.NewTypeAction(positions) : null;
     if (!(actionDef is null)) {
       return actionDef;
     }
-    bool isBlob = string.Equals("BLOB",name,StringComparison.Ordinal);
+    bool isBlob = string.Equals("BLOB",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition blobDef = isBlob ? TypeDefinition.NewTypeBlob(positions) : null;
     if (!(blobDef is null)) {
       return blobDef;
     }
-    bool isDate = string.Equals("Date",name,StringComparison.Ordinal);
+    bool isDate = string.Equals("Date",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition dateDef = isDate ? TypeDefinition.NewTypeDate(positions) : null;
     if (!(dateDef is null)) {
       return dateDef;
     }
-    bool isTime = string.Equals("Time",name,StringComparison.Ordinal);
+    bool isTime = string.Equals("Time",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition timeDef = isTime ? TypeDefinition.NewTypeTime(positions) : null;
     if (!(timeDef is null)) {
       return timeDef;
     }
-    bool isInteger = string.Equals("Integer",name,StringComparison.Ordinal);
+    bool isInteger = string.Equals("Integer",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition integerDef = isInteger ? TypeDefinition.NewTypeInteger(positions) : null;
     if (!(integerDef is null)) {
       return integerDef;
     }
-    bool isBoolean = string.Equals("Boolean",name,StringComparison.Ordinal);
+    bool isBoolean = string.Equals("Boolean",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition booleanDef = isBoolean ? TypeDefinition.NewTypeBoolean(positions) : null;
     if (!(booleanDef is null)) {
       return booleanDef;
     }
-    bool isByte = string.Equals("Byte",name,StringComparison.Ordinal);
+    bool isByte = string.Equals("Byte",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition byteDef = isByte ? TypeDefinition.NewTypeByte(positions) : null;
     if (!(byteDef is null)) {
       return byteDef;
     }
-    bool isDateTime = string.Equals("DateTime",name,StringComparison.Ordinal);
+    bool isDateTime = string.Equals("DateTime",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition dateTimeDef = isDateTime ? TypeDefinition.NewTypeDateTime(positions) : null;
     if (!(dateTimeDef is null)) {
       return dateTimeDef;
     }
-    bool isDecimal = string.Equals("Decimal",name,StringComparison.Ordinal);
+    bool isDecimal = string.Equals("Decimal",name,StringComparison.OrdinalIgnoreCase);
     TypeDefinition decimalDef = isDecimal ? TypeDefinition.NewTypeDecimal(positions) : null;
     if (!(decimalDef is null)) {
       return decimalDef;
@@ -674,20 +673,19 @@ public static class CommonTypes {
   public static Property CreateObjectReferenceProperty(Identifier propertyId,Reference reference,ImmutableArray<Position> pos) {
     ObjectReference objectReference;
     string propertyName = propertyId.Name;
-    // Property names are compared case-sensitively, so each must match exactly as written.
-    // "NavigationPageId" ends in a lower-case "d", while the other page properties end in "ID". A
-    // new property must go into exactly one branch, which decides whether it refers to a table or
-    // a page.
-    if (string.Equals("TableNo",propertyName,StringComparison.Ordinal)
-        || string.Equals("SourceTable",propertyName,StringComparison.Ordinal)) {
+    // Property names are compared ignoring case, as AL writes them either way (LookupPageID,
+    // LookupPageId). A new property must go into exactly one branch, which decides whether it
+    // refers to a table or a page.
+    if (string.Equals("TableNo",propertyName,StringComparison.OrdinalIgnoreCase)
+        || string.Equals("SourceTable",propertyName,StringComparison.OrdinalIgnoreCase)) {
       // TableNo and SourceTable always point to a table object.
       objectReference = new ObjectReference(ObjectType.Table, reference);
     }
-    else if (string.Equals("DrillDownPageID",propertyName,StringComparison.Ordinal)
-        || string.Equals("LookupPageID",propertyName,StringComparison.Ordinal)
-        || string.Equals("CardPageID",propertyName,StringComparison.Ordinal)
-        || string.Equals("RoleCenter",propertyName,StringComparison.Ordinal)
-        || string.Equals("NavigationPageId",propertyName,StringComparison.Ordinal)) {
+    else if (string.Equals("DrillDownPageID",propertyName,StringComparison.OrdinalIgnoreCase)
+        || string.Equals("LookupPageID",propertyName,StringComparison.OrdinalIgnoreCase)
+        || string.Equals("CardPageID",propertyName,StringComparison.OrdinalIgnoreCase)
+        || string.Equals("RoleCenter",propertyName,StringComparison.OrdinalIgnoreCase)
+        || string.Equals("NavigationPageId",propertyName,StringComparison.OrdinalIgnoreCase)) {
       // These five properties always point to a page object.
       objectReference = new ObjectReference(ObjectType.Page, reference);
     }

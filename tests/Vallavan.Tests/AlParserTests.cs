@@ -2,7 +2,11 @@ using System.Linq;
 using Microsoft.FSharp.Core;
 using Vallavan.ALParser;
 using Vallavan.ALParser.Common;
+using Vallavan.FileSystem;
+using Vallavan.Folder;
+using Vallavan.Index;
 using Vallavan.Syntax;
+using Vallavan.Syntax.Extensions;
 using Xunit;
 
 namespace Vallavan.Tests;
@@ -112,5 +116,42 @@ public class AlParserTests
         var unit = Assert.IsType<ParseResult.Success>(Parse("codeunit 50103 D\n{\n#if CLEAN\n    procedure Gone() begin end;\n#endif\n    procedure Kept()\n    begin\n    end;\n}\n")).Item;
         Assert.Single(unit.SkippedCode);
         Assert.Equal("Kept", Vallavan.Syntax.Extensions.SyntaxExtensions.get_Name(Assert.IsType<AlObject.Codeunit>(unit.Objects.Head).Item4.Item2.Item2).Name);
+    }
+
+    [Fact]
+    public void Names_in_any_case_interface_implementations_and_text_constants_parse()
+    {
+        var unit = Assert.IsType<ParseResult.Success>(Parse("""
+            table 50110 Picture
+            {
+                LookupPageId = "Picture List";
+                fields
+                {
+                    field(1; Image; Blob) { }
+                    field(2; Id; guid) { }
+                }
+            }
+            enum 50111 Shape implements IShape
+            {
+                DefaultImplementation = IShape = "Shape Impl";
+                value(0; Round) { Implementation = IShape = "Round Impl"; }
+            }
+            codeunit 50112 Greeter
+            {
+                var
+                    Hello: TextConst ENU = 'Hello', DEU = 'Hallo';
+            }
+            """)).Item;
+        var objects = unit.Objects.ToArray();
+        var table = Assert.IsType<AlObject.Table>(objects[0]);
+        Assert.Equal(ObjectType.Page, SyntaxExtensions.TryGetObjectReferenceProperty(table.Item3.Item1, "LookupPageID").Value.Type);
+        var options = new WorkspaceSnapshotContextIndexOptions<Unit>(null, null, ContextBuilder.IdentityContextBuilder<Unit>());
+        var types = ObjectSnapshotIndexing.IndexSnapshot(System.Guid.Empty, table, FilePath.Empty, options).Fields.Select(f => f.TypeNode.TypeDefinition).ToArray();
+        Assert.True(types[0] is TypeDefinition.TypeBlob && types[1] is TypeDefinition.TypeGUID);
+        var shape = Assert.IsType<AlObject.Enum>(objects[1]);
+        var implementation = Assert.IsType<Property.InterfaceImplementationsProperty>(SyntaxExtensions.GetPropertyExpectedType(shape.Item4.Item1, "DefaultImplementation").Value);
+        Assert.Equal("Shape Impl", Assert.Single(implementation.Item.Item2).Right.Identifiers.Single().Name);
+        var hello = Assert.IsType<VariableDeclaration._VariableDeclaration>(Assert.IsType<AlObject.Codeunit>(objects[2]).Item4.Item2.Item1.Single().Item.Item2);
+        Assert.Equal(2, Assert.IsType<TypeDefinition.TypeTextConst>(hello.Item.Item3).Item1.Length);
     }
 }

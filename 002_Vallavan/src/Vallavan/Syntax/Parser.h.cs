@@ -109,7 +109,7 @@ namespace Vallavan.Syntax
             {
                 // An empty list is returned rather than null so callers can walk it without a null
                 // check.
-                return (object?)FSharpList<IdentifierEqualsString?>.Empty;
+                return (object?)FSharpList<IdentifierEqualsString>.Empty;
             }
 
             internal static readonly EmptyIdentifierEqualsList SharedEmptyIdentifierEqualsList = new EmptyIdentifierEqualsList();
@@ -123,7 +123,7 @@ namespace Vallavan.Syntax
             public override object? Invoke(IParseState parseState)
             {
                 IdentifierEqualsString identifierEqualsString = (IdentifierEqualsString)parseState.GetInput(1);
-                return (object?)FSharpList<IdentifierEqualsString?>.Cons(identifierEqualsString, FSharpList<IdentifierEqualsString?>.Empty);
+                return (object?)FSharpList<IdentifierEqualsString>.Cons(identifierEqualsString, FSharpList<IdentifierEqualsString>.Empty);
             }
 
             internal static readonly SingleIdentifierEqualsList SharedSingleIdentifierEqualsList = new SingleIdentifierEqualsList();
@@ -139,8 +139,8 @@ namespace Vallavan.Syntax
                 IdentifierEqualsString identifierEqualsString = (IdentifierEqualsString)parseState.GetInput(1);
                 // Prepending keeps source order when the list rule is right recursive; input 2 is
                 // the separator and is not kept.
-                FSharpList<IdentifierEqualsString?> __ = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<IdentifierEqualsString?>>(parseState.GetInput(3));
-                return (object?)FSharpList<IdentifierEqualsString?>.Cons(identifierEqualsString, __);
+                FSharpList<IdentifierEqualsString> __ = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<IdentifierEqualsString>>(parseState.GetInput(3));
+                return (object?)FSharpList<IdentifierEqualsString>.Cons(identifierEqualsString, __);
             }
 
             internal static readonly PrependIdentifierEqualsList SharedPrependIdentifierEqualsList = new PrependIdentifierEqualsList();
@@ -190,7 +190,7 @@ namespace Vallavan.Syntax
             internal EmptyQualifiedNameEqualsList() { }
             public override object? Invoke(IParseState parseState)
             {
-                return (object?)FSharpList<QualifiedNameEqualsQualifiedName?>.Empty;
+                return (object?)FSharpList<QualifiedNameEqualsQualifiedName>.Empty;
             }
 
             internal static readonly EmptyQualifiedNameEqualsList SharedEmptyQualifiedNameEqualsList = new EmptyQualifiedNameEqualsList();
@@ -204,7 +204,7 @@ namespace Vallavan.Syntax
             public override object? Invoke(IParseState parseState)
             {
                 QualifiedNameEqualsQualifiedName qualifiedNameEqualsQualifiedName = (QualifiedNameEqualsQualifiedName)parseState.GetInput(1);
-                return (object?)FSharpList<QualifiedNameEqualsQualifiedName?>.Cons(qualifiedNameEqualsQualifiedName, FSharpList<QualifiedNameEqualsQualifiedName?>.Empty);
+                return (object?)FSharpList<QualifiedNameEqualsQualifiedName>.Cons(qualifiedNameEqualsQualifiedName, FSharpList<QualifiedNameEqualsQualifiedName>.Empty);
             }
 
             internal static readonly SingleQualifiedNameEqualsList SharedSingleQualifiedNameEqualsList = new SingleQualifiedNameEqualsList();
@@ -219,8 +219,8 @@ namespace Vallavan.Syntax
             {
                 QualifiedNameEqualsQualifiedName qualifiedNameEqualsQualifiedName = (QualifiedNameEqualsQualifiedName)parseState.GetInput(1);
                 // Input 2 is the separator between pairs and carries no value.
-                FSharpList<QualifiedNameEqualsQualifiedName?> __ = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<QualifiedNameEqualsQualifiedName?>>(parseState.GetInput(3));
-                return (object?)FSharpList<QualifiedNameEqualsQualifiedName?>.Cons(qualifiedNameEqualsQualifiedName, __);
+                FSharpList<QualifiedNameEqualsQualifiedName> __ = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<QualifiedNameEqualsQualifiedName>>(parseState.GetInput(3));
+                return (object?)FSharpList<QualifiedNameEqualsQualifiedName>.Cons(qualifiedNameEqualsQualifiedName, __);
             }
 
             internal static readonly PrependQualifiedNameEqualsList SharedPrependQualifiedNameEqualsList = new PrependQualifiedNameEqualsList();
