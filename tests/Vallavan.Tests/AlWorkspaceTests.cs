@@ -142,4 +142,39 @@ public class AlWorkspaceTests
             Directory.Delete(root, true);
         }
     }
+
+    [Fact]
+    public void The_symbol_index_holds_a_table_with_an_option_field_and_the_return_type_of_a_procedure_with_parameters()
+    {
+        var root = Directory.CreateTempSubdirectory().FullName;
+        var xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
+        try
+        {
+            var ws = Directory.CreateDirectory(Path.Combine(root, "ws")).FullName;
+            File.WriteAllText(Path.Combine(ws, "app.json"), $$"""{ "id": "{{SalesId}}", "name": "Sales", "publisher": "Acme", "version": "1.0.0.0" }""");
+            File.WriteAllText(Path.Combine(ws, "Status.Table.al"), """
+                table 50100 "Probe Status"
+                {
+                    fields
+                    {
+                        field(1; Status; Option) { OptionMembers = Open,Closed; }
+                    }
+                    procedure IsStatus(Value: Integer): Boolean
+                    begin
+                        exit(Status = Value);
+                    end;
+                }
+                """);
+            using var loaded = Run(WorkspaceSymbolIndexHelper.LoadTempWorkspaceAsync(WorkspaceSourceRef.NewDirectory(FilePath.New(ws)), Serilog.Core.Logger.None));
+            var table = loaded.SymbolIndex.Object(loaded.SymbolIndex.ObjectSymbols.Single());
+            Assert.True(table.Fields.Single().TypeNode.TypeDefinition.IsTypeOption);
+            Assert.True(table.Procedures.Single().TryTypeDefinition.Value.TypeDefinition.IsTypeBoolean);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            Directory.Delete(root, true);
+        }
+    }
 }

@@ -52,7 +52,8 @@ public static partial class ObjectSymbolIndexer
             code.fEventDeclaration,
             code.fCode,
             new DotNetTypeIndexBuilder(options, truncated),
-            code.fTypeOption,
+            // An Option type is a leaf type node like the simple types (its members add none).
+            FuncConvert.FromFunc((ContainerLevel ctx, Vallavan.Syntax.TypeDefinition td, Folded<Microsoft.FSharp.Collections.FSharpList<FSharpOption<Vallavan.Syntax.Identifier>>, Results> _, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> _) => new TableFieldIndexer(options).Invoke(ctx, td)),
             code.fOptionValue,
             code.fOptionValues,
             new FieldModificationIndexer(options),

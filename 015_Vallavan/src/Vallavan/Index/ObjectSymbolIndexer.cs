@@ -59,10 +59,10 @@ namespace Vallavan.Index
     /// </summary>
     internal static global::Vallavan.Index.TypeDefinitionIndexNode<global::Vallavan.Index.SymbolContext> FirstTypeDefinitionNode(global::System.Collections.Generic.IEnumerable<global::Vallavan.Index.ObjectIndexSearchResult<global::Vallavan.Index.SymbolContext>> xs) { return global::Microsoft.FSharp.Collections.SeqModule.Head<global::Vallavan.Index.TypeDefinitionIndexNode<global::Vallavan.Index.SymbolContext>>(new global::Vallavan.Index.ObjectSymbolIndexer.TypeDefinitionNodeList(global::Microsoft.FSharp.Collections.SeqModule.Map<global::Vallavan.Index.ObjectIndexSearchResult<global::Vallavan.Index.SymbolContext>, global::Microsoft.FSharp.Core.FSharpValueOption<global::Vallavan.Index.TypeDefinitionIndexNode<global::Vallavan.Index.SymbolContext>>>(global::Vallavan.Index.ObjectSymbolIndexer.TypeDefinitionNodeSelector.Instance, xs), null, 0, null)); }
     /// <summary>
-    /// Only the first search result is inspected. An empty sequence gives None, and so does a first
-    /// result that the selector maps to None; later results are never examined.
+    /// The first return type node among the results (a procedure's parameters come before it); None
+    /// when there is none.
     /// </summary>
-    internal static global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Index.ReturnTypeIndexNode<global::Vallavan.Index.SymbolContext>> TryFirstReturnTypeNode(global::System.Collections.Generic.IEnumerable<global::Vallavan.Index.ObjectIndexSearchResult<global::Vallavan.Index.SymbolContext>> xs) { global::Microsoft.FSharp.Core.FSharpOption<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Index.ReturnTypeIndexNode<global::Vallavan.Index.SymbolContext>>> first = global::Microsoft.FSharp.Collections.SeqModule.TryHead<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Index.ReturnTypeIndexNode<global::Vallavan.Index.SymbolContext>>>(global::Microsoft.FSharp.Collections.SeqModule.Map<global::Vallavan.Index.ObjectIndexSearchResult<global::Vallavan.Index.SymbolContext>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Index.ReturnTypeIndexNode<global::Vallavan.Index.SymbolContext>>>(global::Vallavan.Index.ObjectSymbolIndexer.ReturnTypeNodeSelector.Instance, xs)); return first == null ? null : first.Value; }
+    internal static global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Index.ReturnTypeIndexNode<global::Vallavan.Index.SymbolContext>> TryFirstReturnTypeNode(global::System.Collections.Generic.IEnumerable<global::Vallavan.Index.ObjectIndexSearchResult<global::Vallavan.Index.SymbolContext>> xs) { return global::Microsoft.FSharp.Collections.SeqModule.TryPick(global::Vallavan.Index.ObjectSymbolIndexer.ReturnTypeNodeSelector.Instance, xs); }
   }
 
 }
