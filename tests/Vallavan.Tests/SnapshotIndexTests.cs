@@ -169,4 +169,30 @@ public class SnapshotIndexTests
         Assert.Equal(new[] { "No.", "Name" }, general.Controls.Select(x => x.Identifier.Name).ToArray());
         Assert.All(general.Controls, x => Assert.Empty(x.AppliedChanges));
     }
+
+    [Fact]
+    public void A_table_extension_snapshot_lists_the_triggers_of_a_field_it_modifies()
+    {
+        var parsed = AlParser.Parse("""
+            tableextension 50101 "Test Customer Ext" extends "Test Customer"
+            {
+                fields
+                {
+                    modify(Balance)
+                    {
+                        Caption = 'Amount';
+                        trigger OnAfterValidate()
+                        begin
+                        end;
+                    }
+                }
+            }
+            """, FSharpOption<string>.None, FSharpOption<int>.None, ParserHelper.AlParseState.Create(0));
+        var extension = Assert.IsType<ParseResult.Success>(parsed).Item.Objects.Single();
+        var options = new WorkspaceSnapshotContextIndexOptions<Unit>(null, null, ContextBuilder.IdentityContextBuilder<Unit>());
+
+        var modification = Assert.Single(ObjectSnapshotIndexing.IndexSnapshot(Guid.Empty, extension, FilePath.Empty, options).FieldModifications);
+
+        Assert.Equal("OnAfterValidate", Assert.Single(((IContainerIndexNode<Unit>)modification).Triggers).Name);
+    }
 }

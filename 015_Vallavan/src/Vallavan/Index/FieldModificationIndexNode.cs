@@ -13,7 +13,6 @@ public sealed class FieldModificationIndexNode<TMetadata>
     internal FieldModificationIndexNode(Identifier identifier, FSharpOption<TMetadata> context) : base(identifier, context)
     {
     }
-    internal FSharpList<TriggerIndexNode<TMetadata>> triggers;
     internal FSharpOption<Field> node;
 
     /// <summary>
