@@ -102,8 +102,11 @@ public class GraphTranslationTests
         Assert.Equal(nodes, path(priceWithTax, post));
     }
 
-    /// <summary>Loads the AL workspace of the data as the desktop's startup does and runs the check on its index.</summary>
-    static void WithAlIndex(Action<WorkspaceSymbolIndex> check)
+    /// <summary>
+    /// Loads the AL workspace of the data (with the objects of the extra folder) as the desktop's
+    /// startup does and runs the check on its index.
+    /// </summary>
+    static void WithAlIndex(Action<WorkspaceSymbolIndex> check, string extra = null)
     {
         var root = Directory.CreateTempSubdirectory().FullName;
         var xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
@@ -111,7 +114,7 @@ public class GraphTranslationTests
         try
         {
             var ws = Directory.CreateDirectory(Path.Combine(root, "ws")).FullName;
-            foreach (var file in Directory.GetFiles(Path.Combine(Data, "al")))
+            foreach (var file in Directory.GetFiles(Path.Combine(Data, "al")).Concat(extra == null ? [] : Directory.GetFiles(Path.Combine(Data, extra))))
                 File.Copy(file, Path.Combine(ws, Path.GetFileName(file)));
             var (startup, cache) = Run(WorkspaceSymbolIndexHelper.CreateDefaultAsync(WorkspaceSourceRef.NewDirectory(FilePath.New(ws)), Serilog.Core.Logger.None));
             using (cache)
@@ -156,20 +159,56 @@ public class GraphTranslationTests
                 Assert.Equal(procedure("Post"), post);
                 CheckFlows(service, post, nodeOf(declaration(50100, ObjectType.Table, "PriceWithTax")), nodeOf(declaration(50102, ObjectType.Codeunit, "Release")));
 
-                // The on-prem usages report (with the options the desktop's developer reports give it) lists Post's
-                // call of Release; it runs from the step its licence step hands on to, since no key opens the gate here.
-                var csv = new MemoryStream();
-                var options = new OnPremUsagesReport.Options(service, index,
-                    FuncConvert.FromFunc<Unit, Stream>(_ => new NonClosingStream(csv)), SuspendResumeTokenSource.ResumedToken, new Progress<ProgressInfo>(),
-                    Serilog.Core.Logger.None);
-                Assert.ThrowsAny<Exception>(() => Run(OnPremUsagesReport.SaveCsvAsync(options)));
-                var behindTheGate = typeof(OnPremUsagesReport).GetNestedType("FindUsagesSetupStep", BindingFlags.NonPublic)!;
-                Run(((FSharpFunc<Unit, FSharpAsync<Unit>>)Activator.CreateInstance(behindTheGate, BindingFlags.Instance | BindingFlags.NonPublic, null, [options], null)!).Invoke(null));
-                var rows = Encoding.UTF8.GetString(csv.ToArray()).Split('\n', StringSplitOptions.RemoveEmptyEntries).Skip(1).Select(r => r.TrimEnd('\r').Split('\t')).ToArray();
-                var row = Assert.Single(rows);
+                // The on-prem usages report lists Post's call of Release.
+                var row = Assert.Single(OnPremUsageRows(service, index));
                 Assert.Equal(("Flow Posting", "Post", "Flow Mgt.", "Release"), (row[5], row[7], row[17], row[19]));
             });
         });
+    }
+
+    /// <summary>
+    /// The rows of the on-prem usages report (with the options the desktop's developer reports give it); it runs
+    /// from the step its licence step hands on to, since no key opens the gate here.
+    /// </summary>
+    static string[][] OnPremUsageRows(ISpecializedCodeGraphService service, WorkspaceSymbolIndex index)
+    {
+        var csv = new MemoryStream();
+        var options = new OnPremUsagesReport.Options(service, index,
+            FuncConvert.FromFunc<Unit, Stream>(_ => new NonClosingStream(csv)), SuspendResumeTokenSource.ResumedToken, new Progress<ProgressInfo>(),
+            Serilog.Core.Logger.None);
+        Assert.ThrowsAny<Exception>(() => Run(OnPremUsagesReport.SaveCsvAsync(options)));
+        var behindTheGate = typeof(OnPremUsagesReport).GetNestedType("FindUsagesSetupStep", BindingFlags.NonPublic)!;
+        Run(((FSharpFunc<Unit, FSharpAsync<Unit>>)Activator.CreateInstance(behindTheGate, BindingFlags.Instance | BindingFlags.NonPublic, null, [options], null)!).Invoke(null));
+        return Encoding.UTF8.GetString(csv.ToArray()).Split('\n', StringSplitOptions.RemoveEmptyEntries).Skip(1).Select(r => r.TrimEnd('\r').Split('\t')).ToArray();
+    }
+
+    [Fact]
+    public void The_on_prem_usages_report_gives_the_module_of_both_sides_and_the_position_of_the_call()
+    {
+        WithAlIndex(index => WithService(index, (service, _) =>
+        {
+            var row = Assert.Single(OnPremUsageRows(service, index));
+            // Both in the workspace's module (its app.json); the call of Release at its name in Post's code.
+            Assert.Equal(("22222222-3333-4444-5555-666666666666", "Acme", "Flows", "1.0.0.0"), (row[0], row[1], row[2], row[3]));
+            Assert.Equal(("22222222-3333-4444-5555-666666666666", "Flows"), (row[12], row[14]));
+            Assert.Equal(File.ReadAllText(Path.Combine(Data, "al", "FlowPosting.Codeunit.al")).IndexOf("Release"), int.Parse(row[11]));
+        }));
+    }
+
+    [Fact]
+    public void A_call_in_the_trigger_of_a_page_field_or_action_or_of_a_report_data_item_is_reported_and_flows()
+    {
+        // The page's field and action and the report's data item call Release (in AL [Scope('OnPrem')]) from a trigger.
+        WithAlIndex(index => WithService(index, (service, node) =>
+        {
+            var rows = OnPremUsageRows(service, index);
+            foreach (var (obj, label, name) in new[] { ("Flow Card", "FieldControl", "Price"), ("Flow Card", "PageAction", "ReleaseIt"), ("Flow List", "ReportDataItem", "Item") })
+                Assert.Contains(rows, r => (r[5], r[6], r[7], r[19]) == (obj, label, name, "Release"));
+            // The flow search into Release finds the action's trigger, inside the action.
+            var flows = Run(service.FindFlowsAsync(new FindFlowsOptions(node("Release"), FlowDirection.In, new Progress<ProgressInfo>(), null)));
+            Assert.Contains(node("OnAction"), flows.Flows);
+            Assert.Equal(NodeLabel.PageAction, Forest.tryFindParent(flows.FlowForest.Nodes[node("OnAction")], flows.FlowForest).Item.Label);
+        }), "al-triggers");
     }
 
     [Fact]

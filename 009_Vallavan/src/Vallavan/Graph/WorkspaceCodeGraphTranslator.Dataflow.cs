@@ -122,6 +122,16 @@ public sealed partial class WorkspaceCodeGraphTranslator
                 {
                     [TypeId.Database] = new Dictionary<string, long>(StringComparer.OrdinalIgnoreCase) { ["Commit"] = methodWriter.StopWriteNode() },
                 };
+                // A node for each module that holds objects, known by its id, containing its objects (the
+                // C/AL index has no modules).
+                var modules = new Dictionary<Guid, long>();
+                foreach (var module in objects.Select(o => o.Item2.Module).Distinct().Where(_ => options.symbolIndex.objectNodes != null))
+                {
+                    methodWriter.StartWriteNode(NodeLabel.Module);
+                    methodWriter.WriteProperty(NodePropertyName.Id, module.ToString());
+                    modules[module] = methodWriter.StopWriteNode();
+                }
+                moduleIndex = modules.ToFrozenDictionary();
             }
             finally
             {
@@ -177,7 +187,7 @@ public sealed partial class WorkspaceCodeGraphTranslator
         try
         {
             if (syntax)
-                WriteDeclarations(writer, symbol, alObject);
+                WriteDeclarations(writer, symbol, alObject, item.ModuleId);
             else if (declarationIndices.TryGetValue(symbol, out var nodes))
                 WriteCalls(writer, symbol, item, nodes);
         }
@@ -205,28 +215,46 @@ public sealed partial class WorkspaceCodeGraphTranslator
     }
 
     /// <summary>
-    /// Writes the object node, its procedure and trigger nodes (filed under their local key, the
-    /// start of their name), the annotations of the procedures with their arguments, and for a
+    /// Writes the object node inside its module's, its procedure and trigger nodes (filed under their
+    /// local key, the start of their name; the trigger of a page control or action or of a report data
+    /// item inside a node of that), the annotations of the procedures with their arguments, and for a
     /// table the dispatch nodes that its record methods flow into.
     /// </summary>
-    internal void WriteDeclarations(ICodeGraphWriter writer, int symbol, AlObject alObject)
+    internal void WriteDeclarations(ICodeGraphWriter writer, int symbol, AlObject alObject, Guid moduleId)
     {
         var name = alObject.NameReference.Reference.Name;
         var id = alObject.IdReference?.Value.Id ?? FSharpValueOption<int>.ValueNone;
         var objectNode = CodeGraphWriterExtensions.WriteObjectNode(writer, alObject.NameReference.Type, name.IsSome ? name.Item : "", id);
         objectNodes[symbol] = objectNode;
+        if (moduleIndex.TryGetValue(moduleId, out var moduleNode))
+        {
+            writer.StartWriteEdge(moduleNode, EdgeLabel.ContainsObject, objectNode);
+            writer.StopWriteEdge();
+        }
         var nodes = new Dictionary<int, long>();
-        var declarations = new List<(Identifier, ProcedureScope, Statement)>();
+        var owners = new Dictionary<int, long>();
+        var declarations = new List<(Identifier, ProcedureScope, Statement, (NodeLabel, Identifier)?)>();
         var annotations = new List<ProcedureDeclaration.ProcedureDefinition>();
-        FindDeclarations(alObject, declarations, annotations);
-        foreach (var (declName, scope, _) in declarations)
+        FindDeclarations(alObject, declarations, annotations, null);
+        foreach (var (declName, scope, _, owner) in declarations)
         {
             // Procedures carry a scope; triggers have none.
             var node = scope != null
                 ? CodeGraphWriterExtensions.WriteProcedureNode(writer, declName, scope)
                 : CodeGraphWriterExtensions.WriteTriggerNode(writer, declName);
             nodes[declName.Position.StartIndex] = node;
-            writer.StartWriteEdge(objectNode, scope != null ? EdgeLabel.Procedure : EdgeLabel.Trigger, node);
+            var parent = objectNode;
+            if (owner is (NodeLabel label, Identifier ownerName) && !owners.TryGetValue(ownerName.Position.StartIndex, out parent))
+            {
+                writer.StartWriteNode(label);
+                writer.WriteProperty(NodePropertyName.Name, ownerName.Name);
+                writer.WriteProperty(NodePropertyName.Position, ownerName.Position.StartIndex);
+                writer.WriteProperty(NodePropertyName.LocalKey, ownerName.Position.StartIndex);
+                owners[ownerName.Position.StartIndex] = parent = writer.StopWriteNode();
+                writer.StartWriteEdge(objectNode, EdgeLabel.Contains, parent);
+                writer.StopWriteEdge();
+            }
+            writer.StartWriteEdge(parent, scope != null ? EdgeLabel.Procedure : EdgeLabel.Trigger, node);
             writer.StopWriteEdge();
         }
         foreach (var procedure in annotations)
@@ -310,9 +338,10 @@ public sealed partial class WorkspaceCodeGraphTranslator
             var target = TryTargetNode(symbol, nodePath, name, reference, arguments, nodes);
             if (!target.IsSome)
                 continue;
-            // The usage is placed by its position; the name stays with the declaration.
+            // The usage is placed by its position, also its local key; the name stays with the declaration.
             writer.StartWriteNode(arguments == null ? NodeLabel.Identifier : NodeLabel.Call);
             writer.WriteProperty(NodePropertyName.Position, name.Position.StartIndex);
+            writer.WriteProperty(NodePropertyName.LocalKey, name.Position.StartIndex);
             var usage = writer.StopWriteNode();
             identifiers[name.Position.StartIndex] = usage;
             writer.StartWriteEdge(callerNode, EdgeLabel.Contains, usage);
@@ -478,31 +507,44 @@ public sealed partial class WorkspaceCodeGraphTranslator
 
     /// <summary>
     /// The procedures (with their scope) and triggers (scope null) of an object, in source order,
-    /// each with its body (null when it has none); and the procedure definitions that carry annotations.
+    /// each with its body (null when it has none) and the innermost page control or action or report
+    /// data item that holds it (null for none); and the procedure definitions that carry annotations.
     /// </summary>
-    internal static void FindDeclarations(object node, List<(Identifier, ProcedureScope, Statement)> declarations,
-        List<ProcedureDeclaration.ProcedureDefinition> annotated)
+    internal static void FindDeclarations(object node, List<(Identifier, ProcedureScope, Statement, (NodeLabel, Identifier)?)> declarations,
+        List<ProcedureDeclaration.ProcedureDefinition> annotated, (NodeLabel, Identifier)? owner)
     {
         switch (node)
         {
             case ProcedureDeclaration.ProcedureDefinition p:
-                declarations.Add((p.Item.Item1.Item3, p.Item.Item1.Item2, p.Item.Item2?.Value.Item2));
+                declarations.Add((p.Item.Item1.Item3, p.Item.Item1.Item2, p.Item.Item2?.Value.Item2, owner));
                 if (!p.Item.Item1.Item1.IsEmpty)
                     annotated.Add(p);
                 return;
             case Trigger t:
-                declarations.Add((t.Identifier, null, t.Body?.Item2));
+                declarations.Add((t.Identifier, null, t.Body?.Item2, owner));
                 return;
             case Statement or Expression:
                 return;
         }
+        owner = Owner(node) ?? owner;
         foreach (var part in Parts(node))
-            FindDeclarations(part, declarations, annotated);
+            FindDeclarations(part, declarations, annotated, owner);
     }
+
+    /// <summary>The node label and name of a page field, user control or action, or of a report data item: the kinds that hold triggers.</summary>
+    internal static (NodeLabel, Identifier)? Owner(object node) => node switch
+    {
+        ConcretePageControl.FieldControl c => (NodeLabel.FieldControl, c.Name),
+        ConcretePageControl.UserControl c => (NodeLabel.UserControl, c.Name),
+        ConcretePageAction.RealPageAction a => (NodeLabel.PageAction, a.Name),
+        ConcretePageAction.FileUploadAction a => (NodeLabel.FileUploadAction, a.Name),
+        ReportDataItem d => (NodeLabel.ReportDataItem, d.Name),
+        _ => null,
+    };
 
     /// <summary>
     /// The syntax below a node: the members of tuples, the elements of lists, the value of an
-    /// option and the items of the syntax unions.
+    /// option and the items of the syntax unions and the fields of its records.
     /// </summary>
     internal static IEnumerable<object> Parts(object node)
     {
@@ -521,7 +563,7 @@ public sealed partial class WorkspaceCodeGraphTranslator
         if (type.Namespace != typeof(AlObject).Namespace)
             return [];
         return type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
-            .Where(p => p.Name.StartsWith("Item", StringComparison.Ordinal) && p.GetIndexParameters().Length == 0)
+            .Where(p => (p.Name.StartsWith("Item", StringComparison.Ordinal) || p.IsDefined(typeof(CompilationMappingAttribute))) && p.GetIndexParameters().Length == 0)
             .Select(p => p.GetValue(node));
     }
 }
