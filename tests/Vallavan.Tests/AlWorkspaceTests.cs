@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Vallavan.Basis;
@@ -132,6 +133,39 @@ public class AlWorkspaceTests
         finally
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            Directory.Delete(root, true);
+        }
+    }
+
+    [Fact]
+    public void A_workspace_opened_as_the_desktop_opens_it_finds_its_package_in_the_folder_its_settings_name()
+    {
+        var root = Directory.CreateTempSubdirectory().FullName;
+        try
+        {
+            var ws = MakeWorkspace(root);
+            Directory.Move(Path.Combine(ws, ".alpackages"), Path.Combine(ws, "symbols"));
+            Directory.CreateDirectory(Path.Combine(ws, ".vscode"));
+            File.WriteAllText(Path.Combine(ws, ".vscode", "settings.json"), """{ "al.packageCachePath": ["./symbols"] }""");
+            using var cache = TempPackageCacheHelper.FromTempDirectory(Serilog.Core.Logger.None, FSharpOption<string>.Some(Path.Combine(root, "cache")), null);
+            // Writable, as the desktop's package cache is (the temp cache factories grant the same).
+            cache.AccessControl.Grant(ListModule.OfArray(new[] { AccessControl.Write, AccessControl.Create }));
+            Run(cache.Agent.StartAsync());
+            // 017 PrismApplication.OpenWorkspaceAsync creates the agent so.
+            var source = WorkspaceSourceRef.NewDirectory(FilePath.New(ws));
+            var startup = WorkspaceStartupAgent.Create(source, cache.Agent, Serilog.Core.Logger.None, null, FSharpOption<bool>.Some(false),
+                FSharpOption<Synchronicity>.Some(Synchronicity.Asynchronous), null, null, null, null,
+                FSharpOption<IPackageCachePathSettingResolver>.Some(PackageCachePathSettingResolver.ForSource(source, Serilog.Core.Logger.None)), null);
+            using ((IDisposable)startup)
+            {
+                Run(startup.StartAsync());
+                Assert.True(startup.Workspace.Completion.Wait(TimeSpan.FromMinutes(2)));
+                var objects = startup.Workspace.ObjectCompilationUnitMap.Keys.Select(r => r.FormatQuoted).ToArray();
+                Assert.Contains($"Table \"Base Item\" ({BaseId})", objects);
+            }
+        }
+        finally
+        {
             Directory.Delete(root, true);
         }
     }

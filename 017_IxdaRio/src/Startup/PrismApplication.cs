@@ -239,7 +239,8 @@ public sealed class PrismApplication : IApp, IDisposable
         {
             await packageCacheStart;
             agent = Vallavan.Index.WorkspaceStartupAgent.Create(source, packageCache, Logger, null, FSharpOption<bool>.Some(false),
-                FSharpOption<Synchronicity>.Some(Synchronicity.Asynchronous), null, null, null, null, null, null);
+                FSharpOption<Synchronicity>.Some(Synchronicity.Asynchronous), null, null, null, null,
+                FSharpOption<IPackageCachePathSettingResolver>.Some(PackageCachePathSettingResolver.ForSource(source, Logger)), null);
             startupWindow = windowService.GetWindow(WindowKind.WorkspaceStartupWindow);
             startupWindow.Owner = Window;
             // Disposed when the open ends: its discovery, new-module and UI tick subscriptions end with it.

@@ -2,6 +2,7 @@ namespace Vallavan.Workspace
 {
     using Microsoft.FSharp.Core;
     using Microsoft.FSharp.Collections;
+    using Microsoft.FSharp.Control;
     using Microsoft.FSharp.Reflection;
     using System;
     using System.CodeDom;
@@ -31,5 +32,12 @@ namespace Vallavan.Workspace
         /// IPackageCachePathSettingResolver.
         /// </summary>
         public static IPackageCachePathSettingResolver New(ALPackageCachePathSettingResolverOptions options) => new PackageCachePathSettingResolver(options);
+        /// <summary>
+        /// The resolver a workspace source is opened with: the modules' own .vscode/settings.json, read through a
+        /// provider of the source made as WorkspaceStartupAgent.Create makes its own (no .code-workspace or user
+        /// settings). Blocks while the file provider is created.
+        /// </summary>
+        public static IPackageCachePathSettingResolver ForSource(WorkspaceSourceRef source, Serilog.ILogger logger) =>
+            New(new ALPackageCachePathSettingResolverOptions(FSharpAsync.RunSynchronously(source.CreateFileProviderAsync(logger), null, null), null, null, logger));
     }
 }
