@@ -198,4 +198,30 @@ public class AlWorkspaceTests
             Directory.Delete(root, true);
         }
     }
+
+    [Fact]
+    public void The_objects_of_an_AL_workspace_list_with_their_names_as_the_desktop_searches_list_them()
+    {
+        var root = Directory.CreateTempSubdirectory().FullName;
+        var xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
+        try
+        {
+            var ws = Directory.CreateDirectory(Path.Combine(root, "ws")).FullName;
+            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Data", "AlPermissions")))
+                File.Copy(file, Path.Combine(ws, Path.GetFileName(file)));
+            using var loaded = Run(WorkspaceSymbolIndexHelper.LoadTempWorkspaceAsync(WorkspaceSourceRef.NewDirectory(FilePath.New(ws)), Serilog.Core.Logger.None));
+            // Find Code, Find Declarations and the free text search keep the supported objects by their name reference and show each by its Format.
+            var shown = loaded.SymbolIndex.ObjectDescriptors
+                .Where(d => Vallavan.Syntax.ObjectReferenceExtensions.IsSupportedObjectType(d.NameReference)).Select(d => d.Format).Order().ToArray();
+            Assert.Equal(new[] { "Entitlement 'Perm Entitlement' \"Perm Entitlement\"", "PermissionSet 'Perm Set' \"Perm Set\"",
+                "PermissionSetExtension 'Perm Set Ext' \"Perm Set Ext\"", "Profile 'Perm Profile' \"Perm Profile\"",
+                "ProfileExtension 'Perm Profile Ext' \"Perm Profile Ext\"" }, shown);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            Directory.Delete(root, true);
+        }
+    }
 }
