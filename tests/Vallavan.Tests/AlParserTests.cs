@@ -154,4 +154,16 @@ public class AlParserTests
         var hello = Assert.IsType<VariableDeclaration._VariableDeclaration>(Assert.IsType<AlObject.Codeunit>(objects[2]).Item4.Item2.Item1.Single().Item.Item2);
         Assert.Equal(2, Assert.IsType<TypeDefinition.TypeTextConst>(hello.Item.Item3).Item1.Length);
     }
+
+    [Fact]
+    public void The_code_of_an_AL_procedure_is_cut_from_the_line_after_its_begin_as_Find_Code_cuts_it()
+    {
+        var source = System.IO.File.ReadAllText(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Data", "GraphFlows", "al", "FlowMgt.Codeunit.al"));
+        var codeunit = Assert.IsType<AlObject.Codeunit>(Assert.IsType<ParseResult.Success>(Parse(source)).Item.Objects.Single());
+        var body = Assert.IsType<ProcedureDeclaration.ProcedureDefinition>(codeunit.Item4.Item2.Item2).Item.Item2.Value.Item3;
+        // Find Code (CodeFragment.OfBody) searches the lines between the begin and end markers of each body.
+        var start = Vallavan.Basis.StringTokenization.TrimForwardOverNewline(source, body[0].StopIndex);
+        var stop = Vallavan.Basis.StringTokenization.TrimBackToNewline(source, body[1].StartIndex - 1);
+        Assert.Equal("        Commit();", source[start..stop]);
+    }
 }

@@ -53,11 +53,12 @@ public static partial class StringTokenization {
   }
 
   /// <summary>
-  /// From index i, skips spaces and tabs and then the newline after them; the index of the first
-  /// character of the next line, or -1 when something other than white space comes first.
+  /// From the character after index i (the last one of a begin marker), skips spaces and tabs and
+  /// then the newline after them; the index of the first character of the next line, or -1 when
+  /// something other than white space comes first.
   /// </summary>
   public static int TrimForwardOverNewline(string text, int i) {
-    int j = i < 0 ? 0 : i;
+    int j = i < 0 ? 0 : i + 1;
     while (j < text.Length && !IsNewlineChar(text[j]) && char.IsWhiteSpace(text[j])) j++;
     if (j >= text.Length || !IsNewlineChar(text[j])) return -1;
     return text[j] == '\r' && j + 1 < text.Length && text[j + 1] == '\n' ? j + 2 : j + 1;
