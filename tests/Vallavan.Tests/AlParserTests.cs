@@ -156,7 +156,7 @@ public class AlParserTests
     }
 
     [Fact]
-    public void The_code_of_an_AL_procedure_is_cut_from_the_line_after_its_begin_as_Find_Code_cuts_it()
+    public void The_code_of_an_AL_or_C_AL_procedure_is_cut_from_the_line_after_its_begin_as_Find_Code_cuts_it()
     {
         var source = System.IO.File.ReadAllText(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Data", "GraphFlows", "al", "FlowMgt.Codeunit.al"));
         var codeunit = Assert.IsType<AlObject.Codeunit>(Assert.IsType<ParseResult.Success>(Parse(source)).Item.Objects.Single());
@@ -165,5 +165,11 @@ public class AlParserTests
         var start = Vallavan.Basis.StringTokenization.TrimForwardOverNewline(source, body[0].StopIndex);
         var stop = Vallavan.Basis.StringTokenization.TrimBackToNewline(source, body[1].StartIndex - 1);
         Assert.Equal("        Commit();", source[start..stop]);
+        // The C/AL lexer's BEGIN ends after its last character.
+        const string cal = "OBJECT Codeunit 50001 Cut\n{\n  CODE\n  {\n    PROCEDURE Run@1();\n    BEGIN\n      EXIT;\n    END;\n\n    BEGIN\n    END.\n  }\n}\n";
+        var run = Assert.IsType<ProcedureDeclaration.ProcedureDefinition>(Assert.IsType<AlObject.Codeunit>(Vallavan.ObjectParser.Parser.ParseObjectSource(cal)).Item4.Item2.Item2).Item.Item2.Value.Item3;
+        start = Vallavan.Basis.StringTokenization.TrimForwardOverNewline(cal, run[0].StopIndex);
+        stop = Vallavan.Basis.StringTokenization.TrimBackToNewline(cal, run[1].StartIndex - 1);
+        Assert.Equal("      EXIT;", cal[start..stop]);
     }
 }

@@ -53,12 +53,13 @@ public static partial class StringTokenization {
   }
 
   /// <summary>
-  /// From the character after index i (the last one of a begin marker), skips spaces and tabs and
-  /// then the newline after them; the index of the first character of the next line, or -1 when
-  /// something other than white space comes first.
+  /// From index i, the end of a begin marker (its last character, as the AL parser gives it, or the
+  /// one after it, as the C/AL lexer does), skips spaces and tabs and then the newline after them;
+  /// the index of the first character of the next line, or -1 when something other than white space
+  /// comes first.
   /// </summary>
   public static int TrimForwardOverNewline(string text, int i) {
-    int j = i < 0 ? 0 : i + 1;
+    int j = i < 0 ? 0 : i < text.Length && !char.IsWhiteSpace(text[i]) ? i + 1 : i;
     while (j < text.Length && !IsNewlineChar(text[j]) && char.IsWhiteSpace(text[j])) j++;
     if (j >= text.Length || !IsNewlineChar(text[j])) return -1;
     return text[j] == '\r' && j + 1 < text.Length && text[j + 1] == '\n' ? j + 2 : j + 1;
