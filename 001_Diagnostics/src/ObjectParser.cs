@@ -815,7 +815,9 @@ public static partial class ObjectParser
                 "GridLayout" => PageGroupKind.Grid,
                 _ => PageGroupKind.Group,
             };
-            control = ConcretePageControl.NewPageGroupControl(kind, name, props, Controls(node.Children), PageAction.PageActionEmpty);
+            control = ConcretePageControl.NewPageGroupControl(kind, name, props, Controls(node.Children),
+                FindProperty(props, "ActionList") is Property list && actionLists.TryGetValue(list, out List<ItemValue> items)
+                    ? Actions(ControlTree(items.Where(i => i.Header != null))) : PageAction.PageActionEmpty);
             break;
         case "Field":
             var source = PropertyValue(props, "SourceExpr");

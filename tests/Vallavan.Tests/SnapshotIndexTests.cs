@@ -8,6 +8,7 @@ using Vallavan.Folder;
 using Vallavan.Index;
 using Vallavan.Syntax;
 using Xunit;
+using Parser = Vallavan.ObjectParser.Parser;
 
 namespace Vallavan.Tests;
 
@@ -194,5 +195,47 @@ public class SnapshotIndexTests
         var modification = Assert.Single(ObjectSnapshotIndexing.IndexSnapshot(Guid.Empty, extension, FilePath.Empty, options).FieldModifications);
 
         Assert.Equal("OnAfterValidate", Assert.Single(((IContainerIndexNode<Unit>)modification).Triggers).Name);
+    }
+
+    [Fact]
+    public void A_cal_cue_group_snapshot_lists_the_actions_of_its_action_list()
+    {
+        var page = Parser.ParseObjectSource("""
+            OBJECT Page 50110 Probe Activities
+            {
+              PROPERTIES
+              {
+                PageType=CardPart;
+              }
+              CONTROLS
+              {
+                { 1   ;0   ;Container ;
+                            ContainerType=ContentArea }
+
+                { 2   ;1   ;Group     ;
+                            GroupType=CueGroup;
+                            ActionList=ACTIONS
+                            {
+                              { 3       ;    ;Action    ;
+                                              Name=NewEntry;
+                                              RunObject=Page 50102 }
+                            }
+                             }
+
+              }
+              CODE
+              {
+                BEGIN
+                END.
+              }
+            }
+            """);
+        var options = new WorkspaceSnapshotContextIndexOptions<Unit>(null, null, ContextBuilder.IdentityContextBuilder<Unit>());
+
+        var snapshot = ObjectSnapshotIndexing.IndexSnapshot(Guid.Empty, page, FilePath.Empty, options);
+
+        var cues = Assert.IsType<PageControlIndexNode<Unit>.Group>(Assert.Single(Assert.Single(snapshot.PageControlAreas).Controls)).Item;
+        Assert.Equal("NewEntry", Assert.Single(cues.Actions).Identifier.Name);
+        Assert.True(snapshot.PageActionsByName.ContainsKey("NewEntry"));
     }
 }
