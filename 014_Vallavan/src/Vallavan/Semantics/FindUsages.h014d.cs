@@ -318,16 +318,14 @@ namespace Vallavan.Semantics
       {
         if (op != BinaryOperator.Scope || !(lhsacc.Source is Expression.Identifier typeName) || !(rhsacc.Source is Expression.Identifier objectName)) return null;
         ObjectType objectType;
+        bool enumName = false;
         if (string.Equals(typeName.Item.Name, "Database", StringComparison.OrdinalIgnoreCase)) objectType = ObjectType.Table;
-        else if (!System.Enum.TryParse(typeName.Item.Name, true, out objectType))
-        {
-          var declared = ctx.Resolve(typeName.Item, options.dkb);
-          if ((declared is DeclarationReference.ExternalReference external ? external.item2 : declared) is DeclarationReference.VariableDeclarationReference or DeclarationReference.ParameterDeclarationReference or DeclarationReference.FieldDeclarationReference) return null;
-          (objectType, objectName) = (ObjectType.Enum, typeName);
-        }
+        else if (!System.Enum.TryParse(typeName.Item.Name, true, out objectType)) (objectType, objectName, enumName) = (ObjectType.Enum, typeName, true);
         var reference = new ObjectReference(objectType, Reference.NewNameReference(new QualifiedName(ImmutableArray.Create(objectName.Item))));
         FSharpValueOption<int> symbol = options.dkb.TryObjectSymbol(ctx.ObjectSymbol, reference);
-        if (symbol.IsValueSome && symbol.Value == targetSymbol)
+        // An enum's name is looked up in scope only when it names the target, so other X::Y cost no resolution.
+        if (symbol.IsValueSome && symbol.Value == targetSymbol && !(enumName && ctx.Resolve(typeName.Item, options.dkb) is var declared
+          && (declared is DeclarationReference.ExternalReference external ? external.item2 : declared) is DeclarationReference.VariableDeclarationReference or DeclarationReference.ParameterDeclarationReference or DeclarationReference.FieldDeclarationReference))
         {
           LinkInfo info = LinkInfo.Create(sourceObjectRef, Link.NewCodeLineLink(objectName.Item.Position.StartIndex), null, null);
           results.Add(Link.NewExternalReferenceLink(new LinkInfo(info.Source, info.Target, ctx.DeclarationReferences(options.dkb), info.codeModifier, info.codeProcedure, info.codeTrigger, info.typeIdentifier, info.codeUsageFlags)));
