@@ -358,14 +358,6 @@ public Vallavan.Syntax.ObjectReference NameReference
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
                   return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Profile, name);
               }
-            case Vallavan.Syntax.ObjectType.ProfileExtension:
-              {
-                  var tableName = this.NameValue.Value;
-                  var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
-                  var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
-                  var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.ProfileExtension, name);
-              }
             case Vallavan.Syntax.ObjectType.ControlAddIn:
               {
                   var tableName = this.NameValue.Value;
@@ -414,21 +406,12 @@ public Vallavan.Syntax.ObjectReference NameReference
                   var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
                   return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.PermissionSet, name);
               }
+            case Vallavan.Syntax.ObjectType.ProfileExtension:
             case Vallavan.Syntax.ObjectType.PermissionSetExtension:
-              {
-                  var tableName = this.NameValue.Value;
-                  var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
-                  var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
-                  var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.PermissionSetExtension, name);
-              }
             case Vallavan.Syntax.ObjectType.Entitlement:
               {
-                  var tableName = this.NameValue.Value;
-                  var id = new Vallavan.Syntax.Identifier(tableName.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
-                  var qualName = new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create<Vallavan.Syntax.Identifier>(id));
-                  var name = Vallavan.Syntax.Reference.NewNameReference(qualName);
-                  return new Vallavan.Syntax.ObjectReference(Vallavan.Syntax.ObjectType.Entitlement, name);
+                  var id = new Vallavan.Syntax.Identifier(this.NameValue.Value.Trim(new char[] { '"' }), new Vallavan.Syntax.Position(0, 0, 0, 0));
+                  return new Vallavan.Syntax.ObjectReference(kind, Vallavan.Syntax.Reference.NewNameReference(new Vallavan.Syntax.QualifiedName(System.Collections.Immutable.ImmutableArray.Create(id))));
               }
             // This is reached only for a kind not listed above.
             default:
