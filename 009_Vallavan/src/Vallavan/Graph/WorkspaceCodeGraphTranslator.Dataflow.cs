@@ -125,12 +125,13 @@ public sealed partial class WorkspaceCodeGraphTranslator
                 // A node for each module that holds objects, known by its id, containing its objects (the
                 // C/AL index has no modules).
                 var modules = new Dictionary<Guid, long>();
-                foreach (var module in objects.Select(o => o.Item2.Module).Distinct().Where(_ => options.symbolIndex.objectNodes != null))
-                {
-                    methodWriter.StartWriteNode(NodeLabel.Module);
-                    methodWriter.WriteProperty(NodePropertyName.Id, module.ToString());
-                    modules[module] = methodWriter.StopWriteNode();
-                }
+                if (options.symbolIndex.objectNodes != null)
+                    foreach (var module in objects.Select(o => o.Item2.Module).Distinct())
+                    {
+                        methodWriter.StartWriteNode(NodeLabel.Module);
+                        methodWriter.WriteProperty(NodePropertyName.Id, module.ToString());
+                        modules[module] = methodWriter.StopWriteNode();
+                    }
                 moduleIndex = modules.ToFrozenDictionary();
             }
             finally
