@@ -231,9 +231,8 @@ namespace IxdaRio.BcService
 						case 1:
 							return "Timeout";
 						case 2:
-							// The HttpError label carries a suffix after the case name, unlike the
-							// other kinds.
-							return string.Concat("HttpError", "-42");
+							// The HttpError label is the case name alone, like the other kinds.
+							return "HttpError";
 						case 3:
 							return "NotFound";
 						case 4:
