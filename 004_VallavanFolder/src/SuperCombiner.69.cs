@@ -360,8 +360,8 @@ public static partial class SuperCombiner
     /// <summary>
     /// Curried step for a parameter or trigger declaration. The first five arguments are captured
     /// here, and the return-type accumulator, the body accumulator and the position list are
-    /// supplied later through ReturnTypeClosure. Only the annotation, parameter and body results
-    /// appear in the final output. The context, the property node and the name are carried along
+    /// supplied later through ReturnTypeClosure. Only the annotation, parameter, return-type and
+    /// body results appear in the final output. The context, the property node and the name are carried along
     /// but never read.
     /// </summary>
     [Serializable]
@@ -427,11 +427,9 @@ public static partial class SuperCombiner
             Folded<ParameterDeclaration, global::System.Collections.Generic.IEnumerable<r>> paramacc = this.paramacc;
 
             // Order of the joined result: annotation results first, then parameter results, then
-            // body results. SeqModule.Append is lazy, so nothing from the three inputs is
-            // enumerated until the caller walks the result. The return-type accumulator retOpt is
-            // taken as an argument, but its results are never included, so anything collected from
-            // the return type is dropped at this step.
-            return SeqModule.Append<r>(SeqModule.Append<r>(annosacc.ResultValue, paramacc.ResultValue), pbacc.ResultValue);
+            // return-type results, then body results. SeqModule.Append is lazy, so nothing from the
+            // four inputs is enumerated until the caller walks the result.
+            return SeqModule.Append<r>(SeqModule.Append<r>(SeqModule.Append<r>(annosacc.ResultValue, paramacc.ResultValue), retOpt.ResultValue), pbacc.ResultValue);
         }
     }
     /// <summary>
