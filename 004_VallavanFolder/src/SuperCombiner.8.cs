@@ -61,9 +61,9 @@ public static partial class SuperCombiner
     }
 
     /// <summary>
-    /// The result is combine(combine(annotations, parameter), body), so combine need not be
-    /// commutative but should be associative if callers expect a flat merge. The return-type result
-    /// and the positions are dropped.
+    /// The result is combine(combine(combine(annotations, parameter), return type), body), so combine
+    /// need not be commutative but should be associative if callers expect a flat merge. The
+    /// positions are dropped.
     /// </summary>
     public override r Invoke(Folded<FSharpOption<ReturnType>, r> retOpt, Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, r> pbacc, ImmutableArray<Position> p) {
         // This reads owner.combine rather than its own combine field. Both get the same function
@@ -72,8 +72,12 @@ public static partial class SuperCombiner
           owner.combine,
           FSharpFunc<r, r>.InvokeFast(
             owner.combine,
-            annosacc.ResultValue,
-            paramacc.ResultValue
+            FSharpFunc<r, r>.InvokeFast(
+              owner.combine,
+              annosacc.ResultValue,
+              paramacc.ResultValue
+            ),
+            retOpt.ResultValue
           ),
           pbacc.ResultValue
         );
