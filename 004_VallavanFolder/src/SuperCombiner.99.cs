@@ -414,10 +414,8 @@ public static partial class SuperCombiner
         public override global::System.Collections.Generic.IEnumerable<r> Invoke(Folded<FSharpOption<ReturnType>, global::System.Collections.Generic.IEnumerable<r>> retOpt, Folded<global::System.Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, global::System.Collections.Generic.IEnumerable<r>> pbacc, ImmutableArray<Position> p)
         {
             // Order matters for consumers that read results positionally: annotation results come
-            // first, then parameter results, then body results. The return-type accumulator retOpt
-            // is taken but contributes nothing, so results gathered under a return type never
-            // reach the combined sequence.
-            return Microsoft.FSharp.Collections.SeqModule.Append<r>(Microsoft.FSharp.Collections.SeqModule.Append<r>(annosacc.ResultValue, paramacc.ResultValue), pbacc.ResultValue);
+            // first, then parameter results, then return-type results, then body results.
+            return Microsoft.FSharp.Collections.SeqModule.Append<r>(Microsoft.FSharp.Collections.SeqModule.Append<r>(Microsoft.FSharp.Collections.SeqModule.Append<r>(annosacc.ResultValue, paramacc.ResultValue), retOpt.ResultValue), pbacc.ResultValue);
         }
     }
 
