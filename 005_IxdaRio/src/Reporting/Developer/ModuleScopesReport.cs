@@ -108,12 +108,12 @@ namespace IxdaRio.Reporting.Developer {
                 // find the module that this object is defined in (or originates from)
                 FSharpOption<ObjectSymbolIndexNode> node =
                     symbols.TryExactlyOneObjectNode(new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, inScopeObjectRef));
-                // Lookup happens only when exactly one node matches; otherwise the option stays
-                // null.
-                FSharpOption<ModuleDefinition> moduleDefinition = node == null ? null : symbols.TryGetModule(node.Value.ModuleId);
-                // If no single node or no module was found, reading Value here throws and ends the
-                // report with an exception.
-                Guid inScopeModuleId = moduleDefinition.Value.Id;
+                // If no single node was found, the object is skipped.
+                if (node == null) {
+                    return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                }
+                // A module missing from the index is written by its id alone (ToModuleDescriptor).
+                Guid inScopeModuleId = node.Value.ModuleId;
 
                 ModuleDescriptor inScopeModule = ToModuleDescriptor(options, inScopeModuleId);
                 writer.WriteInScopeObject(inScopeObjectRef, inScopeModule);
