@@ -326,11 +326,10 @@ internal sealed class MethodBodyFoldThunk : OptimizedClosures.FSharpFunc<Folder.
         this.paramacc=paramacc;
     }
     public override IEnumerable<NameResolutionResult> Invoke(Folder.Folded<FSharpOption<ReturnType>,IEnumerable<NameResolutionResult>> retOpt,Folder.Folded<Tuple<FSharpOption<VariableDeclarations>,Statement,ImmutableArray<Position>>,IEnumerable<NameResolutionResult>> pbacc,ImmutableArray<Position> p){
-        // Only the annotation, parameter and body results are joined, in that order; the
-        // return-type fold result (retOpt), the name n and the positions are dropped, so a return
-        // type contributes nothing here. Concat is lazy, so the three sequences are enumerated
+        // The annotation, parameter, return-type and body results are joined, in that order; the
+        // name n and the positions are dropped. Concat is lazy, so the four sequences are enumerated
         // only when the caller walks the result, and each walk enumerates them again.
-        return annosacc.Result.Concat(paramacc.Result).Concat(pbacc.Result);
+        return annosacc.Result.Concat(paramacc.Result).Concat(retOpt.Result).Concat(pbacc.Result);
     }
 }
 }
