@@ -200,13 +200,13 @@ public static class LongPressContextMenuBehavior
         }
 
         /// <summary>
-        /// Unloading disposes the timer hook but leaves the element's handlers and Enabled value in
-        /// place; after a reload, presses still start a timer that no longer ticks.
+        /// Unloading stops the timer but leaves the element's handlers, the timer hook and the
+        /// Enabled value in place, so presses work again after a reload.
         /// </summary>
         public void OnUnloaded(object sender, RoutedEventArgs e)
         {
             // cleanup when element is removed
-            Dispose();
+            _timer.Stop();
         }
 
         public void Dispose()
