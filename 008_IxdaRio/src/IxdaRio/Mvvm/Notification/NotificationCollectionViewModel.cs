@@ -116,7 +116,10 @@ public sealed partial class NotificationCollectionViewModel : ObservableObject
 
         // The newest remaining item becomes Current, so notifications are shown last-in first-out
         // once the visible one closes.
-        Current = items.Count > 0 ? items[^1] : null;
+        if (ReferenceEquals(notification, Current))
+        {
+            Current = items.Count > 0 ? items[^1] : null;
+        }
     }
 
     public NotificationViewModel Notify(
