@@ -34,12 +34,16 @@ public sealed class PopupCloseBehavior : Behavior<Popup>
     {
         base.OnAttached();
 
-        // The window is looked up at attach time. If the popup is not yet inside a window, no
-        // handlers are added. Detaching looks the window up again, and only removes handlers from
+        // The window is looked up at attach time. If the popup is not yet inside a window, the
+        // handlers are added once the popup has loaded. Detaching looks the window up again, and only removes handlers from
         // that window.
         var hostWindow = HostWindow;
 
-        if (hostWindow != null)
+        if (hostWindow == null)
+        {
+            AssociatedObject.Loaded += Popup_Loaded;
+        }
+        else
         {
             Log.Debug("Attaching PopupCloseBehavior to {popupName} in window with title {windowTitle}",
                 AssociatedObject.Name, HostWindow.Title);
@@ -51,9 +55,17 @@ public sealed class PopupCloseBehavior : Behavior<Popup>
             hostWindow.MouseUp += Window_MouseUp;
         }
     }
+    private void Popup_Loaded(object sender, RoutedEventArgs e)
+    {
+        AssociatedObject.Loaded -= Popup_Loaded;
+        OnAttached();
+    }
+
     protected override void OnDetaching()
     {
         base.OnDetaching();
+
+        AssociatedObject.Loaded -= Popup_Loaded;
 
         var hostWindow = HostWindow;
 
