@@ -7,6 +7,8 @@ using System.Windows.Documents;
 namespace IxdaRio.Mvvm;
 public sealed class RichTextBoxHelper : DependencyObject
 {
+    private static bool _isWritingBack;
+
     /// <summary>
     /// Two-way by default. Setting the string parses it as XAML into a new FlowDocument that
     /// replaces the box's document, and edits write the content back as XAML.
@@ -18,14 +20,16 @@ public sealed class RichTextBoxHelper : DependencyObject
             BindsTwoWayByDefault = true,
             PropertyChangedCallback = (obj, e) =>
             {
+                if (_isWritingBack) return;
                 var richTextBox = (RichTextBox)obj;
                 var xaml = GetDocumentXaml(richTextBox);
                 
                 var doc = new FlowDocument();
                 var range = new TextRange(doc.ContentStart, doc.ContentEnd);
                 // The string is encoded as UTF-8 for loading and decoded as UTF-8 when saved.
-                range.Load(new System.IO.MemoryStream(
-                    System.Text.Encoding.UTF8.GetBytes(xaml)), DataFormats.Xaml);
+                if (xaml != null)
+                    range.Load(new System.IO.MemoryStream(
+                        System.Text.Encoding.UTF8.GetBytes(xaml)), DataFormats.Xaml);
                 richTextBox.Document = doc;
 
                 // nun hook auf Änderungen des Inhalts der TextBox
@@ -37,7 +41,15 @@ public sealed class RichTextBoxHelper : DependencyObject
                     {
                         var stream = new System.IO.MemoryStream();
                         range.Save(stream, DataFormats.Xaml);
-                        SetDocumentXaml(richTextBox, System.Text.Encoding.UTF8.GetString(stream.ToArray()));
+                        _isWritingBack = true;
+                        try
+                        {
+                            SetDocumentXaml(richTextBox, System.Text.Encoding.UTF8.GetString(stream.ToArray()));
+                        }
+                        finally
+                        {
+                            _isWritingBack = false;
+                        }
                     }
                 };
             }
