@@ -113,8 +113,9 @@ public static class SuppressHorizontalScrollOnSelectionTreeViewBehavior
                 {
                     double offset = scrollViewer.HorizontalOffset;
 
-                    // The handler removes itself after the first ScrollChanged, whether or not the
-                    // view moved sideways. Vertical movement from BringIntoView is kept.
+                    // The handler is removed after the first ScrollChanged, or once layout has run
+                    // if none came, whether or not the view moved sideways. Vertical movement from
+                    // BringIntoView is kept.
                     ScrollChangedEventHandler? handler = null;
                     handler = (s, args) =>
                     {
@@ -130,6 +131,12 @@ public static class SuppressHorizontalScrollOnSelectionTreeViewBehavior
                     scrollViewer.ScrollChanged += handler;
 
                     container.BringIntoView();
+
+                    tree.Dispatcher.InvokeAsync(() =>
+                        {
+                            scrollViewer.ScrollChanged -= handler;
+                        },
+                        DispatcherPriority.Loaded);
                 }
             }
         }
