@@ -6,12 +6,13 @@ namespace IxdaRio.Mvvm.ViewModels;
 public sealed partial class DataLengthViewModel : ViewModel
 {
     /// <summary>
-    /// The constructor assignment runs the generated setter, so the derived unit, format and text
-    /// are filled in before the object is returned.
+    /// The constructor assignment runs the generated setter, and the change hook is also called
+    /// directly, so the derived unit, format and text are filled in before the object is returned.
     /// </summary>
     public DataLengthViewModel(long lengthInBytes)
     {
         LengthInBytes = lengthInBytes;
+        OnLengthInBytesChanged(LengthInBytes);
     }
 
     [ObservableProperty]
