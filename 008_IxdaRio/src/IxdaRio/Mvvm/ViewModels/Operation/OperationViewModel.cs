@@ -262,6 +262,7 @@ public partial class OperationViewModel : ViewModel, IDisposable {
 
         try {
             token.Cancel();
+            if (disposing) completion.TrySetCanceled();
             Application.Current.Dispatcher.Invoke(() => {
                 OnPropertyChanged(nameof(Completion));
                 CancelCommand.NotifyCanExecuteChanged();
@@ -304,8 +305,8 @@ public partial class OperationViewModel : ViewModel, IDisposable {
         logger.Debug("{Descriptor:l} {Title} disposing", Descriptor, Title);
         suspendRegistration?.Dispose();
         resumeRegistration?.Dispose();
-        // Removed before cancelling so disposal does not run the token callback that sets
-        // completion to canceled.
+        // Removed before cancelling so disposal does not run the token callback; TryCancelImpl
+        // sets completion to canceled itself when disposing.
         cancelRegistration.Dispose();
         TryCancelImpl(true);
     }
