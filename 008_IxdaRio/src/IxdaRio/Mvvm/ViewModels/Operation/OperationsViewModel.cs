@@ -106,7 +106,7 @@ public sealed class OperationsViewModel : ViewModel, IAsyncDisposable, IDisposab
     /// </summary>
     private List<OperationViewModel> CancelAll() {
         var list = new List<OperationViewModel>();
-        foreach (var item in processing)
+        foreach (var item in processing.ToList())
             if (item.TryCancel())
                 list.Add(item);
         return list;
