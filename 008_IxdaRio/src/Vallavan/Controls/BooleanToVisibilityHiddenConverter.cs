@@ -10,4 +10,4 @@ namespace Vallavan.Controls;
 /// Visibility.Visible,  and a <see langword="false"/> boolean value to Visibility.Hidden. It is typically used to
 /// bind the Visibility property of WPF elements to a boolean property in the view model.</remarks>
 [ValueConversion(typeof(bool), typeof(Visibility))]
-public sealed class BooleanToVisibilityHiddenConverter() : BooleanConverter<Visibility>(Visibility.Hidden, Visibility.Visible);
+public sealed class BooleanToVisibilityHiddenConverter() : BooleanConverter<Visibility>(Visibility.Visible, Visibility.Hidden);
