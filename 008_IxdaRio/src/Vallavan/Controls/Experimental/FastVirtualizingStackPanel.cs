@@ -14,8 +14,10 @@ public sealed class FastVirtualizingStackPanel : VirtualizingStackPanel
     /// </summary>
     protected override Size MeasureOverride(Size constraint)
     {
-        // Don't measure or arrange actual item sizes because of performance;
+        // Let the base panel generate and measure the item containers, but
+        // don't report actual item sizes because of performance;
         // use fixed item size instead
+        base.MeasureOverride(constraint);
         Size s = new Size(500, 18);
         if (constraint.Width < s.Width)
             s.Width = constraint.Width;
