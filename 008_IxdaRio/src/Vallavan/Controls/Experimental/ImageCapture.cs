@@ -48,7 +48,7 @@ namespace Vallavan.Controls.Experimental
 
         public static void CaptureToImageFile(UIElement element, FileInfo outputFile)
         {
-            using (FileStream outputStream = outputFile.OpenWrite())
+            using (FileStream outputStream = outputFile.Create())
             {
                 BitmapEncoder bitmapEncoder = GetBitmapEncoder(outputFile);
                 CaptureToImageStream(element, outputStream, bitmapEncoder);
@@ -57,7 +57,7 @@ namespace Vallavan.Controls.Experimental
 
         /// <summary>
         /// The size comes from DesiredSize, so the element must already be measured, and it is
-        /// truncated, so 100.9 becomes 100 pixels.
+        /// scaled to device pixels and truncated, so 100.9 pixels become 100.
         /// </summary>
         public static void CaptureToImageStream(UIElement element, Stream outputStream, BitmapEncoder encoder)
         {
@@ -65,8 +65,8 @@ namespace Vallavan.Controls.Experimental
             Size renderSize = element.DesiredSize;
 
             RenderTargetBitmap renderTargetBitmap = new RenderTargetBitmap(
-                pixelWidth: (int)renderSize.Width,
-                pixelHeight: (int)renderSize.Height,
+                pixelWidth: (int)(renderSize.Width * dpiScale.DpiScaleX),
+                pixelHeight: (int)(renderSize.Height * dpiScale.DpiScaleY),
                 dpiX: dpiScale.PixelsPerInchX,
                 dpiY: dpiScale.PixelsPerInchY,
                 pixelFormat: PixelFormats.Default);
