@@ -14,6 +14,11 @@ public static class ObservableCollectionExtensions
         // Moving items in place raises Move notifications instead of a Reset, so bound views keep
         // their selection and containers.
         for (int i = 0; i < sorted.Count; i++)
-            collection.Move(collection.IndexOf(sorted[i]), i);
+        {
+            int index = i;
+            while (!EqualityComparer<T>.Default.Equals(collection[index], sorted[i]))
+                index++;
+            collection.Move(index, i);
+        }
     }
 }
