@@ -76,6 +76,7 @@ public static class PlaceholderService
             textBox.Loaded += (sender, args) => ShowPlaceholder(textBox);
             textBox.TextChanged += (sender, args) => ShowPlaceholder(textBox);
             textBox.IsVisibleChanged += (sender, args) => ShowPlaceholder(textBox);
+            ShowPlaceholder(textBox);
         }
     }
 
