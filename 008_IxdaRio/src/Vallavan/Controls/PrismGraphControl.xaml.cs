@@ -95,14 +95,13 @@ public partial class PrismGraphControl
         GraphViewer = new GraphViewer();
         GraphViewer.BindToPanel( dockPanel );
 
-        // The token is cancelled when the composite is disposed on unload, so work started by the
+        // Each load gets a fresh token, which is cancelled on unload, so work started by the
         // data context is told to stop.
-        var cancellationDisposable = new CancellationDisposable();
+        var cancellationDisposable = new SerialDisposable();
         var subscriptions          = new CompositeDisposable { cancellationDisposable };
 
-        // Disposing the composite also removes this Unloaded subscription, so a later reload does
-        // not run these handlers again.
-        subscriptions.Add( UnloadedObservable.Subscribe( x => subscriptions.Dispose() ) );
+        // Unloading cancels only the current token; the handlers stay attached for a later reload.
+        subscriptions.Add( UnloadedObservable.Subscribe( x => cancellationDisposable.Disposable = null ) );
 
         subscriptions.Add(
             LoadedObservable.Subscribe(
@@ -110,8 +109,10 @@ public partial class PrismGraphControl
                 {
                     // Only a data context implementing IPrismGraphControlDataContext is handed the
                     // control; any other context is ignored.
+                    var cancellation = new CancellationDisposable();
+                    cancellationDisposable.Disposable = cancellation;
                     var dataContext = DataContext as IPrismGraphControlDataContext;
-                    dataContext?.UseGraphControl( this, cancellationDisposable.Token );
+                    dataContext?.UseGraphControl( this, cancellation.Token );
                 } ) );
 
         subscriptions.Add(
