@@ -75,10 +75,12 @@ public class SlideInOutBehavior : Behavior<FrameworkElement>
 
     private void Animate(bool isVisible)
     {
-        // A new transform starting at X = 0 means each animation begins from 0, not from where the
-        // last one stopped, so a hide followed by a show jumps back first.
-        var transform = new TranslateTransform();
-        AssociatedObject.RenderTransform = transform;
+        // The existing transform is reused so each animation begins from where the last one stopped.
+        if (AssociatedObject.RenderTransform is not TranslateTransform transform || transform.IsFrozen)
+        {
+            transform = new TranslateTransform();
+            AssociatedObject.RenderTransform = transform;
+        }
 
         var animation = new DoubleAnimation
         {
