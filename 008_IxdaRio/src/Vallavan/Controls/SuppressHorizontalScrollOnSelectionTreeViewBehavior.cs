@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using System.Windows.Threading;
 
 namespace Vallavan.Controls;
 
@@ -111,6 +112,9 @@ public static class SuppressHorizontalScrollOnSelectionTreeViewBehavior
 
                     // Bring the container into view
                     container.BringIntoView();
+
+                    // If no scroll change follows, drop the handler once layout has settled
+                    scrollViewer.Dispatcher.BeginInvoke(DispatcherPriority.ContextIdle, new Action(() => scrollViewer.ScrollChanged -= OnScrollChanged));
                 }
             }
         }
