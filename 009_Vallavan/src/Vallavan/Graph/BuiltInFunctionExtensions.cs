@@ -139,7 +139,7 @@ namespace Vallavan.Graph
     /// </summary>
     public static bool IsReportRunFunction(BuiltInFunctionDefinition definition)
     {
-      if (definition.TypeId == TypeId.Page)
+      if (definition.TypeId == TypeId.Report)
         {
           if (string.Equals(definition.Name, "Run", StringComparison.OrdinalIgnoreCase))
             return true;
@@ -213,7 +213,7 @@ namespace Vallavan.Graph
     /// </summary>
     public static bool IsRunPageFunction(BuiltInFunctionDefinition definition)
     {
-      if (definition.TypeId == TypeId.Report)
+      if (definition.TypeId == TypeId.Page)
         {
           if (string.Equals(definition.Name, "Run", StringComparison.OrdinalIgnoreCase))
             return true;
@@ -366,7 +366,7 @@ namespace Vallavan.Graph
     /// </summary>
     public static FSharpValueOption<ObjectReference> TryResolveRunReportCall(BuiltInFunctionDefinition @this, FSharpValueOption<Expression> argsOpt)
     {
-      if (@this.TypeId == TypeId.Page)
+      if (@this.TypeId == TypeId.Report)
         {
           string name = @this.Name;
           if (string.Equals("Run", name, StringComparison.OrdinalIgnoreCase) || string.Equals("RunModal", name, StringComparison.OrdinalIgnoreCase))
@@ -444,9 +444,9 @@ namespace Vallavan.Graph
     internal static FSharpValueOption<ObjectReference> TryResolveRunCallReference(FSharpValueOption<Expression> argsOpt, Unit _) =>
       TryObjectArgument(ObjectType.Codeunit, argsOpt, 0);
 
-    /// <summary>Page.Run/RunModal(Page, ...): the page is the first argument.</summary>
+    /// <summary>Report.Run/RunModal(Report, ...): the report is the first argument.</summary>
     internal static FSharpValueOption<ObjectReference> TryResolveRunReportCallReference(FSharpValueOption<Expression> argsOpt, Unit _) =>
-      TryObjectArgument(ObjectType.Page, argsOpt, 0);
+      TryObjectArgument(ObjectType.Report, argsOpt, 0);
 
     /// <summary>StartSession(var SessionId, CodeunitId, ...): the codeunit is the second argument.</summary>
     internal static FSharpValueOption<ObjectReference> TryResolveStartSessionReference(FSharpValueOption<Expression> argsOpt, Unit _) =>
