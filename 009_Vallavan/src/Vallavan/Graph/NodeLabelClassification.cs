@@ -89,13 +89,13 @@ public static class NodeLabelClassification
     [CompilationArgumentCounts(new int[] { 1, 0 })]
     public static bool IsMutatingOperation(NodeLabel a)
     {
-        // Any label with a record operation except rename counts as mutating, so a plain read
-        // (551) returns true here too; only 561 and labels without an operation return false.
+        // Any label with a record operation except read counts as mutating, so a rename
+        // (561) returns true here too; only 551 and labels without an operation return false.
         var matchValue = TryGetRimdOperation(a);
         if (matchValue.IsSome)
         {
             var rimd = matchValue.Value;
-            if (!rimd.Equals(RimdPlus.Rename, LanguagePrimitives.GenericEqualityComparer))
+            if (!rimd.Equals(RimdPlus.Read, LanguagePrimitives.GenericEqualityComparer))
             {
                 return true;
             }
