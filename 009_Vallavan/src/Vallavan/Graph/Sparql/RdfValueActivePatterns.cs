@@ -54,10 +54,9 @@ public static class RdfValueActivePatterns
             }
             string xsdUri = rdfDatatype.Value;
             FSharpResult<object, string> x2 = XmlSchemaMetadata.TryParseXsValueWithTypeUri(xsdUri, literal.LexicalForm);
-            // The cast assumes the datatype parses to a string; a literal with another datatype
-            // that parses fine, for example an integer, makes this cast throw instead of returning
-            // ValueNone.
-            return x2.IsOk ? FSharpValueOption<string>.NewValueSome((string)x2.ResultValue) : FSharpValueOption<string>.ValueNone;
+            // Only a datatype that parses to a string matches; a literal with another datatype
+            // that parses fine, for example an integer, gives ValueNone.
+            return x2.IsOk && x2.ResultValue is string s2 ? FSharpValueOption<string>.NewValueSome(s2) : FSharpValueOption<string>.ValueNone;
         }
 
         return FSharpValueOption<string>.ValueNone;
@@ -81,9 +80,9 @@ public static class RdfValueActivePatterns
             }
             string xsdUri = rdfDatatype.Value;
             FSharpResult<object, string> x2 = XmlSchemaMetadata.TryParseXsValueWithTypeUri(xsdUri, literal.LexicalForm);
-            // The cast only succeeds when the datatype parses to a boxed int; xsd:long or
-            // xsd:integer values, if parsed to other numeric types, make this cast throw.
-            return x2.IsOk ? FSharpValueOption<int>.NewValueSome((int)x2.ResultValue) : FSharpValueOption<int>.ValueNone;
+            // Only a datatype that parses to a boxed int matches; xsd:long or
+            // xsd:integer values, if parsed to other numeric types, give ValueNone.
+            return x2.IsOk && x2.ResultValue is int i2 ? FSharpValueOption<int>.NewValueSome(i2) : FSharpValueOption<int>.ValueNone;
         }
 
         return FSharpValueOption<int>.ValueNone;
