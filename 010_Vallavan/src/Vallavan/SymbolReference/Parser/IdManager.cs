@@ -20,6 +20,7 @@ public sealed class IdManager {
             return autoGenerate();
         }
 
+        usedIds.Add(id);
         return id;
     }
 
