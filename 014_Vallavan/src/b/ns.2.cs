@@ -49,12 +49,12 @@ internal static partial class ns                                                
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]       public sl cyn;      public SemanticAnalysis.NodePath ctx; public Property node; public Folded<FSharpList<Annotation>,IEnumerable<PositionalNode>> annosacc; public Identifier n; public Folded<ParameterDeclaration,IEnumerable<PositionalNode>> paramacc;
         [DebuggerNonUserCode] internal sm(sl owner, SemanticAnalysis.NodePath ctx, Property node, Folded<FSharpList<Annotation>,IEnumerable<PositionalNode>> annosacc, Identifier n, Folded<ParameterDeclaration,IEnumerable<PositionalNode>> paramacc) { cyn=owner; this.ctx=ctx; this.node=node; this.annosacc=annosacc; this.n=n; this.paramacc=paramacc; }
         /// <summary>
-        /// Returns the annotation nodes first, then the parameter nodes, then the procedure body
-        /// nodes. The return type's result (retOpt) is never read, so its nodes never reach the
-        /// output. Swapping the Append calls changes the order in which later checks meet the
+        /// Returns the annotation nodes first, then the parameter nodes, then the return type
+        /// nodes, then the procedure body nodes. Swapping the Append calls changes the order in
+        /// which later checks meet the
         /// nodes.
         /// </summary>
-        public override IEnumerable<PositionalNode> Invoke(Folded<FSharpOption<ReturnType>,IEnumerable<PositionalNode>> retOpt, Folded<Tuple<FSharpOption<VariableDeclarations>,Statement,ImmutableArray<Position>>,IEnumerable<PositionalNode>> pbacc, ImmutableArray<Position> p)         => SeqModule.Append(SeqModule.Append(annosacc.Result, paramacc.Result), pbacc.Result);
+        public override IEnumerable<PositionalNode> Invoke(Folded<FSharpOption<ReturnType>,IEnumerable<PositionalNode>> retOpt, Folded<Tuple<FSharpOption<VariableDeclarations>,Statement,ImmutableArray<Position>>,IEnumerable<PositionalNode>> pbacc, ImmutableArray<Position> p)         => SeqModule.Append(SeqModule.Append(SeqModule.Append(annosacc.Result, paramacc.Result), retOpt.Result), pbacc.Result);
     }
   /// <summary>
   /// Wraps a single property: returns its folded result without change.
