@@ -17,8 +17,8 @@ static partial class AgentWorkflows
     internal static void StartObjectAgents (Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent @this,System.Collections.Generic.Dictionary<Vallavan.Index.Xliff.ObjectLanguageTranslationKey, Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> objectAgents,System.Collections.Immutable.ImmutableArray<Vallavan.Index.Xliff.ObjectLanguageTranslationKey> keys)
     {
         Vallavan.Index.Xliff.WorkspaceLanguageTranslationIndexAgent agent = @this;
-        // Pending counts every requested key, but keys with no registered agent are skipped below
-        // and never decrement it, so the destroyed event fires only if every key had an agent.
+        // Pending counts every requested key; keys with no registered agent are skipped below
+        // but still decrement it, so the destroyed event fires once every key is accounted for.
         Microsoft.FSharp.Core.FSharpRef<System.Int32> pending = new Microsoft.FSharp.Core.FSharpRef<System.Int32>(keys.Length);
         System.Collections.Immutable.ImmutableArray<Vallavan.Index.Xliff.ObjectLanguageTranslationKey>.Enumerator @enum = keys.GetEnumerator();
         try {
@@ -28,6 +28,9 @@ static partial class AgentWorkflows
                 Microsoft.FSharp.Core.FSharpOption<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent> foundAgent= objectAgents.TryGetValue(key, out Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent objectAgent) ? Microsoft.FSharp.Core.FSharpOption<Vallavan.Index.Xliff.ObjectLanguageTranslationIndexAgent>.Some(objectAgent): null;
                 if (foundAgent != null) {
                 } else {
+                    if (AgentWorkflows.DecrementPending(pending) == 0) {
+                        agent.objectTranslationIndexDestroyed.Trigger(keys);
+                    }
                     continue;
                 }
                 // Each agent is destroyed in its own started computation, so the workspace loop
