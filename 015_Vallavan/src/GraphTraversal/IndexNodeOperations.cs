@@ -651,9 +651,9 @@ namespace GraphTraversal
             }
         }
         /// <summary>
-        /// Walks both lists in step and compares heads with F# generic equality. It returns true as
-        /// soon as xs runs out, whatever remains in ys, so an xs that is a prefix of ys counts as
-        /// equal. It returns false when ys runs out first or a pair of heads differs.
+        /// Walks both lists in step and compares heads with F# generic equality. It returns true
+        /// only when both lists run out together. It returns false when either runs out first or a
+        /// pair of heads differs.
         /// </summary>
         internal static bool FSharpListsEqual<a>(FSharpList<a> xs, FSharpList<a> ys)
         {
@@ -693,8 +693,8 @@ namespace GraphTraversal
                 }
                 else
                 {
-                    // Reached only when xs is empty, and it gives true without looking at ys.
-                    flag2 = true;
+                    // Reached only when xs is empty, and it gives true only if ys is empty too.
+                    flag2 = ys.TailOrNull == null;
                 }
                 return flag2;
             }
