@@ -273,12 +273,14 @@ namespace Vallavan.Index
                     {
                         // While ToImmutable runs, each resolution phase it reports becomes the
                         // agent state. The state is then set to Stopped once the index is built.
+                        var phaseGate = new object();
+                        bool indexBuilt = false;
                         var resolutionProgress = new Progress<WorkspaceSymbolIndexResolutionPhase>(
-                            phase => state = WorkspaceSymbolsAgentState.NewResolve(phase));
+                            phase => { lock (phaseGate) { if (!indexBuilt) state = WorkspaceSymbolsAgentState.NewResolve(phase); } });
                         WorkspaceSymbolIndex index = indexBuilder.Value.ToImmutable(resolutionProgress);
                         // The state is Stopped before the result is published, so the loop exits
                         // once this message is done. Later messages are never received.
-                        state = WorkspaceSymbolsAgentState.Stopped;
+                        lock (phaseGate) { indexBuilt = true; state = WorkspaceSymbolsAgentState.Stopped; }
                         completion.SetResult(DisposableReference<WorkspaceSymbolIndex>.Of(index));
                         Options.Logger.Information("{agent:l} stopped (completed).", agentDescriptor);
                         index.LogStatistics();
