@@ -287,6 +287,39 @@ namespace Vallavan.Index
         case ObjectDependencyType.OnAfterValidateEventSubscription:
           return "EventSubscription{TriggerEvent=OnAfterValidate}";
 
+        case ObjectDependencyType.OnOpenPageEventSubscription:
+          return "EventSubscription{TriggerEvent=OnOpenPage}";
+
+        case ObjectDependencyType.OnClosePageEventSubscription:
+          return "EventSubscription{TriggerEvent=OnClosePage}";
+
+        case ObjectDependencyType.OnAfterGetCurrRecordEventSubscription:
+          return "EventSubscription{TriggerEvent=OnAfterGetCurrRecord}";
+
+        case ObjectDependencyType.OnAfterGetRecordEventSubscription:
+          return "EventSubscription{TriggerEvent=OnAfterGetRecord}";
+
+        case ObjectDependencyType.OnNewRecordEventSubscription:
+          return "EventSubscription{TriggerEvent=OnNewRecord}";
+
+        case ObjectDependencyType.OnInsertRecordEventSubscription:
+          return "EventSubscription{TriggerEvent=OnInsertRecord}";
+
+        case ObjectDependencyType.OnModifyRecordEventSubscription:
+          return "EventSubscription{TriggerEvent=OnModifyRecord}";
+
+        case ObjectDependencyType.OnDeleteRecordEventSubscription:
+          return "EventSubscription{TriggerEvent=OnDeleteRecord}";
+
+        case ObjectDependencyType.OnQueryClosePageEventSubscription:
+          return "EventSubscription{TriggerEvent=OnQueryClosePage}";
+
+        case ObjectDependencyType.OnBeforeActionEventSubscription:
+          return "EventSubscription{TriggerEvent=OnBeforeAction}";
+
+        case ObjectDependencyType.OnAfterActionEventSubscription:
+          return "EventSubscription{TriggerEvent=OnAfterAction}";
+
         case ObjectDependencyType.Extension:
           return "Extension";
 
