@@ -25,7 +25,7 @@ public static partial class ObjectIndexNode
             xs = xs.Tail;
             ys = ys.Tail;
         }
-        return true;
+        return ys.IsEmpty;
     }
     
     /// <summary>
@@ -43,7 +43,7 @@ public static partial class ObjectIndexNode
             xs = xs.Tail;
             ys = ys.Tail;
         }
-        return true;
+        return ys.IsEmpty;
     }
     
     /// <summary>
