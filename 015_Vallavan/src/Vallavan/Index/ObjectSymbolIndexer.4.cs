@@ -117,7 +117,7 @@ public static partial class ObjectSymbolIndexer
                     returnType: returnType,
                     partitionStatement: null,
                     source: header,
-                    parserPositions: ImmutableArray<Position>.Empty
+                    parserPositions: p
                 )
             ));
         }
