@@ -15,7 +15,7 @@ namespace Vallavan.Index
     public static partial class TranslationOracle
     {
         internal static FSharpSet<string> MlPropertyNames =>
-            new FSharpSet<string>(new[] { "OnTranslate", "OnBeforeTranslate", "OnAfterTranslate" });
+            new FSharpSet<string>(new[] { "CaptionML", "OptionCaptionML", "ToolTipML" });
 
         internal static FSharpList<string> knownLanguages => ListModule.OfArray<string>(new[] { "ENU", "ENG", "DAN", "DEU", "FRA", "NLD", "NOR", "SVE" });
 
