@@ -76,12 +76,22 @@ public static partial class UsedGlobalVariable
                 case SE.Tags.CharacterLiteral:
                 case SE.Tags.BoolLiteral:
                 case SE.Tags.NilLiteral:
-                // Lambda and member access add nothing here, so identifiers inside a lambda body
-                // or on either side of a dot are never collected.
+                // Lambda adds nothing here, so identifiers inside a lambda body are never
+                // collected.
                 case SE.Tags.Lambda:
-                case SE.Tags.MemberAccess:
                 case SE.Tags.Unparsable:
                     return;
+
+                // Only the object side of a dot is walked; the member name is not a variable.
+                case SE.Tags.MemberAccess:
+                    {
+                        Expression receiver = ((SE.MemberAccess)expr).Item.Item1;
+
+                        acc = acc;
+                        expr = receiver;
+                        skipTopLevelId = skipTopLevelId;
+                        break;
+                    }
 
                 case SE.Tags.BracketedExpression:
                     {
