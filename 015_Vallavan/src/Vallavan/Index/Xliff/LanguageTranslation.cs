@@ -148,10 +148,22 @@ public static class LanguageTranslation
 
         sb.Scope("TranslationUnits", FuncConvert.FromAction(() =>
         {
-            // Copies the memory so duplicate marking mutates a private array. The marked results
-            // are not appended to the report.
+            // Copies the memory so sorting and duplicate marking mutate a private array. The marked
+            // results are appended to the report.
             var results = translations.ToArray();
+            var objRef = TryResolveObjectReferenceByTranslationId(translationId, symbols);
+            if (objRef != null)
+            {
+                var qualified = SeqModule.TryExactlyOne(symbols.FindQualified(objRef.Value.Object));
+                if (qualified != null)
+                    SortTranslationUnitsInPlace(qualified.Value, symbols, results);
+            }
             MarkDuplicateTranslations(symbols, results);
+            foreach (var pair in results)
+            {
+                var (match, ctxtUnit) = pair.ToValueTuple();
+                sb.AppendLine($"{match}: {symbols.ModuleDescriptor(ctxtUnit.containerModuleId)} › {ctxtUnit.filePath.Name}");
+            }
         }));
 
         return sb.ToString();
