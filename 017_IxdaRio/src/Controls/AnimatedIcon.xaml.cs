@@ -180,6 +180,7 @@ public partial class AnimatedIcon
         {
             // SetCurrentValue changes the text without replacing any binding or local value set on
             // the TextBlock.
+            _currentIndex %= Icons.Length;
             IconTextBlock.SetCurrentValue(TextBlock.TextProperty, Icons[_currentIndex]);
         }
     }
