@@ -86,6 +86,7 @@ namespace IxdaRio.Controls
             // is never started.
             if (!AnimationsEnabled)
             {
+                SpectrumBorder.BeginAnimation(UIElement.OpacityProperty, null);
                 SpectrumBorder.SetCurrentValue(UIElement.OpacityProperty, MaximumSpectrumOpacity);
                 return;
             }
