@@ -131,9 +131,20 @@ namespace IxdaRio
             FSharpOption<Folded<PageExtensionViews, IEnumerable<Link>>> pvaccOpt,
             Folded<CodeBlock, IEnumerable<Link>> cacc)
         {
-            // Only the code block and property links are returned, code block links first. The
-            // optional layout, actions and views accumulators are not read.
-            return cacc.Result.Concat(pacc.Result);
+            // Property links come first, then layout, actions and views when present, then the
+            // code block, matching the order used for pages.
+            IEnumerable<Link> links = pacc.Result;
+
+            if (pelaccOpt != null)
+                links = links.Concat(pelaccOpt.Value.Result);
+
+            if (peaaccOpt != null)
+                links = links.Concat(peaaccOpt.Value.Result);
+
+            if (pvaccOpt != null)
+                links = links.Concat(pvaccOpt.Value.Result);
+
+            return links.Concat(cacc.Result);
         }
     }
 }
