@@ -304,9 +304,10 @@ namespace IxdaRio
             public override IEnumerable<Link> Invoke(Folded<FSharpOption<ReturnType>, IEnumerable<Link>> retOpt, Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, IEnumerable<Link>> pbacc, ImmutableArray<Position> p)
             {
                 // Links come out in a fixed order: annotations first, then parameters, then the
-                // procedure body. Concat is lazy, so none of the three sequences is enumerated
-                // until the caller walks the result, and each is enumerated again on every walk.
-                return annosacc.Result.Concat(paramacc.Result).Concat(pbacc.Result);
+                // return type, then the procedure body. Concat is lazy, so none of the four
+                // sequences is enumerated until the caller walks the result, and each is
+                // enumerated again on every walk.
+                return annosacc.Result.Concat(paramacc.Result).Concat(retOpt.Result).Concat(pbacc.Result);
             }
         }
     }
