@@ -39,7 +39,7 @@ public static partial class DeclarationSearch
 
     IEnumerable<Link> Search()
     {
-      progress.Report(new(0, "Starting search..."));
+      progress?.Report(new(0, "Starting search..."));
 
       var symbols =
         search.Query switch
@@ -79,7 +79,7 @@ public static partial class DeclarationSearch
         (links, progress);
       foreach (var item in progressWrapper) yield return item;
 
-      progress.Report(new(1, "Search complete."));
+      progress?.Report(new(1, "Search complete."));
     }
   }
 }
