@@ -452,7 +452,7 @@ namespace IxdaRio
             this.OnPropertyChanged("IsExecutable");
             this.OnPropertyChanged("StatusDescriptor");
 
-            this.canExecuteChanged.Trigger(Array.Empty<object>());
+            this.canExecuteChanged.Trigger(new object[] { this, EventArgs.Empty });
         }
 
         event EventHandler System.Windows.Input.ICommand.CanExecuteChanged
