@@ -57,7 +57,7 @@ namespace IxdaRio
 
         public IImmutableSet<QualifiedObjectReference> NonCandidateUsageObjects => objectsInUsagesNotInCandidateSet;
 
-        internal string printObjectOld(QualifiedObjectReference qoref) => this.options.fpc.SymbolIndex.FormatObjectReference(qoref, ObjectReferenceFormat.WithInherentAttrs);
+        internal string printObjectOld(QualifiedObjectReference qoref) => this.symbols.FormatObjectReference(qoref, ObjectReferenceFormat.WithInherentAttrs);
 
         internal string? printModule(
             Guid moduleId)
