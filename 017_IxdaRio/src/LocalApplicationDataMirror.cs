@@ -135,11 +135,11 @@ public class LocalApplicationDataMirror
 
             try
             {
-                // With overwrite false an existing destination is kept even when it is unusable;
-                // File.Copy is then never reached.
-                if (!File.Exists(destinationPath) || overwrite_)
+                // With overwrite false an existing destination is kept, unless it is unusable and
+                // is not the licence file.
+                if (!File.Exists(destinationPath) || overwrite_ || (!isUsableTarget && fileName != licenseFileName))
                 {
-                    File.Copy(sourcePath, destinationPath, overwrite_);
+                    File.Copy(sourcePath, destinationPath, true);
                     _logger.Debug("{Action} file {Source} into {Target} ({Overwrite})", action, sourcePath, destinationPath, overwrite_);
                 }
             }
@@ -182,8 +182,8 @@ public class LocalApplicationDataMirror
         {
         }
 
-        // Restore without overwrite: only files missing from localDataPath are filled in, and
-        // existing ones are left as they are.
+        // Restore without overwrite: only files missing from localDataPath, or an unusable recent
+        // file, are filled in; the others are left as they are.
         mirror.SafeCopy(localDataPath, licenseFileName, MirrorCopy.Restore, Microsoft.FSharp.Core.FSharpOption<bool>.Some(false));
         mirror.SafeCopy(localDataPath, recentFileName, MirrorCopy.Restore, Microsoft.FSharp.Core.FSharpOption<bool>.Some(false));
 
