@@ -74,6 +74,7 @@ namespace IxdaRio.ViewModel.GraphControl
             public static SolidColorBrush DefaultNode { get; } =
                 new SolidColorBrush(new System.Windows.Media.Color
                 {
+                    A = Colors.DefaultNode.A,
                     R = Colors.DefaultNode.R,
                     G = Colors.DefaultNode.G,
                     B = Colors.DefaultNode.B
@@ -82,6 +83,7 @@ namespace IxdaRio.ViewModel.GraphControl
             public static SolidColorBrush DefaultEdge { get; } =
                 new SolidColorBrush(new System.Windows.Media.Color
                 {
+                    A = Colors.DefaultEdge.A,
                     R = Colors.DefaultEdge.R,
                     G = Colors.DefaultEdge.G,
                     B = Colors.DefaultEdge.B
@@ -90,6 +92,7 @@ namespace IxdaRio.ViewModel.GraphControl
             public static SolidColorBrush EdgeUnderCursor { get; } =
                 new SolidColorBrush(new System.Windows.Media.Color
                 {
+                    A = Colors.EdgeUnderCursor.A,
                     R = Colors.EdgeUnderCursor.R,
                     G = Colors.EdgeUnderCursor.G,
                     B = Colors.EdgeUnderCursor.B
@@ -98,6 +101,7 @@ namespace IxdaRio.ViewModel.GraphControl
             public static SolidColorBrush ContextNode { get; } =
                 new SolidColorBrush(new System.Windows.Media.Color
                 {
+                    A = Colors.ContextNode.A,
                     R = Colors.ContextNode.R,
                     G = Colors.ContextNode.G,
                     B = Colors.ContextNode.B
@@ -106,6 +110,7 @@ namespace IxdaRio.ViewModel.GraphControl
             public static SolidColorBrush HistoricNodeFill { get; } =
                 new SolidColorBrush(new System.Windows.Media.Color
                 {
+                    A = Colors.HistoricNodeFill.A,
                     R = Colors.HistoricNodeFill.R,
                     G = Colors.HistoricNodeFill.G,
                     B = Colors.HistoricNodeFill.B
@@ -114,6 +119,7 @@ namespace IxdaRio.ViewModel.GraphControl
             public static SolidColorBrush TransparentNode { get; } =
                 new SolidColorBrush(new System.Windows.Media.Color
                 {
+                    A = Colors.TransparentNode.A,
                     R = Colors.TransparentNode.R,
                     G = Colors.TransparentNode.G,
                     B = Colors.TransparentNode.B
