@@ -373,10 +373,9 @@ namespace IxdaRio
 
         public override int GetHashCode(IxdaRio.RecentItem recentItem) {
             FilePath path = recentItem.Path;
-            // The hash uses only Path and ignores Time, which fits Equals ignoring Time. Two paths
-            // that HasName treats as equal under case-insensitive matching must also give the same
-            // hash here, or hashed lookups will miss them.
-            return path.GetHashCode(Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityERComparer);
+            // The hash uses only Path and ignores Time, which fits Equals ignoring Time. It ignores
+            // case like HasName, so two paths that differ only in case give the same hash.
+            return System.StringComparer.InvariantCultureIgnoreCase.GetHashCode(path.Name ?? "");
         }
 
         internal static RecentItemEqualityComparer instance = new RecentItemEqualityComparer();
