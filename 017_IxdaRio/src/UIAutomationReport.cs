@@ -205,7 +205,7 @@ public sealed partial class UIAutomationReport
         // ValueCount counts every stored exception, so several exceptions under one key each add
         // to this figure.
         StringBuilderOperators.op_PlusDivideEquals(sb, $"Errors={this.errors.ValueCount}");
-        if (!object.Equals(includeErrors, FSharpOption<bool>.Some(true)))
+        if (object.Equals(includeErrors, FSharpOption<bool>.Some(true)))
         {
             it.PrettyPrintErrorsTo(sb);
         }
