@@ -110,7 +110,7 @@ namespace IxdaRio.ViewModel
                 new QualifiableObjectReference(FSharpValueOption<Guid>.NewValueSome(qoref.Module), qoref.Object), objectName,
                 compilationUnitOfObject is not null ? compilationUnitOfObject.Value : null, moduleDefinition, null);
 
-            adHocObjectReferenceMap[qoref] = value;
+            adHocObjectReferenceMap[actualOref] = value;
 
             return value;
         }
@@ -252,7 +252,7 @@ namespace IxdaRio.ViewModel
         /// <summary>
         /// This is null when there is no current reference or no summary entry for its module.
         /// </summary>
-        public WorkspaceModuleAgentViewModel CurrentModuleAgent => currentObjectReference == null ? null :
+        public WorkspaceModuleAgentViewModel CurrentModuleAgent => currentObjectReference?.Module == null ? null :
             moduleSummary.TryFind(y => y.Agent.Id.Equals(currentObjectReference.Module.Id), out var value) ? value : null;
 
         public bool IsCurrentModuleSymbolSource => currentObjectReference?.IsSymbolSource == true;
