@@ -397,19 +397,19 @@ public partial class CodeGraphServiceViewModel : ViewModel
       }));
 
   /// <summary>
-  /// The result is ignored; the log opened is whatever NodeOutput holds when the handler runs,
-  /// under a random file name so each call opens a new document.
+  /// The log opened holds the query result or error text, under a random file name so each call
+  /// opens a new document.
   /// </summary>
   public ICommand DiagnosticsCommand => new FuncCommand(
     FuncConvert.FromFunc<object, bool>(_ => this.IsDeveloperMode),
     FuncConvert.FromAction<object>(param =>
     {
-      this.ExecuteSparqlOperation(this.SparqlQuery, FuncConvert.FromFunc<FSharpResult<string, string>, FSharpAsync<Unit>>(_ =>
+      this.ExecuteSparqlOperation(this.SparqlQuery, FuncConvert.FromFunc<FSharpResult<string, string>, FSharpAsync<Unit>>(output =>
         ToAsync(() =>
         {
           var view = this.workspace.View;
 
-          view.LoadDocumentAsync(new TextDocumentContent($"codegraph{System.IO.Path.GetRandomFileName()}.log", this.NodeOutput), false, null);
+          view.LoadDocumentAsync(new TextDocumentContent($"codegraph{System.IO.Path.GetRandomFileName()}.log", output.IsOk ? output.ResultValue : output.ErrorValue), false, null);
 
           return Task.CompletedTask;
         })));
