@@ -41,7 +41,7 @@ namespace IxdaRio.ViewModel
               offset.contents = range.StopIndex + 1;
               yield return container;
             }
-            else
+            else if (range.StopIndex >= fragmentRange.Start && range.StartIndex <= fragmentRange.Stop)
             {
               // A container overlapping either edge is replaced by a blank clipped to the
               // fragment. Example: range 5..20 with fragment 10..15 gives a blank 10..15.
