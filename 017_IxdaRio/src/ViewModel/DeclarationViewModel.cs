@@ -315,10 +315,10 @@ public abstract partial class DeclarationViewModel : ObjectElementViewModel
 			? null
 			: FSharpOption<FeatureCommand>.Some(this.CreateSearchCommand(flowsToFeature.Value, globalDeclRef));
 		
-		// The arguments are passed by position: findFlowsFrom fills the findFlowsTo parameter and
-		// findFlowsTo fills the findFlowsFrom parameter, so each command lands on the other's menu
-		// item and Find Node follows the from-command.
-		var findContextMenu = this.CreateDeclarationReferenceContextMenu(findUsages, findFlowsFrom, findFlowsTo, globalDeclRef);
+		// The arguments are passed by position: findFlowsTo fills the findFlowsTo parameter and
+		// findFlowsFrom fills the findFlowsFrom parameter, so each command lands on its own menu
+		// item and Find Node follows the to-command.
+		var findContextMenu = this.CreateDeclarationReferenceContextMenu(findUsages, findFlowsTo, findFlowsFrom, globalDeclRef);
 		
 		run.ContextMenu = findContextMenu;
 		run.Cursor = System.Windows.Input.Cursors.Hand;
