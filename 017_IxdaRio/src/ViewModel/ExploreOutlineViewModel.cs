@@ -36,10 +36,12 @@ namespace IxdaRio.ViewModel {
 
         /// <summary>
         /// Raises change notifications for the member-kind flags so bindings re-read them after the
-        /// options change. It covers nine of the flags; the extension-import, text-constant and
-        /// annotation flags are not raised here.
+        /// options change. It covers all twelve of the flags.
         /// </summary>
         internal void OnOptionsChanged() {
+            this.OnPropertyChanged(nameof(this.ContainsExtensionImports));
+            this.OnPropertyChanged(nameof(this.ContainsTextConstants));
+            this.OnPropertyChanged(nameof(this.ContainsAnnotations));
             this.OnPropertyChanged(nameof(this.ContainsProperties));
             this.OnPropertyChanged(nameof(this.ContainsVariables));
             this.OnPropertyChanged(nameof(this.ContainsParameters));
