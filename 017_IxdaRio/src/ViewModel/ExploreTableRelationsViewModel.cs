@@ -1161,7 +1161,7 @@ namespace IxdaRio.ViewModel
 
                 if (viewer.ObjectUnderMouseCursor != null)
                 {
-                    selectedObject = TypeCasting.castAs<Draw.DrawingObject>(viewer.ObjectUnderMouseCursor);
+                    selectedObject = viewer.ObjectUnderMouseCursor.DrawingObject;
                     switch (selectedObject)
                     {
                         case Draw.Node node:
