@@ -142,8 +142,9 @@ namespace IxdaRio.ViewModel.FreeTextSearch
 
         public void Search()
         {
-            // Search creates a new token source each run and never disposes or cancels the
-            // previous one, so CancelSearch only reaches the latest search.
+            // Search cancels the previous token source and creates a new one each run, so
+            // CancelSearch only reaches the latest search.
+            cancellationTokenSource?.Cancel();
             cancellationTokenSource = new CancellationTokenSource();
 
             LineCount = 0;
@@ -183,7 +184,7 @@ namespace IxdaRio.ViewModel.FreeTextSearch
 
             // Polls the dataflow counters every 100 ms on the UI context. The subscription ends
             // only through the token, so after a normal finish it keeps polling until the next
-            // search replaces the source.
+            // search cancels the source.
             Observable
                 .Interval(TimeSpan.FromSeconds(0.1))
                 .ObserveOn(SynchronizationContext.Current)
@@ -334,7 +335,7 @@ namespace IxdaRio.ViewModel.FreeTextSearch
                     FuncConvert.FromAction<object>(_ => Clipboard.SetText(
                         string.Join(
                             '\n',
-                            ((flatResultsData.View.Cast<CollectionViewGroup>().Single().Items).Cast<FreeTextSearchResultViewModel>())
+                            ((flatResultsData.View.Cast<CollectionViewGroup>().SingleOrDefault()?.Items ?? Enumerable.Empty<object>()).Cast<FreeTextSearchResultViewModel>())
                             .Select(obj => (obj as FreeTextSearchResultViewModel).Line)))));
             }
         }
