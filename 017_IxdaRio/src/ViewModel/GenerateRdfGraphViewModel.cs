@@ -49,8 +49,13 @@ public partial class GenerateRdfGraphViewModel : ViewModel
   public ICommand CancelCommand => FuncCommand.New(FuncConvert.FromFunc<object, Unit>(
     _ =>
     {
-      // Cancel is valid only once: cts is nulled afterwards, so a second invocation throws.
-      this.cts!.Cancel();
+      // Cancel acts only once: cts is nulled afterwards, so a second invocation does nothing.
+      if (this.cts == null)
+      {
+        return default;
+      }
+
+      this.cts.Cancel();
       this.cts.Dispose();
       this.cts = null;
       // The window that shows this model is closed.
