@@ -118,9 +118,11 @@ namespace IxdaRio.ViewModel {
                 // The cast assumes that fieldsUI always produces a TextBlock. Any other UIElement
                 // makes this throw InvalidCastException.
                 TextBlock textBlock = (TextBlock)this.FieldsUI;
-                if (!this.keyIdentifier.Name.Trim().Equals("")) {
+                var last = textBlock.Inlines.LastInline as Run;
+                if (!this.keyIdentifier.Name.Trim().Equals("") && (last == null || last.Tag != (object)this)) {
                     var run = new Run(" (" + this.keyIdentifier.Name + ")");
                     run.Foreground = Brushes.Black;
+                    run.Tag = this;
                     textBlock.Inlines.Add(run);    
                 }
                 return textBlock;
