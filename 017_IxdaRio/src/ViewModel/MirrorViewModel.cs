@@ -120,19 +120,22 @@ namespace IxdaRio.ViewModel
 
                 setNavVersion(value, silently: true);
 
-                var defaultNavAdapter = navVersion.Value.DefaultNavAdapter;
+                if (navVersion != null)
+                {
+                    var defaultNavAdapter = navVersion.Value.DefaultNavAdapter;
 
-                // An unsupported client version throws here, and the property change notifications
-                // below are then never raised.
-                if (defaultNavAdapter != null)
-                    NavAdapter = defaultNavAdapter.Value;
-                else
-                    throw new Exception($"This version of NAV ({navVersion.Value.productVersion}) is not supported by any NAV adapters");
+                    // An unsupported client version throws here, and the property change notifications
+                    // below are then never raised.
+                    if (defaultNavAdapter != null)
+                        NavAdapter = defaultNavAdapter.Value;
+                    else
+                        throw new Exception($"This version of NAV ({navVersion.Value.productVersion}) is not supported by any NAV adapters");
 
-                // Versions without a service tier get the server settings cleared so no stale tier
-                // stays attached.
-                if (!navVersion.Value.SupportsServiceTier)
-                    ResetNavServer();
+                    // Versions without a service tier get the server settings cleared so no stale tier
+                    // stays attached.
+                    if (!navVersion.Value.SupportsServiceTier)
+                        ResetNavServer();
+                }
 
                 OnPropertyChanged("FinSqlPath");
                 OnPropertyChanged("ServiceTierEnabled");
