@@ -823,6 +823,7 @@ namespace IxdaRio.ViewModel.ModuleDependencyGraph
                 if (this.selectedModuleDrawingObject != null)
                 {
                     this.RestoreSelectedObjAttr();
+                    viewer.Invalidate(e.OldObject);
                     this.selectedModuleDrawingObject = null;
                 }
                 if (viewer.ObjectUnderMouseCursor != null)
