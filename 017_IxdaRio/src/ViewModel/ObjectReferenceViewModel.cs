@@ -119,7 +119,7 @@ public partial class ObjectReferenceViewModel : TreeNodeViewModel
     {
         get
         {
-            return this.idBiasedReference;
+            return this.idBiasedReference.Value;
         }
     }
 
@@ -1195,6 +1195,13 @@ public partial class ObjectReferenceViewModel : TreeNodeViewModel
     {
         get
         {
+            if (this.qualifiableObjectRef.Module.IsNone)
+            {
+                return FeatureCommand.Disabled(
+                  PrismFeature.GoToLineInVisualStudioCode,
+                  null
+                );
+            }
             var sourceLocation =
               new SourceLocation(
                 new QualifiedObjectReference(
