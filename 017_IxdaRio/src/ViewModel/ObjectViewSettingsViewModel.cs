@@ -181,6 +181,8 @@ namespace IxdaRio.ViewModel
           ShowPropertyValues = this.showPropertyValues,
           ShowIndices = this.showIndices,
           ShowInferredModuleMetadata = this.showInferredModuleMetadata,
+          RegisterLinks = this.registerLinks,
+          CodeStyle = this.codeStyle,
           LeftClickToFindUsages = this.leftClickToFindUsages,
           LeftClickToNavigate = this.leftClickToNavigate,
           FilterExpression = this.filterExpression,
