@@ -256,7 +256,7 @@ public partial class OperationsViewModel : ViewModel, IAsyncDisposable, IDisposa
         // Cancel the operations being monitored and forget them.
         Task.Run(async () =>
         {
-            foreach (var op in this.processing)
+            foreach (var op in this.processing.ToList())
             {
                 await CancelAndForget(op);
             }
