@@ -1909,8 +1909,8 @@ public readonly struct OutlineNodeTypes : IEquatable<OutlineNodeTypes>, ICompara
   {
     get
     {
-      if (!Contains(OutlineNodeTypes._PageActionArea) && !Contains(OutlineNodeTypes._PageActionGroup) && !Contains(OutlineNodeTypes._PageAction) && !Contains(OutlineNodeTypes._PageActionRef) && !Contains(OutlineNodeTypes._PageCustomAction))
-        return Contains(OutlineNodeTypes._PageActionSeparator);
+      if (!Contains(OutlineNodeTypes._ReportDataItemChange) && !Contains(OutlineNodeTypes._ReportModifyDataItem) && !Contains(OutlineNodeTypes._ReportAddDataItems))
+        return Contains(OutlineNodeTypes._ReportAddColumns);
       return true;
     }
   }
