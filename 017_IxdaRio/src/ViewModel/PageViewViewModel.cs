@@ -82,8 +82,8 @@ namespace IxdaRio.ViewModel
         }
 
         /// <summary>
-        /// Unlike the change nodes, AddProperty and AddControlChange here do not reset cached.
-        /// Items added after the first Snapshot appear only if Update is called directly.
+        /// Like the change nodes, AddProperty and AddControlChange here reset cached.
+        /// Items added after the first Snapshot appear on the next Snapshot.
         /// </summary>
         public void Snapshot()
         {
@@ -162,6 +162,7 @@ namespace IxdaRio.ViewModel
                 IntrinsicFunctions.FailInit();
             }
             properties.Add(prop);
+            cached = false;
         }
 
         public void AddControlChange(ControlChangeViewModel controlChange)
@@ -171,6 +172,7 @@ namespace IxdaRio.ViewModel
                 IntrinsicFunctions.FailInit();
             }
             controlChanges.Add(controlChange);
+            cached = false;
         }
     }
 }
