@@ -106,10 +106,10 @@ namespace IxdaRio.ViewModel
                 return isPinned;
             }
             set {
-                // When exactly one node is pinned and unpinned nodes are hidden, the view is
+                // When the only pinned node is being unpinned and unpinned nodes are hidden, the view is
                 // switched to include unpinned nodes. This check runs before the new value is
                 // stored, so it looks at the count from before this change.
-                if (context.Pinned.Count == 1 && !context.IncludeUnpinned)
+                if (!value && isPinned && context.Pinned.Count == 1 && !context.IncludeUnpinned)
                 {
                     context.IncludeUnpinned = true;
                 };
@@ -131,9 +131,9 @@ namespace IxdaRio.ViewModel
                     }
                     // The view is rebuilt only when a node that was not path-accepted becomes
                     // pinned. Because isPathAccepted already holds the negated value,
-                    // !isPathAccepted is true when the node was accepted before. In that case
+                    // it is true when the node was not accepted before. If it was accepted,
                     // pinning it changes nothing that is visible.
-                    if (!(isPathAccepted)
+                    if ((isPathAccepted)
                     && (this.IsPinned))
                     {
                         context.InvalidateView();
