@@ -137,13 +137,13 @@ public partial class ProgressDialogViewModel : ViewModel, IDisposable
     {
         get
         {
-            var total = this.progress.Total;
-            if (total.IsSome && total.Value > 0u)
+            var done = this.progress.Index;
+            if (done > 0u)
             {
-                // This is the elapsed time divided by the total, not by the steps done; for
-                // example 30 seconds and a total of 60 give 0.5 seconds. A total of zero yields no
-                // value rather than a division by zero.
-                return FSharpOption<TimeSpan>.Some(this.clock.Elapsed / (double)total.Value);
+                // This is the elapsed time divided by the steps done; for example 30 seconds and
+                // 10 steps done give 3 seconds. Zero steps done yields no value rather than a
+                // division by zero.
+                return FSharpOption<TimeSpan>.Some(this.clock.Elapsed / (double)done);
             }
             return null;
         }
