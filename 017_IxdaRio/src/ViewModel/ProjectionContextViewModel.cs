@@ -411,9 +411,8 @@ public sealed partial class ProjectionContextViewModel
 
         // The generator gets null as F# unit, and is invoked only on a cache miss.
         Target target = generator.Invoke(null);
-        // Dictionary Add throws if the key already exists, so this must run only after the lookup
-        // above found no entry for the key.
-        this.projectionCache.Add(key, target);
+        // The indexer replaces any entry of a different type already stored under the key.
+        this.projectionCache[key] = target;
         return target;
     }
 
