@@ -136,6 +136,8 @@ public sealed class TranslationLanguageViewModel : SelectableTranslationLanguage
                 IntrinsicFunctions.FailInit();
             // RegionInfo is built from the culture's LCID, so the flag follows the region that
             // LCID maps to.
+            if (culture.Value.IsNeutralCulture)
+                return null;
             var regionInfo = new RegionInfo(culture.Value.LCID);
             // A culture with no region name has no flag, and null is returned instead of an empty
             // string.
