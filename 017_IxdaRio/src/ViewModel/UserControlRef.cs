@@ -49,9 +49,10 @@ public sealed class UserControlRef : UserControl
         // object.
         var xamlPath = (string)ev.NewValue;
         var ucr = (UserControlRef)dep;
-        // The loaded control is added as a child on every change, so setting the path again adds a
-        // further child rather than replacing the old one.
+        // The previous content is cleared before the loaded control is added as a child, so setting
+        // the path again replaces the old one.
         var uc  = xamlLoader.LoadUserControl(xamlPath);
+        ucr.Content = null;
         ucr.AddChildItem(uc);
     }
 
