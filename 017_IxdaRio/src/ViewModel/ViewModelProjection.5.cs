@@ -468,7 +468,9 @@ namespace IxdaRio.ViewModel
             {
                 Link link = Link.NewPropertyLink(node.Identifier, FSharpValueOption<Identifier>.ValueNone);
                 FSharpOption<Link> sourceLink = context.Document.TryGlobalize(FSharpOption<Link>.Some(link));
-                // The same run instance is adorned and wrapped on every call.
+                // The same run instance is adorned and wrapped on every call, so it is first
+                // detached from any text block it was placed in before.
+                (run.Parent as TextBlock)?.Inlines.Remove(run);
                 model.Adorn(run, sourceLink, null);
                 return new TextBlock(run);
             }
