@@ -16,8 +16,8 @@ namespace IxdaRio.Views
         }
 
         /// <summary>
-        /// Keeps a view model that is already set, so a page loaded again does not replace its
-        /// state with a fresh instance.
+        /// Keeps a view model that is already set; a page loaded again after an unload gets a
+        /// fresh instance.
         /// </summary>
         private void Page_OnLoaded(object sender, RoutedEventArgs e)
         {
@@ -30,14 +30,15 @@ namespace IxdaRio.Views
         }
 
         /// <summary>
-        /// Disposes the view model on every unload; a later load still finds the disposed instance
-        /// in DataContext and keeps it.
+        /// Disposes the view model on every unload and clears it from DataContext, so a later load
+        /// creates a new instance.
         /// </summary>
         private void Page_OnUnloaded(object sender, RoutedEventArgs e)
         {
             if (DataContext is EnvironmentPageViewModel vm)
             {
                 vm.Dispose();
+                ClearValue(DataContextProperty);
             }
         }
     }
