@@ -64,10 +64,10 @@ public partial class WindowManager : IDisposable
     {
         var subscriptions = new CompositeDisposable();
 
-        subscriptions.Add(Observable.FromEvent<CancelEventHandler, CancelEventArgs>(
+        subscriptions.Add(Observable.FromEvent<EventHandler, EventArgs>(
                 handler => (sender, e) => handler(e),
-                handler => window.Closing += handler,
-                handler => window.Closing -= handler)
+                handler => window.Closed += handler,
+                handler => window.Closed -= handler)
             .Subscribe(_ =>
         {
             // Disposing before clearing lets the view model release its resources while bindings
@@ -75,8 +75,8 @@ public partial class WindowManager : IDisposable
             if(window.DataContext is IDisposable d) d.Dispose();
             window.DataContext = null;
 
-            // The subscription removes itself on the first Closing, so a cancelled close will not
-            // dispose the data context a second time.
+            // The subscription removes itself on Closed, so the data context is disposed only
+            // once and only after the window has actually closed.
             subscriptions.Dispose();
         }));
     }
