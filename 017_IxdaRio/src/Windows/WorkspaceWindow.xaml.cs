@@ -276,7 +276,7 @@ public partial class WorkspaceWindow
     private void RootContentFrame_OnNavigated(object? sender, NavigationEventArgs e)
     {
         // Pages whose kind cannot be determined leave the current selection unchanged.
-        if (e.Content is Page page && PrismPages.tryKind(page) is var kindOption
+        if (e.Content is Page page && PrismPages.TryKind(page) is var kindOption
                                    && FSharpOption<PrismPageKind>.get_IsSome(kindOption))
         {
             this.SelectPageKind(kindOption.Value);
