@@ -153,7 +153,7 @@ namespace h.aa {
                     Vallavan.Semantics.SemanticAnalysis.NodePath fgi = @this.context.fgi;
                     Vallavan.Syntax.Identifier identifier = value;
                     context = @this.context;
-                    Vallavan.Semantics.SemanticAnalysis.DeclarationReference declarationReferenceAtCursor2 = fgi.Resolve(identifier, context.fgd.SymbolIndex);
+                    Vallavan.Semantics.SemanticAnalysis.DeclarationReference declarationReferenceAtCursor2 = fgi.ResolveFieldInTable(identifier, oref, context.fgd.SymbolIndex);
                     // The field link repeats the table identifier, so it resolves the field within
                     // the related table rather than within the current object.
                     Vallavan.Semantics.SemanticAnalysis.Link link2 = @this.context.Globalize(Vallavan.Semantics.SemanticAnalysis.Link.NewTableRelationLink(@this.tableIdentifier, Microsoft.FSharp.Core.FSharpValueOption<Vallavan.Syntax.Identifier>.NewValueSome(value)));
