@@ -513,8 +513,8 @@ namespace h.aa
         {
             public override Unit Invoke(c _arg27)
             {
-                // The dialog path runs only when ToString returns null.
-                var translation_id = this.@this.TranslationId.ToString();
+                // The dialog path runs only when the node has no translation id (an empty id).
+                var translation_id = this.@this.TranslationId is { IsEmpty: false } id ? id.ToString() : null;
 
                 if (translation_id == null)
                 {
