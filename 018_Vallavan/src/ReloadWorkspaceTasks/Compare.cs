@@ -65,9 +65,9 @@ internal static class DiagnosticsComparers
         Unit unitVar
     )
     {
-        // A positive n from an earlier comparison is returned as is; zero or negative n falls
+        // A nonzero n from an earlier comparison is returned as is; zero n falls
         // through to the field comparisons.
-        if (n > 0)
+        if (n != 0)
         {
             return n;
         }
@@ -205,9 +205,9 @@ internal static class WorkspaceInfoComparers
         int n,
         Unit unitVar)
     {
-        // As in the summary comparer, a positive n short-circuits; note that objectTotal is not
+        // As in the summary comparer, a nonzero n short-circuits; note that objectTotal is not
         // compared in this overload, unlike the comparer-taking one.
-        if (n > 0)
+        if (n != 0)
         {
             return n;
         }
