@@ -474,8 +474,7 @@ public static partial class ProvenanceDiff
         var afterPresence = presence(afterRoot);
         if (beforePresence.IsPresent && afterPresence.IsPresent)
         {
-            // Any exception while reading or diffing either side yields BothMissing, the same
-            // value returned when neither subtree is present.
+            // Any exception while reading or diffing either side propagates to the caller.
             try
             {
                 return ProvenanceComparison.NewBoth(
@@ -490,7 +489,7 @@ public static partial class ProvenanceDiff
             }
             catch (Exception)
             {
-                return ProvenanceComparison.BothMissing;
+                throw;
             }
         }
         // Exactly one side present. A Malformed other side is reported the same as a Missing one.
