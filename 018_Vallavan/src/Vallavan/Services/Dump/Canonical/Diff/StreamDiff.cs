@@ -610,8 +610,10 @@ public static partial class StreamDiff {
     var beforeIdx = indexRecords(sortKeyFields, beforeBody);
     var afterIdx = indexRecords(sortKeyFields, afterBody);
 
-    // Merge-compare directly — no re-sort needed.
-    var changes = mergeSorted(beforeIdx, afterIdx);
+    // Sort both sides into compareSortKeys order, then merge-compare. The sort is stable, so
+    // records with equal keys keep their file order and still pair up by position.
+    var byKey = FuncConvert.FromFunc<IndexedRecord, IndexedRecord, int>((x, y) => compareSortKeys(x.sortKey2, y.sortKey2));
+    var changes = mergeSorted(SeqModule.ToArray(SeqModule.SortWith(byKey, beforeIdx)), SeqModule.ToArray(SeqModule.SortWith(byKey, afterIdx)));
 
     // -- Content equality ---------------------------------------------------
     bool contentEqual = consistency.IsConsistent
