@@ -725,6 +725,8 @@ public static partial class McpSchemaTransform
             {
                 var arms = build.Invoke(FuncConvert.FromFunc<global::System.Type, JsonNode>(resolveSchemaForType));
                 stampDuFieldAttributes(ClrType, arms);
+                if (neededDefs.Value.Contains(ClrType.Name) && !builtDefs.Value.ContainsKey(ClrType.Name))
+                    builtDefs.Value[ClrType.Name] = new JsonObject { ["type"] = JsonValue.Create("object"), ["oneOf"] = arms.DeepClone() };
                 return arms;
             }
             finally
