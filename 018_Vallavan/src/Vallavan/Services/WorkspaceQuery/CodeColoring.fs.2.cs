@@ -335,7 +335,7 @@ namespace Vallavan.Services.WorkspaceQuery
                             pc = 2;
                             // ToArray copies the list now. The caller may replace the list
                             // afterwards without changing this line.
-                            current = new CodeLineTokens(FSharpOption<int>.Some(offset.contents + 1), lineTokens.ToArray());
+                            current = new CodeLineTokens(FSharpOption<int>.Some((breakCrossed.contents || (source.Length > 0 && source[0] == '\n')) ? offset.contents + 1 : 0), lineTokens.ToArray());
                             return 1;
                         }
 
