@@ -129,8 +129,9 @@ int matchIndex;
 // fragments come out left to right and every character of the source lands in exactly one
 // fragment.
 matchIndex = source.IndexOf(search.pattern, search.comparison);
-// No occurrence yields the whole source as a single mismatch, including when the source is empty.
-if (matchIndex == -1){
+// No occurrence, or an empty pattern, yields the whole source as a single mismatch, including when
+// the source is empty.
+if (matchIndex == -1 || search.pattern.Length == 0){
 yield return MatchFragment.NewMismatch(source);
 yield break;}
 // A match at index 0 emits no leading mismatch, so the sequence never holds an empty fragment
@@ -146,8 +147,8 @@ a = matchIndex + search.pattern.Length;
 // remainder, which would emit an empty mismatch.
 if (a < source.Length){
 // Each level of recursion wraps one more nested iterator, so a source with many matches costs
-// depth and allocation in proportion to the match count. An empty pattern matches at index 0 with
-// length 0 and would recurse on the same source without end.
+// depth and allocation in proportion to the match count. An empty pattern is handled above and
+// never reaches this point.
 foreach (MatchFragment fragment in Vallavan.Basis.StringMatching.Match(search, source.Substring(matchIndex + search.pattern.Length))){
 yield return fragment;}}}}
 [RequireQualifiedAccess]
