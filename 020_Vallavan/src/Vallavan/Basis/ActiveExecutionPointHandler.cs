@@ -222,10 +222,9 @@ namespace Vallavan.Basis {
             ObservedExecutionBehavior.Delay delay = (ObservedExecutionBehavior.Delay) observed;
             TimeSpan ts = delay.duration;
             this.DelayInit(xp, ts);
-            // The sleep is started without being awaited, so Handle returns without waiting for
-            // the delay.
+            // The sleep is run synchronously, so Handle waits for the delay before continuing.
             FSharpAsync<Unit> sleep = FSharpAsync.Sleep(ts);
-            FSharpAsync.StartImmediate(sleep, null);
+            FSharpAsync.RunSynchronously<Unit>(sleep, null, null);
             break;
           // Every tag not listed above calls the beep handler, which must be set before such a
           // behavior is reached.
