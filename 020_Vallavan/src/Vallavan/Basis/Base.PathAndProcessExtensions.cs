@@ -100,14 +100,15 @@ namespace Vallavan.Basis {
 				asyncSeq.Bind(FSharpAsync.CancellationToken, FSharpFunc<CancellationToken, LineSeq>.FromConverter(cancellationToken => {
 					var reader = StartToChannel(processStartInfo, cancellationToken, logger);
 
-					// The loop ends once the channel reports completion; each pass yields exactly
+					// The loop ends once the channel reports completion; each pass yields at most
 					// one line read from the channel.
 					return asyncSeq.While(
 						FSharpFunc<Unit, bool>.FromConverter(guardUnit => !reader.Completion.IsCompleted),
 						asyncSeq.Delay(FSharpFunc<Unit, LineSeq>.FromConverter(loopUnit =>
 							asyncSeq.Bind(
-								FSharpAsync.AwaitTask(reader.ReadAsync(cancellationToken).AsTask()),
-								FSharpFunc<ProcessDataLine, LineSeq>.FromConverter(dataLine => AsyncSeq.singleton(dataLine))))));
+								FSharpAsync.AwaitTask(reader.WaitToReadAsync(cancellationToken).AsTask()),
+								FSharpFunc<bool, LineSeq>.FromConverter(canRead =>
+									canRead && reader.TryRead(out var dataLine) ? AsyncSeq.singleton(dataLine) : asyncSeq.Zero<ProcessDataLine>())))));
 				}))));
 		}
 
@@ -123,9 +124,10 @@ namespace Vallavan.Basis {
 						FSharpFunc<Unit, bool>.FromConverter(guardUnit => !reader.Completion.IsCompleted),
 						async.Delay(FSharpFunc<Unit, FSharpAsync<Unit>>.FromConverter(loopUnit =>
 							async.Bind(
-								FSharpAsync.AwaitTask(reader.ReadAsync(cancellationToken).AsTask()),
-								FSharpFunc<ProcessDataLine, FSharpAsync<Unit>>.FromConverter(dataLine => {
-									progress.Report(dataLine);
+								FSharpAsync.AwaitTask(reader.WaitToReadAsync(cancellationToken).AsTask()),
+								FSharpFunc<bool, FSharpAsync<Unit>>.FromConverter(canRead => {
+									if (canRead && reader.TryRead(out var dataLine))
+										progress.Report(dataLine);
 									return async.Zero();
 								})))));
 				}))));
