@@ -361,6 +361,9 @@ public static partial class CliWrapEx {
                             new TaskCompletionSource<int>(TaskCreationOptions.RunContinuationsAsynchronously);
                         // The detector is read once here and shared by every event of this run.
                         var startupDetector = options.StartupDetectorOrDefault;
+                        // A supplied detector may carry state from an earlier run, so it starts clean.
+                        startupDetector.processId = FSharpValueOption<int>.ValueNone;
+                        startupDetector.isPatternDetected = false;
 
                         // If the outer computation is cancelled, the activity is tagged and the
                         // shared disposal is forced. The registration is then disposed by the
