@@ -27,12 +27,12 @@ namespace Vallavan.Basis
                     : stripped.PadRight(6, '0');
 
             // Validate.
-            if (uint.TryParse(normalized, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out _))
+            if (normalized.Length == 6 && uint.TryParse(normalized, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out _))
             {
                 // Push to uppercase.
                 return FSharpOption<string>.Some($"#{normalized}".ToUpper());
             }
-            // Reached when the padded text is not pure hex or is too long for a uint. Short inputs
+            // Reached when the padded text is not pure hex or is longer than six digits. Short inputs
             // are right-padded instead, e.g. "12" becomes "#120000" and "abc" becomes "#AABBCC".
             return FSharpOption<string>.None;
         }
