@@ -361,7 +361,7 @@ public sealed partial class MutableDependencyGraph<Node, Prop>
         // The depth-first walk follows edges to nodes outside the input too, so that a dependency
         // reached only through an excluded node still orders the nodes around it.
         TopoSortHelper<Node, Prop>.topologicalSortHelper(this, comparer, sortedNodesToSort, visited, unvisitedOut);
-        var sortedSet = new HashSet<Node>(sortedNodesToSort);
+        var sortedSet = new HashSet<Node>(sortedNodesToSort, _this.nodeEq);
         // Nodes reached only through the walk are dropped here. For example, with input {A, C} and
         // edges A→B→C, the walk emits C, B, A and the result is C, A.
         return ImmutableArray.CreateRange<Node>(SeqModule.Filter<Node>(FSharpFunc<Node, Boolean>.FromConverter(sortedSet.Contains), (IEnumerable<Node>)unvisitedOut));
