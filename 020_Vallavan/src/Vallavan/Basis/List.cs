@@ -47,10 +47,12 @@ public static class List
             if (xs_.TailOrNull == null)
             {
                 continue_ = false;
+                result = ys_.TailOrNull == null;
             }
             else if (ys_.TailOrNull == null)
             {
                 continue_ = false;
+                result = false;
             }
             else
             {
@@ -69,8 +71,8 @@ public static class List
             }
         }
 
-        // Running out of either list ends the walk with result still true, so a list equates to
-        // any list it is a prefix of, and to an empty list.
+        // Running out of either list ends the walk; the lists equate only when both run out
+        // together.
         return result;
     }
 
