@@ -92,10 +92,9 @@ public static class Xliff
                                 {
                                     case XmlNodeType.Element:
                                         string ns = reader.NamespaceURI!;
-                                        // The element is matched by reader.Name, which includes
-                                        // any prefix, so a prefixed xliff or file element does not
-                                        // equal the expected name and is ignored.
-                                        XName name = XName.Get(reader.Name, ns);
+                                        // The element is matched by its local name and namespace,
+                                        // so a prefix does not affect the match.
+                                        XName name = XName.Get(reader.LocalName, ns);
                                         if (Equals(name, XliffTerms.Xliff))
                                         {
                                             // If the root has no version attribute this stores
@@ -119,11 +118,13 @@ public static class Xliff
                                             FSharpValueOption<string> targetLanguage = string.IsNullOrEmpty(attribute) ? FSharpValueOption<string>.ValueNone : FSharpValueOption<string>.NewValueSome(attribute);
                                             XliffFile value = new(reader.GetAttribute("original")!, sourceLanguage, datatype, targetLanguage, body);
                                             files.Add(value);
-                                            // Skip moves past the whole file element, so units
-                                            // inside it are never visited and a file nested in it
-                                            // would not be counted; the next Read continues after
-                                            // the end tag.
-                                            reader.Skip();
+                                            // Reading to the end tag passes over the whole file
+                                            // element, so units inside it are never visited and a
+                                            // file nested in it would not be counted; the next Read
+                                            // continues after the end tag.
+                                            int depth = reader.Depth;
+                                            if (!reader.IsEmptyElement)
+                                                while (reader.Read() && !(reader.NodeType == XmlNodeType.EndElement && reader.Depth == depth)) { }
                                             return DefaultAsyncBuilder.Zero();
                                         }
                                         break;
