@@ -186,11 +186,11 @@ namespace BuiltInFunctionCatalog {
     }
 
     /// <summary>
-    /// A positive n from the caller is returned at once; zero or a negative n falls through to
+    /// A nonzero n from the caller is returned at once; zero falls through to
     /// compare by description, ignoring the uri.
     /// </summary>
     internal static int CompareDataTypes(ALDataType @this, ALDataType obj, int n, Unit unitVar) {
-      if (n > 0)
+      if (n != 0)
       {
         return n;
       }
