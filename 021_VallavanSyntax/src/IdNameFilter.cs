@@ -268,9 +268,11 @@ public class IdNameFilter : IEquatable<IdNameFilter>, IStructuralEquatable
         // on "..". The id parser is also wrapped in attempt so that text such as "5abc" can fall
         // back to the name parser. The name parser comes last because it takes any run of non-bar
         // characters and would swallow numbers and ranges.
+        FSharpFunc<CharStream<Unit>, Reply<Unit>> endOfAlternative =
+            notFollowedBy(satisfy<Unit>(global::BuiltInFunctionCatalog.IdNameFilterHolder.NotPipeCharPredicate.Instance));
         FSharpFunc<CharStream<Unit>, Reply<IdNameFilter>> filter =
-            op_LessBarGreater(op_LessBarGreater(attempt<IdNameFilter, Unit>(rangeFilter),
-                                                  attempt<IdNameFilter, Unit>(idFilter)),
+            op_LessBarGreater(op_LessBarGreater(attempt<IdNameFilter, Unit>(op_DotGreaterGreater(rangeFilter, endOfAlternative)),
+                                                  attempt<IdNameFilter, Unit>(op_DotGreaterGreater(idFilter, endOfAlternative))),
                                nameFilter);
         // Alternatives are separated by "|". If the first alternative cannot start, as in an
         // expression beginning with "|", sepBy succeeds with an empty list.
