@@ -47,4 +47,7 @@ public readonly partial struct Identifier : IEquatable<Identifier>
    /// </summary>
    bool IEquatable<Identifier>.Equals(Identifier other) =>
       location.Equals(other.location) && string.Equals(spelling, other.spelling, StringComparison.OrdinalIgnoreCase);
+
+   public override int GetHashCode() =>
+      HashCode.Combine(location, spelling is null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(spelling));
 }
