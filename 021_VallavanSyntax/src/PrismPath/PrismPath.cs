@@ -36,7 +36,7 @@ public abstract class PrismPathStepValue : IEquatable<PrismPathStepValue>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public int Tag => this is Index ? 1 : 0;
 
-    public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<PrismPathStepValue, string>>(new PrintfFormat<FSharpFunc<PrismPathStepValue, string>, Unit, string, string, PrismPathStepValue>("%+A")).Invoke(this);
+    public override string ToString() => DebuggerDisplay;
 
     public override int GetHashCode()
     {
@@ -68,6 +68,8 @@ public abstract class PrismPathStepValue : IEquatable<PrismPathStepValue>
             return string.Concat("\"", name.name, "\"");
         }
     }
+
+    public override bool Equals(object obj) => obj is PrismPathStepValue other && ((IEquatable<PrismPathStepValue>)this).Equals(other);
 
     bool IEquatable<PrismPathStepValue>.Equals(PrismPathStepValue other)
     {
@@ -184,7 +186,7 @@ public partial struct PrismPathStep : IEquatable<PrismPathStep>
         get => stepValue;
     }
 
-    public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<PrismPathStep, string>>(new PrintfFormat<FSharpFunc<PrismPathStep, string>, Unit, string, string, PrismPathStep>("%+A")).Invoke(this);
+    public override string ToString() => DebuggerDisplay;
 
     public FSharpValueOption<ObjectType> TryObjectType => PrismPathStepKindTypeExtensions.TryGetObjectType(kind);
 
@@ -237,7 +239,7 @@ public partial struct PrismPath : IEquatable<PrismPath>, IStructuralEquatable
 
     public PrismPath(FSharpList<PrismPathStep> steps) => this.steps = steps;
 
-    public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<PrismPath, string>>(new PrintfFormat<FSharpFunc<PrismPath, string>, Unit, string, string, PrismPath>("%+A")).Invoke(this);
+    public override string ToString() => DebuggerDisplay;
 
     public int GetHashCode(IEqualityComparer comp)
     {
