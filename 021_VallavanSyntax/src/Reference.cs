@@ -22,8 +22,8 @@ namespace Vallavan.Syntax
 
         /// <summary>
         /// Identifiers sort before qualified names. Two identifiers compare by their id values, and
-        /// two qualified names compare only by the spelling of their last part, using the current
-        /// culture.
+        /// two qualified names compare first by the spelling of their last part, using the current
+        /// culture, then by their number of parts and the spelling of each part ignoring case, as equality does.
         /// </summary>
         public override int Compare(Reference ref1, Reference ref2)
         {
@@ -41,11 +41,20 @@ namespace Vallavan.Syntax
             }
             else if (ref1.IsQname && ref2.IsQname)
             {
-                // Qualified names that differ only in qualification compare as 0 here, even though
-                // the equality comparer below treats them as different. Sorted sets built with
-                // this comparer will therefore merge them.
-                return ref1._qname.parts[ref1._qname.parts.Length - 1].spelling
+                // Qualified names that share the last part are ordered by their qualification, so
+                // names the equality comparer below treats as different do not compare as 0.
+                var c = ref1._qname.parts[ref1._qname.parts.Length - 1].spelling
                     .CompareTo(ref2._qname.parts[ref2._qname.parts.Length - 1].spelling);
+                if (c != 0)
+                {
+                    return c;
+                }
+                c = ref1._qname.parts.Length.CompareTo(ref2._qname.parts.Length);
+                for (var i = 0; c == 0 && i < ref1._qname.parts.Length; i++)
+                {
+                    c = string.Compare(ref1._qname.parts[i].spelling, ref2._qname.parts[i].spelling, StringComparison.OrdinalIgnoreCase);
+                }
+                return c;
             }
             // This is reached only when a reference is neither an identifier nor a qualified name.
             return 0;
