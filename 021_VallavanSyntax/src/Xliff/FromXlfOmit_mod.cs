@@ -80,10 +80,9 @@ public sealed class XliffNote
         }
 
         int result = string.CompareOrdinal(noteText, other.noteText);
-        // Only a negative text comparison returns here; a positive or zero result is passed on as
-        // the prior result, so the remaining fields decide between notes only when the texts tie
-        // or this text sorts after.
-        if (result < 0)
+        // Any nonzero text comparison returns here; a zero result is passed on as the prior
+        // result, so the remaining fields decide between notes only when the texts tie.
+        if (result != 0)
         {
             return result;
         }
