@@ -174,10 +174,11 @@ namespace Vallavan.Syntax.Xliff
         /// </summary>
         public FSharpValueOption<string> TryToString(bool hashed)
         {
+            sb.Clear();
             foreach (XliffNodeName name in names)
             {
-                // The separator test reads sb, not the loop index, so text already in sb counts as
-                // a previous entry. The pool policy clears sb on return.
+                // The separator test reads sb, not the loop index; sb is cleared before the loop.
+                // The pool policy clears sb on return.
                 if (sb.Length > 0)
                 {
                     sb.Append(" - ");
