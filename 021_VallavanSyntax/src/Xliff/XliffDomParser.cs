@@ -65,8 +65,10 @@ namespace Vallavan.Syntax.Xliff
 
         public static FSharpOption<XliffFile> TryParseFile(XElement xfile, AcceptedLanguages sources, AcceptedLanguages targets)
         {
-            var sourceLanguage =
-                LanguageTagModule.WithDefault(LanguageTagModule.DefaultXliffSourceLanguage, new LanguageTag(XliffXmlExtensions.OptionalValue(xfile.Attribute("source-language")).Value));
+            var sourceLanguageText = XliffXmlExtensions.OptionalValue(xfile.Attribute("source-language"));
+            var sourceLanguage = sourceLanguageText.IsSome
+                ? LanguageTagModule.WithDefault(LanguageTagModule.DefaultXliffSourceLanguage, new LanguageTag(sourceLanguageText.Item))
+                : LanguageTagModule.DefaultXliffSourceLanguage;
             var targetLanguageText = XliffXmlExtensions.OptionalValue(xfile.Attribute("target-language"));
             // A missing target-language stays ValueNone and is checked by AcceptsOptional, rather
             // than being given a default like the source language.
@@ -89,7 +91,7 @@ namespace Vallavan.Syntax.Xliff
         {
             return new(
                 xdoc.Root.Attribute("version").Value,
-                xdoc.Declaration.Encoding,
+                xdoc.Declaration?.Encoding,
                 ImmutableArray.CreateRange(SeqModule.Choose(FSharpFunc<XElement, FSharpOption<XliffFile>>.FromConverter(xfile => TryParseFile(xfile, sources, targets)), xdoc.Root.Elements(XliffTerms.File)))
             );
         }
