@@ -923,7 +923,8 @@ internal static partial class AgentAsyncHelpers
          {
           var computation = FSharpAsync.AwaitTask(@this.translationsTask);
           var binder = new MarkCompleted(@this);
-          var unit = AsyncPrimitives.MakeAsync<Unit>(new BindAwaitTranslations(computation, binder));
+          var awaited = AsyncPrimitives.MakeAsync<Unit>(new BindAwaitTranslations(computation, binder));
+          var unit = AsyncPrimitives.MakeAsync<Unit>(new TryStartHandler(@this, Activity.Current, awaited));
           return unit;
          }
       }
