@@ -211,6 +211,12 @@ internal static partial class DiscoveryClosures {
             }
             WorkspaceDiscovery.WorkspaceModule workspaceModule = (WorkspaceDiscovery.WorkspaceModule)workspaceDiscovery;
             FSharpResult<ModuleDefinition, Exception> item = workspaceModule.item5;
+            // A stored length that differs from the one measured now means the file changed, so it
+            // is processed again.
+            if (workspaceModule.item2 != len) {
+                FSharpAsync<Unit> changedComputation = StartPackageFileProcessing(agent, inbox, settingResolution, path, len, null);
+                return AsyncPrimitives.MakeAsync(new BindUnitContinuation(changedComputation, UnitReturnAsync.Instance));
+            }
             // In FSharpResult, Tag 1 is Error. An earlier successful parse means the new file is
             // skipped. Only an earlier failure leads to a reparse.
             if (item.Tag != 1) {
