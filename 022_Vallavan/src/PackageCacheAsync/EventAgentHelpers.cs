@@ -495,6 +495,7 @@ internal static partial class EventAgentHelpers
     {
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox;
         public int handlerId;
+        public FSharpRef<bool> isTerminal;
         [DebuggerNonUserCode]
         internal UnsubscribeAction(Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox, int handlerId)
         {
@@ -503,6 +504,12 @@ internal static partial class EventAgentHelpers
         }
         public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
         {
+            // Once the receive loop has seen Stop, every handler is already dropped and nothing
+            // would answer, so there is nothing to wait for.
+            if (isTerminal != null && isTerminal.contents)
+            {
+                return null;
+            }
             // No timeout is given, so Dispose on the subscription blocks the caller until the
             // agent has processed the Unsubscribe and replied.
             return inbox.PostAndReply<Microsoft.FSharp.Core.Unit>(new UnsubscribeMessageFactory<T>(handlerId), (Microsoft.FSharp.Core.FSharpOption<int>)null);
@@ -516,6 +523,7 @@ internal static partial class EventAgentHelpers
         public Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox;
         public FSharpRef<FSharpMap<int, EventHandlerChoice<T>>> handlers;
         public EventAgentMessage<T> msg;
+        public FSharpRef<bool> isTerminal;
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal ProcessMessageComputation(EventAgent<T> @this, Microsoft.FSharp.Control.FSharpMailboxProcessor<EventAgentMessage<T>> inbox, FSharpRef<FSharpMap<int, EventHandlerChoice<T>>> handlers, EventAgentMessage<T> msg)
         {
@@ -575,7 +583,7 @@ internal static partial class EventAgentHelpers
                     // The returned disposable unsubscribes by posting back to this same mailbox.
                     // Removal therefore happens in order with the other messages, never while a
                     // dispatch is iterating.
-                    FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> unsubscribe = new UnsubscribeAction<T>(inbox, handlerId);
+                    FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> unsubscribe = new UnsubscribeAction<T>(inbox, handlerId) { isTerminal = isTerminal };
                     // The reply is sent before the log line. A subscriber blocked on PostAndReply
                     // resumes as soon as the handler is in the map, and the log line does not
                     // delay it.
@@ -687,7 +695,7 @@ internal static partial class EventAgentHelpers
             }
             // Processing is delayed, so the message switch runs only after the stop check, which
             // lets isTerminal be set first.
-            Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> processing = Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Microsoft.FSharp.Core.Unit>(new ProcessMessageComputation<T>(this.@this, inbox, handlers, msg));
+            Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> processing = Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Microsoft.FSharp.Core.Unit>(new ProcessMessageComputation<T>(this.@this, inbox, handlers, msg) { isTerminal = isTerminal });
             FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> continuation = new ReturnComputation(processing);
             return Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<Microsoft.FSharp.Core.Unit>(new BindComputationPart(stopCheck, continuation));
         }
