@@ -5,8 +5,8 @@ namespace PackageCacheAsync
         /// <summary>
         /// Hashes a resolved module through the supplied comparer. Fields are folded in the reverse
         /// of the order in which ResolvedModulesEqualWithComparer tests them, ending with
-        /// resolutionOrder and version. The equality-with-comparer method never looks at
-        /// resolutionOrder or version, yet this hash includes them. Any change to the field list
+        /// resolutionOrder and version. The equality-with-comparer method also tests
+        /// resolutionOrder and version, matching this hash. Any change to the field list
         /// must keep equal values producing equal hashes.
         /// </summary>
         internal static int GetResolvedModuleHashCode(System.Collections.IEqualityComparer comp, Vallavan.Workspace.ResolvedModule @this, Microsoft.FSharp.Core.Unit unitVar)
@@ -33,7 +33,7 @@ namespace PackageCacheAsync
 
         internal static bool ResolvedModulesEqualWithComparer(Vallavan.Workspace.ResolvedModule @this, Vallavan.Workspace.ResolvedModule obj, System.Collections.IEqualityComparer comp, Microsoft.FSharp.Core.Unit unitVar)
         {
-            if (@this.path.Equals(obj.path, comp))
+            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<System.Version>(comp, @this.version, obj.version) && @this.resolutionOrder == obj.resolutionOrder && @this.path.Equals(obj.path, comp))
             {
                 if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<Vallavan.FileSystem.FilePath>>(comp, @this.physicalPath, obj.physicalPath))
                 {
@@ -213,10 +213,10 @@ namespace PackageCacheAsync
         }
 
         /// <summary>
-        /// Structural equality without a comparer. Unlike the comparer overload, it also requires
+        /// Structural equality without a comparer. Like the comparer overload, it requires
         /// version and resolutionOrder to match, and it tests them first because they are the
-        /// cheapest checks. Two modules can therefore be equal under
-        /// ResolvedModulesEqualWithComparer but unequal here.
+        /// cheapest checks. Both overloads therefore check the same fields as
+        /// ResolvedModulesEqualWithComparer.
         /// </summary>
         internal static bool ResolvedModulesEqual(Vallavan.Workspace.ResolvedModule @this, Vallavan.Workspace.ResolvedModule obj, Microsoft.FSharp.Core.Unit unitVar)
         {
