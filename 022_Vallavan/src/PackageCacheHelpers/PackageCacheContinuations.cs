@@ -5,6 +5,7 @@ using Vallavan.Basis;
 using Vallavan.FileSystem;
 using Vallavan.Workspace;
 using System;
+using System.Runtime.ExceptionServices;
 
 namespace PackageCacheHelpers
 {
@@ -174,7 +175,14 @@ namespace PackageCacheHelpers
         // created.
         FSharpAsync<IPackageCacheModuleAgent> getAgent = @this.agent.GetOrAddAsync(fileAccessor, null, null);
         FSharpFunc<IPackageCacheModuleAgent, FSharpAsync<IPackageCacheModuleAgent>> awaitCompletion = new AwaitCompletionContinuation(@this, additionalAccess);
-        return AsyncPrimitives.MakeAsync<IPackageCacheModuleAgent>(new AgentBindContinuation(getAgent, awaitCompletion));
+        FSharpAsync<IPackageCacheModuleAgent> load = AsyncPrimitives.MakeAsync<IPackageCacheModuleAgent>(new AgentBindContinuation(getAgent, awaitCompletion));
+        // On failure the extra rights are removed before the error is passed on.
+        return ExtraTopLevelOperators.DefaultAsyncBuilder.TryWith<IPackageCacheModuleAgent>(load, FSharpFunc<Exception, FSharpAsync<IPackageCacheModuleAgent>>.FromConverter(e =>
+        {
+          @this.acl.Revoke(additionalAccess);
+          ExceptionDispatchInfo.Capture(e).Throw();
+          return null;
+        }));
       }
     }
 
