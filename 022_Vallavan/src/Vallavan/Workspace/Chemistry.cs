@@ -24,9 +24,8 @@ public static class QualifiableObjectReferenceExtensions
 
     public static bool IsUnqualified(this QualifiableObjectReference reference)
     {
-        // This returns true when a module id is present, which is the opposite of what the name
-        // suggests.
-        return reference.optionalModule.IsSome;
+        // This returns true when no module id is present.
+        return reference.optionalModule.IsNone;
     }
 
     public static FSharpOption<QualifiedObjectReference> TryGetQualified(this QualifiableObjectReference reference)
