@@ -219,6 +219,9 @@ internal static class EventCollectorClosures
           // The final snapshot is computed and stored before the caller is released, so the
           // disposing caller can read it as soon as the reply arrives.
           @this.finalValue = options.snapshotFunc.Invoke(value.contents);
+          // A channel collector gets no more events, so its reader can be read to the end.
+          if ((object) value.contents is System.Threading.Channels.Channel<TEvent> channel)
+            channel.Writer.TryComplete();
           replyChannel2.Reply((Unit) null);
           // Setting the terminal flag after replying ends the receive loop once this message
           // returns; messages still queued behind it are never processed.
