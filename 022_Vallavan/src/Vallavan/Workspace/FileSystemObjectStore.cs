@@ -20,6 +20,7 @@ namespace Vallavan.Workspace
         internal IFileSystem system;
         internal Vallavan.ObjectParser.Parser.ObjectParser parser;
         internal FSharpOption<ObjectTextFileSystem> objectTextFileSystem;
+        internal FSharpFunc<ObjectReference, bool> filter;
 
         internal FileSystemObjectStore(
             IFileSystem system,
@@ -29,6 +30,7 @@ namespace Vallavan.Workspace
         {
             this.system = system;
             this.parser = parser;
+            this.filter = filter;
             this.objectTextFileSystem = objectTextFileSystem;
         }
 
@@ -63,7 +65,7 @@ namespace Vallavan.Workspace
         }
 
         /// <summary>
-        /// A file "type/id.txt" names an object; its name comes from the index when there is one.
+        /// A file "type/id.txt" names an object (unless the filter excludes it); its name comes from the index when there is one.
         /// </summary>
         internal FSharpOption<Vallavan.Syntax.ObjectDescriptor> InterpretResource(FileSystemResource resource)
         {
@@ -73,7 +75,7 @@ namespace Vallavan.Workspace
             if (!int.TryParse(path.NameSansExtension, out var id))
                 return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             var reference = ObjectReference.TryCreate(path.Parent.Name, id);
-            if (reference == null)
+            if (reference == null || (filter != null && !filter.Invoke(reference.Value)))
                 return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             var name = objectTextFileSystem == null ? null : objectTextFileSystem.Value.GetObjectName(reference.Value);
             return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.Some(new Vallavan.Syntax.ObjectDescriptor(reference.Value, name == null ? "" : name.Value));
@@ -96,6 +98,10 @@ namespace Vallavan.Workspace
 
         public override bool Lookup(ObjectReference reference)
         {
+            if (filter != null && !filter.Invoke(reference))
+            {
+                return false;
+            }
             var resource = Resolve(reference);
             return resource.Exists;
         }
@@ -106,6 +112,10 @@ namespace Vallavan.Workspace
         /// </summary>
         public override FSharpOption<Vallavan.Syntax.ObjectDescriptor> Descriptor(ObjectReference reference)
         {
+            if (filter != null && !filter.Invoke(reference))
+            {
+                return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
+            }
             if (objectTextFileSystem == null)
             {
                 return base.Descriptor(reference);
