@@ -33,7 +33,7 @@ public static class Modules
     public static bool DefaultPropagateDependencies => BuiltInModules.AltFlag;
 
     /// Try to parse a version from its numerical string format (e.g. "1.2.3" or "4")
-    public static Microsoft.FSharp.Core.FSharpOption<Version> TryParseVersion(string version) => Version.TryParse(version, out var v) == true ? Microsoft.FSharp.Core.FSharpOption<Version>.Some(v) : null;
+    public static Microsoft.FSharp.Core.FSharpOption<Version> TryParseVersion(string version) => Version.TryParse(version != null && !version.Contains(".") ? version + ".0" : version, out var v) == true ? Microsoft.FSharp.Core.FSharpOption<Version>.Some(v) : null;
 
     /// Whether the second version is compatible with the first, i.e. has the same major version. If parsing versions fails, the versions are only allowed to be exactly the same.
     public static bool IsVersionCompatibleString(string sourceVersion, string targetVersion)
