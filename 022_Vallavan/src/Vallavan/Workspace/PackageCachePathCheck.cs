@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
@@ -45,9 +46,9 @@ public static partial class PackageCachePathCheck
         // then surface later from the probe as IOError.
         try
         {
-            // The folder counts as NonEmpty only when isDirectory is false and developer features
-            // are off; with developer features on, this check never rejects a path.
-            return IOExtensions.isDirectory(path) || hasDeveloperFeatures
+            // The folder counts as NonEmpty only when it is an existing directory with entries and
+            // developer features are off; with developer features on, this check never rejects a path.
+            return !IOExtensions.isDirectory(path) || !Directory.EnumerateFileSystemEntries(path).Any() || hasDeveloperFeatures
                 ? FSharpOption<SpecialLocation>.None
                 : FSharpOption<SpecialLocation>.Some(SpecialLocation.NonEmpty);
         }
