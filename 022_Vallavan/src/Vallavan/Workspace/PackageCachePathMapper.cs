@@ -117,7 +117,7 @@ public static class PackageCachePathMapper
 
         // Folders with no accepted manifest are searched one level at a time, and each child
         // repeats the same check, so the search stops at the first folder holding a manifest.
-        foreach (FilePath child in workspace.EnumerateFiles(context, PathRecursionDepth.NewDownTo(0u)))
+        foreach (FilePath child in workspace.ListDirectoryPaths(context, PathRecursionDepth.NewDownTo(0u)))
         {
           foreach (var mapping in CreateMappings(workspace, settingResolver, acceptedModuleFormats, child))
             yield return mapping;
