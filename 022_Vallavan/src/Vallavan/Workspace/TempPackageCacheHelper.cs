@@ -94,19 +94,24 @@ public sealed partial class TempPackageCacheHelper : System.IDisposable
             // Access is widened before the agent reads the package, so the grant covers the whole
             // add.
             acl.Grant(additionalAccess);
-            return builder.Bind(
+            return builder.TryFinally(
+                builder.Delay(FSharpFunc<Unit, FSharpAsync<IPackageCacheModuleAgent>>.FromConverter(_ =>
+                builder.Bind(
                 agent.GetOrAddAsync(fileAccessor, null, null),
                 FSharpFunc<IPackageCacheModuleAgent, FSharpAsync<IPackageCacheModuleAgent>>.FromConverter(added =>
                     builder.Bind(
                         FSharpAsync.Ignore(FSharpAsync.AwaitTask(added.Completion)),
                         FSharpFunc<Unit, FSharpAsync<IPackageCacheModuleAgent>>.FromConverter(completed =>
                         {
-                            // Revocation runs only after the agent's Completion finishes; if the
-                            // add or completion faults, this step is skipped and the extra access
-                            // stays granted.
-                            acl.Revoke(additionalAccess);
                             return builder.Return(added);
-                        }))));
+                        })))))),
+                FSharpFunc<Unit, Unit>.FromConverter(_ =>
+                {
+                    // Revocation runs after the agent's Completion finishes, and also when the
+                    // add or completion faults or is cancelled.
+                    acl.Revoke(additionalAccess);
+                    return null!;
+                }));
         }));
     }
 
