@@ -118,12 +118,12 @@ public static partial class TranslationFileMetadataChecker
 					}
 
 					// Looks up every key of a in b's map. A key present in a but absent from b
-					// makes the indexer fail rather than yield a difference, even though the key
-					// mismatch was already reported just above.
+					// is skipped, since the key mismatch was already reported just above.
 					foreach (var (key, value) in mda0.MappedFiles.Value)
 					{
 						// Identical references need no deeper look, which skips unchanged shared
 						// subtrees cheaply.
+						if (!mdb0.MappedFiles.Value.ContainsKey(key)) continue;
 						if (Unsafe.referenceEquals(value, mdb0.MappedFiles.Value[key]))
 						{
 							continue;
@@ -166,6 +166,7 @@ public static partial class TranslationFileMetadataChecker
 
 							foreach (var (file, d) in value.Value.TranslationUnits.Value)
 							{
+								if (!mdb0.MappedFiles.Value[key].Value.TranslationUnits.Value.ContainsKey(file)) continue;
 								if (Unsafe.referenceEquals(d, mdb0.MappedFiles.Value[key].Value.TranslationUnits.Value[file]))
 								{
 									continue;
@@ -209,8 +210,8 @@ public static partial class TranslationFileMetadataChecker
 						}
 
 						// A count mismatch is reported, but the loop below still indexes b by a's
-						// positions. If b has fewer bundles, the lookup fails; if b has more, the
-						// extra ones are never visited.
+						// positions. If b has fewer bundles, positions past b's end are skipped; if
+						// b has more, the extra ones are never visited.
 						if (value.Value.ResourceBundles.Count != mdb0.MappedFiles.Value[key].Value.ResourceBundles.Count)
 						{
 							yield return new($"{nameof(XliffFile.ResourceBundles)}().{nameof(XliffFile.ResourceBundles.Count)}()", $"{ctx4}.{nameof(XliffFile.ResourceBundles)}.{nameof(XliffFile.ResourceBundles.Count)}", $"{ctx5}.{nameof(XliffFile.ResourceBundles)}.{nameof(XliffFile.ResourceBundles.Count)}");
@@ -220,6 +221,7 @@ public static partial class TranslationFileMetadataChecker
 						// the lookup in b and in the location text, e.g. "[int 2]".
 						foreach (var (i, d) in value.Value.ResourceBundles.Dict())
 						{
+							if (i >= mdb0.MappedFiles.Value[key].Value.ResourceBundles.Count) continue;
 							if (Unsafe.referenceEquals(d, mdb0.MappedFiles.Value[key].Value.ResourceBundles[i]))
 							{
 								continue;
@@ -258,6 +260,7 @@ public static partial class TranslationFileMetadataChecker
 
 							foreach (var (n, f) in d.Value.Resources.Dict())
 							{
+								if (n >= e.Resources.Count) continue;
 								if (Unsafe.referenceEquals(f, e.Resources[n]))
 								{
 									continue;
@@ -303,10 +306,11 @@ public static partial class TranslationFileMetadataChecker
 			yield return new($"{nameof(TranslationFileMetadata.PackageUnitTargetPaths)}().{nameof(TranslationFileMetadata.PackageUnitTargetPaths.Value.Keys)}()", $"{nameof(a)}.PackageUnitTargetPaths.{nameof(TranslationFileMetadata.PackageUnitTargetPaths.Value)}.{nameof(TranslationFileMetadata.PackageUnitTargetPaths.Value.Keys)}", $"{nameof(b)}.PackageUnitTargetPaths.{nameof(TranslationFileMetadata.PackageUnitTargetPaths.Value)}.{nameof(TranslationFileMetadata.PackageUnitTargetPaths.Value.Keys)}");
 		}
 
-		// Each package unit of a is looked up in b, so a unit missing from b makes the indexer
-		// fail.
+		// Each package unit of a is looked up in b; a unit missing from b is skipped, as the key
+		// mismatch was already reported.
 		foreach (var (pkgUnit, a0) in a.PackageUnitTargetPaths.Value)
 		{
+			if (!b.PackageUnitTargetPaths.Value.ContainsKey(pkgUnit)) continue;
 			if (!Unsafe.referenceEquals(a0, b.PackageUnitTargetPaths.Value[pkgUnit]))
 			{
 				if (!ValueEquals(a0, b.PackageUnitTargetPaths.Value[pkgUnit], out var b0))
