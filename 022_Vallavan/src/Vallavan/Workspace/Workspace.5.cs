@@ -127,7 +127,7 @@ public sealed class TraceableVersionConstraintEqualityComparer : EqualityCompare
             var moduleDefinition = app.Item2;
             // The definition contributes only its moduleId. This matches the id-only comparison in
             // Equals.
-            return HashCode.Combine(1259834522, modulePath, moduleDefinition.moduleId, versionConstraint, moduleSource);
+            return strict ? HashCode.Combine(1259834522, modulePath, moduleDefinition.moduleId, versionConstraint, moduleSource) : HashCode.Combine(1259834522, versionConstraint);
         } else if (tc is TraceableVersionConstraint.Dependency) {
             var dependency = (TraceableVersionConstraint.Dependency)tc;
             var versionConstraint = dependency.Item4;
@@ -135,14 +135,14 @@ public sealed class TraceableVersionConstraintEqualityComparer : EqualityCompare
             var modulePath = dependency.Item1;
             var moduleDefinition = dependency.Item2;
             var moduleDependency = dependency.Item3;
-            return HashCode.Combine(1359834523, modulePath, moduleDefinition.moduleId, moduleDependency.moduleId, versionConstraint, moduleSource);
+            return strict ? HashCode.Combine(1359834523, modulePath, moduleDefinition.moduleId, moduleDependency.moduleId, versionConstraint, moduleSource) : HashCode.Combine(1359834523, versionConstraint);
         } else {
             // As in Equals, every non-Application, non-Dependency value is cast as Intrinsic.
             var intrinsic = (TraceableVersionConstraint.Intrinsic)tc;
             var versionConstraint = intrinsic.Item3;
             var modulePath = intrinsic.Item1;
             var moduleDefinition = intrinsic.Item2;
-            return HashCode.Combine(1159834521, modulePath, moduleDefinition.moduleId, versionConstraint);
+            return strict ? HashCode.Combine(1159834521, modulePath, moduleDefinition.moduleId, versionConstraint) : HashCode.Combine(1159834521, versionConstraint);
         }
     }
 }
