@@ -220,7 +220,7 @@ public abstract class WorkspaceSourceRef : IEquatable<WorkspaceSourceRef>, IStru
 		}
 	}
 	/// <summary>Returns the Vallavan.Workspace source as <c>Uri</c> if available.</summary>
-	public FSharpOption<Uri> WorkspaceUri => this.WorkspaceFileName is { } fileName ? FSharpOption<Uri>.Some(new Uri("file:///" + fileName.Value.Path.Name)) : null;
+	public FSharpOption<Uri> WorkspaceUri => this.WorkspaceFileName is { } fileName ? FSharpOption<Uri>.Some(new UriBuilder(Uri.UriSchemeFile, string.Empty) { Path = fileName.Value.Path.Name }.Uri) : null;
 	/// <summary>Returns the Vallavan.Workspace source as <c>FilePath</c> if available.<br />
 	///<br />
 	///If the source is a file, the result will be the file itself. Otherwise, the result will be the directory path.</summary>
