@@ -36,7 +36,7 @@ namespace Vallavan.FileSystem
         /// <summary>
         /// Gets the file URL representation
         /// </summary>
-        public Uri FileUri => new Uri($"file:///{Item}");
+        public Uri FileUri => new Uri(Path.GetFullPath(Item));
 
         /// <summary>
         /// Gets the parent directory path, fails if no parent exists
