@@ -199,10 +199,19 @@ namespace Vallavan.FileSystem
                     using Stream stream = options.fileProvider.OpenRead(fileName);
                     long length = stream.Length;
                     byte[] buffer = new byte[length];
-                    // A single Read call may return fewer bytes than asked for, and the return
-                    // value is ignored here. The cast to int also limits how much can be read to
-                    // int.MaxValue bytes.
-                    stream.Read(buffer, 0, (int)length);
+                    // A single Read call may return fewer bytes than asked for, so Read is repeated
+                    // until the buffer is full or the stream ends. The cast to int also limits how
+                    // much can be read to int.MaxValue bytes.
+                    int offset = 0;
+                    while (offset < (int)length)
+                    {
+                        int read = stream.Read(buffer, offset, (int)length - offset);
+                        if (read == 0)
+                        {
+                            break;
+                        }
+                        offset += read;
+                    }
                     // The eviction callback takes back exactly the 'length' added below, so
                     // memoryUsage and cacheEntryCount go up and down in pairs for each entry.
                     createFactory.RegisterPostEvictionCallback((key, value, reason, state) =>
