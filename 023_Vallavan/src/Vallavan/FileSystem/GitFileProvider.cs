@@ -15,10 +15,11 @@ namespace Vallavan.FileSystem;
 public sealed partial class GitFileProvider : IFileProvider, IDisposable
 {
     /// <summary>
-    /// Held for the provider's lifetime and shared with every alias made by TryAlias, so disposing
-    /// any one of them disposes the repository for all.
+    /// Held for the provider's lifetime and shared with every alias made by TryAlias; only the
+    /// provider made by New disposes the repository.
     /// </summary>
     internal global::LibGit2Sharp.Repository repository;
+    internal bool ownsRepository = false;
     internal string resourcePath;
     internal GitRef gitRoot;
     internal Uri addresss;
@@ -37,7 +38,9 @@ public sealed partial class GitFileProvider : IFileProvider, IDisposable
         // Both checks above fail by throwing, so this line runs only for a rooted path that holds
         // a valid repository.
         global::LibGit2Sharp.Repository repo = new global::LibGit2Sharp.Repository(path.item);
-        return new GitFileProvider(repo, null);
+        GitFileProvider provider = new GitFileProvider(repo, null);
+        provider.ownsRepository = true;
+        return provider;
     }
 
     void IDisposable.Dispose()
@@ -46,7 +49,7 @@ public sealed partial class GitFileProvider : IFileProvider, IDisposable
         // instance.
         if (isDisposed) { return; }
         isDisposed = true;
-        repository.Dispose();
+        if (ownsRepository) { repository.Dispose(); }
     }
 
     Uri IFileProvider.Address => addresss;
