@@ -84,14 +84,17 @@ namespace Vallavan.FileSystem
         }
 
         /// <summary>
-        /// A stash is shown as four fixed commits; the untracked one is wrapped as given, even when
-        /// the stash holds no untracked commit.
+        /// A stash is shown as up to four fixed commits; the untracked one is listed only when the
+        /// stash holds an untracked commit.
         /// </summary>
         public static global::System.Collections.Generic.IEnumerable<global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>> ResolveStashStateRefs(global::LibGit2Sharp.Stash stash)
         {
             yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("base", global::Vallavan.FileSystem.GitRef.NewCommit(stash.Base));
             yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("index", global::Vallavan.FileSystem.GitRef.NewCommit(stash.Index));
-            yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("untracked", global::Vallavan.FileSystem.GitRef.NewCommit(stash.Untracked));
+            if (stash.Untracked != null)
+            {
+                yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("untracked", global::Vallavan.FileSystem.GitRef.NewCommit(stash.Untracked));
+            }
             yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("worktree", global::Vallavan.FileSystem.GitRef.NewCommit(stash.WorkTree));
         }
 
