@@ -174,9 +174,9 @@ public sealed partial class LoggingFileProvider : IFileProvider, IDisposable
             try
             {
                 System.IO.Stream result = this.impl.OpenRead(fileName);
-                // Reading Position and Length requires a seekable stream; a stream without them
-                // throws here and the open stream is dropped without being disposed.
-                this.logger.Verbose("OpenRead [{address}] ({fileName}) => (Position={position}; Length={length}).", (object) this.impl.Address, (object) fileName.Format, (object) result.Position, (object) result.Length);
+                // Position and Length are read only from a seekable stream; otherwise they are
+                // logged as null.
+                this.logger.Verbose("OpenRead [{address}] ({fileName}) => (Position={position}; Length={length}).", (object) this.impl.Address, (object) fileName.Format, result.CanSeek ? (object) result.Position : null, result.CanSeek ? (object) result.Length : null);
                 return result;
             }
             catch (System.Exception ex)
@@ -203,7 +203,7 @@ public sealed partial class LoggingFileProvider : IFileProvider, IDisposable
             {
                 System.IO.Stream result = this.impl.OpenWrite(fileName);
                 // Only Position is logged, since a write stream may not report a length.
-                this.logger.Verbose("OpenWrite [{address}] ({fileName}) => (Position={position}).", (object) this.impl.Address, (object) fileName.Format, (object) result.Position);
+                this.logger.Verbose("OpenWrite [{address}] ({fileName}) => (Position={position}).", (object) this.impl.Address, (object) fileName.Format, result.CanSeek ? (object) result.Position : null);
                 return result;
             }
             catch (System.Exception ex)
