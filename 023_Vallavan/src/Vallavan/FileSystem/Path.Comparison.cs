@@ -192,10 +192,13 @@ PathComparison :
 
 
   /// <summary>
-  /// Returns <see cref="CaseInsensitive"/>.
+  /// Returns <see cref="CaseInsensitive"/> on Windows and macOS, otherwise
+  /// <see cref="CaseSensitive"/>.
   /// </summary>
   public static PathComparison Platform =>
-    CaseInsensitive;
+    OperatingSystem.IsWindows() || OperatingSystem.IsMacOS()
+      ? CaseInsensitive
+      : CaseSensitive;
 
   /// <summary>
   /// Returns the <see cref="StringComparison"/> value corresponding to this
