@@ -60,10 +60,9 @@ namespace Vallavan.Folder
             }
 
             /// <summary>
-            /// The result is the largest of three depths: annotations, parameters and the body
-            /// tuple in pbacc. For example, 2, 5 and 3 give 5. The return type's depth in retOpt
-            /// and the positions in p are accepted so the signature fits the fold, but they are
-            /// never read, so a deep return type does not raise the result.
+            /// The result is the largest of four depths: annotations, parameters, the return type
+            /// in retOpt and the body tuple in pbacc. For example, 2, 5, 1 and 3 give 5. The
+            /// positions in p are accepted so the signature fits the fold, but they are never read.
             /// </summary>
             public override int Invoke(Folded<FSharpOption<ReturnType>, int> retOpt, Folded<System.Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, int> pbacc, ImmutableArray<Position> p)
             {
@@ -87,10 +86,10 @@ namespace Vallavan.Folder
                 {
                     larger = right;
                 }
-                depth = larger;
+                depth = Math.Max(larger, retOpt.ResultValue);
                 left = pbacc.ResultValue;
-                // The larger of annotations and parameters is compared against the body depth,
-                // which gives the maximum of all three in two steps.
+                // The largest of annotations, parameters and return type is compared against the
+                // body depth, which gives the maximum of all four.
                 if (depth > left)
                 {
                     return depth;

@@ -443,9 +443,9 @@ public static partial class SuperCombiner
         }
 
         /// <summary>
-        /// Folds a method node: annotations first, then parameters, then the body. The first result
-        /// that is Some wins, so an annotation hit hides both parameter and body results. The
-        /// return-type result in retOpt is never consulted.
+        /// Folds a method node: annotations first, then parameters, then the return type in retOpt,
+        /// then the body. The first result that is Some wins, so an annotation hit hides the later
+        /// results.
         /// </summary>
         public override FSharpOption<r> Invoke(Folded<FSharpOption<ReturnType>, FSharpOption<r>> retOpt, Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, FSharpOption<r>> pbacc, ImmutableArray<Position> p)
         {
@@ -465,10 +465,10 @@ public static partial class SuperCombiner
             {
                 value = d;
             }
-            FSharpOption<r> first = value;
+            FSharpOption<r> first = value ?? retOpt.ResultValue;
             FSharpOption<r> body = pbacc.ResultValue;
-            // The body result is returned only when neither annotations nor parameters produced
-            // one. If all three are None, the result is None (null).
+            // The body result is returned only when neither annotations, parameters nor the return
+            // type produced one. If all four are None, the result is None (null).
             if (first != null)
             {
                 return first;
