@@ -89,10 +89,10 @@ namespace Vallavan.Semantics {
 				this.paramacc = paramacc;
 			}
 			public override IEnumerable<r> Invoke(Folded<FSharpOption<ReturnType>, IEnumerable<r>> retOpt, Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, IEnumerable<r>> pbacc, ImmutableArray<Position> p) {
-				// The folded return type contributes nothing here. Results come out in source
-				// order: annotations first, then parameters, then the body. Seq.Append is lazy, so
-				// none of the three child sequences is enumerated until the combined one is read.
-				return SeqModule.Append<r>(SeqModule.Append<r>(annosacc.Result, paramacc.Result), pbacc.Result);
+				// Results come out in source order: annotations first, then parameters, then the
+				// return type, then the body. Seq.Append is lazy, so none of the four child
+				// sequences is enumerated until the combined one is read.
+				return SeqModule.Append<r>(SeqModule.Append<r>(SeqModule.Append<r>(annosacc.Result, paramacc.Result), retOpt.Result), pbacc.Result);
 			}
 		}
 
