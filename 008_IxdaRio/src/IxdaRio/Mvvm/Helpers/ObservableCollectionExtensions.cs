@@ -8,7 +8,7 @@ namespace IxdaRio.Mvvm.Helpers;
 public static class ObservableCollectionExtensions
 {
     /// <summary>
-    /// Reorders with Move calls, so bound views get move notifications instead of a reset. IndexOf
+    /// Reorders with Move calls, so bound views get move notifications instead of a reset. The search
     /// inside the loop makes this quadratic, and List.Sort does not keep the order of equal items.
     /// </summary>
     public static void Sort<T>(this ObservableCollection<T> collection, Comparison<T> comparison)
@@ -18,7 +18,12 @@ public static class ObservableCollectionExtensions
         sorted.Sort(comparison);
 
         for (var i = 0; i < sorted.Count; i++)
-            collection.Move(collection.IndexOf(sorted[i]), i);
+        {
+            var index = i;
+            while (!EqualityComparer<T>.Default.Equals(collection[index], sorted[i]))
+                index++;
+            collection.Move(index, i);
+        }
     }
 
     public static void InsertSorted<T>(this ObservableCollection<T> collection, T newElement, Func<T, T, int> compare)
