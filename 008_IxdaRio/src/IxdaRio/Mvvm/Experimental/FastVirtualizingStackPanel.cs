@@ -12,7 +12,8 @@ public sealed class FastVirtualizingStackPanel : VirtualizingStackPanel
     protected override Size MeasureOverride(Size constraint)
     {
         // Always reports 500 by 18 capped by the constraint, regardless of how many items it holds
-        // or how large they are.
+        // or how large they are; the base panel still generates and measures the item containers.
+        base.MeasureOverride(constraint);
         Size size = new(500, 18);
 
         if (constraint.Width < size.Width)
