@@ -47,14 +47,16 @@ public static class ViewPortWatcher
 
             // Notify when layout updates (useful during scrolling or layout changes)
             fe.LayoutUpdated += OnLayoutUpdated;
-            // Both handlers come off on unload; a reload does not restart tracking because Loaded
-            // was already removed.
+            // Both handlers come off on unload; Loaded is hooked again, so a reload restarts
+            // tracking while it is still enabled.
             fe.Unloaded += OnUnloaded;
 
             void OnUnloaded(object _, RoutedEventArgs __)
             {
                 fe.Unloaded -= OnUnloaded;
                 fe.LayoutUpdated -= OnLayoutUpdated;
+                if (GetIsInViewPortTracking(fe))
+                    fe.Loaded += OnLoaded;
             }
 
             // LayoutUpdated fires for any layout pass in the window, so this runs often and must
