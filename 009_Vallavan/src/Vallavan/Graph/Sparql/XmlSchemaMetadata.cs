@@ -531,7 +531,7 @@ namespace Support {
             public override bool Invoke(Vallavan.Graph.SparqlResultsFormat fmt) {
                 // Each format's MimeType string is parsed again on every call. Text that MimeKit
                 // cannot parse throws from here instead of returning false.
-                return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<MimeKit.ContentType>(MimeKit.ContentType.Parse(fmt.MimeType), contentType);
+                return MimeKit.ContentType.Parse(fmt.MimeType).IsMimeType(contentType.MediaType, contentType.MediaSubtype);
             }
         }
     }
