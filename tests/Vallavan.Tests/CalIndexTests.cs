@@ -35,6 +35,14 @@ public class CalIndexTests
     }
 
     [Fact]
+    public void The_translation_coverage_counts_the_caption_properties_and_their_languages()
+    {
+        var coverage = Load(CalObjectSectionsTests.Workspace).Index.TranslationCoverage();
+        Assert.True(coverage.Total > 0);
+        Assert.True(coverage.PerLang.ContainsKey("DEU"));
+    }
+
+    [Fact]
     public void A_broken_object_is_a_load_error_and_the_others_still_load()
     {
         var root = Directory.CreateTempSubdirectory().FullName;
