@@ -65,8 +65,9 @@ internal static class DispatchIndexOperations
   }
 
   /// <summary>
-  /// Equality under the supplied comparer. Only eight of the thirteen maps are compared:
-  /// deleteRecordMap, modifyRecordMap, insertRecordMap, closePageMap and runMap are not checked.
+  /// Equality under the supplied comparer. Only eight of the thirteen maps are compared here:
+  /// PageDispatchIndex.Equals checks deleteRecordMap, modifyRecordMap, insertRecordMap, closePageMap
+  /// and runMap itself before it calls this.
   /// Each nested if stops at the first map that differs and returns false.
   /// </summary>
   internal static bool /* Boolean */ PageDispatchIndexEquals(global::Vallavan.Graph.PageDispatchIndex /* PageDispatchIndex */ @this, global::Vallavan.Graph.PageDispatchIndex /* PageDispatchIndex */ obj, System.Collections.IEqualityComparer comp, __ __unitVar)
@@ -100,8 +101,8 @@ internal static class DispatchIndexOperations
 
   /// <summary>
   /// Equality without an external comparer, using F# ER semantics, under which NaN equals NaN. Ten
-  /// maps are compared here. insertRecordMap, closePageMap and runMap are not checked, so two
-  /// indexes that differ only in those maps compare equal.
+  /// maps are compared here. PageDispatchIndex.Equals checks insertRecordMap, closePageMap and
+  /// runMap itself before it calls this.
   /// </summary>
   internal static bool /* Boolean */ PageDispatchIndexEqualsDefault(global::Vallavan.Graph.PageDispatchIndex /* PageDispatchIndex */ @this, global::Vallavan.Graph.PageDispatchIndex /* PageDispatchIndex */ obj, __ __unitVar)
   {

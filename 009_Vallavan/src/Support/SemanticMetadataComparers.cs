@@ -56,8 +56,8 @@ internal static class SemanticMetadataComparers
         {
             return num4;
         }
-        // ValueSlots, RawConstantSlots and LiteralSlots take no part in ordering. Two values that
-        // differ only there compare as 0 but are not equal under MetadataEquals.
+        // ValueSlots, RawConstantSlots and LiteralSlots are not compared here:
+        // IndexedSemanticMetadata.CompareTo orders by them before it calls this.
         return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<System.Collections.Immutable.ImmutableArray<Microsoft.FSharp.Core.FSharpValueOption<SuperEdge>>>(LanguagePrimitives.GenericComparer, @this.SuperEdgeSlots, obj.SuperEdgeSlots);
     }
 

@@ -85,9 +85,8 @@ namespace Vallavan.Graph {
           var r2 = (obj is global::Vallavan.Graph.ProceduralGraphSearchResult.Unexplored) ? 1 : 0;
           if (r == r2) {
             // Same-case ordering comes from CompareSearchResults, which gets a null comparer. The
-            // IComparer overload below calls CompareSearchResultsOrdinal instead and ignores its
-            // own comp argument, so the two CompareTo paths can order equal-case values
-            // differently.
+            // IComparer overload below calls CompareSearchResultsOrdinal, which orders by the same
+            // keys without a comparer, so the two CompareTo paths agree.
             return global::Support.SearchResultComparers.CompareSearchResults(this1, obj, null);
           } else {
             return r - r2;
