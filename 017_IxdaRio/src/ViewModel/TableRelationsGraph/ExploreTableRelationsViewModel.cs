@@ -742,7 +742,7 @@ public void GViewerObjectUnderMouseCursorChanged(ObjectUnderMouseCursorChangedEv
       viewModel.RestoreSelectedObjAttr();
       viewModel.selectedObject = null; }
     if(graphViewer.ObjectUnderMouseCursor is not null) {
-      viewModel.selectedObject = TypeCasting.castAs<DrawingObject>(graphViewer.ObjectUnderMouseCursor);
+      viewModel.selectedObject = graphViewer.ObjectUnderMouseCursor.DrawingObject;
       var a = viewModel.selectedObject;
       if(a is Node node) {
         // A copy of the original attributes is saved before the color and line width change, so
