@@ -38,7 +38,7 @@ public sealed partial class PhysicalFileProvider : IFileProvider, IDisposable
     public FilePath ToPhysical(FilePath path) => CombineWithRoot(path);
 
     // IFileProvider
-    Uri IFileProvider.Address => new Uri("file:///" + root.item);
+    Uri IFileProvider.Address => root.FileUri;
 
     FileProviderInfo IFileProvider.Info
     {
