@@ -73,4 +73,24 @@ public sealed class FileSystemTests : IDisposable
         var tipFile = FilePath.New(branch.Path.Name, "tip", "tree", "src", "a.al");
         Assert.Equal("codeunit 50100 A {}", provider.ReadAllText(tipFile));
     }
+
+    [Fact]
+    public void A_git_stash_without_untracked_files_is_listed_down_to_its_files()
+    {
+        Repository.Init(dir);
+        using (var repo = new Repository(dir))
+        {
+            Commands.Stage(repo, "*");
+            var sig = new Signature("t", "t@example.org", DateTimeOffset.Now);
+            repo.Commit("first", sig, sig);
+            File.WriteAllText(Path.Combine(dir, "src", "a.al"), "codeunit 50100 A { }");
+            repo.Stashes.Add(sig, "wip");
+        }
+
+        using var git = GitFileProvider.New(FilePath.New(dir));
+        IFileProvider provider = git;
+        var stash = provider.List(FilePath.New("stashes"), PathRecursionDepth.NewDownTo(0)).Single();
+        var names = provider.List(stash.Path, PathRecursionDepth.Bottom).Select(n => n.Path.Name).ToList();
+        Assert.Contains(names, n => n.Contains("worktree") && n.EndsWith("a.al"));
+    }
 }

@@ -163,4 +163,22 @@ public class PrismCmdDumpTests : IDisposable
         Assert.Equal(0, same.Code);
         Assert.Contains("RESULT: equal", same.Out);
     }
+
+    [Fact]
+    public void Diff_reports_the_same_changes_when_a_stream_holds_its_records_in_another_order()
+    {
+        string ws = Workspace("ws");
+        string before = Dump(ws, "before");
+        Edit(Path.Combine(ws, "codeunit", "50001.txt"), "Rounded", "RoundTo");
+        string after = Dump(ws, "after");
+        string members = Path.Combine(after, "symbolIndex", "objects", "objectMembers.ndjson");
+        (int, int) Counts() => JsonDocument.Parse(Run("diff", before, after, "--format", "json").Out).RootElement.GetProperty("streams").EnumerateArray()
+            .Where(s => s.GetProperty("relativePath").GetString() == "symbolIndex/objects/objectMembers.ndjson")
+            .Select(s => (s.GetProperty("added").GetInt32(), s.GetProperty("removed").GetInt32())).Single();
+        var inOrder = Counts();
+
+        var lines = File.ReadAllLines(members);
+        File.WriteAllLines(members, lines.Take(1).Concat(lines.Skip(1).Reverse()));
+        Assert.Equal(inOrder, Counts());
+    }
 }
