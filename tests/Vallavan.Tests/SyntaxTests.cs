@@ -40,4 +40,13 @@ public class SyntaxTreeTests
         Assert.Null(PrismPathModule.tryParse("prism:codeunit/a/codeunit/b"));
         Assert.Null(PrismPathModule.tryParse("codeunit/a"));
     }
+
+    [Fact]
+    public void An_id_name_filter_reads_an_alternative_that_starts_with_digits_as_a_name()
+    {
+        var filter = IdNameFilter.Parse("5abc|7", Vallavan.Basis.TextSearchKind.SubstringWithWildcards, null, null);
+        Assert.True(filter.Accept(1, "5abc"));
+        Assert.False(filter.Accept(5, "x"));
+        Assert.True(filter.Accept(7, "x"));
+    }
 }

@@ -39,6 +39,14 @@ public class XliffTests
     }
 
     [Fact]
+    public void A_translation_file_without_an_xml_declaration_is_read_by_the_dom_reader()
+    {
+        var dom = FSharpAsync.RunSynchronously(XliffDomParser.LoadDocumentFromStreamAsync(
+            new MemoryStream(Encoding.UTF8.GetBytes(Document[Document.IndexOf("<xliff")..])), AcceptedLanguages.All, AcceptedLanguages.All), null, null);
+        Assert.Equal("Sales", Assert.Single(dom.Files).Original);
+    }
+
+    [Fact]
     public void A_note_of_a_translation_unit_keeps_its_priority()
     {
         var withNote = Document.Replace("</target>", "</target>\n<note from=\"Developer\" priority=\"2\">Check</note>");
