@@ -7,6 +7,7 @@ using Microsoft.FSharp.Core;
 namespace Vallavan.Basis;
 
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class PathAliasAnalysis : IEquatable<PathAliasAnalysis>, IStructuralEquatable, IComparable<PathAliasAnalysis>, IComparable, IStructuralComparable
 {
 	internal string unaliasedPath;
@@ -14,9 +15,13 @@ public sealed class PathAliasAnalysis : IEquatable<PathAliasAnalysis>, IStructur
 	internal string aliasName;
 	internal string subpathPart;
 
+	[CompilationMapping(SourceConstructFlags.Field, 0)]
 	public string UnaliasedPath => unaliasedPath;
+	[CompilationMapping(SourceConstructFlags.Field, 1)]
 	public string AliasCorrespondsToPath => aliasTargetPath;
+	[CompilationMapping(SourceConstructFlags.Field, 2)]
 	public string Alias => aliasName;
+	[CompilationMapping(SourceConstructFlags.Field, 3)]
 	public string Subpath => subpathPart;
 
 	[DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(PathAliasAnalysis))]

@@ -13,6 +13,7 @@ namespace Vallavan.Basis;
 /// </summary>
 [Serializable]
 [DebuggerDisplay("PID={ProcessId}")]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class ProcessToken : IEquatable<ProcessToken>, IStructuralEquatable
 {
 #region FSharpRecord
@@ -29,18 +30,21 @@ public ProcessToken(int processId, Task completion, CancellationTokenSource canc
 /// <summary>
 /// An operating system provided identification number of the respective process.
 /// </summary>
+[CompilationMapping(SourceConstructFlags.Field, 0)]
 public int ProcessId =>
   processId;
 
 /// <summary>
 /// A task representing the completion for this process.
 /// </summary>
+[CompilationMapping(SourceConstructFlags.Field, 1)]
 public Task Completion =>
   completion;
 
 /// <summary>
 /// A cancellation token source representing the cancellation for this process.
 /// </summary>
+[CompilationMapping(SourceConstructFlags.Field, 2)]
 public CancellationTokenSource Cancellation =>
   cancellation;
 

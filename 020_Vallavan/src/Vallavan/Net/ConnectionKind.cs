@@ -42,8 +42,7 @@ namespace Vallavan.Net
         public int Tag => _tag;
 
         public override string ToString() =>
-            ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ConnectionKind, string>>(
-                new PrintfFormat<FSharpFunc<ConnectionKind, string>, Unit, string, string, ConnectionKind>("%+A")).Invoke(this);
+            Tag switch { 0 => "Unconnected", 1 => "NetworkInterface", 2 => "PingRequest", _ => "HttpRequest" };
 
         public int CompareTo(ConnectionKind obj)
         {

@@ -8,6 +8,7 @@ using Microsoft.FSharp.Core;
 namespace Vallavan.Net
 {
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public abstract class InternetRequest
     {
         /// <summary>
@@ -16,9 +17,11 @@ namespace Vallavan.Net
         /// </summary>
         internal InternetRequest() { }
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         public static InternetRequest NewPing(Uri item) => new Ping(item);
         public bool IsPing => this is Ping;
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         public static InternetRequest NewHttp(HttpMethod item1, Uri item2) => new Http(item1, item2);
         public bool IsHttp => this is Http;
 
@@ -45,6 +48,7 @@ namespace Vallavan.Net
             {
                 this.item = item;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
             public Uri Item => item;
         }
         [Serializable]
@@ -58,7 +62,9 @@ namespace Vallavan.Net
                 this.item1 = item1;
                 this.item2 = item2;
             }
+            [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             public HttpMethod Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 1, 1)]
             public Uri Item2 => item2;
         }
     }

@@ -181,6 +181,7 @@ namespace Vallavan.Basis.TreeTrace
     [Serializable]
     [Struct]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public struct SequentialTopologyIndex :
       IEquatable<SequentialTopologyIndex>,
       IStructuralEquatable,
