@@ -11,6 +11,7 @@ namespace Vallavan.Syntax
 	/// Metadata of a property: its name, whether it is specialized and the file it is defined in.
 	/// </summary>
 	[DebuggerDisplay("{Name} at {FileName}")]
+	[CompilationMapping(SourceConstructFlags.RecordType)]
 	public sealed class AlPropertyMetadata : IEquatable<AlPropertyMetadata>, IStructuralEquatable, IComparable<AlPropertyMetadata>, IComparable, IStructuralComparable
 	{
 		internal string NameValue;
@@ -24,10 +25,13 @@ namespace Vallavan.Syntax
 			FileNameValue = fileName;
 		}
 
+		[CompilationMapping(SourceConstructFlags.Field, 0)]
 		public string Name => NameValue;
 
+		[CompilationMapping(SourceConstructFlags.Field, 1)]
 		public bool Specialized => IsSpecialized;
 
+		[CompilationMapping(SourceConstructFlags.Field, 2)]
 		public string FileName => FileNameValue;
 
 		public override string ToString() =>

@@ -13,6 +13,7 @@ namespace Vallavan.Syntax;
 /// cover the same five fields, so two instances that compare equal also hash equal.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class ExternalBusinessEventAnnotation :
     IEquatable<ExternalBusinessEventAnnotation>, IStructuralEquatable,
     IComparable<ExternalBusinessEventAnnotation>, IComparable, IStructuralComparable
@@ -41,14 +42,19 @@ public sealed class ExternalBusinessEventAnnotation :
         versionValue = version;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public string Name => nameValue;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string DisplayName => displayNameValue;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public string Description => descriptionValue;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public string Category => categoryValue;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public FSharpOption<string> Version => versionValue;
 
     public override string ToString() =>
@@ -136,6 +142,7 @@ public sealed class ExternalBusinessEventAnnotation :
 /// includeSender, globalVarAccess and isolated.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class IntegrationEventAnnotation :
     IEquatable<IntegrationEventAnnotation>, IStructuralEquatable,
     IComparable<IntegrationEventAnnotation>, IComparable, IStructuralComparable
@@ -157,10 +164,13 @@ public sealed class IntegrationEventAnnotation :
         isolatedValue = isolated;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public bool IncludeSender => includeSenderValue;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public bool GlobalVarAccess => globalVarAccessValue;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FSharpOption<bool> Isolated => isolatedValue;
 
     public override string ToString() =>

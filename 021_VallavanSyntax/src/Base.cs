@@ -336,6 +336,7 @@ namespace Vallavan.Syntax
     /// </summary>
     [Serializable]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public readonly struct ViewLayout
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -347,11 +348,13 @@ namespace Vallavan.Syntax
         }
 
         /// Creates an instance of the corresponding union case.
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         public static ViewLayout NewViewLayout(ControlChange item)
         {
             return new ViewLayout(item);
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
         public ControlChange Item
         {
             get { return item; }

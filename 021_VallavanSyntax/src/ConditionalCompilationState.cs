@@ -11,6 +11,7 @@ namespace Vallavan.Syntax
 	/// <summary>
 	/// A frame on the stack of open conditional sections.
 	/// </summary>
+	[CompilationMapping(SourceConstructFlags.RecordType)]
 	public sealed class ConditionalComponentStackFrame : IEquatable<ConditionalComponentStackFrame>, IStructuralEquatable, IComparable<ConditionalComponentStackFrame>, IComparable, IStructuralComparable
 	{
 		/// <summary>
@@ -25,12 +26,14 @@ namespace Vallavan.Syntax
 			BranchFound = foundBranch;
 		}
 
+		[CompilationMapping(SourceConstructFlags.Field, 0)]
 		public PrecompilationState PreviousState => previousState;
 
 		/// <summary>
 		/// This is the only mutable part of the frame. Changing it after the frame has been hashed
 		/// or stored in a set changes its hash and equality.
 		/// </summary>
+		[CompilationMapping(SourceConstructFlags.Field, 1)]
 		public bool FoundBranch
 		{
 			get => BranchFound;
@@ -107,6 +110,7 @@ namespace Vallavan.Syntax
 	/// <summary>
 	/// The defined preprocessor symbols together with the stack of open conditional sections.
 	/// </summary>
+	[CompilationMapping(SourceConstructFlags.RecordType)]
 	public struct ConditionalCompilationState : IEquatable<ConditionalCompilationState>, IStructuralEquatable
 	{
 		/// <summary>
@@ -121,8 +125,10 @@ namespace Vallavan.Syntax
 			StackFrames = stack;
 		}
 
+		[CompilationMapping(SourceConstructFlags.Field, 0)]
 		public readonly FSharpSet<PreprocessorSymbol> Symbols => SymbolSet;
 
+		[CompilationMapping(SourceConstructFlags.Field, 1)]
 		public readonly ImmutableStack<ConditionalComponentStackFrame> Stack => StackFrames;
 
 		/// <summary>

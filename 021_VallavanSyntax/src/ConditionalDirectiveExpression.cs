@@ -10,6 +10,7 @@ namespace Vallavan.Syntax
     /// </summary>
     [Serializable]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public abstract partial class ConditionalDirectiveExpression : IEquatable<ConditionalDirectiveExpression>, IStructuralEquatable, IComparable<ConditionalDirectiveExpression>, IComparable, IStructuralComparable
     {
         /// <summary>
@@ -36,6 +37,7 @@ namespace Vallavan.Syntax
         }
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         public static ConditionalDirectiveExpression NewSymbol(PreprocessorSymbol item)
         {
             return new Symbol(item);
@@ -54,6 +56,7 @@ namespace Vallavan.Syntax
         }
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         public static ConditionalDirectiveExpression NewBracketed(ConditionalDirectiveExpression item)
         {
             // Bracketed keeps explicit grouping from the source as its own case, so it is not
@@ -74,6 +77,7 @@ namespace Vallavan.Syntax
         }
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
         public static ConditionalDirectiveExpression NewOr(ConditionalDirectiveExpression item1, ConditionalDirectiveExpression item2)
         {
             return new Or(item1, item2);
@@ -92,6 +96,7 @@ namespace Vallavan.Syntax
         }
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
         public static ConditionalDirectiveExpression NewAnd(ConditionalDirectiveExpression item1, ConditionalDirectiveExpression item2)
         {
             return new And(item1, item2);
@@ -110,6 +115,7 @@ namespace Vallavan.Syntax
         }
 
         [DebuggerNonUserCode]
+        [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
         public static ConditionalDirectiveExpression NewNot(ConditionalDirectiveExpression item)
         {
             return new Not(item);
@@ -324,6 +330,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
             public PreprocessorSymbol Item
             {
                 [DebuggerNonUserCode]
@@ -352,6 +359,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             public ConditionalDirectiveExpression Item
             {
                 [DebuggerNonUserCode]
@@ -384,6 +392,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
             public ConditionalDirectiveExpression Item1
             {
                 [DebuggerNonUserCode]
@@ -394,6 +403,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 2, 1)]
             public ConditionalDirectiveExpression Item2
             {
                 [DebuggerNonUserCode]
@@ -426,6 +436,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 3, 0)]
             public ConditionalDirectiveExpression Item1
             {
                 [DebuggerNonUserCode]
@@ -436,6 +447,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 3, 1)]
             public ConditionalDirectiveExpression Item2
             {
                 [DebuggerNonUserCode]
@@ -464,6 +476,7 @@ namespace Vallavan.Syntax
             }
 
             [DebuggerNonUserCode]
+            [CompilationMapping(SourceConstructFlags.Field, 4, 0)]
             public ConditionalDirectiveExpression Item
             {
                 [DebuggerNonUserCode]

@@ -11,6 +11,7 @@ namespace Vallavan.Syntax;
 /// <summary>Defines an output (return value) parameter instance.</summary>
 /// <include file='../docs/library.xml' path='docs/members[@name="returnvalue"]/returnvalue/*'/>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class ALReturnValue : IEquatable<ALReturnValue>, IStructuralEquatable, IComparable<ALReturnValue>, IComparable, IStructuralComparable
 {
     /// <summary>
@@ -34,12 +35,15 @@ public sealed class ALReturnValue : IEquatable<ALReturnValue>, IStructuralEquata
     }
 
     /// <summary>Returns the human-readable name of the parameter.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FSharpOption<string> Name => nameOption;
 
     /// <summary>Returns the fully elaborated AL type name (e.g.: code[30]).</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string Type => typeName;
 
     /// <summary>Returns a textual description of the parameter as found in the AL docs.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public string Description => descriptionText;
 
     /// <summary>
@@ -135,6 +139,7 @@ public sealed class ALReturnValue : IEquatable<ALReturnValue>, IStructuralEquata
 /// <summary>Immutable AL method or procedure declaration.</summary>
 /// <include file='../docs/library.xml' path='docs/members[@name="method"]/method/*'/>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class ALMethod : IEquatable<ALMethod>, IStructuralEquatable, IComparable<ALMethod>, IComparable, IStructuralComparable
 {
     internal string methodName;
@@ -165,24 +170,31 @@ public sealed class ALMethod : IEquatable<ALMethod>, IStructuralEquatable, IComp
     }
 
     /// <summary>Returns the method name without parenthesis.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public string Name => methodName;
 
     /// <summary>Returns the compiler-friendly method name with parenthesis and separated parameters.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string Signature => signatureText;
 
     /// <summary>Return the AL docs online location for this method.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public string Uri => uriText;
 
     /// <summary>Returns a textual description as found in the AL docs.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public string Description => descriptionText;
 
     /// <summary>Returns the human-readable documented signature.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public string Syntax => syntaxText;
 
     /// <summary>Returns the list of input or variable parameters.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public FSharpList<ALParameter> Parameters => parameterList;
 
     /// <summary>Returns the output return value for this method.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 6)]
     public FSharpOption<ALReturnValue> ReturnValue => returnValueOption;
 
     public override string ToString() =>
@@ -290,6 +302,7 @@ public sealed class ALMethod : IEquatable<ALMethod>, IStructuralEquatable, IComp
 /// <summary>Immutable AL user defined type.</summary>
 /// <include file='../docs/library.xml' path='docs/members[@name="datatype"]/datatype/*'/>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class ALDataType : IEquatable<ALDataType>, IStructuralEquatable, IComparable<ALDataType>, IComparable, IStructuralComparable
 {
     internal string dataTypeName;
@@ -317,21 +330,27 @@ public sealed class ALDataType : IEquatable<ALDataType>, IStructuralEquatable, I
     }
 
     /// <summary>Returns the human-readable documented name of the data type.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public string Name => dataTypeName;
 
     /// <summary>Returns the AL docs online location for this type.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string Uri => dataTypeUri;
 
     /// <summary>Returns a textual description as found in the AL docs.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public string Description => dataTypeDescription;
 
     /// <summary>Returns a declared list of data type existing properties if <c>this</c> is a record <c>V19.0</c>.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpList<ALMember> Members => memberList;
 
     /// <summary>Returns a list of static methods.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public FSharpList<ALMethod> StaticMethods => staticMethodList;
 
     /// <summary>Returns a list of instance (non-static) methods.</summary>
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public FSharpList<ALMethod> InstanceMethods => instanceMethodList;
 
     public override string ToString() =>

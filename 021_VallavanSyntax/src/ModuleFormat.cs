@@ -5,6 +5,7 @@ using Microsoft.FSharp.Core;
 namespace Vallavan.Syntax
 {
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ModuleFormat : IEquatable<ModuleFormat>, IStructuralEquatable, IComparable<ModuleFormat>, IComparable, IStructuralComparable
     {
         internal bool idFlag;
@@ -20,9 +21,13 @@ namespace Vallavan.Syntax
             versionFlag = version;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public bool Id => idFlag;
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public bool Name => nameFlag;
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public bool PublisherName => publisherNameFlag;
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public bool Version => versionFlag;
 
         /// <summary>
@@ -130,6 +135,7 @@ namespace Vallavan.Syntax
     }
 
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public readonly struct KnownModule : IEquatable<KnownModule>, IStructuralEquatable, IComparable<KnownModule>, IComparable, IStructuralComparable
     {
         internal readonly Guid guidValue;
@@ -143,8 +149,11 @@ namespace Vallavan.Syntax
             nameValue = name;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public Guid Id => guidValue;
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public string Publisher => publisherValue;
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public string Name => nameValue;
 
         public override string ToString()

@@ -244,6 +244,7 @@ namespace Vallavan.Syntax {
   [Struct]
   [NoEquality, NoComparison]
   [DebuggerDisplay("{Identifier}: {Type}")]
+  [CompilationMapping(SourceConstructFlags.RecordType)]
   public readonly struct TypedIdentifier {
     /// <summary>
     /// Hidden backing field; the debugger shows the Identifier property instead.
@@ -255,7 +256,9 @@ namespace Vallavan.Syntax {
     /// </summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly Vallavan.Syntax.TypeDefinition TypeValue;
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public Vallavan.Syntax.Identifier Identifier { [DebuggerNonUserCode] get => this.IdentifierValue; }
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public Vallavan.Syntax.TypeDefinition Type { [DebuggerNonUserCode] get => this.TypeValue; }
     /// <summary>
     /// Keeps every field and property of this struct from being trimmed, because the
@@ -282,6 +285,7 @@ namespace Vallavan.Syntax {
   [Struct]
   [NoEquality, NoComparison]
   [DebuggerDisplay("{Identifier}: {Type}")]
+  [CompilationMapping(SourceConstructFlags.RecordType)]
   public readonly struct OptionallyTypedIdentifier {
     /// <summary>
     /// Hidden backing field; the Identifier property is the one shown in the debugger.
@@ -290,7 +294,9 @@ namespace Vallavan.Syntax {
     internal readonly Vallavan.Syntax.Identifier IdentifierValue;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly FSharpValueOption<Vallavan.Syntax.TypeDefinition> TypeValue;
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public Vallavan.Syntax.Identifier Identifier { [DebuggerNonUserCode] get => this.IdentifierValue; }
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpValueOption<Vallavan.Syntax.TypeDefinition> Type { [DebuggerNonUserCode] get => this.TypeValue; }
     /// <summary>
     /// Preserves the fields and properties from trimming for the reflection-based printer used by

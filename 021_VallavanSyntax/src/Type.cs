@@ -17,6 +17,7 @@ namespace Vallavan.Syntax;
 /// Represents a segment of a namespace name.
 /// </summary>
 [DebuggerDisplay("{DebuggerDisplay}")]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public readonly struct NamespaceNameSegment : IEquatable<Identifier>, IEquatable<NamespaceNameSegment>
 {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -34,6 +35,7 @@ public readonly struct NamespaceNameSegment : IEquatable<Identifier>, IEquatable
     /// <summary>
     /// Gets the raw name of this segment.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     internal string Name => segmentText;
 
     /// <summary>

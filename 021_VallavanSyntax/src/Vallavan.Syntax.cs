@@ -6,12 +6,15 @@ using Microsoft.FSharp.Core;
 namespace Vallavan.Syntax;
 
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public readonly struct IdAndName(int id, string name)
 {
     internal readonly int idValue = id;
     internal readonly string nameValue = name;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public int Id => idValue;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string Name => nameValue;
 
     public override string ToString() =>
@@ -52,9 +55,7 @@ public readonly struct ReferenceBias : IEquatable<ReferenceBias>, IStructuralEqu
         ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ReferenceBias, string>>(
             new PrintfFormat<FSharpFunc<ReferenceBias, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
 
-    public override string ToString() =>
-        ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ReferenceBias, string>>(
-            new PrintfFormat<FSharpFunc<ReferenceBias, string>, Unit, string, string, ReferenceBias>("%+A")).Invoke(this);
+    public override string ToString() => IsId ? "Id" : "Name";
 
     public int CompareTo(ReferenceBias obj)
     {

@@ -14,6 +14,7 @@ namespace Vallavan.Syntax.Xliff;
 /// </summary>
 [Serializable]
 [DebuggerDisplay("{Language}={Text}")]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class XliffNote
     : IEquatable<XliffNote>, IStructuralEquatable, IComparable<XliffNote>, IComparable, IStructuralComparable
 {
@@ -33,14 +34,19 @@ public sealed class XliffNote
         noteAnnotates = annotates;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public string Text => noteText;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpValueOption<string> Language => noteLanguage;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FSharpValueOption<int> Priority => notePriority;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpValueOption<string> From => noteFrom;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public FSharpValueOption<string> Annotates => noteAnnotates;
 
     public override string ToString() =>
@@ -153,6 +159,7 @@ public sealed class XliffNote
 /// </summary>
 [Serializable]
 [DebuggerDisplay("{Id}")]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class XliffTranslationUnit
     : IEquatable<XliffTranslationUnit>, IStructuralEquatable, IComparable<XliffTranslationUnit>, IComparable, IStructuralComparable
 {
@@ -172,14 +179,19 @@ public sealed class XliffTranslationUnit
         unitNotes = notes;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public string Id => unitId;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpValueOption<bool> Translate => unitTranslate;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public XliffSource Source => unitSource;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpOption<XliffTarget> Target => unitTarget;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public ImmutableArray<XliffNote> Notes => unitNotes;
 
     public override string ToString() =>

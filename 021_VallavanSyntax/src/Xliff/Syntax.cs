@@ -17,11 +17,14 @@ namespace Vallavan.Syntax.Xliff;
 /// </summary>
 [DebuggerDisplay("{Kind} {CanonicalName}")]
 [Struct]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public readonly struct TranslationNodeSourceId(TranslationNodeKind kind, string name) : IEquatable<TranslationNodeSourceId> {
     internal readonly TranslationNodeKind kindValue = kind;
     internal readonly string nameValue = name;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public TranslationNodeKind Kind => kindValue;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string Name => nameValue;
 
     public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(
