@@ -861,7 +861,9 @@ namespace PackageCacheAsync
       public override FSharpAsync<Unit> Invoke(Unit unit) {
         var computation1 = FSharpAsync.AwaitTask(@this.translationsTask);
         var computation2 = new MarkCompletedStep(@this);
-        return AsyncPrimitives.MakeAsync<Unit>(new SequenceUnitWaiter(computation1, computation2));
+        var awaited = AsyncPrimitives.MakeAsync<Unit>(new SequenceUnitWaiter(computation1, computation2));
+        // A failed translation load fails the agent as a start error instead of ending its message loop.
+        return AsyncPrimitives.MakeAsync<Unit>(new TryStartStep(@this, awaited));
       }
     }
 

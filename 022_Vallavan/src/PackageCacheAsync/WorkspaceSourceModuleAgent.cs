@@ -596,7 +596,9 @@ internal AwaitTranslationsStep(WorkspaceSourceModuleAgent @this)
 }
 public override FSharpAsync<Unit> Invoke(Unit _) {
 FSharpAsync<Unit> awaitTranslations = FSharpAsync.AwaitTask(@this.translationsTask);
-return AsyncPrimitives.MakeAsync<Unit>(new BindStep3(awaitTranslations, new CompletedStateSetter(@this)));
+FSharpAsync<Unit> awaited = AsyncPrimitives.MakeAsync<Unit>(new BindStep3(awaitTranslations, new CompletedStateSetter(@this)));
+// A failed translation load fails the agent as a start error instead of ending its message loop.
+return AsyncPrimitives.MakeAsync<Unit>(new TryWithStart(@this, Activity.Current, awaited));
 }
 }
 
