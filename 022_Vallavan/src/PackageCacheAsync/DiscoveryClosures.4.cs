@@ -344,14 +344,15 @@ namespace PackageCacheAsync
                     timestamp = new DateTimeOffset(DateTime.Today);
                 }
                 // A path already in the map is never processed a second time unless its earlier
-                // entry was a package module whose parse result is an error.
+                // entry was a package module whose parse result is an error or whose length differs.
                 if (this.discoveryMap.ContainsKey(path)) {
                     var discovery = this.discoveryMap[path];
                     if (discovery is WorkspaceDiscovery.PackageModule packageModule) {
                         var x = packageModule.Item7;
-                        // A cached parse error leads to the file being processed again with the
-                        // freshly read length and timestamp. A successful entry is left as it is.
-                        if (x.IsError) {
+                        // A cached parse error or a changed length leads to the file being
+                        // processed again with the freshly read length and timestamp. A successful
+                        // entry of the same length is left as it is.
+                        if (x.IsError || packageModule.Item2 != len) {
                             this.@this.options.Logger.Debug<string>("{agent:l} found existing workspace package discovery with a maching path last name and file length but it had a parse error, so processing new file.", this.@this.agentDescriptor);
                             var computation = DiscoveryClosures.ProcessPackageFileAsync(this.@this, cancelCts, inbox, settingResolution, path, len, timestamp, default);
                             FSharpFunc<Unit, FSharpAsync<Unit>> binder = DiscoveryClosures.UnitAsyncFactory.Instance;
