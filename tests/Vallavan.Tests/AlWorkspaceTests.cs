@@ -93,6 +93,16 @@ public class AlWorkspaceTests
     static T Run<T>(FSharpAsync<T> computation) => FSharpAsync.RunSynchronously(computation, FSharpOption<int>.Some(120_000), null);
 
     [Fact]
+    public void A_subscription_to_a_module_event_agent_lets_go_after_the_agent_has_stopped()
+    {
+        // A module agent's fileUpdated: its subscribers let go of it when the workspace closes, after the agent stopped.
+        var agent = new EventAgent<int>(new EventAgentOptions("fileUpdated", Serilog.Core.Logger.None));
+        var subscription = Run(((IEventAgent<int>)agent).Subscribe(FSharpFunc<int, Unit>.FromConverter(_ => null)));
+        agent.Dispose();
+        Assert.True(System.Threading.Tasks.Task.Run(subscription.Dispose).Wait(TimeSpan.FromSeconds(10)));
+    }
+
+    [Fact]
     public void A_workspace_folder_loads_its_module_objects_and_the_package_symbols()
     {
         var root = Directory.CreateTempSubdirectory().FullName;
