@@ -116,9 +116,8 @@ namespace ReloadWorkspaceTasks
             hash = -1640531527 + (GenericHashWithComparerIntrinsic<ImmutableArray<Byte>>(comp, @this.ImageAttachmentDataValue) + ((hash << 6) + (hash >> 2)));
             hash = -1640531527 + (((@this.AttachmentFilePathValue != null) ? (@this.AttachmentFilePathValue!.GetHashCode()) : (0)) + ((hash << 6) + (hash >> 2)));
             hash = -1640531527 + (GenericHashWithComparerIntrinsic<ImmutableArray<Byte>>(comp, @this.LogValue) + ((hash << 6) + (hash >> 2)));
-            // Description, product version and product name feed the hash and equality but are
-            // never compared. Two reports equal under comparison can therefore differ in hash and
-            // Equals.
+            // Description, product version and product name feed the hash and equality;
+            // Feedback.CompareTo compares them before it calls the helpers above.
             hash = -1640531527 + (((@this.DescriptionValue != null) ? (@this.DescriptionValue!.GetHashCode()) : (0)) + ((hash << 6) + (hash >> 2)));
             hash = -1640531527 + (((@this.ProductVersionValue != null) ? (@this.ProductVersionValue!.GetHashCode()) : (0)) + ((hash << 6) + (hash >> 2)));
             hash = -1640531527 + (((@this.ProductNameValue != null) ? (@this.ProductNameValue!.GetHashCode()) : (0)) + ((hash << 6) + (hash >> 2)));
