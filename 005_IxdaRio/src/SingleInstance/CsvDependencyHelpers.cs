@@ -15,9 +15,8 @@ namespace SingleInstance
     internal static class CsvDependencyHelpers {
         /// <summary>
         /// Orders by source namespace, source name, target type, target namespace, then target
-        /// name, all ordinal, so the result does not depend on culture. Source type and dependency
-        /// type are not compared, so two rows differing only there compare as equal even though
-        /// their hashes differ.
+        /// name, all ordinal, so the result does not depend on culture. CsvObjectDependency.CompareTo
+        /// compares dependency type and source type before it calls this.
         /// </summary>
         internal static int CompareDependencies(CsvObjectDependency @this, CsvObjectDependency obj, Unit unitVar)
         {
