@@ -3,52 +3,52 @@ using Microsoft.FSharp.Core;
 namespace Vallavan.Folder {
   public static partial class Combiners {
   [System.Serializable]
-  public sealed class cxs<c, r> {
+  public sealed class CombinerSet<c, r> {
     /// <summary>
     /// Hidden from the debugger so each combiner set appears only once, under its public property.
     /// </summary>
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal Vallavan.Folder.Combiners.StmtCombiners<c, r> gsp;
+    internal Vallavan.Folder.Combiners.StmtCombiners<c, r> stmtCombiners;
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal Vallavan.Folder.Combiners.ExpCombiners<c, r> gsq;
+    internal Vallavan.Folder.Combiners.ExpCombiners<c, r> expCombiners;
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal Vallavan.Folder.Combiners.CodeCombiners<c, r> gsr;
+    internal Vallavan.Folder.Combiners.CodeCombiners<c, r> codeCombiners;
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal Vallavan.Folder.Combiners.PropertyCombiners<c, r> gss;
+    internal Vallavan.Folder.Combiners.PropertyCombiners<c, r> propertyCombiners;
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal Vallavan.Folder.Combiners.PageCombiners<c, r> gst;
+    internal Vallavan.Folder.Combiners.PageCombiners<c, r> pageCombiners;
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal Vallavan.Folder.Combiners.ReportCombiners<c, r> gsu;
+    internal Vallavan.Folder.Combiners.ReportCombiners<c, r> reportCombiners;
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal Vallavan.Folder.Combiners.TableCombiners<c, r> gsv;
+    internal Vallavan.Folder.Combiners.TableCombiners<c, r> tableCombiners;
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal Vallavan.Folder.Combiners.QueryCombiners<c, r> gsw;
+    internal Vallavan.Folder.Combiners.QueryCombiners<c, r> queryCombiners;
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal Vallavan.Folder.Combiners.XmlPortCombiners<c, r> gsx;
+    internal Vallavan.Folder.Combiners.XmlPortCombiners<c, r> xmlPortCombiners;
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal Vallavan.Folder.Combiners.EnumCombiners<c, r> gsy;
+    internal Vallavan.Folder.Combiners.EnumCombiners<c, r> enumCombiners;
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal Vallavan.Folder.Combiners.DotNetCombiners<c, r> gsz;
+    internal Vallavan.Folder.Combiners.DotNetCombiners<c, r> dotNetCombiners;
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal Vallavan.Folder.Combiners.ObjectCombiners<c, r> gta;
+    internal Vallavan.Folder.Combiners.ObjectCombiners<c, r> objectCombiners;
     /// <summary>
-    /// Keeps the fields and properties of every closed cxs type from being trimmed, since the "%+A"
+    /// Keeps the fields and properties of every closed CombinerSet type from being trimmed, since the "%+A"
     /// printer in ToString finds them by reflection at run time.
     /// </summary>
-    [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(cxs<,>))]
-    public cxs(StmtCombiners<c, r> stmtCombiners, ExpCombiners<c, r> expCombiners, CodeCombiners<c, r> codeCombiners, PropertyCombiners<c, r> propertyCombiners, PageCombiners<c, r> pageCombiners, ReportCombiners<c, r> reportCombiners, TableCombiners<c, r> tableCombiners, QueryCombiners<c, r> queryCombiners, XmlPortCombiners<c, r> xmlPortCombiners, EnumCombiners<c, r> enumCombiners, DotNetCombiners<c, r> dotNetCombiners, ObjectCombiners<c, r> objectCombiners) {
-      this.gsp = stmtCombiners;
-      this.gsq = expCombiners;
-      this.gsr = codeCombiners;
-      this.gss = propertyCombiners;
-      this.gst = pageCombiners;
-      this.gsu = reportCombiners;
-      this.gsv = tableCombiners;
-      this.gsw = queryCombiners;
-      this.gsx = xmlPortCombiners;
-      this.gsy = enumCombiners;
-      this.gsz = dotNetCombiners;
-      this.gta = objectCombiners;
+    [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(CombinerSet<,>))]
+    public CombinerSet(StmtCombiners<c, r> stmtCombiners, ExpCombiners<c, r> expCombiners, CodeCombiners<c, r> codeCombiners, PropertyCombiners<c, r> propertyCombiners, PageCombiners<c, r> pageCombiners, ReportCombiners<c, r> reportCombiners, TableCombiners<c, r> tableCombiners, QueryCombiners<c, r> queryCombiners, XmlPortCombiners<c, r> xmlPortCombiners, EnumCombiners<c, r> enumCombiners, DotNetCombiners<c, r> dotNetCombiners, ObjectCombiners<c, r> objectCombiners) {
+      this.stmtCombiners = stmtCombiners;
+      this.expCombiners = expCombiners;
+      this.codeCombiners = codeCombiners;
+      this.propertyCombiners = propertyCombiners;
+      this.pageCombiners = pageCombiners;
+      this.reportCombiners = reportCombiners;
+      this.tableCombiners = tableCombiners;
+      this.queryCombiners = queryCombiners;
+      this.xmlPortCombiners = xmlPortCombiners;
+      this.enumCombiners = enumCombiners;
+      this.dotNetCombiners = dotNetCombiners;
+      this.objectCombiners = objectCombiners;
     }
     /// <summary>
     /// CompilationMapping index gives each property's position as an F# record field; F# pattern
@@ -60,7 +60,7 @@ namespace Vallavan.Folder {
       [System.Diagnostics.DebuggerNonUserCode]
       get
       {
-        return this.gsp;
+        return this.stmtCombiners;
       }
     }
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
@@ -68,7 +68,7 @@ namespace Vallavan.Folder {
       [System.Diagnostics.DebuggerNonUserCode]
       get
       {
-        return this.gsq;
+        return this.expCombiners;
       }
     }
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 2)]
@@ -76,7 +76,7 @@ namespace Vallavan.Folder {
       [System.Diagnostics.DebuggerNonUserCode]
       get
       {
-        return this.gsr;
+        return this.codeCombiners;
       }
     }
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 3)]
@@ -84,7 +84,7 @@ namespace Vallavan.Folder {
       [System.Diagnostics.DebuggerNonUserCode]
       get
       {
-        return this.gss;
+        return this.propertyCombiners;
       }
     }
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 4)]
@@ -92,7 +92,7 @@ namespace Vallavan.Folder {
       [System.Diagnostics.DebuggerNonUserCode]
       get
       {
-        return this.gst;
+        return this.pageCombiners;
       }
     }
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 5)]
@@ -100,7 +100,7 @@ namespace Vallavan.Folder {
       [System.Diagnostics.DebuggerNonUserCode]
       get
       {
-        return this.gsu;
+        return this.reportCombiners;
       }
     }
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 6)]
@@ -108,7 +108,7 @@ namespace Vallavan.Folder {
       [System.Diagnostics.DebuggerNonUserCode]
       get
       {
-        return this.gsv;
+        return this.tableCombiners;
       }
     }
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 7)]
@@ -116,7 +116,7 @@ namespace Vallavan.Folder {
       [System.Diagnostics.DebuggerNonUserCode]
       get
       {
-        return this.gsw;
+        return this.queryCombiners;
       }
     }
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 8)]
@@ -124,7 +124,7 @@ namespace Vallavan.Folder {
       [System.Diagnostics.DebuggerNonUserCode]
       get
       {
-        return this.gsx;
+        return this.xmlPortCombiners;
       }
     }
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 9)]
@@ -132,7 +132,7 @@ namespace Vallavan.Folder {
       [System.Diagnostics.DebuggerNonUserCode]
       get
       {
-        return this.gsy;
+        return this.enumCombiners;
       }
     }
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 10)]
@@ -140,7 +140,7 @@ namespace Vallavan.Folder {
       [System.Diagnostics.DebuggerNonUserCode]
       get
       {
-        return this.gsz;
+        return this.dotNetCombiners;
       }
     }
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 11)]
@@ -148,7 +148,7 @@ namespace Vallavan.Folder {
       [System.Diagnostics.DebuggerNonUserCode]
       get
       {
-        return this.gta;
+        return this.objectCombiners;
       }
     }
     /// <summary>
@@ -158,7 +158,7 @@ namespace Vallavan.Folder {
     /// avoid calling it on hot paths.
     /// </summary>
     public override string ToString() {
-      return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<cxs<c, r>, string>, Unit, string, string, cxs<c, r>>("%+A")).Invoke(this);
+      return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<CombinerSet<c, r>, string>, Unit, string, string, CombinerSet<c, r>>("%+A")).Invoke(this);
     }
   }
   }
