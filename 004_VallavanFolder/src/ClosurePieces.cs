@@ -7,7 +7,7 @@ using CodeTuple = System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.
 
 namespace Vallavan.Folder;
 
-// Invoke pieces of closures whose other part stands in ContextBuilder.5.cs and SuperCombiner.ContextUnitPages.cs, SuperCombiner.MaxTableToEnumObjects.cs and SuperCombiner.ContextOptionXmlPortsEnumsDotNet.cs.
+// Invoke pieces of closures whose other part stands in ContextBuilder.PageReportQueryXmlPortProjectors.cs and SuperCombiner.ContextUnitPages.cs, SuperCombiner.MaxTableToEnumObjects.cs and SuperCombiner.ContextOptionXmlPortsEnumsDotNet.cs.
 public static partial class ContextBuilder
 {
     internal sealed partial class PageTupleToIdentity<T>
