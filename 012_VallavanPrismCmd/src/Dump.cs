@@ -253,7 +253,7 @@ public static partial class Dump
     {
         get
         {
-            return a.dj.nn;
+            return Startup.DumpStartup.FinishedCommand;
         }
     }
 
@@ -261,7 +261,7 @@ public static partial class Dump
     {
         get
         {
-            return a.dj.no;
+            return Startup.DumpStartup.BaseCommand;
         }
     }
 
@@ -269,11 +269,11 @@ public static partial class Dump
     {
         get
         {
-            return a.dj.np;
+            return Startup.DumpStartup.ConfiguredCommand;
         }
         set
         {
-            a.dj.np = value;
+            Startup.DumpStartup.ConfiguredCommand = value;
         }
     }
 
@@ -281,7 +281,7 @@ public static partial class Dump
     {
         get
         {
-            return a.dj.nq;
+            return Startup.DumpStartup.WorkspaceArgument;
         }
     }
 
@@ -289,7 +289,7 @@ public static partial class Dump
     {
         get
         {
-            return a.dj.nr;
+            return Startup.DumpStartup.OutputArgument;
         }
     }
 
@@ -297,7 +297,7 @@ public static partial class Dump
     {
         get
         {
-            return a.dj.ns;
+            return Startup.DumpStartup.ScopeOption;
         }
     }
 
@@ -305,7 +305,7 @@ public static partial class Dump
     {
         get
         {
-            return a.dj.nt;
+            return Startup.DumpStartup.ExtraOption;
         }
     }
 
@@ -313,11 +313,11 @@ public static partial class Dump
     {
         get
         {
-            return a.dj.nu;
+            return Startup.DumpStartup.ConfiguredOption;
         }
         set
         {
-            a.dj.nu = value;
+            Startup.DumpStartup.ConfiguredOption = value;
         }
     }
 
@@ -325,7 +325,7 @@ public static partial class Dump
     {
         get
         {
-            return a.dj.nv;
+            return Startup.DumpStartup.LogFileOption;
         }
     }
 
@@ -333,7 +333,7 @@ public static partial class Dump
     {
         get
         {
-            return a.dj.nw;
+            return Startup.DumpStartup.LogLevelOption;
         }
     }
 

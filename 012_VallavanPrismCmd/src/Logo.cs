@@ -33,7 +33,7 @@ public static class Logo
         return string.Join("\n", lines.Select(l => l.TrimEnd()));
     }
 
-    public static string PrismAscii => a.dk.nz;
+    public static string PrismAscii => Startup.LogoStartup.PrismAscii;
 
     /// <summary>
     /// Standard HSV to RGB with h in degrees, wrapped so that -30 acts as 330. s and v are expected

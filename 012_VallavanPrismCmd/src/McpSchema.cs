@@ -14,20 +14,20 @@ public static partial class McpSchema
 {
 
     internal static JsonSerializerOptions serializerOptions =>
-        a.ah.fb;
+        Startup.McpSchemaStartup.SerializerOptions;
 
     internal static JsonSerializerOptions defaultSerializerOptions =>
-        a.ah.fd;
+        Startup.McpSchemaStartup.DefaultSerializerOptions;
 
     internal static JsonSerializerOptions serializerOptionsCell
     {
         get
         {
-            return a.ah.fe;
+            return Startup.McpSchemaStartup.SerializerOptionsCell;
         }
         set
         {
-            a.ah.fe = value;
+            Startup.McpSchemaStartup.SerializerOptionsCell = value;
         }
     }
 
@@ -65,50 +65,50 @@ public static partial class McpSchema
     }
 
     public static Command command =>
-        a.ah.ff;
+        Startup.McpSchemaStartup.FinishedCommand;
 
     internal static Command schemaCommand =>
-        a.ah.fg;
+        Startup.McpSchemaStartup.SchemaCommand;
 
     internal static Command schemaCommandCell
     {
         get
         {
-            return a.ah.fh;
+            return Startup.McpSchemaStartup.SchemaCommandCell;
         }
         set
         {
-            a.ah.fh = value;
+            Startup.McpSchemaStartup.SchemaCommandCell = value;
         }
     }
 
     internal static Option<string> outputOption =>
-        a.ah.fi;
+        Startup.McpSchemaStartup.OutputOption;
 
     internal static Option<string> outputOptionCell
     {
         get
         {
-            return a.ah.fj;
+            return Startup.McpSchemaStartup.OutputOptionCell;
         }
         set
         {
-            a.ah.fj = value;
+            Startup.McpSchemaStartup.OutputOptionCell = value;
         }
     }
 
     internal static Option<string> outputDirOption =>
-        a.ah.fk;
+        Startup.McpSchemaStartup.OutputDirOption;
 
     internal static Option<string> outputDirOptionCell
     {
         get
         {
-            return a.ah.fl;
+            return Startup.McpSchemaStartup.OutputDirOptionCell;
         }
         set
         {
-            a.ah.fl = value;
+            Startup.McpSchemaStartup.OutputDirOptionCell = value;
         }
     }
 

@@ -17,11 +17,11 @@ public static class PrismCmdExitCodes
         return desc != null ? desc.Value : c.ToString();
     }
 
-    public static string helpText => a.ds.og;
+    public static string helpText => Startup.PrismCmdExitCodesStartup.HelpText;
 
-    internal static string codeListText => a.ds.oh;
+    internal static string codeListText => Startup.PrismCmdExitCodesStartup.CodeListText;
 
-    internal static PrismCmdExit[] allCodes => a.ds.oi;
+    internal static PrismCmdExit[] allCodes => Startup.PrismCmdExitCodesStartup.AllCodes;
 
     [System.Serializable]
     internal sealed class ExitLineFormatter : FSharpFunc<PrismCmdExit, string>
