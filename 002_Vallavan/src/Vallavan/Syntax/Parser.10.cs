@@ -401,20 +401,20 @@ public static partial class Parser
 
     /// <summary>
     /// The table properties below do not store data; each read forwards to the array held by
-    /// f.l.Syntax.Parser. They return that array directly, so anything a caller writes into it is
+    /// ParserBootstrap.Parser. They return that array directly, so anything a caller writes into it is
     /// seen by every later parse.
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_gotos => f.l.Syntax.Parser.ActionRowOffsets;
+    public static ushort[] _fsyacc_gotos => ParserBootstrap.Parser.ActionRowOffsets;
                     
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_sparseGotoTableRowOffsets => f.l.Syntax.Parser.ActionValues;
+    public static ushort[] _fsyacc_sparseGotoTableRowOffsets => ParserBootstrap.Parser.ActionValues;
                     
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_stateToProdIdxsTableElements => f.l.Syntax.Parser.GotoRowOffsets;
+    public static ushort[] _fsyacc_stateToProdIdxsTableElements => ParserBootstrap.Parser.GotoRowOffsets;
                     
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_stateToProdIdxsTableRowOffsets => f.l.Syntax.Parser.GotoValues;
+    public static ushort[] _fsyacc_stateToProdIdxsTableRowOffsets => ParserBootstrap.Parser.GotoValues;
                     
     /// <summary>
     /// Fixed row count of the action table. It must match the tables exposed here; if the grammar
@@ -427,33 +427,33 @@ public static partial class Parser
     }
                     
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_actionTableElements => f.l.Syntax.Parser.RuleLeftSymbols;
+    public static ushort[] _fsyacc_actionTableElements => ParserBootstrap.Parser.RuleLeftSymbols;
                     
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_actionTableRowOffsets => f.l.Syntax.Parser.RuleLengths;
+    public static ushort[] _fsyacc_actionTableRowOffsets => ParserBootstrap.Parser.RuleLengths;
                     
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_reductionSymbolCounts => f.l.Syntax.Parser.StateDefaults;
+    public static ushort[] _fsyacc_reductionSymbolCounts => ParserBootstrap.Parser.StateDefaults;
                     
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_productionToNonTerminalTable => f.l.Syntax.Parser.TerminalCodes;
+    public static ushort[] _fsyacc_productionToNonTerminalTable => ParserBootstrap.Parser.TerminalCodes;
                     
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_immediateActions => f.l.Syntax.Parser.NonTerminalCodes;
+    public static ushort[] _fsyacc_immediateActions => ParserBootstrap.Parser.NonTerminalCodes;
                     
     /// <summary>
     /// The reductions are lazy, so the semantic-action closures are built on first use rather than
     /// at type load.
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static Lazy<Microsoft.FSharp.Core.FSharpFunc<FSharp.Text.Parsing.IParseState,object>[]> _fsyacc_reductions => f.l.Syntax.Parser.SemanticActions;
+    public static Lazy<Microsoft.FSharp.Core.FSharpFunc<FSharp.Text.Parsing.IParseState,object>[]> _fsyacc_reductions => ParserBootstrap.Parser.SemanticActions;
                     
     /// <summary>
     /// Bundle of all the tables above that the FsLexYacc runtime interprets. engine and start both
     /// go through this one object.
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static FSharp.Text.Parsing.Tables<Parser.token> tables => f.l.Syntax.Parser.ParseTables;
+    public static FSharp.Text.Parsing.Tables<Parser.token> tables => ParserBootstrap.Parser.ParseTables;
 
     /// <summary>
     /// Runs the table-driven parser from any start state. The result is returned untyped because

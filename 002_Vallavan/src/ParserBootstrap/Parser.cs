@@ -5,7 +5,7 @@ using FsLexYacc.Generator;
 using FSharp.Text.Parsing;
 using Microsoft.FSharp.Core;
 
-namespace f.l.Syntax;
+namespace ParserBootstrap;
 
 internal static class Parser
 {
@@ -46,7 +46,7 @@ internal static class Parser
     /// </summary>
     static Parser()
     {
-        ParserTables g = ParserGenerator.Generate(ParserBootstrap.GrammarResource.ReadText("Vallavan.Syntax.Parser.fsy"));
+        ParserTables g = ParserGenerator.Generate(GrammarResource.ReadText("Vallavan.Syntax.Parser.fsy"));
         ActionRowOffsets = g.Gotos;
         ActionValues = g.SparseGotoTableRowOffsets;
         GotoRowOffsets = g.StateToProdIdxsTableElements;
