@@ -13,23 +13,23 @@ internal static class Parser
     /// Generated parse tables; the offset arrays index rows into the matching value arrays, so each
     /// pair must be changed together.
     /// </summary>
-    internal static readonly ushort[] ActionRowOffsets;
+    internal static readonly ushort[] Gotos;
 
-    internal static readonly ushort[] ActionValues;
+    internal static readonly ushort[] SparseGotoTableRowOffsets;
 
-    internal static readonly ushort[] GotoRowOffsets;
+    internal static readonly ushort[] StateToProdIdxsTableElements;
 
-    internal static readonly ushort[] GotoValues;
+    internal static readonly ushort[] StateToProdIdxsTableRowOffsets;
 
-    internal static readonly ushort[] RuleLeftSymbols;
+    internal static readonly ushort[] ActionTableElements;
 
-    internal static readonly ushort[] RuleLengths;
+    internal static readonly ushort[] ActionTableRowOffsets;
 
-    internal static readonly ushort[] StateDefaults;
+    internal static readonly ushort[] ReductionSymbolCounts;
 
-    internal static readonly ushort[] TerminalCodes;
+    internal static readonly ushort[] ProductionToNonTerminalTable;
 
-    internal static readonly ushort[] NonTerminalCodes;
+    internal static readonly ushort[] ImmediateActions;
 
     /// <summary>
     /// Semantic actions are built on first use and are not created with the tables.
@@ -41,21 +41,21 @@ internal static class Parser
     internal static int ErrorTerminal;
 
     /// <summary>
-    /// The tables are computed at first use from the AL grammar (Parser.fsy, embedded in the assembly); the
-    /// field names do not follow the generator's names, so each one is mapped here.
+    /// The tables are computed at first use from the AL grammar (Parser.fsy, embedded in the assembly); each
+    /// field holds the generator's table of the same name.
     /// </summary>
     static Parser()
     {
         ParserTables g = ParserGenerator.Generate(GrammarResource.ReadText("Vallavan.Syntax.Parser.fsy"));
-        ActionRowOffsets = g.Gotos;
-        ActionValues = g.SparseGotoTableRowOffsets;
-        GotoRowOffsets = g.StateToProdIdxsTableElements;
-        GotoValues = g.StateToProdIdxsTableRowOffsets;
-        RuleLeftSymbols = g.ActionTableElements;
-        RuleLengths = g.ActionTableRowOffsets;
-        StateDefaults = g.ReductionSymbolCounts;
-        TerminalCodes = g.ProductionToNonTerminalTable;
-        NonTerminalCodes = g.ImmediateActions;
+        Gotos = g.Gotos;
+        SparseGotoTableRowOffsets = g.SparseGotoTableRowOffsets;
+        StateToProdIdxsTableElements = g.StateToProdIdxsTableElements;
+        StateToProdIdxsTableRowOffsets = g.StateToProdIdxsTableRowOffsets;
+        ActionTableElements = g.ActionTableElements;
+        ActionTableRowOffsets = g.ActionTableRowOffsets;
+        ReductionSymbolCounts = g.ReductionSymbolCounts;
+        ProductionToNonTerminalTable = g.ProductionToNonTerminalTable;
+        ImmediateActions = g.ImmediateActions;
         ErrorTerminal = g.TagOfErrorTerminal;
         SemanticActions = new Lazy<FSharpFunc<IParseState, object>[]>(
             () => Vallavan.Syntax.Parser.ParseActionTableProvider.ActionsInstance.Invoke(null));

@@ -405,16 +405,16 @@ public static partial class Parser
     /// seen by every later parse.
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_gotos => ParserBootstrap.Parser.ActionRowOffsets;
+    public static ushort[] _fsyacc_gotos => ParserBootstrap.Parser.Gotos;
                     
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_sparseGotoTableRowOffsets => ParserBootstrap.Parser.ActionValues;
+    public static ushort[] _fsyacc_sparseGotoTableRowOffsets => ParserBootstrap.Parser.SparseGotoTableRowOffsets;
                     
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_stateToProdIdxsTableElements => ParserBootstrap.Parser.GotoRowOffsets;
+    public static ushort[] _fsyacc_stateToProdIdxsTableElements => ParserBootstrap.Parser.StateToProdIdxsTableElements;
                     
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_stateToProdIdxsTableRowOffsets => ParserBootstrap.Parser.GotoValues;
+    public static ushort[] _fsyacc_stateToProdIdxsTableRowOffsets => ParserBootstrap.Parser.StateToProdIdxsTableRowOffsets;
                     
     /// <summary>
     /// Fixed row count of the action table. It must match the tables exposed here; if the grammar
@@ -427,19 +427,19 @@ public static partial class Parser
     }
                     
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_actionTableElements => ParserBootstrap.Parser.RuleLeftSymbols;
+    public static ushort[] _fsyacc_actionTableElements => ParserBootstrap.Parser.ActionTableElements;
                     
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_actionTableRowOffsets => ParserBootstrap.Parser.RuleLengths;
+    public static ushort[] _fsyacc_actionTableRowOffsets => ParserBootstrap.Parser.ActionTableRowOffsets;
                     
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_reductionSymbolCounts => ParserBootstrap.Parser.StateDefaults;
+    public static ushort[] _fsyacc_reductionSymbolCounts => ParserBootstrap.Parser.ReductionSymbolCounts;
                     
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_productionToNonTerminalTable => ParserBootstrap.Parser.TerminalCodes;
+    public static ushort[] _fsyacc_productionToNonTerminalTable => ParserBootstrap.Parser.ProductionToNonTerminalTable;
                     
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] _fsyacc_immediateActions => ParserBootstrap.Parser.NonTerminalCodes;
+    public static ushort[] _fsyacc_immediateActions => ParserBootstrap.Parser.ImmediateActions;
                     
     /// <summary>
     /// The reductions are lazy, so the semantic-action closures are built on first use rather than
