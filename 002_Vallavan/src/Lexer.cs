@@ -10,13 +10,13 @@ public static class Lexer {
     #region Arrays
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[][] trans => ParserBootstrap.LexerStaticData.cce;
+    public static ushort[][] trans => ParserBootstrap.LexerStaticData.Trans;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static ushort[] actions => ParserBootstrap.LexerStaticData.ccf;
+    public static ushort[] actions => ParserBootstrap.LexerStaticData.Actions;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static UnicodeTables _fslex_tables => ParserBootstrap.LexerStaticData.ccg;
+    public static UnicodeTables _fslex_tables => ParserBootstrap.LexerStaticData.Tables;
 
     #endregion Arrays
 

@@ -74,9 +74,9 @@ internal static class ConditionalParsers
 
         // Precedence: Not 3 binds tighter than And 2, which binds tighter than Or 1, so "a or b
         // and not c" reads as a or (b and (not c)).
-        ConditionalDirectiveExpressionParser.ety(ConditionalDirectiveExpressionParser.AndKeywords, 2, ConditionalDirectiveExpressionParser.AndCombiner.Instance);
-        ConditionalDirectiveExpressionParser.ety(ConditionalDirectiveExpressionParser.OrKeywords, 1, ConditionalDirectiveExpressionParser.OrCombiner.Instance);
-        ConditionalDirectiveExpressionParser.etz(ConditionalDirectiveExpressionParser.NotKeywords, 3, ConditionalDirectiveExpressionParser.NotCombiner.Instance);
+        ConditionalDirectiveExpressionParser.AddInfixKeywordOperator(ConditionalDirectiveExpressionParser.AndKeywords, 2, ConditionalDirectiveExpressionParser.AndCombiner.Instance);
+        ConditionalDirectiveExpressionParser.AddInfixKeywordOperator(ConditionalDirectiveExpressionParser.OrKeywords, 1, ConditionalDirectiveExpressionParser.OrCombiner.Instance);
+        ConditionalDirectiveExpressionParser.AddPrefixKeywordOperator(ConditionalDirectiveExpressionParser.NotKeywords, 3, ConditionalDirectiveExpressionParser.NotCombiner.Instance);
 
         // Built last, after the operators are registered, and anchored to end of input.
         CompleteExpressionParser = op_DotGreaterGreater<ConditionalDirectiveExpression, Unit, Unit>(

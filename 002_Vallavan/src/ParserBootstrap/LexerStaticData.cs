@@ -10,17 +10,17 @@ namespace ParserBootstrap;
 /// </summary>
 internal static class LexerStaticData
 {
-    internal static readonly ushort[][] cce;
+    internal static readonly ushort[][] Trans;
 
-    internal static readonly ushort[] ccf;
+    internal static readonly ushort[] Actions;
 
-    internal static readonly UnicodeTables ccg;
+    internal static readonly UnicodeTables Tables;
 
     static LexerStaticData()
     {
         LexTables tables = LexGenerator.Generate(GrammarResource.ReadText("Lexer.fsl"), 21, 13, 10, 0);
-        cce = tables.Trans;
-        ccf = tables.Actions;
-        ccg = tables.ToUnicodeTables();
+        Trans = tables.Trans;
+        Actions = tables.Actions;
+        Tables = tables.ToUnicodeTables();
     }
 }

@@ -14,14 +14,14 @@ public static partial class ConditionalDirectiveExpressionParser
         op_GreaterGreaterDot<Unit, Unit, Unit>(notFollowedBy<char, Unit>(satisfy<Unit>(IdentifierPartChar)), spaces<Unit>());
 
     /// <summary>Adds each spelling of a left-associative infix keyword operator with the given precedence.</summary>
-    internal static void ety(FSharpList<string> keywords, int precedence, FSharpFunc<ConditionalDirectiveExpression, FSharpFunc<ConditionalDirectiveExpression, ConditionalDirectiveExpression>> combiner)
+    internal static void AddInfixKeywordOperator(FSharpList<string> keywords, int precedence, FSharpFunc<ConditionalDirectiveExpression, FSharpFunc<ConditionalDirectiveExpression, ConditionalDirectiveExpression>> combiner)
     {
         foreach (string keyword in keywords)
             OperatorParser.AddOperator(new InfixOperator<ConditionalDirectiveExpression, Unit, Unit>(keyword, AfterKeyword(), precedence, Associativity.Left, combiner));
     }
 
     /// <summary>Adds each spelling of a prefix keyword operator with the given precedence.</summary>
-    internal static void etz(FSharpList<string> keywords, int precedence, FSharpFunc<ConditionalDirectiveExpression, ConditionalDirectiveExpression> combiner)
+    internal static void AddPrefixKeywordOperator(FSharpList<string> keywords, int precedence, FSharpFunc<ConditionalDirectiveExpression, ConditionalDirectiveExpression> combiner)
     {
         foreach (string keyword in keywords)
             OperatorParser.AddOperator(new PrefixOperator<ConditionalDirectiveExpression, Unit, Unit>(keyword, AfterKeyword(), precedence, true, combiner));
