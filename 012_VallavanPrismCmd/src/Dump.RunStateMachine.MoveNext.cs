@@ -7,7 +7,7 @@ public static partial class Dump
     internal partial struct RunStateMachine
     {
         /// <summary>
-        /// Loads the workspace (resumption point 1 waits for the load), then writes the dump with <c>nm</c>
+        /// Loads the workspace (resumption point 1 waits for the load), then writes the dump with <c>writeDump</c>
         /// and sets its exit code as the task's result.
         /// </summary>
         public void MoveNext()
@@ -30,7 +30,7 @@ public static partial class Dump
 
                 var istore = awaiter.GetResult();
                 awaiter = default;
-                Data.Result = nm(workspace, outputDir, scope, ct, istore);
+                Data.Result = writeDump(workspace, outputDir, scope, ct, istore);
                 ResumptionPoint = -1;
             }
             catch (Exception ex)

@@ -221,7 +221,7 @@ public static partial class Dump
         return new RunTask(stateMachine);
     }
 
-    internal static int nm(
+    internal static int writeDump(
         string workspace,
         string outputDir,
         ScopeChoice scope,
