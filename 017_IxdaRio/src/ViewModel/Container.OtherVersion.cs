@@ -71,7 +71,7 @@ namespace IxdaRio.ViewModel
     }
 
 
-    // Moved unchanged from Container.2.cs: nothing builds this command, and its workflow closure Container.cbs stands nowhere.
+    // Moved unchanged from Container.CommandsAndFilters.cs: nothing builds this command, and its workflow closure Container.cbs stands nowhere.
         [Serializable]
         internal sealed class ReferenceAsyncCommand<TArg> : FSharpFunc<TArg, FSharpAsync<Unit>>
         {
