@@ -28,20 +28,20 @@ namespace IxdaRio
 
     /// <summary>Publisher of the module; empty where it is not known (unresolved).</summary>
     [System.Serializable]
-    internal sealed class dyz(ModuleStatusViewModel @this) : FSharpFunc<Unit, string>
+    internal sealed class PublisherValue(ModuleStatusViewModel @this) : FSharpFunc<Unit, string>
     {
       public override string Invoke(Unit unitVar) => @this.Resolved()?.Module.Publisher ?? "";
     }
 
     [System.Serializable]
-    internal sealed class dza(ModuleStatusViewModel @this) : FSharpFunc<Unit, SolidColorBrush>
+    internal sealed class PublisherForegroundValue(ModuleStatusViewModel @this) : FSharpFunc<Unit, SolidColorBrush>
     {
       public override SolidColorBrush Invoke(Unit unitVar) => (SolidColorBrush)@this.RowForeground();
     }
 
     /// <summary>Name of the module; the module reference where the module is not resolved.</summary>
     [System.Serializable]
-    internal sealed class dzb(ModuleStatusViewModel @this) : FSharpFunc<Unit, string>
+    internal sealed class NameValue(ModuleStatusViewModel @this) : FSharpFunc<Unit, string>
     {
       public override string Invoke(Unit unitVar) =>
         @this.Resolved()?.Module.Name
@@ -49,14 +49,14 @@ namespace IxdaRio
     }
 
     [System.Serializable]
-    internal sealed class dzc(ModuleStatusViewModel @this) : FSharpFunc<Unit, SolidColorBrush>
+    internal sealed class NameForegroundValue(ModuleStatusViewModel @this) : FSharpFunc<Unit, SolidColorBrush>
     {
       public override SolidColorBrush Invoke(Unit unitVar) => (SolidColorBrush)@this.RowForeground();
     }
 
     /// <summary>Resolved version; for an unresolved module the version constraints it was required with.</summary>
     [System.Serializable]
-    internal sealed class dzd(ModuleStatusViewModel @this) : FSharpFunc<Unit, string>
+    internal sealed class VersionValue(ModuleStatusViewModel @this) : FSharpFunc<Unit, string>
     {
       public override string Invoke(Unit unitVar) =>
         @this.Resolved() is { } resolved ? resolved.Version.ToString()
@@ -65,14 +65,14 @@ namespace IxdaRio
     }
 
     [System.Serializable]
-    internal sealed class dze(ModuleStatusViewModel @this) : FSharpFunc<Unit, SolidColorBrush>
+    internal sealed class VersionForegroundValue(ModuleStatusViewModel @this) : FSharpFunc<Unit, SolidColorBrush>
     {
       public override SolidColorBrush Invoke(Unit unitVar) => (SolidColorBrush)@this.RowForeground();
     }
 
     /// <summary>Reads the agent's and its package cache's progress and tells the bindings.</summary>
     [System.Serializable]
-    internal sealed class dzf(ModuleStatusViewModel @this) : FSharpFunc<Unit, Unit>
+    internal sealed class CheckProgressUpdateAction(ModuleStatusViewModel @this) : FSharpFunc<Unit, Unit>
     {
       public override Unit Invoke(Unit unitVar)
       {
@@ -93,7 +93,7 @@ namespace IxdaRio
     }
 
     /// <summary>The package cache line of an agent row: the cached package and its work state.</summary>
-    internal static string hwu(FSharpOption<IPackageCacheModuleAgent> cache, object? format) =>
+    internal static string FormatCacheText(FSharpOption<IPackageCacheModuleAgent> cache, object? format) =>
       cache == null ? null : $"{cache.Value.FileName} ({cache.Value.WorkState})";
   }
 }

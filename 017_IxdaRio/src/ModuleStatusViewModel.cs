@@ -146,7 +146,7 @@ namespace IxdaRio
           IntrinsicFunctions.FailInit();
         // The display properties go through safe, so a failure in the generator is logged with the
         // member name and then rethrown.
-        return this.safe<string>("Publisher", new dyz(this));
+        return this.safe<string>("Publisher", new PublisherValue(this));
       }
     }
 
@@ -156,7 +156,7 @@ namespace IxdaRio
       {
         if (initCount < 1)
           IntrinsicFunctions.FailInit();
-        return this.safe<global::System.Windows.Media.SolidColorBrush>("PublisherForeground", new dza(this));
+        return this.safe<global::System.Windows.Media.SolidColorBrush>("PublisherForeground", new PublisherForegroundValue(this));
       }
     }
 
@@ -166,7 +166,7 @@ namespace IxdaRio
       {
         if (initCount < 1)
           IntrinsicFunctions.FailInit();
-        return this.safe<string>("Name", new dzb(this));
+        return this.safe<string>("Name", new NameValue(this));
       }
     }
 
@@ -176,7 +176,7 @@ namespace IxdaRio
       {
         if (initCount < 1)
           IntrinsicFunctions.FailInit();
-        return this.safe<global::System.Windows.Media.SolidColorBrush>("NameForeground", new dzc(this));
+        return this.safe<global::System.Windows.Media.SolidColorBrush>("NameForeground", new NameForegroundValue(this));
       }
     }
 
@@ -186,7 +186,7 @@ namespace IxdaRio
       {
         if (initCount < 1)
           IntrinsicFunctions.FailInit();
-        return this.safe<string>("Version", new dzd(this));
+        return this.safe<string>("Version", new VersionValue(this));
       }
     }
 
@@ -196,7 +196,7 @@ namespace IxdaRio
       {
         if (initCount < 1)
           IntrinsicFunctions.FailInit();
-        return this.safe<global::System.Windows.Media.SolidColorBrush>("VersionForeground", new dze(this));
+        return this.safe<global::System.Windows.Media.SolidColorBrush>("VersionForeground", new VersionForegroundValue(this));
       }
     }
 
@@ -569,7 +569,7 @@ namespace IxdaRio
           {
             var cache1 = x;
             return
-              hwu(cache1, null);
+              FormatCacheText(cache1, null);
           }
           else
           {
@@ -584,7 +584,7 @@ namespace IxdaRio
       if (initCount < 1)
         IntrinsicFunctions.FailInit();
       // Any error from the progress refresh is logged and then rethrown to the caller.
-      this.safe<global::Microsoft.FSharp.Core.Unit>("CheckProgressUpdate", new dzf(this));
+      this.safe<global::Microsoft.FSharp.Core.Unit>("CheckProgressUpdate", new CheckProgressUpdateAction(this));
     }
 
     /// <summary>

@@ -36,9 +36,9 @@ public static partial class ViewModelProjection
     /// <summary>
     /// Line clean-up for multi-line string properties split at '\n': drops the '\r' of CRLF text.
     /// </summary>
-    internal sealed class aqm : FSharpFunc<string, string>
+    internal sealed class TrimCarriageReturn : FSharpFunc<string, string>
     {
-        internal static readonly aqm gdm = new aqm();
+        internal static readonly TrimCarriageReturn Instance = new TrimCarriageReturn();
 
         public override string Invoke(string line) => line.TrimEnd('\r');
     }

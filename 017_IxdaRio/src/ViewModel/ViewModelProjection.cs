@@ -253,7 +253,7 @@ public static partial class ViewModelProjection
         return
             context2.GetOrAddProjectionCache<TriggerViewModel>(
                 node,
-                new ViewModelProjection.apu(node, context2));
+                new ViewModelProjection.ProjectTriggerClosure(node, context2));
     }
 
     public static ObjectTriggerViewModel ProjectObjectTrigger(ProjectionContextViewModel context, TriggerIndexNode<NodePath> node)
@@ -265,7 +265,7 @@ public static partial class ViewModelProjection
         return
             context2.GetOrAddProjectionCache<ObjectTriggerViewModel>(
                 node,
-                new ViewModelProjection.apw(node, context2));
+                new ViewModelProjection.ProjectObjectTriggerClosure(node, context2));
     }
 
     public static EnumValueViewModel ProjectEnumValue(ProjectionContextViewModel context, EnumValueIndexNode<NodePath> node)

@@ -118,12 +118,12 @@ public static partial class ViewModelProjection
     static FSharpOption<TypeDefinitionViewModel> TriggerReturnType(ProjectionContextViewModel context, TriggerIndexNode<NodePath> node, Link globalLink) =>
         node.ReturnType == null ? null : FSharpOption<TypeDefinitionViewModel>.Some(TypeOf(context, node.ReturnType.Value.TypeNode, globalLink));
 
-    internal sealed class apu : FSharpFunc<Unit, TriggerViewModel>
+    internal sealed class ProjectTriggerClosure : FSharpFunc<Unit, TriggerViewModel>
     {
         internal readonly TriggerIndexNode<NodePath> node;
         internal readonly ProjectionContextViewModel context;
 
-        internal apu(TriggerIndexNode<NodePath> node, ProjectionContextViewModel context)
+        internal ProjectTriggerClosure(TriggerIndexNode<NodePath> node, ProjectionContextViewModel context)
         {
             this.node = node;
             this.context = context;
@@ -136,12 +136,12 @@ public static partial class ViewModelProjection
         }
     }
 
-    internal sealed class apw : FSharpFunc<Unit, ObjectTriggerViewModel>
+    internal sealed class ProjectObjectTriggerClosure : FSharpFunc<Unit, ObjectTriggerViewModel>
     {
         internal readonly TriggerIndexNode<NodePath> node;
         internal readonly ProjectionContextViewModel context;
 
-        internal apw(TriggerIndexNode<NodePath> node, ProjectionContextViewModel context)
+        internal ProjectObjectTriggerClosure(TriggerIndexNode<NodePath> node, ProjectionContextViewModel context)
         {
             this.node = node;
             this.context = context;
