@@ -43,7 +43,7 @@ cacc.Result);
 /// order.
 /// </summary>
 [System.Serializable]
-internal sealed class bfh:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
+internal sealed class ConcreteControlChangeResult:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Folder.Folded<Vallavan.Syntax.ConcreteControlChange,
 System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,
 System.Collections.Immutable.ImmutableArray<
@@ -51,7 +51,7 @@ Vallavan.Syntax.Position>,
 System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfh()
+internal ConcreteControlChangeResult()
 :
 base()
 {
@@ -75,10 +75,10 @@ return r;
 /// <summary>
 /// A single shared instance is enough because the class holds no state.
 /// </summary>
-internal static readonly DeclarationSearch.bfh gms=new DeclarationSearch.bfh();
+internal static readonly DeclarationSearch.ConcreteControlChangeResult Instance=new DeclarationSearch.ConcreteControlChangeResult();
 }
 [System.Serializable]
-internal sealed class bfi:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
+internal sealed class AddControlChange:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Syntax.Positioning,
 Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>>,
@@ -89,7 +89,7 @@ System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfi()
+internal AddControlChange()
 :
 base()
 {
@@ -121,10 +121,10 @@ return r;
 /// <summary>
 /// Shared stateless instance, reused for every page control node.
 /// </summary>
-internal static readonly DeclarationSearch.bfi gmt=new DeclarationSearch.bfi();
+internal static readonly DeclarationSearch.AddControlChange Instance=new DeclarationSearch.AddControlChange();
 }
 [System.Serializable]
-internal sealed class bfj:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
+internal sealed class ModifyControlChange:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,Vallavan.Folder.Folded<
@@ -133,7 +133,7 @@ Vallavan.Semantics.SemanticAnalysis.Link>>,System.Collections.Generic.IEnumerabl
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfj()
+internal ModifyControlChange()
 :
 base()
 {
@@ -162,10 +162,10 @@ return r;
 /// <summary>
 /// Shared stateless instance.
 /// </summary>
-internal static readonly DeclarationSearch.bfj gmu=new DeclarationSearch.bfj();
+internal static readonly DeclarationSearch.ModifyControlChange Instance=new DeclarationSearch.ModifyControlChange();
 }
 [System.Serializable]
-internal sealed class bfk:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
+internal sealed class MoveControlChange:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Syntax.Positioning,
 Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
@@ -179,7 +179,7 @@ System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfk()
+internal MoveControlChange()
 :
 base()
 {
@@ -213,14 +213,14 @@ return r;
 /// <summary>
 /// Shared stateless instance.
 /// </summary>
-internal static readonly DeclarationSearch.bfk gmv=new DeclarationSearch.bfk();
+internal static readonly DeclarationSearch.MoveControlChange Instance=new DeclarationSearch.MoveControlChange();
 }
 /// <summary>
 /// Holds one fixed sequence and returns it for every node path, so a fold leaf yields the same
 /// links wherever it sits.
 /// </summary>
 [System.Serializable]
-internal sealed class bfl:Microsoft.FSharp.Core.FSharpFunc<
+internal sealed class ControlChangesInitial:Microsoft.FSharp.Core.FSharpFunc<
 Vallavan.Semantics.SemanticAnalysis.NodePath,System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
@@ -231,7 +231,7 @@ Vallavan.Semantics.SemanticAnalysis.Link>>
 public System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>initial;
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfl(System.Collections.Generic.IEnumerable<
+internal ControlChangesInitial(System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>initial)
 :
 base()
@@ -254,7 +254,7 @@ return r;
 }
 }
 [System.Serializable]
-internal sealed class bfm:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
+internal sealed class AppendControlChanges:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Folder.Folded<Vallavan.Syntax.ControlChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
@@ -265,7 +265,7 @@ System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfm()
+internal AppendControlChanges()
 :
 base()
 {
@@ -295,10 +295,10 @@ return r;
 /// <summary>
 /// Shared stateless instance.
 /// </summary>
-internal static readonly DeclarationSearch.bfm gmw=new DeclarationSearch.bfm();
+internal static readonly DeclarationSearch.AppendControlChanges Instance=new DeclarationSearch.AppendControlChanges();
 }
 [System.Serializable]
-internal sealed class bfn:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
+internal sealed class ControlChangeResult:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Folder.Folded<Vallavan.Syntax.ControlChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
@@ -306,7 +306,7 @@ System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfn()
+internal ControlChangeResult()
 :
 base()
 {
@@ -330,10 +330,10 @@ return r;
 /// <summary>
 /// Shared stateless instance.
 /// </summary>
-internal static readonly DeclarationSearch.bfn gmx=new DeclarationSearch.bfn();
+internal static readonly DeclarationSearch.ControlChangeResult Instance=new DeclarationSearch.ControlChangeResult();
 }
 [System.Serializable]
-internal sealed class bfo:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
+internal sealed class ConcreteActionChangeResult:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Folder.Folded<
 Vallavan.Syntax.ConcreteActionChange,
 System.Collections.Generic.IEnumerable<
@@ -344,7 +344,7 @@ System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfo()
+internal ConcreteActionChangeResult()
 :
 base()
 {
@@ -369,10 +369,10 @@ return r;
 /// <summary>
 /// Shared stateless instance.
 /// </summary>
-internal static readonly DeclarationSearch.bfo gmy=new DeclarationSearch.bfo();
+internal static readonly DeclarationSearch.ConcreteActionChangeResult Instance=new DeclarationSearch.ConcreteActionChangeResult();
 }
 [System.Serializable]
-internal sealed class bfp:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
+internal sealed class AddActionChange:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Syntax.Positioning,
 Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
@@ -384,7 +384,7 @@ System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfp()
+internal AddActionChange()
 :
 base()
 {
@@ -415,10 +415,10 @@ return r;
 /// <summary>
 /// Shared stateless instance.
 /// </summary>
-internal static readonly DeclarationSearch.bfp gmz=new DeclarationSearch.bfp();
+internal static readonly DeclarationSearch.AddActionChange Instance=new DeclarationSearch.AddActionChange();
 }
 [System.Serializable]
-internal sealed class bfq:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
+internal sealed class ModifyActionChange:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
@@ -430,14 +430,14 @@ System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfq()
+internal ModifyActionChange()
 :
 base()
 {
 return;
 }
 /// <summary>
-/// Same identifier-then-property order as bfj, used for a different node kind.
+/// Same identifier-then-property order as ModifyControlChange, used for a different node kind.
 /// </summary>
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(
 Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
@@ -459,10 +459,10 @@ return r;
 /// <summary>
 /// Shared stateless instance.
 /// </summary>
-internal static readonly DeclarationSearch.bfq gna=new DeclarationSearch.bfq();
+internal static readonly DeclarationSearch.ModifyActionChange Instance=new DeclarationSearch.ModifyActionChange();
 }
 [System.Serializable]
-internal sealed class bfr:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
+internal sealed class MoveActionChange:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Syntax.Positioning,
 Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
@@ -476,7 +476,7 @@ System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfr()
+internal MoveActionChange()
 :
 base()
 {
@@ -508,13 +508,13 @@ return r;
 /// <summary>
 /// Shared stateless instance.
 /// </summary>
-internal static readonly DeclarationSearch.bfr gnb=new DeclarationSearch.bfr();
+internal static readonly DeclarationSearch.MoveActionChange Instance=new DeclarationSearch.MoveActionChange();
 }
 /// <summary>
-/// Same role as bfl: returns the stored sequence for any node path.
+/// Same role as ControlChangesInitial: returns the stored sequence for any node path.
 /// </summary>
 [System.Serializable]
-internal sealed class bfs:Microsoft.FSharp.Core.FSharpFunc<
+internal sealed class ActionChangesInitial:Microsoft.FSharp.Core.FSharpFunc<
 Vallavan.Semantics.SemanticAnalysis.NodePath,System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
@@ -522,7 +522,7 @@ Vallavan.Semantics.SemanticAnalysis.Link>>
 public System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>initial;
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfs(System.Collections.Generic.IEnumerable<
+internal ActionChangesInitial(System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>initial)
 :
 base()
@@ -541,7 +541,7 @@ return r;
 }
 }
 [System.Serializable]
-internal sealed class bft:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
+internal sealed class AppendActionChanges:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Folder.Folded<Vallavan.Syntax.ActionChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
@@ -552,7 +552,7 @@ System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bft()
+internal AppendActionChanges()
 :
 base()
 {
@@ -581,10 +581,10 @@ return r;
 /// <summary>
 /// Shared stateless instance.
 /// </summary>
-internal static readonly DeclarationSearch.bft gnc=new DeclarationSearch.bft();
+internal static readonly DeclarationSearch.AppendActionChanges Instance=new DeclarationSearch.AppendActionChanges();
 }
 [System.Serializable]
-internal sealed class bfu:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
+internal sealed class ActionChangeResult:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Folder.Folded<Vallavan.Syntax.ActionChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
@@ -592,7 +592,7 @@ System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfu()
+internal ActionChangeResult()
 :
 base()
 {
@@ -616,10 +616,10 @@ return r;
 /// <summary>
 /// Shared stateless instance.
 /// </summary>
-internal static readonly DeclarationSearch.bfu gnd=new DeclarationSearch.bfu();
+internal static readonly DeclarationSearch.ActionChangeResult Instance=new DeclarationSearch.ActionChangeResult();
 }
 [System.Serializable]
-internal sealed class bfv:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
+internal sealed class ConcreteViewChangeResult:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Folder.Folded<Vallavan.Syntax.ConcreteViewChange,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
@@ -629,7 +629,7 @@ System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfv()
+internal ConcreteViewChangeResult()
 :
 base()
 {
@@ -654,10 +654,10 @@ return r;
 /// <summary>
 /// Shared stateless instance.
 /// </summary>
-internal static readonly DeclarationSearch.bfv gne=new DeclarationSearch.bfv();
+internal static readonly DeclarationSearch.ConcreteViewChangeResult Instance=new DeclarationSearch.ConcreteViewChangeResult();
 }
 [System.Serializable]
-internal sealed class bfw:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
+internal sealed class AddViewChange:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Syntax.Positioning,
 Vallavan.Folder.Folded<
 Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier>,
@@ -675,7 +675,7 @@ System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfw()
+internal AddViewChange()
 :
 base()
 {
@@ -714,10 +714,10 @@ return r;
 /// <summary>
 /// Shared stateless instance.
 /// </summary>
-internal static readonly DeclarationSearch.bfw gnf=new DeclarationSearch.bfw();
+internal static readonly DeclarationSearch.AddViewChange Instance=new DeclarationSearch.AddViewChange();
 }
 [System.Serializable]
-internal sealed class bfx:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
+internal sealed class ModifyViewChange:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Folder.Folded<Vallavan.Syntax.Identifier,
 System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>,
@@ -728,7 +728,7 @@ System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfx()
+internal ModifyViewChange()
 :
 base()
 {
@@ -757,10 +757,10 @@ return r;
 /// <summary>
 /// Shared stateless instance.
 /// </summary>
-internal static readonly DeclarationSearch.bfx gng=new DeclarationSearch.bfx();
+internal static readonly DeclarationSearch.ModifyViewChange Instance=new DeclarationSearch.ModifyViewChange();
 }
 [System.Serializable]
-internal sealed partial class bfy:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
+internal sealed partial class MoveViewChange:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath,
 Vallavan.Syntax.Positioning,
 Vallavan.Folder.Folded<
 Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier>,
@@ -776,14 +776,14 @@ System.Collections.Generic.IEnumerable<
 Vallavan.Semantics.SemanticAnalysis.Link>>
 {
 [System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal bfy()
+internal MoveViewChange()
 :
 base()
 {
 return;
 }
 /// <summary>
-/// Same order as bfw, but the view part here is a plain identifier list; keywordId and p are
+/// Same order as AddViewChange, but the view part here is a plain identifier list; keywordId and p are
 /// ignored.
 /// </summary>
 public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.SemanticAnalysis.Link>Invoke(

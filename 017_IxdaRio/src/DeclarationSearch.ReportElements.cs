@@ -6,26 +6,26 @@ namespace IxdaRio;
 
 public static partial class DeclarationSearch
 {
-  internal sealed partial class bfy : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Syntax.Positioning,global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.Identifier>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Syntax.Identifier,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed partial class MoveViewChange : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Syntax.Positioning,global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.Identifier>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Syntax.Identifier,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     /// <summary>
     /// Shared stateless instance: the class holds no fields, so one copy serves every fold that
     /// needs this combiner.
     /// </summary>
-    internal static readonly DeclarationSearch.bfy gnh = new DeclarationSearch.bfy();
+    internal static readonly DeclarationSearch.MoveViewChange Instance = new DeclarationSearch.MoveViewChange();
   }
   /// <summary>
   /// Leaf handler that ignores the node path and hands back the starting links unchanged; an empty
   /// or missing part of the tree thus contributes exactly the initial sequence.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bfz : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class ViewChangesInitial : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> initial;
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bfz(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> initial)
+    internal ViewChangesInitial(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> initial)
     {
       this.initial = initial;
     }
@@ -45,10 +45,10 @@ public static partial class DeclarationSearch
   /// Joins the links of two view changes in tree order, first then second.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bga : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class AppendViewChanges : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bga()
+    internal AppendViewChanges()
     {
     }
 
@@ -59,16 +59,16 @@ public static partial class DeclarationSearch
       return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.SemanticAnalysis.Link>(view1acc.Result, view2acc.Result);
     }
 
-    internal static readonly DeclarationSearch.bga gni = new DeclarationSearch.bga();
+    internal static readonly DeclarationSearch.AppendViewChanges Instance = new DeclarationSearch.AppendViewChanges();
   }
   /// <summary>
   /// Passes a single view change's links straight through, adding nothing for the wrapping node.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgb : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class ViewChangeResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgb()
+    internal ViewChangeResult()
     {
     }
 
@@ -77,16 +77,16 @@ public static partial class DeclarationSearch
       return viewacc.Result;
     }
 
-    internal static readonly DeclarationSearch.bgb gnj = new DeclarationSearch.bgb();
+    internal static readonly DeclarationSearch.ViewChangeResult Instance = new DeclarationSearch.ViewChangeResult();
   }
   /// <summary>
   /// Data item list node: the position array is ignored and only the inner links are returned.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgc : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class ReportDataItemsResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgc()
+    internal ReportDataItemsResult()
     {
     }
 
@@ -95,19 +95,19 @@ public static partial class DeclarationSearch
       return dsiacc.Result;
     }
 
-    internal static readonly DeclarationSearch.bgc gnk = new DeclarationSearch.bgc();
+    internal static readonly DeclarationSearch.ReportDataItemsResult Instance = new DeclarationSearch.ReportDataItemsResult();
   }
   /// <summary>
-  /// Same starting-value leaf as bfz, used for the data item fold.
+  /// Same starting-value leaf as ViewChangesInitial, used for the data item fold.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgd : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class ReportDataItemsInitial : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> initial;
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgd(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> initial)
+    internal ReportDataItemsInitial(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> initial)
     {
       this.initial = initial;
     }
@@ -121,10 +121,10 @@ public static partial class DeclarationSearch
   /// Joins the links of two data item groups; order follows the tree, earlier group first.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bge : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class AppendReportDataItems : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bge()
+    internal AppendReportDataItems()
     {
     }
 
@@ -135,13 +135,13 @@ public static partial class DeclarationSearch
       return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.SemanticAnalysis.Link>(dsi1acc.Result, dsi2acc.Result);
     }
 
-    internal static readonly DeclarationSearch.bge gnl = new DeclarationSearch.bge();
+    internal static readonly DeclarationSearch.AppendReportDataItems Instance = new DeclarationSearch.AppendReportDataItems();
   }
   [global::System.Serializable]
-  internal sealed class bgf : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Syntax.Identifier,global::Vallavan.Syntax.ObjectReference,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>>
+  internal sealed class ReportDataItemResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Syntax.Identifier,global::Vallavan.Syntax.ObjectReference,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgf()
+    internal ReportDataItemResult()
     {
     }
 
@@ -154,20 +154,20 @@ public static partial class DeclarationSearch
     {
       // Splitting the call here means the position array is applied in a second step; the captured
       // accumulators are read only when that step runs.
-      return new DeclarationSearch.bgg(this, ctx, id, tref, eltacc, pacc);
+      return new DeclarationSearch.ReportDataItemAtPositions(this, ctx, id, tref, eltacc, pacc);
     }
 
-    internal static readonly DeclarationSearch.bgf gnm = new DeclarationSearch.bgf();
+    internal static readonly DeclarationSearch.ReportDataItemResult Instance = new DeclarationSearch.ReportDataItemResult();
   }
   /// <summary>
-  /// Closure returned by bgf once its five leading arguments are bound; it waits only for the
+  /// Closure returned by ReportDataItemResult once its five leading arguments are bound; it waits only for the
   /// position array before producing links.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgg : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class ReportDataItemAtPositions : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    public global::IxdaRio.DeclarationSearch.bgf outer;
+    public global::IxdaRio.DeclarationSearch.ReportDataItemResult outer;
     public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
     public global::Vallavan.Syntax.Identifier id;
     public global::Vallavan.Syntax.ObjectReference tref;
@@ -175,7 +175,7 @@ public static partial class DeclarationSearch
     public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc;
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgg(global::IxdaRio.DeclarationSearch.bgf outer, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eltacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc)
+    internal ReportDataItemAtPositions(global::IxdaRio.DeclarationSearch.ReportDataItemResult outer, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eltacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc)
     {
       this.outer = outer;
       this.ctx = ctx;
@@ -197,16 +197,16 @@ public static partial class DeclarationSearch
     }
   }
   /// <summary>
-  /// Same starting-value leaf as bfz, used for the column fold.
+  /// Same starting-value leaf as ViewChangesInitial, used for the column fold.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgh : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class ReportColumnsInitial : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> initial;
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgh(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> initial)
+    internal ReportColumnsInitial(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> initial)
     {
       this.initial = initial;
     }
@@ -220,10 +220,10 @@ public static partial class DeclarationSearch
   /// Joins the links of two column groups, first group's links first.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgi : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportColumns,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportColumns,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class AppendReportColumns : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportColumns,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportColumns,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgi()
+    internal AppendReportColumns()
     {
     }
 
@@ -232,13 +232,13 @@ public static partial class DeclarationSearch
       return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.SemanticAnalysis.Link>(dsi1acc.Result, dsi2acc.Result);
     }
 
-    internal static readonly DeclarationSearch.bgi gno = new DeclarationSearch.bgi();
+    internal static readonly DeclarationSearch.AppendReportColumns Instance = new DeclarationSearch.AppendReportColumns();
   }
   [global::System.Serializable]
-  internal sealed class bgj : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Syntax.Identifier,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Syntax.Position,global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>>
+  internal sealed class ReportColumnResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Syntax.Identifier,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Syntax.Position,global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgj()
+    internal ReportColumnResult()
     {
     }
 
@@ -250,20 +250,20 @@ public static partial class DeclarationSearch
     public override global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc, global::Vallavan.Syntax.Position epos)
     {
       // Returns a one-argument closure so the fold can apply the position array separately.
-      return new DeclarationSearch.bgk(this, ctx, id, eacc, pacc, epos);
+      return new DeclarationSearch.ReportColumnAtPositions(this, ctx, id, eacc, pacc, epos);
     }
 
-    internal static readonly DeclarationSearch.bgj gnp = new DeclarationSearch.bgj();
+    internal static readonly DeclarationSearch.ReportColumnResult Instance = new DeclarationSearch.ReportColumnResult();
   }
   /// <summary>
-  /// Closure returned by bgj; like bgg it holds the bound arguments and ignores the position array
+  /// Closure returned by ReportColumnResult; like ReportDataItemAtPositions it holds the bound arguments and ignores the position array
   /// it finally receives.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgk : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class ReportColumnAtPositions : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    public global::IxdaRio.DeclarationSearch.bgj outer;
+    public global::IxdaRio.DeclarationSearch.ReportColumnResult outer;
     public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
     public global::Vallavan.Syntax.Identifier id;
     public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eacc;
@@ -271,7 +271,7 @@ public static partial class DeclarationSearch
     public global::Vallavan.Syntax.Position epos;
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgk(global::IxdaRio.DeclarationSearch.bgj outer, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc, global::Vallavan.Syntax.Position epos)
+    internal ReportColumnAtPositions(global::IxdaRio.DeclarationSearch.ReportColumnResult outer, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>> pacc, global::Vallavan.Syntax.Position epos)
     {
       this.outer = outer;
       this.ctx = ctx;
@@ -289,16 +289,16 @@ public static partial class DeclarationSearch
     }
   }
   /// <summary>
-  /// Same starting-value leaf as bfz, used for the data item element fold.
+  /// Same starting-value leaf as ViewChangesInitial, used for the data item element fold.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgl : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class ReportDataItemElementsInitial : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> initial;
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgl(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> initial)
+    internal ReportDataItemElementsInitial(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> initial)
     {
       this.initial = initial;
     }
@@ -312,10 +312,10 @@ public static partial class DeclarationSearch
   /// Joins two data item element accumulators, keeping their order.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgm : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class AppendReportDataItemElements : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgm()
+    internal AppendReportDataItemElements()
     {
     }
 
@@ -324,16 +324,16 @@ public static partial class DeclarationSearch
       return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.SemanticAnalysis.Link>(di1acc.Result, di2acc.Result);
     }
 
-    internal static readonly DeclarationSearch.bgm gnr = new DeclarationSearch.bgm();
+    internal static readonly DeclarationSearch.AppendReportDataItemElements Instance = new DeclarationSearch.AppendReportDataItemElements();
   }
   /// <summary>
   /// A report element wrapper adds no links of its own and passes the inner result through.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgn : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class ReportElementResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportElement,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgn()
+    internal ReportElementResult()
     {
     }
 
@@ -342,16 +342,16 @@ public static partial class DeclarationSearch
       return reacc.Result;
     }
 
-    internal static readonly DeclarationSearch.bgn gns = new DeclarationSearch.bgn();
+    internal static readonly DeclarationSearch.ReportElementResult Instance = new DeclarationSearch.ReportElementResult();
   }
   /// <summary>
   /// A report layout wrapper passes the inner layout links through unchanged.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgo : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class ReportLayoutResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgo()
+    internal ReportLayoutResult()
     {
     }
 
@@ -360,19 +360,19 @@ public static partial class DeclarationSearch
       return rlacc.Result;
     }
 
-    internal static readonly DeclarationSearch.bgo gnt = new DeclarationSearch.bgo();
+    internal static readonly DeclarationSearch.ReportLayoutResult Instance = new DeclarationSearch.ReportLayoutResult();
   }
   /// <summary>
-  /// Same starting-value leaf as bfz, used for the layout fold.
+  /// Same starting-value leaf as ViewChangesInitial, used for the layout fold.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgp : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class ReportLayoutsInitial : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> initial;
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgp(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> initial)
+    internal ReportLayoutsInitial(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link> initial)
     {
       this.initial = initial;
     }
@@ -386,10 +386,10 @@ public static partial class DeclarationSearch
   /// Joins the links of two layout parts, first part's links first.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgq : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class AppendReportLayouts : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgq()
+    internal AppendReportLayouts()
     {
     }
 
@@ -398,17 +398,17 @@ public static partial class DeclarationSearch
       return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.SemanticAnalysis.Link>(rl1acc.Result, rl2acc.Result);
     }
 
-    internal static readonly DeclarationSearch.bgq gnu = new DeclarationSearch.bgq();
+    internal static readonly DeclarationSearch.AppendReportLayouts Instance = new DeclarationSearch.AppendReportLayouts();
   }
   /// <summary>
   /// Label combiner: the label identifier lid is dropped, so only the label's property links are
   /// returned.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgr : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Syntax.Identifier,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class ReportLabelResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Syntax.Identifier,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgr()
+    internal ReportLabelResult()
     {
     }
 
@@ -417,16 +417,16 @@ public static partial class DeclarationSearch
       return pacc.Result;
     }
 
-    internal static readonly DeclarationSearch.bgr gnv = new DeclarationSearch.bgr();
+    internal static readonly DeclarationSearch.ReportLabelResult Instance = new DeclarationSearch.ReportLabelResult();
   }
   /// <summary>
   /// Label list node: the position array is ignored and only the label links pass through.
   /// </summary>
   [global::System.Serializable]
-  internal sealed class bgs : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLabel,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
+  internal sealed class ReportLabelsResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath,global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLabel,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>,global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>,global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.SemanticAnalysis.Link>>
   {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal bgs()
+    internal ReportLabelsResult()
     {
     }
 
@@ -435,6 +435,6 @@ public static partial class DeclarationSearch
       return rlacc.Result;
     }
 
-    internal static readonly DeclarationSearch.bgs gnw = new DeclarationSearch.bgs();
+    internal static readonly DeclarationSearch.ReportLabelsResult Instance = new DeclarationSearch.ReportLabelsResult();
   }
 }
