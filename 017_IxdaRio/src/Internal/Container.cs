@@ -7,11 +7,11 @@ internal static partial class Container
 {
     /// <summary>The delegate target of CallbackToHandler: hands the sender and the unit argument to the callback.</summary>
     [Serializable]
-    internal sealed class bqy
+    internal sealed class CallbackHandlerTarget
     {
         public Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>> callback;
 
-        internal bqy(Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>> callback)
+        internal CallbackHandlerTarget(Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>> callback)
         {
             this.callback = callback;
         }
@@ -36,8 +36,8 @@ internal static partial class Container
         }
         public override Microsoft.FSharp.Control.FSharpHandler<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>> callback)
         {
-            // The handler delegates to the bqy wrapper around the given callback.
-            return new Microsoft.FSharp.Control.FSharpHandler<Microsoft.FSharp.Core.Unit>(new Container.bqy(callback).Invoke);
+            // The handler delegates to the CallbackHandlerTarget wrapper around the given callback.
+            return new Microsoft.FSharp.Control.FSharpHandler<Microsoft.FSharp.Core.Unit>(new Container.CallbackHandlerTarget(callback).Invoke);
         }
         internal static readonly CallbackToHandler Instance = new CallbackToHandler();
     }

@@ -16,11 +16,11 @@ namespace IxdaRio.ViewModel;
 
 public static partial class CodeViewModels
 {
-    internal sealed partial class dbn
+    internal sealed partial class MouseCallbackTarget
     {
         internal FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>> callback;
 
-        internal dbn(FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>> callback)
+        internal MouseCallbackTarget(FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>> callback)
         {
             this.callback = callback;
         }
@@ -45,7 +45,7 @@ public static partial class CodeViewModels
         /// </summary>
         public override MouseButtonEventHandler Invoke(FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>> callback)
         {
-            return new MouseButtonEventHandler(new dbn(callback).Invoke);
+            return new MouseButtonEventHandler(new MouseCallbackTarget(callback).Invoke);
         }
 
         /// <summary>

@@ -18,14 +18,14 @@ namespace IxdaRio.ViewModel
 {
     public static partial class CodeViewModels
     {
-        internal sealed partial class dih : FSharpFunc<Identifier, ImmutableArray<Position>, IEnumerable<Container>>
+        internal sealed partial class PageExtensionContainersClosure : FSharpFunc<Identifier, ImmutableArray<Position>, IEnumerable<Container>>
         {
             internal Folded<Property, IEnumerable<Container>> pacc;
             internal FSharpOption<Folded<PageExtensionLayout, IEnumerable<Container>>> pelacc;
             internal FSharpOption<Folded<PageExtensionActions, IEnumerable<Container>>> peaacc;
             internal Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<Container>> cacc;
 
-            internal dih(Folded<Property, IEnumerable<Container>> pacc, FSharpOption<Folded<PageExtensionLayout, IEnumerable<Container>>> pelacc, FSharpOption<Folded<PageExtensionActions, IEnumerable<Container>>> peaacc, Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<Container>> cacc)
+            internal PageExtensionContainersClosure(Folded<Property, IEnumerable<Container>> pacc, FSharpOption<Folded<PageExtensionLayout, IEnumerable<Container>>> pelacc, FSharpOption<Folded<PageExtensionActions, IEnumerable<Container>>> peaacc, Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<Container>> cacc)
             {
                 this.pacc = pacc;
                 this.pelacc = pelacc;
@@ -91,15 +91,15 @@ namespace IxdaRio.ViewModel
             /// the position array are not read.
             /// </summary>
             [Serializable]
-            internal sealed class dii : FSharpFunc<SemanticAnalysis.NodePath,
+            internal sealed class ConcreteControlChangeResult : FSharpFunc<SemanticAnalysis.NodePath,
               Folded<ConcreteControlChange, IEnumerable<Container>>, ImmutableArray<Position>, IEnumerable<Container>>
             {
               /// <summary>
               /// The function object has no state, so this one shared instance serves every call.
               /// </summary>
-              internal static readonly dii hnj = new dii();
+              internal static readonly ConcreteControlChangeResult Instance = new ConcreteControlChangeResult();
               [DebuggerNonUserCode]
-              internal dii()
+              internal ConcreteControlChangeResult()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
@@ -114,12 +114,12 @@ namespace IxdaRio.ViewModel
             /// before the page-control items. The path and the positioning are not read.
             /// </summary>
             [Serializable]
-            internal sealed class dij : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
+            internal sealed class AddControlChange : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
               Folded<Identifier, IEnumerable<Container>>, Folded<PageControl, IEnumerable<Container>>, IEnumerable<Container>>
             {
-              internal static readonly dij hnk = new dij();
+              internal static readonly AddControlChange Instance = new AddControlChange();
               [DebuggerNonUserCode]
-              internal dij()
+              internal AddControlChange()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning p,
@@ -133,12 +133,12 @@ namespace IxdaRio.ViewModel
             /// The folded identifier's items are followed by the property items.
             /// </summary>
             [Serializable]
-            internal sealed class dik : FSharpFunc<SemanticAnalysis.NodePath,
+            internal sealed class ModifyControlChange : FSharpFunc<SemanticAnalysis.NodePath,
               Folded<Identifier, IEnumerable<Container>>, Folded<Property, IEnumerable<Container>>, IEnumerable<Container>>
             {
-              internal static readonly dik hnl = new dik();
+              internal static readonly ModifyControlChange Instance = new ModifyControlChange();
               [DebuggerNonUserCode]
-              internal dik()
+              internal ModifyControlChange()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
@@ -153,12 +153,12 @@ namespace IxdaRio.ViewModel
             /// The positioning value is not used.
             /// </summary>
             [Serializable]
-            internal sealed class dil : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
+            internal sealed class MoveControlChange : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
               Folded<Identifier, IEnumerable<Container>>, Folded<FSharpList<Identifier>, IEnumerable<Container>>, IEnumerable<Container>>
             {
-              internal static readonly dil hnm = new dil();
+              internal static readonly MoveControlChange Instance = new MoveControlChange();
               [DebuggerNonUserCode]
-              internal dil()
+              internal MoveControlChange()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning psng,
@@ -173,12 +173,12 @@ namespace IxdaRio.ViewModel
             /// is handed to every caller, and a null given to the constructor is returned as null.
             /// </summary>
             [Serializable]
-            internal sealed class din : FSharpFunc<SemanticAnalysis.NodePath, IEnumerable<Container>>
+            internal sealed class ControlChangesInitial : FSharpFunc<SemanticAnalysis.NodePath, IEnumerable<Container>>
             {
               [DebuggerBrowsable(DebuggerBrowsableState.Never)]
               public IEnumerable<Container> initial;
               [DebuggerNonUserCode]
-              internal din(IEnumerable<Container> initial)
+              internal ControlChangesInitial(IEnumerable<Container> initial)
               {
                 this.initial = initial;
               }
@@ -193,12 +193,12 @@ namespace IxdaRio.ViewModel
             /// come before the second's.
             /// </summary>
             [Serializable]
-            internal sealed class dio : FSharpFunc<SemanticAnalysis.NodePath,
+            internal sealed class AppendControlChanges : FSharpFunc<SemanticAnalysis.NodePath,
               Folded<ControlChange, IEnumerable<Container>>, Folded<ControlChange, IEnumerable<Container>>, IEnumerable<Container>>
             {
-              internal static readonly dio hnn = new dio();
+              internal static readonly AppendControlChanges Instance = new AppendControlChanges();
               [DebuggerNonUserCode]
-              internal dio()
+              internal AppendControlChanges()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
@@ -212,12 +212,12 @@ namespace IxdaRio.ViewModel
             /// A single control change passes its folded result through unchanged.
             /// </summary>
             [Serializable]
-            internal sealed class dip : FSharpFunc<SemanticAnalysis.NodePath,
+            internal sealed class ControlChangeResult : FSharpFunc<SemanticAnalysis.NodePath,
               Folded<ControlChange, IEnumerable<Container>>, IEnumerable<Container>>
             {
-              internal static readonly dip hno = new dip();
+              internal static readonly ControlChangeResult Instance = new ControlChangeResult();
               [DebuggerNonUserCode]
-              internal dip()
+              internal ControlChangeResult()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
@@ -232,12 +232,12 @@ namespace IxdaRio.ViewModel
             /// position array are ignored.
             /// </summary>
             [Serializable]
-            internal sealed class diq : FSharpFunc<SemanticAnalysis.NodePath,
+            internal sealed class ConcreteActionChangeResult : FSharpFunc<SemanticAnalysis.NodePath,
               Folded<ConcreteActionChange, IEnumerable<Container>>, ImmutableArray<Position>, IEnumerable<Container>>
             {
-              internal static readonly diq hnp = new diq();
+              internal static readonly ConcreteActionChangeResult Instance = new ConcreteActionChangeResult();
               [DebuggerNonUserCode]
-              internal diq()
+              internal ConcreteActionChangeResult()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
@@ -252,11 +252,11 @@ namespace IxdaRio.ViewModel
             /// not read.
             /// </summary>
             [Serializable]
-            internal sealed class dir : FSharpFunc<SemanticAnalysis.NodePath, Positioning, Folded<Identifier, IEnumerable<Container>>, Folded<PageAction, IEnumerable<Container>>, IEnumerable<Container>>
+            internal sealed class AddActionChange : FSharpFunc<SemanticAnalysis.NodePath, Positioning, Folded<Identifier, IEnumerable<Container>>, Folded<PageAction, IEnumerable<Container>>, IEnumerable<Container>>
             {
-              internal static readonly dir hnq = new dir();
+              internal static readonly AddActionChange Instance = new AddActionChange();
               [DebuggerNonUserCode]
-              internal dir()
+              internal AddActionChange()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning p, Folded<Identifier, IEnumerable<Container>> aidacc, Folded<PageAction, IEnumerable<Container>> paacc)
@@ -266,15 +266,15 @@ namespace IxdaRio.ViewModel
             }
 
             /// <summary>
-            /// Same shape as dik: the identifier items are followed by the property items.
+            /// Same shape as ModifyControlChange: the identifier items are followed by the property items.
             /// </summary>
             [Serializable]
-            internal sealed class dis : FSharpFunc<SemanticAnalysis.NodePath,
+            internal sealed class ModifyActionChange : FSharpFunc<SemanticAnalysis.NodePath,
               Folded<Identifier, IEnumerable<Container>>, Folded<Property, IEnumerable<Container>>, IEnumerable<Container>>
             {
-              internal static readonly dis hnr = new dis();
+              internal static readonly ModifyActionChange Instance = new ModifyActionChange();
               [DebuggerNonUserCode]
-              internal dis()
+              internal ModifyActionChange()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
@@ -289,12 +289,12 @@ namespace IxdaRio.ViewModel
             /// not read.
             /// </summary>
             [Serializable]
-            internal sealed class dit : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
+            internal sealed class MoveActionChange : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
               Folded<Identifier, IEnumerable<Container>>, Folded<FSharpList<Identifier>, IEnumerable<Container>>, IEnumerable<Container>>
             {
-              internal static readonly dit hns = new dit();
+              internal static readonly MoveActionChange Instance = new MoveActionChange();
               [DebuggerNonUserCode]
-              internal dit()
+              internal MoveActionChange()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning psng,
@@ -308,12 +308,12 @@ namespace IxdaRio.ViewModel
             /// Returns the captured initial sequence no matter which path is passed.
             /// </summary>
             [Serializable]
-            internal sealed class diu : FSharpFunc<SemanticAnalysis.NodePath, IEnumerable<Container>>
+            internal sealed class ActionChangesInitial : FSharpFunc<SemanticAnalysis.NodePath, IEnumerable<Container>>
             {
               [DebuggerBrowsable(DebuggerBrowsableState.Never)]
               public IEnumerable<Container> initial;
               [DebuggerNonUserCode]
-              internal diu(IEnumerable<Container> initial)
+              internal ActionChangesInitial(IEnumerable<Container> initial)
               {
                 this.initial = initial;
               }
@@ -328,12 +328,12 @@ namespace IxdaRio.ViewModel
             /// second's.
             /// </summary>
             [Serializable]
-            internal sealed class div : FSharpFunc<SemanticAnalysis.NodePath,
+            internal sealed class AppendActionChanges : FSharpFunc<SemanticAnalysis.NodePath,
               Folded<ActionChange, IEnumerable<Container>>, Folded<ActionChange, IEnumerable<Container>>, IEnumerable<Container>>
             {
-              internal static readonly div hnt = new div();
+              internal static readonly AppendActionChanges Instance = new AppendActionChanges();
               [DebuggerNonUserCode]
-              internal div()
+              internal AppendActionChanges()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
@@ -347,12 +347,12 @@ namespace IxdaRio.ViewModel
             /// A single action change returns its folded result as it is.
             /// </summary>
             [Serializable]
-            internal sealed class diw : FSharpFunc<SemanticAnalysis.NodePath,
+            internal sealed class ActionChangeResult : FSharpFunc<SemanticAnalysis.NodePath,
               Folded<ActionChange, IEnumerable<Container>>, IEnumerable<Container>>
             {
-              internal static readonly diw hnu = new diw();
+              internal static readonly ActionChangeResult Instance = new ActionChangeResult();
               [DebuggerNonUserCode]
-              internal diw()
+              internal ActionChangeResult()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
@@ -367,12 +367,12 @@ namespace IxdaRio.ViewModel
             /// positions are unused.
             /// </summary>
             [Serializable]
-            internal sealed class dix : FSharpFunc<SemanticAnalysis.NodePath,
+            internal sealed class ConcreteViewChangeResult : FSharpFunc<SemanticAnalysis.NodePath,
               Folded<ConcreteViewChange, IEnumerable<Container>>, ImmutableArray<Position>, IEnumerable<Container>>
             {
-              internal static readonly dix hnv = new dix();
+              internal static readonly ConcreteViewChangeResult Instance = new ConcreteViewChangeResult();
               [DebuggerNonUserCode]
-              internal dix()
+              internal ConcreteViewChangeResult()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
@@ -387,14 +387,14 @@ namespace IxdaRio.ViewModel
             /// in that order. keywordId, the positioning and the path do not change the result.
             /// </summary>
             [Serializable]
-            internal sealed class diy : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
+            internal sealed class AddViewChange : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
               Folded<FSharpOption<Identifier>, IEnumerable<Container>>,
               Folded<FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, IEnumerable<Container>>,
               Identifier, IEnumerable<Container>>
             {
-              internal static readonly diy hnw = new diy();
+              internal static readonly AddViewChange Instance = new AddViewChange();
               [DebuggerNonUserCode]
-              internal diy()
+              internal AddViewChange()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning p,
@@ -412,12 +412,12 @@ namespace IxdaRio.ViewModel
             /// The identifier items are followed by the property items.
             /// </summary>
             [Serializable]
-            internal sealed class diz : FSharpFunc<SemanticAnalysis.NodePath,
+            internal sealed class ModifyViewChange : FSharpFunc<SemanticAnalysis.NodePath,
               Folded<Identifier, IEnumerable<Container>>, Folded<Property, IEnumerable<Container>>, IEnumerable<Container>>
             {
-              internal static readonly diz hnx = new diz();
+              internal static readonly ModifyViewChange Instance = new ModifyViewChange();
               [DebuggerNonUserCode]
-              internal diz()
+              internal ModifyViewChange()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
@@ -428,17 +428,17 @@ namespace IxdaRio.ViewModel
             }
 
             /// <summary>
-            /// Same join as diy, but the view part is a plain identifier list. keywordId and the
+            /// Same join as AddViewChange, but the view part is a plain identifier list. keywordId and the
             /// positioning are ignored.
             /// </summary>
             [Serializable]
-            internal sealed class dja : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
+            internal sealed class MoveViewChange : FSharpFunc<SemanticAnalysis.NodePath, Positioning,
               Folded<FSharpOption<Identifier>, IEnumerable<Container>>,
               Folded<FSharpList<Identifier>, IEnumerable<Container>>, Identifier, IEnumerable<Container>>
             {
-              internal static readonly dja hny = new dja();
+              internal static readonly MoveViewChange Instance = new MoveViewChange();
               [DebuggerNonUserCode]
-              internal dja()
+              internal MoveViewChange()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx, Positioning p,
@@ -454,12 +454,12 @@ namespace IxdaRio.ViewModel
             /// Returns the captured initial sequence for every path, with no copy made here.
             /// </summary>
             [Serializable]
-            internal sealed class djb : FSharpFunc<SemanticAnalysis.NodePath, IEnumerable<Container>>
+            internal sealed class ViewChangesInitial : FSharpFunc<SemanticAnalysis.NodePath, IEnumerable<Container>>
             {
               [DebuggerBrowsable(DebuggerBrowsableState.Never)]
               public IEnumerable<Container> initial;
               [DebuggerNonUserCode]
-              internal djb(IEnumerable<Container> initial)
+              internal ViewChangesInitial(IEnumerable<Container> initial)
               {
                 this.initial = initial;
               }
@@ -473,12 +473,12 @@ namespace IxdaRio.ViewModel
             /// Joins two folded view changes: the first argument's items come before the second's.
             /// </summary>
             [Serializable]
-            internal sealed class djc : FSharpFunc<SemanticAnalysis.NodePath,
+            internal sealed class AppendViewChanges : FSharpFunc<SemanticAnalysis.NodePath,
               Folded<ViewChange, IEnumerable<Container>>, Folded<ViewChange, IEnumerable<Container>>, IEnumerable<Container>>
             {
-              internal static readonly djc hnz = new djc();
+              internal static readonly AppendViewChanges Instance = new AppendViewChanges();
               [DebuggerNonUserCode]
-              internal djc()
+              internal AppendViewChanges()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,
@@ -492,12 +492,12 @@ namespace IxdaRio.ViewModel
             /// A single view change passes its folded result through unchanged.
             /// </summary>
             [Serializable]
-            internal sealed class djd : FSharpFunc<SemanticAnalysis.NodePath,
+            internal sealed class ViewChangeResult : FSharpFunc<SemanticAnalysis.NodePath,
               Folded<ViewChange, IEnumerable<Container>>, IEnumerable<Container>>
             {
-              internal static readonly djd hoa = new djd();
+              internal static readonly ViewChangeResult Instance = new ViewChangeResult();
               [DebuggerNonUserCode]
-              internal djd()
+              internal ViewChangeResult()
               {
               }
               public override IEnumerable<Container> Invoke(SemanticAnalysis.NodePath ctx,

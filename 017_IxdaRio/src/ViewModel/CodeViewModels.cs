@@ -19,12 +19,12 @@ namespace IxdaRio.ViewModel
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Module)]
     public static partial class CodeViewModels
     {
-        internal static FSharpFunc<RoutedEventArgs, Unit> hie<TSender>(
+        internal static FSharpFunc<RoutedEventArgs, Unit> MakeDereferenceHandler<TSender>(
           CodeViewModels.DeclarationReferenceViewModel @this,
           FSharpOption<Link> sourceLinkOpt,
           TSender sender)
         {
-            return new CodeViewModels.czx(@this, sourceLinkOpt);
+            return new CodeViewModels.DereferenceHandler(@this, sourceLinkOpt);
         }
 
         /// <summary>

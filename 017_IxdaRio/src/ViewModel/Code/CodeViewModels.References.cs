@@ -74,7 +74,7 @@ public static partial class CodeViewModels
         public void Adorn(Run run, FSharpOption<Link> sourceLinkOpt, FSharpOption<bool> leftClickToNavigate)
         {
             bool leftClick = leftClickToNavigate == null || leftClickToNavigate.Value;
-            FSharpFunc<RoutedEventArgs, Unit> navigate = hie(this, sourceLinkOpt ?? defaultSourceLink, run);
+            FSharpFunc<RoutedEventArgs, Unit> navigate = MakeDereferenceHandler(this, sourceLinkOpt ?? defaultSourceLink, run);
             run.Cursor = leftClick ? Cursors.Hand : null;
             run.MouseLeftButtonUp += (sender, args) =>
             {
@@ -88,12 +88,12 @@ public static partial class CodeViewModels
     }
 
     [Serializable]
-    internal sealed class czx : FSharpFunc<RoutedEventArgs, Unit>
+    internal sealed class DereferenceHandler : FSharpFunc<RoutedEventArgs, Unit>
     {
         public DeclarationReferenceViewModel @this;
         public FSharpOption<Link> sourceLinkOpt;
 
-        internal czx(DeclarationReferenceViewModel @this, FSharpOption<Link> sourceLinkOpt)
+        internal DereferenceHandler(DeclarationReferenceViewModel @this, FSharpOption<Link> sourceLinkOpt)
         {
             this.@this = @this;
             this.sourceLinkOpt = sourceLinkOpt;
