@@ -24,13 +24,13 @@ namespace IxdaRio
         /// positions are ignored, so a leaf of this shape never adds links of its own.
         /// </summary>
         [Serializable]
-        internal sealed class bau : FSharpFunc<NodePath, ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed class FalseFold : FSharpFunc<NodePath, ImmutableArray<Position>, IEnumerable<Link>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IEnumerable<Link> initial;
 
             [DebuggerNonUserCode]
-            internal bau(IEnumerable<Link> initial)
+            internal FalseFold(IEnumerable<Link> initial)
             {
                 this.initial = initial;
             }
@@ -46,17 +46,17 @@ namespace IxdaRio
         }
 
         /// <summary>
-        /// Same leaf behaviour as bau, with an extra integer in the node that does not affect the
+        /// Same leaf behaviour as FalseFold, with an extra integer in the node that does not affect the
         /// result.
         /// </summary>
         [Serializable]
-        internal sealed class bav : FSharpFunc<NodePath, int, ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed class IntFold : FSharpFunc<NodePath, int, ImmutableArray<Position>, IEnumerable<Link>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IEnumerable<Link> initial;
 
             [DebuggerNonUserCode]
-            internal bav(IEnumerable<Link> initial)
+            internal IntFold(IEnumerable<Link> initial)
             {
                 this.initial = initial;
             }
@@ -67,7 +67,7 @@ namespace IxdaRio
             }
         }
 
-        internal sealed partial class baq : FSharpFunc<NodePath, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed partial class BracketedExpressionFold : FSharpFunc<NodePath, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>>
         {
             /// <summary>
             /// A node with one child expression passes on the child's links unchanged and adds
@@ -78,14 +78,14 @@ namespace IxdaRio
                 return eacc.Result;
             }
 
-            internal static readonly baq gjl = new baq();
+            internal static readonly BracketedExpressionFold Instance = new BracketedExpressionFold();
         }
 
         [Serializable]
-        internal sealed class bar : FSharpFunc<NodePath, Vallavan.Syntax.Identifier, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed class CallFold : FSharpFunc<NodePath, Vallavan.Syntax.Identifier, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>>
         {
             [DebuggerNonUserCode]
-            internal bar()
+            internal CallFold()
             {
             }
 
@@ -98,7 +98,7 @@ namespace IxdaRio
                 return eacc.Result;
             }
 
-            internal static readonly bar gjm = new bar();
+            internal static readonly CallFold Instance = new CallFold();
         }
 
         /// <summary>
@@ -106,13 +106,13 @@ namespace IxdaRio
         /// string content never becomes a link.
         /// </summary>
         [Serializable]
-        internal sealed class bas : FSharpFunc<NodePath, string, ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed class DateFold : FSharpFunc<NodePath, string, ImmutableArray<Position>, IEnumerable<Link>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IEnumerable<Link> initial;
 
             [DebuggerNonUserCode]
-            internal bas(IEnumerable<Link> initial)
+            internal DateFold(IEnumerable<Link> initial)
             {
                 this.initial = initial;
             }
@@ -124,17 +124,17 @@ namespace IxdaRio
         }
 
         /// <summary>
-        /// Same as bas; kept as a separate type so each leaf case of the fold has its own function
+        /// Same as DateFold; kept as a separate type so each leaf case of the fold has its own function
         /// object.
         /// </summary>
         [Serializable]
-        internal sealed class bat : FSharpFunc<NodePath, string, ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed class DateTimeFold : FSharpFunc<NodePath, string, ImmutableArray<Position>, IEnumerable<Link>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IEnumerable<Link> initial;
 
             [DebuggerNonUserCode]
-            internal bat(IEnumerable<Link> initial)
+            internal DateTimeFold(IEnumerable<Link> initial)
             {
                 this.initial = initial;
             }
@@ -146,10 +146,10 @@ namespace IxdaRio
         }
 
         [Serializable]
-        internal sealed class baw : FSharpFunc<NodePath, Vallavan.Syntax.UnaryOperator, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed class UnaryOperatorFold : FSharpFunc<NodePath, Vallavan.Syntax.UnaryOperator, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>>
         {
             [DebuggerNonUserCode]
-            internal baw()
+            internal UnaryOperatorFold()
             {
             }
 
@@ -161,14 +161,14 @@ namespace IxdaRio
                 return eacc.Result;
             }
 
-            internal static readonly baw gjn = new baw();
+            internal static readonly UnaryOperatorFold Instance = new UnaryOperatorFold();
         }
 
         [Serializable]
-        internal sealed class bax : FSharpFunc<NodePath, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, Vallavan.Syntax.BinaryOperator, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed class BinaryOperatorFold : FSharpFunc<NodePath, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, Vallavan.Syntax.BinaryOperator, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>>
         {
             [DebuggerNonUserCode]
-            internal bax()
+            internal BinaryOperatorFold()
             {
             }
 
@@ -183,19 +183,19 @@ namespace IxdaRio
                 return SeqModule.Append(e1acc.Result, e2acc.Result);
             }
 
-            internal static readonly bax gjo = new bax();
+            internal static readonly BinaryOperatorFold Instance = new BinaryOperatorFold();
         }
 
         [Serializable]
-        internal sealed class bay : FSharpFunc<NodePath, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed class ArrayRefFold : FSharpFunc<NodePath, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>>
         {
             [DebuggerNonUserCode]
-            internal bay()
+            internal ArrayRefFold()
             {
             }
 
             /// <summary>
-            /// Two-child expression node with the same left-then-right order as bax, but with no
+            /// Two-child expression node with the same left-then-right order as BinaryOperatorFold, but with no
             /// operator argument.
             /// </summary>
             public override IEnumerable<Link> Invoke(NodePath ctx, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>> e1acc, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>> e2acc, ImmutableArray<Position> p)
@@ -203,19 +203,19 @@ namespace IxdaRio
                 return SeqModule.Append(e1acc.Result, e2acc.Result);
             }
 
-            internal static readonly bay gjp = new bay();
+            internal static readonly ArrayRefFold Instance = new ArrayRefFold();
         }
 
         [Serializable]
-        internal sealed class baz : FSharpFunc<NodePath, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed class InFold : FSharpFunc<NodePath, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>>
         {
             [DebuggerNonUserCode]
-            internal baz()
+            internal InFold()
             {
             }
 
             /// <summary>
-            /// Same shape and body as bay; both are kept because they serve different cases of the
+            /// Same shape and body as ArrayRefFold; both are kept because they serve different cases of the
             /// fold.
             /// </summary>
             public override IEnumerable<Link> Invoke(NodePath ctx, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>> e1acc, Folded<Vallavan.Syntax.Expression, IEnumerable<Link>> e2acc, ImmutableArray<Position> p)
@@ -223,20 +223,20 @@ namespace IxdaRio
                 return SeqModule.Append(e1acc.Result, e2acc.Result);
             }
 
-            internal static readonly baz gjq = new baz();
+            internal static readonly InFold Instance = new InFold();
         }
 
         /// <summary>
         /// String leaf that gives back the initial sequence whatever the text is.
         /// </summary>
         [Serializable]
-        internal sealed class bba : FSharpFunc<NodePath, string, ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed class RealFold : FSharpFunc<NodePath, string, ImmutableArray<Position>, IEnumerable<Link>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IEnumerable<Link> initial;
 
             [DebuggerNonUserCode]
-            internal bba(IEnumerable<Link> initial)
+            internal RealFold(IEnumerable<Link> initial)
             {
                 this.initial = initial;
             }
@@ -248,13 +248,13 @@ namespace IxdaRio
         }
 
         [Serializable]
-        internal sealed class bbb : FSharpFunc<NodePath, string, ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed class StringFold : FSharpFunc<NodePath, string, ImmutableArray<Position>, IEnumerable<Link>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IEnumerable<Link> initial;
 
             [DebuggerNonUserCode]
-            internal bbb(IEnumerable<Link> initial)
+            internal StringFold(IEnumerable<Link> initial)
             {
                 this.initial = initial;
             }
@@ -266,13 +266,13 @@ namespace IxdaRio
         }
 
         [Serializable]
-        internal sealed class bbc : FSharpFunc<NodePath, string, ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed class TimeFold : FSharpFunc<NodePath, string, ImmutableArray<Position>, IEnumerable<Link>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IEnumerable<Link> initial;
 
             [DebuggerNonUserCode]
-            internal bbc(IEnumerable<Link> initial)
+            internal TimeFold(IEnumerable<Link> initial)
             {
                 this.initial = initial;
             }
@@ -287,13 +287,13 @@ namespace IxdaRio
         /// Leaf with no payload apart from position; it returns the initial sequence.
         /// </summary>
         [Serializable]
-        internal sealed class bbd : FSharpFunc<NodePath, ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed class TrueFold : FSharpFunc<NodePath, ImmutableArray<Position>, IEnumerable<Link>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IEnumerable<Link> initial;
 
             [DebuggerNonUserCode]
-            internal bbd(IEnumerable<Link> initial)
+            internal TrueFold(IEnumerable<Link> initial)
             {
                 this.initial = initial;
             }
@@ -308,13 +308,13 @@ namespace IxdaRio
         /// Context-only leaf with no positions; it also returns the initial sequence.
         /// </summary>
         [Serializable]
-        internal sealed class bbe : FSharpFunc<NodePath, IEnumerable<Link>>
+        internal sealed class VariableDeclarationEmpty : FSharpFunc<NodePath, IEnumerable<Link>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IEnumerable<Link> initial;
 
             [DebuggerNonUserCode]
-            internal bbe(IEnumerable<Link> initial)
+            internal VariableDeclarationEmpty(IEnumerable<Link> initial)
             {
                 this.initial = initial;
             }
@@ -329,10 +329,10 @@ namespace IxdaRio
         /// Pair of variable declarations: the first declaration's links come before the second's.
         /// </summary>
         [Serializable]
-        internal sealed class bbf : FSharpFunc<NodePath, Folded<Tuple<VariableDeclaration, VariableScope>, IEnumerable<Link>>, Folded<Tuple<VariableDeclaration, VariableScope>, IEnumerable<Link>>, IEnumerable<Link>>
+        internal sealed class VariableDeclarationCombine : FSharpFunc<NodePath, Folded<Tuple<VariableDeclaration, VariableScope>, IEnumerable<Link>>, Folded<Tuple<VariableDeclaration, VariableScope>, IEnumerable<Link>>, IEnumerable<Link>>
         {
             [DebuggerNonUserCode]
-            internal bbf()
+            internal VariableDeclarationCombine()
             {
             }
 
@@ -341,18 +341,18 @@ namespace IxdaRio
                 return SeqModule.Append(d1acc.Result, d2acc.Result);
             }
 
-            internal static readonly bbf gjr = new bbf();
+            internal static readonly VariableDeclarationCombine Instance = new VariableDeclarationCombine();
         }
 
         /// <summary>
         /// This case is curried: the first call captures every piece of the declaration, and the
-        /// positions arrive in a later call to the bbh it returns.
+        /// positions arrive in a later call to the VariableDeclarationAtPositions it returns.
         /// </summary>
         [Serializable]
-        internal sealed class bbg : FSharpFunc<NodePath, Folded<FSharpList<Vallavan.Syntax.Annotation>, IEnumerable<Link>>, Vallavan.Syntax.Identifier, Folded<TypeDefinition, IEnumerable<Link>>, VariableScope, FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>>>
+        internal sealed class VariableDeclarationFold : FSharpFunc<NodePath, Folded<FSharpList<Vallavan.Syntax.Annotation>, IEnumerable<Link>>, Vallavan.Syntax.Identifier, Folded<TypeDefinition, IEnumerable<Link>>, VariableScope, FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>>>
         {
             [DebuggerNonUserCode]
-            internal bbg()
+            internal VariableDeclarationFold()
             {
             }
 
@@ -361,17 +361,17 @@ namespace IxdaRio
             {
                 // The owner and all arguments are captured so the result can be put off until
                 // positions are supplied.
-                return new bbh(this, ctx, annosacc, id, tacc, scope);
+                return new VariableDeclarationAtPositions(this, ctx, annosacc, id, tacc, scope);
             }
 
-            internal static readonly bbg gjs = new bbg();
+            internal static readonly VariableDeclarationFold Instance = new VariableDeclarationFold();
         }
 
         [Serializable]
-        internal sealed class bbh : FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed class VariableDeclarationAtPositions : FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public bbg gjt;
+            public VariableDeclarationFold fold;
 
             /// <summary>
             /// Captured at the first call; ctx, id and scope are stored but do not affect the
@@ -384,9 +384,9 @@ namespace IxdaRio
             public VariableScope scope;
 
             [DebuggerNonUserCode]
-            internal bbh(bbg owner, NodePath ctx, Folded<FSharpList<Vallavan.Syntax.Annotation>, IEnumerable<Link>> annosacc, Vallavan.Syntax.Identifier id, Folded<TypeDefinition, IEnumerable<Link>> tacc, VariableScope scope)
+            internal VariableDeclarationAtPositions(VariableDeclarationFold owner, NodePath ctx, Folded<FSharpList<Vallavan.Syntax.Annotation>, IEnumerable<Link>> annosacc, Vallavan.Syntax.Identifier id, Folded<TypeDefinition, IEnumerable<Link>> tacc, VariableScope scope)
             {
-                gjt = owner;
+                fold = owner;
                 this.ctx = ctx;
                 this.annosacc = annosacc;
                 this.id = id;
@@ -405,10 +405,10 @@ namespace IxdaRio
         }
 
         [Serializable]
-        internal sealed class bbi : FSharpFunc<NodePath, FSharpOption<VariableAccessModifier>, Folded<VariableDeclaration, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed class VariableDeclarationsFold : FSharpFunc<NodePath, FSharpOption<VariableAccessModifier>, Folded<VariableDeclaration, IEnumerable<Link>>, ImmutableArray<Position>, IEnumerable<Link>>
         {
             [DebuggerNonUserCode]
-            internal bbi()
+            internal VariableDeclarationsFold()
             {
             }
 
@@ -421,14 +421,14 @@ namespace IxdaRio
                 return vacc.Result;
             }
 
-            internal static readonly bbi gju = new bbi();
+            internal static readonly VariableDeclarationsFold Instance = new VariableDeclarationsFold();
         }
 
         [Serializable]
-        internal sealed class bbj : FSharpFunc<NodePath, Folded<VariableDeclarations, IEnumerable<Link>>, Folded<FSharpList<VariableDeclarations>, IEnumerable<Link>>, IEnumerable<Link>>
+        internal sealed class VariableDeclarationsListCombine : FSharpFunc<NodePath, Folded<VariableDeclarations, IEnumerable<Link>>, Folded<FSharpList<VariableDeclarations>, IEnumerable<Link>>, IEnumerable<Link>>
         {
             [DebuggerNonUserCode]
-            internal bbj()
+            internal VariableDeclarationsListCombine()
             {
             }
 
@@ -441,7 +441,7 @@ namespace IxdaRio
                 return SeqModule.Append(vdsacc.Result, vdssacc.Result);
             }
 
-            internal static readonly bbj gjv = new bbj();
+            internal static readonly VariableDeclarationsListCombine Instance = new VariableDeclarationsListCombine();
         }
 
         [Serializable]
