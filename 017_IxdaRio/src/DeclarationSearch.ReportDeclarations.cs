@@ -12,7 +12,7 @@ namespace IxdaRio
 {
   public static partial class DeclarationSearch
   {
-    internal sealed partial class bjk : OptimizedClosures.FSharpFunc<FSharpOption<Folded<Labels, IEnumerable<SemanticAnalysis.Link>>>, Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<SemanticAnalysis.Link>>, IEnumerable<SemanticAnalysis.Link>>
+    internal sealed partial class ReportBodyLinks : OptimizedClosures.FSharpFunc<FSharpOption<Folded<Labels, IEnumerable<SemanticAnalysis.Link>>>, Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<SemanticAnalysis.Link>>, IEnumerable<SemanticAnalysis.Link>>
     {
       /// <summary>
       /// Joins the links of a report or page declaration into one sequence. Only the property links
@@ -35,7 +35,6 @@ namespace IxdaRio
         Folded<Rendering, IEnumerable<SemanticAnalysis.Link>> folded1;
         FSharpOption<Folded<Labels, IEnumerable<SemanticAnalysis.Link>>> fSharpOption3;
         Folded<Labels, IEnumerable<SemanticAnalysis.Link>> folded2;
-        DeclarationSearch.bjj bjj = this.gqc;
         SemanticAnalysis.NodePath nodePath = this.ctx;
         Folded<Property, IEnumerable<SemanticAnalysis.Link>> folded3 = this.pacc;
         FSharpOption<Folded<DataSet, IEnumerable<SemanticAnalysis.Link>>> fSharpOption4 = this.dsacc;
@@ -106,15 +105,15 @@ namespace IxdaRio
     }
 
     [Serializable]
-    internal sealed class bjl : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, Folded<Tuple<Property, FSharpOption<DataSet>, FSharpOption<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>>, FSharpOption<Rendering>, FSharpOption<Labels>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<SemanticAnalysis.Link>>, ImmutableArray<Position>, IEnumerable<SemanticAnalysis.Link>>
+    internal sealed class ReportFolder : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, Folded<Tuple<Property, FSharpOption<DataSet>, FSharpOption<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>>, FSharpOption<Rendering>, FSharpOption<Labels>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<SemanticAnalysis.Link>>, ImmutableArray<Position>, IEnumerable<SemanticAnalysis.Link>>
     {
       /// <summary>
       /// A single shared instance. The function captures no state, so one object serves every call.
       /// </summary>
-      internal static readonly DeclarationSearch.bjl gqd = new DeclarationSearch.bjl();
+      internal static readonly DeclarationSearch.ReportFolder Instance = new DeclarationSearch.ReportFolder();
 
       [DebuggerNonUserCode]
-      internal bjl()
+      internal ReportFolder()
       {
       }
 
@@ -129,16 +128,16 @@ namespace IxdaRio
     }
 
     [Serializable]
-    internal sealed class bjm : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folded<Property, IEnumerable<SemanticAnalysis.Link>>, FSharpOption<Folded<DataSetChanges, IEnumerable<SemanticAnalysis.Link>>>, FSharpOption<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>, IEnumerable<SemanticAnalysis.Link>>>, FSharpOption<Folded<Rendering, IEnumerable<SemanticAnalysis.Link>>>, FSharpFunc<FSharpOption<Folded<Labels, IEnumerable<SemanticAnalysis.Link>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<SemanticAnalysis.Link>>, IEnumerable<SemanticAnalysis.Link>>>>
+    internal sealed class ReportExtensionBodyFolder : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folded<Property, IEnumerable<SemanticAnalysis.Link>>, FSharpOption<Folded<DataSetChanges, IEnumerable<SemanticAnalysis.Link>>>, FSharpOption<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>, IEnumerable<SemanticAnalysis.Link>>>, FSharpOption<Folded<Rendering, IEnumerable<SemanticAnalysis.Link>>>, FSharpFunc<FSharpOption<Folded<Labels, IEnumerable<SemanticAnalysis.Link>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<SemanticAnalysis.Link>>, IEnumerable<SemanticAnalysis.Link>>>>
     {
       /// <summary>
-      /// A single shared instance. Each Invoke creates a new bjn holding the captured values, so
+      /// A single shared instance. Each Invoke creates a new ReportExtensionBodyLinks holding the captured values, so
       /// sharing this object carries no per-call state.
       /// </summary>
-      internal static readonly DeclarationSearch.bjm gqe = new DeclarationSearch.bjm();
+      internal static readonly DeclarationSearch.ReportExtensionBodyFolder Instance = new DeclarationSearch.ReportExtensionBodyFolder();
 
       [DebuggerNonUserCode]
-      internal bjm()
+      internal ReportExtensionBodyFolder()
       {
       }
 
@@ -149,19 +148,19 @@ namespace IxdaRio
       [DebuggerNonUserCode]
       public override FSharpFunc<FSharpOption<Folded<Labels, IEnumerable<SemanticAnalysis.Link>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<SemanticAnalysis.Link>>, IEnumerable<SemanticAnalysis.Link>>> Invoke(SemanticAnalysis.NodePath ctx, Folded<Property, IEnumerable<SemanticAnalysis.Link>> pacc, FSharpOption<Folded<DataSetChanges, IEnumerable<SemanticAnalysis.Link>>> dscacc, FSharpOption<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>, IEnumerable<SemanticAnalysis.Link>>> rpeacc, FSharpOption<Folded<Rendering, IEnumerable<SemanticAnalysis.Link>>> reacc)
       {
-        return new DeclarationSearch.bjn(this, ctx, pacc, dscacc, rpeacc, reacc);
+        return new DeclarationSearch.ReportExtensionBodyLinks(this, ctx, pacc, dscacc, rpeacc, reacc);
       }
     }
 
     /// <summary>
-    /// Holds the values captured by bjm.Invoke. It is the page-extension form of the joining step:
+    /// Holds the values captured by ReportExtensionBodyFolder.Invoke. It is the page-extension form of the joining step:
     /// dataset changes and the extension page part take the place of datasets and the page part.
     /// </summary>
     [Serializable]
-    internal sealed class bjn : OptimizedClosures.FSharpFunc<FSharpOption<Folded<Labels, IEnumerable<SemanticAnalysis.Link>>>, Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<SemanticAnalysis.Link>>, IEnumerable<SemanticAnalysis.Link>>
+    internal sealed class ReportExtensionBodyLinks : OptimizedClosures.FSharpFunc<FSharpOption<Folded<Labels, IEnumerable<SemanticAnalysis.Link>>>, Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<SemanticAnalysis.Link>>, IEnumerable<SemanticAnalysis.Link>>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public DeclarationSearch.bjm parent;
+      public DeclarationSearch.ReportExtensionBodyFolder parent;
 
       public SemanticAnalysis.NodePath ctx;
 
@@ -174,7 +173,7 @@ namespace IxdaRio
       public FSharpOption<Folded<Rendering, IEnumerable<SemanticAnalysis.Link>>> reacc;
 
       [DebuggerNonUserCode]
-      internal bjn(DeclarationSearch.bjm parent, SemanticAnalysis.NodePath ctx, Folded<Property, IEnumerable<SemanticAnalysis.Link>> pacc, FSharpOption<Folded<DataSetChanges, IEnumerable<SemanticAnalysis.Link>>> dscacc, FSharpOption<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>, IEnumerable<SemanticAnalysis.Link>>> rpeacc, FSharpOption<Folded<Rendering, IEnumerable<SemanticAnalysis.Link>>> reacc) : base()
+      internal ReportExtensionBodyLinks(DeclarationSearch.ReportExtensionBodyFolder parent, SemanticAnalysis.NodePath ctx, Folded<Property, IEnumerable<SemanticAnalysis.Link>> pacc, FSharpOption<Folded<DataSetChanges, IEnumerable<SemanticAnalysis.Link>>> dscacc, FSharpOption<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>, IEnumerable<SemanticAnalysis.Link>>> rpeacc, FSharpOption<Folded<Rendering, IEnumerable<SemanticAnalysis.Link>>> reacc) : base()
       {
         // The fields are public and are read only when Invoke runs. A change made to them before
         // then alters the result.
@@ -204,7 +203,6 @@ namespace IxdaRio
         Folded<Rendering, IEnumerable<SemanticAnalysis.Link>> folded1;
         FSharpOption<Folded<Labels, IEnumerable<SemanticAnalysis.Link>>> fSharpOption3;
         Folded<Labels, IEnumerable<SemanticAnalysis.Link>> folded2;
-        DeclarationSearch.bjm bjm = this.parent;
         SemanticAnalysis.NodePath nodePath = this.ctx;
         Folded<Property, IEnumerable<SemanticAnalysis.Link>> folded3 = this.pacc;
         FSharpOption<Folded<DataSetChanges, IEnumerable<SemanticAnalysis.Link>>> fSharpOption4 = this.dscacc;
