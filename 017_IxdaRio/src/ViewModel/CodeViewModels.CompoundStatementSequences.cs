@@ -7,9 +7,9 @@ namespace IxdaRio.ViewModel
 {
     public static partial class CodeViewModels
     {
-        internal sealed partial class dob : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Case, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Case, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
+        internal sealed partial class CasePairFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Case, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Case, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
         {
-            internal static readonly CodeViewModels.dob hsc = new CodeViewModels.dob();
+            internal static readonly CodeViewModels.CasePairFolder Instance = new CodeViewModels.CasePairFolder();
             
             /// <summary>
             /// This builds the container sequence for a case branch from the two folded case
@@ -25,7 +25,7 @@ namespace IxdaRio.ViewModel
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class doc : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
+        internal sealed class CaseLineContainers : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
         {
             public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc;
             
@@ -42,7 +42,7 @@ namespace IxdaRio.ViewModel
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public CodeViewModels.Container current;
             
-            public doc(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_COLON, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> @enum, int pc, CodeViewModels.Container current)
+            public CaseLineContainers(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_COLON, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> @enum, int pc, CodeViewModels.Container current)
             {
                 this.eacc = eacc;
                 this.sacc = sacc;
@@ -183,17 +183,17 @@ namespace IxdaRio.ViewModel
                 // Each new enumeration starts at state 0 with no enumerator. It shares only the
                 // two folded inputs and the colon position, so independent enumerations do not
                 // disturb each other.
-                return new CodeViewModels.doc(this.eacc, this.sacc, this.p_T_COLON, default, 0, default);
+                return new CodeViewModels.CaseLineContainers(this.eacc, this.sacc, this.p_T_COLON, default, 0, default);
             }
         }
         
         [global::System.Serializable]
-        internal sealed class dod : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
+        internal sealed class CaseLineFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
         {
-            internal static readonly CodeViewModels.dod hsd = new CodeViewModels.dod();
+            internal static readonly CodeViewModels.CaseLineFolder Instance = new CodeViewModels.CaseLineFolder();
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal dod()
+            internal CaseLineFolder()
             {
             }
             
@@ -206,7 +206,7 @@ namespace IxdaRio.ViewModel
                 // p must hold at least one position, and the first one is the colon. If p is
                 // empty, the ImmutableArray indexer throws.
                 global::Vallavan.Syntax.Position p_T_COLON = p[0];
-                return new CodeViewModels.doc(eacc, sacc, p_T_COLON, default, 0, default);
+                return new CodeViewModels.CaseLineContainers(eacc, sacc, p_T_COLON, default, 0, default);
             }
         }
         
@@ -214,7 +214,7 @@ namespace IxdaRio.ViewModel
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class doe : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
+        internal sealed class ElseContainers : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
         {
             public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc;
             
@@ -226,7 +226,7 @@ namespace IxdaRio.ViewModel
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public CodeViewModels.Container current;
             
-            public doe(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_ELSE, int pc, CodeViewModels.Container current)
+            public ElseContainers(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_ELSE, int pc, CodeViewModels.Container current)
             {
                 this.sacc = sacc;
                 this.p_T_ELSE = p_T_ELSE;
@@ -291,17 +291,17 @@ namespace IxdaRio.ViewModel
             [global::System.Diagnostics.DebuggerNonUserCode]
             public override global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> GetFreshEnumerator()
             {
-                return new CodeViewModels.doe(this.sacc, this.p_T_ELSE, 0, default);
+                return new CodeViewModels.ElseContainers(this.sacc, this.p_T_ELSE, 0, default);
             }
         }
         
         [global::System.Serializable]
-        internal sealed class dof : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
+        internal sealed class ElseFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
         {
-            internal static readonly CodeViewModels.dof hse = new CodeViewModels.dof();
+            internal static readonly CodeViewModels.ElseFolder Instance = new CodeViewModels.ElseFolder();
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal dof()
+            internal ElseFolder()
             {
             }
             
@@ -312,7 +312,7 @@ namespace IxdaRio.ViewModel
             public override global::System.Collections.Generic.IEnumerable<CodeViewModels.Container> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
             {
                 global::Vallavan.Syntax.Position p_T_ELSE = p[0];
-                return new CodeViewModels.doe(sacc, p_T_ELSE, 0, default);
+                return new CodeViewModels.ElseContainers(sacc, p_T_ELSE, 0, default);
             }
         }
         
@@ -320,7 +320,7 @@ namespace IxdaRio.ViewModel
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class dog : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
+        internal sealed class WhileStatementContainers : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
         {
             public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc;
             
@@ -339,7 +339,7 @@ namespace IxdaRio.ViewModel
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public CodeViewModels.Container current;
             
-            public dog(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_WHILE, global::Vallavan.Syntax.Position p_T_DO, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> @enum, int pc, CodeViewModels.Container current)
+            public WhileStatementContainers(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_WHILE, global::Vallavan.Syntax.Position p_T_DO, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> @enum, int pc, CodeViewModels.Container current)
             {
                 this.eacc = eacc;
                 this.sacc = sacc;
@@ -469,17 +469,17 @@ namespace IxdaRio.ViewModel
             {
                 // This starts a fresh pass at state 0 with no open enumerator, so every
                 // enumeration replays the full keyword and child order.
-                return new CodeViewModels.dog(this.eacc, this.sacc, this.p_T_WHILE, this.p_T_DO, default, 0, default);
+                return new CodeViewModels.WhileStatementContainers(this.eacc, this.sacc, this.p_T_WHILE, this.p_T_DO, default, 0, default);
             }
         }
         
         [global::System.Serializable]
-        internal sealed class doh : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
+        internal sealed class WhileStatementFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
         {
-            internal static readonly CodeViewModels.doh hsf = new CodeViewModels.doh();
+            internal static readonly CodeViewModels.WhileStatementFolder Instance = new CodeViewModels.WhileStatementFolder();
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal doh()
+            internal WhileStatementFolder()
             {
             }
             
@@ -489,7 +489,7 @@ namespace IxdaRio.ViewModel
                 // fewer than two entries, the indexer throws.
                 global::Vallavan.Syntax.Position p_T_WHILE = p[0];
                 global::Vallavan.Syntax.Position p_T_DO = p[1];
-                return new CodeViewModels.dog(eacc, sacc, p_T_WHILE, p_T_DO, default, 0, default);
+                return new CodeViewModels.WhileStatementContainers(eacc, sacc, p_T_WHILE, p_T_DO, default, 0, default);
             }
         }
         
@@ -497,7 +497,7 @@ namespace IxdaRio.ViewModel
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class doi : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
+        internal sealed class RepeatStatementContainers : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
         {
             public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc;
             
@@ -516,7 +516,7 @@ namespace IxdaRio.ViewModel
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public CodeViewModels.Container current;
             
-            public doi(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Syntax.Position p_T_REPEAT, global::Vallavan.Syntax.Position p_T_UNTIL, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> @enum, int pc, CodeViewModels.Container current)
+            public RepeatStatementContainers(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> eacc, global::Vallavan.Syntax.Position p_T_REPEAT, global::Vallavan.Syntax.Position p_T_UNTIL, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> @enum, int pc, CodeViewModels.Container current)
             {
                 this.sacc = sacc;
                 this.eacc = eacc;
@@ -638,17 +638,17 @@ namespace IxdaRio.ViewModel
             [global::System.Diagnostics.DebuggerNonUserCode]
             public override global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> GetFreshEnumerator()
             {
-                return new CodeViewModels.doi(this.sacc, this.eacc, this.p_T_REPEAT, this.p_T_UNTIL, default, 0, default);
+                return new CodeViewModels.RepeatStatementContainers(this.sacc, this.eacc, this.p_T_REPEAT, this.p_T_UNTIL, default, 0, default);
             }
         }
         
         [global::System.Serializable]
-        internal sealed class doj : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
+        internal sealed class RepeatStatementFolder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>>
         {
-            internal static readonly CodeViewModels.doj hsg = new CodeViewModels.doj();
+            internal static readonly CodeViewModels.RepeatStatementFolder Instance = new CodeViewModels.RepeatStatementFolder();
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal doj()
+            internal RepeatStatementFolder()
             {
             }
             
@@ -662,7 +662,7 @@ namespace IxdaRio.ViewModel
                 // order of a repeat loop.
                 global::Vallavan.Syntax.Position p_T_REPEAT = p[0];
                 global::Vallavan.Syntax.Position p_T_UNTIL = p[1];
-                return new CodeViewModels.doi(sacc, eacc, p_T_REPEAT, p_T_UNTIL, default, 0, default);
+                return new CodeViewModels.RepeatStatementContainers(sacc, eacc, p_T_REPEAT, p_T_UNTIL, default, 0, default);
             }
         }
         
@@ -670,7 +670,7 @@ namespace IxdaRio.ViewModel
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed partial class dok : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
+        internal sealed partial class ForStatementContainers : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<CodeViewModels.Container>
         {
             public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e1acc;
             
@@ -720,7 +720,7 @@ namespace IxdaRio.ViewModel
             /// starting an enumeration pass default enumerators, 0 and default, as the other
             /// sequences here do.
             /// </summary>
-            public dok(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e2acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e3acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_FOR, global::Vallavan.Syntax.Position p_T_ASSIGN, global::Vallavan.Syntax.Position p_T_ForDirection, global::Vallavan.Syntax.Position p_T_DO, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> @enum, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> enum0, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> enum1, int pc, CodeViewModels.Container current)
+            public ForStatementContainers(global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e1acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e2acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> e3acc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, global::System.Collections.Generic.IEnumerable<CodeViewModels.Container>> sacc, global::Vallavan.Syntax.Position p_T_FOR, global::Vallavan.Syntax.Position p_T_ASSIGN, global::Vallavan.Syntax.Position p_T_ForDirection, global::Vallavan.Syntax.Position p_T_DO, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> @enum, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> enum0, global::System.Collections.Generic.IEnumerator<CodeViewModels.Container> enum1, int pc, CodeViewModels.Container current)
             {
                 this.e1acc = e1acc;
                 this.e2acc = e2acc;

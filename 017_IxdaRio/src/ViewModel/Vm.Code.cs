@@ -19,12 +19,12 @@ namespace IxdaRio.ViewModel {
       public override IEnumerable<Container> Invoke(NodePath ctx, UnaryOperator op, ExpressionFold eacc, ImmutableArray<Position> p) {
         // The first entry of p is taken as the operator position; an empty array throws here.
         Position p_UnaryOp = p[0];
-        return new CodeViewModels.dpr(op, eacc, p_UnaryOp, null, 0, null);
+        return new CodeViewModels.UnaryOperationContainers(op, eacc, p_UnaryOp, null, 0, null);
       }
       internal static readonly UnaryOperationSegments Instance = new UnaryOperationSegments();
     }
 
-    internal sealed partial class dpr : GeneratedSequenceBase<Container> {
+    internal sealed partial class UnaryOperationContainers : GeneratedSequenceBase<Container> {
 
       public override void Close() {
         Exception error = null;
@@ -63,7 +63,7 @@ namespace IxdaRio.ViewModel {
       public override IEnumerator<Container> GetFreshEnumerator() {
         // Each fresh enumerator starts over from state 0 with no current item, so enumerating the
         // sequence twice replays it from the start.
-        return new CodeViewModels.dpr(op, eacc, p_UnaryOp, null, 0, null);
+        return new CodeViewModels.UnaryOperationContainers(op, eacc, p_UnaryOp, null, 0, null);
       }
     }
 

@@ -13,7 +13,7 @@ public static partial class CodeViewModels
     /// then the operand's containers. States: 0 not started, 1 operator yielded, 3 walking the
     /// operand, 6 finished.
     /// </summary>
-    internal sealed partial class dpr
+    internal sealed partial class UnaryOperationContainers
     {
         public UnaryOperator op;
         public ExpressionFold eacc;
@@ -22,7 +22,7 @@ public static partial class CodeViewModels
         public int pc;
         public Container current;
 
-        public dpr(UnaryOperator op, ExpressionFold eacc, Position p_UnaryOp, IEnumerator<Container> @enum, int pc, Container current)
+        public UnaryOperationContainers(UnaryOperator op, ExpressionFold eacc, Position p_UnaryOp, IEnumerator<Container> @enum, int pc, Container current)
         {
             this.op = op;
             this.eacc = eacc;
@@ -109,7 +109,7 @@ public static partial class CodeViewModels
     }
 
     /// <summary>FOR variable := start TO/DOWNTO stop DO statement.</summary>
-    internal sealed partial class dok
+    internal sealed partial class ForStatementContainers
     {
         private IEnumerable<Container> Items()
         {
@@ -153,6 +153,6 @@ public static partial class CodeViewModels
 
         public override Container LastGenerated => current;
 
-        public override IEnumerator<Container> GetFreshEnumerator() => new dok(e1acc, e2acc, e3acc, sacc, p_T_FOR, p_T_ASSIGN, p_T_ForDirection, p_T_DO, null, null, null, 0, null);
+        public override IEnumerator<Container> GetFreshEnumerator() => new ForStatementContainers(e1acc, e2acc, e3acc, sacc, p_T_FOR, p_T_ASSIGN, p_T_ForDirection, p_T_DO, null, null, null, 0, null);
     }
 }
