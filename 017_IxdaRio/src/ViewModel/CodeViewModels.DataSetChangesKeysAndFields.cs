@@ -10,7 +10,7 @@ namespace IxdaRio.ViewModel
 {
     public static partial class CodeViewModels
     {
-        internal sealed partial class dka : OptimizedClosures.FSharpFunc<NodePath,Positioning,Folded<Identifier,IEnumerable<Container>>,Folded<ReportDataItems,IEnumerable<Container>>,IEnumerable<Container>>
+        internal sealed partial class PositionedDataSetChange : OptimizedClosures.FSharpFunc<NodePath,Positioning,Folded<Identifier,IEnumerable<Container>>,Folded<ReportDataItems,IEnumerable<Container>>,IEnumerable<Container>>
         {
             /// <summary>
             /// The identifier results come before the report data item results. The positioning
@@ -22,7 +22,7 @@ namespace IxdaRio.ViewModel
             /// This is a shared instance. The class holds no state, so one object serves every
             /// call.
             /// </summary>
-            internal static readonly dka Instance = new dka();
+            internal static readonly PositionedDataSetChange Instance = new PositionedDataSetChange();
         }
 
         internal sealed class IdentifierPropertyAppend : OptimizedClosures.FSharpFunc<NodePath,Folded<Identifier,IEnumerable<Container>>,Folded<Property,IEnumerable<Container>>,IEnumerable<Container>>
@@ -262,9 +262,9 @@ namespace IxdaRio.ViewModel
             internal static readonly NumberedFieldsPropertyCombiner Instance = new NumberedFieldsPropertyCombiner();
         }
 
-        internal sealed partial class dkt : FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>,IEnumerable<Container>>
+        internal sealed partial class FieldGroupModificationClosure : FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>,IEnumerable<Container>>
         {
-            public FieldGroupModificationCombiner hpg;
+            public FieldGroupModificationCombiner parent;
             public NodePath ctx;
             public Folded<Identifier,IEnumerable<Container>> aidacc;
             public FieldGroupModification fgm;
@@ -279,7 +279,7 @@ namespace IxdaRio.ViewModel
             /// results now and the caller supplies positions later. The same shape is used by the
             /// two field-property combiners above.
             /// </summary>
-            public override FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>,IEnumerable<Container>> Invoke(NodePath ctx,Folded<Identifier,IEnumerable<Container>> aidacc,FieldGroupModification fgm,Folded<FSharpList<Identifier>,IEnumerable<Container>> fieldsacc,Folded<Property,IEnumerable<Container>> pacc){ return new dkt(this,ctx,aidacc,fgm,fieldsacc,pacc); }
+            public override FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>,IEnumerable<Container>> Invoke(NodePath ctx,Folded<Identifier,IEnumerable<Container>> aidacc,FieldGroupModification fgm,Folded<FSharpList<Identifier>,IEnumerable<Container>> fieldsacc,Folded<Property,IEnumerable<Container>> pacc){ return new FieldGroupModificationClosure(this,ctx,aidacc,fgm,fieldsacc,pacc); }
 
             internal static readonly FieldGroupModificationCombiner Instance = new FieldGroupModificationCombiner();
         }

@@ -13,13 +13,13 @@ namespace IxdaRio.ViewModel {
 
     public static partial class CodeViewModels {
 
-        internal sealed partial class dmc : FSharpFunc<Folded<CodeBlock, Containers>, Containers> {
+        internal sealed partial class PageBlockContent : FSharpFunc<Folded<CodeBlock, Containers>, Containers> {
             internal Folded<Property, Containers> pacc;
             internal FSharpOption<Folded<PageLayout, Containers>> placc;
             internal FSharpOption<Folded<PageActions, Containers>> paacc;
             internal FSharpOption<Folded<PageViews, Containers>> pvacc;
 
-            internal dmc(Folded<Property, Containers> pacc, FSharpOption<Folded<PageLayout, Containers>> placc, FSharpOption<Folded<PageActions, Containers>> paacc, FSharpOption<Folded<PageViews, Containers>> pvacc) {
+            internal PageBlockContent(Folded<Property, Containers> pacc, FSharpOption<Folded<PageLayout, Containers>> placc, FSharpOption<Folded<PageActions, Containers>> paacc, FSharpOption<Folded<PageViews, Containers>> pvacc) {
                 this.pacc = pacc;
                 this.placc = placc;
                 this.paacc = paacc;

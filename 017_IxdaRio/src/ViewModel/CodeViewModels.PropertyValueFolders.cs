@@ -10,10 +10,10 @@ using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
 
 namespace IxdaRio.ViewModel {
 public static partial class CodeViewModels {
-    internal sealed partial class dfo : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, string, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.LabelAttributes>, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>> {
+    internal sealed partial class LabelPropertyFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, string, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.LabelAttributes>, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>> {
       public System.Collections.Generic.IEnumerable<CodeViewModels.Container> initial;
 
-      internal dfo(System.Collections.Generic.IEnumerable<CodeViewModels.Container> initial)
+      internal LabelPropertyFolder(System.Collections.Generic.IEnumerable<CodeViewModels.Container> initial)
       {
         this.initial = initial;
       }
@@ -35,14 +35,14 @@ public static partial class CodeViewModels {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public IEnumerable<Container> initial;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public dfo parent;
+        public LabelPropertyFolder parent;
         public NodePath ctx;
         public Property node;
         public Identifier k;
         public string v;
         public FSharpOption<LabelAttributes> attributes;
         [DebuggerNonUserCode]
-        internal LabelPropertyClosure(IEnumerable<Container> initial, dfo parent, NodePath ctx, Property node, Identifier k, string v, FSharpOption<LabelAttributes> attributes) {
+        internal LabelPropertyClosure(IEnumerable<Container> initial, LabelPropertyFolder parent, NodePath ctx, Property node, Identifier k, string v, FSharpOption<LabelAttributes> attributes) {
             this.initial = initial;
             this.parent = parent;
             this.ctx = ctx;
@@ -298,9 +298,9 @@ public static partial class CodeViewModels {
         internal static readonly FieldListFolder Instance = new FieldListFolder();
     }
     [Serializable]
-    internal sealed partial class dgi : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
+    internal sealed partial class IdentifierPropertyFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, System.Collections.Generic.IEnumerable<CodeViewModels.Container>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<CodeViewModels.Container>> {
         [DebuggerNonUserCode]
-        internal dgi() { }
+        internal IdentifierPropertyFolder() { }
     }
 }
 }

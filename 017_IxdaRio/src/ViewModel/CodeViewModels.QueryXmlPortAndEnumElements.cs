@@ -11,16 +11,16 @@ namespace IxdaRio.ViewModel
 
   public static partial class CodeViewModels
   {
-    internal sealed partial class dkt : FSharpFunc<ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<CodeViewModels.Container>>
+    internal sealed partial class FieldGroupModificationClosure : FSharpFunc<ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<CodeViewModels.Container>>
     {
       /// <summary>
       /// This builds the function that applies once positions are known; the fields it assigns are
       /// declared in another part of this partial class.
       /// </summary>
       [DebuggerNonUserCode]
-      internal dkt(CodeViewModels.FieldGroupModificationCombiner a, SemanticAnalysis.NodePath ctx, Folded<Vallavan.Syntax.Identifier, IEnumerable<CodeViewModels.Container>> aidacc, Vallavan.Syntax.FieldGroupModification fgm, Folded<FSharpList<Vallavan.Syntax.Identifier>, IEnumerable<CodeViewModels.Container>> fieldsacc, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc)
+      internal FieldGroupModificationClosure(CodeViewModels.FieldGroupModificationCombiner a, SemanticAnalysis.NodePath ctx, Folded<Vallavan.Syntax.Identifier, IEnumerable<CodeViewModels.Container>> aidacc, Vallavan.Syntax.FieldGroupModification fgm, Folded<FSharpList<Vallavan.Syntax.Identifier>, IEnumerable<CodeViewModels.Container>> fieldsacc, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>> pacc)
       {
-        this.hpg = a;
+        this.parent = a;
         this.ctx = ctx;
         this.aidacc = aidacc;
         this.fgm = fgm;
@@ -436,14 +436,14 @@ namespace IxdaRio.ViewModel
     }
 
     [Serializable]
-    internal sealed partial class dlo : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, Vallavan.Syntax.Identifier, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>>, ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<CodeViewModels.Container>>
+    internal sealed partial class EnumValueResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, Vallavan.Syntax.Identifier, Folded<Vallavan.Syntax.Property, IEnumerable<CodeViewModels.Container>>, ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<CodeViewModels.Container>>
     {
       /// <summary>
       /// This class has no state, so the constructor does nothing; Invoke is declared in another
       /// part of this partial class.
       /// </summary>
       [DebuggerNonUserCode]
-      internal dlo()
+      internal EnumValueResult()
       {
       }
     }

@@ -12,14 +12,14 @@ namespace IxdaRio.ViewModel;
 
 public static partial class CodeViewModels
 {
-    internal sealed partial class dmv : FSharpFunc<ImmutableArray<Position>, IEnumerable<Container>>
+    internal sealed partial class TableExtensionResult : FSharpFunc<ImmutableArray<Position>, IEnumerable<Container>>
     {
         /// <summary>
         /// Holds the parts of one object so that a later call with positions can produce its items.
         /// Only tbacc affects the output.
         /// </summary>
         [DebuggerNonUserCode]
-        internal dmv(TableExtensionFinish parent, NodePath ctx, int id, string name, ObjectReference bid, Folded<System.Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<Container>> tbacc)
+        internal TableExtensionResult(TableExtensionFinish parent, NodePath ctx, int id, string name, ObjectReference bid, Folded<System.Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<Container>> tbacc)
         {
             owner = parent;
             this.ctx = ctx;

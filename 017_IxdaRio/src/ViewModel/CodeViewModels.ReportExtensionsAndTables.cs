@@ -12,7 +12,7 @@ namespace IxdaRio.ViewModel {
     static public partial class CodeViewModels {
 
         // report: properties, dataset, request page, rendering, labels and code
-        internal sealed partial class dmo : OptimizedClosures.FSharpFunc<
+        internal sealed partial class ReportExtensionBodyContent : OptimizedClosures.FSharpFunc<
                   /*labels     */ FSharpOption<Folded<Labels, IEnumerable<Container>>>,
                   /*code       */ Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<Container>>,
                   /*result     */ IEnumerable<Container>> {
@@ -21,7 +21,7 @@ namespace IxdaRio.ViewModel {
             internal FSharpOption<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>, IEnumerable<Container>>> rpeacc;
             internal FSharpOption<Folded<global::Vallavan.Syntax.Rendering, IEnumerable<Container>>> reacc;
 
-            internal dmo(Folded<Property, IEnumerable<Container>> pacc, FSharpOption<Folded<DataSetChanges, IEnumerable<Container>>> dscacc, FSharpOption<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>, IEnumerable<Container>>> rpeacc, FSharpOption<Folded<global::Vallavan.Syntax.Rendering, IEnumerable<Container>>> reacc) {
+            internal ReportExtensionBodyContent(Folded<Property, IEnumerable<Container>> pacc, FSharpOption<Folded<DataSetChanges, IEnumerable<Container>>> dscacc, FSharpOption<Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>, IEnumerable<Container>>> rpeacc, FSharpOption<Folded<global::Vallavan.Syntax.Rendering, IEnumerable<Container>>> reacc) {
                 this.pacc = pacc;
                 this.dscacc = dscacc;
                 this.rpeacc = rpeacc;
@@ -239,13 +239,13 @@ namespace IxdaRio.ViewModel {
                 Folded<Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<Container>> tbacc) {
                 // The result closure is given this instance and every argument. Its Invoke is
                 // defined in another part of the partial class.
-                return new dmv(this, ctx, id, name, bid, tbacc);
+                return new TableExtensionResult(this, ctx, id, name, bid, tbacc);
             }
 
             internal static readonly TableExtensionFinish Instance = new TableExtensionFinish();
         }
 
-        internal sealed partial class dmv : FSharpFunc<ImmutableArray<Position>, IEnumerable<Container>> {
+        internal sealed partial class TableExtensionResult : FSharpFunc<ImmutableArray<Position>, IEnumerable<Container>> {
             public TableExtensionFinish owner;
             public SemanticAnalysis.NodePath ctx;
             public int id;

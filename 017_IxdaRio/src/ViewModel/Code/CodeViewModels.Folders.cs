@@ -18,7 +18,7 @@ public static partial class CodeViewModels
     private static IEnumerable<Container> appendSome<T>(IEnumerable<Container> containers, FSharpOption<Folded<T, IEnumerable<Container>>> acc) =>
         acc == null ? containers : SeqModule.Append(containers, acc.Value.Result);
 
-    internal sealed partial class dgi
+    internal sealed partial class IdentifierPropertyFolder
     {
         public override IEnumerable<Container> Invoke(NodePath ctx, Property node, Identifier k, Folded<Identifier, IEnumerable<Container>> vacc, ImmutableArray<Position> p) => vacc.Result;
     }
@@ -29,7 +29,7 @@ public static partial class CodeViewModels
             SeqModule.Append(fieldsacc.Result, condsacc.Result);
     }
 
-    internal sealed partial class dlo
+    internal sealed partial class EnumValueResult
     {
         public override IEnumerable<Container> Invoke(NodePath ctx, int number, Identifier name, Folded<Property, IEnumerable<Container>> pacc, ImmutableArray<Position> p) => pacc.Result;
     }
