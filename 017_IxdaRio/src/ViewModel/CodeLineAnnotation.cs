@@ -24,7 +24,7 @@ public abstract class CodeLineAnnotation: IEquatable<CodeLineAnnotation>, IStruc
  /// inner and end lines of a multi-line range. Tag, the Is* tests and MarkingType all rest on these
  /// numbers.
  /// </summary>
- internal static class tags {
+ internal static class Tags {
   public const int Unselected=0;
   public const int Single=1;
   public const int First=2;
@@ -70,7 +70,7 @@ public abstract class CodeLineAnnotation: IEquatable<CodeLineAnnotation>, IStruc
  public bool IsUnselected {
   [DebuggerNonUserCode]
   get {
-   return this.Tag==CodeLineAnnotation.tags.Unselected;
+   return this.Tag==CodeLineAnnotation.Tags.Unselected;
   }
  }
  [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
@@ -83,7 +83,7 @@ public abstract class CodeLineAnnotation: IEquatable<CodeLineAnnotation>, IStruc
  public bool IsSingle {
   [DebuggerNonUserCode]
   get {
-   return this.Tag==CodeLineAnnotation.tags.Single;
+   return this.Tag==CodeLineAnnotation.Tags.Single;
   }
  }
  [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
@@ -96,7 +96,7 @@ public abstract class CodeLineAnnotation: IEquatable<CodeLineAnnotation>, IStruc
  public bool IsFirst {
   [DebuggerNonUserCode]
   get {
-   return this.Tag==CodeLineAnnotation.tags.First;
+   return this.Tag==CodeLineAnnotation.Tags.First;
   }
  }
  [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
@@ -109,7 +109,7 @@ public abstract class CodeLineAnnotation: IEquatable<CodeLineAnnotation>, IStruc
  public bool IsBetween {
   [DebuggerNonUserCode]
   get {
-   return this.Tag==CodeLineAnnotation.tags.Between;
+   return this.Tag==CodeLineAnnotation.Tags.Between;
   }
  }
  [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
@@ -122,7 +122,7 @@ public abstract class CodeLineAnnotation: IEquatable<CodeLineAnnotation>, IStruc
  public bool IsLast {
   [DebuggerNonUserCode]
   get {
-   return this.Tag==CodeLineAnnotation.tags.Last;
+   return this.Tag==CodeLineAnnotation.Tags.Last;
   }
  }
  [SpecialName]
@@ -160,27 +160,27 @@ public abstract class CodeLineAnnotation: IEquatable<CodeLineAnnotation>, IStruc
    // Each case stores the line in its own field, so the tag is tested first and the value is cast
    // to that case. Tag 0 falls through to the last branch. A new tag without its own branch would
    // make that cast throw InvalidCastException.
-   return (this.Tag==CodeLineAnnotation.tags.Single)? ((CodeLineAnnotation.Single)this).item : ((this.Tag==CodeLineAnnotation.tags.First)? ((CodeLineAnnotation.First)this).item : ((this.Tag==CodeLineAnnotation.tags.Between)? ((CodeLineAnnotation.Between)this).item : ((this.Tag==CodeLineAnnotation.tags.Last)? ((CodeLineAnnotation.Last)this).item : ((CodeLineAnnotation.Unselected)this).item)));
+   return (this.Tag==CodeLineAnnotation.Tags.Single)? ((CodeLineAnnotation.Single)this).item : ((this.Tag==CodeLineAnnotation.Tags.First)? ((CodeLineAnnotation.First)this).item : ((this.Tag==CodeLineAnnotation.Tags.Between)? ((CodeLineAnnotation.Between)this).item : ((this.Tag==CodeLineAnnotation.Tags.Last)? ((CodeLineAnnotation.Last)this).item : ((CodeLineAnnotation.Unselected)this).item)));
   }
  }
  public bool IsSelected {
   get {
    // Every case but Unselected counts as selected, inner range lines included.
-   return this.Tag!=CodeLineAnnotation.tags.Unselected;
+   return this.Tag!=CodeLineAnnotation.Tags.Unselected;
   }
  }
  public bool IsMarked {
   get {
    // True for Single, First and Last. Inner lines of a range are selected but not marked, so only
    // a lone line and the two ends of a range carry a mark.
-   return this.Tag!=CodeLineAnnotation.tags.Unselected && this.Tag!=CodeLineAnnotation.tags.Between;
+   return this.Tag!=CodeLineAnnotation.Tags.Unselected && this.Tag!=CodeLineAnnotation.Tags.Between;
   }
  }
  public int MarkingType {
   get {
    // Same numbers as the tags: 0 none, 1 single, 2 first, 3 between, 4 last. Any tag above 3
    // yields 4.
-   return (this.Tag==CodeLineAnnotation.tags.Unselected)? 0 : ((this.Tag==CodeLineAnnotation.tags.Single)? 1 : ((this.Tag==CodeLineAnnotation.tags.First)? 2 : ((this.Tag==CodeLineAnnotation.tags.Between)? 3 : 4)));
+   return (this.Tag==CodeLineAnnotation.Tags.Unselected)? 0 : ((this.Tag==CodeLineAnnotation.Tags.Single)? 1 : ((this.Tag==CodeLineAnnotation.Tags.First)? 2 : ((this.Tag==CodeLineAnnotation.Tags.Between)? 3 : 4)));
   }
  }
  public bool Equals(CodeLineAnnotation obj) {
@@ -208,7 +208,7 @@ public abstract class CodeLineAnnotation: IEquatable<CodeLineAnnotation>, IStruc
   /// </summary>
   [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(CodeLineAnnotation))]
   [DebuggerNonUserCode]
-  internal Unselected(CodeLineViewModel item): base(CodeLineAnnotation.tags.Unselected) {
+  internal Unselected(CodeLineViewModel item): base(CodeLineAnnotation.Tags.Unselected) {
    this.item=item;
   }
   /// <summary>Return the contents of the record case.</summary>
@@ -231,7 +231,7 @@ public abstract class CodeLineAnnotation: IEquatable<CodeLineAnnotation>, IStruc
   internal readonly CodeLineViewModel item;
   [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(CodeLineAnnotation))]
   [DebuggerNonUserCode]
-  internal Single(CodeLineViewModel item): base(CodeLineAnnotation.tags.Single) {
+  internal Single(CodeLineViewModel item): base(CodeLineAnnotation.Tags.Single) {
    this.item=item;
   }
   /// <summary>Return the contents of the record case.</summary>
@@ -254,7 +254,7 @@ public abstract class CodeLineAnnotation: IEquatable<CodeLineAnnotation>, IStruc
   internal readonly CodeLineViewModel item;
   [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(CodeLineAnnotation))]
   [DebuggerNonUserCode]
-  internal First(CodeLineViewModel item): base(CodeLineAnnotation.tags.First) {
+  internal First(CodeLineViewModel item): base(CodeLineAnnotation.Tags.First) {
    this.item=item;
   }
   /// <summary>Return the contents of the record case.</summary>
@@ -277,7 +277,7 @@ public abstract class CodeLineAnnotation: IEquatable<CodeLineAnnotation>, IStruc
   internal readonly CodeLineViewModel item;
   [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(CodeLineAnnotation))]
   [DebuggerNonUserCode]
-  internal Between(CodeLineViewModel item): base(CodeLineAnnotation.tags.Between) {
+  internal Between(CodeLineViewModel item): base(CodeLineAnnotation.Tags.Between) {
    this.item=item;
   }
   /// <summary>Return the contents of the record case.</summary>
@@ -300,7 +300,7 @@ public abstract class CodeLineAnnotation: IEquatable<CodeLineAnnotation>, IStruc
   internal readonly CodeLineViewModel item;
   [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(CodeLineAnnotation))]
   [DebuggerNonUserCode]
-  internal Last(CodeLineViewModel item): base(CodeLineAnnotation.tags.Last) {
+  internal Last(CodeLineViewModel item): base(CodeLineAnnotation.Tags.Last) {
    this.item=item;
   }
   /// <summary>Return the contents of the record case.</summary>
