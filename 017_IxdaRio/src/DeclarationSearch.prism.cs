@@ -28,24 +28,24 @@ namespace IxdaRio
         /// returns the step that receives the positions.
         /// </summary>
         [Serializable]
-        internal sealed class bki : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, ObjectReference, Folded<Property, IEnumerable<Link>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>>>
+        internal sealed class ExtensionObjectPropertyFolder : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, ObjectReference, Folded<Property, IEnumerable<Link>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>>>
         {
-            internal static readonly bki Instance = new bki();
+            internal static readonly ExtensionObjectPropertyFolder Instance = new ExtensionObjectPropertyFolder();
 
             [DebuggerNonUserCode]
-            internal bki()
+            internal ExtensionObjectPropertyFolder()
             {
             }
 
             public override FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>> Invoke(SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference oref, Folded<Property, IEnumerable<Link>> pracc)
             {
-                return new bkj(this, ctx, id, name, oref, pracc);
+                return new ExtensionObjectPropertyLinks(this, ctx, id, name, oref, pracc);
             }
         }
 
-        internal sealed partial class bkj : FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>>
+        internal sealed partial class ExtensionObjectPropertyLinks : FSharpFunc<ImmutableArray<Position>, IEnumerable<Link>>
         {
-            public DeclarationSearch.bki grb;
+            public DeclarationSearch.ExtensionObjectPropertyFolder parent;
             public SemanticAnalysis.NodePath ctx;
             public int id;
             public string name;
@@ -53,8 +53,8 @@ namespace IxdaRio
             public Folded<Property, IEnumerable<Link>> pracc;
 
             [DebuggerNonUserCode]
-            internal bkj(
-                DeclarationSearch.bki outer,
+            internal ExtensionObjectPropertyLinks(
+                DeclarationSearch.ExtensionObjectPropertyFolder outer,
                 SemanticAnalysis.NodePath ctx,
                 int id,
                 string name,
@@ -62,7 +62,7 @@ namespace IxdaRio
                 Folded<Property, IEnumerable<Link>> pracc
             )
             {
-                this.grb = outer;
+                this.parent = outer;
                 this.ctx = ctx;
                 this.id = id;
                 this.name = name;
