@@ -265,12 +265,12 @@ namespace IxdaRio.ViewModel
 
             /// <summary>
             /// This builds a new TextBlock on every call and bypasses the cache used by UI. Each
-            /// call also re-runs him over every container.
+            /// call also re-runs CodeLineInlines over every container.
             /// </summary>
             public UIElement CreateUI()
             {
                 var textBlock = new System.Windows.Controls.TextBlock();
-                textBlock.Inlines.AddRange(him(this, containers, showComments));
+                textBlock.Inlines.AddRange(CodeLineInlines(this, containers, showComments));
                 return textBlock;
             }
 

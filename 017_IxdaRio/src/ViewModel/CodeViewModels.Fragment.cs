@@ -53,7 +53,7 @@ public static partial class CodeViewModels
                     case CommentContainer c: return c.item;
                     case NewlineContainer n: return n.item;
                     case MappingBlanksContainer m: return new Position(m.item1.item.Line, 0, m.item1.item.StartIndex, m.item2.item.StopIndex);
-                    default: return hif(this).Value;
+                    default: return TokenPosition(this).Value;
                 }
             }
         }
@@ -153,12 +153,12 @@ public static partial class CodeViewModels
                     break;
                 case TableTriggerContainer t:
                     Paint(run, style.identifierForeground, style.identifierFontWeight);
-                    hih(run, style, t.item3, null);
+                    ApplyDeclarationStyle(run, style, t.item3, null);
                     Navigable(context, run, t.item4);
                     break;
                 case IdentifierContainer i:
                     Paint(run, style.identifierForeground, style.identifierFontWeight);
-                    hih(run, style, i.item3, null);
+                    ApplyDeclarationStyle(run, style, i.item3, null);
                     if (!i.item3.IsUnresolvable)
                         Navigable(context, run, i.item3);
                     break;

@@ -32,7 +32,7 @@ namespace IxdaRio.ViewModel
 
         if (!flag)
         {
-          FSharpOption<Position> value = hif(container);
+          FSharpOption<Position> value = TokenPosition(container);
           if (value != null)
           {
             Position range = value.Value;
@@ -177,7 +177,7 @@ namespace IxdaRio.ViewModel
             buffer.Add(container);
           }
         }
-        else if (container is Container.CommentContainer && hif(container) == null)
+        else if (container is Container.CommentContainer && TokenPosition(container) == null)
         {
           if (buffer.Count != 0)
           {
@@ -185,7 +185,7 @@ namespace IxdaRio.ViewModel
           }
           yield return container;
         }
-        else if (hif(container) != null)
+        else if (TokenPosition(container) != null)
         {
           // A new ranged container closes the group of the one before it, so each flushed group
           // holds at most one driving container.
@@ -223,7 +223,7 @@ namespace IxdaRio.ViewModel
     {
       // A line counts as comment-only when it has a comment and no ranged container. Blank-only
       // lines are never hidden.
-      bool isCommentLine = cs.Any(container => container is Container.CommentContainer) && !cs.Any(container => hif(container) != null);
+      bool isCommentLine = cs.Any(container => container is Container.CommentContainer) && !cs.Any(container => TokenPosition(container) != null);
       if (showComments || !isCommentLine)
       {
         yield return new CodeLine(@this.context, cs, @this.nodePath.ModuleId, @this.codeFragment.source, lineStartIndex, showComments);

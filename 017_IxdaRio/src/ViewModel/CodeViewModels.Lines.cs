@@ -135,7 +135,7 @@ public static partial class CodeViewModels
                     var id = new Identifier(name, p);
                     yield return afterMemberAccess
                         ? Container.NewIdentifierContainer(p, id, DeclarationReference.NewUnresolvableReference(id, null))
-                        : hio(index, nodePath, id);
+                        : IdentifierOrBreakContainer(index, nodePath, id);
                 }
                 afterMemberAccess = false;
                 continue;

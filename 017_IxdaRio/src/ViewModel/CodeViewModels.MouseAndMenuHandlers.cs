@@ -92,7 +92,7 @@ public static partial class CodeViewModels
         /// </summary>
         public override FSharpFunc<MouseButtonEventArgs, Unit> Invoke(object arg00)
         {
-            FSharpFunc<RoutedEventArgs, Unit> clo = CodeViewModels.hii<object>(this.context, this.functionDeclRef, arg00);
+            FSharpFunc<RoutedEventArgs, Unit> clo = CodeViewModels.MakeDereferenceLinkHandler<object>(this.context, this.functionDeclRef, arg00);
             return new MouseArgsForward(clo);
         }
 
@@ -229,7 +229,7 @@ public static partial class CodeViewModels
         /// </summary>
         internal void Invoke(object delegateArg0, RoutedEventArgs delegateArg1)
         {
-            CodeViewModels.hij<object>(
+            CodeViewModels.NavigateToKey<object>(
                 this.source, this.moduleId, this.context, this.origin, this.p, this.keyDeclRef, delegateArg0, delegateArg1);
         }
 
@@ -307,7 +307,7 @@ public static partial class CodeViewModels
         public override Unit Invoke(T sender, RoutedEventArgs args)
         {
             FunctionNavigationTypeFunc typeFunc = this.owner;
-            return CodeViewModels.hik<T>(typeFunc.context, typeFunc.functionDeclRef, sender).Invoke(args);
+            return CodeViewModels.MakeNavigateToFunction<T>(typeFunc.context, typeFunc.functionDeclRef, sender).Invoke(args);
         }
 
         public IAppWorkspace context;
@@ -424,7 +424,7 @@ public static partial class CodeViewModels
 
         public override FSharpFunc<MouseButtonEventArgs, Unit> Invoke(object arg00)
         {
-            FSharpFunc<RoutedEventArgs, Unit> clo = CodeViewModels.hik<object>(this.context, this.functionDeclRef, arg00);
+            FSharpFunc<RoutedEventArgs, Unit> clo = CodeViewModels.MakeNavigateToFunction<object>(this.context, this.functionDeclRef, arg00);
             return new LinkMouseArgsForward(clo);
         }
 
@@ -553,7 +553,7 @@ public static partial class CodeViewModels
         /// </summary>
         internal void Invoke(object delegateArg0, RoutedEventArgs delegateArg1)
         {
-            CodeViewModels.hil<object>(
+            CodeViewModels.NavigateToTrigger<object>(
                 this.source, this.moduleId, this.context, this.origin, this.triggerDeclRef, this.p, delegateArg0, delegateArg1);
         }
 

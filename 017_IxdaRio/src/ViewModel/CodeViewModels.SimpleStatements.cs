@@ -53,7 +53,7 @@ public static partial class CodeViewModels {
     /// creates view models for an expression that is constructed by an identifier x
     public static System.Collections.Generic.IEnumerable<Container> var(Vallavan.Index.WorkspaceSymbolIndex index, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier id) {
         // Exactly one container is produced for each identifier.
-        yield return hio(index, ctx, id);
+        yield return IdentifierOrBreakContainer(index, ctx, id);
     }
 
     /// creates view models for an expression that is constructed by a big-int literal such as -4 or 4

@@ -31,7 +31,7 @@ namespace IxdaRio.ViewModel
         /// Returns the token span for every container kind listed; any other kind gives None, so
         /// callers must handle a missing position.
         /// </summary>
-        public static FSharpOption<Position> hif(CodeViewModels.Container container)
+        public static FSharpOption<Position> TokenPosition(CodeViewModels.Container container)
         {
             switch (container)
             {
@@ -82,7 +82,7 @@ namespace IxdaRio.ViewModel
         /// Only identifier-like containers carry a declaration reference; operators, literals and
         /// keywords give None and so cannot be navigated.
         /// </summary>
-        public static FSharpOption<DeclarationReference> hig(
+        public static FSharpOption<DeclarationReference> TryDeclarationReference(
           CodeViewModels.Container container)
         {
             switch (container)
@@ -102,7 +102,7 @@ namespace IxdaRio.ViewModel
             }
         }
 
-        internal static void hih(
+        internal static void ApplyDeclarationStyle(
           Run run,
           CodeStyle codeStyle,
           DeclarationReference declRef,
@@ -170,7 +170,7 @@ namespace IxdaRio.ViewModel
             }
         }
 
-        internal static FSharpFunc<RoutedEventArgs, Unit> hii<TSender>(
+        internal static FSharpFunc<RoutedEventArgs, Unit> MakeDereferenceLinkHandler<TSender>(
           IAppWorkspace context,
           DeclarationReference functionDeclRef,
           TSender sender)
@@ -178,7 +178,7 @@ namespace IxdaRio.ViewModel
             return new CodeViewModels.DereferenceLinkHandler(context, functionDeclRef);
         }
 
-        internal static void hij<TSender>(
+        internal static void NavigateToKey<TSender>(
           string source,
           Guid moduleId,
           IAppWorkspace context,
@@ -199,9 +199,9 @@ namespace IxdaRio.ViewModel
         }
 
         /// <summary>
-        /// A trigger reached from a code line: navigates like hij, with the trigger as the target.
+        /// A trigger reached from a code line: navigates like NavigateToKey, with the trigger as the target.
         /// </summary>
-        internal static void hil<TSender>(
+        internal static void NavigateToTrigger<TSender>(
           string source,
           Guid moduleId,
           IAppWorkspace context,
@@ -211,10 +211,10 @@ namespace IxdaRio.ViewModel
           TSender sender,
           RoutedEventArgs args)
         {
-            hij(source, moduleId, context, origin, p, triggerDeclRef, sender, args);
+            NavigateToKey(source, moduleId, context, origin, p, triggerDeclRef, sender, args);
         }
 
-        internal static FSharpFunc<RoutedEventArgs, Unit> hik<TSender>(
+        internal static FSharpFunc<RoutedEventArgs, Unit> MakeNavigateToFunction<TSender>(
           IAppWorkspace context,
           DeclarationReference functionDeclRef,
           TSender sender)
@@ -222,7 +222,7 @@ namespace IxdaRio.ViewModel
             return new CodeViewModels.NavigateToFunction(context, functionDeclRef);
         }
 
-        internal static IEnumerable<Inline> him(
+        internal static IEnumerable<Inline> CodeLineInlines(
           CodeViewModels.CodeLine @this,
           IEnumerable<CodeViewModels.Container> containers,
           bool showComments)
@@ -232,7 +232,7 @@ namespace IxdaRio.ViewModel
             return new CodeViewModels.InlineSequence(@this, containers, showComments, null, 0, null);
         }
 
-        internal static CodeViewModels.Container hin(
+        internal static CodeViewModels.Container IdentifierOrTableTriggerContainer(
           Index.WorkspaceSymbolIndex index,
           NodePath nodePath,
           Identifier usage,
@@ -276,7 +276,7 @@ namespace IxdaRio.ViewModel
             return CodeViewModels.Container.NewIdentifierContainer(p_T_ID, usage, search);
         }
 
-        internal static CodeViewModels.Container hio(
+        internal static CodeViewModels.Container IdentifierOrBreakContainer(
           Index.WorkspaceSymbolIndex index,
           NodePath nodePath,
           Identifier usage)
@@ -289,10 +289,10 @@ namespace IxdaRio.ViewModel
             // that resolves keeps its identifier meaning.
             if (string.Equals(name, "BREAK") && position.StopIndex - position.StartIndex == "BREAK".Length && search.IsUnresolvable)
                 return CodeViewModels.Container.NewKeywordContainer(position);
-            return CodeViewModels.hin(index, nodePath, usage, position, search, null);
+            return CodeViewModels.IdentifierOrTableTriggerContainer(index, nodePath, usage, position, search, null);
         }
 
-        internal static CodeViewModels.Container hip(
+        internal static CodeViewModels.Container CallIdentifierContainer(
           Index.WorkspaceSymbolIndex index,
           NodePath nodePath,
           Identifier usage,
@@ -371,7 +371,7 @@ namespace IxdaRio.ViewModel
                                 FSharpOption<QualifiedObjectReference> tableObjectReference4 = tableObjectReference3;
                                 QualifiedObjectReference tableObjectRef = tableObjectReference4.Value;
                                 TableTrigger tableTriggerType = TableTrigger.TryOfFunctionName(functionDef1.Name).Value;
-                                // Same rule as in hin: the table must resolve to exactly one basis
+                                // Same rule as in IdentifierOrTableTriggerContainer: the table must resolve to exactly one basis
                                 // object before a trigger container is made.
                                 FSharpOption<QualifiedObjectReference> tableDeclarationRef1 = TryExactlyOneBasisObjectReference(index, new QualifiableObjectReference(FSharpValueOption<Guid>.ValueNone, tableObjectRef.Object));
                                 if (tableDeclarationRef1 != null)
@@ -388,7 +388,7 @@ namespace IxdaRio.ViewModel
             return CodeViewModels.Container.NewIdentifierContainer(position, usage, search);
         }
 
-        internal static IEnumerable<CodeViewModels.Container> hiq(
+        internal static IEnumerable<CodeViewModels.Container> IntegerArgumentContainers(
           Index.WorkspaceSymbolIndex index,
           NodePath ctx,
           int n,

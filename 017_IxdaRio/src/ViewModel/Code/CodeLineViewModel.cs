@@ -159,7 +159,7 @@ public sealed partial class CodeLineViewModel : ObjectElementViewModel
     /// <summary>Navigates to the declaration behind the first identifier of the line that has one.</summary>
     public void Dereference()
     {
-        var declRef = codeLine.containers.Select(CodeViewModels.hig).FirstOrDefault(o => o != null);
+        var declRef = codeLine.containers.Select(CodeViewModels.TryDeclarationReference).FirstOrDefault(o => o != null);
         if (declRef != null)
         {
             new CodeViewModels.DeclarationReferenceViewModel(context.AppWorkspace, declRef.Value, null).Dereference();

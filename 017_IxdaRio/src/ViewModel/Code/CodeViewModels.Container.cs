@@ -27,7 +27,7 @@ public static partial class CodeViewModels
         /// <summary>The source text the container covers, with its case name, for traces.</summary>
         public string Debug(string source)
         {
-            FSharpOption<Position> range = this is MappingBlanksContainer m ? FSharpOption<Position>.Some(m.item1.item) : this is BlanksContainer b ? FSharpOption<Position>.Some(b.item) : this is CommentContainer c ? FSharpOption<Position>.Some(c.item) : this is NewlineContainer n ? FSharpOption<Position>.Some(n.item) : hif(this);
+            FSharpOption<Position> range = this is MappingBlanksContainer m ? FSharpOption<Position>.Some(m.item1.item) : this is BlanksContainer b ? FSharpOption<Position>.Some(b.item) : this is CommentContainer c ? FSharpOption<Position>.Some(c.item) : this is NewlineContainer n ? FSharpOption<Position>.Some(n.item) : TokenPosition(this);
             if (range == null)
             {
                 return GetType().Name;
