@@ -608,7 +608,7 @@ namespace IxdaRio.ViewModel
                     // Kinds the library added to the property union: a literal goes through the
                     // literal projection, a table relation shows its relation as written.
                     case Property.Tags.LiteralOrEnumLiteralProperty:
-                        result = ViewModelProjection.gcf(context, node, syntaxView);
+                        result = ViewModelProjection.ProjectLiteralProperty(context, node, syntaxView);
                         break;
                     case Property.Tags.TableRelationProperty:
                         result = ViewModelProjection.ValueProperty(context, node, ViewModelProjection.SourceValue(context, node, ((Property.TableRelationProperty)tagged).Item.Item3), syntaxView);

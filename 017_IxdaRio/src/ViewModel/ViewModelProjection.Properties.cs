@@ -17,19 +17,19 @@ public static partial class ViewModelProjection
         switch (node.Node)
         {
             case Property.PropertyNull:
-                return gbu(context, node, syntaxView);
+                return ProjectNullProperty(context, node, syntaxView);
             case Property.StringProperty:
-                return gbv(context, node, syntaxView);
+                return ProjectStringOrLiteralProperty(context, node, syntaxView);
             case Property.IntProperty:
-                return gcb(context, node, syntaxView);
+                return ProjectIntProperty(context, node, syntaxView);
             case Property.BooleanProperty:
-                return gcc(context, node, syntaxView);
+                return ProjectBooleanProperty(context, node, syntaxView);
             case Property.ExpressionProperty:
-                return gce(context, node, syntaxView);
+                return ProjectExpressionProperty(context, node, syntaxView);
             case Property.LiteralOrEnumLiteralProperty:
-                return gcf(context, node, syntaxView);
+                return ProjectLiteralProperty(context, node, syntaxView);
             default:
-                return gbt(context, node, syntaxView);
+                return ProjectGeneralProperty(context, node, syntaxView);
         }
     }
 

@@ -21,7 +21,7 @@ namespace IxdaRio.ViewModel
 {
   public static partial class ViewModelProjection
   {
-    public static XmlPortFieldElementViewModel gbn(ProjectionContextViewModel context, XmlPortFieldElementIndexNode<NodePath> node)
+    public static XmlPortFieldElementViewModel ProjectXmlPortFieldElement(ProjectionContextViewModel context, XmlPortFieldElementIndexNode<NodePath> node)
     {
       // Every nested view model below is built with context2, so children resolve against this
       // node's path rather than the caller's.
@@ -34,7 +34,7 @@ namespace IxdaRio.ViewModel
       xmlPortFieldElementViewModel.Link = new DeclarationLinkViewModel(context2, link);
       foreach (PropertyIndexNode<NodePath> item in node.Properties)
       {
-        xmlPortFieldElementViewModel.AddProperty(gbt(context2, item, SyntaxView.Active));
+        xmlPortFieldElementViewModel.AddProperty(ProjectGeneralProperty(context2, item, SyntaxView.Active));
       }
       foreach (TriggerIndexNode<NodePath> trigger in node.Triggers)
       {
@@ -42,7 +42,7 @@ namespace IxdaRio.ViewModel
       }
       foreach (IAbstractXmlPortIndexNode<NodePath> child in node.Children)
       {
-        xmlPortFieldElementViewModel.AddSubNode(gbp(context2, child));
+        xmlPortFieldElementViewModel.AddSubNode(ProjectXmlPortNode(context2, child));
       }
       Vallavan.Syntax.Expression sourceExpression = node.SourceExpression;
       // The expression is materialised into a list before the loop, so its code lines are
@@ -62,11 +62,11 @@ namespace IxdaRio.ViewModel
     /// This dispatches on the concrete XmlPort node type. A node type not listed below throws, so
     /// every new node kind needs its own branch here.
     /// </summary>
-    public static XmlPortNodeViewModel gbp(ProjectionContextViewModel context, IAbstractXmlPortIndexNode<NodePath> node)
+    public static XmlPortNodeViewModel ProjectXmlPortNode(ProjectionContextViewModel context, IAbstractXmlPortIndexNode<NodePath> node)
     {
       if (node is XmlPortTableElementIndexNode<NodePath> xmlPortTableElementIndexNode)
       {
-        return gbk(context, xmlPortTableElementIndexNode);
+        return ProjectXmlPortTableElement(context, xmlPortTableElementIndexNode);
       }
       if (node is XmlPortFieldAttributeIndexNode<NodePath> xmlPortFieldAttributeIndexNode)
       {
@@ -74,20 +74,20 @@ namespace IxdaRio.ViewModel
       }
       if (node is XmlPortTextAttributeIndexNode<NodePath> xmlPortTextAttributeIndexNode)
       {
-        return gbm(context, xmlPortTextAttributeIndexNode);
+        return ProjectXmlPortTextAttribute(context, xmlPortTextAttributeIndexNode);
       }
       if (node is XmlPortFieldElementIndexNode<NodePath> xmlPortFieldElementIndexNode)
       {
-        return gbn(context, xmlPortFieldElementIndexNode);
+        return ProjectXmlPortFieldElement(context, xmlPortFieldElementIndexNode);
       }
       if (node is XmlPortTextElementIndexNode<NodePath> xmlPortTextElementIndexNode)
       {
-        return gbo(context, xmlPortTextElementIndexNode);
+        return ProjectXmlPortTextElement(context, xmlPortTextElementIndexNode);
       }
       throw new Exception($"Unexpected XmlPort node: {node}");
     }
 
-    internal static string gbq(string v)
+    internal static string TruncateToFirstLine(string v)
     {
       int num = v.IndexOf("\n");
       if (num != -1)
@@ -100,7 +100,7 @@ namespace IxdaRio.ViewModel
       return v;
     }
 
-    public static TextConstViewModel gbs(ProjectionContextViewModel context, VariableIndexNode<NodePath> node)
+    public static TextConstViewModel ProjectTextConst(ProjectionContextViewModel context, VariableIndexNode<NodePath> node)
     {
       ProjectionContextViewModel context2 = context.TryWithNodePath(node.Context);
       VariableScope variableScope = node.VariableScope;
@@ -122,9 +122,9 @@ namespace IxdaRio.ViewModel
         {
           code = "";
         }
-        // Each row shows the first-line preview from gbq next to the result of gbr on the same
+        // Each row shows the first-line preview from TruncateToFirstLine next to the result of TextConstToolTip on the same
         // string.
-        textConstViewModel.AddChild(new TabularViewModel(context2, node.Identifier.Position, code, gbq(item.String), gbr(item.String)));
+        textConstViewModel.AddChild(new TabularViewModel(context2, node.Identifier.Position, code, TruncateToFirstLine(item.String), TextConstToolTip(item.String)));
       }
       SemanticAnalysis.Link value2 = context2.Globalize(SemanticAnalysis.Link.NewVariableLink(node.Identifier));
       context2.fgd.RegisterLink(value2, textConstViewModel);
@@ -132,7 +132,7 @@ namespace IxdaRio.ViewModel
       return textConstViewModel;
     }
 
-    public static PropertyViewModel gbt(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
+    public static PropertyViewModel ProjectGeneralProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
     {
       ProjectionContextViewModel context2 = context.TryWithNodePath(node.Context);
       // The result is cached per node, so repeated projection of the same property returns the
@@ -140,7 +140,7 @@ namespace IxdaRio.ViewModel
       return context2.GetOrAddProjectionCache<PropertyViewModel>(node, new ProjectPropertyClosure(node, syntaxView, context2));
     }
 
-    public static PropertyViewModel gbu(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
+    public static PropertyViewModel ProjectNullProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
     {
       ProjectionContextViewModel context2 = context.TryWithNodePath(node.Context);
       // Only a null property is accepted here, and any other variant throws. Its value is shown as
@@ -153,7 +153,7 @@ namespace IxdaRio.ViewModel
       throw new Exception("Unexpected discriminator");
     }
 
-    public static PropertyViewModel gbv(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
+    public static PropertyViewModel ProjectStringOrLiteralProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
     {
       ProjectionContextViewModel context2 = context.TryWithNodePath(node.Context);
       switch (node.Node)
@@ -161,11 +161,11 @@ namespace IxdaRio.ViewModel
         case Property.StringProperty stringProperty:
           {
             string item3 = stringProperty.Item.Item2;
-            // A value containing "\n" is projected by gca instead. That shows the first line as
+            // A value containing "\n" is projected by ProjectMultiLineStringProperty instead. That shows the first line as
             // the value and each remaining line as a child row.
             if (item3.Contains("\n"))
             {
-              return gca(context2, node, syntaxView);
+              return ProjectMultiLineStringProperty(context2, node, syntaxView);
             }
             return new PropertyViewModel(context2, node.Identifier.Position, stringProperty.Item.Item1.Name, item3, syntaxView, null, FSharpOption<bool>.Some(true));
           }
@@ -176,7 +176,7 @@ namespace IxdaRio.ViewModel
       }
     }
 
-    public static LabelPropertyViewModel gbw(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
+    public static LabelPropertyViewModel ProjectLabelProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
     {
       ProjectionContextViewModel context2 = context.TryWithNodePath(node.Context);
       // The pattern variable labelProperty is definitely assigned after this line, because every
@@ -186,7 +186,7 @@ namespace IxdaRio.ViewModel
       return new LabelPropertyViewModel(context2, node.Identifier.Position, labelProperty.Item.Item1.Name, item3, item4, syntaxView);
     }
 
-    internal static PropertyViewModel gbx(PropertyIndexNode<NodePath> node, SyntaxView syntaxView, ProjectionContextViewModel context, Position position, Property matchValue, Microsoft.FSharp.Core.Unit unitVar)
+    internal static PropertyViewModel KeyValueRowsProperty(PropertyIndexNode<NodePath> node, SyntaxView syntaxView, ProjectionContextViewModel context, Position position, Property matchValue, Microsoft.FSharp.Core.Unit unitVar)
     {
       // The caller must pass a StringProperty, otherwise these casts throw InvalidCastException.
       string item3 = ((Property.StringProperty)matchValue).Item.Item2;
@@ -234,18 +234,18 @@ namespace IxdaRio.ViewModel
       return Node;
     }
 
-    public static PropertyViewModel gby(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
+    public static PropertyViewModel ProjectKeyValueStringProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
     {
       ProjectionContextViewModel context2 = context.TryWithNodePath(node.Context);
       Property matchValue = node.Node;
       if (matchValue is Property.StringProperty)
       {
-        return gbx(node, syntaxView, context2, node.Identifier.Position, matchValue, null);
+        return KeyValueRowsProperty(node, syntaxView, context2, node.Identifier.Position, matchValue, null);
       }
       throw new Exception("Unexpected discriminator");
     }
 
-    public static PropertyViewModel gca(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
+    public static PropertyViewModel ProjectMultiLineStringProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
     {
       ProjectionContextViewModel context2 = context.TryWithNodePath(node.Context);
       if (node.Node is Property.StringProperty stringProperty)
@@ -269,7 +269,7 @@ namespace IxdaRio.ViewModel
       throw new Exception("Unexpected discriminator");
     }
 
-    public static PropertyViewModel gcb(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
+    public static PropertyViewModel ProjectIntProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
     {
       ProjectionContextViewModel context2 = context.TryWithNodePath(node.Context);
       if (node.Node is Property.IntProperty intProperty)
@@ -283,7 +283,7 @@ namespace IxdaRio.ViewModel
       throw new Exception("Unexpected discriminator");
     }
 
-    public static PropertyViewModel gcc(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
+    public static PropertyViewModel ProjectBooleanProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
     {
       ProjectionContextViewModel context2 = context.TryWithNodePath(node.Context);
       if (node.Node is Property.BooleanProperty booleanProperty)
@@ -295,14 +295,14 @@ namespace IxdaRio.ViewModel
       throw new Exception("Unexpected discriminator");
     }
 
-    public static PropertyViewModel gce(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
+    public static PropertyViewModel ProjectExpressionProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
     {
       ProjectionContextViewModel context2 = context.TryWithNodePath(node.Context);
         Vallavan.Syntax.Expression item3;
         Position item4;
         Identifier item;
         // Both variants are accepted, and their item values are read into the same locals before
-        // being passed to gcd.
+        // being passed to ExpressionCodeLinesProperty.
         switch (node.Node)
         {
             case Property.ExpressionProperty expressionProperty:
@@ -314,10 +314,10 @@ namespace IxdaRio.ViewModel
             default:
                 throw new Exception("Unexpected discriminator");
         }
-      return gcd(node, syntaxView, context2, node.Identifier.Position, item, item3, item4, null);
+      return ExpressionCodeLinesProperty(node, syntaxView, context2, node.Identifier.Position, item, item3, item4, null);
     }
 
-    public static PropertyViewModel gcf(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
+    public static PropertyViewModel ProjectLiteralProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
     {
       ProjectionContextViewModel context2 = context.TryWithNodePath(node.Context);
       // The name check ignores case, so "initvalue" and "INITVALUE" take this path as well.
@@ -331,12 +331,12 @@ namespace IxdaRio.ViewModel
           // tag, or no field found, falls back to the plain value display.
           if (decv.Item4.Tag == 56)
           {
-            return gce(context2, node, syntaxView);
+            return ProjectExpressionProperty(context2, node, syntaxView);
           }
         }
-        return gbv(context2, node, syntaxView);
+        return ProjectStringOrLiteralProperty(context2, node, syntaxView);
       }
-      return gbv(context2, node, syntaxView);
+      return ProjectStringOrLiteralProperty(context2, node, syntaxView);
     }
   }
 }

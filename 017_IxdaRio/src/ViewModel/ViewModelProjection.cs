@@ -49,7 +49,7 @@ public static partial class ViewModelProjection
     {
         try
         {
-            return fyv(context, no);
+            return ProjectObject(context, no);
         }
         catch (Exception ex)
         {
@@ -84,16 +84,16 @@ public static partial class ViewModelProjection
                 objectViewModel.AddVariable(fzh(context2, node));
 
             foreach (FieldIndexNode<NodePath> node in objectSnapshotIndexNode.Fields)
-                objectViewModel.AddField(fzi(context2, node));
+                objectViewModel.AddField(ProjectField(context2, node));
 
             foreach (FieldModificationIndexNode<NodePath> node in objectSnapshotIndexNode.FieldModifications)
-                objectViewModel.AddFieldModification(fzj(context2, node));
+                objectViewModel.AddFieldModification(ProjectFieldModification(context2, node));
 
             foreach (FieldGroupIndexNode<NodePath> node in objectSnapshotIndexNode.FieldGroups)
-                objectViewModel.AddFieldGroup(fzk(context2, node));
+                objectViewModel.AddFieldGroup(ProjectFieldGroup(context2, node));
 
             foreach (FieldGroupModificationIndexNode<NodePath> node in objectSnapshotIndexNode.FieldGroupModifications)
-                objectViewModel.AddFieldGroupModification(fzl(context2, node));
+                objectViewModel.AddFieldGroupModification(ProjectFieldGroupModification(context2, node));
 
             foreach (KeyIndexNode<NodePath> node in objectSnapshotIndexNode.Keys)
                 objectViewModel.AddKey(ProjectKey(context2, node));
@@ -108,7 +108,7 @@ public static partial class ViewModelProjection
                 objectViewModel.AddPageViewChange(gaq(context2, node));
 
             foreach (ReportChangeIndexNode<NodePath> node in objectSnapshotIndexNode.ReportChanges)
-                objectViewModel.AddReportChange(gbd(context2, node));
+                objectViewModel.AddReportChange(ProjectReportChange(context2, node));
 
             foreach (ReportLayoutIndexNode<NodePath> node in objectSnapshotIndexNode.ReportLayouts)
                 objectViewModel.AddReportLayout(gaz(context2, node));
@@ -151,7 +151,7 @@ public static partial class ViewModelProjection
         while (list2 != null)
         {
             ParameterIndexNode<NodePath> node3 = parameters.HeadOrDefault;
-            eventViewModel.AddParameter(fzg(projectionContextViewModel, node3));
+            eventViewModel.AddParameter(ProjectParameter(projectionContextViewModel, node3));
             parameters = list2;
             list2 = parameters.TailOrNull;
         }
@@ -233,7 +233,7 @@ public static partial class ViewModelProjection
         {
             var prop = props.HeadOrDefault;
 
-            key.AddProperty(gbt(context2, prop, SyntaxView.Active));
+            key.AddProperty(ProjectGeneralProperty(context2, prop, SyntaxView.Active));
 
             props = tail;
         }
@@ -289,7 +289,7 @@ public static partial class ViewModelProjection
         while (list != null)
         {
             PropertyIndexNode<NodePath> node2 = fSharpList.HeadOrDefault;
-            enumValueViewModel.AddProperty(gbt(context2, node2, SyntaxView.Active));
+            enumValueViewModel.AddProperty(ProjectGeneralProperty(context2, node2, SyntaxView.Active));
             fSharpList = list;
             list = fSharpList.TailOrNull;
         }
@@ -322,7 +322,7 @@ public static partial class ViewModelProjection
         while (list != null)
         {
             PropertyIndexNode<NodePath> node2 = fSharpList.HeadOrDefault;
-            dotNetTypeViewModel.AddProperty(gbt(projectionContextViewModel, node2, SyntaxView.Active));
+            dotNetTypeViewModel.AddProperty(ProjectGeneralProperty(projectionContextViewModel, node2, SyntaxView.Active));
             fSharpList = list;
             list = fSharpList.TailOrNull;
         }

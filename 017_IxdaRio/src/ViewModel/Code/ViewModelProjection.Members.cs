@@ -18,7 +18,7 @@ public static partial class ViewModelProjection
         ProjectTrigger(context, node);
 
     /// <summary>Tool tip of a text constant row: the whole text, every line.</summary>
-    internal static string gbr(string v) => v;
+    internal static string TextConstToolTip(string v) => v;
 
     internal static ControlChangeViewModel gai(ProjectionContextViewModel context, PageControlChangeIndexNode<NodePath> node) => ProjectControlChange(context, node);
     internal static ActionChangeViewModel gam(ProjectionContextViewModel context, PageActionChangeIndexNode<NodePath> node) => ProjectActionChange(context, node);
@@ -39,7 +39,7 @@ public static partial class ViewModelProjection
         return link;
     }
 
-    public static ParameterViewModel fzg(ProjectionContextViewModel context, ParameterIndexNode<NodePath> node)
+    public static ParameterViewModel ProjectParameter(ProjectionContextViewModel context, ParameterIndexNode<NodePath> node)
     {
         var context2 = context.TryWithNodePath(((IIndexNode<NodePath>)node).Context);
         var local = Link.NewParameterLink(node.Identifier);
@@ -82,7 +82,7 @@ public static partial class ViewModelProjection
         foreach (var annotation in node.Annotations)
             result.AddAnnotation(ProjectAnnotation(context2, annotation));
         foreach (var parameter in node.Parameters)
-            result.AddParameter(fzg(context2, parameter));
+            result.AddParameter(ProjectParameter(context2, parameter));
         foreach (var variable in node.Variables)
             result.AddVariable(ProjectVariable(context2, variable));
         if (node.Node is { Value: ProcedureDeclaration.ProcedureDefinition definition } && definition.Item.Item2 is { Value: var body })
@@ -102,7 +102,7 @@ public static partial class ViewModelProjection
         foreach (var annotation in node.Annotations)
             result.AddAnnotation(ProjectAnnotation(context, annotation));
         foreach (var parameter in node.Parameters)
-            result.AddParameter(fzg(context, parameter));
+            result.AddParameter(ProjectParameter(context, parameter));
         foreach (var variable in node.Variables)
             result.AddVariable(ProjectVariable(context, variable));
         if (node.Node is { Value: var trigger })

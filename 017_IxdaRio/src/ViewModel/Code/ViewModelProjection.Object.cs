@@ -11,7 +11,7 @@ namespace IxdaRio.ViewModel;
 /// <summary>The object view: an object's snapshot index projected member by member.</summary>
 public static partial class ViewModelProjection
 {
-    internal static ObjectViewModel fyv(ProjectionContextViewModel context, AlObject no)
+    internal static ObjectViewModel ProjectObject(ProjectionContextViewModel context, AlObject no)
     {
         var moduleId = context.NodePath.ModuleId;
         var snapshot = context.CreateSnapshotIndex(moduleId, no);
@@ -25,11 +25,11 @@ public static partial class ViewModelProjection
         foreach (var property in Projection.CreateProperties(context, snapshot.Properties))
             result.AddProperty(property);
         foreach (var node in snapshot.Triggers) result.AddTrigger(ProjectObjectTrigger(context, node));
-        foreach (var node in snapshot.Fields) result.AddField(fzi(context, node));
-        foreach (var node in snapshot.FieldModifications) result.AddFieldModification(fzj(context, node));
+        foreach (var node in snapshot.Fields) result.AddField(ProjectField(context, node));
+        foreach (var node in snapshot.FieldModifications) result.AddFieldModification(ProjectFieldModification(context, node));
         foreach (var node in snapshot.Keys) result.AddKey(ProjectKey(context, node));
-        foreach (var node in snapshot.FieldGroups) result.AddFieldGroup(fzk(context, node));
-        foreach (var node in snapshot.FieldGroupModifications) result.AddFieldGroupModification(fzl(context, node));
+        foreach (var node in snapshot.FieldGroups) result.AddFieldGroup(ProjectFieldGroup(context, node));
+        foreach (var node in snapshot.FieldGroupModifications) result.AddFieldGroupModification(ProjectFieldGroupModification(context, node));
         foreach (var node in snapshot.EnumValues) result.AddEnumValue(ProjectEnumValue(context, node));
         foreach (var node in snapshot.PageControlAreas) result.AddPageControlArea(ProjectPageControlArea(context, node));
         foreach (var node in snapshot.PageActionAreas) result.AddPageActionArea(ProjectPageActionArea(context, node));
@@ -40,15 +40,15 @@ public static partial class ViewModelProjection
         foreach (var node in snapshot.ReportDataItems) result.AddDataSetItem(ProjectReportDataItem(context, node));
         foreach (var node in snapshot.ReportLayouts) result.AddReportLayout(ProjectReportLayout(context, node));
         foreach (var node in snapshot.ReportLabels) result.AddReportLabel(ProjectReportLabel(context, node));
-        foreach (var node in snapshot.ReportChanges) result.AddReportChange(gbd(context, node));
+        foreach (var node in snapshot.ReportChanges) result.AddReportChange(ProjectReportChange(context, node));
         foreach (var node in snapshot.QueryDataItems) result.AddQueryDataItem(ProjectQueryDataItem(context, node));
-        foreach (var node in snapshot.XmlPortNodes) result.AddXmlPortNode(gbp(context, node));
+        foreach (var node in snapshot.XmlPortNodes) result.AddXmlPortNode(ProjectXmlPortNode(context, node));
         if (snapshot.RequestPage != null) result.SetRequestPage(ProjectRequestPage(context, snapshot.RequestPage.Value));
         foreach (var node in snapshot.Variables)
         {
             // Text constants show their per-language texts; other variables their type.
             if (node.TypeNode.TypeDefinition.IsTypeTextConst)
-                result.AddTextConst(gbs(context, node));
+                result.AddTextConst(ProjectTextConst(context, node));
             else
                 result.AddVariable(ProjectVariable(context, node));
         }
@@ -72,7 +72,7 @@ public static partial class ViewModelProjection
     /// A table field with its type, properties (earlier declarations of a property overwritten by
     /// later ones), table relations and triggers.
     /// </summary>
-    internal static FieldViewModel fzi(ProjectionContextViewModel context, FieldIndexNode<NodePath> node)
+    internal static FieldViewModel ProjectField(ProjectionContextViewModel context, FieldIndexNode<NodePath> node)
     {
         var context2 = context.TryWithNodePath(((IIndexNode<NodePath>)node).Context);
         var link = context2.Globalize(Link.NewFieldLink(node.Identifier));
@@ -93,7 +93,7 @@ public static partial class ViewModelProjection
     }
 
     /// <summary>A field modification of a table extension: its properties and triggers.</summary>
-    internal static FieldModificationViewModel fzj(ProjectionContextViewModel context, FieldModificationIndexNode<NodePath> node)
+    internal static FieldModificationViewModel ProjectFieldModification(ProjectionContextViewModel context, FieldModificationIndexNode<NodePath> node)
     {
         var context2 = context.TryWithNodePath(((IIndexNode<NodePath>)node).Context);
         var result = new FieldModificationViewModel(context2, node.Identifier);
@@ -109,7 +109,7 @@ public static partial class ViewModelProjection
         return result;
     }
 
-    internal static FieldGroupViewModel fzk(ProjectionContextViewModel context, FieldGroupIndexNode<NodePath> node)
+    internal static FieldGroupViewModel ProjectFieldGroup(ProjectionContextViewModel context, FieldGroupIndexNode<NodePath> node)
     {
         var context2 = context.TryWithNodePath(((IIndexNode<NodePath>)node).Context);
         var result = new FieldGroupViewModel(context2, node.Identifier, node);
@@ -122,7 +122,7 @@ public static partial class ViewModelProjection
         return result;
     }
 
-    internal static FieldGroupModificationViewModel fzl(ProjectionContextViewModel context, FieldGroupModificationIndexNode<NodePath> node)
+    internal static FieldGroupModificationViewModel ProjectFieldGroupModification(ProjectionContextViewModel context, FieldGroupModificationIndexNode<NodePath> node)
     {
         var context2 = context.TryWithNodePath(((IIndexNode<NodePath>)node).Context);
         var result = new FieldGroupModificationViewModel(context2, node.Identifier, node.FieldsToAdd);

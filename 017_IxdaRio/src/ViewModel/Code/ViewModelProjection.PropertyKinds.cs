@@ -34,15 +34,15 @@ public static partial class ViewModelProjection
         return node.Node.ToString();
     }
 
-    public static PropertyViewModel ProjectPropertyCase2(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) => gbu(context, node, syntaxView);
+    public static PropertyViewModel ProjectPropertyCase2(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) => ProjectNullProperty(context, node, syntaxView);
 
-    public static PropertyViewModel ProjectStringProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) => gbv(context, node, syntaxView);
+    public static PropertyViewModel ProjectStringProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) => ProjectStringOrLiteralProperty(context, node, syntaxView);
 
     /// <summary>Enum literal property: the literal as written.</summary>
     public static PropertyViewModel ProjectPropertyCase4(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) =>
         node.Node is Property.EnumLiteralProperty p ? ValueProperty(context, node, p.Item.Item2, syntaxView) : throw new Exception("Unexpected discriminator");
 
-    public static PropertyViewModel ProjectPropertyCase5(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) => gbw(context, node, syntaxView);
+    public static PropertyViewModel ProjectPropertyCase5(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) => ProjectLabelProperty(context, node, syntaxView);
 
     /// <summary>Option string property: the options comma separated, an unnamed option as a blank.</summary>
     public static PropertyViewModel ProjectPropertyCase6(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) =>
@@ -65,7 +65,7 @@ public static partial class ViewModelProjection
         return result;
     }
 
-    public static PropertyViewModel ProjectPropertyCase8(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) => gcb(context, node, syntaxView);
+    public static PropertyViewModel ProjectPropertyCase8(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) => ProjectIntProperty(context, node, syntaxView);
 
     /// <summary>Object reference property: the reference as a navigable object reference.</summary>
     public static PropertyViewModel ProjectPropertyCase9(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
@@ -113,7 +113,7 @@ public static partial class ViewModelProjection
         return result;
     }
 
-    public static PropertyViewModel ProjectPropertyCase11(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) => gcc(context, node, syntaxView);
+    public static PropertyViewModel ProjectPropertyCase11(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) => ProjectBooleanProperty(context, node, syntaxView);
 
     public static PropertyViewModel ProjectViewProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, Identifier id, ViewExpression view, SyntaxView syntaxView) =>
         ValueProperty(context, node, SourceValue(context, node, ((Property.ViewProperty)node.Node).Item.Item3), syntaxView);

@@ -36,7 +36,7 @@ public static partial class ViewModelProjection
     /// An expression-valued property: the expression's first code line as the value, further
     /// lines as rows under it.
     /// </summary>
-    internal static PropertyViewModel gcd(PropertyIndexNode<NodePath> node, SyntaxView syntaxView, ProjectionContextViewModel context, Position position, Identifier id, Vallavan.Syntax.Expression expression, Position expressionPosition, Unit unitVar)
+    internal static PropertyViewModel ExpressionCodeLinesProperty(PropertyIndexNode<NodePath> node, SyntaxView syntaxView, ProjectionContextViewModel context, Position position, Identifier id, Vallavan.Syntax.Expression expression, Position expressionPosition, Unit unitVar)
     {
         var lines = SeqModule.ToList(CodeViewModels.Container.Expression2CodeLines(context.fgd, expressionPosition, expression, node.Context.Value, true));
         if (lines.IsEmpty)

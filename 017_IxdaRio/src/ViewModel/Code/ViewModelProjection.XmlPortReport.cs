@@ -8,7 +8,7 @@ namespace IxdaRio.ViewModel;
 /// <summary>XmlPort table elements and text nodes, and report extension data set changes.</summary>
 public static partial class ViewModelProjection
 {
-    public static XmlPortTableElementViewModel gbk(ProjectionContextViewModel context, XmlPortTableElementIndexNode<NodePath> node)
+    public static XmlPortTableElementViewModel ProjectXmlPortTableElement(ProjectionContextViewModel context, XmlPortTableElementIndexNode<NodePath> node)
     {
         var context2 = context.TryWithNodePath(((IIndexNode<NodePath>)node).Context);
         var result = new XmlPortTableElementViewModel(context2, node.Identifier, node.ObjectReference);
@@ -18,7 +18,7 @@ public static partial class ViewModelProjection
         foreach (var trigger in ((IContainerIndexNode<NodePath>)node).Triggers)
             result.AddTrigger(ProjectTrigger(context2, trigger));
         foreach (var child in node.Children)
-            result.AddSubNode(gbp(context2, child));
+            result.AddSubNode(ProjectXmlPortNode(context2, child));
         result.Snapshot();
         return result;
     }
@@ -26,7 +26,7 @@ public static partial class ViewModelProjection
     public static XmlPortFieldAttributeViewModel gbl(ProjectionContextViewModel context, XmlPortFieldAttributeIndexNode<NodePath> node) =>
         ProjectXmlPortFieldAttribute(context, node);
 
-    public static XmlPortTextAttributeViewModel gbm(ProjectionContextViewModel context, XmlPortTextAttributeIndexNode<NodePath> node)
+    public static XmlPortTextAttributeViewModel ProjectXmlPortTextAttribute(ProjectionContextViewModel context, XmlPortTextAttributeIndexNode<NodePath> node)
     {
         var context2 = context.TryWithNodePath(((IIndexNode<NodePath>)node).Context);
         var result = new XmlPortTextAttributeViewModel(context2, node.Identifier);
@@ -39,7 +39,7 @@ public static partial class ViewModelProjection
         return result;
     }
 
-    public static XmlPortTextElementViewModel gbo(ProjectionContextViewModel context, XmlPortTextElementIndexNode<NodePath> node)
+    public static XmlPortTextElementViewModel ProjectXmlPortTextElement(ProjectionContextViewModel context, XmlPortTextElementIndexNode<NodePath> node)
     {
         var context2 = context.TryWithNodePath(((IIndexNode<NodePath>)node).Context);
         var result = new XmlPortTextElementViewModel(context2, node.Identifier);
@@ -49,13 +49,13 @@ public static partial class ViewModelProjection
         foreach (var trigger in ((IContainerIndexNode<NodePath>)node).Triggers)
             result.AddTrigger(ProjectTrigger(context2, trigger));
         foreach (var child in node.Children)
-            result.AddSubNode(gbp(context2, child));
+            result.AddSubNode(ProjectXmlPortNode(context2, child));
         result.Snapshot();
         return result;
     }
 
     /// <summary>A report extension change: added columns, added data items or a modified data set item.</summary>
-    internal static ReportDataItemChangeViewModel gbd(ProjectionContextViewModel context, ReportChangeIndexNode<NodePath> node)
+    internal static ReportDataItemChangeViewModel ProjectReportChange(ProjectionContextViewModel context, ReportChangeIndexNode<NodePath> node)
     {
         var declaration = node.Declaration;
         var context2 = context.TryWithNodePath(declaration.Context);
