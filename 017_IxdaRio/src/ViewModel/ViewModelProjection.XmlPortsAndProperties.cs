@@ -70,7 +70,7 @@ namespace IxdaRio.ViewModel
       }
       if (node is XmlPortFieldAttributeIndexNode<NodePath> xmlPortFieldAttributeIndexNode)
       {
-        return gbl(context, xmlPortFieldAttributeIndexNode);
+        return ProjectXmlPortFieldAttribute(context, xmlPortFieldAttributeIndexNode);
       }
       if (node is XmlPortTextAttributeIndexNode<NodePath> xmlPortTextAttributeIndexNode)
       {

@@ -75,13 +75,13 @@ public static partial class ViewModelProjection
             ProjectionContextViewModel context2 = context.WithNodePath(extensionObjectMetadata.IndexNode.ModuleId, extensionObjectMetadata.Object);
 
             foreach (ProcedureIndexNode<NodePath> node in objectSnapshotIndexNode.Procedures)
-                objectViewModel.AddProcedure(fzc(context2, node));
+                objectViewModel.AddProcedure(ProjectProcedure(context2, node));
 
             foreach (TriggerIndexNode<NodePath> node in objectSnapshotIndexNode.Triggers)
                 objectViewModel.AddTrigger(ProjectObjectTrigger(context2, node));
 
             foreach (VariableIndexNode<NodePath> node in objectSnapshotIndexNode.Variables)
-                objectViewModel.AddVariable(fzh(context2, node));
+                objectViewModel.AddVariable(ProjectVariable(context2, node));
 
             foreach (FieldIndexNode<NodePath> node in objectSnapshotIndexNode.Fields)
                 objectViewModel.AddField(ProjectField(context2, node));
@@ -99,22 +99,22 @@ public static partial class ViewModelProjection
                 objectViewModel.AddKey(ProjectKey(context2, node));
 
             foreach (PageControlChangeIndexNode<NodePath> node in objectSnapshotIndexNode.ControlChanges)
-                objectViewModel.AddControlChange(gai(context2, node));
+                objectViewModel.AddControlChange(ProjectControlChange(context2, node));
 
             foreach (PageActionChangeIndexNode<NodePath> node in objectSnapshotIndexNode.ActionChanges)
-                objectViewModel.AddActionChange(gam(context2, node));
+                objectViewModel.AddActionChange(ProjectActionChange(context2, node));
 
             foreach (PageViewChangeIndexNode<NodePath> node in objectSnapshotIndexNode.PageViewChanges)
-                objectViewModel.AddPageViewChange(gaq(context2, node));
+                objectViewModel.AddPageViewChange(ProjectViewChange(context2, node));
 
             foreach (ReportChangeIndexNode<NodePath> node in objectSnapshotIndexNode.ReportChanges)
                 objectViewModel.AddReportChange(ProjectReportChange(context2, node));
 
             foreach (ReportLayoutIndexNode<NodePath> node in objectSnapshotIndexNode.ReportLayouts)
-                objectViewModel.AddReportLayout(gaz(context2, node));
+                objectViewModel.AddReportLayout(ProjectReportLayout(context2, node));
 
             foreach (ReportLabelIndexNode<NodePath> node in objectSnapshotIndexNode.ReportLabels)
-                objectViewModel.AddReportLabel(gbb(context2, node));
+                objectViewModel.AddReportLabel(ProjectReportLabel(context2, node));
 
             foreach (EnumValueIndexNode<NodePath> node in objectSnapshotIndexNode.EnumValues)
                 objectViewModel.AddEnumValue(ProjectEnumValue(context2, node));

@@ -20,14 +20,6 @@ public static partial class ViewModelProjection
     /// <summary>Tool tip of a text constant row: the whole text, every line.</summary>
     internal static string TextConstToolTip(string v) => v;
 
-    internal static ControlChangeViewModel gai(ProjectionContextViewModel context, PageControlChangeIndexNode<NodePath> node) => ProjectControlChange(context, node);
-    internal static ActionChangeViewModel gam(ProjectionContextViewModel context, PageActionChangeIndexNode<NodePath> node) => ProjectActionChange(context, node);
-    internal static ViewChangeViewModel gaq(ProjectionContextViewModel context, PageViewChangeIndexNode<NodePath> node) => ProjectViewChange(context, node);
-    internal static ReportLayoutViewModel gaz(ProjectionContextViewModel context, ReportLayoutIndexNode<NodePath> node) => ProjectReportLayout(context, node);
-    internal static ReportLabelViewModel gbb(ProjectionContextViewModel context, ReportLabelIndexNode<NodePath> node) => ProjectReportLabel(context, node);
-    internal static ProcedureViewModel fzc(ProjectionContextViewModel context, ProcedureIndexNode<NodePath> node) => ProjectProcedure(context, node);
-    internal static VariableViewModel fzh(ProjectionContextViewModel context, VariableIndexNode<NodePath> node) => ProjectVariable(context, node);
-
     /// <summary>The type of a declaration as a view model owned by the declaration's link.</summary>
     static TypeDefinitionViewModel TypeOf(ProjectionContextViewModel context, TypeDefinitionIndexNode<NodePath> type, Link ownerLink) =>
         new TypeDefinitionViewModel(context.TryWithNodePath(type.Context), type, ownerLink);

@@ -23,9 +23,6 @@ public static partial class ViewModelProjection
         return result;
     }
 
-    public static XmlPortFieldAttributeViewModel gbl(ProjectionContextViewModel context, XmlPortFieldAttributeIndexNode<NodePath> node) =>
-        ProjectXmlPortFieldAttribute(context, node);
-
     public static XmlPortTextAttributeViewModel ProjectXmlPortTextAttribute(ProjectionContextViewModel context, XmlPortTextAttributeIndexNode<NodePath> node)
     {
         var context2 = context.TryWithNodePath(((IIndexNode<NodePath>)node).Context);
