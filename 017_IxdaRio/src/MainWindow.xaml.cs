@@ -134,7 +134,7 @@ public static partial class MainApp
         }
       }
   /// <summary>
-  /// Catches every exception from the cleanup and hands it to fpl with the logger, so a failed
+  /// Catches every exception from the cleanup and hands it to LogCleanupFailure with the logger, so a failed
   /// delete does not escape the fire-and-forget task.
   /// </summary>
   [Serializable]
@@ -144,11 +144,11 @@ public static partial class MainApp
         internal CleanupFailureHandler(Serilog.ILogger logger) {
           this.logger = logger;}
         public override FSharpOption<FSharpAsync<Microsoft.FSharp.Core.Unit>> Invoke(Exception exn) {
-          return FSharpOption<FSharpAsync<Microsoft.FSharp.Core.Unit>>.Some(MainApp.fpl(this.logger, exn));
+          return FSharpOption<FSharpAsync<Microsoft.FSharp.Core.Unit>>.Some(MainApp.LogCleanupFailure(this.logger, exn));
         }
       }
   /// The catch of the service data cleanup: the failure is logged and the cleanup ends.
-  internal static FSharpAsync<Microsoft.FSharp.Core.Unit> fpl(Serilog.ILogger logger, Exception exn) {
+  internal static FSharpAsync<Microsoft.FSharp.Core.Unit> LogCleanupFailure(Serilog.ILogger logger, Exception exn) {
     logger.Warning(exn, "Deleting the code graph service data failed");
     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
   }
