@@ -354,7 +354,7 @@ namespace IxdaRio
         }
         /// <summary>
         /// Selects which parsed objects take part in the search, delegating entirely to the
-        /// search's fol predicate.
+        /// search's ObjectScope predicate.
         /// </summary>
         [Serializable]
         internal sealed class SearchObjectFilter : FSharpFunc<QualifiedObjectReference, bool>
@@ -368,7 +368,7 @@ namespace IxdaRio
             }
             public override bool Invoke(QualifiedObjectReference qoref)
             {
-                return this.search.fol.Invoke(qoref);
+                return this.search.ObjectScope.Invoke(qoref);
             }
         }
         /// <summary>
@@ -430,7 +430,7 @@ namespace IxdaRio
                     = DeclarationSearch.FindTextContantsForObject(
                         this.qoref.Module,
                         item, this.index,
-                        this.search.fok
+                        this.search.ValuePattern
                     );
                 // Yields every link of the object first and then bumps progress, so progress
                 // counts objects that are fully processed, not objects that have started.
@@ -504,7 +504,7 @@ namespace IxdaRio
                 ObservableProgressInfo observableProgress = new ObservableProgressInfo();
                 observableProgress.Progress = this.progress;
                 // The filtered references are put into an array first, so the total is known
-                // before any object is searched. The filter's fol predicate is invoked once per
+                // before any object is searched. The filter's ObjectScope predicate is invoked once per
                 // parsed object here.
                 ImmutableArray<QualifiedObjectReference> matchingObjects =
                     global::System.Collections.Immutable.ImmutableArray.CreateRange(

@@ -95,12 +95,7 @@ public sealed class TextConstantSearch
 
     public FSharpFunc<QualifiedObjectReference, bool> ObjectScope { get; }
 
-    // The names the text-constant search closures use for the same values (fok: the value pattern, fol: the object scope).
     public FSharpFunc<QualifiedObjectReference, bool> ObjectFilter => ObjectScope;
-
-    internal string fok => ValuePattern;
-
-    internal FSharpFunc<QualifiedObjectReference, bool> fol => ObjectScope;
 
     public override string ToString() =>
         ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TextConstantSearch, string>>(
