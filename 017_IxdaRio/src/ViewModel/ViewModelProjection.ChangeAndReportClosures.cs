@@ -384,7 +384,7 @@ namespace IxdaRio.ViewModel
 
                 var result = new ReportColumnViewModel(context, declarationReference, ((AbstractDeclarationIndexNode<NodePath>)node).Identifier, node.ExpressionPosition, enabled, obsoleteState);
 
-                var link = context.Globalize(__n767c444bd85cd8628eb2600d(node));
+                var link = context.Globalize(NodeLink(node));
 
                 context.Host.RegisterLink(link, result);
 

@@ -44,18 +44,18 @@ public static partial class ViewModelProjection
     }
 
     /// <summary>The link of a page view node (its name).</summary>
-    internal static Link __n767c444bd85cd8628eb2600d(PageViewIndexNode<NodePath> node) =>
+    internal static Link NodeLink(PageViewIndexNode<NodePath> node) =>
         Link.NewPageViewLink(((IDeclarationIndexNode<NodePath>)node).Identifier);
 
     /// <summary>The link of a report layout node (its name).</summary>
-    internal static Link __n767c444bd85cd8628eb2600d(ReportLayoutIndexNode<NodePath> node) =>
+    internal static Link NodeLink(ReportLayoutIndexNode<NodePath> node) =>
         Link.NewReportLayoutLink(((IDeclarationIndexNode<NodePath>)node).Identifier);
 
     /// <summary>The link of a report data item node (its name).</summary>
-    internal static Link __n767c444bd85cd8628eb2600d(ReportDataItemIndexNode<NodePath> node) =>
+    internal static Link NodeLink(ReportDataItemIndexNode<NodePath> node) =>
         Link.NewReportDataItemLink(((IDeclarationIndexNode<NodePath>)node).Identifier);
 
     /// <summary>The link of a report column node (its name, no data item qualifier).</summary>
-    internal static Link __n767c444bd85cd8628eb2600d(ReportColumnIndexNode<NodePath> node) =>
+    internal static Link NodeLink(ReportColumnIndexNode<NodePath> node) =>
         Link.NewReportColumnLink(((IDeclarationIndexNode<NodePath>)node).Identifier, FSharpValueOption<Identifier>.ValueNone);
 }

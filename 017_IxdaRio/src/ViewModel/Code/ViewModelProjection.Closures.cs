@@ -29,7 +29,7 @@ public static partial class ViewModelProjection
             var enabledOpt = IndexExtensions.__nd38ed1b4286e31f4db85854a((IMetaContainerIndexNode<NodePath>)node, "Enabled");
             var declarationReference = DeclarationReference.NewPageViewDeclarationReference(identifier).Globalize(context.DefinedInObject.Module, context.DefinedInObject.Object);
             var result = new PageViewViewModel(context, declarationReference, identifier, enabledOpt == null || enabledOpt.Value, obsoleteState);
-            var link = context.Globalize(__n767c444bd85cd8628eb2600d(node));
+            var link = context.Globalize(NodeLink(node));
             context.Host.RegisterLink(link, result);
             result.Link = new DeclarationLinkViewModel(context, link);
             var context2 = context.StopInheritVisualizeExtensionImport;
@@ -48,7 +48,7 @@ public static partial class ViewModelProjection
         public override ReportLayoutViewModel Invoke(Unit unitVar0)
         {
             var result = new ReportLayoutViewModel(context, node.Identifier);
-            var link = context.Globalize(__n767c444bd85cd8628eb2600d(node));
+            var link = context.Globalize(NodeLink(node));
             context.Host.RegisterLink(link, result);
             result.Link = new DeclarationLinkViewModel(context, link);
             var context2 = context.StopInheritVisualizeExtensionImport;
@@ -71,7 +71,7 @@ public static partial class ViewModelProjection
             var enabledOpt = IndexExtensions.__nd38ed1b4286e31f4db85854a((IMetaContainerIndexNode<NodePath>)node, "Enabled");
             var declarationReference = DeclarationReference.NewReportDataItemDeclarationReference(FSharpOption<string>.Some(identifier.Name), FSharpOption<ObjectReference>.Some(node.ObjectReference)).Globalize(context.DefinedInObject.Module, context.DefinedInObject.Object);
             var result = new ReportDataItemViewModel(context, declarationReference, identifier, node.ObjectReference, enabledOpt == null || enabledOpt.Value, obsoleteState);
-            var link = context.Globalize(__n767c444bd85cd8628eb2600d(node));
+            var link = context.Globalize(NodeLink(node));
             context.Host.RegisterLink(link, result);
             result.Link = new DeclarationLinkViewModel(context, link);
             var context2 = context.StopInheritVisualizeExtensionImport;
