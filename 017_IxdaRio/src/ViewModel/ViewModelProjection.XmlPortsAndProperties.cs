@@ -253,7 +253,7 @@ namespace IxdaRio.ViewModel
         string item3 = stringProperty.Item.Item2;
         // An empty string still splits into one element, so Head never fails here. Every line
         // passes through TrimCarriageReturn.Instance before display.
-        FSharpList<string> l = ListModule.Map<string, string>((FSharpFunc<string, string>)TrimCarriageReturn.Instance, ListModule.OfArray<string>(item3.Split(new string[1] { "\n" }, (StringSplitOptions)0)));
+        FSharpList<string> l = ListModule.Map<string, string>(TrimCarriageReturn.Instance, ListModule.OfArray<string>(item3.Split(new string[1] { "\n" }, (StringSplitOptions)0)));
         string head = l.Head;
         FSharpList<string> tail = l.Tail;
         PropertyViewModel propertyViewModel = new PropertyViewModel(context2, node.Identifier.Position, stringProperty.Item.Item1.Name, head, syntaxView, null, FSharpOption<bool>.Some(true));
