@@ -41,17 +41,17 @@ namespace IxdaRio.ViewModel
         /// sends to the fallback.
         /// </summary>
         [Serializable]
-        internal sealed class PropertyTag12Predicate : FSharpFunc<PropertyIndexNode<NodePath>, bool>
+        internal sealed class IsExpressionProperty : FSharpFunc<PropertyIndexNode<NodePath>, bool>
         {
 
             [DebuggerNonUserCode]
-            internal PropertyTag12Predicate()
+            internal IsExpressionProperty()
             {
             }
 
             public override bool Invoke(PropertyIndexNode<NodePath> x) => x.Node.Tag == 12;
 
-            internal static readonly PropertyTag12Predicate Instance = new PropertyTag12Predicate();
+            internal static readonly IsExpressionProperty Instance = new IsExpressionProperty();
         }
 
         /// <summary>
@@ -449,7 +449,7 @@ namespace IxdaRio.ViewModel
                 {
                     case 2:
                         {
-                            var result3 = ViewModelProjection.ProjectPropertyCase2(context, node, syntaxView);
+                            var result3 = ViewModelProjection.ProjectNullProperty(context, node, syntaxView);
 
                             result = result3;
 
@@ -465,7 +465,7 @@ namespace IxdaRio.ViewModel
                         }
                     case 4:
                         {
-                            var result5 = ViewModelProjection.ProjectPropertyCase4(context, node, syntaxView);
+                            var result5 = ViewModelProjection.ProjectEnumLiteralProperty(context, node, syntaxView);
 
                             result = result5;
 
@@ -473,7 +473,7 @@ namespace IxdaRio.ViewModel
                         }
                     case 5:
                         {
-                            var result6 = ViewModelProjection.ProjectPropertyCase5(context, node, syntaxView);
+                            var result6 = ViewModelProjection.ProjectLabelProperty(context, node, syntaxView);
 
                             result = result6;
 
@@ -481,7 +481,7 @@ namespace IxdaRio.ViewModel
                         }
                     case 6:
                         {
-                            var result7 = ViewModelProjection.ProjectPropertyCase6(context, node, syntaxView);
+                            var result7 = ViewModelProjection.ProjectOptionStringProperty(context, node, syntaxView);
 
                             result = result7;
 
@@ -489,7 +489,7 @@ namespace IxdaRio.ViewModel
                         }
                     case 7:
                         {
-                            var result8 = ViewModelProjection.ProjectPropertyCase7(context, node, syntaxView);
+                            var result8 = ViewModelProjection.ProjectMultiLanguageProperty(context, node, syntaxView);
 
                             result = result8;
 
@@ -497,7 +497,7 @@ namespace IxdaRio.ViewModel
                         }
                     case 8:
                         {
-                            var result9 = ViewModelProjection.ProjectPropertyCase8(context, node, syntaxView);
+                            var result9 = ViewModelProjection.ProjectIntProperty(context, node, syntaxView);
 
                             result = result9;
 
@@ -505,7 +505,7 @@ namespace IxdaRio.ViewModel
                         }
                     case 9:
                         {
-                            var result10 = ViewModelProjection.ProjectPropertyCase9(context, node, syntaxView);
+                            var result10 = ViewModelProjection.ProjectObjectReferenceProperty(context, node, syntaxView);
 
                             result = result10;
 
@@ -513,7 +513,7 @@ namespace IxdaRio.ViewModel
                         }
                     case 10:
                         {
-                            var result11 = ViewModelProjection.ProjectPropertyCase10(context, node, syntaxView);
+                            var result11 = ViewModelProjection.ProjectPermissionProperty(context, node, syntaxView);
 
                             result = result11;
 
@@ -521,7 +521,7 @@ namespace IxdaRio.ViewModel
                         }
                     case 11:
                         {
-                            var result12 = ViewModelProjection.ProjectPropertyCase11(context, node, syntaxView);
+                            var result12 = ViewModelProjection.ProjectBooleanProperty(context, node, syntaxView);
 
                             result = result12;
 
@@ -583,7 +583,7 @@ namespace IxdaRio.ViewModel
                         }
                     case Property.Tags.EnumLiteralsProperty:
                         {
-                            var result19 = ViewModelProjection.ProjectPropertyCase19(context, node, syntaxView);
+                            var result19 = ViewModelProjection.ProjectEnumLiteralsProperty(context, node, syntaxView);
 
                             result = result19;
 
@@ -591,7 +591,7 @@ namespace IxdaRio.ViewModel
                         }
                     case Property.Tags.InterfaceImplementationsProperty:
                         {
-                            var result20 = ViewModelProjection.ProjectPropertyCase20(context, node, syntaxView);
+                            var result20 = ViewModelProjection.ProjectInterfaceImplementationsProperty(context, node, syntaxView);
 
                             result = result20;
 
@@ -599,7 +599,7 @@ namespace IxdaRio.ViewModel
                         }
                     case Property.Tags.CommaSeparatedObjectsProperty:
                         {
-                            var result21 = ViewModelProjection.ProjectPropertyCase21(context, node, syntaxView);
+                            var result21 = ViewModelProjection.ProjectCommaSeparatedObjectsProperty(context, node, syntaxView);
 
                             result = result21;
 

@@ -34,24 +34,20 @@ public static partial class ViewModelProjection
         return node.Node.ToString();
     }
 
-    public static PropertyViewModel ProjectPropertyCase2(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) => ProjectNullProperty(context, node, syntaxView);
-
     public static PropertyViewModel ProjectStringProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) => ProjectStringOrLiteralProperty(context, node, syntaxView);
 
     /// <summary>Enum literal property: the literal as written.</summary>
-    public static PropertyViewModel ProjectPropertyCase4(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) =>
+    public static PropertyViewModel ProjectEnumLiteralProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) =>
         node.Node is Property.EnumLiteralProperty p ? ValueProperty(context, node, p.Item.Item2, syntaxView) : throw new Exception("Unexpected discriminator");
 
-    public static PropertyViewModel ProjectPropertyCase5(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) => ProjectLabelProperty(context, node, syntaxView);
-
     /// <summary>Option string property: the options comma separated, an unnamed option as a blank.</summary>
-    public static PropertyViewModel ProjectPropertyCase6(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) =>
+    public static PropertyViewModel ProjectOptionStringProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) =>
         node.Node is Property.OptionStringProperty p
             ? ValueProperty(context, node, string.Join(",", p.Item.Item2.Select(o => o == null ? " " : o.Value.Name)), syntaxView)
             : throw new Exception("Unexpected discriminator");
 
     /// <summary>Multi-language property: one row per language with its text.</summary>
-    public static PropertyViewModel ProjectPropertyCase7(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
+    public static PropertyViewModel ProjectMultiLanguageProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
     {
         if (node.Node is not Property.MultiLanguageProperty p)
             throw new Exception("Unexpected discriminator");
@@ -65,10 +61,8 @@ public static partial class ViewModelProjection
         return result;
     }
 
-    public static PropertyViewModel ProjectPropertyCase8(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) => ProjectIntProperty(context, node, syntaxView);
-
     /// <summary>Object reference property: the reference as a navigable object reference.</summary>
-    public static PropertyViewModel ProjectPropertyCase9(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
+    public static PropertyViewModel ProjectObjectReferenceProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
     {
         if (node.Node is not Property.ObjectReferenceProperty p)
             throw new Exception("Unexpected discriminator");
@@ -85,7 +79,7 @@ public static partial class ViewModelProjection
     /// Permissions property: one row per entry, the object (navigable when it names one) and its
     /// permission letters.
     /// </summary>
-    public static PropertyViewModel ProjectPropertyCase10(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
+    public static PropertyViewModel ProjectPermissionProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView)
     {
         if (node.Node is not Property.PermissionProperty p)
             throw new Exception("Unexpected discriminator");
@@ -113,8 +107,6 @@ public static partial class ViewModelProjection
         return result;
     }
 
-    public static PropertyViewModel ProjectPropertyCase11(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) => ProjectBooleanProperty(context, node, syntaxView);
-
     public static PropertyViewModel ProjectViewProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, Identifier id, ViewExpression view, SyntaxView syntaxView) =>
         ValueProperty(context, node, SourceValue(context, node, ((Property.ViewProperty)node.Node).Item.Item3), syntaxView);
 
@@ -135,15 +127,15 @@ public static partial class ViewModelProjection
         ValueProperty(context, node, field.Name, syntaxView);
 
     /// <summary>Enum literals property: the literals comma separated.</summary>
-    public static PropertyViewModel ProjectPropertyCase19(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) =>
+    public static PropertyViewModel ProjectEnumLiteralsProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) =>
         node.Node is Property.EnumLiteralsProperty p ? ValueProperty(context, node, string.Join(",", p.Item.Item2), syntaxView) : throw new Exception("Unexpected discriminator");
 
     /// <summary>Interface implementations property: one "interface = implementation" pair per entry, as written.</summary>
-    public static PropertyViewModel ProjectPropertyCase20(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) =>
+    public static PropertyViewModel ProjectInterfaceImplementationsProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) =>
         node.Node is Property.InterfaceImplementationsProperty p ? ValueProperty(context, node, SourceValue(context, node, p.Item.Item3), syntaxView) : throw new Exception("Unexpected discriminator");
 
     /// <summary>Comma separated objects property: the object references as written.</summary>
-    public static PropertyViewModel ProjectPropertyCase21(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) =>
+    public static PropertyViewModel ProjectCommaSeparatedObjectsProperty(ProjectionContextViewModel context, PropertyIndexNode<NodePath> node, SyntaxView syntaxView) =>
         node.Node is Property.CommaSeparatedObjectsProperty p
             ? ValueProperty(context, node, string.Join(", ", p.Item.Item2.Select(ObjectReferenceExtensions.ToSource)), syntaxView)
             : throw new Exception("Unexpected discriminator");
