@@ -288,16 +288,16 @@ public static partial class XmlXform
     /// </summary>
     internal static StmtCombiners<TContext, M.ls> StmtMarkupCombiners<TContext>(FSharpFunc<Position, M.ls> PositionMarkup)
         => new StmtCombiners<TContext, M.ls>(
-          new XmlXform.az<TContext>(PositionMarkup),
-          XmlXform.ba<TContext>.nq,
-          new XmlXform.bb<TContext>(PositionMarkup),
-          new XmlXform.bc<TContext>(PositionMarkup),
-          XmlXform.bd<TContext>.nr,
-          new XmlXform.be<TContext>(PositionMarkup),
-          new XmlXform.bf<TContext>(PositionMarkup),
-          new XmlXform.bg<TContext>(PositionMarkup),
-          new XmlXform.bh<TContext>(PositionMarkup),
-          XmlXform.bi<TContext>.ns,
+          new XmlXform.StmtSequenceMarkup<TContext>(PositionMarkup),
+          XmlXform.StmtEmptyMarkup<TContext>.Instance,
+          new XmlXform.StmtBlockMarkup<TContext>(PositionMarkup),
+          new XmlXform.StmtAssignMarkup<TContext>(PositionMarkup),
+          XmlXform.StmtExpMarkup<TContext>.Instance,
+          new XmlXform.StmtIfThenElseMarkup<TContext>(PositionMarkup),
+          new XmlXform.StmtIfThenMarkup<TContext>(PositionMarkup),
+          new XmlXform.StmtCaseMarkup<TContext>(PositionMarkup),
+          new XmlXform.CaseSequenceMarkup<TContext>(PositionMarkup),
+          XmlXform.CaseEmptyMarkup<TContext>.Instance,
           new XmlXform.CaseMarkup<TContext>(PositionMarkup),
           XmlXform.CaseElseEmptyMarkup<TContext>.Instance,
           new XmlXform.CaseElseMarkup<TContext>(PositionMarkup),
@@ -358,7 +358,7 @@ public static partial class XmlXform
         return pe switch
         {
             ParameterEvaluation.ByReference x =>
-                mi(PositionMarkup, "ByReference", x.Item),
+                PositionOnlyElement(PositionMarkup, "ByReference", x.Item),
             _ => // is By Value
                 M.ls.NewElement("ByValue", M.ls.Empty)
         };
@@ -385,7 +385,7 @@ public static partial class XmlXform
                 return PositionedElement2(PositionMarkup,
                                "NamedReturn",
                                ((ExpCombiners<TContext, M.ls>)ExpCombiners.Specialize<TContext>()).fIdentifier.Invoke(ctx).Invoke(name),
-                               mw<TContext>(PositionMarkup, ctx, namedType),
+                               TypeKindMarkup<TContext>(PositionMarkup, ctx, namedType),
                                namedPos);
 
             // Any Some value that is not NamedReturn is cast to UnNamedReturn; a third ReturnType
@@ -395,7 +395,7 @@ public static partial class XmlXform
                 var (t1, pos) = y.Item;
                 return PositionedElement1(PositionMarkup,
                                "UnNamedReturn",
-                               mw<TContext>(PositionMarkup, ctx, t1),
+                               TypeKindMarkup<TContext>(PositionMarkup, ctx, t1),
                                pos);
         }
     }
@@ -410,11 +410,11 @@ public static partial class XmlXform
         return ps switch
         {
             ProcedureScope.Local x =>
-                mi(PositionMarkup, "Local", x.Item),
+                PositionOnlyElement(PositionMarkup, "Local", x.Item),
             ProcedureScope.Internal x =>
-                mi(PositionMarkup, "Internal", x.Item),
+                PositionOnlyElement(PositionMarkup, "Internal", x.Item),
             ProcedureScope.Protected x =>
-                mi(PositionMarkup, "Protected", x.Item),
+                PositionOnlyElement(PositionMarkup, "Protected", x.Item),
             _       =>
                 M.ls.NewElement("Global", M.ls.Empty)
         };
@@ -468,46 +468,46 @@ public static partial class XmlXform
           fPermissionSequence:     new XmlXform.PermissionSequenceMarkup<TContext>(PositionMarkup),
           fPermission:             new XmlXform.PropertyPermissionMarkup<TContext>(PositionMarkup),
           fPropertyEmpty:          XmlXform.PropertyEmptyMarkup<TContext>.Instance,
-          fPropertySequence:       new XmlXform.di<TContext>(PositionMarkup),
-          fPropertyNull:           new XmlXform.dj<TContext>(PositionMarkup),
-          fStringProperty:         new XmlXform.dk<TContext>(PositionMarkup),
-          fEnumLiteralProperty:    new XmlXform.dl<TContext>(PositionMarkup),
-          fEnumLiteralsProperty:   new XmlXform.dm<TContext>(PositionMarkup),
-          fLabelProperty:          new XmlXform.dn<TContext>(PositionMarkup),
+          fPropertySequence:       new XmlXform.PropertySequenceMarkup<TContext>(PositionMarkup),
+          fPropertyNull:           new XmlXform.PropertyNullMarkup<TContext>(PositionMarkup),
+          fStringProperty:         new XmlXform.StringPropertyMarkup<TContext>(PositionMarkup),
+          fEnumLiteralProperty:    new XmlXform.EnumLiteralPropertyMarkup<TContext>(PositionMarkup),
+          fEnumLiteralsProperty:   new XmlXform.EnumLiteralsPropertyMarkup<TContext>(PositionMarkup),
+          fLabelProperty:          new XmlXform.LabelPropertyFolder<TContext>(PositionMarkup),
           fOptionValuesProperty:   OptionValuesPropertyMarkup<TContext>(PositionMarkup),
-          fMultiLanguageProperty:  new XmlXform.dr<TContext>(PositionMarkup),
-          fInterfaceImplementationsProperty: new XmlXform.ds<TContext>(PositionMarkup),
-          fIntProperty:            new XmlXform.dt<TContext>(PositionMarkup),
-          fBooleanProperty:        new XmlXform.du<TContext>(PositionMarkup),
-          fObjectReferenceProperty: new XmlXform.dv<TContext>(PositionMarkup),
-          fObjectReferencesProperty: new XmlXform.dw<TContext>(PositionMarkup),
-          fPermissionProperty:     new XmlXform.dx<TContext>(PositionMarkup),
-          fExpressionProperty:     new XmlXform.dy<TContext>(PositionMarkup),
-          fLiteralOrEnumLiteralProperty: new XmlXform.ea<TContext>(PositionMarkup),
-          fTableRelationProperty:  new XmlXform.ec<TContext>(PositionMarkup),
-          fViewProperty:           new XmlXform.ed<TContext>(PositionMarkup),
-          fOrderByProperty:        new XmlXform.ee<TContext>(PositionMarkup),
-          fLinkProperty:           new XmlXform.ef<TContext>(PositionMarkup),
-          fCalcFormulaProperty:    new XmlXform.eg<TContext>(PositionMarkup),
-          fFieldListProperty:      new XmlXform.eh<TContext>(PositionMarkup),
-          fPageFieldReferenceProperty: new XmlXform.ei<TContext>(PositionMarkup),
-          fTrigger:                new XmlXform.ej<TContext>(PositionMarkup),
-          fProperties:             new XmlXform.el<TContext>(PositionMarkup),
-          fTableRelationList:      XmlXform.em<TContext>.pd,
-          fTableRelation:          XmlXform.en<TContext>.pf,
-          fConditionList:          XmlXform.eo<TContext>.pg,
-          fCondition:              XmlXform.ep<TContext>.ph,
-          fConditionExpressionConst: XmlXform.eq<TContext>.pj,
-          fConditionExpressionFilter: XmlXform.er<TContext>.pk,
-          fAtomicFilterExpression: XmlXform.es<TContext>.pl,
-          fUnaryFilterExpression:  XmlXform.et<TContext>.pm,
-          fRangeFromFilterExpression: XmlXform.eu<TContext>.pn,
-          fSimpleBinaryFilterExpression: XmlXform.ev<TContext>.po,
-          fCompositeBinaryFilterExpression: XmlXform.ew<TContext>.pp,
-          fConditionExpressionField: XmlXform.ex<TContext>.pq,
-          fConditionExpressionDataItemField: XmlXform.ey<TContext>.pr,
-          fCalcFormula:            XmlXform.ez<TContext>.pt,
-          fOrderByExpressionList:  XmlXform.fa<TContext>.pu,
+          fMultiLanguageProperty:  new XmlXform.MultiLanguagePropertyMarkup<TContext>(PositionMarkup),
+          fInterfaceImplementationsProperty: new XmlXform.InterfaceImplementationsPropertyMarkup<TContext>(PositionMarkup),
+          fIntProperty:            new XmlXform.IntPropertyMarkup<TContext>(PositionMarkup),
+          fBooleanProperty:        new XmlXform.BooleanPropertyMarkup<TContext>(PositionMarkup),
+          fObjectReferenceProperty: new XmlXform.ObjectReferencePropertyMarkup<TContext>(PositionMarkup),
+          fObjectReferencesProperty: new XmlXform.ObjectReferencesPropertyMarkup<TContext>(PositionMarkup),
+          fPermissionProperty:     new XmlXform.PermissionPropertyMarkup<TContext>(PositionMarkup),
+          fExpressionProperty:     new XmlXform.ExpressionPropertyFolder<TContext>(PositionMarkup),
+          fLiteralOrEnumLiteralProperty: new XmlXform.LiteralOrEnumLiteralPropertyFolder<TContext>(PositionMarkup),
+          fTableRelationProperty:  new XmlXform.TableRelationPropertyMarkup<TContext>(PositionMarkup),
+          fViewProperty:           new XmlXform.ViewPropertyMarkup<TContext>(PositionMarkup),
+          fOrderByProperty:        new XmlXform.OrderByPropertyMarkup<TContext>(PositionMarkup),
+          fLinkProperty:           new XmlXform.LinkPropertyMarkup<TContext>(PositionMarkup),
+          fCalcFormulaProperty:    new XmlXform.CalcFormulaPropertyMarkup<TContext>(PositionMarkup),
+          fFieldListProperty:      new XmlXform.FieldListPropertyMarkup<TContext>(PositionMarkup),
+          fPageFieldReferenceProperty: new XmlXform.PageFieldReferencePropertyMarkup<TContext>(PositionMarkup),
+          fTrigger:                new XmlXform.TriggerFolder<TContext>(PositionMarkup),
+          fProperties:             new XmlXform.PropertiesMarkup<TContext>(PositionMarkup),
+          fTableRelationList:      XmlXform.TableRelationListMarkup<TContext>.Instance,
+          fTableRelation:          XmlXform.TableRelationMarkup<TContext>.Instance,
+          fConditionList:          XmlXform.ConditionListMarkup<TContext>.Instance,
+          fCondition:              XmlXform.ConditionMarkup<TContext>.Instance,
+          fConditionExpressionConst: XmlXform.ConditionExpressionConstMarkup<TContext>.Instance,
+          fConditionExpressionFilter: XmlXform.ConditionExpressionFilterMarkup<TContext>.Instance,
+          fAtomicFilterExpression: XmlXform.AtomicFilterExpressionMarkup<TContext>.Instance,
+          fUnaryFilterExpression:  XmlXform.UnaryFilterExpressionMarkup<TContext>.Instance,
+          fRangeFromFilterExpression: XmlXform.RangeFromFilterExpressionMarkup<TContext>.Instance,
+          fSimpleBinaryFilterExpression: XmlXform.SimpleBinaryFilterExpressionMarkup<TContext>.Instance,
+          fCompositeBinaryFilterExpression: XmlXform.CompositeBinaryFilterExpressionMarkup<TContext>.Instance,
+          fConditionExpressionField: XmlXform.ConditionExpressionFieldMarkup<TContext>.Instance,
+          fConditionExpressionDataItemField: XmlXform.ConditionExpressionDataItemFieldMarkup<TContext>.Instance,
+          fCalcFormula:            XmlXform.CalcFormulaMarkup<TContext>.Instance,
+          fOrderByExpressionList:  XmlXform.OrderByExpressionListMarkup<TContext>.Instance,
           fOrderByExpression:      FoldSortBy<TContext>(),
           fViewExpression:         FoldTableView<TContext>());
 
@@ -549,8 +549,8 @@ public static partial class XmlXform
           fAnalysisView:           PositionedNamedMarkup<TContext>(PositionMarkup, "AnalysisView"),
           fAnalysisViewList:       PairMarkup<TContext, AnalysisView, FSharpList<AnalysisView>>("AnalysisViewList"),
           fPageActions:            FoldPageActions<TContext>(),
-          fPageLayout:             XmlXform.gk<TContext>.rb,
-          fPageViews:              XmlXform.gl<TContext>.rc,
+          fPageLayout:             XmlXform.PageLayoutMarkup<TContext>.Instance,
+          fPageViews:              XmlXform.PageViewsMarkup<TContext>.Instance,
           fAnalysisViews:          WrapMarkup<TContext, FSharpList<AnalysisView>>("AnalysisViews"),
           fRequestPage:            RequestPageMarkup<TContext, PageLayout, PageActions>(PositionMarkup, "RequestPage"),
           fRequestPageExtension:   RequestPageMarkup<TContext, PageExtensionLayout, PageExtensionActions>(PositionMarkup, "RequestPageExtension"),
@@ -587,13 +587,13 @@ public static partial class XmlXform
     /// </summary>
     internal static ReportCombiners<TContext, M.ls> ReportMarkupCombiners<TContext>(FSharpFunc<Position, M.ls> PositionMarkup) =>
         new ReportCombiners<TContext, M.ls>(
-          fDataSet:                new XmlXform.hj<TContext>(PositionMarkup),
-          fReportDataItemsEmpty:   XmlXform.hk<TContext>.sb,
-          fReportDataItemsSequence: XmlXform.hl<TContext>.sc,
+          fDataSet:                new XmlXform.DataSetMarkup<TContext>(PositionMarkup),
+          fReportDataItemsEmpty:   XmlXform.ReportDataItemsEmptyMarkup<TContext>.Instance,
+          fReportDataItemsSequence: XmlXform.ReportDataItemsSequenceMarkup<TContext>.Instance,
           fReportDataItem:         ReportDataItemMarkup<TContext>(PositionMarkup),
           fReportColumnsEmpty:     EmptyMarkup<TContext>("ReportColumnsEmpty"),
           fReportColumnsSequence:  PairMarkup<TContext, ReportColumns, ReportColumns>("ReportColumnsSequence"),
-          fReportColumn:           XmlXform.hp<TContext>.sh,
+          fReportColumn:           XmlXform.ReportColumnMarkup<TContext>.Instance,
           fReportDataItemElementEmpty: EmptyMarkup<TContext>("ReportDataItemElementEmpty"),
           fReportDataItemElementSequence: PairMarkup<TContext, ReportDataItemElement, ReportDataItemElement>("ReportDataItemElementSequence"),
           fReportDataItemElement:  WrapMarkup<TContext, ReportElement>("ReportDataItemElement"),
@@ -682,7 +682,7 @@ public static partial class XmlXform
           fDotNetAssembly:         XmlXform.DotNetAssemblyFolder<TContext>.Instance,
           fDotNetTypeDeclarationEmpty: XmlXform.DotNetTypeDeclarationsEmptyFolder<TContext>.Instance,
           fDotNetTypeDeclarationSequence: XmlXform.DotNetTypeDeclarationSequenceFolder<TContext>.Instance,
-          fDotNetTypeDeclaration:  DotNetTypeDeclarationMarkup<TContext>(XmlXform.u.nl));
+          fDotNetTypeDeclaration:  DotNetTypeDeclarationMarkup<TContext>(XmlXform.PositionElementMarkup.Instance));
 
     /// <summary>
     /// One entry per object kind and its body; the object elements carry Id and Name attributes
@@ -704,17 +704,17 @@ public static partial class XmlXform
           fReport:                 FoldReport<TContext>(PositionMarkup),
           fReportExtensionBody:    FoldReportExtensionBody<TContext>(),
           fReportExtension:        FoldReportExtension<TContext>(PositionMarkup),
-          fTableBody:              XmlXform.kv<TContext>.uv,
-          fTable:                  TableMarkup(new XmlXform.kx<TContext>(PositionMarkup)),
-          fTableExtension:         new XmlXform.ky<TContext>(PositionMarkup),
-          fQueryBody:              XmlXform.la<TContext>.uy,
-          fQuery:                  new XmlXform.lb<TContext>(PositionMarkup),
-          fXmlPortBody:            XmlXform.lc<TContext>.uz,
-          fXmlPort:                new XmlXform.ld<TContext>(PositionMarkup),
-          fControlAddInBody:       XmlXform.lf<TContext>.va,
-          fControlAddIn:           XmlXform.lg<TContext>.vb,
-          fEnumBody:               XmlXform.lh<TContext>.vc,
-          fEnum:                   XmlXform.li<TContext>.vd,
+          fTableBody:              XmlXform.TableBodyFolder<TContext>.Instance,
+          fTable:                  TableMarkup(new XmlXform.TableDeclarationMarkup<TContext>(PositionMarkup)),
+          fTableExtension:         new XmlXform.TableExtensionFolder<TContext>(PositionMarkup),
+          fQueryBody:              XmlXform.QueryBodyMarkup<TContext>.Instance,
+          fQuery:                  new XmlXform.QueryMarkup<TContext>(PositionMarkup),
+          fXmlPortBody:            XmlXform.XmlPortBodyMarkup<TContext>.Instance,
+          fXmlPort:                new XmlXform.XmlPortMarkup<TContext>(PositionMarkup),
+          fControlAddInBody:       XmlXform.ControlAddInBodyMarkup<TContext>.Instance,
+          fControlAddIn:           XmlXform.ControlAddInMarkup<TContext>.Instance,
+          fEnumBody:               XmlXform.EnumBodyMarkup<TContext>.Instance,
+          fEnum:                   XmlXform.EnumMarkup<TContext>.Instance,
           fEnumExtension:          ExtensionMarkup<TContext, Tuple<Property, EnumValue>>(PositionMarkup, "EnumExtension"),
           fProfile:                NamedObjectMarkup<TContext>(PositionMarkup, "Profile"),
           fProfileExtension:       NamedExtensionMarkup<TContext, Property>(PositionMarkup, "ProfileExtension"),
@@ -732,11 +732,11 @@ public static partial class XmlXform
     {
         // One PositionMarkup instance is shared by every combinator group, so all position
         // elements in the output are formatted the same way.
-        FSharpFunc<Position, M.ls> PositionMarkup = XmlXform.u.nl;
+        FSharpFunc<Position, M.ls> PositionMarkup = XmlXform.PositionElementMarkup.Instance;
         // Expression combinators are built once as a type function and then specialised per use.
         // The same instance is passed to the code combinators, so identifiers nested in types and
         // in expressions render identically.
-        FSharpTypeFunc ExpCombiners = new XmlXform.ay(PositionMarkup);
+        FSharpTypeFunc ExpCombiners = new XmlXform.ExpMarkupCombinersFunc(PositionMarkup);
         return new Combiners<a, M.ls>(
                   stmtCombiners:     XmlXform.StmtMarkupCombiners<a>(PositionMarkup),
                   expCombiners:      (ExpCombiners<a, M.ls>)ExpCombiners.Specialize<a>(),

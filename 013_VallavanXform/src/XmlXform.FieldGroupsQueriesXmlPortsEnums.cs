@@ -222,7 +222,7 @@ namespace Vallavan.Xform
 
             public override FSharpFunc<ImmutableArray<Position>, Markup.ls> Invoke(TContext ctx, Folder.Folded<AbstractQueryElement, Markup.ls> aqeacc)
             {
-                return FuncConvert.FromFunc((ImmutableArray<Position> p) => XmlXform.PositionedElement1(XmlXform.u.nl, "Element", aqeacc.Result, p));
+                return FuncConvert.FromFunc((ImmutableArray<Position> p) => XmlXform.PositionedElement1(XmlXform.PositionElementMarkup.Instance, "Element", aqeacc.Result, p));
             }
 
             internal static readonly AbstractQueryElementFolder<TContext> Instance = new AbstractQueryElementFolder<TContext>();
@@ -337,7 +337,7 @@ namespace Vallavan.Xform
 
             public override FSharpFunc<ImmutableArray<Position>, Markup.ls> Invoke(TContext ctx, Folder.Folded<AbstractXmlPortNode, Markup.ls> nacc)
             {
-                return FuncConvert.FromFunc((ImmutableArray<Position> p) => XmlXform.PositionedElement1(XmlXform.u.nl, "Node", nacc.Result, p));
+                return FuncConvert.FromFunc((ImmutableArray<Position> p) => XmlXform.PositionedElement1(XmlXform.PositionElementMarkup.Instance, "Node", nacc.Result, p));
             }
 
             internal static readonly AbstractXmlPortNodeFolder<TContext> Instance = new AbstractXmlPortNodeFolder<TContext>();
@@ -381,7 +381,7 @@ namespace Vallavan.Xform
             {
                 // The position is the one of the source expression.
                 return FuncConvert.FromFunc((Position pos) =>
-                    XmlXform.PositionedElement4(XmlXform.u.nl, "FieldElement", XmlXform.NameAttribute(name), eacc.Result, nacc.Result, pacc.Result, ImmutableArray.Create(pos)));
+                    XmlXform.PositionedElement4(XmlXform.PositionElementMarkup.Instance, "FieldElement", XmlXform.NameAttribute(name), eacc.Result, nacc.Result, pacc.Result, ImmutableArray.Create(pos)));
             }
 
             internal static readonly XmlPortFieldElementFolder<TContext> Instance = new XmlPortFieldElementFolder<TContext>();
@@ -410,7 +410,7 @@ namespace Vallavan.Xform
             public override FSharpFunc<Position, Markup.ls> Invoke(TContext ctx, Identifier name, Folder.Folded<Expression, Markup.ls> eacc, Folder.Folded<Property, Markup.ls> pacc)
             {
                 return FuncConvert.FromFunc((Position pos) =>
-                    XmlXform.PositionedElement3(XmlXform.u.nl, "FieldAttribute", XmlXform.NameAttribute(name), eacc.Result, pacc.Result, ImmutableArray.Create(pos)));
+                    XmlXform.PositionedElement3(XmlXform.PositionElementMarkup.Instance, "FieldAttribute", XmlXform.NameAttribute(name), eacc.Result, pacc.Result, ImmutableArray.Create(pos)));
             }
 
             internal static readonly XmlPortFieldAttributeFolder<TContext> Instance = new XmlPortFieldAttributeFolder<TContext>();
@@ -460,7 +460,7 @@ namespace Vallavan.Xform
             public override FSharpFunc<ImmutableArray<Position>, Markup.ls> Invoke(TContext ctx, int id, Identifier name, Folder.Folded<Property, Markup.ls> pacc)
             {
                 return FuncConvert.FromFunc((ImmutableArray<Position> p) =>
-                    XmlXform.PositionedElement3(XmlXform.u.nl, "EnumValue", Markup.ls.NewAttribute("Id", id.ToString()), XmlXform.NameAttribute(name), pacc.Result, p));
+                    XmlXform.PositionedElement3(XmlXform.PositionElementMarkup.Instance, "EnumValue", Markup.ls.NewAttribute("Id", id.ToString()), XmlXform.NameAttribute(name), pacc.Result, p));
             }
 
             internal static readonly EnumValueFolder<TContext> Instance = new EnumValueFolder<TContext>();
@@ -503,7 +503,7 @@ namespace Vallavan.Xform
             public override FSharpFunc<ImmutableArray<Position>, Markup.ls> Invoke(TContext ctx, Identifier name, Folder.Folded<Property, Markup.ls> pacc, Folder.Folded<DotNetTypeDeclaration, Markup.ls> tacc)
             {
                 return FuncConvert.FromFunc((ImmutableArray<Position> p) =>
-                    XmlXform.PositionedElement3(XmlXform.u.nl, "DotNetAssembly", XmlXform.NameAttribute(name), pacc.Result, tacc.Result, p));
+                    XmlXform.PositionedElement3(XmlXform.PositionElementMarkup.Instance, "DotNetAssembly", XmlXform.NameAttribute(name), pacc.Result, tacc.Result, p));
             }
 
             internal static readonly DotNetAssemblyFolder<TContext> Instance = new DotNetAssemblyFolder<TContext>();

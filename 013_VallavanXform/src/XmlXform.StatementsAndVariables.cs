@@ -167,8 +167,8 @@ public static partial class XmlXform
 
       public override ls Invoke(TCtx ctx, Folded<Expression, ls> e1acc, Folded<Expression, ls> e2acc, Folded<Statement, ls> sacc, ImmutableArray<Position> p)
       {
-         // Both expressions go first and then the body; ml takes three child results where mk
-         // takes two.
+         // Both expressions go first and then the body; PositionedElement3 takes three child results where
+         // PositionedElement2 takes two.
          return PositionedElement3(PositionMarkup, "StmtForEach", e1acc.Result, e2acc.Result, sacc.Result, p);
       }
    }
@@ -205,7 +205,7 @@ public static partial class XmlXform
       {
          // An exit with no value carries only its positions, so it is a separate element rather
          // than StmtExit with an empty child.
-         return mi(PositionMarkup, "StmtExitNone", p);
+         return PositionOnlyElement(PositionMarkup, "StmtExitNone", p);
       }
    }
 
@@ -239,7 +239,7 @@ public static partial class XmlXform
       public override ls Invoke(TCtx ctx, ImmutableArray<Position> p)
       {
          // Break has no operands; only the positions are written.
-         return mi(PositionMarkup, "StmtBreak", p);
+         return PositionOnlyElement(PositionMarkup, "StmtBreak", p);
       }
    }
 
@@ -390,10 +390,10 @@ public static partial class XmlXform
          // anything else throws InvalidCastException.
          var combiners = (Vallavan.Folder.ExpCombiners<TCtx, ls>)Parent.ExpCombiners.Specialize<TCtx>();
          // Folded annotations and the scope flag are captured but never emitted. The type child is
-         // rebuilt from tdacc.Source through mw instead of using tdacc.Result.
+         // rebuilt from tdacc.Source through TypeKindMarkup instead of using tdacc.Result.
          return PositionedElement2(Parent.PositionMarkup, "VariableDeclaration",
             FSharpFunc<TCtx, Identifier>.InvokeFast(combiners.fIdentifier, ctx, id),
-            mw<TCtx>(Parent.PositionMarkup, ctx, tdacc.Source),
+            TypeKindMarkup<TCtx>(Parent.PositionMarkup, ctx, tdacc.Source),
             p);
       }
    }

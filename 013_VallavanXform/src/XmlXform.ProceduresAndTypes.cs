@@ -77,7 +77,7 @@ namespace Vallavan.Xform {
                 return PositionedElement3(PositionMarkup, "ParameterDeclaration",
                     ParameterEvaluationMarkup(PositionMarkup, pe),
                     FSharpFunc<TContext, Identifier>.InvokeFast<ls>(combiners.fIdentifier, ctx, id),
-                    mw<TContext>(PositionMarkup, ctx, tdacc.Source),
+                    TypeKindMarkup<TContext>(PositionMarkup, ctx, tdacc.Source),
                     p);
             }
         }
@@ -235,7 +235,7 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class EventHeaderMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, annoFoldTy, Identifier, pFoldTy, ImmutableArray<Position>, ls> {
             public override ls Invoke(TContext ctx, annoFoldTy annos, Identifier id, pFoldTy pdacc, ImmutableArray<Position> p) {
-                return PositionedElement3(XmlXform.u.nl, "EventHeader", ls.NewAttribute("Name", id.Name), annos.Result, pdacc.Result, p);
+                return PositionedElement3(XmlXform.PositionElementMarkup.Instance, "EventHeader", ls.NewAttribute("Name", id.Name), annos.Result, pdacc.Result, p);
             }
 
             internal static readonly EventHeaderMarkup<TContext> Instance = new EventHeaderMarkup<TContext>();
@@ -289,7 +289,7 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class QualifiedTypeMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, TypeDefinition, Folded<QualifiedName, ls>, ImmutableArray<Position>, ls> {
             public override ls Invoke(TContext ctx, TypeDefinition td, Folded<QualifiedName, ls> idacc, ImmutableArray<Position> p) {
-                return PositionedElement1(XmlXform.u.nl, "DotNetType", idacc.Result, p);
+                return PositionedElement1(XmlXform.PositionElementMarkup.Instance, "DotNetType", idacc.Result, p);
             }
 
             internal static readonly QualifiedTypeMarkup<TContext> Instance = new QualifiedTypeMarkup<TContext>();
@@ -298,7 +298,7 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class ArrayTypeMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, TypeDefinition, FSharpList<int>, tdFoldTy, ImmutableArray<Position>, ls> {
             public override ls Invoke(TContext ctx, TypeDefinition td, FSharpList<int> dimensions, tdFoldTy tdacc, ImmutableArray<Position> p) {
-                return PositionedElement2(XmlXform.u.nl, "ArrayType", DimensionsMarkup(dimensions), tdacc.Result, p);
+                return PositionedElement2(XmlXform.PositionElementMarkup.Instance, "ArrayType", DimensionsMarkup(dimensions), tdacc.Result, p);
             }
 
             internal static readonly ArrayTypeMarkup<TContext> Instance = new ArrayTypeMarkup<TContext>();
@@ -307,7 +307,7 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class MapTypeMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, TypeDefinition, tdFoldTy, tdFoldTy, ImmutableArray<Position>, ls> {
             public override ls Invoke(TContext ctx, TypeDefinition td, tdFoldTy keyacc, tdFoldTy valueacc, ImmutableArray<Position> p) {
-                return PositionedElement2(XmlXform.u.nl, "DictionaryType", keyacc.Result, valueacc.Result, p);
+                return PositionedElement2(XmlXform.PositionElementMarkup.Instance, "DictionaryType", keyacc.Result, valueacc.Result, p);
             }
 
             internal static readonly MapTypeMarkup<TContext> Instance = new MapTypeMarkup<TContext>();
@@ -316,7 +316,7 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class NestedTypeMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, TypeDefinition, tdFoldTy, ImmutableArray<Position>, ls> {
             public override ls Invoke(TContext ctx, TypeDefinition td, tdFoldTy eacc, ImmutableArray<Position> p) {
-                return PositionedElement1(XmlXform.u.nl, "ListType", eacc.Result, p);
+                return PositionedElement1(XmlXform.PositionElementMarkup.Instance, "ListType", eacc.Result, p);
             }
 
             internal static readonly NestedTypeMarkup<TContext> Instance = new NestedTypeMarkup<TContext>();
@@ -326,7 +326,7 @@ namespace Vallavan.Xform {
         internal sealed class SimpleTypeMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, TypeDefinition, ls> {
             public override ls Invoke(TContext ctx, TypeDefinition td) {
                 // A type of no other kind is written by its kind, as parameters and return types are.
-                return mw(XmlXform.u.nl, ctx, td);
+                return TypeKindMarkup(XmlXform.PositionElementMarkup.Instance, ctx, td);
             }
 
             internal static readonly SimpleTypeMarkup<TContext> Instance = new SimpleTypeMarkup<TContext>();
@@ -335,7 +335,7 @@ namespace Vallavan.Xform {
         [Serializable]
         internal sealed class IdentifierExpressionMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Identifier, exFoldTy, ImmutableArray<Position>, ls> {
             public override ls Invoke(TContext ctx, Identifier id, exFoldTy eacc, ImmutableArray<Position> p) {
-                return PositionedElement2(XmlXform.u.nl, "Annotation", ls.NewAttribute("Name", id.Name), eacc.Result, p);
+                return PositionedElement2(XmlXform.PositionElementMarkup.Instance, "Annotation", ls.NewAttribute("Name", id.Name), eacc.Result, p);
             }
 
             internal static readonly IdentifierExpressionMarkup<TContext> Instance = new IdentifierExpressionMarkup<TContext>();

@@ -25,17 +25,17 @@ public static partial class XmlXform
             RecursionControl.FullyRecursive<Unit>(), ls.Empty, ObjectMarkupCombiners<Unit>());
 
     /// <summary>A positioned element whose only child is its position markup.</summary>
-    internal static ls mi(FSharpFunc<Position, ls> PositionMarkup, string name, ImmutableArray<Position> p) =>
+    internal static ls PositionOnlyElement(FSharpFunc<Position, ls> PositionMarkup, string name, ImmutableArray<Position> p) =>
         ls.NewElement(name, PositionMarkup.Invoke(p.FirstOrDefault()));
 
     /// <summary>A type written as a "Type" element naming its kind (the union case), e.g. &lt;Type Name="TypeCode"/&gt;.</summary>
-    internal static ls mw<TContext>(FSharpFunc<Position, ls> PositionMarkup, TContext ctx, TypeDefinition td) =>
+    internal static ls TypeKindMarkup<TContext>(FSharpFunc<Position, ls> PositionMarkup, TContext ctx, TypeDefinition td) =>
         ls.NewElement("Type", ls.NewAttribute("Name", td == null ? "" : td.GetType() == typeof(TypeDefinition) ? $"Tag{td.Tag}" : td.GetType().Name));
 
     /// <summary>Position element: StopIndex, StartIndex, Column and Line attributes.</summary>
-    internal sealed class u : FSharpFunc<Position, ls>
+    internal sealed class PositionElementMarkup : FSharpFunc<Position, ls>
     {
-        internal static readonly u nl = new u();
+        internal static readonly PositionElementMarkup Instance = new PositionElementMarkup();
 
         public override ls Invoke(Position p) =>
             Element4("Position",
@@ -54,19 +54,19 @@ public static partial class XmlXform
                 ls.NewAttribute("Permissions", pi.Permissions), p);
     }
 
-    internal sealed partial class fa<b>
+    internal sealed partial class OrderByExpressionListMarkup<TContext>
     {
-        internal static readonly fa<b> pu = new fa<b>();
+        internal static readonly OrderByExpressionListMarkup<TContext> Instance = new OrderByExpressionListMarkup<TContext>();
 
-        public override ls Invoke(b ctx, Folded<OrderByExpression, ls> obacc, Folded<FSharpList<OrderByExpression>, ls> obsacc) =>
+        public override ls Invoke(TContext ctx, Folded<OrderByExpression, ls> obacc, Folded<FSharpList<OrderByExpression>, ls> obsacc) =>
             Element2("OrderByExpressionList", obacc.Result, obsacc.Result);
     }
 
-    internal sealed partial class hp<b>
+    internal sealed partial class ReportColumnMarkup<TContext>
     {
-        internal static readonly hp<b> sh = new hp<b>();
+        internal static readonly ReportColumnMarkup<TContext> Instance = new ReportColumnMarkup<TContext>();
 
-        public override FSharpFunc<ImmutableArray<Position>, ls> Invoke(b ctx, Identifier id, Folded<Expression, ls> eacc, Folded<Property, ls> pacc, Position pos) =>
+        public override FSharpFunc<ImmutableArray<Position>, ls> Invoke(TContext ctx, Identifier id, Folded<Expression, ls> eacc, Folded<Property, ls> pacc, Position pos) =>
             FuncConvert.FromFunc((ImmutableArray<Position> p) =>
                 Element3("ReportColumn", ls.NewAttribute("Name", id.Name), eacc.Result, pacc.Result));
     }
@@ -96,54 +96,54 @@ public static partial class XmlXform
             Element2("DotNetTypeDeclarationSequence", d1acc.Result, d2acc.Result);
     }
 
-    // ---- expression closures (the first six slots of ExpCombiners, built by ay)
+    // ---- expression closures (the first six slots of ExpCombiners, built by ExpMarkupCombinersFunc)
 
-    internal sealed class ac<b> : FSharpFunc<b, ls>
+    internal sealed class ExpressionEmptyMarkup<TContext> : FSharpFunc<TContext, ls>
     {
-        internal static readonly ac<b> nm = new ac<b>();
+        internal static readonly ExpressionEmptyMarkup<TContext> Instance = new ExpressionEmptyMarkup<TContext>();
 
-        public override ls Invoke(b ctx) => ls.NewElement("ExpressionEmpty", ls.Empty);
+        public override ls Invoke(TContext ctx) => ls.NewElement("ExpressionEmpty", ls.Empty);
     }
 
-    internal sealed class ad<b> : OptimizedClosures.FSharpFunc<b, Folded<Identifier, ls>, Folded<FSharpList<Identifier>, ls>, ls>
+    internal sealed class IdentifierSequenceMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Folded<Identifier, ls>, Folded<FSharpList<Identifier>, ls>, ls>
     {
-        internal static readonly ad<b> nn = new ad<b>();
+        internal static readonly IdentifierSequenceMarkup<TContext> Instance = new IdentifierSequenceMarkup<TContext>();
 
-        public override ls Invoke(b ctx, Folded<Identifier, ls> idacc, Folded<FSharpList<Identifier>, ls> idsacc) =>
+        public override ls Invoke(TContext ctx, Folded<Identifier, ls> idacc, Folded<FSharpList<Identifier>, ls> idsacc) =>
             Element2("IdentifierSequence", idacc.Result, idsacc.Result);
     }
 
-    internal sealed class ae<b>(FSharpFunc<Position, ls> PositionMarkup) : OptimizedClosures.FSharpFunc<b, Folded<Expression, ls>, Folded<Expression, ls>, P, ls>
+    internal sealed class ExpressionSequenceMarkup<TContext>(FSharpFunc<Position, ls> PositionMarkup) : OptimizedClosures.FSharpFunc<TContext, Folded<Expression, ls>, Folded<Expression, ls>, P, ls>
     {
-        public override ls Invoke(b ctx, Folded<Expression, ls> e1acc, Folded<Expression, ls> e2acc, P p) =>
+        public override ls Invoke(TContext ctx, Folded<Expression, ls> e1acc, Folded<Expression, ls> e2acc, P p) =>
             PositionedElement2(PositionMarkup, "ExpressionSequence", e1acc.Result, e2acc.Result, p);
     }
 
-    internal sealed class af<b>(FSharpFunc<Position, ls> PositionMarkup) : OptimizedClosures.FSharpFunc<b, Identifier, ls>
+    internal sealed class IdentifierMarkup<TContext>(FSharpFunc<Position, ls> PositionMarkup) : OptimizedClosures.FSharpFunc<TContext, Identifier, ls>
     {
-        public override ls Invoke(b ctx, Identifier id) =>
+        public override ls Invoke(TContext ctx, Identifier id) =>
             PositionedElement1(PositionMarkup, "Id", ls.NewAttribute("Name", id.Name), ImmutableArray.Create(id.Position));
     }
 
-    internal sealed class ag<b> : OptimizedClosures.FSharpFunc<b, Folded<Identifier, ls>, Folded<QualifiedName, ls>, ls>
+    internal sealed class QualifiedNameMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Folded<Identifier, ls>, Folded<QualifiedName, ls>, ls>
     {
-        internal static readonly ag<b> np = new ag<b>();
+        internal static readonly QualifiedNameMarkup<TContext> Instance = new QualifiedNameMarkup<TContext>();
 
-        public override ls Invoke(b ctx, Folded<Identifier, ls> idacc, Folded<QualifiedName, ls> qnacc) =>
+        public override ls Invoke(TContext ctx, Folded<Identifier, ls> idacc, Folded<QualifiedName, ls> qnacc) =>
             Element2("QualifiedName", idacc.Result, qnacc.Result);
     }
 
-    internal sealed class ah<b>(FSharpFunc<Position, ls> PositionMarkup) : OptimizedClosures.FSharpFunc<b, string, P, ls>
+    internal sealed class BigIntMarkup<TContext>(FSharpFunc<Position, ls> PositionMarkup) : OptimizedClosures.FSharpFunc<TContext, string, P, ls>
     {
-        public override ls Invoke(b ctx, string n, P p) =>
+        public override ls Invoke(TContext ctx, string n, P p) =>
             PositionedElement1(PositionMarkup, "BigInt", ls.NewAttribute("Value", n), p);
     }
 
-    internal sealed partial class ai<b>
+    internal sealed partial class BracketedExpMarkup<TContext>
     {
         public FSharpFunc<Position, ls> PositionMarkup;
 
-        internal ai(FSharpFunc<Position, ls> PositionMarkup)
+        internal BracketedExpMarkup(FSharpFunc<Position, ls> PositionMarkup)
         {
             this.PositionMarkup = PositionMarkup;
         }
@@ -256,7 +256,7 @@ public static partial class XmlXform
         FuncConvert.FromFunc((c ctx, string name, Folded<B, ls> bacc, P p) =>
             PositionedElement2(PositionMarkup, kind, ls.NewAttribute("Name", name), bacc.Result, p));
 
-    /// <summary>The table combiner kx predates the system-field argument; the system fields are left out of the markup.</summary>
+    /// <summary>The table combiner TableDeclarationMarkup predates the system-field argument; the system fields are left out of the markup.</summary>
     static FSharpFunc<c, FSharpFunc<int, FSharpFunc<string, FSharpFunc<Folded<T, ls>, FSharpFunc<Folded<FSharpList<SystemField>, ls>, FSharpFunc<P, ls>>>>>> TableMarkup<c, T>(FSharpFunc<c, FSharpFunc<int, FSharpFunc<string, FSharpFunc<Folded<T, ls>, FSharpFunc<P, ls>>>>> table) =>
         Fun6((c ctx, int id, string name, Folded<T, ls> tbacc, Folded<FSharpList<SystemField>, ls> sfacc, P p) =>
             FSharpFunc<c, int>.InvokeFast(table, ctx, id, name, tbacc, p));
@@ -270,7 +270,7 @@ public static partial class XmlXform
             PositionedElement4(PositionMarkup, "Field", ls.NewAttribute("Id", f.Item1.ToString()), NameAttribute(f.Item2), tdacc.Result, pacc.Result, p));
 
     static FSharpFunc<c, FSharpFunc<SystemField, ls>> SystemFieldMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
-        FuncConvert.FromFunc((c ctx, SystemField sf) => Element2("SystemField", NameAttribute(sf.Item.Item1), mw(PositionMarkup, ctx, sf.Item.Item2)));
+        FuncConvert.FromFunc((c ctx, SystemField sf) => Element2("SystemField", NameAttribute(sf.Item.Item1), TypeKindMarkup(PositionMarkup, ctx, sf.Item.Item2)));
 
     static FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<ObjectReference, FSharpFunc<Folded<ReportDataItemElement, ls>, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>>>> ReportDataItemMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
         Fun6((c ctx, Identifier id, ObjectReference table, Folded<ReportDataItemElement, ls> eacc, Folded<Property, ls> pacc, P p) =>

@@ -25,41 +25,41 @@ internal sealed partial class ReportExtensionMarkup<TContext> : FSharpFunc<Immut
 }
 
 [Serializable]
-internal sealed class kv<b> : OptimizedClosures.FSharpFunc<b, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Fields, global::Markup.ls>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Keys, global::Markup.ls>, FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.FieldGroups, global::Markup.ls>>, FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls>, global::Markup.ls>>
+internal sealed class TableBodyFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Fields, global::Markup.ls>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Keys, global::Markup.ls>, FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.FieldGroups, global::Markup.ls>>, FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls>, global::Markup.ls>>
 {
   /// <summary>
   /// This closure captures nothing, so one shared instance per type argument is enough and is
   /// reused for every call.
   /// </summary>
-  internal static readonly kv<b> uv = new kv<b>();
+  internal static readonly TableBodyFolder<TContext> Instance = new TableBodyFolder<TContext>();
 
   [global::System.Diagnostics.DebuggerNonUserCode]
-  internal kv()
+  internal TableBodyFolder()
   {
   }
 
   [global::System.Diagnostics.DebuggerNonUserCode]
   public override FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
-  global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls>, global::Markup.ls> Invoke(b ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Fields, global::Markup.ls> facc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Keys, global::Markup.ls> kacc, FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.FieldGroups, global::Markup.ls>> gacc)
+  global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls>, global::Markup.ls> Invoke(TContext ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Fields, global::Markup.ls> facc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Keys, global::Markup.ls> kacc, FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.FieldGroups, global::Markup.ls>> gacc)
   {
     // Here too the call is split in two. The properties, fields, keys and optional field groups
-    // are captured in kw, and the code section supplies the last argument when kw is invoked.
-    return new kw<b>(this, ctx, pacc, facc, kacc, gacc);
+    // are captured in TableBodyMarkup, and the code section supplies the last argument when TableBodyMarkup is invoked.
+    return new TableBodyMarkup<TContext>(this, ctx, pacc, facc, kacc, gacc);
   }
 }
 
 /// <summary>
-/// kw holds the first part of a TableBody fold until the code section arrives. The ctx and parent
+/// TableBodyMarkup holds the first part of a TableBody fold until the code section arrives. The ctx and parent
 /// fields are stored but never read in the body of Invoke.
 /// </summary>
 [Serializable]
-internal sealed class kw<b> : FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>,
+internal sealed class TableBodyMarkup<TContext> : FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>,
 global::Markup.ls>, global::Markup.ls>
 {
   [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-  public Vallavan.Xform.XmlXform.kv<b> parent;
+  public Vallavan.Xform.XmlXform.TableBodyFolder<TContext> parent;
 
-  public b ctx;
+  public TContext ctx;
 
   public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc;
 
@@ -70,7 +70,7 @@ global::Markup.ls>, global::Markup.ls>
   public FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.FieldGroups, global::Markup.ls>> gacc;
 
   [global::System.Diagnostics.DebuggerNonUserCode]
-  internal kw(kv<b> parent, b ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Fields, global::Markup.ls> facc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Keys, global::Markup.ls> kacc, FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.FieldGroups, global::Markup.ls>> gacc)
+  internal TableBodyMarkup(TableBodyFolder<TContext> parent, TContext ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Fields, global::Markup.ls> facc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Keys, global::Markup.ls> kacc, FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.FieldGroups, global::Markup.ls>> gacc)
   {
     this.parent = parent;
     this.ctx = ctx;
@@ -113,21 +113,21 @@ global::Markup.ls>, global::Markup.ls>
 
 /// <summary>
 /// This closure builds a Table element from the id, the name, the folded body and the source
-/// positions, and passes them through ml together with the position formatter it captured.
+/// positions, and passes them through PositionedElement3 together with the position formatter it captured.
 /// </summary>
 [Serializable]
-internal sealed class kx<b> : OptimizedClosures.FSharpFunc<b, int, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Fields, global::Vallavan.Syntax.Keys, FSharpOption<global::Vallavan.Syntax.FieldGroups>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>
+internal sealed class TableDeclarationMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, int, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Fields, global::Vallavan.Syntax.Keys, FSharpOption<global::Vallavan.Syntax.FieldGroups>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>
 {
   [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
   public FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup;
 
   [global::System.Diagnostics.DebuggerNonUserCode]
-  internal kx(FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup)
+  internal TableDeclarationMarkup(FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup)
   {
     this.PositionMarkup = PositionMarkup;
   }
 
-  public override global::Markup.ls Invoke(b ctx, int id, string name, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Fields,
+  public override global::Markup.ls Invoke(TContext ctx, int id, string name, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Fields,
   global::Vallavan.Syntax.Keys, FSharpOption<global::Vallavan.Syntax.FieldGroups>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
   global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls> tbacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
   {
@@ -140,11 +140,11 @@ internal sealed class kx<b> : OptimizedClosures.FSharpFunc<b, int, string, globa
 }
 
 /// <summary>
-/// This closure handles tables that name a base object. Unlike kx, it returns a function that still
-/// waits for the positions, and kz finishes the element when those arrive.
+/// This closure handles tables that name a base object. Unlike TableDeclarationMarkup, it returns a function that still
+/// waits for the positions, and TableExtensionMarkup finishes the element when those arrive.
 /// </summary>
 [Serializable]
-internal sealed class ky<b> : OptimizedClosures.FSharpFunc<b, int, string, global::Vallavan.Syntax.ObjectReference,
+internal sealed class TableExtensionFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, int, string, global::Vallavan.Syntax.ObjectReference,
 global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Fields, global::Vallavan.Syntax.Keys,
 FSharpOption<global::Vallavan.Syntax.FieldGroups>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls>, FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>,
 global::Markup.ls>>
@@ -153,34 +153,34 @@ global::Markup.ls>>
   public FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup;
 
   [global::System.Diagnostics.DebuggerNonUserCode]
-  internal ky(FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup)
+  internal TableExtensionFolder(FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup)
   {
     this.PositionMarkup = PositionMarkup;
   }
 
   [global::System.Diagnostics.DebuggerNonUserCode]
-  public override FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls> Invoke(b ctx, int id,
+  public override FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls> Invoke(TContext ctx, int id,
   string name, global::Vallavan.Syntax.ObjectReference bid, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Fields,
   global::Vallavan.Syntax.Keys, FSharpOption<global::Vallavan.Syntax.FieldGroups>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
   global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls> tbacc)
   {
     // The work is split across two calls. The first call takes everything except the positions and
-    // returns kz holding the captured values; the element is built only once the positions array
+    // returns TableExtensionMarkup holding the captured values; the element is built only once the positions array
     // is supplied.
-    return new kz<b>(PositionMarkup, this, ctx, id, name, bid, tbacc);
+    return new TableExtensionMarkup<TContext>(PositionMarkup, this, ctx, id, name, bid, tbacc);
   }
 }
 
 [Serializable]
-internal sealed class kz<b> : FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>
+internal sealed class TableExtensionMarkup<TContext> : FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>
 {
   [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
   public FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup;
 
   [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-  public Vallavan.Xform.XmlXform.ky<b> parent;
+  public Vallavan.Xform.XmlXform.TableExtensionFolder<TContext> parent;
 
-  public b ctx;
+  public TContext ctx;
 
   public int id;
 
@@ -192,7 +192,7 @@ internal sealed class kz<b> : FSharpFunc<ImmutableArray<global::Vallavan.Syntax.
 FSharpOption<global::Vallavan.Syntax.FieldGroups>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls> tbacc;
 
   [global::System.Diagnostics.DebuggerNonUserCode]
-  internal kz(FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup, Vallavan.Xform.XmlXform.ky<b> parent, b ctx, int id, string name, global::Vallavan.Syntax.ObjectReference bid, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property,
+  internal TableExtensionMarkup(FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup, Vallavan.Xform.XmlXform.TableExtensionFolder<TContext> parent, TContext ctx, int id, string name, global::Vallavan.Syntax.ObjectReference bid, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property,
   global::Vallavan.Syntax.Fields, global::Vallavan.Syntax.Keys, FSharpOption<global::Vallavan.Syntax.FieldGroups>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
   global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls> tbacc)
   {
@@ -207,7 +207,7 @@ FSharpOption<global::Vallavan.Syntax.FieldGroups>, global::System.Tuple<global::
 
   public override global::Markup.ls Invoke(ImmutableArray<global::Vallavan.Syntax.Position> p)
   {
-    // This uses parent.PositionMarkup, not the PositionMarkup field of this closure. ky passes its
+    // This uses parent.PositionMarkup, not the PositionMarkup field of this closure. TableExtensionFolder passes its
     // own field in as both values, so the two are the same object and either one works.
     return global::Vallavan.Xform.XmlXform.PositionedElement4(parent.PositionMarkup,
       "Table",
@@ -219,19 +219,19 @@ FSharpOption<global::Vallavan.Syntax.FieldGroups>, global::System.Tuple<global::
 }
 
 [Serializable]
-internal sealed class la<b> : OptimizedClosures.FSharpFunc<b, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElements, global::Markup.ls>, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls>, global::Markup.ls>
+internal sealed class QueryBodyMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElements, global::Markup.ls>, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls>, global::Markup.ls>
 {
   /// <summary>
   /// This closure captures nothing, so a single shared instance serves all query bodies.
   /// </summary>
-  internal static readonly la<b> uy = new la<b>();
+  internal static readonly QueryBodyMarkup<TContext> Instance = new QueryBodyMarkup<TContext>();
 
   [global::System.Diagnostics.DebuggerNonUserCode]
-  internal la()
+  internal QueryBodyMarkup()
   {
   }
 
-  public override global::Markup.ls Invoke(b ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElements, global::Markup.ls> eacc, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
+  public override global::Markup.ls Invoke(TContext ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElements, global::Markup.ls> eacc, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
   global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls> cacc)
   {
     // The QueryBody children are ordered properties, elements, code. The ctx argument is accepted
@@ -244,19 +244,19 @@ internal sealed class la<b> : OptimizedClosures.FSharpFunc<b, global::Vallavan.F
 }
 
 [Serializable]
-internal sealed class lb<b> : OptimizedClosures.FSharpFunc<b, int, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.QueryElements, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>,
+internal sealed class QueryMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, int, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.QueryElements, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>,
 global::Markup.ls>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>
 {
   [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
   public FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup;
 
   [global::System.Diagnostics.DebuggerNonUserCode]
-  internal lb(FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup)
+  internal QueryMarkup(FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup)
   {
     this.PositionMarkup = PositionMarkup;
   }
 
-  public override global::Markup.ls Invoke(b ctx, int id, string name, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.QueryElements,
+  public override global::Markup.ls Invoke(TContext ctx, int id, string name, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.QueryElements,
   global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls> qbacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
   {
     // A query element carries only Id and Name, and the whole folded query body becomes its
@@ -269,7 +269,7 @@ global::Markup.ls>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Ma
 }
 
 [Serializable]
-internal sealed class lc<b> : OptimizedClosures.FSharpFunc<b, Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls>, FSharpOption<Vallavan.Folder.Folded<global::Vallavan.Syntax.XmlPortSchema,
+internal sealed class XmlPortBodyMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls>, FSharpOption<Vallavan.Folder.Folded<global::Vallavan.Syntax.XmlPortSchema,
 global::Markup.ls>>, FSharpOption<Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, FSharpOption<global::Vallavan.Syntax.PageLayout>, FSharpOption<global::Vallavan.Syntax.PageActions>,
 global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Vallavan.Syntax.Identifier, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls>>, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>,
 global::Markup.ls>, global::Markup.ls>
@@ -277,14 +277,14 @@ global::Markup.ls>, global::Markup.ls>
   /// <summary>
   /// This closure captures nothing, so a single shared instance serves every call.
   /// </summary>
-  internal static readonly lc<b> uz = new lc<b>();
+  internal static readonly XmlPortBodyMarkup<TContext> Instance = new XmlPortBodyMarkup<TContext>();
 
   [global::System.Diagnostics.DebuggerNonUserCode]
-  internal lc()
+  internal XmlPortBodyMarkup()
   {
   }
 
-  public override global::Markup.ls Invoke(b ctx, Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, FSharpOption<Vallavan.Folder.Folded<global::Vallavan.Syntax.XmlPortSchema, global::Markup.ls>> eacc, FSharpOption<Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, FSharpOption<global::Vallavan.Syntax.PageLayout>,
+  public override global::Markup.ls Invoke(TContext ctx, Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, FSharpOption<Vallavan.Folder.Folded<global::Vallavan.Syntax.XmlPortSchema, global::Markup.ls>> eacc, FSharpOption<Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, FSharpOption<global::Vallavan.Syntax.PageLayout>,
   FSharpOption<global::Vallavan.Syntax.PageActions>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Vallavan.Syntax.Identifier, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls>> rpacc, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
   global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Markup.ls> cacc)
   {
@@ -294,7 +294,7 @@ global::Markup.ls>, global::Markup.ls>
 }
 
 [Serializable]
-internal sealed class ld<b> : OptimizedClosures.FSharpFunc<b, int, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, FSharpOption<global::Vallavan.Syntax.XmlPortSchema>,
+internal sealed class XmlPortMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, int, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, FSharpOption<global::Vallavan.Syntax.XmlPortSchema>,
 FSharpOption<global::System.Tuple<global::Vallavan.Syntax.Property, FSharpOption<global::Vallavan.Syntax.PageLayout>, FSharpOption<global::Vallavan.Syntax.PageActions>,
 global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Vallavan.Syntax.Identifier, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>,
 global::Markup.ls>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>
@@ -303,12 +303,12 @@ global::Markup.ls>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Ma
   public FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup;
 
   [global::System.Diagnostics.DebuggerNonUserCode]
-  internal ld(FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup)
+  internal XmlPortMarkup(FSharpFunc<global::Vallavan.Syntax.Position, global::Markup.ls> PositionMarkup)
   {
     this.PositionMarkup = PositionMarkup;
   }
 
-  public override global::Markup.ls Invoke(b ctx, int id, string name, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, FSharpOption<global::Vallavan.Syntax.XmlPortSchema>,
+  public override global::Markup.ls Invoke(TContext ctx, int id, string name, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, FSharpOption<global::Vallavan.Syntax.XmlPortSchema>,
   FSharpOption<global::System.Tuple<global::Vallavan.Syntax.Property, FSharpOption<global::Vallavan.Syntax.PageLayout>, FSharpOption<global::Vallavan.Syntax.PageActions>,
   global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>, global::Vallavan.Syntax.Identifier, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration,
   global::Vallavan.Syntax.EventDeclaration, ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Markup.ls> xbacc, ImmutableArray<global::Vallavan.Syntax.Position> p)
@@ -321,21 +321,21 @@ global::Markup.ls>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Ma
 }
 
 [Serializable]
-internal sealed class lf<b> : OptimizedClosures.FSharpFunc<b, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls>,
+internal sealed class ControlAddInBodyMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls>,
 global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ProcedureDeclaration, global::Markup.ls>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EventDeclaration, global::Markup.ls>,
 global::Markup.ls>
 {
   /// <summary>
   /// This closure captures nothing, so a single shared instance serves every call.
   /// </summary>
-  internal static readonly lf<b> va = new lf<b>();
+  internal static readonly ControlAddInBodyMarkup<TContext> Instance = new ControlAddInBodyMarkup<TContext>();
 
   [global::System.Diagnostics.DebuggerNonUserCode]
-  internal lf()
+  internal ControlAddInBodyMarkup()
   {
   }
 
-  public override global::Markup.ls Invoke(b ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ProcedureDeclaration,
+  public override global::Markup.ls Invoke(TContext ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ProcedureDeclaration,
   global::Markup.ls> pdacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EventDeclaration, global::Markup.ls> edacc)
   {
     return global::Vallavan.Xform.XmlXform.Element3("ControlAddInBody", pacc.Result, pdacc.Result, edacc.Result);
@@ -343,45 +343,45 @@ global::Markup.ls>
 }
 
 [Serializable]
-internal sealed class lg<b> : OptimizedClosures.FSharpFunc<b, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property,
+internal sealed class ControlAddInMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property,
 global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration>, global::Markup.ls>, FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>,
 global::Markup.ls>>
 {
   /// <summary>
   /// This closure captures nothing, so a single shared instance serves every call.
   /// </summary>
-  internal static readonly lg<b> vb = new lg<b>();
+  internal static readonly ControlAddInMarkup<TContext> Instance = new ControlAddInMarkup<TContext>();
 
   [global::System.Diagnostics.DebuggerNonUserCode]
-  internal lg()
+  internal ControlAddInMarkup()
   {
   }
 
-  public override FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls> Invoke(b ctx, string name, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property,
+  public override FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls> Invoke(TContext ctx, string name, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property,
   global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration>, global::Markup.ls> p)
   {
     // The positions come last, through the returned function.
     return FuncConvert.FromFunc((ImmutableArray<global::Vallavan.Syntax.Position> positions) =>
-      global::Vallavan.Xform.XmlXform.PositionedElement2(global::Vallavan.Xform.XmlXform.u.nl, "ControlAddIn",
+      global::Vallavan.Xform.XmlXform.PositionedElement2(global::Vallavan.Xform.XmlXform.PositionElementMarkup.Instance, "ControlAddIn",
         global::Markup.ls.NewAttribute("Name", name), p.Result, positions));
   }
 }
 
 [Serializable]
-internal sealed class lh<b> : OptimizedClosures.FSharpFunc<b, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls>,
+internal sealed class EnumBodyMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls>,
 global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EnumValue, global::Markup.ls>, global::Markup.ls>
 {
   /// <summary>
   /// This closure captures nothing, so a single shared instance serves every call.
   /// </summary>
-  internal static readonly lh<b> vc = new lh<b>();
+  internal static readonly EnumBodyMarkup<TContext> Instance = new EnumBodyMarkup<TContext>();
 
   [global::System.Diagnostics.DebuggerNonUserCode]
-  internal lh()
+  internal EnumBodyMarkup()
   {
   }
 
-  public override global::Markup.ls Invoke(b ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EnumValue,
+  public override global::Markup.ls Invoke(TContext ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Markup.ls> pacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EnumValue,
   global::Markup.ls> evacc)
   {
     return global::Vallavan.Xform.XmlXform.Element2("EnumBody", pacc.Result, evacc.Result);
@@ -389,27 +389,27 @@ global::Vallavan.Folder.Folded<global::Vallavan.Syntax.EnumValue, global::Markup
 }
 
 [Serializable]
-internal sealed class li<b> : OptimizedClosures.FSharpFunc<b, int, string, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference>,
+internal sealed class EnumMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, int, string, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference>,
 FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.EnumValue>, global::Markup.ls>, FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>,
 global::Markup.ls>>>
 {
   /// <summary>
   /// This closure captures nothing, so a single shared instance serves every call.
   /// </summary>
-  internal static readonly li<b> vd = new li<b>();
+  internal static readonly EnumMarkup<TContext> Instance = new EnumMarkup<TContext>();
 
   [global::System.Diagnostics.DebuggerNonUserCode]
-  internal li()
+  internal EnumMarkup()
   {
   }
 
   public override FSharpFunc<global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.EnumValue>, global::Markup.ls>,
-  FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>> Invoke(b ctx, int id, string name, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference> p)
+  FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Markup.ls>> Invoke(TContext ctx, int id, string name, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference> p)
   {
     // Id and Name attributes and the folded body, as for a codeunit; implemented interfaces are not written.
     return FuncConvert.FromFunc((global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.EnumValue>, global::Markup.ls> bacc,
       ImmutableArray<global::Vallavan.Syntax.Position> positions) =>
-      global::Vallavan.Xform.XmlXform.PositionedElement3(global::Vallavan.Xform.XmlXform.u.nl, "Enum",
+      global::Vallavan.Xform.XmlXform.PositionedElement3(global::Vallavan.Xform.XmlXform.PositionElementMarkup.Instance, "Enum",
         global::Markup.ls.NewAttribute("Id", id.ToString()), global::Markup.ls.NewAttribute("Name", name), bacc.Result, positions));
   }
 }

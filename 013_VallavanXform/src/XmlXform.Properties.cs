@@ -16,16 +16,16 @@ namespace Vallavan.Xform {
     /// source position attributes for the positions it is given.
     /// </summary>
     [Serializable]
-    internal sealed class di<b> : OptimizedClosures.FSharpFunc<b, Folded<Property, ls>, Folded<Property, ls>, ImmutableArray<Position>, ls> {
+    internal sealed class PropertySequenceMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Folded<Property, ls>, Folded<Property, ls>, ImmutableArray<Position>, ls> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
 
         [DebuggerNonUserCode]
-        internal di(FSharpFunc<Position, ls> PositionMarkup) {
+        internal PropertySequenceMarkup(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
 
-        public override ls Invoke(b ctx, Folded<Property, ls> p1acc, Folded<Property, ls> p2acc, ImmutableArray<Position> p) {
+        public override ls Invoke(TContext ctx, Folded<Property, ls> p1acc, Folded<Property, ls> p2acc, ImmutableArray<Position> p) {
             // A property sequence is two folded halves. Their results are nested in fold order,
             // first half then second, so the XML keeps the source order.
             return PositionedElement2(PositionMarkup, "PropertySequence", p1acc.Result, p2acc.Result, p);
@@ -33,16 +33,16 @@ namespace Vallavan.Xform {
     }
 
     [Serializable]
-    internal sealed class dj<b> : OptimizedClosures.FSharpFunc<b, Property, Identifier, ImmutableArray<Position>, ls> {
+    internal sealed class PropertyNullMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Property, Identifier, ImmutableArray<Position>, ls> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
 
         [DebuggerNonUserCode]
-        internal dj(FSharpFunc<Position, ls> PositionMarkup) {
+        internal PropertyNullMarkup(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
 
-        public override ls Invoke(b ctx, Property node, Identifier k, ImmutableArray<Position> p) {
+        public override ls Invoke(TContext ctx, Property node, Identifier k, ImmutableArray<Position> p) {
             // A null property has no value, so only the Name attribute is passed, through the
             // single-attribute form.
             return PositionedElement1(PositionMarkup, "PropertyNull", Attr.NewAttribute("Name", k.Name), p);
@@ -50,16 +50,16 @@ namespace Vallavan.Xform {
     }
 
     [Serializable]
-    internal sealed class dk<b> : OptimizedClosures.FSharpFunc<b, Property, Identifier, string, ImmutableArray<Position>, ls> {
+    internal sealed class StringPropertyMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Property, Identifier, string, ImmutableArray<Position>, ls> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
 
         [DebuggerNonUserCode]
-        internal dk(FSharpFunc<Position, ls> PositionMarkup) {
+        internal StringPropertyMarkup(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
 
-        public override ls Invoke(b ctx, Property node, Identifier k, string v, ImmutableArray<Position> p) {
+        public override ls Invoke(TContext ctx, Property node, Identifier k, string v, ImmutableArray<Position> p) {
             // Name and Value go into the output as they are. Any escaping for XML is left to the
             // markup layer.
             return PositionedElement2(PositionMarkup, "StringProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", v), p);
@@ -67,32 +67,32 @@ namespace Vallavan.Xform {
     }
 
     [Serializable]
-    internal sealed class dl<b> : OptimizedClosures.FSharpFunc<b, Property, Identifier, string, ImmutableArray<Position>, ls> {
+    internal sealed class EnumLiteralPropertyMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Property, Identifier, string, ImmutableArray<Position>, ls> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
 
         [DebuggerNonUserCode]
-        internal dl(FSharpFunc<Position, ls> PositionMarkup) {
+        internal EnumLiteralPropertyMarkup(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
 
-        public override ls Invoke(b ctx, Property node, Identifier k, string v, ImmutableArray<Position> p) {
+        public override ls Invoke(TContext ctx, Property node, Identifier k, string v, ImmutableArray<Position> p) {
             // Same shape as a string property. Only the element name tells the two kinds apart.
             return PositionedElement2(PositionMarkup, "EnumLiteralProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", v), p);
         }
     }
 
     [Serializable]
-    internal sealed class dm<b> : OptimizedClosures.FSharpFunc<b, Property, Identifier, FSharpList<string>, ImmutableArray<Position>, ls> {
+    internal sealed class EnumLiteralsPropertyMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Property, Identifier, FSharpList<string>, ImmutableArray<Position>, ls> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
 
         [DebuggerNonUserCode]
-        internal dm(FSharpFunc<Position, ls> PositionMarkup) {
+        internal EnumLiteralsPropertyMarkup(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
 
-        public override ls Invoke(b ctx, Property node, Identifier k, FSharpList<string> v, ImmutableArray<Position> p) {
+        public override ls Invoke(TContext ctx, Property node, Identifier k, FSharpList<string> v, ImmutableArray<Position> p) {
             // This is the list form of an enum literal property. It emits the same element name as
             // the single form, and Value is the fixed text "..." whatever the list holds, even
             // when the list is empty.
@@ -101,42 +101,42 @@ namespace Vallavan.Xform {
     }
 
     [Serializable]
-    internal sealed class dn<b> : OptimizedClosures.FSharpFunc<b, Property, Identifier, string, FSharpOption<LabelAttributes>, FSharpFunc<ImmutableArray<Position>, ls>> {
+    internal sealed class LabelPropertyFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Property, Identifier, string, FSharpOption<LabelAttributes>, FSharpFunc<ImmutableArray<Position>, ls>> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
 
         [DebuggerNonUserCode]
-        internal dn(FSharpFunc<Position, ls> PositionMarkup) {
+        internal LabelPropertyFolder(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
 
         [DebuggerNonUserCode]
-        public override FSharpFunc<ImmutableArray<Position>, ls> Invoke(b ctx, Property node, Identifier k, string v, FSharpOption<LabelAttributes> attributes) {
+        public override FSharpFunc<ImmutableArray<Position>, ls> Invoke(TContext ctx, Property node, Identifier k, string v, FSharpOption<LabelAttributes> attributes) {
             // Returns a closure (dp) instead of markup because this fold step takes the positions
             // in a separate call. The captured context, node and label attributes go with it, and
             // no markup exists until that closure runs.
-            return new dp<b>(PositionMarkup, this, ctx, node, k, v, attributes);
+            return new LabelPropertyMarkup<TContext>(PositionMarkup, this, ctx, node, k, v, attributes);
         }
     }
 
     [Serializable]
-    internal sealed class dp<b> : FSharpFunc<ImmutableArray<Position>, ls> {
+    internal sealed class LabelPropertyMarkup<TContext> : FSharpFunc<ImmutableArray<Position>, ls> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public dn<b> owner;
+        public LabelPropertyFolder<TContext> owner;
         /// <summary>
         /// The context, node and attributes are captured but never read when the closure runs. Only
         /// k and v reach the output.
         /// </summary>
-        public b ctx;
+        public TContext ctx;
         public Property node;
         public Identifier k;
         public string v;
         public FSharpOption<LabelAttributes> attributes;
 
         [DebuggerNonUserCode]
-        internal dp(FSharpFunc<Position, ls> PositionMarkup, dn<b> owner, b ctx, Property node, Identifier k, string v, FSharpOption<LabelAttributes> attributes) {
+        internal LabelPropertyMarkup(FSharpFunc<Position, ls> PositionMarkup, LabelPropertyFolder<TContext> owner, TContext ctx, Property node, Identifier k, string v, FSharpOption<LabelAttributes> attributes) {
             this.PositionMarkup = PositionMarkup;
             this.owner = owner;
             this.ctx = ctx;
@@ -147,7 +147,7 @@ namespace Vallavan.Xform {
         }
 
         public override ls Invoke(ImmutableArray<Position> p) {
-            dn<b> closure = owner;
+            LabelPropertyFolder<TContext> closure = owner;
             Identifier key = k;
             string value = v;
             // Reads PositionMarkup through the owner, not this instance's own copy. Both are set
@@ -158,31 +158,31 @@ namespace Vallavan.Xform {
     }
 
     [Serializable]
-    internal sealed class dq<b> : OptimizedClosures.FSharpFunc<b, Property, Identifier, FSharpList<FSharpOption<Identifier>>, ImmutableArray<Position>, ls> {
+    internal sealed class OptionIdentifiersStringPropertyMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Property, Identifier, FSharpList<FSharpOption<Identifier>>, ImmutableArray<Position>, ls> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
 
         [DebuggerNonUserCode]
-        internal dq(FSharpFunc<Position, ls> PositionMarkup) {
+        internal OptionIdentifiersStringPropertyMarkup(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
 
-        public override ls Invoke(b ctx, Property node, Identifier k, FSharpList<FSharpOption<Identifier>> vs, ImmutableArray<Position> p) {
+        public override ls Invoke(TContext ctx, Property node, Identifier k, FSharpList<FSharpOption<Identifier>> vs, ImmutableArray<Position> p) {
             return PositionedElement2(PositionMarkup, "StringProperty", Attr.NewAttribute("Name", k.Name), Attr.NewAttribute("Value", "(values todo)"), p);
         }
     }
 
     [Serializable]
-    internal sealed class dr<b> : OptimizedClosures.FSharpFunc<b, Property, Identifier, FSharpList<IdentifierEqualsString>, ImmutableArray<Position>, ls> {
+    internal sealed class MultiLanguagePropertyMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Property, Identifier, FSharpList<IdentifierEqualsString>, ImmutableArray<Position>, ls> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
 
         [DebuggerNonUserCode]
-        internal dr(FSharpFunc<Position, ls> PositionMarkup) {
+        internal MultiLanguagePropertyMarkup(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
 
-        public override ls Invoke(b ctx, Property node, Identifier k, FSharpList<IdentifierEqualsString> iess, ImmutableArray<Position> p) {
+        public override ls Invoke(TContext ctx, Property node, Identifier k, FSharpList<IdentifierEqualsString> iess, ImmutableArray<Position> p) {
             // The texts follow the name, each "ENU = text", as a multi-language label writes them.
             return PositionedElement2(PositionMarkup, "MultiLanguageProperty", Attr.NewAttribute("Name", k.Name),
                 Attr.NewAttribute("Value", string.Join(", ", iess.Select(IdentifierEqualsStringText))), p);
@@ -190,16 +190,16 @@ namespace Vallavan.Xform {
     }
 
     [Serializable]
-    internal sealed class ds<b> : OptimizedClosures.FSharpFunc<b, Property, Identifier, FSharpList<QualifiedNameEqualsQualifiedName>, ImmutableArray<Position>, ls> {
+    internal sealed class InterfaceImplementationsPropertyMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Property, Identifier, FSharpList<QualifiedNameEqualsQualifiedName>, ImmutableArray<Position>, ls> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
 
         [DebuggerNonUserCode]
-        internal ds(FSharpFunc<Position, ls> PositionMarkup) {
+        internal InterfaceImplementationsPropertyMarkup(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
 
-        public override ls Invoke(b ctx, Property node, Identifier k, FSharpList<QualifiedNameEqualsQualifiedName> v, ImmutableArray<Position> p) {
+        public override ls Invoke(TContext ctx, Property node, Identifier k, FSharpList<QualifiedNameEqualsQualifiedName> v, ImmutableArray<Position> p) {
             // Only the Name attribute is emitted. The list of qualified name pairs does not appear
             // in the output.
             return PositionedElement1(PositionMarkup, "InterfaceImplementationsProperty", Attr.NewAttribute("Name", k.Name), p);
@@ -207,16 +207,16 @@ namespace Vallavan.Xform {
     }
 
     [Serializable]
-    internal sealed class dt<b> : OptimizedClosures.FSharpFunc<b, Property, Identifier, int, ImmutableArray<Position>, ls> {
+    internal sealed class IntPropertyMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Property, Identifier, int, ImmutableArray<Position>, ls> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
 
         [DebuggerNonUserCode]
-        internal dt(FSharpFunc<Position, ls> PositionMarkup) {
+        internal IntPropertyMarkup(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
 
-        public override ls Invoke(b ctx, Property node, Identifier k, int v, ImmutableArray<Position> p) {
+        public override ls Invoke(TContext ctx, Property node, Identifier k, int v, ImmutableArray<Position> p) {
             // int.ToString() without arguments formats with the current culture, so the sign of a
             // negative value can change from one machine to another.
             Attr attr2 = Attr.NewAttribute("Value", v.ToString());
@@ -225,16 +225,16 @@ namespace Vallavan.Xform {
     }
 
     [Serializable]
-    internal sealed class du<b> : OptimizedClosures.FSharpFunc<b, Property, Identifier, bool, ImmutableArray<Position>, ls> {
+    internal sealed class BooleanPropertyMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Property, Identifier, bool, ImmutableArray<Position>, ls> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
 
         [DebuggerNonUserCode]
-        internal du(FSharpFunc<Position, ls> PositionMarkup) {
+        internal BooleanPropertyMarkup(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
 
-        public override ls Invoke(b ctx, Property node, Identifier k, bool v, ImmutableArray<Position> p) {
+        public override ls Invoke(TContext ctx, Property node, Identifier k, bool v, ImmutableArray<Position> p) {
             // bool.ToString() gives "True" or "False" with a capital letter, which is not the
             // lowercase XML boolean form.
             Attr attr2 = Attr.NewAttribute("Value", v.ToString());
@@ -243,16 +243,16 @@ namespace Vallavan.Xform {
     }
 
     [Serializable]
-    internal sealed class dv<b> : OptimizedClosures.FSharpFunc<b, Property, Identifier, ObjectReference, ImmutableArray<Position>, ls> {
+    internal sealed class ObjectReferencePropertyMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Property, Identifier, ObjectReference, ImmutableArray<Position>, ls> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
 
         [DebuggerNonUserCode]
-        internal dv(FSharpFunc<Position, ls> PositionMarkup) {
+        internal ObjectReferencePropertyMarkup(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
 
-        public override ls Invoke(b ctx, Property node, Identifier k, ObjectReference v, ImmutableArray<Position> p) {
+        public override ls Invoke(TContext ctx, Property node, Identifier k, ObjectReference v, ImmutableArray<Position> p) {
             FSharpFunc<Position, ls> positionMarkup = PositionMarkup;
             string xn = "ObjectReferenceProperty";
             Attr attr = Attr.NewAttribute("Name", k.Name);
@@ -266,16 +266,16 @@ namespace Vallavan.Xform {
     }
 
     [Serializable]
-    internal sealed class dw<b> : OptimizedClosures.FSharpFunc<b, Property, Identifier, FSharpList<ObjectReference>, ImmutableArray<Position>, ls> {
+    internal sealed class ObjectReferencesPropertyMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Property, Identifier, FSharpList<ObjectReference>, ImmutableArray<Position>, ls> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
 
         [DebuggerNonUserCode]
-        internal dw(FSharpFunc<Position, ls> PositionMarkup) {
+        internal ObjectReferencesPropertyMarkup(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
 
-        public override ls Invoke(b ctx, Property node, Identifier k, FSharpList<ObjectReference> v, ImmutableArray<Position> p) {
+        public override ls Invoke(TContext ctx, Property node, Identifier k, FSharpList<ObjectReference> v, ImmutableArray<Position> p) {
             // The references in order, each as its friendly string, separated by ", ".
             return PositionedElement2(PositionMarkup, "ObjectReferencesProperty", Attr.NewAttribute("Name", k.Name),
                 Attr.NewAttribute("Value", string.Join(", ", System.Linq.Enumerable.Select(v, ObjectReferenceExtensions.ToFriendlyString))), p);
@@ -283,54 +283,54 @@ namespace Vallavan.Xform {
     }
 
     [Serializable]
-    internal sealed class dx<b> : OptimizedClosures.FSharpFunc<b, Property, Identifier, Folded<Permission, ls>, ImmutableArray<Position>, ls> {
+    internal sealed class PermissionPropertyMarkup<TContext> : OptimizedClosures.FSharpFunc<TContext, Property, Identifier, Folded<Permission, ls>, ImmutableArray<Position>, ls> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
 
         [DebuggerNonUserCode]
-        internal dx(FSharpFunc<Position, ls> PositionMarkup) {
+        internal PermissionPropertyMarkup(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
 
-        public override ls Invoke(b ctx, Property node, Identifier k, Folded<Permission, ls> v, ImmutableArray<Position> p) {
+        public override ls Invoke(TContext ctx, Property node, Identifier k, Folded<Permission, ls> v, ImmutableArray<Position> p) {
             // The folded permissions follow the property name.
             return PositionedElement2(PositionMarkup, "PermissionProperty", Attr.NewAttribute("Name", k.Name), v.Result, p);
         }
     }
 
     [Serializable]
-    internal sealed class dy<b> : OptimizedClosures.FSharpFunc<b, Property, Identifier, Folded<Expression, ls>, Position, FSharpFunc<ImmutableArray<Position>, ls>> {
+    internal sealed class ExpressionPropertyFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Property, Identifier, Folded<Expression, ls>, Position, FSharpFunc<ImmutableArray<Position>, ls>> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
 
         [DebuggerNonUserCode]
-        internal dy(FSharpFunc<Position, ls> PositionMarkup) {
+        internal ExpressionPropertyFolder(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
 
         [DebuggerNonUserCode]
-        public override FSharpFunc<ImmutableArray<Position>, ls> Invoke(b ctx, Property node, Identifier k, Folded<Expression, ls> eacc, Position epos) {
+        public override FSharpFunc<ImmutableArray<Position>, ls> Invoke(TContext ctx, Property node, Identifier k, Folded<Expression, ls> eacc, Position epos) {
             // As with dn, this returns a dz closure that waits for the positions. Both the folded
             // expression and its own position epos are captured, but only the folded result
             // reaches the markup.
-            return new dz<b>(PositionMarkup, this, ctx, node, k, eacc, epos);
+            return new ExpressionPropertyMarkup<TContext>(PositionMarkup, this, ctx, node, k, eacc, epos);
         }
     }
 
     [Serializable]
-    internal sealed class dz<b> : FSharpFunc<ImmutableArray<Position>, ls> {
+    internal sealed class ExpressionPropertyMarkup<TContext> : FSharpFunc<ImmutableArray<Position>, ls> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public dy<b> owner;
-        public b ctx;
+        public ExpressionPropertyFolder<TContext> owner;
+        public TContext ctx;
         public Property node;
         public Identifier k;
         public Folded<Expression, ls> eacc;
         public Position epos;
 
         [DebuggerNonUserCode]
-        internal dz(FSharpFunc<Position, ls> PositionMarkup, dy<b> owner, b ctx, Property node, Identifier k, Folded<Expression, ls> eacc, Position epos) {
+        internal ExpressionPropertyMarkup(FSharpFunc<Position, ls> PositionMarkup, ExpressionPropertyFolder<TContext> owner, TContext ctx, Property node, Identifier k, Folded<Expression, ls> eacc, Position epos) {
             this.PositionMarkup = PositionMarkup;
             this.owner = owner;
             this.ctx = ctx;
@@ -341,7 +341,7 @@ namespace Vallavan.Xform {
         }
 
         public override ls Invoke(ImmutableArray<Position> p) {
-            dy<b> closure = owner;
+            ExpressionPropertyFolder<TContext> closure = owner;
             Identifier key = k;
             Folded<Expression, ls> expression = eacc;
             // The element's second part is the already folded markup of the expression, not an
@@ -351,37 +351,37 @@ namespace Vallavan.Xform {
     }
 
     [Serializable]
-    internal sealed class ea<b> : OptimizedClosures.FSharpFunc<b, Property, Identifier, Folded<Expression, ls>, Position, FSharpFunc<ImmutableArray<Position>, ls>> {
+    internal sealed class LiteralOrEnumLiteralPropertyFolder<TContext> : OptimizedClosures.FSharpFunc<TContext, Property, Identifier, Folded<Expression, ls>, Position, FSharpFunc<ImmutableArray<Position>, ls>> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
 
         [DebuggerNonUserCode]
-        internal ea(FSharpFunc<Position, ls> PositionMarkup) {
+        internal LiteralOrEnumLiteralPropertyFolder(FSharpFunc<Position, ls> PositionMarkup) {
             this.PositionMarkup = PositionMarkup;
         }
 
         [DebuggerNonUserCode]
-        public override FSharpFunc<ImmutableArray<Position>, ls> Invoke(b ctx, Property node, Identifier k, Folded<Expression, ls> eacc, Position epos) {
+        public override FSharpFunc<ImmutableArray<Position>, ls> Invoke(TContext ctx, Property node, Identifier k, Folded<Expression, ls> eacc, Position epos) {
             // This matches dy but returns eb, which gives the element a different name. The two
             // cases differ only in the name they emit.
-            return new eb<b>(PositionMarkup, this, ctx, node, k, eacc, epos);
+            return new LiteralOrEnumLiteralPropertyMarkup<TContext>(PositionMarkup, this, ctx, node, k, eacc, epos);
         }
     }
 
     [Serializable]
-    internal sealed class eb<b> : FSharpFunc<ImmutableArray<Position>, ls> {
+    internal sealed class LiteralOrEnumLiteralPropertyMarkup<TContext> : FSharpFunc<ImmutableArray<Position>, ls> {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Position, ls> PositionMarkup;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public ea<b> owner;
-        public b ctx;
+        public LiteralOrEnumLiteralPropertyFolder<TContext> owner;
+        public TContext ctx;
         public Property node;
         public Identifier k;
         public Folded<Expression, ls> eacc;
         public Position epos;
 
         [DebuggerNonUserCode]
-        internal eb(FSharpFunc<Position, ls> PositionMarkup, ea<b> owner, b ctx, Property node, Identifier k, Folded<Expression, ls> eacc, Position epos) {
+        internal LiteralOrEnumLiteralPropertyMarkup(FSharpFunc<Position, ls> PositionMarkup, LiteralOrEnumLiteralPropertyFolder<TContext> owner, TContext ctx, Property node, Identifier k, Folded<Expression, ls> eacc, Position epos) {
             this.PositionMarkup = PositionMarkup;
             this.owner = owner;
             this.ctx = ctx;
@@ -392,7 +392,7 @@ namespace Vallavan.Xform {
         }
 
         public override ls Invoke(ImmutableArray<Position> p) {
-            ea<b> closure = owner;
+            LiteralOrEnumLiteralPropertyFolder<TContext> closure = owner;
             Identifier key = k;
             Folded<Expression, ls> expression = eacc;
             // The folded expression markup is nested under the element name for literal or enum
