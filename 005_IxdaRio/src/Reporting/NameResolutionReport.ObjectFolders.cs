@@ -10,7 +10,7 @@ using System;
 using static Vallavan.Semantics.SemanticAnalysis;
 using Vallavan.Folder;
 
-using ini = System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>;
+using Positions = System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>;
 
 namespace IxdaRio.Reporting
 {
@@ -21,10 +21,10 @@ namespace IxdaRio.Reporting
         /// array it is given and returns the findings already folded in cbacc.
         /// </summary>
         [Serializable]
-        internal sealed class ResultClosure : Microsoft.FSharp.Core.FSharpFunc<ini, IEnumerable<NameResolutionResult>>
+        internal sealed class ResultClosure : Microsoft.FSharp.Core.FSharpFunc<Positions, IEnumerable<NameResolutionResult>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal ResultClosure(ObjectReferenceResolverFactory a, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.ObjectReference> interfaces, Folded<Tuple<Property, Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>> cbacc)
+            internal ResultClosure(ObjectReferenceResolverFactory a, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.ObjectReference> interfaces, Folded<Tuple<Property, Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>>, IEnumerable<NameResolutionResult>> cbacc)
             {
                 // Owner is kept only as a back-reference to the factory that created the closure.
                 // Invoke never reads it.
@@ -41,12 +41,12 @@ namespace IxdaRio.Reporting
             public int id;
             public string name;
             public FSharpList<ObjectReference> interfaces;
-            public Folded<Tuple<Property, Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>> cbacc;
+            public Folded<Tuple<Property, Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>>, IEnumerable<NameResolutionResult>> cbacc;
             /// <summary>
             /// The argument p is unused. Every call returns the same cbacc.Result sequence
             /// regardless of the positions passed.
             /// </summary>
-            public override IEnumerable<NameResolutionResult> Invoke(ini p)
+            public override IEnumerable<NameResolutionResult> Invoke(Positions p)
             {
                 return cbacc.Result;
             }
@@ -75,14 +75,14 @@ namespace IxdaRio.Reporting
         /// positions are taken only to fit the folder's signature and are not read.
         /// </summary>
         [Serializable]
-        internal sealed class InterfaceResultSelector : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, string, FSharpList<ObjectReference>, Folded<Tuple<Property, ProcedureDeclaration>, IEnumerable<NameResolutionResult>>, ini, IEnumerable<NameResolutionResult>>
+        internal sealed class InterfaceResultSelector : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, string, FSharpList<ObjectReference>, Folded<Tuple<Property, ProcedureDeclaration>, IEnumerable<NameResolutionResult>>, Positions, IEnumerable<NameResolutionResult>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
             internal InterfaceResultSelector()
             {
             }
             internal static readonly InterfaceResultSelector ResultInstance = new InterfaceResultSelector();
-            public override IEnumerable<NameResolutionResult> Invoke(NodePath ctx, string extends, FSharpList<ObjectReference> name, Folded<Tuple<Property, ProcedureDeclaration>, IEnumerable<NameResolutionResult>> ibacc, ini p)
+            public override IEnumerable<NameResolutionResult> Invoke(NodePath ctx, string extends, FSharpList<ObjectReference> name, Folded<Tuple<Property, ProcedureDeclaration>, IEnumerable<NameResolutionResult>> ibacc, Positions p)
             {
                 return ibacc.Result;
             }
@@ -93,7 +93,7 @@ namespace IxdaRio.Reporting
         /// object's code can be folded after its page parts.
         /// </summary>
         [Serializable]
-        internal sealed class ObjectPageFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, Folded<Property, IEnumerable<NameResolutionResult>>, FSharpOption<Folded<PageLayout, IEnumerable<NameResolutionResult>>>, FSharpOption<Folded<PageActions, IEnumerable<NameResolutionResult>>>, FSharpOption<Folded<PageViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<FSharpOption<Folded<AnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>>>
+        internal sealed class ObjectPageFolder : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, Folded<Property, IEnumerable<NameResolutionResult>>, FSharpOption<Folded<PageLayout, IEnumerable<NameResolutionResult>>>, FSharpOption<Folded<PageActions, IEnumerable<NameResolutionResult>>>, FSharpOption<Folded<PageViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<FSharpOption<Folded<AnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
             internal ObjectPageFolder()
@@ -101,11 +101,11 @@ namespace IxdaRio.Reporting
             }
             internal static readonly ObjectPageFolder CreateInstance = new ObjectPageFolder();
             [System.Diagnostics.DebuggerNonUserCode]
-            public override FSharpFunc<FSharpOption<Folded<AnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>> Invoke(NodePath ctx, Folded<Property, IEnumerable<NameResolutionResult>> pacc, FSharpOption<Folded<PageLayout, IEnumerable<NameResolutionResult>>> placc, FSharpOption<Folded<PageActions, IEnumerable<NameResolutionResult>>> paacc, FSharpOption<Folded<PageViews, IEnumerable<NameResolutionResult>>> pvacc)
+            public override FSharpFunc<FSharpOption<Folded<AnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>> Invoke(NodePath ctx, Folded<Property, IEnumerable<NameResolutionResult>> pacc, FSharpOption<Folded<PageLayout, IEnumerable<NameResolutionResult>>> placc, FSharpOption<Folded<PageActions, IEnumerable<NameResolutionResult>>> paacc, FSharpOption<Folded<PageViews, IEnumerable<NameResolutionResult>>> pvacc)
             {
                 // Captures the partial results. Nothing is combined until the returned function is
                 // invoked with the code-block accumulator.
-                return FSharpFunc<FSharpOption<Folded<AnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>>.FromConverter(avacc => new PageResultFolder(this, ctx, pacc, placc, paacc, pvacc, avacc));
+                return FSharpFunc<FSharpOption<Folded<AnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>>.FromConverter(avacc => new PageResultFolder(this, ctx, pacc, placc, paacc, pvacc, avacc));
             }
         }
         /// <summary>
@@ -113,7 +113,7 @@ namespace IxdaRio.Reporting
         /// accumulator arrives.
         /// </summary>
         [Serializable]
-        internal sealed class PageResultFolder : Microsoft.FSharp.Core.FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>
+        internal sealed class PageResultFolder : Microsoft.FSharp.Core.FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
             internal PageResultFolder(NameResolutionReport.ObjectPageFolder a, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Property, IEnumerable<NameResolutionResult>> pacc, FSharpOption<Folded<PageLayout, IEnumerable<NameResolutionResult>>> placc, FSharpOption<Folded<PageActions, IEnumerable<NameResolutionResult>>> paacc, FSharpOption<Folded<PageViews, IEnumerable<NameResolutionResult>>> pvacc, FSharpOption<Folded<AnalysisViews, IEnumerable<NameResolutionResult>>> avacc)
@@ -138,7 +138,7 @@ namespace IxdaRio.Reporting
             /// cacc carries the results for the page's variable declarations, procedures and
             /// events. They always come last in the combined sequence.
             /// </summary>
-            public override IEnumerable<NameResolutionResult> Invoke(Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>> cacc)
+            public override IEnumerable<NameResolutionResult> Invoke(Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>, IEnumerable<NameResolutionResult>> cacc)
             {
                 // The fields are copied to locals once, so the chain below reads a consistent set
                 // even though the fields are public and mutable.
@@ -166,14 +166,14 @@ namespace IxdaRio.Reporting
         /// positions are present only to match the folder's shape.
         /// </summary>
         [Serializable]
-        internal sealed class PropertyBlockSelector : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, int, string, Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, FSharpOption<AnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>>, ini, IEnumerable<NameResolutionResult>>
+        internal sealed class PropertyBlockSelector : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, int, string, Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, FSharpOption<AnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>>, IEnumerable<NameResolutionResult>>, Positions, IEnumerable<NameResolutionResult>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
             internal PropertyBlockSelector()
             {
             }
             internal static readonly PropertyBlockSelector SelectInstance = new PropertyBlockSelector();
-            public override IEnumerable<NameResolutionResult> Invoke(NodePath ctx, int id, string name, Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, FSharpOption<AnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>> pbacc, ini p)
+            public override IEnumerable<NameResolutionResult> Invoke(NodePath ctx, int id, string name, Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, FSharpOption<AnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>>, IEnumerable<NameResolutionResult>> pbacc, Positions p)
             {
                 return pbacc.Result;
             }
@@ -183,7 +183,7 @@ namespace IxdaRio.Reporting
         /// layout, actions and views types.
         /// </summary>
         [Serializable]
-        internal sealed class ExtensionFolderFactory : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, Folded<Property, IEnumerable<NameResolutionResult>>, FSharpOption<Folded<PageExtensionLayout, IEnumerable<NameResolutionResult>>>, FSharpOption<Folded<PageExtensionActions, IEnumerable<NameResolutionResult>>>, FSharpOption<Folded<PageExtensionViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<FSharpOption<Folded<PageExtensionAnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>>>
+        internal sealed class ExtensionFolderFactory : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, Folded<Property, IEnumerable<NameResolutionResult>>, FSharpOption<Folded<PageExtensionLayout, IEnumerable<NameResolutionResult>>>, FSharpOption<Folded<PageExtensionActions, IEnumerable<NameResolutionResult>>>, FSharpOption<Folded<PageExtensionViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<FSharpOption<Folded<PageExtensionAnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
             internal ExtensionFolderFactory()
@@ -191,16 +191,16 @@ namespace IxdaRio.Reporting
             }
             internal static readonly ExtensionFolderFactory CreateInstance = new ExtensionFolderFactory();
             [System.Diagnostics.DebuggerNonUserCode]
-            public override FSharpFunc<FSharpOption<Folded<PageExtensionAnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>> Invoke(NodePath ctx, Folded<Property, IEnumerable<NameResolutionResult>> pacc, FSharpOption<Folded<PageExtensionLayout, IEnumerable<NameResolutionResult>>> pelaccOpt, FSharpOption<Folded<PageExtensionActions, IEnumerable<NameResolutionResult>>> peaaccOpt, FSharpOption<Folded<PageExtensionViews, IEnumerable<NameResolutionResult>>> pvaccOpt)
+            public override FSharpFunc<FSharpOption<Folded<PageExtensionAnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>> Invoke(NodePath ctx, Folded<Property, IEnumerable<NameResolutionResult>> pacc, FSharpOption<Folded<PageExtensionLayout, IEnumerable<NameResolutionResult>>> pelaccOpt, FSharpOption<Folded<PageExtensionActions, IEnumerable<NameResolutionResult>>> peaaccOpt, FSharpOption<Folded<PageExtensionViews, IEnumerable<NameResolutionResult>>> pvaccOpt)
             {
-                return FSharpFunc<FSharpOption<Folded<PageExtensionAnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>>.FromConverter(avaccOpt => new ExtensionResultFolder(this, ctx, pacc, pelaccOpt, peaaccOpt, pvaccOpt, avaccOpt));
+                return FSharpFunc<FSharpOption<Folded<PageExtensionAnalysisViews, IEnumerable<NameResolutionResult>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>>.FromConverter(avaccOpt => new ExtensionResultFolder(this, ctx, pacc, pelaccOpt, peaaccOpt, pvaccOpt, avaccOpt));
             }
         }
         /// <summary>
         /// Holds one page extension's folded parts until its code-block results arrive.
         /// </summary>
         [Serializable]
-        internal sealed class ExtensionResultFolder : Microsoft.FSharp.Core.FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>
+        internal sealed class ExtensionResultFolder : Microsoft.FSharp.Core.FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>, IEnumerable<NameResolutionResult>>, IEnumerable<NameResolutionResult>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
             internal ExtensionResultFolder(NameResolutionReport.ExtensionFolderFactory a, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folded<Property, IEnumerable<NameResolutionResult>> pacc, FSharpOption<Folded<PageExtensionLayout, IEnumerable<NameResolutionResult>>> pelaccOpt, FSharpOption<Folded<PageExtensionActions, IEnumerable<NameResolutionResult>>> peaaccOpt, FSharpOption<Folded<PageExtensionViews, IEnumerable<NameResolutionResult>>> pvaccOpt, FSharpOption<Folded<PageExtensionAnalysisViews, IEnumerable<NameResolutionResult>>> avaccOpt)
@@ -221,7 +221,7 @@ namespace IxdaRio.Reporting
             public FSharpOption<Folded<PageExtensionActions, IEnumerable<NameResolutionResult>>> peaaccOpt;
             public FSharpOption<Folded<PageExtensionViews, IEnumerable<NameResolutionResult>>> pvaccOpt;
             public FSharpOption<Folded<PageExtensionAnalysisViews, IEnumerable<NameResolutionResult>>> avaccOpt;
-            public override IEnumerable<NameResolutionResult> Invoke(Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>, IEnumerable<NameResolutionResult>> cacc)
+            public override IEnumerable<NameResolutionResult> Invoke(Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>, IEnumerable<NameResolutionResult>> cacc)
             {
                 var o = this;
                 var pacc = o.pacc;
@@ -245,7 +245,7 @@ namespace IxdaRio.Reporting
         /// applied to positions.
         /// </summary>
         [Serializable]
-        internal sealed class PositionResolver : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, int, string, ObjectReference, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>>, FSharpFunc<ini, IEnumerable<NameResolutionResult>>>
+        internal sealed class PositionResolver : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, int, string, ObjectReference, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>>, IEnumerable<NameResolutionResult>>, FSharpFunc<Positions, IEnumerable<NameResolutionResult>>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
             internal PositionResolver()
@@ -253,7 +253,7 @@ namespace IxdaRio.Reporting
             }
             internal static readonly PositionResolver CreateInstance = new PositionResolver();
             [System.Diagnostics.DebuggerNonUserCode]
-            public override FSharpFunc<ini, IEnumerable<NameResolutionResult>> Invoke(NodePath ctx, int id, string name, ObjectReference oref, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>> pebacc)
+            public override FSharpFunc<Positions, IEnumerable<NameResolutionResult>> Invoke(NodePath ctx, int id, string name, ObjectReference oref, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>>, IEnumerable<NameResolutionResult>> pebacc)
             {
                 // The object reference and the folded extension block are captured here, and the
                 // result is produced when the returned closure is applied to positions.
@@ -266,16 +266,16 @@ namespace IxdaRio.Reporting
         /// result of its own, so only the block's results are passed on.
         /// </summary>
         [Serializable]
-        internal sealed class ResolveFromPositions : Microsoft.FSharp.Core.FSharpFunc<ini, IEnumerable<NameResolutionResult>>
+        internal sealed class ResolveFromPositions : Microsoft.FSharp.Core.FSharpFunc<Positions, IEnumerable<NameResolutionResult>>
         {
             public PositionResolver Owner;
             public NodePath ctx;
             public int id;
             public string name;
             public ObjectReference oref;
-            public Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>> pebacc;
+            public Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>>, IEnumerable<NameResolutionResult>> pebacc;
 
-            internal ResolveFromPositions(PositionResolver owner, NodePath ctx, int id, string name, ObjectReference oref, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>> pebacc)
+            internal ResolveFromPositions(PositionResolver owner, NodePath ctx, int id, string name, ObjectReference oref, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>>, IEnumerable<NameResolutionResult>> pebacc)
             {
                 Owner = owner;
                 this.ctx = ctx;
@@ -285,7 +285,7 @@ namespace IxdaRio.Reporting
                 this.pebacc = pebacc;
             }
 
-            public override IEnumerable<NameResolutionResult> Invoke(ini p) => pebacc.Result;
+            public override IEnumerable<NameResolutionResult> Invoke(Positions p) => pebacc.Result;
         }
     }
 }

@@ -5,7 +5,7 @@ using Microsoft.FSharp.Core;
 using Vallavan.Folder;
 using Vallavan.Syntax;
 using static Vallavan.Semantics.SemanticAnalysis;
-using ini = System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>;
+using Positions = System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>;
 
 namespace IxdaRio.Reporting
 {
@@ -16,11 +16,11 @@ namespace IxdaRio.Reporting
         /// yields the findings of the object's properties and code once the positions are applied.
         /// </summary>
         [Serializable]
-        internal sealed class ObjectReferenceResolverFactory : OptimizedClosures.FSharpFunc<NodePath, int, string, FSharpList<ObjectReference>, Folded<Tuple<Property, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>>, FSharpFunc<ini, IEnumerable<NameResolutionResult>>>
+        internal sealed class ObjectReferenceResolverFactory : OptimizedClosures.FSharpFunc<NodePath, int, string, FSharpList<ObjectReference>, Folded<Tuple<Property, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>>, IEnumerable<NameResolutionResult>>, FSharpFunc<Positions, IEnumerable<NameResolutionResult>>>
         {
             internal static readonly ObjectReferenceResolverFactory Instance = new ObjectReferenceResolverFactory();
 
-            public override FSharpFunc<ini, IEnumerable<NameResolutionResult>> Invoke(NodePath ctx, int id, string name, FSharpList<ObjectReference> interfaces, Folded<Tuple<Property, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ini>>, IEnumerable<NameResolutionResult>> cbacc) =>
+            public override FSharpFunc<Positions, IEnumerable<NameResolutionResult>> Invoke(NodePath ctx, int id, string name, FSharpList<ObjectReference> interfaces, Folded<Tuple<Property, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, Positions>>, IEnumerable<NameResolutionResult>> cbacc) =>
                 new ResultClosure(this, ctx, id, name, interfaces, cbacc);
         }
     }

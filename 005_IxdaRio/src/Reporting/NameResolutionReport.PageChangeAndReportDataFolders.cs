@@ -94,12 +94,12 @@ namespace IxdaRio.Reporting {
     /// lazy, each caller that enumerates it runs it again.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class ConstantResultsA : FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult>> {
+    internal sealed class ActionChangeEmptyResult : FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult>> {
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult> initial;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal ConstantResultsA(global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult> initial) {
+      internal ActionChangeEmptyResult(global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult> initial) {
         // Whatever is passed in is stored as given, and later returned as given.
         this.initial = initial;
       }
@@ -207,16 +207,16 @@ namespace IxdaRio.Reporting {
     }
 
     /// <summary>
-    /// Behaves exactly like ConstantResultsA: it always returns the captured sequence, whatever
+    /// Behaves exactly like ActionChangeEmptyResult: it always returns the captured sequence, whatever
     /// path is passed in.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class ConstantResultsB : FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult>> {
+    internal sealed class ViewChangeEmptyResult : FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult>> {
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult> initial;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal ConstantResultsB(global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult> initial) {
+      internal ViewChangeEmptyResult(global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult> initial) {
         this.initial = initial;
       }
 
@@ -276,12 +276,12 @@ namespace IxdaRio.Reporting {
     /// Returns the stored initial sequence for any path, and the same object each time.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class ConstantResultsC : FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult>> {
+    internal sealed class ReportDataItemsEmptyResult : FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult>> {
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult> initial;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal ConstantResultsC(global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult> initial) {
+      internal ReportDataItemsEmptyResult(global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult> initial) {
         this.initial = initial;
       }
 
@@ -381,12 +381,12 @@ namespace IxdaRio.Reporting {
     /// Returns the captured sequence unchanged on every call, so all calls share it.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class ConstantResultsD : FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult>> {
+    internal sealed class ReportColumnsEmptyResult : FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult>> {
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult> initial;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal ConstantResultsD(global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult> initial) {
+      internal ReportColumnsEmptyResult(global::System.Collections.Generic.IEnumerable<global::IxdaRio.Reporting.NameResolutionResult> initial) {
         this.initial = initial;
       }
 

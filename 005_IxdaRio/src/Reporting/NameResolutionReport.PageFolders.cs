@@ -30,9 +30,9 @@ namespace IxdaRio.Reporting
         }
 
         [Serializable]
-        internal sealed class PageActionAreaFolder2 : OptimizedClosures.FSharpFunc<NodePath, Folded<PageActionArea, IEnumerable<NameResolutionResult>>, ImmutableArray<Position>, IEnumerable<NameResolutionResult>>
+        internal sealed class PageActionsFolder : OptimizedClosures.FSharpFunc<NodePath, Folded<PageActionArea, IEnumerable<NameResolutionResult>>, ImmutableArray<Position>, IEnumerable<NameResolutionResult>>
         {
-            internal PageActionAreaFolder2()
+            internal PageActionsFolder()
             {
             }
 
@@ -43,13 +43,13 @@ namespace IxdaRio.Reporting
                 return paaacc.Result;
             }
 
-            internal static readonly PageActionAreaFolder2 Instance = new PageActionAreaFolder2();
+            internal static readonly PageActionsFolder Instance = new PageActionsFolder();
         }
 
         [Serializable]
-        internal sealed class PageControlAreaFolder2 : OptimizedClosures.FSharpFunc<NodePath, Folded<PageControlArea, IEnumerable<NameResolutionResult>>, ImmutableArray<Position>, IEnumerable<NameResolutionResult>>
+        internal sealed class PageLayoutAreaFolder : OptimizedClosures.FSharpFunc<NodePath, Folded<PageControlArea, IEnumerable<NameResolutionResult>>, ImmutableArray<Position>, IEnumerable<NameResolutionResult>>
         {
-            internal PageControlAreaFolder2()
+            internal PageLayoutAreaFolder()
             {
             }
 
@@ -60,7 +60,7 @@ namespace IxdaRio.Reporting
                 return pcaacc.Result;
             }
 
-            internal static readonly PageControlAreaFolder2 Instance = new PageControlAreaFolder2();
+            internal static readonly PageLayoutAreaFolder Instance = new PageLayoutAreaFolder();
         }
 
         [Serializable]
