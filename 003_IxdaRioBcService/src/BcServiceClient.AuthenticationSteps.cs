@@ -44,14 +44,14 @@ namespace IxdaRio.BcService {
     /// returned.
     /// </summary>
     [Serializable]
-    internal sealed class BindContinuation2 : FSharpFunc<AsyncActivation<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>, AsyncReturn>
+    internal sealed class CredentialsLogThenResult : FSharpFunc<AsyncActivation<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>, AsyncReturn>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FSharpAsync<Unit> computation1;
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FSharpFunc<Unit, FSharpAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>> part2;
       [DebuggerNonUserCode]
-      internal BindContinuation2(FSharpAsync<Unit> computation1, FSharpFunc<Unit, FSharpAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>> part2)
+      internal CredentialsLogThenResult(FSharpAsync<Unit> computation1, FSharpFunc<Unit, FSharpAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>> part2)
       {
       this.computation1 = computation1;
       this.part2 = part2;
@@ -176,7 +176,7 @@ namespace IxdaRio.BcService {
         FSharpFunc<Unit, FSharpAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>> continuation = new BcServiceClient.ComputationReturn(delayedResult);
         // The log step runs first and the original result is returned after it, unchanged. Logging
         // never turns a failure into a success or the reverse.
-        return AsyncPrimitives.MakeAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>((FSharpFunc<AsyncActivation<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>,AsyncReturn>)new BcServiceClient.BindContinuation2(logStep, continuation));
+        return AsyncPrimitives.MakeAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>((FSharpFunc<AsyncActivation<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>,AsyncReturn>)new BcServiceClient.CredentialsLogThenResult(logStep, continuation));
       }
     }
 
@@ -185,14 +185,14 @@ namespace IxdaRio.BcService {
     /// has finished.
     /// </summary>
     [Serializable]
-    internal sealed class BindComputation2 : FSharpFunc<AsyncActivation<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>, AsyncReturn>
+    internal sealed class AccessCheckBind : FSharpFunc<AsyncActivation<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>, AsyncReturn>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FSharpAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>> computation;
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FSharpFunc<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>, FSharpAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>> binder;
       [DebuggerNonUserCode]
-      internal BindComputation2(FSharpAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>> computation, FSharpFunc<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>, FSharpAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>> binder)
+      internal AccessCheckBind(FSharpAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>> computation, FSharpFunc<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>, FSharpAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>> binder)
       {
       this.computation = computation;
       this.binder = binder;
@@ -259,7 +259,7 @@ namespace IxdaRio.BcService {
         ServiceInfo info = ServiceInfo.NewOnPrem(serviceInfo);
         FSharpAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>> accessCheck = this.@this.CheckApiAccess(info, credentials);
         FSharpFunc<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>, FSharpAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>> handler = new BcServiceClient.ConnectionResultHandler(this.@this, credentials, info);
-        return AsyncPrimitives.MakeAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>((FSharpFunc<AsyncActivation<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>,AsyncReturn>)new BcServiceClient.BindComputation2(accessCheck, handler));
+        return AsyncPrimitives.MakeAsync<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>((FSharpFunc<AsyncActivation<FSharpResult<Credentials,Tuple<ServiceEndPoint,ServiceError>>>,AsyncReturn>)new BcServiceClient.AccessCheckBind(accessCheck, handler));
       }
     }
 
@@ -335,7 +335,7 @@ namespace IxdaRio.BcService {
     }
 
     /// <summary>
-    /// Same binding as BindComputation2, but the result type changes from Credentials to
+    /// Same binding as AccessCheckBind, but the result type changes from Credentials to
     /// EntraIdCredentials.
     /// </summary>
     [Serializable]

@@ -7,13 +7,13 @@ namespace IxdaRio.BcService
         /// that each branch returns an async without doing more work.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class SuccessContinuation2 : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
+        internal sealed class ProbeResultReturn : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>, global::Microsoft.FSharp.Control.AsyncReturn>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal SuccessContinuation2(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value)
+            internal ProbeResultReturn(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> value)
             {
                 this.value = value;
             }
@@ -68,7 +68,7 @@ namespace IxdaRio.BcService
                             global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> outcome;
                             option = ep;
                             outcome = option;
-                            global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.SuccessContinuation2(outcome));
+                            global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.ProbeResultReturn(outcome));
                             return result_;
                         }
                     case 3:
@@ -78,7 +78,7 @@ namespace IxdaRio.BcService
                             // The exception message becomes the ConnectionError text. The
                             // exception object itself is not kept, so its stack and inner
                             // exceptions are lost at this point.
-                            global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.SuccessContinuation2(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(new global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(endpoint, global::IxdaRio.BcService.BcServiceClient.ServiceError.NewConnectionError(ex.Message)))));
+                            global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.ProbeResultReturn(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(new global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(endpoint, global::IxdaRio.BcService.BcServiceClient.ServiceError.NewConnectionError(ex.Message)))));
                             return result_;
                         }
                     case 2:
@@ -89,7 +89,7 @@ namespace IxdaRio.BcService
                             // This branch is reached only if GetStringAsync wrapped the
                             // cancellation into TimeoutFailure; it does not tell a timeout apart
                             // from a caller's cancellation.
-                            global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.SuccessContinuation2(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(new global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(endpoint, global::IxdaRio.BcService.BcServiceClient.ServiceError.NewTimeout(ex.Message)))));
+                            global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> result_ = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.ProbeResultReturn(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>.Some(new global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>(endpoint, global::IxdaRio.BcService.BcServiceClient.ServiceError.NewTimeout(ex.Message)))));
                             return result_;
                         }
                 }
@@ -97,7 +97,7 @@ namespace IxdaRio.BcService
                 // In FSharp.Core, None of an option is represented by null. This null therefore
                 // means "endpoint reachable", not a missing value.
                 global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>> none = null;
-                global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> noneResult = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.SuccessContinuation2(none));
+                global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>> noneResult = global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::IxdaRio.BcService.BcServiceInfo.ServiceEndPoint, global::IxdaRio.BcService.BcServiceClient.ServiceError>>>(new global::IxdaRio.BcService.BcServiceClient.ProbeResultReturn(none));
                 return noneResult;
             }
         }

@@ -73,7 +73,7 @@ namespace IxdaRio.BcService
         /// Binds the captured cancellation token to the download step.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class BindCancellationToken2 : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.Unit>, global::Microsoft.FSharp.Control.AsyncReturn>
+        internal sealed class DownloadBindCancellationToken : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.Unit>, global::Microsoft.FSharp.Control.AsyncReturn>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Control.FSharpAsync<global::System.Threading.CancellationToken> computation;
@@ -82,7 +82,7 @@ namespace IxdaRio.BcService
             public global::Microsoft.FSharp.Core.FSharpFunc<global::System.Threading.CancellationToken, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> binder;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal BindCancellationToken2(global::Microsoft.FSharp.Control.FSharpAsync<global::System.Threading.CancellationToken> computation, global::Microsoft.FSharp.Core.FSharpFunc<global::System.Threading.CancellationToken, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> binder)
+            internal DownloadBindCancellationToken(global::Microsoft.FSharp.Control.FSharpAsync<global::System.Threading.CancellationToken> computation, global::Microsoft.FSharp.Core.FSharpFunc<global::System.Threading.CancellationToken, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -138,7 +138,7 @@ namespace IxdaRio.BcService
                 // download.
                 global::Microsoft.FSharp.Control.FSharpAsync<global::System.Threading.CancellationToken> computation = global::Microsoft.FSharp.Control.FSharpAsync.CancellationToken;
                 global::Microsoft.FSharp.Core.FSharpFunc<global::System.Threading.CancellationToken, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> binder = new global::IxdaRio.BcService.BcServiceClient.ExtensionDownloadStep(this.@this, this.fileProvider, this.client, uri, defaultFileName, failMsg);
-                return global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync(new global::IxdaRio.BcService.BcServiceClient.BindCancellationToken2(computation, binder));
+                return global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync(new global::IxdaRio.BcService.BcServiceClient.DownloadBindCancellationToken(computation, binder));
             }
         }
 
