@@ -166,125 +166,125 @@ public static partial class XmlXform
         FuncConvert.FromFunc((T1 a, T2 b, T3 c, T4 d, T5 e) => FuncConvert.FromFunc((T6 g, T7 h) => f(a, b, c, d, e, g, h)));
 
     /// <summary>Gives a combiner of the older shape (no positions) the trailing positions argument the fold passes now.</summary>
-    static FSharpFunc<c, FSharpFunc<A, FSharpFunc<B, FSharpFunc<C, FSharpFunc<P, ls>>>>> WithPositions<c, A, B, C>(FSharpFunc<c, FSharpFunc<A, FSharpFunc<B, FSharpFunc<C, ls>>>> f) =>
-        FuncConvert.FromFunc((c ctx, A a, B b, C cc, P p) => FSharpFunc<c, A>.InvokeFast(f, ctx, a, b, cc));
+    static FSharpFunc<TContext, FSharpFunc<A, FSharpFunc<B, FSharpFunc<C, FSharpFunc<P, ls>>>>> WithPositions<TContext, A, B, C>(FSharpFunc<TContext, FSharpFunc<A, FSharpFunc<B, FSharpFunc<C, ls>>>> f) =>
+        FuncConvert.FromFunc((TContext ctx, A a, B b, C cc, P p) => FSharpFunc<TContext, A>.InvokeFast(f, ctx, a, b, cc));
 
-    static FSharpFunc<c, FSharpFunc<A, FSharpFunc<B, FSharpFunc<C, FSharpFunc<D, FSharpFunc<P, ls>>>>>> WithPositions<c, A, B, C, D>(FSharpFunc<c, FSharpFunc<A, FSharpFunc<B, FSharpFunc<C, FSharpFunc<D, ls>>>>> f) =>
-        Fun6((c ctx, A a, B b, C cc, D d, P p) => FSharpFunc<c, A>.InvokeFast(f, ctx, a, b, cc, d));
+    static FSharpFunc<TContext, FSharpFunc<A, FSharpFunc<B, FSharpFunc<C, FSharpFunc<D, FSharpFunc<P, ls>>>>>> WithPositions<TContext, A, B, C, D>(FSharpFunc<TContext, FSharpFunc<A, FSharpFunc<B, FSharpFunc<C, FSharpFunc<D, ls>>>>> f) =>
+        Fun6((TContext ctx, A a, B b, C cc, D d, P p) => FSharpFunc<TContext, A>.InvokeFast(f, ctx, a, b, cc, d));
 
-    static FSharpFunc<c, ls> EmptyMarkup<c>(string name) =>
-        FuncConvert.FromFunc((c ctx) => ls.NewElement(name, ls.Empty));
+    static FSharpFunc<TContext, ls> EmptyMarkup<TContext>(string name) =>
+        FuncConvert.FromFunc((TContext ctx) => ls.NewElement(name, ls.Empty));
 
-    static FSharpFunc<c, FSharpFunc<Folded<A, ls>, ls>> WrapMarkup<c, A>(string name) =>
-        FuncConvert.FromFunc((c ctx, Folded<A, ls> acc) => ls.NewElement(name, acc.Result));
+    static FSharpFunc<TContext, FSharpFunc<Folded<A, ls>, ls>> WrapMarkup<TContext, A>(string name) =>
+        FuncConvert.FromFunc((TContext ctx, Folded<A, ls> acc) => ls.NewElement(name, acc.Result));
 
-    static FSharpFunc<c, FSharpFunc<Folded<A, ls>, FSharpFunc<Folded<B, ls>, ls>>> PairMarkup<c, A, B>(string name) =>
-        FuncConvert.FromFunc((c ctx, Folded<A, ls> aacc, Folded<B, ls> bacc) => Element2(name, aacc.Result, bacc.Result));
+    static FSharpFunc<TContext, FSharpFunc<Folded<A, ls>, FSharpFunc<Folded<B, ls>, ls>>> PairMarkup<TContext, A, B>(string name) =>
+        FuncConvert.FromFunc((TContext ctx, Folded<A, ls> aacc, Folded<B, ls> bacc) => Element2(name, aacc.Result, bacc.Result));
 
-    static FSharpFunc<c, FSharpFunc<Folded<A, ls>, FSharpFunc<P, ls>>> PositionedMarkup<c, A>(FSharpFunc<Position, ls> PositionMarkup, string name) =>
-        FuncConvert.FromFunc((c ctx, Folded<A, ls> acc, P p) => PositionedElement1(PositionMarkup, name, acc.Result, p));
+    static FSharpFunc<TContext, FSharpFunc<Folded<A, ls>, FSharpFunc<P, ls>>> PositionedMarkup<TContext, A>(FSharpFunc<Position, ls> PositionMarkup, string name) =>
+        FuncConvert.FromFunc((TContext ctx, Folded<A, ls> acc, P p) => PositionedElement1(PositionMarkup, name, acc.Result, p));
 
-    static FSharpFunc<c, FSharpFunc<Folded<A, ls>, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>> PositionedPairMarkup<c, A, B>(FSharpFunc<Position, ls> PositionMarkup, string name) =>
-        FuncConvert.FromFunc((c ctx, Folded<A, ls> aacc, Folded<B, ls> bacc, P p) => PositionedElement2(PositionMarkup, name, aacc.Result, bacc.Result, p));
+    static FSharpFunc<TContext, FSharpFunc<Folded<A, ls>, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>> PositionedPairMarkup<TContext, A, B>(FSharpFunc<Position, ls> PositionMarkup, string name) =>
+        FuncConvert.FromFunc((TContext ctx, Folded<A, ls> aacc, Folded<B, ls> bacc, P p) => PositionedElement2(PositionMarkup, name, aacc.Result, bacc.Result, p));
 
-    static FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<Folded<Property, ls>, ls>>> NamedMarkup<c>(string name) =>
-        FuncConvert.FromFunc((c ctx, Identifier id, Folded<Property, ls> pacc) => Element2(name, NameAttribute(id), pacc.Result));
+    static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<Folded<Property, ls>, ls>>> NamedMarkup<TContext>(string name) =>
+        FuncConvert.FromFunc((TContext ctx, Identifier id, Folded<Property, ls> pacc) => Element2(name, NameAttribute(id), pacc.Result));
 
-    static FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>> PositionedNamedMarkup<c>(FSharpFunc<Position, ls> PositionMarkup, string name) =>
-        FuncConvert.FromFunc((c ctx, Identifier id, Folded<Property, ls> pacc, P p) => PositionedElement2(PositionMarkup, name, NameAttribute(id), pacc.Result, p));
+    static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>> PositionedNamedMarkup<TContext>(FSharpFunc<Position, ls> PositionMarkup, string name) =>
+        FuncConvert.FromFunc((TContext ctx, Identifier id, Folded<Property, ls> pacc, P p) => PositionedElement2(PositionMarkup, name, NameAttribute(id), pacc.Result, p));
 
     /// <summary>An add or move change of a page or data set extension: where, relative to which anchor, what.</summary>
-    static FSharpFunc<c, FSharpFunc<Positioning, FSharpFunc<Folded<Identifier, ls>, FSharpFunc<Folded<A, ls>, ls>>>> ChangeMarkup<c, A>(string name) =>
-        FuncConvert.FromFunc((c ctx, Positioning where, Folded<Identifier, ls> anchor, Folded<A, ls> acc) =>
+    static FSharpFunc<TContext, FSharpFunc<Positioning, FSharpFunc<Folded<Identifier, ls>, FSharpFunc<Folded<A, ls>, ls>>>> ChangeMarkup<TContext, A>(string name) =>
+        FuncConvert.FromFunc((TContext ctx, Positioning where, Folded<Identifier, ls> anchor, Folded<A, ls> acc) =>
             Element3(name, ls.NewAttribute("Positioning", where.ToString()), anchor.Result, acc.Result));
 
-    static FSharpFunc<c, FSharpFunc<Positioning, FSharpFunc<Folded<FSharpOption<Identifier>, ls>, FSharpFunc<Folded<A, ls>, FSharpFunc<Identifier, ls>>>>> AnchoredChangeMarkup<c, A>(string name) =>
-        FuncConvert.FromFunc((c ctx, Positioning where, Folded<FSharpOption<Identifier>, ls> anchor, Folded<A, ls> acc, Identifier keyword) =>
+    static FSharpFunc<TContext, FSharpFunc<Positioning, FSharpFunc<Folded<FSharpOption<Identifier>, ls>, FSharpFunc<Folded<A, ls>, FSharpFunc<Identifier, ls>>>>> AnchoredChangeMarkup<TContext, A>(string name) =>
+        FuncConvert.FromFunc((TContext ctx, Positioning where, Folded<FSharpOption<Identifier>, ls> anchor, Folded<A, ls> acc, Identifier keyword) =>
             Element3(name, ls.NewAttribute("Positioning", where.ToString()), anchor.Result, acc.Result));
 
-    static FSharpFunc<c, FSharpFunc<string, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>> NamedObjectMarkup<c>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
-        FuncConvert.FromFunc((c ctx, string name, Folded<Property, ls> pacc, P p) =>
+    static FSharpFunc<TContext, FSharpFunc<string, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>> NamedObjectMarkup<TContext>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
+        FuncConvert.FromFunc((TContext ctx, string name, Folded<Property, ls> pacc, P p) =>
             PositionedElement2(PositionMarkup, kind, ls.NewAttribute("Name", name), pacc.Result, p));
 
-    static FSharpFunc<c, FSharpFunc<int, FSharpFunc<string, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>> ObjectMarkup<c, B>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
-        FuncConvert.FromFunc((c ctx, int id, string name, Folded<B, ls> bacc, P p) =>
+    static FSharpFunc<TContext, FSharpFunc<int, FSharpFunc<string, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>> ObjectMarkup<TContext, B>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
+        FuncConvert.FromFunc((TContext ctx, int id, string name, Folded<B, ls> bacc, P p) =>
             PositionedElement3(PositionMarkup, kind, ls.NewAttribute("Id", id.ToString()), ls.NewAttribute("Name", name), bacc.Result, p));
 
-    static FSharpFunc<c, FSharpFunc<int, FSharpFunc<string, FSharpFunc<ObjectReference, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>>> ExtensionMarkup<c, B>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
-        Fun6((c ctx, int id, string name, ObjectReference oref, Folded<B, ls> bacc, P p) =>
+    static FSharpFunc<TContext, FSharpFunc<int, FSharpFunc<string, FSharpFunc<ObjectReference, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>>> ExtensionMarkup<TContext, B>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
+        Fun6((TContext ctx, int id, string name, ObjectReference oref, Folded<B, ls> bacc, P p) =>
             PositionedElement4(PositionMarkup, kind, ls.NewAttribute("Id", id.ToString()), ls.NewAttribute("Name", name), ReferenceAttribute("Extends", oref), bacc.Result, p));
 
     // ---- slots of one kind only
 
-    static FSharpFunc<c, FSharpFunc<TypeDefinition, FSharpFunc<Folded<FSharpList<FSharpOption<Identifier>>, ls>, FSharpFunc<P, ls>>>> OptionTypeMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
-        FuncConvert.FromFunc((c ctx, TypeDefinition td, Folded<FSharpList<FSharpOption<Identifier>>, ls> vacc, P p) =>
+    static FSharpFunc<TContext, FSharpFunc<TypeDefinition, FSharpFunc<Folded<FSharpList<FSharpOption<Identifier>>, ls>, FSharpFunc<P, ls>>>> OptionTypeMarkup<TContext>(FSharpFunc<Position, ls> PositionMarkup) =>
+        FuncConvert.FromFunc((TContext ctx, TypeDefinition td, Folded<FSharpList<FSharpOption<Identifier>>, ls> vacc, P p) =>
             PositionedElement1(PositionMarkup, "OptionType", vacc.Result, p));
 
-    static FSharpFunc<c, FSharpFunc<OptionValue, ls>> OptionValueMarkup<c>() =>
-        FuncConvert.FromFunc((c ctx, OptionValue ov) => ls.NewElement("OptionValue", ls.NewAttribute("Name", OptionalIdentifierText(ov.Item))));
+    static FSharpFunc<TContext, FSharpFunc<OptionValue, ls>> OptionValueMarkup<TContext>() =>
+        FuncConvert.FromFunc((TContext ctx, OptionValue ov) => ls.NewElement("OptionValue", ls.NewAttribute("Name", OptionalIdentifierText(ov.Item))));
 
-    static FSharpFunc<c, FSharpFunc<Property, FSharpFunc<Identifier, FSharpFunc<Folded<FSharpList<FSharpOption<Identifier>>, ls>, FSharpFunc<P, ls>>>>> OptionValuesPropertyMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
-        FuncConvert.FromFunc((c ctx, Property prop, Identifier k, Folded<FSharpList<FSharpOption<Identifier>>, ls> vacc, P p) =>
+    static FSharpFunc<TContext, FSharpFunc<Property, FSharpFunc<Identifier, FSharpFunc<Folded<FSharpList<FSharpOption<Identifier>>, ls>, FSharpFunc<P, ls>>>>> OptionValuesPropertyMarkup<TContext>(FSharpFunc<Position, ls> PositionMarkup) =>
+        FuncConvert.FromFunc((TContext ctx, Property prop, Identifier k, Folded<FSharpList<FSharpOption<Identifier>>, ls> vacc, P p) =>
             PositionedElement2(PositionMarkup, "OptionValuesProperty", NameAttribute(k), vacc.Result, p));
 
-    static FSharpFunc<c, FSharpFunc<Folded<Property, ls>, FSharpFunc<FSharpOption<Folded<L, ls>>, FSharpFunc<FSharpOption<Folded<A, ls>>, FSharpFunc<Folded<Members, ls>, FSharpFunc<Identifier, FSharpFunc<P, ls>>>>>>> RequestPageMarkup<c, L, A>(FSharpFunc<Position, ls> PositionMarkup, string name) =>
-        Fun7((c ctx, Folded<Property, ls> pacc, FSharpOption<Folded<L, ls>> layout, FSharpOption<Folded<A, ls>> actions, Folded<Members, ls> macc, Identifier keyword, P p) =>
+    static FSharpFunc<TContext, FSharpFunc<Folded<Property, ls>, FSharpFunc<FSharpOption<Folded<L, ls>>, FSharpFunc<FSharpOption<Folded<A, ls>>, FSharpFunc<Folded<Members, ls>, FSharpFunc<Identifier, FSharpFunc<P, ls>>>>>>> RequestPageMarkup<TContext, L, A>(FSharpFunc<Position, ls> PositionMarkup, string name) =>
+        Fun7((TContext ctx, Folded<Property, ls> pacc, FSharpOption<Folded<L, ls>> layout, FSharpOption<Folded<A, ls>> actions, Folded<Members, ls> macc, Identifier keyword, P p) =>
             PositionedElement4(PositionMarkup, name, pacc.Result, Optional(layout), Optional(actions), macc.Result, p));
 
-    static FSharpFunc<c, FSharpFunc<Folded<Property, ls>, FSharpFunc<FSharpOption<Folded<L, ls>>, FSharpFunc<FSharpOption<Folded<A, ls>>, FSharpFunc<FSharpOption<Folded<V, ls>>, FSharpFunc<FSharpOption<Folded<AV, ls>>, FSharpFunc<Folded<Members, ls>, ls>>>>>>> PageBodyMarkup<c, L, A, V, AV>(string name) =>
-        Fun7((c ctx, Folded<Property, ls> pacc, FSharpOption<Folded<L, ls>> layout, FSharpOption<Folded<A, ls>> actions, FSharpOption<Folded<V, ls>> views, FSharpOption<Folded<AV, ls>> analysisViews, Folded<Members, ls> macc) =>
+    static FSharpFunc<TContext, FSharpFunc<Folded<Property, ls>, FSharpFunc<FSharpOption<Folded<L, ls>>, FSharpFunc<FSharpOption<Folded<A, ls>>, FSharpFunc<FSharpOption<Folded<V, ls>>, FSharpFunc<FSharpOption<Folded<AV, ls>>, FSharpFunc<Folded<Members, ls>, ls>>>>>>> PageBodyMarkup<TContext, L, A, V, AV>(string name) =>
+        Fun7((TContext ctx, Folded<Property, ls> pacc, FSharpOption<Folded<L, ls>> layout, FSharpOption<Folded<A, ls>> actions, FSharpOption<Folded<V, ls>> views, FSharpOption<Folded<AV, ls>> analysisViews, Folded<Members, ls> macc) =>
             Elements(name, pacc.Result, Optional(layout), Optional(actions), Optional(views), Optional(analysisViews), macc.Result));
 
-    static FSharpFunc<c, FSharpFunc<Folded<Property, ls>, FSharpFunc<FSharpOption<Folded<PageExtensionLayout, ls>>, FSharpFunc<FSharpOption<Folded<PageExtensionActions, ls>>, FSharpFunc<FSharpOption<Folded<PageExtensionViews, ls>>, FSharpFunc<FSharpOption<Folded<PageExtensionAnalysisViews, ls>>, ls>>>>>> PageCustomizationBodyMarkup<c>() =>
-        Fun6((c ctx, Folded<Property, ls> pacc, FSharpOption<Folded<PageExtensionLayout, ls>> layout, FSharpOption<Folded<PageExtensionActions, ls>> actions, FSharpOption<Folded<PageExtensionViews, ls>> views, FSharpOption<Folded<PageExtensionAnalysisViews, ls>> analysisViews) =>
+    static FSharpFunc<TContext, FSharpFunc<Folded<Property, ls>, FSharpFunc<FSharpOption<Folded<PageExtensionLayout, ls>>, FSharpFunc<FSharpOption<Folded<PageExtensionActions, ls>>, FSharpFunc<FSharpOption<Folded<PageExtensionViews, ls>>, FSharpFunc<FSharpOption<Folded<PageExtensionAnalysisViews, ls>>, ls>>>>>> PageCustomizationBodyMarkup<TContext>() =>
+        Fun6((TContext ctx, Folded<Property, ls> pacc, FSharpOption<Folded<PageExtensionLayout, ls>> layout, FSharpOption<Folded<PageExtensionActions, ls>> actions, FSharpOption<Folded<PageExtensionViews, ls>> views, FSharpOption<Folded<PageExtensionAnalysisViews, ls>> analysisViews) =>
             Elements("PageCustomizationBody", pacc.Result, Optional(layout), Optional(actions), Optional(views), Optional(analysisViews)));
 
-    static FSharpFunc<c, FSharpFunc<string, FSharpFunc<ObjectReference, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>> NamedExtensionMarkup<c, B>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
-        FuncConvert.FromFunc((c ctx, string name, ObjectReference oref, Folded<B, ls> bacc, P p) =>
+    static FSharpFunc<TContext, FSharpFunc<string, FSharpFunc<ObjectReference, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>> NamedExtensionMarkup<TContext, B>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
+        FuncConvert.FromFunc((TContext ctx, string name, ObjectReference oref, Folded<B, ls> bacc, P p) =>
             PositionedElement3(PositionMarkup, kind, ls.NewAttribute("Name", name), ReferenceAttribute("Extends", oref), bacc.Result, p));
 
     /// <summary>Codeunit: Id and Name attributes and the folded body; implemented interfaces are not written.</summary>
-    static FSharpFunc<c, FSharpFunc<int, FSharpFunc<string, FSharpFunc<FSharpList<ObjectReference>, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>>> ImplementingObjectMarkup<c, B>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
-        Fun6((c ctx, int id, string name, FSharpList<ObjectReference> interfaces, Folded<B, ls> bacc, P p) =>
+    static FSharpFunc<TContext, FSharpFunc<int, FSharpFunc<string, FSharpFunc<FSharpList<ObjectReference>, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>>> ImplementingObjectMarkup<TContext, B>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
+        Fun6((TContext ctx, int id, string name, FSharpList<ObjectReference> interfaces, Folded<B, ls> bacc, P p) =>
             PositionedElement3(PositionMarkup, kind, ls.NewAttribute("Id", id.ToString()), ls.NewAttribute("Name", name), bacc.Result, p));
 
-    static FSharpFunc<c, FSharpFunc<string, FSharpFunc<FSharpList<ObjectReference>, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>> InterfaceMarkup<c, B>(FSharpFunc<Position, ls> PositionMarkup) =>
-        FuncConvert.FromFunc((c ctx, string name, FSharpList<ObjectReference> extends, Folded<B, ls> bacc, P p) =>
+    static FSharpFunc<TContext, FSharpFunc<string, FSharpFunc<FSharpList<ObjectReference>, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>> InterfaceMarkup<TContext, B>(FSharpFunc<Position, ls> PositionMarkup) =>
+        FuncConvert.FromFunc((TContext ctx, string name, FSharpList<ObjectReference> extends, Folded<B, ls> bacc, P p) =>
             PositionedElement2(PositionMarkup, "Interface", ls.NewAttribute("Name", name), bacc.Result, p));
 
-    static FSharpFunc<c, FSharpFunc<string, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>> NamedBodyMarkup<c, B>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
-        FuncConvert.FromFunc((c ctx, string name, Folded<B, ls> bacc, P p) =>
+    static FSharpFunc<TContext, FSharpFunc<string, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>> NamedBodyMarkup<TContext, B>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
+        FuncConvert.FromFunc((TContext ctx, string name, Folded<B, ls> bacc, P p) =>
             PositionedElement2(PositionMarkup, kind, ls.NewAttribute("Name", name), bacc.Result, p));
 
     /// <summary>The table combiner TableDeclarationMarkup predates the system-field argument; the system fields are left out of the markup.</summary>
-    static FSharpFunc<c, FSharpFunc<int, FSharpFunc<string, FSharpFunc<Folded<T, ls>, FSharpFunc<Folded<FSharpList<SystemField>, ls>, FSharpFunc<P, ls>>>>>> TableMarkup<c, T>(FSharpFunc<c, FSharpFunc<int, FSharpFunc<string, FSharpFunc<Folded<T, ls>, FSharpFunc<P, ls>>>>> table) =>
-        Fun6((c ctx, int id, string name, Folded<T, ls> tbacc, Folded<FSharpList<SystemField>, ls> sfacc, P p) =>
-            FSharpFunc<c, int>.InvokeFast(table, ctx, id, name, tbacc, p));
+    static FSharpFunc<TContext, FSharpFunc<int, FSharpFunc<string, FSharpFunc<Folded<T, ls>, FSharpFunc<Folded<FSharpList<SystemField>, ls>, FSharpFunc<P, ls>>>>>> TableMarkup<TContext, T>(FSharpFunc<TContext, FSharpFunc<int, FSharpFunc<string, FSharpFunc<Folded<T, ls>, FSharpFunc<P, ls>>>>> table) =>
+        Fun6((TContext ctx, int id, string name, Folded<T, ls> tbacc, Folded<FSharpList<SystemField>, ls> sfacc, P p) =>
+            FSharpFunc<TContext, int>.InvokeFast(table, ctx, id, name, tbacc, p));
 
-    static FSharpFunc<c, FSharpFunc<bool, FSharpFunc<Identifier, FSharpFunc<Folded<FSharpList<Identifier>, ls>, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>>>> KeyMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
-        Fun6((c ctx, bool enabled, Identifier id, Folded<FSharpList<Identifier>, ls> fieldsacc, Folded<Property, ls> pacc, P p) =>
+    static FSharpFunc<TContext, FSharpFunc<bool, FSharpFunc<Identifier, FSharpFunc<Folded<FSharpList<Identifier>, ls>, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>>>> KeyMarkup<TContext>(FSharpFunc<Position, ls> PositionMarkup) =>
+        Fun6((TContext ctx, bool enabled, Identifier id, Folded<FSharpList<Identifier>, ls> fieldsacc, Folded<Property, ls> pacc, P p) =>
             PositionedElement4(PositionMarkup, "Key", NameAttribute(id), ls.NewAttribute("Enabled", enabled ? "true" : "false"), fieldsacc.Result, pacc.Result, p));
 
-    static FSharpFunc<c, FSharpFunc<Tuple<int, Identifier, TypeDefinition>, FSharpFunc<Folded<TypeDefinition, ls>, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>>> FieldMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
-        FuncConvert.FromFunc((c ctx, Tuple<int, Identifier, TypeDefinition> f, Folded<TypeDefinition, ls> tdacc, Folded<Property, ls> pacc, P p) =>
+    static FSharpFunc<TContext, FSharpFunc<Tuple<int, Identifier, TypeDefinition>, FSharpFunc<Folded<TypeDefinition, ls>, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>>> FieldMarkup<TContext>(FSharpFunc<Position, ls> PositionMarkup) =>
+        FuncConvert.FromFunc((TContext ctx, Tuple<int, Identifier, TypeDefinition> f, Folded<TypeDefinition, ls> tdacc, Folded<Property, ls> pacc, P p) =>
             PositionedElement4(PositionMarkup, "Field", ls.NewAttribute("Id", f.Item1.ToString()), NameAttribute(f.Item2), tdacc.Result, pacc.Result, p));
 
-    static FSharpFunc<c, FSharpFunc<SystemField, ls>> SystemFieldMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
-        FuncConvert.FromFunc((c ctx, SystemField sf) => Element2("SystemField", NameAttribute(sf.Item.Item1), TypeKindMarkup(PositionMarkup, ctx, sf.Item.Item2)));
+    static FSharpFunc<TContext, FSharpFunc<SystemField, ls>> SystemFieldMarkup<TContext>(FSharpFunc<Position, ls> PositionMarkup) =>
+        FuncConvert.FromFunc((TContext ctx, SystemField sf) => Element2("SystemField", NameAttribute(sf.Item.Item1), TypeKindMarkup(PositionMarkup, ctx, sf.Item.Item2)));
 
-    static FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<ObjectReference, FSharpFunc<Folded<ReportDataItemElement, ls>, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>>>> ReportDataItemMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
-        Fun6((c ctx, Identifier id, ObjectReference table, Folded<ReportDataItemElement, ls> eacc, Folded<Property, ls> pacc, P p) =>
+    static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<ObjectReference, FSharpFunc<Folded<ReportDataItemElement, ls>, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>>>> ReportDataItemMarkup<TContext>(FSharpFunc<Position, ls> PositionMarkup) =>
+        Fun6((TContext ctx, Identifier id, ObjectReference table, Folded<ReportDataItemElement, ls> eacc, Folded<Property, ls> pacc, P p) =>
             PositionedElement4(PositionMarkup, "DataItem", NameAttribute(id), ReferenceAttribute("Table", table), eacc.Result, pacc.Result, p));
 
-    static FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<string, FSharpFunc<FSharpOption<LabelAttributes>, FSharpFunc<P, ls>>>>> ReportLabelMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
-        FuncConvert.FromFunc((c ctx, Identifier id, string text, FSharpOption<LabelAttributes> attributes, P p) =>
+    static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<string, FSharpFunc<FSharpOption<LabelAttributes>, FSharpFunc<P, ls>>>>> ReportLabelMarkup<TContext>(FSharpFunc<Position, ls> PositionMarkup) =>
+        FuncConvert.FromFunc((TContext ctx, Identifier id, string text, FSharpOption<LabelAttributes> attributes, P p) =>
             PositionedElement2(PositionMarkup, "Label", NameAttribute(id), ls.NewAttribute("Value", text), p));
 
-    static FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<FSharpList<IdentifierEqualsString>, FSharpFunc<P, ls>>>> MultilanguageReportLabelMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
-        FuncConvert.FromFunc((c ctx, Identifier id, FSharpList<IdentifierEqualsString> texts, P p) =>
+    static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<FSharpList<IdentifierEqualsString>, FSharpFunc<P, ls>>>> MultilanguageReportLabelMarkup<TContext>(FSharpFunc<Position, ls> PositionMarkup) =>
+        FuncConvert.FromFunc((TContext ctx, Identifier id, FSharpList<IdentifierEqualsString> texts, P p) =>
             PositionedElement2(PositionMarkup, "Label", NameAttribute(id), ls.NewAttribute("Value", string.Join(", ", texts.Select(IdentifierEqualsStringText))), p));
 
-    static FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<Expression, FSharpFunc<FSharpOption<Identifier>, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>>>> DotNetTypeDeclarationMarkup<c>(FSharpFunc<Position, ls> PositionMarkup) =>
-        Fun6((c ctx, Identifier id, Expression typeName, FSharpOption<Identifier> alias, Folded<Property, ls> pacc, P p) =>
+    static FSharpFunc<TContext, FSharpFunc<Identifier, FSharpFunc<Expression, FSharpFunc<FSharpOption<Identifier>, FSharpFunc<Folded<Property, ls>, FSharpFunc<P, ls>>>>>> DotNetTypeDeclarationMarkup<TContext>(FSharpFunc<Position, ls> PositionMarkup) =>
+        Fun6((TContext ctx, Identifier id, Expression typeName, FSharpOption<Identifier> alias, Folded<Property, ls> pacc, P p) =>
             PositionedElement3(PositionMarkup, "DotNetTypeDeclaration", NameAttribute(id), ls.NewAttribute("Alias", OptionalIdentifierText(alias).Trim()), pacc.Result, p));
 }

@@ -728,7 +728,7 @@ public static partial class XmlXform
     /// Xml commpiler description as a set of combinators that can "fold"
     /// the LANCs pass1 parse tree into backend specific markup.
     /// </summary>
-    public static Combiners<a, M.ls> ObjectMarkupCombiners<a>()
+    public static Combiners<TContext, M.ls> ObjectMarkupCombiners<TContext>()
     {
         // One PositionMarkup instance is shared by every combinator group, so all position
         // elements in the output are formatted the same way.
@@ -737,18 +737,18 @@ public static partial class XmlXform
         // The same instance is passed to the code combinators, so identifiers nested in types and
         // in expressions render identically.
         FSharpTypeFunc ExpCombiners = new XmlXform.ExpMarkupCombinersFunc(PositionMarkup);
-        return new Combiners<a, M.ls>(
-                  stmtCombiners:     XmlXform.StmtMarkupCombiners<a>(PositionMarkup),
-                  expCombiners:      (ExpCombiners<a, M.ls>)ExpCombiners.Specialize<a>(),
-                  codeCombiners:     XmlXform.CodeMarkupCombiners<a>(PositionMarkup, ExpCombiners),
-                  propertyCombiners: XmlXform.PropertyMarkupCombiners<a>(PositionMarkup),
-                  pageCombiners:     XmlXform.PageMarkupCombiners<a>(PositionMarkup),
-                  reportCombiners:   XmlXform.ReportMarkupCombiners<a>(PositionMarkup),
-                  tableCombiners:    XmlXform.TableMarkupCombiners<a>(PositionMarkup),
-                  queryCombiners:    XmlXform.QueryMarkupCombiners<a>(PositionMarkup),
-                  xmlPortCombiners:  XmlXform.XmlPortMarkupCombiners<a>(PositionMarkup),
-                  enumCombiners:     XmlXform.EnumMarkupCombiners<a>(),
-                  dotNetCombiners:     XmlXform.DotNetMarkupCombiners<a>(),
-                  objectCombiners:   XmlXform.ObjectPartMarkupCombiners<a>(PositionMarkup));
+        return new Combiners<TContext, M.ls>(
+                  stmtCombiners:     XmlXform.StmtMarkupCombiners<TContext>(PositionMarkup),
+                  expCombiners:      (ExpCombiners<TContext, M.ls>)ExpCombiners.Specialize<TContext>(),
+                  codeCombiners:     XmlXform.CodeMarkupCombiners<TContext>(PositionMarkup, ExpCombiners),
+                  propertyCombiners: XmlXform.PropertyMarkupCombiners<TContext>(PositionMarkup),
+                  pageCombiners:     XmlXform.PageMarkupCombiners<TContext>(PositionMarkup),
+                  reportCombiners:   XmlXform.ReportMarkupCombiners<TContext>(PositionMarkup),
+                  tableCombiners:    XmlXform.TableMarkupCombiners<TContext>(PositionMarkup),
+                  queryCombiners:    XmlXform.QueryMarkupCombiners<TContext>(PositionMarkup),
+                  xmlPortCombiners:  XmlXform.XmlPortMarkupCombiners<TContext>(PositionMarkup),
+                  enumCombiners:     XmlXform.EnumMarkupCombiners<TContext>(),
+                  dotNetCombiners:     XmlXform.DotNetMarkupCombiners<TContext>(),
+                  objectCombiners:   XmlXform.ObjectPartMarkupCombiners<TContext>(PositionMarkup));
     }
 }
