@@ -6,17 +6,17 @@ using Vallavan.Index;
 namespace DumpOrdering
 {
     /// <summary>Startup holders of the message builders the translation agent posts with.</summary>
-    internal static class eg
+    internal static class TranslationAgentMessageBuilders
     {
-        internal static class fs
+        internal static class Create
         {
-            internal static readonly FSharpFunc<FSharpAsyncReplyChannel<Unit>, ModuleLanguageTranslationIndexAgentMessage> ano =
+            internal static readonly FSharpFunc<FSharpAsyncReplyChannel<Unit>, ModuleLanguageTranslationIndexAgentMessage> Builder =
                 FSharpFunc<FSharpAsyncReplyChannel<Unit>, ModuleLanguageTranslationIndexAgentMessage>.FromConverter(ModuleLanguageTranslationIndexAgentMessage.NewCreate);
         }
 
-        internal static class ft
+        internal static class Destroy
         {
-            internal static readonly FSharpFunc<FSharpAsyncReplyChannel<Unit>, ModuleLanguageTranslationIndexAgentMessage> anp =
+            internal static readonly FSharpFunc<FSharpAsyncReplyChannel<Unit>, ModuleLanguageTranslationIndexAgentMessage> Builder =
                 FSharpFunc<FSharpAsyncReplyChannel<Unit>, ModuleLanguageTranslationIndexAgentMessage>.FromConverter(ModuleLanguageTranslationIndexAgentMessage.NewDestroy);
         }
     }

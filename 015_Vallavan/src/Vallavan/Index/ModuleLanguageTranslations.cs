@@ -522,7 +522,7 @@ namespace Vallavan.Index
         public FSharpAsync<Unit> CreateAsync()
         {
             return this.agent.PostAndAsyncReply<Unit>(
-                DumpOrdering.eg.fs.ano,
+                DumpOrdering.TranslationAgentMessageBuilders.Create.Builder,
                 null
             );
         }
@@ -530,7 +530,7 @@ namespace Vallavan.Index
         public FSharpAsync<Unit> DestroyAsync()
         {
             return this.agent.PostAndAsyncReply<Unit>(
-                DumpOrdering.eg.ft.anp,
+                DumpOrdering.TranslationAgentMessageBuilders.Destroy.Builder,
                 null
             );
         }

@@ -153,8 +153,8 @@ public static partial class ObjectIndexNode
             // Each call raises the shared counter by one before returning it, so successive calls
             // hand out strictly increasing values and never repeat one while the counter is only
             // changed here.
-            ObjectIndexNode.aik.contents = ObjectIndexNode.aik.contents + 1;
-            return ObjectIndexNode.aik.contents;
+            ObjectIndexNode.counterCell.contents = ObjectIndexNode.counterCell.contents + 1;
+            return ObjectIndexNode.counterCell.contents;
         }
         
         internal static readonly NextId Instance = new NextId();
@@ -188,7 +188,7 @@ public static partial class ObjectIndexNode
         {
             get
             {
-                return ListModule.Exists<AnnotationIndexNode<TContext>>(qp<TContext>.afv, annotations);
+                return ListModule.Exists<AnnotationIndexNode<TContext>>(IsEventSubscriberFunc<TContext>.Instance, annotations);
             }
         }
         
@@ -196,7 +196,7 @@ public static partial class ObjectIndexNode
         {
             get
             {
-                return ListModule.Exists<AnnotationIndexNode<TContext>>(qq<TContext>.afw, annotations);
+                return ListModule.Exists<AnnotationIndexNode<TContext>>(IsEventPublisherFunc<TContext>.Instance, annotations);
             }
         }
         internal FSharpList<VariableIndexNode<TContext>> variables;

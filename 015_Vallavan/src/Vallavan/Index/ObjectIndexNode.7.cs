@@ -12,13 +12,13 @@ using Vallavan.Syntax.Extensions;
 
 public static partial class ObjectIndexNode
 {
-    internal sealed partial class rp<c> : FSharpFunc<EventIndexNode<c>, ObjectIndexSearchResult<c>>
+    internal sealed partial class EventToSearchResult<c> : FSharpFunc<EventIndexNode<c>, ObjectIndexSearchResult<c>>
     {
         /// <summary>
         /// Shared stateless instance; it holds no captured values, so one instance serves every
         /// call.
         /// </summary>
-        internal static readonly ObjectIndexNode.rp<c> ago = new ObjectIndexNode.rp<c>();
+        internal static readonly ObjectIndexNode.EventToSearchResult<c> Instance = new ObjectIndexNode.EventToSearchResult<c>();
     }
 
     /// <summary>
@@ -26,7 +26,7 @@ public static partial class ObjectIndexNode
     /// ordinal comparison; no culture rules apply, so "Name" and "NAME" match.
     /// </summary>
     [Serializable]
-    internal sealed class rq<c>(string name) : FSharpFunc<EventIndexNode<c>, bool>
+    internal sealed class EventNamed<c>(string name) : FSharpFunc<EventIndexNode<c>, bool>
     {
         public string name = name;
 
@@ -46,7 +46,7 @@ public static partial class ObjectIndexNode
     /// nothing.
     /// </summary>
     [Serializable]
-    internal sealed class rr<c> : FSharpFunc<PageControlIndexNode<c>, ObjectIndexSearchResult<c>>
+    internal sealed class PageControlToSearchResult<c> : FSharpFunc<PageControlIndexNode<c>, ObjectIndexSearchResult<c>>
     {
         public override ObjectIndexNode.ObjectIndexSearchResult<c> Invoke(ObjectIndexNode.PageControlIndexNode<c> Item)
         {
@@ -55,7 +55,7 @@ public static partial class ObjectIndexNode
             return result;
         }
 
-        internal static readonly ObjectIndexNode.rr<c> agp = new ObjectIndexNode.rr<c>();
+        internal static readonly ObjectIndexNode.PageControlToSearchResult<c> Instance = new ObjectIndexNode.PageControlToSearchResult<c>();
     }
 
     /// <summary>
@@ -63,7 +63,7 @@ public static partial class ObjectIndexNode
     /// identifier.
     /// </summary>
     [Serializable]
-    internal sealed class rs<c>(string name) : FSharpFunc<PageControlIndexNode<c>, bool>
+    internal sealed class PageControlNamed<c>(string name) : FSharpFunc<PageControlIndexNode<c>, bool>
     {
         public string name = name;
 
@@ -82,7 +82,7 @@ public static partial class ObjectIndexNode
     /// nothing.
     /// </summary>
     [Serializable]
-    internal sealed class rt<c> : FSharpFunc<FormControlIndexNode<c>, ObjectIndexSearchResult<c>>
+    internal sealed class FormControlToSearchResult<c> : FSharpFunc<FormControlIndexNode<c>, ObjectIndexSearchResult<c>>
     {
         public override ObjectIndexNode.ObjectIndexSearchResult<c> Invoke(ObjectIndexNode.FormControlIndexNode<c> Item)
         {
@@ -91,7 +91,7 @@ public static partial class ObjectIndexNode
             return result;
         }
 
-        internal static readonly ObjectIndexNode.rt<c> agq = new ObjectIndexNode.rt<c>();
+        internal static readonly ObjectIndexNode.FormControlToSearchResult<c> Instance = new ObjectIndexNode.FormControlToSearchResult<c>();
     }
 
     /// <summary>
@@ -99,7 +99,7 @@ public static partial class ObjectIndexNode
     /// the page-control and event matchers.
     /// </summary>
     [Serializable]
-    internal sealed class ru<c>(string name) : FSharpFunc<FormControlIndexNode<c>, bool>
+    internal sealed class FormControlNamed<c>(string name) : FSharpFunc<FormControlIndexNode<c>, bool>
     {
         public string name = name;
 
@@ -115,7 +115,7 @@ public static partial class ObjectIndexNode
     /// Wraps an action as a search result.
     /// </summary>
     [Serializable]
-    internal sealed class rv<c> : FSharpFunc<ActionIndexNode<c>, ObjectIndexSearchResult<c>>
+    internal sealed class ActionToSearchResult<c> : FSharpFunc<ActionIndexNode<c>, ObjectIndexSearchResult<c>>
     {
         public override ObjectIndexNode.ObjectIndexSearchResult<c> Invoke(ObjectIndexNode.ActionIndexNode<c> Item)
         {
@@ -124,14 +124,14 @@ public static partial class ObjectIndexNode
             return result;
         }
 
-        internal static readonly ObjectIndexNode.rv<c> agr = new ObjectIndexNode.rv<c>();
+        internal static readonly ObjectIndexNode.ActionToSearchResult<c> Instance = new ObjectIndexNode.ActionToSearchResult<c>();
     }
 
     /// <summary>
     /// Wraps a permission as a search result.
     /// </summary>
     [Serializable]
-    internal sealed class rw<c> : FSharpFunc<PermissionIndexNode<c>, 
+    internal sealed class PermissionToSearchResult<c> : FSharpFunc<PermissionIndexNode<c>, 
     ObjectIndexSearchResult<c>>
     {
         public override ObjectIndexNode.ObjectIndexSearchResult<c> Invoke(ObjectIndexNode.PermissionIndexNode<c> Item)
@@ -141,14 +141,14 @@ public static partial class ObjectIndexNode
             return result;
         }
 
-        internal static readonly ObjectIndexNode.rw<c> ags = new ObjectIndexNode.rw<c>();
+        internal static readonly ObjectIndexNode.PermissionToSearchResult<c> Instance = new ObjectIndexNode.PermissionToSearchResult<c>();
     }
 
     /// <summary>
     /// Wraps a data item as a search result.
     /// </summary>
     [Serializable]
-    internal sealed class rx<c> : FSharpFunc<DataItemIndexNode<c>, 
+    internal sealed class DataItemToSearchResult<c> : FSharpFunc<DataItemIndexNode<c>, 
     ObjectIndexSearchResult<c>>
     {
         public override ObjectIndexNode.ObjectIndexSearchResult<c> Invoke(ObjectIndexNode.DataItemIndexNode<c> Item)
@@ -158,14 +158,14 @@ public static partial class ObjectIndexNode
             return result;
         }
 
-        internal static readonly ObjectIndexNode.rx<c> agt = new ObjectIndexNode.rx<c>();
+        internal static readonly ObjectIndexNode.DataItemToSearchResult<c> Instance = new ObjectIndexNode.DataItemToSearchResult<c>();
     }
 
     /// <summary>
     /// Wraps a data set item as a search result; this is a different case from plain data items.
     /// </summary>
     [Serializable]
-    internal sealed class ry<c> : FSharpFunc<DataSetItemIndexNode<c>, 
+    internal sealed class DataSetItemToSearchResult<c> : FSharpFunc<DataSetItemIndexNode<c>, 
     ObjectIndexSearchResult<c>>
     {
         public override ObjectIndexNode.ObjectIndexSearchResult<c> Invoke(ObjectIndexNode.DataSetItemIndexNode<c> Item)
@@ -175,14 +175,14 @@ public static partial class ObjectIndexNode
             return result;
         }
 
-        internal static readonly ObjectIndexNode.ry<c> agu = new ObjectIndexNode.ry<c>();
+        internal static readonly ObjectIndexNode.DataSetItemToSearchResult<c> Instance = new ObjectIndexNode.DataSetItemToSearchResult<c>();
     }
 
     /// <summary>
     /// Wraps an element as a search result.
     /// </summary>
     [Serializable]
-    internal sealed class rz<c> : FSharpFunc<ElementIndexNode<c>, 
+    internal sealed class ElementToSearchResult<c> : FSharpFunc<ElementIndexNode<c>, 
     ObjectIndexSearchResult<c>>
     {
         public override ObjectIndexNode.ObjectIndexSearchResult<c> Invoke(ObjectIndexNode.ElementIndexNode<c> Item)
@@ -192,14 +192,14 @@ public static partial class ObjectIndexNode
             return result;
         }
 
-        internal static readonly ObjectIndexNode.rz<c> agv = new ObjectIndexNode.rz<c>();
+        internal static readonly ObjectIndexNode.ElementToSearchResult<c> Instance = new ObjectIndexNode.ElementToSearchResult<c>();
     }
 
     /// <summary>
     /// Wraps an XML port element as a search result.
     /// </summary>
     [Serializable]
-    internal sealed class sa<c> : FSharpFunc<XmlPortElementIndexNode<c>, ObjectIndexSearchResult<c>>
+    internal sealed class XmlPortElementToSearchResult<c> : FSharpFunc<XmlPortElementIndexNode<c>, ObjectIndexSearchResult<c>>
     {
         public override ObjectIndexNode.ObjectIndexSearchResult<c> Invoke(ObjectIndexNode.XmlPortElementIndexNode<c> Item)
         {
@@ -208,14 +208,14 @@ public static partial class ObjectIndexNode
             return result;
         }
 
-        internal static readonly ObjectIndexNode.sa<c> agw = new ObjectIndexNode.sa<c>();
+        internal static readonly ObjectIndexNode.XmlPortElementToSearchResult<c> Instance = new ObjectIndexNode.XmlPortElementToSearchResult<c>();
     }
 
     /// <summary>
     /// Wraps an XML port event as a search result.
     /// </summary>
     [Serializable]
-    internal sealed class sb<c> : FSharpFunc<XmlPortEventIndexNode<c>, ObjectIndexSearchResult<c>>
+    internal sealed class XmlPortEventToSearchResult<c> : FSharpFunc<XmlPortEventIndexNode<c>, ObjectIndexSearchResult<c>>
     {
         public override ObjectIndexNode.ObjectIndexSearchResult<c> Invoke(ObjectIndexNode.XmlPortEventIndexNode<c> Item)
         {
@@ -224,14 +224,14 @@ public static partial class ObjectIndexNode
             return result;
         }
 
-        internal static readonly ObjectIndexNode.sb<c> agx = new ObjectIndexNode.sb<c>();
+        internal static readonly ObjectIndexNode.XmlPortEventToSearchResult<c> Instance = new ObjectIndexNode.XmlPortEventToSearchResult<c>();
     }
 
     /// <summary>
     /// Wraps a dataport data item as a search result.
     /// </summary>
     [Serializable]
-    internal sealed class sc<c> : FSharpFunc<DataportDataItemIndexNode<c>, ObjectIndexSearchResult<c>>
+    internal sealed class DataportDataItemToSearchResult<c> : FSharpFunc<DataportDataItemIndexNode<c>, ObjectIndexSearchResult<c>>
     {
         public override ObjectIndexNode.ObjectIndexSearchResult<c> Invoke(ObjectIndexNode.DataportDataItemIndexNode<c> Item)
         {
@@ -240,14 +240,14 @@ public static partial class ObjectIndexNode
             return result;
         }
 
-        internal static readonly ObjectIndexNode.sc<c> agy = new ObjectIndexNode.sc<c>();
+        internal static readonly ObjectIndexNode.DataportDataItemToSearchResult<c> Instance = new ObjectIndexNode.DataportDataItemToSearchResult<c>();
     }
 
     [Serializable]
     [SpecialName]
     [CompilationMapping(SourceConstructFlags.Closure)]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal sealed partial class sd<c> : GeneratedSequenceBase<ObjectIndexNode.ObjectIndexSearchResult<c>>
+    internal sealed partial class MembersNamedSequence<c> : GeneratedSequenceBase<ObjectIndexNode.ObjectIndexSearchResult<c>>
     {
         /// <summary>
         /// The index node whose Search is called for each stage; shared between fresh enumerators.
@@ -324,7 +324,7 @@ public static partial class ObjectIndexNode
                         this.pc = 16;
                         IntrinsicFunctions.Dispose<IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>>(this.@enum);
                         this.@enum = null;
-                        // Procedures are searched with scope All here; the narrower sequence in se
+                        // Procedures are searched with scope All here; the narrower sequence in GlobalMembersNamedSequence
                         // uses Global instead.
                         this.enum0 = this.@this.Search(ObjectIndexNode.ObjectIndexSearch.NewProcedureSearch(this.name, ProcedureSearchScope.All)).GetEnumerator();
                         this.pc = 3;
@@ -578,7 +578,7 @@ public static partial class ObjectIndexNode
         {
             // Every enumeration gets its own state machine that shares only the index node and
             // name; all enumerator slots start empty and pc starts at 0.
-            return new ObjectIndexNode.sd<c>(this.@this, this.name, default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), 0, default(ObjectIndexNode.ObjectIndexSearchResult<c>));
+            return new ObjectIndexNode.MembersNamedSequence<c>(this.@this, this.name, default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), 0, default(ObjectIndexNode.ObjectIndexSearchResult<c>));
         }
     }
 
@@ -586,7 +586,7 @@ public static partial class ObjectIndexNode
     [SpecialName]
     [CompilationMapping(SourceConstructFlags.Closure)]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal sealed partial class se<c> : GeneratedSequenceBase<ObjectIndexNode.ObjectIndexSearchResult<c>>
+    internal sealed partial class GlobalMembersNamedSequence<c> : GeneratedSequenceBase<ObjectIndexNode.ObjectIndexSearchResult<c>>
     {
         public ObjectIndexNode<c> @this;
 
@@ -608,7 +608,7 @@ public static partial class ObjectIndexNode
         public ObjectIndexNode.ObjectIndexSearchResult<c> current;
 
         /// <summary>
-        /// Works the same way as sd but chains fewer stages: global procedures, then fields, then
+        /// Works the same way as MembersNamedSequence but chains fewer stages: global procedures, then fields, then
         /// page controls, then form controls as a tail. The finished state is 8.
         /// </summary>
         public override int GenerateNext(ref IEnumerable<ObjectIndexNode.ObjectIndexSearchResult<c>> next)
@@ -670,7 +670,7 @@ public static partial class ObjectIndexNode
                         this.pc = 8;
                         IntrinsicFunctions.Dispose<IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>>(this.enum1);
                         this.enum1 = null;
-                        // As in sd, form controls are returned as the tail sequence, and the
+                        // As in MembersNamedSequence, form controls are returned as the tail sequence, and the
                         // machine resumes at state 7.
                         this.pc = 7;
                         next = this.@this.Search(ObjectIndexNode.ObjectIndexSearch.NewFormControlSearch(this.name));
@@ -770,7 +770,7 @@ public static partial class ObjectIndexNode
         public override IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>> GetFreshEnumerator()
         {
             // Each new enumeration starts at pc 0 with its own three empty enumerator slots.
-            return new ObjectIndexNode.se<c>(this.@this, this.name, default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), 0, default(ObjectIndexNode.ObjectIndexSearchResult<c>));
+            return new ObjectIndexNode.GlobalMembersNamedSequence<c>(this.@this, this.name, default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), default(IEnumerator<ObjectIndexNode.ObjectIndexSearchResult<c>>), 0, default(ObjectIndexNode.ObjectIndexSearchResult<c>));
         }
     }
 }

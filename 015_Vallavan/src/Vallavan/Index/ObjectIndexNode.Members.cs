@@ -200,7 +200,7 @@ namespace Vallavan.Index
             public sealed override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);
         }
 
-        internal sealed partial class rp<c>
+        internal sealed partial class EventToSearchResult<c>
         {
             public override ObjectIndexSearchResult<c> Invoke(EventIndexNode<c> Item) => ObjectIndexSearchResult<c>.NewEventIndex(Item);
         }

@@ -5,13 +5,13 @@ using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
 using Vallavan.Syntax.Extensions;
 
-namespace d
+namespace Vallavan.Index
 {
     /// <summary>Startup values of the C/AL node module: the shared id counter and the function that advances it.</summary>
-    internal static class sg
+    internal static class ObjectIndexNodeCounter
     {
-        internal static readonly FSharpRef<int> ahb = new FSharpRef<int>(0);
-        internal static readonly FSharpFunc<Unit, int> aha = Vallavan.Index.ObjectIndexNode.NextId.Instance;
+        internal static readonly FSharpRef<int> Cell = new FSharpRef<int>(0);
+        internal static readonly FSharpFunc<Unit, int> Next = Vallavan.Index.ObjectIndexNode.NextId.Instance;
     }
 }
 
@@ -19,9 +19,6 @@ namespace Vallavan.Index
 {
     public static partial class ObjectIndexNode
     {
-        /// <summary>The shared id counter cell.</summary>
-        internal static FSharpRef<int> aik => d.sg.ahb;
-
         /// <summary>An option as a sequence of zero or one item.</summary>
         internal static IEnumerable<T> afo<T>(FSharpOption<T> x) =>
             x == null ? Array.Empty<T>() : new[] { x.Value };
@@ -41,14 +38,14 @@ namespace Vallavan.Index
             return a.IsEmpty && b.IsEmpty;
         }
 
-        internal static class qp<T>
+        internal static class IsEventSubscriberFunc<T>
         {
-            internal static readonly FSharpFunc<AnnotationIndexNode<T>, bool> afv = IsEventSubscriberAnnotation<T>.Instance;
+            internal static readonly FSharpFunc<AnnotationIndexNode<T>, bool> Instance = IsEventSubscriberAnnotation<T>.Instance;
         }
 
-        internal static class qq<T>
+        internal static class IsEventPublisherFunc<T>
         {
-            internal static readonly FSharpFunc<AnnotationIndexNode<T>, bool> afw = IsEventPublisherAnnotation<T>.Instance;
+            internal static readonly FSharpFunc<AnnotationIndexNode<T>, bool> Instance = IsEventPublisherAnnotation<T>.Instance;
         }
 
         /// <summary>[IntegrationEvent] and [BusinessEvent] (C/AL: [Integration] and [Business]) make a procedure an event publisher.</summary>
@@ -109,18 +106,18 @@ namespace Vallavan.Index
             }
         }
 
-        internal sealed partial class sd<c>
+        internal sealed partial class MembersNamedSequence<c>
         {
-            public sd(ObjectIndexNode<c> @this, string name, IEnumerator<ObjectIndexSearchResult<c>> @enum, IEnumerator<ObjectIndexSearchResult<c>> enum0, IEnumerator<ObjectIndexSearchResult<c>> enum1, IEnumerator<ObjectIndexSearchResult<c>> enum2, IEnumerator<ObjectIndexSearchResult<c>> enum3, IEnumerator<ObjectIndexSearchResult<c>> enum4, IEnumerator<ObjectIndexSearchResult<c>> enum5, int pc, ObjectIndexSearchResult<c> current)
+            public MembersNamedSequence(ObjectIndexNode<c> @this, string name, IEnumerator<ObjectIndexSearchResult<c>> @enum, IEnumerator<ObjectIndexSearchResult<c>> enum0, IEnumerator<ObjectIndexSearchResult<c>> enum1, IEnumerator<ObjectIndexSearchResult<c>> enum2, IEnumerator<ObjectIndexSearchResult<c>> enum3, IEnumerator<ObjectIndexSearchResult<c>> enum4, IEnumerator<ObjectIndexSearchResult<c>> enum5, int pc, ObjectIndexSearchResult<c> current)
             {
                 this.@this = @this; this.name = name; this.@enum = @enum; this.enum0 = enum0; this.enum1 = enum1; this.enum2 = enum2;
                 this.enum3 = enum3; this.enum4 = enum4; this.enum5 = enum5; this.pc = pc; this.current = current;
             }
         }
 
-        internal sealed partial class se<c>
+        internal sealed partial class GlobalMembersNamedSequence<c>
         {
-            public se(ObjectIndexNode<c> @this, string name, IEnumerator<ObjectIndexSearchResult<c>> @enum, IEnumerator<ObjectIndexSearchResult<c>> enum0, IEnumerator<ObjectIndexSearchResult<c>> enum1, int pc, ObjectIndexSearchResult<c> current)
+            public GlobalMembersNamedSequence(ObjectIndexNode<c> @this, string name, IEnumerator<ObjectIndexSearchResult<c>> @enum, IEnumerator<ObjectIndexSearchResult<c>> enum0, IEnumerator<ObjectIndexSearchResult<c>> enum1, int pc, ObjectIndexSearchResult<c> current)
             {
                 this.@this = @this; this.name = name; this.@enum = @enum; this.enum0 = enum0; this.enum1 = enum1; this.pc = pc; this.current = current;
             }

@@ -17,7 +17,7 @@ public static partial class ObjectIndexNode
     [CompilationMapping(SourceConstructFlags.Value)]
     public static FSharpFunc<Unit, int> counter
     {
-        get { return d.sg.aha; }
+        get { return ObjectIndexNodeCounter.Next; }
     }
 
     /// <summary>
@@ -27,7 +27,7 @@ public static partial class ObjectIndexNode
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static FSharpRef<int> counterCell
     {
-        get { return d.sg.ahb; }
+        get { return ObjectIndexNodeCounter.Cell; }
     }
 
     /// <summary>

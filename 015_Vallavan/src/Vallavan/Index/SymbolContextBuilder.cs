@@ -9,10 +9,10 @@ namespace Vallavan.Index {
     /// </summary>
     public static class SymbolContextBuilder {
         public static SyntaxFolder<SymbolContext> DefaultBuilder =>
-            DependencyClosures.aot.brn;
+            DependencyClosures.SymbolContextBuilderValues.ObjectContextBuilder;
 
         internal static SyntaxFolder<SymbolContext> InternalBuilder =>
-            DependencyClosures.aot.bro;
+            DependencyClosures.SymbolContextBuilderValues.IdentityBuilder;
 
         /// <summary>
         /// Builds the context for a newly met object; the object reference is qualified with the

@@ -3,16 +3,16 @@ using static Vallavan.Folder.ContextBuilder;
 
 namespace DependencyClosures
 {
-    /// <summary>Startup holder of the SymbolContext builders: brn moves into each object's context, bro leaves the context as it is.</summary>
-    internal static class aot
+    /// <summary>Startup holder of the SymbolContext builders: ObjectContextBuilder moves into each object's context, IdentityBuilder leaves the context as it is.</summary>
+    internal static class SymbolContextBuilderValues
     {
-        internal static readonly SyntaxFolder<SymbolContext> bro = Vallavan.Folder.ContextBuilder.IdentityContextBuilder<SymbolContext>();
-        internal static readonly SyntaxFolder<SymbolContext> brn;
+        internal static readonly SyntaxFolder<SymbolContext> IdentityBuilder = Vallavan.Folder.ContextBuilder.IdentityContextBuilder<SymbolContext>();
+        internal static readonly SyntaxFolder<SymbolContext> ObjectContextBuilder;
 
-        static aot()
+        static SymbolContextBuilderValues()
         {
             var identity = Vallavan.Folder.ContextBuilder.IdentityContextBuilder<SymbolContext>();
-            brn = new SyntaxFolder<SymbolContext>(
+            ObjectContextBuilder = new SyntaxFolder<SymbolContext>(
                 identity.fExpression,
                 identity.fStatement,
                 identity.fCase,
