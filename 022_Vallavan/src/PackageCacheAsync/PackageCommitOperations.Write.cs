@@ -13,12 +13,12 @@ internal static partial class PackageCommitOperations
     /// Writes the commit record as one JSON object, under the property names that
     /// ParseCommitDocument reads back, and flushes the writer.
     /// </summary>
-    [Serializable] internal sealed class boi : FSharpFunc<Utf8JsonWriter, FSharpAsync<Unit>>
+    [Serializable] internal sealed class WriteCommitObject : FSharpFunc<Utf8JsonWriter, FSharpAsync<Unit>>
     {
         public PackageCommit @this;
         public CancellationToken cancellationToken;
 
-        internal boi(PackageCommit @this, CancellationToken cancellationToken)
+        internal WriteCommitObject(PackageCommit @this, CancellationToken cancellationToken)
         {
             this.@this = @this;
             this.cancellationToken = cancellationToken;

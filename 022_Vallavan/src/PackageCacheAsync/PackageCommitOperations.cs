@@ -473,7 +473,7 @@ internal static partial class PackageCommitOperations
             JsonWriterOptions jsonWriterOptions = default;
             jsonWriterOptions.Indented = true;
 
-            return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<Utf8JsonWriter, Unit>(new Utf8JsonWriter(stream, jsonWriterOptions), new boi(@this, cancellationToken));
+            return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<Utf8JsonWriter, Unit>(new Utf8JsonWriter(stream, jsonWriterOptions), new WriteCommitObject(@this, cancellationToken));
         }
     }
 

@@ -1,4 +1,4 @@
-namespace h.n {
+namespace PackageCacheHelpers {
   internal static class PackageCacheAgents {
     /// <summary>
     /// Seeds the hash with a tag number for each case, then mixes each field in with golden-ratio

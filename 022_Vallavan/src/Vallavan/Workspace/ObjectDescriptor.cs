@@ -71,7 +71,7 @@ namespace Vallavan.Workspace
       // comparison is used. A null receiver sorts before any non-null descriptor.
       return this is null
         ? obj is null ? 0 : -1
-        : PackageCacheHelpers.bnv.cyp(this, obj, null);
+        : PackageCacheHelpers.ObjectDescriptorOrdering.Compare(this, obj, null);
     }
     /// <summary>
     /// Throws InvalidCastException when obj is not an ObjectDescriptor. A null obj is passed on as
@@ -85,7 +85,7 @@ namespace Vallavan.Workspace
       var obj2 = (ObjectDescriptor)obj;
       return this is null
         ? (ObjectDescriptor)obj is null ? 0 : -1
-        : PackageCacheHelpers.bnv.cyq(comp, this, obj, obj2, null);
+        : PackageCacheHelpers.ObjectDescriptorOrdering.CompareWithComparer(comp, this, obj, obj2, null);
     }
     public int GetHashCode(System.Collections.IEqualityComparer comp)
     {
@@ -312,12 +312,12 @@ namespace PackageCacheHelpers
   using Vallavan.Workspace;
 
   /// <summary>Ordering of object descriptors: module, kind, name (None first), id (None first).</summary>
-  internal static class bnv
+  internal static class ObjectDescriptorOrdering
   {
-    internal static int cyp(ObjectDescriptor @this, ObjectDescriptor obj, Unit _) =>
-      cyq(LanguagePrimitives.GenericComparer, @this, obj, obj, null);
+    internal static int Compare(ObjectDescriptor @this, ObjectDescriptor obj, Unit _) =>
+      CompareWithComparer(LanguagePrimitives.GenericComparer, @this, obj, obj, null);
 
-    internal static int cyq(System.Collections.IComparer comp, ObjectDescriptor @this, object obj, ObjectDescriptor obj2, Unit _)
+    internal static int CompareWithComparer(System.Collections.IComparer comp, ObjectDescriptor @this, object obj, ObjectDescriptor obj2, Unit _)
     {
       if (obj2 is null) return 1;
       var c = @this.ModuleId.CompareTo(obj2.ModuleId);

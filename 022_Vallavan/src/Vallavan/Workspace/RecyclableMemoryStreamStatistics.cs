@@ -7,7 +7,7 @@ using Microsoft.FSharp.Core;
 /// </summary>
 [Serializable]
 [CompilationMapping(SourceConstructFlags.RecordType)]
-internal sealed class ayc<TLargePoolFreeBytes, TLargePoolInUseBytes, TSmallPoolFreeBytes, TSmallPoolInUseBytes>(
+internal sealed class RecyclableMemoryStreamStatistics<TLargePoolFreeBytes, TLargePoolInUseBytes, TSmallPoolFreeBytes, TSmallPoolInUseBytes>(
     TLargePoolFreeBytes LargePoolFreeBytes,
     TLargePoolInUseBytes LargePoolInUseBytes,
     TSmallPoolFreeBytes SmallPoolFreeBytes,

@@ -466,7 +466,7 @@ namespace Vallavan.Workspace
             return this switch
             {
                 null => 0,
-                _ => h.n.PackageCacheAgents.GetPackageEventHashCode(comp, this, null),
+                _ => PackageCacheHelpers.PackageCacheAgents.GetPackageEventHashCode(comp, this, null),
             };
         }
 
@@ -488,7 +488,7 @@ namespace Vallavan.Workspace
             return this switch
             {
                 null => obj == null,
-                _ => h.n.PackageCacheAgents.PackageCacheAgentEventsEqual(this, obj, comp, null),
+                _ => PackageCacheHelpers.PackageCacheAgents.PackageCacheAgentEventsEqual(this, obj, comp, null),
             };
         }
 

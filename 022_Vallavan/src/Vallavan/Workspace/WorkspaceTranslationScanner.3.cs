@@ -571,7 +571,7 @@ namespace Vallavan.Workspace
         if (!global::Serilog.Log.IsEnabled(global::Serilog.Events.LogEventLevel.Debug)) return null;
         // The four counters go in this order: large pool free and in use, then small pool free and
         // in use. A log template that reads them by position has to keep this order.
-        global::Serilog.Log.Logger.Debug<ayc<long, long, long, long>>("Translations.RecyclableMemoryStreamManager statistics:\n{Statistics}", new ayc<long, long, long, long>(r.LargePoolFreeBytes, r.LargePoolInUseBytes, r.SmallPoolFreeBytes, r.SmallPoolInUseBytes));
+        global::Serilog.Log.Logger.Debug<RecyclableMemoryStreamStatistics<long, long, long, long>>("Translations.RecyclableMemoryStreamManager statistics:\n{Statistics}", new RecyclableMemoryStreamStatistics<long, long, long, long>(r.LargePoolFreeBytes, r.LargePoolInUseBytes, r.SmallPoolFreeBytes, r.SmallPoolInUseBytes));
         return null;
       }
       internal static readonly global::Vallavan.Workspace.WorkspaceTranslationScanner.UsageReportLogger UsageReportLoggerInstance = new global::Vallavan.Workspace.WorkspaceTranslationScanner.UsageReportLogger();
