@@ -560,7 +560,7 @@ namespace Vallavan.Index
       {
         // Turns an option into a sequence so that a missing event gives an empty result rather
         // than null.
-        return ObjectIndexNode.afo<T>(x);
+        return ObjectIndexNode.OptionToSeq<T>(x);
       }
     }
 
@@ -614,7 +614,7 @@ namespace Vallavan.Index
             ObjectIndexNode.KeyIndexNode<c> key = @enum.Current;
             // The key's field identifiers are mapped to plain names before matching, so the
             // comparison follows the name helper and not identifier identity.
-            if (ObjectIndexNode.afp(searchFields, ListModule.Map<global::Vallavan.Syntax.Identifier, string>(name, key.fields)))
+            if (ObjectIndexNode.FieldNamesEqual(searchFields, ListModule.Map<global::Vallavan.Syntax.Identifier, string>(name, key.fields)))
             {
               pc = 2;
               // Every matching key is yielded; several keys with the same fields all appear in the

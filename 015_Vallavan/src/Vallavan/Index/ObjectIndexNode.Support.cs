@@ -20,11 +20,11 @@ namespace Vallavan.Index
     public static partial class ObjectIndexNode
     {
         /// <summary>An option as a sequence of zero or one item.</summary>
-        internal static IEnumerable<T> afo<T>(FSharpOption<T> x) =>
+        internal static IEnumerable<T> OptionToSeq<T>(FSharpOption<T> x) =>
             x == null ? Array.Empty<T>() : new[] { x.Value };
 
         /// <summary>True when the searched field names and the key's field names are the same list (names compare case-insensitively).</summary>
-        internal static bool afp(FSharpList<string> searchFields, FSharpList<string> keyFields)
+        internal static bool FieldNamesEqual(FSharpList<string> searchFields, FSharpList<string> keyFields)
         {
             var a = searchFields;
             var b = keyFields;
