@@ -45,7 +45,7 @@ public static partial class WorkspaceTranslationScanner
     }
 
     /// <summary>A failed index save: the translations still load, only slower the next time.</summary>
-    internal static FSharpAsync<Unit> czw(ILogger logger, Exception ex)
+    internal static FSharpAsync<Unit> LogIndexSaveFailureAsync(ILogger logger, Exception ex)
     {
         logger.Debug(ex, "Could not save translation index - performance degradation.");
         return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();

@@ -330,7 +330,7 @@ public static partial class WorkspaceTranslationScanner
     }
 
     /// <summary>
-    /// Handler used around the index save; any exception is passed to czw with the logger.
+    /// Handler used around the index save; any exception is passed to LogIndexSaveFailureAsync with the logger.
     /// </summary>
     internal sealed class LogExceptionHandler : FSharpFunc<
         Exception, FSharpOption<FSharpAsync<Unit>>>
@@ -348,7 +348,7 @@ public static partial class WorkspaceTranslationScanner
         {
             // Always returns Some, so every exception from the save is caught here and replaced by
             // the logging computation.
-            return FSharpOption<FSharpAsync<Unit>>.Some(czw(logger, x));
+            return FSharpOption<FSharpAsync<Unit>>.Some(LogIndexSaveFailureAsync(logger, x));
         }
     }
 
