@@ -126,12 +126,12 @@ namespace GraphTraversal {
       public override int Invoke(int x, int y) {
         global::Vallavan.Workspace.QualifiedObjectReference qualifiedObjectReference;
         global::Vallavan.Index.ObjectSymbolIndexNode objectSymbolIndexNode = this.@this.resolveSymbol.Invoke(x);
-        // The reference is built from the options fields aww and awx, in that order. The three
+        // The reference is built from the options properties ModuleId and NameRef, in that order. The three
         // other symbol orderers and ObjectSymbolNodeOrderer use the same fields, so all of them
         // agree.
-        qualifiedObjectReference = new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.aww, objectSymbolIndexNode.options.awx);
+        qualifiedObjectReference = new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.ModuleId, objectSymbolIndexNode.options.NameRef);
         objectSymbolIndexNode = this.@this.resolveSymbol.Invoke(y);
-        global::Vallavan.Workspace.QualifiedObjectReference qualifiedObjectReference2 = new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.aww, objectSymbolIndexNode.options.awx);
+        global::Vallavan.Workspace.QualifiedObjectReference qualifiedObjectReference2 = new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.ModuleId, objectSymbolIndexNode.options.NameRef);
         return global::Vallavan.Index.QualifiedObjectReferenceDumpComparer.Instance.Compare(qualifiedObjectReference, qualifiedObjectReference2);
       }
     }
@@ -188,9 +188,9 @@ namespace GraphTraversal {
       public override int Invoke(int x, int y) {
         global::Vallavan.Workspace.QualifiedObjectReference qualifiedObjectReference;
         global::Vallavan.Index.ObjectSymbolIndexNode objectSymbolIndexNode = this.@this.resolveSymbol.Invoke(x);
-        qualifiedObjectReference = new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.aww, objectSymbolIndexNode.options.awx);
+        qualifiedObjectReference = new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.ModuleId, objectSymbolIndexNode.options.NameRef);
         objectSymbolIndexNode = this.@this.resolveSymbol.Invoke(y);
-        global::Vallavan.Workspace.QualifiedObjectReference qualifiedObjectReference2 = new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.aww, objectSymbolIndexNode.options.awx);
+        global::Vallavan.Workspace.QualifiedObjectReference qualifiedObjectReference2 = new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.ModuleId, objectSymbolIndexNode.options.NameRef);
         return global::Vallavan.Index.QualifiedObjectReferenceDumpComparer.Instance.Compare(qualifiedObjectReference, qualifiedObjectReference2);
       }
     }
@@ -222,8 +222,8 @@ namespace GraphTraversal {
       }
 
       public override int Invoke(global::Vallavan.Index.ObjectSymbolIndexNode x, global::Vallavan.Index.ObjectSymbolIndexNode y) {
-        global::Vallavan.Workspace.QualifiedObjectReference qualifiedObjectReference = new global::Vallavan.Workspace.QualifiedObjectReference(x.options.aww, x.options.awx);
-        global::Vallavan.Workspace.QualifiedObjectReference qualifiedObjectReference2 = new global::Vallavan.Workspace.QualifiedObjectReference(y.options.aww, y.options.awx);
+        global::Vallavan.Workspace.QualifiedObjectReference qualifiedObjectReference = new global::Vallavan.Workspace.QualifiedObjectReference(x.options.ModuleId, x.options.NameRef);
+        global::Vallavan.Workspace.QualifiedObjectReference qualifiedObjectReference2 = new global::Vallavan.Workspace.QualifiedObjectReference(y.options.ModuleId, y.options.NameRef);
         return global::Vallavan.Index.QualifiedObjectReferenceDumpComparer.Instance.Compare(qualifiedObjectReference, qualifiedObjectReference2);
       }
 
@@ -299,9 +299,9 @@ namespace GraphTraversal {
       public override int Invoke(int x, int y) {
         global::Vallavan.Workspace.QualifiedObjectReference qualifiedObjectReference;
         global::Vallavan.Index.ObjectSymbolIndexNode objectSymbolIndexNode = this.@this.resolveSymbol.Invoke(x);
-        qualifiedObjectReference = new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.aww, objectSymbolIndexNode.options.awx);
+        qualifiedObjectReference = new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.ModuleId, objectSymbolIndexNode.options.NameRef);
         objectSymbolIndexNode = this.@this.resolveSymbol.Invoke(y);
-        global::Vallavan.Workspace.QualifiedObjectReference qualifiedObjectReference2 = new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.aww, objectSymbolIndexNode.options.awx);
+        global::Vallavan.Workspace.QualifiedObjectReference qualifiedObjectReference2 = new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.ModuleId, objectSymbolIndexNode.options.NameRef);
         return global::Vallavan.Index.QualifiedObjectReferenceDumpComparer.Instance.Compare(qualifiedObjectReference, qualifiedObjectReference2);
       }
     }
@@ -373,7 +373,7 @@ namespace GraphTraversal {
       public override int Invoke(int x, int y) {
         global::Vallavan.Index.ObjectSymbolIndexNode objectSymbolIndexNode = this.@this.resolveSymbol.Invoke(x);
         global::Vallavan.Index.ObjectSymbolIndexNode objectSymbolIndexNode2 = this.@this.resolveSymbol.Invoke(y);
-        return global::Vallavan.Index.QualifiedObjectReferenceDumpComparer.Instance.Compare(new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.aww, objectSymbolIndexNode.options.awx), new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode2.options.aww, objectSymbolIndexNode2.options.awx));
+        return global::Vallavan.Index.QualifiedObjectReferenceDumpComparer.Instance.Compare(new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.ModuleId, objectSymbolIndexNode.options.NameRef), new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode2.options.ModuleId, objectSymbolIndexNode2.options.NameRef));
       }
     }
 
@@ -530,9 +530,9 @@ namespace GraphTraversal {
       public override int Invoke(int x, int y) {
         global::Vallavan.Workspace.QualifiedObjectReference qualifiedObjectReference;
         global::Vallavan.Index.ObjectSymbolIndexNode objectSymbolIndexNode = this.@this.resolveSymbol.Invoke(x);
-        qualifiedObjectReference = new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.aww, objectSymbolIndexNode.options.awx);
+        qualifiedObjectReference = new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.ModuleId, objectSymbolIndexNode.options.NameRef);
         objectSymbolIndexNode = this.@this.resolveSymbol.Invoke(y);
-        global::Vallavan.Workspace.QualifiedObjectReference qualifiedObjectReference2 = new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.aww, objectSymbolIndexNode.options.awx);
+        global::Vallavan.Workspace.QualifiedObjectReference qualifiedObjectReference2 = new global::Vallavan.Workspace.QualifiedObjectReference(objectSymbolIndexNode.options.ModuleId, objectSymbolIndexNode.options.NameRef);
         return global::Vallavan.Index.QualifiedObjectReferenceDumpComparer.Instance.Compare(qualifiedObjectReference, qualifiedObjectReference2);
       }
     }

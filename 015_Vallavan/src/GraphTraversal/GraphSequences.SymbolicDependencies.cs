@@ -611,7 +611,7 @@ namespace GraphTraversal
             /// </summary>
             internal FrozenSet<ObjectGraphNode> Invoke(KeyValuePair<ObjectDependencyType, HashSet<ObjectGraphNode>> entry)
             {
-                return entry.Value.ToFrozenSet<ObjectGraphNode>(this.builder.options.avy);
+                return entry.Value.ToFrozenSet<ObjectGraphNode>(this.builder.options.NodeEqualityComparer);
             }
         }
     }

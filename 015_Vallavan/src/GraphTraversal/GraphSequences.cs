@@ -44,9 +44,9 @@ namespace GraphTraversal {
     }
 
     internal static string FormatNode(Vallavan.Index.ObjectDependencyGraph a, FSharpFunc<Vallavan.Syntax.IFormattableObjectReference, string> fmt, Vallavan.Index.ObjectGraphNode n) {
-      // Always passes Some(true) as the second part of the tuple given to avu; its result is what
+      // Always passes Some(true) as the second part of the tuple given to FormatNode; its result is what
       // fmt turns into text.
-      return fmt.Invoke(a.options.avu.Invoke(Tuple.Create(n, FSharpOption<bool>.Some(true))));
+      return fmt.Invoke(a.options.FormatNode.Invoke(Tuple.Create(n, FSharpOption<bool>.Some(true))));
     }
 
     /// <summary>

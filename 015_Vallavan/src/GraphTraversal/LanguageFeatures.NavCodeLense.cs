@@ -65,7 +65,7 @@ namespace GraphTraversal {
         /// target has no symbol to key on.
         /// </summary>
         internal static void RegisterIncomingUsage(WorkspaceSymbolIndexBuilder @this, int sourceObjectSymbol, FSharpRef<ObjectDependency> directUsage, Unit unitVar0) {
-            switch (directUsage.contents.ava) {
+            switch (directUsage.contents.target) {
                 case ObjectGraphNode.Syntactic syntactic: {
                     break;
                 }
@@ -322,7 +322,7 @@ namespace GraphTraversal {
 
             Guid IObjectSymbolizerContext.ModuleId(int symbol) {
                 ObjectSymbolIndexNode node = this.@this.objectNodes[symbol];
-                return node.options.aww;
+                return node.options.ModuleId;
             }
 
             FSharpOption<QualifiedName> IObjectSymbolizerContext.Namespace(int symbol) {
@@ -347,7 +347,7 @@ namespace GraphTraversal {
 
             QualifiedObjectReference IObjectSymbolizerContext.ObjectReference(int symbol) {
                 ObjectSymbolIndexNode node = this.@this.objectNodes[symbol];
-                return new QualifiedObjectReference(node.options.aww, node.options.awx);
+                return new QualifiedObjectReference(node.options.ModuleId, node.options.NameRef);
             }
         }
 
@@ -424,7 +424,7 @@ namespace GraphTraversal {
             /// None is represented.
             /// </summary>
             public override FSharpValueOption<IFormattableModuleReference> Invoke(Unit unitVar) {
-                FSharpOption<IFormattableModuleReference> moduleReference = this.@this.Formattable(node.options.aww);
+                FSharpOption<IFormattableModuleReference> moduleReference = this.@this.Formattable(node.options.ModuleId);
                 if (moduleReference == null) {
                     return FSharpValueOption<IFormattableModuleReference>.ValueNone;
                 }
@@ -468,7 +468,7 @@ namespace GraphTraversal {
 
             FSharpValueOption<int> IFormattableObjectReference.Id => node.options.id;
 
-            ObjectType IFormattableObjectReference.Type => node.options.awx.Type;
+            ObjectType IFormattableObjectReference.Type => node.options.NameRef.Type;
         }
 
         internal sealed class ObjectReferenceNameThunk : FSharpFunc<Unit, FSharpValueOption<string>> {

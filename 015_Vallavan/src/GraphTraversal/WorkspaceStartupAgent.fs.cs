@@ -349,7 +349,7 @@ namespace GraphTraversal
 
         // Every message is logged, including rejected ones, together with whether it will be
         // processed.
-        msg.Descriptor.LogTo(this.@this.options.bdv, this.@this.agentDescriptor, canProcessMessage);
+        msg.Descriptor.LogTo(this.@this.options.Logger, this.@this.agentDescriptor, canProcessMessage);
         
         global::Microsoft.FSharp.Control.FSharpAsync<Unit> precondition = canProcessMessage ? ExtraTopLevelOperators.DefaultAsyncBuilder.Zero() : ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
         
@@ -429,7 +429,7 @@ namespace GraphTraversal
       public override Microsoft.FSharp.Control.FSharpAsync<Unit> Invoke(Unit  unitVar)
       {
         // The agent descriptor is written literally, without quotes, because of the :l format.
-        this.@this.options.bdv.Debug<string>("{agent:l} exited", this.@this.agentDescriptor);
+        this.@this.options.Logger.Debug<string>("{agent:l} exited", this.@this.agentDescriptor);
         return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
       }
     }

@@ -42,7 +42,7 @@ namespace Vallavan.Index
                 // Called once before every parameter with the shared counter, so separators or
                 // numbering stay consistent across calls that reuse the same reference cell.
                 global::Vallavan.Index.EventSubscriberSourceGenerator
-                    .bfu(sb, paramCount, null);
+                    .AppendParameterSeparator(sb, paramCount, null);
                 global::Vallavan.Syntax.ParameterEvaluation matchValue_1 =
                     matchValue.ParameterEvaluation;
                 // Only evaluation tag 1 gets the "var " prefix; every other tag is written as a
@@ -52,7 +52,7 @@ namespace Vallavan.Index
                         sb,
                         global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n4305edfbd683f4cb216b66a6(
                             matchValue.Identifier) + ": ");
-                global::Vallavan.Index.EventSubscriberSourceGenerator.bfw(sb, matchValue.TypeDefinition);
+                global::Vallavan.Index.EventSubscriberSourceGenerator.AppendParameterType(sb, matchValue.TypeDefinition);
                 // Advancing to the tail before re-reading its tail keeps the head and the loop
                 // test one node apart; swapping these two lines would skip a parameter or read the
                 // empty terminator.

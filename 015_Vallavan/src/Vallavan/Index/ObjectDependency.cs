@@ -8,35 +8,35 @@ namespace Vallavan.Index;
 [Serializable]
 public sealed class ObjectDependency : IEquatable<ObjectDependency>, IComparable<ObjectDependency>, IComparable
 {
-    internal readonly ObjectGraphNode ava;
+    internal readonly ObjectGraphNode target;
     internal readonly FSharpValueOption<string> member;
     internal readonly ObjectDependencyType usageType;
 
     public ObjectDependency(ObjectGraphNode target, FSharpValueOption<string> member, ObjectDependencyType usageType)
     {
-        ava = target;
+        this.target = target;
         this.member = member;
         this.usageType = usageType;
     }
 
-    public ObjectGraphNode Target => ava;
+    public ObjectGraphNode Target => target;
     public FSharpValueOption<string> Member => member;
     public ObjectDependencyType UsageType => usageType;
 
     /// <summary>The object pointed at; only a syntactic target carries its reference.</summary>
-    public ObjectReference Reference => ava is ObjectGraphNode.Syntactic s
+    public ObjectReference Reference => target is ObjectGraphNode.Syntactic s
         ? s.Item
-        : throw new InvalidOperationException($"Dependency target {ava} has no object reference");
+        : throw new InvalidOperationException($"Dependency target {target} has no object reference");
 
     public bool Equals(ObjectDependency other) =>
-        other is not null && usageType == other.usageType && Equals(ava, other.ava) && member.Equals(other.member);
+        other is not null && usageType == other.usageType && Equals(target, other.target) && member.Equals(other.member);
     public override bool Equals(object obj) => obj is ObjectDependency d && Equals(d);
-    public override int GetHashCode() => HashCode.Combine(ava, member, usageType);
+    public override int GetHashCode() => HashCode.Combine(target, member, usageType);
 
     public int CompareTo(ObjectDependency other)
     {
         if (other is null) return 1;
-        int c = string.CompareOrdinal(ava?.ToString(), other.ava?.ToString());
+        int c = string.CompareOrdinal(target?.ToString(), other.target?.ToString());
         if (c != 0) return c;
         c = usageType.CompareTo(other.usageType);
         if (c != 0) return c;
@@ -44,5 +44,5 @@ public sealed class ObjectDependency : IEquatable<ObjectDependency>, IComparable
     }
     public int CompareTo(object obj) => obj is ObjectDependency d ? CompareTo(d) : 1;
 
-    public override string ToString() => member.IsSome ? $"{usageType} {ava}.{member.Item}" : $"{usageType} {ava}";
+    public override string ToString() => member.IsSome ? $"{usageType} {target}.{member.Item}" : $"{usageType} {target}";
 }

@@ -43,7 +43,6 @@ namespace Vallavan.Index
         public IEqualityComparer<ObjectGraphNode> NodeEqualityComparer { [DebuggerNonUserCode] get => NodeComparer; }
         [CompilationMapping(SourceConstructFlags.Field, 4)]
         public FSharpFunc<Tuple<ObjectGraphNode, FSharpOption<bool>>, IFormattableObjectReference> FormatNode { [DebuggerNonUserCode] get => NodeFormatter; }
-        internal FSharpFunc<Tuple<ObjectGraphNode, FSharpOption<bool>>, IFormattableObjectReference> avu => NodeFormatter;
 
         /// <summary>
         /// Keeps every field and property alive under trimming, because %+A reaches them through

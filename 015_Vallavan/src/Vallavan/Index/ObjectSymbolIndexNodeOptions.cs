@@ -12,8 +12,6 @@ namespace Vallavan.Index
     public sealed class ObjectSymbolIndexNodeOptions
     {
         internal System.Guid moduleId;
-        internal System.Guid aww => moduleId;
-        internal global::Vallavan.Syntax.ObjectReference awx => nameRef;
         internal global::Vallavan.Syntax.ObjectReference nameRef;
         internal string name;
         /// <summary>

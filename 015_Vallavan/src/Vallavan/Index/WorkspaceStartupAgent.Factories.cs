@@ -102,8 +102,6 @@ public sealed class WorkspaceStartupAgentOptions
 
     public FSharpFunc<Operation<PrismEvent>, FSharpAsync<Unit>> Reactor => reactor;
 
-    internal ILogger bdv => logger;
-
     internal FSharpFunc<Operation<PrismEvent>, FSharpAsync<Unit>> WorkspaceEvent => reactor;
 
 

@@ -17,8 +17,6 @@ public sealed class WorkspaceSymbolIndexOptions : IEquatable<WorkspaceSymbolInde
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal Vallavan.Workspace.IWorkspaceAgent workspaceAgent;
 
-    internal Vallavan.Workspace.IWorkspaceAgent bay => workspaceAgent;
-
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal WorkspaceSymbolIndexData indexData;
 

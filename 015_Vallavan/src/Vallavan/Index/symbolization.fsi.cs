@@ -31,7 +31,6 @@ public sealed class ObjectDependencyGraphBuilderOptions {
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly IEqualityComparer<ObjectGraphNode> nodeEqualityComparer;
-    internal IEqualityComparer<ObjectGraphNode> avy => nodeEqualityComparer;
     /// <summary>Gets a value that specifies the equality comparer used for comparing references.</summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly IEqualityComparer<MF.ObjectReference> objectReferenceEqualityComparer;

@@ -34,7 +34,7 @@ public static class LanguageTranslation
     {
         var mappings = ImmutableHashSet.CreateBuilder<LanguageToLanguage>();
 
-        var allTransFiles = IWorkspaceAgentExtensions.GetTranslationFileMetadata(symbols.options.bay);
+        var allTransFiles = IWorkspaceAgentExtensions.GetTranslationFileMetadata(symbols.options.Workspace);
 
         foreach (var transFile in allTransFiles)
         {
@@ -308,7 +308,7 @@ public static class LanguageTranslation
         // was rejected.
         var results = ImmutableArray.CreateBuilder<Tuple<ContextualizedXliffFile, TranslationFileMatch>>(10);
 
-        var allTransFiles = IWorkspaceAgentExtensions.GetTranslationFileMetadata(symbols.options.bay);
+        var allTransFiles = IWorkspaceAgentExtensions.GetTranslationFileMetadata(symbols.options.Workspace);
 
         foreach (var transFile in allTransFiles)
         {
@@ -407,7 +407,7 @@ public static class LanguageTranslation
         var results = ImmutableArray.CreateBuilder<ContextualizedXliffTranslationUnit>(1000);
         var nameSymbol = symbols.ContextFreeObjectSymbol(targetObject);
         var name = symbols.Name(nameSymbol);
-        var translationsModuleAgent = symbols.options.bay.ModuleMap[translationFile.moduleId];
+        var translationsModuleAgent = symbols.options.Workspace.ModuleMap[translationFile.moduleId];
         var acceptedOriginals = isExclusiveToContainerModule
             ? AcceptedOriginals.NewSingle(translationFile.moduleName)
             : AcceptedOriginals.All;
