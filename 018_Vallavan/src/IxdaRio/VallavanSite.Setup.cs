@@ -7,7 +7,7 @@ namespace IxdaRio
   public sealed partial class VallavanSite
   {
     /// <summary>Initialisation state of the shared site (2 while the first instance is built, 3 after).</summary>
-    internal static int ast;
+    internal static int initializationState;
 
     internal ILogger logger;
 

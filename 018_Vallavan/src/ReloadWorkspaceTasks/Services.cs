@@ -180,11 +180,11 @@ namespace ReloadWorkspaceTasks
             VallavanSite.environmentChanged = new FSharpEvent<Vallavan.Services.SiteEnvironment>();
             // The state is set to 2 before construction and 3 after. A reader seeing 2 knows
             // initialisation is still in progress.
-            VallavanSite.ast = 2;
+            VallavanSite.initializationState = 2;
             // The site starts in Production and takes the global Serilog logger as it stands when
             // this static constructor runs.
             VallavanSite.current = new VallavanSite(Vallavan.Services.SiteEnvironment.Production, Serilog.Log.Logger);
-            VallavanSite.ast = 3;
+            VallavanSite.initializationState = 3;
         }
     }
 #nullable disable
