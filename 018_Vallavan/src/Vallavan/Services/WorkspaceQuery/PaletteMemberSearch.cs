@@ -57,16 +57,16 @@ public static partial class PaletteMemberSearch
                 {
                     // The tie-break prefers shorter names, which is why the name length is
                     // negated.
-                    if (CanEnterTop(limit, best, (termScore + pair.headroom, -member.memberName.Length))) cew(limit, best, member, FuzzyScore.scoreFrom(pair.fuzzy, member.memberName, termScore));
+                    if (CanEnterTop(limit, best, (termScore + pair.headroom, -member.memberName.Length))) KeepHit(limit, best, member, FuzzyScore.scoreFrom(pair.fuzzy, member.memberName, termScore));
                     count += 1;
                     if (collect) indices.Add(index);
                 }
             }
             else if (rankScore(query, member) is { IsSome: true, Item: var rank })
             {
-                // Non-fuzzy hits are handed to `cew` unconditionally, with no `CanEnterTop` gate
+                // Non-fuzzy hits are handed to `KeepHit` unconditionally, with no `CanEnterTop` gate
                 // in front.
-                cew(limit, best, member, rank);
+                KeepHit(limit, best, member, rank);
                 count += 1;
                 if (collect) indices.Add(index);
             }

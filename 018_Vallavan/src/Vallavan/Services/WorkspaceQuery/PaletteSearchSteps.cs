@@ -6,7 +6,7 @@ namespace Vallavan.Services.WorkspaceQuery;
 public static partial class PaletteMemberSearch
 {
     /// Keeps the best `limit` hits: the queue's head is the worst kept hit, ranked by score, then by the shorter name.
-    internal static void cew(int limit, PriorityQueue<PaletteMemberHit, (int, int)> best, PaletteMember member, int score)
+    internal static void KeepHit(int limit, PriorityQueue<PaletteMemberHit, (int, int)> best, PaletteMember member, int score)
     {
         if (limit <= 0) return;
         var rank = (score, -member.memberName.Length);

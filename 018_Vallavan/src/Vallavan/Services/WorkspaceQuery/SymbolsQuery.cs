@@ -19,7 +19,7 @@ namespace Vallavan.Services.WorkspaceQuery;
 public static partial class SymbolsQuery
 {
     /// <summary>An ObsoleteState property value ("No", "Pending", "PendingMove", "Moved", "Removed"), any case.</summary>
-    internal static FSharpValueOption<ObsoleteState> cgf(string text)
+    internal static FSharpValueOption<ObsoleteState> ParseObsoleteState(string text)
     {
         switch ((text ?? "").Trim().ToLowerInvariant())
         {
@@ -33,9 +33,7 @@ public static partial class SymbolsQuery
     }
 
     /// <summary>Kind equality, for the kind filters.</summary>
-    internal static bool cgh(SymbolKind a, SymbolKind b) => a.Equals(b);
-
-    internal static bool cgk(SymbolKind a, SymbolKind b) => a.Equals(b);
+    internal static bool KindEquals(SymbolKind a, SymbolKind b) => a.Equals(b);
 
     /// <summary>The Prism Path step kind of a C/AL object type.</summary>
     internal static PrismPathStepKind objectStepKind(ObjectType t) => t switch
@@ -362,7 +360,7 @@ public static partial class SymbolsQuery
     {
         for (FSharpList<SymbolKind> rest = kinds; rest.TailOrNull != null; rest = rest.TailOrNull)
         {
-            if (cgh(value, rest.HeadOrDefault))
+            if (KindEquals(value, rest.HeadOrDefault))
                 return true;
         }
 
@@ -370,14 +368,14 @@ public static partial class SymbolsQuery
     }
 
     /// <summary>
-    /// Same walk as AnyKindMatches but with cgk as the comparison. An empty list returns false here
+    /// Same walk as AnyKindMatches, with the same KindEquals comparison. An empty list returns false here
     /// too.
     /// </summary>
     internal static bool AnyKindMatchesBy<T>(SymbolKind kind, T arg, FSharpList<SymbolKind> kinds)
     {
         for (FSharpList<SymbolKind> rest = kinds; rest.TailOrNull != null; rest = rest.TailOrNull)
         {
-            if (cgk(kind, rest.HeadOrDefault))
+            if (KindEquals(kind, rest.HeadOrDefault))
                 return true;
         }
 
@@ -1128,7 +1126,7 @@ public static partial class SymbolsQuery
         /// </summary>
         public override FSharpOption<ObsoleteState> Invoke(string x)
         {
-            return ToObsoleteStateOption(cgf(x));
+            return ToObsoleteStateOption(ParseObsoleteState(x));
         }
 
         internal static readonly ObsoleteStateParser Instance = new ObsoleteStateParser();

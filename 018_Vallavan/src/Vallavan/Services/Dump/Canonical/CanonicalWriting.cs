@@ -168,7 +168,7 @@ namespace Vallavan.Services.Dump.Canonical.SymbolIndex
     public static partial class ObjectStreams
     {
         /// <summary>One member row, keyed by object, member kind and member name.</summary>
-        internal static Tuple<ObjectMemberRecord, string[]> cwy(string objectKey, string memberKind, string memberName) =>
+        internal static Tuple<ObjectMemberRecord, string[]> MemberRow(string objectKey, string memberKind, string memberName) =>
             Tuple.Create(new ObjectMemberRecord(objectKey, memberKind, memberName), new[] { objectKey, memberKind, memberName ?? "" });
 
         static int[] countsOf(ObjectMemberSummaryRecord r) => new[]
@@ -179,7 +179,7 @@ namespace Vallavan.Services.Dump.Canonical.SymbolIndex
         };
 
         /// <summary>Orders summaries by object key (ordinal), then by each count in declaration order.</summary>
-        internal static int cwl(ObjectMemberSummaryRecord @this, ObjectMemberSummaryRecord obj, Microsoft.FSharp.Core.Unit _)
+        internal static int CompareSummaries(ObjectMemberSummaryRecord @this, ObjectMemberSummaryRecord obj, Microsoft.FSharp.Core.Unit _)
         {
             int c = string.CompareOrdinal(@this.objectKey, obj.objectKey);
             if (c != 0) return c;
@@ -189,11 +189,11 @@ namespace Vallavan.Services.Dump.Canonical.SymbolIndex
             return 0;
         }
 
-        internal static int cwq(ObjectMemberSummaryRecord @this, ObjectMemberSummaryRecord obj, Microsoft.FSharp.Core.Unit _) => cwl(@this, obj, null);
+        internal static int CompareSummariesStructurally(ObjectMemberSummaryRecord @this, ObjectMemberSummaryRecord obj, Microsoft.FSharp.Core.Unit _) => CompareSummaries(@this, obj, null);
 
-        internal static bool cwt(ObjectMemberSummaryRecord @this, ObjectMemberSummaryRecord obj, Microsoft.FSharp.Core.Unit _) => cwl(@this, obj, null) == 0;
+        internal static bool SummariesEqualWithComparer(ObjectMemberSummaryRecord @this, ObjectMemberSummaryRecord obj, Microsoft.FSharp.Core.Unit _) => CompareSummaries(@this, obj, null) == 0;
 
-        internal static bool cwv(ObjectMemberSummaryRecord @this, ObjectMemberSummaryRecord obj, Microsoft.FSharp.Core.Unit _) => cwl(@this, obj, null) == 0;
+        internal static bool SummariesEqual(ObjectMemberSummaryRecord @this, ObjectMemberSummaryRecord obj, Microsoft.FSharp.Core.Unit _) => CompareSummaries(@this, obj, null) == 0;
     }
 
     public static partial class IdentityStreams
@@ -236,7 +236,7 @@ namespace Vallavan.Services.Dump.Canonical.Diagnostics
     public static partial class DiagnosticsStreams
     {
         /// <summary>Orders by objectCount, parsedCount, failedCount, then edgeCount.</summary>
-        internal static int cvg(WorkspaceDiagnosticsRecord @this, WorkspaceDiagnosticsRecord obj, Microsoft.FSharp.Core.Unit _)
+        internal static int CompareDiagnostics(WorkspaceDiagnosticsRecord @this, WorkspaceDiagnosticsRecord obj, Microsoft.FSharp.Core.Unit _)
         {
             int c = @this.objectCount.CompareTo(obj.objectCount);
             if (c != 0) return c;
@@ -246,7 +246,7 @@ namespace Vallavan.Services.Dump.Canonical.Diagnostics
             return c != 0 ? c : @this.edgeCount.CompareTo(obj.edgeCount);
         }
 
-        internal static int cvh(WorkspaceDiagnosticsRecord @this, WorkspaceDiagnosticsRecord obj, Microsoft.FSharp.Core.Unit _) => cvg(@this, obj, null);
+        internal static int CompareDiagnosticsStructurally(WorkspaceDiagnosticsRecord @this, WorkspaceDiagnosticsRecord obj, Microsoft.FSharp.Core.Unit _) => CompareDiagnostics(@this, obj, null);
 
         internal static (int, string) writeStream<T>(Producer.WorkspaceContext ctx, string name, string[] sortKey, IEnumerable<Tuple<T, string[]>> records) =>
             StreamWriter.writeRecords(ctx.dumpRoot, name, sortKey, DiagnosticsSchema, records);

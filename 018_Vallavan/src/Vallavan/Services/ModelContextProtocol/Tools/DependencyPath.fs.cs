@@ -13,9 +13,9 @@ namespace Vallavan.Services.ModelContextProtocol.Tools{
     [global::Microsoft.FSharp.Core.RequireQualifiedAccessAttribute()]
     public static partial class DependencyPathMcpData{
         /// <summary>The rest of a Request comparison once both URIs are equal: direction, kinds, depth, path count, paging.</summary>
-        internal static int bmt(Request a, Request b, Unit unitVar) => bmu(LanguagePrimitives.GenericComparer, a, b, unitVar);
+        internal static int CompareRequestRest(Request a, Request b, Unit unitVar) => CompareRequestRestWithComparer(LanguagePrimitives.GenericComparer, a, b, unitVar);
 
-        internal static int bmu(IComparer comp, Request a, Request b, Unit unitVar){
+        internal static int CompareRequestRestWithComparer(IComparer comp, Request a, Request b, Unit unitVar){
             int c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, a.direction, b.direction);
             if(c != 0) return c;
             c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, a.dependencyTypes, b.dependencyTypes);
@@ -190,7 +190,7 @@ namespace Vallavan.Services.ModelContextProtocol.Tools{
                         }
                         // Only requests whose two URIs match exactly reach this call. Every
                         // remaining ordering among them comes from it.
-                        return bmt(this, obj, null);
+                        return CompareRequestRest(this, obj, null);
                         
                     } else{
                         // A non-null request always sorts after null. This keeps nulls first in
@@ -238,7 +238,7 @@ namespace Vallavan.Services.ModelContextProtocol.Tools{
                             return compare;
                         }
                         // Requests tied on both URIs are passed on with the caller's comparer.
-                        return bmu(comp, this, x, null);
+                        return CompareRequestRestWithComparer(comp, this, x, null);
                         
                     } else{
                         return 1;

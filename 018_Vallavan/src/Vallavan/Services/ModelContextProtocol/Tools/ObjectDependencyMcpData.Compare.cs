@@ -6,10 +6,10 @@ namespace Vallavan.Services.ModelContextProtocol.Tools
     public static partial class ObjectDependencyMcpData
     {
         /// <summary>Orders results by pagination, direction, dependencies, then reachability.</summary>
-        internal static int bnu(FindObjectDependenciesResult @this, FindObjectDependenciesResult obj, Unit _) =>
-            bnv(LanguagePrimitives.GenericComparer, @this, obj, obj, null);
+        internal static int CompareResults(FindObjectDependenciesResult @this, FindObjectDependenciesResult obj, Unit _) =>
+            CompareResultsWithComparer(LanguagePrimitives.GenericComparer, @this, obj, obj, null);
 
-        internal static int bnv(IComparer comp, FindObjectDependenciesResult @this, object obj, FindObjectDependenciesResult other, Unit _)
+        internal static int CompareResultsWithComparer(IComparer comp, FindObjectDependenciesResult @this, object obj, FindObjectDependenciesResult other, Unit _)
         {
             if (other is null)
                 return 1;

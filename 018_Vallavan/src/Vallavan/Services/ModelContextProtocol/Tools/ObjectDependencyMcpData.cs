@@ -937,7 +937,7 @@ namespace Vallavan.Services.ModelContextProtocol.Tools
             {
                 if (this != null)
                 {
-                    return ObjectDependencyMcpData.bnu(this, obj, null);
+                    return ObjectDependencyMcpData.CompareResults(this, obj, null);
                 }
                 else if (obj != null)
                 {
@@ -961,7 +961,7 @@ namespace Vallavan.Services.ModelContextProtocol.Tools
                 {
                     // The object is passed both before and after the cast, and the comparer is
                     // forwarded.
-                    return ObjectDependencyMcpData.bnv(comp, this, obj, obj2, null);
+                    return ObjectDependencyMcpData.CompareResultsWithComparer(comp, this, obj, obj2, null);
                 }
                 else if ((FindObjectDependenciesResult)obj != null)
                 {

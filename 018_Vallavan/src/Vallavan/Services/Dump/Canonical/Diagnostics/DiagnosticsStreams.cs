@@ -71,14 +71,14 @@ public static partial class DiagnosticsStreams
         }
 
         /// <summary>
-        /// A null argument sorts before this instance. Real comparison is delegated to cvg, whose
+        /// A null argument sorts before this instance. Real comparison is delegated to CompareDiagnostics, whose
         /// order is not shown here.
         /// </summary>
         public int CompareTo(WorkspaceDiagnosticsRecord obj)
         {
             if (this != null) {
                 if (obj != null) {
-                    return cvg(this, obj, null);
+                    return CompareDiagnostics(this, obj, null);
                 } else {
                     return 1;
                 }
@@ -97,7 +97,7 @@ public static partial class DiagnosticsStreams
         }
 
         /// <summary>
-        /// Here the comparer argument is not forwarded, and comparison goes to cvh instead of cvg.
+        /// Here the comparer argument is not forwarded, and comparison goes to CompareDiagnosticsStructurally instead of CompareDiagnostics.
         /// Sort order under this overload is only as consistent as those two helpers.
         /// </summary>
         public int CompareTo(object obj, System.Collections.IComparer comp)
@@ -105,7 +105,7 @@ public static partial class DiagnosticsStreams
             WorkspaceDiagnosticsRecord x = (WorkspaceDiagnosticsRecord)obj;
             if (this != null) {
                 if (x != null) {
-                    return cvh(this, x, null);
+                    return CompareDiagnosticsStructurally(this, x, null);
                 } else {
                     return 1;
                 }

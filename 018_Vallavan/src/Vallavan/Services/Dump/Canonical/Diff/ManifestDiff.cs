@@ -633,7 +633,7 @@ public static partial class ManifestDiff {
     }
 
     /// <summary>
-    /// Empty, never null, when the roots match and the schemas agree; other cases come from cov.
+    /// Empty, never null, when the roots match and the schemas agree; other cases come from WalkSections.
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Field, 4)]
     public SectionChange[] SectionChanges {
@@ -742,7 +742,7 @@ public static partial class ManifestDiff {
   /// The section walk: sections and streams are matched by name (ordinal order); a section appears when it was added,
   /// removed, or when any of its streams was added, removed or changed in count or content.
   /// </summary>
-  internal static ManifestDiffResult cov(ManifestDocument before, ManifestDocument after, bool rootEqual, FSharpOption<Tuple<int, int>> schemaMismatch, Unit unitVar) {
+  internal static ManifestDiffResult WalkSections(ManifestDocument before, ManifestDocument after, bool rootEqual, FSharpOption<Tuple<int, int>> schemaMismatch, Unit unitVar) {
     var b = sectionsByName(before);
     var a = sectionsByName(after);
     var names = new SortedSet<string>(b.Keys.Concat(a.Keys), StringComparer.Ordinal);
@@ -779,9 +779,9 @@ public static partial class ManifestDiff {
       before.schemaVersion == after.schemaVersion ? null : FSharpOption<Tuple<int, int>>.Some(new Tuple<int, int>(before.schemaVersion, after.schemaVersion));
     // The early exit fires only when the root hashes are equal and the schema versions match; the
     // result then carries no schema mismatch and an empty section change array, and the section
-    // walk is skipped entirely. Any other outcome is handed to cov together with the already
+    // walk is skipped entirely. Any other outcome is handed to WalkSections together with the already
     // computed root flag and mismatch, so those two values are worked out once here.
-    return !(rootEqual && schemaMismatch is null) ? fsdiff.cov(before, after, rootEqual, schemaMismatch, null) :
+    return !(rootEqual && schemaMismatch is null) ? fsdiff.WalkSections(before, after, rootEqual, schemaMismatch, null) :
       new ManifestDiffResult(
         true, before.rootSha256, after.rootSha256, null,
         Array.Empty<SectionChange>());

@@ -105,34 +105,34 @@ public static partial class ObjectStreams
                     // a kind, they follow the node's own sequence. Reordering these loops changes
                     // the order of the emitted stream, even though the stream's key stays the
                     // same.
-                    yield return cwy(key, "Property", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
+                    yield return MemberRow(key, "Property", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
                 }
                 foreach (ObjectIndexNode.TriggerIndexNode<Unit> p in node.Triggers)
                 {
-                    yield return cwy(key, "Trigger", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
+                    yield return MemberRow(key, "Trigger", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
                 }
                 foreach (ObjectIndexNode.FieldIndexNode<Unit> p in node.Fields)
                 {
-                    yield return cwy(key, "Field", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
+                    yield return MemberRow(key, "Field", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
                 }
                 foreach (ObjectIndexNode.KeyIndexNode<Unit> p in node.Keys)
                 {
-                    yield return cwy(key, "Key", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
+                    yield return MemberRow(key, "Key", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
                 }
                 foreach (ObjectIndexNode.VariableIndexNode<Unit> p in node.Variables)
                 {
-                    yield return cwy(key, "Variable", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
+                    yield return MemberRow(key, "Variable", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
                 }
                 foreach (ObjectIndexNode.ProcedureIndexNode<Unit> p in node.Procedures)
                 {
-                    yield return cwy(key, "Procedure", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
+                    yield return MemberRow(key, "Procedure", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
                 }
                 foreach (ObjectIndexNode.EventIndexNode<Unit> p in node.Events)
                 {
                     // Events take their name from Identifier2 rather than from the
                     // IDeclarationIndexNode Identifier used by every other kind. Switching this to
                     // Identifier would change which name is written for events.
-                    yield return cwy(key, "Event", SyntaxExtensions.__n9d3aebed79002da700a06ee0(p.id2));
+                    yield return MemberRow(key, "Event", SyntaxExtensions.__n9d3aebed79002da700a06ee0(p.id2));
                 }
                 // Only nine member kinds are listed here. The summary stream also counts data
                 // items, data set items, elements, xmlport elements and events, dataport data
@@ -140,11 +140,11 @@ public static partial class ObjectStreams
                 // therefore need not match the number of rows for that object in objectMembers.
                 foreach (ObjectIndexNode.FormControlIndexNode<Unit> p in node.FormControls)
                 {
-                    yield return cwy(key, "FormControl", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
+                    yield return MemberRow(key, "FormControl", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
                 }
                 foreach (ObjectIndexNode.PageControlIndexNode<Unit> p in node.PageControls)
                 {
-                    yield return cwy(key, "PageControl", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
+                    yield return MemberRow(key, "PageControl", SyntaxExtensions.__n9d3aebed79002da700a06ee0(((ObjectIndexNode.IDeclarationIndexNode<Unit>)p).Identifier));
                 }
             }
         }
@@ -817,7 +817,7 @@ public static partial class ObjectStreams
         }
 
         /// <summary>
-        /// Orders first by ordinal objectKey, and hands ties to cwl. A null argument sorts before
+        /// Orders first by ordinal objectKey, and hands ties to CompareSummaries. A null argument sorts before
         /// this instance, so the result is 1.
         /// </summary>
         public int CompareTo(ObjectMemberSummaryRecord obj)
@@ -833,7 +833,7 @@ public static partial class ObjectStreams
                 {
                     return num;
                 }
-                return cwl(this, obj, null);
+                return CompareSummaries(this, obj, null);
             }
             return 1;
         }
@@ -858,7 +858,7 @@ public static partial class ObjectStreams
                 {
                     return num;
                 }
-                return cwq(this, val, null);
+                return CompareSummariesStructurally(this, val, null);
             }
             return 1;
         }
@@ -875,7 +875,7 @@ public static partial class ObjectStreams
         }
 
         /// <summary>
-        /// Compares the key and the first two counts here. The remaining fields are left to cwt.
+        /// Compares the key and the first two counts here. The remaining fields are left to SummariesEqualWithComparer.
         /// </summary>
         public bool Equals(ObjectMemberSummaryRecord obj, IEqualityComparer comp)
         {
@@ -893,7 +893,7 @@ public static partial class ObjectStreams
                 {
                     return false;
                 }
-                return cwt(this, obj, null);
+                return SummariesEqualWithComparer(this, obj, null);
             }
             return false;
         }
@@ -908,7 +908,7 @@ public static partial class ObjectStreams
         }
 
         /// <summary>
-        /// Compares the key and propertyCount here. The remaining fields are left to cwv.
+        /// Compares the key and propertyCount here. The remaining fields are left to SummariesEqual.
         /// </summary>
         public bool Equals(ObjectMemberSummaryRecord obj)
         {
@@ -922,7 +922,7 @@ public static partial class ObjectStreams
                 {
                     return false;
                 }
-                return cwv(this, obj, null);
+                return SummariesEqual(this, obj, null);
             }
             return false;
         }
