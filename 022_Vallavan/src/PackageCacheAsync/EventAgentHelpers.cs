@@ -20,7 +20,7 @@ internal static partial class EventAgentHelpers
         // Serilog's ":l" format renders the agent name as a literal, without quotes. This log call
         // is the whole of the failure handling, and an empty computation is returned so the
         // dispatch loop continues.
-        agent.options.chu.Error<string, int>(ex, "Event agent {agent:l} experienced a failure from an observer while triggering an event synchronously for subscription {subscriptionId}.", agent.name, handlerId);
+        agent.options.Logger.Error<string, int>(ex, "Event agent {agent:l} experienced a failure from an observer while triggering an event synchronously for subscription {subscriptionId}.", agent.name, handlerId);
         return Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
     }
     internal static Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> HandleAsyncObserverFailure<T>(Vallavan.Workspace.EventAgent<T> @this, int handlerId, System.Exception ex)
@@ -28,7 +28,7 @@ internal static partial class EventAgentHelpers
         Vallavan.Workspace.EventAgent<T> agent = @this;
         // Counterpart for failures seen while dispatching an awaited trigger. Only the message
         // wording differs from the synchronous case.
-        agent.options.chu.Error<string, int>(ex, "Event agent {agent:l} experienced a failure from an observer while triggering an event asynchronously for subscription {subscriptionId}.", agent.name, handlerId);
+        agent.options.Logger.Error<string, int>(ex, "Event agent {agent:l} experienced a failure from an observer while triggering an event asynchronously for subscription {subscriptionId}.", agent.name, handlerId);
         return Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
     }
     [Serializable]
@@ -114,7 +114,7 @@ internal static partial class EventAgentHelpers
         {
             // Reports errors from the mailbox itself, not from subscribers, which are logged per
             // subscription instead.
-            ILoggerExtensions.__n53029882100f748671efe218(this.@this.options.chu, ex, "Event agent {name} experienced a possibly critical internal error.", new object[] { this.@this.name });
+            ILoggerExtensions.__n53029882100f748671efe218(this.@this.options.Logger, ex, "Event agent {name} experienced a possibly critical internal error.", new object[] { this.@this.name });
         }
     }
     [Serializable]
@@ -145,7 +145,7 @@ internal static partial class EventAgentHelpers
         public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
         {
             // Runs only when the receive loop is cancelled.
-            this.@this.options.chu.Debug("{agent:l} EventAgent");
+            this.@this.options.Logger.Debug("{agent:l} EventAgent");
             return null;
         }
     }
@@ -589,7 +589,7 @@ internal static partial class EventAgentHelpers
                     // delay it.
                     replyChannel.Reply(Disposable.Of(unsubscribe, (Microsoft.FSharp.Core.FSharpOption<bool>)null));
                     // Logged at Verbose level, so this does not show at normal log levels.
-                    this.@this.options.chu.Verbose<string, int>("Subscribed EventAgent {agent:l} handler {handlerId}", this.@this.name, handlerId);
+                    this.@this.options.Logger.Verbose<string, int>("Subscribed EventAgent {agent:l} handler {handlerId}", this.@this.name, handlerId);
                     return Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
                 case EventAgentMessage<T>.Tags.Unsubscribe:
@@ -600,7 +600,7 @@ internal static partial class EventAgentHelpers
                     // Map.Remove on an id that is not present returns an equivalent map. Disposing
                     // a subscription twice, or after Stop, is therefore harmless here.
                     handlers.contents = handlers.contents.Remove(handlerId);
-                    this.@this.options.chu.Verbose<string, int>("Unsubscribed EventAgent {agent:l} handler {handlerId}", this.@this.name, handlerId);
+                    this.@this.options.Logger.Verbose<string, int>("Unsubscribed EventAgent {agent:l} handler {handlerId}", this.@this.name, handlerId);
                     // The reply comes after the removal. When the caller's Dispose returns, the
                     // handler will not be invoked by any later message.
                     replyChannel.Reply((Microsoft.FSharp.Core.Unit)null);

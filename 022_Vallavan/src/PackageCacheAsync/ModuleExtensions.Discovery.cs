@@ -30,7 +30,7 @@ public static partial class ModuleExtensions
         Version.TryParse(@this.moduleVersion, out var v) ? v : new Version(0, 0, 0, 0);
 
     /// Writes the module to the log as "{Publisher} / {Name} / {Version}", then its ID unless `withId` is `false`.
-    public static void dms(ModuleDefinition @this, ILogWriter writer, FSharpOption<bool> withId = null)
+    public static void WriteTo(ModuleDefinition @this, ILogWriter writer, FSharpOption<bool> withId = null)
     {
         writer.Var("publisher", @this.modulePublisher);
         writer.Text(" / ");

@@ -411,7 +411,7 @@ namespace PackageCacheAsync
             {
                 this.writer.Eq("Path", this.path.Name);
                 this.writer.Newline();
-                Vallavan.Workspace.ModuleExtensions.dms(this.ModuleDefinition, this.writer, null);
+                Vallavan.Workspace.ModuleExtensions.WriteTo(this.ModuleDefinition, this.writer, null);
                 Vallavan.Basis.ILogWriterExtensions.__ndc2204ae12ac5c7603b78f32(this.writer, new VersionConstraintHelpers.WriteConstraintAction(this.writer, this.VersionConstraint));
                 return null;
             }
@@ -483,7 +483,7 @@ namespace PackageCacheAsync
                 this.writer.Newline();
                 this.writer.Eq("Source", this.source);
                 this.writer.Newline();
-                Vallavan.Workspace.ModuleExtensions.dms(this.ModuleDefinition, this.writer, null);
+                Vallavan.Workspace.ModuleExtensions.WriteTo(this.ModuleDefinition, this.writer, null);
                 Vallavan.Basis.ILogWriterExtensions.__n78acb6a3620f13e846893f4c(this.writer, System.Array.Empty<Vallavan.Basis.LogInstr>());
                 Vallavan.Basis.ILogWriterExtensions.__ndc2204ae12ac5c7603b78f32(this.writer, new VersionConstraintHelpers.WriteApplicationConstraintAction(this.writer, this.VersionConstraint));
                 return null;
@@ -555,7 +555,7 @@ namespace PackageCacheAsync
                 this.writer.Newline();
                 this.writer.Eq("Source", this.source);
                 this.writer.Newline();
-                Vallavan.Workspace.ModuleExtensions.dms(this.ModuleDefinition, this.writer, null);
+                Vallavan.Workspace.ModuleExtensions.WriteTo(this.ModuleDefinition, this.writer, null);
                 Vallavan.Basis.ILogWriterExtensions.__n78acb6a3620f13e846893f4c(this.writer, System.Array.Empty<Vallavan.Basis.LogInstr>());
                 Vallavan.Workspace.ModuleExtensions.WriteDependencyBlock(this.Dependency, this.writer);
                 Vallavan.Basis.ILogWriterExtensions.__ndc2204ae12ac5c7603b78f32(this.writer, new VersionConstraintHelpers.WriteVersionAction(this.writer, this.VersionConstraint));

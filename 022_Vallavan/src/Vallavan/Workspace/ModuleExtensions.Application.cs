@@ -36,7 +36,7 @@ public static partial class ModuleExtensions
     public static bool IsSymbolSource(ModuleDefinition @this) => ShouldPropagateDependencies(@this);
 
     /// A policy alone propagates dependencies when it puts the source into the symbol file.
-    internal static bool dlr(ResourceExposurePolicy policy) =>
+    internal static bool PolicyPropagatesDependencies(ResourceExposurePolicy policy) =>
         policy.sourceInSymbolFile is not null && policy.sourceInSymbolFile.Value;
 }
 

@@ -143,8 +143,8 @@ public static partial class ModuleExtensions
         }
         else if (showMyCode is null)
         {
-            // With only a policy present, the decision is delegated entirely to dlr.
-            return dlr(exposurePolicy.Value);
+            // With only a policy present, the decision is delegated entirely to PolicyPropagatesDependencies.
+            return PolicyPropagatesDependencies(exposurePolicy.Value);
         }
         else
         {

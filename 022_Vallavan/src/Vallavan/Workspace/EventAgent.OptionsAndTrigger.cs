@@ -25,7 +25,6 @@ public sealed class EventAgentOptions : IEquatable<EventAgentOptions>, IStructur
     public string Name => name;
     [CompilationMapping(SourceConstructFlags.Field, 1)]
     public ILogger Logger => logger;
-    internal ILogger chu => logger;
 
     public override string ToString()
     {
