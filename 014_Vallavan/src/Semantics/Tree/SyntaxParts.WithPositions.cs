@@ -7,9 +7,9 @@ namespace Semantics.Tree
 {
     internal static partial class SyntaxParts
     {
-        /// <summary>One node for the path spanning the positions, over the given children (see ns.cvy).</summary>
+        /// <summary>One node for the path spanning the positions, over the given children (see PositionalNodeFolders.cvy).</summary>
         internal static IEnumerable<PositionalNode> WithPositions(SemanticAnalysis.NodePath ctx, IEnumerable<Position> positions, IEnumerable<PositionalNode> children) =>
-            b.ns.cvy(ctx, positions, children);
+            Vallavan.Semantics.PositionalTree.PositionalNodeFolders.cvy(ctx, positions, children);
     }
 }
 
@@ -17,8 +17,8 @@ namespace Vallavan.Semantics.Closures
 {
     internal static partial class NodePathClosures
     {
-        /// <summary>One node for the path spanning the positions, over the given children (see ns.cvy).</summary>
+        /// <summary>One node for the path spanning the positions, over the given children (see PositionalNodeFolders.cvy).</summary>
         internal static IEnumerable<PositionalNode> CollectAtPositions(SemanticAnalysis.NodePath ctx, ImmutableArray<Position> positions, IEnumerable<PositionalNode> children) =>
-            b.ns.cvy(ctx, positions, children);
+            Vallavan.Semantics.PositionalTree.PositionalNodeFolders.cvy(ctx, positions, children);
     }
 }

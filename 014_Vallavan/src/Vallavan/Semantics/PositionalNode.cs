@@ -53,7 +53,7 @@ namespace Vallavan.Semantics {
       this.stopPosition = stopPosition;
       this.children = children;
     }
-    // The same fields under the names the node folders of namespace b read them by.
+    // The same fields under the names the node folders of namespace Vallavan.Semantics.PositionalTree read them by.
     internal Vallavan.Syntax.Position ciz => startPosition;
     internal FSharpOption<Vallavan.Syntax.Position> cja => codeStartPosition;
     internal Vallavan.Syntax.Position cjb => stopPosition;

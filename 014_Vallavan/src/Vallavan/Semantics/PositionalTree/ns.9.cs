@@ -7,7 +7,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using b;
+using Vallavan.Semantics.PositionalTree;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
@@ -15,8 +15,8 @@ using Serilog;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
 
-namespace b {
-    static partial class ns {
+namespace Vallavan.Semantics.PositionalTree {
+    static partial class PositionalNodeFolders {
         /// <summary>
         /// Stateless, so one shared instance in det serves every call.
         /// </summary>
@@ -181,7 +181,7 @@ namespace b {
             /// </summary>
             public override IEnumerable<PositionalNode> Invoke(ImmutableArray<Position> p) {
                 IEnumerable<PositionalNode> nodes = SeqModule.Empty<PositionalNode>();
-                return ns.cvy(this.ctx, (IEnumerable<Position>)p, nodes);
+                return PositionalNodeFolders.cvy(this.ctx, (IEnumerable<Position>)p, nodes);
             }
         }
 
@@ -195,7 +195,7 @@ namespace b {
             /// </summary>
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, ParameterEvaluation pe, Identifier id, Vallavan.Folder.Folded<TypeDefinition, IEnumerable<PositionalNode>> tdacc, ImmutableArray<Position> p) {
                 IEnumerable<PositionalNode> nodes = SeqModule.Empty<PositionalNode>();
-                return ns.cvy(ctx, (IEnumerable<Position>)p, nodes);
+                return PositionalNodeFolders.cvy(ctx, (IEnumerable<Position>)p, nodes);
             }
             internal static readonly aae dfb;
             static aae() {
@@ -228,7 +228,7 @@ namespace b {
                 // A present vacc becomes a one-element list and a missing one an empty list. After
                 // the map and concat, the nodes are vacc's result or nothing. The statement's
                 // accumulated result sacc is not included.
-                aaf mapping = ns.aaf.dfc;
+                aaf mapping = PositionalNodeFolders.aaf.dfc;
                 FSharpList<Vallavan.Folder.Folded<VariableDeclarations, IEnumerable<PositionalNode>>> next;
                 if (vacc != null) {
                     next = FSharpList<Vallavan.Folder.Folded<VariableDeclarations, IEnumerable<PositionalNode>>>.Cons(vacc.Value, FSharpList<Vallavan.Folder.Folded<VariableDeclarations, IEnumerable<PositionalNode>>>.Empty);
@@ -236,7 +236,7 @@ namespace b {
                     next = FSharpList<Vallavan.Folder.Folded<VariableDeclarations, IEnumerable<PositionalNode>>>.Empty;
                 FSharpList<IEnumerable<PositionalNode>> source = ListModule.Map<Vallavan.Folder.Folded<VariableDeclarations, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>(mapping, next);
                 IEnumerable<PositionalNode> nodes = SeqModule.Concat<IEnumerable<PositionalNode>, PositionalNode>(source);
-                return ns.cvy(ctx, (IEnumerable<Position>)p, nodes);
+                return PositionalNodeFolders.cvy(ctx, (IEnumerable<Position>)p, nodes);
             }
             internal static readonly aag dfd;
             static aag() {
@@ -468,7 +468,7 @@ namespace b {
             /// </summary>
             [DebuggerNonUserCode]
             public override IEnumerator<Position> GetFreshEnumerator() {
-                return new ns.aah(this.annos, this.ps, this.rtoacc, this.p, null, null, null, null, 0, default(Position));
+                return new PositionalNodeFolders.aah(this.annos, this.ps, this.rtoacc, this.p, null, null, null, null, 0, default(Position));
             }
         }
     }

@@ -1,9 +1,9 @@
-using b;
+using Vallavan.Semantics.PositionalTree;
 using Microsoft.FSharp.Core;
 
-namespace b
+namespace Vallavan.Semantics.PositionalTree
 {
-  internal static partial class ns
+  internal static partial class PositionalNodeFolders
   {
     [global::System.Serializable]
     internal sealed class vl : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
@@ -18,11 +18,11 @@ namespace b
         return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.PositionalNode>(idacc.Result, pacc.Result);
       }
 
-      internal static readonly global::b.ns.vl daz;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vl daz;
 
       static vl()
       {
-        daz = new global::b.ns.vl();
+        daz = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vl();
       }
     }
 
@@ -39,11 +39,11 @@ namespace b
         return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.PositionalNode>(idOptacc.Result, viewacc.Result);
       }
 
-      internal static readonly global::b.ns.vm dba;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vm dba;
 
       static vm()
       {
-        dba = new global::b.ns.vm();
+        dba = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vm();
       }
     }
 
@@ -91,11 +91,11 @@ namespace b
         return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.PositionalNode>(view1acc.Result, view2acc.Result);
       }
 
-      internal static readonly global::b.ns.vo dbb;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vo dbb;
 
       static vo()
       {
-        dbb = new global::b.ns.vo();
+        dbb = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vo();
       }
     }
 
@@ -112,11 +112,11 @@ namespace b
         return viewacc.Result;
       }
 
-      internal static readonly global::b.ns.vp dbc;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vp dbc;
 
       static vp()
       {
-        dbc = new global::b.ns.vp();
+        dbc = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vp();
       }
     }
 
@@ -133,11 +133,11 @@ namespace b
         return dsiacc.Result;
       }
 
-      internal static readonly global::b.ns.vq dbd;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vq dbd;
 
       static vq()
       {
-        dbd = new global::b.ns.vq();
+        dbd = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vq();
       }
     }
 
@@ -172,11 +172,11 @@ namespace b
         return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.PositionalNode>(dsi1acc.Result, dsi2acc.Result);
       }
 
-      internal static readonly global::b.ns.vt dbe;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vt dbe;
 
       static vt()
       {
-        dbe = new global::b.ns.vt();
+        dbe = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vt();
       }
     }
 
@@ -191,15 +191,15 @@ namespace b
       [global::System.Diagnostics.DebuggerNonUserCode]
       public override global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eltacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc)
       {
-        var closure = new global::b.ns.vv(this, ctx, id, tref, eltacc, pacc);
+        var closure = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vv(this, ctx, id, tref, eltacc, pacc);
         return closure;
       }
 
-      internal static readonly global::b.ns.vu dbf;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vu dbf;
 
       static vu()
       {
-        dbf = new global::b.ns.vu();
+        dbf = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vu();
       }
     }
 
@@ -207,7 +207,7 @@ namespace b
     internal sealed class vv : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-      public global::b.ns.vu parent;
+      public global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vu parent;
 
       public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -220,7 +220,7 @@ namespace b
       public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal vv(global::b.ns.vu parent, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eltacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc)
+      internal vv(global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vu parent, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eltacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc)
       {
         this.parent = parent;
         this.ctx = ctx;
@@ -267,11 +267,11 @@ namespace b
         return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.PositionalNode>(dsi1acc.Result, dsi2acc.Result);
       }
 
-      internal static readonly global::b.ns.vx dbh;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vx dbh;
 
       static vx()
       {
-        dbh = new global::b.ns.vx();
+        dbh = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vx();
       }
     }
 
@@ -286,15 +286,15 @@ namespace b
       [global::System.Diagnostics.DebuggerNonUserCode]
       public override global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc, global::Vallavan.Syntax.Position epos)
       {
-        var closure = new global::b.ns.vz(this, ctx, id, eacc, pacc, epos);
+        var closure = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vz(this, ctx, id, eacc, pacc, epos);
         return closure;
       }
 
-      internal static readonly global::b.ns.vy dbi;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vy dbi;
 
       static vy()
       {
-        dbi = new global::b.ns.vy();
+        dbi = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vy();
       }
     }
 
@@ -302,7 +302,7 @@ namespace b
     internal sealed class vz : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-      public global::b.ns.vy parent;
+      public global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vy parent;
 
       public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -315,7 +315,7 @@ namespace b
       public global::Vallavan.Syntax.Position epos;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal vz(global::b.ns.vy parent, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc, global::Vallavan.Syntax.Position epos)
+      internal vz(global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vy parent, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc, global::Vallavan.Syntax.Position epos)
       {
         this.parent = parent;
         this.ctx = ctx;
@@ -362,11 +362,11 @@ namespace b
         return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.PositionalNode>(di1acc.Result, di2acc.Result);
       }
 
-      internal static readonly global::b.ns.wb dbk;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wb dbk;
 
       static wb()
       {
-        dbk = new global::b.ns.wb();
+        dbk = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wb();
       }
     }
 
@@ -383,11 +383,11 @@ namespace b
         return reacc.Result;
       }
 
-      internal static readonly global::b.ns.wc dbl;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wc dbl;
 
       static wc()
       {
-        dbl = new global::b.ns.wc();
+        dbl = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wc();
       }
     }
 
@@ -404,11 +404,11 @@ namespace b
         return rlacc.Result;
       }
 
-      internal static readonly global::b.ns.wd dbm;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wd dbm;
 
       static wd()
       {
-        dbm = new global::b.ns.wd();
+        dbm = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wd();
       }
     }
 
@@ -443,11 +443,11 @@ namespace b
         return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.PositionalNode>(rl1acc.Result, rl2acc.Result);
       }
 
-      internal static readonly global::b.ns.wf dbn;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wf dbn;
 
       static wf()
       {
-        dbn = new global::b.ns.wf();
+        dbn = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wf();
       }
     }
 
@@ -464,11 +464,11 @@ namespace b
         return pacc.Result;
       }
 
-      internal static readonly global::b.ns.wg dbo;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wg dbo;
 
       static wg()
       {
-        dbo = new global::b.ns.wg();
+        dbo = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wg();
       }
     }
 
@@ -485,11 +485,11 @@ namespace b
         return rlacc.Result;
       }
 
-      internal static readonly global::b.ns.wh dbp;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wh dbp;
 
       static wh()
       {
-        dbp = new global::b.ns.wh();
+        dbp = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wh();
       }
     }
   }

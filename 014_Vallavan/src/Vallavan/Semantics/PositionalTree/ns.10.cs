@@ -1,9 +1,9 @@
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 
-namespace b;
+namespace Vallavan.Semantics.PositionalTree;
 
-internal static partial class ns
+internal static partial class PositionalNodeFolders
 {
     /// <summary>
     /// Handler for a declaration that carries annotations and a parameter declaration. It is a
@@ -45,7 +45,7 @@ internal static partial class ns
             // default position. The walk over the annotation positions therefore starts at the
             // first element, and changing the index or position seeds changes which positions are
             // reported first.
-            return ns.cvy(path, new ns.aan(annotations, positions, null, null, index, position), SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>());
+            return PositionalNodeFolders.cvy(path, new PositionalNodeFolders.aan(annotations, positions, null, null, index, position), SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>());
         }
 
 
@@ -53,7 +53,7 @@ internal static partial class ns
         /// Single shared instance. The class has no fields, so sharing it across walks or threads
         /// carries no state between calls.
         /// </summary>
-        internal static readonly ns.AnnotatedDeclarationPositions Instance = new ns.AnnotatedDeclarationPositions();
+        internal static readonly PositionalNodeFolders.AnnotatedDeclarationPositions Instance = new PositionalNodeFolders.AnnotatedDeclarationPositions();
 
 
     }
@@ -82,11 +82,11 @@ internal static partial class ns
             // Starting accumulator for cvy. With an empty p the result stays empty rather than
             // null.
             global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> empty = SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>();
-            return ns.cvy(ctx, p, empty);
+            return PositionalNodeFolders.cvy(ctx, p, empty);
         }
 
 
-        internal static readonly ns.PropertyPositions Instance = new ns.PropertyPositions();
+        internal static readonly PositionalNodeFolders.PropertyPositions Instance = new PositionalNodeFolders.PropertyPositions();
 
 
     }
@@ -111,11 +111,11 @@ internal static partial class ns
         public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, string v, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
         {
             global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> empty = SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>();
-            return ns.cvy(ctx, p, empty);
+            return PositionalNodeFolders.cvy(ctx, p, empty);
         }
 
 
-        internal static readonly ns.StringPropertyPositions Instance = new ns.StringPropertyPositions();
+        internal static readonly PositionalNodeFolders.StringPropertyPositions Instance = new PositionalNodeFolders.StringPropertyPositions();
 
 
     }
@@ -140,11 +140,11 @@ internal static partial class ns
         public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, string v, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
         {
             global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> empty = SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>();
-            return ns.cvy(ctx, p, empty);
+            return PositionalNodeFolders.cvy(ctx, p, empty);
         }
 
 
-        internal static readonly ns.TextPropertyPositions Instance = new ns.TextPropertyPositions();
+        internal static readonly PositionalNodeFolders.TextPropertyPositions Instance = new PositionalNodeFolders.TextPropertyPositions();
 
 
     }
@@ -169,11 +169,11 @@ internal static partial class ns
         public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, FSharpList<string> v, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
         {
             global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> empty = SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>();
-            return ns.cvy(ctx, p, empty);
+            return PositionalNodeFolders.cvy(ctx, p, empty);
         }
 
 
-        internal static readonly ns.StringListPropertyPositions Instance = new ns.StringListPropertyPositions();
+        internal static readonly PositionalNodeFolders.StringListPropertyPositions Instance = new PositionalNodeFolders.StringListPropertyPositions();
 
 
     }
@@ -200,11 +200,11 @@ internal static partial class ns
         {
             // Passing this as owner keeps the shared instance reachable from each closure; the
             // closure reads only ctx from its captured state.
-            return new ns.LabelPropertyPositionsApplied(this, ctx, node, k, v, attributes);
+            return new PositionalNodeFolders.LabelPropertyPositionsApplied(this, ctx, node, k, v, attributes);
         }
 
 
-        internal static readonly ns.LabelPropertyPositions Instance = new ns.LabelPropertyPositions();
+        internal static readonly PositionalNodeFolders.LabelPropertyPositions Instance = new PositionalNodeFolders.LabelPropertyPositions();
 
 
     }
@@ -217,7 +217,7 @@ internal static partial class ns
     internal sealed class LabelPropertyPositionsApplied : FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
         [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        public ns.LabelPropertyPositions owner;
+        public PositionalNodeFolders.LabelPropertyPositions owner;
 
         public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -233,7 +233,7 @@ internal static partial class ns
         /// but not read when Invoke runs.
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        internal LabelPropertyPositionsApplied(ns.LabelPropertyPositions owner, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, string v, FSharpOption<global::Vallavan.Syntax.LabelAttributes> attributes)
+        internal LabelPropertyPositionsApplied(PositionalNodeFolders.LabelPropertyPositions owner, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, string v, FSharpOption<global::Vallavan.Syntax.LabelAttributes> attributes)
         {
             this.owner = owner;
             this.ctx = ctx;
@@ -256,7 +256,7 @@ internal static partial class ns
             global::Vallavan.Semantics.SemanticAnalysis.NodePath path = ctx;
             empty = SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>();
 
-            return ns.cvy(path, p, empty);
+            return PositionalNodeFolders.cvy(path, p, empty);
         }
     }
 
@@ -280,11 +280,11 @@ internal static partial class ns
         public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, FSharpList<FSharpOption<global::Vallavan.Syntax.Identifier>> vs, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
         {
             global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> empty = SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>();
-            return ns.cvy(ctx, p, empty);
+            return PositionalNodeFolders.cvy(ctx, p, empty);
         }
 
 
-        internal static readonly ns.OptionalIdentifierListPropertyPositions Instance = new ns.OptionalIdentifierListPropertyPositions();
+        internal static readonly PositionalNodeFolders.OptionalIdentifierListPropertyPositions Instance = new PositionalNodeFolders.OptionalIdentifierListPropertyPositions();
 
 
     }
@@ -309,11 +309,11 @@ internal static partial class ns
         public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.IdentifierEqualsString> iess, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
         {
             global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> empty = SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>();
-            return ns.cvy(ctx, p, empty);
+            return PositionalNodeFolders.cvy(ctx, p, empty);
         }
 
 
-        internal static readonly ns.IdentifierEqualsStringListPropertyPositions Instance = new ns.IdentifierEqualsStringListPropertyPositions();
+        internal static readonly PositionalNodeFolders.IdentifierEqualsStringListPropertyPositions Instance = new PositionalNodeFolders.IdentifierEqualsStringListPropertyPositions();
 
 
     }
@@ -338,11 +338,11 @@ internal static partial class ns
         public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.QualifiedNameEqualsQualifiedName> v, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
         {
             global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> empty = SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>();
-            return ns.cvy(ctx, p, empty);
+            return PositionalNodeFolders.cvy(ctx, p, empty);
         }
 
 
-        internal static readonly ns.QualifiedNameMappingListPropertyPositions Instance = new ns.QualifiedNameMappingListPropertyPositions();
+        internal static readonly PositionalNodeFolders.QualifiedNameMappingListPropertyPositions Instance = new PositionalNodeFolders.QualifiedNameMappingListPropertyPositions();
 
 
     }
@@ -367,11 +367,11 @@ internal static partial class ns
         public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, int v, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
         {
             global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> empty = SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>();
-            return ns.cvy(ctx, p, empty);
+            return PositionalNodeFolders.cvy(ctx, p, empty);
         }
 
 
-        internal static readonly ns.IntegerPropertyPositions Instance = new ns.IntegerPropertyPositions();
+        internal static readonly PositionalNodeFolders.IntegerPropertyPositions Instance = new PositionalNodeFolders.IntegerPropertyPositions();
 
 
     }
@@ -395,11 +395,11 @@ internal static partial class ns
         public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, bool v, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
         {
             global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> empty = SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>();
-            return ns.cvy(ctx, p, empty);
+            return PositionalNodeFolders.cvy(ctx, p, empty);
         }
 
 
-        internal static readonly ns.BooleanPropertyPositions Instance = new ns.BooleanPropertyPositions();
+        internal static readonly PositionalNodeFolders.BooleanPropertyPositions Instance = new PositionalNodeFolders.BooleanPropertyPositions();
 
 
     }
@@ -423,11 +423,11 @@ internal static partial class ns
         public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Syntax.ObjectReference v, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
         {
             global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> empty = SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>();
-            return ns.cvy(ctx, p, empty);
+            return PositionalNodeFolders.cvy(ctx, p, empty);
         }
 
 
-        internal static readonly ns.ObjectReferencePropertyPositions Instance = new ns.ObjectReferencePropertyPositions();
+        internal static readonly PositionalNodeFolders.ObjectReferencePropertyPositions Instance = new PositionalNodeFolders.ObjectReferencePropertyPositions();
 
 
     }
@@ -452,11 +452,11 @@ internal static partial class ns
         public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference> v, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
         {
             global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> empty = SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>();
-            return ns.cvy(ctx, p, empty);
+            return PositionalNodeFolders.cvy(ctx, p, empty);
         }
 
 
-        internal static readonly ns.ObjectReferenceListPropertyPositions Instance = new ns.ObjectReferenceListPropertyPositions();
+        internal static readonly PositionalNodeFolders.ObjectReferenceListPropertyPositions Instance = new PositionalNodeFolders.ObjectReferenceListPropertyPositions();
 
 
     }
@@ -482,11 +482,11 @@ internal static partial class ns
         public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Permission, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> permacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
         {
             global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> empty = SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>();
-            return ns.cvy(ctx, p, empty);
+            return PositionalNodeFolders.cvy(ctx, p, empty);
         }
 
 
-        internal static readonly ns.PermissionPropertyPositions Instance = new ns.PermissionPropertyPositions();
+        internal static readonly PositionalNodeFolders.PermissionPropertyPositions Instance = new PositionalNodeFolders.PermissionPropertyPositions();
 
 
     }
@@ -510,11 +510,11 @@ internal static partial class ns
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public override FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eacc, global::Vallavan.Syntax.Position epos)
         {
-            return new ns.ExpressionPropertyPositionsApplied(this, ctx, node, k, eacc, epos);
+            return new PositionalNodeFolders.ExpressionPropertyPositionsApplied(this, ctx, node, k, eacc, epos);
         }
 
 
-        internal static readonly ns.ExpressionPropertyPositions Instance = new ns.ExpressionPropertyPositions();
+        internal static readonly PositionalNodeFolders.ExpressionPropertyPositions Instance = new PositionalNodeFolders.ExpressionPropertyPositions();
 
 
     }
@@ -527,7 +527,7 @@ internal static partial class ns
     internal sealed class ExpressionPropertyPositionsApplied : FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
         [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        public ns.ExpressionPropertyPositions owner;
+        public PositionalNodeFolders.ExpressionPropertyPositions owner;
 
         public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -542,7 +542,7 @@ internal static partial class ns
         /// Stores each captured argument unchanged.
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        internal ExpressionPropertyPositionsApplied(ns.ExpressionPropertyPositions owner, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eacc, global::Vallavan.Syntax.Position epos)
+        internal ExpressionPropertyPositionsApplied(PositionalNodeFolders.ExpressionPropertyPositions owner, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eacc, global::Vallavan.Syntax.Position epos)
         {
             this.owner = owner;
             this.ctx = ctx;
@@ -563,7 +563,7 @@ internal static partial class ns
             global::Vallavan.Semantics.SemanticAnalysis.NodePath path = ctx;
             empty = SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>();
 
-            return ns.cvy(path, p, empty);
+            return PositionalNodeFolders.cvy(path, p, empty);
         }
     }
 
@@ -587,11 +587,11 @@ internal static partial class ns
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public override FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eacc, global::Vallavan.Syntax.Position epos)
         {
-            return new ns.AlternateExpressionPropertyPositionsApplied(this, ctx, node, k, eacc, epos);
+            return new PositionalNodeFolders.AlternateExpressionPropertyPositionsApplied(this, ctx, node, k, eacc, epos);
         }
 
 
-        internal static readonly ns.AlternateExpressionPropertyPositions Instance = new ns.AlternateExpressionPropertyPositions();
+        internal static readonly PositionalNodeFolders.AlternateExpressionPropertyPositions Instance = new PositionalNodeFolders.AlternateExpressionPropertyPositions();
 
 
     }
@@ -603,7 +603,7 @@ internal static partial class ns
     internal sealed class AlternateExpressionPropertyPositionsApplied : FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
         [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        public ns.AlternateExpressionPropertyPositions owner;
+        public PositionalNodeFolders.AlternateExpressionPropertyPositions owner;
 
         public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -618,7 +618,7 @@ internal static partial class ns
         /// Stores each captured argument unchanged.
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        internal AlternateExpressionPropertyPositionsApplied(ns.AlternateExpressionPropertyPositions owner, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eacc, global::Vallavan.Syntax.Position epos)
+        internal AlternateExpressionPropertyPositionsApplied(PositionalNodeFolders.AlternateExpressionPropertyPositions owner, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier k, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eacc, global::Vallavan.Syntax.Position epos)
         {
             this.owner = owner;
             this.ctx = ctx;
@@ -638,7 +638,7 @@ internal static partial class ns
             global::Vallavan.Semantics.SemanticAnalysis.NodePath path = ctx;
             empty = SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>();
 
-            return ns.cvy(path, p, empty);
+            return PositionalNodeFolders.cvy(path, p, empty);
         }
     }
 

@@ -10,15 +10,15 @@ using Folder = Vallavan.Folder;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
 
-namespace b
+namespace Vallavan.Semantics.PositionalTree
 {
-    internal static partial class ns
+    internal static partial class PositionalNodeFolders
     {
         [global::System.Serializable]
         internal sealed class xe : FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            public ns.xd dcg;
+            public PositionalNodeFolders.xd dcg;
             
             public SemanticAnalysis.NodePath ctx;
             
@@ -31,7 +31,7 @@ namespace b
             public Folder.Folded<Property, IEnumerable<PositionalNode>> pacc;
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xe(ns.xd a, SemanticAnalysis.NodePath ctx, FSharpOption<int> no, Identifier id, Folder.Folded<FSharpList<Identifier>, IEnumerable<PositionalNode>> fieldsacc, Folder.Folded<Property, IEnumerable<PositionalNode>> pacc)
+            internal xe(PositionalNodeFolders.xd a, SemanticAnalysis.NodePath ctx, FSharpOption<int> no, Identifier id, Folder.Folded<FSharpList<Identifier>, IEnumerable<PositionalNode>> fieldsacc, Folder.Folded<Property, IEnumerable<PositionalNode>> pacc)
             {
                 this.dcg = a;
                 this.ctx = ctx;
@@ -47,7 +47,7 @@ namespace b
             /// </summary>
             public override IEnumerable<PositionalNode> Invoke(ImmutableArray<Position> p)
             {
-                ns.xd a = this.dcg;
+                PositionalNodeFolders.xd a = this.dcg;
                 SemanticAnalysis.NodePath c = this.ctx;
                 FSharpOption<int> d = this.no;
                 Identifier e = this.id;
@@ -80,21 +80,21 @@ namespace b
                 // Each call builds a new closure that captures the context, the modification and
                 // the three folded results. Nothing is enumerated until the returned function is
                 // invoked with positions.
-                return new ns.xg(this, ctx, aidacc, fgm, fieldsacc, pacc);
+                return new PositionalNodeFolders.xg(this, ctx, aidacc, fgm, fieldsacc, pacc);
             }
             
             /// <summary>
             /// This is a single shared instance. The step has no state of its own, so every use can
             /// share it.
             /// </summary>
-            internal static readonly ns.xf dch = new ns.xf();
+            internal static readonly PositionalNodeFolders.xf dch = new PositionalNodeFolders.xf();
         }
         
         [global::System.Serializable]
         internal sealed class xg : FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            public ns.xf dci;
+            public PositionalNodeFolders.xf dci;
             
             public SemanticAnalysis.NodePath ctx;
             
@@ -107,7 +107,7 @@ namespace b
             public Folder.Folded<Property, IEnumerable<PositionalNode>> pacc;
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xg(ns.xf a, SemanticAnalysis.NodePath ctx, Folder.Folded<Identifier, IEnumerable<PositionalNode>> aidacc, FieldGroupModification fgm, Folder.Folded<FSharpList<Identifier>, IEnumerable<PositionalNode>> fieldsacc, Folder.Folded<Property, IEnumerable<PositionalNode>> pacc)
+            internal xg(PositionalNodeFolders.xf a, SemanticAnalysis.NodePath ctx, Folder.Folded<Identifier, IEnumerable<PositionalNode>> aidacc, FieldGroupModification fgm, Folder.Folded<FSharpList<Identifier>, IEnumerable<PositionalNode>> fieldsacc, Folder.Folded<Property, IEnumerable<PositionalNode>> pacc)
             {
                 this.dci = a;
                 this.ctx = ctx;
@@ -123,7 +123,7 @@ namespace b
             /// </summary>
             public override IEnumerable<PositionalNode> Invoke(ImmutableArray<Position> p)
             {
-                ns.xf a = this.dci;
+                PositionalNodeFolders.xf a = this.dci;
                 SemanticAnalysis.NodePath c = this.ctx;
                 Folder.Folded<Identifier, IEnumerable<PositionalNode>> d = this.aidacc;
                 FieldGroupModification e = this.fgm;
@@ -154,7 +154,7 @@ namespace b
                 return fgacc.Result;
             }
             
-            internal static readonly ns.xh dcj = new ns.xh();
+            internal static readonly PositionalNodeFolders.xh dcj = new PositionalNodeFolders.xh();
         }
         
         [global::System.Serializable]
@@ -174,7 +174,7 @@ namespace b
                 return eacc.Result;
             }
             
-            internal static readonly ns.xi dck = new ns.xi();
+            internal static readonly PositionalNodeFolders.xi dck = new PositionalNodeFolders.xi();
         }
         
         [global::System.Serializable]
@@ -214,7 +214,7 @@ namespace b
                 return SeqModule.Append<PositionalNode>(e1acc.Result, e2acc.Result);
             }
             
-            internal static readonly ns.xk dcl = new ns.xk();
+            internal static readonly PositionalNodeFolders.xk dcl = new PositionalNodeFolders.xk();
         }
         
         [global::System.Serializable]
@@ -234,7 +234,7 @@ namespace b
                 return aqeacc.Result;
             }
             
-            internal static readonly ns.xl dcm = new ns.xl();
+            internal static readonly PositionalNodeFolders.xl dcm = new PositionalNodeFolders.xl();
         }
         
         [global::System.Serializable]
@@ -252,7 +252,7 @@ namespace b
                 return SeqModule.Append<PositionalNode>(qeacc.Result, pracc.Result);
             }
             
-            internal static readonly ns.xm dcn = new ns.xm();
+            internal static readonly PositionalNodeFolders.xm dcn = new PositionalNodeFolders.xm();
         }
         
         [global::System.Serializable]
@@ -271,7 +271,7 @@ namespace b
                 return SeqModule.Append<PositionalNode>(fieldacc.Result, pracc.Result);
             }
             
-            internal static readonly ns.xn dco = new ns.xn();
+            internal static readonly PositionalNodeFolders.xn dco = new PositionalNodeFolders.xn();
         }
         
         [global::System.Serializable]
@@ -288,7 +288,7 @@ namespace b
                 return SeqModule.Append<PositionalNode>(fieldacc.Result, pracc.Result);
             }
             
-            internal static readonly ns.xo dcp = new ns.xo();
+            internal static readonly PositionalNodeFolders.xo dcp = new PositionalNodeFolders.xo();
         }
         
         [global::System.Serializable]
@@ -308,7 +308,7 @@ namespace b
                 return nacc.Result;
             }
             
-            internal static readonly ns.xp dcq = new ns.xp();
+            internal static readonly PositionalNodeFolders.xp dcq = new PositionalNodeFolders.xp();
         }
         
         [global::System.Serializable]
@@ -348,7 +348,7 @@ namespace b
                 return SeqModule.Append<PositionalNode>(e1acc.Result, e2acc.Result);
             }
             
-            internal static readonly ns.xr dcr = new ns.xr();
+            internal static readonly PositionalNodeFolders.xr dcr = new PositionalNodeFolders.xr();
         }
         
         [global::System.Serializable]
@@ -368,7 +368,7 @@ namespace b
                 return nacc.Result;
             }
             
-            internal static readonly ns.xs dcs = new ns.xs();
+            internal static readonly PositionalNodeFolders.xs dcs = new PositionalNodeFolders.xs();
         }
         
         [global::System.Serializable]
@@ -386,7 +386,7 @@ namespace b
                 return SeqModule.Append<PositionalNode>(nacc.Result, pacc.Result);
             }
             
-            internal static readonly ns.xt dct = new ns.xt();
+            internal static readonly PositionalNodeFolders.xt dct = new PositionalNodeFolders.xt();
         }
         
         [global::System.Serializable]
@@ -403,7 +403,7 @@ namespace b
                 return SeqModule.Append<PositionalNode>(nacc.Result, pacc.Result);
             }
             
-            internal static readonly ns.xu dcu = new ns.xu();
+            internal static readonly PositionalNodeFolders.xu dcu = new PositionalNodeFolders.xu();
         }
         
         /// <summary>
@@ -425,17 +425,17 @@ namespace b
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
             public override FSharpFunc<Position, IEnumerable<PositionalNode>> Invoke(SemanticAnalysis.NodePath ctx, Identifier name, Folder.Folded<Expression, IEnumerable<PositionalNode>> eacc, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>> nacc, Folder.Folded<Property, IEnumerable<PositionalNode>> pacc)
             {
-                return new ns.xw(this, ctx, name, eacc, nacc, pacc);
+                return new PositionalNodeFolders.xw(this, ctx, name, eacc, nacc, pacc);
             }
             
-            internal static readonly ns.xv dcv = new ns.xv();
+            internal static readonly PositionalNodeFolders.xv dcv = new PositionalNodeFolders.xv();
         }
         
         [global::System.Serializable]
         internal sealed partial class xw : FSharpFunc<Position, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            public ns.xv dcw;
+            public PositionalNodeFolders.xv dcw;
             
             public SemanticAnalysis.NodePath ctx;
             
@@ -448,7 +448,7 @@ namespace b
             public Folder.Folded<Property, IEnumerable<PositionalNode>> pacc;
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xw(ns.xv a, SemanticAnalysis.NodePath ctx, Identifier name, Folder.Folded<Expression, IEnumerable<PositionalNode>> eacc, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>> nacc, Folder.Folded<Property, IEnumerable<PositionalNode>> pacc)
+            internal xw(PositionalNodeFolders.xv a, SemanticAnalysis.NodePath ctx, Identifier name, Folder.Folded<Expression, IEnumerable<PositionalNode>> eacc, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>> nacc, Folder.Folded<Property, IEnumerable<PositionalNode>> pacc)
             {
                 this.dcw = a;
                 this.ctx = ctx;

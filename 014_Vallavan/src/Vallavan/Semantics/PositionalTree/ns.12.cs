@@ -1,18 +1,18 @@
-namespace b;
+namespace Vallavan.Semantics.PositionalTree;
 
-internal static partial class ns {
+internal static partial class PositionalNodeFolders {
 	internal sealed partial class abs : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ConcretePageAction, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> {
 		public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ConcretePageAction, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> cpaacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) {
 			var nodes = cpaacc.Result;
 			// The ImmutableArray of positions is cast to IEnumerable, which boxes the struct, so
 			// cvy receives it as a plain sequence of positions.
-			return ns.cvy(ctx, (global::System.Collections.Generic.IEnumerable<global::Vallavan.Syntax.Position>)p, nodes);
+			return PositionalNodeFolders.cvy(ctx, (global::System.Collections.Generic.IEnumerable<global::Vallavan.Syntax.Position>)p, nodes);
 		}
 
 		/// <summary>
 		/// Every closure here keeps no state, so a single shared instance serves all calls.
 		/// </summary>
-		internal static readonly ns.abs Instance = new ns.abs();
+		internal static readonly PositionalNodeFolders.abs Instance = new PositionalNodeFolders.abs();
 	}
 
 	[global::System.Serializable]
@@ -38,13 +38,13 @@ internal static partial class ns {
 
 			// The position array is boxed into an IEnumerable for cvy, the same way every callback
 			// in this file passes it.
-			return ns.cvy(ctx, (global::System.Collections.Generic.IEnumerable<global::Vallavan.Syntax.Position>)p, allNodes);
+			return PositionalNodeFolders.cvy(ctx, (global::System.Collections.Generic.IEnumerable<global::Vallavan.Syntax.Position>)p, allNodes);
 		}
 
 		/// <summary>
 		/// This closure holds no captured state, so one shared instance is enough.
 		/// </summary>
-		internal static readonly ns.PageExtensionLayoutNodes Instance = new ns.PageExtensionLayoutNodes();
+		internal static readonly PositionalNodeFolders.PageExtensionLayoutNodes Instance = new PositionalNodeFolders.PageExtensionLayoutNodes();
 	}
 
 	[global::System.Serializable]
@@ -58,10 +58,10 @@ internal static partial class ns {
 			// The first five arguments are captured here and the callback returns a function still
 			// waiting for the keyword identifier and the position. The node sequence is only built
 			// once both have been supplied.
-			return new global::b.ns.PageNodesByKeyword(this, ctx, pacc, placcOpt, paaccOpt, cacc);
+			return new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.PageNodesByKeyword(this, ctx, pacc, placcOpt, paaccOpt, cacc);
 		}
 
-		internal static readonly ns.PageNodes Instance = new ns.PageNodes();
+		internal static readonly PositionalNodeFolders.PageNodes Instance = new PositionalNodeFolders.PageNodes();
 	}
 
 	/// <summary>
@@ -71,7 +71,7 @@ internal static partial class ns {
 	[global::System.Serializable]
 	internal sealed class PageNodesByKeyword : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Syntax.Identifier, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> {
 		[global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-		public global::b.ns.PageNodes owner;
+		public global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.PageNodes owner;
 
 		public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 		public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc;
@@ -81,7 +81,7 @@ internal static partial class ns {
 
 
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal PageNodesByKeyword(ns.PageNodes a, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> placcOpt, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageActions, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> paaccOpt, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> cacc) {
+		internal PageNodesByKeyword(PositionalNodeFolders.PageNodes a, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> placcOpt, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageActions, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> paaccOpt, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> cacc) {
 			// owner is stored but never read by Invoke; only the captured folded results and ctx
 			// take part in the output.
 			this.owner = a;
@@ -131,7 +131,7 @@ internal static partial class ns {
 			var allNodes = global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.PositionalNode>(withActions, this.cacc.Result);
 			// The location p arrives as the last curried argument, and that is why this work
 			// happens in the inner closure rather than in PageNodes.
-			return ns.cvy(this.ctx, (global::System.Collections.Generic.IEnumerable<global::Vallavan.Syntax.Position>)p, allNodes);
+			return PositionalNodeFolders.cvy(this.ctx, (global::System.Collections.Generic.IEnumerable<global::Vallavan.Syntax.Position>)p, allNodes);
 		}
 	}
 
@@ -145,10 +145,10 @@ internal static partial class ns {
 		public override global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Syntax.Identifier, global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> pelaccOpt, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionActions, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> peaaccOpt, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> cacc) {
 			// Like PageNodes, this stores the folded parts and defers the work until the
 			// identifier and position arrive through PageExtensionNodesByKeyword.
-			return new global::b.ns.PageExtensionNodesByKeyword(this, ctx, pacc, pelaccOpt, peaaccOpt, cacc);
+			return new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.PageExtensionNodesByKeyword(this, ctx, pacc, pelaccOpt, peaaccOpt, cacc);
 		}
 
-		internal static readonly ns.PageExtensionNodes Instance = new ns.PageExtensionNodes();
+		internal static readonly PositionalNodeFolders.PageExtensionNodes Instance = new PositionalNodeFolders.PageExtensionNodes();
 	}
 
 	/// <summary>
@@ -158,7 +158,7 @@ internal static partial class ns {
 	[global::System.Serializable]
 	internal sealed class PageExtensionNodesByKeyword : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Syntax.Identifier, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> {
 		[global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-		public global::b.ns.PageExtensionNodes owner;
+		public global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.PageExtensionNodes owner;
 
 		public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 		public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc;
@@ -168,7 +168,7 @@ internal static partial class ns {
 
 
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal PageExtensionNodesByKeyword(ns.PageExtensionNodes a, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> pelaccOpt, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionActions, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> peaaccOpt, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> cacc) {
+		internal PageExtensionNodesByKeyword(PositionalNodeFolders.PageExtensionNodes a, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> pelaccOpt, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionActions, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> peaaccOpt, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> cacc) {
 			this.owner = a;
 			this.ctx = ctx;
 			this.pacc = pacc;
@@ -211,7 +211,7 @@ internal static partial class ns {
 			// The code-member result is required here just as it is for pages, so it is appended
 			// without a null check.
 			var allNodes = global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.PositionalNode>(withActions, this.cacc.Result);
-			return ns.cvy(this.ctx, (global::System.Collections.Generic.IEnumerable<global::Vallavan.Syntax.Position>)p, allNodes);
+			return PositionalNodeFolders.cvy(this.ctx, (global::System.Collections.Generic.IEnumerable<global::Vallavan.Syntax.Position>)p, allNodes);
 		}
 	}
 
@@ -225,10 +225,10 @@ internal static partial class ns {
 			var nodes = cccacc.Result;
 			// A control change contributes only its own folded nodes, with nothing appended,
 			// before they are handed on with the location.
-			return ns.cvy(ctx, (global::System.Collections.Generic.IEnumerable<global::Vallavan.Syntax.Position>)p, nodes);
+			return PositionalNodeFolders.cvy(ctx, (global::System.Collections.Generic.IEnumerable<global::Vallavan.Syntax.Position>)p, nodes);
 		}
 
-		internal static readonly ns.ControlChangeNodes Instance = new ns.ControlChangeNodes();
+		internal static readonly PositionalNodeFolders.ControlChangeNodes Instance = new PositionalNodeFolders.ControlChangeNodes();
 	}
 
 	[global::System.Serializable]
@@ -241,10 +241,10 @@ internal static partial class ns {
 			var nodes = cacacc.Result;
 			// An action change passes its folded nodes through as they are, together with the
 			// location.
-			return ns.cvy(ctx, (global::System.Collections.Generic.IEnumerable<global::Vallavan.Syntax.Position>)p, nodes);
+			return PositionalNodeFolders.cvy(ctx, (global::System.Collections.Generic.IEnumerable<global::Vallavan.Syntax.Position>)p, nodes);
 		}
 
-		internal static readonly ns.ActionChangeNodes Instance = new ns.ActionChangeNodes();
+		internal static readonly PositionalNodeFolders.ActionChangeNodes Instance = new PositionalNodeFolders.ActionChangeNodes();
 	}
 
 	[global::System.Serializable]
@@ -256,10 +256,10 @@ internal static partial class ns {
 		public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ConcreteViewChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> cvcacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) {
 			var nodes = cvcacc.Result;
 			// A view change forwards its folded nodes and location with nothing added.
-			return ns.cvy(ctx, (global::System.Collections.Generic.IEnumerable<global::Vallavan.Syntax.Position>)p, nodes);
+			return PositionalNodeFolders.cvy(ctx, (global::System.Collections.Generic.IEnumerable<global::Vallavan.Syntax.Position>)p, nodes);
 		}
 
-		internal static readonly ns.ViewChangeNodes Instance = new ns.ViewChangeNodes();
+		internal static readonly PositionalNodeFolders.ViewChangeNodes Instance = new PositionalNodeFolders.ViewChangeNodes();
 	}
 
 	[global::System.Serializable]
@@ -272,10 +272,10 @@ internal static partial class ns {
 		public override global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eltacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc) {
 			// This returns a closure that still waits for the position argument. The identifier,
 			// the object reference and both folded results are captured unchanged into acd.
-			return new global::b.ns.acd(this, ctx, id, tref, eltacc, pacc);
+			return new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.acd(this, ctx, id, tref, eltacc, pacc);
 		}
 
-		internal static readonly ns.ReportDataItemNodes Instance = new ns.ReportDataItemNodes();
+		internal static readonly PositionalNodeFolders.ReportDataItemNodes Instance = new PositionalNodeFolders.ReportDataItemNodes();
 	}
 
 	[global::System.Serializable]
@@ -285,7 +285,7 @@ internal static partial class ns {
 		/// ReportDataItemNodes instance.
 		/// </summary>
 		[global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-		public global::b.ns.ReportDataItemNodes owner;
+		public global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportDataItemNodes owner;
 
 		public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 		public global::Vallavan.Syntax.Identifier id;
@@ -295,7 +295,7 @@ internal static partial class ns {
 
 
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal acd(ns.ReportDataItemNodes a, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eltacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc) {
+		internal acd(PositionalNodeFolders.ReportDataItemNodes a, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eltacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc) {
 			this.owner = a;
 			this.ctx = ctx;
 			this.id = id;

@@ -5,8 +5,8 @@ using Microsoft.FSharp.Core;
 
 #nullable enable
 
-namespace b {
-    internal static partial class ns {
+namespace Vallavan.Semantics.PositionalTree {
+    internal static partial class PositionalNodeFolders {
         internal sealed partial class ri : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, string, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
             /// <summary>
             /// Keeps the accumulated sequence so that Invoke can return it unchanged for every

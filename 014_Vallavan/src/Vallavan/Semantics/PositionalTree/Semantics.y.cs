@@ -7,9 +7,9 @@ using Vallavan.Folder;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
 
-namespace b
+namespace Vallavan.Semantics.PositionalTree
 {
-    internal static partial class ns
+    internal static partial class PositionalNodeFolders
     {
         [System.Serializable]
         internal sealed class ProcedureHeaderCheck : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>>, ProcedureScope, Identifier, Folded<ParameterDeclaration, IEnumerable<PositionalNode>>, FSharpFunc<Folded<FSharpOption<ReturnType>, IEnumerable<PositionalNode>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>>>
@@ -24,7 +24,7 @@ namespace b
             {
                 // Supplying the first five arguments returns a closure that waits for the
                 // return-type result and the positions. The check runs only once both are given.
-                return new ns.ProcedureHeaderCheckRest(this, ctx, annos, ps, id, pdacc);
+                return new PositionalNodeFolders.ProcedureHeaderCheckRest(this, ctx, annos, ps, id, pdacc);
             }
 
             /// <summary>
@@ -37,7 +37,7 @@ namespace b
         internal sealed class ProcedureHeaderCheckRest : OptimizedClosures.FSharpFunc<Folded<FSharpOption<ReturnType>, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>>
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public ns.ProcedureHeaderCheck parent;
+            public PositionalNodeFolders.ProcedureHeaderCheck parent;
             public SemanticAnalysis.NodePath ctx;
             public Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos;
             public ProcedureScope ps;
@@ -45,7 +45,7 @@ namespace b
             public Folded<ParameterDeclaration, IEnumerable<PositionalNode>> pdacc;
 
             [System.Diagnostics.DebuggerNonUserCode]
-            internal ProcedureHeaderCheckRest(ns.ProcedureHeaderCheck parent, SemanticAnalysis.NodePath ctx, Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos, ProcedureScope ps, Identifier id, Folded<ParameterDeclaration, IEnumerable<PositionalNode>> pdacc)
+            internal ProcedureHeaderCheckRest(PositionalNodeFolders.ProcedureHeaderCheck parent, SemanticAnalysis.NodePath ctx, Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos, ProcedureScope ps, Identifier id, Folded<ParameterDeclaration, IEnumerable<PositionalNode>> pdacc)
             {
                 this.parent = parent;
                 this.ctx = ctx;
@@ -61,7 +61,7 @@ namespace b
             /// </summary>
             public override IEnumerable<PositionalNode> Invoke(Folded<FSharpOption<ReturnType>, IEnumerable<PositionalNode>> rtoacc, ImmutableArray<Position> p)
             {
-                return ns.CheckProcedureHeader(this.ctx, this.annos, this.ps, this.pdacc, rtoacc, p);
+                return PositionalNodeFolders.CheckProcedureHeader(this.ctx, this.annos, this.ps, this.pdacc, rtoacc, p);
             }
         }
 
@@ -73,7 +73,7 @@ namespace b
             // Only the annotations, scope, return-type result and positions go into the aah
             // record; the remaining slots are null or zero. The parameter result is passed
             // separately as the nodes to check.
-            foreach (PositionalNode node in ns.cvy(ctx, new ns.aah(annos, ps, rtoacc, p, null, null, null, null, 0, default(Position)), pdacc.Result))
+            foreach (PositionalNode node in PositionalNodeFolders.cvy(ctx, new PositionalNodeFolders.aah(annos, ps, rtoacc, p, null, null, null, null, 0, default(Position)), pdacc.Result))
             {
                 yield return node;
             }
@@ -113,7 +113,7 @@ namespace b
 
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, ProcedureDeclaration node, Folded<Tuple<FSharpList<Annotation>, ProcedureScope, Identifier, ParameterDeclaration, FSharpOption<ReturnType>, ImmutableArray<Position>>, IEnumerable<PositionalNode>> phacc, FSharpOption<Folded<Tuple<FSharpOption<VariableDeclarations>, Vallavan.Syntax.Statement, ImmutableArray<Position>>, IEnumerable<PositionalNode>>> pbaccOpt, ImmutableArray<Position> p)
             {
-                IEnumerable<Position> positions = ns.ProcedureDeclarationPositions(phacc, pbaccOpt, p);
+                IEnumerable<Position> positions = PositionalNodeFolders.ProcedureDeclarationPositions(phacc, pbaccOpt, p);
                 FSharpList<PositionalNode> bodyNodes;
                 // A null option is F# None, meaning the declaration has no body. The body
                 // contributes no nodes and no positions in that case.
@@ -132,7 +132,7 @@ namespace b
                 // Header nodes come before body nodes, so the node sequence stays in the same
                 // order as the positions built by ProcedureDeclarationPositions: header, then
                 // body, then the declaration's own positions.
-                return ns.cvy(ctx, positions, SeqModule.Append<PositionalNode>(phacc.Result, bodyNodes));
+                return PositionalNodeFolders.cvy(ctx, positions, SeqModule.Append<PositionalNode>(phacc.Result, bodyNodes));
             }
 
             /// <summary>

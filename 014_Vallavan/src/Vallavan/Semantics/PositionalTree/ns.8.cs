@@ -6,9 +6,9 @@ using Microsoft.FSharp.Core;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
 
-namespace b
+namespace Vallavan.Semantics.PositionalTree
 {
-    internal static partial class ns
+    internal static partial class PositionalNodeFolders
     {
         internal sealed partial class zb : OptimizedClosures.FSharpFunc<FSharpOption<Vallavan.Folder.Folded<Labels, IEnumerable<PositionalNode>>>, Vallavan.Folder.Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
         {
@@ -90,27 +90,27 @@ namespace b
             {
                 // Captures the arguments into a zd so the position argument can be supplied later
                 // as a separate application.
-                return new ns.zd (this, ctx, id, name, oref, rebacc);
+                return new PositionalNodeFolders.zd (this, ctx, id, name, oref, rebacc);
             }
 
             /// <summary>
             /// A single shared instance. The closure holds no state of its own, so every caller can
             /// reuse it.
             /// </summary>
-            internal static readonly ns.zc ddz = new ns.zc ();
+            internal static readonly PositionalNodeFolders.zc ddz = new PositionalNodeFolders.zc ();
         }
 
         [Serializable]
         internal sealed class zd : FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>
         {
-            public ns.zc outer;
+            public PositionalNodeFolders.zc outer;
             public SemanticAnalysis.NodePath ctx;
             public int id;
             public string name;
             public ObjectReference oref;
             public Vallavan.Folder.Folded<Tuple<Property, FSharpOption<DataSetChanges>, FSharpOption<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>>, FSharpOption<Rendering>, FSharpOption<Labels>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> rebacc;
 
-            internal zd (ns.zc owner, SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference oref, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<DataSetChanges>, FSharpOption<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>>, FSharpOption<Rendering>, FSharpOption<Labels>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> rebacc)
+            internal zd (PositionalNodeFolders.zc owner, SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference oref, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<DataSetChanges>, FSharpOption<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>>, FSharpOption<Rendering>, FSharpOption<Labels>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> rebacc)
             {
                 outer = owner;
                 this.ctx = ctx;
@@ -146,26 +146,26 @@ namespace b
             {
                 // Captures the first five arguments so the code accumulator can be applied in a
                 // second call.
-                return new ns.zf (this, ctx, pacc, facc, kacc, gacc);
+                return new PositionalNodeFolders.zf (this, ctx, pacc, facc, kacc, gacc);
             }
 
             /// <summary>
             /// A stateless, shared instance, reused for every fold.
             /// </summary>
-            internal static readonly ns.ze deb = new ns.ze ();
+            internal static readonly PositionalNodeFolders.ze deb = new PositionalNodeFolders.ze ();
         }
 
         [Serializable]
         internal sealed class zf : FSharpFunc<Vallavan.Folder.Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
         {
-            public ns.ze outer;
+            public PositionalNodeFolders.ze outer;
             public SemanticAnalysis.NodePath ctx;
             public Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>> pacc;
             public Vallavan.Folder.Folded<Fields, IEnumerable<PositionalNode>> facc;
             public Vallavan.Folder.Folded<Keys, IEnumerable<PositionalNode>> kacc;
             public FSharpOption<Vallavan.Folder.Folded<FieldGroups, IEnumerable<PositionalNode>>> gacc;
 
-            internal zf (ns.ze owner, SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>> pacc, Vallavan.Folder.Folded<Fields, IEnumerable<PositionalNode>> facc, Vallavan.Folder.Folded<Keys, IEnumerable<PositionalNode>> kacc, FSharpOption<Vallavan.Folder.Folded<FieldGroups, IEnumerable<PositionalNode>>> gacc)
+            internal zf (PositionalNodeFolders.ze owner, SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>> pacc, Vallavan.Folder.Folded<Fields, IEnumerable<PositionalNode>> facc, Vallavan.Folder.Folded<Keys, IEnumerable<PositionalNode>> kacc, FSharpOption<Vallavan.Folder.Folded<FieldGroups, IEnumerable<PositionalNode>>> gacc)
             {
                 outer = owner;
                 this.ctx = ctx;
@@ -220,7 +220,7 @@ namespace b
             /// <summary>
             /// A stateless, shared instance.
             /// </summary>
-            internal static readonly ns.zg ded = new ns.zg ();
+            internal static readonly PositionalNodeFolders.zg ded = new PositionalNodeFolders.zg ();
         }
 
         /// <summary>
@@ -238,13 +238,13 @@ namespace b
             {
                 // Captures all five arguments. The positions are supplied later when zi is
                 // invoked.
-                return new ns.zi (this, ctx, id, name, bid, tbacc);
+                return new PositionalNodeFolders.zi (this, ctx, id, name, bid, tbacc);
             }
 
             /// <summary>
             /// A stateless, shared instance.
             /// </summary>
-            internal static readonly ns.zh dee = new ns.zh ();
+            internal static readonly PositionalNodeFolders.zh dee = new PositionalNodeFolders.zh ();
         }
 
         [Serializable]
@@ -254,7 +254,7 @@ namespace b
             /// Fields captured from zh. tbacc holds the accumulated body whose Result is the node
             /// sequence.
             /// </summary>
-            public ns.zh def;
+            public PositionalNodeFolders.zh def;
             public SemanticAnalysis.NodePath ctx;
             public int id;
             public string name;

@@ -1,11 +1,11 @@
-namespace b;
+namespace Vallavan.Semantics.PositionalTree;
 
 using System;
 using System.Collections.Generic;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 
-static partial class ns
+static partial class PositionalNodeFolders
 {
     internal sealed partial class tb : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.CalcMethod, Boolean, Vallavan.Folder.Folded<Vallavan.Syntax.QualifiedName, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Condition>, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {

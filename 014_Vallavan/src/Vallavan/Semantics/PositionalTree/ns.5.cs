@@ -4,9 +4,9 @@ using Microsoft.FSharp.Core;
 using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
 using Nodes = System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>;
 
-namespace b
+namespace Vallavan.Semantics.PositionalTree
 {
-    internal static partial class ns
+    internal static partial class PositionalNodeFolders
     {
         internal sealed partial class wi : FSharpFunc<NodePath, Nodes>
         {
@@ -411,7 +411,7 @@ namespace b
             {
                 // Node gathering is deferred to the returned closure, which runs only when the
                 // positions are supplied.
-                return new ns.xe(ns.xd.dcf, ctx, no, id, fieldsacc, pacc);
+                return new PositionalNodeFolders.xe(PositionalNodeFolders.xd.dcf, ctx, no, id, fieldsacc, pacc);
             }
 
             internal static readonly FieldGroupFold Instance = new FieldGroupFold();

@@ -6,9 +6,9 @@ using Vallavan.Semantics;
 using Vallavan.Syntax;
 using Folder = Vallavan.Folder;
 
-namespace b
+namespace Vallavan.Semantics.PositionalTree
 {
-    internal static partial class ns
+    internal static partial class PositionalNodeFolders
     {
         internal sealed partial class oo
         {
@@ -26,7 +26,7 @@ namespace b
 
         internal sealed partial class zi
         {
-            internal zi(ns.zh a, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference bid, Folder.Folded<System.Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> tbacc)
+            internal zi(PositionalNodeFolders.zh a, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference bid, Folder.Folded<System.Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> tbacc)
             {
                 this.def = a;
                 this.ctx = ctx;

@@ -8,9 +8,9 @@ using Vallavan.Syntax;
 using Folder = Vallavan.Folder;
 
 
-namespace b
+namespace Vallavan.Semantics.PositionalTree
 {
-    internal static partial class ns
+    internal static partial class PositionalNodeFolders
     {
         internal static string FormatPosition(string tag, Vallavan.Syntax.Position pos)
         {
@@ -24,7 +24,7 @@ namespace b
             /// <summary>
             /// Has no state, so one shared instance serves every call.
             /// </summary>
-            internal static readonly ns.PositionsOf Instance = new ns.PositionsOf();
+            internal static readonly PositionalNodeFolders.PositionsOf Instance = new PositionalNodeFolders.PositionsOf();
 
             [DebuggerNonUserCode]
             internal PositionsOf()
@@ -72,7 +72,7 @@ namespace b
             /// <summary>
             /// Has no state, so one shared instance serves every call.
             /// </summary>
-            internal static readonly ns.SequenceNodes Instance = new ns.SequenceNodes();
+            internal static readonly PositionalNodeFolders.SequenceNodes Instance = new PositionalNodeFolders.SequenceNodes();
 
             [DebuggerNonUserCode]
             internal SequenceNodes()
@@ -110,7 +110,7 @@ namespace b
         [Serializable]
         internal sealed class StatementNodes : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folder.Folded<Statement, IEnumerable<Vallavan.Semantics.PositionalNode>>, ImmutableArray<Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
         {
-            internal static readonly ns.StatementNodes Instance = new ns.StatementNodes();
+            internal static readonly PositionalNodeFolders.StatementNodes Instance = new PositionalNodeFolders.StatementNodes();
 
             [DebuggerNonUserCode]
             internal StatementNodes()
@@ -128,7 +128,7 @@ namespace b
         [Serializable]
         internal sealed class AssignmentNodes : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>>, AssignOperator, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>>, ImmutableArray<Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
         {
-            internal static readonly ns.AssignmentNodes Instance = new ns.AssignmentNodes();
+            internal static readonly PositionalNodeFolders.AssignmentNodes Instance = new PositionalNodeFolders.AssignmentNodes();
 
             [DebuggerNonUserCode]
             internal AssignmentNodes()
@@ -146,7 +146,7 @@ namespace b
         [Serializable]
         internal sealed class ExpressionNodes : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
         {
-            internal static readonly ns.ExpressionNodes Instance = new ns.ExpressionNodes();
+            internal static readonly PositionalNodeFolders.ExpressionNodes Instance = new PositionalNodeFolders.ExpressionNodes();
 
             [DebuggerNonUserCode]
             internal ExpressionNodes()
@@ -163,7 +163,7 @@ namespace b
         [Serializable]
         internal sealed class IfElseNodes : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>>, Folder.Folded<Statement, IEnumerable<Vallavan.Semantics.PositionalNode>>, Folder.Folded<Statement, IEnumerable<Vallavan.Semantics.PositionalNode>>, ImmutableArray<Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
         {
-            internal static readonly ns.IfElseNodes Instance = new ns.IfElseNodes();
+            internal static readonly PositionalNodeFolders.IfElseNodes Instance = new PositionalNodeFolders.IfElseNodes();
 
             [DebuggerNonUserCode]
             internal IfElseNodes()
@@ -181,7 +181,7 @@ namespace b
         [Serializable]
         internal sealed class ConditionalNodes : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>>, Folder.Folded<Statement, IEnumerable<Vallavan.Semantics.PositionalNode>>, ImmutableArray<Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
         {
-            internal static readonly ns.ConditionalNodes Instance = new ns.ConditionalNodes();
+            internal static readonly PositionalNodeFolders.ConditionalNodes Instance = new PositionalNodeFolders.ConditionalNodes();
 
             [DebuggerNonUserCode]
             internal ConditionalNodes()
@@ -198,7 +198,7 @@ namespace b
         [Serializable]
         internal sealed class SelectNodes : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>>, Folder.Folded<Case, IEnumerable<Vallavan.Semantics.PositionalNode>>, Folder.Folded<CaseElse, IEnumerable<Vallavan.Semantics.PositionalNode>>, ImmutableArray<Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
         {
-            internal static readonly ns.SelectNodes Instance = new ns.SelectNodes();
+            internal static readonly PositionalNodeFolders.SelectNodes Instance = new PositionalNodeFolders.SelectNodes();
 
             [DebuggerNonUserCode]
             internal SelectNodes()
@@ -216,7 +216,7 @@ namespace b
         [Serializable]
         internal sealed class CaseListNodes : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folder.Folded<Case, IEnumerable<Vallavan.Semantics.PositionalNode>>, Folder.Folded<Case, IEnumerable<Vallavan.Semantics.PositionalNode>>, ImmutableArray<Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
         {
-            internal static readonly ns.CaseListNodes Instance = new ns.CaseListNodes();
+            internal static readonly PositionalNodeFolders.CaseListNodes Instance = new PositionalNodeFolders.CaseListNodes();
 
             [DebuggerNonUserCode]
             internal CaseListNodes()
@@ -252,7 +252,7 @@ namespace b
         [Serializable]
         internal sealed class CaseNodes : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>>, Folder.Folded<Statement, IEnumerable<Vallavan.Semantics.PositionalNode>>, ImmutableArray<Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
         {
-            internal static readonly ns.CaseNodes Instance = new ns.CaseNodes();
+            internal static readonly PositionalNodeFolders.CaseNodes Instance = new PositionalNodeFolders.CaseNodes();
 
             [DebuggerNonUserCode]
             internal CaseNodes()
@@ -287,7 +287,7 @@ namespace b
         [Serializable]
         internal sealed class CaseElseNodes : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folder.Folded<Statement, IEnumerable<Vallavan.Semantics.PositionalNode>>, ImmutableArray<Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
         {
-            internal static readonly ns.CaseElseNodes Instance = new ns.CaseElseNodes();
+            internal static readonly PositionalNodeFolders.CaseElseNodes Instance = new PositionalNodeFolders.CaseElseNodes();
 
             [DebuggerNonUserCode]
             internal CaseElseNodes()
@@ -305,7 +305,7 @@ namespace b
         [Serializable]
         internal sealed class LoopNodes : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>>, Folder.Folded<Statement, IEnumerable<Vallavan.Semantics.PositionalNode>>, ImmutableArray<Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
         {
-            internal static readonly ns.LoopNodes Instance = new ns.LoopNodes();
+            internal static readonly PositionalNodeFolders.LoopNodes Instance = new PositionalNodeFolders.LoopNodes();
 
             [DebuggerNonUserCode]
             internal LoopNodes()
@@ -323,7 +323,7 @@ namespace b
         [Serializable]
         internal sealed class PostLoopNodes : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Folder.Folded<Statement, IEnumerable<Vallavan.Semantics.PositionalNode>>, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>>, ImmutableArray<Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
         {
-            internal static readonly ns.PostLoopNodes Instance = new ns.PostLoopNodes();
+            internal static readonly PositionalNodeFolders.PostLoopNodes Instance = new PositionalNodeFolders.PostLoopNodes();
 
             [DebuggerNonUserCode]
             internal PostLoopNodes()
@@ -344,7 +344,7 @@ namespace b
             /// <summary>
             /// Has no state; the per-call values live in the closure it returns.
             /// </summary>
-            internal static readonly ns.ForNodes Instance = new ns.ForNodes();
+            internal static readonly PositionalNodeFolders.ForNodes Instance = new PositionalNodeFolders.ForNodes();
 
             [DebuggerNonUserCode]
             internal ForNodes()
@@ -357,7 +357,7 @@ namespace b
                 // Captures everything the for-loop callback has received so far; the returned
                 // closure still needs the body accumulation and the position array before it can
                 // produce a result.
-                return new ns.oo(this, ctx, e1acc, e2acc, d, e3acc);
+                return new PositionalNodeFolders.oo(this, ctx, e1acc, e2acc, d, e3acc);
             }
         }
 
@@ -365,7 +365,7 @@ namespace b
         internal sealed partial class oo : OptimizedClosures.FSharpFunc<Folder.Folded<Statement, IEnumerable<Vallavan.Semantics.PositionalNode>>, ImmutableArray<Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public ns.ForNodes outer;
+            public PositionalNodeFolders.ForNodes outer;
 
             public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -378,7 +378,7 @@ namespace b
             public Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>> e3acc;
 
             [DebuggerNonUserCode]
-            internal oo(ns.ForNodes outer, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>> e1acc, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>> e2acc, ForDirection d, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>> e3acc)
+            internal oo(PositionalNodeFolders.ForNodes outer, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>> e1acc, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>> e2acc, ForDirection d, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>> e3acc)
             {
                 this.outer = outer;
                 this.ctx = ctx;

@@ -10,9 +10,9 @@ using static Microsoft.FSharp.Core.Operators;
 using static Microsoft.FSharp.Core.OptimizedClosures;
 using Unit = Microsoft.FSharp.Core.Unit;
 
-namespace b;
+namespace Vallavan.Semantics.PositionalTree;
 
-internal static partial class ns
+internal static partial class PositionalNodeFolders
 {
     internal sealed partial class acd : Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
@@ -24,7 +24,7 @@ internal static partial class ns
         {System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> result;
             // The owner reference is held only so the closure keeps its creator alive. It takes no
             // part in the result.
-            ns.ReportDataItemNodes owner = this.owner;
+            PositionalNodeFolders.ReportDataItemNodes owner = this.owner;
             Vallavan.Semantics.SemanticAnalysis.NodePath path = ctx;
             Vallavan.Syntax.Identifier identifier = id;
             Vallavan.Syntax.ObjectReference objectReference = tref;
@@ -58,14 +58,14 @@ internal static partial class ns
         {
             // A new acf is made per element, capturing this element's values. Instances are never
             // reused across elements.
-            return new ns.acf(this, ctx, id, eacc, pacc, epos);
+            return new PositionalNodeFolders.acf(this, ctx, id, eacc, pacc, epos);
         }
         
         /// <summary>
         /// Shared stateless instance. The class has no fields, so one instance serves every call,
         /// and each call allocates only the acf closure.
         /// </summary>
-        internal static readonly ns.ace dgv = new ns.ace();
+        internal static readonly PositionalNodeFolders.ace dgv = new PositionalNodeFolders.ace();
     }
     [Serializable]
     internal sealed class acf : Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
@@ -74,7 +74,7 @@ internal static partial class ns
         /// Back-reference to the creating function, hidden from the debugger view.
         /// </summary>
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        public ns.ace dgw;
+        public PositionalNodeFolders.ace dgw;
 
         public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -87,7 +87,7 @@ internal static partial class ns
         public Vallavan.Syntax.Position epos;
 
         [System.Diagnostics.DebuggerNonUserCode]
-        internal acf(ns.ace owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> eacc, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc, Vallavan.Syntax.Position epos)
+        internal acf(PositionalNodeFolders.ace owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> eacc, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc, Vallavan.Syntax.Position epos)
         {
             dgw = owner;
             this.ctx = ctx;
@@ -99,7 +99,7 @@ internal static partial class ns
 
         public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
         {System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> result;
-            ns.ace owner = dgw;
+            PositionalNodeFolders.ace owner = dgw;
             Vallavan.Semantics.SemanticAnalysis.NodePath path = ctx;
             Vallavan.Syntax.Identifier identifier = id;
             Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> expressionAcc = eacc;
@@ -140,7 +140,7 @@ internal static partial class ns
         /// <summary>
         /// Shared instance. The class holds no state, so one object serves all calls.
         /// </summary>
-        internal static readonly ns.acg dgx = new ns.acg();
+        internal static readonly PositionalNodeFolders.acg dgx = new PositionalNodeFolders.acg();
     }
 
     [Serializable]
@@ -161,7 +161,7 @@ internal static partial class ns
             return cvy(ctx, (System.Collections.Generic.IEnumerable<Vallavan.Syntax.Position>)(object)pos, result);
         }
         
-        internal static readonly ns.ach dgy = new ns.ach();
+        internal static readonly PositionalNodeFolders.ach dgy = new PositionalNodeFolders.ach();
     }
 
     [Serializable]
@@ -181,7 +181,7 @@ internal static partial class ns
             return cvy(ctx, (System.Collections.Generic.IEnumerable<Vallavan.Syntax.Position>)(object)pos, result);
         }
         
-        internal static readonly ns.aci dgz = new ns.aci();
+        internal static readonly PositionalNodeFolders.aci dgz = new PositionalNodeFolders.aci();
     }
 
     /// <summary>
@@ -198,19 +198,19 @@ internal static partial class ns
         [System.Diagnostics.DebuggerNonUserCode]
         public override Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, bool e, Vallavan.Syntax.Identifier n, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> fs, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
         {
-            return new ns.ack(this, ctx, e, n, fs, pacc);
+            return new PositionalNodeFolders.ack(this, ctx, e, n, fs, pacc);
         }
         
         /// <summary>
         /// Shared instance. Each call to Invoke still allocates a fresh ack.
         /// </summary>
-        internal static readonly ns.acj dha = new ns.acj();
+        internal static readonly PositionalNodeFolders.acj dha = new PositionalNodeFolders.acj();
     }
     [Serializable]
     internal sealed class ack : Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        public ns.acj dhb;
+        public PositionalNodeFolders.acj dhb;
 
         public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -223,7 +223,7 @@ internal static partial class ns
         public Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc;
 
         [System.Diagnostics.DebuggerNonUserCode]
-        internal ack(ns.acj owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, bool e, Vallavan.Syntax.Identifier n, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> fs, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
+        internal ack(PositionalNodeFolders.acj owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, bool e, Vallavan.Syntax.Identifier n, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> fs, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
         {
             dhb = owner;
             this.ctx = ctx;
@@ -235,7 +235,7 @@ internal static partial class ns
 
         public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
         {System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> result;
-            ns.acj owner = dhb;
+            PositionalNodeFolders.acj owner = dhb;
             Vallavan.Semantics.SemanticAnalysis.NodePath path = ctx;
             // Discarding these fields keeps them out of the result. Any node folded into fs is
             // dropped here and does not appear under this path.
@@ -267,7 +267,7 @@ internal static partial class ns
             return cvy(ctx, (System.Collections.Generic.IEnumerable<Vallavan.Syntax.Position>)(object)p, result);
         }
         
-        internal static readonly ns.acl dhc = new ns.acl();
+        internal static readonly PositionalNodeFolders.acl dhc = new PositionalNodeFolders.acl();
     }
 
     [Serializable]
@@ -285,7 +285,7 @@ internal static partial class ns
             return cvy(ctx, (System.Collections.Generic.IEnumerable<Vallavan.Syntax.Position>)(object)p, result);
         }
         
-        internal static readonly ns.acm dhd = new ns.acm();
+        internal static readonly PositionalNodeFolders.acm dhd = new PositionalNodeFolders.acm();
     }
 
     /// <summary>
@@ -302,19 +302,19 @@ internal static partial class ns
         [System.Diagnostics.DebuggerNonUserCode]
         public override Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Microsoft.FSharp.Core.FSharpOption<int> no, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> fieldsacc, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
         {
-            return new ns.aco(this, ctx, no, id, fieldsacc, pacc);
+            return new PositionalNodeFolders.aco(this, ctx, no, id, fieldsacc, pacc);
         }
         
         /// <summary>
         /// Shared instance. Each call allocates a fresh aco capturing that element's values.
         /// </summary>
-        internal static readonly ns.acn dhe = new ns.acn();
+        internal static readonly PositionalNodeFolders.acn dhe = new PositionalNodeFolders.acn();
     }
     [Serializable]
     internal sealed class aco : Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        public ns.acn dhf;
+        public PositionalNodeFolders.acn dhf;
 
         public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -327,7 +327,7 @@ internal static partial class ns
         public Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc;
 
         [System.Diagnostics.DebuggerNonUserCode]
-        internal aco(ns.acn owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Microsoft.FSharp.Core.FSharpOption<int> no, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> fieldsacc, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
+        internal aco(PositionalNodeFolders.acn owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Microsoft.FSharp.Core.FSharpOption<int> no, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> fieldsacc, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
         {
             dhf = owner;
             this.ctx = ctx;
@@ -339,7 +339,7 @@ internal static partial class ns
 
         public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
         {System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> result;
-            ns.acn owner = dhf;
+            PositionalNodeFolders.acn owner = dhf;
             Vallavan.Semantics.SemanticAnalysis.NodePath path = ctx;
             // The number, identifier and field-list accumulator are read and dropped. Only
             // properties reach the result, as in the other property-only cases.
@@ -366,19 +366,19 @@ internal static partial class ns
         [System.Diagnostics.DebuggerNonUserCode]
         public override Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> aid, Vallavan.Syntax.FieldGroupModification fgm, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> ids, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
         {
-            return new ns.acq(this, ctx, aid, fgm, ids, pacc);
+            return new PositionalNodeFolders.acq(this, ctx, aid, fgm, ids, pacc);
         }
         
         /// <summary>
         /// Shared instance. Each call allocates a fresh acq.
         /// </summary>
-        internal static readonly ns.acp dhg = new ns.acp();
+        internal static readonly PositionalNodeFolders.acp dhg = new PositionalNodeFolders.acp();
     }
     [Serializable]
     internal sealed class acq : Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        public ns.acp dhh;
+        public PositionalNodeFolders.acp dhh;
 
         public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -391,7 +391,7 @@ internal static partial class ns
         public Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc;
 
         [System.Diagnostics.DebuggerNonUserCode]
-        internal acq(ns.acp owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> aid, Vallavan.Syntax.FieldGroupModification fgm, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> ids, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
+        internal acq(PositionalNodeFolders.acp owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> aid, Vallavan.Syntax.FieldGroupModification fgm, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> ids, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
         {
             dhh = owner;
             this.ctx = ctx;
@@ -403,7 +403,7 @@ internal static partial class ns
 
         public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
         {System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> result;
-            ns.acp owner = dhh;
+            PositionalNodeFolders.acp owner = dhh;
             Vallavan.Semantics.SemanticAnalysis.NodePath path = ctx;
             // These discards mean the group's member identifiers add no nodes here. Only property
             // nodes are passed to cvy.
@@ -432,7 +432,7 @@ internal static partial class ns
             return cvy(ctx, (System.Collections.Generic.IEnumerable<Vallavan.Syntax.Position>)(object)p, result);
         }
         
-        internal static readonly ns.acr dhi = new ns.acr();
+        internal static readonly PositionalNodeFolders.acr dhi = new PositionalNodeFolders.acr();
     }
 
     /// <summary>
@@ -451,6 +451,6 @@ internal static partial class ns
             return cvy(ctx, (System.Collections.Generic.IEnumerable<Vallavan.Syntax.Position>)(object)p, result);
         }
         
-        internal static readonly ns.acs dhj = new ns.acs();
+        internal static readonly PositionalNodeFolders.acs dhj = new PositionalNodeFolders.acs();
     }
 }

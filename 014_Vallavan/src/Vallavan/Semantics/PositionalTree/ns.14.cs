@@ -1,4 +1,4 @@
-namespace b {
+namespace Vallavan.Semantics.PositionalTree {
     using Microsoft.FSharp.Collections;
     using Microsoft.FSharp.Core;
     using System.Collections.Immutable;
@@ -7,7 +7,7 @@ namespace b {
     using Vallavan.Syntax;
     using Vallavan.Semantics;
     using System.Diagnostics;
-    internal static partial class ns {
+    internal static partial class PositionalNodeFolders {
         /// <summary>
         /// Folder callback for an object with a numeric id and a name: every node it returns comes
         /// from the folded property results, handed to cvy with the object's context path and
@@ -24,7 +24,7 @@ namespace b {
             /// </summary>
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, int id, Identifier name, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>> pacc, ImmutableArray<Position> p) {
                 var patternInput = pacc.Result;
-                return ns.cvy(ctx, p, patternInput);
+                return PositionalNodeFolders.cvy(ctx, p, patternInput);
             }
             internal static readonly ObjectNodes Instance = new ObjectNodes();
         }
@@ -38,7 +38,7 @@ namespace b {
                 // walks the sequence in order meets properties before types. SeqModule.Append is
                 // lazy, so neither input is enumerated here.
                 var patternInput = Microsoft.FSharp.Collections.SeqModule.Append(pacc.Result, tacc.Result);
-                return ns.cvy(ctx, p, patternInput);
+                return PositionalNodeFolders.cvy(ctx, p, patternInput);
             }
             internal static readonly DotNetNodes Instance = new DotNetNodes();
         }
@@ -89,7 +89,7 @@ namespace b {
             /// </summary>
             public override IEnumerable<PositionalNode> Invoke(ImmutableArray<Position> p) {
                 var patternInput = pacc.Result;
-                return ns.cvy(ctx, p, patternInput);
+                return PositionalNodeFolders.cvy(ctx, p, patternInput);
             }
         }
         /// <summary>
@@ -139,7 +139,7 @@ namespace b {
             /// </summary>
             public override IEnumerable<PositionalNode> Invoke(ImmutableArray<Position> p) {
                 var patternInput = cbacc.Result;
-                return ns.cvy(ctx, p, patternInput);
+                return PositionalNodeFolders.cvy(ctx, p, patternInput);
             }
         }
         /// <summary>
@@ -153,7 +153,7 @@ namespace b {
             }
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, string name, FSharpList<ObjectReference> extends, Vallavan.Folder.Folded<Tuple<Property, ProcedureDeclaration>, IEnumerable<PositionalNode>> ibacc, ImmutableArray<Position> p) {
                 var patternInput = ibacc.Result;
-                return ns.cvy(ctx, p, patternInput);
+                return PositionalNodeFolders.cvy(ctx, p, patternInput);
             }
             internal static readonly InterfaceNodes Instance = new InterfaceNodes();
         }
@@ -169,7 +169,7 @@ namespace b {
             }
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, int id, string name, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> pbacc, ImmutableArray<Position> p) {
                 var patternInput = pbacc.Result;
-                return ns.cvy(ctx, p, patternInput);
+                return PositionalNodeFolders.cvy(ctx, p, patternInput);
             }
             internal static readonly PageObjectNodes Instance = new PageObjectNodes();
         }
@@ -216,7 +216,7 @@ namespace b {
             }
             public override IEnumerable<PositionalNode> Invoke(ImmutableArray<Position> p) {
                 var patternInput = pebacc.Result;
-                return ns.cvy(ctx, p, patternInput);
+                return PositionalNodeFolders.cvy(ctx, p, patternInput);
             }
         }
         /// <summary>
@@ -231,7 +231,7 @@ namespace b {
             }
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, string name, ObjectReference @ref, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>>, IEnumerable<PositionalNode>> cbacc, ImmutableArray<Position> p) {
                 var patternInput = cbacc.Result;
-                return ns.cvy(ctx, p, patternInput);
+                return PositionalNodeFolders.cvy(ctx, p, patternInput);
             }
             internal static readonly PageCustomizationNodes Instance = new PageCustomizationNodes();
         }
@@ -247,7 +247,7 @@ namespace b {
             }
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, int id, string name, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<DataSet>, FSharpOption<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>>, FSharpOption<Rendering>, FSharpOption<Labels>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> rbacc, ImmutableArray<Position> p) {
                 var patternInput = rbacc.Result;
-                return ns.cvy(ctx, p, patternInput);
+                return PositionalNodeFolders.cvy(ctx, p, patternInput);
             }
             internal static readonly ReportNodes Instance = new ReportNodes();
         }

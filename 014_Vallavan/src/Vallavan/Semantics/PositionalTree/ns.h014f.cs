@@ -5,9 +5,9 @@ using Microsoft.FSharp.Collections;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
 
-namespace b;
+namespace Vallavan.Semantics.PositionalTree;
 
-internal static partial class ns
+internal static partial class PositionalNodeFolders
 {
     /// <summary>
     /// The positions of an annotated parameter: those of each annotation in order, then the

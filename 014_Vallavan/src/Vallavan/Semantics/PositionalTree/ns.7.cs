@@ -1,5 +1,5 @@
-namespace b {
-    static partial class ns {
+namespace Vallavan.Semantics.PositionalTree {
+    static partial class PositionalNodeFolders {
         /// <summary>
         /// Object-level folder for an element whose body holds a property and optional extension
         /// layout, actions and views. It only forwards what the body's fold produced.
@@ -22,7 +22,7 @@ namespace b {
             /// <summary>
             /// These closures capture no state, so one shared instance serves every call.
             /// </summary>
-            internal static readonly ns.yw ddt = new();
+            internal static readonly PositionalNodeFolders.yw ddt = new();
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace b {
             }
             // This shared instance holds no state. Per-call state lives only in the yy instances
             // it creates.
-            internal static readonly ns.yx ddu = new();
+            internal static readonly PositionalNodeFolders.yx ddu = new();
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace b {
         [System.Serializable]
         sealed internal class yy : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.Labels, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>>, Vallavan.Folder.Folded<System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public ns.yx parent;
+            public PositionalNodeFolders.yx parent;
             public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
             public Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc;
             /// <summary>
@@ -69,7 +69,7 @@ namespace b {
             public Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.Rendering, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> reacc;
 
             [System.Diagnostics.DebuggerNonUserCode]
-            internal yy(ns.yx parent, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc, Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.DataSet, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> dsacc, Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<System.Tuple<Vallavan.Syntax.Property, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageLayout>, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageActions>, System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, Vallavan.Syntax.Identifier, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> rpacc, Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.Rendering, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> reacc) {
+            internal yy(PositionalNodeFolders.yx parent, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc, Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.DataSet, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> dsacc, Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<System.Tuple<Vallavan.Syntax.Property, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageLayout>, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageActions>, System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, Vallavan.Syntax.Identifier, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> rpacc, Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.Rendering, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> reacc) {
                 // The constructor only stores the arguments it receives. All merging is deferred
                 // to Invoke.
                 this.parent = parent;
@@ -135,7 +135,7 @@ namespace b {
                 return rbacc.Result;
             }
 
-            internal static readonly ns.yz ddw = new();
+            internal static readonly PositionalNodeFolders.yz ddw = new();
         }
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace b {
 
             // This shared instance holds no state. Per-call state lives in the zb instances it
             // creates.
-            internal static readonly ns.za ddx = new();
+            internal static readonly PositionalNodeFolders.za ddx = new();
         }
 
         [System.Serializable]
@@ -169,7 +169,7 @@ namespace b {
             /// field is.
             /// </summary>
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public ns.za ddy;
+            public PositionalNodeFolders.za ddy;
             public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
             public Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc;
             /// <summary>
@@ -180,7 +180,7 @@ namespace b {
             public Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.Rendering, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> reacc;
 
             [System.Diagnostics.DebuggerNonUserCode]
-            internal zb(ns.za parent, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc, Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.DataSetChanges, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> dscacc, Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<System.Tuple<Vallavan.Syntax.Property, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageExtensionLayout>, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageExtensionActions>, System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, Vallavan.Syntax.Identifier, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> rpeacc, Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.Rendering, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> reacc) {
+            internal zb(PositionalNodeFolders.za parent, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc, Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.DataSetChanges, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> dscacc, Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<System.Tuple<Vallavan.Syntax.Property, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageExtensionLayout>, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageExtensionActions>, System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, Vallavan.Syntax.Identifier, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> rpeacc, Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.Rendering, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> reacc) {
                 // The constructor only stores the arguments it receives. No accumulator is
                 // enumerated or merged at this point.
                 ddy = parent;

@@ -10,8 +10,8 @@ using Microsoft.FSharp.Core;
 using Vallavan.Folder;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
-namespace b;
-internal static partial class ns                                                          {
+namespace Vallavan.Semantics.PositionalTree;
+internal static partial class PositionalNodeFolders                                                          {
   internal sealed partial class sh : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<FSharpList<Condition>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>> {public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<FSharpList<Condition>,IEnumerable<PositionalNode>> leacc, ImmutableArray<Position> p) => leacc.Result; internal static readonly sh cyi=new();}
   /// <summary>
   /// Calculation-formula property: passes the folded formula result through unchanged. The property

@@ -4,9 +4,9 @@ using Microsoft.FSharp.Core;
 using Vallavan.Semantics;
 using Vallavan.Syntax;
 
-namespace b
+namespace Vallavan.Semantics.PositionalTree
 {
-    internal static partial class ns
+    internal static partial class PositionalNodeFolders
     {
         /// <summary>
         /// One positional node for the path, spanning the given positions, with the given nodes as

@@ -1,6 +1,6 @@
-namespace b;
+namespace Vallavan.Semantics.PositionalTree;
 
-internal static partial class ns
+internal static partial class PositionalNodeFolders
 {
 	internal sealed partial class ur : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionActions, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>>, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Syntax.Identifier, global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>>>
 	{
@@ -16,13 +16,13 @@ internal static partial class ns
 			global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> pelacc,
 			global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionActions, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> peaacc,
 			global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> cacc) =>
-			new global::b.ns.us(this, ctx, pacc, pelacc, peaacc, cacc);
+			new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.us(this, ctx, pacc, pelacc, peaacc, cacc);
 
 		/// <summary>
 		/// One shared instance is enough because this function keeps no state of its own; all state
 		/// lives in the closure it returns.
 		/// </summary>
-		internal static readonly global::b.ns.ur daj = new global::b.ns.ur();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ur daj = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ur();
 	}
 
 	/// <summary>
@@ -35,7 +35,7 @@ internal static partial class ns
 		/// Back reference to the creating function; Invoke never reads it.
 		/// </summary>
 		[global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-		public global::b.ns.ur owner;
+		public global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ur owner;
 
 		public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -49,7 +49,7 @@ internal static partial class ns
 
 		[global::System.Diagnostics.DebuggerNonUserCode]
 		internal us(
-			global::b.ns.ur owner,
+			global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ur owner,
 			global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc,
 			global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> pelacc,
@@ -105,7 +105,7 @@ internal static partial class ns
 			global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) =>
 			cccacc.Result;
 
-		internal static readonly global::b.ns.ut dal = new global::b.ns.ut();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ut dal = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ut();
 	}
 
 	[global::System.Serializable]
@@ -125,7 +125,7 @@ internal static partial class ns
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageControl, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pcacc) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(aidacc.Result, pcacc.Result);
 
-		internal static readonly global::b.ns.uu dam = new global::b.ns.uu();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uu dam = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uu();
 	}
 
 	[global::System.Serializable]
@@ -144,7 +144,7 @@ internal static partial class ns
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(aidacc.Result, pacc.Result);
 
-		internal static readonly global::b.ns.uv dan = new global::b.ns.uv();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uv dan = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uv();
 	}
 
 	[global::System.Serializable]
@@ -164,7 +164,7 @@ internal static partial class ns
 			global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> cidsacc) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(aidacc.Result, cidsacc.Result);
 
-		internal static readonly global::b.ns.uw dao = new global::b.ns.uw();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uw dao = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uw();
 	}
 
 	/// <summary>
@@ -201,7 +201,7 @@ internal static partial class ns
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ControlChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> cc2acc) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(cc1acc.Result, cc2acc.Result);
 
-		internal static readonly global::b.ns.uy dap = new global::b.ns.uy();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uy dap = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uy();
 	}
 
 	[global::System.Serializable]
@@ -218,7 +218,7 @@ internal static partial class ns
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ControlChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> ccacc) =>
 			ccacc.Result;
 
-		internal static readonly global::b.ns.uz daq = new global::b.ns.uz();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uz daq = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uz();
 	}
 
 	[global::System.Serializable]
@@ -237,7 +237,7 @@ internal static partial class ns
 			global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) =>
 			cacacc.Result;
 
-		internal static readonly global::b.ns.va dar = new global::b.ns.va();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.va dar = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.va();
 	}
 
 	[global::System.Serializable]
@@ -257,7 +257,7 @@ internal static partial class ns
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageAction, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> paacc) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(aidacc.Result, paacc.Result);
 
-		internal static readonly global::b.ns.vb das = new global::b.ns.vb();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vb das = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vb();
 	}
 
 	[global::System.Serializable]
@@ -275,7 +275,7 @@ internal static partial class ns
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(aidacc.Result, pacc.Result);
 
-		internal static readonly global::b.ns.vc dat = new global::b.ns.vc();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vc dat = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vc();
 	}
 
 	[global::System.Serializable]
@@ -294,7 +294,7 @@ internal static partial class ns
 			global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> idsacc) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(aidacc.Result, idsacc.Result);
 
-		internal static readonly global::b.ns.vf dau = new global::b.ns.vf();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vf dau = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vf();
 	}
 
 	/// <summary>
@@ -330,7 +330,7 @@ internal static partial class ns
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ActionChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> ac2acc) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(ac1acc.Result, ac2acc.Result);
 
-		internal static readonly global::b.ns.vh dav = new global::b.ns.vh();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vh dav = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vh();
 	}
 
 	[global::System.Serializable]
@@ -347,7 +347,7 @@ internal static partial class ns
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ActionChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> acacc) =>
 			acacc.Result;
 
-		internal static readonly global::b.ns.vi daw = new global::b.ns.vi();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vi daw = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vi();
 	}
 
 	[global::System.Serializable]
@@ -365,7 +365,7 @@ internal static partial class ns
 			global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) =>
 			cvcacc.Result;
 
-		internal static readonly global::b.ns.vj dax = new global::b.ns.vj();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vj dax = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vj();
 	}
 
 	[global::System.Serializable]
@@ -388,6 +388,6 @@ internal static partial class ns
 			global::Vallavan.Syntax.Identifier keywordId) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(idOptacc.Result, viewacc.Result);
 
-		internal static readonly global::b.ns.vk day = new global::b.ns.vk();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vk day = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vk();
 	}
 }

@@ -7,9 +7,9 @@ using Vallavan.Semantics;
 using Vallavan.Syntax;
 using Folder = Vallavan.Folder;
 
-namespace b
+namespace Vallavan.Semantics.PositionalTree
 {
-    internal static partial class ns
+    internal static partial class PositionalNodeFolders
     {
         /// <summary>
         /// The field-group step with the positions last: binds the context, the group number, its
@@ -23,9 +23,9 @@ namespace b
             }
 
             public override FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>> Invoke(SemanticAnalysis.NodePath ctx, FSharpOption<int> no, Identifier id, Folder.Folded<FSharpList<Identifier>, IEnumerable<PositionalNode>> fieldsacc, Folder.Folded<Property, IEnumerable<PositionalNode>> pacc) =>
-                new ns.xe(this, ctx, no, id, fieldsacc, pacc);
+                new PositionalNodeFolders.xe(this, ctx, no, id, fieldsacc, pacc);
 
-            internal static readonly ns.xd dcf = new ns.xd();
+            internal static readonly PositionalNodeFolders.xd dcf = new PositionalNodeFolders.xd();
         }
     }
 }

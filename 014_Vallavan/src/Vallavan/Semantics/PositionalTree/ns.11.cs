@@ -9,9 +9,9 @@ using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Diagnostics;
 
-namespace b
+namespace Vallavan.Semantics.PositionalTree
 {
-    internal static partial class ns
+    internal static partial class PositionalNodeFolders
     {
         internal sealed partial class abh : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<FSharpList<TableRelation>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
         {
@@ -20,7 +20,7 @@ namespace b
             /// with an empty child sequence. The siblings below follow the same rule for view,
             /// order-by, condition, calc-formula and identifier properties.
             /// </summary>
-            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier k, Folded<FSharpList<TableRelation>,IEnumerable<PositionalNode>> trsacc, ImmutableArray<Position> p) => ns.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
+            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier k, Folded<FSharpList<TableRelation>,IEnumerable<PositionalNode>> trsacc, ImmutableArray<Position> p) => PositionalNodeFolders.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
 
             /// <summary>
             /// Shared instance; the closure captures nothing, so one instance serves every call.
@@ -36,7 +36,7 @@ namespace b
             {
             }
 
-            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<ViewExpression,IEnumerable<PositionalNode>> ve, ImmutableArray<Position> p) => ns.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
+            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<ViewExpression,IEnumerable<PositionalNode>> ve, ImmutableArray<Position> p) => PositionalNodeFolders.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
 
             internal static readonly abi dgb = new abi();
         }
@@ -49,7 +49,7 @@ namespace b
             {
             }
 
-            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<FSharpList<OrderByExpression>,IEnumerable<PositionalNode>> obes, ImmutableArray<Position> p) => ns.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
+            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<FSharpList<OrderByExpression>,IEnumerable<PositionalNode>> obes, ImmutableArray<Position> p) => PositionalNodeFolders.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
 
             internal static readonly abj dgc = new abj();
         }
@@ -62,7 +62,7 @@ namespace b
             {
             }
 
-            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<FSharpList<Condition>,IEnumerable<PositionalNode>> leacc, ImmutableArray<Position> p) => ns.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
+            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<FSharpList<Condition>,IEnumerable<PositionalNode>> leacc, ImmutableArray<Position> p) => PositionalNodeFolders.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
 
             internal static readonly abk dgd = new abk();
         }
@@ -75,7 +75,7 @@ namespace b
             {
             }
 
-            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier k, Folded<CalcFormula,IEnumerable<PositionalNode>> cfacc, ImmutableArray<Position> p) => ns.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
+            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier k, Folded<CalcFormula,IEnumerable<PositionalNode>> cfacc, ImmutableArray<Position> p) => PositionalNodeFolders.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
 
             internal static readonly abl dge = new abl();
         }
@@ -88,7 +88,7 @@ namespace b
             {
             }
 
-            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<FSharpList<Identifier>,IEnumerable<PositionalNode>> ids, ImmutableArray<Position> p) => ns.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
+            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<FSharpList<Identifier>,IEnumerable<PositionalNode>> ids, ImmutableArray<Position> p) => PositionalNodeFolders.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
 
             internal static readonly abm dgf = new abm();
         }
@@ -101,7 +101,7 @@ namespace b
             {
             }
 
-            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<Identifier,IEnumerable<PositionalNode>> idacc, ImmutableArray<Position> p) => ns.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
+            public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<Identifier,IEnumerable<PositionalNode>> idacc, ImmutableArray<Position> p) => PositionalNodeFolders.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
 
             internal static readonly abn dgg = new abn();
         }
@@ -177,7 +177,7 @@ namespace b
             {
                 // Partial application: the first five arguments are captured in abq, and the
                 // remaining three are supplied when abq is invoked.
-                return new ns.abq(this, ctx, node, annos, n, paramacc);
+                return new PositionalNodeFolders.abq(this, ctx, node, annos, n, paramacc);
             }
 
             internal static readonly abp dgh = new abp();
@@ -225,7 +225,7 @@ namespace b
                 // Only the children of the first node from the body fold are passed on, not the
                 // whole body sequence; the parameter and return-type folds contribute nothing to
                 // the result.
-                return ns.cvy(ctx, positions, head.cjc);
+                return PositionalNodeFolders.cvy(ctx, positions, head.cjc);
             }
         }
 
@@ -244,7 +244,7 @@ namespace b
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Folded<ConcretePageControl,IEnumerable<PositionalNode>> cpcacc, ImmutableArray<Position> p)
             {
                 IEnumerable<PositionalNode> cpcacc2 = cpcacc.Result;
-                return ns.cvy(ctx, p, cpcacc2);
+                return PositionalNodeFolders.cvy(ctx, p, cpcacc2);
             }
 
             internal static readonly abr dgj = new abr();
