@@ -10,7 +10,7 @@ using static Vallavan.Semantics.SemanticAnalysis;
 
 public static partial class DeclarationReferenceExtensions
 {
-    internal sealed partial class bbs
+    internal sealed partial class CodeBodyResult
       : FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>>
     {
         /// <summary>
@@ -24,11 +24,11 @@ public static partial class DeclarationReferenceExtensions
     }
 
     [Serializable]
-    internal sealed class bbt
+    internal sealed class InterfaceBodyFirstMatch
       : OptimizedClosures.FSharpFunc<NodePath, Folded<Property, FSharpValueOption<NodePath>>, Folded<ProcedureDeclaration, FSharpValueOption<NodePath>>, FSharpValueOption<NodePath>>
     {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        internal bbt()
+        internal InterfaceBodyFirstMatch()
         {
         }
 
@@ -48,15 +48,15 @@ public static partial class DeclarationReferenceExtensions
         /// Stateless singleton: the closure captures nothing, so one shared instance serves every
         /// fold.
         /// </summary>
-        internal static readonly DeclarationReferenceExtensions.bbt edw = new bbt();
+        internal static readonly DeclarationReferenceExtensions.InterfaceBodyFirstMatch edw = new InterfaceBodyFirstMatch();
     }
 
     [Serializable]
-    internal sealed class bbu
+    internal sealed class InterfaceResult
       : OptimizedClosures.FSharpFunc<NodePath, string, FSharpList<ObjectReference>, Folded<Tuple<Property, ProcedureDeclaration>, FSharpValueOption<NodePath>>, ImmutableArray<Position>, FSharpValueOption<NodePath>>
     {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        internal bbu()
+        internal InterfaceResult()
         {
         }
 
@@ -72,15 +72,15 @@ public static partial class DeclarationReferenceExtensions
         /// <summary>
         /// Stateless shared instance, like the other pass-through closures in this class.
         /// </summary>
-        internal static readonly DeclarationReferenceExtensions.bbu edx = new bbu();
+        internal static readonly DeclarationReferenceExtensions.InterfaceResult edx = new InterfaceResult();
     }
 
     [Serializable]
-    internal sealed class bbv
+    internal sealed class PageBodyFirstMatch
       : OptimizedClosures.FSharpFunc<NodePath, Folded<Property, FSharpValueOption<NodePath>>, FSharpOption<Folded<PageLayout, FSharpValueOption<NodePath>>>, FSharpOption<Folded<PageActions, FSharpValueOption<NodePath>>>, FSharpOption<Folded<PageViews, FSharpValueOption<NodePath>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, FSharpValueOption<NodePath>>, FSharpValueOption<NodePath>>>
     {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        internal bbv()
+        internal PageBodyFirstMatch()
         {
         }
 
@@ -90,22 +90,22 @@ public static partial class DeclarationReferenceExtensions
             // The page fold supplies its results in two stages. This captures the property,
             // layout, actions and views accumulators, and the returned closure waits for the
             // code-section accumulator before choosing a match.
-            return new DeclarationReferenceExtensions.bbw(this, ctx, pacc, placc, paacc, pvacc);
+            return new DeclarationReferenceExtensions.PageBodyFirstMatchWithCode(this, ctx, pacc, placc, paacc, pvacc);
         }
 
         /// <summary>
-        /// Shared instance of the first stage. All per-call state lives in the bbw closure it
+        /// Shared instance of the first stage. All per-call state lives in the PageBodyFirstMatchWithCode closure it
         /// creates.
         /// </summary>
-        internal static readonly DeclarationReferenceExtensions.bbv edy = new bbv();
+        internal static readonly DeclarationReferenceExtensions.PageBodyFirstMatch edy = new PageBodyFirstMatch();
     }
 
     [Serializable]
-    internal sealed class bbw
+    internal sealed class PageBodyFirstMatchWithCode
       : FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, FSharpValueOption<NodePath>>, FSharpValueOption<NodePath>>
     {
         [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        public DeclarationReferenceExtensions.bbv owner;
+        public DeclarationReferenceExtensions.PageBodyFirstMatch owner;
         /// <summary>
         /// The context path is stored with the other captured values, but the choice in Invoke
         /// depends only on the accumulators.
@@ -117,7 +117,7 @@ public static partial class DeclarationReferenceExtensions
         public FSharpOption<Folded<PageViews, FSharpValueOption<NodePath>>> pvacc;
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        internal bbw(DeclarationReferenceExtensions.bbv owner, NodePath ctx, Folded<Property, FSharpValueOption<NodePath>> pacc, FSharpOption<Folded<PageLayout, FSharpValueOption<NodePath>>> placc, FSharpOption<Folded<PageActions, FSharpValueOption<NodePath>>> paacc, FSharpOption<Folded<PageViews, FSharpValueOption<NodePath>>> pvacc)
+        internal PageBodyFirstMatchWithCode(DeclarationReferenceExtensions.PageBodyFirstMatch owner, NodePath ctx, Folded<Property, FSharpValueOption<NodePath>> pacc, FSharpOption<Folded<PageLayout, FSharpValueOption<NodePath>>> placc, FSharpOption<Folded<PageActions, FSharpValueOption<NodePath>>> paacc, FSharpOption<Folded<PageViews, FSharpValueOption<NodePath>>> pvacc)
         {
             this.owner = owner;
             this.ctx = ctx;
@@ -178,11 +178,11 @@ public static partial class DeclarationReferenceExtensions
     }
 
     [Serializable]
-    internal sealed class bbx
+    internal sealed class PageResult
       : OptimizedClosures.FSharpFunc<NodePath, int, string, Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, FSharpOption<PageViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, FSharpValueOption<NodePath>>, ImmutableArray<Position>, FSharpValueOption<NodePath>>
     {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        internal bbx()
+        internal PageResult()
         {
         }
 
@@ -195,15 +195,15 @@ public static partial class DeclarationReferenceExtensions
             return pbacc.Result;
         }
 
-        internal static readonly DeclarationReferenceExtensions.bbx eea = new bbx();
+        internal static readonly DeclarationReferenceExtensions.PageResult eea = new PageResult();
     }
 
     [Serializable]
-    internal sealed class bby
+    internal sealed class PageExtensionBodyFirstMatch
       : OptimizedClosures.FSharpFunc<NodePath, Folded<Property, FSharpValueOption<NodePath>>, FSharpOption<Folded<PageExtensionLayout, FSharpValueOption<NodePath>>>, FSharpOption<Folded<PageExtensionActions, FSharpValueOption<NodePath>>>, FSharpOption<Folded<PageExtensionViews, FSharpValueOption<NodePath>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, FSharpValueOption<NodePath>>, FSharpValueOption<NodePath>>>
     {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        internal bby()
+        internal PageExtensionBodyFirstMatch()
         {
         }
 
@@ -212,21 +212,21 @@ public static partial class DeclarationReferenceExtensions
         {
             // Same two-stage shape as the page closure, but over the page-extension layout,
             // actions and views accumulators.
-            return new DeclarationReferenceExtensions.bbz(this, ctx, pacc, pelaccOpt, peaaccOpt, pvaccOpt);
+            return new DeclarationReferenceExtensions.PageExtensionBodyFirstMatchWithCode(this, ctx, pacc, pelaccOpt, peaaccOpt, pvaccOpt);
         }
 
         /// <summary>
-        /// Shared instance of the first stage. Per-call state lives in the bbz closure it creates.
+        /// Shared instance of the first stage. Per-call state lives in the PageExtensionBodyFirstMatchWithCode closure it creates.
         /// </summary>
-        internal static readonly DeclarationReferenceExtensions.bby eeb = new bby();
+        internal static readonly DeclarationReferenceExtensions.PageExtensionBodyFirstMatch eeb = new PageExtensionBodyFirstMatch();
     }
 
     [Serializable]
-    internal sealed class bbz
+    internal sealed class PageExtensionBodyFirstMatchWithCode
       : FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, FSharpValueOption<NodePath>>, FSharpValueOption<NodePath>>
     {
         [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        public DeclarationReferenceExtensions.bby owner;
+        public DeclarationReferenceExtensions.PageExtensionBodyFirstMatch owner;
         public NodePath ctx;
         public Folded<Property, FSharpValueOption<NodePath>> pacc;
         public FSharpOption<Folded<PageExtensionLayout, FSharpValueOption<NodePath>>> pelaccOpt;
@@ -234,7 +234,7 @@ public static partial class DeclarationReferenceExtensions
         public FSharpOption<Folded<PageExtensionViews, FSharpValueOption<NodePath>>> pvaccOpt;
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        internal bbz(DeclarationReferenceExtensions.bby owner, NodePath ctx, Folded<Property, FSharpValueOption<NodePath>> pacc, FSharpOption<Folded<PageExtensionLayout, FSharpValueOption<NodePath>>> pelaccOpt, FSharpOption<Folded<PageExtensionActions, FSharpValueOption<NodePath>>> peaaccOpt, FSharpOption<Folded<PageExtensionViews, FSharpValueOption<NodePath>>> pvaccOpt)
+        internal PageExtensionBodyFirstMatchWithCode(DeclarationReferenceExtensions.PageExtensionBodyFirstMatch owner, NodePath ctx, Folded<Property, FSharpValueOption<NodePath>> pacc, FSharpOption<Folded<PageExtensionLayout, FSharpValueOption<NodePath>>> pelaccOpt, FSharpOption<Folded<PageExtensionActions, FSharpValueOption<NodePath>>> peaaccOpt, FSharpOption<Folded<PageExtensionViews, FSharpValueOption<NodePath>>> pvaccOpt)
         {
             this.owner = owner;
             this.ctx = ctx;
@@ -290,11 +290,11 @@ public static partial class DeclarationReferenceExtensions
     }
 
     [Serializable]
-    internal sealed class bca
+    internal sealed class PageExtensionResult
       : OptimizedClosures.FSharpFunc<NodePath, int, string, ObjectReference, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, FSharpValueOption<NodePath>>, FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>>>
     {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        internal bca()
+        internal PageExtensionResult()
         {
         }
 
@@ -304,9 +304,9 @@ public static partial class DeclarationReferenceExtensions
             // For a page extension the positions argument is taken in a separate call. The
             // returned closure receives it after the id, name, object reference and folded body
             // have been captured.
-            return new DeclarationReferenceExtensions.bcb(this, ctx, id, name, oref, pebacc);
+            return new DeclarationReferenceExtensions.PageExtensionResultAtPositions(this, ctx, id, name, oref, pebacc);
         }
 
-        internal static readonly DeclarationReferenceExtensions.bca eed = new bca();
+        internal static readonly DeclarationReferenceExtensions.PageExtensionResult eed = new PageExtensionResult();
     }
 }

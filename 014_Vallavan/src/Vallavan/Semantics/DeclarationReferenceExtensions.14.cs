@@ -253,9 +253,9 @@ namespace Vallavan.Semantics
                     Folder.Folded<Keys, FSharpValueOption<NodePath>> kacc,
                     FSharpOption<Folder.Folded<FieldGroups, FSharpValueOption<NodePath>>> gacc)
             {
-                // Captures the five arguments into bcm, which receives the code-body accumulator
+                // Captures the five arguments into TableBodyFirstMatchWithCode, which receives the code-body accumulator
                 // to finish the step.
-                return (new DeclarationReferenceExtensions.bcm(this, ctx, pacc, facc, kacc, gacc));
+                return (new DeclarationReferenceExtensions.TableBodyFirstMatchWithCode(this, ctx, pacc, facc, kacc, gacc));
             }
 
             /// <summary>

@@ -9,7 +9,7 @@ namespace Vallavan.Semantics;
 
 public static partial class DeclarationReferenceExtensions
 {
-    internal sealed partial class bgs : FSharpFunc<Position, FSharpValueOption<NodePath>>
+    internal sealed partial class ExpressionNameReferenceAtPosition : FSharpFunc<Position, FSharpValueOption<NodePath>>
     {
         /// <summary>
         /// Precedence runs from the current-scope lookup, to the expression result, to the node

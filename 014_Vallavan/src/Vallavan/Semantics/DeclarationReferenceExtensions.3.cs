@@ -9,7 +9,7 @@ namespace Vallavan.Semantics
 {
     public static partial class DeclarationReferenceExtensions
     {
-        internal sealed partial class asq : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, FSharpValueOption<NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<NodePath>>
+        internal sealed partial class FirstOfThreeExpressionsThenStatement : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Statement, FSharpValueOption<NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<NodePath>>
         {
             /// <summary>
             /// Combines a loop header's three expression results with the body's result, preferring
@@ -509,9 +509,9 @@ namespace Vallavan.Semantics
         }
 
         [global::System.Serializable]
-        internal sealed partial class atl : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<NodePath>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<NodePath>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<NodePath>>
+        internal sealed partial class FirstOfThreeExpressions : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<NodePath>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<NodePath>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, FSharpValueOption<NodePath>>, ImmutableArray<global::Vallavan.Syntax.Position>, FSharpValueOption<NodePath>>
         {
-            internal atl()
+            internal FirstOfThreeExpressions()
             {
             }
         }

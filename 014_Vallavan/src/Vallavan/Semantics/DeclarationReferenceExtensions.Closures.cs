@@ -55,7 +55,7 @@ namespace Vallavan.Semantics
                 firstOf(e1acc.Result, e2acc.Result, e3acc.Result, sacc.Result);
         }
 
-        internal sealed partial class atl
+        internal sealed partial class FirstOfThreeExpressions
         {
             public override FSharpValueOption<NodePath> Invoke(NodePath ctx, Folded<Expression, FSharpValueOption<NodePath>> e1acc, Folded<Expression, FSharpValueOption<NodePath>> e2acc, Folded<Expression, FSharpValueOption<NodePath>> e3acc, ImmutableArray<Position> p) =>
                 firstOf(e1acc.Result, e2acc.Result, e3acc.Result);
@@ -77,7 +77,7 @@ namespace Vallavan.Semantics
                 getDeclarationReferenceFolderImpl(ctx, id, eacc, nacc, pacc);
         }
 
-        internal sealed partial class bgg
+        internal sealed partial class TableFieldMatch
         {
             public override FSharpValueOption<NodePath> Invoke(NodePath ctx, Tuple<int, bool, Identifier, TypeDefinition> field, Folded<TypeDefinition, FSharpValueOption<NodePath>> tdacc, Folded<Property, FSharpValueOption<NodePath>> pacc, ImmutableArray<Position> p) =>
                 firstOf(TryMatchIdentifierStart(localKey, field.Item3, ctx), tdacc.Result, pacc.Result);

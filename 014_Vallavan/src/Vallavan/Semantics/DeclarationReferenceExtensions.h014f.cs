@@ -12,17 +12,17 @@ using CodeBody = System.Tuple<Microsoft.FSharp.Collections.FSharpList<Vallavan.S
 
 public static partial class DeclarationReferenceExtensions
 {
-    internal sealed partial class bbs
+    internal sealed partial class CodeBodyResult
     {
         public Folded<CodeBody, FSharpValueOption<NodePath>> cbacc;
 
-        internal bbs(Folded<CodeBody, FSharpValueOption<NodePath>> cbacc)
+        internal CodeBodyResult(Folded<CodeBody, FSharpValueOption<NodePath>> cbacc)
         {
             this.cbacc = cbacc;
         }
     }
 
-    internal sealed partial class bgs
+    internal sealed partial class ExpressionNameReferenceAtPosition
     {
         public ExpressionNameReference egb;
         public Identifier name;
@@ -31,7 +31,7 @@ public static partial class DeclarationReferenceExtensions
         public Folded<XmlPortNode, FSharpValueOption<NodePath>> nacc;
         public Folded<Property, FSharpValueOption<NodePath>> pacc;
 
-        internal bgs(ExpressionNameReference egb, NodePath ctx, Identifier name, Folded<Expression, FSharpValueOption<NodePath>> eacc, Folded<XmlPortNode, FSharpValueOption<NodePath>> nacc, Folded<Property, FSharpValueOption<NodePath>> pacc)
+        internal ExpressionNameReferenceAtPosition(ExpressionNameReference egb, NodePath ctx, Identifier name, Folded<Expression, FSharpValueOption<NodePath>> eacc, Folded<XmlPortNode, FSharpValueOption<NodePath>> nacc, Folded<Property, FSharpValueOption<NodePath>> pacc)
         {
             this.egb = egb;
             this.ctx = ctx;
@@ -42,13 +42,13 @@ public static partial class DeclarationReferenceExtensions
         }
     }
 
-    internal sealed partial class asq
+    internal sealed partial class FirstOfThreeExpressionsThenStatement
     {
         public Folded<Expression, FSharpValueOption<NodePath>> e1acc;
         public Folded<Expression, FSharpValueOption<NodePath>> e2acc;
         public Folded<Expression, FSharpValueOption<NodePath>> e3acc;
 
-        internal asq(Folded<Expression, FSharpValueOption<NodePath>> e1acc, Folded<Expression, FSharpValueOption<NodePath>> e2acc, Folded<Expression, FSharpValueOption<NodePath>> e3acc)
+        internal FirstOfThreeExpressionsThenStatement(Folded<Expression, FSharpValueOption<NodePath>> e1acc, Folded<Expression, FSharpValueOption<NodePath>> e2acc, Folded<Expression, FSharpValueOption<NodePath>> e3acc)
         {
             this.e1acc = e1acc;
             this.e2acc = e2acc;
@@ -57,16 +57,16 @@ public static partial class DeclarationReferenceExtensions
     }
 
     [Serializable]
-    internal sealed class bcb : FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>>
+    internal sealed class PageExtensionResultAtPositions : FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>>
     {
-        public bca owner;
+        public PageExtensionResult owner;
         public NodePath ctx;
         public int id;
         public string name;
         public ObjectReference oref;
         public Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, CodeBody>, FSharpValueOption<NodePath>> pebacc;
 
-        internal bcb(bca owner, NodePath ctx, int id, string name, ObjectReference oref, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, CodeBody>, FSharpValueOption<NodePath>> pebacc)
+        internal PageExtensionResultAtPositions(PageExtensionResult owner, NodePath ctx, int id, string name, ObjectReference oref, Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, CodeBody>, FSharpValueOption<NodePath>> pebacc)
         {
             this.owner = owner;
             this.ctx = ctx;
@@ -80,7 +80,7 @@ public static partial class DeclarationReferenceExtensions
     }
 
     [Serializable]
-    internal sealed class bcm : FSharpFunc<Folded<CodeBody, FSharpValueOption<NodePath>>, FSharpValueOption<NodePath>>
+    internal sealed class TableBodyFirstMatchWithCode : FSharpFunc<Folded<CodeBody, FSharpValueOption<NodePath>>, FSharpValueOption<NodePath>>
     {
         public TableNodePathFold owner;
         public NodePath ctx;
@@ -89,7 +89,7 @@ public static partial class DeclarationReferenceExtensions
         public Folded<Keys, FSharpValueOption<NodePath>> kacc;
         public FSharpOption<Folded<FieldGroups, FSharpValueOption<NodePath>>> gacc;
 
-        internal bcm(TableNodePathFold owner, NodePath ctx, Folded<Property, FSharpValueOption<NodePath>> pacc, Folded<Fields, FSharpValueOption<NodePath>> facc, Folded<Keys, FSharpValueOption<NodePath>> kacc, FSharpOption<Folded<FieldGroups, FSharpValueOption<NodePath>>> gacc)
+        internal TableBodyFirstMatchWithCode(TableNodePathFold owner, NodePath ctx, Folded<Property, FSharpValueOption<NodePath>> pacc, Folded<Fields, FSharpValueOption<NodePath>> facc, Folded<Keys, FSharpValueOption<NodePath>> kacc, FSharpOption<Folded<FieldGroups, FSharpValueOption<NodePath>>> gacc)
         {
             this.owner = owner;
             this.ctx = ctx;

@@ -12,7 +12,7 @@ using Microsoft.FSharp.Reflection;
 using System;
 public static partial class FindUsages
 {
-    internal sealed partial class aqk : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.CalcFormula, global::Microsoft.FSharp.Core.Unit>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, Microsoft.FSharp.Core.Unit> {
+    internal sealed partial class CalcFormulaTableUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.CalcFormula, global::Microsoft.FSharp.Core.Unit>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, Microsoft.FSharp.Core.Unit> {
         public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.CalcFormula, global::Microsoft.FSharp.Core.Unit> cfacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) {
             global::Microsoft.FSharp.Core.FSharpValueOption<int> objSym;
             // The calculated formula names its source table by name, so the name is wrapped as a
@@ -50,7 +50,7 @@ public static partial class FindUsages
     }
 
     [global::System.Serializable]
-    internal sealed class aql : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> {
+    internal sealed class PagePartUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> {
         public FindUsages.FindUsageOptions options;
         public global::System.Collections.Generic.List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
         public global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef;
@@ -58,7 +58,7 @@ public static partial class FindUsages
 
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        internal aql(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
+        internal PagePartUsage(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
             this.options = options;
             this.results = results;
             this.sourceObjectRef = sourceObjectRef;
@@ -78,7 +78,7 @@ public static partial class FindUsages
     }
 
     [global::System.Serializable]
-    internal sealed class aqm : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
+    internal sealed class ReportDataItemTableUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
         public FindUsages.FindUsageOptions options;
         public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
         public QualifiedObjectReference sourceObjectRef;
@@ -86,7 +86,7 @@ public static partial class FindUsages
 
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        internal aqm(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
+        internal ReportDataItemTableUsage(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
             this.options = options;
             this.results = results;
             this.sourceObjectRef = sourceObjectRef;
@@ -95,20 +95,20 @@ public static partial class FindUsages
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         public override FSharpFunc<ImmutableArray<Position>, Unit> Invoke(NodePath ctx, Identifier id, ObjectReference tableRef, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::Microsoft.FSharp.Core.Unit> rdieacc, Folded<Property, Unit> pacc) {
-            // The new aqn keeps this instance as outer and reads options, results, sourceObjectRef
+            // The new ReportDataItemTableUsageAtPositions keeps this instance as outer and reads options, results, sourceObjectRef
             // and targetSymbol through it, not through its own copies.
-            return new FindUsages.aqn(options, results, sourceObjectRef, targetSymbol, this, ctx, id, tableRef, rdieacc, pacc);
+            return new FindUsages.ReportDataItemTableUsageAtPositions(options, results, sourceObjectRef, targetSymbol, this, ctx, id, tableRef, rdieacc, pacc);
         }
     }
 
     [global::System.Serializable]
-internal sealed class aqn : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit> {
+internal sealed class ReportDataItemTableUsageAtPositions : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit> {
         public FindUsages.FindUsageOptions options;
         public global::System.Collections.Generic.List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
         public global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef;
         public int targetSymbol;
         [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        public FindUsages.aqm outer;
+        public FindUsages.ReportDataItemTableUsage outer;
         public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
         public global::Vallavan.Syntax.Identifier id;
         public global::Vallavan.Syntax.ObjectReference tableRef;
@@ -117,7 +117,7 @@ internal sealed class aqn : global::Microsoft.FSharp.Core.FSharpFunc<global::Sys
 
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal aqn(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol, FindUsages.aqm outer, NodePath ctx, Identifier id, ObjectReference tableRef, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::Microsoft.FSharp.Core.Unit> rdieacc, Folded<Property, Unit> pacc) {
+internal ReportDataItemTableUsageAtPositions(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol, FindUsages.ReportDataItemTableUsage outer, NodePath ctx, Identifier id, ObjectReference tableRef, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::Microsoft.FSharp.Core.Unit> rdieacc, Folded<Property, Unit> pacc) {
             this.options = options;
             this.results = results;
             this.sourceObjectRef = sourceObjectRef;
@@ -159,7 +159,7 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
     }
 
     [global::System.Serializable]
-    internal sealed class aqo : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Tuple<int, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.TypeDefinition>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<Position>, Microsoft.FSharp.Core.Unit> {
+    internal sealed class FieldTypeUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Tuple<int, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.TypeDefinition>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<Position>, Microsoft.FSharp.Core.Unit> {
             public FindUsages.FindUsageOptions options;
             public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public QualifiedObjectReference sourceObjectRef;
@@ -167,7 +167,7 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
 
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal aqo(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
+            internal FieldTypeUsage(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
                 this.options = options;
                 this.results = results;
                 this.sourceObjectRef = sourceObjectRef;
@@ -200,7 +200,7 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
         }
 
         [global::System.Serializable]
-        internal sealed class aqp : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElement, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
+        internal sealed class QueryDataItemTableUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.QueryElement, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
             public FindUsages.FindUsageOptions options;
             public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public QualifiedObjectReference sourceObjectRef;
@@ -208,7 +208,7 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
 
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal aqp(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
+            internal QueryDataItemTableUsage(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
                 this.options = options;
                 this.results = results;
                 this.sourceObjectRef = sourceObjectRef;
@@ -232,7 +232,7 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
             }
         }
         [global::System.Serializable]
-        internal sealed class aqq : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.XmlPortNode, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> {
+        internal sealed class XmlPortTableElementUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.XmlPortNode, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> {
             public FindUsages.FindUsageOptions options;
             public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public QualifiedObjectReference sourceObjectRef;
@@ -240,7 +240,7 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
 
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal aqq(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
+            internal XmlPortTableElementUsage(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
                 this.options = options;
                 this.results = results;
                 this.sourceObjectRef = sourceObjectRef;
@@ -259,7 +259,7 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
             }
         }
         [global::System.Serializable]
-        internal sealed class aqr : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, int, string, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference>, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
+        internal sealed class CodeunitImplementsUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, int, string, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference>, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
             public FindUsages.FindUsageOptions options;
             public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public QualifiedObjectReference sourceObjectRef;
@@ -267,7 +267,7 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
 
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal aqr(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
+            internal CodeunitImplementsUsage(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
                 this.options = options;
                 this.results = results;
                 this.sourceObjectRef = sourceObjectRef;
@@ -276,25 +276,25 @@ internal aqn(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
             public override FSharpFunc<ImmutableArray<Position>, Unit> Invoke(NodePath ctx, int id, string name, FSharpList<ObjectReference> interfaces, Folded<Tuple<Property, Tuple<FSharpList<Syntax.VariableDeclarations>, Syntax.ProcedureDeclaration, Syntax.EventDeclaration, ImmutableArray<Position>>>, Unit> cbacc) {
-                return new FindUsages.aqs(options, results, sourceObjectRef, targetSymbol, this, ctx, id, name, interfaces, cbacc);
+                return new FindUsages.CodeunitImplementsUsageAtPositions(options, results, sourceObjectRef, targetSymbol, this, ctx, id, name, interfaces, cbacc);
             }
         }
 
         [global::System.Serializable]
-internal sealed class aqs : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit> {
+internal sealed class CodeunitImplementsUsageAtPositions : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit> {
             public FindUsages.FindUsageOptions options;
             public global::System.Collections.Generic.List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef;
             public int targetSymbol;
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            public FindUsages.aqr outer;
+            public FindUsages.CodeunitImplementsUsage outer;
             public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
             public int id;
             public string name;
             public global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference> interfaces;
             public global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Microsoft.FSharp.Core.Unit> cbacc;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-internal aqs(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol, FindUsages.aqr outer, NodePath ctx, int id, string name, FSharpList<ObjectReference> interfaces, Folded<Tuple<Property, Tuple<FSharpList<Syntax.VariableDeclarations>, Syntax.ProcedureDeclaration, Syntax.EventDeclaration, ImmutableArray<Position>>>, Unit> cbacc) {
+internal CodeunitImplementsUsageAtPositions(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol, FindUsages.CodeunitImplementsUsage outer, NodePath ctx, int id, string name, FSharpList<ObjectReference> interfaces, Folded<Tuple<Property, Tuple<FSharpList<Syntax.VariableDeclarations>, Syntax.ProcedureDeclaration, Syntax.EventDeclaration, ImmutableArray<Position>>>, Unit> cbacc) {
                 this.options = options;
                 this.results = results;
                 this.sourceObjectRef = sourceObjectRef;
@@ -336,7 +336,7 @@ internal aqs(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
             }
         }
         [global::System.Serializable]
-        internal sealed class aqt : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, string, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference>, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.ProcedureDeclaration>, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<Position>, Microsoft.FSharp.Core.Unit> {
+        internal sealed class InterfaceExtendsUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, string, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.ObjectReference>, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Vallavan.Syntax.ProcedureDeclaration>, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<Position>, Microsoft.FSharp.Core.Unit> {
             public FindUsages.FindUsageOptions options;
             public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public QualifiedObjectReference sourceObjectRef;
@@ -344,7 +344,7 @@ internal aqs(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
 
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal aqt(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
+            internal InterfaceExtendsUsage(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
                 this.options = options;
                 this.results = results;
                 this.sourceObjectRef = sourceObjectRef;
@@ -354,7 +354,7 @@ internal aqs(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
             public override global::Microsoft.FSharp.Core.Unit Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string name, FSharpList<ObjectReference> interfaces, Folded<Tuple<Property, Syntax.ProcedureDeclaration>, Unit> cbacc, ImmutableArray<Position> p) {
                 var interfaces2 = interfaces;
                 FSharpList<ObjectReference> l = interfaces2;
-                // The loop works the same way as in aqs: it stops when the current node's tail is
+                // The loop works the same way as in CodeunitImplementsUsageAtPositions: it stops when the current node's tail is
                 // null, so every element is visited once and an empty list visits none.
                 FSharpList<ObjectReference> l2 = l.TailOrNull;
                 while (l2 != null)
@@ -372,7 +372,7 @@ internal aqs(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
             }
         }
         [global::System.Serializable]
-        internal sealed class aqu : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, int, string, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionLayout>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionActions>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionViews>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionAnalysisViews>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
+        internal sealed class PageExtensionBaseUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, int, string, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::System.Tuple<global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionLayout>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionActions>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionViews>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionAnalysisViews>, global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>>, global::Microsoft.FSharp.Core.Unit>, FSharpFunc<ImmutableArray<Position>, Unit>> {
             public FindUsages.FindUsageOptions options;
             public List<global::Vallavan.Semantics.SemanticAnalysis.Link> results;
             public QualifiedObjectReference sourceObjectRef;
@@ -380,7 +380,7 @@ internal aqs(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
 
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal aqu(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
+            internal PageExtensionBaseUsage(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantics.SemanticAnalysis.Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol) {
                 this.options = options;
                 this.results = results;
                 this.sourceObjectRef = sourceObjectRef;
@@ -389,7 +389,7 @@ internal aqs(FindUsages.FindUsageOptions options, List<global::Vallavan.Semantic
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
             public override FSharpFunc<ImmutableArray<Position>, Unit> Invoke(NodePath ctx, int id, string name, ObjectReference basePageOref, Folded<Tuple<Property, FSharpOption<Syntax.PageExtensionLayout>, FSharpOption<Syntax.PageExtensionActions>, FSharpOption<Syntax.PageExtensionViews>, FSharpOption<Syntax.PageExtensionAnalysisViews>, Tuple<FSharpList<Syntax.VariableDeclarations>, Syntax.ProcedureDeclaration, Syntax.EventDeclaration, ImmutableArray<Position>>>, Unit> pebacc) {
-                return new FindUsages.aqv(options, results, sourceObjectRef, targetSymbol, this, ctx, id, name, basePageOref, pebacc);
+                return new FindUsages.PageExtensionBaseUsageAtPositions(options, results, sourceObjectRef, targetSymbol, this, ctx, id, name, basePageOref, pebacc);
             }
         }
 }

@@ -18,14 +18,14 @@ public static partial class FindUsages {
 		public Vallavan.Workspace.QualifiedObjectReference sourceObjectRef;
 		public int targetSymbol;
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		public FindUsages.aqu outer;
+		public FindUsages.PageExtensionBaseUsage outer;
 		public SemanticAnalysis.NodePath ctx;
 		public int id;
 		public string name;
 		public Vallavan.Syntax.ObjectReference basePageOref;
 		public Vallavan.Folder.Folded<Tuple<Vallavan.Syntax.Property, FSharpOption<Vallavan.Syntax.PageExtensionLayout>, FSharpOption<Vallavan.Syntax.PageExtensionActions>, FSharpOption<Vallavan.Syntax.PageExtensionViews>, Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, ImmutableArray<Vallavan.Syntax.Position>>>, Unit> pebacc;
 		[DebuggerNonUserCode]
-		internal PageExtensionBaseCheck(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol, FindUsages.aqu outer, SemanticAnalysis.NodePath ctx, int id, string name, Vallavan.Syntax.ObjectReference basePageOref, Vallavan.Folder.Folded<Tuple<Vallavan.Syntax.Property, FSharpOption<Vallavan.Syntax.PageExtensionLayout>, FSharpOption<Vallavan.Syntax.PageExtensionActions>, FSharpOption<Vallavan.Syntax.PageExtensionViews>, Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, ImmutableArray<Vallavan.Syntax.Position>>>, Unit> pebacc) {
+		internal PageExtensionBaseCheck(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol, FindUsages.PageExtensionBaseUsage outer, SemanticAnalysis.NodePath ctx, int id, string name, Vallavan.Syntax.ObjectReference basePageOref, Vallavan.Folder.Folded<Tuple<Vallavan.Syntax.Property, FSharpOption<Vallavan.Syntax.PageExtensionLayout>, FSharpOption<Vallavan.Syntax.PageExtensionActions>, FSharpOption<Vallavan.Syntax.PageExtensionViews>, Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, ImmutableArray<Vallavan.Syntax.Position>>>, Unit> pebacc) {
 			this.options = options;
 			this.results = results;
 			this.sourceObjectRef = sourceObjectRef;
@@ -40,7 +40,7 @@ public static partial class FindUsages {
 		    FSharpValueOption<int> symbol;
 		    // Reads options, results, sourceObjectRef and targetSymbol through the owner, not its
 		    // own copies; both are set from the same arguments when the owner builds this closure.
-		    FindUsages.aqu owner = this.outer;
+		    FindUsages.PageExtensionBaseUsage owner = this.outer;
 		    SemanticAnalysis.NodePath path = this.ctx;
 		    Vallavan.Syntax.ObjectReference baseRef = this.basePageOref;
 

@@ -52,10 +52,10 @@ namespace Vallavan.Semantics
             // The same pattern applies to code: variable declarations, parameters and procedures
             // get collectors, and every other slot keeps the base behaviour.
             CodeCombiners<NodePath, Unit> codeCombiners = new CodeCombiners<NodePath, Unit>
-                (baseCodeCombiners.fVariableDeclarationEmpty, baseCodeCombiners.fVariableDeclarationSequence, new apz(options,
+                (baseCodeCombiners.fVariableDeclarationEmpty, baseCodeCombiners.fVariableDeclarationSequence, new VariableDeclarationUsage(options,
                 results, self, targetSymbol), baseCodeCombiners.fVariableDeclarations, baseCodeCombiners.fVariableDeclarationsList, baseCodeCombiners.fParameterDeclarationEmpty, baseCodeCombiners.fParameterDeclarationSequence,
-                new aqb(options,
-                results, self, targetSymbol), baseCodeCombiners.fProcedureBody, baseCodeCombiners.fReturnType, new aqc(options, results, self,
+                new ParameterUsage(options,
+                results, self, targetSymbol), baseCodeCombiners.fProcedureBody, baseCodeCombiners.fReturnType, new ProcedureReturnUsage(options, results, self,
                 targetSymbol), baseCodeCombiners.fProcedureDeclarationEmpty, baseCodeCombiners.fProcedureDeclarationSequence, baseCodeCombiners.fProcedureDeclaration, baseCodeCombiners.fEventHeader, baseCodeCombiners.fEventDeclarationEmpty,
                 baseCodeCombiners.fEventDeclarationSequence, baseCodeCombiners.fEventDeclaration, baseCodeCombiners.fCode, baseCodeCombiners.fTypeDotNet, baseCodeCombiners.fTypeOption, baseCodeCombiners.fOptionValue, baseCodeCombiners.fOptionValues, baseCodeCombiners.fTypeArray, baseCodeCombiners.fTypeDictionary, baseCodeCombiners.fTypeList, baseCodeCombiners.fTypeDefault,
                 baseCodeCombiners.fAnnotation, baseCodeCombiners.fAnnotations);
@@ -65,24 +65,24 @@ namespace Vallavan.Semantics
             // Each new collector must stay at the same argument index as the base field it
             // displaces.
             PropertyCombiners<NodePath, Unit> propertyCombiners = new PropertyCombiners<NodePath, Unit>
-                (basePropertyCombiners.fPermissionEmpty, basePropertyCombiners.fPermissionSequence, new aqe(options, results, self, targetSymbol), basePropertyCombiners.fPropertyEmpty, basePropertyCombiners.fPropertySequence,
+                (basePropertyCombiners.fPermissionEmpty, basePropertyCombiners.fPermissionSequence, new PermissionPropertyUsage(options, results, self, targetSymbol), basePropertyCombiners.fPropertyEmpty, basePropertyCombiners.fPropertySequence,
                 basePropertyCombiners.fPropertyNull, basePropertyCombiners.fStringProperty, basePropertyCombiners.fEnumLiteralProperty, basePropertyCombiners.fEnumLiteralsProperty, basePropertyCombiners.fLabelProperty, basePropertyCombiners.fOptionStringProperty, basePropertyCombiners.fMultiLanguageProperty,
-                new aqf(options, results, self,
-                objectType, targetSymbol), basePropertyCombiners.fIntProperty, basePropertyCombiners.fBooleanProperty, new aqg(options,
+                new ImplementationListPropertyUsage(options, results, self,
+                objectType, targetSymbol), basePropertyCombiners.fIntProperty, basePropertyCombiners.fBooleanProperty, new ObjectReferencePropertyUsage(options,
                 results, self, targetSymbol),
-                new aqh(options, results, self, targetSymbol), basePropertyCombiners.fPermissionProperty, basePropertyCombiners.fExpressionProperty, basePropertyCombiners.fLiteralOrEnumLiteralProperty,
-                new aqj(options, results, self, targetSymbol), basePropertyCombiners.fViewProperty, basePropertyCombiners.fOrderByProperty,
-                basePropertyCombiners.fLinkProperty, new aqk(options, results, self,
+                new ObjectReferenceListPropertyUsage(options, results, self, targetSymbol), basePropertyCombiners.fPermissionProperty, basePropertyCombiners.fExpressionProperty, basePropertyCombiners.fLiteralOrEnumLiteralProperty,
+                new TableRelationPropertyUsage(options, results, self, targetSymbol), basePropertyCombiners.fViewProperty, basePropertyCombiners.fOrderByProperty,
+                basePropertyCombiners.fLinkProperty, new CalcFormulaTableUsage(options, results, self,
                 targetSymbol), basePropertyCombiners.fFieldListProperty, basePropertyCombiners.fPageFieldReferenceProperty, basePropertyCombiners.fTrigger, basePropertyCombiners.fProperties, basePropertyCombiners.fTableRelationList, basePropertyCombiners.fTableRelation, basePropertyCombiners.fConditionList,
                 basePropertyCombiners.fCondition, basePropertyCombiners.fConditionExpressionConst, basePropertyCombiners.fConditionExpressionFilter, basePropertyCombiners.fAtomicFilterExpression, basePropertyCombiners.fUnaryFilterExpression, basePropertyCombiners.fRangeFromFilterExpression,
                 basePropertyCombiners.fSimpleBinaryFilterExpression, basePropertyCombiners.fCompositeBinaryFilterExpression, basePropertyCombiners.fConditionExpressionField, basePropertyCombiners.fConditionExpressionDataItemField, basePropertyCombiners.fCalcFormula, basePropertyCombiners.fOrderByExpressionList,
                 basePropertyCombiners.fOrderByExpression, basePropertyCombiners.fViewExpression);
             PageCombiners<NodePath, Unit> basePageCombiners = NodePathUnitCombiners.PageCombiners;
-            // For pages only one control slot is replaced, by the page part collector aql. All
+            // For pages only one control slot is replaced, by the page part collector PagePartUsage. All
             // action, view and extension-change handlers pass through unchanged.
             PageCombiners<NodePath, Unit> pageCombiners = new PageCombiners<NodePath, Unit>
                 (basePageCombiners.fPageControlEmpty, basePageCombiners.fPageControlSequence, basePageCombiners.fPageControl, basePageCombiners.fPageControls, basePageCombiners.fLabelControl, basePageCombiners.fFieldControl, basePageCombiners.fChartPartControl, basePageCombiners.fSystemPartControl,
-                new aql(options, results, self, targetSymbol), basePageCombiners.fUserControl, basePageCombiners.fPageGroupControl,
+                new PagePartUsage(options, results, self, targetSymbol), basePageCombiners.fUserControl, basePageCombiners.fPageGroupControl,
                 basePageCombiners.fPageControlAreaEmpty, basePageCombiners.fPageControlAreaSequence, basePageCombiners.fPageControlArea, basePageCombiners.fPageActionEmpty, basePageCombiners.fPageActionSequence, basePageCombiners.fRealPageAction, basePageCombiners.fActionSeparator,
                 basePageCombiners.fPageActionGroup, basePageCombiners.fActionRef, basePageCombiners.fCustomAction, basePageCombiners.fSystemAction, basePageCombiners.fFileUploadAction, basePageCombiners.fPageAction, basePageCombiners.fPageActionAreaEmpty, basePageCombiners.fPageActionAreaSequence,
                 basePageCombiners.fPageActionArea, basePageCombiners.fPageView, basePageCombiners.fPageViewList, basePageCombiners.fAnalysisView, basePageCombiners.fAnalysisViewList, basePageCombiners.fPageActions, basePageCombiners.fPageLayout, basePageCombiners.fPageViews, basePageCombiners.fAnalysisViews, basePageCombiners.fRequestPage, basePageCombiners.fRequestPageExtension, basePageCombiners.fControlChange,
@@ -90,23 +90,23 @@ namespace Vallavan.Semantics
                 basePageCombiners.fActionAddChange, basePageCombiners.fActionModifyChange, basePageCombiners.fActionMoveChange, basePageCombiners.fActionChangeEmpty, basePageCombiners.fActionChangeSequence, basePageCombiners.fPageExtensionActions, basePageCombiners.fViewChange,
                 basePageCombiners.fViewAddChange, basePageCombiners.fViewModifyChange, basePageCombiners.fViewMoveChange, basePageCombiners.fViewChangeEmpty, basePageCombiners.fViewChangeSequence, basePageCombiners.fPageExtensionViews, basePageCombiners.fAnalysisViewAddChange, basePageCombiners.fAnalysisViewModifyChange, basePageCombiners.fAnalysisViewMoveChange, basePageCombiners.fAnalysisViewChangeList, basePageCombiners.fPageExtensionAnalysisViews);
             ReportCombiners<NodePath, Unit> baseReportCombiners = NodePathUnitCombiners.ReportCombiners;
-            // For reports only one slot is replaced, by the data item collector aqm, placed between
+            // For reports only one slot is replaced, by the data item collector ReportDataItemTableUsage, placed between
             // the data item sequence and the column list handlers.
             ReportCombiners<NodePath, Unit> reportCombiners = new ReportCombiners<NodePath, Unit>
-                (baseReportCombiners.fDataSet, baseReportCombiners.fReportDataItemsEmpty, baseReportCombiners.fReportDataItemsSequence, new aqm(options, results, self, targetSymbol), baseReportCombiners.fReportColumnsEmpty,
+                (baseReportCombiners.fDataSet, baseReportCombiners.fReportDataItemsEmpty, baseReportCombiners.fReportDataItemsSequence, new ReportDataItemTableUsage(options, results, self, targetSymbol), baseReportCombiners.fReportColumnsEmpty,
                 baseReportCombiners.fReportColumnsSequence, baseReportCombiners.fReportColumn, baseReportCombiners.fReportDataItemElementEmpty, baseReportCombiners.fReportDataItemElementSequence, baseReportCombiners.fReportDataItemElement, baseReportCombiners.fRendering,
                 baseReportCombiners.fReportLayoutEmpty, baseReportCombiners.fReportLayoutSequence, baseReportCombiners.fReportLayout, baseReportCombiners.fLabels, baseReportCombiners.fReportLabelEmpty, baseReportCombiners.fReportLabelSequence, baseReportCombiners.fReportLabel, baseReportCombiners.fMultilanguageReportLabel,
                 baseReportCombiners.fDataSetAddColumnsChange, baseReportCombiners.fDataSetAddDataItemsChange, baseReportCombiners.fDataSetModifyChange, baseReportCombiners.fDataSetChangeEmpty, baseReportCombiners.fDataSetChangeSequence, baseReportCombiners.fDataSetChange);
             TableCombiners<NodePath, Unit> baseTableCombiners = NodePathUnitCombiners.TableCombiners;
             TableCombiners<NodePath, Unit> tableCombiners = new TableCombiners<NodePath, Unit>
-                (baseTableCombiners.fKeyEmpty, baseTableCombiners.fKeySequence, baseTableCombiners.fKey, baseTableCombiners.fKeys, baseTableCombiners.fFieldSequence, new aqo(options, results, self, targetSymbol), baseTableCombiners.fSystemField, baseTableCombiners.fSystemFields, baseTableCombiners.fFieldModification,
+                (baseTableCombiners.fKeyEmpty, baseTableCombiners.fKeySequence, baseTableCombiners.fKey, baseTableCombiners.fKeys, baseTableCombiners.fFieldSequence, new FieldTypeUsage(options, results, self, targetSymbol), baseTableCombiners.fSystemField, baseTableCombiners.fSystemFields, baseTableCombiners.fFieldModification,
                 baseTableCombiners.fFields, baseTableCombiners.fFieldGroupEmpty, baseTableCombiners.fFieldGroupSequence, baseTableCombiners.fFieldGroup, baseTableCombiners.fFieldGroupModification, baseTableCombiners.fFieldGroups);
             QueryCombiners<NodePath, Unit> baseQueryCombiners = NodePathUnitCombiners.QueryCombiners;
             QueryCombiners<NodePath, Unit> queryCombiners = new QueryCombiners<NodePath, Unit>
-                (baseQueryCombiners.fElements, baseQueryCombiners.fElementEmpty, baseQueryCombiners.fElementSequence, baseQueryCombiners.fElement, new aqp(options, results, self, targetSymbol), baseQueryCombiners.fQueryColumn, baseQueryCombiners.fQueryFilter);
+                (baseQueryCombiners.fElements, baseQueryCombiners.fElementEmpty, baseQueryCombiners.fElementSequence, baseQueryCombiners.fElement, new QueryDataItemTableUsage(options, results, self, targetSymbol), baseQueryCombiners.fQueryColumn, baseQueryCombiners.fQueryFilter);
             XmlPortCombiners<NodePath, Unit> baseXmlPortCombiners = NodePathUnitCombiners.XmlPortCombiners;
             XmlPortCombiners<NodePath, Unit> xmlPortCombiners = new XmlPortCombiners<NodePath, Unit>
-                (baseXmlPortCombiners.fSchema, baseXmlPortCombiners.fNodeEmpty, baseXmlPortCombiners.fNodeSequence, baseXmlPortCombiners.fNode, new aqq(options, results, self, targetSymbol), baseXmlPortCombiners.fTextElement,
+                (baseXmlPortCombiners.fSchema, baseXmlPortCombiners.fNodeEmpty, baseXmlPortCombiners.fNodeSequence, baseXmlPortCombiners.fNode, new XmlPortTableElementUsage(options, results, self, targetSymbol), baseXmlPortCombiners.fTextElement,
                 baseXmlPortCombiners.fFieldElement, baseXmlPortCombiners.fTextAttribute, baseXmlPortCombiners.fFieldAttribute);
             // Enum and .NET combiners are used unchanged. The enum value and .NET collectors are
             // supplied through the object-level combiners below.
@@ -121,9 +121,9 @@ namespace Vallavan.Semantics
             // collectors.
             Combiners<NodePath, Unit> allExceptBaseContextFreeCombiner = new Combiners<NodePath, Unit>
                 (stmtCombiners, expCombiners, codeCombiners, propertyCombiners, pageCombiners, reportCombiners, tableCombiners, queryCombiners, xmlPortCombiners, enumCombiners, dotNetCombiners, new ObjectCombiners<NodePath, Unit>
-                (baseObjectCombiners.fCodeunitBody, new aqr(options, results, self, targetSymbol), baseObjectCombiners.fInterfaceBody,
-                new aqt(options, results, self,
-                targetSymbol), baseObjectCombiners.fPageBody, baseObjectCombiners.fPage, baseObjectCombiners.fPageExtensionBody, new aqu(options, results, self,
+                (baseObjectCombiners.fCodeunitBody, new CodeunitImplementsUsage(options, results, self, targetSymbol), baseObjectCombiners.fInterfaceBody,
+                new InterfaceExtendsUsage(options, results, self,
+                targetSymbol), baseObjectCombiners.fPageBody, baseObjectCombiners.fPage, baseObjectCombiners.fPageExtensionBody, new PageExtensionBaseUsage(options, results, self,
                 targetSymbol), baseObjectCombiners.fPageCustomizationBody, new PageViewCustomizationCheck(options, results, self, targetSymbol), baseObjectCombiners.fReportBody, baseObjectCombiners.fReport, baseObjectCombiners.fReportExtensionBody,
                 new ReportExtensionFolder(options, results, self,
                 targetSymbol), baseObjectCombiners.fTableBody, baseObjectCombiners.fTable, new TableExtensionFolder(options, results, self,

@@ -9,10 +9,10 @@ namespace Vallavan.Semantics
   {
     /// <summary>
     /// Variable-declaration handler of a search: binds the declaration's parts and returns the
-    /// closure (aqa) that checks it once the positions are known.
+    /// closure (VariableDeclarationUsageAtPositions) that checks it once the positions are known.
     /// </summary>
     [System.Serializable]
-    internal sealed class apz : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Annotation>, Unit>, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.TypeDefinition, Unit>, Vallavan.Syntax.VariableScope, FSharpFunc<ImmutableArray<Vallavan.Syntax.Position>, Unit>>
+    internal sealed class VariableDeclarationUsage : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Annotation>, Unit>, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.TypeDefinition, Unit>, Vallavan.Syntax.VariableScope, FSharpFunc<ImmutableArray<Vallavan.Syntax.Position>, Unit>>
     {
       public FindUsages.FindUsageOptions options;
 
@@ -22,7 +22,7 @@ namespace Vallavan.Semantics
 
       public int targetSymbol;
 
-      internal apz(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol)
+      internal VariableDeclarationUsage(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol)
       {
         this.options = options;
         this.results = results;
@@ -31,7 +31,7 @@ namespace Vallavan.Semantics
       }
 
       public override FSharpFunc<ImmutableArray<Vallavan.Syntax.Position>, Unit> Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Annotation>, Unit> annos, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Vallavan.Syntax.TypeDefinition, Unit> tdacc, Vallavan.Syntax.VariableScope globl) =>
-        new FindUsages.aqa(this.options, this.results, this.sourceObjectRef, this.targetSymbol, this, ctx, annos, id, tdacc, globl);
+        new FindUsages.VariableDeclarationUsageAtPositions(this.options, this.results, this.sourceObjectRef, this.targetSymbol, this, ctx, annos, id, tdacc, globl);
     }
   }
 }

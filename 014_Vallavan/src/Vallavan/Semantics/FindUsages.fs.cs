@@ -12,7 +12,7 @@ namespace Vallavan.Semantics
     /// variable's declared type resolves to the target object.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class aqa : global::Microsoft.FSharp.Core.FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
+    internal sealed class VariableDeclarationUsageAtPositions : global::Microsoft.FSharp.Core.FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
     {
       public FindUsages.FindUsageOptions options;
 
@@ -31,7 +31,7 @@ namespace Vallavan.Semantics
       public int targetSymbol;
 
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-      public global::Vallavan.Semantics.FindUsages.apz parent;
+      public global::Vallavan.Semantics.FindUsages.VariableDeclarationUsage parent;
 
       public SemanticAnalysis.NodePath ctx;
 
@@ -44,7 +44,7 @@ namespace Vallavan.Semantics
       public global::Vallavan.Syntax.VariableScope globl;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal aqa(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol, global::Vallavan.Semantics.FindUsages.apz parent, SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::Microsoft.FSharp.Core.Unit> annos, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Core.Unit> tdacc, global::Vallavan.Syntax.VariableScope globl) : base()
+      internal VariableDeclarationUsageAtPositions(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol, global::Vallavan.Semantics.FindUsages.VariableDeclarationUsage parent, SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::Microsoft.FSharp.Core.Unit> annos, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Core.Unit> tdacc, global::Vallavan.Syntax.VariableScope globl) : base()
       {
         this.options = options;
         this.results = results;
@@ -63,7 +63,7 @@ namespace Vallavan.Semantics
         // This closure reads options, results, sourceObjectRef and targetSymbol through the
         // parent, not through its own copies of the same fields. A change to how the parent is
         // built changes what is matched and where results land.
-        global::Vallavan.Semantics.FindUsages.apz outer = this.parent;
+        global::Vallavan.Semantics.FindUsages.VariableDeclarationUsage outer = this.parent;
         global::Vallavan.Syntax.TypeDefinition typeDefinition = this.tdacc.Source;
         // An absent FSharpOption is represented as null. A type definition for which this
         // extension returns no object reference is not an object-typed variable, so nothing is
@@ -101,7 +101,7 @@ namespace Vallavan.Semantics
     /// resolves to the target object.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class aqb : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, global::Vallavan.Syntax.ParameterEvaluation, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
+    internal sealed class ParameterUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, global::Vallavan.Syntax.ParameterEvaluation, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.TypeDefinition, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
     {
       public FindUsages.FindUsageOptions options;
 
@@ -112,7 +112,7 @@ namespace Vallavan.Semantics
       public int targetSymbol;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal aqb(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol) : base()
+      internal ParameterUsage(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol) : base()
       {
         this.options = options;
         this.results = results;
@@ -150,7 +150,7 @@ namespace Vallavan.Semantics
     /// return type is known.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class aqc : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Syntax.ProcedureScope, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ParameterDeclaration, global::Microsoft.FSharp.Core.Unit>, global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Folder.Folded<FSharpOption<global::Vallavan.Syntax.ReturnType>, global::Microsoft.FSharp.Core.Unit>, global::Microsoft.FSharp.Core.FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>>>
+    internal sealed class ProcedureReturnUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::Microsoft.FSharp.Core.Unit>, global::Vallavan.Syntax.ProcedureScope, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ParameterDeclaration, global::Microsoft.FSharp.Core.Unit>, global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Folder.Folded<FSharpOption<global::Vallavan.Syntax.ReturnType>, global::Microsoft.FSharp.Core.Unit>, global::Microsoft.FSharp.Core.FSharpFunc<ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>>>
     {
       public FindUsages.FindUsageOptions options;
 
@@ -161,7 +161,7 @@ namespace Vallavan.Semantics
       public int targetSymbol;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal aqc(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol) : base()
+      internal ProcedureReturnUsage(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol) : base()
       {
         this.options = options;
         this.results = results;
@@ -174,7 +174,7 @@ namespace Vallavan.Semantics
       {
         // The returned closure keeps this instance as its parent and reads options and results
         // through it.
-        return new FindUsages.aqd(this.options, this.results, this.sourceObjectRef, this.targetSymbol, this, ctx, annos, ps, id, pdacc);
+        return new FindUsages.ProcedureReturnUsageAtPositions(this.options, this.results, this.sourceObjectRef, this.targetSymbol, this, ctx, annos, ps, id, pdacc);
       }
     }
 
@@ -183,7 +183,7 @@ namespace Vallavan.Semantics
     /// resolves to the target object.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class aqd : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Folder.Folded<FSharpOption<global::Vallavan.Syntax.ReturnType>, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
+    internal sealed class ProcedureReturnUsageAtPositions : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Folder.Folded<FSharpOption<global::Vallavan.Syntax.ReturnType>, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
     {
       public FindUsages.FindUsageOptions options;
 
@@ -194,7 +194,7 @@ namespace Vallavan.Semantics
       public int targetSymbol;
 
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-      public global::Vallavan.Semantics.FindUsages.aqc parent;
+      public global::Vallavan.Semantics.FindUsages.ProcedureReturnUsage parent;
 
       public SemanticAnalysis.NodePath ctx;
 
@@ -207,7 +207,7 @@ namespace Vallavan.Semantics
       public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ParameterDeclaration, global::Microsoft.FSharp.Core.Unit> pdacc;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal aqd(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol, global::Vallavan.Semantics.FindUsages.aqc parent, SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::Microsoft.FSharp.Core.Unit> annos, global::Vallavan.Syntax.ProcedureScope ps, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ParameterDeclaration, global::Microsoft.FSharp.Core.Unit> pdacc) : base()
+      internal ProcedureReturnUsageAtPositions(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol, global::Vallavan.Semantics.FindUsages.ProcedureReturnUsage parent, SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Annotation>, global::Microsoft.FSharp.Core.Unit> annos, global::Vallavan.Syntax.ProcedureScope ps, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ParameterDeclaration, global::Microsoft.FSharp.Core.Unit> pdacc) : base()
       {
         this.options = options;
         this.results = results;
@@ -256,7 +256,7 @@ namespace Vallavan.Semantics
     /// dix, with a value derived from the property node.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class aqe : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.PermissionInfo, ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
+    internal sealed class PermissionPropertyUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.PermissionInfo, ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
     {
       public FindUsages.FindUsageOptions options;
 
@@ -267,7 +267,7 @@ namespace Vallavan.Semantics
       public int targetSymbol;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal aqe(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol) : base()
+      internal PermissionPropertyUsage(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol) : base()
       {
         this.options = options;
         this.results = results;
@@ -287,7 +287,7 @@ namespace Vallavan.Semantics
     /// Any other target object type records nothing, even if a name in the list matches.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class aqf : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, FSharpList<global::Vallavan.Syntax.QualifiedNameEqualsQualifiedName>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
+    internal sealed class ImplementationListPropertyUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, FSharpList<global::Vallavan.Syntax.QualifiedNameEqualsQualifiedName>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
     {
       public FindUsages.FindUsageOptions options;
 
@@ -300,7 +300,7 @@ namespace Vallavan.Semantics
       public int targetSymbol;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal aqf(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, global::Vallavan.Syntax.ObjectType targetObjectType, int targetSymbol) : base()
+      internal ImplementationListPropertyUsage(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, global::Vallavan.Syntax.ObjectType targetObjectType, int targetSymbol) : base()
       {
         this.options = options;
         this.results = results;
@@ -332,7 +332,7 @@ namespace Vallavan.Semantics
     /// no secondary identifier on a match.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class aqg : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
+    internal sealed class ObjectReferencePropertyUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
     {
       public FindUsages.FindUsageOptions options;
 
@@ -343,7 +343,7 @@ namespace Vallavan.Semantics
       public int targetSymbol;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal aqg(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol) : base()
+      internal ObjectReferencePropertyUsage(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol) : base()
       {
         this.options = options;
         this.results = results;
@@ -370,7 +370,7 @@ namespace Vallavan.Semantics
     /// Handles a property whose value is a list of object references.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class aqh : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, FSharpList<global::Vallavan.Syntax.ObjectReference>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
+    internal sealed class ObjectReferenceListPropertyUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, FSharpList<global::Vallavan.Syntax.ObjectReference>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
     {
       public FindUsages.FindUsageOptions options;
 
@@ -381,7 +381,7 @@ namespace Vallavan.Semantics
       public int targetSymbol;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal aqh(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol) : base()
+      internal ObjectReferenceListPropertyUsage(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol) : base()
       {
         this.options = options;
         this.results = results;
@@ -421,13 +421,13 @@ namespace Vallavan.Semantics
     /// reference. The lookup does not depend on the node path that led to the reference.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class aqi : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Workspace.QualifiedObjectReference, int>
+    internal sealed class ContextFreeObjectSymbolOf : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Workspace.QualifiedObjectReference, int>
     {
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Vallavan.Index.WorkspaceSymbolIndex objectArg;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal aqi(global::Vallavan.Index.WorkspaceSymbolIndex objectArg) : base()
+      internal ContextFreeObjectSymbolOf(global::Vallavan.Index.WorkspaceSymbolIndex objectArg) : base()
       {
         this.objectArg = objectArg;
       }
@@ -443,7 +443,7 @@ namespace Vallavan.Semantics
     /// recorded only when that table is the target.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class aqj : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.TableRelation>, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
+    internal sealed class TableRelationPropertyUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.TableRelation>, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
     {
       public FindUsages.FindUsageOptions options;
 
@@ -454,7 +454,7 @@ namespace Vallavan.Semantics
       public int targetSymbol;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal aqj(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol) : base()
+      internal TableRelationPropertyUsage(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol) : base()
       {
         this.options = options;
         this.results = results;
@@ -483,7 +483,7 @@ namespace Vallavan.Semantics
             objectRef = FSharpValueOption<global::Vallavan.Workspace.QualifiedObjectReference>.ValueNone;
           // A new wrapper is created for each relation. It only forwards to the index passed in,
           // so creating it per relation does not change results.
-          FSharpFunc<global::Vallavan.Workspace.QualifiedObjectReference, int> symbolOf = new FindUsages.aqi(this.options.dkb);
+          FSharpFunc<global::Vallavan.Workspace.QualifiedObjectReference, int> symbolOf = new FindUsages.ContextFreeObjectSymbolOf(this.options.dkb);
           FSharpValueOption<int> symbol;
           // When the relation's table cannot be resolved to an object reference, the symbol stays
           // ValueNone and the relation is ignored.
@@ -515,7 +515,7 @@ namespace Vallavan.Semantics
     }
 
     [global::System.Serializable]
-    internal sealed partial class aqk : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.CalcFormula, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
+    internal sealed partial class CalcFormulaTableUsage : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.CalcFormula, global::Microsoft.FSharp.Core.Unit>, ImmutableArray<global::Vallavan.Syntax.Position>, global::Microsoft.FSharp.Core.Unit>
     {
       public FindUsages.FindUsageOptions options;
 
@@ -526,7 +526,7 @@ namespace Vallavan.Semantics
       public int targetSymbol;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal aqk(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol) : base()
+      internal CalcFormulaTableUsage(FindUsages.FindUsageOptions options, List<SemanticAnalysis.Link> results, global::Vallavan.Workspace.QualifiedObjectReference sourceObjectRef, int targetSymbol) : base()
       {
         this.options = options;
         this.results = results;

@@ -234,15 +234,15 @@ namespace Vallavan.Semantics
       }
     }
 
-    /// <summary>Page extension body (partial application of aqu): a page extension of the target page adds an Extends link.</summary>
+    /// <summary>Page extension body (partial application of PageExtensionBaseUsage): a page extension of the target page adds an Extends link.</summary>
     [Serializable]
-    internal sealed class aqv : FSharpFunc<ImmutableArray<Position>, Unit>
+    internal sealed class PageExtensionBaseUsageAtPositions : FSharpFunc<ImmutableArray<Position>, Unit>
     {
       public FindUsageOptions options; public List<Link> results; public QualifiedObjectReference sourceObjectRef; public int targetSymbol;
-      public aqu outer; public NodePath ctx; public int id; public string name; public ObjectReference basePageOref;
+      public PageExtensionBaseUsage outer; public NodePath ctx; public int id; public string name; public ObjectReference basePageOref;
       public Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, Unit> pebacc;
 
-      internal aqv(FindUsageOptions options, List<Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol, aqu outer, NodePath ctx, int id, string name, ObjectReference basePageOref,
+      internal PageExtensionBaseUsageAtPositions(FindUsageOptions options, List<Link> results, QualifiedObjectReference sourceObjectRef, int targetSymbol, PageExtensionBaseUsage outer, NodePath ctx, int id, string name, ObjectReference basePageOref,
         Folded<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, FSharpOption<PageExtensionViews>, FSharpOption<PageExtensionAnalysisViews>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, Unit> pebacc)
       {
         this.options = options; this.results = results; this.sourceObjectRef = sourceObjectRef; this.targetSymbol = targetSymbol;

@@ -20,7 +20,7 @@ namespace Vallavan.Semantics
         internal sealed class PageContextClosure<r> : FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<r>>, IEnumerable<r>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public NodePathContextBuilder.bqw<r> parent;
+            public NodePathContextBuilder.PageContextBuilder<r> parent;
             public SemanticAnalysis.NodePath ctx;
             public Folded<Property, IEnumerable<r>> pacc;
             public FSharpOption<Folded<PageLayout, IEnumerable<r>>> placc;
@@ -28,7 +28,7 @@ namespace Vallavan.Semantics
             public FSharpOption<Folded<PageViews, IEnumerable<r>>> pvacc;
 
             [DebuggerNonUserCode]
-            internal PageContextClosure(NodePathContextBuilder.bqw<r> parent, SemanticAnalysis.NodePath ctx, Folded<Property, IEnumerable<r>> pacc, FSharpOption<Folded<PageLayout, IEnumerable<r>>> placc, FSharpOption<Folded<PageActions, IEnumerable<r>>> paacc, FSharpOption<Folded<PageViews, IEnumerable<r>>> pvacc)
+            internal PageContextClosure(NodePathContextBuilder.PageContextBuilder<r> parent, SemanticAnalysis.NodePath ctx, Folded<Property, IEnumerable<r>> pacc, FSharpOption<Folded<PageLayout, IEnumerable<r>>> placc, FSharpOption<Folded<PageActions, IEnumerable<r>>> paacc, FSharpOption<Folded<PageViews, IEnumerable<r>>> pvacc)
                 : base()
             {
                 this.parent = parent;

@@ -169,12 +169,12 @@ namespace Vallavan.Semantics
         /// unchanged and the callback stays silent.
         /// </summary>
         [System.Serializable]
-        internal sealed class bst : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.TableRelation, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
+        internal sealed class TableRelationNodePathStep : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.TableRelation, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
         {
             public NodePathContextBuilder.NodePathContextBuilderOptions options;
 
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal bst(NodePathContextBuilder.NodePathContextBuilderOptions options)
+            internal TableRelationNodePathStep(NodePathContextBuilder.NodePathContextBuilderOptions options)
             {
                 this.options = options;
             }
@@ -213,12 +213,12 @@ namespace Vallavan.Semantics
         /// Same pattern as the table relation walker, but for conditions, also governed by epk.
         /// </summary>
         [System.Serializable]
-        internal sealed class bsu : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.Condition, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
+        internal sealed class ConditionNodePathStep : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.Condition, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
         {
             public NodePathContextBuilder.NodePathContextBuilderOptions options;
 
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal bsu(NodePathContextBuilder.NodePathContextBuilderOptions options)
+            internal ConditionNodePathStep(NodePathContextBuilder.NodePathContextBuilderOptions options)
             {
                 this.options = options;
             }
@@ -256,12 +256,12 @@ namespace Vallavan.Semantics
         /// unchanged.
         /// </summary>
         [System.Serializable]
-        internal sealed class bsv : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.PageControlArea, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
+        internal sealed class ControlAreaNodePathStep : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.PageControlArea, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
         {
             public NodePathContextBuilder.NodePathContextBuilderOptions options;
 
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal bsv(NodePathContextBuilder.NodePathContextBuilderOptions options)
+            internal ControlAreaNodePathStep(NodePathContextBuilder.NodePathContextBuilderOptions options)
             {
                 this.options = options;
             }
@@ -310,12 +310,12 @@ namespace Vallavan.Semantics
         /// epj says. All other tags add one only when epj is set.
         /// </summary>
         [System.Serializable]
-        internal sealed class bsw : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.ConcretePageControl, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
+        internal sealed class PageControlNodePathStep : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.ConcretePageControl, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
         {
             public NodePathContextBuilder.NodePathContextBuilderOptions options;
 
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal bsw(NodePathContextBuilder.NodePathContextBuilderOptions options)
+            internal PageControlNodePathStep(NodePathContextBuilder.NodePathContextBuilderOptions options)
             {
                 this.options = options;
             }
@@ -389,12 +389,12 @@ namespace Vallavan.Semantics
         /// callback fires on every call whenever it is set.
         /// </summary>
         [System.Serializable]
-        internal sealed class bsx : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.ConcreteControlChange, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
+        internal sealed class ControlChangeNodePathStep : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.ConcreteControlChange, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
         {
             public NodePathContextBuilder.NodePathContextBuilderOptions options;
 
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal bsx(NodePathContextBuilder.NodePathContextBuilderOptions options)
+            internal ControlChangeNodePathStep(NodePathContextBuilder.NodePathContextBuilderOptions options)
             {
                 this.options = options;
             }
@@ -439,12 +439,12 @@ namespace Vallavan.Semantics
         /// and the node is the PageActionArea case.
         /// </summary>
         [System.Serializable]
-        internal sealed class bsy : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.PageActionArea, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
+        internal sealed class ActionAreaNodePathStep : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.PageActionArea, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
         {
             public NodePathContextBuilder.NodePathContextBuilderOptions options;
 
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal bsy(NodePathContextBuilder.NodePathContextBuilderOptions options)
+            internal ActionAreaNodePathStep(NodePathContextBuilder.NodePathContextBuilderOptions options)
             {
                 this.options = options;
             }
@@ -487,12 +487,12 @@ namespace Vallavan.Semantics
             }
         }
         [System.Serializable]
-        internal sealed class bsz : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.ConcretePageAction, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
+        internal sealed class PageActionNodePathStep : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.ConcretePageAction, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
         {
             public NodePathContextBuilder.NodePathContextBuilderOptions options;
 
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal bsz(NodePathContextBuilder.NodePathContextBuilderOptions options)
+            internal PageActionNodePathStep(NodePathContextBuilder.NodePathContextBuilderOptions options)
             {
                 this.options = options;
             }
@@ -572,12 +572,12 @@ namespace Vallavan.Semantics
         /// get an empty list, and a step is always added.
         /// </summary>
         [System.Serializable]
-        internal sealed class bta : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.ConcreteActionChange, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
+        internal sealed class ActionChangeNodePathStep : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.ConcreteActionChange, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
         {
             public NodePathContextBuilder.NodePathContextBuilderOptions options;
 
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal bta(NodePathContextBuilder.NodePathContextBuilderOptions options)
+            internal ActionChangeNodePathStep(NodePathContextBuilder.NodePathContextBuilderOptions options)
             {
                 this.options = options;
             }
@@ -619,12 +619,12 @@ namespace Vallavan.Semantics
         /// layout and positions in the tuple are not recorded.
         /// </summary>
         [System.Serializable]
-        internal sealed class btb : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<System.Tuple<Vallavan.Syntax.Identifier, Vallavan.Syntax.Property, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageExtensionLayout>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
+        internal sealed class ViewNodePathStep : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<System.Tuple<Vallavan.Syntax.Identifier, Vallavan.Syntax.Property, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.PageExtensionLayout>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
         {
             public NodePathContextBuilder.NodePathContextBuilderOptions options;
 
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal btb(NodePathContextBuilder.NodePathContextBuilderOptions options)
+            internal ViewNodePathStep(NodePathContextBuilder.NodePathContextBuilderOptions options)
             {
                 this.options = options;
             }
@@ -662,12 +662,12 @@ namespace Vallavan.Semantics
         /// other change gets an empty list.
         /// </summary>
         [System.Serializable]
-        internal sealed class btc : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.ConcreteViewChange, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
+        internal sealed class ViewChangeNodePathStep : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.ConcreteViewChange, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
         {
             public NodePathContextBuilder.NodePathContextBuilderOptions options;
 
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal btc(NodePathContextBuilder.NodePathContextBuilderOptions options)
+            internal ViewChangeNodePathStep(NodePathContextBuilder.NodePathContextBuilderOptions options)
             {
                 this.options = options;
             }
@@ -707,12 +707,12 @@ namespace Vallavan.Semantics
             }
         }
         [System.Serializable]
-        internal sealed partial class btd : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.Key, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
+        internal sealed partial class KeyNodePathStep : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Syntax.Key, SemanticAnalysis.NodePath, SemanticAnalysis.NodePath>
         {
             public NodePathContextBuilder.NodePathContextBuilderOptions options;
 
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal btd(NodePathContextBuilder.NodePathContextBuilderOptions options)
+            internal KeyNodePathStep(NodePathContextBuilder.NodePathContextBuilderOptions options)
             {
                 this.options = options;
             }

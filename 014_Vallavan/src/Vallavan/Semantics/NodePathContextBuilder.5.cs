@@ -12,7 +12,7 @@ using static Vallavan.Semantics.SemanticAnalysis;
 namespace Vallavan.Semantics {
 	public static partial class NodePathContextBuilder {
 		[Serializable]
-		internal sealed partial class bkw<r> : OptimizedClosures.FSharpFunc<NodePath, Property, Identifier, Folded<CalcFormula, IEnumerable<r>>, ImmutableArray<Position>, IEnumerable<r>> {
+		internal sealed partial class PassCalcFormulaResult<r> : OptimizedClosures.FSharpFunc<NodePath, Property, Identifier, Folded<CalcFormula, IEnumerable<r>>, ImmutableArray<Position>, IEnumerable<r>> {
 			/// <summary>
 			/// Only the calc-formula results reach the parent. The property identifier and the
 			/// positions are taken only to match the folder's signature.
@@ -23,12 +23,12 @@ namespace Vallavan.Semantics {
 			/// <summary>
 			/// One shared instance per r is enough because the class holds no state.
 			/// </summary>
-			internal static readonly bkw<r> eir = new bkw<r>();
+			internal static readonly PassCalcFormulaResult<r> eir = new PassCalcFormulaResult<r>();
 		}
 
 		[Serializable]
-		internal sealed class bkx<r> : OptimizedClosures.FSharpFunc<NodePath, Property, Identifier, Folded<FSharpList<Identifier>, IEnumerable<r>>, ImmutableArray<Position>, IEnumerable<r>> {
-			internal bkx() {
+		internal sealed class PassFieldListResult<r> : OptimizedClosures.FSharpFunc<NodePath, Property, Identifier, Folded<FSharpList<Identifier>, IEnumerable<r>>, ImmutableArray<Position>, IEnumerable<r>> {
+			internal PassFieldListResult() {
 			}
 			/// <summary>
 			/// Only the results of the field list are passed on. The identifier and positions add
@@ -37,12 +37,12 @@ namespace Vallavan.Semantics {
 			public override IEnumerable<r> Invoke(NodePath ctx, Property node, Identifier s, Folded<FSharpList<Identifier>, IEnumerable<r>> fieldsacc, ImmutableArray<Position> p) {
 				return fieldsacc.Result;
 			}
-			internal static readonly bkx<r> eis = new bkx<r>();
+			internal static readonly PassFieldListResult<r> eis = new PassFieldListResult<r>();
 		}
 
 		[Serializable]
-		internal sealed class bky<r> : OptimizedClosures.FSharpFunc<NodePath, Property, Identifier, Folded<Identifier, IEnumerable<r>>, ImmutableArray<Position>, IEnumerable<r>> {
-			internal bky() {
+		internal sealed class PassIdentifierResult<r> : OptimizedClosures.FSharpFunc<NodePath, Property, Identifier, Folded<Identifier, IEnumerable<r>>, ImmutableArray<Position>, IEnumerable<r>> {
+			internal PassIdentifierResult() {
 			}
 			/// <summary>
 			/// Only the results of the folded identifier are passed on.
@@ -50,25 +50,25 @@ namespace Vallavan.Semantics {
 			public override IEnumerable<r> Invoke(NodePath ctx, Property node, Identifier s, Folded<Identifier, IEnumerable<r>> idacc, ImmutableArray<Position> p) {
 				return idacc.Result;
 			}
-			internal static readonly bky<r> eit = new bky<r>();
+			internal static readonly PassIdentifierResult<r> eit = new PassIdentifierResult<r>();
 		}
 
 		[Serializable]
-		internal sealed class bkz<r> : OptimizedClosures.FSharpFunc<NodePath, Property, Folded<FSharpList<Annotation>, IEnumerable<r>>, Identifier, Folded<ParameterDeclaration, IEnumerable<r>>, FSharpFunc<Folded<FSharpOption<ReturnType>, IEnumerable<r>>, FSharpFunc<Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, IEnumerable<r>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<r>>>>> {
-			internal bkz() {
+		internal sealed class ProcedurePropertyBinder<r> : OptimizedClosures.FSharpFunc<NodePath, Property, Folded<FSharpList<Annotation>, IEnumerable<r>>, Identifier, Folded<ParameterDeclaration, IEnumerable<r>>, FSharpFunc<Folded<FSharpOption<ReturnType>, IEnumerable<r>>, FSharpFunc<Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, IEnumerable<r>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<r>>>>> {
+			internal ProcedurePropertyBinder() {
 			}
 			public override FSharpFunc<Folded<FSharpOption<ReturnType>, IEnumerable<r>>, FSharpFunc<Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, IEnumerable<r>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<r>>>> Invoke(NodePath ctx, Property node, Folded<FSharpList<Annotation>, IEnumerable<r>> annosacc, Identifier n, Folded<ParameterDeclaration, IEnumerable<r>> paramacc) {
 				// F# passes the first five curried arguments here and the last three to the
-				// returned bla. That object keeps the earlier folded values so the final call can
+				// returned ProcedurePropertyContinuation. That object keeps the earlier folded values so the final call can
 				// join them.
-				return new bla<r>(this, ctx, node, annosacc, n, paramacc);
+				return new ProcedurePropertyContinuation<r>(this, ctx, node, annosacc, n, paramacc);
 			}
-			internal static readonly bkz<r> eiu = new bkz<r>();
+			internal static readonly ProcedurePropertyBinder<r> eiu = new ProcedurePropertyBinder<r>();
 		}
 
 		[Serializable]
-		internal sealed class bla<r> : OptimizedClosures.FSharpFunc<Folded<FSharpOption<ReturnType>, IEnumerable<r>>, Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, IEnumerable<r>>, ImmutableArray<Position>, IEnumerable<r>> {
-			public bkz<r> owner;
+		internal sealed class ProcedurePropertyContinuation<r> : OptimizedClosures.FSharpFunc<Folded<FSharpOption<ReturnType>, IEnumerable<r>>, Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>, IEnumerable<r>>, ImmutableArray<Position>, IEnumerable<r>> {
+			public ProcedurePropertyBinder<r> owner;
 			public NodePath ctx;
 			public Property node;
 			public Folded<FSharpList<Annotation>, IEnumerable<r>> annosacc;
@@ -80,7 +80,7 @@ namespace Vallavan.Semantics {
 			/// reads only annosacc, paramacc and the third stage's pbacc; the other captured values
 			/// are not read.
 			/// </summary>
-			internal bla(bkz<r> owner, NodePath ctx, Property node, Folded<FSharpList<Annotation>, IEnumerable<r>> annosacc, Identifier n, Folded<ParameterDeclaration, IEnumerable<r>> paramacc) {
+			internal ProcedurePropertyContinuation(ProcedurePropertyBinder<r> owner, NodePath ctx, Property node, Folded<FSharpList<Annotation>, IEnumerable<r>> annosacc, Identifier n, Folded<ParameterDeclaration, IEnumerable<r>> paramacc) {
 				this.owner = owner;
 				this.ctx = ctx;
 				this.node = node;
@@ -97,8 +97,8 @@ namespace Vallavan.Semantics {
 		}
 
 		[Serializable]
-		internal sealed class blb<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Property, IEnumerable<r>>, ImmutableArray<Position>, IEnumerable<r>> {
-			internal blb() {
+		internal sealed class PassSinglePropertyResult<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Property, IEnumerable<r>>, ImmutableArray<Position>, IEnumerable<r>> {
+			internal PassSinglePropertyResult() {
 			}
 			/// <summary>
 			/// The results of a single property pass through unchanged; the path and positions are
@@ -107,24 +107,24 @@ namespace Vallavan.Semantics {
 			public override IEnumerable<r> Invoke(NodePath ctx, Folded<Property, IEnumerable<r>> pacc, ImmutableArray<Position> p) {
 				return pacc.Result;
 			}
-			internal static readonly blb<r> eiw = new blb<r>();
+			internal static readonly PassSinglePropertyResult<r> eiw = new PassSinglePropertyResult<r>();
 		}
 
 		[Serializable]
-		internal sealed class blc<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<TableRelation, IEnumerable<r>>, Folded<FSharpList<TableRelation>, IEnumerable<r>>, IEnumerable<r>> {
-			internal blc() {
+		internal sealed class AppendTableRelationSequence<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<TableRelation, IEnumerable<r>>, Folded<FSharpList<TableRelation>, IEnumerable<r>>, IEnumerable<r>> {
+			internal AppendTableRelationSequence() {
 			}
 			public override IEnumerable<r> Invoke(NodePath ctx, Folded<TableRelation, IEnumerable<r>> tracc, Folded<FSharpList<TableRelation>, IEnumerable<r>> trsacc) {
 				// The head relation's results come before those of the remaining list, so a list
 				// fold keeps its source order.
 				return SeqModule.Append<r>(tracc.Result, trsacc.Result);
 			}
-			internal static readonly blc<r> eix = new blc<r>();
+			internal static readonly AppendTableRelationSequence<r> eix = new AppendTableRelationSequence<r>();
 		}
 
 		[Serializable]
-		internal sealed class bld<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<FSharpList<Condition>, IEnumerable<r>>, Folded<QualifiedName, IEnumerable<r>>, Folded<FSharpList<Condition>, IEnumerable<r>>, IEnumerable<r>> {
-			internal bld() {
+		internal sealed class AppendTableRelationResults<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<FSharpList<Condition>, IEnumerable<r>>, Folded<QualifiedName, IEnumerable<r>>, Folded<FSharpList<Condition>, IEnumerable<r>>, IEnumerable<r>> {
+			internal AppendTableRelationResults() {
 			}
 			public override IEnumerable<r> Invoke(NodePath ctx, Folded<FSharpList<Condition>, IEnumerable<r>> cacc, Folded<QualifiedName, IEnumerable<r>> tablefieldacc, Folded<FSharpList<Condition>, IEnumerable<r>> facc) {
 				// The order is the outer conditions, then the table-field results, then the filter
@@ -132,35 +132,35 @@ namespace Vallavan.Semantics {
 				// yields nothing.
 				return SeqModule.Append<r>(SeqModule.Append<r>(cacc.Result, tablefieldacc.Result), facc.Result);
 			}
-			internal static readonly bld<r> eiy = new bld<r>();
+			internal static readonly AppendTableRelationResults<r> eiy = new AppendTableRelationResults<r>();
 		}
 
 		[Serializable]
-		internal sealed class ble<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Condition, IEnumerable<r>>, Folded<FSharpList<Condition>, IEnumerable<r>>, IEnumerable<r>> {
-			internal ble() {
+		internal sealed class AppendConditionSequence<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Condition, IEnumerable<r>>, Folded<FSharpList<Condition>, IEnumerable<r>>, IEnumerable<r>> {
+			internal AppendConditionSequence() {
 			}
 			public override IEnumerable<r> Invoke(NodePath ctx, Folded<Condition, IEnumerable<r>> cacc, Folded<FSharpList<Condition>, IEnumerable<r>> csacc) {
 				// The head condition comes before the rest of the list, which keeps the source
 				// order across the whole condition list.
 				return SeqModule.Append<r>(cacc.Result, csacc.Result);
 			}
-			internal static readonly ble<r> eiz = new ble<r>();
+			internal static readonly AppendConditionSequence<r> eiz = new AppendConditionSequence<r>();
 		}
 
 		[Serializable]
-		internal sealed class blf<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Identifier, IEnumerable<r>>, Folded<ConditionExpression, IEnumerable<r>>, IEnumerable<r>> {
-			internal blf() {
+		internal sealed class AppendConditionResults<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Identifier, IEnumerable<r>>, Folded<ConditionExpression, IEnumerable<r>>, IEnumerable<r>> {
+			internal AppendConditionResults() {
 			}
 			public override IEnumerable<r> Invoke(NodePath ctx, Folded<Identifier, IEnumerable<r>> facc, Folded<ConditionExpression, IEnumerable<r>> vacc) {
 				// The field results come before the value-expression results.
 				return SeqModule.Append<r>(facc.Result, vacc.Result);
 			}
-			internal static readonly blf<r> eja = new blf<r>();
+			internal static readonly AppendConditionResults<r> eja = new AppendConditionResults<r>();
 		}
 
 		[Serializable]
-		internal sealed class blg<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Expression, IEnumerable<r>>, IEnumerable<r>> {
-			internal blg() {
+		internal sealed class PassConditionConstResult<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Expression, IEnumerable<r>>, IEnumerable<r>> {
+			internal PassConditionConstResult() {
 			}
 			/// <summary>
 			/// The expression's results pass through unchanged.
@@ -168,12 +168,12 @@ namespace Vallavan.Semantics {
 			public override IEnumerable<r> Invoke(NodePath ctx, Folded<Expression, IEnumerable<r>> eacc) {
 				return eacc.Result;
 			}
-			internal static readonly blg<r> ejb = new blg<r>();
+			internal static readonly PassConditionConstResult<r> ejb = new PassConditionConstResult<r>();
 		}
 
 		[Serializable]
-		internal sealed class blh<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<FilterExpression, IEnumerable<r>>, IEnumerable<r>> {
-			internal blh() {
+		internal sealed class PassConditionFilterResult<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<FilterExpression, IEnumerable<r>>, IEnumerable<r>> {
+			internal PassConditionFilterResult() {
 			}
 			/// <summary>
 			/// The filter expression's results pass through unchanged.
@@ -181,12 +181,12 @@ namespace Vallavan.Semantics {
 			public override IEnumerable<r> Invoke(NodePath ctx, Folded<FilterExpression, IEnumerable<r>> feacc) {
 				return feacc.Result;
 			}
-			internal static readonly blh<r> ejc = new blh<r>();
+			internal static readonly PassConditionFilterResult<r> ejc = new PassConditionFilterResult<r>();
 		}
 
 		[Serializable]
-		internal sealed class bli<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Expression, IEnumerable<r>>, IEnumerable<r>> {
-			internal bli() {
+		internal sealed class PassAtomicFilterResult<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Expression, IEnumerable<r>>, IEnumerable<r>> {
+			internal PassAtomicFilterResult() {
 			}
 			/// <summary>
 			/// Same pass-through as the other single-expression steps; the path is not used.
@@ -194,12 +194,12 @@ namespace Vallavan.Semantics {
 			public override IEnumerable<r> Invoke(NodePath _ctx, Folded<Expression, IEnumerable<r>> eacc) {
 				return eacc.Result;
 			}
-			internal static readonly bli<r> ejd = new bli<r>();
+			internal static readonly PassAtomicFilterResult<r> ejd = new PassAtomicFilterResult<r>();
 		}
 
 		[Serializable]
-		internal sealed class blj<r> : OptimizedClosures.FSharpFunc<NodePath, string, Folded<Expression, IEnumerable<r>>, IEnumerable<r>> {
-			internal blj() {
+		internal sealed class PassUnaryFilterResult<r> : OptimizedClosures.FSharpFunc<NodePath, string, Folded<Expression, IEnumerable<r>>, IEnumerable<r>> {
+			internal PassUnaryFilterResult() {
 			}
 			/// <summary>
 			/// The operator string does not change the results; only the operand's results pass on.
@@ -207,68 +207,68 @@ namespace Vallavan.Semantics {
 			public override IEnumerable<r> Invoke(NodePath _ctx, string _op, Folded<Expression, IEnumerable<r>> eacc) {
 				return eacc.Result;
 			}
-			internal static readonly blj<r> eje = new blj<r>();
+			internal static readonly PassUnaryFilterResult<r> eje = new PassUnaryFilterResult<r>();
 		}
 
 		[Serializable]
-		internal sealed class blk<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Expression, IEnumerable<r>>, IEnumerable<r>> {
-			internal blk() {
+		internal sealed class PassRangeFromFilterResult<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Expression, IEnumerable<r>>, IEnumerable<r>> {
+			internal PassRangeFromFilterResult() {
 			}
 			public override IEnumerable<r> Invoke(NodePath _ctx, Folded<Expression, IEnumerable<r>> eacc) {
 				return eacc.Result;
 			}
-			internal static readonly blk<r> ejf = new blk<r>();
+			internal static readonly PassRangeFromFilterResult<r> ejf = new PassRangeFromFilterResult<r>();
 		}
 
 		[Serializable]
-		internal sealed class bll<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Expression, IEnumerable<r>>, string, Folded<Expression, IEnumerable<r>>, IEnumerable<r>> {
-			internal bll() {
+		internal sealed class AppendSimpleBinaryFilterResults<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Expression, IEnumerable<r>>, string, Folded<Expression, IEnumerable<r>>, IEnumerable<r>> {
+			internal AppendSimpleBinaryFilterResults() {
 			}
 			public override IEnumerable<r> Invoke(NodePath _ctx, Folded<Expression, IEnumerable<r>> fe1acc, string _op, Folded<Expression, IEnumerable<r>> fe2acc) {
 				// The left operand comes before the right. The operator text is not part of the
 				// output.
 				return SeqModule.Append<r>(fe1acc.Result, fe2acc.Result);
 			}
-			internal static readonly bll<r> ejg = new bll<r>();
+			internal static readonly AppendSimpleBinaryFilterResults<r> ejg = new AppendSimpleBinaryFilterResults<r>();
 		}
 
 		[Serializable]
-		internal sealed class blm<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<FilterExpression, IEnumerable<r>>, string, Folded<FilterExpression, IEnumerable<r>>, IEnumerable<r>> {
-			internal blm() {
+		internal sealed class AppendCompositeBinaryFilterResults<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<FilterExpression, IEnumerable<r>>, string, Folded<FilterExpression, IEnumerable<r>>, IEnumerable<r>> {
+			internal AppendCompositeBinaryFilterResults() {
 			}
 			public override IEnumerable<r> Invoke(NodePath _ctx, Folded<FilterExpression, IEnumerable<r>> fe1acc, string _op, Folded<FilterExpression, IEnumerable<r>> fe2acc) {
 				// Same left-then-right order as for binary expressions, applied here to filter
 				// expressions.
 				return SeqModule.Append<r>(fe1acc.Result, fe2acc.Result);
 			}
-			internal static readonly blm<r> ejh = new blm<r>();
+			internal static readonly AppendCompositeBinaryFilterResults<r> ejh = new AppendCompositeBinaryFilterResults<r>();
 		}
 
 		[Serializable]
-		internal sealed class bln<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Identifier, IEnumerable<r>>, FSharpOption<FieldFilterExpressionExtra>, IEnumerable<r>> {
-			internal bln() {
+		internal sealed class PassFieldFilterResult<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Identifier, IEnumerable<r>>, FSharpOption<FieldFilterExpressionExtra>, IEnumerable<r>> {
+			internal PassFieldFilterResult() {
 			}
 			public override IEnumerable<r> Invoke(NodePath ctx, Folded<Identifier, IEnumerable<r>> fieldacc, FSharpOption<FieldFilterExpressionExtra> extraOpt) {
 				// Any extra part of the field filter adds no results; only the field identifier's
 				// results pass on.
 				return fieldacc.Result;
 			}
-			internal static readonly bln<r> eji = new bln<r>();
+			internal static readonly PassFieldFilterResult<r> eji = new PassFieldFilterResult<r>();
 		}
 
 		[Serializable]
-		internal sealed class blo<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Identifier, IEnumerable<r>>, Folded<Identifier, IEnumerable<r>>, IEnumerable<r>> {
-			internal blo() {
+		internal sealed class AppendDataItemFieldResults<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<Identifier, IEnumerable<r>>, Folded<Identifier, IEnumerable<r>>, IEnumerable<r>> {
+			internal AppendDataItemFieldResults() {
 			}
 			public override IEnumerable<r> Invoke(NodePath ctx, Folded<Identifier, IEnumerable<r>> diacc, Folded<Identifier, IEnumerable<r>> fieldacc) {
 				// The first identifier's results come before the field's results.
 				return SeqModule.Append<r>(diacc.Result, fieldacc.Result);
 			}
-			internal static readonly blo<r> ejj = new blo<r>();
+			internal static readonly AppendDataItemFieldResults<r> ejj = new AppendDataItemFieldResults<r>();
 		}
 
 		[Serializable]
-		internal sealed class blp<r> : OptimizedClosures.FSharpFunc<NodePath, CalcMethod, bool, Folded<QualifiedName, IEnumerable<r>>, Folded<FSharpList<Condition>, IEnumerable<r>>, IEnumerable<r>> {
+		internal sealed class AppendCalcFormulaResults<r> : OptimizedClosures.FSharpFunc<NodePath, CalcMethod, bool, Folded<QualifiedName, IEnumerable<r>>, Folded<FSharpList<Condition>, IEnumerable<r>>, IEnumerable<r>> {
 			public IEnumerable<r> initial;
 
 			/// <summary>
@@ -276,7 +276,7 @@ namespace Vallavan.Semantics {
 			/// singleton. Being lazy, it is enumerated again each time the combined result is
 			/// enumerated.
 			/// </summary>
-			internal blp(IEnumerable<r> initial) {
+			internal AppendCalcFormulaResults(IEnumerable<r> initial) {
 				this.initial = initial;
 			}
 			public override IEnumerable<r> Invoke(NodePath ctx, CalcMethod cm, bool neg, Folded<QualifiedName, IEnumerable<r>> destinationacc, Folded<FSharpList<Condition>, IEnumerable<r>> conditionsacc) {
@@ -288,20 +288,20 @@ namespace Vallavan.Semantics {
 		}
 
 		[Serializable]
-		internal sealed class blq<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<OrderByExpression, IEnumerable<r>>, Folded<FSharpList<OrderByExpression>, IEnumerable<r>>, IEnumerable<r>> {
-			internal blq() {
+		internal sealed class AppendOrderBySequence<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<OrderByExpression, IEnumerable<r>>, Folded<FSharpList<OrderByExpression>, IEnumerable<r>>, IEnumerable<r>> {
+			internal AppendOrderBySequence() {
 			}
 			public override IEnumerable<r> Invoke(NodePath ctx, Folded<OrderByExpression, IEnumerable<r>> cacc, Folded<FSharpList<OrderByExpression>, IEnumerable<r>> csacc) {
 				// The head sort expression comes before the rest, so the sort keys keep their
 				// written order.
 				return SeqModule.Append<r>(cacc.Result, csacc.Result);
 			}
-			internal static readonly blq<r> ejk = new blq<r>();
+			internal static readonly AppendOrderBySequence<r> ejk = new AppendOrderBySequence<r>();
 		}
 
 		[Serializable]
-		internal sealed class blr<r> : OptimizedClosures.FSharpFunc<NodePath, SortDirection, Folded<FSharpList<Identifier>, IEnumerable<r>>, IEnumerable<r>> {
-			internal blr() {
+		internal sealed class PassSortFieldsResult<r> : OptimizedClosures.FSharpFunc<NodePath, SortDirection, Folded<FSharpList<Identifier>, IEnumerable<r>>, IEnumerable<r>> {
+			internal PassSortFieldsResult() {
 			}
 			/// <summary>
 			/// The sort direction adds no results; only the field list's results pass on.
@@ -309,15 +309,15 @@ namespace Vallavan.Semantics {
 			public override IEnumerable<r> Invoke(NodePath ctx, SortDirection sd, Folded<FSharpList<Identifier>, IEnumerable<r>> fieldsacc) {
 				return fieldsacc.Result;
 			}
-			internal static readonly blr<r> ejl = new blr<r>();
+			internal static readonly PassSortFieldsResult<r> ejl = new PassSortFieldsResult<r>();
 		}
 
 		[Serializable]
-		internal sealed partial class bls<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<FSharpList<Identifier>, IEnumerable<r>>, FSharpOption<SortDirection>, Folded<FSharpList<Condition>, IEnumerable<r>>, IEnumerable<r>> {
+		internal sealed partial class AppendTableViewResults<r> : OptimizedClosures.FSharpFunc<NodePath, Folded<FSharpList<Identifier>, IEnumerable<r>>, FSharpOption<SortDirection>, Folded<FSharpList<Condition>, IEnumerable<r>>, IEnumerable<r>> {
 			/// <summary>
 			/// Unlike its siblings, this class declares no shared instance here.
 			/// </summary>
-			internal bls() {
+			internal AppendTableViewResults() {
 			}
 			public override IEnumerable<r> Invoke(NodePath ctx, Folded<FSharpList<Identifier>, IEnumerable<r>> fieldsacc, FSharpOption<SortDirection> sd, Folded<FSharpList<Condition>, IEnumerable<r>> conditionsacc) {
 				// Field results come before condition results, whether or not a sort direction is

@@ -14,15 +14,15 @@ namespace Vallavan.Semantics {
 
   public static partial class NodePathContextBuilder {
     [global::System.Serializable]
-    internal sealed class bmu<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<r>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>>, IEnumerable<r>> {
+    internal sealed class AppendActionAndPropertyResults<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<r>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>>, IEnumerable<r>> {
       /// <summary>
       /// Every function here is a single shared instance per type argument, with no state of its
       /// own. Using it again allocates nothing new.
       /// </summary>
-      internal static readonly bmu<r> @ekj = new bmu<r>();
+      internal static readonly AppendActionAndPropertyResults<r> @ekj = new AppendActionAndPropertyResults<r>();
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal bmu() { }
+      internal AppendActionAndPropertyResults() { }
 
       /// <summary>
       /// Action results are placed before property results, so a consumer reading the sequence sees
@@ -32,11 +32,11 @@ namespace Vallavan.Semantics {
     }
 
     [global::System.Serializable]
-    internal sealed class bmv<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>>, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageExtensionLayout, IEnumerable<r>>>, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>> {
-      internal static readonly bmv<r> @ekk = new bmv<r>();
+    internal sealed class AppendViewResults<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>>, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageExtensionLayout, IEnumerable<r>>>, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>> {
+      internal static readonly AppendViewResults<r> @ekk = new AppendViewResults<r>();
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal bmv() { }
+      internal AppendViewResults() { }
 
       /// <summary>
       /// The extension layout is optional. With it, properties come first and the layout follows;
@@ -58,11 +58,11 @@ namespace Vallavan.Semantics {
     }
 
     [global::System.Serializable]
-    internal sealed class bmw<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<global::System.Tuple<Vallavan.Syntax.Identifier, Vallavan.Syntax.Property, FSharpOption<Vallavan.Syntax.PageExtensionLayout>, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, IEnumerable<r>>, Vallavan.Folder.Folded<FSharpList<global::System.Tuple<Vallavan.Syntax.Identifier, Vallavan.Syntax.Property, FSharpOption<Vallavan.Syntax.PageExtensionLayout>, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>, IEnumerable<r>>, IEnumerable<r>> {
-      internal static readonly bmw<r> @ekl = new bmw<r>();
+    internal sealed class AppendViewSequence<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<global::System.Tuple<Vallavan.Syntax.Identifier, Vallavan.Syntax.Property, FSharpOption<Vallavan.Syntax.PageExtensionLayout>, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, IEnumerable<r>>, Vallavan.Folder.Folded<FSharpList<global::System.Tuple<Vallavan.Syntax.Identifier, Vallavan.Syntax.Property, FSharpOption<Vallavan.Syntax.PageExtensionLayout>, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>, IEnumerable<r>>, IEnumerable<r>> {
+      internal static readonly AppendViewSequence<r> @ekl = new AppendViewSequence<r>();
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal bmw() { }
+      internal AppendViewSequence() { }
 
       /// <summary>
       /// Joins the head element's results with the results of the rest of the list, keeping source
@@ -72,11 +72,11 @@ namespace Vallavan.Semantics {
     }
 
     [global::System.Serializable]
-    internal sealed class bmx<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.PageActionArea, IEnumerable<r>>, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>> {
-      internal static readonly bmx<r> @ekm = new bmx<r>();
+    internal sealed class PassActionsResult<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.PageActionArea, IEnumerable<r>>, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>> {
+      internal static readonly PassActionsResult<r> @ekm = new PassActionsResult<r>();
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal bmx() { }
+      internal PassActionsResult() { }
 
       /// <summary>
       /// The action area's results pass through unchanged; the positions are not used.
@@ -85,11 +85,11 @@ namespace Vallavan.Semantics {
     }
 
     [global::System.Serializable]
-    internal sealed class bmy<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.PageControlArea, IEnumerable<r>>, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>> {
-      internal static readonly bmy<r> @ekn = new bmy<r>();
+    internal sealed class PassLayoutResult<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.PageControlArea, IEnumerable<r>>, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>> {
+      internal static readonly PassLayoutResult<r> @ekn = new PassLayoutResult<r>();
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal bmy() { }
+      internal PassLayoutResult() { }
 
       /// <summary>
       /// The control area's results pass through unchanged.
@@ -98,11 +98,11 @@ namespace Vallavan.Semantics {
     }
 
     [global::System.Serializable]
-    internal sealed class bmz<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<FSharpList<global::System.Tuple<Vallavan.Syntax.Identifier, Vallavan.Syntax.Property, FSharpOption<Vallavan.Syntax.PageExtensionLayout>, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>, IEnumerable<r>>, IEnumerable<r>> {
-      internal static readonly bmz<r> @eko = new bmz<r>();
+    internal sealed class PassViewsResult<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<FSharpList<global::System.Tuple<Vallavan.Syntax.Identifier, Vallavan.Syntax.Property, FSharpOption<Vallavan.Syntax.PageExtensionLayout>, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>>, IEnumerable<r>>, IEnumerable<r>> {
+      internal static readonly PassViewsResult<r> @eko = new PassViewsResult<r>();
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal bmz() { }
+      internal PassViewsResult() { }
 
       /// <summary>
       /// The list's accumulated results are returned as they are. Nothing is added for the
@@ -112,28 +112,28 @@ namespace Vallavan.Semantics {
     }
 
     [global::System.Serializable]
-    internal sealed class bna<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>>, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageLayout, IEnumerable<r>>>, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageActions, IEnumerable<r>>>, Vallavan.Folder.Folded<global::System.Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, IEnumerable<r>>, FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>>>> {
-      internal static readonly bna<r> @ekp = new bna<r>();
+    internal sealed class PageBodyBinder<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>>, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageLayout, IEnumerable<r>>>, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageActions, IEnumerable<r>>>, Vallavan.Folder.Folded<global::System.Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, IEnumerable<r>>, FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>>>> {
+      internal static readonly PageBodyBinder<r> @ekp = new PageBodyBinder<r>();
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal bna() { }
+      internal PageBodyBinder() { }
 
       /// <summary>
-      /// Takes the first five arguments and returns a bnb holding them, which waits for the
+      /// Takes the first five arguments and returns a PageBodyContinuation holding them, which waits for the
       /// identifier and positions before joining. The captured accumulators are read only when that
       /// function is invoked.
       /// </summary>
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      public override FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>>> Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>> pacc, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageLayout, IEnumerable<r>>> placc, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageActions, IEnumerable<r>>> paacc, Vallavan.Folder.Folded<global::System.Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, IEnumerable<r>> cacc) => new bnb<r>(this, ctx, pacc, placc, paacc, cacc);
+      public override FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>>> Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>> pacc, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageLayout, IEnumerable<r>>> placc, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageActions, IEnumerable<r>>> paacc, Vallavan.Folder.Folded<global::System.Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, IEnumerable<r>> cacc) => new PageBodyContinuation<r>(this, ctx, pacc, placc, paacc, cacc);
     }
 
     /// <summary>
-    /// Closure created by bna. Its fields are public and set only in the constructor; Invoke reads
+    /// Closure created by PageBodyBinder. Its fields are public and set only in the constructor; Invoke reads
     /// them but never writes them.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class bnb<r> : OptimizedClosures.FSharpFunc<Vallavan.Syntax.Identifier, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>> {
-      public bna<r> outer;
+    internal sealed class PageBodyContinuation<r> : OptimizedClosures.FSharpFunc<Vallavan.Syntax.Identifier, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>> {
+      public PageBodyBinder<r> outer;
       public SemanticAnalysis.NodePath ctx;
       public Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>> pacc;
       public FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageLayout, IEnumerable<r>>> placc;
@@ -141,7 +141,7 @@ namespace Vallavan.Semantics {
       public Vallavan.Folder.Folded<global::System.Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, IEnumerable<r>> cacc;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal bnb(bna<r> a, SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>> pacc, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageLayout, IEnumerable<r>>> placc, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageActions, IEnumerable<r>>> paacc, Vallavan.Folder.Folded<global::System.Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, IEnumerable<r>> cacc)
+      internal PageBodyContinuation(PageBodyBinder<r> a, SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>> pacc, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageLayout, IEnumerable<r>>> placc, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageActions, IEnumerable<r>>> paacc, Vallavan.Folder.Folded<global::System.Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, IEnumerable<r>> cacc)
       {
         this.outer = a;
         this.ctx = ctx;
@@ -154,7 +154,7 @@ namespace Vallavan.Semantics {
       /// <summary>
       /// Joins in fixed order: properties, then layout if present, then actions if present, then
       /// the declarations accumulator. keywordId and p are taken but unused, so the result depends
-      /// only on the fields captured by bna. Example: properties [a], no layout, actions [b],
+      /// only on the fields captured by PageBodyBinder. Example: properties [a], no layout, actions [b],
       /// declarations [c] gives [a, b, c].
       /// </summary>
       public override IEnumerable<r> Invoke(Vallavan.Syntax.Identifier keywordId, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
@@ -186,26 +186,26 @@ namespace Vallavan.Semantics {
     }
 
     [global::System.Serializable]
-    internal sealed class bnc<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>>, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageExtensionLayout, IEnumerable<r>>>, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageExtensionActions, IEnumerable<r>>>, Vallavan.Folder.Folded<global::System.Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, IEnumerable<r>>, FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>>>> {
-      internal static readonly bnc<r> @ekr = new bnc<r>();
+    internal sealed class PageExtensionBodyBinder<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>>, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageExtensionLayout, IEnumerable<r>>>, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageExtensionActions, IEnumerable<r>>>, Vallavan.Folder.Folded<global::System.Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, IEnumerable<r>>, FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>>>> {
+      internal static readonly PageExtensionBodyBinder<r> @ekr = new PageExtensionBodyBinder<r>();
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal bnc() { }
+      internal PageExtensionBodyBinder() { }
 
       /// <summary>
-      /// Page extension form of bna: captures the accumulators in a bnd, which joins them once
+      /// Page extension form of PageBodyBinder: captures the accumulators in a PageExtensionBodyContinuation, which joins them once
       /// given the identifier and positions.
       /// </summary>
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      public override FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>>> Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>> pacc, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageExtensionLayout, IEnumerable<r>>> pelacc, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageExtensionActions, IEnumerable<r>>> peaacc, Vallavan.Folder.Folded<global::System.Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, IEnumerable<r>> cacc) => new bnd<r>(this, ctx, pacc, pelacc, peaacc, cacc);
+      public override FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>>> Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>> pacc, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageExtensionLayout, IEnumerable<r>>> pelacc, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageExtensionActions, IEnumerable<r>>> peaacc, Vallavan.Folder.Folded<global::System.Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, IEnumerable<r>> cacc) => new PageExtensionBodyContinuation<r>(this, ctx, pacc, pelacc, peaacc, cacc);
     }
 
     /// <summary>
-    /// Closure created by bnc; it holds the accumulators captured for a page extension.
+    /// Closure created by PageExtensionBodyBinder; it holds the accumulators captured for a page extension.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class bnd<r> : OptimizedClosures.FSharpFunc<Vallavan.Syntax.Identifier, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>> {
-      public bnc<r> outer;
+    internal sealed class PageExtensionBodyContinuation<r> : OptimizedClosures.FSharpFunc<Vallavan.Syntax.Identifier, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>> {
+      public PageExtensionBodyBinder<r> outer;
       public SemanticAnalysis.NodePath ctx;
       public Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>> pacc;
       public FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageExtensionLayout, IEnumerable<r>>> pelacc;
@@ -213,7 +213,7 @@ namespace Vallavan.Semantics {
       public Vallavan.Folder.Folded<global::System.Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, IEnumerable<r>> cacc;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal bnd(bnc<r> a, SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>> pacc, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageExtensionLayout, IEnumerable<r>>> pelacc, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageExtensionActions, IEnumerable<r>>> peaacc, Vallavan.Folder.Folded<global::System.Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, IEnumerable<r>> cacc)
+      internal PageExtensionBodyContinuation(PageExtensionBodyBinder<r> a, SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>> pacc, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageExtensionLayout, IEnumerable<r>>> pelacc, FSharpOption<Vallavan.Folder.Folded<Vallavan.Syntax.PageExtensionActions, IEnumerable<r>>> peaacc, Vallavan.Folder.Folded<global::System.Tuple<FSharpList<Vallavan.Syntax.VariableDeclarations>, Vallavan.Syntax.ProcedureDeclaration, Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>>, IEnumerable<r>> cacc)
       {
         this.outer = a;
         this.ctx = ctx;
@@ -224,7 +224,7 @@ namespace Vallavan.Semantics {
       }
 
       /// <summary>
-      /// Same joining as bnb, for page extensions: properties, then extension layout, then
+      /// Same joining as PageBodyContinuation, for page extensions: properties, then extension layout, then
       /// extension actions, then declarations. Absent options add nothing; the declarations part is
       /// always appended.
       /// </summary>
@@ -254,11 +254,11 @@ namespace Vallavan.Semantics {
     }
 
     [global::System.Serializable]
-    internal sealed class bne<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.ConcreteControlChange, IEnumerable<r>>, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>> {
-      internal static readonly bne<r> @ekt = new bne<r>();
+    internal sealed class PassControlChangeResult<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.ConcreteControlChange, IEnumerable<r>>, global::System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<r>> {
+      internal static readonly PassControlChangeResult<r> @ekt = new PassControlChangeResult<r>();
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal bne() { }
+      internal PassControlChangeResult() { }
 
       /// <summary>
       /// The change's results pass through; the positions do not affect the output.
@@ -267,11 +267,11 @@ namespace Vallavan.Semantics {
     }
 
     [global::System.Serializable]
-    internal sealed class bnf<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Syntax.Positioning, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, IEnumerable<r>>, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<r>>, IEnumerable<r>> {
-      internal static readonly bnf<r> @eku = new bnf<r>();
+    internal sealed class AppendAnchoredControlResults<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Syntax.Positioning, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, IEnumerable<r>>, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<r>>, IEnumerable<r>> {
+      internal static readonly AppendAnchoredControlResults<r> @eku = new AppendAnchoredControlResults<r>();
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal bnf() { }
+      internal AppendAnchoredControlResults() { }
 
       /// <summary>
       /// The identifier's results come before the control's results. The positioning value is
@@ -281,11 +281,11 @@ namespace Vallavan.Semantics {
     }
 
     [global::System.Serializable]
-    internal sealed class bng<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, IEnumerable<r>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>>, IEnumerable<r>> {
-      internal static readonly bng<r> @ekv = new bng<r>();
+    internal sealed class AppendModifyResults<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, IEnumerable<r>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<r>>, IEnumerable<r>> {
+      internal static readonly AppendModifyResults<r> @ekv = new AppendModifyResults<r>();
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal bng() { }
+      internal AppendModifyResults() { }
 
       /// <summary>
       /// The identifier's results come first and the property results follow.
@@ -294,11 +294,11 @@ namespace Vallavan.Semantics {
     }
 
     [global::System.Serializable]
-    internal sealed class bnh<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Syntax.Positioning, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, IEnumerable<r>>, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Identifier>, IEnumerable<r>>, IEnumerable<r>> {
-      internal static readonly bnh<r> @ekw = new bnh<r>();
+    internal sealed class AppendMoveResults<r> : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Syntax.Positioning, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, IEnumerable<r>>, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Identifier>, IEnumerable<r>>, IEnumerable<r>> {
+      internal static readonly AppendMoveResults<r> @ekw = new AppendMoveResults<r>();
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-      internal bnh() { }
+      internal AppendMoveResults() { }
 
       /// <summary>
       /// The anchor identifier's results precede those of the identifier list. The positioning is
@@ -308,7 +308,7 @@ namespace Vallavan.Semantics {
     }
 
     [global::System.Serializable]
-    internal sealed partial class bni<r> : FSharpFunc<SemanticAnalysis.NodePath, IEnumerable<r>> {
+    internal sealed partial class PassInitialSequence<r> : FSharpFunc<SemanticAnalysis.NodePath, IEnumerable<r>> {
       /// <summary>
       /// May be null, as the nullable annotation allows.
       /// </summary>

@@ -17,9 +17,9 @@ namespace Vallavan.Semantics
                 SeqModule.Append(facc.Result, cacc.Result);
         }
 
-        internal sealed partial class bni<r>
+        internal sealed partial class PassInitialSequence<r>
         {
-            internal bni(IEnumerable<r> initial)
+            internal PassInitialSequence(IEnumerable<r> initial)
             {
                 this.initial = initial;
             }

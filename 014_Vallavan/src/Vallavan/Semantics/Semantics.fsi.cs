@@ -18,12 +18,12 @@ namespace Vallavan.Semantics
     /// the folded view list.
     /// </summary>
     [System.Serializable]
-    internal sealed class bfs : FSharpFunc<NodePath, Positioning, Folded<FSharpOption<Identifier>, FSharpValueOption<NodePath>>, Folded<FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, FSharpValueOption<NodePath>>, Identifier, FSharpValueOption<NodePath>>
+    internal sealed class OptionalNameThenViewsMatch : FSharpFunc<NodePath, Positioning, Folded<FSharpOption<Identifier>, FSharpValueOption<NodePath>>, Folded<FSharpList<Tuple<Identifier, Property, FSharpOption<PageExtensionLayout>, ImmutableArray<Position>>>, FSharpValueOption<NodePath>>, Identifier, FSharpValueOption<NodePath>>
     {
       public int localKey;
 
       [DebuggerNonUserCode]
-      internal bfs(int localKey)
+      internal OptionalNameThenViewsMatch(int localKey)
       {
         this.localKey = localKey;
       }
@@ -53,12 +53,12 @@ namespace Vallavan.Semantics
     /// property list resolved.
     /// </summary>
     [System.Serializable]
-    internal sealed class bft : FSharpFunc<NodePath, Folded<Identifier, FSharpValueOption<NodePath>>, Folded<Property, FSharpValueOption<NodePath>>, FSharpValueOption<NodePath>>
+    internal sealed class IdentifierThenPropertiesMatch : FSharpFunc<NodePath, Folded<Identifier, FSharpValueOption<NodePath>>, Folded<Property, FSharpValueOption<NodePath>>, FSharpValueOption<NodePath>>
     {
       public int localKey;
 
       [DebuggerNonUserCode]
-      internal bft(int localKey)
+      internal IdentifierThenPropertiesMatch(int localKey)
       {
         this.localKey = localKey;
       }
@@ -75,16 +75,16 @@ namespace Vallavan.Semantics
     }
 
     /// <summary>
-    /// Same rule as bfs, but for views that carry a plain identifier list: the optional name is
+    /// Same rule as OptionalNameThenViewsMatch, but for views that carry a plain identifier list: the optional name is
     /// used, else keywordId, else the folded list result.
     /// </summary>
     [System.Serializable]
-    internal sealed class bfu : FSharpFunc<NodePath, Positioning, Folded<FSharpOption<Identifier>, FSharpValueOption<NodePath>>, Folded<FSharpList<Identifier>, FSharpValueOption<NodePath>>, Identifier, FSharpValueOption<NodePath>>
+    internal sealed class OptionalNameThenIdentifierListMatch : FSharpFunc<NodePath, Positioning, Folded<FSharpOption<Identifier>, FSharpValueOption<NodePath>>, Folded<FSharpList<Identifier>, FSharpValueOption<NodePath>>, Identifier, FSharpValueOption<NodePath>>
     {
       public int localKey;
 
       [DebuggerNonUserCode]
-      internal bfu(int localKey)
+      internal OptionalNameThenIdentifierListMatch(int localKey)
       {
         this.localKey = localKey;
       }
@@ -106,16 +106,16 @@ namespace Vallavan.Semantics
     }
 
     /// <summary>
-    /// Curried in two stages. The first call captures the node's parts in a bfw closure, and the
+    /// Curried in two stages. The first call captures the node's parts in a DataItemMatchAtPositions closure, and the
     /// positions argument arrives in a second call.
     /// </summary>
     [System.Serializable]
-    internal sealed class bfv : FSharpFunc<NodePath, Identifier, ObjectReference, Folded<ReportDataItemElement, FSharpValueOption<NodePath>>, Folded<Property, FSharpValueOption<NodePath>>, FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>>>
+    internal sealed class DataItemMatch : FSharpFunc<NodePath, Identifier, ObjectReference, Folded<ReportDataItemElement, FSharpValueOption<NodePath>>, Folded<Property, FSharpValueOption<NodePath>>, FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>>>
     {
       public int localKey;
 
       [DebuggerNonUserCode]
-      internal bfv(int localKey)
+      internal DataItemMatch(int localKey)
       {
         this.localKey = localKey;
       }
@@ -127,21 +127,21 @@ namespace Vallavan.Semantics
       [DebuggerNonUserCode]
       public override FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>> Invoke(NodePath ctx, Identifier id, ObjectReference tref, Folded<ReportDataItemElement, FSharpValueOption<NodePath>> eltacc, Folded<Property, FSharpValueOption<NodePath>> pacc)
       {
-        return new bfw(localKey, this, ctx, id, tref, eltacc, pacc);
+        return new DataItemMatchAtPositions(localKey, this, ctx, id, tref, eltacc, pacc);
       }
     }
 
     /// <summary>
-    /// Closure for bfv. The priority order is this node's id first, then the data item elements,
+    /// Closure for DataItemMatch. The priority order is this node's id first, then the data item elements,
     /// then the properties.
     /// </summary>
     [System.Serializable]
-    internal sealed class bfw : FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>>
+    internal sealed class DataItemMatchAtPositions : FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>>
     {
       public int localKey;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public DeclarationReferenceExtensions.bfv outer;
+      public DeclarationReferenceExtensions.DataItemMatch outer;
 
       public NodePath ctx;
 
@@ -154,7 +154,7 @@ namespace Vallavan.Semantics
       public Folded<Property, FSharpValueOption<NodePath>> pacc;
 
       [DebuggerNonUserCode]
-      internal bfw(int localKey, DeclarationReferenceExtensions.bfv a, NodePath ctx, Identifier id, ObjectReference tref, Folded<ReportDataItemElement, FSharpValueOption<NodePath>> eltacc, Folded<Property, FSharpValueOption<NodePath>> pacc)
+      internal DataItemMatchAtPositions(int localKey, DeclarationReferenceExtensions.DataItemMatch a, NodePath ctx, Identifier id, ObjectReference tref, Folded<ReportDataItemElement, FSharpValueOption<NodePath>> eltacc, Folded<Property, FSharpValueOption<NodePath>> pacc)
       {
         this.localKey = localKey;
         outer = a;
@@ -172,7 +172,7 @@ namespace Vallavan.Semantics
       public override FSharpValueOption<NodePath> Invoke(ImmutableArray<Position> p)
       {
         FSharpValueOption<NodePath> a;
-        DeclarationReferenceExtensions.bfv a2 = outer;
+        DeclarationReferenceExtensions.DataItemMatch a2 = outer;
         NodePath b = ctx;
         Identifier c = id;
         ObjectReference d = tref;
@@ -181,7 +181,7 @@ namespace Vallavan.Semantics
         FSharpValueOption<NodePath> g;
         {
           FSharpValueOption<NodePath> h;
-          // outer.localKey is used rather than this.localKey. Both come from the same bfv value,
+          // outer.localKey is used rather than this.localKey. Both come from the same DataItemMatch value,
           // so they hold the same key.
           h = DeclarationReferenceExtensions.Item_from_string_Identifier_NodePath_(a2.localKey, c, b);
           FSharpValueOption<NodePath> i = e.Result;
@@ -198,16 +198,16 @@ namespace Vallavan.Semantics
     }
 
     /// <summary>
-    /// Two-stage resolver like bfv, with expressions in place of data item elements. epos is
+    /// Two-stage resolver like DataItemMatch, with expressions in place of data item elements. epos is
     /// captured but plays no part in the lookup.
     /// </summary>
     [System.Serializable]
-    internal sealed class bfx : FSharpFunc<NodePath, Identifier, Folded<Expression, FSharpValueOption<NodePath>>, Folded<Property, FSharpValueOption<NodePath>>, Position, FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>>>
+    internal sealed class ReportColumnMatch : FSharpFunc<NodePath, Identifier, Folded<Expression, FSharpValueOption<NodePath>>, Folded<Property, FSharpValueOption<NodePath>>, Position, FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>>>
     {
       public int localKey;
 
       [DebuggerNonUserCode]
-      internal bfx(int localKey)
+      internal ReportColumnMatch(int localKey)
       {
         this.localKey = localKey;
       }
@@ -215,21 +215,21 @@ namespace Vallavan.Semantics
       [DebuggerNonUserCode]
       public override FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>> Invoke(NodePath ctx, Identifier id, Folded<Expression, FSharpValueOption<NodePath>> eacc, Folded<Property, FSharpValueOption<NodePath>> pacc, Position epos)
       {
-        return new bfy(localKey, this, ctx, id, eacc, pacc, epos);
+        return new ReportColumnMatchAtPositions(localKey, this, ctx, id, eacc, pacc, epos);
       }
     }
 
     /// <summary>
-    /// Closure for bfx. The order is the own id, then the folded expression result, then the folded
+    /// Closure for ReportColumnMatch. The order is the own id, then the folded expression result, then the folded
     /// property result.
     /// </summary>
     [System.Serializable]
-    internal sealed class bfy : FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>>
+    internal sealed class ReportColumnMatchAtPositions : FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>>
     {
       public int localKey;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public DeclarationReferenceExtensions.bfx outer;
+      public DeclarationReferenceExtensions.ReportColumnMatch outer;
 
       public NodePath ctx;
 
@@ -242,7 +242,7 @@ namespace Vallavan.Semantics
       public Position epos;
 
       [DebuggerNonUserCode]
-      internal bfy(int localKey, DeclarationReferenceExtensions.bfx a, NodePath ctx, Identifier id, Folded<Expression, FSharpValueOption<NodePath>> eacc, Folded<Property, FSharpValueOption<NodePath>> pacc, Position epos)
+      internal ReportColumnMatchAtPositions(int localKey, DeclarationReferenceExtensions.ReportColumnMatch a, NodePath ctx, Identifier id, Folded<Expression, FSharpValueOption<NodePath>> eacc, Folded<Property, FSharpValueOption<NodePath>> pacc, Position epos)
       {
         this.localKey = localKey;
         outer = a;
@@ -259,7 +259,7 @@ namespace Vallavan.Semantics
       public override FSharpValueOption<NodePath> Invoke(ImmutableArray<Position> p)
       {
         FSharpValueOption<NodePath> a;
-        DeclarationReferenceExtensions.bfx a2 = outer;
+        DeclarationReferenceExtensions.ReportColumnMatch a2 = outer;
         NodePath b = ctx;
         Identifier c = id;
         Folded<Expression, FSharpValueOption<NodePath>> d = eacc;
@@ -285,12 +285,12 @@ namespace Vallavan.Semantics
     /// label text, attributes and positions do not affect it.
     /// </summary>
     [System.Serializable]
-    internal sealed class bfz : FSharpFunc<NodePath, Identifier, string, FSharpOption<LabelAttributes>, ImmutableArray<Position>, FSharpValueOption<NodePath>>
+    internal sealed class LabelMatch : FSharpFunc<NodePath, Identifier, string, FSharpOption<LabelAttributes>, ImmutableArray<Position>, FSharpValueOption<NodePath>>
     {
       public int localKey;
 
       [DebuggerNonUserCode]
-      internal bfz(int localKey)
+      internal LabelMatch(int localKey)
       {
         this.localKey = localKey;
       }
@@ -302,16 +302,16 @@ namespace Vallavan.Semantics
     }
 
     /// <summary>
-    /// Same as bfz: only id is resolved, and the list of identifier-equals-string pairs is not
+    /// Same as LabelMatch: only id is resolved, and the list of identifier-equals-string pairs is not
     /// searched.
     /// </summary>
     [System.Serializable]
-    internal sealed class bga : FSharpFunc<NodePath, Identifier, FSharpList<IdentifierEqualsString>, ImmutableArray<Position>, FSharpValueOption<NodePath>>
+    internal sealed class IdentifierWithStringPairsMatch : FSharpFunc<NodePath, Identifier, FSharpList<IdentifierEqualsString>, ImmutableArray<Position>, FSharpValueOption<NodePath>>
     {
       public int localKey;
 
       [DebuggerNonUserCode]
-      internal bga(int localKey)
+      internal IdentifierWithStringPairsMatch(int localKey)
       {
         this.localKey = localKey;
       }
@@ -326,12 +326,12 @@ namespace Vallavan.Semantics
     /// Resolves the node's identifier, else the result folded from its report columns.
     /// </summary>
     [System.Serializable]
-    internal sealed class bgb : FSharpFunc<NodePath, Folded<Identifier, FSharpValueOption<NodePath>>, Folded<ReportColumns, FSharpValueOption<NodePath>>, FSharpValueOption<NodePath>>
+    internal sealed class IdentifierThenColumnsMatch : FSharpFunc<NodePath, Folded<Identifier, FSharpValueOption<NodePath>>, Folded<ReportColumns, FSharpValueOption<NodePath>>, FSharpValueOption<NodePath>>
     {
       public int localKey;
 
       [DebuggerNonUserCode]
-      internal bgb(int localKey)
+      internal IdentifierThenColumnsMatch(int localKey)
       {
         this.localKey = localKey;
       }
@@ -350,12 +350,12 @@ namespace Vallavan.Semantics
     /// positioning argument is not used.
     /// </summary>
     [System.Serializable]
-    internal sealed class bgc : FSharpFunc<NodePath, Positioning, Folded<Identifier, FSharpValueOption<NodePath>>, Folded<ReportDataItems, FSharpValueOption<NodePath>>, FSharpValueOption<NodePath>>
+    internal sealed class DataItemThenNestedDataItemsMatch : FSharpFunc<NodePath, Positioning, Folded<Identifier, FSharpValueOption<NodePath>>, Folded<ReportDataItems, FSharpValueOption<NodePath>>, FSharpValueOption<NodePath>>
     {
       public int localKey;
 
       [DebuggerNonUserCode]
-      internal bgc(int localKey)
+      internal DataItemThenNestedDataItemsMatch(int localKey)
       {
         this.localKey = localKey;
       }
@@ -370,15 +370,15 @@ namespace Vallavan.Semantics
     }
 
     /// <summary>
-    /// Same shape as bft: the own identifier first, then the folded properties.
+    /// Same shape as IdentifierThenPropertiesMatch: the own identifier first, then the folded properties.
     /// </summary>
     [System.Serializable]
-    internal sealed class bgd : FSharpFunc<NodePath, Folded<Identifier, FSharpValueOption<NodePath>>, Folded<Property, FSharpValueOption<NodePath>>, FSharpValueOption<NodePath>>
+    internal sealed class SecondIdentifierThenPropertiesMatch : FSharpFunc<NodePath, Folded<Identifier, FSharpValueOption<NodePath>>, Folded<Property, FSharpValueOption<NodePath>>, FSharpValueOption<NodePath>>
     {
       public int localKey;
 
       [DebuggerNonUserCode]
-      internal bgd(int localKey)
+      internal SecondIdentifierThenPropertiesMatch(int localKey)
       {
         this.localKey = localKey;
       }
@@ -397,12 +397,12 @@ namespace Vallavan.Semantics
     /// properties. The flag is captured but never changes the outcome.
     /// </summary>
     [System.Serializable]
-    internal sealed class bge : FSharpFunc<NodePath, bool, Identifier, Folded<FSharpList<Identifier>, FSharpValueOption<NodePath>>, Folded<Property, FSharpValueOption<NodePath>>, FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>>>
+    internal sealed class NamedFieldListMatch : FSharpFunc<NodePath, bool, Identifier, Folded<FSharpList<Identifier>, FSharpValueOption<NodePath>>, Folded<Property, FSharpValueOption<NodePath>>, FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>>>
     {
       public int localKey;
 
       [DebuggerNonUserCode]
-      internal bge(int localKey)
+      internal NamedFieldListMatch(int localKey)
       {
         this.localKey = localKey;
       }
@@ -410,21 +410,21 @@ namespace Vallavan.Semantics
       [DebuggerNonUserCode]
       public override FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>> Invoke(NodePath ctx, bool _enabled, Identifier id, Folded<FSharpList<Identifier>, FSharpValueOption<NodePath>> fieldsacc, Folded<Property, FSharpValueOption<NodePath>> pacc)
       {
-        return new bgf(localKey, this, ctx, _enabled, id, fieldsacc, pacc);
+        return new NamedFieldListMatchAtPositions(localKey, this, ctx, _enabled, id, fieldsacc, pacc);
       }
     }
 
     /// <summary>
-    /// Closure for bge. The order is the own id, then the folded fields result, then the folded
+    /// Closure for NamedFieldListMatch. The order is the own id, then the folded fields result, then the folded
     /// properties result.
     /// </summary>
     [System.Serializable]
-    internal sealed class bgf : FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>>
+    internal sealed class NamedFieldListMatchAtPositions : FSharpFunc<ImmutableArray<Position>, FSharpValueOption<NodePath>>
     {
       public int localKey;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public DeclarationReferenceExtensions.bge outer;
+      public DeclarationReferenceExtensions.NamedFieldListMatch outer;
 
       public NodePath ctx;
 
@@ -437,7 +437,7 @@ namespace Vallavan.Semantics
       public Folded<Property, FSharpValueOption<NodePath>> pacc;
 
       [DebuggerNonUserCode]
-      internal bgf(int localKey, DeclarationReferenceExtensions.bge a, NodePath ctx, bool _enabled, Identifier id, Folded<FSharpList<Identifier>, FSharpValueOption<NodePath>> fieldsacc, Folded<Property, FSharpValueOption<NodePath>> pacc)
+      internal NamedFieldListMatchAtPositions(int localKey, DeclarationReferenceExtensions.NamedFieldListMatch a, NodePath ctx, bool _enabled, Identifier id, Folded<FSharpList<Identifier>, FSharpValueOption<NodePath>> fieldsacc, Folded<Property, FSharpValueOption<NodePath>> pacc)
       {
         this.localKey = localKey;
         outer = a;
@@ -454,7 +454,7 @@ namespace Vallavan.Semantics
       public override FSharpValueOption<NodePath> Invoke(ImmutableArray<Position> p)
       {
         FSharpValueOption<NodePath> a;
-        DeclarationReferenceExtensions.bge a2 = outer;
+        DeclarationReferenceExtensions.NamedFieldListMatch a2 = outer;
         NodePath b = ctx;
         bool c = _enabled;
         Identifier d = id;
@@ -463,7 +463,7 @@ namespace Vallavan.Semantics
         FSharpValueOption<NodePath> g;
         {
           FSharpValueOption<NodePath> h;
-          // The key comes from the bge that built this closure, and it is the same value as
+          // The key comes from the NamedFieldListMatch that built this closure, and it is the same value as
           // this.localKey.
           h = DeclarationReferenceExtensions.Item_from_string_Identifier_NodePath_(a2.localKey, d, b);
           FSharpValueOption<NodePath> i = e.Result;
@@ -478,12 +478,12 @@ namespace Vallavan.Semantics
     }
 
     [System.Serializable]
-    internal sealed partial class bgg : FSharpFunc<NodePath, Tuple<int, bool, Identifier, TypeDefinition>, Folded<TypeDefinition, FSharpValueOption<NodePath>>, Folded<Property, FSharpValueOption<NodePath>>, ImmutableArray<Position>, FSharpValueOption<NodePath>>
+    internal sealed partial class TableFieldMatch : FSharpFunc<NodePath, Tuple<int, bool, Identifier, TypeDefinition>, Folded<TypeDefinition, FSharpValueOption<NodePath>>, Folded<Property, FSharpValueOption<NodePath>>, ImmutableArray<Position>, FSharpValueOption<NodePath>>
     {
       public int localKey;
 
       [DebuggerNonUserCode]
-      internal bgg(int localKey)
+      internal TableFieldMatch(int localKey)
       {
         this.localKey = localKey;
       }
