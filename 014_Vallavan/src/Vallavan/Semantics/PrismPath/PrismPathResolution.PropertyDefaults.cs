@@ -10,7 +10,7 @@ using NodePath = Vallavan.Semantics.SemanticAnalysis.NodePath;
 
 namespace Vallavan.Semantics.PrismPath
 {
-    // RequireQualifiedAccess stands on the PrismPathResolution.2.cs half
+    // RequireQualifiedAccess stands on the PrismPathResolution.LocalAndAsyncResolution.cs half
     [Microsoft.FSharp.Core.CompilationMappingAttribute(Microsoft.FSharp.Core.SourceConstructFlags.Module)]
     public static partial class PrismPathResolution
     {
