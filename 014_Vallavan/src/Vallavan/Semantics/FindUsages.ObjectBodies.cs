@@ -11,7 +11,7 @@ namespace Vallavan.Semantics
 {
     public static partial class FindUsages
     {
-        internal sealed partial class any : FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Unit>, Unit>
+        internal sealed partial class IgnoreCodeBlock : FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Unit>, Unit>
         {
             /// <summary>
             /// Ignores the folded code-block result and returns null, which F# code treats as the

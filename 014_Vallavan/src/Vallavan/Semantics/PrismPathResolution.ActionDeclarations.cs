@@ -9,9 +9,9 @@ namespace Vallavan.Semantics
         /// The declarations of an action: the entry for the action's key s first, then the
         /// folded results of the action spliced in.
         /// </summary>
-        internal sealed partial class br
+        internal sealed partial class ActionDeclarationSequence
         {
-            public br(SemanticAnalysis.NodePath ctx, string s, Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<DeclarationInObject>> aacc, FSharpList<Vallavan.Syntax.Position> p, int pc, DeclarationInObject current)
+            public ActionDeclarationSequence(SemanticAnalysis.NodePath ctx, string s, Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<DeclarationInObject>> aacc, FSharpList<Vallavan.Syntax.Position> p, int pc, DeclarationInObject current)
             {
                 this.ctx = ctx;
                 this.s = s;
@@ -50,7 +50,7 @@ namespace Vallavan.Semantics
 
             public override DeclarationInObject LastGenerated => this.current;
 
-            public override IEnumerator<DeclarationInObject> GetFreshEnumerator() => new br(ctx, s, aacc, p, 0, null);
+            public override IEnumerator<DeclarationInObject> GetFreshEnumerator() => new ActionDeclarationSequence(ctx, s, aacc, p, 0, null);
         }
     }
 }

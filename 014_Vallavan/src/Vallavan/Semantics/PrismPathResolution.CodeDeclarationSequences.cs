@@ -10,7 +10,7 @@ namespace Vallavan.Semantics
 
   public static partial class PrismPathResolution
   {
-    internal sealed partial class ab : GeneratedSequenceBase<PrismPathResolution.DeclarationInObject>
+    internal sealed partial class SingleDeclarationSequence : GeneratedSequenceBase<PrismPathResolution.DeclarationInObject>
     {
       [DebuggerNonUserCode]
       public override DeclarationInObject LastGenerated
@@ -24,10 +24,10 @@ namespace Vallavan.Semantics
       [DebuggerNonUserCode]
       public override IEnumerator<DeclarationInObject> GetFreshEnumerator()
       {
-        PrismPathResolution.ab cursor;
+        PrismPathResolution.SingleDeclarationSequence cursor;
         // Each enumeration starts at pc 0 with no current item, so enumerating twice yields the
         // same results again instead of resuming a used cursor.
-        cursor = new PrismPathResolution.ab(this.ctx, this.p, this.declRef, 0, null);
+        cursor = new PrismPathResolution.SingleDeclarationSequence(this.ctx, this.p, this.declRef, 0, null);
         return cursor;
       }
     }
@@ -51,7 +51,7 @@ namespace Vallavan.Semantics
         // Local.
         Vallavan.Syntax.VariableScope scope = globl ? Vallavan.Syntax.VariableScope.NewGlobal(null) : Vallavan.Syntax.VariableScope.Local;
         SemanticAnalysis.DeclarationReference declRef = SemanticAnalysis.DeclarationReference.NewVariableDeclarationReference(new Vallavan.Syntax.TypedIdentifier(id, tydef), scope);
-        return new PrismPathResolution.ab(ctx, p, declRef, 0, null);
+        return new PrismPathResolution.SingleDeclarationSequence(ctx, p, declRef, 0, null);
       }
 
       /// <summary>

@@ -19,7 +19,7 @@ namespace Vallavan.Semantics
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class bd : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>
+        internal sealed class TableRelationPropertyDeclarations : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>
         {
             public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -31,7 +31,7 @@ namespace Vallavan.Semantics
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current;
 
-            public bd(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p, int pc, global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current)
+            public TableRelationPropertyDeclarations(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p, int pc, global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current)
             {
                 this.ctx = ctx;
                 this.p = p;
@@ -103,15 +103,15 @@ namespace Vallavan.Semantics
                 // Each new enumerator starts again at state 0 with the same captured context and
                 // positions. Enumerating the sequence twice calls rn twice and yields an entry
                 // each time.
-                return new global::Vallavan.Semantics.PrismPathResolution.bd(ctx: this.ctx, p: this.p, pc: 0, current: null);
+                return new global::Vallavan.Semantics.PrismPathResolution.TableRelationPropertyDeclarations(ctx: this.ctx, p: this.p, pc: 0, current: null);
             }
         }
 
         [Serializable]
-        internal sealed class be : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.TableRelation>, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>
+        internal sealed class TableRelationPropertyHandler : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.TableRelation>, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal be()
+            internal TableRelationPropertyHandler()
             {
             }
 
@@ -119,7 +119,7 @@ namespace Vallavan.Semantics
             /// Stateless handler instance. A single shared value is enough because Invoke captures
             /// nothing in the handler itself.
             /// </summary>
-            internal static readonly global::Vallavan.Semantics.PrismPathResolution.be sw = new global::Vallavan.Semantics.PrismPathResolution.be();
+            internal static readonly global::Vallavan.Semantics.PrismPathResolution.TableRelationPropertyHandler sw = new global::Vallavan.Semantics.PrismPathResolution.TableRelationPropertyHandler();
 
             /// <summary>
             /// The property node and the relation list are accepted to match the handler signature
@@ -127,7 +127,7 @@ namespace Vallavan.Semantics
             /// </summary>
             public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.TableRelation> trs, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p)
             {
-                return new global::Vallavan.Semantics.PrismPathResolution.bd(ctx: ctx, p: p, pc: 0, current: null);
+                return new global::Vallavan.Semantics.PrismPathResolution.TableRelationPropertyDeclarations(ctx: ctx, p: p, pc: 0, current: null);
             }
         }
 
@@ -135,7 +135,7 @@ namespace Vallavan.Semantics
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class bf : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>
+        internal sealed class ViewPropertyDeclarations : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>
         {
             public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -149,7 +149,7 @@ namespace Vallavan.Semantics
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current;
 
-            public bf(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string k, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p, int pc, global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current)
+            public ViewPropertyDeclarations(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string k, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p, int pc, global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current)
             {
                 this.ctx = ctx;
                 this.k = k;
@@ -213,19 +213,19 @@ namespace Vallavan.Semantics
             [global::System.Diagnostics.DebuggerNonUserCode]
             public override global::System.Collections.Generic.IEnumerator<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject> GetFreshEnumerator()
             {
-                return new global::Vallavan.Semantics.PrismPathResolution.bf(ctx: this.ctx, k: this.k, p: this.p, pc: 0, current: null);
+                return new global::Vallavan.Semantics.PrismPathResolution.ViewPropertyDeclarations(ctx: this.ctx, k: this.k, p: this.p, pc: 0, current: null);
             }
         }
 
         [Serializable]
-        internal sealed class bg : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, string, global::Vallavan.Syntax.ViewExpression, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>
+        internal sealed class ViewPropertyHandler : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, string, global::Vallavan.Syntax.ViewExpression, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal bg()
+            internal ViewPropertyHandler()
             {
             }
 
-            internal static readonly global::Vallavan.Semantics.PrismPathResolution.bg sx = new global::Vallavan.Semantics.PrismPathResolution.bg();
+            internal static readonly global::Vallavan.Semantics.PrismPathResolution.ViewPropertyHandler sx = new global::Vallavan.Semantics.PrismPathResolution.ViewPropertyHandler();
 
             /// <summary>
             /// The view expression v is not passed on. The entry depends only on ctx, the key k and
@@ -233,7 +233,7 @@ namespace Vallavan.Semantics
             /// </summary>
             public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, string k, global::Vallavan.Syntax.ViewExpression v, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p)
             {
-                return new global::Vallavan.Semantics.PrismPathResolution.bf(ctx: ctx, k: k, p: p, pc: 0, current: null);
+                return new global::Vallavan.Semantics.PrismPathResolution.ViewPropertyDeclarations(ctx: ctx, k: k, p: p, pc: 0, current: null);
             }
         }
 
@@ -241,7 +241,7 @@ namespace Vallavan.Semantics
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class bh : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>
+        internal sealed class CalcFiltersPropertyDeclarations : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>
         {
             public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -255,7 +255,7 @@ namespace Vallavan.Semantics
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current;
 
-            public bh(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string k, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p, int pc, global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current)
+            public CalcFiltersPropertyDeclarations(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string k, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p, int pc, global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current)
             {
                 this.ctx = ctx;
                 this.k = k;
@@ -317,19 +317,19 @@ namespace Vallavan.Semantics
             [global::System.Diagnostics.DebuggerNonUserCode]
             public override global::System.Collections.Generic.IEnumerator<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject> GetFreshEnumerator()
             {
-                return new global::Vallavan.Semantics.PrismPathResolution.bh(ctx: this.ctx, k: this.k, p: this.p, pc: 0, current: null);
+                return new global::Vallavan.Semantics.PrismPathResolution.CalcFiltersPropertyDeclarations(ctx: this.ctx, k: this.k, p: this.p, pc: 0, current: null);
             }
         }
 
         [Serializable]
-        internal sealed class bi : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, string, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.CalcFilter>, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>
+        internal sealed class CalcFiltersPropertyHandler : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, string, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.CalcFilter>, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal bi()
+            internal CalcFiltersPropertyHandler()
             {
             }
 
-            internal static readonly global::Vallavan.Semantics.PrismPathResolution.bi sy = new global::Vallavan.Semantics.PrismPathResolution.bi();
+            internal static readonly global::Vallavan.Semantics.PrismPathResolution.CalcFiltersPropertyHandler sy = new global::Vallavan.Semantics.PrismPathResolution.CalcFiltersPropertyHandler();
 
             /// <summary>
             /// The calculation filter list v is not passed on. The entry is keyed by k, the
@@ -337,7 +337,7 @@ namespace Vallavan.Semantics
             /// </summary>
             public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, string k, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.CalcFilter> v, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p)
             {
-                return new global::Vallavan.Semantics.PrismPathResolution.bh(ctx: ctx, k: k, p: p, pc: 0, current: null);
+                return new global::Vallavan.Semantics.PrismPathResolution.CalcFiltersPropertyDeclarations(ctx: ctx, k: k, p: p, pc: 0, current: null);
             }
         }
 
@@ -345,7 +345,7 @@ namespace Vallavan.Semantics
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class bj : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>
+        internal sealed class CalcFormulaPropertyDeclarations : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>
         {
             public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -357,7 +357,7 @@ namespace Vallavan.Semantics
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current;
 
-            public bj(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p, int pc, global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current)
+            public CalcFormulaPropertyDeclarations(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p, int pc, global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current)
             {
                 this.ctx = ctx;
                 this.p = p;
@@ -420,19 +420,19 @@ namespace Vallavan.Semantics
             [global::System.Diagnostics.DebuggerNonUserCode]
             public override global::System.Collections.Generic.IEnumerator<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject> GetFreshEnumerator()
             {
-                return new global::Vallavan.Semantics.PrismPathResolution.bj(ctx: this.ctx, p: this.p, pc: 0, current: null);
+                return new global::Vallavan.Semantics.PrismPathResolution.CalcFormulaPropertyDeclarations(ctx: this.ctx, p: this.p, pc: 0, current: null);
             }
         }
 
         [Serializable]
-        internal sealed class bk : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.CalcFormula, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>
+        internal sealed class CalcFormulaPropertyHandler : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.CalcFormula, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal bk()
+            internal CalcFormulaPropertyHandler()
             {
             }
 
-            internal static readonly global::Vallavan.Semantics.PrismPathResolution.bk sz = new global::Vallavan.Semantics.PrismPathResolution.bk();
+            internal static readonly global::Vallavan.Semantics.PrismPathResolution.CalcFormulaPropertyHandler sz = new global::Vallavan.Semantics.PrismPathResolution.CalcFormulaPropertyHandler();
 
             /// <summary>
             /// The formula cf itself is not captured, so nested parts of the formula add no entries
@@ -440,7 +440,7 @@ namespace Vallavan.Semantics
             /// </summary>
             public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Syntax.CalcFormula cf, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p)
             {
-                return new global::Vallavan.Semantics.PrismPathResolution.bj(ctx: ctx, p: p, pc: 0, current: null);
+                return new global::Vallavan.Semantics.PrismPathResolution.CalcFormulaPropertyDeclarations(ctx: ctx, p: p, pc: 0, current: null);
             }
         }
 
@@ -448,7 +448,7 @@ namespace Vallavan.Semantics
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class bl : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>
+        internal sealed class IdentifierListPropertyDeclarations : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>
         {
             public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -462,7 +462,7 @@ namespace Vallavan.Semantics
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current;
 
-            public bl(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string k, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p, int pc, global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current)
+            public IdentifierListPropertyDeclarations(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, string k, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p, int pc, global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current)
             {
                 this.ctx = ctx;
                 this.k = k;
@@ -526,19 +526,19 @@ namespace Vallavan.Semantics
             [global::System.Diagnostics.DebuggerNonUserCode]
             public override global::System.Collections.Generic.IEnumerator<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject> GetFreshEnumerator()
             {
-                return new global::Vallavan.Semantics.PrismPathResolution.bl(ctx: this.ctx, k: this.k, p: this.p, pc: 0, current: null);
+                return new global::Vallavan.Semantics.PrismPathResolution.IdentifierListPropertyDeclarations(ctx: this.ctx, k: this.k, p: this.p, pc: 0, current: null);
             }
         }
 
         [Serializable]
-        internal sealed class bm : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, string, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>
+        internal sealed class IdentifierListPropertyHandler : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, string, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal bm()
+            internal IdentifierListPropertyHandler()
             {
             }
 
-            internal static readonly global::Vallavan.Semantics.PrismPathResolution.bm ta = new global::Vallavan.Semantics.PrismPathResolution.bm();
+            internal static readonly global::Vallavan.Semantics.PrismPathResolution.IdentifierListPropertyHandler ta = new global::Vallavan.Semantics.PrismPathResolution.IdentifierListPropertyHandler();
 
             /// <summary>
             /// Only the key and positions flow into the sequence. The identifiers in v are ignored
@@ -546,7 +546,7 @@ namespace Vallavan.Semantics
             /// </summary>
             public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, string k, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier> v, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p)
             {
-                return new global::Vallavan.Semantics.PrismPathResolution.bl(ctx: ctx, k: k, p: p, pc: 0, current: null);
+                return new global::Vallavan.Semantics.PrismPathResolution.IdentifierListPropertyDeclarations(ctx: ctx, k: k, p: p, pc: 0, current: null);
             }
         }
 
@@ -554,7 +554,7 @@ namespace Vallavan.Semantics
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class bn : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>
+        internal sealed class TriggerPropertyDeclarations : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>
         {
             public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -570,7 +570,7 @@ namespace Vallavan.Semantics
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current;
 
-            public bn(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>> pbacc, global::Vallavan.Semantics.SemanticAnalysis.DeclarationReference declRef, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> range, int pc, global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current)
+            public TriggerPropertyDeclarations(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>> pbacc, global::Vallavan.Semantics.SemanticAnalysis.DeclarationReference declRef, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> range, int pc, global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current)
             {
                 this.ctx = ctx;
                 this.pbacc = pbacc;
@@ -660,19 +660,19 @@ namespace Vallavan.Semantics
                 // A fresh enumerator shares the same folded results and the precomputed reference
                 // and range. Enumerating again yields the same entry followed by the same nested
                 // results.
-                return new global::Vallavan.Semantics.PrismPathResolution.bn(ctx: this.ctx, pbacc: this.pbacc, declRef: this.declRef, range: this.range, pc: 0, current: null);
+                return new global::Vallavan.Semantics.PrismPathResolution.TriggerPropertyDeclarations(ctx: this.ctx, pbacc: this.pbacc, declRef: this.declRef, range: this.range, pc: 0, current: null);
             }
         }
 
         [Serializable]
-        internal sealed class bo : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>
+        internal sealed class TriggerPropertyHandler : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, string, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.Statement, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal bo()
+            internal TriggerPropertyHandler()
             {
             }
 
-            internal static readonly global::Vallavan.Semantics.PrismPathResolution.bo tb = new global::Vallavan.Semantics.PrismPathResolution.bo();
+            internal static readonly global::Vallavan.Semantics.PrismPathResolution.TriggerPropertyHandler tb = new global::Vallavan.Semantics.PrismPathResolution.TriggerPropertyHandler();
 
             /// <summary>
             /// Handler for trigger properties. It uses n as the trigger name, builds an identifier
@@ -726,7 +726,7 @@ namespace Vallavan.Semantics
                 // The range is computed once, eagerly, when the handler runs. The returned
                 // sequence only stores it, so enumerating it repeatedly never recomputes the
                 // range.
-                return new global::Vallavan.Semantics.PrismPathResolution.bn(ctx: ctx, pbacc: pbacc, declRef: dr, range: range, pc: 0, current: null);
+                return new global::Vallavan.Semantics.PrismPathResolution.TriggerPropertyDeclarations(ctx: ctx, pbacc: pbacc, declRef: dr, range: range, pc: 0, current: null);
             }
         }
 
@@ -734,7 +734,7 @@ namespace Vallavan.Semantics
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class bp : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>
+        internal sealed class PermissionPropertyDeclarations : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>
         {
             public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -748,7 +748,7 @@ namespace Vallavan.Semantics
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current;
 
-            public bp(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Permission, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>> pracc, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p, int pc, global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current)
+            public PermissionPropertyDeclarations(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Permission, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>> pracc, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p, int pc, global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject current)
             {
                 this.ctx = ctx;
                 this.pracc = pracc;
@@ -828,19 +828,19 @@ namespace Vallavan.Semantics
             {
                 // The folded permission results are shared between enumerators, not copied. Each
                 // enumeration splices in pracc.Result again.
-                return new global::Vallavan.Semantics.PrismPathResolution.bp(ctx: this.ctx, pracc: this.pracc, p: this.p, pc: 0, current: null);
+                return new global::Vallavan.Semantics.PrismPathResolution.PermissionPropertyDeclarations(ctx: this.ctx, pracc: this.pracc, p: this.p, pc: 0, current: null);
             }
         }
 
         [Serializable]
-        internal sealed class bq : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Permission, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>
+        internal sealed class PermissionPropertyHandler : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Permission, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal bq()
+            internal PermissionPropertyHandler()
             {
             }
 
-            internal static readonly global::Vallavan.Semantics.PrismPathResolution.bq tc = new global::Vallavan.Semantics.PrismPathResolution.bq();
+            internal static readonly global::Vallavan.Semantics.PrismPathResolution.PermissionPropertyHandler tc = new global::Vallavan.Semantics.PrismPathResolution.PermissionPropertyHandler();
 
             /// <summary>
             /// Only the context, the folded permission results and the positions are captured. The
@@ -848,7 +848,7 @@ namespace Vallavan.Semantics
             /// </summary>
             public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Property node, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Permission, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>> pracc, global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Position> p)
             {
-                return new global::Vallavan.Semantics.PrismPathResolution.bp(ctx: ctx, pracc: pracc, p: p, pc: 0, current: null);
+                return new global::Vallavan.Semantics.PrismPathResolution.PermissionPropertyDeclarations(ctx: ctx, pracc: pracc, p: p, pc: 0, current: null);
             }
         }
 
@@ -856,7 +856,7 @@ namespace Vallavan.Semantics
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed partial class br : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>
+        internal sealed partial class ActionDeclarationSequence : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Semantics.PrismPathResolution.DeclarationInObject>
         {
             /// <summary>
             /// This class holds the captured state for an action sequence: the context, the key s,

@@ -7,7 +7,7 @@ namespace Vallavan.Semantics
   public static partial class PrismPathResolution
   {
     /// <summary>The one-element sequence of a declaration met at a node: the declaration in its context.</summary>
-    internal sealed partial class ab : GeneratedSequenceBase<PrismPathResolution.DeclarationInObject>
+    internal sealed partial class SingleDeclarationSequence : GeneratedSequenceBase<PrismPathResolution.DeclarationInObject>
     {
       public SemanticAnalysis.NodePath ctx;
       public FSharpList<Vallavan.Syntax.Position> p;
@@ -15,7 +15,7 @@ namespace Vallavan.Semantics
       public int pc;
       public DeclarationInObject current;
 
-      public ab(SemanticAnalysis.NodePath ctx, FSharpList<Vallavan.Syntax.Position> p, SemanticAnalysis.DeclarationReference declRef, int pc, DeclarationInObject current)
+      public SingleDeclarationSequence(SemanticAnalysis.NodePath ctx, FSharpList<Vallavan.Syntax.Position> p, SemanticAnalysis.DeclarationReference declRef, int pc, DeclarationInObject current)
       {
         this.ctx = ctx;
         this.p = p;

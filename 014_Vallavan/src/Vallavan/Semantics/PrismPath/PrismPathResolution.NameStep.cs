@@ -9,7 +9,7 @@ namespace Vallavan.Semantics.PrismPath
     internal static Vallavan.Syntax.AlPrismPath.PrismPathStep nameStep(Vallavan.Syntax.AlPrismPath.PrismPathStepKind kind, string name) =>
       new Vallavan.Syntax.AlPrismPath.PrismPathStep(kind, Vallavan.Syntax.AlPrismPath.PrismPathStepValue.NewName(name));
 
-    internal sealed partial class mb : GeneratedSequenceBase<Vallavan.Syntax.AlPrismPath.PrismPathStep>
+    internal sealed partial class NodeStepPathSteps : GeneratedSequenceBase<Vallavan.Syntax.AlPrismPath.PrismPathStep>
     {
       public override void Close() => this.pc = 5;
 
@@ -18,7 +18,7 @@ namespace Vallavan.Semantics.PrismPath
       public override Vallavan.Syntax.AlPrismPath.PrismPathStep LastGenerated => this.current;
 
       public override IEnumerator<Vallavan.Syntax.AlPrismPath.PrismPathStep> GetFreshEnumerator() =>
-        new mb(this.nodePath, this.qnaming, this.overloadIndex, this.symbols, this.subpath, 0, default);
+        new NodeStepPathSteps(this.nodePath, this.qnaming, this.overloadIndex, this.symbols, this.subpath, 0, default);
     }
   }
 }

@@ -13,7 +13,7 @@ using PrismPathStepValue = Vallavan.Syntax.AlPrismPath.PrismPathStepValue;
 using SynExt = Vallavan.Syntax.Extensions.SyntaxExtensions;
     public static partial class PrismPathResolution
     {
-        internal sealed partial class mb : GeneratedSequenceBase<PrismPathStep>
+        internal sealed partial class NodeStepPathSteps : GeneratedSequenceBase<PrismPathStep>
         {
             /// <summary>
             /// Produces the path steps for one node step, one per call. A return of 1 means current

@@ -9,7 +9,7 @@ namespace Vallavan.Semantics.PrismPath
 {
     public static partial class PrismPathResolution 
     {
-        internal sealed partial class kl 
+        internal sealed partial class InterfaceHandler 
           : OptimizedClosures.FSharpFunc<
               NodePath, 
               string, 
@@ -47,8 +47,8 @@ namespace Vallavan.Semantics.PrismPath
             /// One shared instance is enough because the class holds no state. Every use of ctl
             /// points at the same object.
             /// </summary>
-            internal static readonly PrismPathResolution.kl ctl = 
-              new PrismPathResolution.kl();
+            internal static readonly PrismPathResolution.InterfaceHandler ctl = 
+              new PrismPathResolution.InterfaceHandler();
         }
         
         /// <summary>
@@ -56,7 +56,7 @@ namespace Vallavan.Semantics.PrismPath
         /// hold them.
         /// </summary>
         [Serializable]
-        internal sealed class km 
+        internal sealed class PageBodyHandler 
           : OptimizedClosures.FSharpFunc<
               NodePath, 
               Folder.Folded<Property, Microsoft.FSharp.Core.Unit>, 
@@ -87,7 +87,7 @@ namespace Vallavan.Semantics.PrismPath
             /// new instances.
             /// </summary>
             [DebuggerNonUserCode]
-            internal km()
+            internal PageBodyHandler()
             {
             }
             
@@ -115,22 +115,22 @@ namespace Vallavan.Semantics.PrismPath
               FSharpOption<Folder.Folded<PageViews, Unit>> pvacc
             ) 
             {
-                // The first five arguments are captured in a kn, which is returned to wait for the
+                // The first five arguments are captured in a PageBodyCodeStep, which is returned to wait for the
                 // remaining fold. None of these captured values are read when that fold arrives.
-                return new PrismPathResolution.kn
+                return new PrismPathResolution.PageBodyCodeStep
                 (
                     this, ctx, pacc, placc, paacc, pvacc
                 );
             }
             
             /// <summary>
-            /// Shared stateless instance. Only the kn objects it returns carry per-call state.
+            /// Shared stateless instance. Only the PageBodyCodeStep objects it returns carry per-call state.
             /// </summary>
-            internal static readonly km ctm = new km();
+            internal static readonly PageBodyHandler ctm = new PageBodyHandler();
         }
         
         [Serializable]
-        internal sealed class kn 
+        internal sealed class PageBodyCodeStep 
           : FSharpFunc<
               Folder.Folded<
                 Tuple<
@@ -143,10 +143,10 @@ namespace Vallavan.Semantics.PrismPath
         {
             /// <summary>
             /// Hidden from the debugger view because it only points back to the shared stateless
-            /// km.
+            /// PageBodyHandler.
             /// </summary>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public PrismPathResolution.km ctn;
+            public PrismPathResolution.PageBodyHandler ctn;
             
             public NodePath ctx;
 
@@ -161,9 +161,9 @@ namespace Vallavan.Semantics.PrismPath
             FSharpOption<Folder.Folded<PageViews, Microsoft.FSharp.Core.Unit>> pvacc;
             
             [DebuggerNonUserCode]
-            internal kn
+            internal PageBodyCodeStep
             (
-              PrismPathResolution.km a, 
+              PrismPathResolution.PageBodyHandler a, 
               NodePath ctx, 
               Folder.Folded<Property, Unit> pacc, 
               FSharpOption<Folder.Folded<PageLayout, Unit>> placc, 
@@ -171,7 +171,7 @@ namespace Vallavan.Semantics.PrismPath
               FSharpOption<Folder.Folded<PageViews, Unit>> pvacc
             )
             {
-                // ctn keeps a reference to the creating km instance. Since km has no fields, this
+                // ctn keeps a reference to the creating PageBodyHandler instance. Since PageBodyHandler has no fields, this
                 // adds no extra state.
                 ctn = a;
                 this.ctx = ctx;
@@ -196,7 +196,7 @@ namespace Vallavan.Semantics.PrismPath
         }
         
         [Serializable]
-        internal sealed class ko 
+        internal sealed class PageHandler 
           : OptimizedClosures.FSharpFunc<
               NodePath, 
               int, 
@@ -217,7 +217,7 @@ namespace Vallavan.Semantics.PrismPath
               Unit> 
         {
             [DebuggerNonUserCode]
-            internal ko()
+            internal PageHandler()
             {
             }
             
@@ -251,11 +251,11 @@ namespace Vallavan.Semantics.PrismPath
             /// <summary>
             /// Shared stateless instance, reused for every call.
             /// </summary>
-            internal static readonly ko cto = new ko();
+            internal static readonly PageHandler cto = new PageHandler();
         }
         
         [Serializable]
-        internal sealed class kp 
+        internal sealed class PageExtensionBodyHandler 
           : OptimizedClosures.FSharpFunc<
               NodePath, 
               Folder.Folded<Property, Unit>, 
@@ -273,7 +273,7 @@ namespace Vallavan.Semantics.PrismPath
                 Unit>>
         {
             [DebuggerNonUserCode]
-            internal kp()
+            internal PageExtensionBodyHandler()
             {
             }
 
@@ -297,11 +297,11 @@ namespace Vallavan.Semantics.PrismPath
               FSharpOption<Folder.Folded<PageExtensionViews, Unit>> pvaccOpt
             ) 
             {
-                // The page-extension parts are captured in a kq, which waits for the remaining
+                // The page-extension parts are captured in a PageExtensionBodyCodeStep, which waits for the remaining
                 // fold. Each optional part may be None when the extension lacks that section, and
                 // it is stored as given.
                 return
-                    new PrismPathResolution.kq
+                    new PrismPathResolution.PageExtensionBodyCodeStep
                     (
                       this, 
                       ctx, 
@@ -313,13 +313,13 @@ namespace Vallavan.Semantics.PrismPath
             }
             
             /// <summary>
-            /// Shared stateless instance. Per-call state lives only in the kq objects it returns.
+            /// Shared stateless instance. Per-call state lives only in the PageExtensionBodyCodeStep objects it returns.
             /// </summary>
-            internal static readonly kp ctp = new kp();
+            internal static readonly PageExtensionBodyHandler ctp = new PageExtensionBodyHandler();
         }
         
         [Serializable]
-        internal sealed class kq 
+        internal sealed class PageExtensionBodyCodeStep 
           : FSharpFunc<
               Folder.Folded<
                 Tuple<
@@ -331,7 +331,7 @@ namespace Vallavan.Semantics.PrismPath
               Unit> 
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public PrismPathResolution.kp ctq;
+            public PrismPathResolution.PageExtensionBodyHandler ctq;
             
             public NodePath ctx;
 
@@ -346,9 +346,9 @@ namespace Vallavan.Semantics.PrismPath
             FSharpOption<Folder.Folded<PageExtensionViews, Unit>> pvaccOpt;
             
             [DebuggerNonUserCode]
-            internal kq
+            internal PageExtensionBodyCodeStep
             (
-              PrismPathResolution.kp a, 
+              PrismPathResolution.PageExtensionBodyHandler a, 
               NodePath ctx, 
               Folder.Folded<Property, Unit> pacc, 
               FSharpOption<Folder.Folded<PageExtensionLayout, Unit>> pelaccOpt, 
@@ -356,7 +356,7 @@ namespace Vallavan.Semantics.PrismPath
               FSharpOption<Folder.Folded<PageExtensionViews, Unit>> pvaccOpt
             )
             {
-                // ctq points back to the shared kp instance, which holds no state of its own.
+                // ctq points back to the shared PageExtensionBodyHandler instance, which holds no state of its own.
                 ctq = a;
                 this.ctx = ctx;
                 this.pacc = pacc;
@@ -380,7 +380,7 @@ namespace Vallavan.Semantics.PrismPath
         }
         
         [Serializable]
-        internal sealed class kr : 
+        internal sealed class PageExtensionHandler : 
         OptimizedClosures.FSharpFunc<
           NodePath, 
           int, 
@@ -401,7 +401,7 @@ namespace Vallavan.Semantics.PrismPath
           FSharpFunc<ImmutableArray<Position>, Unit>>
         {
             [DebuggerNonUserCode]
-            internal kr()
+            internal PageExtensionHandler()
             {
             }
 
@@ -428,23 +428,23 @@ namespace Vallavan.Semantics.PrismPath
                 Unit> pebacc
             ) 
             {
-                // Five of the six arguments are captured in a ks. The positions arrive as a
+                // Five of the six arguments are captured in a PageExtensionHandlerAtPositions. The positions arrive as a
                 // separate call, so this step returns a one-argument function.
-                return new PrismPathResolution.ks(this, ctx, id, name, oref, pebacc);
+                return new PrismPathResolution.PageExtensionHandlerAtPositions(this, ctx, id, name, oref, pebacc);
             }
             
             /// <summary>
-            /// Shared stateless instance. Each call produces a fresh ks.
+            /// Shared stateless instance. Each call produces a fresh PageExtensionHandlerAtPositions.
             /// </summary>
-            internal static readonly kr ctr = new kr();
+            internal static readonly PageExtensionHandler ctr = new PageExtensionHandler();
         }
         
         [Serializable]
-        internal sealed class ks 
+        internal sealed class PageExtensionHandlerAtPositions 
           : FSharpFunc<ImmutableArray<Position>, Unit> 
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public PrismPathResolution.kr cts;
+            public PrismPathResolution.PageExtensionHandler cts;
             
             public NodePath ctx;
 
@@ -470,9 +470,9 @@ namespace Vallavan.Semantics.PrismPath
             pebacc;
             
             [DebuggerNonUserCode]
-            internal ks
+            internal PageExtensionHandlerAtPositions
             (
-              PrismPathResolution.kr a, 
+              PrismPathResolution.PageExtensionHandler a, 
               NodePath ctx, 
               int id, 
               string name, 
@@ -491,7 +491,7 @@ namespace Vallavan.Semantics.PrismPath
                 Unit> pebacc
             )
             {
-                // cts points back to the shared kr instance, so only the call arguments add state.
+                // cts points back to the shared PageExtensionHandler instance, so only the call arguments add state.
                 cts = a;
                 this.ctx = ctx;
                 this.id = id;
@@ -511,7 +511,7 @@ namespace Vallavan.Semantics.PrismPath
         }
         
         [Serializable]
-        internal sealed class kt 
+        internal sealed class PageCustomizationBodyHandler 
           : OptimizedClosures.FSharpFunc<
               NodePath, 
               Folder.Folded<Property, Unit>, 
@@ -521,7 +521,7 @@ namespace Vallavan.Semantics.PrismPath
               Unit> 
         {
             [DebuggerNonUserCode]
-            internal kt()
+            internal PageCustomizationBodyHandler()
             {
             }
             
@@ -546,11 +546,11 @@ namespace Vallavan.Semantics.PrismPath
             /// <summary>
             /// Shared stateless instance, reused for every call.
             /// </summary>
-            internal static readonly kt ctt = new kt();
+            internal static readonly PageCustomizationBodyHandler ctt = new PageCustomizationBodyHandler();
         }
         
         [Serializable]
-        internal sealed class ku 
+        internal sealed class PageCustomizationHandler 
           : OptimizedClosures.FSharpFunc<
               NodePath, 
               string, 
@@ -566,7 +566,7 @@ namespace Vallavan.Semantics.PrismPath
               Unit> 
         {
             [DebuggerNonUserCode]
-            internal ku()
+            internal PageCustomizationHandler()
             {
             }
             
@@ -595,11 +595,11 @@ namespace Vallavan.Semantics.PrismPath
             /// <summary>
             /// Shared stateless instance, reused for every call.
             /// </summary>
-            internal static readonly ku ctu = new ku();
+            internal static readonly PageCustomizationHandler ctu = new PageCustomizationHandler();
         }
         
         [Serializable]
-        internal sealed class kv
+        internal sealed class ReportBodyHandler
           : OptimizedClosures.FSharpFunc<
               NodePath, 
               Folder.Folded<Property, Unit>, 
@@ -631,7 +631,7 @@ namespace Vallavan.Semantics.PrismPath
                   Unit>>> 
         {
             [DebuggerNonUserCode]
-            internal kv()
+            internal ReportBodyHandler()
             {
             }
 
@@ -669,16 +669,16 @@ namespace Vallavan.Semantics.PrismPath
                 Folder.Folded<Rendering, Microsoft.FSharp.Core.Unit>> reacc
             ) 
             {
-                // The report parts are captured in a kw, which takes the labels fold and then the
+                // The report parts are captured in a ReportBodyPartsStep, which takes the labels fold and then the
                 // code fold as two further single-argument calls. The dataset, request page and
                 // rendering folds are each optional and are passed through as given.
-                return new PrismPathResolution.kw(this, ctx, pacc, dsacc, rpacc, reacc);
+                return new PrismPathResolution.ReportBodyPartsStep(this, ctx, pacc, dsacc, rpacc, reacc);
             }
             
             /// <summary>
-            /// Shared stateless instance. The per-call state lives in the kw objects it creates.
+            /// Shared stateless instance. The per-call state lives in the ReportBodyPartsStep objects it creates.
             /// </summary>
-            internal static readonly kv ctv = new kv();
+            internal static readonly ReportBodyHandler ctv = new ReportBodyHandler();
         }
     }
 }

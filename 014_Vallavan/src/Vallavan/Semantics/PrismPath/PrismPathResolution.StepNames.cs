@@ -37,23 +37,23 @@ namespace Vallavan.Semantics.PrismPath
         }
 
         /// <summary>
-        /// The report parts captured by kv. It takes the labels fold and then the code fold; none
+        /// The report parts captured by ReportBodyHandler. It takes the labels fold and then the code fold; none
         /// of the folds is read, the report adds nothing beyond what its parts did.
         /// </summary>
         [Serializable]
-        internal sealed class kw
+        internal sealed class ReportBodyPartsStep
           : FSharpFunc<
               FSharpOption<Folder.Folded<Labels, Unit>>,
               FSharpFunc<Folder.Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Unit>, Unit>>
         {
-            public kv ctw;
+            public ReportBodyHandler ctw;
             public NodePath ctx;
             public Folder.Folded<Property, Unit> pacc;
             public FSharpOption<Folder.Folded<DataSet, Unit>> dsacc;
             public FSharpOption<Folder.Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>, Unit>> rpacc;
             public FSharpOption<Folder.Folded<Rendering, Unit>> reacc;
 
-            internal kw(kv a, NodePath ctx, Folder.Folded<Property, Unit> pacc, FSharpOption<Folder.Folded<DataSet, Unit>> dsacc,
+            internal ReportBodyPartsStep(ReportBodyHandler a, NodePath ctx, Folder.Folded<Property, Unit> pacc, FSharpOption<Folder.Folded<DataSet, Unit>> dsacc,
                 FSharpOption<Folder.Folded<Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>, Unit>> rpacc,
                 FSharpOption<Folder.Folded<Rendering, Unit>> reacc)
             {
@@ -157,7 +157,7 @@ namespace Vallavan.Semantics.PrismPath
             for (var node = nodePath; node != null && !(node is NodePath.ObjectStep) && !(node is NodePath.Top); node = node.TryUp?.Value)
             {
                 var nodeSteps = new System.Collections.Generic.List<global::Vallavan.Syntax.AlPrismPath.PrismPathStep>(
-                    new mb(nodePath, QNaming.Unqualified, null, null, node, 0, default));
+                    new NodeStepPathSteps(nodePath, QNaming.Unqualified, null, null, node, 0, default));
                 for (var i = nodeSteps.Count - 1; i >= 0; i--)
                     steps = FSharpList<global::Vallavan.Syntax.AlPrismPath.PrismPathStep>.Cons(nodeSteps[i], steps);
             }

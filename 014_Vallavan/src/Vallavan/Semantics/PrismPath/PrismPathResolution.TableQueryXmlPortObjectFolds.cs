@@ -16,13 +16,13 @@ namespace Vallavan.Semantics.PrismPath
     /// resolved through this path.
     /// </summary>
     [System.Serializable]
-    internal sealed class ld : FSharpFunc<Vallavan.Folder.Folded<System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Unit>, Unit>
+    internal sealed class TableBodyCodeStep : FSharpFunc<Vallavan.Folder.Folded<System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Unit>, Unit>
     {
       /// <summary>
       /// The first argument is the closure that created this one; the rest are the folds captured
       /// for the table body, stored unchanged so the later invocation can reach them.
       /// </summary>
-      internal ld(PrismPathResolution.lc a, SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Property, Unit> pacc, Vallavan.Folder.Folded<Fields, Unit> facc, Vallavan.Folder.Folded<Keys, Unit> kacc, Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<FieldGroups, Unit>> gacc)
+      internal TableBodyCodeStep(PrismPathResolution.TableBodyCombiner a, SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Property, Unit> pacc, Vallavan.Folder.Folded<Fields, Unit> facc, Vallavan.Folder.Folded<Keys, Unit> kacc, Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<FieldGroups, Unit>> gacc)
       {
         this.parent = a;
         this.ctx = ctx;
@@ -32,7 +32,7 @@ namespace Vallavan.Semantics.PrismPath
         this.gacc = gacc;
       }
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      public PrismPathResolution.lc parent;
+      public PrismPathResolution.TableBodyCombiner parent;
       public SemanticAnalysis.NodePath ctx;
       public Vallavan.Folder.Folded<Property, Unit> pacc;
       public Vallavan.Folder.Folded<Fields, Unit> facc;
@@ -55,9 +55,9 @@ namespace Vallavan.Semantics.PrismPath
     /// the outcome.
     /// </summary>
     [System.Serializable]
-    internal sealed class le : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, Vallavan.Folder.Folded<System.Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, Unit>, System.Collections.Immutable.ImmutableArray<Position>, Unit>
+    internal sealed class TableHandler : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, Vallavan.Folder.Folded<System.Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, Unit>, System.Collections.Immutable.ImmutableArray<Position>, Unit>
     {
-      internal le()
+      internal TableHandler()
       {
       }
       public override Unit Invoke(SemanticAnalysis.NodePath ctx, int id, string name, Vallavan.Folder.Folded<System.Tuple<Property, Fields, Keys, Microsoft.FSharp.Core.FSharpOption<FieldGroups>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, Unit> tbacc, System.Collections.Immutable.ImmutableArray<Position> p)
@@ -69,25 +69,25 @@ namespace Vallavan.Semantics.PrismPath
       /// <summary>
       /// Single shared instance; the closure keeps no state, so one object serves every call.
       /// </summary>
-      internal static readonly PrismPathResolution.le cuf = new PrismPathResolution.le();
+      internal static readonly PrismPathResolution.TableHandler cuf = new PrismPathResolution.TableHandler();
     }
     /// <summary>
     /// Curried form for table extensions that also name a base object: the first five arguments
     /// produce a closure that still waits for the positions.
     /// </summary>
     [System.Serializable]
-    internal sealed class lf : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, ObjectReference, Vallavan.Folder.Folded<System.Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, Unit>, FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, Unit>>
+    internal sealed class TableExtensionHandler : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, ObjectReference, Vallavan.Folder.Folded<System.Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, Unit>, FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, Unit>>
     {
-      internal lf()
+      internal TableExtensionHandler()
       {
       }
       public override FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, Unit> Invoke(SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference bid, Vallavan.Folder.Folded<System.Tuple<Property, Fields, Keys, Microsoft.FSharp.Core.FSharpOption<FieldGroups>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, Unit> tbacc)
       {
         // The returned closure captures all five arguments; the base reference is stored but not
         // read when it is invoked.
-        return new PrismPathResolution.lg(this, ctx, id, name, bid, tbacc);
+        return new PrismPathResolution.TableExtensionHandlerAtPositions(this, ctx, id, name, bid, tbacc);
       }
-      internal static readonly PrismPathResolution.lf cug = new PrismPathResolution.lf();
+      internal static readonly PrismPathResolution.TableExtensionHandler cug = new PrismPathResolution.TableExtensionHandler();
     }
     /// <summary>
     /// Second stage of the table-extension handler, applied to the positions array. It returns the
@@ -95,9 +95,9 @@ namespace Vallavan.Semantics.PrismPath
     /// value.
     /// </summary>
     [System.Serializable]
-    internal sealed class lg : FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, Unit>
+    internal sealed class TableExtensionHandlerAtPositions : FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, Unit>
     {
-      internal lg(PrismPathResolution.lf a, SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference bid, Vallavan.Folder.Folded<System.Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, Unit> tbacc)
+      internal TableExtensionHandlerAtPositions(PrismPathResolution.TableExtensionHandler a, SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference bid, Vallavan.Folder.Folded<System.Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, Unit> tbacc)
       {
         this.parent = a;
         this.ctx = ctx;
@@ -107,7 +107,7 @@ namespace Vallavan.Semantics.PrismPath
         this.tbacc = tbacc;
       }
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      public PrismPathResolution.lf parent;
+      public PrismPathResolution.TableExtensionHandler parent;
       public SemanticAnalysis.NodePath ctx;
       public int id;
       public string name;
@@ -125,31 +125,31 @@ namespace Vallavan.Semantics.PrismPath
     /// three.
     /// </summary>
     [System.Serializable]
-    internal sealed class lh : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Property, Unit>, Vallavan.Folder.Folded<QueryElements, Unit>, Vallavan.Folder.Folded<System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Unit>, Unit>
+    internal sealed class QueryBodyHandler : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Property, Unit>, Vallavan.Folder.Folded<QueryElements, Unit>, Vallavan.Folder.Folded<System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Unit>, Unit>
     {
-      internal lh()
+      internal QueryBodyHandler()
       {
       }
       public override Unit Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Property, Unit> pacc, Vallavan.Folder.Folded<QueryElements, Unit> eacc, Vallavan.Folder.Folded<System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Unit> cacc)
       {
         return null;
       }
-      internal static readonly PrismPathResolution.lh cui = new PrismPathResolution.lh();
+      internal static readonly PrismPathResolution.QueryBodyHandler cui = new PrismPathResolution.QueryBodyHandler();
     }
     /// <summary>
     /// Handler for a query body; like the table handler it forwards only the body fold's Result.
     /// </summary>
     [System.Serializable]
-    internal sealed class li : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, Vallavan.Folder.Folded<System.Tuple<Property, QueryElements, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, Unit>, System.Collections.Immutable.ImmutableArray<Position>, Unit>
+    internal sealed class QueryHandler : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, Vallavan.Folder.Folded<System.Tuple<Property, QueryElements, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, Unit>, System.Collections.Immutable.ImmutableArray<Position>, Unit>
     {
-      internal li()
+      internal QueryHandler()
       {
       }
       public override Unit Invoke(SemanticAnalysis.NodePath ctx, int id, string name, Vallavan.Folder.Folded<System.Tuple<Property, QueryElements, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, Unit> qbacc, System.Collections.Immutable.ImmutableArray<Position> p)
       {
         return qbacc.Result;
       }
-      internal static readonly PrismPathResolution.li cuj = new PrismPathResolution.li();
+      internal static readonly PrismPathResolution.QueryHandler cuj = new PrismPathResolution.QueryHandler();
     }
     /// <summary>
     /// Handler for an xmlport's property fold, its optional schema fold, an optional request-page
@@ -157,9 +157,9 @@ namespace Vallavan.Semantics.PrismPath
     /// request page, and this closure never inspects any of them.
     /// </summary>
     [System.Serializable]
-    internal sealed class lj : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Property, Unit>, FSharpOption<Vallavan.Folder.Folded<XmlPortSchema, Unit>>, FSharpOption<Vallavan.Folder.Folded<System.Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>, Unit>>, Vallavan.Folder.Folded<System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Unit>, Unit>
+    internal sealed class XmlPortBodyHandler : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Property, Unit>, FSharpOption<Vallavan.Folder.Folded<XmlPortSchema, Unit>>, FSharpOption<Vallavan.Folder.Folded<System.Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>, Unit>>, Vallavan.Folder.Folded<System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Unit>, Unit>
     {
-      internal lj()
+      internal XmlPortBodyHandler()
       {
       }
       public override Unit Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Property, Unit> pacc, Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<XmlPortSchema, Unit>> sacc, Microsoft.FSharp.Core.FSharpOption<Vallavan.Folder.Folded<System.Tuple<Property, Microsoft.FSharp.Core.FSharpOption<PageLayout>, Microsoft.FSharp.Core.FSharpOption<PageActions>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>, Unit>> rpacc, Vallavan.Folder.Folded<System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Unit> cacc)
@@ -168,70 +168,70 @@ namespace Vallavan.Semantics.PrismPath
         // cause a failure here.
         return null;
       }
-      internal static readonly PrismPathResolution.lj cuk = new PrismPathResolution.lj();
+      internal static readonly PrismPathResolution.XmlPortBodyHandler cuk = new PrismPathResolution.XmlPortBodyHandler();
     }
     /// <summary>
     /// Handler for the xmlport body; its tuple keeps the schema and request page optional, matching
     /// the folds above. Only the Result is forwarded.
     /// </summary>
     [System.Serializable]
-    internal sealed class lk : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, Vallavan.Folder.Folded<System.Tuple<Property, FSharpOption<XmlPortSchema>, FSharpOption<System.Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, Unit>, System.Collections.Immutable.ImmutableArray<Position>, Unit>
+    internal sealed class XmlPortHandler : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, Vallavan.Folder.Folded<System.Tuple<Property, FSharpOption<XmlPortSchema>, FSharpOption<System.Tuple<Property, FSharpOption<PageLayout>, FSharpOption<PageActions>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, Unit>, System.Collections.Immutable.ImmutableArray<Position>, Unit>
     {
-      internal lk()
+      internal XmlPortHandler()
       {
       }
       public override Unit Invoke(SemanticAnalysis.NodePath ctx, int id, string name, Vallavan.Folder.Folded<System.Tuple<Property, Microsoft.FSharp.Core.FSharpOption<XmlPortSchema>, Microsoft.FSharp.Core.FSharpOption<System.Tuple<Property, Microsoft.FSharp.Core.FSharpOption<PageLayout>, Microsoft.FSharp.Core.FSharpOption<PageActions>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>, Identifier, System.Collections.Immutable.ImmutableArray<Position>>>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, System.Collections.Immutable.ImmutableArray<Position>>>, Unit> xbacc, System.Collections.Immutable.ImmutableArray<Position> p)
       {
         return xbacc.Result;
       }
-      internal static readonly PrismPathResolution.lk cul = new PrismPathResolution.lk();
+      internal static readonly PrismPathResolution.XmlPortHandler cul = new PrismPathResolution.XmlPortHandler();
     }
     /// <summary>
     /// Handler for a codeunit-like object made of properties, procedures and events; it returns
     /// unit and ignores every fold.
     /// </summary>
     [System.Serializable]
-    internal sealed class ll : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Property, Unit>, Vallavan.Folder.Folded<ProcedureDeclaration, Unit>, Vallavan.Folder.Folded<EventDeclaration, Unit>, Unit>
+    internal sealed class ControlAddInBodyHandler : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Property, Unit>, Vallavan.Folder.Folded<ProcedureDeclaration, Unit>, Vallavan.Folder.Folded<EventDeclaration, Unit>, Unit>
     {
-      internal ll()
+      internal ControlAddInBodyHandler()
       {
       }
       public override Unit Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Property, Unit> pacc, Vallavan.Folder.Folded<ProcedureDeclaration, Unit> pdacc, Vallavan.Folder.Folded<EventDeclaration, Unit> edacc)
       {
         return null;
       }
-      internal static readonly PrismPathResolution.ll cum = new PrismPathResolution.ll();
+      internal static readonly PrismPathResolution.ControlAddInBodyHandler cum = new PrismPathResolution.ControlAddInBodyHandler();
     }
     /// <summary>
     /// Handler for a body that has a name but no numeric id; it forwards the combined body fold's
     /// Result.
     /// </summary>
     [System.Serializable]
-    internal sealed class lm : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, string, Vallavan.Folder.Folded<System.Tuple<Property, ProcedureDeclaration, EventDeclaration>, Unit>, System.Collections.Immutable.ImmutableArray<Position>, Unit>
+    internal sealed class ControlAddInHandler : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, string, Vallavan.Folder.Folded<System.Tuple<Property, ProcedureDeclaration, EventDeclaration>, Unit>, System.Collections.Immutable.ImmutableArray<Position>, Unit>
     {
-      internal lm()
+      internal ControlAddInHandler()
       {
       }
       public override Unit Invoke(SemanticAnalysis.NodePath ctx, string name, Vallavan.Folder.Folded<System.Tuple<Property, ProcedureDeclaration, EventDeclaration>, Unit> bacc, System.Collections.Immutable.ImmutableArray<Position> p)
       {
         return bacc.Result;
       }
-      internal static readonly PrismPathResolution.lm cun = new PrismPathResolution.lm();
+      internal static readonly PrismPathResolution.ControlAddInHandler cun = new PrismPathResolution.ControlAddInHandler();
     }
     /// <summary>
     /// Handler for an enum's property and value folds; it returns unit.
     /// </summary>
     [System.Serializable]
-    internal sealed class ln : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Property, Unit>, Vallavan.Folder.Folded<EnumValue, Unit>, Unit>
+    internal sealed class EnumBodyHandler : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Property, Unit>, Vallavan.Folder.Folded<EnumValue, Unit>, Unit>
     {
-      internal ln()
+      internal EnumBodyHandler()
       {
       }
       public override Unit Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Property, Unit> pacc, Vallavan.Folder.Folded<EnumValue, Unit> vacc)
       {
         return null;
       }
-      internal static readonly PrismPathResolution.ln cuo = new PrismPathResolution.ln();
+      internal static readonly PrismPathResolution.EnumBodyHandler cuo = new PrismPathResolution.EnumBodyHandler();
     }
     /// <summary>
     /// Curried handler for an enum declaration that lists implemented interfaces; the list may be
@@ -239,25 +239,25 @@ namespace Vallavan.Semantics.PrismPath
     /// positions.
     /// </summary>
     [System.Serializable]
-    internal sealed class lo : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, FSharpList<ObjectReference>, Vallavan.Folder.Folded<System.Tuple<Property, EnumValue>, Unit>, FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, Unit>>
+    internal sealed class EnumHandler : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, FSharpList<ObjectReference>, Vallavan.Folder.Folded<System.Tuple<Property, EnumValue>, Unit>, FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, Unit>>
     {
-      internal lo()
+      internal EnumHandler()
       {
       }
       public override FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, Unit> Invoke(SemanticAnalysis.NodePath ctx, int id, string name, Microsoft.FSharp.Collections.FSharpList<ObjectReference> interfaces, Vallavan.Folder.Folded<System.Tuple<Property, EnumValue>, Unit> bacc)
       {
-        return new PrismPathResolution.lp(this, ctx, id, name, interfaces, bacc);
+        return new PrismPathResolution.EnumHandlerAtPositions(this, ctx, id, name, interfaces, bacc);
       }
-      internal static readonly PrismPathResolution.lo cup = new PrismPathResolution.lo();
+      internal static readonly PrismPathResolution.EnumHandler cup = new PrismPathResolution.EnumHandler();
     }
     /// <summary>
     /// Second stage of the enum handler. The interface list is captured but not read; only the body
     /// fold's Result is returned.
     /// </summary>
     [System.Serializable]
-    internal sealed class lp : FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, Unit>
+    internal sealed class EnumHandlerAtPositions : FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, Unit>
     {
-      internal lp(PrismPathResolution.lo a, SemanticAnalysis.NodePath ctx, int id, string name, Microsoft.FSharp.Collections.FSharpList<ObjectReference> interfaces, Vallavan.Folder.Folded<System.Tuple<Property, EnumValue>, Unit> bacc)
+      internal EnumHandlerAtPositions(PrismPathResolution.EnumHandler a, SemanticAnalysis.NodePath ctx, int id, string name, Microsoft.FSharp.Collections.FSharpList<ObjectReference> interfaces, Vallavan.Folder.Folded<System.Tuple<Property, EnumValue>, Unit> bacc)
       {
         this.parent = a;
         this.ctx = ctx;
@@ -267,7 +267,7 @@ namespace Vallavan.Semantics.PrismPath
         this.bacc = bacc;
       }
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      public PrismPathResolution.lo parent;
+      public PrismPathResolution.EnumHandler parent;
       public SemanticAnalysis.NodePath ctx;
       public int id;
       public string name;
@@ -283,25 +283,25 @@ namespace Vallavan.Semantics.PrismPath
     /// the enum handler but with a single reference in place of the interface list.
     /// </summary>
     [System.Serializable]
-    internal sealed class lq : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, ObjectReference, Vallavan.Folder.Folded<System.Tuple<Property, EnumValue>, Unit>, FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, Unit>>
+    internal sealed class EnumExtensionHandler : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, ObjectReference, Vallavan.Folder.Folded<System.Tuple<Property, EnumValue>, Unit>, FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, Unit>>
     {
-      internal lq()
+      internal EnumExtensionHandler()
       {
       }
       public override FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, Unit> Invoke(SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference oref, Vallavan.Folder.Folded<System.Tuple<Property, EnumValue>, Unit> bacc)
       {
-        return new PrismPathResolution.lr(this, ctx, id, name, oref, bacc);
+        return new PrismPathResolution.EnumExtensionHandlerAtPositions(this, ctx, id, name, oref, bacc);
       }
-      internal static readonly PrismPathResolution.lq cur = new PrismPathResolution.lq();
+      internal static readonly PrismPathResolution.EnumExtensionHandler cur = new PrismPathResolution.EnumExtensionHandler();
     }
     /// <summary>
     /// Second stage of the enum-extension handler; the reference and positions are captured but the
     /// value is only the body fold's Result.
     /// </summary>
     [System.Serializable]
-    internal sealed class lr : FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, Unit>
+    internal sealed class EnumExtensionHandlerAtPositions : FSharpFunc<System.Collections.Immutable.ImmutableArray<Position>, Unit>
     {
-      internal lr(PrismPathResolution.lq a, SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference oref, Vallavan.Folder.Folded<System.Tuple<Property, EnumValue>, Unit> bacc)
+      internal EnumExtensionHandlerAtPositions(PrismPathResolution.EnumExtensionHandler a, SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference oref, Vallavan.Folder.Folded<System.Tuple<Property, EnumValue>, Unit> bacc)
       {
         this.parent = a;
         this.ctx = ctx;
@@ -311,7 +311,7 @@ namespace Vallavan.Semantics.PrismPath
         this.bacc = bacc;
       }
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      public PrismPathResolution.lq parent;
+      public PrismPathResolution.EnumExtensionHandler parent;
       public SemanticAnalysis.NodePath ctx;
       public int id;
       public string name;

@@ -149,7 +149,7 @@ namespace Vallavan.Semantics.PrismPath
     [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
     [global::System.Runtime.CompilerServices.SpecialName]
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-    internal sealed partial class mb : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Syntax.AlPrismPath.PrismPathStep>
+    internal sealed partial class NodeStepPathSteps : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<global::Vallavan.Syntax.AlPrismPath.PrismPathStep>
     {
       public global::Vallavan.Semantics.SemanticAnalysis.NodePath nodePath;
       public global::Vallavan.Semantics.PrismPath.QNaming qnaming;
@@ -160,7 +160,7 @@ namespace Vallavan.Semantics.PrismPath
       public int pc;
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Vallavan.Syntax.AlPrismPath.PrismPathStep current;
-      public mb(global::Vallavan.Semantics.SemanticAnalysis.NodePath nodePath, global::Vallavan.Semantics.PrismPath.QNaming qnaming, global::Microsoft.FSharp.Core.FSharpOption<int> overloadIndex, global::Vallavan.Index.WorkspaceSymbolIndex symbols, global::Vallavan.Semantics.SemanticAnalysis.NodePath subpath, int pc, global::Vallavan.Syntax.AlPrismPath.PrismPathStep current)
+      public NodeStepPathSteps(global::Vallavan.Semantics.SemanticAnalysis.NodePath nodePath, global::Vallavan.Semantics.PrismPath.QNaming qnaming, global::Microsoft.FSharp.Core.FSharpOption<int> overloadIndex, global::Vallavan.Index.WorkspaceSymbolIndex symbols, global::Vallavan.Semantics.SemanticAnalysis.NodePath subpath, int pc, global::Vallavan.Syntax.AlPrismPath.PrismPathStep current)
       {
         this.nodePath = nodePath;
         this.qnaming = qnaming;
