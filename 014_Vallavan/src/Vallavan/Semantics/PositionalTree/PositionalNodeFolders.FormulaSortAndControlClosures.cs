@@ -7,13 +7,13 @@ using Microsoft.FSharp.Core;
 
 static partial class PositionalNodeFolders
 {
-    internal sealed partial class tb : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.CalcMethod, Boolean, Vallavan.Folder.Folded<Vallavan.Syntax.QualifiedName, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Condition>, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed partial class AppendCalcFormulaResults : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.CalcMethod, Boolean, Vallavan.Folder.Folded<Vallavan.Syntax.QualifiedName, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Condition>, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         /// <summary>
         /// The initial nodes are stored as given and go at the front of every result, ahead of
         /// anything folded from the children.
         /// </summary>
-        internal tb(IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+        internal AppendCalcFormulaResults(IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
             this.initial = initial;
         }
 
@@ -28,15 +28,15 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class tc : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.OrderByExpression, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.OrderByExpression>, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class AppendOrderBySequence : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.OrderByExpression, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.OrderByExpression>, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         /// <summary>
         /// Stateless, so one shared instance serves every call. The same holds for the other
         /// Instance fields in this file.
         /// </summary>
-        internal static readonly tc Instance = new tc();
+        internal static readonly AppendOrderBySequence Instance = new AppendOrderBySequence();
 
-        internal tc() {
+        internal AppendOrderBySequence() {
         }
 
         /// <summary>
@@ -48,11 +48,11 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class te : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.SortDirection, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Identifier>, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class PassSortFieldsResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.SortDirection, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Identifier>, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
-        internal static readonly te Instance = new te();
+        internal static readonly PassSortFieldsResult Instance = new PassSortFieldsResult();
 
-        internal te() {
+        internal PassSortFieldsResult() {
         }
 
         /// <summary>
@@ -64,11 +64,11 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class tf : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Identifier>, IEnumerable<Vallavan.Semantics.PositionalNode>>, FSharpOption<Vallavan.Syntax.SortDirection>, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Condition>, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class AppendTableViewResults : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Identifier>, IEnumerable<Vallavan.Semantics.PositionalNode>>, FSharpOption<Vallavan.Syntax.SortDirection>, Vallavan.Folder.Folded<FSharpList<Vallavan.Syntax.Condition>, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
-        internal static readonly tf Instance = new tf();
+        internal static readonly AppendTableViewResults Instance = new AppendTableViewResults();
 
-        internal tf() {
+        internal AppendTableViewResults() {
         }
 
         /// <summary>
@@ -96,11 +96,11 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class th : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class AppendPageControlSequence : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
-        internal static readonly th Instance = new th();
+        internal static readonly AppendPageControlSequence Instance = new AppendPageControlSequence();
 
-        internal th() {
+        internal AppendPageControlSequence() {
         }
 
         /// <summary>
@@ -237,31 +237,31 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class tq : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.PageGroupKind, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, FSharpFunc<Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>>
+    internal sealed class PageGroupBinder : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.PageGroupKind, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, FSharpFunc<Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>>
     {
-        internal static readonly tq Instance = new tq();
+        internal static readonly PageGroupBinder Instance = new PageGroupBinder();
 
-        internal tq() {
+        internal PageGroupBinder() {
         }
 
         /// <summary>
         /// Takes five arguments and returns a one-argument function rather than the final sequence,
         /// so a group's actions are folded separately from its properties and controls. The
-        /// returned ts holds the first five results until the actions result arrives.
+        /// returned PageGroupContinuation holds the first five results until the actions result arrives.
         /// </summary>
         public override FSharpFunc<Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.PageGroupKind kind, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>> pcacc) =>
-            new ts(this, ctx, kind, id, pacc, pcacc);
+            new PageGroupContinuation(this, ctx, kind, id, pacc, pcacc);
     }
 
     /// <summary>
-    /// Second stage of tq: it keeps the context, group kind, identifier and the two earlier
+    /// Second stage of PageGroupBinder: it keeps the context, group kind, identifier and the two earlier
     /// accumulators. Only pacc and pcacc are read when it is invoked. The other captured values are
     /// held but never read here.
     /// </summary>
     [Serializable]
-    internal sealed class ts : FSharpFunc<Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class PageGroupContinuation : FSharpFunc<Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
-        public tq parent;
+        public PageGroupBinder parent;
 
         public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -273,7 +273,7 @@ static partial class PositionalNodeFolders
 
         public Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>> pcacc;
 
-        internal ts(tq parent, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.PageGroupKind kind, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>> pcacc) {
+        internal PageGroupContinuation(PageGroupBinder parent, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.PageGroupKind kind, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>> pcacc) {
             this.parent = parent;
             this.ctx = ctx;
             this.kind = kind;
@@ -309,11 +309,11 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class tu : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.PageControlArea, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.PageControlArea, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class AppendControlAreaSequence : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.PageControlArea, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.PageControlArea, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
-        internal static readonly tu Instance = new tu();
+        internal static readonly AppendControlAreaSequence Instance = new AppendControlAreaSequence();
 
-        internal tu() {
+        internal AppendControlAreaSequence() {
         }
 
         /// <summary>
@@ -333,7 +333,7 @@ static partial class PositionalNodeFolders
 
         /// <summary>
         /// For this element, control nodes come before property nodes, the reverse of the order in
-        /// ts. The identifier adds nothing.
+        /// PageGroupContinuation. The identifier adds nothing.
         /// </summary>
         public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier aid, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>> pcacc, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc) =>
             Microsoft.FSharp.Collections.SeqModule.Append<Vallavan.Semantics.PositionalNode>((pcacc.Result), (pacc.Result));
@@ -356,11 +356,11 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class tx : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class AppendPageActionSequence : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.PageAction, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
-        internal static readonly tx Instance = new tx();
+        internal static readonly AppendPageActionSequence Instance = new AppendPageActionSequence();
 
-        internal tx() {
+        internal AppendPageActionSequence() {
         }
 
         /// <summary>
