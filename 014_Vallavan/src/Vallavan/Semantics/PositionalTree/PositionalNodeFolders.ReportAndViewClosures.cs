@@ -6,10 +6,10 @@ namespace Vallavan.Semantics.PositionalTree
   internal static partial class PositionalNodeFolders
   {
     [global::System.Serializable]
-    internal sealed class vl : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class AppendIdentifierAndPropertyResults : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal vl()
+      internal AppendIdentifierAndPropertyResults()
       {
       }
 
@@ -18,19 +18,19 @@ namespace Vallavan.Semantics.PositionalTree
         return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.PositionalNode>(idacc.Result, pacc.Result);
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vl daz;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendIdentifierAndPropertyResults daz;
 
-      static vl()
+      static AppendIdentifierAndPropertyResults()
       {
-        daz = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vl();
+        daz = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendIdentifierAndPropertyResults();
       }
     }
 
     [global::System.Serializable]
-    internal sealed class vm : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Positioning, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.Identifier>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class AppendViewNameAndViewResults : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Positioning, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.Identifier>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal vm()
+      internal AppendViewNameAndViewResults()
       {
       }
 
@@ -39,11 +39,11 @@ namespace Vallavan.Semantics.PositionalTree
         return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.PositionalNode>(idOptacc.Result, viewacc.Result);
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vm dba;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendViewNameAndViewResults dba;
 
-      static vm()
+      static AppendViewNameAndViewResults()
       {
-        dba = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vm();
+        dba = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendViewNameAndViewResults();
       }
     }
 
@@ -61,13 +61,13 @@ namespace Vallavan.Semantics.PositionalTree
     }
 
     [global::System.Serializable]
-    internal sealed class vn : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class ViewChangesInitial : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal vn(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial)
+      internal ViewChangesInitial(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial)
       {
         this.initial = initial;
       }
@@ -79,10 +79,10 @@ namespace Vallavan.Semantics.PositionalTree
     }
 
     [global::System.Serializable]
-    internal sealed class vo : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class ViewChangesAppend : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal vo()
+      internal ViewChangesAppend()
       {
       }
 
@@ -91,19 +91,19 @@ namespace Vallavan.Semantics.PositionalTree
         return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.PositionalNode>(view1acc.Result, view2acc.Result);
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vo dbb;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ViewChangesAppend dbb;
 
-      static vo()
+      static ViewChangesAppend()
       {
-        dbb = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vo();
+        dbb = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ViewChangesAppend();
       }
     }
 
     [global::System.Serializable]
-    internal sealed class vp : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class ViewChangeResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ViewChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal vp()
+      internal ViewChangeResult()
       {
       }
 
@@ -112,19 +112,19 @@ namespace Vallavan.Semantics.PositionalTree
         return viewacc.Result;
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vp dbc;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ViewChangeResult dbc;
 
-      static vp()
+      static ViewChangeResult()
       {
-        dbc = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vp();
+        dbc = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ViewChangeResult();
       }
     }
 
     [global::System.Serializable]
-    internal sealed class vq : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class DataSetResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal vq()
+      internal DataSetResult()
       {
       }
 
@@ -133,22 +133,22 @@ namespace Vallavan.Semantics.PositionalTree
         return dsiacc.Result;
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vq dbd;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.DataSetResult dbd;
 
-      static vq()
+      static DataSetResult()
       {
-        dbd = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vq();
+        dbd = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.DataSetResult();
       }
     }
 
     [global::System.Serializable]
-    internal sealed class vr : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class DataItemsInitial : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal vr(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial)
+      internal DataItemsInitial(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial)
       {
         this.initial = initial;
       }
@@ -160,10 +160,10 @@ namespace Vallavan.Semantics.PositionalTree
     }
 
     [global::System.Serializable]
-    internal sealed class vt : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class DataItemsAppend : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItems, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal vt()
+      internal DataItemsAppend()
       {
       }
 
@@ -172,42 +172,42 @@ namespace Vallavan.Semantics.PositionalTree
         return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.PositionalNode>(dsi1acc.Result, dsi2acc.Result);
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vt dbe;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.DataItemsAppend dbe;
 
-      static vt()
+      static DataItemsAppend()
       {
-        dbe = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vt();
+        dbe = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.DataItemsAppend();
       }
     }
 
     [global::System.Serializable]
-    internal sealed class vu : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>>
+    internal sealed class ReportDataItemBinder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.ObjectReference, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal vu()
+      internal ReportDataItemBinder()
       {
       }
 
       [global::System.Diagnostics.DebuggerNonUserCode]
       public override global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eltacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc)
       {
-        var closure = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vv(this, ctx, id, tref, eltacc, pacc);
+        var closure = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportDataItemContinuation(this, ctx, id, tref, eltacc, pacc);
         return closure;
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vu dbf;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportDataItemBinder dbf;
 
-      static vu()
+      static ReportDataItemBinder()
       {
-        dbf = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vu();
+        dbf = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportDataItemBinder();
       }
     }
 
     [global::System.Serializable]
-    internal sealed class vv : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class ReportDataItemContinuation : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-      public global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vu parent;
+      public global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportDataItemBinder parent;
 
       public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -220,7 +220,7 @@ namespace Vallavan.Semantics.PositionalTree
       public global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal vv(global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vu parent, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eltacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc)
+      internal ReportDataItemContinuation(global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportDataItemBinder parent, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eltacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc)
       {
         this.parent = parent;
         this.ctx = ctx;
@@ -237,13 +237,13 @@ namespace Vallavan.Semantics.PositionalTree
     }
 
     [global::System.Serializable]
-    internal sealed class vw : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class ColumnsInitial : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal vw(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial)
+      internal ColumnsInitial(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial)
       {
         this.initial = initial;
       }
@@ -255,10 +255,10 @@ namespace Vallavan.Semantics.PositionalTree
     }
 
     [global::System.Serializable]
-    internal sealed class vx : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportColumns, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportColumns, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class ColumnsAppend : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportColumns, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportColumns, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal vx()
+      internal ColumnsAppend()
       {
       }
 
@@ -267,42 +267,42 @@ namespace Vallavan.Semantics.PositionalTree
         return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.PositionalNode>(dsi1acc.Result, dsi2acc.Result);
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vx dbh;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ColumnsAppend dbh;
 
-      static vx()
+      static ColumnsAppend()
       {
-        dbh = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vx();
+        dbh = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ColumnsAppend();
       }
     }
 
     [global::System.Serializable]
-    internal sealed class vy : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Syntax.Position, global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>>
+    internal sealed class ReportColumnBinder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Syntax.Position, global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal vy()
+      internal ReportColumnBinder()
       {
       }
 
       [global::System.Diagnostics.DebuggerNonUserCode]
       public override global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc, global::Vallavan.Syntax.Position epos)
       {
-        var closure = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vz(this, ctx, id, eacc, pacc, epos);
+        var closure = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportColumnContinuation(this, ctx, id, eacc, pacc, epos);
         return closure;
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vy dbi;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportColumnBinder dbi;
 
-      static vy()
+      static ReportColumnBinder()
       {
-        dbi = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vy();
+        dbi = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportColumnBinder();
       }
     }
 
     [global::System.Serializable]
-    internal sealed class vz : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class ReportColumnContinuation : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-      public global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vy parent;
+      public global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportColumnBinder parent;
 
       public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -315,7 +315,7 @@ namespace Vallavan.Semantics.PositionalTree
       public global::Vallavan.Syntax.Position epos;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal vz(global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vy parent, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc, global::Vallavan.Syntax.Position epos)
+      internal ReportColumnContinuation(global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportColumnBinder parent, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Expression, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc, global::Vallavan.Syntax.Position epos)
       {
         this.parent = parent;
         this.ctx = ctx;
@@ -332,13 +332,13 @@ namespace Vallavan.Semantics.PositionalTree
     }
 
     [global::System.Serializable]
-    internal sealed class wa : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class DataItemElementsInitial : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal wa(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial)
+      internal DataItemElementsInitial(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial)
       {
         this.initial = initial;
       }
@@ -350,10 +350,10 @@ namespace Vallavan.Semantics.PositionalTree
     }
 
     [global::System.Serializable]
-    internal sealed class wb : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class DataItemElementsAppend : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal wb()
+      internal DataItemElementsAppend()
       {
       }
 
@@ -362,19 +362,19 @@ namespace Vallavan.Semantics.PositionalTree
         return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.PositionalNode>(di1acc.Result, di2acc.Result);
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wb dbk;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.DataItemElementsAppend dbk;
 
-      static wb()
+      static DataItemElementsAppend()
       {
-        dbk = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wb();
+        dbk = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.DataItemElementsAppend();
       }
     }
 
     [global::System.Serializable]
-    internal sealed class wc : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class ReportElementResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal wc()
+      internal ReportElementResult()
       {
       }
 
@@ -383,19 +383,19 @@ namespace Vallavan.Semantics.PositionalTree
         return reacc.Result;
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wc dbl;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportElementResult dbl;
 
-      static wc()
+      static ReportElementResult()
       {
-        dbl = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wc();
+        dbl = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportElementResult();
       }
     }
 
     [global::System.Serializable]
-    internal sealed class wd : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class ReportLayoutResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal wd()
+      internal ReportLayoutResult()
       {
       }
 
@@ -404,22 +404,22 @@ namespace Vallavan.Semantics.PositionalTree
         return rlacc.Result;
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wd dbm;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportLayoutResult dbm;
 
-      static wd()
+      static ReportLayoutResult()
       {
-        dbm = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wd();
+        dbm = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportLayoutResult();
       }
     }
 
     [global::System.Serializable]
-    internal sealed class we : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class ReportLayoutsInitial : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal we(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial)
+      internal ReportLayoutsInitial(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial)
       {
         this.initial = initial;
       }
@@ -431,10 +431,10 @@ namespace Vallavan.Semantics.PositionalTree
     }
 
     [global::System.Serializable]
-    internal sealed class wf : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class ReportLayoutsAppend : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal wf()
+      internal ReportLayoutsAppend()
       {
       }
 
@@ -443,19 +443,19 @@ namespace Vallavan.Semantics.PositionalTree
         return global::Microsoft.FSharp.Collections.SeqModule.Append<global::Vallavan.Semantics.PositionalNode>(rl1acc.Result, rl2acc.Result);
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wf dbn;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportLayoutsAppend dbn;
 
-      static wf()
+      static ReportLayoutsAppend()
       {
-        dbn = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wf();
+        dbn = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportLayoutsAppend();
       }
     }
 
     [global::System.Serializable]
-    internal sealed class wg : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class IdentifierPropertiesResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal wg()
+      internal IdentifierPropertiesResult()
       {
       }
 
@@ -464,19 +464,19 @@ namespace Vallavan.Semantics.PositionalTree
         return pacc.Result;
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wg dbo;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.IdentifierPropertiesResult dbo;
 
-      static wg()
+      static IdentifierPropertiesResult()
       {
-        dbo = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wg();
+        dbo = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.IdentifierPropertiesResult();
       }
     }
 
     [global::System.Serializable]
-    internal sealed class wh : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLabel, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class ReportLabelResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLabel, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal wh()
+      internal ReportLabelResult()
       {
       }
 
@@ -485,11 +485,11 @@ namespace Vallavan.Semantics.PositionalTree
         return rlacc.Result;
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wh dbp;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportLabelResult dbp;
 
-      static wh()
+      static ReportLabelResult()
       {
-        dbp = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.wh();
+        dbp = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportLabelResult();
       }
     }
   }
