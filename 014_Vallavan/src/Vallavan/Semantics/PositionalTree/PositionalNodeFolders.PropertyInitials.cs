@@ -7,13 +7,13 @@ using Microsoft.FSharp.Core;
 
 namespace Vallavan.Semantics.PositionalTree {
     internal static partial class PositionalNodeFolders {
-        internal sealed partial class ri : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, string, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+        internal sealed partial class StringPropertyInitial : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, string, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
             /// <summary>
             /// Keeps the accumulated sequence so that Invoke can return it unchanged for every
             /// property of this kind.
             /// </summary>
             internal readonly System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial;
-            internal ri(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+            internal StringPropertyInitial(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
                 this.initial = initial;
             }
             public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, string v, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
@@ -23,25 +23,25 @@ namespace Vallavan.Semantics.PositionalTree {
             }
         }
         [Serializable]
-        internal sealed class rj : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, string, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+        internal sealed class TextPropertyInitial : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, string, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
             public System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial;
             /// <summary>
             /// The sequence given here is the one Invoke will return; this field is public, so
             /// reassigning it changes what later calls return.
             /// </summary>
-            internal rj(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+            internal TextPropertyInitial(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
                 this.initial = initial;
             }
             public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, string v, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
-                // Same pass-through as ri for a second text-valued property shape; the value, key
+                // Same pass-through as StringPropertyInitial for a second text-valued property shape; the value, key
                 // and positions are ignored.
                 return initial;
             }
         }
         [Serializable]
-        internal sealed class rk : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Microsoft.FSharp.Collections.FSharpList<string>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+        internal sealed class StringListPropertyInitial : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Microsoft.FSharp.Collections.FSharpList<string>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
             public System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial;
-            internal rk(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+            internal StringListPropertyInitial(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
                 this.initial = initial;
             }
             public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, Microsoft.FSharp.Collections.FSharpList<string> v, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
@@ -51,28 +51,28 @@ namespace Vallavan.Semantics.PositionalTree {
             }
         }
         [Serializable]
-        internal sealed class rm : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, string, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.LabelAttributes>, FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> {
+        internal sealed class LabelPropertyInitial : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, string, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.LabelAttributes>, FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> {
             public System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial;
             /// <summary>
-            /// The stored sequence is handed to every rn this instance creates, and rn.Invoke
+            /// The stored sequence is handed to every LabelPropertyInitialApplied this instance creates, and LabelPropertyInitialApplied.Invoke
             /// returns the value read from this instance at call time.
             /// </summary>
-            internal rm(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+            internal LabelPropertyInitial(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
                 this.initial = initial;
             }
             /// <summary>
             /// The fold applies this callback in two stages: these five arguments first, then the
-            /// positions through the returned rn, so a caller that passes all six at once still
-            /// ends up calling rn.Invoke.
+            /// positions through the returned LabelPropertyInitialApplied, so a caller that passes all six at once still
+            /// ends up calling LabelPropertyInitialApplied.Invoke.
             /// </summary>
             public override FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, string v, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.LabelAttributes> attributes) {
-                return new rn(initial, this, ctx, node, k, v, attributes);
+                return new LabelPropertyInitialApplied(initial, this, ctx, node, k, v, attributes);
             }
         }
         [Serializable]
-        internal sealed class rn : FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+        internal sealed class LabelPropertyInitialApplied : FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
             public System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial;
-            public rm parent;
+            public LabelPropertyInitial parent;
             public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
             public Vallavan.Syntax.Property node;
             public Vallavan.Syntax.Identifier k;
@@ -81,7 +81,7 @@ namespace Vallavan.Semantics.PositionalTree {
             /// <summary>
             /// Captures all five first-stage arguments, although Invoke uses none of them.
             /// </summary>
-            internal rn(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial, rm parent, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, string v, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.LabelAttributes> attributes) {
+            internal LabelPropertyInitialApplied(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial, LabelPropertyInitial parent, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, string v, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.LabelAttributes> attributes) {
                 this.initial = initial;
                 this.parent = parent;
                 this.ctx = ctx;
@@ -92,20 +92,20 @@ namespace Vallavan.Semantics.PositionalTree {
             }
             /// <summary>
             /// None of the captured arguments or the positions are used, so every invocation
-            /// returns the same sequence that rm was built with.
+            /// returns the same sequence that LabelPropertyInitial was built with.
             /// </summary>
             public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
                 var owner = parent;
-                // Reads initial through the parent rm rather than through the copy captured in
+                // Reads initial through the parent LabelPropertyInitial rather than through the copy captured in
                 // this object; the two only differ if one of the public fields is reassigned after
                 // construction.
                 return owner.initial;
             }
         }
         [Serializable]
-        internal sealed class ro : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+        internal sealed class OptionalIdentifierListPropertyInitial : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
             public System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial;
-            internal ro(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+            internal OptionalIdentifierListPropertyInitial(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
                 this.initial = initial;
             }
             public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.Identifier>> vs, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
@@ -115,9 +115,9 @@ namespace Vallavan.Semantics.PositionalTree {
             }
         }
         [Serializable]
-        internal sealed class rq : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.IdentifierEqualsString>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+        internal sealed class IdentifierEqualsStringListPropertyInitial : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.IdentifierEqualsString>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
             public System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial;
-            internal rq(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+            internal IdentifierEqualsStringListPropertyInitial(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
                 this.initial = initial;
             }
             public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.IdentifierEqualsString> iess, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
@@ -127,9 +127,9 @@ namespace Vallavan.Semantics.PositionalTree {
             }
         }
         [Serializable]
-        internal sealed class rr : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.QualifiedNameEqualsQualifiedName>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+        internal sealed class QualifiedNameMappingListPropertyInitial : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.QualifiedNameEqualsQualifiedName>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
             public System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial;
-            internal rr(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+            internal QualifiedNameMappingListPropertyInitial(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
                 this.initial = initial;
             }
             public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.QualifiedNameEqualsQualifiedName> v, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
@@ -139,9 +139,9 @@ namespace Vallavan.Semantics.PositionalTree {
             }
         }
         [Serializable]
-        internal sealed class rs : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, int, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+        internal sealed class IntegerPropertyInitial : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, int, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
             public System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial;
-            internal rs(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+            internal IntegerPropertyInitial(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
                 this.initial = initial;
             }
             public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, int v, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
@@ -151,9 +151,9 @@ namespace Vallavan.Semantics.PositionalTree {
             }
         }
         [Serializable]
-        internal sealed class rt : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, bool, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+        internal sealed class BooleanPropertyInitial : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, bool, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
             public System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial;
-            internal rt(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+            internal BooleanPropertyInitial(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
                 this.initial = initial;
             }
             public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, bool v, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
@@ -163,9 +163,9 @@ namespace Vallavan.Semantics.PositionalTree {
             }
         }
         [Serializable]
-        internal sealed class ru : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Syntax.ObjectReference, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+        internal sealed class ObjectReferencePropertyInitial : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Syntax.ObjectReference, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
             public System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial;
-            internal ru(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+            internal ObjectReferencePropertyInitial(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
                 this.initial = initial;
             }
             public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, Vallavan.Syntax.ObjectReference v, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
@@ -175,9 +175,9 @@ namespace Vallavan.Semantics.PositionalTree {
             }
         }
         [Serializable]
-        internal sealed class rv : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.ObjectReference>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+        internal sealed class ObjectReferenceListPropertyInitial : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.ObjectReference>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
             public System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial;
-            internal rv(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+            internal ObjectReferenceListPropertyInitial(System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
                 this.initial = initial;
             }
             public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.ObjectReference> v, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
@@ -187,8 +187,8 @@ namespace Vallavan.Semantics.PositionalTree {
             }
         }
         [Serializable]
-        internal sealed class rw : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Permission, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
-            internal rw() {
+        internal sealed class PermissionPropertyResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Permission, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+            internal PermissionPropertyResult() {
             }
             public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, Vallavan.Folder.Folded<Vallavan.Syntax.Permission, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> permacc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
                 // The property's value was already folded into permacc, so its Result is the
@@ -197,30 +197,30 @@ namespace Vallavan.Semantics.PositionalTree {
             }
 
             /// <summary>
-            /// rw holds no state, so this one shared instance can serve every call instead of
+            /// PermissionPropertyResult holds no state, so this one shared instance can serve every call instead of
             /// allocating per property.
             /// </summary>
-            internal static readonly rw cya = new rw();
+            internal static readonly PermissionPropertyResult cya = new PermissionPropertyResult();
         }
         [Serializable]
-        internal sealed class rx : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Syntax.Position, FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> {
-            internal rx() {
+        internal sealed class ExpressionPropertyResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Syntax.Position, FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> {
+            internal ExpressionPropertyResult() {
             }
             public override FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> eacc, Vallavan.Syntax.Position epos) {
                 // Returns a closure over the folded expression and its position; the result is
                 // only produced once the caller supplies the positions in a second call.
-                return new ry(this, ctx, node, k, eacc, epos);
+                return new ExpressionPropertyResultApplied(this, ctx, node, k, eacc, epos);
             }
 
             /// <summary>
-            /// rx captures nothing at construction, so one shared instance is reused; per-call
-            /// state lives in the ry it returns.
+            /// ExpressionPropertyResult captures nothing at construction, so one shared instance is reused; per-call
+            /// state lives in the ExpressionPropertyResultApplied it returns.
             /// </summary>
-            internal static readonly rx cyb = new rx();
+            internal static readonly ExpressionPropertyResult cyb = new ExpressionPropertyResult();
         }
         [Serializable]
-        internal sealed class ry : FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
-            public rx parent;
+        internal sealed class ExpressionPropertyResultApplied : FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+            public ExpressionPropertyResult parent;
             public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
             public Vallavan.Syntax.Property node;
             public Vallavan.Syntax.Identifier k;
@@ -230,7 +230,7 @@ namespace Vallavan.Semantics.PositionalTree {
             /// Stores the first-stage arguments until the positions arrive; only eacc is read
             /// later.
             /// </summary>
-            internal ry(rx parent, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> eacc, Vallavan.Syntax.Position epos) {
+            internal ExpressionPropertyResultApplied(ExpressionPropertyResult parent, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> eacc, Vallavan.Syntax.Position epos) {
                 this.parent = parent;
                 this.ctx = ctx;
                 this.node = node;
@@ -246,24 +246,24 @@ namespace Vallavan.Semantics.PositionalTree {
             }
         }
         [Serializable]
-        internal sealed class rz : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Syntax.Position, FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> {
-            internal rz() {
+        internal sealed class AlternateExpressionPropertyResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Syntax.Position, FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>> {
+            internal AlternateExpressionPropertyResult() {
             }
             public override FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> eacc, Vallavan.Syntax.Position epos) {
-                // Same shape as rx: the expression accumulator and its position are captured here
-                // and read back when the returned sa is given the positions.
-                return new sa(this, ctx, node, k, eacc, epos);
+                // Same shape as ExpressionPropertyResult: the expression accumulator and its position are captured here
+                // and read back when the returned AlternateExpressionPropertyResultApplied is given the positions.
+                return new AlternateExpressionPropertyResultApplied(this, ctx, node, k, eacc, epos);
             }
 
             /// <summary>
             /// Stateless, so a single shared instance is enough; each call's state is held by the
-            /// sa it creates.
+            /// AlternateExpressionPropertyResultApplied it creates.
             /// </summary>
-            internal static readonly rz cyd = new rz();
+            internal static readonly AlternateExpressionPropertyResult cyd = new AlternateExpressionPropertyResult();
         }
         [Serializable]
-        internal sealed class sa : FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
-            public rz parent;
+        internal sealed class AlternateExpressionPropertyResultApplied : FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+            public AlternateExpressionPropertyResult parent;
             public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
             public Vallavan.Syntax.Property node;
             public Vallavan.Syntax.Identifier k;
@@ -273,7 +273,7 @@ namespace Vallavan.Semantics.PositionalTree {
             /// Stores the first-stage arguments for the second call; only eacc is read when it
             /// runs.
             /// </summary>
-            internal sa(rz parent, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> eacc, Vallavan.Syntax.Position epos) {
+            internal AlternateExpressionPropertyResultApplied(AlternateExpressionPropertyResult parent, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> eacc, Vallavan.Syntax.Position epos) {
                 this.parent = parent;
                 this.ctx = ctx;
                 this.node = node;
@@ -282,15 +282,15 @@ namespace Vallavan.Semantics.PositionalTree {
                 this.epos = epos;
             }
             public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
-                // As in ry, only the expression accumulator's Result is returned; the other
+                // As in ExpressionPropertyResultApplied, only the expression accumulator's Result is returned; the other
                 // captured values and p are left unused.
                 var folded = eacc;
                 return folded.Result;
             }
         }
         [Serializable]
-        internal sealed class sc : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.TableRelation>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
-            internal sc() {
+        internal sealed class TableRelationsPropertyResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.TableRelation>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+            internal TableRelationsPropertyResult() {
             }
             public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier k, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.TableRelation>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> trsacc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
                 // The list of table relations was already folded into trsacc, so its Result is
@@ -299,14 +299,14 @@ namespace Vallavan.Semantics.PositionalTree {
             }
 
             /// <summary>
-            /// sc has no fields, so this shared instance is reused for every table-relation
+            /// TableRelationsPropertyResult has no fields, so this shared instance is reused for every table-relation
             /// property.
             /// </summary>
-            internal static readonly sc cyf = new sc();
+            internal static readonly TableRelationsPropertyResult cyf = new TableRelationsPropertyResult();
         }
         [Serializable]
-        internal sealed class se : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.ViewExpression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
-            internal se() {
+        internal sealed class ViewPropertyResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.ViewExpression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+            internal ViewPropertyResult() {
             }
             public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier s, Vallavan.Folder.Folded<Vallavan.Syntax.ViewExpression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> veacc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
                 // The view expression was already folded into veacc, so its Result is what this
@@ -315,14 +315,14 @@ namespace Vallavan.Semantics.PositionalTree {
             }
 
             /// <summary>
-            /// se has no fields, so this shared instance is reused for every view-expression
+            /// ViewPropertyResult has no fields, so this shared instance is reused for every view-expression
             /// property.
             /// </summary>
-            internal static readonly se cyg = new se();
+            internal static readonly ViewPropertyResult cyg = new ViewPropertyResult();
         }
         [Serializable]
-        internal sealed class sg : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.OrderByExpression>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
-            internal sg() {
+        internal sealed class OrderByPropertyResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.OrderByExpression>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
+            internal OrderByPropertyResult() {
             }
             public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Property node, Vallavan.Syntax.Identifier s, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.OrderByExpression>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> obesacc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) {
                 // The order-by list was already folded into obesacc, so its Result is passed on
@@ -331,9 +331,9 @@ namespace Vallavan.Semantics.PositionalTree {
             }
 
             /// <summary>
-            /// sg has no fields, so this shared instance is reused for every order-by property.
+            /// OrderByPropertyResult has no fields, so this shared instance is reused for every order-by property.
             /// </summary>
-            internal static readonly sg cyh = new sg();
+            internal static readonly OrderByPropertyResult cyh = new OrderByPropertyResult();
         }
         [Serializable]
         internal sealed partial class PassConditionListPropertyResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Property, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Condition>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> {
