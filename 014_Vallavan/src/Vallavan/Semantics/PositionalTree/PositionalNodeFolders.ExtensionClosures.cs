@@ -2,7 +2,7 @@ namespace Vallavan.Semantics.PositionalTree;
 
 internal static partial class PositionalNodeFolders
 {
-	internal sealed partial class ur : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionActions, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>>, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Syntax.Identifier, global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>>>
+	internal sealed partial class PageExtensionBodyBinder : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>>, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionActions, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>>, global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Syntax.Identifier, global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>>>
 	{
 		/// <summary>
 		/// Takes the five folded parts of the extension at once and returns a function still
@@ -16,26 +16,26 @@ internal static partial class PositionalNodeFolders
 			global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> pelacc,
 			global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionActions, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> peaacc,
 			global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> cacc) =>
-			new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.us(this, ctx, pacc, pelacc, peaacc, cacc);
+			new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.PageExtensionBodyContinuation(this, ctx, pacc, pelacc, peaacc, cacc);
 
 		/// <summary>
 		/// One shared instance is enough because this function keeps no state of its own; all state
 		/// lives in the closure it returns.
 		/// </summary>
-		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ur daj = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ur();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.PageExtensionBodyBinder daj = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.PageExtensionBodyBinder();
 	}
 
 	/// <summary>
-	/// Closure holding the parts captured by ur until the remaining two arguments arrive.
+	/// Closure holding the parts captured by PageExtensionBodyBinder until the remaining two arguments arrive.
 	/// </summary>
 	[global::System.Serializable]
-	internal sealed class us : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Syntax.Identifier, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class PageExtensionBodyContinuation : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Syntax.Identifier, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		/// <summary>
 		/// Back reference to the creating function; Invoke never reads it.
 		/// </summary>
 		[global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-		public global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ur owner;
+		public global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.PageExtensionBodyBinder owner;
 
 		public global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -48,8 +48,8 @@ internal static partial class PositionalNodeFolders
 		public global::Vallavan.Folder.Folded<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.VariableDeclarations>, global::Vallavan.Syntax.ProcedureDeclaration, global::Vallavan.Syntax.EventDeclaration, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> cacc;
 
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal us(
-			global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ur owner,
+		internal PageExtensionBodyContinuation(
+			global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.PageExtensionBodyBinder owner,
 			global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx,
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc,
 			global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageExtensionLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>> pelacc,
@@ -90,10 +90,10 @@ internal static partial class PositionalNodeFolders
 	}
 
 	[global::System.Serializable]
-	internal sealed class ut : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ConcreteControlChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class ConcreteControlChangeResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ConcreteControlChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal ut() { }
+		internal ConcreteControlChangeResult() { }
 
 		/// <summary>
 		/// A concrete control change contributes exactly the nodes already gathered for it; the
@@ -105,14 +105,14 @@ internal static partial class PositionalNodeFolders
 			global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) =>
 			cccacc.Result;
 
-		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ut dal = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ut();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ConcreteControlChangeResult dal = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ConcreteControlChangeResult();
 	}
 
 	[global::System.Serializable]
-	internal sealed class uu : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Positioning, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageControl, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class AppendAnchoredControlResults : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Positioning, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageControl, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal uu() { }
+		internal AppendAnchoredControlResults() { }
 
 		/// <summary>
 		/// Identifier nodes come before the control's nodes, so the anchor identifier precedes
@@ -125,14 +125,14 @@ internal static partial class PositionalNodeFolders
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageControl, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pcacc) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(aidacc.Result, pcacc.Result);
 
-		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uu dam = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uu();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendAnchoredControlResults dam = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendAnchoredControlResults();
 	}
 
 	[global::System.Serializable]
-	internal sealed class uv : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class AppendControlModifyResults : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal uv() { }
+		internal AppendControlModifyResults() { }
 
 		/// <summary>
 		/// Identifier nodes first, then property nodes; either part may be empty, which simply
@@ -144,14 +144,14 @@ internal static partial class PositionalNodeFolders
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(aidacc.Result, pacc.Result);
 
-		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uv dan = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uv();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendControlModifyResults dan = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendControlModifyResults();
 	}
 
 	[global::System.Serializable]
-	internal sealed class uw : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Positioning, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class AppendControlMoveResults : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Positioning, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal uw() { }
+		internal AppendControlMoveResults() { }
 
 		/// <summary>
 		/// Anchor identifier nodes first, then the nodes of the listed identifiers in list order;
@@ -164,7 +164,7 @@ internal static partial class PositionalNodeFolders
 			global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> cidsacc) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(aidacc.Result, cidsacc.Result);
 
-		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uw dao = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uw();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendControlMoveResults dao = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendControlMoveResults();
 	}
 
 	/// <summary>
@@ -172,13 +172,13 @@ internal static partial class PositionalNodeFolders
 	/// hand back the same object, not a copy.
 	/// </summary>
 	[global::System.Serializable]
-	internal sealed class ux : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class ControlChangesInitial : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		[global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
 		public global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial;
 
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal ux(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial)
+		internal ControlChangesInitial(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial)
 		{ this.initial = initial; }
 
 		public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx) =>
@@ -186,10 +186,10 @@ internal static partial class PositionalNodeFolders
 	}
 
 	[global::System.Serializable]
-	internal sealed class uy : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ControlChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ControlChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class ControlChangesAppend : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ControlChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ControlChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal uy() { }
+		internal ControlChangesAppend() { }
 
 		/// <summary>
 		/// The first change's nodes come before the second's, which keeps the combined sequence in
@@ -201,14 +201,14 @@ internal static partial class PositionalNodeFolders
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ControlChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> cc2acc) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(cc1acc.Result, cc2acc.Result);
 
-		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uy dap = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uy();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ControlChangesAppend dap = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ControlChangesAppend();
 	}
 
 	[global::System.Serializable]
-	internal sealed class uz : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ControlChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class ControlChangeResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ControlChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal uz() { }
+		internal ControlChangeResult() { }
 
 		/// <summary>
 		/// A single control change passes its gathered nodes through unchanged.
@@ -218,14 +218,14 @@ internal static partial class PositionalNodeFolders
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ControlChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> ccacc) =>
 			ccacc.Result;
 
-		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uz daq = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.uz();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ControlChangeResult daq = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ControlChangeResult();
 	}
 
 	[global::System.Serializable]
-	internal sealed class va : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ConcreteActionChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class ConcreteActionChangeResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ConcreteActionChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal va() { }
+		internal ConcreteActionChangeResult() { }
 
 		/// <summary>
 		/// A concrete action change contributes exactly the nodes already gathered for it; the
@@ -237,14 +237,14 @@ internal static partial class PositionalNodeFolders
 			global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) =>
 			cacacc.Result;
 
-		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.va dar = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.va();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ConcreteActionChangeResult dar = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ConcreteActionChangeResult();
 	}
 
 	[global::System.Serializable]
-	internal sealed class vb : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Positioning, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageAction, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class AppendAnchoredActionResults : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Positioning, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageAction, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal vb() { }
+		internal AppendAnchoredActionResults() { }
 
 		/// <summary>
 		/// Anchor identifier nodes first, then the action's nodes; the positioning value is not
@@ -257,14 +257,14 @@ internal static partial class PositionalNodeFolders
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.PageAction, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> paacc) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(aidacc.Result, paacc.Result);
 
-		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vb das = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vb();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendAnchoredActionResults das = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendAnchoredActionResults();
 	}
 
 	[global::System.Serializable]
-	internal sealed class vc : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class AppendActionModifyResults : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal vc() { }
+		internal AppendActionModifyResults() { }
 
 		/// <summary>
 		/// Identifier nodes first, then property nodes, matching the order used for controls.
@@ -275,14 +275,14 @@ internal static partial class PositionalNodeFolders
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(aidacc.Result, pacc.Result);
 
-		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vc dat = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vc();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendActionModifyResults dat = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendActionModifyResults();
 	}
 
 	[global::System.Serializable]
-	internal sealed class vf : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Positioning, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class AppendActionMoveResults : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Positioning, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal vf() { }
+		internal AppendActionMoveResults() { }
 
 		/// <summary>
 		/// Anchor identifier nodes first, then the nodes of the listed identifiers in list order.
@@ -294,20 +294,20 @@ internal static partial class PositionalNodeFolders
 			global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::Vallavan.Syntax.Identifier>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> idsacc) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(aidacc.Result, idsacc.Result);
 
-		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vf dau = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vf();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendActionMoveResults dau = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendActionMoveResults();
 	}
 
 	/// <summary>
 	/// Returns the captured sequence for any path, the same object on every call.
 	/// </summary>
 	[global::System.Serializable]
-	internal sealed class vg : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class ActionChangesInitial : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		[global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
 		public global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial;
 
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal vg(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial)
+		internal ActionChangesInitial(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial)
 		{ this.initial = initial; }
 
 		public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx) =>
@@ -315,10 +315,10 @@ internal static partial class PositionalNodeFolders
 	}
 
 	[global::System.Serializable]
-	internal sealed class vh : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ActionChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ActionChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class ActionChangesAppend : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ActionChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ActionChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal vh() { }
+		internal ActionChangesAppend() { }
 
 		/// <summary>
 		/// First action change's nodes, then the second's; swapping the arguments would reverse
@@ -330,14 +330,14 @@ internal static partial class PositionalNodeFolders
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ActionChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> ac2acc) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(ac1acc.Result, ac2acc.Result);
 
-		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vh dav = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vh();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ActionChangesAppend dav = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ActionChangesAppend();
 	}
 
 	[global::System.Serializable]
-	internal sealed class vi : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ActionChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class ActionChangeResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ActionChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal vi() { }
+		internal ActionChangeResult() { }
 
 		/// <summary>
 		/// A single action change passes its gathered nodes through unchanged.
@@ -347,14 +347,14 @@ internal static partial class PositionalNodeFolders
 			global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ActionChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> acacc) =>
 			acacc.Result;
 
-		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vi daw = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vi();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ActionChangeResult daw = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ActionChangeResult();
 	}
 
 	[global::System.Serializable]
-	internal sealed class vj : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ConcreteViewChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class ConcreteViewChangeResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ConcreteViewChange, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal vj() { }
+		internal ConcreteViewChangeResult() { }
 
 		/// <summary>
 		/// A concrete view change contributes exactly the nodes already gathered for it.
@@ -365,14 +365,14 @@ internal static partial class PositionalNodeFolders
 			global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) =>
 			cvcacc.Result;
 
-		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vj dax = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vj();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ConcreteViewChangeResult dax = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ConcreteViewChangeResult();
 	}
 
 	[global::System.Serializable]
-	internal sealed class vk : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Positioning, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.Identifier>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::System.Tuple<global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionLayout>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+	internal sealed class AppendAnchoredViewsResults : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Positioning, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.Identifier>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Folder.Folded<global::Microsoft.FSharp.Collections.FSharpList<global::System.Tuple<global::Vallavan.Syntax.Identifier, global::Vallavan.Syntax.Property, global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.PageExtensionLayout>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::Vallavan.Syntax.Identifier, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
 	{
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal vk() { }
+		internal AppendAnchoredViewsResults() { }
 
 		/// <summary>
 		/// The optional identifier's nodes come first, then the nodes of every view entry; the
@@ -388,6 +388,6 @@ internal static partial class PositionalNodeFolders
 			global::Vallavan.Syntax.Identifier keywordId) =>
 			global::Microsoft.FSharp.Collections.SeqModule.Append(idOptacc.Result, viewacc.Result);
 
-		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vk day = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.vk();
+		internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendAnchoredViewsResults day = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.AppendAnchoredViewsResults();
 	}
 }

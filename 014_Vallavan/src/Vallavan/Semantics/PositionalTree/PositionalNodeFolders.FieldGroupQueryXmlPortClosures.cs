@@ -15,10 +15,10 @@ namespace Vallavan.Semantics.PositionalTree
     internal static partial class PositionalNodeFolders
     {
         [global::System.Serializable]
-        internal sealed class xe : FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>
+        internal sealed class FieldGroupStepApplied : FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            public PositionalNodeFolders.xd dcg;
+            public PositionalNodeFolders.FieldGroupStep dcg;
             
             public SemanticAnalysis.NodePath ctx;
             
@@ -31,7 +31,7 @@ namespace Vallavan.Semantics.PositionalTree
             public Folder.Folded<Property, IEnumerable<PositionalNode>> pacc;
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xe(PositionalNodeFolders.xd a, SemanticAnalysis.NodePath ctx, FSharpOption<int> no, Identifier id, Folder.Folded<FSharpList<Identifier>, IEnumerable<PositionalNode>> fieldsacc, Folder.Folded<Property, IEnumerable<PositionalNode>> pacc)
+            internal FieldGroupStepApplied(PositionalNodeFolders.FieldGroupStep a, SemanticAnalysis.NodePath ctx, FSharpOption<int> no, Identifier id, Folder.Folded<FSharpList<Identifier>, IEnumerable<PositionalNode>> fieldsacc, Folder.Folded<Property, IEnumerable<PositionalNode>> pacc)
             {
                 this.dcg = a;
                 this.ctx = ctx;
@@ -47,7 +47,7 @@ namespace Vallavan.Semantics.PositionalTree
             /// </summary>
             public override IEnumerable<PositionalNode> Invoke(ImmutableArray<Position> p)
             {
-                PositionalNodeFolders.xd a = this.dcg;
+                PositionalNodeFolders.FieldGroupStep a = this.dcg;
                 SemanticAnalysis.NodePath c = this.ctx;
                 FSharpOption<int> d = this.no;
                 Identifier e = this.id;
@@ -67,10 +67,10 @@ namespace Vallavan.Semantics.PositionalTree
         /// dch, exists.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class xf : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Folded<Identifier, IEnumerable<PositionalNode>>, FieldGroupModification, Folder.Folded<FSharpList<Identifier>, IEnumerable<PositionalNode>>, Folder.Folded<Property, IEnumerable<PositionalNode>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>>
+        internal sealed class FieldGroupModificationStep : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Folded<Identifier, IEnumerable<PositionalNode>>, FieldGroupModification, Folder.Folded<FSharpList<Identifier>, IEnumerable<PositionalNode>>, Folder.Folded<Property, IEnumerable<PositionalNode>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xf()
+            internal FieldGroupModificationStep()
             {
             }
             
@@ -80,21 +80,21 @@ namespace Vallavan.Semantics.PositionalTree
                 // Each call builds a new closure that captures the context, the modification and
                 // the three folded results. Nothing is enumerated until the returned function is
                 // invoked with positions.
-                return new PositionalNodeFolders.xg(this, ctx, aidacc, fgm, fieldsacc, pacc);
+                return new PositionalNodeFolders.FieldGroupModificationStepApplied(this, ctx, aidacc, fgm, fieldsacc, pacc);
             }
             
             /// <summary>
             /// This is a single shared instance. The step has no state of its own, so every use can
             /// share it.
             /// </summary>
-            internal static readonly PositionalNodeFolders.xf dch = new PositionalNodeFolders.xf();
+            internal static readonly PositionalNodeFolders.FieldGroupModificationStep dch = new PositionalNodeFolders.FieldGroupModificationStep();
         }
         
         [global::System.Serializable]
-        internal sealed class xg : FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>
+        internal sealed class FieldGroupModificationStepApplied : FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            public PositionalNodeFolders.xf dci;
+            public PositionalNodeFolders.FieldGroupModificationStep dci;
             
             public SemanticAnalysis.NodePath ctx;
             
@@ -107,7 +107,7 @@ namespace Vallavan.Semantics.PositionalTree
             public Folder.Folded<Property, IEnumerable<PositionalNode>> pacc;
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xg(PositionalNodeFolders.xf a, SemanticAnalysis.NodePath ctx, Folder.Folded<Identifier, IEnumerable<PositionalNode>> aidacc, FieldGroupModification fgm, Folder.Folded<FSharpList<Identifier>, IEnumerable<PositionalNode>> fieldsacc, Folder.Folded<Property, IEnumerable<PositionalNode>> pacc)
+            internal FieldGroupModificationStepApplied(PositionalNodeFolders.FieldGroupModificationStep a, SemanticAnalysis.NodePath ctx, Folder.Folded<Identifier, IEnumerable<PositionalNode>> aidacc, FieldGroupModification fgm, Folder.Folded<FSharpList<Identifier>, IEnumerable<PositionalNode>> fieldsacc, Folder.Folded<Property, IEnumerable<PositionalNode>> pacc)
             {
                 this.dci = a;
                 this.ctx = ctx;
@@ -123,7 +123,7 @@ namespace Vallavan.Semantics.PositionalTree
             /// </summary>
             public override IEnumerable<PositionalNode> Invoke(ImmutableArray<Position> p)
             {
-                PositionalNodeFolders.xf a = this.dci;
+                PositionalNodeFolders.FieldGroupModificationStep a = this.dci;
                 SemanticAnalysis.NodePath c = this.ctx;
                 Folder.Folded<Identifier, IEnumerable<PositionalNode>> d = this.aidacc;
                 FieldGroupModification e = this.fgm;
@@ -138,10 +138,10 @@ namespace Vallavan.Semantics.PositionalTree
         }
         
         [global::System.Serializable]
-        internal sealed class xh : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Folded<FieldGroup, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>>
+        internal sealed class FieldGroupResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Folded<FieldGroup, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xh()
+            internal FieldGroupResult()
             {
             }
             
@@ -154,14 +154,14 @@ namespace Vallavan.Semantics.PositionalTree
                 return fgacc.Result;
             }
             
-            internal static readonly PositionalNodeFolders.xh dcj = new PositionalNodeFolders.xh();
+            internal static readonly PositionalNodeFolders.FieldGroupResult dcj = new PositionalNodeFolders.FieldGroupResult();
         }
         
         [global::System.Serializable]
-        internal sealed class xi : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Folded<QueryElement, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>>
+        internal sealed class QueryElementResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Folded<QueryElement, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xi()
+            internal QueryElementResult()
             {
             }
             
@@ -174,17 +174,17 @@ namespace Vallavan.Semantics.PositionalTree
                 return eacc.Result;
             }
             
-            internal static readonly PositionalNodeFolders.xi dck = new PositionalNodeFolders.xi();
+            internal static readonly PositionalNodeFolders.QueryElementResult dck = new PositionalNodeFolders.QueryElementResult();
         }
         
         [global::System.Serializable]
-        internal sealed class xj : FSharpFunc<SemanticAnalysis.NodePath, IEnumerable<PositionalNode>>
+        internal sealed class QueryElementsInitial : FSharpFunc<SemanticAnalysis.NodePath, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public IEnumerable<PositionalNode> initial;
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xj(IEnumerable<PositionalNode> initial)
+            internal QueryElementsInitial(IEnumerable<PositionalNode> initial)
             {
                 this.initial = initial;
             }
@@ -200,10 +200,10 @@ namespace Vallavan.Semantics.PositionalTree
         }
         
         [global::System.Serializable]
-        internal sealed class xk : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Folded<QueryElement, IEnumerable<PositionalNode>>, Folder.Folded<QueryElement, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
+        internal sealed class QueryElementsAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Folded<QueryElement, IEnumerable<PositionalNode>>, Folder.Folded<QueryElement, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xk()
+            internal QueryElementsAppend()
             {
             }
             
@@ -214,14 +214,14 @@ namespace Vallavan.Semantics.PositionalTree
                 return SeqModule.Append<PositionalNode>(e1acc.Result, e2acc.Result);
             }
             
-            internal static readonly PositionalNodeFolders.xk dcl = new PositionalNodeFolders.xk();
+            internal static readonly PositionalNodeFolders.QueryElementsAppend dcl = new PositionalNodeFolders.QueryElementsAppend();
         }
         
         [global::System.Serializable]
-        internal sealed class xl : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Folded<AbstractQueryElement, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>>
+        internal sealed class AbstractQueryElementResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Folded<AbstractQueryElement, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xl()
+            internal AbstractQueryElementResult()
             {
             }
             
@@ -234,14 +234,14 @@ namespace Vallavan.Semantics.PositionalTree
                 return aqeacc.Result;
             }
             
-            internal static readonly PositionalNodeFolders.xl dcm = new PositionalNodeFolders.xl();
+            internal static readonly PositionalNodeFolders.AbstractQueryElementResult dcm = new PositionalNodeFolders.AbstractQueryElementResult();
         }
         
         [global::System.Serializable]
-        internal sealed class xm : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Identifier, ObjectReference, Folder.Folded<QueryElement, IEnumerable<PositionalNode>>, Folder.Folded<Property, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
+        internal sealed class QueryDataItemAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Identifier, ObjectReference, Folder.Folded<QueryElement, IEnumerable<PositionalNode>>, Folder.Folded<Property, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xm()
+            internal QueryDataItemAppend()
             {
             }
             
@@ -252,14 +252,14 @@ namespace Vallavan.Semantics.PositionalTree
                 return SeqModule.Append<PositionalNode>(qeacc.Result, pracc.Result);
             }
             
-            internal static readonly PositionalNodeFolders.xm dcn = new PositionalNodeFolders.xm();
+            internal static readonly PositionalNodeFolders.QueryDataItemAppend dcn = new PositionalNodeFolders.QueryDataItemAppend();
         }
         
         [global::System.Serializable]
-        internal sealed class xn : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Identifier, Folder.Folded<FSharpOption<Identifier>, IEnumerable<PositionalNode>>, Folder.Folded<Property, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
+        internal sealed class QueryOptionalFieldElementAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Identifier, Folder.Folded<FSharpOption<Identifier>, IEnumerable<PositionalNode>>, Folder.Folded<Property, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xn()
+            internal QueryOptionalFieldElementAppend()
             {
             }
             
@@ -271,14 +271,14 @@ namespace Vallavan.Semantics.PositionalTree
                 return SeqModule.Append<PositionalNode>(fieldacc.Result, pracc.Result);
             }
             
-            internal static readonly PositionalNodeFolders.xn dco = new PositionalNodeFolders.xn();
+            internal static readonly PositionalNodeFolders.QueryOptionalFieldElementAppend dco = new PositionalNodeFolders.QueryOptionalFieldElementAppend();
         }
         
         [global::System.Serializable]
-        internal sealed class xo : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Identifier, Folder.Folded<Identifier, IEnumerable<PositionalNode>>, Folder.Folded<Property, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
+        internal sealed class QueryFieldElementAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Identifier, Folder.Folded<Identifier, IEnumerable<PositionalNode>>, Folder.Folded<Property, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xo()
+            internal QueryFieldElementAppend()
             {
             }
             
@@ -288,14 +288,14 @@ namespace Vallavan.Semantics.PositionalTree
                 return SeqModule.Append<PositionalNode>(fieldacc.Result, pracc.Result);
             }
             
-            internal static readonly PositionalNodeFolders.xo dcp = new PositionalNodeFolders.xo();
+            internal static readonly PositionalNodeFolders.QueryFieldElementAppend dcp = new PositionalNodeFolders.QueryFieldElementAppend();
         }
         
         [global::System.Serializable]
-        internal sealed class xp : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>>
+        internal sealed class XmlPortNodeResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xp()
+            internal XmlPortNodeResult()
             {
             }
             
@@ -308,17 +308,17 @@ namespace Vallavan.Semantics.PositionalTree
                 return nacc.Result;
             }
             
-            internal static readonly PositionalNodeFolders.xp dcq = new PositionalNodeFolders.xp();
+            internal static readonly PositionalNodeFolders.XmlPortNodeResult dcq = new PositionalNodeFolders.XmlPortNodeResult();
         }
         
         [global::System.Serializable]
-        internal sealed class xq : FSharpFunc<SemanticAnalysis.NodePath, IEnumerable<PositionalNode>>
+        internal sealed class XmlPortNodesInitial : FSharpFunc<SemanticAnalysis.NodePath, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public IEnumerable<PositionalNode> initial;
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xq(IEnumerable<PositionalNode> initial)
+            internal XmlPortNodesInitial(IEnumerable<PositionalNode> initial)
             {
                 this.initial = initial;
             }
@@ -334,10 +334,10 @@ namespace Vallavan.Semantics.PositionalTree
         }
         
         [global::System.Serializable]
-        internal sealed class xr : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>>, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
+        internal sealed class XmlPortNodesAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>>, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xr()
+            internal XmlPortNodesAppend()
             {
             }
             
@@ -348,14 +348,14 @@ namespace Vallavan.Semantics.PositionalTree
                 return SeqModule.Append<PositionalNode>(e1acc.Result, e2acc.Result);
             }
             
-            internal static readonly PositionalNodeFolders.xr dcr = new PositionalNodeFolders.xr();
+            internal static readonly PositionalNodeFolders.XmlPortNodesAppend dcr = new PositionalNodeFolders.XmlPortNodesAppend();
         }
         
         [global::System.Serializable]
-        internal sealed class xs : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Folded<AbstractXmlPortNode, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>>
+        internal sealed class AbstractXmlPortNodeResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Folder.Folded<AbstractXmlPortNode, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xs()
+            internal AbstractXmlPortNodeResult()
             {
             }
             
@@ -368,14 +368,14 @@ namespace Vallavan.Semantics.PositionalTree
                 return nacc.Result;
             }
             
-            internal static readonly PositionalNodeFolders.xs dcs = new PositionalNodeFolders.xs();
+            internal static readonly PositionalNodeFolders.AbstractXmlPortNodeResult dcs = new PositionalNodeFolders.AbstractXmlPortNodeResult();
         }
         
         [global::System.Serializable]
-        internal sealed class xt : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Identifier, ObjectReference, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>>, Folder.Folded<Property, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
+        internal sealed class XmlPortTableElementAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Identifier, ObjectReference, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>>, Folder.Folded<Property, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xt()
+            internal XmlPortTableElementAppend()
             {
             }
             
@@ -386,14 +386,14 @@ namespace Vallavan.Semantics.PositionalTree
                 return SeqModule.Append<PositionalNode>(nacc.Result, pacc.Result);
             }
             
-            internal static readonly PositionalNodeFolders.xt dct = new PositionalNodeFolders.xt();
+            internal static readonly PositionalNodeFolders.XmlPortTableElementAppend dct = new PositionalNodeFolders.XmlPortTableElementAppend();
         }
         
         [global::System.Serializable]
-        internal sealed class xu : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Identifier, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>>, Folder.Folded<Property, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
+        internal sealed class XmlPortNamedElementAppend : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Identifier, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>>, Folder.Folded<Property, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xu()
+            internal XmlPortNamedElementAppend()
             {
             }
             
@@ -403,7 +403,7 @@ namespace Vallavan.Semantics.PositionalTree
                 return SeqModule.Append<PositionalNode>(nacc.Result, pacc.Result);
             }
             
-            internal static readonly PositionalNodeFolders.xu dcu = new PositionalNodeFolders.xu();
+            internal static readonly PositionalNodeFolders.XmlPortNamedElementAppend dcu = new PositionalNodeFolders.XmlPortNamedElementAppend();
         }
         
         /// <summary>
@@ -411,10 +411,10 @@ namespace Vallavan.Semantics.PositionalTree
         /// Only one shared instance, dcv, exists.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class xv : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Identifier, Folder.Folded<Expression, IEnumerable<PositionalNode>>, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>>, Folder.Folded<Property, IEnumerable<PositionalNode>>, FSharpFunc<Position, IEnumerable<PositionalNode>>>
+        internal sealed class XmlPortSourceElementStep : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Identifier, Folder.Folded<Expression, IEnumerable<PositionalNode>>, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>>, Folder.Folded<Property, IEnumerable<PositionalNode>>, FSharpFunc<Position, IEnumerable<PositionalNode>>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xv()
+            internal XmlPortSourceElementStep()
             {
             }
             
@@ -425,17 +425,17 @@ namespace Vallavan.Semantics.PositionalTree
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
             public override FSharpFunc<Position, IEnumerable<PositionalNode>> Invoke(SemanticAnalysis.NodePath ctx, Identifier name, Folder.Folded<Expression, IEnumerable<PositionalNode>> eacc, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>> nacc, Folder.Folded<Property, IEnumerable<PositionalNode>> pacc)
             {
-                return new PositionalNodeFolders.xw(this, ctx, name, eacc, nacc, pacc);
+                return new PositionalNodeFolders.XmlPortSourceElementStepApplied(this, ctx, name, eacc, nacc, pacc);
             }
             
-            internal static readonly PositionalNodeFolders.xv dcv = new PositionalNodeFolders.xv();
+            internal static readonly PositionalNodeFolders.XmlPortSourceElementStep dcv = new PositionalNodeFolders.XmlPortSourceElementStep();
         }
         
         [global::System.Serializable]
-        internal sealed partial class xw : FSharpFunc<Position, IEnumerable<PositionalNode>>
+        internal sealed partial class XmlPortSourceElementStepApplied : FSharpFunc<Position, IEnumerable<PositionalNode>>
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            public PositionalNodeFolders.xv dcw;
+            public PositionalNodeFolders.XmlPortSourceElementStep dcw;
             
             public SemanticAnalysis.NodePath ctx;
             
@@ -448,7 +448,7 @@ namespace Vallavan.Semantics.PositionalTree
             public Folder.Folded<Property, IEnumerable<PositionalNode>> pacc;
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal xw(PositionalNodeFolders.xv a, SemanticAnalysis.NodePath ctx, Identifier name, Folder.Folded<Expression, IEnumerable<PositionalNode>> eacc, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>> nacc, Folder.Folded<Property, IEnumerable<PositionalNode>> pacc)
+            internal XmlPortSourceElementStepApplied(PositionalNodeFolders.XmlPortSourceElementStep a, SemanticAnalysis.NodePath ctx, Identifier name, Folder.Folded<Expression, IEnumerable<PositionalNode>> eacc, Folder.Folded<XmlPortNode, IEnumerable<PositionalNode>> nacc, Folder.Folded<Property, IEnumerable<PositionalNode>> pacc)
             {
                 this.dcw = a;
                 this.ctx = ctx;

@@ -16,16 +16,16 @@ namespace Vallavan.Semantics.PositionalTree
         /// name and the folded fields and properties, and leaves the positions to the walker.
         /// </summary>
         [Serializable]
-        internal sealed class xd : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, FSharpOption<int>, Identifier, Folder.Folded<FSharpList<Identifier>, IEnumerable<PositionalNode>>, Folder.Folded<Property, IEnumerable<PositionalNode>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>>
+        internal sealed class FieldGroupStep : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, FSharpOption<int>, Identifier, Folder.Folded<FSharpList<Identifier>, IEnumerable<PositionalNode>>, Folder.Folded<Property, IEnumerable<PositionalNode>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>>
         {
-            internal xd()
+            internal FieldGroupStep()
             {
             }
 
             public override FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>> Invoke(SemanticAnalysis.NodePath ctx, FSharpOption<int> no, Identifier id, Folder.Folded<FSharpList<Identifier>, IEnumerable<PositionalNode>> fieldsacc, Folder.Folded<Property, IEnumerable<PositionalNode>> pacc) =>
-                new PositionalNodeFolders.xe(this, ctx, no, id, fieldsacc, pacc);
+                new PositionalNodeFolders.FieldGroupStepApplied(this, ctx, no, id, fieldsacc, pacc);
 
-            internal static readonly PositionalNodeFolders.xd dcf = new PositionalNodeFolders.xd();
+            internal static readonly PositionalNodeFolders.FieldGroupStep dcf = new PositionalNodeFolders.FieldGroupStep();
         }
     }
 }

@@ -411,7 +411,7 @@ namespace Vallavan.Semantics.PositionalTree
             {
                 // Node gathering is deferred to the returned closure, which runs only when the
                 // positions are supplied.
-                return new PositionalNodeFolders.xe(PositionalNodeFolders.xd.dcf, ctx, no, id, fieldsacc, pacc);
+                return new PositionalNodeFolders.FieldGroupStepApplied(PositionalNodeFolders.FieldGroupStep.dcf, ctx, no, id, fieldsacc, pacc);
             }
 
             internal static readonly FieldGroupFold Instance = new FieldGroupFold();

@@ -17,7 +17,7 @@ namespace Vallavan.Semantics.PositionalTree
                 SeqModule.Append(SeqModule.Append(SeqModule.Append(e1acc.Result, e2acc.Result), e3acc.Result), sacc.Result);
         }
 
-        internal sealed partial class xw
+        internal sealed partial class XmlPortSourceElementStepApplied
         {
             /// <summary>The nodes of an XmlPort node in source order: its source expression, its properties, then its child nodes.</summary>
             public override IEnumerable<PositionalNode> Invoke(Position p) =>
