@@ -21,9 +21,9 @@ namespace Vallavan.Semantics.PositionalTree {
         /// Stateless, so one shared instance in det serves every call.
         /// </summary>
         [Serializable]
-        internal sealed class zw : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>> {
+        internal sealed class ObjectPropertiesResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>> {
             [DebuggerNonUserCode]
-            internal zw() { }
+            internal ObjectPropertiesResult() { }
             /// <summary>
             /// Returns the accumulated nodes of the property as they are; the id, the name and the
             /// positions p do not contribute.
@@ -31,45 +31,45 @@ namespace Vallavan.Semantics.PositionalTree {
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, int id, string name, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>> pracc, ImmutableArray<Position> p) {
                 return pracc.Result;
             }
-            internal static readonly zw det;
-            static zw() {
-                det = new zw();
+            internal static readonly ObjectPropertiesResult det;
+            static ObjectPropertiesResult() {
+                det = new ObjectPropertiesResult();
             }
         }
 
         /// <summary>
-        /// Applied to its first five arguments, it captures them in a zy and returns a function
+        /// Applied to its first five arguments, it captures them in a ExtensionObjectPropertiesContinuation and returns a function
         /// that waits for the positions.
         /// </summary>
         [Serializable]
-        internal sealed class zx : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, ObjectReference, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>> {
+        internal sealed class ExtensionObjectPropertiesBinder : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, ObjectReference, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>> {
             [DebuggerNonUserCode]
-            internal zx() { }
+            internal ExtensionObjectPropertiesBinder() { }
             [DebuggerNonUserCode]
             public override FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>> Invoke(SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference oref, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>> pracc) {
-                return new zy(this, ctx, id, name, oref, pracc);
+                return new ExtensionObjectPropertiesContinuation(this, ctx, id, name, oref, pracc);
             }
-            internal static readonly zx deu;
-            static zx() {
-                deu = new zx();
+            internal static readonly ExtensionObjectPropertiesBinder deu;
+            static ExtensionObjectPropertiesBinder() {
+                deu = new ExtensionObjectPropertiesBinder();
             }
         }
 
         /// <summary>
-        /// Holds the arguments captured by zx. Only pracc is read when it is invoked; the remaining
+        /// Holds the arguments captured by ExtensionObjectPropertiesBinder. Only pracc is read when it is invoked; the remaining
         /// fields are kept but not used for the result.
         /// </summary>
         [Serializable]
-        internal sealed class zy : FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>> {
+        internal sealed class ExtensionObjectPropertiesContinuation : FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>> {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public zx owner;
+            public ExtensionObjectPropertiesBinder owner;
             public SemanticAnalysis.NodePath ctx;
             public int id;
             public string name;
             public ObjectReference oref;
             public Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>> pracc;
             [DebuggerNonUserCode]
-            internal zy(zx owner, SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference oref, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>> pracc) {
+            internal ExtensionObjectPropertiesContinuation(ExtensionObjectPropertiesBinder owner, SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference oref, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>> pracc) {
                 this.owner = owner;
                 this.ctx = ctx;
                 this.id = id;
@@ -86,26 +86,26 @@ namespace Vallavan.Semantics.PositionalTree {
         }
 
         [Serializable]
-        internal sealed class zz : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, string, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>> {
+        internal sealed class NamedObjectPropertiesResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, string, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>> {
             [DebuggerNonUserCode]
-            internal zz() { }
+            internal NamedObjectPropertiesResult() { }
             /// <summary>
-            /// Same as zw without the id: the property's accumulated nodes pass through and the
+            /// Same as ObjectPropertiesResult without the id: the property's accumulated nodes pass through and the
             /// positions are not added.
             /// </summary>
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, string name, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>> pracc, ImmutableArray<Position> p) {
                 return pracc.Result;
             }
-            internal static readonly zz dew;
-            static zz() {
-                dew = new zz();
+            internal static readonly NamedObjectPropertiesResult dew;
+            static NamedObjectPropertiesResult() {
+                dew = new NamedObjectPropertiesResult();
             }
         }
 
         [Serializable]
-        internal sealed class aaa : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>>, Vallavan.Folder.Folded<DotNetAssembly, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>> {
+        internal sealed class AppendPropertyAndAssemblyNodes : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>>, Vallavan.Folder.Folded<DotNetAssembly, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>> {
             [DebuggerNonUserCode]
-            internal aaa() { }
+            internal AppendPropertyAndAssemblyNodes() { }
             /// <summary>
             /// Property nodes come before assembly nodes in the result. Append is lazy, so neither
             /// input is enumerated here.
@@ -113,16 +113,16 @@ namespace Vallavan.Semantics.PositionalTree {
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>> pacc, Vallavan.Folder.Folded<DotNetAssembly, IEnumerable<PositionalNode>> dnaacc) {
                 return SeqModule.Append(pacc.Result, dnaacc.Result);
             }
-            internal static readonly aaa dex;
-            static aaa() {
-                dex = new aaa();
+            internal static readonly AppendPropertyAndAssemblyNodes dex;
+            static AppendPropertyAndAssemblyNodes() {
+                dex = new AppendPropertyAndAssemblyNodes();
             }
         }
 
         [Serializable]
-        internal sealed class aab : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, string, Vallavan.Folder.Folded<Tuple<Property, DotNetAssembly>, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>> {
+        internal sealed class DotNetBodyResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, string, Vallavan.Folder.Folded<Tuple<Property, DotNetAssembly>, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>> {
             [DebuggerNonUserCode]
-            internal aab() { }
+            internal DotNetBodyResult() { }
             /// <summary>
             /// The accumulated nodes of the property and assembly pair pass through unchanged; the
             /// name and the positions do not contribute.
@@ -130,44 +130,44 @@ namespace Vallavan.Semantics.PositionalTree {
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, string name, Vallavan.Folder.Folded<Tuple<Property, DotNetAssembly>, IEnumerable<PositionalNode>> bacc, ImmutableArray<Position> p) {
                 return bacc.Result;
             }
-            internal static readonly aab dey;
-            static aab() {
-                dey = new aab();
+            internal static readonly DotNetBodyResult dey;
+            static DotNetBodyResult() {
+                dey = new DotNetBodyResult();
             }
         }
 
         /// <summary>
-        /// Applied to its first five arguments, it captures them in an aad and returns a function
+        /// Applied to its first five arguments, it captures them in an VariableDeclarationNodesAt and returns a function
         /// that waits for the positions.
         /// </summary>
         [Serializable]
-        internal sealed class aac : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>>, Identifier, Vallavan.Folder.Folded<TypeDefinition, IEnumerable<PositionalNode>>, VariableScope, FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>> {
+        internal sealed class VariableDeclarationNodesBinder : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>>, Identifier, Vallavan.Folder.Folded<TypeDefinition, IEnumerable<PositionalNode>>, VariableScope, FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>> {
             [DebuggerNonUserCode]
-            internal aac() { }
+            internal VariableDeclarationNodesBinder() { }
             [DebuggerNonUserCode]
             public override FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>> Invoke(SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos, Identifier id, Vallavan.Folder.Folded<TypeDefinition, IEnumerable<PositionalNode>> tdacc, VariableScope globl) {
-                return new aad(this, ctx, annos, id, tdacc, globl);
+                return new VariableDeclarationNodesAt(this, ctx, annos, id, tdacc, globl);
             }
-            internal static readonly aac dez;
-            static aac() {
-                dez = new aac();
+            internal static readonly VariableDeclarationNodesBinder dez;
+            static VariableDeclarationNodesBinder() {
+                dez = new VariableDeclarationNodesBinder();
             }
         }
 
         /// <summary>
-        /// Holds the arguments captured by aac until the positions arrive.
+        /// Holds the arguments captured by VariableDeclarationNodesBinder until the positions arrive.
         /// </summary>
         [Serializable]
-        internal sealed class aad : FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>> {
+        internal sealed class VariableDeclarationNodesAt : FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>> {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public aac owner;
+            public VariableDeclarationNodesBinder owner;
             public SemanticAnalysis.NodePath ctx;
             public Vallavan.Folder.Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos;
             public Identifier id;
             public Vallavan.Folder.Folded<TypeDefinition, IEnumerable<PositionalNode>> tdacc;
             public VariableScope globl;
             [DebuggerNonUserCode]
-            internal aad(aac owner, SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos, Identifier id, Vallavan.Folder.Folded<TypeDefinition, IEnumerable<PositionalNode>> tdacc, VariableScope globl) {
+            internal VariableDeclarationNodesAt(VariableDeclarationNodesBinder owner, SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos, Identifier id, Vallavan.Folder.Folded<TypeDefinition, IEnumerable<PositionalNode>> tdacc, VariableScope globl) {
                 this.owner = owner;
                 this.ctx = ctx;
                 this.annos = annos;
@@ -186,9 +186,9 @@ namespace Vallavan.Semantics.PositionalTree {
         }
 
         [Serializable]
-        internal sealed class aae : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, ParameterEvaluation, Identifier, Vallavan.Folder.Folded<TypeDefinition, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>> {
+        internal sealed class ParameterDeclarationNodes : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, ParameterEvaluation, Identifier, Vallavan.Folder.Folded<TypeDefinition, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>> {
             [DebuggerNonUserCode]
-            internal aae() { }
+            internal ParameterDeclarationNodes() { }
             /// <summary>
             /// The parameter evaluation, identifier and type-definition accumulator are not read.
             /// cvy gets only an empty node sequence and the positions.
@@ -197,38 +197,38 @@ namespace Vallavan.Semantics.PositionalTree {
                 IEnumerable<PositionalNode> nodes = SeqModule.Empty<PositionalNode>();
                 return PositionalNodeFolders.cvy(ctx, (IEnumerable<Position>)p, nodes);
             }
-            internal static readonly aae dfb;
-            static aae() {
-                dfb = new aae();
+            internal static readonly ParameterDeclarationNodes dfb;
+            static ParameterDeclarationNodes() {
+                dfb = new ParameterDeclarationNodes();
             }
         }
 
         /// <summary>
         /// Projects a variable-declarations fold result to its node sequence. It is shared through
-        /// dfc so aag does not allocate a new mapping on each call.
+        /// dfc so CodeBlockNodes does not allocate a new mapping on each call.
         /// </summary>
         [Serializable]
-        internal sealed class aaf : FSharpFunc<Vallavan.Folder.Folded<VariableDeclarations, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>> {
+        internal sealed class VariableDeclarationsResult : FSharpFunc<Vallavan.Folder.Folded<VariableDeclarations, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>> {
             [DebuggerNonUserCode]
-            internal aaf() { }
+            internal VariableDeclarationsResult() { }
             public override IEnumerable<PositionalNode> Invoke(Vallavan.Folder.Folded<VariableDeclarations, IEnumerable<PositionalNode>> _arg4) {
                 return _arg4.Result;
             }
-            internal static readonly aaf dfc;
-            static aaf() {
-                dfc = new aaf();
+            internal static readonly VariableDeclarationsResult dfc;
+            static VariableDeclarationsResult() {
+                dfc = new VariableDeclarationsResult();
             }
         }
 
         [Serializable]
-        internal sealed class aag : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, FSharpOption<Vallavan.Folder.Folded<VariableDeclarations, IEnumerable<PositionalNode>>>, Vallavan.Folder.Folded<Statement, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>> {
+        internal sealed class CodeBlockNodes : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, FSharpOption<Vallavan.Folder.Folded<VariableDeclarations, IEnumerable<PositionalNode>>>, Vallavan.Folder.Folded<Statement, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>> {
             [DebuggerNonUserCode]
-            internal aag() { }
+            internal CodeBlockNodes() { }
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, FSharpOption<Vallavan.Folder.Folded<VariableDeclarations, IEnumerable<PositionalNode>>> vacc, Vallavan.Folder.Folded<Statement, IEnumerable<PositionalNode>> sacc, ImmutableArray<Position> p) {
                 // A present vacc becomes a one-element list and a missing one an empty list. After
                 // the map and concat, the nodes are vacc's result or nothing. The statement's
                 // accumulated result sacc is not included.
-                aaf mapping = PositionalNodeFolders.aaf.dfc;
+                VariableDeclarationsResult mapping = PositionalNodeFolders.VariableDeclarationsResult.dfc;
                 FSharpList<Vallavan.Folder.Folded<VariableDeclarations, IEnumerable<PositionalNode>>> next;
                 if (vacc != null) {
                     next = FSharpList<Vallavan.Folder.Folded<VariableDeclarations, IEnumerable<PositionalNode>>>.Cons(vacc.Value, FSharpList<Vallavan.Folder.Folded<VariableDeclarations, IEnumerable<PositionalNode>>>.Empty);
@@ -238,9 +238,9 @@ namespace Vallavan.Semantics.PositionalTree {
                 IEnumerable<PositionalNode> nodes = SeqModule.Concat<IEnumerable<PositionalNode>, PositionalNode>(source);
                 return PositionalNodeFolders.cvy(ctx, (IEnumerable<Position>)p, nodes);
             }
-            internal static readonly aag dfd;
-            static aag() {
-                dfd = new aag();
+            internal static readonly CodeBlockNodes dfd;
+            static CodeBlockNodes() {
+                dfd = new CodeBlockNodes();
             }
         }
 
@@ -248,7 +248,7 @@ namespace Vallavan.Semantics.PositionalTree {
         [CompilationMapping(SourceConstructFlags.Closure)]
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [SpecialName]
-        internal sealed class aah : GeneratedSequenceBase<Position> {
+        internal sealed class ProcedureHeaderPositions : GeneratedSequenceBase<Position> {
             /// <summary>
             /// Captured inputs. These are read only when enumeration begins, so a fresh enumerator
             /// sees the same values.
@@ -269,7 +269,7 @@ namespace Vallavan.Semantics.PositionalTree {
             public int pc;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Position current;
-            public aah(Vallavan.Folder.Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos, ProcedureScope ps, Vallavan.Folder.Folded<FSharpOption<ReturnType>, IEnumerable<PositionalNode>> rtoacc, ImmutableArray<Position> p, IEnumerator<Annotation> @enum, IEnumerator<Position> enum0, IEnumerator<Position> enum1, IEnumerator<Position> enum2, int pc, Position current) {
+            public ProcedureHeaderPositions(Vallavan.Folder.Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos, ProcedureScope ps, Vallavan.Folder.Folded<FSharpOption<ReturnType>, IEnumerable<PositionalNode>> rtoacc, ImmutableArray<Position> p, IEnumerator<Annotation> @enum, IEnumerator<Position> enum0, IEnumerator<Position> enum1, IEnumerator<Position> enum2, int pc, Position current) {
                 this.annos = annos;
                 this.ps = ps;
                 this.rtoacc = rtoacc;
@@ -468,7 +468,7 @@ namespace Vallavan.Semantics.PositionalTree {
             /// </summary>
             [DebuggerNonUserCode]
             public override IEnumerator<Position> GetFreshEnumerator() {
-                return new PositionalNodeFolders.aah(this.annos, this.ps, this.rtoacc, this.p, null, null, null, null, 0, default(Position));
+                return new PositionalNodeFolders.ProcedureHeaderPositions(this.annos, this.ps, this.rtoacc, this.p, null, null, null, null, 0, default(Position));
             }
         }
     }

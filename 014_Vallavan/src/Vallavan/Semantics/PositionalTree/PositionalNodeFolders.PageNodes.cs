@@ -1,7 +1,7 @@
 namespace Vallavan.Semantics.PositionalTree;
 
 internal static partial class PositionalNodeFolders {
-	internal sealed partial class abs : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ConcretePageAction, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> {
+	internal sealed partial class ConcretePageActionNodes : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ConcretePageAction, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> {
 		public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ConcretePageAction, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> cpaacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p) {
 			var nodes = cpaacc.Result;
 			// The ImmutableArray of positions is cast to IEnumerable, which boxes the struct, so
@@ -12,7 +12,7 @@ internal static partial class PositionalNodeFolders {
 		/// <summary>
 		/// Every closure here keeps no state, so a single shared instance serves all calls.
 		/// </summary>
-		internal static readonly PositionalNodeFolders.abs Instance = new PositionalNodeFolders.abs();
+		internal static readonly PositionalNodeFolders.ConcretePageActionNodes Instance = new PositionalNodeFolders.ConcretePageActionNodes();
 	}
 
 	[global::System.Serializable]
@@ -271,15 +271,15 @@ internal static partial class PositionalNodeFolders {
 		[global::System.Diagnostics.DebuggerNonUserCode]
 		public override global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eltacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc) {
 			// This returns a closure that still waits for the position argument. The identifier,
-			// the object reference and both folded results are captured unchanged into acd.
-			return new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.acd(this, ctx, id, tref, eltacc, pacc);
+			// the object reference and both folded results are captured unchanged into ReportDataItemNodesAt.
+			return new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportDataItemNodesAt(this, ctx, id, tref, eltacc, pacc);
 		}
 
 		internal static readonly PositionalNodeFolders.ReportDataItemNodes Instance = new PositionalNodeFolders.ReportDataItemNodes();
 	}
 
 	[global::System.Serializable]
-	internal sealed partial class acd : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> {
+	internal sealed partial class ReportDataItemNodesAt : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> {
 		/// <summary>
 		/// owner is hidden from the debugger because it only refers back to the stateless
 		/// ReportDataItemNodes instance.
@@ -295,7 +295,7 @@ internal static partial class PositionalNodeFolders {
 
 
 		[global::System.Diagnostics.DebuggerNonUserCode]
-		internal acd(PositionalNodeFolders.ReportDataItemNodes a, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eltacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc) {
+		internal ReportDataItemNodesAt(PositionalNodeFolders.ReportDataItemNodes a, global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Syntax.Identifier id, global::Vallavan.Syntax.ObjectReference tref, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportDataItemElement, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> eltacc, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pacc) {
 			this.owner = a;
 			this.ctx = ctx;
 			this.id = id;

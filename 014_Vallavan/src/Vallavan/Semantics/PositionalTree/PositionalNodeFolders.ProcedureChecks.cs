@@ -70,10 +70,10 @@ namespace Vallavan.Semantics.PositionalTree
         /// </summary>
         internal static IEnumerable<PositionalNode> CheckProcedureHeader(SemanticAnalysis.NodePath ctx, Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos, ProcedureScope ps, Folded<ParameterDeclaration, IEnumerable<PositionalNode>> pdacc, Folded<FSharpOption<ReturnType>, IEnumerable<PositionalNode>> rtoacc, ImmutableArray<Position> p)
         {
-            // Only the annotations, scope, return-type result and positions go into the aah
+            // Only the annotations, scope, return-type result and positions go into the ProcedureHeaderPositions
             // record; the remaining slots are null or zero. The parameter result is passed
             // separately as the nodes to check.
-            foreach (PositionalNode node in PositionalNodeFolders.cvy(ctx, new PositionalNodeFolders.aah(annos, ps, rtoacc, p, null, null, null, null, 0, default(Position)), pdacc.Result))
+            foreach (PositionalNode node in PositionalNodeFolders.cvy(ctx, new PositionalNodeFolders.ProcedureHeaderPositions(annos, ps, rtoacc, p, null, null, null, null, 0, default(Position)), pdacc.Result))
             {
                 yield return node;
             }

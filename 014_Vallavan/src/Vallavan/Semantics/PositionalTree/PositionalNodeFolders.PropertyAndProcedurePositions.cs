@@ -251,10 +251,10 @@ namespace Vallavan.Semantics.PositionalTree
         }
 
         [Serializable]
-        internal sealed partial class abs : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Folded<ConcretePageAction,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        internal sealed partial class ConcretePageActionNodes : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Folded<ConcretePageAction,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
         {
             [DebuggerNonUserCode]
-            internal abs()
+            internal ConcretePageActionNodes()
             {
             }
         }

@@ -14,7 +14,7 @@ namespace Vallavan.Semantics.PositionalTree;
 
 internal static partial class PositionalNodeFolders
 {
-    internal sealed partial class acd : Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed partial class ReportDataItemNodesAt : Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         /// <summary>
         /// Second stage of the data-item closure. The fields captured at the first stage are copied
@@ -47,34 +47,34 @@ internal static partial class PositionalNodeFolders
     /// waiting for the position array. Nothing is gathered until that second call runs.
     /// </summary>
     [Serializable]
-    internal sealed class ace : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Syntax.Position, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>>
+    internal sealed class ReportColumnNodes : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Syntax.Position, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>>
     {
         [System.Diagnostics.DebuggerNonUserCode]
-        internal ace()
+        internal ReportColumnNodes()
         {
         }
         [System.Diagnostics.DebuggerNonUserCode]
         public override Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> eacc, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc, Vallavan.Syntax.Position epos)
         {
-            // A new acf is made per element, capturing this element's values. Instances are never
+            // A new ReportColumnNodesAt is made per element, capturing this element's values. Instances are never
             // reused across elements.
-            return new PositionalNodeFolders.acf(this, ctx, id, eacc, pacc, epos);
+            return new PositionalNodeFolders.ReportColumnNodesAt(this, ctx, id, eacc, pacc, epos);
         }
         
         /// <summary>
         /// Shared stateless instance. The class has no fields, so one instance serves every call,
-        /// and each call allocates only the acf closure.
+        /// and each call allocates only the ReportColumnNodesAt closure.
         /// </summary>
-        internal static readonly PositionalNodeFolders.ace dgv = new PositionalNodeFolders.ace();
+        internal static readonly PositionalNodeFolders.ReportColumnNodes dgv = new PositionalNodeFolders.ReportColumnNodes();
     }
     [Serializable]
-    internal sealed class acf : Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class ReportColumnNodesAt : Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         /// <summary>
         /// Back-reference to the creating function, hidden from the debugger view.
         /// </summary>
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        public PositionalNodeFolders.ace dgw;
+        public PositionalNodeFolders.ReportColumnNodes dgw;
 
         public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -87,7 +87,7 @@ internal static partial class PositionalNodeFolders
         public Vallavan.Syntax.Position epos;
 
         [System.Diagnostics.DebuggerNonUserCode]
-        internal acf(PositionalNodeFolders.ace owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> eacc, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc, Vallavan.Syntax.Position epos)
+        internal ReportColumnNodesAt(PositionalNodeFolders.ReportColumnNodes owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> eacc, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc, Vallavan.Syntax.Position epos)
         {
             dgw = owner;
             this.ctx = ctx;
@@ -99,7 +99,7 @@ internal static partial class PositionalNodeFolders
 
         public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
         {System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> result;
-            PositionalNodeFolders.ace owner = dgw;
+            PositionalNodeFolders.ReportColumnNodes owner = dgw;
             Vallavan.Semantics.SemanticAnalysis.NodePath path = ctx;
             Vallavan.Syntax.Identifier identifier = id;
             Vallavan.Folder.Folded<Vallavan.Syntax.Expression, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> expressionAcc = eacc;
@@ -119,10 +119,10 @@ internal static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class acg : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, string, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.LabelAttributes>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class LabelNodes : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, string, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.LabelAttributes>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         [System.Diagnostics.DebuggerNonUserCode]
-        internal acg()
+        internal LabelNodes()
         {
         }
         /// <summary>
@@ -140,14 +140,14 @@ internal static partial class PositionalNodeFolders
         /// <summary>
         /// Shared instance. The class holds no state, so one object serves all calls.
         /// </summary>
-        internal static readonly PositionalNodeFolders.acg dgx = new PositionalNodeFolders.acg();
+        internal static readonly PositionalNodeFolders.LabelNodes dgx = new PositionalNodeFolders.LabelNodes();
     }
 
     [Serializable]
-    internal sealed class ach : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.IdentifierEqualsString>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class IdentifierEqualsStringListNodes : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.IdentifierEqualsString>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         [System.Diagnostics.DebuggerNonUserCode]
-        internal ach()
+        internal IdentifierEqualsStringListNodes()
         {
         }
         /// <summary>
@@ -161,14 +161,14 @@ internal static partial class PositionalNodeFolders
             return cvy(ctx, (System.Collections.Generic.IEnumerable<Vallavan.Syntax.Position>)(object)pos, result);
         }
         
-        internal static readonly PositionalNodeFolders.ach dgy = new PositionalNodeFolders.ach();
+        internal static readonly PositionalNodeFolders.IdentifierEqualsStringListNodes dgy = new PositionalNodeFolders.IdentifierEqualsStringListNodes();
     }
 
     [Serializable]
-    internal sealed class aci : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.ConcreteDataSetChange, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class DataSetChangeNodes : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.ConcreteDataSetChange, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         [System.Diagnostics.DebuggerNonUserCode]
-        internal aci()
+        internal DataSetChangeNodes()
         {
         }
         /// <summary>
@@ -181,7 +181,7 @@ internal static partial class PositionalNodeFolders
             return cvy(ctx, (System.Collections.Generic.IEnumerable<Vallavan.Syntax.Position>)(object)pos, result);
         }
         
-        internal static readonly PositionalNodeFolders.aci dgz = new PositionalNodeFolders.aci();
+        internal static readonly PositionalNodeFolders.DataSetChangeNodes dgz = new PositionalNodeFolders.DataSetChangeNodes();
     }
 
     /// <summary>
@@ -189,28 +189,28 @@ internal static partial class PositionalNodeFolders
     /// identifier and folded identifier list are captured but never enumerated.
     /// </summary>
     [Serializable]
-    internal sealed class acj : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, bool, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>>
+    internal sealed class KeyNodes : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, bool, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>>
     {
         [System.Diagnostics.DebuggerNonUserCode]
-        internal acj()
+        internal KeyNodes()
         {
         }
         [System.Diagnostics.DebuggerNonUserCode]
         public override Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, bool e, Vallavan.Syntax.Identifier n, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> fs, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
         {
-            return new PositionalNodeFolders.ack(this, ctx, e, n, fs, pacc);
+            return new PositionalNodeFolders.KeyNodesAt(this, ctx, e, n, fs, pacc);
         }
         
         /// <summary>
-        /// Shared instance. Each call to Invoke still allocates a fresh ack.
+        /// Shared instance. Each call to Invoke still allocates a fresh KeyNodesAt.
         /// </summary>
-        internal static readonly PositionalNodeFolders.acj dha = new PositionalNodeFolders.acj();
+        internal static readonly PositionalNodeFolders.KeyNodes dha = new PositionalNodeFolders.KeyNodes();
     }
     [Serializable]
-    internal sealed class ack : Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class KeyNodesAt : Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        public PositionalNodeFolders.acj dhb;
+        public PositionalNodeFolders.KeyNodes dhb;
 
         public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -223,7 +223,7 @@ internal static partial class PositionalNodeFolders
         public Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc;
 
         [System.Diagnostics.DebuggerNonUserCode]
-        internal ack(PositionalNodeFolders.acj owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, bool e, Vallavan.Syntax.Identifier n, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> fs, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
+        internal KeyNodesAt(PositionalNodeFolders.KeyNodes owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, bool e, Vallavan.Syntax.Identifier n, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> fs, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
         {
             dhb = owner;
             this.ctx = ctx;
@@ -235,7 +235,7 @@ internal static partial class PositionalNodeFolders
 
         public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
         {System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> result;
-            PositionalNodeFolders.acj owner = dhb;
+            PositionalNodeFolders.KeyNodes owner = dhb;
             Vallavan.Semantics.SemanticAnalysis.NodePath path = ctx;
             // Discarding these fields keeps them out of the result. Any node folded into fs is
             // dropped here and does not appear under this path.
@@ -256,10 +256,10 @@ internal static partial class PositionalNodeFolders
     /// level.
     /// </summary>
     [Serializable]
-    internal sealed class acl : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, System.Tuple<int, bool, Vallavan.Syntax.Identifier, Vallavan.Syntax.TypeDefinition>, Vallavan.Folder.Folded<Vallavan.Syntax.TypeDefinition, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class TableFieldNodes : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, System.Tuple<int, bool, Vallavan.Syntax.Identifier, Vallavan.Syntax.TypeDefinition>, Vallavan.Folder.Folded<Vallavan.Syntax.TypeDefinition, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         [System.Diagnostics.DebuggerNonUserCode]
-        internal acl()
+        internal TableFieldNodes()
         {
         }
         public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, System.Tuple<int, bool, Vallavan.Syntax.Identifier, Vallavan.Syntax.TypeDefinition> fh, Vallavan.Folder.Folded<Vallavan.Syntax.TypeDefinition, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> tdacc, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
@@ -267,7 +267,7 @@ internal static partial class PositionalNodeFolders
             return cvy(ctx, (System.Collections.Generic.IEnumerable<Vallavan.Syntax.Position>)(object)p, result);
         }
         
-        internal static readonly PositionalNodeFolders.acl dhc = new PositionalNodeFolders.acl();
+        internal static readonly PositionalNodeFolders.TableFieldNodes dhc = new PositionalNodeFolders.TableFieldNodes();
     }
 
     [Serializable]
@@ -293,28 +293,28 @@ internal static partial class PositionalNodeFolders
     /// list. Whether the number is present or absent, the result is the same.
     /// </summary>
     [Serializable]
-    internal sealed class acn : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Microsoft.FSharp.Core.FSharpOption<int>, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>>
+    internal sealed class FieldGroupNodes : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Microsoft.FSharp.Core.FSharpOption<int>, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>>
     {
         [System.Diagnostics.DebuggerNonUserCode]
-        internal acn()
+        internal FieldGroupNodes()
         {
         }
         [System.Diagnostics.DebuggerNonUserCode]
         public override Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Microsoft.FSharp.Core.FSharpOption<int> no, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> fieldsacc, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
         {
-            return new PositionalNodeFolders.aco(this, ctx, no, id, fieldsacc, pacc);
+            return new PositionalNodeFolders.FieldGroupNodesAt(this, ctx, no, id, fieldsacc, pacc);
         }
         
         /// <summary>
-        /// Shared instance. Each call allocates a fresh aco capturing that element's values.
+        /// Shared instance. Each call allocates a fresh FieldGroupNodesAt capturing that element's values.
         /// </summary>
-        internal static readonly PositionalNodeFolders.acn dhe = new PositionalNodeFolders.acn();
+        internal static readonly PositionalNodeFolders.FieldGroupNodes dhe = new PositionalNodeFolders.FieldGroupNodes();
     }
     [Serializable]
-    internal sealed class aco : Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class FieldGroupNodesAt : Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        public PositionalNodeFolders.acn dhf;
+        public PositionalNodeFolders.FieldGroupNodes dhf;
 
         public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -327,7 +327,7 @@ internal static partial class PositionalNodeFolders
         public Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc;
 
         [System.Diagnostics.DebuggerNonUserCode]
-        internal aco(PositionalNodeFolders.acn owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Microsoft.FSharp.Core.FSharpOption<int> no, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> fieldsacc, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
+        internal FieldGroupNodesAt(PositionalNodeFolders.FieldGroupNodes owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Microsoft.FSharp.Core.FSharpOption<int> no, Vallavan.Syntax.Identifier id, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> fieldsacc, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
         {
             dhf = owner;
             this.ctx = ctx;
@@ -339,7 +339,7 @@ internal static partial class PositionalNodeFolders
 
         public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
         {System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> result;
-            PositionalNodeFolders.acn owner = dhf;
+            PositionalNodeFolders.FieldGroupNodes owner = dhf;
             Vallavan.Semantics.SemanticAnalysis.NodePath path = ctx;
             // The number, identifier and field-list accumulator are read and dropped. Only
             // properties reach the result, as in the other property-only cases.
@@ -357,28 +357,28 @@ internal static partial class PositionalNodeFolders
     /// and the folded identifier list are captured, but only the properties are used.
     /// </summary>
     [Serializable]
-    internal sealed class acp : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Syntax.FieldGroupModification, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>>
+    internal sealed class FieldGroupChangeNodes : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Syntax.FieldGroupModification, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>>
     {
         [System.Diagnostics.DebuggerNonUserCode]
-        internal acp()
+        internal FieldGroupChangeNodes()
         {
         }
         [System.Diagnostics.DebuggerNonUserCode]
         public override Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> aid, Vallavan.Syntax.FieldGroupModification fgm, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> ids, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
         {
-            return new PositionalNodeFolders.acq(this, ctx, aid, fgm, ids, pacc);
+            return new PositionalNodeFolders.FieldGroupChangeNodesAt(this, ctx, aid, fgm, ids, pacc);
         }
         
         /// <summary>
-        /// Shared instance. Each call allocates a fresh acq.
+        /// Shared instance. Each call allocates a fresh FieldGroupChangeNodesAt.
         /// </summary>
-        internal static readonly PositionalNodeFolders.acp dhg = new PositionalNodeFolders.acp();
+        internal static readonly PositionalNodeFolders.FieldGroupChangeNodes dhg = new PositionalNodeFolders.FieldGroupChangeNodes();
     }
     [Serializable]
-    internal sealed class acq : Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class FieldGroupChangeNodesAt : Microsoft.FSharp.Core.FSharpFunc<System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        public PositionalNodeFolders.acp dhh;
+        public PositionalNodeFolders.FieldGroupChangeNodes dhh;
 
         public Vallavan.Semantics.SemanticAnalysis.NodePath ctx;
 
@@ -391,7 +391,7 @@ internal static partial class PositionalNodeFolders
         public Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc;
 
         [System.Diagnostics.DebuggerNonUserCode]
-        internal acq(PositionalNodeFolders.acp owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> aid, Vallavan.Syntax.FieldGroupModification fgm, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> ids, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
+        internal FieldGroupChangeNodesAt(PositionalNodeFolders.FieldGroupChangeNodes owner, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> aid, Vallavan.Syntax.FieldGroupModification fgm, Vallavan.Folder.Folded<Microsoft.FSharp.Collections.FSharpList<Vallavan.Syntax.Identifier>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> ids, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> pacc)
         {
             dhh = owner;
             this.ctx = ctx;
@@ -403,7 +403,7 @@ internal static partial class PositionalNodeFolders
 
         public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
         {System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> result;
-            PositionalNodeFolders.acp owner = dhh;
+            PositionalNodeFolders.FieldGroupChangeNodes owner = dhh;
             Vallavan.Semantics.SemanticAnalysis.NodePath path = ctx;
             // These discards mean the group's member identifiers add no nodes here. Only property
             // nodes are passed to cvy.
@@ -421,10 +421,10 @@ internal static partial class PositionalNodeFolders
     /// attached via cvy.
     /// </summary>
     [Serializable]
-    internal sealed class acr : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.AbstractQueryElement, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class AbstractQueryElementNodes : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.AbstractQueryElement, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         [System.Diagnostics.DebuggerNonUserCode]
-        internal acr()
+        internal AbstractQueryElementNodes()
         {
         }
         public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.AbstractQueryElement, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> aqeacc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
@@ -432,7 +432,7 @@ internal static partial class PositionalNodeFolders
             return cvy(ctx, (System.Collections.Generic.IEnumerable<Vallavan.Syntax.Position>)(object)p, result);
         }
         
-        internal static readonly PositionalNodeFolders.acr dhi = new PositionalNodeFolders.acr();
+        internal static readonly PositionalNodeFolders.AbstractQueryElementNodes dhi = new PositionalNodeFolders.AbstractQueryElementNodes();
     }
 
     /// <summary>
@@ -440,10 +440,10 @@ internal static partial class PositionalNodeFolders
     /// result used as is.
     /// </summary>
     [Serializable]
-    internal sealed class acs : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.AbstractXmlPortNode, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class AbstractXmlPortNodeNodes : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.AbstractXmlPortNode, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         [System.Diagnostics.DebuggerNonUserCode]
-        internal acs()
+        internal AbstractXmlPortNodeNodes()
         {
         }
         public override System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.AbstractXmlPortNode, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>> nacc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p)
@@ -451,6 +451,6 @@ internal static partial class PositionalNodeFolders
             return cvy(ctx, (System.Collections.Generic.IEnumerable<Vallavan.Syntax.Position>)(object)p, result);
         }
         
-        internal static readonly PositionalNodeFolders.acs dhj = new PositionalNodeFolders.acs();
+        internal static readonly PositionalNodeFolders.AbstractXmlPortNodeNodes dhj = new PositionalNodeFolders.AbstractXmlPortNodeNodes();
     }
 }
