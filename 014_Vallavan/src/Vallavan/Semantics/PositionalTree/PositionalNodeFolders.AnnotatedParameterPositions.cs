@@ -13,7 +13,7 @@ internal static partial class PositionalNodeFolders
     /// The positions of an annotated parameter: those of each annotation in order, then the
     /// declaration's own positions.
     /// </summary>
-    internal sealed class aan : IEnumerable<Position>
+    internal sealed class AnnotatedParameterPositions : IEnumerable<Position>
     {
         public Vallavan.Folder.Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos;
         public ImmutableArray<Position> p;
@@ -22,7 +22,7 @@ internal static partial class PositionalNodeFolders
         public int pc;
         public Position current;
 
-        public aan(Vallavan.Folder.Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos, ImmutableArray<Position> p, IEnumerator<Annotation> @enum, IEnumerator<Position> enum0, int pc, Position current)
+        public AnnotatedParameterPositions(Vallavan.Folder.Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos, ImmutableArray<Position> p, IEnumerator<Annotation> @enum, IEnumerator<Position> enum0, int pc, Position current)
         {
             this.annos = annos;
             this.p = p;

@@ -13,7 +13,7 @@ namespace Vallavan.Semantics.PositionalTree
 {
     internal static partial class PositionalNodeFolders
     {
-        internal sealed partial class abh : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<FSharpList<TableRelation>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        internal sealed partial class TableRelationsPropertyPositions : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<FSharpList<TableRelation>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
         {
             /// <summary>
             /// Table relations contribute no children: only the property's own positions are kept,
@@ -25,85 +25,85 @@ namespace Vallavan.Semantics.PositionalTree
             /// <summary>
             /// Shared instance; the closure captures nothing, so one instance serves every call.
             /// </summary>
-            internal static readonly abh dga = new abh();
+            internal static readonly TableRelationsPropertyPositions dga = new TableRelationsPropertyPositions();
         }
 
         [Serializable]
-        internal sealed class abi : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<ViewExpression,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        internal sealed class ViewPropertyPositions : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<ViewExpression,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
         {
             [DebuggerNonUserCode]
-            internal abi()
+            internal ViewPropertyPositions()
             {
             }
 
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<ViewExpression,IEnumerable<PositionalNode>> ve, ImmutableArray<Position> p) => PositionalNodeFolders.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
 
-            internal static readonly abi dgb = new abi();
+            internal static readonly ViewPropertyPositions dgb = new ViewPropertyPositions();
         }
 
         [Serializable]
-        internal sealed class abj : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<FSharpList<OrderByExpression>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        internal sealed class OrderByPropertyPositions : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<FSharpList<OrderByExpression>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
         {
             [DebuggerNonUserCode]
-            internal abj()
+            internal OrderByPropertyPositions()
             {
             }
 
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<FSharpList<OrderByExpression>,IEnumerable<PositionalNode>> obes, ImmutableArray<Position> p) => PositionalNodeFolders.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
 
-            internal static readonly abj dgc = new abj();
+            internal static readonly OrderByPropertyPositions dgc = new OrderByPropertyPositions();
         }
 
         [Serializable]
-        internal sealed class abk : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<FSharpList<Condition>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        internal sealed class ConditionListPropertyPositions : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<FSharpList<Condition>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
         {
             [DebuggerNonUserCode]
-            internal abk()
+            internal ConditionListPropertyPositions()
             {
             }
 
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<FSharpList<Condition>,IEnumerable<PositionalNode>> leacc, ImmutableArray<Position> p) => PositionalNodeFolders.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
 
-            internal static readonly abk dgd = new abk();
+            internal static readonly ConditionListPropertyPositions dgd = new ConditionListPropertyPositions();
         }
 
         [Serializable]
-        internal sealed class abl : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<CalcFormula,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        internal sealed class CalcFormulaPropertyPositions : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<CalcFormula,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
         {
             [DebuggerNonUserCode]
-            internal abl()
+            internal CalcFormulaPropertyPositions()
             {
             }
 
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier k, Folded<CalcFormula,IEnumerable<PositionalNode>> cfacc, ImmutableArray<Position> p) => PositionalNodeFolders.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
 
-            internal static readonly abl dge = new abl();
+            internal static readonly CalcFormulaPropertyPositions dge = new CalcFormulaPropertyPositions();
         }
 
         [Serializable]
-        internal sealed class abm : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<FSharpList<Identifier>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        internal sealed class FieldListPropertyPositions : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<FSharpList<Identifier>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
         {
             [DebuggerNonUserCode]
-            internal abm()
+            internal FieldListPropertyPositions()
             {
             }
 
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<FSharpList<Identifier>,IEnumerable<PositionalNode>> ids, ImmutableArray<Position> p) => PositionalNodeFolders.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
 
-            internal static readonly abm dgf = new abm();
+            internal static readonly FieldListPropertyPositions dgf = new FieldListPropertyPositions();
         }
 
         [Serializable]
-        internal sealed class abn : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<Identifier,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        internal sealed class IdentifierPropertyPositions : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Property,Identifier,Folded<Identifier,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
         {
             [DebuggerNonUserCode]
-            internal abn()
+            internal IdentifierPropertyPositions()
             {
             }
 
             public override IEnumerable<PositionalNode> Invoke(SemanticAnalysis.NodePath ctx, Property node, Identifier s, Folded<Identifier,IEnumerable<PositionalNode>> idacc, ImmutableArray<Position> p) => PositionalNodeFolders.cvy(ctx, p, SeqModule.Empty<PositionalNode>());
 
-            internal static readonly abn dgg = new abn();
+            internal static readonly IdentifierPropertyPositions dgg = new IdentifierPropertyPositions();
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace Vallavan.Semantics.PositionalTree
         /// walks the captured values again, so repeated enumeration yields the same sequence as
         /// long as those values are unchanged.
         /// </summary>
-        internal sealed class abo : IEnumerable<Position>
+        internal sealed class ProcedurePositions : IEnumerable<Position>
         {
             private readonly Folded<FSharpList<Annotation>,IEnumerable<PositionalNode>> annos;
 
@@ -121,7 +121,7 @@ namespace Vallavan.Semantics.PositionalTree
 
             private readonly ImmutableArray<Position> p;
 
-            public abo(Folded<FSharpList<Annotation>,IEnumerable<PositionalNode>> annos, Identifier n, Folded<Tuple<FSharpOption<VariableDeclarations>,Statement,ImmutableArray<Position>>,IEnumerable<PositionalNode>> pbacc, ImmutableArray<Position> p)
+            public ProcedurePositions(Folded<FSharpList<Annotation>,IEnumerable<PositionalNode>> annos, Identifier n, Folded<Tuple<FSharpOption<VariableDeclarations>,Statement,ImmutableArray<Position>>,IEnumerable<PositionalNode>> pbacc, ImmutableArray<Position> p)
             {
                 this.annos = annos;
                 this.n = n;
@@ -165,33 +165,33 @@ namespace Vallavan.Semantics.PositionalTree
         }
 
         [Serializable]
-        internal sealed class abp : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Property, Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>>, Identifier, Folded<ParameterDeclaration,IEnumerable<PositionalNode>>,FSharpFunc<Folded<FSharpOption<ReturnType>, IEnumerable<PositionalNode>>,FSharpFunc<Folded<Tuple<FSharpOption<VariableDeclarations>,Statement,ImmutableArray<Position>>,IEnumerable<PositionalNode>>,FSharpFunc<ImmutableArray<Position>,IEnumerable<PositionalNode>>>>>
+        internal sealed class ProcedurePropertyPositions : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Property, Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>>, Identifier, Folded<ParameterDeclaration,IEnumerable<PositionalNode>>,FSharpFunc<Folded<FSharpOption<ReturnType>, IEnumerable<PositionalNode>>,FSharpFunc<Folded<Tuple<FSharpOption<VariableDeclarations>,Statement,ImmutableArray<Position>>,IEnumerable<PositionalNode>>,FSharpFunc<ImmutableArray<Position>,IEnumerable<PositionalNode>>>>>
         {
             [DebuggerNonUserCode]
-            internal abp()
+            internal ProcedurePropertyPositions()
             {
             }
 
             [DebuggerNonUserCode]
             public override FSharpFunc<Folded<FSharpOption<ReturnType>,IEnumerable<PositionalNode>>,FSharpFunc<Folded<Tuple<FSharpOption<VariableDeclarations>,Statement,ImmutableArray<Position>>,IEnumerable<PositionalNode>>,FSharpFunc<ImmutableArray<Position>,IEnumerable<PositionalNode>>>> Invoke(SemanticAnalysis.NodePath ctx, Property node, Folded<FSharpList<Annotation>,IEnumerable<PositionalNode>> annos, Identifier n, Folded<ParameterDeclaration,IEnumerable<PositionalNode>> paramacc)
             {
-                // Partial application: the first five arguments are captured in abq, and the
-                // remaining three are supplied when abq is invoked.
-                return new PositionalNodeFolders.abq(this, ctx, node, annos, n, paramacc);
+                // Partial application: the first five arguments are captured in ProcedurePropertyPositionsApplied, and the
+                // remaining three are supplied when ProcedurePropertyPositionsApplied is invoked.
+                return new PositionalNodeFolders.ProcedurePropertyPositionsApplied(this, ctx, node, annos, n, paramacc);
             }
 
-            internal static readonly abp dgh = new abp();
+            internal static readonly ProcedurePropertyPositions dgh = new ProcedurePropertyPositions();
         }
 
         /// <summary>
         /// Second stage of the curried procedure handler, holding the arguments already supplied to
-        /// abp.
+        /// ProcedurePropertyPositions.
         /// </summary>
         [Serializable]
-        internal sealed class abq : OptimizedClosures.FSharpFunc<Folded<FSharpOption<ReturnType>,IEnumerable<PositionalNode>>,Folded<Tuple<FSharpOption<VariableDeclarations>,Statement,ImmutableArray<Position>>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        internal sealed class ProcedurePropertyPositionsApplied : OptimizedClosures.FSharpFunc<Folded<FSharpOption<ReturnType>,IEnumerable<PositionalNode>>,Folded<Tuple<FSharpOption<VariableDeclarations>,Statement,ImmutableArray<Position>>,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public abp dgi;
+            public ProcedurePropertyPositions dgi;
             public SemanticAnalysis.NodePath ctx;
             public Property node;
             public Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos;
@@ -199,7 +199,7 @@ namespace Vallavan.Semantics.PositionalTree
             public Folded<ParameterDeclaration,IEnumerable<PositionalNode>> paramacc;
 
             [DebuggerNonUserCode]
-            internal abq(abp owner,SemanticAnalysis.NodePath ctx,Property node,Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos,Identifier n,Folded<ParameterDeclaration,IEnumerable<PositionalNode>> paramacc)
+            internal ProcedurePropertyPositionsApplied(ProcedurePropertyPositions owner,SemanticAnalysis.NodePath ctx,Property node,Folded<FSharpList<Annotation>, IEnumerable<PositionalNode>> annos,Identifier n,Folded<ParameterDeclaration,IEnumerable<PositionalNode>> paramacc)
             {
                 dgi = owner;
                 this.ctx = ctx;
@@ -215,9 +215,9 @@ namespace Vallavan.Semantics.PositionalTree
             /// </summary>
             public override IEnumerable<PositionalNode> Invoke(Folded<FSharpOption<ReturnType>,IEnumerable<PositionalNode>> retopt,Folded<Tuple<FSharpOption<VariableDeclarations>, Statement, ImmutableArray<Position>>,IEnumerable<PositionalNode>> pbacc,ImmutableArray<Position> p)
             {
-                // Positions are gathered lazily: the abo instance reads annos, n, pbacc and p only
+                // Positions are gathered lazily: the ProcedurePositions instance reads annos, n, pbacc and p only
                 // when the caller enumerates it, so nothing is copied into a list here.
-                IEnumerable<Position> positions = new abo(this.annos, this.n, pbacc, p);
+                IEnumerable<Position> positions = new ProcedurePositions(this.annos, this.n, pbacc, p);
                 // Seq.head throws on an empty sequence, so this relies on the body fold having
                 // produced at least one positional node; an empty pbacc.Result fails here rather
                 // than yielding no children.
@@ -230,10 +230,10 @@ namespace Vallavan.Semantics.PositionalTree
         }
 
         [Serializable]
-        internal sealed class abr : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Folded<ConcretePageControl,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
+        internal sealed class ConcretePageControlNodes : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath,Folded<ConcretePageControl,IEnumerable<PositionalNode>>,ImmutableArray<Position>,IEnumerable<PositionalNode>>
         {
             [DebuggerNonUserCode]
-            internal abr()
+            internal ConcretePageControlNodes()
             {
             }
 
@@ -247,7 +247,7 @@ namespace Vallavan.Semantics.PositionalTree
                 return PositionalNodeFolders.cvy(ctx, p, cpcacc2);
             }
 
-            internal static readonly abr dgj = new abr();
+            internal static readonly ConcretePageControlNodes dgj = new ConcretePageControlNodes();
         }
 
         [Serializable]

@@ -27,12 +27,12 @@ internal static partial class PositionalNodeFolders
         /// </summary>
         public override global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> Invoke(global::Vallavan.Semantics.SemanticAnalysis.NodePath ctx, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Annotation>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> annos, global::Vallavan.Syntax.Identifier id, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ParameterDeclaration, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> pdacc, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> p)
         {
-            // Copied to locals before building the aan so the call below takes the path,
+            // Copied to locals before building the AnnotatedParameterPositions so the call below takes the path,
             // annotations and positions exactly as passed in.
             global::Vallavan.Semantics.SemanticAnalysis.NodePath path = ctx;
             global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.Annotation>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>> annotations = annos;
             global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position> positions = p;
-            // Start index for the walk that cvy performs over the aan state; zero means the first
+            // Start index for the walk that cvy performs over the AnnotatedParameterPositions state; zero means the first
             // recorded position.
             int index = 0;
             global::Vallavan.Syntax.Position position;
@@ -41,11 +41,11 @@ internal static partial class PositionalNodeFolders
             position = default(global::Vallavan.Syntax.Position);
 
             // Every other handler passes the raw position array to cvy; this one alone wraps the
-            // annotations and positions in an aan, with two null slots, a start index of 0 and a
+            // annotations and positions in an AnnotatedParameterPositions, with two null slots, a start index of 0 and a
             // default position. The walk over the annotation positions therefore starts at the
             // first element, and changing the index or position seeds changes which positions are
             // reported first.
-            return PositionalNodeFolders.cvy(path, new PositionalNodeFolders.aan(annotations, positions, null, null, index, position), SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>());
+            return PositionalNodeFolders.cvy(path, new PositionalNodeFolders.AnnotatedParameterPositions(annotations, positions, null, null, index, position), SeqModule.Empty<global::Vallavan.Semantics.PositionalNode>());
         }
 
 
@@ -643,13 +643,13 @@ internal static partial class PositionalNodeFolders
     }
 
     [global::System.Serializable]
-    internal sealed partial class abh : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.TableRelation>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed partial class TableRelationsPropertyPositions : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Property, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<FSharpList<global::Vallavan.Syntax.TableRelation>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Immutable.ImmutableArray<global::Vallavan.Syntax.Position>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
         /// <summary>
         /// Fieldless constructor; instances carry no state, so one can be shared between calls.
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        internal abh()
+        internal TableRelationsPropertyPositions()
         {
         }
     }

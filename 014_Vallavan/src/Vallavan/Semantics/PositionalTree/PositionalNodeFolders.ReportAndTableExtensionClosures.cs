@@ -10,7 +10,7 @@ namespace Vallavan.Semantics.PositionalTree
 {
     internal static partial class PositionalNodeFolders
     {
-        internal sealed partial class zb : OptimizedClosures.FSharpFunc<FSharpOption<Vallavan.Folder.Folded<Labels, IEnumerable<PositionalNode>>>, Vallavan.Folder.Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
+        internal sealed partial class ReportExtensionBodyContinuation : OptimizedClosures.FSharpFunc<FSharpOption<Vallavan.Folder.Folded<Labels, IEnumerable<PositionalNode>>>, Vallavan.Folder.Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
         {
             /// <summary>
             /// Concatenates the accumulated node sequences in a fixed order: properties, data-set
@@ -80,37 +80,37 @@ namespace Vallavan.Semantics.PositionalTree
         /// positions.
         /// </summary>
         [Serializable]
-        internal sealed class zc : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, ObjectReference, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<DataSetChanges>, FSharpOption<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>>, FSharpOption<Rendering>, FSharpOption<Labels>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>>
+        internal sealed class ReportExtensionBinder : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, ObjectReference, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<DataSetChanges>, FSharpOption<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>>, FSharpOption<Rendering>, FSharpOption<Labels>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>>
         {
-            internal zc ()
+            internal ReportExtensionBinder ()
             {
             }
 
             public override FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>> Invoke (SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference oref, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<DataSetChanges>, FSharpOption<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>>, FSharpOption<Rendering>, FSharpOption<Labels>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> rebacc)
             {
-                // Captures the arguments into a zd so the position argument can be supplied later
+                // Captures the arguments into a ReportExtensionContinuation so the position argument can be supplied later
                 // as a separate application.
-                return new PositionalNodeFolders.zd (this, ctx, id, name, oref, rebacc);
+                return new PositionalNodeFolders.ReportExtensionContinuation (this, ctx, id, name, oref, rebacc);
             }
 
             /// <summary>
             /// A single shared instance. The closure holds no state of its own, so every caller can
             /// reuse it.
             /// </summary>
-            internal static readonly PositionalNodeFolders.zc ddz = new PositionalNodeFolders.zc ();
+            internal static readonly PositionalNodeFolders.ReportExtensionBinder ddz = new PositionalNodeFolders.ReportExtensionBinder ();
         }
 
         [Serializable]
-        internal sealed class zd : FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>
+        internal sealed class ReportExtensionContinuation : FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>
         {
-            public PositionalNodeFolders.zc outer;
+            public PositionalNodeFolders.ReportExtensionBinder outer;
             public SemanticAnalysis.NodePath ctx;
             public int id;
             public string name;
             public ObjectReference oref;
             public Vallavan.Folder.Folded<Tuple<Property, FSharpOption<DataSetChanges>, FSharpOption<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>>, FSharpOption<Rendering>, FSharpOption<Labels>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> rebacc;
 
-            internal zd (PositionalNodeFolders.zc owner, SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference oref, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<DataSetChanges>, FSharpOption<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>>, FSharpOption<Rendering>, FSharpOption<Labels>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> rebacc)
+            internal ReportExtensionContinuation (PositionalNodeFolders.ReportExtensionBinder owner, SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference oref, Vallavan.Folder.Folded<Tuple<Property, FSharpOption<DataSetChanges>, FSharpOption<Tuple<Property, FSharpOption<PageExtensionLayout>, FSharpOption<PageExtensionActions>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, Identifier, ImmutableArray<Position>>>, FSharpOption<Rendering>, FSharpOption<Labels>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> rebacc)
             {
                 outer = owner;
                 this.ctx = ctx;
@@ -136,9 +136,9 @@ namespace Vallavan.Semantics.PositionalTree
         /// accumulator.
         /// </summary>
         [Serializable]
-        internal sealed class ze : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>>, Vallavan.Folder.Folded<Fields, IEnumerable<PositionalNode>>, Vallavan.Folder.Folded<Keys, IEnumerable<PositionalNode>>, FSharpOption<Vallavan.Folder.Folded<FieldGroups, IEnumerable<PositionalNode>>>, FSharpFunc<Vallavan.Folder.Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>>
+        internal sealed class TableBodyBinder : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>>, Vallavan.Folder.Folded<Fields, IEnumerable<PositionalNode>>, Vallavan.Folder.Folded<Keys, IEnumerable<PositionalNode>>, FSharpOption<Vallavan.Folder.Folded<FieldGroups, IEnumerable<PositionalNode>>>, FSharpFunc<Vallavan.Folder.Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>>
         {
-            internal ze ()
+            internal TableBodyBinder ()
             {
             }
 
@@ -146,26 +146,26 @@ namespace Vallavan.Semantics.PositionalTree
             {
                 // Captures the first five arguments so the code accumulator can be applied in a
                 // second call.
-                return new PositionalNodeFolders.zf (this, ctx, pacc, facc, kacc, gacc);
+                return new PositionalNodeFolders.TableBodyContinuation (this, ctx, pacc, facc, kacc, gacc);
             }
 
             /// <summary>
             /// A stateless, shared instance, reused for every fold.
             /// </summary>
-            internal static readonly PositionalNodeFolders.ze deb = new PositionalNodeFolders.ze ();
+            internal static readonly PositionalNodeFolders.TableBodyBinder deb = new PositionalNodeFolders.TableBodyBinder ();
         }
 
         [Serializable]
-        internal sealed class zf : FSharpFunc<Vallavan.Folder.Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
+        internal sealed class TableBodyContinuation : FSharpFunc<Vallavan.Folder.Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, IEnumerable<PositionalNode>>, IEnumerable<PositionalNode>>
         {
-            public PositionalNodeFolders.ze outer;
+            public PositionalNodeFolders.TableBodyBinder outer;
             public SemanticAnalysis.NodePath ctx;
             public Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>> pacc;
             public Vallavan.Folder.Folded<Fields, IEnumerable<PositionalNode>> facc;
             public Vallavan.Folder.Folded<Keys, IEnumerable<PositionalNode>> kacc;
             public FSharpOption<Vallavan.Folder.Folded<FieldGroups, IEnumerable<PositionalNode>>> gacc;
 
-            internal zf (PositionalNodeFolders.ze owner, SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>> pacc, Vallavan.Folder.Folded<Fields, IEnumerable<PositionalNode>> facc, Vallavan.Folder.Folded<Keys, IEnumerable<PositionalNode>> kacc, FSharpOption<Vallavan.Folder.Folded<FieldGroups, IEnumerable<PositionalNode>>> gacc)
+            internal TableBodyContinuation (PositionalNodeFolders.TableBodyBinder owner, SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Property, IEnumerable<PositionalNode>> pacc, Vallavan.Folder.Folded<Fields, IEnumerable<PositionalNode>> facc, Vallavan.Folder.Folded<Keys, IEnumerable<PositionalNode>> kacc, FSharpOption<Vallavan.Folder.Folded<FieldGroups, IEnumerable<PositionalNode>>> gacc)
             {
                 outer = owner;
                 this.ctx = ctx;
@@ -206,9 +206,9 @@ namespace Vallavan.Semantics.PositionalTree
         /// The path, id, name and positions do not change the output.
         /// </summary>
         [Serializable]
-        internal sealed class zg : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, Vallavan.Folder.Folded<Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>>
+        internal sealed class TableResult : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, Vallavan.Folder.Folded<Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>>, ImmutableArray<Position>, IEnumerable<PositionalNode>>
         {
-            internal zg ()
+            internal TableResult ()
             {
             }
 
@@ -220,41 +220,41 @@ namespace Vallavan.Semantics.PositionalTree
             /// <summary>
             /// A stateless, shared instance.
             /// </summary>
-            internal static readonly PositionalNodeFolders.zg ded = new PositionalNodeFolders.zg ();
+            internal static readonly PositionalNodeFolders.TableResult ded = new PositionalNodeFolders.TableResult ();
         }
 
         /// <summary>
-        /// Like zg, but it also takes an object reference and defers the positions argument,
-        /// returning a zi closure.
+        /// Like TableResult, but it also takes an object reference and defers the positions argument,
+        /// returning a TableExtensionContinuation closure.
         /// </summary>
         [Serializable]
-        internal sealed class zh : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, ObjectReference, Vallavan.Folder.Folded<Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>>
+        internal sealed class TableExtensionBinder : OptimizedClosures.FSharpFunc<SemanticAnalysis.NodePath, int, string, ObjectReference, Vallavan.Folder.Folded<Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>>, FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>>
         {
-            internal zh ()
+            internal TableExtensionBinder ()
             {
             }
 
             public override FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>> Invoke (SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference bid, Vallavan.Folder.Folded<Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> tbacc)
             {
-                // Captures all five arguments. The positions are supplied later when zi is
+                // Captures all five arguments. The positions are supplied later when TableExtensionContinuation is
                 // invoked.
-                return new PositionalNodeFolders.zi (this, ctx, id, name, bid, tbacc);
+                return new PositionalNodeFolders.TableExtensionContinuation (this, ctx, id, name, bid, tbacc);
             }
 
             /// <summary>
             /// A stateless, shared instance.
             /// </summary>
-            internal static readonly PositionalNodeFolders.zh dee = new PositionalNodeFolders.zh ();
+            internal static readonly PositionalNodeFolders.TableExtensionBinder dee = new PositionalNodeFolders.TableExtensionBinder ();
         }
 
         [Serializable]
-        internal sealed partial class zi : FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>
+        internal sealed partial class TableExtensionContinuation : FSharpFunc<ImmutableArray<Position>, IEnumerable<PositionalNode>>
         {
             /// <summary>
-            /// Fields captured from zh. tbacc holds the accumulated body whose Result is the node
+            /// Fields captured from TableExtensionBinder. tbacc holds the accumulated body whose Result is the node
             /// sequence.
             /// </summary>
-            public PositionalNodeFolders.zh def;
+            public PositionalNodeFolders.TableExtensionBinder def;
             public SemanticAnalysis.NodePath ctx;
             public int id;
             public string name;

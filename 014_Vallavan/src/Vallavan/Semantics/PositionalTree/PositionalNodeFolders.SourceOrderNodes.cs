@@ -10,7 +10,7 @@ namespace Vallavan.Semantics.PositionalTree
 {
     internal static partial class PositionalNodeFolders
     {
-        internal sealed partial class oo
+        internal sealed partial class ForBodyNodes
         {
             /// <summary>The nodes of a for statement in source order: start, end and step expressions, then the body.</summary>
             public override IEnumerable<PositionalNode> Invoke(Folder.Folded<Statement, IEnumerable<PositionalNode>> sacc, ImmutableArray<Position> p) =>
@@ -24,9 +24,9 @@ namespace Vallavan.Semantics.PositionalTree
                 SeqModule.Append(SeqModule.Append(eacc.Result, pacc.Result), nacc.Result);
         }
 
-        internal sealed partial class zi
+        internal sealed partial class TableExtensionContinuation
         {
-            internal zi(PositionalNodeFolders.zh a, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference bid, Folder.Folded<System.Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> tbacc)
+            internal TableExtensionContinuation(PositionalNodeFolders.TableExtensionBinder a, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, int id, string name, ObjectReference bid, Folder.Folded<System.Tuple<Property, Fields, Keys, FSharpOption<FieldGroups>, System.Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>>, IEnumerable<PositionalNode>> tbacc)
             {
                 this.def = a;
                 this.ctx = ctx;

@@ -357,12 +357,12 @@ namespace Vallavan.Semantics.PositionalTree
                 // Captures everything the for-loop callback has received so far; the returned
                 // closure still needs the body accumulation and the position array before it can
                 // produce a result.
-                return new PositionalNodeFolders.oo(this, ctx, e1acc, e2acc, d, e3acc);
+                return new PositionalNodeFolders.ForBodyNodes(this, ctx, e1acc, e2acc, d, e3acc);
             }
         }
 
         [Serializable]
-        internal sealed partial class oo : OptimizedClosures.FSharpFunc<Folder.Folded<Statement, IEnumerable<Vallavan.Semantics.PositionalNode>>, ImmutableArray<Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+        internal sealed partial class ForBodyNodes : OptimizedClosures.FSharpFunc<Folder.Folded<Statement, IEnumerable<Vallavan.Semantics.PositionalNode>>, ImmutableArray<Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public PositionalNodeFolders.ForNodes outer;
@@ -378,7 +378,7 @@ namespace Vallavan.Semantics.PositionalTree
             public Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>> e3acc;
 
             [DebuggerNonUserCode]
-            internal oo(PositionalNodeFolders.ForNodes outer, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>> e1acc, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>> e2acc, ForDirection d, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>> e3acc)
+            internal ForBodyNodes(PositionalNodeFolders.ForNodes outer, Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>> e1acc, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>> e2acc, ForDirection d, Folder.Folded<Expression, IEnumerable<Vallavan.Semantics.PositionalNode>> e3acc)
             {
                 this.outer = outer;
                 this.ctx = ctx;
