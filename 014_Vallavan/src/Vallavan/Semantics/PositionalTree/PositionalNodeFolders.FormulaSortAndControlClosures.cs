@@ -80,11 +80,11 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class tg : FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class PageControlsInitial : FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         public IEnumerable<Vallavan.Semantics.PositionalNode> initial;
 
-        internal tg(IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+        internal PageControlsInitial(IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
             this.initial = initial;
         }
 
@@ -112,11 +112,11 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class ti : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.ConcretePageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class ConcretePageControlResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.ConcretePageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
-        internal static readonly ti Instance = new ti();
+        internal static readonly ConcretePageControlResult Instance = new ConcretePageControlResult();
 
-        internal ti() {
+        internal ConcretePageControlResult() {
         }
 
         /// <summary>
@@ -128,15 +128,15 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class tj : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class PageControlResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
-        internal static readonly tj Instance = new tj();
+        internal static readonly PageControlResult Instance = new PageControlResult();
 
-        internal tj() {
+        internal PageControlResult() {
         }
 
         /// <summary>
-        /// As in ti, the positions are dropped, and the wrapped control's nodes are returned
+        /// As in ConcretePageControlResult, the positions are dropped, and the wrapped control's nodes are returned
         /// unchanged.
         /// </summary>
         public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>> pcacc, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position> p) =>
@@ -144,11 +144,11 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class tk : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class LabelControlResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
-        internal static readonly tk Instance = new tk();
+        internal static readonly LabelControlResult Instance = new LabelControlResult();
 
-        internal tk() {
+        internal LabelControlResult() {
         }
 
         /// <summary>
@@ -159,11 +159,11 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class tl : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Syntax.Position, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class FieldControlResults : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Expression, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Syntax.Position, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
-        internal static readonly tl Instance = new tl();
+        internal static readonly FieldControlResults Instance = new FieldControlResults();
 
-        internal tl() {
+        internal FieldControlResults() {
         }
 
         /// <summary>
@@ -175,11 +175,11 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class tm : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class SystemPartControlResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
-        internal static readonly tm Instance = new tm();
+        internal static readonly SystemPartControlResult Instance = new SystemPartControlResult();
 
-        internal tm() {
+        internal SystemPartControlResult() {
         }
 
         /// <summary>
@@ -191,26 +191,26 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class tn : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class UserControlResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
-        internal static readonly tn Instance = new tn();
+        internal static readonly UserControlResult Instance = new UserControlResult();
 
-        internal tn() {
+        internal UserControlResult() {
         }
 
         /// <summary>
-        /// Same shape and behaviour as tm: only the property nodes are passed on.
+        /// Same shape and behaviour as SystemPartControlResult: only the property nodes are passed on.
         /// </summary>
         public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier pid, Vallavan.Syntax.Identifier typ, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc) =>
             pacc.Result;
     }
 
     [Serializable]
-    internal sealed class to : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Syntax.ObjectReference, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class PartControlResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Syntax.ObjectReference, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
-        internal static readonly to Instance = new to();
+        internal static readonly PartControlResult Instance = new PartControlResult();
 
-        internal to() {
+        internal PartControlResult() {
         }
 
         /// <summary>
@@ -221,15 +221,15 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class tp : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Syntax.ObjectReference, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class ChartPartControlResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Syntax.ObjectReference, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
-        internal static readonly tp Instance = new tp();
+        internal static readonly ChartPartControlResult Instance = new ChartPartControlResult();
 
-        internal tp() {
+        internal ChartPartControlResult() {
         }
 
         /// <summary>
-        /// Like to: the identifier and the object reference are dropped, and the property nodes
+        /// Like PartControlResult: the identifier and the object reference are dropped, and the property nodes
         /// pass through.
         /// </summary>
         public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx, Vallavan.Syntax.Identifier uid, Vallavan.Syntax.ObjectReference cid, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>> pacc) =>
@@ -294,16 +294,16 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class tt : FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class ControlAreasInitial : FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         public IEnumerable<Vallavan.Semantics.PositionalNode> initial;
 
-        internal tt(IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+        internal ControlAreasInitial(IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
             this.initial = initial;
         }
 
         /// <summary>
-        /// Leaf case like tg: returns the captured sequence unchanged, whatever the context.
+        /// Leaf case like PageControlsInitial: returns the captured sequence unchanged, whatever the context.
         /// </summary>
         public override IEnumerable<Vallavan.Semantics.PositionalNode> Invoke(Vallavan.Semantics.SemanticAnalysis.NodePath ctx) => this.initial;
     }
@@ -324,11 +324,11 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class tv : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class ControlAreaResults : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.PageControl, IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
-        internal static readonly tv Instance = new tv();
+        internal static readonly ControlAreaResults Instance = new ControlAreaResults();
 
-        internal tv() {
+        internal ControlAreaResults() {
         }
 
         /// <summary>
@@ -340,11 +340,11 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class tw : FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class PageActionsInitial : FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         public IEnumerable<Vallavan.Semantics.PositionalNode> initial;
 
-        internal tw(IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+        internal PageActionsInitial(IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
             this.initial = initial;
         }
 
@@ -372,11 +372,11 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class ty : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class ActionResult : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, Vallavan.Folder.Folded<Vallavan.Syntax.Property, IEnumerable<Vallavan.Semantics.PositionalNode>>, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
-        internal static readonly ty Instance = new ty();
+        internal static readonly ActionResult Instance = new ActionResult();
 
-        internal ty() {
+        internal ActionResult() {
         }
 
         /// <summary>
@@ -387,11 +387,11 @@ static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class tz : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class SeparatorInitial : OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Syntax.Identifier, IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         public IEnumerable<Vallavan.Semantics.PositionalNode> initial;
 
-        internal tz(IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
+        internal SeparatorInitial(IEnumerable<Vallavan.Semantics.PositionalNode> initial) {
             this.initial = initial;
         }
 
