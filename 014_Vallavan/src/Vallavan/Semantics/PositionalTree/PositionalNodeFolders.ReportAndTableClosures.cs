@@ -271,10 +271,10 @@ internal static partial class PositionalNodeFolders
     }
 
     [Serializable]
-    internal sealed class acm : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
+    internal sealed class FieldModificationNodes : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Vallavan.Semantics.SemanticAnalysis.NodePath, Vallavan.Folder.Folded<Vallavan.Syntax.Identifier, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, Vallavan.Folder.Folded<Vallavan.Syntax.Property, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>, System.Collections.Immutable.ImmutableArray<Vallavan.Syntax.Position>, System.Collections.Generic.IEnumerable<Vallavan.Semantics.PositionalNode>>
     {
         [System.Diagnostics.DebuggerNonUserCode]
-        internal acm()
+        internal FieldModificationNodes()
         {
         }
         /// <summary>
@@ -285,7 +285,7 @@ internal static partial class PositionalNodeFolders
             return cvy(ctx, (System.Collections.Generic.IEnumerable<Vallavan.Syntax.Position>)(object)p, result);
         }
         
-        internal static readonly PositionalNodeFolders.acm dhd = new PositionalNodeFolders.acm();
+        internal static readonly PositionalNodeFolders.FieldModificationNodes dhd = new PositionalNodeFolders.FieldModificationNodes();
     }
 
     /// <summary>

@@ -48,13 +48,13 @@ namespace Vallavan.Semantics.PositionalTree
     }
 
     [global::System.Serializable]
-    internal sealed partial class wi : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed partial class ReportLabelsInitial : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal wi(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial)
+      internal ReportLabelsInitial(global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode> initial)
       {
         this.initial = initial;
       }
@@ -392,10 +392,10 @@ namespace Vallavan.Semantics.PositionalTree
     }
 
     [global::System.Serializable]
-    internal sealed class ReportLayoutResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class RenderingResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.ReportLayout, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal ReportLayoutResult()
+      internal RenderingResult()
       {
       }
 
@@ -404,11 +404,11 @@ namespace Vallavan.Semantics.PositionalTree
         return rlacc.Result;
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportLayoutResult dbm;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.RenderingResult dbm;
 
-      static ReportLayoutResult()
+      static RenderingResult()
       {
-        dbm = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportLayoutResult();
+        dbm = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.RenderingResult();
       }
     }
 
@@ -452,10 +452,10 @@ namespace Vallavan.Semantics.PositionalTree
     }
 
     [global::System.Serializable]
-    internal sealed class IdentifierPropertiesResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
+    internal sealed class ReportLayoutResult : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Vallavan.Semantics.SemanticAnalysis.NodePath, global::Vallavan.Syntax.Identifier, global::Vallavan.Folder.Folded<global::Vallavan.Syntax.Property, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>, global::System.Collections.Generic.IEnumerable<global::Vallavan.Semantics.PositionalNode>>
     {
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal IdentifierPropertiesResult()
+      internal ReportLayoutResult()
       {
       }
 
@@ -464,11 +464,11 @@ namespace Vallavan.Semantics.PositionalTree
         return pacc.Result;
       }
 
-      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.IdentifierPropertiesResult dbo;
+      internal static readonly global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportLayoutResult dbo;
 
-      static IdentifierPropertiesResult()
+      static ReportLayoutResult()
       {
-        dbo = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.IdentifierPropertiesResult();
+        dbo = new global::Vallavan.Semantics.PositionalTree.PositionalNodeFolders.ReportLayoutResult();
       }
     }
 

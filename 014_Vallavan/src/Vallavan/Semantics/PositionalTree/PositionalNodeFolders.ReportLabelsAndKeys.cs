@@ -8,7 +8,7 @@ namespace Vallavan.Semantics.PositionalTree
 {
     internal static partial class PositionalNodeFolders
     {
-        internal sealed partial class wi : FSharpFunc<NodePath, Nodes>
+        internal sealed partial class ReportLabelsInitial : FSharpFunc<NodePath, Nodes>
         {
             /// <summary>
             /// Ignores the path and returns the stored initial sequence, so every call yields the
