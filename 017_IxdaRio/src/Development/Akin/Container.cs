@@ -11,26 +11,26 @@ namespace Development.Akin {
 #nullable enable
   internal static partial class Container
   {
-    internal sealed partial class cik : FSharpFunc<CodeLineAnnotation, CodeLineViewModel> {
+    internal sealed partial class CodeLineOfAnnotation : FSharpFunc<CodeLineAnnotation, CodeLineViewModel> {
       public override CodeLineViewModel Invoke (CodeLineAnnotation x) => x.CodeLine;
-      internal static readonly cik Instance = new cik();
+      internal static readonly CodeLineOfAnnotation Instance = new CodeLineOfAnnotation();
     }
     [Serializable]
-    internal sealed class cil : FSharpFunc<CodeLineAnnotation, bool> {
+    internal sealed class IsAnnotationSelected : FSharpFunc<CodeLineAnnotation, bool> {
       [DebuggerNonUserCode]
-      internal cil () {}
+      internal IsAnnotationSelected () {}
 
       public override bool Invoke (CodeLineAnnotation x)
       {
         // Predicate used to filter annotations down to the selected ones.
         return x.IsSelected;
       }
-      internal static readonly cil Instance = new cil();
+      internal static readonly IsAnnotationSelected Instance = new IsAnnotationSelected();
     }
     [Serializable]
-    internal sealed class cim : FSharpFunc<CodeLineViewModel, int> {
+    internal sealed class CountIfMarked : FSharpFunc<CodeLineViewModel, int> {
       [DebuggerNonUserCode]
-      internal cim () {}
+      internal CountIfMarked () {}
 
       public override int Invoke (CodeLineViewModel cl)
       {
@@ -41,10 +41,10 @@ namespace Development.Akin {
           return 0;
         }
       }
-      internal static readonly cim Instance = new cim();
+      internal static readonly CountIfMarked Instance = new CountIfMarked();
     }
     [Serializable]
-    internal sealed class cin : FSharpFunc<object, bool> {
+    internal sealed class CanToggleMark : FSharpFunc<object, bool> {
       public CodeLineViewModel @this;
 
       public override bool Invoke (object _arg2)
@@ -59,7 +59,7 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class cio : FSharpFunc<object, Unit> {
+    internal sealed class ToggleMark : FSharpFunc<object, Unit> {
       public CodeLineViewModel @this;
 
       public override Unit Invoke (object _arg3)
@@ -72,9 +72,9 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class cip : FSharpFunc<CodeLineViewModel, int> {
+    internal sealed class CodeLineStartIndex : FSharpFunc<CodeLineViewModel, int> {
       [DebuggerNonUserCode]
-      internal cip () {}
+      internal CodeLineStartIndex () {}
 
       public override int Invoke (CodeLineViewModel cl)
       {
@@ -82,15 +82,15 @@ namespace Development.Akin {
         var pos = cl.Position;
         return pos.StartIndex;
       }
-      internal static readonly cip Instance = new cip();
+      internal static readonly CodeLineStartIndex Instance = new CodeLineStartIndex();
     }
     [Serializable]
-    internal sealed class ciq : FSharpFunc<string, string> {
+    internal sealed class StringFunc2Step2 : FSharpFunc<string, string> {
       [DebuggerBrowsable (DebuggerBrowsableState.Never)]
       public FSharpFunc<string, string> clo2;
 
       [DebuggerNonUserCode]
-      internal ciq (FSharpFunc<string, string> clo2) {
+      internal StringFunc2Step2 (FSharpFunc<string, string> clo2) {
         this.clo2 = clo2;
       }
       public override string Invoke (string arg20)
@@ -99,12 +99,12 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class cir : FSharpFunc<string, FSharpFunc<string, string>> {
+    internal sealed class StringFunc2Step1 : FSharpFunc<string, FSharpFunc<string, string>> {
       [DebuggerBrowsable (DebuggerBrowsableState.Never)]
       public FSharpFunc<string, FSharpFunc<string, string>> clo1;
 
       [DebuggerNonUserCode]
-      internal cir (FSharpFunc<string, FSharpFunc<string, string>> clo1) {
+      internal StringFunc2Step1 (FSharpFunc<string, FSharpFunc<string, string>> clo1) {
         this.clo1 = clo1;
       }
       public override FSharpFunc<string, string> Invoke (string arg10)
@@ -112,11 +112,11 @@ namespace Development.Akin {
         var clo2 = clo1.Invoke(arg10);
         // Curried two-string function kept as a closure chain; the first argument is applied now
         // and the second on the next Invoke.
-        return new ciq (clo2);
+        return new StringFunc2Step2 (clo2);
       }
     }
     [Serializable]
-    internal sealed class cis : FSharpFunc<object, Unit> {
+    internal sealed class CopyToClipboardAction : FSharpFunc<object, Unit> {
       public CodeLineViewModel @this;
 
       public override Unit Invoke (object _arg4)
@@ -126,7 +126,7 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class cit : FSharpFunc<object, Unit> {
+    internal sealed class CopyToClipboardAsMarkdownAction : FSharpFunc<object, Unit> {
       public CodeLineViewModel @this;
 
       public override Unit Invoke (object _arg5)
@@ -136,7 +136,7 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class ciu : FSharpFunc<object, Unit> {
+    internal sealed class CopyToTextFileAction : FSharpFunc<object, Unit> {
       public CodeLineViewModel @this;
 
       public override Unit Invoke (object _arg6)
@@ -146,7 +146,7 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class civ : FSharpFunc<object, Unit> {
+    internal sealed class CopySelectedToNewWindowAction : FSharpFunc<object, Unit> {
       public CodeLineViewModel @this;
 
       public override Unit Invoke (object _arg7)
@@ -156,9 +156,9 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class ciw : FSharpFunc<CodeLineViewModel, Unit> {
+    internal sealed class UnmarkCodeLine : FSharpFunc<CodeLineViewModel, Unit> {
       [DebuggerNonUserCode]
-      internal ciw () {}
+      internal UnmarkCodeLine () {}
 
       public override Unit Invoke (CodeLineViewModel cl)
       {
@@ -166,21 +166,21 @@ namespace Development.Akin {
         x.IsMarked = false;
         return null;
       }
-      internal static readonly ciw Instance = new ciw();
+      internal static readonly UnmarkCodeLine Instance = new UnmarkCodeLine();
     }
     [Serializable]
-    internal sealed class cix : FSharpFunc<object, Unit> {
+    internal sealed class ClearMarksAction : FSharpFunc<object, Unit> {
       public CodeLineViewModel @this;
 
       public override Unit Invoke (object _arg8)
       {
         // Clears marks on every line at this line's level, not only on this line.
-        SeqModule.Iterate(ciw.Instance, @this.LevelCodeLines);
+        SeqModule.Iterate(UnmarkCodeLine.Instance, @this.LevelCodeLines);
         return null;
       }
     }
     [Serializable]
-    internal sealed class ciy : FSharpFunc<object, Unit> {
+    internal sealed class DereferenceAction : FSharpFunc<object, Unit> {
       public CodeLineViewModel @this;
 
       public override Unit Invoke (object _arg9)
@@ -190,12 +190,12 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class ciz : FSharpFunc<Unit, UIElement> {
+    internal sealed class KeyElementGenerator : FSharpFunc<Unit, UIElement> {
       public ProjectionContextViewModel context;
       public FSharpFunc<ProjectionContextViewModel, UIElement> keyGenerator;
 
       [DebuggerNonUserCode]
-      internal ciz (ProjectionContextViewModel context, FSharpFunc<ProjectionContextViewModel, UIElement> keyGenerator) {
+      internal KeyElementGenerator (ProjectionContextViewModel context, FSharpFunc<ProjectionContextViewModel, UIElement> keyGenerator) {
         this.context = context;
         this.keyGenerator = keyGenerator;
       }
@@ -208,12 +208,12 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class cja : FSharpFunc<Unit, UIElement> {
+    internal sealed class ValueElementGenerator : FSharpFunc<Unit, UIElement> {
       public ProjectionContextViewModel context;
       public FSharpFunc<ProjectionContextViewModel, UIElement> valueGenerator;
 
       [DebuggerNonUserCode]
-      internal cja (ProjectionContextViewModel context, FSharpFunc<ProjectionContextViewModel, UIElement> valueGenerator) {
+      internal ValueElementGenerator (ProjectionContextViewModel context, FSharpFunc<ProjectionContextViewModel, UIElement> valueGenerator) {
         this.context = context;
         this.valueGenerator = valueGenerator;
       }
@@ -226,12 +226,12 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class cjb : FSharpFunc<Unit, UIElement> {
+    internal sealed class ElementGenerator : FSharpFunc<Unit, UIElement> {
       public ProjectionContextViewModel context;
       public FSharpFunc<ProjectionContextViewModel, UIElement> generate;
 
       [DebuggerNonUserCode]
-      internal cjb (ProjectionContextViewModel context, FSharpFunc<ProjectionContextViewModel, UIElement> generate) {
+      internal ElementGenerator (ProjectionContextViewModel context, FSharpFunc<ProjectionContextViewModel, UIElement> generate) {
         this.context = context;
         this.generate = generate;
       }
@@ -243,23 +243,23 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class cjc : FSharpFunc<Process, FSharpAsync<Unit>> {
+    internal sealed class IgnoreOpenedProcess : FSharpFunc<Process, FSharpAsync<Unit>> {
       [DebuggerNonUserCode]
-      internal cjc () {}
+      internal IgnoreOpenedProcess () {}
 
       public override FSharpAsync<Unit> Invoke (Process _arg66)
       {
         // Empty body; the started process is only held so that Using disposes it.
         return Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
       }
-      internal static readonly cjc Instance = new cjc();
+      internal static readonly IgnoreOpenedProcess Instance = new IgnoreOpenedProcess();
     }
     [Serializable]
-    internal sealed class cjd : FSharpFunc<Unit, FSharpAsync<Unit>> {
+    internal sealed class OpenTempCopy : FSharpFunc<Unit, FSharpAsync<Unit>> {
       public string targetPath;
 
       [DebuggerNonUserCode]
-      internal cjd (string targetPath) {
+      internal OpenTempCopy (string targetPath) {
         this.targetPath = targetPath;
       }
 
@@ -267,15 +267,15 @@ namespace Development.Akin {
       {
         // Using disposes the Process once the body finishes. The body does nothing, so the handle
         // is released right after launch without waiting for the process to exit.
-        return Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Using<Process, Unit>(Vallavan.Basis.Shell.OpenResourceProcess(targetPath), cjc.Instance);
+        return Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Using<Process, Unit>(Vallavan.Basis.Shell.OpenResourceProcess(targetPath), IgnoreOpenedProcess.Instance);
       }
     }
     [Serializable]
-    internal sealed class cje : FSharpFunc<Exception, FSharpOption<FSharpAsync<Unit>>> {
+    internal sealed class RevealTempCopyOnError : FSharpFunc<Exception, FSharpOption<FSharpAsync<Unit>>> {
       public string targetPath;
 
       [DebuggerNonUserCode]
-      internal cje (string targetPath) {
+      internal RevealTempCopyOnError (string targetPath) {
         this.targetPath = targetPath;
       }
 
@@ -288,24 +288,24 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class cjf : FSharpFunc<AsyncActivation<Unit>, AsyncReturn> {
+    internal sealed class TryOpenTempCopy : FSharpFunc<AsyncActivation<Unit>, AsyncReturn> {
       public string targetPath;
       [DebuggerBrowsable (DebuggerBrowsableState.Never)]
       public FSharpAsync<Unit> computation;
 
       [DebuggerNonUserCode]
-      internal cjf (string targetPath, FSharpAsync<Unit> computation) {
+      internal TryOpenTempCopy (string targetPath, FSharpAsync<Unit> computation) {
         this.targetPath = targetPath;
         this.computation = computation;
       }
 
       public override AsyncReturn Invoke (AsyncActivation<Unit> ctxt)
       {
-        return AsyncPrimitives.TryWith<Unit>(ctxt, computation, new cje (targetPath));
+        return AsyncPrimitives.TryWith<Unit>(ctxt, computation, new RevealTempCopyOnError (targetPath));
       }
     }
     [Serializable]
-    internal sealed class cjg : FSharpFunc<Unit, FSharpAsync<Unit>> {
+    internal sealed class CopyLicenseToTempAndOpen : FSharpFunc<Unit, FSharpAsync<Unit>> {
       public ThirdPartyLicenseViewModel @this;
 
       public override FSharpAsync<Unit> Invoke (Unit unitVar)
@@ -317,29 +317,29 @@ namespace Development.Akin {
         File.Copy(@this.path, tempPath, false);
 
         // Process the temporary file
-        var computation = Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new cjd (tempPath));
+        var computation = Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new OpenTempCopy (tempPath));
         // Wraps only the open step in try/with, so a failure to launch a handler for the temporary
         // copy falls back to revealing that copy.
-        return AsyncPrimitives.MakeAsync<Unit>(new cjf (tempPath, computation));
+        return AsyncPrimitives.MakeAsync<Unit>(new TryOpenTempCopy (tempPath, computation));
       }
-        internal cjg(ThirdPartyLicenseViewModel @this)
+        internal CopyLicenseToTempAndOpen(ThirdPartyLicenseViewModel @this)
         {
             this.@this = @this;
         }
     }
     [Serializable]
-    internal sealed class cjh<c> : FSharpFunc<c, FSharpAsync<Unit>> {
+    internal sealed class OpenLicenseAction<c> : FSharpFunc<c, FSharpAsync<Unit>> {
       public ThirdPartyLicenseViewModel @this;
 
       public override FSharpAsync<Unit> Invoke (c _arg65)
       {
         // Each invocation builds a fresh delayed workflow, so every run makes a new temporary
         // copy.
-        return Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new cjg (@this));
+        return Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new CopyLicenseToTempAndOpen (@this));
       }
     }
     [Serializable]
-    internal sealed class cji<c> : FSharpFunc<c, Unit> {
+    internal sealed class CopyLicenseTextAction<c> : FSharpFunc<c, Unit> {
       public ThirdPartyLicenseViewModel @this;
 
       public override Unit Invoke (c _arg68)
@@ -350,7 +350,7 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class cjj : FSharpFunc<Unit, System.Globalization.CultureInfo> {
+    internal sealed class LanguageCulture : FSharpFunc<Unit, System.Globalization.CultureInfo> {
       [DebuggerBrowsable (DebuggerBrowsableState.Never)]
       public TranslationLanguageViewModel @this;
 
@@ -362,9 +362,9 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class cjk : FSharpFunc<char, string> {
+    internal sealed class RegionalIndicatorSymbol : FSharpFunc<char, string> {
       [DebuggerNonUserCode]
-      internal cjk () {}
+      internal RegionalIndicatorSymbol () {}
 
       public override string Invoke (char x)
       {
@@ -374,10 +374,10 @@ namespace Development.Akin {
         // characters give unrelated code points.
         return char.ConvertFromUtf32(x + 127397);
       }
-      internal static readonly cjk Instance = new cjk();
+      internal static readonly RegionalIndicatorSymbol Instance = new RegionalIndicatorSymbol();
     }
     [Serializable]
-    internal sealed class cjl<c> : FSharpFunc<c, bool> {
+    internal sealed class IsExternalTranslationFile<c> : FSharpFunc<c, bool> {
       [DebuggerBrowsable (DebuggerBrowsableState.Never)]
       public ApplicableTranslationFileViewModel @this;
 
@@ -387,7 +387,7 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class cjm<c> : FSharpFunc<c, Unit> {
+    internal sealed class SelectSourceModuleAction<c> : FSharpFunc<c, Unit> {
       public IxdaRio.IAppWorkspace workspace;
       [DebuggerBrowsable (DebuggerBrowsableState.Never)]
       public ApplicableTranslationFileViewModel @this;
@@ -400,7 +400,7 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class cjn<c> : FSharpFunc<c, bool> {
+    internal sealed class HasSourceModule<c> : FSharpFunc<c, bool> {
       [DebuggerBrowsable (DebuggerBrowsableState.Never)]
       public ApplicableTranslationFileViewModel @this;
 
@@ -416,7 +416,7 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class cjo<c> : FSharpFunc<c, Unit> {
+    internal sealed class RevealSourceFileAction<c> : FSharpFunc<c, Unit> {
       public IxdaRio.IAppWorkspace workspace;
       [DebuggerBrowsable (DebuggerBrowsableState.Never)]
       public ApplicableTranslationFileViewModel @this;
@@ -443,9 +443,9 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class buh<c> : FSharpFunc<c, Unit> {
+    internal sealed class SelectBaseObjectAction<c> : FSharpFunc<c, Unit> {
       public AppWorkspaceViewModel @this;
-        internal buh(AppWorkspaceViewModel @this)
+        internal SelectBaseObjectAction(AppWorkspaceViewModel @this)
         {
             this.@this = @this;
         }
@@ -459,9 +459,9 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class bws<c> : FSharpFunc<c, Unit> {
+    internal sealed class OpenTranslationDiagnosticsAction<c> : FSharpFunc<c, Unit> {
       public ObjectElementViewModel @this;
-        internal bws(ObjectElementViewModel @this)
+        internal OpenTranslationDiagnosticsAction(ObjectElementViewModel @this)
         {
             this.@this = @this;
         }
@@ -475,9 +475,9 @@ namespace Development.Akin {
       }
     }
     [Serializable]
-    internal sealed class chx<c> : FSharpFunc<c, Unit> {
+    internal sealed class CopyCodeBlockAction<c> : FSharpFunc<c, Unit> {
       public CodeBlockViewModel @this;
-        internal chx(CodeBlockViewModel @this)
+        internal CopyCodeBlockAction(CodeBlockViewModel @this)
         {
             this.@this = @this;
         }

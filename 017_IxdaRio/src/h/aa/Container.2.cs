@@ -158,7 +158,7 @@ namespace h.aa
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> gug<c>(global::IxdaRio.ViewModel.AppWorkspaceViewModel @this)
         {
-            return new global::Development.Akin.Container.buh<c>(@this);
+            return new global::Development.Akin.Container.SelectBaseObjectAction<c>(@this);
         }
 
         /// <summary>
@@ -300,7 +300,7 @@ namespace h.aa
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> guy<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
         {
-            return new global::Development.Akin.Container.bws<c>(@this);
+            return new global::Development.Akin.Container.OpenTranslationDiagnosticsAction<c>(@this);
         }
 
         /// <summary>

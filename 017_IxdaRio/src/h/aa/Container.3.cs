@@ -293,7 +293,7 @@ namespace h.aa
         /// </summary>
         internal static string gxn(string s, int n) => n < s.Length ? s.Substring(n) : s;
 
-        internal static FSharpFunc<c,Unit> gxo<c>(CodeBlockViewModel @this) => new global::Development.Akin.Container.chx<c>(@this);
+        internal static FSharpFunc<c,Unit> gxo<c>(CodeBlockViewModel @this) => new global::Development.Akin.Container.CopyCodeBlockAction<c>(@this);
 
         /// <summary>
         /// Each of these helpers wraps the text in a single Run, applies one StyleKey from the
