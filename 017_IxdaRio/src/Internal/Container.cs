@@ -69,7 +69,7 @@ internal static partial class Container
         /// </summary>
         internal bool Invoke(object delegateArg0)
         {
-            return global::h.aa.Container.gty(this.@this, delegateArg0);
+            return global::IxdaRio.ViewModel.Internal.Container.gty(this.@this, delegateArg0);
         }
     }
     

@@ -327,7 +327,7 @@ public sealed class AppWorkspace : IAppWorkspace
                 metadata.Add(new ExtensionObjectMetadata(extension.Item, context.CreateSnapshotIndex(extensionRef.Module, extension.Item)));
             }
             context = Context(extensions, customizations,
-                ListModule.SortBy(new h.aa.Container.SortExtensionObjectMetadata(SymbolIndex), ListModule.OfSeq(metadata)));
+                ListModule.SortBy(new IxdaRio.ViewModel.Internal.Container.SortExtensionObjectMetadata(SymbolIndex), ListModule.OfSeq(metadata)));
         }
         ViewModel.CurrentObject = ViewModelProjection.ViewObject(context, no);
         Changed(nameof(CurrentObjectReference));

@@ -40,7 +40,7 @@ namespace IxdaRio.ViewModel
             }
             // The module summary: an agent view model per workspace module, each given the others by id
             // (its used-by and using lists).
-            moduleSummaryArray = new h.aa.Container.ModuleAgentViewModelSequence(this, new SharedModuleStateViewModel { workspace = context }, null, 0, null).ToArray();
+            moduleSummaryArray = new IxdaRio.ViewModel.Internal.Container.ModuleAgentViewModelSequence(this, new SharedModuleStateViewModel { workspace = context }, null, 0, null).ToArray();
             var moduleMap = Microsoft.FSharp.Collections.MapModule.OfSeq(moduleSummaryArray.Select(m => Tuple.Create(m.Module.Id, m)));
             foreach (var module in moduleSummaryArray)
             {

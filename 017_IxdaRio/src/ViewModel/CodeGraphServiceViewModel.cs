@@ -229,7 +229,7 @@ public partial class CodeGraphServiceViewModel : ViewModel
   public string FormattedSparqlQuery =>
     Vallavan.Graph.Sparql.SparqlMetadata.ReplaceVariables(Microsoft.FSharp.Collections.ListModule.OfSeq(this.QueryArguments), this.SparqlQuery);
 
-  public ICommand SetQueryCommand => FuncCommand.New(new h.aa.CodeGraph.SelectKnownQuery { @this = this });
+  public ICommand SetQueryCommand => FuncCommand.New(new IxdaRio.ViewModel.Internal.CodeGraph.SelectKnownQuery { @this = this });
 
   public int? NodeId
   {

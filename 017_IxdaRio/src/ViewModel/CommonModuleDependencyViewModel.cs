@@ -14,5 +14,5 @@ public abstract class CommonModuleDependencyViewModel : ViewModel
 
     public Guid Id => id;
 
-    public ICommand SelectCommand => FuncCommand.New(new h.aa.Container.SelectCommonModule { @this = this });
+    public ICommand SelectCommand => FuncCommand.New(new IxdaRio.ViewModel.Internal.Container.SelectCommonModule { @this = this });
 }

@@ -43,8 +43,8 @@ public sealed class CompilationUnitViewModel : ViewModel
         || DiagnosticError.Contains(filterExpr, StringComparison.OrdinalIgnoreCase);
 
     /// <summary>The text of the unit as the workspace's file provider reads it.</summary>
-    public string Text => new h.aa.Container.ReadCompilationUnitText { @this = this }.Invoke(null);
+    public string Text => new IxdaRio.ViewModel.Internal.Container.ReadCompilationUnitText { @this = this }.Invoke(null);
 
     public ICommand CopyDiagnosticErrorCommand =>
-        new FuncCommand(new h.aa.Container.HasCompilationException { @this = this }, new h.aa.Container.CopyDiagnosticError { @this = this });
+        new FuncCommand(new IxdaRio.ViewModel.Internal.Container.HasCompilationException { @this = this }, new IxdaRio.ViewModel.Internal.Container.CopyDiagnosticError { @this = this });
 }

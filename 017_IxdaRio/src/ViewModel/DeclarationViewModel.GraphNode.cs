@@ -6,5 +6,5 @@ public partial class DeclarationViewModel
 {
     /// <summary>Developer aid: looks the declaration up in the code graph and shows its node id (or that it is missing).</summary>
     internal void FindGraphNodeCommand(SemanticAnalysis.DeclarationReference globalDeclRef) =>
-        new h.aa.Container.ShowGraphNodeAction<object> { @this = this, globalDeclRef = globalDeclRef }.Invoke(null);
+        new IxdaRio.ViewModel.Internal.Container.ShowGraphNodeAction<object> { @this = this, globalDeclRef = globalDeclRef }.Invoke(null);
 }

@@ -17,6 +17,6 @@ namespace IxdaRio.ViewModel
 
     /// <summary>Appends the styled, linked parts of a filter expression.</summary>
     public static void GetFilterExpressionUI(this InlineCollection @this, DeclarationViewModel declaration, CodeStyle style, Vallavan.Syntax.FilterExpression expr) =>
-      h.aa.Container.gvg(declaration, style, expr, @this);
+      IxdaRio.ViewModel.Internal.Container.gvg(declaration, style, expr, @this);
   }
 }

@@ -255,13 +255,13 @@ namespace IxdaRio.ViewModel
 
         /// <summary>
         /// The shortest path between this node and the flow search origin, in the search's
-        /// direction (h.aa.CodeGraph's FlowSearchTo, when CanFlowSearchTo allows it).
+        /// direction (IxdaRio.ViewModel.Internal.CodeGraph's FlowSearchTo, when CanFlowSearchTo allows it).
         /// </summary>
         public FeatureCommand FlowSearchToCommand {
             get {
                 return FeatureCommand.New(PrismFeature.FindShortestPath, null, null, null, null)
-                    .SetCondition<object>(FuncConvert.FromFunc<FSharpOption<object>, CommandArgumentStatus>(_ => h.aa.CodeGraph.CanFlowSearchTo(this)))
-                    .SetHandler<object>(FuncConvert.FromFunc<FSharpOption<object>, Unit>(_ => { h.aa.CodeGraph.FlowSearchTo(this); return null; }));
+                    .SetCondition<object>(FuncConvert.FromFunc<FSharpOption<object>, CommandArgumentStatus>(_ => IxdaRio.ViewModel.Internal.CodeGraph.CanFlowSearchTo(this)))
+                    .SetHandler<object>(FuncConvert.FromFunc<FSharpOption<object>, Unit>(_ => { IxdaRio.ViewModel.Internal.CodeGraph.FlowSearchTo(this); return null; }));
             }
         }
 
@@ -328,7 +328,7 @@ namespace IxdaRio.ViewModel
             get {
                 // Navigation is asynchronous. The command wraps an FSharpAsync that goes to the
                 // object's link.
-                return FuncCommand.New(FuncConvert.FromFunc<object, FSharpAsync<Unit>>((object _) => h.aa.CodeGraph.GoTo(this)));
+                return FuncCommand.New(FuncConvert.FromFunc<object, FSharpAsync<Unit>>((object _) => IxdaRio.ViewModel.Internal.CodeGraph.GoTo(this)));
             }
         }
 

@@ -146,7 +146,7 @@ public sealed class TranslationLanguageViewModel : SelectableTranslationLanguage
             // Upper-cased before each letter is mapped, so mixed-case region names give the same
             // flag text.
             var twoLetterISORegionName = regionInfo.TwoLetterISORegionName.ToUpper();
-            return string.Concat(SeqModule.Map<char, string>(Development.Akin.Container.RegionalIndicatorSymbol.Instance, twoLetterISORegionName));
+            return string.Concat(SeqModule.Map<char, string>(IxdaRio.ViewModel.Internal.Container.RegionalIndicatorSymbol.Instance, twoLetterISORegionName));
         }
     }
 }

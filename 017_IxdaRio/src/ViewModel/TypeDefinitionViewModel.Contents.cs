@@ -5,7 +5,7 @@ namespace IxdaRio.ViewModel
   using Vallavan.Index;
   using Vallavan.Syntax;
   using static Vallavan.Semantics.SemanticAnalysis;
-  using TypeContents = h.aa.Container;
+  using TypeContents = IxdaRio.ViewModel.Internal.Container;
 
   public sealed partial class TypeDefinitionViewModel
   {

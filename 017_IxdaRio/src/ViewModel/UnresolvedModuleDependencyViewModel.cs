@@ -35,5 +35,5 @@ public sealed class UnresolvedModuleDependencyViewModel : ViewModel
     public ModuleDefinition BaseModule => baseModule;
 
     public ICommand ShowDependencyGraphCommand =>
-        FuncCommand.New(new h.aa.Container.ShowUnresolvedDependencyGraph<object> { @this = this });
+        FuncCommand.New(new IxdaRio.ViewModel.Internal.Container.ShowUnresolvedDependencyGraph<object> { @this = this });
 }

@@ -26,7 +26,7 @@ public sealed class UsedByDependencyViewModel : CommonModuleDependencyViewModel
 
     /// The user module's dependency on the target, null when it states none.
     public ModuleDependency Dependency =>
-        SeqModule.TryFind(new h.aa.Container.IsTargetDependency { @this = this }, user.Dependencies)?.Value;
+        SeqModule.TryFind(new IxdaRio.ViewModel.Internal.Container.IsTargetDependency { @this = this }, user.Dependencies)?.Value;
 
     public string Version => Dependency?.Version;
 }

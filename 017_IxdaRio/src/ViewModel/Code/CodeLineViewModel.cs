@@ -76,7 +76,7 @@ public sealed partial class CodeLineViewModel : ObjectElementViewModel
             ? parent.Children.OfType<CodeLineViewModel>().ToList()
             : new List<CodeLineViewModel> { this };
 
-    public int LevelMarkedCount => LevelCodeLines.Sum(Development.Akin.Container.CountIfMarked.Instance.Invoke);
+    public int LevelMarkedCount => LevelCodeLines.Sum(IxdaRio.ViewModel.Internal.Container.CountIfMarked.Instance.Invoke);
 
     /// <summary>
     /// Recomputes the annotation of every line at this level from the marked lines: one mark
@@ -166,19 +166,19 @@ public sealed partial class CodeLineViewModel : ObjectElementViewModel
         }
     }
 
-    public ICommand ToggleMarkCommand => FuncCommand.New(new Development.Akin.Container.CanToggleMark { @this = this }, new Development.Akin.Container.ToggleMark { @this = this });
+    public ICommand ToggleMarkCommand => FuncCommand.New(new IxdaRio.ViewModel.Internal.Container.CanToggleMark { @this = this }, new IxdaRio.ViewModel.Internal.Container.ToggleMark { @this = this });
 
-    public ICommand CopyToClipboardCommand => FuncCommand.New(new Development.Akin.Container.CopyToClipboardAction { @this = this });
+    public ICommand CopyToClipboardCommand => FuncCommand.New(new IxdaRio.ViewModel.Internal.Container.CopyToClipboardAction { @this = this });
 
-    public ICommand CopyToClipboardAsMarkdownCommand => FuncCommand.New(new Development.Akin.Container.CopyToClipboardAsMarkdownAction { @this = this });
+    public ICommand CopyToClipboardAsMarkdownCommand => FuncCommand.New(new IxdaRio.ViewModel.Internal.Container.CopyToClipboardAsMarkdownAction { @this = this });
 
-    public ICommand CopyToTextFileCommand => FuncCommand.New(new Development.Akin.Container.CopyToTextFileAction { @this = this });
+    public ICommand CopyToTextFileCommand => FuncCommand.New(new IxdaRio.ViewModel.Internal.Container.CopyToTextFileAction { @this = this });
 
-    public ICommand CopySelectedToNewWindowCommand => FuncCommand.New(new Development.Akin.Container.CopySelectedToNewWindowAction { @this = this });
+    public ICommand CopySelectedToNewWindowCommand => FuncCommand.New(new IxdaRio.ViewModel.Internal.Container.CopySelectedToNewWindowAction { @this = this });
 
-    public ICommand ClearMarksCommand => FuncCommand.New(new Development.Akin.Container.ClearMarksAction { @this = this });
+    public ICommand ClearMarksCommand => FuncCommand.New(new IxdaRio.ViewModel.Internal.Container.ClearMarksAction { @this = this });
 
-    public ICommand DereferenceCommand => FuncCommand.New(new Development.Akin.Container.DereferenceAction { @this = this });
+    public ICommand DereferenceCommand => FuncCommand.New(new IxdaRio.ViewModel.Internal.Container.DereferenceAction { @this = this });
 
     public override string ToString() => codeLine.Text;
 }

@@ -1,543 +1,509 @@
-using IxdaRio.Mvvm.ViewModels.Windows;
+using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using Vallavan.Basis;
-using Vallavan.Basis.Application;
+using Microsoft.FSharp.Core.CompilerServices;
+using Vallavan.Index;
 using IxdaRio;
 using IxdaRio.ViewModel;
+using static Vallavan.Semantics.SemanticAnalysis;
+using Vallavan.Syntax;
 using System;
-using System.IO;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows;
-using System.Windows.Threading;
-
-namespace IxdaRio.ViewModel.Internal
-{
-    internal static partial class Feedback
-    {
-        /// <summary>
-        /// The send command is enabled only while the view model reports IsComplete. The command
-        /// parameter is ignored.
-        /// </summary>
-        internal static FSharpFunc<T, bool> CanSend<T>(FeedbackViewModel @this) => new CanSendPredicate<T>(@this);
-
-        internal static FSharpFunc<T, FSharpAsync<Unit>> SendCommand<T>(FeedbackViewModel @this) => new SendFeedbackDelay<T>(@this);
-
-        internal static FSharpFunc<T, FSharpAsync<Unit>> OpenAsEmlCommand<T>(FeedbackViewModel @this) => new OpenAsEmlDelay<T>(@this);
-
-        internal static FSharpFunc<T, FSharpAsync<Unit>> SaveAsEmlCommand<T>(FeedbackViewModel @this) => new SaveAsEmlDelay<T>(@this);
-
-        internal static FSharpAsync<Unit> HandleSendError(FeedbackViewModel @this, Exception error)
-        {
-            // An oversized upload gets its own message suggesting smaller attachments or a
-            // clipboard image. It is not logged, since it is an expected user-fixable condition
-            // rather than a fault.
-            FeedbackSizeExceededException sizeExceeded = error as FeedbackSizeExceededException;
-
-            if (sizeExceeded != null)
-            {
-                IDialogServiceExtensions.icb(@this.context.DialogService, "Feedback Error",
-                    "The upload size exceeds the server's limit. Please try to reduce the size by reducing" +
-                    " or excluding attachment and/or clipboard image. Alternatively, send an email to" +
-                    " feedback@support.example");
-
-                // Returning an empty async marks the error as handled, so the enclosing try-with
-                // completes normally and the command does not fail.
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
-            }
-
-            Exception exn = error;
-
-            // Every other exception is logged with its details before the generic message, so the
-            // user sees a short text while the log keeps the cause.
-            ILoggerExtensions.__n53029882100f748671efe218(@this.logger, exn, "Error sending feedback", Array.Empty<object>());
-
-            IDialogServiceExtensions.icb(@this.context.DialogService, "Feedback Error",
-                "Error sending feedback. Please try again. If the error persistst, then" +
-                " please send an email to feedback@support.example");
-
-            return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
-        }
-
-        [Serializable]
-        internal sealed class AttachAction : FSharpFunc<object, Unit>
-        {
-            public FeedbackViewModel @this;
-
-            public override Unit Invoke(object parameter)
-            {
-                @this.Attach();
-
-                // An F# unit value is represented as null here.
-                return null;
-            }
-        }
-
-        [Serializable]
-        internal sealed partial class CanSendPredicate<T> : FSharpFunc<T, bool>
-        {
-            public FeedbackViewModel @this;
-
-            public override bool Invoke(T parameter) => @this.IsComplete;
-        }
-
-        [Serializable]
-        internal sealed class SendConfirmedDone : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
-        {
-            [System.Diagnostics.DebuggerNonUserCode]
-            internal SendConfirmedDone()
-            {
-            }
-
-            public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) => AsyncActivation<Unit>.Success(ctxt, null);
-
-            internal static readonly SendConfirmedDone Instance = new();
-        }
-
-        [Serializable]
-        internal sealed class SendConfirmedContinuation : FSharpFunc<Unit, FSharpAsync<Unit>>
-        {
-            [System.Diagnostics.DebuggerNonUserCode]
-            internal SendConfirmedContinuation()
-            {
-            }
-
-            public override FSharpAsync<Unit> Invoke(Unit unit) => AsyncPrimitives.MakeAsync(SendConfirmedDone.Instance);
-
-            internal static readonly SendConfirmedContinuation Instance = new();
-        }
-
-        [Serializable]
-        internal sealed class SendConfirmedBind : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
-        {
-            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public FSharpAsync<Unit> computation;
-
-            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
-
-            [System.Diagnostics.DebuggerNonUserCode]
-            internal SendConfirmedBind(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
-            {
-                this.computation = computation;
-                this.binder = binder;
-            }
-
-            public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) => AsyncPrimitives.Bind(ctxt, computation, binder);
-        }
-
-        [Serializable]
-        internal sealed class SendDone : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
-        {
-            [System.Diagnostics.DebuggerNonUserCode]
-            internal SendDone()
-            {
-            }
-
-            public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) => AsyncActivation<Unit>.Success(ctxt, null);
-
-            internal static readonly SendDone Instance = new();
-        }
-
-        [Serializable]
-        internal sealed class SendContinuation : FSharpFunc<Unit, FSharpAsync<Unit>>
-        {
-            [System.Diagnostics.DebuggerNonUserCode]
-            internal SendContinuation()
-            {
-            }
-
-            public override FSharpAsync<Unit> Invoke(Unit unit) => AsyncPrimitives.MakeAsync(SendDone.Instance);
-
-            internal static readonly SendContinuation Instance = new();
-        }
-
-        [Serializable]
-        internal sealed class SendBind : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
-        {
-            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public FSharpAsync<Unit> computation;
-
-            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
-
-            [System.Diagnostics.DebuggerNonUserCode]
-            internal SendBind(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
-            {
-                this.computation = computation;
-                this.binder = binder;
-            }
-
-            public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) => AsyncPrimitives.Bind(ctxt, computation, binder);
-        }
-
-        [Serializable]
-        internal sealed partial class SendFeedbackBody : FSharpFunc<Unit, FSharpAsync<Unit>>
-        {
-            public FeedbackViewModel @this;
-
-            public override FSharpAsync<Unit> Invoke(Unit unitVar)
-            {
-                // A missing or whitespace-only reply address is not an error; the user is asked to
-                // confirm, and only an explicit Yes sends. Any other answer or closing the box
-                // ends the command without sending and without any error dialog.
-                if (string.IsNullOrWhiteSpace(@this.FromEmail))
-                {
-                    string q =
-                        "You have not entered any e-mail address, so it will not be possible " +
-                        "for us to respond to your feedback.\n\nDo you wish to continue anyway?";
-
-                    // This is a modal WPF message box shown directly, not through the dialog
-                    // service, so it blocks the thread running this body until the user answers.
-                    if (MessageBox.Show(q, "Please confirm",
-                        MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
-                    {
-                        // SendFeedbackAsync is only called after Yes, so declining never builds
-                        // the send computation at all.
-                        FSharpAsync<Unit> continuation = @this.SendFeedbackAsync();
-
-                        FSharpFunc<Unit, FSharpAsync<Unit>> binder = SendConfirmedContinuation.Instance;
-
-                        // Binding to a continuation that just returns unit keeps the result type
-                        // Unit and lets exceptions from the send flow out of this async.
-                        return AsyncPrimitives.MakeAsync(new SendConfirmedBind(continuation, binder));
-                    }
-
-                    return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
-                }
-                else
-                {
-                    // With an address present the send starts without asking, through the same
-                    // bind-to-unit shape as the confirmed branch.
-                    FSharpAsync<Unit> computation = @this.SendFeedbackAsync();
-                    FSharpFunc<Unit, FSharpAsync<Unit>> binder = SendContinuation.Instance;
-
-                    return AsyncPrimitives.MakeAsync(new SendBind(computation, binder));
-                }
-            }
-        }
-
-        [Serializable]
-        internal sealed partial class SendFeedbackDelay<T> : FSharpFunc<T, FSharpAsync<Unit>>
-        {
-            public FeedbackViewModel @this;
-
-            /// <summary>
-            /// Delay defers the whole body, including the address check and confirmation, until the
-            /// async is started, so building the command's async has no side effects.
-            /// </summary>
-            public override FSharpAsync<Unit> Invoke(T parameter) => ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new SendFeedbackBody(@this));
-        }
-
-        [Serializable]
-        internal sealed class OpenEmlContinuation : FSharpFunc<Unit, FSharpAsync<Unit>>
-        {
-            public string path;
-            public FileStream stream;
-
-            [System.Diagnostics.DebuggerNonUserCode]
-            internal OpenEmlContinuation(string path, FileStream stream)
-            {
-                this.path = path;
-                this.stream = stream;
-            }
-
-            public override FSharpAsync<Unit> Invoke(Unit unit)
-            {
-                // The stream is disposed before the file is opened so the e-mail program does not
-                // find the file still locked for writing. The Using that opened it disposes it
-                // again when the async ends.
-                stream.Dispose();
-                // The process handle is disposed at once; the opened program keeps running on its
-                // own, and nothing waits for it.
-                Shell.OpenResourceProcess(path).Dispose();
-
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
-            }
-        }
-
-        [Serializable]
-        internal sealed class OpenEmlBind : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
-        {
-            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public FSharpAsync<Unit> computation;
-
-            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
-
-            [System.Diagnostics.DebuggerNonUserCode]
-            internal OpenEmlBind(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
-            {
-                this.computation = computation;
-                this.binder = binder;
-            }
-
-            public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) => AsyncPrimitives.Bind(ctxt, computation, binder);
-        }
-
-        [Serializable]
-        internal sealed class WriteAndOpenEml : FSharpFunc<FileStream, FSharpAsync<Unit>>
-        {
-            public Vallavan.Basis.Application.Feedback feedback;
-
-            public string path;
-
-            [System.Diagnostics.DebuggerNonUserCode]
-            internal WriteAndOpenEml(Vallavan.Basis.Application.Feedback feedback, string path)
-            {
-                this.feedback = feedback;
-                this.path = path;
-            }
-
-            public override FSharpAsync<Unit> Invoke(FileStream stream)
-            {
-                FSharpAsync<Unit> computation = feedback.WriteEmlToAsync(stream);
-                FSharpFunc<Unit, FSharpAsync<Unit>> binder = new OpenEmlContinuation(path, stream);
-
-                return AsyncPrimitives.MakeAsync(new OpenEmlBind(computation, binder));
-            }
-        }
-
-        [Serializable]
-        internal sealed partial class OpenAsEmlBody : FSharpFunc<Unit, FSharpAsync<Unit>>
-        {
-            public FeedbackViewModel @this;
-
-            public override FSharpAsync<Unit> Invoke(Unit unitVar)
-            {
-                Vallavan.Basis.Application.Feedback feedback = @this.GetFeedback();
-                // The file goes to a temporary path with the .eml extension, so the shell picks
-                // the program registered for e-mail files when it is opened.
-                string tempDesktopPathWithExtension = Shell.GetTempDesktopPathWithExtension(".eml");
-
-                // Using ties the stream's lifetime to this async, so it is also disposed if
-                // writing fails.
-                return ExtraTopLevelOperators.DefaultAsyncBuilder
-                    .Using(File.OpenWrite(tempDesktopPathWithExtension), new WriteAndOpenEml(feedback, tempDesktopPathWithExtension));
-            }
-        }
-
-        [Serializable]
-        internal sealed partial class OpenAsEmlDelay<T> : FSharpFunc<T, FSharpAsync<Unit>>
-        {
-            public FeedbackViewModel @this;
-
-            public override FSharpAsync<Unit> Invoke(T parameter) => ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new OpenAsEmlBody(@this));
-        }
-
-        [Serializable]
-        internal sealed class SaveEmlDone : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
-        {
-            [System.Diagnostics.DebuggerNonUserCode]
-            internal SaveEmlDone()
-            {
-            }
-
-            public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) => AsyncActivation<Unit>.Success(ctxt, null);
-
-            internal static readonly SaveEmlDone Instance = new();
-        }
-
-        [Serializable]
-        internal sealed class SaveEmlContinuation : FSharpFunc<Unit, FSharpAsync<Unit>>
-        {
-            [System.Diagnostics.DebuggerNonUserCode]
-            internal SaveEmlContinuation()
-            {
-            }
-
-            public override FSharpAsync<Unit> Invoke(Unit unit) => AsyncPrimitives.MakeAsync(SaveEmlDone.Instance);
-
-            internal static readonly SaveEmlContinuation Instance = new();
-        }
-
-        [Serializable]
-        internal sealed class SaveEmlBind : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
-        {
-            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public FSharpAsync<Unit> computation;
-
-            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
-
-            [System.Diagnostics.DebuggerNonUserCode]
-            internal SaveEmlBind(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
-            {
-                this.computation = computation;
-                this.binder = binder;
-            }
-
-            public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) => AsyncPrimitives.Bind(ctxt, computation, binder);
-        }
-
-        [Serializable]
-        internal sealed class WriteEml : FSharpFunc<FileStream, FSharpAsync<Unit>>
-        {
-            public Vallavan.Basis.Application.Feedback feedback;
-
-            [System.Diagnostics.DebuggerNonUserCode]
-            internal WriteEml(Vallavan.Basis.Application.Feedback feedback)
-            {
-                this.feedback = feedback;
-            }
-
-            public override FSharpAsync<Unit> Invoke(FileStream stream)
-            {
-                FSharpAsync<Unit> computation = feedback.WriteEmlToAsync(stream);
-                FSharpFunc<Unit, FSharpAsync<Unit>> binder = SaveEmlContinuation.Instance;
-
-                return AsyncPrimitives.MakeAsync(new SaveEmlBind(computation, binder));
-            }
-        }
-
-        [Serializable]
-        internal sealed partial class SaveAsEmlBody : FSharpFunc<Unit, FSharpAsync<Unit>>
-        {
-            public FeedbackViewModel @this;
-
-            public override FSharpAsync<Unit> Invoke(Unit unitVar)
-            {
-                // A null option means the user cancelled the dialog; then nothing is written and
-                // the command ends quietly.
-                Microsoft.FSharp.Core.FSharpOption<FileInfo> fSharpOption1 =
-                    @this.context.DialogService.SaveFileDialog("Save to eml file", ".eml", "EML file (*.eml)|*.eml", null,
-                    null);
-
-                if (fSharpOption1 != null)
-                {
-                    FSharpOption<FileInfo> fSharpOption2 = fSharpOption1;
-
-                    FileInfo value = fSharpOption2.Value;
-                    Vallavan.Basis.Application.Feedback feedback = @this.GetFeedback();
-
-                    return ExtraTopLevelOperators.DefaultAsyncBuilder
-                        .Using(File.Create(value.FullName), new WriteEml(feedback));
-                }
-
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
-            }
-        }
-
-        [Serializable]
-        internal sealed partial class SaveAsEmlDelay<T> : FSharpFunc<T, FSharpAsync<Unit>>
-        {
-            public FeedbackViewModel @this;
-
-            public override FSharpAsync<Unit> Invoke(T parameter) => ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new SaveAsEmlBody(@this));
-        }
-
-        [Serializable]
-        internal sealed partial class SentContinuation : FSharpFunc<Unit, FSharpAsync<Unit>>
-        {
-            public FeedbackViewModel @this;
-
-            public IDisposable busy;
-
-            public override FSharpAsync<Unit> Invoke(Unit unit)
-            {
-                // The busy cursor is released before the window closes and the thanks box is
-                // shown. Otherwise the cursor would stay busy while the modal box waits.
-                busy.Dispose();
-
-                // The window is only closed after a successful send; on failure the handler below
-                // leaves it open so the user can retry.
-                @this.CloseWindow();
-
-                IDialogServiceExtensions.ibx(@this.context.DialogService, "Feedback Sent",
-                    "Thanks for your feedback! :-)");
-
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
-            }
-        }
-
-        [Serializable]
-        internal sealed class SubmitBind : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
-        {
-            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public FSharpAsync<Unit> computation;
-
-            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
-
-            [System.Diagnostics.DebuggerNonUserCode]
-            internal SubmitBind(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
-            {
-                this.computation = computation;
-                this.binder = binder;
-            }
-
-            public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) => AsyncPrimitives.Bind(ctxt, computation, binder);
-        }
-
-        [Serializable]
-        internal sealed partial class SubmitWhileBusy : FSharpFunc<IDisposable, FSharpAsync<Unit>>
-        {
-            public FeedbackViewModel @this;
-
-            public Vallavan.Basis.Application.Feedback feedback;
-
-            public override FSharpAsync<Unit> Invoke(IDisposable busy)
-            {
-                FSharpAsync<Unit> computation = feedback.SendAsync(VallavanSite.FeedbackService, @this.context.Logger);
-                FSharpFunc<Unit, FSharpAsync<Unit>> binder = new SentContinuation(@this, busy);
-
-                return AsyncPrimitives.MakeAsync(new SubmitBind(computation, binder));
-            }
-        }
-
-        [Serializable]
-        internal sealed partial class SubmitBody : FSharpFunc<Unit, FSharpAsync<Unit>>
-        {
-            public FeedbackViewModel @this;
-
-            public override FSharpAsync<Unit> Invoke(Unit unitVar)
-            {
-                // The feedback is captured before the busy cursor starts, so the data sent is the
-                // view model's state at that moment.
-                Vallavan.Basis.Application.Feedback feedback = @this.GetFeedback();
-
-                return ExtraTopLevelOperators.DefaultAsyncBuilder
-                    .Using(BusyCursor.Instance.Start(FSharpOption<Dispatcher>.Some(@this.context.BusyCursor.dispatcher), null),
-                    new SubmitWhileBusy(@this, feedback));
-            }
-        }
-
-        [Serializable]
-        internal sealed partial class SendErrorHandler : FSharpFunc<Exception, FSharpOption<FSharpAsync<Unit>>>
-        {
-            public FeedbackViewModel @this;
-
-            public override FSharpOption<FSharpAsync<Unit>> Invoke(Exception exn) => FSharpOption<FSharpAsync<Unit>>.Some(HandleSendError(@this, exn));
-        }
-
-        [Serializable]
-        internal sealed partial class SubmitTryWith : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
-        {
-            public FeedbackViewModel @this;
-
-            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public FSharpAsync<Unit> computation;
-
-            /// <summary>
-            /// The try-with wraps the whole submit, building the feedback, starting the cursor and
-            /// sending. Any exception from these goes to HandleSendError, which always returns
-            /// Some, so no send error escapes the command.
-            /// </summary>
-            public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) => AsyncPrimitives.TryWith(ctxt, computation, new SendErrorHandler(@this));
-        }
-
-        [Serializable]
-        internal sealed class SubmitWithErrorHandling : FSharpFunc<Unit, FSharpAsync<Unit>>
-        {
-            public FeedbackViewModel @this;
-
-            public override FSharpAsync<Unit> Invoke(Unit unitVar)
-            {
-                // Delay makes GetFeedback run inside the try-with rather than when the async is
-                // built, so its exceptions are handled too.
-                FSharpAsync<Unit> computation = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new SubmitBody(@this));
-
-                return AsyncPrimitives.MakeAsync(new SubmitTryWith(@this, computation));
-            }
-        }
-    }
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Input;
+using System.Windows.Media;
+using SyntaxExtensions = Vallavan.Syntax.Extensions;
+
+namespace IxdaRio.ViewModel.Internal;
+
+internal static partial class Container {
+	internal sealed partial class chg {
+		public chg(ProjectionContextViewModel context, FSharpOption<ObjectReference> tableORefOpt, Identifier fieldIdentifier, FSharpOption<FieldIndexNode<SymbolContext>> tableFieldOpt, FSharpTypeFunc handler) {
+			this.context = context;
+			this.tableORefOpt = tableORefOpt;
+			this.fieldIdentifier = fieldIdentifier;
+			this.tableFieldOpt = tableFieldOpt;
+			this.handler = handler;
+		}
+
+		internal void Invoke(object delegateArg0, MouseButtonEventArgs delegateArg1) {
+			FSharpFunc<object, MouseButtonEventArgs>.InvokeFast<Unit>((FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>>)new chf(context, tableORefOpt, fieldIdentifier, tableFieldOpt), delegateArg0, delegateArg1);
+		}
+	}
+
+	/// <summary>
+	/// Closure that builds a field name, linked to its table field when one can be found.
+	/// </summary>
+	[Serializable]
+	internal sealed class chh : FSharpFunc<Unit, TextBlock> {
+		public ProjectionContextViewModel context;
+
+		public FSharpOption<ObjectReference> tableORefOpt;
+
+		public Identifier fieldIdentifier;
+
+		[DebuggerNonUserCode]
+		internal chh(ProjectionContextViewModel context, FSharpOption<ObjectReference> tableORefOpt, Identifier fieldIdentifier) {
+			this.context = context;
+			this.tableORefOpt = tableORefOpt;
+			this.fieldIdentifier = fieldIdentifier;
+		}
+
+		/// <summary>
+		/// The field name becomes clickable only when a table reference is given and the symbol
+		/// index finds the field in that table. Otherwise it stays plain text with the default
+		/// cursor.
+		/// </summary>
+		public override TextBlock Invoke(Unit unitVar0) {
+			TextBlock textBlock = new TextBlock();
+			Run run = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(fieldIdentifier));
+			if (tableORefOpt != null) {
+				FSharpOption<FieldIndexNode<SymbolContext>> fSharpOption = context.fgd.SymbolIndex.TryBasisObjectSymbol(new global::Vallavan.Workspace.QualifiedObjectReference(context.DefinedInObject.Module, tableORefOpt.Value)) is { IsSome: true } tableSymbol ? context.fgd.SymbolIndex.SearchField(context.DefinedInObject.Module, tableSymbol.Item, fieldIdentifier.Name) : null;
+				if (fSharpOption != null) {
+					((FrameworkContentElement)run).Cursor = Cursors.Hand;
+					// The found field option is passed on to the click handler, so a click does
+					// not search the index again.
+					FSharpTypeFunc handler = new cgy(context, tableORefOpt, fieldIdentifier, fSharpOption);
+					((IDelegateEvent<MouseButtonEventHandler>)RuntimeHelpers.CreateEvent<MouseButtonEventHandler, MouseButtonEventArgs>((FSharpFunc<MouseButtonEventHandler, Unit>)new cha(run), (FSharpFunc<MouseButtonEventHandler, Unit>)new chb(run), (FSharpFunc<FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>>, MouseButtonEventHandler>)chd.hce)).AddHandler(new MouseButtonEventHandler(new chg(context, tableORefOpt, fieldIdentifier, fSharpOption, handler).Invoke));
+				}
+			}
+			((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)run);
+			return textBlock;
+		}
+	}
+
+	[Serializable]
+	internal sealed class chi : FSharpFunc<Unit, UIElement> {
+		public ConditionExpression value;
+
+		public FSharpRef<ViewPropertyFilterViewModel> @this;
+
+		public override UIElement Invoke(Unit unitVar0) {
+			// CheckThis throws if the view model reference is read before its constructor has
+			// finished filling it.
+			return LanguagePrimitives.IntrinsicFunctions.CheckThis<ViewPropertyFilterViewModel>(@this.contents).GetConditionExpressionUI(value);
+		}
+	}
+
+	/// <summary>
+	/// Maps one field identifier to a Run, linked when it resolves.
+	/// </summary>
+	[Serializable]
+	internal sealed class chj : FSharpFunc<Identifier, Run> {
+		public FieldListPropertyViewModel @this;
+
+		public override Run Invoke(Identifier field) {
+			Run run = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(field));
+			// Resolution needs the node's context path. Without one the field is returned as
+			// unstyled, unlinked text.
+			FSharpOption<NodePath> context = ((AbstractDeclarationIndexNode<NodePath>)@this.node).Context;
+			if (context != null) {
+				FSharpOption<NodePath> fSharpOption = context;
+				NodePath value = fSharpOption.Value;
+				DeclarationReference declarationReferenceOpt = value.Resolve(field, @this.context.fgd.SymbolIndex);
+				// The link names the owning node's identifier plus this field, so navigation can
+				// target the field within the property.
+				Link link = @this.context.Globalize(Link.NewPropertyLink(((AbstractDeclarationIndexNode<NodePath>)@this.node).Identifier, FSharpValueOption<Identifier>.NewValueSome(field)));
+				DeclarationReferenceExtensions.iaj(declarationReferenceOpt, @this.context.fgd, run, FSharpOption<Link>.Some(link), null, FSharpOption<bool>.Some(@this.context.fgo.LeftClickToNavigate));
+			}
+			return run;
+		}
+	    internal chj(FieldListPropertyViewModel @this)
+	    {
+	        this.@this = @this;
+	    }
+	}
+
+	/// <summary>
+	/// Renders the field list as comma-separated runs.
+	/// </summary>
+	[Serializable]
+	internal sealed class chk : FSharpFunc<Unit, TextBlock> {
+		public FieldListPropertyViewModel @this;
+
+		public override TextBlock Invoke(Unit unitVar0) {
+			FSharpFunc<Identifier, Run> mapping = new chj(@this);
+			FSharpList<Run> fSharpList = ListModule.Map<Identifier, Run>(mapping, @this.ids);
+			TextBlock textBlock = new TextBlock();
+			((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)fSharpList.Head);
+			// Each element after the first is preceded by ", ". For ids [a; b; c] this gives "a,
+			// b, c". A one-element list skips the loop, because its tail has no TailOrNull.
+			FSharpList<Run> tail = fSharpList.Tail;
+			FSharpList<Run> tailOrNull = tail.TailOrNull;
+			while (tailOrNull != null) {
+				Run headOrDefault = tail.HeadOrDefault;
+				((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)new Run(", "));
+				((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)headOrDefault);
+				tail = tailOrNull;
+				tailOrNull = tail.TailOrNull;
+			}
+			return textBlock;
+		}
+	}
+
+	[Serializable]
+	internal sealed class chl : FSharpFunc<Unit, TextBlock> {
+		public PageFieldReferencePropertyViewModel @this;
+
+		public override TextBlock Invoke(Unit unitVar0) {
+			TextBlock textBlock = new TextBlock();
+			Run run = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.pageField));
+			DeclarationReference declarationReference = @this.context.fgi.Resolve(@this.pageField, @this.context.fgd.SymbolIndex);
+			Link link = @this.context.Globalize(Link.NewPropertyLink(((AbstractDeclarationIndexNode<NodePath>)@this.node).Identifier, FSharpValueOption<Identifier>.NewValueSome(@this.pageField)));
+			DeclarationReferenceExtensions.iaj(declarationReference, @this.context.fgd, run, FSharpOption<Link>.Some(link), null, FSharpOption<bool>.Some(@this.context.fgo.LeftClickToNavigate));
+			((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)run);
+			return textBlock;
+		}
+	}
+
+	/// <summary>
+	/// Renders a sort order as a keyword followed by linked field names.
+	/// </summary>
+	[Serializable]
+	internal sealed class chm : FSharpFunc<ProjectionContextViewModel, UIElement> {
+		public OrderByPropertyViewModel @this;
+
+		public OrderByExpression obe;
+
+		public override UIElement Invoke(ProjectionContextViewModel context) {
+			TextBlock textBlock = new TextBlock();
+			// flag is true only for the first field, so the comma is written between fields and
+			// never before the first one.
+			bool flag = true;
+			string value;
+			// Tag 1 is the descending case. Every other tag is shown as "Ascending".
+			switch (obe.Order.Tag) {
+			case 1:
+				value = "Descending";
+				break;
+			default:
+				value = "Ascending";
+				break;
+			}
+			textBlock.Inlines.Add(value);
+			textBlock.Foreground = (Brush)(object)context.fgo.CodeStyle.keywordForeground;
+			textBlock.FontWeight = context.fgo.CodeStyle.keywordFontWeight;
+			((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)new Run(" "));
+			// An empty Fields list leaves only the keyword and the trailing space.
+			FSharpList<Identifier> fSharpList = obe.Fields;
+			FSharpList<Identifier> tailOrNull = fSharpList.TailOrNull;
+			while (tailOrNull != null) {
+				Identifier headOrDefault = fSharpList.HeadOrDefault;
+				Run run;
+				if (flag) {
+					flag = false;
+				} else {
+					run = new Run(", ");
+					((TextElement)run).Foreground = (Brush)(object)context.fgo.CodeStyle.commaForeground;
+					((TextElement)run).FontWeight = context.fgo.CodeStyle.commaFontWeight;
+					((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)run);
+				}
+				run = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(headOrDefault));
+				((TextElement)run).Foreground = (Brush)(object)context.fgo.CodeStyle.identifierForeground;
+				((TextElement)run).FontWeight = context.fgo.CodeStyle.identifierFontWeight;
+				// Each field is resolved and linked on its own, and its property link carries that
+				// field's identifier.
+				DeclarationReference declarationReference = context.fgi.Resolve(headOrDefault, context.fgd.SymbolIndex);
+				Link link = context.Globalize(Link.NewPropertyLink(((AbstractDeclarationIndexNode<NodePath>)@this.node).Identifier, FSharpValueOption<Identifier>.NewValueSome(headOrDefault)));
+				DeclarationReferenceExtensions.iaj(declarationReference, context.fgd, run, FSharpOption<Link>.Some(link), null, FSharpOption<bool>.Some(context.fgo.LeftClickToNavigate));
+				((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)run);
+				fSharpList = tailOrNull;
+				tailOrNull = fSharpList.TailOrNull;
+			}
+			return textBlock;
+		}
+	}
+
+	[Serializable]
+	internal sealed class chn : FSharpFunc<ProjectionContextViewModel, UIElement> {
+		internal static readonly chn hcf = new chn();
+
+		[DebuggerNonUserCode]
+		internal chn() {
+		}
+
+		/// <summary>
+		/// Always returns null, whatever context is passed.
+		/// </summary>
+		public override UIElement Invoke(ProjectionContextViewModel _arg1) {
+			return null;
+		}
+	}
+
+	/// <summary>
+	/// Renders a calculation formula with linked table and field.
+	/// </summary>
+	[Serializable]
+	internal sealed class cho : FSharpFunc<Unit, UIElement> {
+		public CalcFormulaPropertyViewModel @this;
+
+		public override UIElement Invoke(Unit unitVar0) {
+			// The formula reads as an optional minus, then the function, the table and an optional
+			// field. With Negated set, Function.Name "Sum" and a field present, it gives
+			// "-Sum(<table> . <field>)". With no field it gives "Sum(<table>)".
+			TextBlock textBlock = new TextBlock();
+			string str;
+			if (@this.cf.Negated) {
+				str = "-";
+			} else {
+				str = "";
+			}
+			Run run = new Run(str + @this.cf.Function.Name + "(");
+			((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)run);
+			// The table reference shares the property link, which has no field part. The field
+			// link adds its identifier.
+			Link link = @this.context.Globalize(Link.NewPropertyLink(@this.propertyId, FSharpValueOption<Identifier>.ValueNone));
+			UIElement uIElement = @this.tableOrefViewModel.ReferenceUI(FSharpOption<Link>.Some(link), FSharpOption<ObjectReferenceFormat>.Some(ObjectReferenceFormat.__nfa1a06362745c027a91e1e41), null);
+			textBlock.Inlines.Add(uIElement);
+			Run run2;
+			if (@this.cf.Field != null) {
+				run2 = new Run(" . ");
+				((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)run2);
+				Run run3 = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.cf.Field.Value));
+				DeclarationReference declarationReference = @this.context.fgi.Resolve(@this.cf.Field.Value, @this.context.fgd.SymbolIndex);
+				Link link2 = @this.context.Globalize(Link.NewPropertyLink(@this.propertyId, FSharpValueOption<Identifier>.NewValueSome(@this.cf.Field.Value)));
+				DeclarationReferenceExtensions.iaj(declarationReference, @this.context.fgd, run3, FSharpOption<Link>.Some(link2), null, FSharpOption<bool>.Some(@this.context.fgo.LeftClickToNavigate));
+				((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)run3);
+			}
+			run2 = new Run(")");
+			((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)run2);
+			return textBlock;
+		}
+	}
+
+	[Serializable]
+	internal sealed class chp : FSharpFunc<Unit, TextBlock> {
+		public ConditionViewModel @this;
+
+		public override TextBlock Invoke(Unit unitVar0) {
+			TextBlock textBlock = new TextBlock();
+			Run run = new Run(global::Vallavan.Syntax.Extensions.SyntaxExtensions.__n0c7bdf5df355abbfa6547603(@this.@field));
+			DeclarationReference declarationReference = @this.context.fgi.Resolve(@this.@field, @this.context.fgd.SymbolIndex);
+			// A condition link is built from the field itself rather than from a property of the
+			// node.
+			Link link = @this.context.Globalize(Link.NewConditionLink(@this.@field, FSharpValueOption<Identifier>.ValueNone));
+			DeclarationReferenceExtensions.iaj(declarationReference, @this.context.fgd, run, FSharpOption<Link>.Some(link), null, FSharpOption<bool>.Some(@this.context.fgo.LeftClickToNavigate));
+			((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)run);
+			return textBlock;
+		}
+	}
+
+	[Serializable]
+	internal sealed class chq : FSharpFunc<Unit, UIElement> {
+		public ConditionViewModel @this;
+
+		public FSharpRef<ConditionViewModel> this0;
+
+		public override UIElement Invoke(Unit unitVar0) {
+			// The expression comes from @this, but the call goes through this0. CheckThis throws
+			// if this0 is read before construction has finished.
+			return LanguagePrimitives.IntrinsicFunctions.CheckThis<ConditionViewModel>(this0.contents).GetConditionExpressionUI(@this.value);
+		}
+	}
+
+	[Serializable]
+	internal sealed class chr<c> : FSharpFunc<c, Unit> {
+		public CodeBlockViewModel @this;
+
+		/// <summary>
+		/// Only the first code line is asked to copy, and the request applies to the whole level it
+		/// belongs to. An empty block does nothing.
+		/// </summary>
+		public override Unit Invoke(c _arg63) {
+			if (Enumerable.Any((IEnumerable<CodeLineViewModel>)@this.codelines)) {
+				Enumerable.First((IEnumerable<CodeLineViewModel>)@this.codelines).CopyAllTextAtLevelToNewWindow();
+				return null;
+			}
+			return null;
+		}
+	    internal chr(CodeBlockViewModel @this)
+	    {
+	        this.@this = @this;
+	    }
+	}
+
+	[Serializable]
+	internal sealed class chs : FSharpFunc<char, bool> {
+		internal static readonly chs hcg = new chs();
+
+		[DebuggerNonUserCode]
+		internal chs() {
+		}
+
+		/// <summary>
+		/// Only the space character counts. Tabs and other whitespace are not treated as indent.
+		/// </summary>
+		public override bool Invoke(char c) {
+			return c == ' ';
+		}
+	}
+
+	[Serializable]
+	internal sealed class cht : FSharpFunc<string, int> {
+		internal static readonly cht hch = new cht();
+
+		[DebuggerNonUserCode]
+		internal cht() {
+		}
+
+		public override int Invoke(string s) {
+			return gxl(s);
+		}
+	}
+
+	[Serializable]
+	internal sealed class chu : FSharpFunc<string, bool> {
+		internal static readonly chu hci = new chu();
+
+		[DebuggerNonUserCode]
+		internal chu() {
+		}
+
+		/// <summary>
+		/// Empty strings are rejected. Lines that hold only spaces are still kept.
+		/// </summary>
+		public override bool Invoke(string s) {
+			return s.Length != 0;
+		}
+	}
+
+	[Serializable]
+	internal sealed class chv : FSharpFunc<string, Unit> {
+		public StringBuilder sb;
+
+		[DebuggerNonUserCode]
+		internal chv(StringBuilder sb) {
+			this.sb = sb;
+		}
+
+		/// <summary>
+		/// AppendLine adds the environment newline after each string. Its result is discarded
+		/// because the builder itself is changed.
+		/// </summary>
+		public override Unit Invoke(string s) {
+			StringBuilder stringBuilder = sb.AppendLine(s);
+			return null;
+		}
+	}
+
+	[Serializable]
+	internal sealed class chw : FSharpFunc<string, string> {
+		public int minIndent;
+
+		[DebuggerNonUserCode]
+		internal chw(int minIndent) {
+			this.minIndent = minIndent;
+		}
+
+		/// <summary>
+		/// The same minIndent is applied to every line passed through this mapping.
+		/// </summary>
+		public override string Invoke(string s) {
+			return gxn(s, minIndent);
+		}
+	}
+
+	[Serializable]
+	internal sealed class chy : FSharpFunc<Unit, UIElement> {
+		public TypeDefinitionViewModel @this;
+
+		public override UIElement Invoke(Unit a) {
+			return @this.generate();
+		}
+	}
+
+	[Serializable]
+	[CompilationMapping(SourceConstructFlags.Closure)]
+	[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
+	internal sealed partial class chz : GeneratedSequenceBase<TextContent> {
+		public string typeName;
+
+		public bool indent;
+
+		public TypeDefinitionViewModel @this;
+
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		public int pc;
+
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		public TextContent current;
+
+		public override int GenerateNext(ref IEnumerable<TextContent> next) {
+			// Single-item sequence state machine. pc 0 yields one Run and moves to 1. The next
+			// call (pc 1) moves to 2 and ends. pc 2 always ends at once.
+			switch (pc - 1) {
+			case 0:
+				pc = 2;
+				break;
+			case 1:
+				break;
+			default:
+				string str;
+				if (indent) {
+					str = " ";
+				} else {
+					str = "";
+				}
+				string arg = str;
+				pc = 1;
+				// Joins the optional space and the type name. With indent true and typeName
+				// "Customer" this yields " Customer".
+				Run value = new Run(PrintfModule.PrintFormatToStringThen<string>((PrintfFormat<string, Unit, string, string>)new PrintfFormat<string, Unit, string, string, Tuple<string, string>>("%P()%P()", new object[2] { arg, typeName }, null)));
+				InlineCollectionExtensions.ife(value, StyleKey.Type_TypeName, @this.codeStyle);
+				current = TextContent.NewInline(value);
+				return 1;
+			}
+			current = null;
+			return 0;
+		}
+
+		/// <summary>
+		/// Setting pc to 2 makes any later GenerateNext report the end instead of yielding the Run
+		/// again.
+		/// </summary>
+		public override void Close() {
+			pc = 2;
+		}
+
+		public override bool CheckClose {
+			get {
+				switch (pc) {
+				default:
+					return false;
+				case 0:
+				case 2:
+					return false;
+				case 1:
+					break;
+				}
+				return false;
+			}
+		}
+
+		public override TextContent LastGenerated {
+			[DebuggerNonUserCode]
+			get {
+				return current;
+			}
+		}
+
+		[DebuggerNonUserCode]
+		public override IEnumerator<TextContent> GetFreshEnumerator() {
+			return new chz(typeName, indent, @this, 0, null);
+		}
+	    internal chz(string typeName, bool indent, TypeDefinitionViewModel @this, int pc, TextContent current)
+	    {
+	        this.typeName = typeName;
+	        this.indent = indent;
+	        this.@this = @this;
+	        this.pc = pc;
+	        this.current = current;
+	    }
+	}
 }

@@ -22,7 +22,7 @@ namespace IxdaRio.Views.UserControls
             if ((DataContext as IxdaRio.ViewModel.AppWorkspaceViewModel)?.WorkspaceCodeGraph?.Service is { } service)
             {
                 service.NodeId = nodeId;
-                h.aa.CodeGraph.Navigate(service);
+                IxdaRio.ViewModel.Internal.CodeGraph.Navigate(service);
             }
         }
     }
