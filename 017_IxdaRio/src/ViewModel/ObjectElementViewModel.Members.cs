@@ -100,13 +100,13 @@ public abstract partial class ObjectElementViewModel
     /// A search needs the declaration; a given condition must hold too (see the search closures).
     /// </summary>
     internal IxdaRio.CommandArgumentStatus DefaultSearchCondition(Vallavan.License.PrismFeature feature, FSharpOption<SemanticAnalysis.DeclarationReference> declarationRef, FSharpOption<FSharpFunc<object, IxdaRio.CommandArgumentStatus>> condition, FSharpOption<object> argument) =>
-        new IxdaRio.ViewModel.Internal.Container.bvz { @this = this, feature = feature, declarationRef = declarationRef, condition = condition }.Invoke(argument);
+        new IxdaRio.ViewModel.Internal.Container.CanRunFeatureCommand { @this = this, feature = feature, declarationRef = declarationRef, condition = condition }.Invoke(argument);
 
     /// <summary>
     /// Opens the usages (or flows) window of the declaration, narrowed to the target object.
     /// </summary>
     internal void DefaultSearch(Vallavan.License.PrismFeature feature, FSharpOption<SemanticAnalysis.DeclarationReference> declarationRef, FSharpOption<Vallavan.Workspace.QualifiedObjectReference> targetObjectRef, FSharpOption<object> argument) =>
-        new IxdaRio.ViewModel.Internal.Container.bwc { @this = this, feature = feature, declarationRef = declarationRef, targetObjectRef = targetObjectRef }.Invoke(argument);
+        new IxdaRio.ViewModel.Internal.Container.RunFeatureCommand { @this = this, feature = feature, declarationRef = declarationRef, targetObjectRef = targetObjectRef }.Invoke(argument);
 
     /// <summary>
     /// The node path of the element, as the workspace shows it.

@@ -43,11 +43,11 @@ namespace IxdaRio.ViewModel.Internal {
 
     /// <summary>Shows the contextualized node path in the node output.</summary>
     [Serializable]
-    internal sealed class cqm : FSharpFunc<Unit, FSharpAsync<Unit>> {
+    internal sealed class ShowContextualizedOutput : FSharpFunc<Unit, FSharpAsync<Unit>> {
       public CodeGraphServiceViewModel @this;
       public StringBuilder head;
 
-      internal cqm(CodeGraphServiceViewModel @this, StringBuilder head) {
+      internal ShowContextualizedOutput(CodeGraphServiceViewModel @this, StringBuilder head) {
         this.@this = @this;
         this.head = head;
       }

@@ -39,11 +39,11 @@ namespace IxdaRio.ViewModel.Internal {
     }
 
     /// <summary>Reads the JSON result stream of a SPARQL query to its end as the Ok text.</summary>
-    internal sealed class cpi : FSharpFunc<SparqlResultsStream, FSharpAsync<FSharpResult<string, string>>> {
+    internal sealed class ReadResultStream : FSharpFunc<SparqlResultsStream, FSharpAsync<FSharpResult<string, string>>> {
       public string query;
       public System.Threading.CancellationToken cancellationToken;
 
-      internal cpi(string query, System.Threading.CancellationToken cancellationToken) {
+      internal ReadResultStream(string query, System.Threading.CancellationToken cancellationToken) {
         this.query = query;
         this.cancellationToken = cancellationToken;
       }
@@ -58,11 +58,11 @@ namespace IxdaRio.ViewModel.Internal {
     }
 
     /// <summary>Runs the query, then hands its result stream on to the continuation.</summary>
-    internal sealed class cpj : FSharpFunc<AsyncActivation<FSharpResult<string, string>>, AsyncReturn> {
+    internal sealed class BindQueryResults : FSharpFunc<AsyncActivation<FSharpResult<string, string>>, AsyncReturn> {
       public FSharpAsync<SparqlResultsStream> computation;
       public FSharpFunc<SparqlResultsStream, FSharpAsync<FSharpResult<string, string>>> binder;
 
-      internal cpj(FSharpAsync<SparqlResultsStream> computation, FSharpFunc<SparqlResultsStream, FSharpAsync<FSharpResult<string, string>>> binder) {
+      internal BindQueryResults(FSharpAsync<SparqlResultsStream> computation, FSharpFunc<SparqlResultsStream, FSharpAsync<FSharpResult<string, string>>> binder) {
         this.computation = computation;
         this.binder = binder;
       }

@@ -12,11 +12,11 @@ namespace IxdaRio.ViewModel.Internal
     internal static partial class CodeGraph
     {
         /// <summary>
-        /// Bind step for Async&lt;unit&gt;: runs computation, then continues with binder. cqn, cqv,
-        /// cqy and cra have the same shape.
+        /// Bind step for Async&lt;unit&gt;: runs computation, then continues with binder. BindShowContextualizedOutput, BindSelectModule,
+        /// BindGoToLink and BindAfterNavigation have the same shape.
         /// </summary>
         [Serializable]
-        internal sealed class cqh : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class BindShowNodeOutput : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation;
@@ -24,7 +24,7 @@ namespace IxdaRio.ViewModel.Internal
             public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
 
             [DebuggerNonUserCode]
-            internal cqh(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
+            internal BindShowNodeOutput(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -37,7 +37,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class cqi : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class ShowNodeOutputOnUiContext : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
             public FSharpResult<string, string> result;
@@ -45,13 +45,13 @@ namespace IxdaRio.ViewModel.Internal
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
                 // The query result arrives on whatever thread completed the SPARQL call. Switching
-                // to uiContext first lets cqg write view-model state without cross-thread access
+                // to uiContext first lets ShowNodeOutput write view-model state without cross-thread access
                 // errors.
                 FSharpAsync<Unit> unitAsync = FSharpAsync.SwitchToContext(@this.uiContext);
-                FSharpFunc<Unit, FSharpAsync<Unit>> binder = new cqg(@this, result);
-                return AsyncPrimitives.MakeAsync<Unit>(new cqh(unitAsync, binder));
+                FSharpFunc<Unit, FSharpAsync<Unit>> binder = new ShowNodeOutput(@this, result);
+                return AsyncPrimitives.MakeAsync<Unit>(new BindShowNodeOutput(unitAsync, binder));
             }
-            internal cqi(IxdaRio.ViewModel.CodeGraphServiceViewModel @this, FSharpResult<string, string> result)
+            internal ShowNodeOutputOnUiContext(IxdaRio.ViewModel.CodeGraphServiceViewModel @this, FSharpResult<string, string> result)
             {
                 this.@this = @this;
                 this.result = result;
@@ -59,7 +59,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class cqj : FSharpFunc<FSharpResult<string, string>, FSharpAsync<Unit>>
+        internal sealed class OnDescribeResult : FSharpFunc<FSharpResult<string, string>, FSharpAsync<Unit>>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
 
@@ -67,16 +67,16 @@ namespace IxdaRio.ViewModel.Internal
             {
                 // Delay defers all work until the async is started, so capturing the result here
                 // does not yet touch the UI.
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new cqi(@this, result));
+                return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new ShowNodeOutputOnUiContext(@this, result));
             }
-            internal cqj(IxdaRio.ViewModel.CodeGraphServiceViewModel @this)
+            internal OnDescribeResult(IxdaRio.ViewModel.CodeGraphServiceViewModel @this)
             {
                 this.@this = @this;
             }
         }
 
         [Serializable]
-        internal sealed class cqk : FSharpFunc<FSharpOption<object>, Unit>
+        internal sealed class DescribeNodeCommand : FSharpFunc<FSharpOption<object>, Unit>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
 
@@ -84,10 +84,10 @@ namespace IxdaRio.ViewModel.Internal
             {
                 // The query is the shared prefix block, a newline, then a single DESCRIBE line, so
                 // the prefixes must define "aln:". With NodeId 42 the last line reads "DESCRIBE
-                // aln:42". A null NodeId is not blocked here; cql is what keeps the command
+                // aln:42". A null NodeId is not blocked here; CanDescribeNode is what keeps the command
                 // disabled in that case.
                 string sparql = string.Join(Environment.NewLine, FSharpList<string>.Cons(Vallavan.Graph.RdfNamespaces.SparqlPrefixes, FSharpList<string>.Cons(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, int?>("DESCRIBE aln:%P()", new object[] { @this.NodeId }, null)), FSharpList<string>.Empty)));
-                FSharpFunc<FSharpResult<string, string>, FSharpAsync<Unit>> onResult = new cqj(@this);
+                FSharpFunc<FSharpResult<string, string>, FSharpAsync<Unit>> onResult = new OnDescribeResult(@this);
                 // This is fire and forget: the command returns immediately, and onResult handles
                 // both the Ok and the Error outcome later.
                 @this.ExecuteSparqlOperation(sparql, onResult);
@@ -96,14 +96,14 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class cql : FSharpFunc<FSharpOption<object>, IxdaRio.CommandArgumentStatus>
+        internal sealed class CanDescribeNode : FSharpFunc<FSharpOption<object>, IxdaRio.CommandArgumentStatus>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
 
             public override IxdaRio.CommandArgumentStatus Invoke(FSharpOption<object> _arg12)
             {
-                // The command is enabled only while a node is selected; cqk and cqq read NodeId,
-                // and cqq takes .Value without checking, so it relies on this guard having passed.
+                // The command is enabled only while a node is selected; DescribeNodeCommand and ContextualizeNodeAsync read NodeId,
+                // and ContextualizeNodeAsync takes .Value without checking, so it relies on this guard having passed.
                 if (!@this.NodeId.HasValue)
                 {
                     return IxdaRio.CommandArgumentStatus.NewConditionFailure("No node id");
@@ -113,7 +113,7 @@ namespace IxdaRio.ViewModel.Internal
 
                 // The specialized interface is required because contextualizing calls
                 // ContextualizeNodesAsync, which the plain ICodeGraphService does not offer. The
-                // cast in cqq depends on this check.
+                // cast in ContextualizeNodeAsync depends on this check.
                 if (!(codeGraphService is Vallavan.Graph.ISpecializedCodeGraphService graph))
                 {
                     return IxdaRio.CommandArgumentStatus.NewConditionFailure("Unsupported by service");
@@ -124,7 +124,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class cqn : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class BindShowContextualizedOutput : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation;
@@ -132,7 +132,7 @@ namespace IxdaRio.ViewModel.Internal
             public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
 
             [DebuggerNonUserCode]
-            internal cqn(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
+            internal BindShowContextualizedOutput(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -145,7 +145,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class cqo : FSharpFunc<Vallavan.Basis.Forest<long, Vallavan.Graph.GraphNode>, FSharpAsync<Unit>>
+        internal sealed class FormatContextualizedForest : FSharpFunc<Vallavan.Basis.Forest<long, Vallavan.Graph.GraphNode>, FSharpAsync<Unit>>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
             public long nodeId;
@@ -169,14 +169,14 @@ namespace IxdaRio.ViewModel.Internal
                 {
                     Vallavan.Basis.StringBuilderOperators.op_PlusDivideEquals(head, "The node is not in the contextualized graph.");
                 }
-                // Results must be applied on the UI synchronization context because cqm updates
+                // Results must be applied on the UI synchronization context because ShowContextualizedOutput updates
                 // view-model state bound to WPF. The switch has to run before the binder, not
                 // after.
                 FSharpAsync<Unit> unitAsync = FSharpAsync.SwitchToContext(@this.uiContext);
-                FSharpFunc<Unit, FSharpAsync<Unit>> binder = new cqm(@this, head);
-                return AsyncPrimitives.MakeAsync<Unit>(new cqn(unitAsync, binder));
+                FSharpFunc<Unit, FSharpAsync<Unit>> binder = new ShowContextualizedOutput(@this, head);
+                return AsyncPrimitives.MakeAsync<Unit>(new BindShowContextualizedOutput(unitAsync, binder));
             }
-            internal cqo(IxdaRio.ViewModel.CodeGraphServiceViewModel @this, long nodeId)
+            internal FormatContextualizedForest(IxdaRio.ViewModel.CodeGraphServiceViewModel @this, long nodeId)
             {
                 this.@this = @this;
                 this.nodeId = nodeId;
@@ -184,10 +184,10 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         /// <summary>
-        /// Bind step that waits for the contextualized forest, then passes it to cqo.
+        /// Bind step that waits for the contextualized forest, then passes it to FormatContextualizedForest.
         /// </summary>
         [Serializable]
-        internal sealed class cqp : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class BindContextualizedForest : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<Vallavan.Basis.Forest<long, Vallavan.Graph.GraphNode>> computation;
@@ -195,7 +195,7 @@ namespace IxdaRio.ViewModel.Internal
             public FSharpFunc<Vallavan.Basis.Forest<long, Vallavan.Graph.GraphNode>, FSharpAsync<Unit>> binder;
 
             [DebuggerNonUserCode]
-            internal cqp(FSharpAsync<Vallavan.Basis.Forest<long, Vallavan.Graph.GraphNode>> computation, FSharpFunc<Vallavan.Basis.Forest<long, Vallavan.Graph.GraphNode>, FSharpAsync<Unit>> binder)
+            internal BindContextualizedForest(FSharpAsync<Vallavan.Basis.Forest<long, Vallavan.Graph.GraphNode>> computation, FSharpFunc<Vallavan.Basis.Forest<long, Vallavan.Graph.GraphNode>, FSharpAsync<Unit>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -203,14 +203,14 @@ namespace IxdaRio.ViewModel.Internal
 
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
             {
-                // The forest is the only value carried forward; cqo captures nodeId separately to
+                // The forest is the only value carried forward; FormatContextualizedForest captures nodeId separately to
                 // find the root node.
                 return AsyncPrimitives.Bind<Unit, Vallavan.Basis.Forest<long, Vallavan.Graph.GraphNode>>(ctxt, computation, binder);
             }
         }
 
         [Serializable]
-        internal sealed class cqq : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class ContextualizeNodeAsync : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
             public IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op;
@@ -219,7 +219,7 @@ namespace IxdaRio.ViewModel.Internal
             {
                 long nodeId;
                 long? @value = @this.NodeId;
-                // Reading .Value throws when NodeId is null. That is only avoided because cqt
+                // Reading .Value throws when NodeId is null. That is only avoided because CanContextualizeNode
                 // disables the command without a node id, and NodeId could still change between
                 // that check and this point.
                 nodeId = @value.Value;
@@ -228,16 +228,16 @@ namespace IxdaRio.ViewModel.Internal
                 op.GeneralTitle = PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, long>("Contextualize %P()", new object[] { nodeId }, null));
                 op.Title = PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, long>("Contextualize %P()", new object[] { nodeId }, null));
                 // This is a hard cast, not a type test. It throws if the service was swapped for
-                // one without the specialized interface after cqt enabled the command.
+                // one without the specialized interface after CanContextualizeNode enabled the command.
                 Vallavan.Graph.ISpecializedCodeGraphService graph = (Vallavan.Graph.ISpecializedCodeGraphService)@this.service;
                 // Only the single selected node is sent, so the returned forest is expected to
                 // contain that node under the same id.
                 ImmutableArray<long> immutableArr = ImmutableArray.CreateRange<long>(FSharpList<long>.Cons(nodeId, FSharpList<long>.Empty));
                 FSharpAsync<Vallavan.Basis.Forest<long, Vallavan.Graph.GraphNode>> forestAsync = graph.ContextualizeNodesAsync(immutableArr);
-                FSharpFunc<Vallavan.Basis.Forest<long, Vallavan.Graph.GraphNode>, FSharpAsync<Unit>> binder = new cqo(@this, nodeId);
-                return AsyncPrimitives.MakeAsync<Unit>(new cqp(forestAsync, binder));
+                FSharpFunc<Vallavan.Basis.Forest<long, Vallavan.Graph.GraphNode>, FSharpAsync<Unit>> binder = new FormatContextualizedForest(@this, nodeId);
+                return AsyncPrimitives.MakeAsync<Unit>(new BindContextualizedForest(forestAsync, binder));
             }
-            internal cqq(IxdaRio.ViewModel.CodeGraphServiceViewModel @this, IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op)
+            internal ContextualizeNodeAsync(IxdaRio.ViewModel.CodeGraphServiceViewModel @this, IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op)
             {
                 this.@this = @this;
                 this.op = op;
@@ -245,7 +245,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class cqr : FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, FSharpAsync<Unit>>
+        internal sealed class ContextualizeNodeOperation : FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, FSharpAsync<Unit>>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
 
@@ -253,22 +253,22 @@ namespace IxdaRio.ViewModel.Internal
             {
                 // Delay keeps the title updates and the service call from running until
                 // StartAndMonitor starts the operation.
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new cqq(@this, op));
+                return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new ContextualizeNodeAsync(@this, op));
             }
-            internal cqr(IxdaRio.ViewModel.CodeGraphServiceViewModel @this)
+            internal ContextualizeNodeOperation(IxdaRio.ViewModel.CodeGraphServiceViewModel @this)
             {
                 this.@this = @this;
             }
         }
 
         [Serializable]
-        internal sealed class cqs : FSharpFunc<FSharpOption<object>, Unit>
+        internal sealed class ContextualizeNodeCommand : FSharpFunc<FSharpOption<object>, Unit>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
 
             public override Unit Invoke(FSharpOption<object> _arg13)
             {
-                FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, FSharpAsync<Unit>> operation = new cqr(@this);
+                FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, FSharpAsync<Unit>> operation = new ContextualizeNodeOperation(@this);
                 // Running through the operations monitor gives the user progress and a title for
                 // the long contextualize call. The returned view model is not needed further here.
                 IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel op = @this.workspace.Operations.StartAndMonitor(operation, null, null, null);
@@ -277,13 +277,13 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class cqt : FSharpFunc<FSharpOption<object>, IxdaRio.CommandArgumentStatus>
+        internal sealed class CanContextualizeNode : FSharpFunc<FSharpOption<object>, IxdaRio.CommandArgumentStatus>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
 
             public override IxdaRio.CommandArgumentStatus Invoke(FSharpOption<object> _arg14)
             {
-                // This is the same guard as in cql. It keeps cqq from reaching NodeId.Value on an
+                // This is the same guard as in CanDescribeNode. It keeps ContextualizeNodeAsync from reaching NodeId.Value on an
                 // empty id or casting fdv to an interface it does not implement.
                 if (!@this.NodeId.HasValue)
                 {
@@ -302,7 +302,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class cqu : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class SelectModuleAsync : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
             public Guid mid;
@@ -317,7 +317,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class cqv : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class BindSelectModule : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation;
@@ -325,7 +325,7 @@ namespace IxdaRio.ViewModel.Internal
             public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
 
             [DebuggerNonUserCode]
-            internal cqv(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
+            internal BindSelectModule(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -342,10 +342,10 @@ namespace IxdaRio.ViewModel.Internal
         /// holds no state.
         /// </summary>
         [Serializable]
-        internal sealed class cqw : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class NavigationDone : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [DebuggerNonUserCode]
-            internal cqw()
+            internal NavigationDone()
             {
             }
 
@@ -354,30 +354,30 @@ namespace IxdaRio.ViewModel.Internal
                 return AsyncActivation<Unit>.Success(ctxt, null);
             }
 
-            internal static readonly cqw Instance = new cqw();
+            internal static readonly NavigationDone Instance = new NavigationDone();
         }
 
         /// <summary>
         /// Binder that ignores its input and ends the workflow, used after navigation has finished.
         /// </summary>
         [Serializable]
-        internal sealed class cqx : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class NavigationDoneBinder : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             [DebuggerNonUserCode]
-            internal cqx()
+            internal NavigationDoneBinder()
             {
             }
 
             public override FSharpAsync<Unit> Invoke(Unit _arg41)
             {
-                return AsyncPrimitives.MakeAsync<Unit>(cqw.Instance);
+                return AsyncPrimitives.MakeAsync<Unit>(NavigationDone.Instance);
             }
 
-            internal static readonly cqx Instance = new cqx();
+            internal static readonly NavigationDoneBinder Instance = new NavigationDoneBinder();
         }
 
         [Serializable]
-        internal sealed class cqy : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class BindGoToLink : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation;
@@ -385,7 +385,7 @@ namespace IxdaRio.ViewModel.Internal
             public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
 
             [DebuggerNonUserCode]
-            internal cqy(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
+            internal BindGoToLink(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -398,7 +398,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class cqz : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class GoToLinkAsync : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
             public Vallavan.Semantics.SemanticAnalysis.Link link;
@@ -408,13 +408,13 @@ namespace IxdaRio.ViewModel.Internal
                 // Navigation waits for GoToAsync before completing, so a failure there propagates
                 // to whoever started this workflow.
                 FSharpAsync<Unit> unitAsync = @this.workspace.Navigator.GoToAsync(CodeGraph.hel(link));
-                FSharpFunc<Unit, FSharpAsync<Unit>> binder = cqx.Instance;
-                return AsyncPrimitives.MakeAsync<Unit>(new cqy(unitAsync, binder));
+                FSharpFunc<Unit, FSharpAsync<Unit>> binder = NavigationDoneBinder.Instance;
+                return AsyncPrimitives.MakeAsync<Unit>(new BindGoToLink(unitAsync, binder));
             }
         }
 
         [Serializable]
-        internal sealed class cra : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class BindAfterNavigation : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation;
@@ -422,7 +422,7 @@ namespace IxdaRio.ViewModel.Internal
             public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
 
             [DebuggerNonUserCode]
-            internal cra(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
+            internal BindAfterNavigation(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -435,10 +435,10 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class crb : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class CompletedUnit : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [DebuggerNonUserCode]
-            internal crb()
+            internal CompletedUnit()
             {
             }
 
@@ -447,30 +447,30 @@ namespace IxdaRio.ViewModel.Internal
                 return AsyncActivation<Unit>.Success(ctxt, null);
             }
 
-            internal static readonly crb Instance = new crb();
+            internal static readonly CompletedUnit Instance = new CompletedUnit();
         }
 
         /// <summary>
-        /// This is the same no-op completion as cqx, kept as its own cached instance.
+        /// This is the same no-op completion as NavigationDoneBinder, kept as its own cached instance.
         /// </summary>
         [Serializable]
-        internal sealed class crc : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class CompletedUnitBinder : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             [DebuggerNonUserCode]
-            internal crc()
+            internal CompletedUnitBinder()
             {
             }
 
             public override FSharpAsync<Unit> Invoke(Unit _arg43)
             {
-                return AsyncPrimitives.MakeAsync<Unit>(crb.Instance);
+                return AsyncPrimitives.MakeAsync<Unit>(CompletedUnit.Instance);
             }
 
-            internal static readonly crc hfg = new crc();
+            internal static readonly CompletedUnitBinder hfg = new CompletedUnitBinder();
         }
 
         [Serializable]
-        internal sealed partial class crd : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed partial class BindUnitStep : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation;

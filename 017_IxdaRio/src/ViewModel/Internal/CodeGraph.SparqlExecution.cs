@@ -11,7 +11,7 @@ namespace IxdaRio.ViewModel.Internal
 {
     internal static partial class CodeGraph
     {
-        internal sealed partial class cpk : Microsoft.FSharp.Core.FSharpFunc<System.Threading.CancellationToken, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpResult<string, string>>>
+        internal sealed partial class QueryWithToken : Microsoft.FSharp.Core.FSharpFunc<System.Threading.CancellationToken, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpResult<string, string>>>
         {
             /// <summary>
             /// This runs once the ambient cancellation token is known. It starts the query on the
@@ -31,8 +31,8 @@ namespace IxdaRio.ViewModel.Internal
                 execution = service.ExecuteSparqlAsync(sparqlQuery, new Microsoft.FSharp.Collections.FSharpSet<Vallavan.Graph.SparqlResultsFormat>((System.Collections.Generic.IEnumerable<Vallavan.Graph.SparqlResultsFormat>)formats));
                 // The continuation receives the same token that was read from the async context.
                 // This lets the stream handling observe cancellation of the surrounding operation.
-                Microsoft.FSharp.Core.FSharpFunc<Vallavan.Graph.SparqlResultsStream, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpResult<string, string>>> continuation = new cpi(query, cancellationToken);
-                return AsyncPrimitives.MakeAsync<Microsoft.FSharp.Core.FSharpResult<string, string>>(new CodeGraph.cpj(execution, continuation));
+                Microsoft.FSharp.Core.FSharpFunc<Vallavan.Graph.SparqlResultsStream, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpResult<string, string>>> continuation = new ReadResultStream(query, cancellationToken);
+                return AsyncPrimitives.MakeAsync<Microsoft.FSharp.Core.FSharpResult<string, string>>(new CodeGraph.BindQueryResults(execution, continuation));
             }
         }
         /// <summary>
@@ -75,7 +75,7 @@ namespace IxdaRio.ViewModel.Internal
                 // object is built. Because of that, cancelling the operation that runs this
                 // computation also reaches the query.
                 Microsoft.FSharp.Control.FSharpAsync<System.Threading.CancellationToken> tokenComputation = global::Microsoft.FSharp.Control.FSharpAsync.CancellationToken;
-                Microsoft.FSharp.Core.FSharpFunc<System.Threading.CancellationToken, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpResult<string, string>>> binder = new cpk(@this, query);
+                Microsoft.FSharp.Core.FSharpFunc<System.Threading.CancellationToken, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpResult<string, string>>> binder = new QueryWithToken(@this, query);
                 return AsyncPrimitives.MakeAsync<Microsoft.FSharp.Core.FSharpResult<string, string>>(new CodeGraph.BindCancellationToken(tokenComputation, binder));
             }
             internal QueryWithTokenBody(IxdaRio.ViewModel.CodeGraphServiceViewModel @this, string query)
@@ -85,13 +85,13 @@ namespace IxdaRio.ViewModel.Internal
             }
         }
         [System.Serializable]
-        internal sealed class cpn : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Control.AsyncActivation<Microsoft.FSharp.Core.FSharpResult<string, string>>, Microsoft.FSharp.Control.AsyncReturn>
+        internal sealed class SucceedWithResult : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Control.AsyncActivation<Microsoft.FSharp.Core.FSharpResult<string, string>>, Microsoft.FSharp.Control.AsyncReturn>
         {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public Microsoft.FSharp.Core.FSharpResult<string, string> value;
 
             [System.Diagnostics.DebuggerNonUserCode]
-            internal cpn(Microsoft.FSharp.Core.FSharpResult<string, string> value)
+            internal SucceedWithResult(Microsoft.FSharp.Core.FSharpResult<string, string> value)
             {
                 this.value = value;
             }
@@ -103,20 +103,20 @@ namespace IxdaRio.ViewModel.Internal
             }
         }
         [System.Serializable]
-        internal sealed class cpo : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Control.AsyncActivation<Microsoft.FSharp.Core.FSharpResult<string, string>>, Microsoft.FSharp.Control.AsyncReturn>
+        internal sealed class SucceedWithStoredResult : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Control.AsyncActivation<Microsoft.FSharp.Core.FSharpResult<string, string>>, Microsoft.FSharp.Control.AsyncReturn>
         {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public Microsoft.FSharp.Core.FSharpResult<string, string> value;
 
             [System.Diagnostics.DebuggerNonUserCode]
-            internal cpo(Microsoft.FSharp.Core.FSharpResult<string, string> value)
+            internal SucceedWithStoredResult(Microsoft.FSharp.Core.FSharpResult<string, string> value)
             {
                 this.value = value;
             }
 
             public override Microsoft.FSharp.Control.AsyncReturn Invoke(Microsoft.FSharp.Control.AsyncActivation<Microsoft.FSharp.Core.FSharpResult<string, string>> ctxt)
             {
-                // This succeeds immediately with the stored result, in the same way as cpn.
+                // This succeeds immediately with the stored result, in the same way as SucceedWithResult.
                 return Microsoft.FSharp.Control.AsyncActivation<Microsoft.FSharp.Core.FSharpResult<string, string>>.Success(ctxt, value);
             }
         }
@@ -157,7 +157,7 @@ namespace IxdaRio.ViewModel.Internal
             }
         }
         [System.Serializable]
-        internal sealed class cpr : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpResult<string, string>>>
+        internal sealed class DelayedQueryWithToken : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpResult<string, string>>>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
             public string query;
@@ -314,7 +314,7 @@ namespace IxdaRio.ViewModel.Internal
             }
         }
         [System.Serializable]
-        internal sealed class cpy : Microsoft.FSharp.Core.FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
+        internal sealed class ExecuteSparqlOperationAsync : Microsoft.FSharp.Core.FSharpFunc<IxdaRio.Mvvm.ViewModels.Operation.OperationViewModel, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
             public string query;
@@ -442,7 +442,7 @@ namespace IxdaRio.ViewModel.Internal
             }
         }
         [System.Serializable]
-        internal sealed class cqe : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpOption<object>, Microsoft.FSharp.Core.Unit>
+        internal sealed class ExecuteQueryCommand : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpOption<object>, Microsoft.FSharp.Core.Unit>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
             public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpOption<object> parameter)
@@ -461,7 +461,7 @@ namespace IxdaRio.ViewModel.Internal
             }
         }
         [System.Serializable]
-        internal sealed class cqf : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpOption<object>, IxdaRio.CommandArgumentStatus>
+        internal sealed class HasNodeId : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpOption<object>, IxdaRio.CommandArgumentStatus>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
             public override IxdaRio.CommandArgumentStatus Invoke(Microsoft.FSharp.Core.FSharpOption<object> parameter)
@@ -477,7 +477,7 @@ namespace IxdaRio.ViewModel.Internal
             }
         }
         [System.Serializable]
-        internal sealed class cqg : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
+        internal sealed class ShowNodeOutput : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
         {
             public IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
             public Microsoft.FSharp.Core.FSharpResult<string, string> result;
@@ -503,7 +503,7 @@ namespace IxdaRio.ViewModel.Internal
                 @this.IsNodeOutputError = true;
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
             }
-            internal cqg(IxdaRio.ViewModel.CodeGraphServiceViewModel @this, Microsoft.FSharp.Core.FSharpResult<string, string> result)
+            internal ShowNodeOutput(IxdaRio.ViewModel.CodeGraphServiceViewModel @this, Microsoft.FSharp.Core.FSharpResult<string, string> result)
             {
                 this.@this = @this;
                 this.result = result;

@@ -53,13 +53,13 @@ namespace IxdaRio.ViewModel.Internal
 {
   internal static partial class CodeGraph
   {
-    internal sealed partial class cop : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<__expr35>, global::Microsoft.FSharp.Control.AsyncReturn>
+    internal sealed partial class BindSetRestartedService : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<__expr35>, global::Microsoft.FSharp.Control.AsyncReturn>
     {
       public global::Microsoft.FSharp.Control.FSharpAsync<__expr35> computation;
 
       public global::Microsoft.FSharp.Core.FSharpFunc<__expr35, global::Microsoft.FSharp.Control.FSharpAsync<__expr35>> binder;
 
-      internal cop(global::Microsoft.FSharp.Control.FSharpAsync<__expr35> computation, global::Microsoft.FSharp.Core.FSharpFunc<__expr35, global::Microsoft.FSharp.Control.FSharpAsync<__expr35>> binder)
+      internal BindSetRestartedService(global::Microsoft.FSharp.Control.FSharpAsync<__expr35> computation, global::Microsoft.FSharp.Core.FSharpFunc<__expr35, global::Microsoft.FSharp.Control.FSharpAsync<__expr35>> binder)
       {
         this.computation = computation;
         this.binder = binder;
@@ -75,13 +75,13 @@ namespace IxdaRio.ViewModel.Internal
     /// Back on the UI context: the restarted service replaces the old one in the view model.
     /// </summary>
     [Serializable]
-    internal sealed class coo : global::Microsoft.FSharp.Core.FSharpFunc<__expr35, global::Microsoft.FSharp.Control.FSharpAsync<__expr35>>
+    internal sealed class SetRestartedService : global::Microsoft.FSharp.Core.FSharpFunc<__expr35, global::Microsoft.FSharp.Control.FSharpAsync<__expr35>>
     {
       public global::IxdaRio.ViewModel.WorkspaceCodeGraphViewModel @this;
 
       public global::Vallavan.Graph.ICodeGraphService newService;
 
-      internal coo(global::IxdaRio.ViewModel.WorkspaceCodeGraphViewModel @this, global::Vallavan.Graph.ICodeGraphService newService)
+      internal SetRestartedService(global::IxdaRio.ViewModel.WorkspaceCodeGraphViewModel @this, global::Vallavan.Graph.ICodeGraphService newService)
       {
         this.@this = @this;
         this.newService = newService;
@@ -114,8 +114,8 @@ namespace IxdaRio.ViewModel.Internal
         // context was null this switch cannot return to the UI.
         global::Microsoft.FSharp.Control.FSharpAsync<__expr35> _arg19 = __expr34.SwitchToContext(this.uiCtx);
 
-        global::Microsoft.FSharp.Core.FSharpFunc<__expr35, global::Microsoft.FSharp.Control.FSharpAsync<__expr35>> binder = new IxdaRio.ViewModel.Internal.CodeGraph.coo(@this, newService);
-        return __expr40.MakeAsync<Microsoft.FSharp.Core.Unit>(new IxdaRio.ViewModel.Internal.CodeGraph.cop(_arg19, binder));
+        global::Microsoft.FSharp.Core.FSharpFunc<__expr35, global::Microsoft.FSharp.Control.FSharpAsync<__expr35>> binder = new IxdaRio.ViewModel.Internal.CodeGraph.SetRestartedService(@this, newService);
+        return __expr40.MakeAsync<Microsoft.FSharp.Core.Unit>(new IxdaRio.ViewModel.Internal.CodeGraph.BindSetRestartedService(_arg19, binder));
       }
     }
 
@@ -658,12 +658,12 @@ namespace IxdaRio.ViewModel.Internal
     }
 
     [Serializable]
-    internal sealed partial class cpk : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Threading.CancellationToken, global::Microsoft.FSharp.Control.FSharpAsync<FSharpResult<string, string>>>
+    internal sealed partial class QueryWithToken : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Threading.CancellationToken, global::Microsoft.FSharp.Control.FSharpAsync<FSharpResult<string, string>>>
     {
       public global::IxdaRio.ViewModel.CodeGraphServiceViewModel @this;
 
       public string query;
-        internal cpk(global::IxdaRio.ViewModel.CodeGraphServiceViewModel @this, string query)
+        internal QueryWithToken(global::IxdaRio.ViewModel.CodeGraphServiceViewModel @this, string query)
         {
             this.@this = @this;
             this.query = query;

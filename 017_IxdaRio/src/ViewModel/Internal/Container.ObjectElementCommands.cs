@@ -19,12 +19,12 @@ namespace IxdaRio.ViewModel.Internal
 {
     internal static partial class Container
     {
-        internal sealed partial class bve : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed partial class SecondComputation : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public FSharpAsync<Unit> computation2;
 
             [DebuggerNonUserCode]
-            internal bve(FSharpAsync<Unit> computation2)
+            internal SecondComputation(FSharpAsync<Unit> computation2)
             {
                 this.computation2 = computation2;
             }
@@ -41,10 +41,10 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class bvf : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class BindFirstThenSecond : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [DebuggerNonUserCode]
-            internal bvf(FSharpAsync<Unit> computation1, FSharpFunc<Unit, FSharpAsync<Unit>> part2)
+            internal BindFirstThenSecond(FSharpAsync<Unit> computation1, FSharpFunc<Unit, FSharpAsync<Unit>> part2)
             {
                 this.computation1 = computation1;
                 this.part2 = part2;
@@ -66,7 +66,7 @@ namespace IxdaRio.ViewModel.Internal
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [SpecialName]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal static class bvh
+        internal static class UnitHasException
         {
             internal static bool Invoke(CompilationUnitViewModel x)
             {
@@ -78,7 +78,7 @@ namespace IxdaRio.ViewModel.Internal
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [SpecialName]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal static class bvi
+        internal static class UnitHasConversionException
         {
             internal static bool Invoke(CompilationUnitViewModel x)
             {
@@ -87,10 +87,10 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class bvj : FSharpFunc<Func<CompilationUnitViewModel, bool>, int>
+        internal sealed class CountUnits : FSharpFunc<Func<CompilationUnitViewModel, bool>, int>
         {
             [DebuggerNonUserCode]
-            internal bvj(IEnumerable<CompilationUnitViewModel> objectArg)
+            internal CountUnits(IEnumerable<CompilationUnitViewModel> objectArg)
             {
                 this.objectArg = objectArg;
             }
@@ -99,7 +99,7 @@ namespace IxdaRio.ViewModel.Internal
             public IEnumerable<CompilationUnitViewModel> objectArg;
             /// <summary>
             /// Counts the units in the captured sequence that satisfy whichever predicate is passed
-            /// in, for example bvh for exceptions or bvi for conversion exceptions. The sequence is
+            /// in, for example UnitHasException for exceptions or UnitHasConversionException for conversion exceptions. The sequence is
             /// enumerated on each call.
             /// </summary>
             public override int Invoke(Func<CompilationUnitViewModel, bool> arg00)
@@ -109,24 +109,24 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class bvk : FSharpFunc<CompilationUnitViewModel, bool>
+        internal sealed class UnitHasExceptionPredicate : FSharpFunc<CompilationUnitViewModel, bool>
         {
             [DebuggerNonUserCode]
-            internal bvk()
+            internal UnitHasExceptionPredicate()
             {
             }
 
             /// <summary>
             /// Stateless predicate, so a single static instance is reused.
             /// </summary>
-            internal static readonly bvk gzu;
+            internal static readonly UnitHasExceptionPredicate gzu;
             public override bool Invoke(CompilationUnitViewModel cu)
             {
                 return cu.HasException;
             }
-            static bvk()
+            static UnitHasExceptionPredicate()
             {
-                gzu = new bvk();
+                gzu = new UnitHasExceptionPredicate();
             }
         }
 
@@ -134,7 +134,7 @@ namespace IxdaRio.ViewModel.Internal
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [SpecialName]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class bvl
+        internal sealed class DiagnosticsFilterDelegate
         {
             /// <summary>
             /// Adapts an untyped delegate argument to gum together with the captured window view
@@ -150,7 +150,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class bvm : FSharpFunc<CompilationUnitViewModel, bool>
+        internal sealed class MatchesFailedUnitFilter : FSharpFunc<CompilationUnitViewModel, bool>
         {
             public override bool Invoke(CompilationUnitViewModel cu)
             {
@@ -165,7 +165,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class bvn : FSharpFunc<object, Unit>
+        internal sealed class CopyGraphTranslationErrorAction : FSharpFunc<object, Unit>
         {
             public override Unit Invoke(object _arg82)
             {
@@ -178,7 +178,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class bvo : FSharpFunc<object, Unit>
+        internal sealed class CycleBusyCursorAction : FSharpFunc<object, Unit>
         {
             public override Unit Invoke(object _arg83)
             {
@@ -193,7 +193,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class bvp : FSharpFunc<object, bool>
+        internal sealed class HasSourceRange : FSharpFunc<object, bool>
         {
             /// <summary>
             /// For an F# option, Tag 1 is Some, so the command is available only when a source
@@ -211,7 +211,7 @@ namespace IxdaRio.ViewModel.Internal
         }
         
         [Serializable]
-        internal sealed class bvq : FSharpFunc<object, Unit>
+        internal sealed class GoToSourceRangeAction : FSharpFunc<object, Unit>
         {
             public override Unit Invoke(object _arg85)
             {
@@ -219,7 +219,7 @@ namespace IxdaRio.ViewModel.Internal
 
                 var matchValue = this.@this.TrySourceRange;
 
-                // Relies on the same range being present that bvp checks when enabling the
+                // Relies on the same range being present that HasSourceRange checks when enabling the
                 // command.
                 range = matchValue.Value;
                 
@@ -231,7 +231,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class bvs<c> : FSharpFunc<c, Unit>
+        internal sealed class CopySourceAction<c> : FSharpFunc<c, Unit>
         {
             public override Unit Invoke(c _arg22)
             {
@@ -251,21 +251,21 @@ namespace IxdaRio.ViewModel.Internal
                 return null;
             }
             public ObjectElementViewModel @this;
-            internal bvs(ObjectElementViewModel @this)
+            internal CopySourceAction(ObjectElementViewModel @this)
             {
                 this.@this = @this;
             }
         }
         
         [Serializable]
-        internal sealed class bvu : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class SourceLineReturnUnit : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [DebuggerNonUserCode]
-            internal bvu()
+            internal SourceLineReturnUnit()
             {
             }
 
-            internal static readonly bvu Instance;
+            internal static readonly SourceLineReturnUnit Instance;
             /// <summary>
             /// Completes at once with unit. This is the empty step after navigation.
             /// </summary>
@@ -273,40 +273,40 @@ namespace IxdaRio.ViewModel.Internal
             {
                 return AsyncActivation<Unit>.Success(ctxt, null);
             }
-            static bvu()
+            static SourceLineReturnUnit()
             {
-                Instance = new bvu();
+                Instance = new SourceLineReturnUnit();
             }
         }
 
         [Serializable]
-        internal sealed class bvv : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class SourceLineReturnUnitBinder : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             [DebuggerNonUserCode]
-            internal bvv()
+            internal SourceLineReturnUnitBinder()
             {
             }
 
             /// <summary>
             /// A single shared instance is enough because it holds no state.
             /// </summary>
-            internal static readonly bvv Instance;
+            internal static readonly SourceLineReturnUnitBinder Instance;
             public override FSharpAsync<Unit> Invoke(Unit _arg25)
             {
                 return AsyncPrimitives.MakeAsync<Unit>(
-                    bvu.Instance);
+                    SourceLineReturnUnit.Instance);
             }
-            static bvv()
+            static SourceLineReturnUnitBinder()
             {
-                Instance = new bvv();
+                Instance = new SourceLineReturnUnitBinder();
             }
         }
 
         [Serializable]
-        internal sealed class bvw : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class BindGoToSourceLine : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [DebuggerNonUserCode]
-            internal bvw(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
+            internal BindGoToSourceLine(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -323,7 +323,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class bvx : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class GoToSourceLineAsync : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
 
             /// <summary>
@@ -354,35 +354,35 @@ namespace IxdaRio.ViewModel.Internal
                 // Binds the navigation to a no-op continuation. The overall result is unit once
                 // navigation finishes.
                 return AsyncPrimitives.MakeAsync<Unit>(
-                    new bvw(computation,
-                        bvv.Instance));
+                    new BindGoToSourceLine(computation,
+                        SourceLineReturnUnitBinder.Instance));
             }
 
             public ObjectElementViewModel @this;
-            internal bvx(ObjectElementViewModel @this)
+            internal GoToSourceLineAsync(ObjectElementViewModel @this)
             {
                 this.@this = @this;
             }
         }
         
         [Serializable]
-        internal sealed class bvy<c> : FSharpFunc<c, FSharpAsync<Unit>>
+        internal sealed class GoToSourceLineAction<c> : FSharpFunc<c, FSharpAsync<Unit>>
         {
             public override FSharpAsync<Unit> Invoke(c _arg24)
             {
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(
-                    new bvx(@this));
+                    new GoToSourceLineAsync(@this));
             }
 
             public ObjectElementViewModel @this;
-            internal bvy(ObjectElementViewModel @this)
+            internal GoToSourceLineAction(ObjectElementViewModel @this)
             {
                 this.@this = @this;
             }
         }
 
         [Serializable]
-        internal sealed class bvz : FSharpFunc<FSharpOption<object>, CommandArgumentStatus>
+        internal sealed class CanRunFeatureCommand : FSharpFunc<FSharpOption<object>, CommandArgumentStatus>
         {
             /// <summary>
             /// Checks in a fixed order. A missing declaration disables the command first. An
@@ -420,47 +420,47 @@ namespace IxdaRio.ViewModel.Internal
         }
         
         [Serializable]
-        internal sealed class bwa : FSharpFunc<QualifiedObjectReference, bool>
+        internal sealed class AcceptAnyObject : FSharpFunc<QualifiedObjectReference, bool>
         {
             [DebuggerNonUserCode]
-            internal bwa()
+            internal AcceptAnyObject()
             {
             }
 
-            internal static readonly bwa Instance;
+            internal static readonly AcceptAnyObject Instance;
             public override bool Invoke(QualifiedObjectReference _arg86)
             {
                 // Accepts every reference, so it does not filter.
                 return true;
             }
-            static bwa()
+            static AcceptAnyObject()
             {
-                Instance = new bwa();
+                Instance = new AcceptAnyObject();
             }
         }
 
         [Serializable]
-        internal sealed class bwb : FSharpFunc<SemanticAnalysis.Link, bool>
+        internal sealed class AcceptEveryLink : FSharpFunc<SemanticAnalysis.Link, bool>
         {
             [DebuggerNonUserCode]
-            internal bwb()
+            internal AcceptEveryLink()
             {
             }
 
-            internal static readonly bwb Instance;
+            internal static readonly AcceptEveryLink Instance;
             public override bool Invoke(SemanticAnalysis.Link _arg87)
             {
                 // Accepts every link, so it does not filter.
                 return true;
             }
-            static bwb()
+            static AcceptEveryLink()
             {
-                Instance = new bwb();
+                Instance = new AcceptEveryLink();
             }
         }
 
         [Serializable]
-        internal sealed class bwc : FSharpFunc<FSharpOption<object>, Unit>
+        internal sealed class RunFeatureCommand : FSharpFunc<FSharpOption<object>, Unit>
         {
             /// <summary>
             /// Both branches read declarationRef.Value, so this handler expects a declaration to be
@@ -476,14 +476,14 @@ namespace IxdaRio.ViewModel.Internal
                 }
                 else
                 {
-                    // bwb accepts every link, so the usages search is narrowed only by the
+                    // AcceptEveryLink accepts every link, so the usages search is narrowed only by the
                     // single declaration and the target object reference.
                     this.@this.context.fgd.UsagesWindow(
                         new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(this.declarationRef.Value),
                             this.targetObjectRef != null ? this.@this.context.fgd.SymbolIndex.TryExactlyOneObjectSymbol(this.targetObjectRef.Value) : FSharpValueOption<int>.ValueNone,
                             Vallavan.Semantics.SearchObjectFilter.All,
                             FSharpValueOption<bool>.ValueNone,
-                            bwb.Instance));
+                            AcceptEveryLink.Instance));
                 }
 
                 return null;
@@ -496,7 +496,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class bwd : FSharpFunc<Unit, object>
+        internal sealed class ToNodePathViewModel : FSharpFunc<Unit, object>
         {
             public override object Invoke(Unit unitVar)
             {
@@ -509,7 +509,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class bwf<c> : FSharpFunc<c, Unit>
+        internal sealed class CopyTranslationKeyAction<c> : FSharpFunc<c, Unit>
         {
             public override Unit Invoke(c _arg27)
             {
@@ -539,17 +539,17 @@ namespace IxdaRio.ViewModel.Internal
             }
 
             public ObjectElementViewModel @this;
-            internal bwf(ObjectElementViewModel @this)
+            internal CopyTranslationKeyAction(ObjectElementViewModel @this)
             {
                 this.@this = @this;
             }
         }
 
         [Serializable]
-        internal sealed class bwj : FSharpFunc<Unit, Unit>
+        internal sealed class PrintTranslationFileScope : FSharpFunc<Unit, Unit>
         {
             [DebuggerNonUserCode]
-            internal bwj(PrettyTextBuilder sb, Vallavan.Index.Xliff.ContextualizedXliffTranslationUnit ctu)
+            internal PrintTranslationFileScope(PrettyTextBuilder sb, Vallavan.Index.Xliff.ContextualizedXliffTranslationUnit ctu)
             {
                 this.sb = sb;
                 this.ctu = ctu;
@@ -598,10 +598,10 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class bwk : FSharpFunc<Unit, Unit>
+        internal sealed class PrintTranslationSourceScope : FSharpFunc<Unit, Unit>
         {
             [DebuggerNonUserCode]
-            internal bwk(PrettyTextBuilder sb, Vallavan.Syntax.Xliff.XliffTranslationUnit tu)
+            internal PrintTranslationSourceScope(PrettyTextBuilder sb, Vallavan.Syntax.Xliff.XliffTranslationUnit tu)
             {
                 this.sb = sb;
                 this.tu = tu;

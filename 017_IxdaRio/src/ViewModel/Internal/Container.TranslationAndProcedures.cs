@@ -97,7 +97,7 @@ namespace IxdaRio.ViewModel.Internal
         sb.AppendLine(global::Microsoft.FSharp.Core.PrintfModule.PrintFormatToStringThen<string>(new global::Microsoft.FSharp.Core.PrintfFormat<string, global::Microsoft.FSharp.Core.Unit, string, string, string>("Id = %P()", new object[] {((object)(tu.Id))}, null)));
         // The Source scope is always written, unlike Target and Notes, which depend on the unit's
         // contents.
-        sb.Scope("Source", (global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>)new global::IxdaRio.ViewModel.Internal.Container.bwk(sb, tu));
+        sb.Scope("Source", (global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>)new global::IxdaRio.ViewModel.Internal.Container.PrintTranslationSourceScope(sb, tu));
         global::Microsoft.FSharp.Core.FSharpOption<global::Vallavan.Syntax.Xliff.XliffTarget> targetOption = tu.Target;
         // A None option is null here, so this check decides whether the Target scope is written at
         // all. Units with no target simply have no Target section.
@@ -142,7 +142,7 @@ namespace IxdaRio.ViewModel.Internal
         // Only the file's Name is printed on this line. Any further file details come from the
         // File scope below.
         sb.AppendLine(global::Microsoft.FSharp.Core.PrintfModule.PrintFormatToStringThen<string>(new global::Microsoft.FSharp.Core.PrintfFormat<string, global::Microsoft.FSharp.Core.Unit, string, string, string>("FilePath = %P()", new object[] {((object)(filePath.Name))}, null)));
-        sb.Scope("File", (global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>)new global::IxdaRio.ViewModel.Internal.Container.bwj(sb, ctu));
+        sb.Scope("File", (global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>)new global::IxdaRio.ViewModel.Internal.Container.PrintTranslationFileScope(sb, ctu));
         // The TranslationUnit scope is written last, so Id, Source, Target and Notes appear after
         // the file information.
         sb.Scope("TranslationUnit", (global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>)new global::IxdaRio.ViewModel.Internal.Container.PrintTranslationUnitScope(sb, ctu));

@@ -231,13 +231,13 @@ namespace IxdaRio.ViewModel.Internal
                     ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(
                         new bvd(@this, stale));
 
-                var part2 = new bve(computation2);
+                var part2 = new SecondComputation(computation2);
 
-                // The bind in bvf runs the module loop to completion before asking part2 for the
+                // The bind in BindFirstThenSecond runs the module loop to completion before asking part2 for the
                 // next step. That keeps the second step strictly after every module has been
                 // visited.
                 return AsyncPrimitives.MakeAsync<Unit>(
-                    new bvf(computation1, part2));
+                    new BindFirstThenSecond(computation1, part2));
             }
         }
 

@@ -233,12 +233,12 @@ namespace IxdaRio.ViewModel.Internal
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> guo<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
         {
-            return new global::IxdaRio.ViewModel.Internal.Container.bvs<c>(@this);
+            return new global::IxdaRio.ViewModel.Internal.Container.CopySourceAction<c>(@this);
         }
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> guq<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
         {
-            return new global::IxdaRio.ViewModel.Internal.Container.bvy<c>(@this);
+            return new global::IxdaRio.ViewModel.Internal.Container.GoToSourceLineAction<c>(@this);
         }
 
         /// <summary>
@@ -286,7 +286,7 @@ namespace IxdaRio.ViewModel.Internal
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> gut<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
         {
-            return new global::IxdaRio.ViewModel.Internal.Container.bwf<c>(@this);
+            return new global::IxdaRio.ViewModel.Internal.Container.CopyTranslationKeyAction<c>(@this);
         }
 
         /// <summary>
