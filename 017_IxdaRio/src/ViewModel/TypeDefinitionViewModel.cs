@@ -25,7 +25,7 @@ namespace IxdaRio.ViewModel
         this.codeStyle = context.fgd.Application.CodeStyle;
         this.objectRefFormatSansType = new ObjectReferenceFormat(false, true, true, true);
         this.objectRefFormatSansTypeAndModule = new ObjectReferenceFormat(false, true, true, false);
-        this.cache = new LazyCache<UIElement>(new IxdaRio.ViewModel.Internal.Container.chy { @this = this });
+        this.cache = new LazyCache<UIElement>(new IxdaRio.ViewModel.Internal.Container.GenerateTypeDefinitionElement { @this = this });
         this.initState = 1;
     }
 

@@ -268,7 +268,7 @@ namespace IxdaRio.ViewModel.Internal
         }
         #endregion
 
-        internal static FSharpFunc<RoutedEventArgs, Unit> gxi<c>(ProjectionContextViewModel context, FSharpOption<Vallavan.Syntax.ObjectReference> tableORefOpt, Vallavan.Syntax.Identifier fieldIdentifier, FSharpOption<FieldIndexNode<SymbolContext>> tableFieldOpt, c sender) => new cgx(context, tableORefOpt, fieldIdentifier, tableFieldOpt);
+        internal static FSharpFunc<RoutedEventArgs, Unit> gxi<c>(ProjectionContextViewModel context, FSharpOption<Vallavan.Syntax.ObjectReference> tableORefOpt, Vallavan.Syntax.Identifier fieldIdentifier, FSharpOption<FieldIndexNode<SymbolContext>> tableFieldOpt, c sender) => new GoToTableFieldHandler(context, tableORefOpt, fieldIdentifier, tableFieldOpt);
 
         /// <summary>
         /// None when no outline node type is set. Both formatting flags are passed as true.
@@ -279,7 +279,7 @@ namespace IxdaRio.ViewModel.Internal
             return outlineNodeType == null ? null : FSharpOption<string>.Some(outlineNodeType.Value.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(true)));
         }
 
-        internal static FSharpFunc<c,Unit> gxk<c>(CodeBlockViewModel @this) => new chr<c>(@this);
+        internal static FSharpFunc<c,Unit> gxk<c>(CodeBlockViewModel @this) => new CopyCodeBlockToNewWindowAction<c>(@this);
 
         /// <summary>
         /// Counts only leading ' ' characters. Tabs and other whitespace stop the count, so "\t  x"
@@ -351,7 +351,7 @@ namespace IxdaRio.ViewModel.Internal
             return TextContent.NewInline(run);
         }
 
-        internal static IEnumerable<TextContent> gxv(TypeDefinitionViewModel @this, string typeName, bool indent) => new chz(typeName, indent, @this, 0, null);
+        internal static IEnumerable<TextContent> gxv(TypeDefinitionViewModel @this, string typeName, bool indent) => new TypeNameContents(typeName, indent, @this, 0, null);
 
         /// <summary>
         /// A missing identifier yields the string alone. Otherwise it yields "Id = text", for

@@ -5,7 +5,7 @@ namespace IxdaRio.ViewModel.Internal
     internal static partial class Container
     {
         [System.Serializable]
-        internal sealed class cfq : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
+        internal sealed class AddControlChangeHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::IxdaRio.ViewModel.AddControlChangeViewModel @this;
@@ -53,12 +53,12 @@ namespace IxdaRio.ViewModel.Internal
         /// ControlId.
         /// </summary>
         [System.Serializable]
-        internal sealed class cfr : Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.ViewModel.PageControlViewModel, bool>
+        internal sealed class ControlMatchesSearch : Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.ViewModel.PageControlViewModel, bool>
         {
             public global::IxdaRio.OutlineSearchExpressionEvaluator searchExpression;
 
             [System.Diagnostics.DebuggerNonUserCode]
-            internal cfr(global::IxdaRio.OutlineSearchExpressionEvaluator searchExpression)
+            internal ControlMatchesSearch(global::IxdaRio.OutlineSearchExpressionEvaluator searchExpression)
             {
                 this.searchExpression = searchExpression;
             }
@@ -70,7 +70,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [System.Serializable]
-        internal sealed class cfs : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
+        internal sealed class ModifyControlChangeHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::IxdaRio.ViewModel.ModifyControlChangeViewModel @this;
@@ -109,7 +109,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [System.Serializable]
-        internal sealed class cft : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
+        internal sealed class MoveControlChangeHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::IxdaRio.ViewModel.MoveControlChangeViewModel @this;
@@ -201,12 +201,12 @@ namespace IxdaRio.ViewModel.Internal
         /// Filter predicate over the identifiers of moved controls, matched by name.
         /// </summary>
         [System.Serializable]
-        internal sealed class cfu : Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Syntax.Identifier, bool>
+        internal sealed class IdentifierMatchesSearch : Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Syntax.Identifier, bool>
         {
             public global::IxdaRio.OutlineSearchExpressionEvaluator searchExpression;
 
             [System.Diagnostics.DebuggerNonUserCode]
-            internal cfu(global::IxdaRio.OutlineSearchExpressionEvaluator searchExpression)
+            internal IdentifierMatchesSearch(global::IxdaRio.OutlineSearchExpressionEvaluator searchExpression)
             {
                 this.searchExpression = searchExpression;
             }
@@ -218,7 +218,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [System.Serializable]
-        internal sealed class cfv : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
+        internal sealed class AddActionChangeHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::IxdaRio.ViewModel.AddActionChangeViewModel @this;
@@ -260,12 +260,12 @@ namespace IxdaRio.ViewModel.Internal
         /// Filter predicate over page actions, matched by action Name.
         /// </summary>
         [System.Serializable]
-        internal sealed class cfw : Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.ViewModel.BasePageActionViewModel, bool>
+        internal sealed class ActionMatchesSearch : Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.ViewModel.BasePageActionViewModel, bool>
         {
             public global::IxdaRio.OutlineSearchExpressionEvaluator searchExpression;
 
             [System.Diagnostics.DebuggerNonUserCode]
-            internal cfw(global::IxdaRio.OutlineSearchExpressionEvaluator searchExpression)
+            internal ActionMatchesSearch(global::IxdaRio.OutlineSearchExpressionEvaluator searchExpression)
             {
                 this.searchExpression = searchExpression;
             }
@@ -277,7 +277,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [System.Serializable]
-        internal sealed class cfx : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
+        internal sealed class ModifyActionChangeHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::IxdaRio.ViewModel.ModifyActionChangeViewModel @this;
@@ -315,7 +315,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [System.Serializable]
-        internal sealed class cfy : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
+        internal sealed class MoveActionChangeHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::IxdaRio.ViewModel.MoveActionChangeViewModel @this;
@@ -397,12 +397,12 @@ namespace IxdaRio.ViewModel.Internal
         /// Filter predicate over the identifiers of moved actions, matched by name.
         /// </summary>
         [System.Serializable]
-        internal sealed class cfz : Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Syntax.Identifier, bool>
+        internal sealed class IdentifierMatchesSearch2 : Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Syntax.Identifier, bool>
         {
             public global::IxdaRio.OutlineSearchExpressionEvaluator searchExpression;
 
             [System.Diagnostics.DebuggerNonUserCode]
-            internal cfz(global::IxdaRio.OutlineSearchExpressionEvaluator searchExpression)
+            internal IdentifierMatchesSearch2(global::IxdaRio.OutlineSearchExpressionEvaluator searchExpression)
             {
                 this.searchExpression = searchExpression;
             }
@@ -414,7 +414,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [System.Serializable]
-        internal sealed class cga : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
+        internal sealed class PageViewHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::IxdaRio.ViewModel.PageViewViewModel @this;
@@ -441,7 +441,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [System.Serializable]
-        internal sealed class cgb : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
+        internal sealed class AddViewChangeHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::IxdaRio.ViewModel.AddViewChangeViewModel @this;
@@ -494,12 +494,12 @@ namespace IxdaRio.ViewModel.Internal
         /// Filter predicate over page views, matched by view Name.
         /// </summary>
         [System.Serializable]
-        internal sealed class cgc : Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.ViewModel.PageViewViewModel, bool>
+        internal sealed class ViewMatchesSearch : Microsoft.FSharp.Core.FSharpFunc<global::IxdaRio.ViewModel.PageViewViewModel, bool>
         {
             public global::IxdaRio.OutlineSearchExpressionEvaluator searchExpression;
 
             [System.Diagnostics.DebuggerNonUserCode]
-            internal cgc(global::IxdaRio.OutlineSearchExpressionEvaluator searchExpression)
+            internal ViewMatchesSearch(global::IxdaRio.OutlineSearchExpressionEvaluator searchExpression)
             {
                 this.searchExpression = searchExpression;
             }
@@ -511,7 +511,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [System.Serializable]
-        internal sealed partial class cgd : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
+        internal sealed partial class ModifyViewChangeLabelHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::IxdaRio.ViewModel.ModifyViewChangeViewModel @this;

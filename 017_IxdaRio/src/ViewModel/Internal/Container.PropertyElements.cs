@@ -23,8 +23,8 @@ using SyntaxExtensions = Vallavan.Syntax.Extensions;
 namespace IxdaRio.ViewModel.Internal;
 
 internal static partial class Container {
-	internal sealed partial class chg {
-		public chg(ProjectionContextViewModel context, FSharpOption<ObjectReference> tableORefOpt, Identifier fieldIdentifier, FSharpOption<FieldIndexNode<SymbolContext>> tableFieldOpt, FSharpTypeFunc handler) {
+	internal sealed partial class GoToTableFieldMouseDelegate {
+		public GoToTableFieldMouseDelegate(ProjectionContextViewModel context, FSharpOption<ObjectReference> tableORefOpt, Identifier fieldIdentifier, FSharpOption<FieldIndexNode<SymbolContext>> tableFieldOpt, FSharpTypeFunc handler) {
 			this.context = context;
 			this.tableORefOpt = tableORefOpt;
 			this.fieldIdentifier = fieldIdentifier;
@@ -33,7 +33,7 @@ internal static partial class Container {
 		}
 
 		internal void Invoke(object delegateArg0, MouseButtonEventArgs delegateArg1) {
-			FSharpFunc<object, MouseButtonEventArgs>.InvokeFast<Unit>((FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>>)new chf(context, tableORefOpt, fieldIdentifier, tableFieldOpt), delegateArg0, delegateArg1);
+			FSharpFunc<object, MouseButtonEventArgs>.InvokeFast<Unit>((FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>>)new GoToTableFieldMouseHandler(context, tableORefOpt, fieldIdentifier, tableFieldOpt), delegateArg0, delegateArg1);
 		}
 	}
 
@@ -41,7 +41,7 @@ internal static partial class Container {
 	/// Closure that builds a field name, linked to its table field when one can be found.
 	/// </summary>
 	[Serializable]
-	internal sealed class chh : FSharpFunc<Unit, TextBlock> {
+	internal sealed class LinkedFieldNameHeaderFunc : FSharpFunc<Unit, TextBlock> {
 		public ProjectionContextViewModel context;
 
 		public FSharpOption<ObjectReference> tableORefOpt;
@@ -49,7 +49,7 @@ internal static partial class Container {
 		public Identifier fieldIdentifier;
 
 		[DebuggerNonUserCode]
-		internal chh(ProjectionContextViewModel context, FSharpOption<ObjectReference> tableORefOpt, Identifier fieldIdentifier) {
+		internal LinkedFieldNameHeaderFunc(ProjectionContextViewModel context, FSharpOption<ObjectReference> tableORefOpt, Identifier fieldIdentifier) {
 			this.context = context;
 			this.tableORefOpt = tableORefOpt;
 			this.fieldIdentifier = fieldIdentifier;
@@ -69,8 +69,8 @@ internal static partial class Container {
 					((FrameworkContentElement)run).Cursor = Cursors.Hand;
 					// The found field option is passed on to the click handler, so a click does
 					// not search the index again.
-					FSharpTypeFunc handler = new cgy(context, tableORefOpt, fieldIdentifier, fSharpOption);
-					((IDelegateEvent<MouseButtonEventHandler>)RuntimeHelpers.CreateEvent<MouseButtonEventHandler, MouseButtonEventArgs>((FSharpFunc<MouseButtonEventHandler, Unit>)new cha(run), (FSharpFunc<MouseButtonEventHandler, Unit>)new chb(run), (FSharpFunc<FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>>, MouseButtonEventHandler>)chd.hce)).AddHandler(new MouseButtonEventHandler(new chg(context, tableORefOpt, fieldIdentifier, fSharpOption, handler).Invoke));
+					FSharpTypeFunc handler = new GoToTableFieldTypeFunc(context, tableORefOpt, fieldIdentifier, fSharpOption);
+					((IDelegateEvent<MouseButtonEventHandler>)RuntimeHelpers.CreateEvent<MouseButtonEventHandler, MouseButtonEventArgs>((FSharpFunc<MouseButtonEventHandler, Unit>)new AddRunMouseLeftButtonUpHandler(run), (FSharpFunc<MouseButtonEventHandler, Unit>)new RemoveRunMouseLeftButtonUpHandler(run), (FSharpFunc<FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>>, MouseButtonEventHandler>)ToMouseButtonEventHandler.hce)).AddHandler(new MouseButtonEventHandler(new GoToTableFieldMouseDelegate(context, tableORefOpt, fieldIdentifier, fSharpOption, handler).Invoke));
 				}
 			}
 			((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)run);
@@ -79,7 +79,7 @@ internal static partial class Container {
 	}
 
 	[Serializable]
-	internal sealed class chi : FSharpFunc<Unit, UIElement> {
+	internal sealed class ViewPropertyFilterConditionElement : FSharpFunc<Unit, UIElement> {
 		public ConditionExpression value;
 
 		public FSharpRef<ViewPropertyFilterViewModel> @this;
@@ -95,7 +95,7 @@ internal static partial class Container {
 	/// Maps one field identifier to a Run, linked when it resolves.
 	/// </summary>
 	[Serializable]
-	internal sealed class chj : FSharpFunc<Identifier, Run> {
+	internal sealed class FieldListRun : FSharpFunc<Identifier, Run> {
 		public FieldListPropertyViewModel @this;
 
 		public override Run Invoke(Identifier field) {
@@ -114,7 +114,7 @@ internal static partial class Container {
 			}
 			return run;
 		}
-	    internal chj(FieldListPropertyViewModel @this)
+	    internal FieldListRun(FieldListPropertyViewModel @this)
 	    {
 	        this.@this = @this;
 	    }
@@ -124,11 +124,11 @@ internal static partial class Container {
 	/// Renders the field list as comma-separated runs.
 	/// </summary>
 	[Serializable]
-	internal sealed class chk : FSharpFunc<Unit, TextBlock> {
+	internal sealed class FieldListPropertyHeaderFunc : FSharpFunc<Unit, TextBlock> {
 		public FieldListPropertyViewModel @this;
 
 		public override TextBlock Invoke(Unit unitVar0) {
-			FSharpFunc<Identifier, Run> mapping = new chj(@this);
+			FSharpFunc<Identifier, Run> mapping = new FieldListRun(@this);
 			FSharpList<Run> fSharpList = ListModule.Map<Identifier, Run>(mapping, @this.ids);
 			TextBlock textBlock = new TextBlock();
 			((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)fSharpList.Head);
@@ -148,7 +148,7 @@ internal static partial class Container {
 	}
 
 	[Serializable]
-	internal sealed class chl : FSharpFunc<Unit, TextBlock> {
+	internal sealed class PageFieldReferenceHeaderFunc : FSharpFunc<Unit, TextBlock> {
 		public PageFieldReferencePropertyViewModel @this;
 
 		public override TextBlock Invoke(Unit unitVar0) {
@@ -166,7 +166,7 @@ internal static partial class Container {
 	/// Renders a sort order as a keyword followed by linked field names.
 	/// </summary>
 	[Serializable]
-	internal sealed class chm : FSharpFunc<ProjectionContextViewModel, UIElement> {
+	internal sealed class OrderByElement : FSharpFunc<ProjectionContextViewModel, UIElement> {
 		public OrderByPropertyViewModel @this;
 
 		public OrderByExpression obe;
@@ -221,11 +221,11 @@ internal static partial class Container {
 	}
 
 	[Serializable]
-	internal sealed class chn : FSharpFunc<ProjectionContextViewModel, UIElement> {
-		internal static readonly chn hcf = new chn();
+	internal sealed class NoElement : FSharpFunc<ProjectionContextViewModel, UIElement> {
+		internal static readonly NoElement hcf = new NoElement();
 
 		[DebuggerNonUserCode]
-		internal chn() {
+		internal NoElement() {
 		}
 
 		/// <summary>
@@ -240,7 +240,7 @@ internal static partial class Container {
 	/// Renders a calculation formula with linked table and field.
 	/// </summary>
 	[Serializable]
-	internal sealed class cho : FSharpFunc<Unit, UIElement> {
+	internal sealed class CalcFormulaElement : FSharpFunc<Unit, UIElement> {
 		public CalcFormulaPropertyViewModel @this;
 
 		public override UIElement Invoke(Unit unitVar0) {
@@ -278,7 +278,7 @@ internal static partial class Container {
 	}
 
 	[Serializable]
-	internal sealed class chp : FSharpFunc<Unit, TextBlock> {
+	internal sealed class ConditionFieldHeaderFunc : FSharpFunc<Unit, TextBlock> {
 		public ConditionViewModel @this;
 
 		public override TextBlock Invoke(Unit unitVar0) {
@@ -295,7 +295,7 @@ internal static partial class Container {
 	}
 
 	[Serializable]
-	internal sealed class chq : FSharpFunc<Unit, UIElement> {
+	internal sealed class ConditionValueElement : FSharpFunc<Unit, UIElement> {
 		public ConditionViewModel @this;
 
 		public FSharpRef<ConditionViewModel> this0;
@@ -308,7 +308,7 @@ internal static partial class Container {
 	}
 
 	[Serializable]
-	internal sealed class chr<c> : FSharpFunc<c, Unit> {
+	internal sealed class CopyCodeBlockToNewWindowAction<c> : FSharpFunc<c, Unit> {
 		public CodeBlockViewModel @this;
 
 		/// <summary>
@@ -322,18 +322,18 @@ internal static partial class Container {
 			}
 			return null;
 		}
-	    internal chr(CodeBlockViewModel @this)
+	    internal CopyCodeBlockToNewWindowAction(CodeBlockViewModel @this)
 	    {
 	        this.@this = @this;
 	    }
 	}
 
 	[Serializable]
-	internal sealed class chs : FSharpFunc<char, bool> {
-		internal static readonly chs hcg = new chs();
+	internal sealed class IsSpace : FSharpFunc<char, bool> {
+		internal static readonly IsSpace hcg = new IsSpace();
 
 		[DebuggerNonUserCode]
-		internal chs() {
+		internal IsSpace() {
 		}
 
 		/// <summary>
@@ -345,11 +345,11 @@ internal static partial class Container {
 	}
 
 	[Serializable]
-	internal sealed class cht : FSharpFunc<string, int> {
-		internal static readonly cht hch = new cht();
+	internal sealed class LeadingSpaceCount : FSharpFunc<string, int> {
+		internal static readonly LeadingSpaceCount hch = new LeadingSpaceCount();
 
 		[DebuggerNonUserCode]
-		internal cht() {
+		internal LeadingSpaceCount() {
 		}
 
 		public override int Invoke(string s) {
@@ -358,11 +358,11 @@ internal static partial class Container {
 	}
 
 	[Serializable]
-	internal sealed class chu : FSharpFunc<string, bool> {
-		internal static readonly chu hci = new chu();
+	internal sealed class IsNotEmpty : FSharpFunc<string, bool> {
+		internal static readonly IsNotEmpty hci = new IsNotEmpty();
 
 		[DebuggerNonUserCode]
-		internal chu() {
+		internal IsNotEmpty() {
 		}
 
 		/// <summary>
@@ -374,11 +374,11 @@ internal static partial class Container {
 	}
 
 	[Serializable]
-	internal sealed class chv : FSharpFunc<string, Unit> {
+	internal sealed class AppendLineTo : FSharpFunc<string, Unit> {
 		public StringBuilder sb;
 
 		[DebuggerNonUserCode]
-		internal chv(StringBuilder sb) {
+		internal AppendLineTo(StringBuilder sb) {
 			this.sb = sb;
 		}
 
@@ -393,11 +393,11 @@ internal static partial class Container {
 	}
 
 	[Serializable]
-	internal sealed class chw : FSharpFunc<string, string> {
+	internal sealed class TrimIndent : FSharpFunc<string, string> {
 		public int minIndent;
 
 		[DebuggerNonUserCode]
-		internal chw(int minIndent) {
+		internal TrimIndent(int minIndent) {
 			this.minIndent = minIndent;
 		}
 
@@ -410,7 +410,7 @@ internal static partial class Container {
 	}
 
 	[Serializable]
-	internal sealed class chy : FSharpFunc<Unit, UIElement> {
+	internal sealed class GenerateTypeDefinitionElement : FSharpFunc<Unit, UIElement> {
 		public TypeDefinitionViewModel @this;
 
 		public override UIElement Invoke(Unit a) {
@@ -421,7 +421,7 @@ internal static partial class Container {
 	[Serializable]
 	[CompilationMapping(SourceConstructFlags.Closure)]
 	[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-	internal sealed partial class chz : GeneratedSequenceBase<TextContent> {
+	internal sealed partial class TypeNameContents : GeneratedSequenceBase<TextContent> {
 		public string typeName;
 
 		public bool indent;
@@ -495,9 +495,9 @@ internal static partial class Container {
 
 		[DebuggerNonUserCode]
 		public override IEnumerator<TextContent> GetFreshEnumerator() {
-			return new chz(typeName, indent, @this, 0, null);
+			return new TypeNameContents(typeName, indent, @this, 0, null);
 		}
-	    internal chz(string typeName, bool indent, TypeDefinitionViewModel @this, int pc, TextContent current)
+	    internal TypeNameContents(string typeName, bool indent, TypeDefinitionViewModel @this, int pc, TextContent current)
 	    {
 	        this.typeName = typeName;
 	        this.indent = indent;

@@ -27,27 +27,27 @@ namespace IxdaRio.ViewModel.Internal
         /// allocating one per call.
         /// </summary>
         [Serializable]
-        internal sealed class cdu : FSharpFunc<Vallavan.Syntax.Expression, string>
+        internal sealed class ExpressionStringValue : FSharpFunc<Vallavan.Syntax.Expression, string>
         {
-            internal cdu() {}
+            internal ExpressionStringValue() {}
             public override string Invoke(Vallavan.Syntax.Expression arg)
             {
                 return arg.EvaluatesToString();
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.cdu hbq = new IxdaRio.ViewModel.Internal.Container.cdu();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.ExpressionStringValue hbq = new IxdaRio.ViewModel.Internal.Container.ExpressionStringValue();
         }
         [Serializable]
-        internal sealed class cdv : FSharpFunc<Vallavan.Syntax.Expression, string>
+        internal sealed class ExpressionStringValue2 : FSharpFunc<Vallavan.Syntax.Expression, string>
         {
-            internal cdv() {}
+            internal ExpressionStringValue2() {}
             public override string Invoke(Vallavan.Syntax.Expression arg)
             {
                 return arg.EvaluatesToString();
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.cdv hbr = new IxdaRio.ViewModel.Internal.Container.cdv();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.ExpressionStringValue2 hbr = new IxdaRio.ViewModel.Internal.Container.ExpressionStringValue2();
         }
         [Serializable]
-        internal sealed class cdw : FSharpFunc<Unit, UIElement>
+        internal sealed class AnnotationElement : FSharpFunc<Unit, UIElement>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IxdaRio.ViewModel.AnnotationViewModel @this;
@@ -64,7 +64,7 @@ namespace IxdaRio.ViewModel.Internal
             }
         }
         [Serializable]
-        internal sealed class cdx : FSharpFunc<FSharpOption<object>, CommandArgumentStatus>
+        internal sealed class CanRunFieldFeature : FSharpFunc<FSharpOption<object>, CommandArgumentStatus>
         {
             public FieldViewModel @this;
             public PrismFeature feature;
@@ -108,30 +108,30 @@ namespace IxdaRio.ViewModel.Internal
         /// Filter that accepts every object, used as the object filter of a usages search.
         /// </summary>
         [Serializable]
-        internal sealed class cdy : FSharpFunc<QualifiedObjectReference, bool>
+        internal sealed class AcceptAnyFieldObject : FSharpFunc<QualifiedObjectReference, bool>
         {
-            internal cdy() {}
+            internal AcceptAnyFieldObject() {}
             public override bool Invoke(QualifiedObjectReference _arg130)
             {
                 return true;
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.cdy hbs = new IxdaRio.ViewModel.Internal.Container.cdy();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldObject hbs = new IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldObject();
         }
         /// <summary>
         /// Filter that accepts every link, used as the link filter of a usages search.
         /// </summary>
         [Serializable]
-        internal sealed class cdz : FSharpFunc<Link, bool>
+        internal sealed class AcceptAnyFieldLink : FSharpFunc<Link, bool>
         {
-            internal cdz() {}
+            internal AcceptAnyFieldLink() {}
             public override bool Invoke(Link _arg131)
             {
                 return true;
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.cdz hbt = new IxdaRio.ViewModel.Internal.Container.cdz();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldLink hbt = new IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldLink();
         }
         [Serializable]
-        internal sealed class cea : FSharpFunc<FSharpOption<object>, Unit>
+        internal sealed class RunFieldFeature : FSharpFunc<FSharpOption<object>, Unit>
         {
             public FieldViewModel @this;
             public PrismFeature feature;
@@ -149,14 +149,14 @@ namespace IxdaRio.ViewModel.Internal
                 {
                     // Accept-all filters are passed for both objects and links, so the usages
                     // search is limited only by the single declaration.
-                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(((ObjectElementViewModel)(this.@this)).DeclarationReference.Value), FSharpValueOption<int>.ValueNone, Vallavan.Semantics.SearchObjectFilter.All, FSharpValueOption<bool>.ValueNone, IxdaRio.ViewModel.Internal.Container.cdz.hbt));
+                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(((ObjectElementViewModel)(this.@this)).DeclarationReference.Value), FSharpValueOption<int>.ValueNone, Vallavan.Semantics.SearchObjectFilter.All, FSharpValueOption<bool>.ValueNone, IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldLink.hbt));
                 }
                 // F# Unit is represented by null, so returning null is the normal way to finish.
                 return null;
             }
         }
         [Serializable]
-        internal sealed class ceb : FSharpFunc<Unit, TextBlock>
+        internal sealed class FieldModificationHeaderFunc : FSharpFunc<Unit, TextBlock>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IxdaRio.ViewModel.FieldModificationViewModel @this;
@@ -177,17 +177,17 @@ namespace IxdaRio.ViewModel.Internal
             }
         }
         [Serializable]
-        internal sealed class cec : FSharpFunc<Identifier, string>
+        internal sealed class FieldGroupFieldName : FSharpFunc<Identifier, string>
         {
-            internal cec() {}
+            internal FieldGroupFieldName() {}
             public override string Invoke(Identifier fld)
             {
                 return fld.Name;
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.cec hbu = new IxdaRio.ViewModel.Internal.Container.cec();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.FieldGroupFieldName hbu = new IxdaRio.ViewModel.Internal.Container.FieldGroupFieldName();
         }
         [Serializable]
-        internal sealed class ced : FSharpFunc<Unit, string>
+        internal sealed class FieldGroupDisplayText : FSharpFunc<Unit, string>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FieldGroupViewModel @this;
@@ -198,12 +198,12 @@ namespace IxdaRio.ViewModel.Internal
                 // Plain-text form of a field group, e.g. fields A and B in group G give "A, B
                 // (G)". With no fields the result starts with the space, " (G)".
                 fields = this.@this.node.Fields;
-                propNameEnumerable = SeqModule.Map<Identifier, string>(IxdaRio.ViewModel.Internal.Container.cec.hbu, fields);
+                propNameEnumerable = SeqModule.Map<Identifier, string>(IxdaRio.ViewModel.Internal.Container.FieldGroupFieldName.hbu, fields);
                 return String.Join(", ", propNameEnumerable) + " (" + this.@this.groupIdentifier.Name + ")";
             }
         }
         [Serializable]
-        internal sealed class cee : FSharpFunc<Unit, TextBlock>
+        internal sealed class FieldGroupNameHeaderFunc : FSharpFunc<Unit, TextBlock>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IxdaRio.ViewModel.FieldGroupViewModel @this;
@@ -219,7 +219,7 @@ namespace IxdaRio.ViewModel.Internal
             }
         }
         [Serializable]
-        internal sealed class cef : FSharpFunc<Unit, TextBlock>
+        internal sealed class FieldGroupHeaderFunc : FSharpFunc<Unit, TextBlock>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IxdaRio.ViewModel.FieldGroupViewModel @this;
@@ -280,7 +280,7 @@ namespace IxdaRio.ViewModel.Internal
             }
         }
         [Serializable]
-        internal sealed class ceg : FSharpFunc<FSharpOption<object>, CommandArgumentStatus>
+        internal sealed class CanRunFieldGroupFeature : FSharpFunc<FSharpOption<object>, CommandArgumentStatus>
         {
             public FieldGroupViewModel @this;
             public PrismFeature feature;
@@ -300,27 +300,27 @@ namespace IxdaRio.ViewModel.Internal
             }
         }
         [Serializable]
-        internal sealed class ceh : FSharpFunc<QualifiedObjectReference, bool>
+        internal sealed class AcceptAnyFieldGroupObject : FSharpFunc<QualifiedObjectReference, bool>
         {
-            internal ceh() {}
+            internal AcceptAnyFieldGroupObject() {}
             public override bool Invoke(QualifiedObjectReference _arg134)
             {
                 return true;
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.ceh hbv = new IxdaRio.ViewModel.Internal.Container.ceh();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldGroupObject hbv = new IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldGroupObject();
         }
         [Serializable]
-        internal sealed class cei : FSharpFunc<Link, bool>
+        internal sealed class AcceptAnyFieldGroupLink : FSharpFunc<Link, bool>
         {
-            internal cei() {}
+            internal AcceptAnyFieldGroupLink() {}
             public override bool Invoke(Link _arg135)
             {
                 return true;
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.cei hbw = new IxdaRio.ViewModel.Internal.Container.cei();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldGroupLink hbw = new IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldGroupLink();
         }
         [Serializable]
-        internal sealed class cej : FSharpFunc<FSharpOption<object>, Unit>
+        internal sealed class RunFieldGroupFeature : FSharpFunc<FSharpOption<object>, Unit>
         {
             public FieldGroupViewModel @this;
             public PrismFeature feature;
@@ -334,13 +334,13 @@ namespace IxdaRio.ViewModel.Internal
                 }
                 else
                 {
-                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(((ObjectElementViewModel)(this.@this)).DeclarationReference.Value), FSharpValueOption<int>.ValueNone, Vallavan.Semantics.SearchObjectFilter.All, FSharpValueOption<bool>.ValueNone, IxdaRio.ViewModel.Internal.Container.cei.hbw));
+                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(((ObjectElementViewModel)(this.@this)).DeclarationReference.Value), FSharpValueOption<int>.ValueNone, Vallavan.Semantics.SearchObjectFilter.All, FSharpValueOption<bool>.ValueNone, IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldGroupLink.hbw));
                 }
                 return null;
             }
         }
         [Serializable]
-        internal sealed class cek : FSharpFunc<Unit, TextBlock>
+        internal sealed class FieldGroupModificationHeaderFunc : FSharpFunc<Unit, TextBlock>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IxdaRio.ViewModel.FieldGroupModificationViewModel @this;
@@ -403,9 +403,9 @@ namespace IxdaRio.ViewModel.Internal
             }
         }
         [Serializable]
-        internal sealed class cel : FSharpFunc<Identifier, Tuple<Identifier, Run>>
+        internal sealed class KeyFieldRun : FSharpFunc<Identifier, Tuple<Identifier, Run>>
         {
-            internal cel() {}
+            internal KeyFieldRun() {}
             /// <summary>
             /// Each field is paired with its run so the same Run can be linked and then added to
             /// the text block.
@@ -414,10 +414,10 @@ namespace IxdaRio.ViewModel.Internal
             {
                 return new Tuple<Identifier, Run>(fid, new Run(fid.Name));
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.cel hbx = new IxdaRio.ViewModel.Internal.Container.cel();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.KeyFieldRun hbx = new IxdaRio.ViewModel.Internal.Container.KeyFieldRun();
         }
         [Serializable]
-        internal sealed class cem : FSharpFunc<Unit, UIElement>
+        internal sealed class KeyFieldsElement : FSharpFunc<Unit, UIElement>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public KeyViewModel @this;
@@ -430,7 +430,7 @@ namespace IxdaRio.ViewModel.Internal
                 keyFieldsTextBlock = new TextBlock();
                 // The pairs are built eagerly with ListModule.Map, so every run exists before
                 // linking starts.
-                fieldRunPairs = ListModule.Map<Identifier, Tuple<Identifier, Run>>(IxdaRio.ViewModel.Internal.Container.cel.hbx, this.@this.fields);
+                fieldRunPairs = ListModule.Map<Identifier, Tuple<Identifier, Run>>(IxdaRio.ViewModel.Internal.Container.KeyFieldRun.hbx, this.@this.fields);
                 i = 0;
                 {
                     FSharpList<Tuple<Identifier, Run>> remaining;
@@ -475,17 +475,17 @@ namespace IxdaRio.ViewModel.Internal
             }
         }
         [Serializable]
-        internal sealed class cen : FSharpFunc<Identifier, string>
+        internal sealed class KeyFieldName : FSharpFunc<Identifier, string>
         {
-            internal cen() {}
+            internal KeyFieldName() {}
             public override string Invoke(Identifier fld)
             {
                 return fld.Name;
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.cen hby = new IxdaRio.ViewModel.Internal.Container.cen();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.KeyFieldName hby = new IxdaRio.ViewModel.Internal.Container.KeyFieldName();
         }
         [Serializable]
-        internal sealed class ceo : FSharpFunc<Unit, string>
+        internal sealed class KeyDisplayText : FSharpFunc<Unit, string>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public KeyViewModel @this;
@@ -494,7 +494,7 @@ namespace IxdaRio.ViewModel.Internal
                 IEnumerable<string> propNameEnumerable;
                 FSharpList<Identifier> fields;
                 fields = this.@this.fields;
-                propNameEnumerable = SeqModule.Map<Identifier, string>(IxdaRio.ViewModel.Internal.Container.cen.hby, fields);
+                propNameEnumerable = SeqModule.Map<Identifier, string>(IxdaRio.ViewModel.Internal.Container.KeyFieldName.hby, fields);
                 // Plain-text form of a key, e.g. fields A and B in key K give "A, B (K)".
                 return String.Join(", ", propNameEnumerable) + " (" + this.@this.keyIdentifier.Name + ")";
             }
@@ -503,10 +503,10 @@ namespace IxdaRio.ViewModel.Internal
         /// Outline search predicate: a field matches when its name satisfies the search expression.
         /// </summary>
         [Serializable]
-        internal sealed class cep : FSharpFunc<Identifier, bool>
+        internal sealed class KeyFieldMatchesSearch : FSharpFunc<Identifier, bool>
         {
             public OutlineSearchExpressionEvaluator searchExpression;
-            internal cep(IxdaRio.OutlineSearchExpressionEvaluator searchExpression) : base()
+            internal KeyFieldMatchesSearch(IxdaRio.OutlineSearchExpressionEvaluator searchExpression) : base()
             {
                 this.searchExpression = searchExpression;
             }
@@ -516,7 +516,7 @@ namespace IxdaRio.ViewModel.Internal
             }
         }
         [Serializable]
-        internal sealed class ceq : FSharpFunc<FSharpOption<object>, CommandArgumentStatus>
+        internal sealed class CanRunKeyFeature : FSharpFunc<FSharpOption<object>, CommandArgumentStatus>
         {
             public KeyViewModel @this;
             public PrismFeature feature;
@@ -552,27 +552,27 @@ namespace IxdaRio.ViewModel.Internal
             }
         }
         [Serializable]
-        internal sealed class cer : FSharpFunc<QualifiedObjectReference, bool>
+        internal sealed class AcceptAnyKeyObject : FSharpFunc<QualifiedObjectReference, bool>
         {
-            internal cer() {}
+            internal AcceptAnyKeyObject() {}
             public override bool Invoke(QualifiedObjectReference _arg138)
             {
                 return true;
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.cer hbz = new IxdaRio.ViewModel.Internal.Container.cer();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyKeyObject hbz = new IxdaRio.ViewModel.Internal.Container.AcceptAnyKeyObject();
         }
         [Serializable]
-        internal sealed class ces : FSharpFunc<Link, bool>
+        internal sealed class AcceptAnyKeyLink : FSharpFunc<Link, bool>
         {
-            internal ces() {}
+            internal AcceptAnyKeyLink() {}
             public override bool Invoke(Link _arg139)
             {
                 return true;
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.ces hca = new IxdaRio.ViewModel.Internal.Container.ces();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyKeyLink hca = new IxdaRio.ViewModel.Internal.Container.AcceptAnyKeyLink();
         }
         [Serializable]
-        internal sealed class cet : FSharpFunc<FSharpOption<object>, Unit>
+        internal sealed class RunKeyFeature : FSharpFunc<FSharpOption<object>, Unit>
         {
             public KeyViewModel @this;
             public PrismFeature feature;
@@ -590,13 +590,13 @@ namespace IxdaRio.ViewModel.Internal
                 {
                     // Accept-all filters, as for fields and field groups, so only the single key
                     // declaration restricts the search.
-                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(declRef), FSharpValueOption<int>.ValueNone, Vallavan.Semantics.SearchObjectFilter.All, FSharpValueOption<bool>.ValueNone, IxdaRio.ViewModel.Internal.Container.ces.hca));
+                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(declRef), FSharpValueOption<int>.ValueNone, Vallavan.Semantics.SearchObjectFilter.All, FSharpValueOption<bool>.ValueNone, IxdaRio.ViewModel.Internal.Container.AcceptAnyKeyLink.hca));
                 }
                 return null;
             }
         }
         [Serializable]
-        internal sealed partial class ceu : FSharpFunc<Unit, TextBlock>
+        internal sealed partial class PageControlNameHeaderFunc : FSharpFunc<Unit, TextBlock>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public PageControlViewModel @this;

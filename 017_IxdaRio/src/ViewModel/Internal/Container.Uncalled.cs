@@ -205,7 +205,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [Serializable]
-        internal sealed class bvg : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class RefreshModuleRepositoriesAsync : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public AppWorkspaceViewModel @this;
@@ -243,36 +243,36 @@ namespace IxdaRio.ViewModel.Internal
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::IxdaRio.CommandArgumentStatus> gun<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
         {
-            return new global::IxdaRio.ViewModel.Internal.Container.bvr<c>(@this);
+            return new global::IxdaRio.ViewModel.Internal.Container.CanGoToPosition<c>(@this);
         }
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> gup<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
         {
-            return new global::IxdaRio.ViewModel.Internal.Container.bvt<c>(@this);
+            return new global::IxdaRio.ViewModel.Internal.Container.HasPositionPredicate<c>(@this);
         }
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> gus<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
         {
-            return new global::IxdaRio.ViewModel.Internal.Container.bwe<c>(@this);
+            return new global::IxdaRio.ViewModel.Internal.Container.IsTranslationNodePredicate<c>(@this);
         }
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> guu<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
         {
-            return new global::IxdaRio.ViewModel.Internal.Container.bwg<c>(@this);
+            return new global::IxdaRio.ViewModel.Internal.Container.CanCopyTranslationKeyPath<c>(@this);
         }
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, global::Microsoft.FSharp.Core.Unit> guv<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
         {
-            return new global::IxdaRio.ViewModel.Internal.Container.bwh<c>(@this);
+            return new global::IxdaRio.ViewModel.Internal.Container.CopyTranslationKeyPathAction<c>(@this);
         }
 
         internal static global::Microsoft.FSharp.Core.FSharpFunc<c, bool> guw<c>(global::IxdaRio.ViewModel.ObjectElementViewModel @this)
         {
-            return new global::IxdaRio.ViewModel.Internal.Container.bwi<c>(@this);
+            return new global::IxdaRio.ViewModel.Internal.Container.CanCopyTranslationKeyPath2<c>(@this);
         }
 
         [Serializable]
-        internal sealed class bvr<c> : FSharpFunc<c, CommandArgumentStatus>
+        internal sealed class CanGoToPosition<c> : FSharpFunc<c, CommandArgumentStatus>
         {
             /// <summary>
             /// The disabled state carries the reason "Unknown position" so the UI can show why the
@@ -286,14 +286,14 @@ namespace IxdaRio.ViewModel.Internal
             }
 
             public ObjectElementViewModel @this;
-            internal bvr(ObjectElementViewModel @this)
+            internal CanGoToPosition(ObjectElementViewModel @this)
             {
                 this.@this = @this;
             }
         }
 
         [Serializable]
-        internal sealed class bvt<c> : FSharpFunc<c, bool>
+        internal sealed class HasPositionPredicate<c> : FSharpFunc<c, bool>
         {
             public override bool Invoke(c _arg23)
             {
@@ -301,14 +301,14 @@ namespace IxdaRio.ViewModel.Internal
             }
 
             public ObjectElementViewModel @this;
-            internal bvt(ObjectElementViewModel @this)
+            internal HasPositionPredicate(ObjectElementViewModel @this)
             {
                 this.@this = @this;
             }
         }
 
         [Serializable]
-        internal sealed class bwe<c> : FSharpFunc<c, bool>
+        internal sealed class IsTranslationNodePredicate<c> : FSharpFunc<c, bool>
         {
             public override bool Invoke(c _arg26)
             {
@@ -316,14 +316,14 @@ namespace IxdaRio.ViewModel.Internal
             }
 
             public ObjectElementViewModel @this;
-            internal bwe(ObjectElementViewModel @this)
+            internal IsTranslationNodePredicate(ObjectElementViewModel @this)
             {
                 this.@this = @this;
             }
         }
 
         [Serializable]
-        internal sealed class bwg<c> : FSharpFunc<c, bool>
+        internal sealed class CanCopyTranslationKeyPath<c> : FSharpFunc<c, bool>
         {
             public override bool Invoke(c _arg28)
             {
@@ -335,14 +335,14 @@ namespace IxdaRio.ViewModel.Internal
             }
 
             public ObjectElementViewModel @this;
-            internal bwg(ObjectElementViewModel @this)
+            internal CanCopyTranslationKeyPath(ObjectElementViewModel @this)
             {
                 this.@this = @this;
             }
         }
 
         [Serializable]
-        internal sealed class bwh<c> : FSharpFunc<c, Unit>
+        internal sealed class CopyTranslationKeyPathAction<c> : FSharpFunc<c, Unit>
         {
             public override Unit Invoke(c _arg29)
             {
@@ -371,18 +371,18 @@ namespace IxdaRio.ViewModel.Internal
             }
 
             public ObjectElementViewModel @this;
-            internal bwh(ObjectElementViewModel @this)
+            internal CopyTranslationKeyPathAction(ObjectElementViewModel @this)
             {
                 this.@this = @this;
             }
         }
 
         [Serializable]
-        internal sealed class bwi<c> : FSharpFunc<c, bool>
+        internal sealed class CanCopyTranslationKeyPath2<c> : FSharpFunc<c, bool>
         {
             public override bool Invoke(c _arg30)
             {
-                // Same gating as bwg: a translation node and the developer feature are both
+                // Same gating as CanCopyTranslationKeyPath: a translation node and the developer feature are both
                 // required.
                 return this.@this.IsTranslationNode
                     ? this.@this.context.fgd.Application.HasDeveloperFeature
@@ -390,7 +390,7 @@ namespace IxdaRio.ViewModel.Internal
             }
 
             public ObjectElementViewModel @this;
-            internal bwi(ObjectElementViewModel @this)
+            internal CanCopyTranslationKeyPath2(ObjectElementViewModel @this)
             {
                 this.@this = @this;
             }
@@ -606,7 +606,7 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         [System.Serializable]
-        internal sealed class cfp : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
+        internal sealed class PageCustomActionHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock>
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::IxdaRio.ViewModel.PageCustomActionViewModel @this;
@@ -670,7 +670,7 @@ namespace IxdaRio.ViewModel.Internal
     }
 
         [System.Serializable]
-        internal sealed class cgq : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
+        internal sealed class QueryFilterHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public IxdaRio.ViewModel.QueryFilterViewModel @this;
             public Microsoft.FSharp.Core.FSharpRef<IxdaRio.ViewModel.QueryFilterViewModel> this0;

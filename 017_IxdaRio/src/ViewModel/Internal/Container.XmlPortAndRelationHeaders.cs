@@ -1,7 +1,7 @@
 namespace IxdaRio.ViewModel.Internal {
     internal static partial class Container {
         [System.Serializable]
-        internal sealed class cgp : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
+        internal sealed class QueryColumnHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public IxdaRio.ViewModel.QueryColumnViewModel @this;
             public Microsoft.FSharp.Core.FSharpRef<IxdaRio.ViewModel.QueryColumnViewModel> this0;
@@ -37,7 +37,7 @@ namespace IxdaRio.ViewModel.Internal {
             }
         }
         [System.Serializable]
-        internal sealed class cgr : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
+        internal sealed class XmlPortTableElementHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public IxdaRio.ViewModel.XmlPortTableElementViewModel @this;
             public override System.Windows.Controls.TextBlock Invoke(Microsoft.FSharp.Core.Unit unitVar0) {
@@ -77,7 +77,7 @@ namespace IxdaRio.ViewModel.Internal {
             }
         }
         [System.Serializable]
-        internal sealed class cgs : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
+        internal sealed class XmlPortFieldAttributeHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public IxdaRio.ViewModel.XmlPortFieldAttributeViewModel @this;
             public override System.Windows.Controls.TextBlock Invoke(Microsoft.FSharp.Core.Unit unitVar0) {
@@ -87,7 +87,7 @@ namespace IxdaRio.ViewModel.Internal {
             }
         }
         [System.Serializable]
-        internal sealed class cgt : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
+        internal sealed class XmlPortTextAttributeHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public IxdaRio.ViewModel.XmlPortTextAttributeViewModel @this;
             public override System.Windows.Controls.TextBlock Invoke(Microsoft.FSharp.Core.Unit unitVar0) {
@@ -97,7 +97,7 @@ namespace IxdaRio.ViewModel.Internal {
             }
         }
         [System.Serializable]
-        internal sealed class cgu : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
+        internal sealed class XmlPortFieldElementHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public IxdaRio.ViewModel.XmlPortFieldElementViewModel @this;
             public override System.Windows.Controls.TextBlock Invoke(Microsoft.FSharp.Core.Unit unitVar0) {
@@ -107,7 +107,7 @@ namespace IxdaRio.ViewModel.Internal {
             }
         }
         [System.Serializable]
-        internal sealed class cgv : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
+        internal sealed class XmlPortTextElementHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public IxdaRio.ViewModel.XmlPortTextElementViewModel @this;
             public override System.Windows.Controls.TextBlock Invoke(Microsoft.FSharp.Core.Unit unitVar0) {
@@ -117,7 +117,7 @@ namespace IxdaRio.ViewModel.Internal {
             }
         }
         [System.Serializable]
-        internal sealed class cgw : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
+        internal sealed class TableRelationHeaderFunc : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Windows.Controls.TextBlock> {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public IxdaRio.ViewModel.TableRelationViewModel @this;
             public override System.Windows.Controls.TextBlock Invoke(Microsoft.FSharp.Core.Unit unitVar0) {
@@ -169,13 +169,13 @@ namespace IxdaRio.ViewModel.Internal {
             }
         }
         [System.Serializable]
-        internal sealed class cgx : Microsoft.FSharp.Core.FSharpFunc<System.Windows.RoutedEventArgs, Microsoft.FSharp.Core.Unit> {
+        internal sealed class GoToTableFieldHandler : Microsoft.FSharp.Core.FSharpFunc<System.Windows.RoutedEventArgs, Microsoft.FSharp.Core.Unit> {
             public IxdaRio.ViewModel.ProjectionContextViewModel context;
             public Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.ObjectReference> tableORefOpt;
             public Vallavan.Syntax.Identifier fieldIdentifier;
             public Microsoft.FSharp.Core.FSharpOption<Vallavan.Index.FieldIndexNode<Vallavan.Index.SymbolContext>> tableFieldOpt;
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal cgx(IxdaRio.ViewModel.ProjectionContextViewModel context, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.ObjectReference> tableORefOpt, Vallavan.Syntax.Identifier fieldIdentifier, Microsoft.FSharp.Core.FSharpOption<Vallavan.Index.FieldIndexNode<Vallavan.Index.SymbolContext>> tableFieldOpt) {
+            internal GoToTableFieldHandler(IxdaRio.ViewModel.ProjectionContextViewModel context, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.ObjectReference> tableORefOpt, Vallavan.Syntax.Identifier fieldIdentifier, Microsoft.FSharp.Core.FSharpOption<Vallavan.Index.FieldIndexNode<Vallavan.Index.SymbolContext>> tableFieldOpt) {
                 this.context = context;
                 this.tableORefOpt = tableORefOpt;
                 this.fieldIdentifier = fieldIdentifier;
@@ -203,13 +203,13 @@ namespace IxdaRio.ViewModel.Internal {
             }
         }
         [System.Serializable]
-        internal sealed class cgy : Microsoft.FSharp.Core.FSharpTypeFunc {
+        internal sealed class GoToTableFieldTypeFunc : Microsoft.FSharp.Core.FSharpTypeFunc {
             public IxdaRio.ViewModel.ProjectionContextViewModel context;
             public Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.ObjectReference> tableORefOpt;
             public Vallavan.Syntax.Identifier fieldIdentifier;
             public Microsoft.FSharp.Core.FSharpOption<Vallavan.Index.FieldIndexNode<Vallavan.Index.SymbolContext>> tableFieldOpt;
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal cgy(IxdaRio.ViewModel.ProjectionContextViewModel context, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.ObjectReference> tableORefOpt, Vallavan.Syntax.Identifier fieldIdentifier, Microsoft.FSharp.Core.FSharpOption<Vallavan.Index.FieldIndexNode<Vallavan.Index.SymbolContext>> tableFieldOpt) {
+            internal GoToTableFieldTypeFunc(IxdaRio.ViewModel.ProjectionContextViewModel context, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.ObjectReference> tableORefOpt, Vallavan.Syntax.Identifier fieldIdentifier, Microsoft.FSharp.Core.FSharpOption<Vallavan.Index.FieldIndexNode<Vallavan.Index.SymbolContext>> tableFieldOpt) {
                 this.context = context;
                 this.tableORefOpt = tableORefOpt;
                 this.fieldIdentifier = fieldIdentifier;
@@ -217,19 +217,19 @@ namespace IxdaRio.ViewModel.Internal {
             }
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
             public override object Specialize<c>() {
-                return new cgz<c>(this.context, this.tableORefOpt, this.fieldIdentifier, this.tableFieldOpt, this);
+                return new GoToTableFieldSenderHandler<c>(this.context, this.tableORefOpt, this.fieldIdentifier, this.tableFieldOpt, this);
             }
         }
         [System.Serializable]
-        internal sealed class cgz<c> : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<c, System.Windows.RoutedEventArgs, Microsoft.FSharp.Core.Unit> {
+        internal sealed class GoToTableFieldSenderHandler<c> : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<c, System.Windows.RoutedEventArgs, Microsoft.FSharp.Core.Unit> {
             public IxdaRio.ViewModel.ProjectionContextViewModel context;
             public Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.ObjectReference> tableORefOpt;
             public Vallavan.Syntax.Identifier fieldIdentifier;
             public Microsoft.FSharp.Core.FSharpOption<Vallavan.Index.FieldIndexNode<Vallavan.Index.SymbolContext>> tableFieldOpt;
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public Container.cgy owner;
+            public Container.GoToTableFieldTypeFunc owner;
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal cgz(IxdaRio.ViewModel.ProjectionContextViewModel context, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.ObjectReference> tableORefOpt, Vallavan.Syntax.Identifier fieldIdentifier, Microsoft.FSharp.Core.FSharpOption<Vallavan.Index.FieldIndexNode<Vallavan.Index.SymbolContext>> tableFieldOpt, Container.cgy owner) {
+            internal GoToTableFieldSenderHandler(IxdaRio.ViewModel.ProjectionContextViewModel context, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.ObjectReference> tableORefOpt, Vallavan.Syntax.Identifier fieldIdentifier, Microsoft.FSharp.Core.FSharpOption<Vallavan.Index.FieldIndexNode<Vallavan.Index.SymbolContext>> tableFieldOpt, Container.GoToTableFieldTypeFunc owner) {
                 this.context = context;
                 this.tableORefOpt = tableORefOpt;
                 this.fieldIdentifier = fieldIdentifier;
@@ -241,15 +241,15 @@ namespace IxdaRio.ViewModel.Internal {
             /// owner's values rather than its own copies.
             /// </summary>
             public override Microsoft.FSharp.Core.Unit Invoke(c sender, System.Windows.RoutedEventArgs args) {
-                Container.cgy group = this.owner;
+                Container.GoToTableFieldTypeFunc group = this.owner;
                 return Container.gxi<c>(group.context, group.tableORefOpt, group.fieldIdentifier, group.tableFieldOpt, sender).Invoke(args);
             }
         }
         [System.Serializable]
-        internal sealed class cha : Microsoft.FSharp.Core.FSharpFunc<System.Windows.Input.MouseButtonEventHandler, Microsoft.FSharp.Core.Unit> {
+        internal sealed class AddRunMouseLeftButtonUpHandler : Microsoft.FSharp.Core.FSharpFunc<System.Windows.Input.MouseButtonEventHandler, Microsoft.FSharp.Core.Unit> {
             public System.Windows.Documents.Run run;
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal cha(System.Windows.Documents.Run run) {
+            internal AddRunMouseLeftButtonUpHandler(System.Windows.Documents.Run run) {
                 this.run = run;
             }
             public override Microsoft.FSharp.Core.Unit Invoke(System.Windows.Input.MouseButtonEventHandler eventDelegate) {
@@ -258,10 +258,10 @@ namespace IxdaRio.ViewModel.Internal {
             }
         }
         [System.Serializable]
-        internal sealed class chb : Microsoft.FSharp.Core.FSharpFunc<System.Windows.Input.MouseButtonEventHandler, Microsoft.FSharp.Core.Unit> {
+        internal sealed class RemoveRunMouseLeftButtonUpHandler : Microsoft.FSharp.Core.FSharpFunc<System.Windows.Input.MouseButtonEventHandler, Microsoft.FSharp.Core.Unit> {
             public System.Windows.Documents.Run run;
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal chb(System.Windows.Documents.Run run) {
+            internal RemoveRunMouseLeftButtonUpHandler(System.Windows.Documents.Run run) {
                 this.run = run;
             }
             public override Microsoft.FSharp.Core.Unit Invoke(System.Windows.Input.MouseButtonEventHandler eventDelegate) {
@@ -273,10 +273,10 @@ namespace IxdaRio.ViewModel.Internal {
         [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
         [System.Runtime.CompilerServices.SpecialName]
         [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class chc {
+        internal sealed class MouseButtonCallbackAdapter {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.FSharpFunc<System.Windows.Input.MouseButtonEventArgs, Microsoft.FSharp.Core.Unit>> callback;
-            public chc(Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.FSharpFunc<System.Windows.Input.MouseButtonEventArgs, Microsoft.FSharp.Core.Unit>> callback) {
+            public MouseButtonCallbackAdapter(Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.FSharpFunc<System.Windows.Input.MouseButtonEventArgs, Microsoft.FSharp.Core.Unit>> callback) {
                 this.callback = callback;
             }
             /// <summary>
@@ -287,23 +287,23 @@ namespace IxdaRio.ViewModel.Internal {
             }
         }
         [System.Serializable]
-        internal sealed class chd : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.FSharpFunc<System.Windows.Input.MouseButtonEventArgs, Microsoft.FSharp.Core.Unit>>, System.Windows.Input.MouseButtonEventHandler> {
+        internal sealed class ToMouseButtonEventHandler : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.FSharpFunc<System.Windows.Input.MouseButtonEventArgs, Microsoft.FSharp.Core.Unit>>, System.Windows.Input.MouseButtonEventHandler> {
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal chd() { }
+            internal ToMouseButtonEventHandler() { }
             public override System.Windows.Input.MouseButtonEventHandler Invoke(Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.FSharpFunc<System.Windows.Input.MouseButtonEventArgs, Microsoft.FSharp.Core.Unit>> callback) {
-                return new System.Windows.Input.MouseButtonEventHandler(new Container.chc(callback).Invoke);
+                return new System.Windows.Input.MouseButtonEventHandler(new Container.MouseButtonCallbackAdapter(callback).Invoke);
             }
             /// <summary>
             /// Shared instance, since the converter captures no state.
             /// </summary>
-            internal static readonly Container.chd hce = new Container.chd();
+            internal static readonly Container.ToMouseButtonEventHandler hce = new Container.ToMouseButtonEventHandler();
         }
         [System.Serializable]
-        internal sealed class che : Microsoft.FSharp.Core.FSharpFunc<System.Windows.Input.MouseButtonEventArgs, Microsoft.FSharp.Core.Unit> {
+        internal sealed class MouseButtonAsRoutedHandler : Microsoft.FSharp.Core.FSharpFunc<System.Windows.Input.MouseButtonEventArgs, Microsoft.FSharp.Core.Unit> {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public Microsoft.FSharp.Core.FSharpFunc<System.Windows.RoutedEventArgs, Microsoft.FSharp.Core.Unit> clo1;
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal che(Microsoft.FSharp.Core.FSharpFunc<System.Windows.RoutedEventArgs, Microsoft.FSharp.Core.Unit> clo1) {
+            internal MouseButtonAsRoutedHandler(Microsoft.FSharp.Core.FSharpFunc<System.Windows.RoutedEventArgs, Microsoft.FSharp.Core.Unit> clo1) {
                 this.clo1 = clo1;
             }
             /// <summary>
@@ -314,13 +314,13 @@ namespace IxdaRio.ViewModel.Internal {
             }
         }
         [System.Serializable]
-        internal sealed class chf : Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.FSharpFunc<System.Windows.Input.MouseButtonEventArgs, Microsoft.FSharp.Core.Unit>> {
+        internal sealed class GoToTableFieldMouseHandler : Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.FSharpFunc<System.Windows.Input.MouseButtonEventArgs, Microsoft.FSharp.Core.Unit>> {
             public IxdaRio.ViewModel.ProjectionContextViewModel context;
             public Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.ObjectReference> tableORefOpt;
             public Vallavan.Syntax.Identifier fieldIdentifier;
             public Microsoft.FSharp.Core.FSharpOption<Vallavan.Index.FieldIndexNode<Vallavan.Index.SymbolContext>> tableFieldOpt;
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal chf(IxdaRio.ViewModel.ProjectionContextViewModel context, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.ObjectReference> tableORefOpt, Vallavan.Syntax.Identifier fieldIdentifier, Microsoft.FSharp.Core.FSharpOption<Vallavan.Index.FieldIndexNode<Vallavan.Index.SymbolContext>> tableFieldOpt) {
+            internal GoToTableFieldMouseHandler(IxdaRio.ViewModel.ProjectionContextViewModel context, Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.ObjectReference> tableORefOpt, Vallavan.Syntax.Identifier fieldIdentifier, Microsoft.FSharp.Core.FSharpOption<Vallavan.Index.FieldIndexNode<Vallavan.Index.SymbolContext>> tableFieldOpt) {
                 this.context = context;
                 this.tableORefOpt = tableORefOpt;
                 this.fieldIdentifier = fieldIdentifier;
@@ -332,14 +332,14 @@ namespace IxdaRio.ViewModel.Internal {
             /// </summary>
             public override Microsoft.FSharp.Core.FSharpFunc<System.Windows.Input.MouseButtonEventArgs, Microsoft.FSharp.Core.Unit> Invoke(object arg00) {
                 Microsoft.FSharp.Core.FSharpFunc<System.Windows.RoutedEventArgs, Microsoft.FSharp.Core.Unit> clo1 = Container.gxi<object>(this.context, this.tableORefOpt, this.fieldIdentifier, this.tableFieldOpt, arg00);
-                return new Container.che(clo1);
+                return new Container.MouseButtonAsRoutedHandler(clo1);
             }
         }
         [System.Serializable]
         [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
         [System.Runtime.CompilerServices.SpecialName]
         [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed partial class chg {
+        internal sealed partial class GoToTableFieldMouseDelegate {
             public IxdaRio.ViewModel.ProjectionContextViewModel context;
             public Microsoft.FSharp.Core.FSharpOption<Vallavan.Syntax.ObjectReference> tableORefOpt;
             public Vallavan.Syntax.Identifier fieldIdentifier;
