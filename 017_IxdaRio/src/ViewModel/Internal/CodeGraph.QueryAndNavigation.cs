@@ -466,7 +466,7 @@ namespace IxdaRio.ViewModel.Internal
                 return AsyncPrimitives.MakeAsync<Unit>(CompletedUnit.Instance);
             }
 
-            internal static readonly CompletedUnitBinder hfg = new CompletedUnitBinder();
+            internal static readonly CompletedUnitBinder Instance = new CompletedUnitBinder();
         }
 
         [Serializable]

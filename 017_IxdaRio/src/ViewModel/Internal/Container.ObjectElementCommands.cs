@@ -119,14 +119,14 @@ namespace IxdaRio.ViewModel.Internal
             /// <summary>
             /// Stateless predicate, so a single static instance is reused.
             /// </summary>
-            internal static readonly UnitHasExceptionPredicate gzu;
+            internal static readonly UnitHasExceptionPredicate Instance;
             public override bool Invoke(CompilationUnitViewModel cu)
             {
                 return cu.HasException;
             }
             static UnitHasExceptionPredicate()
             {
-                gzu = new UnitHasExceptionPredicate();
+                Instance = new UnitHasExceptionPredicate();
             }
         }
 

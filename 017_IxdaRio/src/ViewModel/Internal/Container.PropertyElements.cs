@@ -70,7 +70,7 @@ internal static partial class Container {
 					// The found field option is passed on to the click handler, so a click does
 					// not search the index again.
 					FSharpTypeFunc handler = new GoToTableFieldTypeFunc(context, tableORefOpt, fieldIdentifier, fSharpOption);
-					((IDelegateEvent<MouseButtonEventHandler>)RuntimeHelpers.CreateEvent<MouseButtonEventHandler, MouseButtonEventArgs>((FSharpFunc<MouseButtonEventHandler, Unit>)new AddRunMouseLeftButtonUpHandler(run), (FSharpFunc<MouseButtonEventHandler, Unit>)new RemoveRunMouseLeftButtonUpHandler(run), (FSharpFunc<FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>>, MouseButtonEventHandler>)ToMouseButtonEventHandler.hce)).AddHandler(new MouseButtonEventHandler(new GoToTableFieldMouseDelegate(context, tableORefOpt, fieldIdentifier, fSharpOption, handler).Invoke));
+					((IDelegateEvent<MouseButtonEventHandler>)RuntimeHelpers.CreateEvent<MouseButtonEventHandler, MouseButtonEventArgs>((FSharpFunc<MouseButtonEventHandler, Unit>)new AddRunMouseLeftButtonUpHandler(run), (FSharpFunc<MouseButtonEventHandler, Unit>)new RemoveRunMouseLeftButtonUpHandler(run), (FSharpFunc<FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>>, MouseButtonEventHandler>)ToMouseButtonEventHandler.Instance)).AddHandler(new MouseButtonEventHandler(new GoToTableFieldMouseDelegate(context, tableORefOpt, fieldIdentifier, fSharpOption, handler).Invoke));
 				}
 			}
 			((TextElementCollection<Inline>)(object)textBlock.Inlines).Add((Inline)run);
@@ -222,7 +222,7 @@ internal static partial class Container {
 
 	[Serializable]
 	internal sealed class NoElement : FSharpFunc<ProjectionContextViewModel, UIElement> {
-		internal static readonly NoElement hcf = new NoElement();
+		internal static readonly NoElement Instance = new NoElement();
 
 		[DebuggerNonUserCode]
 		internal NoElement() {
@@ -330,7 +330,7 @@ internal static partial class Container {
 
 	[Serializable]
 	internal sealed class IsSpace : FSharpFunc<char, bool> {
-		internal static readonly IsSpace hcg = new IsSpace();
+		internal static readonly IsSpace Instance = new IsSpace();
 
 		[DebuggerNonUserCode]
 		internal IsSpace() {
@@ -346,7 +346,7 @@ internal static partial class Container {
 
 	[Serializable]
 	internal sealed class LeadingSpaceCount : FSharpFunc<string, int> {
-		internal static readonly LeadingSpaceCount hch = new LeadingSpaceCount();
+		internal static readonly LeadingSpaceCount Instance = new LeadingSpaceCount();
 
 		[DebuggerNonUserCode]
 		internal LeadingSpaceCount() {
@@ -359,7 +359,7 @@ internal static partial class Container {
 
 	[Serializable]
 	internal sealed class IsNotEmpty : FSharpFunc<string, bool> {
-		internal static readonly IsNotEmpty hci = new IsNotEmpty();
+		internal static readonly IsNotEmpty Instance = new IsNotEmpty();
 
 		[DebuggerNonUserCode]
 		internal IsNotEmpty() {

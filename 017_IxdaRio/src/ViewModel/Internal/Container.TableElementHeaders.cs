@@ -23,7 +23,7 @@ namespace IxdaRio.ViewModel.Internal
     static partial class Container
     {
         /// <summary>
-        /// Stateless function object; the single shared instance in hbq is reused instead of
+        /// Stateless function object; the single shared instance in Instance is reused instead of
         /// allocating one per call.
         /// </summary>
         [Serializable]
@@ -34,7 +34,7 @@ namespace IxdaRio.ViewModel.Internal
             {
                 return arg.EvaluatesToString();
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.ExpressionStringValue hbq = new IxdaRio.ViewModel.Internal.Container.ExpressionStringValue();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.ExpressionStringValue Instance = new IxdaRio.ViewModel.Internal.Container.ExpressionStringValue();
         }
         [Serializable]
         internal sealed class ExpressionStringValue2 : FSharpFunc<Vallavan.Syntax.Expression, string>
@@ -44,7 +44,7 @@ namespace IxdaRio.ViewModel.Internal
             {
                 return arg.EvaluatesToString();
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.ExpressionStringValue2 hbr = new IxdaRio.ViewModel.Internal.Container.ExpressionStringValue2();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.ExpressionStringValue2 Instance = new IxdaRio.ViewModel.Internal.Container.ExpressionStringValue2();
         }
         [Serializable]
         internal sealed class AnnotationElement : FSharpFunc<Unit, UIElement>
@@ -115,7 +115,7 @@ namespace IxdaRio.ViewModel.Internal
             {
                 return true;
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldObject hbs = new IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldObject();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldObject Instance = new IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldObject();
         }
         /// <summary>
         /// Filter that accepts every link, used as the link filter of a usages search.
@@ -128,7 +128,7 @@ namespace IxdaRio.ViewModel.Internal
             {
                 return true;
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldLink hbt = new IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldLink();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldLink Instance = new IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldLink();
         }
         [Serializable]
         internal sealed class RunFieldFeature : FSharpFunc<FSharpOption<object>, Unit>
@@ -149,7 +149,7 @@ namespace IxdaRio.ViewModel.Internal
                 {
                     // Accept-all filters are passed for both objects and links, so the usages
                     // search is limited only by the single declaration.
-                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(((ObjectElementViewModel)(this.@this)).DeclarationReference.Value), FSharpValueOption<int>.ValueNone, Vallavan.Semantics.SearchObjectFilter.All, FSharpValueOption<bool>.ValueNone, IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldLink.hbt));
+                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(((ObjectElementViewModel)(this.@this)).DeclarationReference.Value), FSharpValueOption<int>.ValueNone, Vallavan.Semantics.SearchObjectFilter.All, FSharpValueOption<bool>.ValueNone, IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldLink.Instance));
                 }
                 // F# Unit is represented by null, so returning null is the normal way to finish.
                 return null;
@@ -184,7 +184,7 @@ namespace IxdaRio.ViewModel.Internal
             {
                 return fld.Name;
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.FieldGroupFieldName hbu = new IxdaRio.ViewModel.Internal.Container.FieldGroupFieldName();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.FieldGroupFieldName Instance = new IxdaRio.ViewModel.Internal.Container.FieldGroupFieldName();
         }
         [Serializable]
         internal sealed class FieldGroupDisplayText : FSharpFunc<Unit, string>
@@ -198,7 +198,7 @@ namespace IxdaRio.ViewModel.Internal
                 // Plain-text form of a field group, e.g. fields A and B in group G give "A, B
                 // (G)". With no fields the result starts with the space, " (G)".
                 fields = this.@this.node.Fields;
-                propNameEnumerable = SeqModule.Map<Identifier, string>(IxdaRio.ViewModel.Internal.Container.FieldGroupFieldName.hbu, fields);
+                propNameEnumerable = SeqModule.Map<Identifier, string>(IxdaRio.ViewModel.Internal.Container.FieldGroupFieldName.Instance, fields);
                 return String.Join(", ", propNameEnumerable) + " (" + this.@this.groupIdentifier.Name + ")";
             }
         }
@@ -307,7 +307,7 @@ namespace IxdaRio.ViewModel.Internal
             {
                 return true;
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldGroupObject hbv = new IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldGroupObject();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldGroupObject Instance = new IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldGroupObject();
         }
         [Serializable]
         internal sealed class AcceptAnyFieldGroupLink : FSharpFunc<Link, bool>
@@ -317,7 +317,7 @@ namespace IxdaRio.ViewModel.Internal
             {
                 return true;
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldGroupLink hbw = new IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldGroupLink();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldGroupLink Instance = new IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldGroupLink();
         }
         [Serializable]
         internal sealed class RunFieldGroupFeature : FSharpFunc<FSharpOption<object>, Unit>
@@ -334,7 +334,7 @@ namespace IxdaRio.ViewModel.Internal
                 }
                 else
                 {
-                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(((ObjectElementViewModel)(this.@this)).DeclarationReference.Value), FSharpValueOption<int>.ValueNone, Vallavan.Semantics.SearchObjectFilter.All, FSharpValueOption<bool>.ValueNone, IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldGroupLink.hbw));
+                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(((ObjectElementViewModel)(this.@this)).DeclarationReference.Value), FSharpValueOption<int>.ValueNone, Vallavan.Semantics.SearchObjectFilter.All, FSharpValueOption<bool>.ValueNone, IxdaRio.ViewModel.Internal.Container.AcceptAnyFieldGroupLink.Instance));
                 }
                 return null;
             }
@@ -414,7 +414,7 @@ namespace IxdaRio.ViewModel.Internal
             {
                 return new Tuple<Identifier, Run>(fid, new Run(fid.Name));
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.KeyFieldRun hbx = new IxdaRio.ViewModel.Internal.Container.KeyFieldRun();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.KeyFieldRun Instance = new IxdaRio.ViewModel.Internal.Container.KeyFieldRun();
         }
         [Serializable]
         internal sealed class KeyFieldsElement : FSharpFunc<Unit, UIElement>
@@ -430,7 +430,7 @@ namespace IxdaRio.ViewModel.Internal
                 keyFieldsTextBlock = new TextBlock();
                 // The pairs are built eagerly with ListModule.Map, so every run exists before
                 // linking starts.
-                fieldRunPairs = ListModule.Map<Identifier, Tuple<Identifier, Run>>(IxdaRio.ViewModel.Internal.Container.KeyFieldRun.hbx, this.@this.fields);
+                fieldRunPairs = ListModule.Map<Identifier, Tuple<Identifier, Run>>(IxdaRio.ViewModel.Internal.Container.KeyFieldRun.Instance, this.@this.fields);
                 i = 0;
                 {
                     FSharpList<Tuple<Identifier, Run>> remaining;
@@ -482,7 +482,7 @@ namespace IxdaRio.ViewModel.Internal
             {
                 return fld.Name;
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.KeyFieldName hby = new IxdaRio.ViewModel.Internal.Container.KeyFieldName();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.KeyFieldName Instance = new IxdaRio.ViewModel.Internal.Container.KeyFieldName();
         }
         [Serializable]
         internal sealed class KeyDisplayText : FSharpFunc<Unit, string>
@@ -494,7 +494,7 @@ namespace IxdaRio.ViewModel.Internal
                 IEnumerable<string> propNameEnumerable;
                 FSharpList<Identifier> fields;
                 fields = this.@this.fields;
-                propNameEnumerable = SeqModule.Map<Identifier, string>(IxdaRio.ViewModel.Internal.Container.KeyFieldName.hby, fields);
+                propNameEnumerable = SeqModule.Map<Identifier, string>(IxdaRio.ViewModel.Internal.Container.KeyFieldName.Instance, fields);
                 // Plain-text form of a key, e.g. fields A and B in key K give "A, B (K)".
                 return String.Join(", ", propNameEnumerable) + " (" + this.@this.keyIdentifier.Name + ")";
             }
@@ -559,7 +559,7 @@ namespace IxdaRio.ViewModel.Internal
             {
                 return true;
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyKeyObject hbz = new IxdaRio.ViewModel.Internal.Container.AcceptAnyKeyObject();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyKeyObject Instance = new IxdaRio.ViewModel.Internal.Container.AcceptAnyKeyObject();
         }
         [Serializable]
         internal sealed class AcceptAnyKeyLink : FSharpFunc<Link, bool>
@@ -569,7 +569,7 @@ namespace IxdaRio.ViewModel.Internal
             {
                 return true;
             }
-            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyKeyLink hca = new IxdaRio.ViewModel.Internal.Container.AcceptAnyKeyLink();
+            internal static readonly IxdaRio.ViewModel.Internal.Container.AcceptAnyKeyLink Instance = new IxdaRio.ViewModel.Internal.Container.AcceptAnyKeyLink();
         }
         [Serializable]
         internal sealed class RunKeyFeature : FSharpFunc<FSharpOption<object>, Unit>
@@ -590,7 +590,7 @@ namespace IxdaRio.ViewModel.Internal
                 {
                     // Accept-all filters, as for fields and field groups, so only the single key
                     // declaration restricts the search.
-                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(declRef), FSharpValueOption<int>.ValueNone, Vallavan.Semantics.SearchObjectFilter.All, FSharpValueOption<bool>.ValueNone, IxdaRio.ViewModel.Internal.Container.AcceptAnyKeyLink.hca));
+                    this.@this.context.fgd.UsagesWindow(new DeclarationReferenceSearchOptions(Vallavan.Semantics.DeclarationSearch.NewSingle(declRef), FSharpValueOption<int>.ValueNone, Vallavan.Semantics.SearchObjectFilter.All, FSharpValueOption<bool>.ValueNone, IxdaRio.ViewModel.Internal.Container.AcceptAnyKeyLink.Instance));
                 }
                 return null;
             }

@@ -296,7 +296,7 @@ namespace IxdaRio.ViewModel.Internal {
             /// <summary>
             /// Shared instance, since the converter captures no state.
             /// </summary>
-            internal static readonly Container.ToMouseButtonEventHandler hce = new Container.ToMouseButtonEventHandler();
+            internal static readonly Container.ToMouseButtonEventHandler Instance = new Container.ToMouseButtonEventHandler();
         }
         [System.Serializable]
         internal sealed class MouseButtonAsRoutedHandler : Microsoft.FSharp.Core.FSharpFunc<System.Windows.Input.MouseButtonEventArgs, Microsoft.FSharp.Core.Unit> {
