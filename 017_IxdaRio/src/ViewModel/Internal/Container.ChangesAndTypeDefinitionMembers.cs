@@ -279,21 +279,21 @@ namespace IxdaRio.ViewModel.Internal
             return outlineNodeType == null ? null : FSharpOption<string>.Some(outlineNodeType.Value.ToPrettyString(FSharpOption<bool>.Some(true), FSharpOption<bool>.Some(true)));
         }
 
-        internal static FSharpFunc<c,Unit> gxk<c>(CodeBlockViewModel @this) => new CopyCodeBlockToNewWindowAction<c>(@this);
+        internal static FSharpFunc<c,Unit> CreateCopyCodeBlockToNewWindowAction<c>(CodeBlockViewModel @this) => new CopyCodeBlockToNewWindowAction<c>(@this);
 
         /// <summary>
         /// Counts only leading ' ' characters. Tabs and other whitespace stop the count, so "\t  x"
         /// gives 0 and "   x" gives 3.
         /// </summary>
-        internal static int gxl(string s) => s.TakeWhile(ch => ch == ' ').Count();
+        internal static int CountLeadingSpaces(string s) => s.TakeWhile(ch => ch == ' ').Count();
 
         /// <summary>
         /// When n reaches or passes the length, the string comes back whole rather than empty. For
         /// example, ("ab", 2) gives "ab" and ("abc", 1) gives "bc".
         /// </summary>
-        internal static string gxn(string s, int n) => n < s.Length ? s.Substring(n) : s;
+        internal static string DropLeadingChars(string s, int n) => n < s.Length ? s.Substring(n) : s;
 
-        internal static FSharpFunc<c,Unit> gxo<c>(CodeBlockViewModel @this) => new global::IxdaRio.ViewModel.Internal.Container.CopyCodeBlockAction<c>(@this);
+        internal static FSharpFunc<c,Unit> CreateCopyCodeBlockAction<c>(CodeBlockViewModel @this) => new global::IxdaRio.ViewModel.Internal.Container.CopyCodeBlockAction<c>(@this);
 
         /// <summary>
         /// Each of these helpers wraps the text in a single Run, applies one StyleKey from the
@@ -378,7 +378,7 @@ namespace IxdaRio.ViewModel.Internal
         /// Clipboard access can throw, for example when another process holds the clipboard. The
         /// error is shown as a toast and logged instead of escaping the command.
         /// </summary>
-        internal static void gyd(CodeLineViewModel @this, Unit unitVar0)
+        internal static void CopySelectedCodeLinesToClipboard(CodeLineViewModel @this, Unit unitVar0)
         {
             try
             {
@@ -392,9 +392,9 @@ namespace IxdaRio.ViewModel.Internal
         }
 
         /// <summary>
-        /// Identical to gyd except that the second argument to PrettySelectedCodeLinesText is true.
+        /// Identical to CopySelectedCodeLinesToClipboard except that the second argument to PrettySelectedCodeLinesText is true.
         /// </summary>
-        internal static void gye(CodeLineViewModel @this, Unit unitVar0)
+        internal static void CopySelectedCodeLinesToClipboardAsMarkdown(CodeLineViewModel @this, Unit unitVar0)
         {
             try
             {

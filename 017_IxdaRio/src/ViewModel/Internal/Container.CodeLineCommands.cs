@@ -121,7 +121,7 @@ namespace IxdaRio.ViewModel.Internal {
 
       public override Unit Invoke (object _arg4)
       {
-        IxdaRio.ViewModel.Internal.Container.gyd (@this, null);
+        IxdaRio.ViewModel.Internal.Container.CopySelectedCodeLinesToClipboard (@this, null);
         return null;
       }
     }
@@ -131,7 +131,7 @@ namespace IxdaRio.ViewModel.Internal {
 
       public override Unit Invoke (object _arg5)
       {
-        IxdaRio.ViewModel.Internal.Container.gye (@this, null);
+        IxdaRio.ViewModel.Internal.Container.CopySelectedCodeLinesToClipboardAsMarkdown (@this, null);
         return null;
       }
     }

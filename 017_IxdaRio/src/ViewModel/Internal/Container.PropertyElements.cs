@@ -353,7 +353,7 @@ internal static partial class Container {
 		}
 
 		public override int Invoke(string s) {
-			return gxl(s);
+			return CountLeadingSpaces(s);
 		}
 	}
 
@@ -405,7 +405,7 @@ internal static partial class Container {
 		/// The same minIndent is applied to every line passed through this mapping.
 		/// </summary>
 		public override string Invoke(string s) {
-			return gxn(s, minIndent);
+			return DropLeadingChars(s, minIndent);
 		}
 	}
 
