@@ -389,7 +389,7 @@ namespace Vallavan.Syntax
 	}
 }
 
-namespace g.k
+namespace Vallavan.Syntax.StartupCode
 {
 	/// <summary>
 	/// Holds the object types in GetSortOrder rank order, computed once for the process.
@@ -486,7 +486,7 @@ namespace g.k
 	}
 }
 
-namespace g.k
+namespace Vallavan.Syntax.StartupCode
 {
 	internal static class QualifiedName
 	{

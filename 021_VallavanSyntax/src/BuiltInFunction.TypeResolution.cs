@@ -18,19 +18,19 @@ namespace Vallavan.Syntax
         internal static readonly Dictionary<string, FieldArgumentTableFunction> bda = new(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>The type definition of a catalog data type name.</summary>
-        internal static TypeDefinition ako(string dataTypeName) => ResolveTypeDefinition(dataTypeName);
+        internal static TypeDefinition TypeDefinitionOfDataType(string dataTypeName) => ResolveTypeDefinition(dataTypeName);
 
         /// <summary>The type definition of a documented return value.</summary>
-        internal static TypeDefinition akp(ALReturnValue returnValue) => ResolveTypeDefinition(returnValue.typeName);
+        internal static TypeDefinition TypeDefinitionOfReturnValue(ALReturnValue returnValue) => ResolveTypeDefinition(returnValue.typeName);
 
         /// <summary>
         /// True for a type that is, or holds, a generic parameter (T, TKey, List of [T], ...).
         /// </summary>
-        internal static bool avr(TypeDefinition type) => type switch
+        internal static bool ContainsGenericParameter(TypeDefinition type) => type switch
         {
             TypeDefinition.TypeGeneric => true,
-            TypeDefinition.TypeList l => avr(l.item1),
-            TypeDefinition.TypeDictionary d => avr(d.item1) || avr(d.item2),
+            TypeDefinition.TypeList l => ContainsGenericParameter(l.item1),
+            TypeDefinition.TypeDictionary d => ContainsGenericParameter(d.item1) || ContainsGenericParameter(d.item2),
             _ => false,
         };
     }

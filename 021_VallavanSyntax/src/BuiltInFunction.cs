@@ -105,7 +105,7 @@ namespace Vallavan.Syntax
 			{
 				var rVal = matchValue.Value;
 				// The documented return value goes through akp before it is stored.
-				retVal0 = FSharpOption<TypeDefinition>.Some(akp(rVal));
+				retVal0 = FSharpOption<TypeDefinition>.Some(TypeDefinitionOfReturnValue(rVal));
 			}
 			else
 			{

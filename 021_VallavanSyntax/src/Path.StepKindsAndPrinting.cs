@@ -26,13 +26,13 @@ public static partial class PrismPathStepKindExtension
     /// <summary>The object kinds, which alone may start a path.</summary>
     public static bool isObjectKind(PrismPathStepKind x) => IsSymbol(x);
 
-    internal static bool acx(PrismPathStepKind x) => IsSymbol(x);
+    internal static bool isObjectStepKind(PrismPathStepKind x) => IsSymbol(x);
 
     /// <summary>Whether a step kind is an object kind rather than a named member step.</summary>
     public static bool __ne442bfcca69111e702d734a3(PrismPathStepKind x) => IsSymbol(x);
 
     /// <summary>Kinds that name a declaration of the object (not a property or a container).</summary>
-    internal static bool acy(PrismPathStepKind x) => !IsSymbol(x) && x switch
+    internal static bool isDeclarationKind(PrismPathStepKind x) => !IsSymbol(x) && x switch
     {
         PrismPathStepKind.Property or PrismPathStepKind.RequestPage or PrismPathStepKind.RequestForm
             or PrismPathStepKind.Area or PrismPathStepKind.Section => false,
@@ -40,9 +40,9 @@ public static partial class PrismPathStepKindExtension
     };
 
     /// <summary>The kind as written in a URI: its member name in lower case ("codeunit").</summary>
-    internal static string adc(PrismPathStepKind x) => asString(x).ToLowerInvariant();
+    internal static string asUriString(PrismPathStepKind x) => asString(x).ToLowerInvariant();
 
-    internal static string adj(PrismPathStepKind x) => asTypeString(x);
+    internal static string typeNameOf(PrismPathStepKind x) => asTypeString(x);
 
     public static string toObjectNavigationString(PrismPathStepKind x) => asWord(x);
 
@@ -60,7 +60,7 @@ public partial struct PrismPath
     /// them back.
     /// </summary>
     public override string ToString() => string.Join("/", _steps.Select(s =>
-        PrismPathStepKindExtension.adc(s._kind) + "/" + escape(s._value is PrismPathStepValue.Index i
+        PrismPathStepKindExtension.asUriString(s._kind) + "/" + escape(s._value is PrismPathStepValue.Index i
             ? i.index.ToString(System.Globalization.CultureInfo.InvariantCulture)
             : ((PrismPathStepValue.Name)s._value).name)));
 }

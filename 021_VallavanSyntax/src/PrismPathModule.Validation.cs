@@ -13,5 +13,5 @@ public static partial class PrismPathModule
     }
 
     /// <summary>No two neighbouring steps of one kind, except kinds that nest.</summary>
-    public static void validateNoAdjacentKind(FSharpList<PrismPathStep> steps) => act(null, steps);
+    public static void validateNoAdjacentKind(FSharpList<PrismPathStep> steps) => checkNoAdjacentKinds(null, steps);
 }

@@ -135,7 +135,7 @@ public static partial class PrismPathModule
     /// Walks the list while carrying the previous step. It throws when two neighbouring steps share
     /// a kind, unless isDefaultOfKind holds for that kind.
     /// </summary>
-    internal static void act(FSharpOption<PrismPathStep> prev, FSharpList<PrismPathStep> rest)
+    internal static void checkNoAdjacentKinds(FSharpOption<PrismPathStep> prev, FSharpList<PrismPathStep> rest)
     {
         while (true)
         {

@@ -45,7 +45,7 @@ public readonly struct QualifiedName : IEquatable<QualifiedName>
    public QualifiedName Qualifiers =>
       Identifiers.Length > 1
          ? new QualifiedName(Identifiers[..^1])
-         : global::g.k.QualifiedName.NoQualifierFactory.Instance.Invoke(null!);
+         : global::Vallavan.Syntax.StartupCode.QualifiedName.NoQualifierFactory.Instance.Invoke(null!);
    public QualifiedName Unqualified => new(Identifiers[^1..]);
    public Identifier UnqualifiedId => Identifiers[^1];
 

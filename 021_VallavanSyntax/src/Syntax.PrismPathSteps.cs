@@ -296,7 +296,7 @@ public struct PrismPathStep : global::System.IEquatable<PrismPathStep> {
     public bool IsRoot {
         get {
             var _arg1 = this._kind;
-            return PrismPathStepKindExtension.acx(_arg1);
+            return PrismPathStepKindExtension.isObjectStepKind(_arg1);
         }
     }
 
@@ -309,7 +309,7 @@ public struct PrismPathStep : global::System.IEquatable<PrismPathStep> {
     public bool CanBeFirst {
         get {
             var _arg1 = this._kind;
-            return PrismPathStepKindExtension.acx(_arg1);
+            return PrismPathStepKindExtension.isObjectStepKind(_arg1);
         }
     }
 
@@ -322,12 +322,12 @@ public struct PrismPathStep : global::System.IEquatable<PrismPathStep> {
     public bool IsDeclaration {
         get {
             var _arg1 = this._kind;
-            return PrismPathStepKindExtension.acy(_arg1);
+            return PrismPathStepKindExtension.isDeclarationKind(_arg1);
         }
     }
 
     public override string ToString() {
-        var prefix = PrismPathStepKindExtension.adc(this._kind);
+        var prefix = PrismPathStepKindExtension.asUriString(this._kind);
         var value = this._value;
         string startValue;
         if (value.IsIndex) {
@@ -389,7 +389,7 @@ public struct PrismPathStep : global::System.IEquatable<PrismPathStep> {
             var partialArgValue = this._value.DebuggerDisplay;
             // Same layout as ToString, but the value uses its debugger form, so names appear
             // quoted and indexes get the "@" sign.
-            return PrismPathStepKindExtension.adj(this._kind) + "/" + partialArgValue;
+            return PrismPathStepKindExtension.typeNameOf(this._kind) + "/" + partialArgValue;
         }
     }
 
@@ -457,7 +457,7 @@ public partial struct PrismPath : global::System.IEquatable<PrismPath> {
     public static PrismPath Object(PrismPathStepKind objectType, string objectName) {
         // Only kinds accepted by acx may start an object path. Any other kind raises an
         // ArgumentException whose message names the kind.
-        if (!PrismPathStepKindExtension.acx(objectType)) {
+        if (!PrismPathStepKindExtension.isObjectStepKind(objectType)) {
             var arg00 = new PrintfFormat<string, Unit, string, string, PrismPathStepKind>("'%P()' is not an object type", new object[] {
                                                                                                                               objectType
                                 }, null);
@@ -508,7 +508,7 @@ public partial struct PrismPath : global::System.IEquatable<PrismPath> {
         get {
             // Returns the first step whose kind passes acx. If no step qualifies, ListModule.Find
             // throws KeyNotFoundException.
-            return ListModule.Find<PrismPathStep>(FSharpFunc<PrismPathStep, bool>.FromConverter((step) => PrismPathStepKindExtension.acx(step._kind)), this._steps);
+            return ListModule.Find<PrismPathStep>(FSharpFunc<PrismPathStep, bool>.FromConverter((step) => PrismPathStepKindExtension.isObjectStepKind(step._kind)), this._steps);
         }
     }
 

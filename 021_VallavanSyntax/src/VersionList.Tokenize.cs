@@ -47,7 +47,7 @@ namespace Vallavan.Syntax
             {
                 var country = body.Slice(k, 2).ToString();
                 var parts = tryVersionParts(body[(k + 2)..]);
-                if (parts is null || !c.ms.afe.Contains(country)) continue;
+                if (parts is null || !StartupCode.VersionListCountryCodes.KnownCountryCodes.Contains(country)) continue;
                 var product = body[..k].ToString();
                 var shape = string.Equals(product, "NAV", StringComparison.Ordinal) ? TagShape.Base : TagShape.OtherProduct;
                 return FSharpOption<Tuple<TagShape, string, string, FSharpList<string>>>.Some(new(shape, product, country, parts));
@@ -85,23 +85,23 @@ namespace Vallavan.Syntax
     }
 }
 
-namespace c
+namespace Vallavan.Syntax.StartupCode
 {
     /// <summary>
     /// The country codes of the localized C/AL base versions, in set, list and packed forms.
     /// </summary>
-    internal static class ms
+    internal static class VersionListCountryCodes
     {
-        internal static readonly FSharpList<string> aff = ListModule.OfArray(new[]
+        internal static readonly FSharpList<string> CountryCodeList = ListModule.OfArray(new[]
         {
             "W1", "AT", "AU", "BE", "CA", "CH", "CZ", "DE", "DK", "ES", "FI", "FR", "GB", "IN", "IS", "IT",
             "MX", "NL", "NO", "NZ", "RU", "SE", "US",
         });
-        internal static readonly FSharpSet<string> afe = SetModule.OfList(aff);
+        internal static readonly FSharpSet<string> KnownCountryCodes = SetModule.OfList(CountryCodeList);
         /// <summary>Each code packed as its two UTF-16 units in one int.</summary>
-        internal static readonly HashSet<int> afg = Pack(aff);
-        internal static readonly HashSet<int> afh = afg;
-        internal static IEnumerator<string> afi = ((IEnumerable<string>)aff).GetEnumerator();
+        internal static readonly HashSet<int> KnownCountryCodesPacked = Pack(CountryCodeList);
+        internal static readonly HashSet<int> PackedCodeSet = KnownCountryCodesPacked;
+        internal static IEnumerator<string> CountryCodeEnumerator = ((IEnumerable<string>)CountryCodeList).GetEnumerator();
 
         private static HashSet<int> Pack(IEnumerable<string> codes)
         {

@@ -221,31 +221,31 @@ public static partial class VersionList
     [CompilationMapping(SourceConstructFlags.Value)]
     public static FSharpSet<string> knownCountryCodes
     {
-        get { return c.ms.afe; }
+        get { return StartupCode.VersionListCountryCodes.KnownCountryCodes; }
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static FSharpList<string> countryCodeList
     {
-        get { return c.ms.aff; }
+        get { return StartupCode.VersionListCountryCodes.CountryCodeList; }
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static HashSet<int> knownCountryCodesPacked
     {
-        get { return c.ms.afg; }
+        get { return StartupCode.VersionListCountryCodes.KnownCountryCodesPacked; }
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static HashSet<int> packedCodeSet
     {
-        get { return c.ms.afh; }
+        get { return StartupCode.VersionListCountryCodes.PackedCodeSet; }
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static IEnumerator<string> countryCodeEnumerator
     {
-        get { return c.ms.afi; }
+        get { return StartupCode.VersionListCountryCodes.CountryCodeEnumerator; }
     }
 
     internal static bool isLetter(char ch)

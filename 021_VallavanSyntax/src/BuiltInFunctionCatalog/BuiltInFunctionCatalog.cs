@@ -30,7 +30,7 @@ namespace BuiltInFunctionCatalog{
    // An F# None option is null here, so this check means "has a return type".
    if(returnType!=null)
    {FSharpOption<TypeDefinition>someReturnType=returnType;
-    if(avr(someReturnType.Value))
+    if(ContainsGenericParameter(someReturnType.Value))
     {developerInstanceGenericReturn.Add(sf);
      return;
     }
@@ -115,7 +115,7 @@ namespace BuiltInFunctionCatalog{
   {public ALDataType alDataType;
    [DebuggerNonUserCode]internal DataTypeDefinitionFactory(ALDataType alDataType){this.alDataType=alDataType;}
    public override TypeDefinition Invoke(Unit unitVar)
-   {return ako(alDataType.dataTypeName);
+   {return TypeDefinitionOfDataType(alDataType.dataTypeName);
    }
   }
   internal sealed partial class BuiltInFunctionIndexFactory:FSharpFunc<Unit,BuiltInFunctionIndex>

@@ -98,7 +98,7 @@ namespace Conversions
         }
     }
 }
-namespace g.k
+namespace Vallavan.Syntax.StartupCode
 {
     static class Property
     {
