@@ -93,9 +93,9 @@ public static partial class ParserHelper
         Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp ?? Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, a, b);
 
     /// <summary>Form control headers after number and type: caption, hint, tooltip, footnote, positions.</summary>
-    internal static int jlc(FormControlHeader a, FormControlHeader b, Microsoft.FSharp.Core.Unit unitVar) => jld(null, a, b, unitVar);
+    internal static int CompareFormControlHeaders(FormControlHeader a, FormControlHeader b, Microsoft.FSharp.Core.Unit unitVar) => CompareFormControlHeadersWith(null, a, b, unitVar);
 
-    internal static int jld(System.Collections.IComparer comp, FormControlHeader a, FormControlHeader b, Microsoft.FSharp.Core.Unit unitVar)
+    internal static int CompareFormControlHeadersWith(System.Collections.IComparer comp, FormControlHeader a, FormControlHeader b, Microsoft.FSharp.Core.Unit unitVar)
     {
         int num = string.CompareOrdinal(a.CaptionText, b.CaptionText);
         if (num == 0) num = string.CompareOrdinal(a.HintText, b.HintText);
@@ -105,7 +105,7 @@ public static partial class ParserHelper
         return num;
     }
 
-    internal static int jle(System.Collections.IEqualityComparer comp, FormControlHeader h, Microsoft.FSharp.Core.Unit unitVar) =>
+    internal static int HashFormControlHeader(System.Collections.IEqualityComparer comp, FormControlHeader h, Microsoft.FSharp.Core.Unit unitVar) =>
         System.HashCode.Combine(h.Number, h.TypeName, h.CaptionText, h.HintText, h.TooltipText, h.FootnoteText,
             Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, h.PositionList));
 

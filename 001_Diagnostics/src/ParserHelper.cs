@@ -344,7 +344,7 @@ public static partial class ParserHelper
 
         /// <summary>
         /// Orders by Number, then by TypeName compared ordinally. A tie on both takes the result of
-        /// ParserHelper.jlc. A null obj sorts before this instance.
+        /// ParserHelper.CompareFormControlHeaders. A null obj sorts before this instance.
         /// </summary>
         public int CompareTo(FormControlHeader obj)
         {
@@ -375,7 +375,7 @@ public static partial class ParserHelper
                     {
                         return cmp;
                     }
-                    return ParserHelper.jlc(this, obj, null);
+                    return ParserHelper.CompareFormControlHeaders(this, obj, null);
                 }
                 return 1;
             }
@@ -397,7 +397,7 @@ public static partial class ParserHelper
 
         /// <summary>
         /// Follows the same first two steps as CompareTo(FormControlHeader), but a tie takes the
-        /// result of ParserHelper.jld, which receives comp.
+        /// result of ParserHelper.CompareFormControlHeadersWith, which receives comp.
         /// </summary>
         public int CompareTo(object obj, IComparer comp)
         {
@@ -427,7 +427,7 @@ public static partial class ParserHelper
                     {
                         return cmp;
                     }
-                    return ParserHelper.jld(comp, this, formControlHeader, null);
+                    return ParserHelper.CompareFormControlHeadersWith(comp, this, formControlHeader, null);
                 }
                 return 1;
             }
@@ -442,9 +442,9 @@ public static partial class ParserHelper
         {
             if (this != null)
             {
-                // The hash comes from ParserHelper.jle with comp. It must stay in step with Equals
+                // The hash comes from ParserHelper.HashFormControlHeader with comp. It must stay in step with Equals
                 // so that equal headers hash alike.
-                return ParserHelper.jle(comp, this, null);
+                return ParserHelper.HashFormControlHeader(comp, this, null);
             }
             return 0;
         }
