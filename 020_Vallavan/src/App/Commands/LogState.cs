@@ -8,7 +8,7 @@ namespace App.Commands
     internal static class LogState
     {
         /// <summary>Touched to run this class's static initialization.</summary>
-        internal static int auo;
+        internal static int Init;
 
         static LogState()
         {

@@ -37,7 +37,7 @@ namespace App.Commands
         /// <summary>
         /// Structural order of two observed behaviours: by case, then by the fields of the case.
         /// </summary>
-        internal static int ati(ObservedExecutionBehavior a, ObservedExecutionBehavior b, Unit _)
+        internal static int CompareObservedBehaviors(ObservedExecutionBehavior a, ObservedExecutionBehavior b, Unit _)
         {
             int c = a.Tag.CompareTo(b.Tag);
             if (c != 0)
@@ -58,8 +58,8 @@ namespace App.Commands
         }
 
         /// <summary>The same order, for the comparer-taking CompareTo; target is obj already cast.</summary>
-        internal static int atj(System.Collections.IComparer comp, ObservedExecutionBehavior a, object obj, ObservedExecutionBehavior target, Unit _) =>
-            target is null ? 1 : ati(a, target, null);
+        internal static int CompareObservedBehaviorsWith(System.Collections.IComparer comp, ObservedExecutionBehavior a, object obj, ObservedExecutionBehavior target, Unit _) =>
+            target is null ? 1 : CompareObservedBehaviors(a, target, null);
 
         /// <summary>The arguments each switch takes after it, separated by ':'.</summary>
         static string Arguments(ExecutionCommand command) =>

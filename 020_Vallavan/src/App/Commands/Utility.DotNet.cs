@@ -285,10 +285,10 @@ namespace Vallavan.Basis
 
             static PrismForALEventSource()
             {
-                // The write and the read of LogState.auo are there for their side effect, which
+                // The write and the read of LogState.Init are there for their side effect, which
                 // forces LogState's own static initialization to run first.
-                LogState.auo = 0;
-                _ = LogState.auo;
+                LogState.Init = 0;
+                _ = LogState.Init;
             }
         }
     }

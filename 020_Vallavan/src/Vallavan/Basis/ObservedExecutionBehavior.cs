@@ -165,12 +165,12 @@ namespace Vallavan.Basis
         public int CompareTo(ObservedExecutionBehavior obj)
         {
             // Null sorts before every non-null value, and two nulls compare equal. Ordering
-            // between two non-null values is delegated to ParserStateHolder.ati.
+            // between two non-null values is delegated to ParserStateHolder.CompareObservedBehaviors.
             if (this != null)
             {
                 if (obj != null)
                 {
-                    return global::App.Commands.ParserStateHolder.ati(this, obj, null);
+                    return global::App.Commands.ParserStateHolder.CompareObservedBehaviors(this, obj, null);
                 }
                 
                 return 1;
@@ -198,7 +198,7 @@ namespace Vallavan.Basis
             ObservedExecutionBehavior targetObj = (ObservedExecutionBehavior) obj;
             if (this != null)
             {
-                return global::App.Commands.ParserStateHolder.atj(comp, this, obj, targetObj, null);
+                return global::App.Commands.ParserStateHolder.CompareObservedBehaviorsWith(comp, this, obj, targetObj, null);
             }
             
             if ((ObservedExecutionBehavior) obj != null)

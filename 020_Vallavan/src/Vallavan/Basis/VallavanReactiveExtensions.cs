@@ -11,7 +11,7 @@ namespace Vallavan.Basis
             1,
             1
         })]
-        public static IDisposable amb<T>(IObservable<T> @this, FSharpFunc<T, Unit> handler)
+        public static IDisposable SubscribeOnce<T>(IObservable<T> @this, FSharpFunc<T, Unit> handler)
         {
             // Take(1) ends the subscription after the first event; the returned IDisposable lets
             // the caller cancel before it arrives.
@@ -22,9 +22,9 @@ namespace Vallavan.Basis
             1,
             1
         })]
-        public static void amc<T>(IObservable<T> @this, FSharpFunc<T, Unit> handler)
+        public static void SubscribeOnceUncancellable<T>(IObservable<T> @this, FSharpFunc<T, Unit> handler)
         {
-            // Same as amb but with no way to cancel; it stays subscribed until the first event or
+            // Same as SubscribeOnce but with no way to cancel; it stays subscribed until the first event or
             // completion.
             _ = Microsoft.FSharp.Control.CommonExtensions.SubscribeToObservable<T>(System.Reactive.Linq.Observable.Take<T>(@this, 1), handler);
         }
@@ -33,7 +33,7 @@ namespace Vallavan.Basis
             1,
             1
         })]
-        public static void amd<T>(IObservable<T> @this, IDisposable disposable)
+        public static void DisposeOnFirst<T>(IObservable<T> @this, IDisposable disposable)
         {
             // The given disposable is disposed when the first event arrives, and not if the stream
             // completes or fails first.

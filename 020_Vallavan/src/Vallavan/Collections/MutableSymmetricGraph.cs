@@ -19,7 +19,7 @@ namespace Vallavan.Collections
         // Symmetric values
         [Serializable]
         [CompilationMapping(SourceConstructFlags.ObjectType)]
-        public class gp<a, b>
+        public class SymmetricValues<a, b>
         {
             internal Dictionary<a, HashSet<b>> k2v;
             internal Dictionary<b, HashSet<a>> v2k;
