@@ -15,7 +15,7 @@ namespace Vallavan.Syntax
         /// <summary>
         /// Table functions whose arguments are fields of the record, by upper-case name.
         /// </summary>
-        internal static readonly Dictionary<string, FieldArgumentTableFunction> bda = new(StringComparer.OrdinalIgnoreCase);
+        internal static readonly Dictionary<string, FieldArgumentTableFunction> FieldArgumentFunctions = new(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>The type definition of a catalog data type name.</summary>
         internal static TypeDefinition TypeDefinitionOfDataType(string dataTypeName) => ResolveTypeDefinition(dataTypeName);

@@ -116,10 +116,10 @@ namespace Vallavan.Syntax
 
 		public static bool HasBuiltInMethods(TypeId a)
 		{
-			// A non-null result from avy is enough, and the index is not consulted. Only when avy
+			// A non-null result from ObjectTypeOfTypeId is enough, and the index is not consulted. Only when ObjectTypeOfTypeId
 			// gives nothing does the answer depend on instanceMethods having an entry for this
 			// type.
-			var matchValue = Extensions.SyntaxExtensions.avy(a);
+			var matchValue = Extensions.SyntaxExtensions.ObjectTypeOfTypeId(a);
 			var retVal0 = matchValue is not null;
 			if (retVal0) 
 			{

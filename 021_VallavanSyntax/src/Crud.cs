@@ -63,6 +63,6 @@ namespace Vallavan.Syntax
     public sealed partial class BuiltInFunctionDefinition
     {
         /// <summary>The table data operation of this method, when it is a record method that has one.</summary>
-        public FSharpOption<Crud> Crud => global::Vallavan.Syntax.Crud.Of(typeId, adf);
+        public FSharpOption<Crud> Crud => global::Vallavan.Syntax.Crud.Of(typeId, name);
     }
 }

@@ -36,7 +36,7 @@ public sealed class DesignArea : IEquatable<DesignArea>, IStructuralEquatable, I
 
 	internal static Tuple<int, int>[] microsoftBlocks;
 
-	internal static int nd;
+	internal static int staticInitState;
 
 	[DebuggerNonUserCode]
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -158,7 +158,7 @@ public sealed class DesignArea : IEquatable<DesignArea>, IStructuralEquatable, I
 			// Base application is 1..9999 followed by every vendor block, in array order. Each
 			// tuple is an inclusive (low, high) pair.
 			Tuple<int, int> tuple = new Tuple<int, int>(1, 9999);
-			if (nd < 0)
+			if (staticInitState < 0)
 			{
 				Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailStaticInit();
 			}
@@ -286,9 +286,9 @@ public sealed class DesignArea : IEquatable<DesignArea>, IStructuralEquatable, I
 		{
 			return FSharpOption<DesignArea>.Some(Customer);
 		}
-		// Throws when nd is negative instead of reading microsoftBlocks. Ranges makes the same
+		// Throws when staticInitState is negative instead of reading microsoftBlocks. Ranges makes the same
 		// check.
-		if (nd < 0)
+		if (staticInitState < 0)
 		{
 			Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailStaticInit();
 		}

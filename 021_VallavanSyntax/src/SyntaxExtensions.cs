@@ -32,7 +32,7 @@ public static partial class SyntaxExtensions
     /// <summary>
     /// The object type a built-in type stands for (Record gives Table); None for the others.
     /// </summary>
-    internal static FSharpOption<ObjectType> avy(TypeId typeId) => typeId switch
+    internal static FSharpOption<ObjectType> ObjectTypeOfTypeId(TypeId typeId) => typeId switch
     {
         TypeId.Record => FSharpOption<ObjectType>.Some(ObjectType.Table),
         TypeId.Page => FSharpOption<ObjectType>.Some(ObjectType.Page),

@@ -135,27 +135,27 @@ namespace Vallavan.Syntax
     {
         private static int lastIndex;
 
-        internal readonly string adf;
+        internal readonly string name;
         internal readonly TypeId typeId;
         internal readonly string parameters;
-        internal readonly FSharpOption<TypeDefinition> adi;
+        internal readonly FSharpOption<TypeDefinition> returnType;
         /// <summary>Unique per definition, so one definition filed under several names is found once.</summary>
         internal readonly int index;
 
         public BuiltInFunctionDefinition(string name, TypeId typeId, string parameters, FSharpOption<TypeDefinition> returnType)
         {
-            adf = name;
+            this.name = name;
             this.typeId = typeId;
             this.parameters = parameters;
-            adi = returnType;
+            this.returnType = returnType;
             index = Interlocked.Increment(ref lastIndex);
         }
 
-        public string Name => adf;
+        public string Name => name;
         public TypeId TypeId => typeId;
         public string Parameters => parameters;
-        public FSharpOption<TypeDefinition> ReturnType => adi;
-        public override string ToString() => $"{typeId}.{adf}";
+        public FSharpOption<TypeDefinition> ReturnType => returnType;
+        public override string ToString() => $"{typeId}.{name}";
     }
 
     /// <summary>

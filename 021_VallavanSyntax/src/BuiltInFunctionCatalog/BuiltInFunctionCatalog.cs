@@ -24,9 +24,9 @@ namespace BuiltInFunctionCatalog{
     instanceMethods.Add(typeId,new MultiMap<string,BuiltInFunctionDefinition>(System.StringComparer.OrdinalIgnoreCase));
    IMultiMap<string,BuiltInFunctionDefinition>methodsByName;
    methodsByName=instanceMethods[typeId];
-   methodsByName.Add(sf.adf,sf);
+   methodsByName.Add(sf.name,sf);
    FSharpOption<TypeDefinition>returnType;
-   returnType=sf.adi;
+   returnType=sf.returnType;
    // An F# None option is null here, so this check means "has a return type".
    if(returnType!=null)
    {FSharpOption<TypeDefinition>someReturnType=returnType;
@@ -46,48 +46,48 @@ namespace BuiltInFunctionCatalog{
     dataTypeStaticMethods.Add(dt.name,new MultiMap<string,BuiltInFunctionDefinition>(System.StringComparer.OrdinalIgnoreCase));
    IMultiMap<string,BuiltInFunctionDefinition>methodsByName;
    methodsByName=dataTypeStaticMethods[dt.name];
-   methodsByName.Add(sf.adf,sf);
+   methodsByName.Add(sf.name,sf);
    string typeName;
    typeName=dt.name;
    if(!(string.Equals("DATABASE",typeName,System.StringComparison.OrdinalIgnoreCase)||string.Equals("DIALOG",typeName,System.StringComparison.OrdinalIgnoreCase)
    ||string.Equals("FILE",typeName,System.StringComparison.OrdinalIgnoreCase)||string.Equals("SESSION",typeName,System.StringComparison.OrdinalIgnoreCase)
    ||string.Equals("SYSTEM",typeName,System.StringComparison.OrdinalIgnoreCase)||string.Equals("TEXT",typeName,System.StringComparison.OrdinalIgnoreCase)))
    return;
-   unqualifiedStaticMethods.Add(sf.adf,sf);
+   unqualifiedStaticMethods.Add(sf.name,sf);
   }
   internal static readonly Dictionary<string,FieldArgumentTableFunction>MutableFunctionTable;
   internal static int Version;
   /// <summary>
-  /// The dictionary is built from BuiltInFunction.bda once these names are added, then frozen.
-  /// Adding a name that bda already holds throws, which fails type initialization for this class.
+  /// The dictionary is built from BuiltInFunction.FieldArgumentFunctions once these names are added, then frozen.
+  /// Adding a name that FieldArgumentFunctions already holds throws, which fails type initialization for this class.
   /// </summary>
   static BuiltInFunctionRegistry()
   {BuiltInFunctionIndex.instance=LazyExtensions.Create<BuiltInFunctionIndex>(BuiltInFunctionIndexFactory.Instance);
    BuiltInFunctionIndex.InitializationLevel=5;
    MutableFunctionTable=new Dictionary<string,FieldArgumentTableFunction>(System.StringComparer.OrdinalIgnoreCase);
-   BuiltInFunction.bda.Add("CALCFIELDS",FieldArgumentTableFunction.CALCFIELDS);
-   BuiltInFunction.bda.Add("CALCSUMS",FieldArgumentTableFunction.CALCSUMS);
-   BuiltInFunction.bda.Add("COPYFILTER",FieldArgumentTableFunction.COPYFILTER);
-   BuiltInFunction.bda.Add("FIELDACTIVE",FieldArgumentTableFunction.FIELDACTIVE);
-   BuiltInFunction.bda.Add("FIELDCAPTION",FieldArgumentTableFunction.FIELDCAPTION);
-   BuiltInFunction.bda.Add("FIELDERROR",FieldArgumentTableFunction.FIELDERROR);
-   BuiltInFunction.bda.Add("FIELDNAME",FieldArgumentTableFunction.FIELDNAME);
-   BuiltInFunction.bda.Add("FIELDNO",FieldArgumentTableFunction.FIELDNO);
-   BuiltInFunction.bda.Add("GETASCENDING",FieldArgumentTableFunction.GETASCENDING);
-   BuiltInFunction.bda.Add("GETFILTER",FieldArgumentTableFunction.GETFILTER);
-   BuiltInFunction.bda.Add("GETRANGEMAX",FieldArgumentTableFunction.GETRANGEMAX);
-   BuiltInFunction.bda.Add("GETRANGEMIN",FieldArgumentTableFunction.GETRANGEMIN);
-   BuiltInFunction.bda.Add("MODIFYALL",FieldArgumentTableFunction.MODIFYALL);
-   BuiltInFunction.bda.Add("RELATION",FieldArgumentTableFunction.RELATION);
-   BuiltInFunction.bda.Add("SETASCENDING",FieldArgumentTableFunction.SETASCENDING);
-   BuiltInFunction.bda.Add("SETAUTOCALCFIELDS",FieldArgumentTableFunction.SETAUTOCALCFIELDS);
-   BuiltInFunction.bda.Add("SETCURRENTKEY",FieldArgumentTableFunction.SETCURRENTKEY);
-   BuiltInFunction.bda.Add("SETFILTER",FieldArgumentTableFunction.SETFILTER);
-   BuiltInFunction.bda.Add("SETRANGE",FieldArgumentTableFunction.SETRANGE);
-   BuiltInFunction.bda.Add("TESTFIELD",FieldArgumentTableFunction.TESTFIELD);
-   BuiltInFunction.bda.Add("VALIDATE",FieldArgumentTableFunction.VALIDATE);
+   BuiltInFunction.FieldArgumentFunctions.Add("CALCFIELDS",FieldArgumentTableFunction.CALCFIELDS);
+   BuiltInFunction.FieldArgumentFunctions.Add("CALCSUMS",FieldArgumentTableFunction.CALCSUMS);
+   BuiltInFunction.FieldArgumentFunctions.Add("COPYFILTER",FieldArgumentTableFunction.COPYFILTER);
+   BuiltInFunction.FieldArgumentFunctions.Add("FIELDACTIVE",FieldArgumentTableFunction.FIELDACTIVE);
+   BuiltInFunction.FieldArgumentFunctions.Add("FIELDCAPTION",FieldArgumentTableFunction.FIELDCAPTION);
+   BuiltInFunction.FieldArgumentFunctions.Add("FIELDERROR",FieldArgumentTableFunction.FIELDERROR);
+   BuiltInFunction.FieldArgumentFunctions.Add("FIELDNAME",FieldArgumentTableFunction.FIELDNAME);
+   BuiltInFunction.FieldArgumentFunctions.Add("FIELDNO",FieldArgumentTableFunction.FIELDNO);
+   BuiltInFunction.FieldArgumentFunctions.Add("GETASCENDING",FieldArgumentTableFunction.GETASCENDING);
+   BuiltInFunction.FieldArgumentFunctions.Add("GETFILTER",FieldArgumentTableFunction.GETFILTER);
+   BuiltInFunction.FieldArgumentFunctions.Add("GETRANGEMAX",FieldArgumentTableFunction.GETRANGEMAX);
+   BuiltInFunction.FieldArgumentFunctions.Add("GETRANGEMIN",FieldArgumentTableFunction.GETRANGEMIN);
+   BuiltInFunction.FieldArgumentFunctions.Add("MODIFYALL",FieldArgumentTableFunction.MODIFYALL);
+   BuiltInFunction.FieldArgumentFunctions.Add("RELATION",FieldArgumentTableFunction.RELATION);
+   BuiltInFunction.FieldArgumentFunctions.Add("SETASCENDING",FieldArgumentTableFunction.SETASCENDING);
+   BuiltInFunction.FieldArgumentFunctions.Add("SETAUTOCALCFIELDS",FieldArgumentTableFunction.SETAUTOCALCFIELDS);
+   BuiltInFunction.FieldArgumentFunctions.Add("SETCURRENTKEY",FieldArgumentTableFunction.SETCURRENTKEY);
+   BuiltInFunction.FieldArgumentFunctions.Add("SETFILTER",FieldArgumentTableFunction.SETFILTER);
+   BuiltInFunction.FieldArgumentFunctions.Add("SETRANGE",FieldArgumentTableFunction.SETRANGE);
+   BuiltInFunction.FieldArgumentFunctions.Add("TESTFIELD",FieldArgumentTableFunction.TESTFIELD);
+   BuiltInFunction.FieldArgumentFunctions.Add("VALIDATE",FieldArgumentTableFunction.VALIDATE);
    // The lookup ignores case, so "calcfields" and "CALCFIELDS" resolve to the same entry.
-   FunctionTable=BuiltInFunction.bda.ToFrozenDictionary(System.StringComparer.OrdinalIgnoreCase);
+   FunctionTable=BuiltInFunction.FieldArgumentFunctions.ToFrozenDictionary(System.StringComparer.OrdinalIgnoreCase);
   }
   internal sealed class NonTestDataTypeFilter:FSharpFunc<ALDataType,bool>
   {[DebuggerNonUserCode]internal NonTestDataTypeFilter(){}
@@ -262,7 +262,7 @@ namespace BuiltInFunctionCatalog{
   {internal static readonly FunctionNameSelector Instance=new FunctionNameSelector();
    [DebuggerNonUserCode]internal FunctionNameSelector(){}
    public override string Invoke(BuiltInFunctionDefinition fd)
-   {return fd.adf;
+   {return fd.name;
    }
   }
   /// <summary>
