@@ -601,7 +601,7 @@ namespace FileSystemHelpers
                 }
 
                 Vallavan.FileSystem.FilePath filePath = fname._filePath;
-                byte[] array = Vallavan.FileSystem.IFileProviderExtensions.oq(this.provider, filePath);
+                byte[] array = Vallavan.FileSystem.IFileProviderExtensions.ReadAllBytes(this.provider, filePath);
                 ReadOnlySpan<char> fileName = System.IO.Path.GetFileName((System.ReadOnlySpan<char>)filePath.item);
                 // The timestamp is the time of copying, not the source file's modification time.
                 Vallavan.FileSystem.MemoryFile memoryFile = new Vallavan.FileSystem.MemoryFile(fileName.ToString(), array, System.DateTimeOffset.Now);

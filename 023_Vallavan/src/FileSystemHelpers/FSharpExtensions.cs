@@ -315,7 +315,7 @@ namespace Vallavan.FileSystem
         {
             // Any value that is not a Directory is cast to File, so this assumes exactly those two
             // cases. A directory maps through one helper and a file through another.
-            return info is FileSystemInfo.Directory ? qr(((FileSystemInfo.Directory)info).item) : qq(((FileSystemInfo.File)info).item);
+            return info is FileSystemInfo.Directory ? FileNameOfDirectory(((FileSystemInfo.Directory)info).item) : FileNameOfFile(((FileSystemInfo.File)info).item);
         }
 
         [CompilationArgumentCounts(new int[]

@@ -5,9 +5,9 @@ namespace Vallavan.FileSystem
 {
     public static partial class FileSystemInfoExtensions
     {
-        internal static FSharpOption<FileName> qr(DirectoryInfo info) => FSharpOption<FileName>.Some(FileName.NewDirectory(info.dirPath));
+        internal static FSharpOption<FileName> FileNameOfDirectory(DirectoryInfo info) => FSharpOption<FileName>.Some(FileName.NewDirectory(info.dirPath));
 
-        internal static FSharpOption<FileName> qq(FileInfo info) => FSharpOption<FileName>.Some(FileName.NewFile(info.filePath));
+        internal static FSharpOption<FileName> FileNameOfFile(FileInfo info) => FSharpOption<FileName>.Some(FileName.NewFile(info.filePath));
 
         public static FSharpOption<FileName> tryFileName(FileSystemInfo info) => ToFileName(info);
 

@@ -6,16 +6,16 @@ namespace Vallavan.FileSystem
 {
     public static partial class GitResolveNames
     {
-        internal static GitRef ly(LibGit2Sharp.BranchCollection branches) => GitRef.NewBranches(branches);
-        internal static GitRef me(LibGit2Sharp.ICommitLog commits) => GitRef.NewCommits(commits);
-        internal static GitRef mc(LibGit2Sharp.WorktreeCollection worktrees) => GitRef.NewWorktrees(worktrees);
-        internal static GitRef ma(LibGit2Sharp.StashCollection stashes) => GitRef.NewStashes(stashes);
-        internal static GitRef mg(LibGit2Sharp.Branch branch) => GitRef.NewBranch(branch);
-        internal static GitRef mo(LibGit2Sharp.Stash stash) => GitRef.NewStash(stash);
-        internal static GitRef ms(LibGit2Sharp.Worktree worktree) => GitRef.NewWorktree(worktree);
-        internal static GitRef mk(LibGit2Sharp.Commit commit) => GitRef.NewCommit(commit);
-        internal static GitRef mw(LibGit2Sharp.Tree tree) => GitRef.NewTree(tree);
-        internal static GitRef na(LibGit2Sharp.TreeEntry entry) => GitRef.NewTreeEntry(entry);
+        internal static GitRef BranchesRef(LibGit2Sharp.BranchCollection branches) => GitRef.NewBranches(branches);
+        internal static GitRef CommitsRef(LibGit2Sharp.ICommitLog commits) => GitRef.NewCommits(commits);
+        internal static GitRef WorktreesRef(LibGit2Sharp.WorktreeCollection worktrees) => GitRef.NewWorktrees(worktrees);
+        internal static GitRef StashesRef(LibGit2Sharp.StashCollection stashes) => GitRef.NewStashes(stashes);
+        internal static GitRef BranchRef(LibGit2Sharp.Branch branch) => GitRef.NewBranch(branch);
+        internal static GitRef StashRef(LibGit2Sharp.Stash stash) => GitRef.NewStash(stash);
+        internal static GitRef WorktreeRef(LibGit2Sharp.Worktree worktree) => GitRef.NewWorktree(worktree);
+        internal static GitRef CommitRef(LibGit2Sharp.Commit commit) => GitRef.NewCommit(commit);
+        internal static GitRef TreeRef(LibGit2Sharp.Tree tree) => GitRef.NewTree(tree);
+        internal static GitRef TreeEntryRef(LibGit2Sharp.TreeEntry entry) => GitRef.NewTreeEntry(entry);
 
         /// <summary>
         /// The content of a blob entry; the caller owns and disposes the stream.

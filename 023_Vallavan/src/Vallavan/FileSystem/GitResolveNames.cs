@@ -16,10 +16,10 @@ namespace Vallavan.FileSystem
         /// </summary>
         public static global::System.Collections.Generic.IEnumerable<global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>> ResolveRepositoryRefs(global::LibGit2Sharp.Repository repository)
         {
-            yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("branches", GitResolveNames.ly(repository.Branches));
-            yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("commits", GitResolveNames.me(repository.Commits));
-            yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("worktrees", GitResolveNames.mc(repository.Worktrees));
-            yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("stashes", GitResolveNames.ma(repository.Stashes));
+            yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("branches", GitResolveNames.BranchesRef(repository.Branches));
+            yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("commits", GitResolveNames.CommitsRef(repository.Commits));
+            yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("worktrees", GitResolveNames.WorktreesRef(repository.Worktrees));
+            yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("stashes", GitResolveNames.StashesRef(repository.Stashes));
         }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace Vallavan.FileSystem
         {
             foreach (global::LibGit2Sharp.Branch branch in branches)
             {
-                global::Vallavan.FileSystem.GitRef branchRef = GitResolveNames.mg(branch);
+                global::Vallavan.FileSystem.GitRef branchRef = GitResolveNames.BranchRef(branch);
                 // The child name is taken from the built GitRef rather than from the branch, so
                 // the listed name and the ref's own Name always agree.
                 yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>(branchRef.Name, branchRef);
@@ -41,7 +41,7 @@ namespace Vallavan.FileSystem
         {
             foreach (global::LibGit2Sharp.Stash stash in stashes)
             {
-                global::Vallavan.FileSystem.GitRef stashRef = GitResolveNames.mo(stash);
+                global::Vallavan.FileSystem.GitRef stashRef = GitResolveNames.StashRef(stash);
                 yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>(stashRef.Name, stashRef);
             }
         }
@@ -50,7 +50,7 @@ namespace Vallavan.FileSystem
         {
             foreach (global::LibGit2Sharp.Worktree worktree in worktrees)
             {
-                global::Vallavan.FileSystem.GitRef worktreeRef = GitResolveNames.ms(worktree);
+                global::Vallavan.FileSystem.GitRef worktreeRef = GitResolveNames.WorktreeRef(worktree);
                 yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>(worktreeRef.Name, worktreeRef);
             }
         }
@@ -63,7 +63,7 @@ namespace Vallavan.FileSystem
         {
             foreach (global::LibGit2Sharp.Commit commit in commits)
             {
-                global::Vallavan.FileSystem.GitRef commitRef = GitResolveNames.mk(commit);
+                global::Vallavan.FileSystem.GitRef commitRef = GitResolveNames.CommitRef(commit);
                 yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>(commitRef.Name, commitRef);
             }
         }
@@ -75,12 +75,12 @@ namespace Vallavan.FileSystem
         public static global::System.Collections.Generic.IEnumerable<global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>> ResolveBranchTipRefs(global::LibGit2Sharp.Branch branch)
         {
             yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("commits", global::Vallavan.FileSystem.GitRef.NewCommits(branch.Commits));
-            yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("tip", GitResolveNames.mk(branch.Tip));
+            yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("tip", GitResolveNames.CommitRef(branch.Tip));
         }
 
         public static global::System.Collections.Generic.IEnumerable<global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>> ResolveCommitRefs(global::LibGit2Sharp.Commit commit)
         {
-            yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("tree", GitResolveNames.mw(commit.Tree));
+            yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>("tree", GitResolveNames.TreeRef(commit.Tree));
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace Vallavan.FileSystem
         {
             foreach (global::LibGit2Sharp.TreeEntry entry in tree)
             {
-                global::Vallavan.FileSystem.GitRef entryRef = GitResolveNames.na(entry);
+                global::Vallavan.FileSystem.GitRef entryRef = GitResolveNames.TreeEntryRef(entry);
                 yield return new global::System.Tuple<string, global::Vallavan.FileSystem.GitRef>(entryRef.Name, entryRef);
             }
         }

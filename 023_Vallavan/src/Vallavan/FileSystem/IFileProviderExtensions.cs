@@ -20,11 +20,11 @@ namespace Vallavan.FileSystem
             @this.TryGet(FileName.NewFile(path)) is { Value: FileSystemInfo.File file } ? FSharpOption<FileInfo>.Some(file.item) : null;
 
         /// <summary>The directory of the name, or None when it is missing or a file.</summary>
-        public static FSharpOption<DirectoryInfo> ov(IFileProvider @this, FileName fileName) =>
+        public static FSharpOption<DirectoryInfo> TryGetDirectory(IFileProvider @this, FileName fileName) =>
             @this.TryGet(FileName.NewDirectory(fileName.Path)) is { Value: FileSystemInfo.Directory dir } ? FSharpOption<DirectoryInfo>.Some(dir.item) : null;
 
         /// <summary>The whole content of a file.</summary>
-        public static byte[] oq(IFileProvider @this, FilePath path)
+        public static byte[] ReadAllBytes(IFileProvider @this, FilePath path)
         {
             using var stream = @this.OpenRead(FileName.NewFile(path));
             using var buffer = new MemoryStream();
@@ -66,7 +66,7 @@ namespace Vallavan.FileSystem
         }
 
         /// <summary>The whole content of a file.</summary>
-        public static byte[] Read(this IFileProvider @this, FilePath path) => oq(@this, path);
+        public static byte[] Read(this IFileProvider @this, FilePath path) => ReadAllBytes(@this, path);
 
         public static string ReadAllText(this IFileProvider @this, FilePath path)
         {

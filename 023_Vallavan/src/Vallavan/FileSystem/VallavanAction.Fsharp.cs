@@ -18,7 +18,7 @@ namespace Vallavan.FileSystem
         /// directory at the empty path, and null (no root) is returned when that lookup finds
         /// nothing.
         /// </summary>
-        public static FSharpOption<FilePath> TryGetRootPath(IFileProvider provider) => provider is PhysicalFileProvider physical ? FSharpOption<FilePath>.Some(physical.root) : IFileProviderExtensions.ov(provider, FileName.NewDirectory(FilePath.NewFilePath(""))) is { } directory ? FSharpOption<FilePath>.Some(directory.Value.Path) : null;
+        public static FSharpOption<FilePath> TryGetRootPath(IFileProvider provider) => provider is PhysicalFileProvider physical ? FSharpOption<FilePath>.Some(physical.root) : IFileProviderExtensions.TryGetDirectory(provider, FileName.NewDirectory(FilePath.NewFilePath(""))) is { } directory ? FSharpOption<FilePath>.Some(directory.Value.Path) : null;
 
         /// <summary>
         /// An empty path returns the same provider instead of wrapping it.
