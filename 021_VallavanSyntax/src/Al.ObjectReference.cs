@@ -672,7 +672,7 @@ namespace Vallavan.Syntax
 	}
 }
 
-namespace BuiltInFunctionCatalog
+namespace Vallavan.Syntax.StartupCode
 {
 	/// <summary>
 	/// Lookup tables for properties by name, kept both as a frozen dictionary for reads and a plain
@@ -715,7 +715,7 @@ namespace BuiltInFunctionCatalog
 	}
 }
 
-namespace BuiltInFunctionCatalog
+namespace Vallavan.Syntax.StartupCode
 {
 	/// <summary>
 	/// Annotation kinds by name, as a frozen dictionary, a mutable dictionary and an array, with a
@@ -752,7 +752,7 @@ namespace BuiltInFunctionCatalog
 	}
 }
 
-namespace BuiltInFunctionCatalog
+namespace Vallavan.Syntax.StartupCode
 {
 	internal static class TypeIdTables
 	{

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
-using BuiltInFunctionCatalog;
+using Vallavan.Syntax.StartupCode;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 

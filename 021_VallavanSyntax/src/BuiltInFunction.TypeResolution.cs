@@ -36,7 +36,7 @@ namespace Vallavan.Syntax
     }
 }
 
-namespace BuiltInFunctionCatalog
+namespace Vallavan.Syntax.StartupCode
 {
     static partial class BuiltInFunctionRegistry
     {

@@ -31,7 +31,7 @@ namespace Vallavan.Syntax
 		{
 			get
 			{
-				return BuiltInFunctionCatalog.BuiltInFunctionRegistry.FunctionTable;
+				return global::Vallavan.Syntax.StartupCode.BuiltInFunctionRegistry.FunctionTable;
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace Vallavan.Syntax
 		{
 			get
 			{
-				return BuiltInFunctionCatalog.BuiltInFunctionRegistry.MutableFunctionTable;
+				return global::Vallavan.Syntax.StartupCode.BuiltInFunctionRegistry.MutableFunctionTable;
 			}
 		}
 

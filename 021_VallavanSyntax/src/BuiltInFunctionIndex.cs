@@ -205,7 +205,7 @@ public sealed class BuiltInFunctionIndex
 
     // The registry's static constructor assigns instance.
     static BuiltInFunctionIndex() =>
-        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(BuiltInFunctionCatalog.BuiltInFunctionRegistry).TypeHandle);
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Vallavan.Syntax.StartupCode.BuiltInFunctionRegistry).TypeHandle);
 
     public static void EnsureInitialized()
     {

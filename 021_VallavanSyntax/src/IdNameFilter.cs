@@ -208,7 +208,7 @@ public class IdNameFilter : IEquatable<IdNameFilter>, IStructuralEquatable
     /// Duplicate messages are removed, and the first occurrence of each keeps its position.
     /// </summary>
     public FSharpList<string> ValidationErrors => 
-        ListModule.Distinct(global::BuiltInFunctionCatalog.IdNameFilterHolder.CollectValidationErrors(this));
+        ListModule.Distinct(global::Vallavan.Syntax.StartupCode.IdNameFilterHolder.CollectValidationErrors(this));
     /// <summary>
     /// When both the id and the name are known, either kind of alternative can match.
     /// </summary>
@@ -244,7 +244,7 @@ public class IdNameFilter : IEquatable<IdNameFilter>, IStructuralEquatable
             return All;
         string x = expression.Trim();
         FSharpFunc<string, IdNameFilter> idNameLike =
-            new global::BuiltInFunctionCatalog.IdNameFilterHolder.NameLikeFilterFactory(kind, ignoreCase, compiled);
+            new global::Vallavan.Syntax.StartupCode.IdNameFilterHolder.NameLikeFilterFactory(kind, ignoreCase, compiled);
         FSharpFunc<CharStream<Unit>, Reply<NumberLiteral>> number =
             numberLiteral<Unit>(NumberLiteralOptions.None, "number");
         FSharpFunc<CharStream<Unit>, Reply<string>> rangeMark =
@@ -252,24 +252,24 @@ public class IdNameFilter : IEquatable<IdNameFilter>, IStructuralEquatable
         FSharpFunc<CharStream<Unit>, Reply<string>> orMark =
             pstring<Unit>("|");
         FSharpFunc<CharStream<Unit>, Reply<IdNameFilter>> idFilter =
-            op_BarGreaterGreater<NumberLiteral, Unit, IdNameFilter>(number, global::BuiltInFunctionCatalog.IdNameFilterHolder.IdFilterFactory.Instance);
+            op_BarGreaterGreater<NumberLiteral, Unit, IdNameFilter>(number, global::Vallavan.Syntax.StartupCode.IdNameFilterHolder.IdFilterFactory.Instance);
         // Both bounds are optional, so "3..", "..7" and even ".." parse. A missing bound becomes
         // an open end in IdRange.
         FSharpFunc<CharStream<Unit>, Reply<IdNameFilter>> rangeFilter =
-            pipe3<FSharpOption<NumberLiteral>, Unit, string, FSharpOption<NumberLiteral>, IdNameFilter>(opt<NumberLiteral, Unit>(number), rangeMark, opt<NumberLiteral, Unit>(number), global::BuiltInFunctionCatalog.IdNameFilterHolder.IdRangeFilterFactory.Instance);
+            pipe3<FSharpOption<NumberLiteral>, Unit, string, FSharpOption<NumberLiteral>, IdNameFilter>(opt<NumberLiteral, Unit>(number), rangeMark, opt<NumberLiteral, Unit>(number), global::Vallavan.Syntax.StartupCode.IdNameFilterHolder.IdRangeFilterFactory.Instance);
         // Every non-bar character belongs to the pattern, including spaces, so "a b" is a single
         // name alternative. The text is handed to the factory built from kind, ignoreCase and
         // compiled.
         FSharpFunc<CharStream<Unit>, Reply<IdNameFilter>> nameFilter =
             op_BarGreaterGreater<string, Unit, IdNameFilter>(many1Satisfy<Unit>(
-                global::BuiltInFunctionCatalog.IdNameFilterHolder.NotPipeCharPredicate.Instance), idNameLike);
+                global::Vallavan.Syntax.StartupCode.IdNameFilterHolder.NotPipeCharPredicate.Instance), idNameLike);
         // Order matters here. The range parser is tried first under attempt, so for "5..9" it
         // backtracks cleanly if it fails; otherwise the id parser would take "5" and then stumble
         // on "..". The id parser is also wrapped in attempt so that text such as "5abc" can fall
         // back to the name parser. The name parser comes last because it takes any run of non-bar
         // characters and would swallow numbers and ranges.
         FSharpFunc<CharStream<Unit>, Reply<Unit>> endOfAlternative =
-            notFollowedBy(satisfy<Unit>(global::BuiltInFunctionCatalog.IdNameFilterHolder.NotPipeCharPredicate.Instance));
+            notFollowedBy(satisfy<Unit>(global::Vallavan.Syntax.StartupCode.IdNameFilterHolder.NotPipeCharPredicate.Instance));
         FSharpFunc<CharStream<Unit>, Reply<IdNameFilter>> filter =
             op_LessBarGreater(op_LessBarGreater(attempt<IdNameFilter, Unit>(op_DotGreaterGreater(rangeFilter, endOfAlternative)),
                                                   attempt<IdNameFilter, Unit>(op_DotGreaterGreater(idFilter, endOfAlternative))),
@@ -337,7 +337,7 @@ public class IdNameFilter : IEquatable<IdNameFilter>, IStructuralEquatable
             // are checked in list order, and the check stops at the first match. An Error nested
             // inside an Or only removes that alternative.
             return ListModule.Exists<IdNameFilter>(
-                new global::BuiltInFunctionCatalog.IdNameFilterHolder.CandidateFilterPredicate(candidateId, candidateName),
+                new global::Vallavan.Syntax.StartupCode.IdNameFilterHolder.CandidateFilterPredicate(candidateId, candidateName),
                 orFilter._alternates);
         case 5:
             // A filter that failed to parse or validate matches nothing, so bad input never widens

@@ -1,7 +1,7 @@
 #nullable enable
 using System;
 using System.Collections;
-using BuiltInFunctionCatalog;
+using Vallavan.Syntax.StartupCode;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using static Microsoft.FSharp.Core.LanguagePrimitives;

@@ -19,7 +19,7 @@ public static class KnownModules
     {
         get
         {
-            return BuiltInFunctionCatalog.KnownModuleCatalog.SeedModules;
+            return global::Vallavan.Syntax.StartupCode.KnownModuleCatalog.SeedModules;
         }
     }
 
@@ -31,7 +31,7 @@ public static class KnownModules
     {
         get
         {
-            return BuiltInFunctionCatalog.KnownModuleCatalog.ModulesById;
+            return global::Vallavan.Syntax.StartupCode.KnownModuleCatalog.ModulesById;
         }
     }
 
@@ -43,7 +43,7 @@ public static class KnownModules
     {
         get
         {
-            return BuiltInFunctionCatalog.KnownModuleCatalog.ModuleIndex;
+            return global::Vallavan.Syntax.StartupCode.KnownModuleCatalog.ModuleIndex;
         }
     }
 
@@ -56,11 +56,11 @@ public static class KnownModules
     {
         get
         {
-            return BuiltInFunctionCatalog.KnownModuleCatalog.AllModules;
+            return global::Vallavan.Syntax.StartupCode.KnownModuleCatalog.AllModules;
         }
         set
         {
-            BuiltInFunctionCatalog.KnownModuleCatalog.AllModules = value;
+            global::Vallavan.Syntax.StartupCode.KnownModuleCatalog.AllModules = value;
         }
     }
 
@@ -72,11 +72,11 @@ public static class KnownModules
     {
         get
         {
-            return BuiltInFunctionCatalog.KnownModuleCatalog.RemainingModules;
+            return global::Vallavan.Syntax.StartupCode.KnownModuleCatalog.RemainingModules;
         }
         set
         {
-            BuiltInFunctionCatalog.KnownModuleCatalog.RemainingModules = value;
+            global::Vallavan.Syntax.StartupCode.KnownModuleCatalog.RemainingModules = value;
         }
     }
     /// <summary>
@@ -91,7 +91,7 @@ public static class KnownModules
         {
             get
             {
-                return BuiltInFunctionCatalog.KnownModuleCatalog.SystemModule;
+                return global::Vallavan.Syntax.StartupCode.KnownModuleCatalog.SystemModule;
             }
         }
 
@@ -100,7 +100,7 @@ public static class KnownModules
         {
             get
             {
-                return BuiltInFunctionCatalog.KnownModuleCatalog.SystemApplicationModule;
+                return global::Vallavan.Syntax.StartupCode.KnownModuleCatalog.SystemApplicationModule;
             }
         }
 
@@ -109,7 +109,7 @@ public static class KnownModules
         {
             get
             {
-                return BuiltInFunctionCatalog.KnownModuleCatalog.BaseApplicationModule;
+                return global::Vallavan.Syntax.StartupCode.KnownModuleCatalog.BaseApplicationModule;
             }
         }
 
@@ -118,7 +118,7 @@ public static class KnownModules
         {
             get
             {
-                return BuiltInFunctionCatalog.KnownModuleCatalog.ApplicationModule;
+                return global::Vallavan.Syntax.StartupCode.KnownModuleCatalog.ApplicationModule;
             }
         }
     }
@@ -135,7 +135,7 @@ public static class KnownModules
         {
             get
             {
-                return BuiltInFunctionCatalog.KnownModuleCatalog.ArtificialModule;
+                return global::Vallavan.Syntax.StartupCode.KnownModuleCatalog.ArtificialModule;
             }
         }
     }

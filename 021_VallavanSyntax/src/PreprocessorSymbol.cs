@@ -1,4 +1,4 @@
-using BuiltInFunctionCatalog;
+using Vallavan.Syntax.StartupCode;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;
@@ -106,7 +106,7 @@ namespace Vallavan.Syntax {
 			// Directives with no symbol are dropped first, then the rest are sorted by position so
 			// each define or undefine is applied in source order, each fold step taking the set
 			// built so far. An empty list returns the initial set unchanged.
-			return SeqModule.Fold<CompilerDirective, FSharpSet<PreprocessorSymbol>>(global::BuiltInFunctionCatalog.CompilerDirectiveHolder.PreprocessorSymbolFolder.Instance, initial, SeqModule.SortBy<CompilerDirective, int>(global::BuiltInFunctionCatalog.CompilerDirectiveHolder.CompilerDirectivePositionSelector.Instance, SeqModule.Filter<CompilerDirective>(global::BuiltInFunctionCatalog.CompilerDirectiveHolder.CompilerDirectiveHasSymbolSelector.Instance, changes)));
+			return SeqModule.Fold<CompilerDirective, FSharpSet<PreprocessorSymbol>>(global::Vallavan.Syntax.StartupCode.CompilerDirectiveHolder.PreprocessorSymbolFolder.Instance, initial, SeqModule.SortBy<CompilerDirective, int>(global::Vallavan.Syntax.StartupCode.CompilerDirectiveHolder.CompilerDirectivePositionSelector.Instance, SeqModule.Filter<CompilerDirective>(global::Vallavan.Syntax.StartupCode.CompilerDirectiveHolder.CompilerDirectiveHasSymbolSelector.Instance, changes)));
 		}
 
 		public bool Equals(PreprocessorSymbol obj) {

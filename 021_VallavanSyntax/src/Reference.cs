@@ -15,7 +15,7 @@ namespace Vallavan.Syntax
         static
         ReferenceComparer()
         {
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::BuiltInFunctionCatalog.ObjectReferenceComparerHolder).TypeHandle);
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Vallavan.Syntax.StartupCode.ObjectReferenceComparerHolder).TypeHandle);
         }
 
         internal static int InitGuard;
@@ -83,7 +83,7 @@ namespace Vallavan.Syntax
         static
         ObjectReferenceComparer()
         {
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::BuiltInFunctionCatalog.ObjectReferenceComparerHolder).TypeHandle);
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Vallavan.Syntax.StartupCode.ObjectReferenceComparerHolder).TypeHandle);
         }
 
         internal static int abs;
@@ -124,7 +124,7 @@ namespace Vallavan.Syntax
         static
         ReferenceEqualityComparer()
         {
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::BuiltInFunctionCatalog.ReferenceComparerHolder).TypeHandle);
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Vallavan.Syntax.StartupCode.ReferenceComparerHolder).TypeHandle);
         }
 
         internal static int InitGuard;
@@ -180,7 +180,7 @@ namespace Vallavan.Syntax
         static
         ObjectReferenceEqualityComparer()
         {
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::BuiltInFunctionCatalog.ReferenceComparerHolder).TypeHandle);
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Vallavan.Syntax.StartupCode.ReferenceComparerHolder).TypeHandle);
         }
 
         internal static int InitGuard;
@@ -220,7 +220,7 @@ namespace Vallavan.Syntax
         static
         UnqualifiedNameReferenceEqualityComparer()
         {
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::BuiltInFunctionCatalog.UnqualifiedNameComparerHolder).TypeHandle);
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Vallavan.Syntax.StartupCode.UnqualifiedNameComparerHolder).TypeHandle);
         }
 
         internal static int InitGuard;
@@ -287,7 +287,7 @@ namespace Vallavan.Syntax
         static
         UnqualifiedNameObjectReferenceEqualityComparer()
         {
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::BuiltInFunctionCatalog.UnqualifiedNameComparerHolder).TypeHandle);
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Vallavan.Syntax.StartupCode.UnqualifiedNameComparerHolder).TypeHandle);
         }
 
         internal static int InitGuard;

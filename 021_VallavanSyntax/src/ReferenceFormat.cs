@@ -1,5 +1,5 @@
 using System;
-using BuiltInFunctionCatalog;
+using Vallavan.Syntax.StartupCode;
 using Microsoft.FSharp.Core;
 using Quoting = Vallavan.Basis.Quoting;
 

@@ -5,7 +5,7 @@ using System.Collections.Immutable;
 using System.IO;
 using System.Text.Json;
 using System.Threading.Tasks;
-using BuiltInFunctionCatalog;
+using Vallavan.Syntax.StartupCode;
 using Microsoft.FSharp.Core;
 
 namespace Vallavan.Syntax

@@ -10,7 +10,7 @@ namespace Vallavan.Syntax
             {
                 // Map, MutableMap and KindArray only forward to shared tables and build nothing on
                 // each read.
-                return global::BuiltInFunctionCatalog.AnnotationKindTables.KindsByName;
+                return global::Vallavan.Syntax.StartupCode.AnnotationKindTables.KindsByName;
             }
         }
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
@@ -18,7 +18,7 @@ namespace Vallavan.Syntax
         {
             get
             {
-                return global::BuiltInFunctionCatalog.AnnotationKindTables.KindsByNameMutable;
+                return global::Vallavan.Syntax.StartupCode.AnnotationKindTables.KindsByNameMutable;
             }
         }
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
@@ -26,7 +26,7 @@ namespace Vallavan.Syntax
         {
             get
             {
-                return global::BuiltInFunctionCatalog.AnnotationKindTables.Kinds;
+                return global::Vallavan.Syntax.StartupCode.AnnotationKindTables.Kinds;
             }
         }
         /// <summary>
@@ -46,7 +46,7 @@ namespace Vallavan.Syntax
         }
     }
 }
-namespace BuiltInFunctionCatalog
+namespace Vallavan.Syntax.StartupCode
 {
     internal static class UnqualifiedNameComparerHolder
     {
@@ -60,9 +60,9 @@ namespace BuiltInFunctionCatalog
         {
             // The comparer is wrapped in an F# Lazy, so it is created on first use and shared from
             // then on.
-            global::Vallavan.Syntax.UnqualifiedNameReferenceEqualityComparer.instance = global::Microsoft.FSharp.Control.LazyExtensions.Create<global::System.Collections.Generic.IEqualityComparer<global::Vallavan.Syntax.Reference>>(global::BuiltInFunctionCatalog.UnqualifiedNameComparerHolder.UnqualifiedNameReferenceComparerFactory.Instance);
+            global::Vallavan.Syntax.UnqualifiedNameReferenceEqualityComparer.instance = global::Microsoft.FSharp.Control.LazyExtensions.Create<global::System.Collections.Generic.IEqualityComparer<global::Vallavan.Syntax.Reference>>(global::Vallavan.Syntax.StartupCode.UnqualifiedNameComparerHolder.UnqualifiedNameReferenceComparerFactory.Instance);
             global::Vallavan.Syntax.UnqualifiedNameReferenceEqualityComparer.InitGuard = 1;
-            global::Vallavan.Syntax.UnqualifiedNameObjectReferenceEqualityComparer.instance = global::Microsoft.FSharp.Control.LazyExtensions.Create<global::System.Collections.Generic.IEqualityComparer<global::Vallavan.Syntax.ObjectReference>>(global::BuiltInFunctionCatalog.UnqualifiedNameComparerHolder.UnqualifiedNameObjectReferenceComparerFactory.Instance);
+            global::Vallavan.Syntax.UnqualifiedNameObjectReferenceEqualityComparer.instance = global::Microsoft.FSharp.Control.LazyExtensions.Create<global::System.Collections.Generic.IEqualityComparer<global::Vallavan.Syntax.ObjectReference>>(global::Vallavan.Syntax.StartupCode.UnqualifiedNameComparerHolder.UnqualifiedNameObjectReferenceComparerFactory.Instance);
             global::Vallavan.Syntax.UnqualifiedNameObjectReferenceEqualityComparer.InitGuard = 1;
         }
         [global::System.Serializable]
@@ -76,7 +76,7 @@ namespace BuiltInFunctionCatalog
             {
                 return (global::System.Collections.Generic.IEqualityComparer<global::Vallavan.Syntax.Reference>)new global::Vallavan.Syntax.UnqualifiedNameReferenceEqualityComparer();
             }
-            internal static readonly global::BuiltInFunctionCatalog.UnqualifiedNameComparerHolder.UnqualifiedNameReferenceComparerFactory Instance = new global::BuiltInFunctionCatalog.UnqualifiedNameComparerHolder.UnqualifiedNameReferenceComparerFactory();
+            internal static readonly global::Vallavan.Syntax.StartupCode.UnqualifiedNameComparerHolder.UnqualifiedNameReferenceComparerFactory Instance = new global::Vallavan.Syntax.StartupCode.UnqualifiedNameComparerHolder.UnqualifiedNameReferenceComparerFactory();
         }
         [global::System.Serializable]
         internal sealed class UnqualifiedNameObjectReferenceComparerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::System.Collections.Generic.IEqualityComparer<global::Vallavan.Syntax.ObjectReference>>
@@ -89,7 +89,7 @@ namespace BuiltInFunctionCatalog
             {
                 return (global::System.Collections.Generic.IEqualityComparer<global::Vallavan.Syntax.ObjectReference>)new global::Vallavan.Syntax.UnqualifiedNameObjectReferenceEqualityComparer();
             }
-            internal static readonly global::BuiltInFunctionCatalog.UnqualifiedNameComparerHolder.UnqualifiedNameObjectReferenceComparerFactory Instance = new global::BuiltInFunctionCatalog.UnqualifiedNameComparerHolder.UnqualifiedNameObjectReferenceComparerFactory();
+            internal static readonly global::Vallavan.Syntax.StartupCode.UnqualifiedNameComparerHolder.UnqualifiedNameObjectReferenceComparerFactory Instance = new global::Vallavan.Syntax.StartupCode.UnqualifiedNameComparerHolder.UnqualifiedNameObjectReferenceComparerFactory();
         }
     }
     internal static class ReferenceComparerHolder
@@ -98,9 +98,9 @@ namespace BuiltInFunctionCatalog
         internal static int InitFlag;
         static ReferenceComparerHolder()
         {
-            global::Vallavan.Syntax.ReferenceEqualityComparer.instance = global::Microsoft.FSharp.Control.LazyExtensions.Create<global::System.Collections.Generic.IEqualityComparer<global::Vallavan.Syntax.Reference>>(global::BuiltInFunctionCatalog.ReferenceComparerHolder.ReferenceEqualityComparerFactory.Instance);
+            global::Vallavan.Syntax.ReferenceEqualityComparer.instance = global::Microsoft.FSharp.Control.LazyExtensions.Create<global::System.Collections.Generic.IEqualityComparer<global::Vallavan.Syntax.Reference>>(global::Vallavan.Syntax.StartupCode.ReferenceComparerHolder.ReferenceEqualityComparerFactory.Instance);
             global::Vallavan.Syntax.ReferenceEqualityComparer.InitGuard = 1;
-            global::Vallavan.Syntax.ObjectReferenceEqualityComparer.instance = global::Microsoft.FSharp.Control.LazyExtensions.Create<global::System.Collections.Generic.IEqualityComparer<global::Vallavan.Syntax.ObjectReference>>(global::BuiltInFunctionCatalog.ReferenceComparerHolder.ObjectReferenceEqualityComparerFactory.Instance);
+            global::Vallavan.Syntax.ObjectReferenceEqualityComparer.instance = global::Microsoft.FSharp.Control.LazyExtensions.Create<global::System.Collections.Generic.IEqualityComparer<global::Vallavan.Syntax.ObjectReference>>(global::Vallavan.Syntax.StartupCode.ReferenceComparerHolder.ObjectReferenceEqualityComparerFactory.Instance);
             global::Vallavan.Syntax.ObjectReferenceEqualityComparer.InitGuard = 1;
         }
         [global::System.Serializable]
@@ -114,7 +114,7 @@ namespace BuiltInFunctionCatalog
             {
                 return (global::System.Collections.Generic.IEqualityComparer<global::Vallavan.Syntax.Reference>)new global::Vallavan.Syntax.ReferenceEqualityComparer();
             }
-            internal static readonly global::BuiltInFunctionCatalog.ReferenceComparerHolder.ReferenceEqualityComparerFactory Instance = new global::BuiltInFunctionCatalog.ReferenceComparerHolder.ReferenceEqualityComparerFactory();
+            internal static readonly global::Vallavan.Syntax.StartupCode.ReferenceComparerHolder.ReferenceEqualityComparerFactory Instance = new global::Vallavan.Syntax.StartupCode.ReferenceComparerHolder.ReferenceEqualityComparerFactory();
         }
         [global::System.Serializable]
         internal sealed class ObjectReferenceEqualityComparerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::System.Collections.Generic.IEqualityComparer<global::Vallavan.Syntax.ObjectReference>>
@@ -127,7 +127,7 @@ namespace BuiltInFunctionCatalog
             {
                 return (global::System.Collections.Generic.IEqualityComparer<global::Vallavan.Syntax.ObjectReference>)new global::Vallavan.Syntax.ObjectReferenceEqualityComparer();
             }
-            internal static readonly global::BuiltInFunctionCatalog.ReferenceComparerHolder.ObjectReferenceEqualityComparerFactory Instance = new global::BuiltInFunctionCatalog.ReferenceComparerHolder.ObjectReferenceEqualityComparerFactory();
+            internal static readonly global::Vallavan.Syntax.StartupCode.ReferenceComparerHolder.ObjectReferenceEqualityComparerFactory Instance = new global::Vallavan.Syntax.StartupCode.ReferenceComparerHolder.ObjectReferenceEqualityComparerFactory();
         }
     }
     internal static class ObjectReferenceComparerHolder
@@ -140,7 +140,7 @@ namespace BuiltInFunctionCatalog
             // below is wrapped in a Lazy and created on first use.
             global::Vallavan.Syntax.ReferenceComparer.instance = new global::Vallavan.Syntax.ReferenceComparer();
             global::Vallavan.Syntax.ReferenceComparer.InitGuard = 1;
-            global::Vallavan.Syntax.ObjectReferenceComparer.instance = global::Microsoft.FSharp.Control.LazyExtensions.Create<global::System.Collections.Generic.IComparer<global::Vallavan.Syntax.ObjectReference>>(global::BuiltInFunctionCatalog.ObjectReferenceComparerHolder.ObjectReferenceComparerFactory.Instance);
+            global::Vallavan.Syntax.ObjectReferenceComparer.instance = global::Microsoft.FSharp.Control.LazyExtensions.Create<global::System.Collections.Generic.IComparer<global::Vallavan.Syntax.ObjectReference>>(global::Vallavan.Syntax.StartupCode.ObjectReferenceComparerHolder.ObjectReferenceComparerFactory.Instance);
             // This guard field is named abs, not InitGuard as on the other comparers; it is raised
             // only after the instance above is assigned.
             global::Vallavan.Syntax.ObjectReferenceComparer.abs = 1;
@@ -156,7 +156,7 @@ namespace BuiltInFunctionCatalog
             {
                 return (global::System.Collections.Generic.IComparer<global::Vallavan.Syntax.ObjectReference>)new global::Vallavan.Syntax.ObjectReferenceComparer();
             }
-            internal static readonly global::BuiltInFunctionCatalog.ObjectReferenceComparerHolder.ObjectReferenceComparerFactory Instance = new global::BuiltInFunctionCatalog.ObjectReferenceComparerHolder.ObjectReferenceComparerFactory();
+            internal static readonly global::Vallavan.Syntax.StartupCode.ObjectReferenceComparerHolder.ObjectReferenceComparerFactory Instance = new global::Vallavan.Syntax.StartupCode.ObjectReferenceComparerHolder.ObjectReferenceComparerFactory();
         }
     }
     internal static class CompilerDirectiveHolder
@@ -191,7 +191,7 @@ namespace BuiltInFunctionCatalog
                         return global::Microsoft.FSharp.Core.PrintfModule.PrintFormatToStringThenFail<global::Microsoft.FSharp.Collections.FSharpSet<global::Vallavan.Syntax.PreprocessorSymbol>, global::Microsoft.FSharp.Collections.FSharpSet<global::Vallavan.Syntax.PreprocessorSymbol>>(new global::Microsoft.FSharp.Core.PrintfFormat<global::Microsoft.FSharp.Collections.FSharpSet<global::Vallavan.Syntax.PreprocessorSymbol>, global::Microsoft.FSharp.Core.Unit, string, global::Microsoft.FSharp.Collections.FSharpSet<global::Vallavan.Syntax.PreprocessorSymbol>, global::Vallavan.Syntax.CompilerDirective>("Unexpected discriminator: %A%P()", new object[]{directive}, new global::System.Type[]{typeof(global::Vallavan.Syntax.CompilerDirective)}));
                 }
             }
-            internal static readonly global::BuiltInFunctionCatalog.CompilerDirectiveHolder.PreprocessorSymbolFolder Instance = new global::BuiltInFunctionCatalog.CompilerDirectiveHolder.PreprocessorSymbolFolder();
+            internal static readonly global::Vallavan.Syntax.StartupCode.CompilerDirectiveHolder.PreprocessorSymbolFolder Instance = new global::Vallavan.Syntax.StartupCode.CompilerDirectiveHolder.PreprocessorSymbolFolder();
         }
         [global::System.Serializable]
         internal sealed class CompilerDirectivePositionSelector : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Syntax.CompilerDirective, int>
@@ -206,7 +206,7 @@ namespace BuiltInFunctionCatalog
                 // directives can be put in source order before folding.
                 return directive.CompilationUnitPosition.abg;
             }
-            internal static readonly global::BuiltInFunctionCatalog.CompilerDirectiveHolder.CompilerDirectivePositionSelector Instance = new global::BuiltInFunctionCatalog.CompilerDirectiveHolder.CompilerDirectivePositionSelector();
+            internal static readonly global::Vallavan.Syntax.StartupCode.CompilerDirectiveHolder.CompilerDirectivePositionSelector Instance = new global::Vallavan.Syntax.StartupCode.CompilerDirectiveHolder.CompilerDirectivePositionSelector();
         }
         [global::System.Serializable]
         internal sealed class CompilerDirectiveHasSymbolSelector : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Syntax.CompilerDirective, bool>
@@ -221,7 +221,7 @@ namespace BuiltInFunctionCatalog
                 // are safe to pass to the symbol folder.
                 return directive.HasPreprocessorSymbol;
             }
-            internal static readonly global::BuiltInFunctionCatalog.CompilerDirectiveHolder.CompilerDirectiveHasSymbolSelector Instance = new global::BuiltInFunctionCatalog.CompilerDirectiveHolder.CompilerDirectiveHasSymbolSelector();
+            internal static readonly global::Vallavan.Syntax.StartupCode.CompilerDirectiveHolder.CompilerDirectiveHasSymbolSelector Instance = new global::Vallavan.Syntax.StartupCode.CompilerDirectiveHolder.CompilerDirectiveHasSymbolSelector();
         }
     }
     internal static class IdNameFilterHolder
@@ -308,7 +308,7 @@ namespace BuiltInFunctionCatalog
                 // makes this throw instead of returning an error filter.
                 return global::Vallavan.Syntax.IdNameFilter.NewId(global::Microsoft.FSharp.Core.LanguagePrimitives.ParseInt32(nl.String));
             }
-            internal static readonly global::BuiltInFunctionCatalog.IdNameFilterHolder.IdFilterFactory Instance = new global::BuiltInFunctionCatalog.IdNameFilterHolder.IdFilterFactory();
+            internal static readonly global::Vallavan.Syntax.StartupCode.IdNameFilterHolder.IdFilterFactory Instance = new global::Vallavan.Syntax.StartupCode.IdNameFilterHolder.IdFilterFactory();
         }
         [global::System.Serializable]
         internal sealed class IdRangeFilterFactory : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Microsoft.FSharp.Core.FSharpOption<global::FParsec.CharParsers.NumberLiteral>, string, global::Microsoft.FSharp.Core.FSharpOption<global::FParsec.CharParsers.NumberLiteral>, global::Vallavan.Syntax.IdNameFilter>
@@ -356,7 +356,7 @@ namespace BuiltInFunctionCatalog
                 }
                 return global::Vallavan.Syntax.IdNameFilter.NewIdRange(startId, stopId);
             }
-            internal static readonly global::BuiltInFunctionCatalog.IdNameFilterHolder.IdRangeFilterFactory Instance = new global::BuiltInFunctionCatalog.IdNameFilterHolder.IdRangeFilterFactory();
+            internal static readonly global::Vallavan.Syntax.StartupCode.IdNameFilterHolder.IdRangeFilterFactory Instance = new global::Vallavan.Syntax.StartupCode.IdNameFilterHolder.IdRangeFilterFactory();
         }
         [global::System.Serializable]
         internal sealed class NotPipeCharPredicate : global::Microsoft.FSharp.Core.FSharpFunc<char, bool>
@@ -371,7 +371,7 @@ namespace BuiltInFunctionCatalog
                 // which allows several patterns to be joined on one line.
                 return ch != '|';
             }
-            internal static readonly global::BuiltInFunctionCatalog.IdNameFilterHolder.NotPipeCharPredicate Instance = new global::BuiltInFunctionCatalog.IdNameFilterHolder.NotPipeCharPredicate();
+            internal static readonly global::Vallavan.Syntax.StartupCode.IdNameFilterHolder.NotPipeCharPredicate Instance = new global::Vallavan.Syntax.StartupCode.IdNameFilterHolder.NotPipeCharPredicate();
         }
         [global::System.Serializable]
         internal sealed class CandidateFilterPredicate : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Syntax.IdNameFilter, bool>
@@ -420,7 +420,7 @@ namespace BuiltInFunctionCatalog
                 // between names built this way must not depend on position.
                 return new global::Vallavan.Syntax.Identifier(name, new global::Vallavan.Syntax.Position(0, 0, 0, 0));
             }
-            internal static readonly global::BuiltInFunctionCatalog.NamespaceNameHolder.IdentifierFactory Instance = new global::BuiltInFunctionCatalog.NamespaceNameHolder.IdentifierFactory();
+            internal static readonly global::Vallavan.Syntax.StartupCode.NamespaceNameHolder.IdentifierFactory Instance = new global::Vallavan.Syntax.StartupCode.NamespaceNameHolder.IdentifierFactory();
         }
         [global::System.Serializable]
         internal sealed class IdentifierNameSelector : global::Microsoft.FSharp.Core.FSharpFunc<global::Vallavan.Syntax.Identifier, string>
@@ -433,7 +433,7 @@ namespace BuiltInFunctionCatalog
             {
                 return identifier.spelling;
             }
-            internal static readonly global::BuiltInFunctionCatalog.NamespaceNameHolder.IdentifierNameSelector Instance = new global::BuiltInFunctionCatalog.NamespaceNameHolder.IdentifierNameSelector();
+            internal static readonly global::Vallavan.Syntax.StartupCode.NamespaceNameHolder.IdentifierNameSelector Instance = new global::Vallavan.Syntax.StartupCode.NamespaceNameHolder.IdentifierNameSelector();
         }
     }
 }

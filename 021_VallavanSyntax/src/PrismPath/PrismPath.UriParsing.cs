@@ -4,7 +4,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using System.Linq;
 using System;
-using BuiltInFunctionCatalog;
+using Vallavan.Syntax.StartupCode;
 
 namespace Vallavan.Syntax.AlPrismPath;
 

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 
-using BuiltInFunctionCatalog;
+using Vallavan.Syntax.StartupCode;
 
 namespace Vallavan.Syntax.AlPrismPath;
 

@@ -68,7 +68,7 @@ public sealed class XliffNote
             return result;
         }
 
-        return global::BuiltInFunctionCatalog.XliffNoteComparison.Compare(this, obj, null);
+        return global::Vallavan.Syntax.StartupCode.XliffNoteComparison.Compare(this, obj, null);
     }
 
     /// <summary>
@@ -93,7 +93,7 @@ public sealed class XliffNote
             return result;
         }
 
-        return global::BuiltInFunctionCatalog.XliffNoteComparison.CompareWithPrior(comp, this, other, result, null);
+        return global::Vallavan.Syntax.StartupCode.XliffNoteComparison.CompareWithPrior(comp, this, other, result, null);
     }
 
     public int GetHashCode(IEqualityComparer comp)

@@ -168,36 +168,36 @@ namespace Vallavan.Syntax.Xliff
         /// in no namespace are not found.
         /// </summary>
         public static XNamespace XliffNS {get {
-        return BuiltInFunctionCatalog.TermNames.XliffNamespace;
+        return global::Vallavan.Syntax.StartupCode.TermNames.XliffNamespace;
         }}
         public static XName Xliff {get {
-        return BuiltInFunctionCatalog.TermNames.XliffElement;
+        return global::Vallavan.Syntax.StartupCode.TermNames.XliffElement;
         }}
         public static XName File {get {
-        return BuiltInFunctionCatalog.TermNames.FileElement;
+        return global::Vallavan.Syntax.StartupCode.TermNames.FileElement;
         }}
         public static XName Body {get {
-        return BuiltInFunctionCatalog.TermNames.BodyElement;
+        return global::Vallavan.Syntax.StartupCode.TermNames.BodyElement;
         }}
         public static XName Group {get {
-        return BuiltInFunctionCatalog.TermNames.GroupElement;
+        return global::Vallavan.Syntax.StartupCode.TermNames.GroupElement;
         }}
         public static XName TransUnit {get {
-        return BuiltInFunctionCatalog.TermNames.TransUnitElement;
+        return global::Vallavan.Syntax.StartupCode.TermNames.TransUnitElement;
         }}
         public static XName Source {get {
-        return BuiltInFunctionCatalog.TermNames.SourceElement;
+        return global::Vallavan.Syntax.StartupCode.TermNames.SourceElement;
         }}
         public static XName Target {get {
-        return BuiltInFunctionCatalog.TermNames.TargetElement;
+        return global::Vallavan.Syntax.StartupCode.TermNames.TargetElement;
         }}
         public static XName Note {get {
-        return BuiltInFunctionCatalog.TermNames.NoteElement;
+        return global::Vallavan.Syntax.StartupCode.TermNames.NoteElement;
         }}
     }
 }
 
-namespace BuiltInFunctionCatalog
+namespace Vallavan.Syntax.StartupCode
 {
     internal static class TermNames
     {

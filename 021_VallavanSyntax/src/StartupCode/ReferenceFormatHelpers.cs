@@ -1,4 +1,4 @@
-namespace BuiltInFunctionCatalog;
+namespace Vallavan.Syntax.StartupCode;
 
 using System;
 using Microsoft.FSharp.Core;

@@ -6,7 +6,7 @@ using global::Microsoft.FSharp.Core;
 using global::Vallavan.Syntax;
 using global::Vallavan.Syntax.AlPrismPath;
 
-namespace BuiltInFunctionCatalog {
+namespace Vallavan.Syntax.StartupCode {
     internal static class PrismPathStepRules {
         [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly global::System.Collections.Frozen.FrozenDictionary<string, Vallavan.Syntax.AlPrismPath.PrismPathStepKind> StepKindsByName;

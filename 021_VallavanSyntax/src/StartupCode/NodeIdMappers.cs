@@ -3,7 +3,7 @@ using System.Diagnostics;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax.Xliff;
 
-namespace BuiltInFunctionCatalog;
+namespace Vallavan.Syntax.StartupCode;
 
 /// <summary>
 /// Function objects that turn source identifiers into node identifiers.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace BuiltInFunctionCatalog
+namespace Vallavan.Syntax.StartupCode
 {
   /// <summary>
   /// Catalogue of known modules, keyed by id. All state is built once, in the static constructor.

@@ -2,7 +2,7 @@ using System.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax.Xliff;
 
-namespace BuiltInFunctionCatalog
+namespace Vallavan.Syntax.StartupCode
 {
     /// <summary>
     /// Orders notes of equal text by language, priority, origin and annotated element.

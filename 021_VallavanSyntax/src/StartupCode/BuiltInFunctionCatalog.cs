@@ -11,7 +11,7 @@ using Vallavan.Basis;
 using Vallavan.Syntax;
 using static Vallavan.Syntax.Extensions.SyntaxExtensions;
 using static Vallavan.Syntax.BuiltInFunction;
-namespace BuiltInFunctionCatalog{
+namespace Vallavan.Syntax.StartupCode{
  static partial class BuiltInFunctionRegistry{
   internal static readonly FrozenDictionary<string,FieldArgumentTableFunction>FunctionTable;
   /// <summary>

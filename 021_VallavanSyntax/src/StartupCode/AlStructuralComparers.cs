@@ -6,7 +6,7 @@ using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
 using Microsoft.FSharp.Collections;
 
-namespace BuiltInFunctionCatalog {
+namespace Vallavan.Syntax.StartupCode {
   static internal class AlStructuralComparers {
     /// <summary>
     /// Orders methods by uri, description, syntax, parameters, then return value, each string

@@ -2,7 +2,7 @@ using System.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Syntax;
 
-namespace BuiltInFunctionCatalog;
+namespace Vallavan.Syntax.StartupCode;
 
 /// <summary>
 /// Field ordering for ExternalBusinessEventAnnotation, reading its internal fields directly.
