@@ -31,7 +31,7 @@ namespace Vallavan.Syntax
 		{
 			get
 			{
-				return BuiltInFunctionCatalog.BuiltInFunctionRegistry.FunctionTable;
+				return global::Vallavan.Syntax.StartupCode.BuiltInFunctionRegistry.FunctionTable;
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace Vallavan.Syntax
 		{
 			get
 			{
-				return BuiltInFunctionCatalog.BuiltInFunctionRegistry.MutableFunctionTable;
+				return global::Vallavan.Syntax.StartupCode.BuiltInFunctionRegistry.MutableFunctionTable;
 			}
 		}
 
@@ -105,7 +105,7 @@ namespace Vallavan.Syntax
 			{
 				var rVal = matchValue.Value;
 				// The documented return value goes through akp before it is stored.
-				retVal0 = FSharpOption<TypeDefinition>.Some(akp(rVal));
+				retVal0 = FSharpOption<TypeDefinition>.Some(TypeDefinitionOfReturnValue(rVal));
 			}
 			else
 			{
@@ -116,10 +116,10 @@ namespace Vallavan.Syntax
 
 		public static bool HasBuiltInMethods(TypeId a)
 		{
-			// A non-null result from avy is enough, and the index is not consulted. Only when avy
+			// A non-null result from ObjectTypeOfTypeId is enough, and the index is not consulted. Only when ObjectTypeOfTypeId
 			// gives nothing does the answer depend on instanceMethods having an entry for this
 			// type.
-			var matchValue = Extensions.SyntaxExtensions.avy(a);
+			var matchValue = Extensions.SyntaxExtensions.ObjectTypeOfTypeId(a);
 			var retVal0 = matchValue is not null;
 			if (retVal0) 
 			{
