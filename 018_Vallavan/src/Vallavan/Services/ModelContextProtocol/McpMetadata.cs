@@ -132,6 +132,7 @@ public static partial class McpMetadata
     /// Mirrors a method's externally visible shape: its name, description and
     /// read-only intent, with the request and result types where they exist.
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ToolInfo : IEquatable<ToolInfo>, IStructuralEquatable
     {
         internal string ToolName;
@@ -141,11 +142,17 @@ public static partial class McpMetadata
         internal FSharpOption<Type> ToolRequestType;
         internal FSharpOption<Type> ToolResultType;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public string Name => ToolName;
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public string Description => ToolDescription;
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public bool ReadOnly => IsReadOnly;
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public McpToolCategory Category => ToolCategory;
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public FSharpOption<Type> RequestType => ToolRequestType;
+        [CompilationMapping(SourceConstructFlags.Field, 5)]
         public FSharpOption<Type> ResultType => ToolResultType;
 
         /// <summary>
@@ -229,6 +236,7 @@ public static partial class McpMetadata
 
     /// Mirrors a resource method: its identity and presentation.
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ResourceInfo : IEquatable<ResourceInfo>, IStructuralEquatable, IComparable<ResourceInfo>, IComparable, IStructuralComparable
     {
         internal string ResourceName;
@@ -237,10 +245,15 @@ public static partial class McpMetadata
         internal string ResourceMimeType;
         internal string ResourceDescription;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public string Name => ResourceName;
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public string Title => ResourceTitle;
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public string Uri => ResourceUri;
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public string MimeType => ResourceMimeType;
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public string Description => ResourceDescription;
 
         [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ResourceInfo))]

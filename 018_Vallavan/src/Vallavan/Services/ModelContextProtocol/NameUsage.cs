@@ -11,6 +11,7 @@ namespace Vallavan.Services.ModelContextProtocol;
 /// drained.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class NameUsage
 {
     internal string usageName;
@@ -18,9 +19,13 @@ public sealed class NameUsage
     internal long errorCount;
     internal double totalMilliseconds;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public string Name => usageName;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public long Success => successCount;
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public long Errors => errorCount;
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public double TotalMs => totalMilliseconds;
 
     /// <summary>
@@ -49,12 +54,15 @@ public sealed class NameUsage
 
 /// <summary>Per-tool/resource usage totals for one recording window.</summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class UsageSummary
 {
     internal NameUsage[] toolUsages;
     internal NameUsage[] resourceUsages;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public NameUsage[] Tools => toolUsages;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public NameUsage[] Resources => resourceUsages;
 
     [DynamicDependency(

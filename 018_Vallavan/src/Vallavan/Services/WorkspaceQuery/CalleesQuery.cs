@@ -11,6 +11,7 @@ using System.Diagnostics;
 using System.Threading;
 
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public abstract class CalleesQueryError
     : IEquatable<CalleesQueryError>, IStructuralEquatable, IComparable<CalleesQueryError>, IComparable, IStructuralComparable {
   /// <summary>
@@ -24,10 +25,11 @@ public abstract class CalleesQueryError
   /// There is a single shared instance per payload-free case, so the Is properties test the runtime
   /// type rather than identity.
   /// </summary>
-  public static CalleesQueryError ObjectNotFound { get; } = new _ObjectNotFound();
+  public static CalleesQueryError ObjectNotFound { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get; } = new _ObjectNotFound();
 
-  public static CalleesQueryError DeclarationNotFound { get; } = new _DeclarationNotFound();
+  public static CalleesQueryError DeclarationNotFound { [CompilationMapping(SourceConstructFlags.UnionCase, 1)] get; } = new _DeclarationNotFound();
 
+  [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
   public static CalleesQueryError NewInvalidRequest(string item) {
     return new InvalidRequest(item);
   }
@@ -153,6 +155,7 @@ public abstract class CalleesQueryError
       this.item = item;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
     public string Item => item;
   }
 
@@ -190,6 +193,7 @@ public abstract class CalleesQueryError
 /// This class holds the inputs of one callees query. MaxDepth is stored as given, with no range
 /// check here.
 /// </summary>
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class CalleesQueryOptions(
     WorkspaceSymbolIndex symbols,
     ObjectIndexStore store,
@@ -209,36 +213,43 @@ public sealed class CalleesQueryOptions(
   /// <summary>
   /// Gets the symbol index for the workspace.
   /// </summary>
+  [CompilationMapping(SourceConstructFlags.Field, 0)]
   public WorkspaceSymbolIndex Symbols => symbolIndex;
 
   /// <summary>
   /// Gets the object store.
   /// </summary>
+  [CompilationMapping(SourceConstructFlags.Field, 1)]
   public ObjectIndexStore Store => objectStore;
 
   /// <summary>
   /// Gets the prism path identifying the target declaration.
   /// </summary>
+  [CompilationMapping(SourceConstructFlags.Field, 2)]
   public PrismPath TargetPrismPath => targetPath;
 
   /// <summary>
   /// Gets a value indicating whether to include source-line text in each result.
   /// </summary>
+  [CompilationMapping(SourceConstructFlags.Field, 3)]
   public bool IncludeLineText => includeLineText;
 
   /// <summary>
   /// Gets a value indicating whether to include unresolved call references.
   /// </summary>
+  [CompilationMapping(SourceConstructFlags.Field, 4)]
   public bool IncludeUnresolved => includeUnresolved;
 
   /// <summary>
   /// Gets the maximum traversal depth.
   /// </summary>
+  [CompilationMapping(SourceConstructFlags.Field, 5)]
   public int MaxDepth => depthLimit;
 
   /// <summary>
   /// Gets the cancellation token for cooperative cancellation.
   /// </summary>
+  [CompilationMapping(SourceConstructFlags.Field, 6)]
   public CancellationToken CancellationToken => cancelToken;
 
   /// <summary>
@@ -254,6 +265,7 @@ public sealed class CalleesQueryOptions(
 /// This is an immutable snapshot of one query outcome, made of the call sites, the cycle count and
 /// the deepest level reached.
 /// </summary>
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class CalleesQueryResult(
     FSharpList<CalleeSite> sites,
     int cycleCount,
@@ -265,16 +277,19 @@ public sealed class CalleesQueryResult(
   /// <summary>
   /// Gets the list of reachable call sites.
   /// </summary>
+  [CompilationMapping(SourceConstructFlags.Field, 0)]
   public FSharpList<CalleeSite> Sites => siteList;
 
   /// <summary>
   /// Gets the number of detected cycles.
   /// </summary>
+  [CompilationMapping(SourceConstructFlags.Field, 1)]
   public int CycleCount => cycles;
 
   /// <summary>
   /// Gets the maximum depth actually reached.
   /// </summary>
+  [CompilationMapping(SourceConstructFlags.Field, 2)]
   public int MaxDepthReached => deepestReached;
 
   /// <summary>

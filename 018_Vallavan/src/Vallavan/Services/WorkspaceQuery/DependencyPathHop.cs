@@ -9,12 +9,16 @@ using Vallavan.Syntax;
 namespace Vallavan.Services.WorkspaceQuery;
 
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class DependencyPathHop : IEquatable<DependencyPathHop>, IStructuralEquatable, IComparable<DependencyPathHop>, IComparable, IStructuralComparable
 {
+	[CompilationMapping(SourceConstructFlags.Field, 0)]
 	public ObjectReference From => fromReference;
 
+	[CompilationMapping(SourceConstructFlags.Field, 1)]
 	public ObjectReference To => toReference;
 
+	[CompilationMapping(SourceConstructFlags.Field, 2)]
 	public FSharpSet<ObjectDependencyType> Types => dependencyTypes;
 
 	internal ObjectReference fromReference;

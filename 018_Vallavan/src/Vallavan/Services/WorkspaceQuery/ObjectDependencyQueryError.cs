@@ -12,16 +12,18 @@ namespace Vallavan.Services.WorkspaceQuery;
 /// </summary>
 [Serializable]
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public abstract class ObjectDependencyQueryError : IEquatable<ObjectDependencyQueryError>, IStructuralEquatable, IComparable<ObjectDependencyQueryError>, IComparable, IStructuralComparable
 {
 	/// <summary>
 	/// This is always the same shared instance, so two ObjectNotFound values are also
 	/// reference-equal.
 	/// </summary>
-	public static ObjectDependencyQueryError ObjectNotFound => _unique_ObjectNotFound;
+	public static ObjectDependencyQueryError ObjectNotFound { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get => _unique_ObjectNotFound; }
 
 	public bool IsObjectNotFound => this is _ObjectNotFound;
 
+	[CompilationMapping(SourceConstructFlags.UnionCase, 1)]
 	public static ObjectDependencyQueryError NewInvalidRequest(string item) => new InvalidRequest(item);
 
 	public bool IsInvalidRequest => this is InvalidRequest;
@@ -144,6 +146,7 @@ public abstract class ObjectDependencyQueryError : IEquatable<ObjectDependencyQu
 			this.item = item;
 		}
 
+		[CompilationMapping(SourceConstructFlags.Field, 1, 0)]
 		public string Item => item;
 	}
 }

@@ -117,10 +117,7 @@ namespace Vallavan.Services.Dump.Canonical
             /// </summary>
             public string AsString => Tag == 1 ? "sequence" : "set";
 
-            public override string ToString()
-            {
-                return Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString<Microsoft.FSharp.Core.FSharpFunc<OrderingSemantics, string>>((Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<OrderingSemantics, string>, Microsoft.FSharp.Core.Unit, string, string>)new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<OrderingSemantics, string>, Microsoft.FSharp.Core.Unit, string, string, OrderingSemantics>("%+A")).Invoke(this);
-            }
+            public override string ToString() => Tag == 1 ? "Sequence" : "Set";
 
             public int CompareTo(OrderingSemantics obj)
             {
@@ -179,6 +176,7 @@ namespace Vallavan.Services.Dump.Canonical
         /// of them.
         /// </summary>
         [Serializable]
+        [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class StreamHeader : IEquatable<StreamHeader>, System.Collections.IStructuralEquatable, IComparable<StreamHeader>, IComparable, System.Collections.IStructuralComparable
         {
             internal string streamName;
@@ -189,18 +187,23 @@ namespace Vallavan.Services.Dump.Canonical
 
             [JsonPropertyOrder(0)]
             [JsonPropertyName("@stream")]
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             public string Stream => streamName;
             [JsonPropertyOrder(1)]
             [JsonPropertyName("@schema")]
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
             public int Schema => schemaVersion;
             [JsonPropertyOrder(2)]
             [JsonPropertyName("@sortKey")]
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
             public string[] SortKey => sortKeyParts;
             [JsonPropertyOrder(3)]
             [JsonPropertyName("@orderingSemantics")]
+            [CompilationMapping(SourceConstructFlags.Field, 3)]
             public string OrderingSemantics => orderingSemanticsName;
             [JsonPropertyOrder(4)]
             [JsonPropertyName("@count")]
+            [CompilationMapping(SourceConstructFlags.Field, 4)]
             public int Count => recordCount;
 
             /// <summary>

@@ -9,16 +9,19 @@ namespace Vallavan.Services.Dump.Canonical
     {
         /// A buffered record: its sort key parts and its serialised JSON text.
         [Serializable]
+        [CompilationMapping(SourceConstructFlags.RecordType)]
         internal sealed class BufferedRecord : IEquatable<BufferedRecord>, IStructuralEquatable, IComparable<BufferedRecord>, IComparable, IStructuralComparable
         {
             internal string[] sortKeyParts;
             internal string jsonText;
 
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             internal string[] SortKey
             {
                 get { return sortKeyParts; }
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
             internal string Json
             {
                 get { return jsonText; }

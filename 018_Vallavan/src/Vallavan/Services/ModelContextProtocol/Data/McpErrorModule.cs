@@ -9,6 +9,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
         // Determines the retry strategy for an error.
         // Transient errors: Retry-After header, retryAfterSeconds, polling URI.
         // Permanent errors: no retry headers.
+        [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class Retry : IEquatable<Retry>, IStructuralEquatable, IComparable<Retry>, IComparable, IStructuralComparable
         {
             internal bool isPermanent;
@@ -22,16 +23,19 @@ namespace Vallavan.Services.ModelContextProtocol.Data
                 pollLocation = pollUri;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             public bool Permanent
             {
                 get { return isPermanent; }
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
             public FSharpOption<int> RetryAfterSeconds
             {
                 get { return retryAfter; }
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
             public FSharpOption<string> PollUri
             {
                 get { return pollLocation; }

@@ -73,6 +73,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
     /// User-controlled paging knobs accepted by any tool that paginates its results.
     /// </summary>
     [Description("Paging options: limit the number of results and skip with offset.")]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class PageOptions :
       IEquatable<PageOptions>, IStructuralEquatable, IComparable<PageOptions>, IComparable, IStructuralComparable
     {
@@ -90,6 +91,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
       [JsonPropertyName("limit")]
       [JsonPropertyOrder(0)]
       [Range(1, MaxLimit)]
+      [CompilationMapping(SourceConstructFlags.Field, 0)]
       public FSharpOption<int> Limit => limitValue;
 
       /// <summary>
@@ -100,6 +102,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
       [JsonPropertyName("offset")]
       [JsonPropertyOrder(1)]
       [Range(0, int.MaxValue)]
+      [CompilationMapping(SourceConstructFlags.Field, 1)]
       public FSharpOption<int> Offset => offsetValue;
 
       [DynamicDependency(
@@ -212,6 +215,7 @@ namespace Vallavan.Services.ModelContextProtocol.Data
     /// and how to request the next page.
     /// </summary>
     [Description("Pagination metadata for the result set.")]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class PageResult :
       IEquatable<PageResult>, IStructuralEquatable, IComparable<PageResult>, IComparable, IStructuralComparable
     {
@@ -231,24 +235,28 @@ namespace Vallavan.Services.ModelContextProtocol.Data
       [Description("Total number of items matching the query (before paging).")]
       [JsonPropertyName("totalCount")]
       [JsonPropertyOrder(0)]
+      [CompilationMapping(SourceConstructFlags.Field, 0)]
       public int TotalCount => TotalCountValue;
 
       /// <summary>The effective page size used for this page.</summary>
       [Description("The effective page size used for this result.")]
       [JsonPropertyName("limit")]
       [JsonPropertyOrder(1)]
+      [CompilationMapping(SourceConstructFlags.Field, 1)]
       public int Limit => LimitValue;
 
       /// <summary>The offset this page begins with.</summary>
       [Description("The effective offset this page starts at.")]
       [JsonPropertyName("offset")]
       [JsonPropertyOrder(2)]
+      [CompilationMapping(SourceConstructFlags.Field, 2)]
       public int Offset => OffsetValue;
 
       /// <summary>True if there are more items after this page.</summary>
       [Description("Whether more results are available beyond the current page.")]
       [JsonPropertyName("hasMore")]
       [JsonPropertyOrder(3)]
+      [CompilationMapping(SourceConstructFlags.Field, 3)]
       public bool HasMore => HasMoreValue;
 
       [DynamicDependency(

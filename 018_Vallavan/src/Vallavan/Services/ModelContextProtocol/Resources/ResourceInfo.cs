@@ -17,6 +17,7 @@ namespace Vallavan.Services.ModelContextProtocol.Resources
     /// </summary>
     [Serializable]
     [Description("Returned when a workspace-dependent resource is read before the symbol index is available.")]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ResourceNotReadyInfo : IEquatable<ResourceNotReadyInfo>, IStructuralEquatable, IComparable<ResourceNotReadyInfo>, IComparable, IStructuralComparable
     {
         internal McpData.ReadinessStatus readinessStatus;
@@ -31,6 +32,7 @@ namespace Vallavan.Services.ModelContextProtocol.Resources
         [Description("Readiness of the symbol index: 'loading' or 'failed'. The same value mcp://workspace/symbols/status reports.")]
         [JsonPropertyName("status")]
         [JsonPropertyOrder(0)]
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public McpData.ReadinessStatus Status
         {
             get { return readinessStatus; }
@@ -39,6 +41,7 @@ namespace Vallavan.Services.ModelContextProtocol.Resources
         [Description("Human-readable description of why the resource is not yet available.")]
         [JsonPropertyName("message")]
         [JsonPropertyOrder(1)]
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public string Message
         {
             get { return messageText; }
@@ -47,6 +50,7 @@ namespace Vallavan.Services.ModelContextProtocol.Resources
         [Description("Resource URI to poll for the authoritative status.")]
         [JsonPropertyName("pollResource")]
         [JsonPropertyOrder(2)]
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public string PollResource
         {
             get { return pollResourceUri; }
@@ -58,6 +62,7 @@ namespace Vallavan.Services.ModelContextProtocol.Resources
         [Description("Error detail. Present only when status is 'failed'.")]
         [JsonPropertyName("error")]
         [JsonPropertyOrder(3)]
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public FSharpOption<string> Error
         {
             get { return errorDetail; }
@@ -227,6 +232,7 @@ namespace Vallavan.Services.ModelContextProtocol.Resources
     /// </summary>
     [Serializable]
     [Description("Workspace diagnostics summary. Counts and flags only — read mcp://workspace/diagnostics/detail/{section} for details.")]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class DiagnosticsSummaryInfo : IEquatable<DiagnosticsSummaryInfo>, IStructuralEquatable, IComparable<DiagnosticsSummaryInfo>, IComparable, IStructuralComparable
     {
         internal int errorCount;
@@ -240,6 +246,7 @@ namespace Vallavan.Services.ModelContextProtocol.Resources
         [Description("Number of C/AL objects with parse errors.")]
         [JsonPropertyName("errorCount")]
         [JsonPropertyOrder(0)]
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public int ErrorCount
         {
             get { return errorCount; }
@@ -253,6 +260,7 @@ namespace Vallavan.Services.ModelContextProtocol.Resources
         [Description("Number of indexed C/AL objects, including the ones that failed to parse and the built-in tables counted in builtInObjectCount.")]
         [JsonPropertyName("objectCount")]
         [JsonPropertyOrder(1)]
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public int ObjectCount
         {
             get { return objectCount; }
@@ -261,6 +269,7 @@ namespace Vallavan.Services.ModelContextProtocol.Resources
         [Description("Number of objects that parsed successfully, including the built-in tables.")]
         [JsonPropertyName("parsedCount")]
         [JsonPropertyOrder(2)]
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public int ParsedCount
         {
             get { return parsedCount; }
@@ -269,6 +278,7 @@ namespace Vallavan.Services.ModelContextProtocol.Resources
         [Description("Number of objectCount's objects that are Prism's built-in system and virtual tables, such as 2000000026 Integer: no object file declares them, and they are indexed so references to them resolve. objectCount minus this is the number of objects the workspace declares.")]
         [JsonPropertyName("builtInObjectCount")]
         [JsonPropertyOrder(3)]
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public int BuiltInObjectCount
         {
             get { return builtInObjectCount; }
@@ -277,6 +287,7 @@ namespace Vallavan.Services.ModelContextProtocol.Resources
         [Description("Number of unresolved by-name object references.")]
         [JsonPropertyName("unresolvedReferenceCount")]
         [JsonPropertyOrder(4)]
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public int UnresolvedReferenceCount
         {
             get { return unresolvedReferenceCount; }
@@ -285,6 +296,7 @@ namespace Vallavan.Services.ModelContextProtocol.Resources
         [Description("True when any parse errors or unresolved references were detected.")]
         [JsonPropertyName("hasDiagnosticIssues")]
         [JsonPropertyOrder(5)]
+        [CompilationMapping(SourceConstructFlags.Field, 5)]
         public bool HasDiagnosticIssues
         {
             get { return hasDiagnosticIssues; }
@@ -296,6 +308,7 @@ namespace Vallavan.Services.ModelContextProtocol.Resources
         [Description("Available detail sections: 'errors', 'unresolved-references'.")]
         [JsonPropertyName("sections")]
         [JsonPropertyOrder(6)]
+        [CompilationMapping(SourceConstructFlags.Field, 6)]
         public FSharpList<string> Sections
         {
             get { return sectionNames; }

@@ -14,6 +14,7 @@ namespace Vallavan.Services.ModelContextProtocol.Resources;
 /// </summary>
 [Serializable]
 [Description("Returned when a resource URI parameter names nothing the server knows.")]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class ResourceNotFoundInfo : IEquatable<ResourceNotFoundInfo>, IStructuralEquatable, IComparable<ResourceNotFoundInfo>, IComparable, IStructuralComparable
 {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -31,6 +32,7 @@ public sealed class ResourceNotFoundInfo : IEquatable<ResourceNotFoundInfo>, ISt
     [Description("Always 'not_found'. Marks the document as a miss rather than an empty result.")]
     [JsonPropertyName("status")]
     [JsonPropertyOrder(0)]
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public string Status => status;
 
     /// <summary>
@@ -39,6 +41,7 @@ public sealed class ResourceNotFoundInfo : IEquatable<ResourceNotFoundInfo>, ISt
     [Description("What was not found, and where a valid value comes from.")]
     [JsonPropertyName("message")]
     [JsonPropertyOrder(1)]
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string Message => message;
 
     /// <summary>
@@ -47,6 +50,7 @@ public sealed class ResourceNotFoundInfo : IEquatable<ResourceNotFoundInfo>, ISt
     [Description("The values this URI parameter accepts. Present only when the set is fixed.")]
     [JsonPropertyName("validValues")]
     [JsonPropertyOrder(2)]
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FSharpOption<FSharpList<string>> ValidValues => validValues;
 
     /// <summary>

@@ -14,6 +14,7 @@ namespace Vallavan.Services.ModelContextProtocol.Resources;
 /// </summary>
 [Serializable]
 [Description("MCP Server Information")]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class ServerInformation : IEquatable<ServerInformation>, IStructuralEquatable, IComparable<ServerInformation>, IComparable, IStructuralComparable
 {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -45,14 +46,17 @@ public sealed class ServerInformation : IEquatable<ServerInformation>, IStructur
 
     [Description("Company name")]
     [JsonPropertyName("company")]
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public string Company => company;
 
     [Description("Product name")]
     [JsonPropertyName("product")]
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string Product => product;
 
     [Description("Product version")]
     [JsonPropertyName("version")]
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public string Version => version;
 
     /// <summary>
@@ -61,14 +65,17 @@ public sealed class ServerInformation : IEquatable<ServerInformation>, IStructur
     /// </summary>
     [Description("Canonical server version (same value as 'version'; preferred field name for new clients).")]
     [JsonPropertyName("serverVersion")]
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public string ServerVersion => serverVersion;
 
     [Description("Git commit SHA the server was built from. Empty string when the build did not stamp an InformationalVersion.")]
     [JsonPropertyName("gitSha")]
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public string GitSha => gitSha;
 
     [Description("Server-info payload schema version. Bumped when fields are added, renamed, or removed.")]
     [JsonPropertyName("schemaVersion")]
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public int SchemaVersion => schemaVersion;
 
     /// <summary>
@@ -76,10 +83,12 @@ public sealed class ServerInformation : IEquatable<ServerInformation>, IStructur
     /// </summary>
     [Description("MSIX publisher hash. Absent outside an MSIX install.")]
     [JsonPropertyName("publisherHash")]
+    [CompilationMapping(SourceConstructFlags.Field, 6)]
     public FSharpOption<string> PublisherHash => publisherHash;
 
     [Description("When the MCP server was built")]
     [JsonPropertyName("buildDateTimeUtc")]
+    [CompilationMapping(SourceConstructFlags.Field, 7)]
     public DateTime BuildDateTimeUtc => buildDateTimeUtc;
 
     /// <summary>
@@ -90,6 +99,7 @@ public sealed class ServerInformation : IEquatable<ServerInformation>, IStructur
     /// </summary>
     [Description("When the workspace metadata snapshot currently being served was taken, or 0001-01-01 when no snapshot has been loaded yet. Prism for C/AL analyses a static index of the code, so edits made after this time are not reflected in tool results; reload the workspace or restart the server to pick them up.")]
     [JsonPropertyName("workspaceSnapshotTimestamp")]
+    [CompilationMapping(SourceConstructFlags.Field, 8)]
     public DateTime WorkspaceSnapshotTimestamp => workspaceSnapshotTimestamp;
 
     /// <summary>

@@ -78,6 +78,7 @@ public static class CheckObjectSourceMcpData
     /// </summary>
     [Serializable]
     [Description("Request to validate C/AL source text and return parse diagnostics.")]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class Request : IEquatable<Request>,
         IStructuralEquatable, IComparable<Request>, IComparable, IStructuralComparable
     {
@@ -86,6 +87,7 @@ public static class CheckObjectSourceMcpData
         [JsonPropertyName("source")]
         [JsonPropertyOrder(0)]
         [Description("C/AL source text for a SINGLE object (e.g. 'OBJECT Table 123 Customer { ... }'). For multi-object files, validate each object separately.")]
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public string Source => sourceText;
 
         [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Request))]
@@ -126,6 +128,7 @@ public static class CheckObjectSourceMcpData
     /// </summary>
     [Serializable]
     [Description("Object descriptor parsed from the OBJECT header line.")]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ObjectDescriptorInfo : IEquatable<ObjectDescriptorInfo>,
         IStructuralEquatable, IComparable<ObjectDescriptorInfo>, IComparable, IStructuralComparable
     {
@@ -140,16 +143,19 @@ public static class CheckObjectSourceMcpData
         [JsonPropertyName("objectKind")]
         [JsonPropertyOrder(0)]
         [Description("Object kind (table, codeunit, page, ...).")]
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public McpData.McpObjectKind ObjectKind => objectKind;
 
         [JsonPropertyName("objectId")]
         [JsonPropertyOrder(1)]
         [Description("Numeric object ID, when the header uses a numeric ID.")]
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public FSharpOption<int> ObjectId => objectId;
 
         [JsonPropertyName("objectName")]
         [JsonPropertyOrder(2)]
         [Description("Object name from the header line.")]
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public string ObjectName => objectName;
 
         [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ObjectDescriptorInfo))]
@@ -212,6 +218,7 @@ public static class CheckObjectSourceMcpData
     /// </summary>
     [Serializable]
     [Description("A single parse diagnostic. The object parser aborts on the first error, so at most one is returned today.")]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class DiagnosticInfo : IEquatable<DiagnosticInfo>,
         IStructuralEquatable, IComparable<DiagnosticInfo>, IComparable, IStructuralComparable
     {
@@ -229,31 +236,37 @@ public static class CheckObjectSourceMcpData
         [JsonPropertyName("message")]
         [JsonPropertyOrder(0)]
         [Description("What the parser rejected. A syntax error names the unexpected token and the tokens the parser expected in its place.")]
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public string Message => message;
 
         [JsonPropertyName("absoluteOffset")]
         [JsonPropertyOrder(1)]
         [Description("0-based character offset into source of the token the parser rejected.")]
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public int AbsoluteOffset => absoluteOffset;
 
         [JsonPropertyName("line")]
         [JsonPropertyOrder(2)]
         [Description("0-based line of absoluteOffset.")]
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public int Line => line;
 
         [JsonPropertyName("column")]
         [JsonPropertyOrder(3)]
         [Description("0-based column of absoluteOffset within its line.")]
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public int Column => column;
 
         [JsonPropertyName("token")]
         [JsonPropertyOrder(4)]
         [Description("Source text of the token the parser rejected, up to its first line break. Empty when there is no such token, as at the end of the source.")]
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public string Token => token;
 
         [JsonPropertyName("near")]
         [JsonPropertyOrder(5)]
         [Description("Up to ~200 characters of source around the failure offset, for context.")]
+        [CompilationMapping(SourceConstructFlags.Field, 5)]
         public string Near => near;
 
         [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(DiagnosticInfo))]
@@ -356,6 +369,7 @@ public static class CheckObjectSourceMcpData
     /// </summary>
     [Serializable]
     [Description("Result of validating C/AL source text.")]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class CheckObjectSourceResult : IEquatable<CheckObjectSourceResult>,
         IStructuralEquatable, IComparable<CheckObjectSourceResult>, IComparable, IStructuralComparable
     {
@@ -371,16 +385,19 @@ public static class CheckObjectSourceMcpData
         [JsonPropertyName("valid")]
         [JsonPropertyOrder(0)]
         [Description("True when the source parsed successfully.")]
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public bool Valid => valid;
 
         [JsonPropertyName("objectDescriptor")]
         [JsonPropertyOrder(1)]
         [Description("Object descriptor from the OBJECT header line, if the header could be parsed.")]
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public FSharpOption<ObjectDescriptorInfo> ObjectDescriptor => objectDescriptor;
 
         [JsonPropertyName("diagnostics")]
         [JsonPropertyOrder(2)]
         [Description("Parse diagnostics. Empty when valid. At most one entry today (the parser aborts on the first error).")]
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public FSharpList<DiagnosticInfo> Diagnostics => diagnostics;
 
         [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(CheckObjectSourceResult))]

@@ -43,6 +43,7 @@ public static class ListResourcesMcpData
   /// </summary>
   [Serializable()]
   [Description ( "Result of listing all resources." )]
+  [CompilationMapping(SourceConstructFlags.RecordType)]
   public sealed class ListResourcesResult : IEquatable<ListResourcesMcpData.ListResourcesResult>, System.Collections.IStructuralEquatable, IComparable<ListResourcesMcpData.ListResourcesResult>, IComparable, System.Collections.IStructuralComparable
   {
     /// <summary>
@@ -51,6 +52,7 @@ public static class ListResourcesMcpData
     [JsonPropertyOrder ( 0 )]
     [JsonPropertyName ( "count" )]
     [Description ( "Total number of resources." )]
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public int Count
     {
       [System.Diagnostics.DebuggerNonUserCode]
@@ -67,6 +69,7 @@ public static class ListResourcesMcpData
     [JsonPropertyOrder ( 1 )]
     [JsonPropertyName ( "resources" )]
     [Description ( "All available resources with their metadata." )]
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public Microsoft.FSharp.Collections.FSharpList<ListResourcesMcpData.ResourceEntry> Resources
     {
       [System.Diagnostics.DebuggerNonUserCode]
@@ -153,6 +156,7 @@ public static class ListResourcesMcpData
   /// </summary>
   [Serializable()]
   [Description ( "A resource available from the MCP server." )]
+  [CompilationMapping(SourceConstructFlags.RecordType)]
   public sealed class ResourceEntry : IEquatable<ListResourcesMcpData.ResourceEntry>, System.Collections.IStructuralEquatable, IComparable<ListResourcesMcpData.ResourceEntry>, IComparable, System.Collections.IStructuralComparable
   {
     /// <summary>
@@ -161,6 +165,7 @@ public static class ListResourcesMcpData
     [JsonPropertyOrder ( 0 )]
     [JsonPropertyName ( "uri" )]
     [Description ( "MCP resource URI. Pass this to read_resource to fetch the content." )]
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public string Uri
     {
       [System.Diagnostics.DebuggerNonUserCode]
@@ -177,6 +182,7 @@ public static class ListResourcesMcpData
     [JsonPropertyOrder ( 1 )]
     [JsonPropertyName ( "name" )]
     [Description ( "Resource name (machine-readable identifier)." )]
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string Name
     {
       [System.Diagnostics.DebuggerNonUserCode]
@@ -190,6 +196,7 @@ public static class ListResourcesMcpData
     [JsonPropertyOrder ( 2 )]
     [JsonPropertyName ( "title" )]
     [Description ( "Human-readable resource title." )]
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public string Title
     {
       [System.Diagnostics.DebuggerNonUserCode]
@@ -203,6 +210,7 @@ public static class ListResourcesMcpData
     [JsonPropertyOrder ( 3 )]
     [JsonPropertyName ( "description" )]
     [Description ( "What the resource contains and when to use it." )]
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public string Description
     {
       [System.Diagnostics.DebuggerNonUserCode]
@@ -216,6 +224,7 @@ public static class ListResourcesMcpData
     [JsonPropertyOrder ( 4 )]
     [JsonPropertyName ( "mimeType" )]
     [Description ( "MIME type of the resource content (e.g., 'text/markdown', 'application/json')." )]
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public string MimeType
     {
       [System.Diagnostics.DebuggerNonUserCode]

@@ -27,6 +27,7 @@ namespace Vallavan.Services.ModelContextProtocol.Tools;
 
 [Serializable]
 [Description("Qualitative feedback about a Prism MCP tool, resource, or the server overall.")]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class SubmitMcpFeedbackRequest : IEquatable<SubmitMcpFeedbackRequest>, IStructuralEquatable, IComparable<SubmitMcpFeedbackRequest>, IComparable, IStructuralComparable {
   internal McpFeedbackSubjectKind subjectKind;
   internal string subjectName;
@@ -47,42 +48,55 @@ public sealed class SubmitMcpFeedbackRequest : IEquatable<SubmitMcpFeedbackReque
   internal FSharpOption<string> email;
 
   [Description("What the feedback is about."), JsonPropertyName("subjectKind")]
+  [CompilationMapping(SourceConstructFlags.Field, 0)]
   public McpFeedbackSubjectKind SubjectKind => subjectKind;
 
   [Description("Name of the tool or resource the feedback is about. For 'server', any short label."), JsonPropertyName("subjectName")]
+  [CompilationMapping(SourceConstructFlags.Field, 1)]
   public string SubjectName => subjectName;
 
   [Description("Outcome of the agent's attempt."), JsonPropertyName("outcome")]
+  [CompilationMapping(SourceConstructFlags.Field, 2)]
   public McpFeedbackOutcome Outcome => outcome;
 
   [Description("One short sentence describing what the user was trying to accomplish."), JsonPropertyName("intent")]
+  [CompilationMapping(SourceConstructFlags.Field, 3)]
   public string Intent => intent;
 
   [Description("Free-text qualitative feedback. What worked, what didn't, what would help."), JsonPropertyName("comment")]
+  [CompilationMapping(SourceConstructFlags.Field, 4)]
   public string Comment => comment;
 
   [Description("Optional 1–5 star rating."), JsonPropertyName("rating")]
+  [CompilationMapping(SourceConstructFlags.Field, 5)]
   public FSharpOption<int> Rating => rating;
 
   [Description("Quality of the tool/resource description that drove tool selection. Optional."), JsonPropertyName("toolDescriptionClarity")]
+  [CompilationMapping(SourceConstructFlags.Field, 6)]
   public FSharpOption<McpFeedbackDescriptionClarity> ToolDescriptionClarity => toolDescriptionClarity;
 
   [Description("Host application running the agent (e.g. 'Visual Studio Code Copilot Chat', 'Claude Desktop'). Optional."), JsonPropertyName("host")]
+  [CompilationMapping(SourceConstructFlags.Field, 7)]
   public FSharpOption<string> Host => host;
 
   [Description("Model identifier the agent is using (e.g. 'claude-opus-4.7', 'gpt-5'). Optional."), JsonPropertyName("model")]
+  [CompilationMapping(SourceConstructFlags.Field, 8)]
   public FSharpOption<string> Model => model;
 
   [Description("C/AL platform version. Optional."), JsonPropertyName("calPlatformVersion")]
+  [CompilationMapping(SourceConstructFlags.Field, 9)]
   public FSharpOption<string> CalPlatformVersion => calPlatformVersion;
 
   [Description("Project type the agent is working in. Optional."), JsonPropertyName("extensionTarget")]
+  [CompilationMapping(SourceConstructFlags.Field, 10)]
   public FSharpOption<McpFeedbackExtensionTarget> ExtensionTarget => extensionTarget;
 
   [Description("Optional invocation context (arguments, returned JSON, error text)."), JsonPropertyName("context")]
+  [CompilationMapping(SourceConstructFlags.Field, 11)]
   public FSharpOption<string> Context => context;
 
   [Description("Optional sender email for follow-up."), JsonPropertyName("email")]
+  [CompilationMapping(SourceConstructFlags.Field, 12)]
   public FSharpOption<string> Email => email;
 
   public SubmitMcpFeedbackRequest(

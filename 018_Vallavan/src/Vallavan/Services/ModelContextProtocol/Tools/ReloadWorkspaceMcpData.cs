@@ -71,6 +71,7 @@ public static class ReloadWorkspaceMcpData
 
     [Serializable]
     [Description("Request to reload the workspace. All fields are optional; pass an empty object ({}) to reload with no extra metadata.")]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class Request : IEquatable<Request>, IStructuralEquatable, IComparable<Request>, IComparable, IStructuralComparable
     {
         /// <summary>
@@ -82,6 +83,7 @@ public static class ReloadWorkspaceMcpData
         [Description("Optional: free-form reason for the reload (e.g. 'user edited Customer.txt'). Logged locally for diagnostics; has no effect on behaviour.")]
         [JsonPropertyName("reason")]
         [JsonPropertyOrder(0)]
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public FSharpOption<string> Reason => reason;
 
         public Request(FSharpOption<string> reason)
@@ -142,6 +144,7 @@ public static class ReloadWorkspaceMcpData
 
     [Serializable]
     [Description("Object count for a single C/AL object kind.")]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ObjectKindCount : IEquatable<ObjectKindCount>, IStructuralEquatable, IComparable<ObjectKindCount>, IComparable, IStructuralComparable
     {
         internal McpObjectKind objectKind;
@@ -150,11 +153,13 @@ public static class ReloadWorkspaceMcpData
         [Description("C/AL object kind (e.g. Table, Page, Codeunit).")]
         [JsonPropertyName("objectKind")]
         [JsonPropertyOrder(0)]
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public McpObjectKind ObjectKind => objectKind;
 
         [Description("Number of objects of this kind.")]
         [JsonPropertyName("count")]
         [JsonPropertyOrder(1)]
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public int Count => count;
 
         public ObjectKindCount(McpObjectKind objectKind, int count)
@@ -221,6 +226,7 @@ public static class ReloadWorkspaceMcpData
 
     [Serializable]
     [Description("Metrics diff between the previous and current workspace snapshots.")]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class DiffMetrics : IEquatable<DiffMetrics>, IStructuralEquatable, IComparable<DiffMetrics>, IComparable, IStructuralComparable
     {
         internal int objectsDelta;
@@ -233,11 +239,13 @@ public static class ReloadWorkspaceMcpData
         [Description("Change in total object count (current - previous).")]
         [JsonPropertyName("objectsDelta")]
         [JsonPropertyOrder(0)]
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public int ObjectsDelta => objectsDelta;
 
         [Description("Per-kind object count deltas (current - previous). Only kinds with a non-zero delta are included.")]
         [JsonPropertyName("objectsDeltaByKind")]
         [JsonPropertyOrder(1)]
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public FSharpList<ObjectKindCount> ObjectsDeltaByKind => objectsDeltaByKind;
 
         public DiffMetrics(int objectsDelta, FSharpList<ObjectKindCount> objectsDeltaByKind)
@@ -300,6 +308,7 @@ public static class ReloadWorkspaceMcpData
 
     [Serializable]
     [Description("Result of a workspace reload operation.")]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ReloadResult : IEquatable<ReloadResult>, IStructuralEquatable, IComparable<ReloadResult>, IComparable, IStructuralComparable
     {
         internal int objectCount;
@@ -321,21 +330,25 @@ public static class ReloadWorkspaceMcpData
         [Description("Number of parsed C/AL objects in the reloaded workspace, including the built-in tables counted in builtInObjectCount.")]
         [JsonPropertyName("objectCount")]
         [JsonPropertyOrder(0)]
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public int ObjectCount => objectCount;
 
         [Description("Number of objectCount's objects that are Prism's built-in system and virtual tables, such as 2000000026 Integer: no object file declares them, and they are indexed so references to them resolve. objectCount minus this is the number of objects the workspace declares.")]
         [JsonPropertyName("builtInObjectCount")]
         [JsonPropertyOrder(1)]
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public int BuiltInObjectCount => builtInObjectCount2;
 
         [Description("Per-kind object counts in the reloaded workspace. Only kinds with count > 0 are included. The table count includes the built-in tables.")]
         [JsonPropertyName("objectCountByKind")]
         [JsonPropertyOrder(2)]
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public FSharpList<ObjectKindCount> ObjectCountByKind => objectCountByKind;
 
         [Description("Metrics diff between the previous and current workspace snapshots. Null when no previous snapshot exists (first load).")]
         [JsonPropertyName("diff")]
         [JsonPropertyOrder(3)]
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public FSharpOption<DiffMetrics> Diff => diff;
 
         public ReloadResult(int objectCount, int builtInObjectCount, FSharpList<ObjectKindCount> objectCountByKind, FSharpOption<DiffMetrics> diff)

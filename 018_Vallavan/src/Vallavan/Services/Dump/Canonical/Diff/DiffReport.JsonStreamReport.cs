@@ -30,6 +30,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
         /// </summary>
         [Serializable]
         [CLIMutable] // Needed for JSON deserialization
+        [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class JsonStreamReport : IEquatable<JsonStreamReport>, IComparable<JsonStreamReport>, IComparable, IStructuralEquatable, IStructuralComparable
         {
             /// <summary>
@@ -42,6 +43,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
             internal int removedCount;
             internal int changedCount;
             internal JsonRecordChange[] recordItems;
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             public string relativePath
             {
                 [DebuggerNonUserCode]
@@ -55,6 +57,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                     pathValue=value;
                 }
             }
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
             public bool headerConsistent
             {
                 [DebuggerNonUserCode]
@@ -68,6 +71,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                     consistentHeader=value;
                 }
             }
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
             public int added
             {
                 [DebuggerNonUserCode]
@@ -81,6 +85,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                     addedCount=value;
                 }
             }
+            [CompilationMapping(SourceConstructFlags.Field, 3)]
             public int removed
             {
                 [DebuggerNonUserCode]
@@ -94,6 +99,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                     removedCount=value;
                 }
             }
+            [CompilationMapping(SourceConstructFlags.Field, 4)]
             public int changed
             {
                 [DebuggerNonUserCode]
@@ -107,6 +113,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                     changedCount=value;
                 }
             }
+            [CompilationMapping(SourceConstructFlags.Field, 5)]
             public JsonRecordChange[] records
             {
                 [DebuggerNonUserCode]
@@ -296,6 +303,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
         /// </summary>
         [Serializable]
         [CLIMutable] // Needed for JSON deserialization
+        [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class JsonProvenanceInputDelta : IEquatable<JsonProvenanceInputDelta>, IComparable<JsonProvenanceInputDelta>, IComparable, IStructuralEquatable, IStructuralComparable
         {
             internal string relPathValue;
@@ -306,6 +314,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
             internal string afterLogicalShaValue;
             internal string beforeKindValue;
             internal string afterKindValue;
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             public string relPath
             {
                 [DebuggerNonUserCode]
@@ -319,6 +328,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                     relPathValue=value;
                 }
             }
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
             public string kind
             {
                 [DebuggerNonUserCode]
@@ -332,6 +342,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                     kindValue=value;
                 }
             }
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
             public string beforeFileSha
             {
                 [DebuggerNonUserCode]
@@ -345,6 +356,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                     beforeFileShaValue=value;
                 }
             }
+            [CompilationMapping(SourceConstructFlags.Field, 3)]
             public string afterFileSha
             {
                 [DebuggerNonUserCode]
@@ -358,6 +370,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                     afterFileShaValue=value;
                 }
             }
+            [CompilationMapping(SourceConstructFlags.Field, 4)]
             public string beforeLogicalSha
             {
                 [DebuggerNonUserCode]
@@ -371,6 +384,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                     beforeLogicalShaValue=value;
                 }
             }
+            [CompilationMapping(SourceConstructFlags.Field, 5)]
             public string afterLogicalSha
             {
                 [DebuggerNonUserCode]
@@ -384,6 +398,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                     afterLogicalShaValue=value;
                 }
             }
+            [CompilationMapping(SourceConstructFlags.Field, 6)]
             public string beforeKind
             {
                 [DebuggerNonUserCode]
@@ -397,6 +412,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                     beforeKindValue=value;
                 }
             }
+            [CompilationMapping(SourceConstructFlags.Field, 7)]
             public string afterKind
             {
                 [DebuggerNonUserCode]
@@ -594,6 +610,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
 
         [Serializable]
         [CLIMutable] // Needed for JSON deserialization
+        [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed partial class JsonProvenanceScalarDelta : IEquatable<JsonProvenanceScalarDelta>, IComparable<JsonProvenanceScalarDelta>, IComparable, IStructuralEquatable, IStructuralComparable
         {
             internal string fieldText;
@@ -603,6 +620,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
             /// The field name is a C# keyword, so the verbatim @ keeps the JSON property name
             /// field.
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             public string @field
             {
                 [DebuggerNonUserCode]
@@ -616,6 +634,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                     fieldText=value;
                 }
             }
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
             public string before
             {
                 [DebuggerNonUserCode]
@@ -629,6 +648,7 @@ namespace Vallavan.Services.Dump.Canonical.Diff
                     before2=value;
                 }
             }
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
             public string after
             {
                 [DebuggerNonUserCode]

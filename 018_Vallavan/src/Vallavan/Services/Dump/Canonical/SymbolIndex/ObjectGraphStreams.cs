@@ -103,6 +103,7 @@ namespace Vallavan.Services.Dump.Canonical.SymbolIndex {
         /// JSONL line for one dependency edge between graph objects.
         /// </summary>
         [Serializable]
+        [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class ObjectGraphEdgeRecord
             : IEquatable<ObjectGraphEdgeRecord>, IStructuralEquatable, IComparable<ObjectGraphEdgeRecord>, IComparable, IStructuralComparable
         {
@@ -148,30 +149,35 @@ namespace Vallavan.Services.Dump.Canonical.SymbolIndex {
                 JsonPropertyName("sourceObjectKey"),
                 JsonPropertyOrder(0)
             ]
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             public string SourceObjectKey => this.sourceObjectKey;
 
             [
                 JsonPropertyName("dependencyKind"),
                 JsonPropertyOrder(1)
             ]
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
             public string DependencyKind => this.dependencyKind;
 
             [
                 JsonPropertyName("targetKind"),
                 JsonPropertyOrder(2)
             ]
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
             public string TargetKind => this.targetKind;
 
             [
                 JsonPropertyName("targetObjectKey"),
                 JsonPropertyOrder(3)
             ]
+            [CompilationMapping(SourceConstructFlags.Field, 3)]
             public string TargetObjectKey => this.targetObjectKey;
 
             [
                 JsonPropertyName("targetRefKey"),
                 JsonPropertyOrder(4)
             ]
+            [CompilationMapping(SourceConstructFlags.Field, 4)]
             public string TargetRefKey => this.targetRefKey;
 
             public override string ToString()
@@ -269,6 +275,7 @@ namespace Vallavan.Services.Dump.Canonical.SymbolIndex {
         /// Dump result with edge stream only.
         /// </summary>
         [Serializable]
+        [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class ObjectGraphDumpResult : IEquatable<ObjectGraphDumpResult>, IStructuralEquatable
         {
             /// <summary>
@@ -288,6 +295,7 @@ namespace Vallavan.Services.Dump.Canonical.SymbolIndex {
                 this.streams = streams;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             public IReadOnlyDictionary<string, (int recordCount, string path)> Streams => this.streams;
 
             public override string ToString()
