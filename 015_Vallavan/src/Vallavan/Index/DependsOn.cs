@@ -32,8 +32,7 @@ public struct DependsOn :
     internal object __DebugDisplay() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<DependsOn, string>>(new PrintfFormat<FSharpFunc<DependsOn, string>, Unit, string, string, string>("%+0.8A")).Invoke(
         this);
 
-    public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<DependsOn, string>>(new PrintfFormat<FSharpFunc<DependsOn, string>, Unit, string, string, DependsOn>("%+A")).Invoke(
-        this);
+    public override string ToString() => "Empty";
 
     /// <summary>
     /// All instances rank as equal, and ordering always returns 0.
@@ -84,6 +83,7 @@ public struct DependsOn :
 /// </summary>
 [Serializable]
 [DebuggerDisplay("{DependencyType} @ {Field}")]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public readonly struct FieldDependency :
     IEquatable<FieldDependency>
 {
@@ -93,8 +93,10 @@ public readonly struct FieldDependency :
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly string fieldName;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public ObjectDependencyType DependencyType { [DebuggerNonUserCode] get => dependencyType; }
     
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string Field { [DebuggerNonUserCode] get => fieldName; }
 
     public FieldDependency(

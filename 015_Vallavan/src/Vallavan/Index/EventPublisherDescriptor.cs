@@ -14,6 +14,7 @@ namespace Vallavan.Index;
 [Serializable]
 [RequireQualifiedAccess]
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public abstract class EventPublisherDescriptor : IEquatable<EventPublisherDescriptor>, System.IComparable<EventPublisherDescriptor>, System.IComparable, IStructuralEquatable, IStructuralComparable
 {
     /// <summary>

@@ -12,6 +12,7 @@ namespace Vallavan.Index;
 /// and flag are interchangeable as keys.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public abstract class TemporaryRecordSafeGuardEventSubscriberGeneratorOption : IEquatable<TemporaryRecordSafeGuardEventSubscriberGeneratorOption>, IStructuralEquatable, IComparable<TemporaryRecordSafeGuardEventSubscriberGeneratorOption>, IComparable, IStructuralComparable
 {
     /// <summary>
@@ -22,8 +23,10 @@ public abstract class TemporaryRecordSafeGuardEventSubscriberGeneratorOption : I
     {
     }
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
     public static TemporaryRecordSafeGuardEventSubscriberGeneratorOption NewTemporary(bool _linkToDocs) => new Temporary(_linkToDocs);
     public bool IsTemporary => this is Temporary;
+    [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
     public static TemporaryRecordSafeGuardEventSubscriberGeneratorOption NewPersistent(bool _linkToDocs) => new Persistent(_linkToDocs);
     public bool IsPersistent => this is Persistent;
     /// <summary>
@@ -117,6 +120,7 @@ public abstract class TemporaryRecordSafeGuardEventSubscriberGeneratorOption : I
             this._linkToDocs = _linkToDocs;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
         public bool linkToDocs => _linkToDocs;
     }
 
@@ -130,6 +134,7 @@ public abstract class TemporaryRecordSafeGuardEventSubscriberGeneratorOption : I
             this._linkToDocs = _linkToDocs;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
         public bool linkToDocs => _linkToDocs;
     }
 }
@@ -138,6 +143,7 @@ public abstract class TemporaryRecordSafeGuardEventSubscriberGeneratorOption : I
 /// read-only, but nothing here checks them for null.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class EventSubscriber
 {
     internal int objectId;
@@ -149,14 +155,23 @@ public sealed class EventSubscriber
     internal bool skipPermission;
     internal FSharpOption<bool> senderFlag;
     internal FSharpOption<TemporaryRecordSafeGuardEventSubscriberGeneratorOption> recordGuard;
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public int Object => objectId;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string SubscriberPrefix => prefixText;
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public string EventName => eventTitle;
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpOption<string> ElementName => elementLabel;
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public FSharpList<ParameterDeclarationMeta> Parameters => paramList;
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public bool SkipOnMissingLicense => skipLicense;
+    [CompilationMapping(SourceConstructFlags.Field, 6)]
     public bool SkipOnMissingPermission => skipPermission;
+    [CompilationMapping(SourceConstructFlags.Field, 7)]
     public FSharpOption<bool> IncludeSender => senderFlag;
+    [CompilationMapping(SourceConstructFlags.Field, 8)]
     public FSharpOption<TemporaryRecordSafeGuardEventSubscriberGeneratorOption> TemporaryRecordSafeguard => recordGuard;
     /// <summary>
     /// The options for element name, sender flag and safeguard use the FSharpOption convention,

@@ -12,6 +12,7 @@ using System.Diagnostics;
 /// <typeparam name="c">The tag type of the index</typeparam>
 [Serializable]
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public abstract class ReportDataItemParentRef<c> : IEquatable<ReportDataItemParentRef<c>>, System.Collections.IStructuralEquatable
 {
     /// <summary>
@@ -36,7 +37,7 @@ public abstract class ReportDataItemParentRef<c> : IEquatable<ReportDataItemPare
     /// <summary>
     /// Represents a data item's parent that is not valid.
     /// </summary>
-    public static ReportDataItemParentRef<c> None => _unique_None;
+    public static ReportDataItemParentRef<c> None { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get => _unique_None; }
 
     /// <summary>
     /// Returns true when `_` is `ReportDataItemParentRef.None`.
@@ -46,7 +47,7 @@ public abstract class ReportDataItemParentRef<c> : IEquatable<ReportDataItemPare
     /// <summary>
     /// Represents a data item's parent that is an object.
     /// </summary>
-    public static ReportDataItemParentRef<c> Object => _unique_Object;
+    public static ReportDataItemParentRef<c> Object { [CompilationMapping(SourceConstructFlags.UnionCase, 1)] get => _unique_Object; }
 
     /// <summary>
     /// Returns true when `_` is `ReportDataItemParentRef.Object`.
@@ -56,6 +57,7 @@ public abstract class ReportDataItemParentRef<c> : IEquatable<ReportDataItemPare
     /// <summary>
     /// Represents a data item's parent that is a data item.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
     public static ReportDataItemParentRef<c> NewDataItem(ReportDataItemIndexNode<c> item) =>
         new DataItem(item);
 
@@ -260,6 +262,7 @@ public abstract class ReportDataItemParentRef<c> : IEquatable<ReportDataItemPare
         /// <summary>
         /// The contained data item.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
         public ReportDataItemIndexNode<c> Item => item;
 
         /// <summary>

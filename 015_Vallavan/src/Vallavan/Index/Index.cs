@@ -17,6 +17,7 @@ using Vallavan.Syntax;
 /// </summary>
 [Serializable]
 [DebuggerDisplay ("{Source}==>{Target}")]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class NamespaceDependency : IEquatable<NamespaceDependency>, IStructuralEquatable
 {
     /// <summary>
@@ -32,8 +33,10 @@ public sealed class NamespaceDependency : IEquatable<NamespaceDependency>, IStru
         this.targetNamespace = target;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public NamespaceName Source => this.sourceNamespace;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public NamespaceName Target => this.targetNamespace;
 
     /// <summary>
@@ -98,6 +101,7 @@ public sealed class NamespaceDependencyGraphBuilder
 }
 
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class NamespaceDependencyGraph : IEquatable<NamespaceDependencyGraph>, IStructuralEquatable
 {
     internal FrozenSet<NamespaceName> namespaceSet;
@@ -117,12 +121,16 @@ public sealed class NamespaceDependencyGraph : IEquatable<NamespaceDependencyGra
         this.usageMap = usages;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FrozenSet<NamespaceName> Namespaces => this.namespaceSet;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FrozenDictionary<NamespaceName, FrozenSet<NamespaceName>> Subnamespaces => this.subnamespaceMap;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FrozenDictionary<NamespaceName, FrozenSet<NamespaceName>> Usings => this.usingMap;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FrozenDictionary<NamespaceName, FrozenSet<NamespaceName>> Usages => this.usageMap;
 
     public override string ToString () =>

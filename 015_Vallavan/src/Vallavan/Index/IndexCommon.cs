@@ -13,16 +13,20 @@ namespace Vallavan.Index {
 /// Holds the common data required to build an object's index.
 /// </summary>
 [Serializable]
+[global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
 public sealed class ObjectSymbolIndexOptions
 {
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
     public AlObject SourceObject { get; }
 
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
     public SymbolContext Context { get; }
 
     /// <summary>
     /// A predicate that decides, for each ContainerLevel, whether that level takes part in building
     /// this object's index.
     /// </summary>
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2)]
     public Microsoft.FSharp.Core.FSharpFunc<ContainerLevel, bool> AcceptContainerLevel { get; }
 
     internal AlObject sourceObject => SourceObject;

@@ -13,6 +13,7 @@ namespace Vallavan.Index;
 /// </summary>
 [Serializable]
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
+[CompilationMapping(SourceConstructFlags.SumType)]
 internal abstract class ModuleLanguageTranslationIndexAgentMessage : IEquatable<ModuleLanguageTranslationIndexAgentMessage>, IStructuralEquatable
 {
     /// <summary>
@@ -22,6 +23,7 @@ internal abstract class ModuleLanguageTranslationIndexAgentMessage : IEquatable<
     {
     }
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
     internal static ModuleLanguageTranslationIndexAgentMessage NewCreate(FSharpAsyncReplyChannel<Unit> item) => new Create(item);
 
     internal bool IsCreate => this is Create;
@@ -30,10 +32,12 @@ internal abstract class ModuleLanguageTranslationIndexAgentMessage : IEquatable<
     /// item1 replies to the caller that asked for the build. item2 holds the finished entries keyed
     /// by string.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
     internal static ModuleLanguageTranslationIndexAgentMessage NewCreateCompleted(FSharpAsyncReplyChannel<Unit> item1, IReadOnlyDictionary<string, ApplicableTranslationUnit> item2) => new CreateCompleted(item1, item2);
 
     internal bool IsCreateCompleted => this is CreateCompleted;
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
     internal static ModuleLanguageTranslationIndexAgentMessage NewDestroy(FSharpAsyncReplyChannel<Unit> item) => new Destroy(item);
 
     internal bool IsDestroy => this is Destroy;
@@ -337,6 +341,7 @@ internal abstract class ModuleLanguageTranslationIndexAgentMessage : IEquatable<
             this.item = item;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
         internal FSharpAsyncReplyChannel<Unit> Item => item;
     }
 
@@ -353,8 +358,10 @@ internal abstract class ModuleLanguageTranslationIndexAgentMessage : IEquatable<
             this.item2 = item2;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
         internal FSharpAsyncReplyChannel<Unit> Item1 => item1;
 
+        [CompilationMapping(SourceConstructFlags.Field, 1, 1)]
         internal IReadOnlyDictionary<string, ApplicableTranslationUnit> Item2 => item2;
     }
 
@@ -368,6 +375,7 @@ internal abstract class ModuleLanguageTranslationIndexAgentMessage : IEquatable<
             this.item = item;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
         internal FSharpAsyncReplyChannel<Unit> Item => item;
     }
 }

@@ -9,6 +9,7 @@ namespace Vallavan.Index;
 /// Ties one source object to the analysis context and the builder that derives further contexts
 /// from it.
 /// </summary>
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class ObjectSnapshotIndexOptions<c>
 {
     /// <summary>
@@ -28,8 +29,11 @@ public sealed class ObjectSnapshotIndexOptions<c>
         this.contextBuilder = contextBuilder;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public AlObject SourceObject => sourceObject;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public c Context => context;
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public SyntaxFolder<c> ContextBuilder => contextBuilder;
 
     /// <summary>

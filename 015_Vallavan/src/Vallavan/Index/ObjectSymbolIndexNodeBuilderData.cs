@@ -14,6 +14,7 @@ namespace Vallavan.Index;
 
 // SCOPE: Structure which holds all symbols declared in the object to be indexed
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class ObjectSymbolIndexNodeBuilderData
 {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -83,6 +84,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public FSharpOption<RequestPageIndexNode<SymbolContext>> RequestPageNode;
     // Gets the PropertyMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public Dictionary<string, PropertyIndexNode<SymbolContext>> PropertyMap
     {
         get
@@ -92,6 +94,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets or sets the IsTableTypeTemporary of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public bool IsTableTypeTemporary
     {
         get
@@ -105,6 +108,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets or sets the ObsoleteState of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FSharpOption<ObsoleteState> ObsoleteState
     {
         get
@@ -118,6 +122,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets or sets the CodeunitSubtype of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpOption<CodeunitSubtype> CodeunitSubtype
     {
         get
@@ -131,6 +136,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the TriggerMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public Dictionary<string, TriggerIndexNode<SymbolContext>> TriggerMap
     {
         get
@@ -140,6 +146,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the FieldMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public Dictionary<string, FieldIndexNode<SymbolContext>> FieldMap
     {
         get
@@ -149,6 +156,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the FieldsByIndex of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 6)]
     public Dictionary<int, FieldIndexNode<SymbolContext>> FieldsByIndex
     {
         get
@@ -158,6 +166,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets or sets the FirstField of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 7)]
     public FSharpOption<FieldIndexNode<SymbolContext>> FirstField
     {
         get
@@ -171,6 +180,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the FieldModificationMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 8)]
     public Dictionary<string, FieldModificationIndexNode<SymbolContext>> FieldModificationMap
     {
         get
@@ -180,6 +190,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the KeyMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 9)]
     public Dictionary<string, KeyIndexNode<SymbolContext>> KeyMap
     {
         get
@@ -189,6 +200,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets or sets the FirstKey of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 10)]
     public FSharpOption<KeyIndexNode<SymbolContext>> FirstKey
     {
         get
@@ -202,6 +214,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the FieldGroupMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 11)]
     public Dictionary<string, FieldGroupIndexNode<SymbolContext>> FieldGroupMap
     {
         get
@@ -211,6 +224,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the EnumValueMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 12)]
     public Dictionary<string, EnumValueIndexNode<SymbolContext>> EnumValueMap
     {
         get
@@ -220,6 +234,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the DotNetTypeMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 13)]
     public Dictionary<string, DotNetTypeIndexNode<SymbolContext>> DotNetTypeMap
     {
         get
@@ -229,6 +244,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the ProcedureMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 14)]
     public IMultiMap<string, ProcedureIndexNode<SymbolContext>> ProcedureMap
     {
         get
@@ -238,6 +254,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the PageControlsByName of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 15)]
     public IMultiMap<string, PageControlIndexNode<SymbolContext>> PageControlsByName
     {
         get
@@ -247,6 +264,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the PageActionsByName of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 16)]
     public IMultiMap<string, PageActionIndexNode<SymbolContext>> PageActionsByName
     {
         get
@@ -256,6 +274,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the PageViewsByName of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 17)]
     public IMultiMap<string, PageViewIndexNode<SymbolContext>> PageViewsByName
     {
         get
@@ -265,6 +284,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the ControlChanges of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 18)]
     public List<PageControlChangeIndexNode<SymbolContext>> ControlChanges
     {
         get
@@ -274,6 +294,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the ActionChanges of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 19)]
     public List<PageActionChangeIndexNode<SymbolContext>> ActionChanges
     {
         get
@@ -283,6 +304,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the ViewChanges of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 20)]
     public List<PageViewChangeIndexNode<SymbolContext>> ViewChanges
     {
         get
@@ -292,6 +314,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the ReportDataItemMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 21)]
     public Dictionary<string, ReportDataItemIndexNode<SymbolContext>> ReportDataItemMap
     {
         get
@@ -301,6 +324,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the ReportColumnMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 22)]
     public Dictionary<string, ReportColumnIndexNode<SymbolContext>> ReportColumnMap
     {
         get
@@ -310,6 +334,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the QueryDataItemMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 23)]
     public Dictionary<string, QueryDataItemIndexNode<SymbolContext>> QueryDataItemMap
     {
         get
@@ -319,6 +344,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the QueryColumnMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 24)]
     public Dictionary<string, QueryColumnIndexNode<SymbolContext>> QueryColumnMap
     {
         get
@@ -328,6 +354,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the QueryFilterMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 25)]
     public Dictionary<string, QueryFilterIndexNode<SymbolContext>> QueryFilterMap
     {
         get
@@ -337,6 +364,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the XmlPortTableElementMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 26)]
     public Dictionary<string, XmlPortTableElementIndexNode<SymbolContext>> XmlPortTableElementMap
     {
         get
@@ -346,6 +374,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the XmlPortTextElementMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 27)]
     public Dictionary<string, XmlPortTextElementIndexNode<SymbolContext>> XmlPortTextElementMap
     {
         get
@@ -355,6 +384,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the XmlPortTextAttributeMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 28)]
     public Dictionary<string, XmlPortTextAttributeIndexNode<SymbolContext>> XmlPortTextAttributeMap
     {
         get
@@ -364,6 +394,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the XmlPortFieldElementMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 29)]
     public Dictionary<string, XmlPortFieldElementIndexNode<SymbolContext>> XmlPortFieldElementMap
     {
         get
@@ -373,6 +404,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the XmlPortFieldAttributeMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 30)]
     public Dictionary<string, XmlPortFieldAttributeIndexNode<SymbolContext>> XmlPortFieldAttributeMap
     {
         get
@@ -382,6 +414,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets the ProtectedVariableMap of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 31)]
     public Dictionary<string, VariableIndexNode<SymbolContext>> ProtectedVariableMap
     {
         get
@@ -391,6 +424,7 @@ public sealed class ObjectSymbolIndexNodeBuilderData
     }
 
     // Gets or sets the RequestPage of this FSharpRecord.
+    [CompilationMapping(SourceConstructFlags.Field, 32)]
     public FSharpOption<RequestPageIndexNode<SymbolContext>> RequestPage
     {
         get

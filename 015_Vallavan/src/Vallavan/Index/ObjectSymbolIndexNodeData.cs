@@ -14,6 +14,7 @@ namespace Vallavan.Index;
 /// shape.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class ObjectSymbolIndexNodeData
 {
 	/// <summary>
@@ -160,6 +161,7 @@ public sealed class ObjectSymbolIndexNodeData
 	/// This is a plain stored flag with no link to any property in propertyMap, so the two can
 	/// disagree if the builder sets them differently.
 	/// </summary>
+	[CompilationMapping(SourceConstructFlags.Field, 0)]
 	public bool IsTableTypeTemporary
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -169,6 +171,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 1)]
 	public FSharpOption<ObsoleteState> ObsoleteState
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -178,6 +181,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 2)]
 	public FSharpOption<CodeunitSubtype> CodeunitSubtype
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -187,6 +191,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 3)]
 	public FrozenDictionary<string, TriggerIndexNode<SymbolContext>> TriggerMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -196,6 +201,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 4)]
 	public FrozenDictionary<string, FieldIndexNode<SymbolContext>> FieldMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -205,6 +211,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 5)]
 	public FrozenDictionary<int, FieldIndexNode<SymbolContext>> FieldsByIndex
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -214,6 +221,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 6)]
 	public FrozenDictionary<string, FieldModificationIndexNode<SymbolContext>> FieldModificationMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -223,6 +231,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 7)]
 	public FrozenDictionary<string, KeyIndexNode<SymbolContext>> KeyMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -232,6 +241,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 8)]
 	public ImmutableArray<string> PrimaryKeyFields
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -241,6 +251,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 9)]
 	public FrozenDictionary<string, FieldGroupIndexNode<SymbolContext>> FieldGroupMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -250,6 +261,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 10)]
 	public FrozenDictionary<string, EnumValueIndexNode<SymbolContext>> EnumValueMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -259,6 +271,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 11)]
 	public FrozenDictionary<string, DotNetTypeIndexNode<SymbolContext>> DotNetTypeMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -268,6 +281,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 12)]
 	public FrozenDictionary<string, ImmutableArray<ProcedureIndexNode<SymbolContext>>> ProcedureMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -277,6 +291,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 13)]
 	public FrozenDictionary<string, ImmutableArray<PageControlIndexNode<SymbolContext>>> PageControlsByName
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -286,6 +301,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 14)]
 	public FrozenDictionary<string, ImmutableArray<PageActionIndexNode<SymbolContext>>> PageActionsByName
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -295,6 +311,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 15)]
 	public FrozenDictionary<string, ImmutableArray<PageViewIndexNode<SymbolContext>>> PageViewsByName
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -304,6 +321,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 16)]
 	public ImmutableArray<PageControlChangeIndexNode<SymbolContext>> ControlChanges
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -313,6 +331,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 17)]
 	public ImmutableArray<PageActionChangeIndexNode<SymbolContext>> ActionChanges
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -322,6 +341,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 18)]
 	public ImmutableArray<PageViewChangeIndexNode<SymbolContext>> ViewChanges
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -331,6 +351,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 19)]
 	public FrozenDictionary<string, ReportDataItemIndexNode<SymbolContext>> ReportDataItemMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -340,6 +361,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 20)]
 	public FrozenDictionary<string, ReportColumnIndexNode<SymbolContext>> ReportColumnMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -349,6 +371,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 21)]
 	public FrozenDictionary<string, QueryDataItemIndexNode<SymbolContext>> QueryDataItemMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -358,6 +381,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 22)]
 	public FrozenDictionary<string, QueryColumnIndexNode<SymbolContext>> QueryColumnMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -367,6 +391,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 23)]
 	public FrozenDictionary<string, QueryFilterIndexNode<SymbolContext>> QueryFilterMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -376,6 +401,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 24)]
 	public FrozenDictionary<string, XmlPortTableElementIndexNode<SymbolContext>> XmlPortTableElementMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -385,6 +411,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 25)]
 	public FrozenDictionary<string, XmlPortTextElementIndexNode<SymbolContext>> XmlPortTextElementMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -394,6 +421,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 26)]
 	public FrozenDictionary<string, XmlPortTextAttributeIndexNode<SymbolContext>> XmlPortTextAttributeMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -403,6 +431,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 27)]
 	public FrozenDictionary<string, XmlPortFieldElementIndexNode<SymbolContext>> XmlPortFieldElementMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -412,6 +441,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 28)]
 	public FrozenDictionary<string, XmlPortFieldAttributeIndexNode<SymbolContext>> XmlPortFieldAttributeMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -421,6 +451,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 29)]
 	public FrozenDictionary<string, VariableIndexNode<SymbolContext>> ProtectedVariableMap
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
@@ -430,6 +461,7 @@ public sealed class ObjectSymbolIndexNodeData
 		}
 	}
 
+	[CompilationMapping(SourceConstructFlags.Field, 30)]
 	public FSharpOption<RequestPageIndexNode<SymbolContext>> RequestPage
 	{
 		[System.Diagnostics.DebuggerNonUserCode]

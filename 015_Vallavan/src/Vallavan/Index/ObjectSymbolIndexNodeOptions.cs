@@ -9,6 +9,7 @@ namespace Vallavan.Index
     /// Contains information about an object to add to the symbol index.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ObjectSymbolIndexNodeOptions
     {
         internal System.Guid moduleId;
@@ -44,41 +45,49 @@ namespace Vallavan.Index
         /// <summary>
         /// Gets the object identifier with which to query the module index.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public System.Guid ModuleId { get => moduleId; }
 
         /// <summary>
         /// Gets the object language reference used to classify the model.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public global::Vallavan.Syntax.ObjectReference NameRef { get => nameRef; }
 
         /// <summary>
         /// Gets the object name used to classify the model.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public string Name { get => name; }
 
         /// <summary>
         /// Gets the object identifier used to classify the model.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public FSharpValueOption<int> Id { get => id; }
 
         /// <summary>
         /// Gets the object reference for the base object.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public FSharpOption<global::Vallavan.Syntax.ObjectReference> BaseObjectRef { get => baseObjectRef; }
 
         /// <summary>
         /// Gets the file path of the object code.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 5)]
         public global::Vallavan.FileSystem.FilePath Path { get => path; }
 
         /// <summary>
         /// Gets a value indicating whether the file being parsed contained a parsing error.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 6)]
         public bool ParseError { get => parseError; }
 
         /// <summary>
         /// Gets the exception raised while parsing the file.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 7)]
         public Exception ParseException { get => parseException; }
 
         /// <summary>
@@ -100,6 +109,7 @@ namespace Vallavan.Index
     /// Represents a result of an index search for symbols.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ObjectSymbolIndexResult : IEquatable<global::Vallavan.Index.ObjectSymbolIndexResult>, IStructuralEquatable
     {
         internal System.Collections.Generic.IEnumerable<global::Vallavan.Index.ObjectIndexSearchResult<global::Vallavan.Index.SymbolContext>> indexNodes;
@@ -117,11 +127,13 @@ namespace Vallavan.Index
         /// <summary>
         /// Gets the index nodes found in a search.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public System.Collections.Generic.IEnumerable<global::Vallavan.Index.ObjectIndexSearchResult<global::Vallavan.Index.SymbolContext>> IndexNodes { get => indexNodes; }
 
         /// <summary>
         /// Gets a value indicating whether the object uses a .NET interop type.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public bool UsesDotNetType { get => usesDotNetType; }
 
         /// <summary>

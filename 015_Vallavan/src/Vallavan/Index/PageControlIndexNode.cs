@@ -3,6 +3,7 @@ using GraphTraversal;
 namespace Vallavan.Index;
 
 /// Represents any page control (label, field, chart part, etc.) in the index plus its properties in the code.
+[Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
 public abstract class PageControlIndexNode<TContext>
     : System.IEquatable<PageControlIndexNode<TContext>>, System.Collections.IStructuralEquatable, IDeclarationIndexNode<TContext>
 {
@@ -18,41 +19,49 @@ public abstract class PageControlIndexNode<TContext>
         Tag = tag;
     }
 
+    [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
     public static PageControlIndexNode<TContext> NewLabel(LabelControlIndexNode<TContext> item) =>
         new PageControlIndexNode<TContext>.Label(item);
 
     public bool IsLabel => Tag == 0;
 
+    [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
     public static PageControlIndexNode<TContext> NewField(FieldControlIndexNode<TContext> item) =>
         new PageControlIndexNode<TContext>.Field(item);
 
     public bool IsField => Tag == 1;
 
+    [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 2)]
     public static PageControlIndexNode<TContext> NewChartPart(ChartPartControlIndexNode<TContext> item) =>
         new PageControlIndexNode<TContext>.ChartPart(item);
 
     public bool IsChartPart => Tag == 2;
 
+    [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 3)]
     public static PageControlIndexNode<TContext> NewSystemPart(SystemPartControlIndexNode<TContext> item) =>
         new PageControlIndexNode<TContext>.SystemPart(item);
 
     public bool IsSystemPart => Tag == 3;
 
+    [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 4)]
     public static PageControlIndexNode<TContext> NewPagePart(PagePartControlIndexNode<TContext> item) =>
         new PageControlIndexNode<TContext>.PagePart(item);
 
     public bool IsPagePart => Tag == 4;
 
+    [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 5)]
     public static PageControlIndexNode<TContext> NewUserControl(PageUserControlIndexNode<TContext> item) =>
         new PageControlIndexNode<TContext>.UserControl(item);
 
     public bool IsUserControl => Tag == 5;
 
+    [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 6)]
     public static PageControlIndexNode<TContext> NewGroup(PageGroupControlIndexNode<TContext> item) =>
         new PageControlIndexNode<TContext>.Group(item);
 
     public bool IsGroup => Tag == 6;
 
+    [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 7)]
     public static PageControlIndexNode<TContext> NewArea(PageControlAreaIndexNode<TContext> item) =>
         new PageControlIndexNode<TContext>.Area(item);
 
@@ -280,6 +289,7 @@ public abstract class PageControlIndexNode<TContext>
         internal Label(LabelControlIndexNode<TContext> item) : base(0) =>
             this.item = item;
 
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 0, 0)]
         public LabelControlIndexNode<TContext> Item => item;
     }
 
@@ -291,6 +301,7 @@ public abstract class PageControlIndexNode<TContext>
         internal Field(FieldControlIndexNode<TContext> item) : base(1) =>
             this.item = item;
 
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
         public FieldControlIndexNode<TContext> Item => item;
     }
 
@@ -302,6 +313,7 @@ public abstract class PageControlIndexNode<TContext>
         internal ChartPart(ChartPartControlIndexNode<TContext> item) : base(2) =>
             this.item = item;
 
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 2, 0)]
         public ChartPartControlIndexNode<TContext> Item => item;
     }
 
@@ -313,6 +325,7 @@ public abstract class PageControlIndexNode<TContext>
         internal SystemPart(SystemPartControlIndexNode<TContext> item) : base(3) =>
             this.item = item;
 
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 3, 0)]
         public SystemPartControlIndexNode<TContext> Item => item;
     }
 
@@ -324,6 +337,7 @@ public abstract class PageControlIndexNode<TContext>
         internal PagePart(PagePartControlIndexNode<TContext> item) : base(4) =>
             this.item = item;
 
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 4, 0)]
         public PagePartControlIndexNode<TContext> Item => item;
     }
 
@@ -335,6 +349,7 @@ public abstract class PageControlIndexNode<TContext>
         internal UserControl(PageUserControlIndexNode<TContext> item) : base(5) =>
             this.item = item;
 
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 5, 0)]
         public PageUserControlIndexNode<TContext> Item => item;
     }
 
@@ -346,6 +361,7 @@ public abstract class PageControlIndexNode<TContext>
         internal Group(PageGroupControlIndexNode<TContext> item) : base(6) =>
             this.item = item;
 
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 6, 0)]
         public PageGroupControlIndexNode<TContext> Item => item;
     }
 
@@ -357,6 +373,7 @@ public abstract class PageControlIndexNode<TContext>
         internal Area(PageControlAreaIndexNode<TContext> item) : base(7) =>
             this.item = item;
 
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 7, 0)]
         public PageControlAreaIndexNode<TContext> Item => item;
     }
 }

@@ -8,6 +8,7 @@ namespace Vallavan.Index;
 /// Holds two resolvers that map an area identifier to a context; returning None means no context
 /// for that area.
 /// </summary>
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class VirtualAreaContextBuilder<c>
 {
     /// <summary>
@@ -28,7 +29,9 @@ public sealed class VirtualAreaContextBuilder<c>
         actionAreaResolver = actionArea;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FSharpFunc<Identifier, FSharpOption<c>> ControlArea => controlAreaResolver;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpFunc<Identifier, FSharpOption<c>> ActionArea => actionAreaResolver;
 
     /// <summary>

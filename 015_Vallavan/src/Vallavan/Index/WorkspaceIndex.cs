@@ -11,6 +11,7 @@ namespace Vallavan.Index
     /// set once in the constructor.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class WorkspaceSymbolIndexHelperOptions
     {
         internal readonly FileSystem.IFileProvider fileProvider;
@@ -53,6 +54,7 @@ namespace Vallavan.Index
             this.logger = logger;
             this.reactor = reactor;
         }
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public Microsoft.FSharp.Core.FSharpFunc<Vallavan.FileSystem.FilePath, Microsoft.FSharp.Collections.FSharpList<Vallavan.Workspace.PackageCachePathResolution>> PackageCachePathResolver
         {
             get
@@ -60,6 +62,7 @@ namespace Vallavan.Index
                 return this.packageCachePathResolver;
             }
         }
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public FileSystem.IFileProvider FileProvider
         {
             get
@@ -67,6 +70,7 @@ namespace Vallavan.Index
                 return this.fileProvider;
             }
         }
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public Workspace.ModuleFormats AcceptedModuleFormats
         {
             get
@@ -74,6 +78,7 @@ namespace Vallavan.Index
                 return this.acceptedModuleFormats;
             }
         }
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public bool IsResolvingModulesUsingPackageCache
         {
             get
@@ -81,6 +86,7 @@ namespace Vallavan.Index
                 return this.isResolvingModulesUsingPackageCache;
             }
         }
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public bool KeepObjectsInMemory
         {
             get
@@ -88,6 +94,7 @@ namespace Vallavan.Index
                 return this.keepObjectsInMemory;
             }
         }
+        [CompilationMapping(SourceConstructFlags.Field, 5)]
         public Workspace.Synchronicity Loading
         {
             get
@@ -95,6 +102,7 @@ namespace Vallavan.Index
                 return this.loading;
             }
         }
+        [CompilationMapping(SourceConstructFlags.Field, 6)]
         public Serilog.ILogger Logger
         {
             get
@@ -102,6 +110,7 @@ namespace Vallavan.Index
                 return this.logger;
             }
         }
+        [CompilationMapping(SourceConstructFlags.Field, 7)]
         public Microsoft.FSharp.Core.FSharpFunc<Vallavan.Basis.Operation<Vallavan.Basis.PrismEvent>, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> Reactor
         {
             get
@@ -109,6 +118,7 @@ namespace Vallavan.Index
                 return this.reactor;
             }
         }
+        [CompilationMapping(SourceConstructFlags.Field, 8)]
         public Workspace.TempPackageCacheHelper TempPackageCache
         {
             get
@@ -116,6 +126,7 @@ namespace Vallavan.Index
                 return this.tempPackageCache;
             }
         }
+        [CompilationMapping(SourceConstructFlags.Field, 9)]
         public FSharpOption<FSharpEvent<Tuple<Workspace.AlObjectInfo, Guid>>> OnObject
         {
             get
@@ -123,6 +134,7 @@ namespace Vallavan.Index
                 return this.onObject;
             }
         }
+        [CompilationMapping(SourceConstructFlags.Field, 10)]
         public FSharpFunc<Tuple<Workspace.SourceFileInfo, FSharpSet<Syntax.PreprocessorSymbol>, FSharpList<Syntax.CompilerDirective>>, Workspace.CompilationUnitFile> Parser
         {
             get
@@ -130,6 +142,7 @@ namespace Vallavan.Index
                 return this.parser;
             }
         }
+        [CompilationMapping(SourceConstructFlags.Field, 11)]
         public Workspace.PackageResolutionDepth PackageResolutionDepth
         {
             get
@@ -137,6 +150,7 @@ namespace Vallavan.Index
                 return this.packageResolutionDepth;
             }
         }
+        [CompilationMapping(SourceConstructFlags.Field, 12)]
         public Workspace.WorkspaceSourceRef SourceRef
         {
             get
@@ -156,6 +170,7 @@ namespace Vallavan.Index
     /// are disposed together; equality and hashing are structural over both fields.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class TempWorkspaceSymbolIndex : IEquatable<TempWorkspaceSymbolIndex>, System.Collections.IStructuralEquatable, IDisposable
     {
         internal readonly WorkspaceSymbolIndex symbolIndex;
@@ -166,6 +181,7 @@ namespace Vallavan.Index
             this.tempPackageCache = tempPackageCache;
         }
         public override string ToString() => PrintFormatToString(new PrintfFormat<FSharpFunc<TempWorkspaceSymbolIndex, string>, Unit, string, string, TempWorkspaceSymbolIndex>("%+A")).Invoke(this);
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public WorkspaceSymbolIndex SymbolIndex
         {
             get
@@ -173,6 +189,7 @@ namespace Vallavan.Index
                 return this.symbolIndex;
             }
         }
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public Workspace.TempPackageCacheHelper TempPackageCache
         {
             get

@@ -9,6 +9,7 @@ using Vallavan.Workspace;
 
 /// <summary>The outcome of a workspace load: index, backing store, on-disk path, scan, nonfatal errors.</summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class WorkspaceLoadResult : IEquatable<WorkspaceLoadResult>, IStructuralEquatable
 {
 	[DynamicDependency(
@@ -34,18 +35,23 @@ public sealed class WorkspaceLoadResult : IEquatable<WorkspaceLoadResult>, IStru
 	}
 
 	/// <summary>The symbol index.</summary>
+	[CompilationMapping(SourceConstructFlags.Field, 0)]
 	public WorkspaceSymbolIndex Index { get; }
 
 	/// <summary>The decoded object store backing ranges and Byte-Index attribution.</summary>
+	[CompilationMapping(SourceConstructFlags.Field, 1)]
 	public ObjectStore Store { get; }
 
 	/// <summary>The on-disk location the objects were sourced from or persisted to.</summary>
+	[CompilationMapping(SourceConstructFlags.Field, 2)]
 	public ObjectStorePath Path { get; }
 
 	/// <summary>The directory scan that fed the snapshot.</summary>
+	[CompilationMapping(SourceConstructFlags.Field, 3)]
 	public ScanResult Scan { get; }
 
 	/// <summary>Per-object nonfatal load errors.</summary>
+	[CompilationMapping(SourceConstructFlags.Field, 4)]
 	public ImmutableArray<LoadError> Errors { get; }
 
 	/// <summary>An <see cref="ObjectIndexStore" /> bundling this result's store + symbol index for source-range resolution.</summary>

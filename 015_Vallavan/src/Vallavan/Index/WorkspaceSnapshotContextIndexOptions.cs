@@ -9,6 +9,7 @@ namespace Vallavan.Index;
 /// Workspace-level counterpart of ObjectSnapshotIndexOptions, holding a workspace agent instead of
 /// one source object.
 /// </summary>
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class WorkspaceSnapshotContextIndexOptions<TContext>
 {
     /// <summary>
@@ -31,8 +32,11 @@ public sealed class WorkspaceSnapshotContextIndexOptions<TContext>
         this.builder = builder;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public IWorkspaceAgent Workspace => workspaceAgent;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public TContext Context => context;
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public SyntaxFolder<TContext> Builder => builder;
 
     /// <summary>

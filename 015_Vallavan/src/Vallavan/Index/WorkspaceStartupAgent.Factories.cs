@@ -19,6 +19,7 @@ using Vallavan.Workspace;
 /// Encapsulates all settings used when instantiating a workspace startup agent.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class WorkspaceStartupAgentOptions
 {
     /// <summary>
@@ -76,32 +77,46 @@ public sealed class WorkspaceStartupAgentOptions
 
 
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public IFileProvider FileProvider => fileProvider;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public WorkspaceSourceRef SourceRef => sourceRef;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public PackageResolutionDepth PackageResolutionDepth => packageResolutionDepth;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public bool IsResolvingModulesUsingPackageCache => isResolvingModulesUsingPackageCache;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public FSharpFunc<FilePath, FSharpList<PackageCachePathResolution>> PackageCachePathResolver => packageCachePathResolver;
 
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public IPackageCacheAgent PackageCache => packageCache;
 
+    [CompilationMapping(SourceConstructFlags.Field, 6)]
     public ModuleFormats AcceptedModuleFormats => acceptedModuleFormats;
 
+    [CompilationMapping(SourceConstructFlags.Field, 7)]
     public bool KeepObjectsInMemory => keepObjectsInMemory;
 
+    [CompilationMapping(SourceConstructFlags.Field, 8)]
     public FSharpOption<FSharpEvent<Tuple<AlObjectInfo, Guid>>> OnObject => onObject;
 
+    [CompilationMapping(SourceConstructFlags.Field, 9)]
     public Synchronicity Loading => loading;
 
+    [CompilationMapping(SourceConstructFlags.Field, 10)]
     public FSharpFunc<Tuple<SourceFileInfo, FSharpSet<PreprocessorSymbol>, FSharpList<CompilerDirective>>, CompilationUnitFile> Parser => parser;
 
+    [CompilationMapping(SourceConstructFlags.Field, 11)]
     public ILogger Logger => logger;
 
+    [CompilationMapping(SourceConstructFlags.Field, 12)]
     public FSharpFunc<Operation<PrismEvent>, FSharpAsync<Unit>> Reactor => reactor;
 
+    [CompilationMapping(SourceConstructFlags.Field, 13)]
     internal FSharpFunc<Operation<PrismEvent>, FSharpAsync<Unit>> WorkspaceEvent => reactor;
 
 

@@ -14,6 +14,7 @@ namespace Vallavan.Index;
 [type: Serializable]
 [RequireQualifiedAccess]
 [DebuggerDisplay ("{__DebugDisplay(),nq}")]
+[CompilationMapping(SourceConstructFlags.SumType)]
 internal class WorkspaceStartupAgentMessage :
   IEquatable<WorkspaceStartupAgentMessage>,
   IStructuralEquatable
@@ -28,6 +29,7 @@ internal class WorkspaceStartupAgentMessage :
   internal WorkspaceStartupAgentMessage (int _tag) => this._tag = _tag;
 
   [DebuggerNonUserCode]
+  [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
   internal static WorkspaceStartupAgentMessage NewStart (FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> item)
   {
     return (WorkspaceStartupAgentMessage) new WorkspaceStartupAgentMessage.Start (item);
@@ -44,7 +46,7 @@ internal class WorkspaceStartupAgentMessage :
   [DebuggerNonUserCode]
   internal static WorkspaceStartupAgentMessage StartIndexing
   {
-    [DebuggerNonUserCode] get => WorkspaceStartupAgentMessage._unique_StartIndexing;
+    [DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 1)] get => WorkspaceStartupAgentMessage._unique_StartIndexing;
   }
 
   [DebuggerBrowsable (DebuggerBrowsableState.Never)]
@@ -55,6 +57,7 @@ internal class WorkspaceStartupAgentMessage :
   }
 
   [DebuggerNonUserCode]
+  [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
   internal static WorkspaceStartupAgentMessage NewComplete (
     DisposableReference<WorkspaceSymbolIndex> item)
   {
@@ -69,6 +72,7 @@ internal class WorkspaceStartupAgentMessage :
   }
 
   [DebuggerNonUserCode]
+  [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
   internal static WorkspaceStartupAgentMessage NewInternalStop (FSharpOption<Exception> item)
   {
     return (WorkspaceStartupAgentMessage) new WorkspaceStartupAgentMessage.InternalStop (item);
@@ -82,6 +86,7 @@ internal class WorkspaceStartupAgentMessage :
   }
 
   [DebuggerNonUserCode]
+  [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
   internal static WorkspaceStartupAgentMessage NewStop (FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> item)
   {
     return (WorkspaceStartupAgentMessage) new WorkspaceStartupAgentMessage.Stop (item);
@@ -324,6 +329,7 @@ internal class WorkspaceStartupAgentMessage :
       : base (0) => this.item = item;
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
     internal FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> Item
     {
       [DebuggerNonUserCode] get => this.item;
@@ -344,6 +350,7 @@ internal class WorkspaceStartupAgentMessage :
       : base (2) => this.item = item;
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
     internal DisposableReference<WorkspaceSymbolIndex> Item
     {
       [DebuggerNonUserCode] get => this.item;
@@ -364,6 +371,7 @@ internal class WorkspaceStartupAgentMessage :
       : base (3) => this.item = item;
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.Field, 3, 0)]
     internal FSharpOption<Exception> Item
     {
       [DebuggerNonUserCode] get => this.item;
@@ -384,6 +392,7 @@ internal class WorkspaceStartupAgentMessage :
       : base (4) => this.item = item;
 
     [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.Field, 4, 0)]
     internal FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> Item
     {
       [DebuggerNonUserCode] get => this.item;

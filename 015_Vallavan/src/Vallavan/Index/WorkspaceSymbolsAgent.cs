@@ -12,6 +12,7 @@ namespace Vallavan.Index;
 /// Settings handed to the symbols agent; the fields are only set in the constructor, and OnObject
 /// is None when no object event is wanted.
 /// </summary>
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class WorkspaceSymbolsAgentOptions(
     IWorkspaceAgent workspace,
     FSharpOption<FSharpEvent<Tuple<AlObjectInfo, Guid>>> onObject,
@@ -23,9 +24,13 @@ public sealed class WorkspaceSymbolsAgentOptions(
     internal ILogger loggerInstance = logger;
     internal FSharpFunc<Operation<PrismEvent>, FSharpAsync<Unit>> reactorFunction = reactor;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public IWorkspaceAgent Workspace => workspaceAgent;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpOption<FSharpEvent<Tuple<AlObjectInfo, Guid>>> OnObject => objectEvent;
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public ILogger Logger => loggerInstance;
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpFunc<Operation<PrismEvent>, FSharpAsync<Unit>> Reactor => reactorFunction;
 
     public override string ToString() {
@@ -39,29 +44,34 @@ public sealed class WorkspaceSymbolsAgentOptions(
 /// A closed union of messages for the symbols agent, dispatched by Tag; every new case needs a tag
 /// constant, a Descriptor entry and a ReplyDroppedMessage entry.
 /// </summary>
+[CompilationMapping(SourceConstructFlags.SumType)]
 internal class WorkspaceSymbolsAgentMessage
 {
     public sealed class Start(FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> item)
         : WorkspaceSymbolsAgentMessage(0)
     {
+        [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
         public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> Item => item;
     }
     
     public sealed class Stop(FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> item)
         : WorkspaceSymbolsAgentMessage(1)
     {
+        [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
         public FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> Item => item;
     }
 
     public sealed class HandleFileTotal(uint item)
         : WorkspaceSymbolsAgentMessage(2)
     {
+        [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
         public uint Item => item;
     }
     
     public sealed class HandleFileUpdated(WorkspaceFile item)
         : WorkspaceSymbolsAgentMessage(3)
     {
+        [CompilationMapping(SourceConstructFlags.Field, 3, 0)]
         public WorkspaceFile Item => item;
     }
 
@@ -88,21 +98,25 @@ internal class WorkspaceSymbolsAgentMessage
     public static readonly WorkspaceSymbolsAgentMessage _unique_HandleFileUpdatesCompleted =
         new WorkspaceSymbolsAgentMessage(4);
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
     public static WorkspaceSymbolsAgentMessage NewStart(
         FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> item) => new Start(item);
     public bool IsStart => Tag == Tag_Start;
     
+    [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
     public static WorkspaceSymbolsAgentMessage NewStop(
         FSharpAsyncReplyChannel<FSharpResult<Unit, Exception>> item) => new Stop(item);
     public bool IsStop => Tag == Tag_Stop;
     
+    [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
     public static WorkspaceSymbolsAgentMessage NewHandleFileTotal(uint item) => new HandleFileTotal(item);
     public bool IsHandleFileTotal => Tag == Tag_HandleFileTotal;
     
+    [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
     public static WorkspaceSymbolsAgentMessage NewHandleFileUpdated(WorkspaceFile item) => new HandleFileUpdated(item);
     public bool IsHandleFileUpdated => Tag == Tag_HandleFileUpdated;
     
-    public static WorkspaceSymbolsAgentMessage HandleFileUpdatesCompleted => _unique_HandleFileUpdatesCompleted;
+    public static WorkspaceSymbolsAgentMessage HandleFileUpdatesCompleted { [CompilationMapping(SourceConstructFlags.UnionCase, 4)] get => _unique_HandleFileUpdatesCompleted; }
     public bool IsHandleFileUpdatesCompleted => Tag == Tag_HandleFileUpdatesCompleted;
 
     public int Tag => _tag;

@@ -13,14 +13,19 @@ namespace Vallavan.Index.Xliff
 	/// Equality is structural over all four fields.
 	/// </summary>
 	[Serializable]
+	[CompilationMapping(SourceConstructFlags.RecordType)]
 	public sealed class ContextualizedXliffFile : IEquatable<ContextualizedXliffFile>, IStructuralEquatable
 	{
+		[CompilationMapping(SourceConstructFlags.Field, 0)]
 		public XliffFile File => xliffFile;
 		
+		[CompilationMapping(SourceConstructFlags.Field, 1)]
 		public FilePath FilePath => filePath;
 		
+		[CompilationMapping(SourceConstructFlags.Field, 2)]
 		public Guid ContainerModuleId => moduleId;
 		
+		[CompilationMapping(SourceConstructFlags.Field, 3)]
 		public string ContainerModuleName => moduleName;
 
 		internal XliffFile xliffFile;

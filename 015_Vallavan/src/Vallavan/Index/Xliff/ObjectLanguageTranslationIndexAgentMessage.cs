@@ -16,6 +16,7 @@ namespace Vallavan.Index.Xliff;
 /// </summary>
 [Serializable]
 [StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto)]
+[CompilationMapping(SourceConstructFlags.SumType)]
 internal abstract class ObjectLanguageTranslationIndexAgentMessage : IEquatable<ObjectLanguageTranslationIndexAgentMessage>, IStructuralEquatable {
   internal ObjectLanguageTranslationIndexAgentMessage() {
   }
@@ -23,6 +24,7 @@ internal abstract class ObjectLanguageTranslationIndexAgentMessage : IEquatable<
   /// <summary>
   /// Asks the worker to build the index. The worker signals completion on this channel.
   /// </summary>
+  [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
   internal static ObjectLanguageTranslationIndexAgentMessage NewCreate(FSharpAsyncReplyChannel<Unit> item) {
     return new ObjectLanguageTranslationIndexAgentMessage.Create(item);
   }
@@ -37,6 +39,7 @@ internal abstract class ObjectLanguageTranslationIndexAgentMessage : IEquatable<
   /// Carries the entries collected while building, together with the channel of the request that is
   /// being finished. One TranslationId can map to several units.
   /// </summary>
+  [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
   internal static ObjectLanguageTranslationIndexAgentMessage NewCreateCompleted(FSharpAsyncReplyChannel<Unit> item1, FMultiValueDictionary<TranslationId, ContextualizedXliffTranslationUnit> item2) {
     return new ObjectLanguageTranslationIndexAgentMessage.CreateCompleted(item1, item2);
   }
@@ -50,6 +53,7 @@ internal abstract class ObjectLanguageTranslationIndexAgentMessage : IEquatable<
   /// <summary>
   /// Asks the worker to discard the index and then reply on the channel.
   /// </summary>
+  [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
   internal static ObjectLanguageTranslationIndexAgentMessage NewDestroy(FSharpAsyncReplyChannel<Unit> item) {
     return new ObjectLanguageTranslationIndexAgentMessage.Destroy(item);
   }
@@ -294,6 +298,7 @@ internal abstract class ObjectLanguageTranslationIndexAgentMessage : IEquatable<
       this.item = item;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
     internal FSharpAsyncReplyChannel<Unit> Item {
       get {
         return this.item;
@@ -315,12 +320,14 @@ internal abstract class ObjectLanguageTranslationIndexAgentMessage : IEquatable<
       this.item2 = item2;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
     internal FSharpAsyncReplyChannel<Unit> Item1 {
       get {
         return this.item1;
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 1, 1)]
     internal FMultiValueDictionary<TranslationId, ContextualizedXliffTranslationUnit> Item2 {
       get {
         return this.item2;
@@ -336,6 +343,7 @@ internal abstract class ObjectLanguageTranslationIndexAgentMessage : IEquatable<
       this.item = item;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
     internal FSharpAsyncReplyChannel<Unit> Item {
       get {
         return this.item;

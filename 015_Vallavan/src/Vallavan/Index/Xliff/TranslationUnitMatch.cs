@@ -117,7 +117,7 @@ namespace Vallavan.Index.Xliff
 
 		public override string ToString()
 		{
-			return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TranslationUnitMatch, string>>(new PrintfFormat<FSharpFunc<TranslationUnitMatch, string>, Unit, string, string, TranslationUnitMatch>("%+A")).Invoke(this);
+			return Tag switch { 0 => "Match", 1 => "DuplicateTranslationIdInOtherModuleWithLowerTopologicalOrder", 2 => "DuplicateTranslationIdInOtherModule", 3 => "DuplicateTranslationIdInDifferentFilesInSameModule", 4 => "DuplicateTranslationIdInSameFile", _ => "SourceTextMismatch" };
 		}
 
 		/// <summary>

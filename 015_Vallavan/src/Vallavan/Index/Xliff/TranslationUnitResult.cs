@@ -2,6 +2,7 @@ namespace Vallavan.Index.Xliff {
 
 [global::System.Serializable]
 [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
+[global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
 public abstract class TranslationUnitResult : global::System.IEquatable<TranslationUnitResult>, global::System.Collections.IStructuralEquatable {
 
   /// <summary>
@@ -16,6 +17,7 @@ public abstract class TranslationUnitResult : global::System.IEquatable<Translat
   /// IsNotFound or IsInvalid instead of constructing one.
   /// </summary>
   static public TranslationUnitResult NotFound {
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
     get {
       return TranslationUnitResult._unique_NotFound;
     }
@@ -28,6 +30,7 @@ public abstract class TranslationUnitResult : global::System.IEquatable<Translat
   }
 
   static public TranslationUnitResult Invalid {
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
     get {
       return TranslationUnitResult._unique_Invalid;
     }
@@ -42,6 +45,7 @@ public abstract class TranslationUnitResult : global::System.IEquatable<Translat
   /// <summary>
   /// Match is the only case built per call, and each one holds the item it was given.
   /// </summary>
+  [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 2)]
   static public TranslationUnitResult NewMatch(ContextualizedXliffTranslationUnit item) {
     return new TranslationUnitResult.Match(item);
   }
@@ -81,6 +85,7 @@ public abstract class TranslationUnitResult : global::System.IEquatable<Translat
       this.item = item;
     }
     [global::System.Diagnostics.DebuggerNonUserCode]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2, 0)]
     public ContextualizedXliffTranslationUnit Item {
       [global::System.Diagnostics.DebuggerNonUserCode]
       get {

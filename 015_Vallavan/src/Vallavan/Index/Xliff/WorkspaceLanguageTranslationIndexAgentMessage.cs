@@ -12,6 +12,7 @@ namespace Vallavan.Index.Xliff
     /// </summary>
     [Serializable]
     [System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     internal class WorkspaceLanguageTranslationIndexAgentMessage : IEquatable<WorkspaceLanguageTranslationIndexAgentMessage>, System.Collections.IStructuralEquatable
     {
         internal readonly int _tag;
@@ -31,6 +32,7 @@ namespace Vallavan.Index.Xliff
         /// The sender passes a reply channel and waits on it; the worker is expected to reply once
         /// the keys in item1 are indexed, or the sender keeps waiting.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         internal static WorkspaceLanguageTranslationIndexAgentMessage NewCreate(ImmutableArray<ObjectLanguageTranslationKey> item1, FSharpAsyncReplyChannel<Unit> item2)
         {
             return new Create(item1, item2);
@@ -38,6 +40,7 @@ namespace Vallavan.Index.Xliff
 
         internal bool IsCreate => Tag == 0;
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         internal static WorkspaceLanguageTranslationIndexAgentMessage NewDestroy(ImmutableArray<ObjectLanguageTranslationKey> item)
         {
             return new Destroy(item);
@@ -45,11 +48,11 @@ namespace Vallavan.Index.Xliff
 
         internal bool IsDestroy => Tag == 1;
 
-        internal static WorkspaceLanguageTranslationIndexAgentMessage DestroyAll => _unique_DestroyAll;
+        internal static WorkspaceLanguageTranslationIndexAgentMessage DestroyAll { [CompilationMapping(SourceConstructFlags.UnionCase, 2)] get => _unique_DestroyAll; }
 
         internal bool IsDestroyAll => Tag == 2;
 
-        internal static WorkspaceLanguageTranslationIndexAgentMessage Dispose => _unique_Dispose;
+        internal static WorkspaceLanguageTranslationIndexAgentMessage Dispose { [CompilationMapping(SourceConstructFlags.UnionCase, 3)] get => _unique_Dispose; }
 
         internal bool IsDispose => Tag == 3;
 
@@ -237,7 +240,9 @@ namespace Vallavan.Index.Xliff
                 this.item2 = item2;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
             internal ImmutableArray<ObjectLanguageTranslationKey> Item1 => item1;
+            [CompilationMapping(SourceConstructFlags.Field, 0, 1)]
             internal FSharpAsyncReplyChannel<Unit> Item2 => item2;
         }
 
@@ -257,6 +262,7 @@ namespace Vallavan.Index.Xliff
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             internal ImmutableArray<ObjectLanguageTranslationKey> Item => item;
         }
 

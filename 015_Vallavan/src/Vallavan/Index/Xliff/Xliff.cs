@@ -16,6 +16,7 @@ namespace Vallavan.Index.Xliff;
 /// file and the owning module. Equality and hashing cover all six fields.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class ContextualizedXliffTranslationUnit : IEquatable<ContextualizedXliffTranslationUnit>, IStructuralEquatable
 {
     internal readonly XliffTranslationUnit translationUnit;
@@ -30,6 +31,7 @@ public sealed class ContextualizedXliffTranslationUnit : IEquatable<Contextualiz
 
     internal readonly bool isExclusiveToContainerModule;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public XliffTranslationUnit TranslationUnit
     {
         [DebuggerNonUserCode]
@@ -39,6 +41,7 @@ public sealed class ContextualizedXliffTranslationUnit : IEquatable<Contextualiz
         }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public XliffFile File
     {
         [DebuggerNonUserCode]
@@ -48,6 +51,7 @@ public sealed class ContextualizedXliffTranslationUnit : IEquatable<Contextualiz
         }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FilePath FilePath
     {
         [DebuggerNonUserCode]
@@ -57,6 +61,7 @@ public sealed class ContextualizedXliffTranslationUnit : IEquatable<Contextualiz
         }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public Guid ContainerModuleId
     {
         [DebuggerNonUserCode]
@@ -66,6 +71,7 @@ public sealed class ContextualizedXliffTranslationUnit : IEquatable<Contextualiz
         }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public string? ContainerModuleName
     {
         [DebuggerNonUserCode]
@@ -75,6 +81,7 @@ public sealed class ContextualizedXliffTranslationUnit : IEquatable<Contextualiz
         }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public bool IsExclusiveToContainerModule
     {
         [DebuggerNonUserCode]
@@ -250,6 +257,7 @@ public sealed class ContextualizedXliffTranslationUnit : IEquatable<Contextualiz
 /// accepted target and source languages. All four fields take part in equality and hashing.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class TranslationFileCriteria : IEquatable<TranslationFileCriteria>, IStructuralEquatable
 {
     internal readonly Guid targetModuleId;
@@ -260,6 +268,7 @@ public sealed class TranslationFileCriteria : IEquatable<TranslationFileCriteria
 
     internal readonly AcceptedLanguages sourceLanguage;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public Guid TargetModuleId
     {
         [DebuggerNonUserCode]
@@ -269,6 +278,7 @@ public sealed class TranslationFileCriteria : IEquatable<TranslationFileCriteria
         }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public AcceptedTranslationNodeIds TargetNodeId
     {
         [DebuggerNonUserCode]
@@ -278,6 +288,7 @@ public sealed class TranslationFileCriteria : IEquatable<TranslationFileCriteria
         }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public AcceptedLanguages TargetLanguage
     {
         [DebuggerNonUserCode]
@@ -287,6 +298,7 @@ public sealed class TranslationFileCriteria : IEquatable<TranslationFileCriteria
         }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public AcceptedLanguages SourceLanguage
     {
         [DebuggerNonUserCode]
