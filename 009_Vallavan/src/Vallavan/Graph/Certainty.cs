@@ -70,7 +70,7 @@ public struct Certainty :
 
     public override string ToString()
     {
-        return PrintFormatToString(new PrintfFormat<FSharpFunc<Certainty, string>, Unit, string, string, Certainty>("%+A")).Invoke(this);
+        return Tag switch { 0 => "False", 1 => "Maybe", _ => "True" };
     }
 
 

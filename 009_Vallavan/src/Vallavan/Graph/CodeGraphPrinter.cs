@@ -100,6 +100,7 @@ namespace Vallavan.Graph
         /// through F# "%+A" structural formatting.
         /// </summary>
         [Serializable]
+        [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class Options
         {
             internal StringBuilder builder;
@@ -122,14 +123,19 @@ namespace Vallavan.Graph
                 includePosition = includePos;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             public StringBuilder StringBuilder => builder;
 
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
             public WorkspaceSymbolIndex WorkspaceSymbolIndex => symbolIndex;
 
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
             public FSharpList<CodeGraphServiceExtensions.ContextFreeGraphNode> ContextFreeNodes => contextFreeNodes2;
 
+            [CompilationMapping(SourceConstructFlags.Field, 3)]
             public Forest<long, GraphNode> ContextualizedNodes => contextualizedNodes;
 
+            [CompilationMapping(SourceConstructFlags.Field, 4)]
             public bool IncludePos => includePosition;
 
             public override string ToString()

@@ -14,6 +14,7 @@ namespace Vallavan.Graph;
 /// options to control the 'find flows' query
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class FindFlowsOptions : IEquatable<FindFlowsOptions>, IStructuralEquatable
 {
     /// <inheritdoc/>
@@ -23,17 +24,21 @@ public sealed class FindFlowsOptions : IEquatable<FindFlowsOptions>, IStructural
     /// <summary>
     /// Identifier of the node the search starts from; it takes part in equality and hashing.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public Int64 OriginNode { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FlowDirection Direction { get; }
     /// <summary>
     /// Compared and hashed as a plain object by the F# generic comparer, so for a typical progress
     /// sink two options are equal only when they share the same sink instance.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public IProgress<ProgressInfo> Progress { get; }
     /// <summary>
     /// None means no limit; Some n caps the flows returned, while FindFlowsResultSet.UnlimitedTotal
     /// still reports the full count.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpOption<Int32> Limit { get; }
 
     /// <inheritdoc/>    

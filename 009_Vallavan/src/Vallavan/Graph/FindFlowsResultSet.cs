@@ -12,6 +12,7 @@ namespace Vallavan.Graph;
 /// a set of results from the 'find flows' query
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class FindFlowsResultSet
 {
     /// <inheritdoc/>
@@ -21,14 +22,17 @@ public sealed class FindFlowsResultSet
     /// <summary>
     /// a forest of all nodes encountered in the query process
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public Vallavan.Basis.Forest<System.Int64, GraphNode> FlowForest { get; }
     /// <summary>
     /// the flows that were discovered within the query's limit
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public ImmutableArray<System.Int64> Flows { get; }
     /// <summary>
     /// the number of flows that were discovered in total (not restricted by the query's limit)
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public Int32 UnlimitedTotal { get; }
 
     /// <inheritdoc/>    

@@ -14,6 +14,7 @@ namespace Vallavan.Graph;
 /// built from the same options compare equal and hash alike.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class JavaRuntimeSettings : IEquatable<JavaRuntimeSettings>, IStructuralEquatable, IComparable<JavaRuntimeSettings>, IComparable, IStructuralComparable
 {
     /// <inheritdoc/>
@@ -24,12 +25,15 @@ public sealed class JavaRuntimeSettings : IEquatable<JavaRuntimeSettings>, IStru
     public JavaRuntimeSettings(FSharpOption<UInt32> minHeapSize, FSharpOption<UInt32> maxHeapSize) : this(minHeapSize, maxHeapSize, false) { }
 
     /// the minimum heap size in megabytes
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public Microsoft.FSharp.Core.FSharpOption<System.UInt32> MinHeapSize { get; }
     /// the maximum heap size in megabytes
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public Microsoft.FSharp.Core.FSharpOption<System.UInt32> MaxHeapSize { get; }
     /// <summary>
     /// whether to create a suspended debugger
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public Boolean EnableDebugging { get; }
 
     /// <inheritdoc/>    

@@ -85,10 +85,10 @@ internal SparqlResultsFormat(int _tag) {
 internal object __DebugDisplay() =>
 	PrintFormatToString<FSharpFunc<SparqlResultsFormat, string>>(new PrintfFormat<FSharpFunc<SparqlResultsFormat, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
 /// <summary>
-/// Uses the F# "%+A" printer, so the output is the case name as that printer renders it.
+/// The output is the case name.
 /// </summary>
 public override string ToString() =>
-	PrintFormatToString<FSharpFunc<SparqlResultsFormat, string>>(new PrintfFormat<FSharpFunc<SparqlResultsFormat, string>, Unit, string, string, SparqlResultsFormat>("%+A")).Invoke(this);
+	Tag switch { 0 => "Json", 1 => "Xml", 2 => "Csv", 3 => "Tsv", 4 => "RdfXml", _ => "RdfN3" };
 
 /* Structural Equality */
 public bool Equals(SparqlResultsFormat? obj, System.Collections.IEqualityComparer? comp) =>
@@ -185,11 +185,14 @@ public sealed override bool Equals(object obj) => obj is SparqlResultsFormat oth
 /// <summary>
 /// Represents a SPARQL results stream.
 /// </summary>
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class SparqlResultsStream:
 System.IEquatable<SparqlResultsStream>, System.Collections.IStructuralEquatable, System.IDisposable {
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)] internal System.IO.Stream innerStream;
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)] internal FSharpOption<SparqlResultsFormat> formatOption;
+[CompilationMapping(SourceConstructFlags.Field, 0)]
 public System.IO.Stream Stream => innerStream;
+[CompilationMapping(SourceConstructFlags.Field, 1)]
 public FSharpOption<SparqlResultsFormat> Format => formatOption;
 /* Constructors */
 [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(SparqlResultsStream))]

@@ -44,7 +44,7 @@ public sealed class SuperEdgeMaterialization :
 
     public sealed override string ToString()
     {
-        return PrintFormatToString(new PrintfFormat<FSharpFunc<SuperEdgeMaterialization, string>, Unit, string, string, SuperEdgeMaterialization>("%+A")).Invoke(this);
+        return "GraphAsserted";
     }
 
 

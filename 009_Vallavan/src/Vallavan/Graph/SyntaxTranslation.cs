@@ -40,6 +40,7 @@ public static partial class SyntaxTranslation
 	}
 
 	[System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
+	[CompilationMapping(SourceConstructFlags.SumType)]
 	public abstract class Step
 	{
 		/// <summary>
@@ -50,10 +51,12 @@ public static partial class SyntaxTranslation
 		{
 		}
 
+		[CompilationMapping(SourceConstructFlags.UnionCase, 0)]
 		public static Step NewTableField(Identifier item) => new TableField(item);
 		
 		public bool IsTableField => this is TableField;
 		
+		[CompilationMapping(SourceConstructFlags.UnionCase, 1)]
 		public static Step NewProperty(Identifier item) => new Property(item);
 		
 		public bool IsProperty => this is Property;
@@ -74,6 +77,7 @@ public static partial class SyntaxTranslation
 				this.item = item;
 			}
 
+			[CompilationMapping(SourceConstructFlags.Field, 0, 0)]
 			public Identifier Item => item;
 		}
 
@@ -88,6 +92,7 @@ public static partial class SyntaxTranslation
 				this.item = item;
 			}
 
+			[CompilationMapping(SourceConstructFlags.Field, 1, 0)]
 			public Identifier Item => item;
 		}
 		

@@ -7,6 +7,7 @@ using Microsoft.FSharp.Core;
 namespace Vallavan.Graph
 {
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class XmlPortDispatchIndex : IEquatable<XmlPortDispatchIndex>, IStructuralEquatable
     {
         /// <summary>
@@ -19,10 +20,15 @@ namespace Vallavan.Graph
         internal FrozenDictionary<int, long> exportMap;
         internal FrozenDictionary<DeclarationIdDispatchKey, long> fieldValidationMap;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public FrozenDictionary<int, long> Run { get { return runMap; } }
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public FrozenDictionary<int, long> RequestPage { get { return requestPageMap; } }
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public FrozenDictionary<int, long> Import { get { return importMap; } }
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public FrozenDictionary<int, long> Export { get { return exportMap; } }
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public FrozenDictionary<DeclarationIdDispatchKey, long> FieldValidation { get { return fieldValidationMap; } }
 
         /// <summary>
@@ -130,6 +136,7 @@ namespace Vallavan.Graph
     }
 
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class QueryDispatchIndex : IEquatable<QueryDispatchIndex>, IStructuralEquatable
     {
         internal FrozenDictionary<int, long> runMap;
@@ -137,9 +144,13 @@ namespace Vallavan.Graph
         internal FrozenDictionary<int, long> executeMap;
         internal FrozenDictionary<int, long> readColumnsMap;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public FrozenDictionary<int, long> Run { get { return runMap; } }
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public FrozenDictionary<int, long> Open { get { return openMap; } }
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public FrozenDictionary<int, long> Execute { get { return executeMap; } }
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public FrozenDictionary<int, long> ReadColumns { get { return readColumnsMap; } }
 
         /// <summary>
@@ -224,10 +235,12 @@ namespace Vallavan.Graph
     }
 
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class CodeunitDispatchIndex : IEquatable<CodeunitDispatchIndex>, IStructuralEquatable
     {
         internal FrozenDictionary<int, long> runMap;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public FrozenDictionary<int, long> Run { get { return runMap; } }
 
         /// <summary>

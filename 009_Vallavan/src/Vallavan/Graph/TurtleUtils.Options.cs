@@ -12,6 +12,7 @@ namespace Vallavan.Graph
 		/// </summary>
 		///
 		[Serializable]
+		[CompilationMapping(SourceConstructFlags.RecordType)]
 		public sealed class Options : IEquatable<Options>, IStructuralEquatable
 		{
 			/// <summary>
@@ -31,28 +32,35 @@ namespace Vallavan.Graph
 			internal System.Threading.CancellationToken cancellationToken;
 			internal Serilog.ILogger logger;
 
+			[CompilationMapping(SourceConstructFlags.Field, 0)]
 			public GraphDetailingOptions DetailingOptions => detailingOptions;
+			[CompilationMapping(SourceConstructFlags.Field, 1)]
 			public Vallavan.Index.WorkspaceSymbolIndex SymbolIndex => symbolIndex;
+			[CompilationMapping(SourceConstructFlags.Field, 2)]
 			public string OutputPath => outputPath;
 
 			/// <summary>
 			///   A value that dictates whether the output streams are opened for asynchronous I/O.
 			/// </summary>
 			///
+			[CompilationMapping(SourceConstructFlags.Field, 3)]
 			public bool IsStreamAsync => isStreamAsync;
 
+			[CompilationMapping(SourceConstructFlags.Field, 4)]
 			public FSharpOption<CodeGraphCounter> Counter => counter;
 
 			/// <summary>
 			///   The bound degree of parallelism for loading indexed files.
 			/// </summary>
 			///
+			[CompilationMapping(SourceConstructFlags.Field, 5)]
 			public uint MaxDegreeOfLoadParallelism => maxDegreeOfLoadParallelism;
 
 			/// <summary>
 			///   The bound degree of parallelism for translating indexed files.
 			/// </summary>
 			///
+			[CompilationMapping(SourceConstructFlags.Field, 6)]
 			public uint MaxDegreeOfTranslateParallelism => maxDegreeOfTranslateParallelism;
 
 
@@ -60,16 +68,21 @@ namespace Vallavan.Graph
 			///   A value that dictates the suitability to save the collected metrics to the output path.
 			/// </summary>
 			///
+			[CompilationMapping(SourceConstructFlags.Field, 7)]
 			public bool SaveMetricsToOutputPath => saveMetricsToOutputPath;
 
 
+			[CompilationMapping(SourceConstructFlags.Field, 8)]
 			public FSharpOption<SuperEdgeMaterialization> SuperEdgeMaterialization => superEdgeMaterialization;
 
 
+			[CompilationMapping(SourceConstructFlags.Field, 9)]
 			public IProgress<WorkspaceCodeGraphTranslatorProgress> Progress => progress;
 
+			[CompilationMapping(SourceConstructFlags.Field, 10)]
 			public System.Threading.CancellationToken CancellationToken => cancellationToken;
 
+			[CompilationMapping(SourceConstructFlags.Field, 11)]
 			public Serilog.ILogger Logger => logger;
 
 			/// <summary>

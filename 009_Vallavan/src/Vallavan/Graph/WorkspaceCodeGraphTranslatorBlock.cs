@@ -50,9 +50,7 @@ public sealed class WorkspaceCodeGraphTranslatorBlock : IEquatable<WorkspaceCode
     public int Tag => tag;
 
     public override string ToString() =>
-        ExtraTopLevelOperators.PrintFormatToString(
-            new PrintfFormat<FSharpFunc<WorkspaceCodeGraphTranslatorBlock, string>, Unit, string, string, WorkspaceCodeGraphTranslatorBlock>("%+A"))
-            .Invoke(this);
+        Tag switch { 0 => "LoadObjectForSyntax", 1 => "TranslateObjectSyntax", 2 => "LoadObjectForNameResolution", _ => "TranslateObjectNameResolution" };
 
     public int CompareTo(WorkspaceCodeGraphTranslatorBlock obj)
     {

@@ -14,6 +14,7 @@ namespace Vallavan.Graph;
 /// exposed through getters.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class WorkspaceCodeGraphTranslatorOptions
 {
     internal GraphDetailingOptions detailingOptions;
@@ -66,24 +67,34 @@ public sealed class WorkspaceCodeGraphTranslatorOptions
         this.cancellationToken = cancellationToken;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public GraphDetailingOptions DetailingOptions => detailingOptions;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public WorkspaceSymbolIndex SymbolIndex => symbolIndex;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FSharpFunc<QualifiedObjectReference, bool> ObjectFilter => objectFilter;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public ObjectPool<ICodeGraphWriter> WriterPool => writerPool;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public uint MaxDegreeOfLoadParallelism => maxLoadParallelism;
 
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public uint MaxDegreeOfTranslateParallelism => maxTranslateParallelism;
 
+    [CompilationMapping(SourceConstructFlags.Field, 6)]
     public IProgress<WorkspaceCodeGraphTranslatorProgress> Progress => progressReporter;
 
+    [CompilationMapping(SourceConstructFlags.Field, 7)]
     public ExceptionHandler<WorkspaceCodeGraphTranslatorBlock> ExceptionHandler => exceptionHandler;
 
+    [CompilationMapping(SourceConstructFlags.Field, 8)]
     public ILogger Logger => logger;
 
+    [CompilationMapping(SourceConstructFlags.Field, 9)]
     public CancellationToken CancellationToken => cancellationToken;
 
     public override string ToString() =>

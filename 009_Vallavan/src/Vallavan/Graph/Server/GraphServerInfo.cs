@@ -9,6 +9,7 @@ namespace Vallavan.Graph.Server;
 /// <summary>
 /// Information about a server instance: its remote URL (not IP address) and the corresponding dataset.
 /// </summary>
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class GraphServerInfo : IEquatable<GraphServerInfo>, IStructuralEquatable
 {
     /// <summary>
@@ -21,11 +22,13 @@ public sealed class GraphServerInfo : IEquatable<GraphServerInfo>, IStructuralEq
     /// <summary>
     /// The server's root URI, i.e. scheme, host and port, e.g. <c>http://localhost:5555</c>.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public Uri ServerRootUri => rootUri;
 
     /// <summary>
     /// The dataset name, relative to the server root uri.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string DatasetName => datasetLabel;
 
     /// <summary>

@@ -10,11 +10,13 @@ namespace Vallavan.Graph.Sparql;
 /// single value, so two instances holding the same number are interchangeable as keys.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public readonly struct LiteralizableNodeId(long value) : IEquatable<LiteralizableNodeId>, IStructuralEquatable, IComparable<LiteralizableNodeId>, IComparable, IStructuralComparable {
 
 [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)] internal readonly long nodeId = value;
 
 /* Promised members */
+[CompilationMapping(SourceConstructFlags.Field, 0)]
 public long Value => nodeId;
 
 /* Constructors */
