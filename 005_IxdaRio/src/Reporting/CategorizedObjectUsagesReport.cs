@@ -259,16 +259,20 @@ namespace IxdaRio.Reporting
         /// Options has F#-style structural equality over all three fields. Two instances are equal
         /// only if the file name matches and the index and progress reporter compare equal.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class Options : IEquatable<Options>, IStructuralEquatable
         {
             internal string fileName;
             internal WorkspaceSymbolIndex symbolIndex;
             internal IProgress<ProgressInfo> progressReporter;
 
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             public string FileName => fileName;
 
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
             public WorkspaceSymbolIndex Symbols => symbolIndex;
 
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
             public IProgress<ProgressInfo> Progress => progressReporter;
 
             public Options(string fileName, WorkspaceSymbolIndex symbols, IProgress<ProgressInfo> progress)

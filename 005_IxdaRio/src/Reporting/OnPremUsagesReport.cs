@@ -426,10 +426,12 @@ public static partial class OnPremUsagesReport
 	}
 
 	[Serializable]
+	[CompilationMapping(SourceConstructFlags.RecordType)]
 	internal sealed class ContextualizedGraphUsage : IEquatable<ContextualizedGraphUsage>, IStructuralEquatable, IComparable<ContextualizedGraphUsage>, IComparable, IStructuralComparable
 	{
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly GraphNode DeclarationNode;
+		[CompilationMapping(SourceConstructFlags.Field, 0)]
 		[CompilationMapping(SourceConstructFlags.Field, 0)]
 		internal GraphNode Declaration
 		{
@@ -442,6 +444,7 @@ public static partial class OnPremUsagesReport
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly GraphNode UsageNode;
 		[CompilationMapping(SourceConstructFlags.Field, 1)]
+		[CompilationMapping(SourceConstructFlags.Field, 1)]
 		internal GraphNode Usage
 		{
 			[DebuggerNonUserCode]
@@ -452,6 +455,7 @@ public static partial class OnPremUsagesReport
 		}
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly bool IsObjectScoped;
+		[CompilationMapping(SourceConstructFlags.Field, 2)]
 		[CompilationMapping(SourceConstructFlags.Field, 2)]
 		internal bool IsObjectScope
 		{
@@ -719,10 +723,12 @@ public static partial class OnPremUsagesReport
 		}
 	}
 	[Serializable]
+	[CompilationMapping(SourceConstructFlags.RecordType)]
 	internal sealed class FlatGraphNode : IEquatable<FlatGraphNode>, IStructuralEquatable, IComparable<FlatGraphNode>, IComparable, IStructuralComparable
 	{
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly int ModuleSortIndex;
+		[CompilationMapping(SourceConstructFlags.Field, 0)]
 		[CompilationMapping(SourceConstructFlags.Field, 0)]
 		internal int ModuleTopologicalSortOrder
 		{
@@ -735,6 +741,7 @@ public static partial class OnPremUsagesReport
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly Guid ModuleGuid;
 		[CompilationMapping(SourceConstructFlags.Field, 1)]
+		[CompilationMapping(SourceConstructFlags.Field, 1)]
 		internal Guid ModuleId
 		{
 			[DebuggerNonUserCode]
@@ -745,6 +752,7 @@ public static partial class OnPremUsagesReport
 		}
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly string ModulePublisherName;
+		[CompilationMapping(SourceConstructFlags.Field, 2)]
 		[CompilationMapping(SourceConstructFlags.Field, 2)]
 		internal string ModulePublisher
 		{
@@ -757,6 +765,7 @@ public static partial class OnPremUsagesReport
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly string ModuleDisplayName;
 		[CompilationMapping(SourceConstructFlags.Field, 3)]
+		[CompilationMapping(SourceConstructFlags.Field, 3)]
 		internal string ModuleName
 		{
 			[DebuggerNonUserCode]
@@ -767,6 +776,7 @@ public static partial class OnPremUsagesReport
 		}
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly string ModuleVersionString;
+		[CompilationMapping(SourceConstructFlags.Field, 4)]
 		[CompilationMapping(SourceConstructFlags.Field, 4)]
 		internal string ModuleVersion
 		{
@@ -779,6 +789,7 @@ public static partial class OnPremUsagesReport
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly ObjectType ObjectKind;
 		[CompilationMapping(SourceConstructFlags.Field, 5)]
+		[CompilationMapping(SourceConstructFlags.Field, 5)]
 		internal ObjectType ObjectType
 		{
 			[DebuggerNonUserCode]
@@ -789,6 +800,7 @@ public static partial class OnPremUsagesReport
 		}
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly string ObjectLabel;
+		[CompilationMapping(SourceConstructFlags.Field, 6)]
 		[CompilationMapping(SourceConstructFlags.Field, 6)]
 		internal string ObjectName
 		{
@@ -801,6 +813,7 @@ public static partial class OnPremUsagesReport
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly NodeLabel DeclarationLabel;
 		[CompilationMapping(SourceConstructFlags.Field, 7)]
+		[CompilationMapping(SourceConstructFlags.Field, 7)]
 		internal NodeLabel DeclarationNodeLabel
 		{
 			[DebuggerNonUserCode]
@@ -811,6 +824,7 @@ public static partial class OnPremUsagesReport
 		}
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly FSharpValueOption<string> DeclarationNameValue;
+		[CompilationMapping(SourceConstructFlags.Field, 8)]
 		[CompilationMapping(SourceConstructFlags.Field, 8)]
 		internal FSharpValueOption<string> DeclarationNodeName
 		{
@@ -823,6 +837,7 @@ public static partial class OnPremUsagesReport
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly FSharpValueOption<int> DeclarationPositionValue;
 		[CompilationMapping(SourceConstructFlags.Field, 9)]
+		[CompilationMapping(SourceConstructFlags.Field, 9)]
 		internal FSharpValueOption<int> DeclarationNodePosition
 		{
 			[DebuggerNonUserCode]
@@ -833,6 +848,7 @@ public static partial class OnPremUsagesReport
 		}
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly NodeLabel NodeKind;
+		[CompilationMapping(SourceConstructFlags.Field, 10)]
 		[CompilationMapping(SourceConstructFlags.Field, 10)]
 		internal NodeLabel NodeLabel
 		{
@@ -845,6 +861,7 @@ public static partial class OnPremUsagesReport
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly FSharpValueOption<string> NodeNameValue;
 		[CompilationMapping(SourceConstructFlags.Field, 11)]
+		[CompilationMapping(SourceConstructFlags.Field, 11)]
 		internal FSharpValueOption<string> NodeName
 		{
 			[DebuggerNonUserCode]
@@ -855,6 +872,7 @@ public static partial class OnPremUsagesReport
 		}
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly FSharpValueOption<int> NodePositionValue;
+		[CompilationMapping(SourceConstructFlags.Field, 12)]
 		[CompilationMapping(SourceConstructFlags.Field, 12)]
 		internal FSharpValueOption<int> NodePosition
 		{
@@ -1534,10 +1552,12 @@ public static partial class OnPremUsagesReport
 		}
 	}
 	[Serializable]
+	[CompilationMapping(SourceConstructFlags.RecordType)]
 	public sealed class Options
 	{
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly ISpecializedCodeGraphService GraphService;
+		[CompilationMapping(SourceConstructFlags.Field, 0)]
 		[CompilationMapping(SourceConstructFlags.Field, 0)]
 		public ISpecializedCodeGraphService Service
 		{
@@ -1550,6 +1570,7 @@ public static partial class OnPremUsagesReport
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly WorkspaceSymbolIndex SymbolIndex;
 		[CompilationMapping(SourceConstructFlags.Field, 1)]
+		[CompilationMapping(SourceConstructFlags.Field, 1)]
 		public WorkspaceSymbolIndex Symbols
 		{
 			[DebuggerNonUserCode]
@@ -1560,6 +1581,7 @@ public static partial class OnPremUsagesReport
 		}
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly FSharpFunc<Unit, Stream> StreamOpener;
+		[CompilationMapping(SourceConstructFlags.Field, 2)]
 		[CompilationMapping(SourceConstructFlags.Field, 2)]
 		public FSharpFunc<Unit, Stream> OpenStream
 		{
@@ -1572,6 +1594,7 @@ public static partial class OnPremUsagesReport
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly FSharpAsync<Unit> SuspendSignal;
 		[CompilationMapping(SourceConstructFlags.Field, 3)]
+		[CompilationMapping(SourceConstructFlags.Field, 3)]
 		public FSharpAsync<Unit> SuspendResume
 		{
 			[DebuggerNonUserCode]
@@ -1583,6 +1606,7 @@ public static partial class OnPremUsagesReport
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly IProgress<ProgressInfo> ProgressSink;
 		[CompilationMapping(SourceConstructFlags.Field, 4)]
+		[CompilationMapping(SourceConstructFlags.Field, 4)]
 		public IProgress<ProgressInfo> Progress
 		{
 			[DebuggerNonUserCode]
@@ -1593,6 +1617,7 @@ public static partial class OnPremUsagesReport
 		}
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal readonly ILogger LogSink;
+		[CompilationMapping(SourceConstructFlags.Field, 5)]
 		[CompilationMapping(SourceConstructFlags.Field, 5)]
 		public ILogger Logger
 		{

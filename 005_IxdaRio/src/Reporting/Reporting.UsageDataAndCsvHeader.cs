@@ -17,6 +17,7 @@ namespace IxdaRio.Reporting;
 [Serializable]
 [Microsoft.FSharp.Core.NoComparison]
 [Microsoft.FSharp.Core.NoEquality]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed partial class UsageData
 {
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -58,24 +59,43 @@ public sealed partial class UsageData
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]
   public string sourceNamespaceValue;
 
+  [CompilationMapping(SourceConstructFlags.Field, 0)]
   public string TargetObjectType { [DebuggerNonUserCode]get { return this.targetObjectTypeValue; } [DebuggerNonUserCode]set { this.targetObjectTypeValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 1)]
   public int? TargetObjectId { [DebuggerNonUserCode]get { return this.targetObjectIdValue; } [DebuggerNonUserCode]set { this.targetObjectIdValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 2)]
   public string TargetObjectName { [DebuggerNonUserCode]get { return this.targetObjectNameValue; } [DebuggerNonUserCode]set { this.targetObjectNameValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 3)]
   public string TargetDeclRefType { [DebuggerNonUserCode]get { return this.targetDeclRefTypeValue; } [DebuggerNonUserCode]set { this.targetDeclRefTypeValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 4)]
   public string TargetDataType { [DebuggerNonUserCode]get { return this.targetDataTypeValue; } [DebuggerNonUserCode]set { this.targetDataTypeValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 5)]
   public string TargetEvent { [DebuggerNonUserCode]get { return this.targetEventValue; } [DebuggerNonUserCode]set { this.targetEventValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 6)]
   public string TargetDeclRefTypeReason { [DebuggerNonUserCode]get { return this.targetDeclRefTypeReasonValue; } [DebuggerNonUserCode]set { this.targetDeclRefTypeReasonValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 7)]
   public string TargetId { [DebuggerNonUserCode]get { return this.targetIdValue; } [DebuggerNonUserCode]set { this.targetIdValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 8)]
   public int? TargetIdKey { [DebuggerNonUserCode]get { return this.targetIdKeyValue; } [DebuggerNonUserCode]set { this.targetIdKeyValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 9)]
   public string SourceObjectType { [DebuggerNonUserCode]get { return this.sourceObjectTypeValue; } [DebuggerNonUserCode]set { this.sourceObjectTypeValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 10)]
   public string SourceObjectName { [DebuggerNonUserCode]get { return this.sourceObjectNameValue; } [DebuggerNonUserCode]set { this.sourceObjectNameValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 11)]
   public string SourceType { [DebuggerNonUserCode]get { return this.sourceTypeValue; } [DebuggerNonUserCode]set { this.sourceTypeValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 12)]
   public string SourceId { [DebuggerNonUserCode]get { return this.sourceIdValue; } [DebuggerNonUserCode]set { this.sourceIdValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 13)]
   public int? SourceIdKey { [DebuggerNonUserCode]get { return this.sourceIdKeyValue; } [DebuggerNonUserCode]set { this.sourceIdKeyValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 14)]
   public string Source2Id { [DebuggerNonUserCode]get { return this.source2IdValue; } [DebuggerNonUserCode]set { this.source2IdValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 15)]
   public int? Source2IdKey { [DebuggerNonUserCode]get { return this.source2IdKeyValue; } [DebuggerNonUserCode]set { this.source2IdKeyValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 16)]
   public int? SourceLineNo { [DebuggerNonUserCode]get { return this.sourceLineNoValue; } [DebuggerNonUserCode]set { this.sourceLineNoValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 17)]
   public int? SourceDocLineNo { [DebuggerNonUserCode]get { return this.sourceDocLineNoValue; } [DebuggerNonUserCode]set { this.sourceDocLineNoValue = value; } }
+  [CompilationMapping(SourceConstructFlags.Field, 18)]
   public string SourceNamespace { [DebuggerNonUserCode]get { return this.sourceNamespaceValue; } [DebuggerNonUserCode]set { this.sourceNamespaceValue = value; } }
 
   /// <summary>
@@ -167,6 +187,7 @@ public sealed partial class UsageData
 /// four fields in the same order. Keep all three in step when a field is added.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class CsvReportingHeader:
   IEquatable<CsvReportingHeader>, IStructuralEquatable,
   IComparable<CsvReportingHeader>, IComparable, IStructuralComparable
@@ -179,9 +200,13 @@ public sealed class CsvReportingHeader:
   internal readonly string workspacePathValue;
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]
   internal readonly string applicationProfileValue;
+  [CompilationMapping(SourceConstructFlags.Field, 0)]
   public string Type { [System.Diagnostics.DebuggerNonUserCode]get { return this.typeValue; } }
+  [CompilationMapping(SourceConstructFlags.Field, 1)]
   public System.DateTimeOffset Timestamp { [System.Diagnostics.DebuggerNonUserCode]get { return this.timestampValue; } }
+  [CompilationMapping(SourceConstructFlags.Field, 2)]
   public string WorkspacePath { [System.Diagnostics.DebuggerNonUserCode]get { return this.workspacePathValue; } }
+  [CompilationMapping(SourceConstructFlags.Field, 3)]
   public string ApplicationProfile { [System.Diagnostics.DebuggerNonUserCode]get { return this.applicationProfileValue; } }
   [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(CsvReportingHeader))]
   public CsvReportingHeader(string type, DateTimeOffset timestamp, string workspacePath, string applicationProfile) : base()

@@ -55,6 +55,7 @@ public static partial class SolutionMetricsReport
     /// Configuration options for generating a solution metrics report.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class Options : IEquatable<Options>, IStructuralEquatable
     {
         internal string outputFileName;
@@ -71,10 +72,13 @@ public static partial class SolutionMetricsReport
             progressSink = progress;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public string FileName => outputFileName;
 
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public WorkspaceSymbolIndex Symbols => workspaceSymbols;
 
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public IProgress<ProgressInfo> Progress => progressSink;
 
         public override string ToString() =>
@@ -138,6 +142,7 @@ public static partial class SolutionMetricsReport
     /// Represents metrics for a single extension module within a solution.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ModuleMetrics :
         IEquatable<ModuleMetrics>,
         IStructuralEquatable,
@@ -178,18 +183,25 @@ public static partial class SolutionMetricsReport
             objectCounts = objectMetrics;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public Guid Id => moduleId2;
 
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public string Publisher => publisherName;
 
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public string Name => moduleName;
 
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public string Version => moduleVersion;
 
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public string VersionConstraint => constraintText;
 
+        [CompilationMapping(SourceConstructFlags.Field, 5)]
         public int TopologicalSortOrder => sortOrder;
 
+        [CompilationMapping(SourceConstructFlags.Field, 6)]
         public FSharpMap<ObjectType, int> ObjectMetrics => objectCounts;
 
         public override string ToString() =>
@@ -365,7 +377,7 @@ public static partial class SolutionMetricsReport
         };
 
         public override string ToString() =>
-            ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<ObjectColumn, string>, Unit, string, string, ObjectColumn>("%+A")).Invoke(this);
+            Tag switch { 0 => "ModulePublisher", 1 => "ModuleName", 2 => "Type", 3 => "Id", 4 => "Name", _ => "CompilationUnit" };
 
         public int CompareTo(ObjectColumn obj)
         {
@@ -660,7 +672,7 @@ public static partial class SolutionMetricsReport
         public int Index => Tag + 1;
 
         public override string ToString() =>
-            ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<SolutionColumn, string>, Unit, string, string, SolutionColumn>("%+A")).Invoke(this);
+            Tag switch { 0 => "TopologicalSortOrder", 1 => "Id", 2 => "Publisher", 3 => "Name", 4 => "Version", 5 => "VersionConstraint", 6 => "ObjectSum", 7 => "Table", 8 => "TableExtension", 9 => "Page", 10 => "PageExtension", 11 => "Report", 12 => "ReportExtension", 13 => "Codeunit", 14 => "XmlPort", 15 => "Query", 16 => "ControlAddIn", 17 => "Enum", 18 => "EnumExtension", 19 => "PageCustomization", 20 => "Profile", 21 => "ProfileExtension", 22 => "DotNet", 23 => "Interface", 24 => "PermissionSet", 25 => "PermissionSetExtension", _ => "Entitlement" };
 
         public int CompareTo(SolutionColumn obj)
         {
@@ -728,7 +740,7 @@ public static partial class SolutionMetricsReport
         public int Tag => _tag;
 
         public override string ToString() =>
-            ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<Worksheet, string>, Unit, string, string, Worksheet>("%+A")).Invoke(this);
+            Tag switch { 0 => "Solution", 1 => "Objects", _ => "Generator" };
 
         public int CompareTo(Worksheet obj)
         {
@@ -761,6 +773,7 @@ public static partial class SolutionMetricsReport
     /// Represents solution-level metrics for an AL project.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class SolutionMetrics :
         IEquatable<SolutionMetrics>,
         IStructuralEquatable,
@@ -782,10 +795,13 @@ public static partial class SolutionMetricsReport
             moduleList = modules;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public string Path => solutionPath;
 
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public DateTimeOffset Timestamp => generatedAt;
 
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public FSharpList<ModuleMetrics> Modules => moduleList;
 
         public override string ToString() =>
