@@ -357,13 +357,16 @@ public static partial class CalcFormulaParser
         internal static readonly QuotedConcatenator Instance = new QuotedConcatenator();
     }
 
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class CalculationSource : IEquatable<CalculationSource>, IStructuralEquatable, IComparable<CalculationSource>, IComparable, IStructuralComparable
     {
         internal Identifier tableRef;
         internal FSharpOption<Identifier> fieldRef;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public Identifier Table => tableRef;
 
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public FSharpOption<Identifier> Field => fieldRef;
 
         public CalculationSource(Identifier table, FSharpOption<Identifier> field)
@@ -618,16 +621,20 @@ public static partial class CalcFormulaParser
         internal static readonly CalcMethodParserAdapter Instance = new CalcMethodParserAdapter();
     }
 
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class TableFieldFilters : IEquatable<TableFieldFilters>, IStructuralEquatable, IComparable<TableFieldFilters>, IComparable, IStructuralComparable
     {
         internal Identifier tableRef;
         internal FSharpOption<Identifier> fieldRef;
         internal FSharpList<CalcFilter> filterList;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public Identifier Table => tableRef;
 
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public FSharpOption<Identifier> Field => fieldRef;
 
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public FSharpList<CalcFilter> Filters => filterList;
 
         public TableFieldFilters(Identifier table, FSharpOption<Identifier> field, FSharpList<CalcFilter> filters)

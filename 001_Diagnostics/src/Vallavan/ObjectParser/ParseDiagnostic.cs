@@ -7,6 +7,7 @@ using Microsoft.FSharp.Collections;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 namespace Vallavan.ObjectParser{
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class ParseDiagnostic :
 IEquatable<ParseDiagnostic>, IStructuralEquatable, IComparable<ParseDiagnostic>, IComparable, IStructuralComparable{
     internal int errorOffset;
@@ -14,10 +15,15 @@ IEquatable<ParseDiagnostic>, IStructuralEquatable, IComparable<ParseDiagnostic>,
     internal FSharpList<string> expectedTokens;
     internal string errorSummary;
     internal string errorMessage;
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public int Offset => errorOffset;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string Token => errorToken;
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FSharpList<string> Expected => expectedTokens;
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public string Summary => errorSummary;
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public string Message => errorMessage;
     [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ParseDiagnostic))]
     public ParseDiagnostic(int offset, string token, FSharpList<string> expected, string summary, string message){
