@@ -5,6 +5,7 @@ using Microsoft.FSharp.Core;
 namespace IxdaRio.Automation
 {
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ScreenRect : IEquatable<ScreenRect>, IComparable<ScreenRect>,
         IComparable, System.Collections.IStructuralEquatable, System.Collections.IStructuralComparable
     {
@@ -13,24 +14,28 @@ namespace IxdaRio.Automation
         internal double extentWidth;
         internal double extentHeight;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public double X
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get => originX;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public double Y
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get => originY;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public double Width
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get => extentWidth;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public double Height
         {
             [System.Diagnostics.DebuggerNonUserCode]
@@ -250,6 +255,7 @@ namespace IxdaRio.Automation
     /// None is a null reference, so an absent Text, Bounds or state reads as null from C#.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ElementInfo : IEquatable<ElementInfo>, IComparable<ElementInfo>,
         IComparable, System.Collections.IStructuralEquatable, System.Collections.IStructuralComparable
     {
@@ -269,66 +275,77 @@ namespace IxdaRio.Automation
         internal bool toolTipFlag;
         internal bool contextMenuFlag;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public string Type
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get => controlType;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public string Name
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get => controlName;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public string AutomationId
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get => automationKey;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public FSharpOption<string> Text
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get => textContent;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public FSharpOption<ScreenRect> Bounds
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get => rectBounds;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 5)]
         public bool IsEnabled
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get => enabledFlag;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 6)]
         public FSharpOption<bool> IsChecked
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get => checkedState;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 7)]
         public FSharpOption<bool> IsExpanded
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get => expandedState;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 8)]
         public FSharpOption<bool> IsSelected
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get => selectedState;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 9)]
         public bool HasToolTip
         {
             [System.Diagnostics.DebuggerNonUserCode]
             get => toolTipFlag;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 10)]
         public bool HasContextMenu
         {
             [System.Diagnostics.DebuggerNonUserCode]
@@ -511,12 +528,14 @@ namespace IxdaRio.Automation
     /// element.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class DescribeResult : IEquatable<DescribeResult>,
         IComparable<DescribeResult>, IComparable,
         System.Collections.IStructuralEquatable, System.Collections.IStructuralComparable
     {
         internal FSharpOption<ElementInfo> elementOption;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public FSharpOption<ElementInfo> Element
         {
             [System.Diagnostics.DebuggerNonUserCode]
