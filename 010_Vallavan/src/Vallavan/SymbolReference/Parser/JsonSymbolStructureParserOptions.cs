@@ -5,6 +5,7 @@ using Microsoft.FSharp.Core;
 namespace Vallavan.SymbolReference.Parser;
 
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class JsonSymbolStructureParserOptions :
   IEquatable<JsonSymbolStructureParserOptions>,
   IStructuralEquatable,
@@ -14,6 +15,7 @@ public sealed class JsonSymbolStructureParserOptions :
 
   internal bool includeReferenceFlag;
 
+  [CompilationMapping(SourceConstructFlags.Field, 0)]
   public bool IncludeReference {
     get {
       return includeReferenceFlag;
