@@ -10,6 +10,7 @@ namespace Vallavan.FileSystem;
 /// Describes how a listing is laid out; equality, ordering and hashing compare all five values.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class FileLayoutSettings :
     IEquatable<FileLayoutSettings>,
     IStructuralEquatable,
@@ -28,18 +29,23 @@ public sealed class FileLayoutSettings :
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal string HeaderText;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FilePath Path =>
         this.PathValue;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public PathRecursionDepth RecursionDepth =>
         this.RecursionDepthValue;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public bool IncludeMetadata =>
         this.MetadataIncluded;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public bool Sorted =>
         this.SortedOrder;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public string Header =>
         this.HeaderText;
 

@@ -8,6 +8,7 @@ namespace Vallavan.FileSystem
 {
     [Serializable]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public readonly struct GitName : IEquatable<GitName>, IStructuralEquatable, IComparable<GitName>, IComparable, IStructuralComparable
     {
         internal readonly string _dirName;
@@ -24,6 +25,7 @@ namespace Vallavan.FileSystem
         /// <summary>
         /// A default-valued struct has tag 0 and a null name, so it reads as a directory name.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         public static GitName NewDirectoryName(string _dirName)
         {
             return new GitName(0, _dirName, null);
@@ -37,6 +39,7 @@ namespace Vallavan.FileSystem
             }
         }
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         public static GitName NewFileName(string _fileName)
         {
             return new GitName(1, null, _fileName);
@@ -50,6 +53,7 @@ namespace Vallavan.FileSystem
             }
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
         public string dirName
         {
             get
@@ -58,6 +62,7 @@ namespace Vallavan.FileSystem
             }
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
         public string fileName
         {
             get
