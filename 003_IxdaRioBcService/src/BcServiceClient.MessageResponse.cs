@@ -229,6 +229,7 @@ public static partial class BcServiceClient {
     }
 
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     internal abstract partial class StreamResponse : IEquatable<StreamResponse>, IStructuralEquatable {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal readonly int _tag;
@@ -245,6 +246,7 @@ public static partial class BcServiceClient {
         /// The content headers and the body stream are kept as separate values. The stream is not
         /// read here.
         /// </summary>
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         internal static StreamResponse NewSuccess(HttpContentHeaders item1, Stream item2) {
             return new Success(item1, item2);
         }
@@ -252,6 +254,7 @@ public static partial class BcServiceClient {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal bool IsSuccess => Tag == 0;
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         internal static StreamResponse NewHttpFailure(HttpResponseMessage item) {
             return new HttpFailure(item);
         }
@@ -259,6 +262,7 @@ public static partial class BcServiceClient {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal bool IsHttpFailure => Tag == 1;
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
         internal static StreamResponse NewTimeoutFailure(TaskCanceledException item) {
             return new TimeoutFailure(item);
         }
@@ -266,6 +270,7 @@ public static partial class BcServiceClient {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal bool IsTimeoutFailure => Tag == 2;
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
         internal static StreamResponse NewConnectionFailure(HttpRequestException item) {
             return new ConnectionFailure(item);
         }

@@ -11,6 +11,7 @@ public static partial class BcServiceClient
 {
     public static partial class Serialization
     {
+        [CompilationMapping(SourceConstructFlags.RecordType)]
         public partial struct SerALExtension : IEquatable<SerALExtension>, IStructuralEquatable
         {
             private static int CombineHash(int accumulator, int hash)
@@ -93,6 +94,7 @@ public static partial class BcServiceClient
         }
 
         [Serializable]
+        [CompilationMapping(SourceConstructFlags.RecordType)]
         public struct ODataResult : IEquatable<ODataResult>, IStructuralEquatable
         {
             /// <summary>
@@ -106,6 +108,7 @@ public static partial class BcServiceClient
             /// "value" is the property that holds the query result's JSON payload.
             /// </summary>
             [JsonPropertyName("value")]
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             public readonly JsonElement Value
             {
                 [DebuggerNonUserCode]

@@ -128,8 +128,10 @@ public static partial class BcServiceClient
                 this.item2 = item2;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
             internal HttpContentHeaders Item1 => item1;
 
+            [CompilationMapping(SourceConstructFlags.Field, 0, 1)]
             internal Stream Item2 => item2;
         }
 
@@ -142,6 +144,7 @@ public static partial class BcServiceClient
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             internal HttpResponseMessage Item => item;
         }
 
@@ -154,6 +157,7 @@ public static partial class BcServiceClient
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
             internal TaskCanceledException Item => item;
         }
 
@@ -166,11 +170,13 @@ public static partial class BcServiceClient
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 3, 0)]
             internal HttpRequestException Item => item;
         }
     }
 
     // DU to capture all possible response types.
+    [CompilationMapping(SourceConstructFlags.SumType)]
     internal abstract partial class StringResponse : IEquatable<StringResponse>, IStructuralEquatable
     {
         internal StringResponse(int _tag)
@@ -178,18 +184,22 @@ public static partial class BcServiceClient
             this._tag = _tag;
         }
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         internal static StringResponse NewSuccess(string item) => new Success(item);
 
         internal bool IsSuccess => Tag == 0;
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         internal static StringResponse NewHttpFailure(HttpResponseMessage item) => new HttpFailure(item);
 
         internal bool IsHttpFailure => Tag == 1;
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
         internal static StringResponse NewTimeoutFailure(TaskCanceledException item) => new TimeoutFailure(item);
 
         internal bool IsTimeoutFailure => Tag == 2;
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
         internal static StringResponse NewConnectionFailure(HttpRequestException item) => new ConnectionFailure(item);
 
         internal bool IsConnectionFailure => Tag == 3;

@@ -314,36 +314,46 @@ namespace IxdaRio.BcService
                 internal string Path;
 
                 [JsonPropertyName("packageId")]
+                [CompilationMapping(SourceConstructFlags.Field, 0)]
                 public readonly Guid PackageId => AppId;
 
                 [JsonPropertyName("id")]
+                [CompilationMapping(SourceConstructFlags.Field, 1)]
                 public readonly Guid Id => PublisherId;
 
                 [JsonPropertyName("displayName")]
+                [CompilationMapping(SourceConstructFlags.Field, 2)]
                 public readonly string DisplayName => Name;
 
                 /// <summary>
                 /// The publisher value is kept in the field named Version2.
                 /// </summary>
                 [JsonPropertyName("publisher")]
+                [CompilationMapping(SourceConstructFlags.Field, 3)]
                 public readonly string Publisher => Version2;
 
                 [JsonPropertyName("versionMajor")]
+                [CompilationMapping(SourceConstructFlags.Field, 4)]
                 public readonly int VersionMajor => Major;
 
                 [JsonPropertyName("versionMinor")]
+                [CompilationMapping(SourceConstructFlags.Field, 5)]
                 public readonly int VersionMinor => Minor;
 
                 [JsonPropertyName("versionBuild")]
+                [CompilationMapping(SourceConstructFlags.Field, 6)]
                 public readonly int VersionBuild => Build;
 
                 [JsonPropertyName("versionRevision")]
+                [CompilationMapping(SourceConstructFlags.Field, 7)]
                 public readonly int VersionRevision => Revision;
 
                 [JsonPropertyName("isInstalled")]
+                [CompilationMapping(SourceConstructFlags.Field, 8)]
                 public readonly bool IsInstalled => IsEnabled;
 
                 [JsonPropertyName("publishedAs")]
+                [CompilationMapping(SourceConstructFlags.Field, 9)]
                 public readonly string PublishedAs => Path;
 
                 [JsonConstructor]
