@@ -13,6 +13,7 @@ namespace Vallavan.Folder;
 /// serialized too.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class CodeCombiners<TCallerData, TResult>
 {
     /// <summary>
@@ -363,8 +364,10 @@ public sealed class CodeCombiners<TCallerData, TResult>
     /// Public read-only views of the stored combiners. Each returns the very same closure given to
     /// the constructor, so the walk and callers always invoke identical functions.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FSharpFunc<TCallerData, TResult> fVariableDeclarationEmpty => VariableDeclarationEmptyFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -373,6 +376,7 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fVariableDeclarationSequence => VariableDeclarationSequenceFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -387,6 +391,7 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fVariableDeclaration => VariableDeclarationFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -395,6 +400,7 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fVariableDeclarations => VariableDeclarationsFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -403,8 +409,10 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fVariableDeclarationsList => VariableDeclarationsListFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public FSharpFunc<TCallerData, TResult> fParameterDeclarationEmpty => ParameterDeclarationEmptyFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 6)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -413,6 +421,7 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fParameterDeclarationSequence => ParameterDeclarationSequenceFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 7)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -424,6 +433,7 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fParameterDeclaration => ParameterDeclarationFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 8)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -432,11 +442,13 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fProcedureBody => ProcedureBodyFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 9)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<FSharpOption<Syntax.Identifier>, FSharpFunc<Folded<Syntax.TypeDefinition, TResult>, TResult>>
     > fReturnType => ReturnTypeFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 10)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -457,8 +469,10 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fProcedureHeader => ProcedureHeaderFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 11)]
     public FSharpFunc<TCallerData, TResult> fProcedureDeclarationEmpty => ProcedureDeclarationEmptyFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 12)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -467,6 +481,7 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fProcedureDeclarationSequence => ProcedureDeclarationSequenceFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 13)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -496,6 +511,7 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fProcedureDeclaration => ProcedureDeclarationFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 14)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -507,8 +523,10 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fEventHeader => EventHeaderFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 15)]
     public FSharpFunc<TCallerData, TResult> fEventDeclarationEmpty => EventDeclarationEmptyFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 16)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -517,6 +535,7 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fEventDeclarationSequence => EventDeclarationSequenceFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 17)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -533,6 +552,7 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fEventDeclaration => EventDeclarationFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 18)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -544,6 +564,7 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fCode => CodeFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 19)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -552,6 +573,7 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fTypeDotNet => TypeDotNetFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 20)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -563,8 +585,10 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fTypeOption => TypeOptionFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 21)]
     public FSharpFunc<TCallerData, FSharpFunc<Syntax.OptionValue, TResult>> fOptionValue => OptionValueFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 22)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -573,6 +597,7 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fOptionValues => OptionValuesFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 23)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -584,6 +609,7 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fTypeArray => TypeArrayFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 24)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -595,6 +621,7 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fTypeDictionary => TypeDictionaryFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 25)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -603,8 +630,10 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fTypeList => TypeListFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 26)]
     public FSharpFunc<TCallerData, FSharpFunc<Syntax.TypeDefinition, TResult>> fTypeDefault => TypeDefaultFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 27)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<
@@ -613,6 +642,7 @@ public sealed class CodeCombiners<TCallerData, TResult>
         >
     > fAnnotation => AnnotationFunc;
 
+    [CompilationMapping(SourceConstructFlags.Field, 28)]
     public FSharpFunc<
         TCallerData,
         FSharpFunc<

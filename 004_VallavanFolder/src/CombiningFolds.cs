@@ -11,6 +11,7 @@ namespace Vallavan.Folder;
 
 /// <summary>Combiner functions for folding a Query vallavan.</summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class QueryCombiners<c, r>
 {
     /// <summary>
@@ -62,18 +63,25 @@ public sealed class QueryCombiners<c, r>
     /// Every public accessor returns the field that was stored in the constructor. There is no copy
     /// and no wrapping, so callers get the very same function instance.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FSharpFunc<c, FSharpFunc<Folded<QueryElement, r>, FSharpFunc<ImmutableArray<Position>, r>>> fElements => elementsCombiner;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpFunc<c, r> fElementEmpty => elementEmptyCombiner;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FSharpFunc<c, FSharpFunc<Folded<QueryElement, r>, FSharpFunc<Folded<QueryElement, r>, r>>> fElementSequence => elementSequenceCombiner;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpFunc<c, FSharpFunc<Folded<AbstractQueryElement, r>, FSharpFunc<ImmutableArray<Position>, r>>> fElement => abstractElementCombiner;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<ObjectReference, FSharpFunc<Folded<QueryElement, r>, FSharpFunc<Folded<Property, r>, FSharpFunc<ImmutableArray<Position>, r>>>>>> fQueryDataItem => queryDataItemCombiner;
 
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<Folded<FSharpOption<Identifier>, r>, FSharpFunc<Folded<Property, r>, FSharpFunc<ImmutableArray<Position>, r>>>>> fQueryColumn => queryColumnCombiner;
 
+    [CompilationMapping(SourceConstructFlags.Field, 6)]
     public FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<Folded<Identifier, r>, FSharpFunc<Folded<Property, r>, FSharpFunc<ImmutableArray<Position>, r>>>>> fQueryFilter => queryFilterCombiner;
 
     /// <summary>
@@ -112,6 +120,7 @@ public sealed class QueryCombiners<c, r>
 
 /// <summary>Combiner functions for folding a XmlPort vallavan.</summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class XmlPortCombiners<c, r>
 {
     /// <summary>
@@ -162,22 +171,31 @@ public sealed class XmlPortCombiners<c, r>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<Folded<Expression, r>, FSharpFunc<Folded<Property, r>, FSharpFunc<Position, r>>>>> fieldAttributeCombiner;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FSharpFunc<c, FSharpFunc<Folded<XmlPortNode, r>, FSharpFunc<ImmutableArray<Position>, r>>> fSchema => schemaCombiner;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpFunc<c, r> fNodeEmpty => nodeEmptyCombiner;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FSharpFunc<c, FSharpFunc<Folded<XmlPortNode, r>, FSharpFunc<Folded<XmlPortNode, r>, r>>> fNodeSequence => nodeSequenceCombiner;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpFunc<c, FSharpFunc<Folded<AbstractXmlPortNode, r>, FSharpFunc<ImmutableArray<Position>, r>>> fNode => abstractNodeCombiner;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<ObjectReference, FSharpFunc<Folded<XmlPortNode, r>, FSharpFunc<Folded<Property, r>, r>>>>> fTableElement => tableElementCombiner;
 
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<Folded<XmlPortNode, r>, FSharpFunc<Folded<Property, r>, r>>>> fTextElement => textElementCombiner;
 
+    [CompilationMapping(SourceConstructFlags.Field, 6)]
     public FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<Folded<Expression, r>, FSharpFunc<Folded<XmlPortNode, r>, FSharpFunc<Folded<Property, r>, FSharpFunc<Position, r>>>>>> fFieldElement => fieldElementCombiner;
 
+    [CompilationMapping(SourceConstructFlags.Field, 7)]
     public FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<Folded<Property, r>, r>>> fTextAttribute => textAttributeCombiner;
 
+    [CompilationMapping(SourceConstructFlags.Field, 8)]
     public FSharpFunc<c, FSharpFunc<Identifier, FSharpFunc<Folded<Expression, r>, FSharpFunc<Folded<Property, r>, FSharpFunc<Position, r>>>>> fFieldAttribute => fieldAttributeCombiner;
 
     [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(XmlPortCombiners<,>))]

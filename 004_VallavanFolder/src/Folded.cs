@@ -8,13 +8,16 @@ using Microsoft.FSharp.Core;
 /// Value type: copies share nothing but any reference held in the fields.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public readonly struct Folded<s, r> : IEquatable<Folded<s, r>>, IStructuralEquatable, IComparable<Folded<s, r>>, IComparable, IStructuralComparable
 {
     internal readonly s SourceValue;
     internal readonly r ResultValue;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public s Source => SourceValue;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public r Result => ResultValue;
 
     public Folded(s source, r result)

@@ -9,6 +9,7 @@ namespace Vallavan.Folder;
 /// halves of a sequence, one for a single value. Each takes the context c first and yields r.
 /// </summary>
 [System.Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class EnumCombiners<c, r>
 {
     internal FSharpFunc<c, r> emptyEnumValueFolder;
@@ -23,10 +24,13 @@ public sealed class EnumCombiners<c, r>
     /// </summary>
     internal FSharpFunc<c, FSharpFunc<int, FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<Folded<Vallavan.Syntax.Property, r>, FSharpFunc<ImmutableArray<Vallavan.Syntax.Position>, r>>>>> enumValueFolder;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FSharpFunc<c, r> fEnumValueEmpty => emptyEnumValueFolder;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpFunc<c, FSharpFunc<Folded<Vallavan.Syntax.EnumValue, r>, FSharpFunc<Folded<Vallavan.Syntax.EnumValue, r>, r>>> fEnumValueSequence => enumValueSequenceFolder;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FSharpFunc<c, FSharpFunc<int, FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<Folded<Vallavan.Syntax.Property, r>, FSharpFunc<ImmutableArray<Vallavan.Syntax.Position>, r>>>>> fEnumValue => enumValueFolder;
 
     /// <summary>
@@ -56,6 +60,7 @@ public sealed class EnumCombiners<c, r>
 /// pairwise-sequence and single-element pattern as EnumCombiners.
 /// </summary>
 [System.Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class DotNetCombiners<c, r>
 {
     internal FSharpFunc<c, r> emptyDotNetAssemblyFolder;
@@ -73,16 +78,22 @@ public sealed class DotNetCombiners<c, r>
     /// </summary>
     internal FSharpFunc<c, FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<Vallavan.Syntax.Expression, FSharpFunc<FSharpOption<Vallavan.Syntax.Identifier>, FSharpFunc<Folded<Vallavan.Syntax.Property, r>, FSharpFunc<ImmutableArray<Vallavan.Syntax.Position>, r>>>>>> dotNetTypeDeclarationFolder;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FSharpFunc<c, r> fDotNetAssemblyEmpty => emptyDotNetAssemblyFolder;
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpFunc<c, FSharpFunc<Folded<Vallavan.Syntax.DotNetAssembly, r>, FSharpFunc<Folded<Vallavan.Syntax.DotNetAssembly, r>, r>>> fDotNetAssemblySequence => dotNetAssemblySequenceFolder;
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FSharpFunc<c, FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<Folded<Vallavan.Syntax.Property, r>, FSharpFunc<Folded<Vallavan.Syntax.DotNetTypeDeclaration, r>, FSharpFunc<ImmutableArray<Vallavan.Syntax.Position>, r>>>>> fDotNetAssembly => dotNetAssemblyFolder;
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpFunc<c, r> fDotNetTypeDeclarationEmpty => emptyDotNetTypeDeclarationFolder;
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public FSharpFunc<c, FSharpFunc<Folded<Vallavan.Syntax.DotNetTypeDeclaration, r>, FSharpFunc<Folded<Vallavan.Syntax.DotNetTypeDeclaration, r>, r>>> fDotNetTypeDeclarationSequence => dotNetTypeDeclarationSequenceFolder;
 
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public FSharpFunc<c, FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<Vallavan.Syntax.Expression, FSharpFunc<FSharpOption<Vallavan.Syntax.Identifier>, FSharpFunc<Folded<Vallavan.Syntax.Property, r>, FSharpFunc<ImmutableArray<Vallavan.Syntax.Position>, r>>>>>> fDotNetTypeDeclaration => dotNetTypeDeclarationFolder;
 
     public DotNetCombiners(FSharpFunc<c, r> fDotNetAssemblyEmpty, FSharpFunc<c, FSharpFunc<Folded<Vallavan.Syntax.DotNetAssembly, r>, FSharpFunc<Folded<Vallavan.Syntax.DotNetAssembly, r>, r>>> fDotNetAssemblySequence, FSharpFunc<c, FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<Folded<Vallavan.Syntax.Property, r>, FSharpFunc<Folded<Vallavan.Syntax.DotNetTypeDeclaration, r>, FSharpFunc<ImmutableArray<Vallavan.Syntax.Position>, r>>>>> fDotNetAssembly, FSharpFunc<c, r> fDotNetTypeDeclarationEmpty, FSharpFunc<c, FSharpFunc<Folded<Vallavan.Syntax.DotNetTypeDeclaration, r>, FSharpFunc<Folded<Vallavan.Syntax.DotNetTypeDeclaration, r>, r>>> fDotNetTypeDeclarationSequence, FSharpFunc<c, FSharpFunc<Vallavan.Syntax.Identifier, FSharpFunc<Vallavan.Syntax.Expression, FSharpFunc<FSharpOption<Vallavan.Syntax.Identifier>, FSharpFunc<Folded<Vallavan.Syntax.Property, r>, FSharpFunc<ImmutableArray<Vallavan.Syntax.Position>, r>>>>>> fDotNetTypeDeclaration)

@@ -11,6 +11,7 @@ namespace Vallavan.Folder {
     /// visits, all sharing context type c and result type r.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class Combiners<c, r>
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -38,17 +39,29 @@ namespace Vallavan.Folder {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal Vallavan.Folder.ObjectCombiners<c, r> objectCombiners;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public Vallavan.Folder.StmtCombiners<c, r> StmtCombiners => stmtCombiners;
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public Vallavan.Folder.ExpCombiners<c, r> ExpCombiners => expCombiners;
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public Vallavan.Folder.CodeCombiners<c, r> CodeCombiners => codeCombiners;
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public Vallavan.Folder.PropertyCombiners<c, r> PropertyCombiners => propertyCombiners;
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public Vallavan.Folder.PageCombiners<c, r> PageCombiners => pageCombiners;
+        [CompilationMapping(SourceConstructFlags.Field, 5)]
         public Vallavan.Folder.ReportCombiners<c, r> ReportCombiners => reportCombiners;
+        [CompilationMapping(SourceConstructFlags.Field, 6)]
         public Vallavan.Folder.TableCombiners<c, r> TableCombiners => tableCombiners;
+        [CompilationMapping(SourceConstructFlags.Field, 7)]
         public Vallavan.Folder.QueryCombiners<c, r> QueryCombiners => queryCombiners;
+        [CompilationMapping(SourceConstructFlags.Field, 8)]
         public Vallavan.Folder.XmlPortCombiners<c, r> XmlPortCombiners => xmlPortCombiners;
+        [CompilationMapping(SourceConstructFlags.Field, 9)]
         public Vallavan.Folder.EnumCombiners<c, r> EnumCombiners => enumCombiners;
+        [CompilationMapping(SourceConstructFlags.Field, 10)]
         public Vallavan.Folder.DotNetCombiners<c, r> DotNetCombiners => dotNetCombiners;
+        [CompilationMapping(SourceConstructFlags.Field, 11)]
         public Vallavan.Folder.ObjectCombiners<c, r> ObjectCombiners => objectCombiners;
 
         /// <summary>
@@ -97,6 +110,7 @@ namespace Vallavan.Folder {
     /// statements. It has value equality and ordering over those two flags only.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed partial class RecursionControl : IEquatable<RecursionControl>, IStructuralEquatable, IComparable<RecursionControl>, IComparable, IStructuralComparable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -104,7 +118,9 @@ namespace Vallavan.Folder {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal bool recurseStatementFlag;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public bool recurseExpression => recurseExpressionFlag;
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public bool recurseStatement => recurseStatementFlag;
 
         /// <summary>

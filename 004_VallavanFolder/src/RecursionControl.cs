@@ -8,9 +8,12 @@ using Microsoft.FSharp.Core;
 /// Both tests receive the same context value of type c.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class RecursionControl<c>(FSharpFunc<c, bool> recurseExpression, FSharpFunc<c, bool> recurseStatement)
 {
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FSharpFunc<c, bool> recurseExpression { [DebuggerNonUserCode] get; } = recurseExpression;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpFunc<c, bool> recurseStatement { [DebuggerNonUserCode] get; } = recurseStatement;
 
     /// <summary>
