@@ -2,6 +2,7 @@ namespace Vallavan.Syntax;
 
 public static partial class Parser
 {
+	[Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
 	public sealed partial class tokenId : System.IEquatable<tokenId>, System.Collections.IStructuralEquatable, System.IComparable<tokenId>, System.IComparable, System.Collections.IStructuralComparable
 	{
 		[System.Diagnostics.DebuggerNonUserCode]
