@@ -28,7 +28,7 @@ public static class Browser
             // the content still loads.
             try
             {
-                SetHideScriptErrors2(wb, true);
+                SetHideScriptErrorsOrRetryOnLoad(wb, true);
             }
             catch (Exception)
             {
@@ -40,7 +40,7 @@ public static class Browser
         }
     }
 
-    private static void SetHideScriptErrors2(WebBrowser wb, bool hide)
+    private static void SetHideScriptErrorsOrRetryOnLoad(WebBrowser wb, bool hide)
     {
         // Reads a non-public field through reflection. If the field is not found, script errors
         // are left as they are.
@@ -55,7 +55,7 @@ public static class Browser
         {
             // The COM browser does not exist before the control loads, so the setting is retried
             // once Loaded fires.
-            wb.Loaded += delegate { SetHideScriptErrors2(wb, hide); };
+            wb.Loaded += delegate { SetHideScriptErrorsOrRetryOnLoad(wb, hide); };
             return;
         }
 

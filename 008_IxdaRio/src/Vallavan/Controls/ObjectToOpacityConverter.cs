@@ -10,7 +10,7 @@ namespace Vallavan.Controls
             // The parameter is the opacity for false-like values; a string is parsed with the
             // binding culture, so "0,5" works under a comma-decimal culture. Anything unparsable
             // gives 0.
-            var opacity1 = parameter switch
+            var falseOpacity = parameter switch
             {
                 string s => double.TryParse(s, System.Globalization.NumberStyles.Float, culture, out var result) ? result : 0d,
                 float f => f,
@@ -23,12 +23,12 @@ namespace Vallavan.Controls
             // opacity; everything else is fully opaque. Other numeric types such as long or float
             // are always opaque even at zero.
             return value switch {
-                        null      => opacity1,
-                        bool   b when b == false         => opacity1,
-                        string s when string.IsNullOrWhiteSpace(s) => opacity1,
-                        int    i when i == 0             => opacity1,
-                        double d when d == 0d            => opacity1,
-                        decimal m when m == decimal.Zero => opacity1,
+                        null      => falseOpacity,
+                        bool   b when b == false         => falseOpacity,
+                        string s when string.IsNullOrWhiteSpace(s) => falseOpacity,
+                        int    i when i == 0             => falseOpacity,
+                        double d when d == 0d            => falseOpacity,
+                        decimal m when m == decimal.Zero => falseOpacity,
                         _                                => 1d
             };
         }

@@ -30,8 +30,8 @@ namespace Vallavan.Controls
             var visibilityCriteria = DefaultVisibilityCriteria;
         
             // A VisibilityCriteria parameter overrides the default of All.
-            if (parameter is VisibilityCriteria visibilityCriteria1)
-                visibilityCriteria = visibilityCriteria1;
+            if (parameter is VisibilityCriteria requestedCriteria)
+                visibilityCriteria = requestedCriteria;
 
             // With no values All and None are both true while Some is false, so an empty array
             // shows under All and None. An unknown criterion collapses.

@@ -32,13 +32,13 @@ public static class PrismCursorRenderer
         var geometryHeight = geometry.Bounds.Height;
         var targetHeight = maxSize.Height;
         // The path spans y -22 to 22, so height 44; a 88-high target gives 2, times 0.6 is 1.2.
-        var scaleFactor2 = targetHeight / geometryHeight;
-        scaleFactor2 = scaleFactor * scaleFactor2;
+        var geometryScale = targetHeight / geometryHeight;
+        geometryScale = scaleFactor * geometryScale;
 
         //control size draw
         var transform = new TransformGroup();
         // Centre 0.5,0.5 is in path units, close to the origin the path is centred on.
-        transform.Children.Add(new ScaleTransform(scaleFactor2, scaleFactor2, 0.5, 0.5));
+        transform.Children.Add(new ScaleTransform(geometryScale, geometryScale, 0.5, 0.5));
         // Turns the upward-pointing chevron to point right.
         transform.Children.Add(new RotateTransform(90, 0.5, 0.5));
         // The path is centred on y 0, so shifting by half the height centres it vertically in the

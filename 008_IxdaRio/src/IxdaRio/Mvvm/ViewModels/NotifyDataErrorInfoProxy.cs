@@ -60,9 +60,9 @@ public sealed class NotifyDataErrorInfoProxy
         {
             shouldNotify = errorStore.Remove(propertyName);
 
-            if (sourceRef is not null && sourceRef.TryGetTarget(out var v1) && shouldNotify)
+            if (sourceRef is not null && sourceRef.TryGetTarget(out var source) && shouldNotify)
             {
-                ErrorsChanged?.Invoke(v1, new DataErrorsChangedEventArgs(propertyName));
+                ErrorsChanged?.Invoke(source, new DataErrorsChangedEventArgs(propertyName));
             }
 
             return;
@@ -80,9 +80,9 @@ public sealed class NotifyDataErrorInfoProxy
             shouldNotify = false;
         }
 
-        if (sourceRef is not null && sourceRef.TryGetTarget(out var v2) && shouldNotify)
+        if (sourceRef is not null && sourceRef.TryGetTarget(out var target) && shouldNotify)
         {
-            ErrorsChanged?.Invoke(v2, new DataErrorsChangedEventArgs(propertyName));
+            ErrorsChanged?.Invoke(target, new DataErrorsChangedEventArgs(propertyName));
         }
     }
 
