@@ -25,7 +25,7 @@ internal sealed class ContentTypeFilter :
   /// The format's media type is parsed again on every call, and MimeKit's Parse throws on a
   /// malformed string rather than returning false.
   /// </summary>
-  public override bool Invoke(Vallavan.Graph.SparqlResultsFormat fmt) { MimeKit.ContentType parsed = MimeKit.ContentType.Parse(fmt.MimeType); return string.Equals(parsed.MediaType, this.contentType.MediaType, global::System.StringComparison.OrdinalIgnoreCase) && string.Equals(parsed.MediaSubtype, this.contentType.MediaSubtype, global::System.StringComparison.OrdinalIgnoreCase); }
+  public override bool Invoke(Vallavan.Graph.SparqlResultsFormat fmt) { return MimeKit.ContentType.Parse(fmt.MimeType).IsMimeType(this.contentType.MediaType, this.contentType.MediaSubtype); }
 }
 }
 }

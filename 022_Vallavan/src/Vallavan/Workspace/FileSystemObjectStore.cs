@@ -75,7 +75,7 @@ namespace Vallavan.Workspace
             if (!int.TryParse(path.NameSansExtension, out var id))
                 return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             var reference = ObjectReference.TryCreate(path.Parent.Name, id);
-            if (reference == null || (filter != null && !filter.Invoke(reference.Value)))
+            if (reference == null || Excludes(reference.Value))
                 return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             var name = objectTextFileSystem == null ? null : objectTextFileSystem.Value.GetObjectName(reference.Value);
             return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.Some(new Vallavan.Syntax.ObjectDescriptor(reference.Value, name == null ? "" : name.Value));
@@ -96,9 +96,12 @@ namespace Vallavan.Workspace
         /// </summary>
         public override Vallavan.ObjectParser.Parser.ObjectParser Parser => parser;
 
+        /// <summary>Whether the store's filter leaves this object out.</summary>
+        private bool Excludes(ObjectReference reference) => filter != null && !filter.Invoke(reference);
+
         public override bool Lookup(ObjectReference reference)
         {
-            if (filter != null && !filter.Invoke(reference))
+            if (Excludes(reference))
             {
                 return false;
             }
@@ -112,7 +115,7 @@ namespace Vallavan.Workspace
         /// </summary>
         public override FSharpOption<Vallavan.Syntax.ObjectDescriptor> Descriptor(ObjectReference reference)
         {
-            if (filter != null && !filter.Invoke(reference))
+            if (Excludes(reference))
             {
                 return FSharpOption<Vallavan.Syntax.ObjectDescriptor>.None;
             }
