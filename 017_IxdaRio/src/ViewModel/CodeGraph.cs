@@ -18,9 +18,9 @@ namespace IxdaRio.ViewModel
         /// </summary>
         internal static int compareFilters(NodeFilter @this, NodeFilter obj, int previous)
         {
-            // A positive earlier result is passed through unchanged and the fields below are not
+            // A nonzero earlier result is passed through unchanged and the fields below are not
             // compared.
-            if (previous > 0)
+            if (previous != 0)
                 return previous;
 
             // Each flag counts as 0 or 1, so a filter with the flag off sorts before one with it
