@@ -619,8 +619,10 @@ namespace IxdaRio.ViewModel
                 if (arg is Window w)
                 {
                     // A resize counts as the user's only while no filter panel toggle is in
-                    // progress; only user resizes update the snapshot width.
+                    // progress; only user resizes update the snapshot width. The toggle's resize
+                    // clears the flag, so the next resize counts as the user's again.
                     this.@this.windowSizeChangedByUser = !this.@this.togglingFilterPanel;
+                    this.@this.togglingFilterPanel = false;
                     if (this.@this.windowSizeChangedByUser)
                         this.@this.snapshotWindowWidth = w.Width;
                     return null;

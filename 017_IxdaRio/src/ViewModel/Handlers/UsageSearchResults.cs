@@ -321,8 +321,10 @@ namespace IxdaRio.ViewModel
                 {
                     // A size change caused by showing or hiding the filter panel is not treated as
                     // a user resize, so the snapshot keeps the width the user chose rather than
-                    // the widened or narrowed one.
+                    // the widened or narrowed one. That change clears the toggling flag, so the
+                    // next resize counts as the user's again.
                     @this.windowSizeChangedByUser = !@this.togglingFilterPanel;
+                    @this.togglingFilterPanel = false;
                     if (@this.windowSizeChangedByUser)
                     {
                         // remember this state
