@@ -6,7 +6,7 @@ public static class ICommandExtensions
 {
     extension(ICommand source)
     {
-        // True when CanExecute(null) is false, meaning the command refuses a null parameter.
-        public bool IsNullExecutable => !source.CanExecute(null);
+        // True when CanExecute(null) is true, meaning the command accepts a null parameter.
+        public bool IsNullExecutable => source.CanExecute(null);
     }
 }
