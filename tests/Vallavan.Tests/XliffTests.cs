@@ -1,6 +1,11 @@
+using System.Collections.Immutable;
 using System.IO;
 using System.Text;
 using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using Vallavan.Semantics;
+using Vallavan.Semantics.Xliff;
+using Vallavan.Syntax;
 using Vallavan.Syntax.Xliff;
 using Xunit;
 
@@ -54,4 +59,15 @@ public class XliffTests
             new MemoryStream(Encoding.UTF8.GetBytes(withNote)), TranslationSearchOptions.AcceptAll)), null, null);
         Assert.Equal(2, Assert.Single(Assert.Single(units).TransUnit.Notes).Priority.Item);
     }
+
+    static readonly Identifier FieldName = new("No.");
+    static readonly TypeDefinition CodeType = TypeDefinition.NewTypeCode(20, ImmutableArray<Position>.Empty);
+
+    [Fact]
+    public void A_declaration_reference_to_a_code_field_has_a_field_id()
+    {
+        var id = XliffSemanticExtensions.TryGetDeclarationSourceId(SemanticAnalysis.DeclarationReference.NewFieldDeclarationReference(new TypedIdentifier(FieldName, CodeType)));
+        Assert.Equal(FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new(TranslationNodeKind.Field, "No.")), id);
+    }
+
 }

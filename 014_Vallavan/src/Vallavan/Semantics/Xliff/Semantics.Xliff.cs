@@ -322,17 +322,10 @@ namespace Vallavan.Semantics.Xliff
         }
         case SemanticAnalysis.DeclarationReference.ProcedureDeclarationReference procedure:
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.Method, procedure.Item.Name));
-        // A field declaration yields a Field id only when the field's own type is a record. For
-        // any other field type it returns none.
+        // A field declaration yields a Field id whatever the field's type, as the field step and
+        // link do.
         case SemanticAnalysis.DeclarationReference.FieldDeclarationReference field:
-        {
-          var typedIdentifier = field.Item;
-          if (typedIdentifier.Type.IsTypeRecord)
-          {
-            return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.Field, typedIdentifier.Identifier.Name));
-          }
-          return FSharpValueOption<TranslationNodeSourceId>.ValueNone;
-        }
+          return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.Field, field.Item.Identifier.Name));
         case SemanticAnalysis.DeclarationReference.FieldGroupModificationDeclarationReference fieldGroupModification:
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(TranslationNodeKind.FieldGroup, fieldGroupModification.Item.Name));
         case SemanticAnalysis.DeclarationReference.FieldGroupDeclarationReference fieldGroup:
