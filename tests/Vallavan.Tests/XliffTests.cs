@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Immutable;
 using System.IO;
 using System.Text;
@@ -70,4 +71,11 @@ public class XliffTests
         Assert.Equal(FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new(TranslationNodeKind.Field, "No.")), id);
     }
 
+    [Fact]
+    public void A_field_path_matches_the_field_kind_only()
+    {
+        var top = SemanticAnalysis.NodePath.NewTop(new SemanticAnalysis.ObjectMetadataStep(Guid.Empty, 0));
+        var field = SemanticAnalysis.NodePath.NewFieldStep(new SemanticAnalysis.Step<Tuple<int, bool, Identifier, TypeDefinition>>(Tuple.Create(1, false, FieldName, CodeType), top));
+        Assert.Equal((true, false), (XliffId.MatchesNodeKind(field, TranslationNodeKind.Field), XliffId.MatchesNodeKind(field, TranslationNodeKind.Method)));
+    }
 }

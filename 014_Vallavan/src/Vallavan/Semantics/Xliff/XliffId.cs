@@ -14,11 +14,11 @@ using Vallavan.Workspace;
 public static partial class XliffId
 {
     [CompilationArgumentCounts(new[] { 1, 1 })]
-    public static bool MatchesNodeKind(NodePath @this, TranslationNodeKind _arg1)
+    public static bool MatchesNodeKind(NodePath @this, TranslationNodeKind kind)
     {
-        // Only whether the result of cvd is present decides the answer.
+        // The path matches when its last step has a translation id of the given kind.
         var a = cvd(@this);
-        return a.IsSome;
+        return a.IsSome && a.Item.Kind == kind;
     }
 
     public static FSharpOption<QualifiedObjectReference> TryFindObject(TranslationNodeId objectNode, WorkspaceSymbolIndex index)
