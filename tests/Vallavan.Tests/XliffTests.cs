@@ -1,6 +1,12 @@
+using System;
+using System.Collections.Immutable;
 using System.IO;
 using System.Text;
 using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using Vallavan.Semantics;
+using Vallavan.Semantics.Xliff;
+using Vallavan.Syntax;
 using Vallavan.Syntax.Xliff;
 using Xunit;
 
@@ -53,5 +59,23 @@ public class XliffTests
         var units = FSharpAsync.RunSynchronously(FSharp.Control.AsyncSeq.toArrayAsync(XliffStreamingParserU8.ParseTranslationUnitsAsync(
             new MemoryStream(Encoding.UTF8.GetBytes(withNote)), TranslationSearchOptions.AcceptAll)), null, null);
         Assert.Equal(2, Assert.Single(Assert.Single(units).TransUnit.Notes).Priority.Item);
+    }
+
+    static readonly Identifier FieldName = new("No.");
+    static readonly TypeDefinition CodeType = TypeDefinition.NewTypeCode(20, ImmutableArray<Position>.Empty);
+
+    [Fact]
+    public void A_declaration_reference_to_a_code_field_has_a_field_id()
+    {
+        var id = XliffSemanticExtensions.TryGetDeclarationSourceId(SemanticAnalysis.DeclarationReference.NewFieldDeclarationReference(new TypedIdentifier(FieldName, CodeType)));
+        Assert.Equal(FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new(TranslationNodeKind.Field, "No.")), id);
+    }
+
+    [Fact]
+    public void A_field_path_matches_the_field_kind_only()
+    {
+        var top = SemanticAnalysis.NodePath.NewTop(new SemanticAnalysis.ObjectMetadataStep(Guid.Empty, 0));
+        var field = SemanticAnalysis.NodePath.NewFieldStep(new SemanticAnalysis.Step<Tuple<int, bool, Identifier, TypeDefinition>>(Tuple.Create(1, false, FieldName, CodeType), top));
+        Assert.Equal((true, false), (XliffId.MatchesNodeKind(field, TranslationNodeKind.Field), XliffId.MatchesNodeKind(field, TranslationNodeKind.Method)));
     }
 }
