@@ -287,9 +287,9 @@ using PrismPathModule = Vallavan.Syntax.AlPrismPath.PrismPathModule;
                                                         PrismPathResolutionError>.NewOk(FSharpOption<NodePath>.Some(objectMetadataNodePath));
                                                     }
 
-                                                    // The counting here differs from ResolveLocalPath.
-                                                    // Results can be set before a path match, and the
-                                                    // checks below are made in a different order.
+                                                    // The overload counting is that of ResolveLocalPath.
+                                                    // A leading identifier step and a path that names no
+                                                    // node are answered before it, below.
                                                     var maxOverload = 1;
 
                                                     var (strippedPath, overload) = PrismPathModule.TryExtractOverload(localPath)
@@ -349,11 +349,12 @@ using PrismPathModule = Vallavan.Syntax.AlPrismPath.PrismPathModule;
                                                                 return;
                                                             }
 
-                                                            // Before the counter passes the requested overload,
-                                                            // the object's metadata path is kept as a fallback,
-                                                            // but only if nothing was stored earlier. Each such
-                                                            // visit raises the counter by one.
-                                                            if (maxOverload <= overload)
+                                                            // A path left with no steps once the overload is
+                                                            // taken off names no node, as in ResolveLocalPath:
+                                                            // the object's metadata path is kept, but only if
+                                                            // nothing was stored earlier. Any other path goes on
+                                                            // to the path comparison below.
+                                                            if (strippedPath.Steps.IsEmpty && maxOverload <= overload)
                                                             {
                                                                 var modulePath = NodePath.NewModulePath(
                                                                     new Step<ModuleWorkspacePath>(
@@ -388,10 +389,9 @@ using PrismPathModule = Vallavan.Syntax.AlPrismPath.PrismPathModule;
                                                             // Visit ctx.LocalPath equality with localPath
                                                             if (strippedPath.Equals(ctxLocalPath))
                                                             {
-                                                                // A path match replaces an empty result, or takes
-                                                                // the slot when the running count equals the
-                                                                // requested overload.
-                                                                if (result.contents == null || maxOverload == overload)
+                                                                // Only the match whose running count equals the
+                                                                // requested overload is kept.
+                                                                if (maxOverload == overload)
                                                                 {
                                                                     result.contents = FSharpOption<NodePath>.Some(ctx);
                                                                     return;
