@@ -170,6 +170,20 @@ public static partial class PrismPathResolution
             );
         }
 
+        // The found object is searched first, its candidates compared as in
+        // ResolveSameModulePathAsNodePath; only a path it does not hold goes on to the parent.
+        var objectOverloadIndex = 0;
+        foreach (var candidateNodePath in SemanticAnalysis.NodePath.TryParseCandidateNodePath(objectNodePath))
+        {
+            if (PrismPathResolution.NodePathToPrismPath(candidateNodePath, QNaming.Qualified, null, symbols).Localize.Equals(path.Localize)
+                && objectOverloadIndex++ == (path.OverloadIndex != null ? path.OverloadIndex.Value : 0))
+            {
+                return FSharpResult<FSharpOption<SemanticAnalysis.NodePath>, PrismPathResolutionError>.NewOk(
+                    FSharpOption<SemanticAnalysis.NodePath>.Some(candidateNodePath)
+                );
+            }
+        }
+
         // Keeps the leading Localize.Length - NodePathLength - 1 steps for the parent lookup. For
         // example, 5 steps with a NodePathLength of 2 keep the first 2. List.take throws if this
         // count is negative or larger than the list.
