@@ -78,4 +78,12 @@ public class XliffTests
         var field = SemanticAnalysis.NodePath.NewFieldStep(new SemanticAnalysis.Step<Tuple<int, bool, Identifier, TypeDefinition>>(Tuple.Create(1, false, FieldName, CodeType), top));
         Assert.Equal((true, false), (XliffId.MatchesNodeKind(field, TranslationNodeKind.Field), XliffId.MatchesNodeKind(field, TranslationNodeKind.Method)));
     }
+
+    [Fact]
+    public void A_link_to_an_object_referenced_by_id_has_no_id()
+    {
+        var codeunit = new Vallavan.Workspace.QualifiedObjectReference(Guid.Empty, new ObjectReference(ObjectType.Codeunit, Reference.NewIdReference(80)));
+        var link = SemanticAnalysis.Link.NewExternalObjectLink(codeunit, FSharpValueOption<SemanticAnalysis.ObjectUsageMetadata>.ValueNone);
+        Assert.Equal(FSharpValueOption<TranslationNodeSourceId>.ValueNone, XliffSemanticExtensions.TryGetLinkSourceId(link));
+    }
 }

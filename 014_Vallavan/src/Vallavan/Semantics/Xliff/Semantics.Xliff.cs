@@ -498,10 +498,13 @@ namespace Vallavan.Semantics.Xliff
           {
             return FSharpValueOption<TranslationNodeSourceId>.ValueNone;
           }
-          // Unlike TryGetQualifiedObjectSourceId, this reads .Value without checking Tag first.
-          // Only the kind check above guards this case.
-          var qualifiedName = Vallavan.Syntax.ReferenceExtensions.TryGetQualifiedName(objectReference.Reference).Value;
-          var identifiers = qualifiedName.Identifiers;
+          // As in TryGetQualifiedObjectSourceId, an object referenced by id has no qualified name and no id.
+          var qualifiedName = Vallavan.Syntax.ReferenceExtensions.TryGetQualifiedName(objectReference.Reference);
+          if (qualifiedName.Tag != 1)
+          {
+            return FSharpValueOption<TranslationNodeSourceId>.ValueNone;
+          }
+          var identifiers = qualifiedName.Item.Identifiers;
           var identifier = identifiers[identifiers.Length - 1];
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(kind.Item, identifier.Name));
         }
@@ -513,9 +516,13 @@ namespace Vallavan.Semantics.Xliff
           {
             return FSharpValueOption<TranslationNodeSourceId>.ValueNone;
           }
-          // Same unchecked read of the qualified name as in the ExternalObjectLink case.
-          var qualifiedName = Vallavan.Syntax.ReferenceExtensions.TryGetQualifiedName(objectReference.Reference).Value;
-          var identifiers = qualifiedName.Identifiers;
+          // Same check of the qualified name as in the ExternalObjectLink case.
+          var qualifiedName = Vallavan.Syntax.ReferenceExtensions.TryGetQualifiedName(objectReference.Reference);
+          if (qualifiedName.Tag != 1)
+          {
+            return FSharpValueOption<TranslationNodeSourceId>.ValueNone;
+          }
+          var identifiers = qualifiedName.Item.Identifiers;
           var identifier = identifiers[identifiers.Length - 1];
           return FSharpValueOption<TranslationNodeSourceId>.NewValueSome(new TranslationNodeSourceId(kind.Item, identifier.Name));
         }
