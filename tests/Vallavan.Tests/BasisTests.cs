@@ -41,3 +41,13 @@ public class ExecutionCommandLineTests
         Assert.True(ExecutionCommandLineParser.TryParseArgsStructured(new[] { "--xbeep:NoSuchPoint" }).IsError);
     }
 }
+
+public class BasisExtensionsTests
+{
+    [Fact]
+    public void Choose_picks_the_alternative_the_receiver_names()
+    {
+        object chosen = BooleanExtensions.Choose(false, "yes", "no");
+        Assert.Equal("no", chosen);
+    }
+}
