@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using App.Commands;
 using Vallavan.Basis;
@@ -42,6 +45,7 @@ public class ExecutionCommandLineTests
     }
 }
 
+[Collection("Console")]
 public class BasisExtensionsTests
 {
     [Fact]
@@ -49,5 +53,22 @@ public class BasisExtensionsTests
     {
         object chosen = BooleanExtensions.Choose(false, "yes", "no");
         Assert.Equal("no", chosen);
+    }
+
+    [Fact]
+    public void Disposing_a_redirect_gives_console_output_back()
+    {
+        TextWriter saved = Console.Out;
+        var original = new StringWriter();
+        Console.SetOut(original);
+        try
+        {
+            var lines = new List<string>();
+            using (ConsoleCSharp.RedirectOutTo(lines.Add)) Console.WriteLine("redirected");
+            Console.WriteLine("after");
+            Assert.Equal(new[] { "redirected" }, lines);
+            Assert.Equal("after" + Environment.NewLine, original.ToString());
+        }
+        finally { Console.SetOut(saved); }
     }
 }

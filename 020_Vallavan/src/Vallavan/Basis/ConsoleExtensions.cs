@@ -11,17 +11,19 @@ public static partial class ConsoleExtensions {
     // reads the cell on every line.
     var write = new FSharpRef<FSharpFunc<string, Unit>>(writeLine);
     var writer = new LineWriter(new QualifiedOutWriter(qualified, write));
-    // Console.Out stays pointed at this writer even after disposal; disposing only silences it.
+    var original = Console.Out;
     Console.SetOut(writer);
-    // The restorer holds the same ref cell as the writer, which is what lets disposal reach it.
-    return new OutRestorer(write);
+    // The restorer holds the same ref cell as the writer, which is what lets disposal reach it;
+    // disposal silences this writer and points Console.Out back at the original.
+    return new OutRestorer(write, original);
   }
 
   public static IDisposable RedirectErrorCore(FSharpFunc<string, Unit> writeLine, [OptionalArgument] FSharpOption<bool> qualified) {
     var write = new FSharpRef<FSharpFunc<string, Unit>>(writeLine);
     var writer = new LineWriter(new QualifiedErrorWriter(qualified, write));
+    var original = Console.Error;
     Console.SetError(writer);
-    return new ErrorRestorer(write);
+    return new ErrorRestorer(write, original);
   }
 
   public static IDisposable RedirectBothCore(FSharpFunc<string, Unit> writeLine, [OptionalArgument] FSharpOption<bool> qualified) {
@@ -62,14 +64,18 @@ public static partial class ConsoleExtensions {
 
   internal sealed partial class OutRestorer : IDisposable {
     public FSharpRef<FSharpFunc<string, Unit>> writeLine;
+    public System.IO.TextWriter original;
 
-    internal OutRestorer(FSharpRef<FSharpFunc<string, Unit>> writeLine) {
+    internal OutRestorer(FSharpRef<FSharpFunc<string, Unit>> writeLine, System.IO.TextWriter original) {
       this.writeLine = writeLine;
+      this.original = original;
     }
 
     void IDisposable.Dispose() {
-      // After disposal every later line goes to a writer that drops it.
+      // After disposal every later line on the redirecting writer is dropped; the console writes
+      // to its original output again.
       writeLine.Value = NoOpWriter.Instance;
+      Console.SetOut(original);
     }
   }
 
@@ -104,14 +110,18 @@ public static partial class ConsoleExtensions {
 
   internal sealed partial class ErrorRestorer : IDisposable {
     public FSharpRef<FSharpFunc<string, Unit>> writeLine;
+    public System.IO.TextWriter original;
 
-    internal ErrorRestorer(FSharpRef<FSharpFunc<string, Unit>> writeLine) {
+    internal ErrorRestorer(FSharpRef<FSharpFunc<string, Unit>> writeLine, System.IO.TextWriter original) {
       this.writeLine = writeLine;
+      this.original = original;
     }
 
     void IDisposable.Dispose() {
-      // After disposal every later line on the error stream is dropped.
+      // After disposal every later line on the redirecting writer is dropped; the console writes
+      // to its original error stream again.
       writeLine.Value = NoOpErrorWriter.Instance;
+      Console.SetError(original);
     }
   }
 
