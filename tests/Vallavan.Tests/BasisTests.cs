@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using App.Commands;
 using Vallavan.Basis;
@@ -39,5 +42,33 @@ public class ExecutionCommandLineTests
         Assert.True(ExecutionCommandLineParser.TryParseArgsStructured(new[] { "--xfail-rnd:101:0.5" }).IsOk);
         Assert.True(ExecutionCommandLineParser.TryParseArgsStructured(new[] { "--xfail-rnd:101:1.5" }).IsError);
         Assert.True(ExecutionCommandLineParser.TryParseArgsStructured(new[] { "--xbeep:NoSuchPoint" }).IsError);
+    }
+}
+
+[Collection("Console")]
+public class BasisExtensionsTests
+{
+    [Fact]
+    public void Choose_picks_the_alternative_the_receiver_names()
+    {
+        object chosen = BooleanExtensions.Choose(false, "yes", "no");
+        Assert.Equal("no", chosen);
+    }
+
+    [Fact]
+    public void Disposing_a_redirect_gives_console_output_back()
+    {
+        TextWriter saved = Console.Out;
+        var original = new StringWriter();
+        Console.SetOut(original);
+        try
+        {
+            var lines = new List<string>();
+            using (ConsoleCSharp.RedirectOutTo(lines.Add)) Console.WriteLine("redirected");
+            Console.WriteLine("after");
+            Assert.Equal(new[] { "redirected" }, lines);
+            Assert.Equal("after" + Environment.NewLine, original.ToString());
+        }
+        finally { Console.SetOut(saved); }
     }
 }
