@@ -279,8 +279,7 @@ namespace PackageCacheAsync
 
             public override UnitAsync Invoke(Unit unitVar)
             {
-                // Only the last path segment is written as the name here. The full cache path is
-                // not recorded as an attribute.
+                // The name attribute holds the cache's whole path (FilePath.Name is the full path).
                 recorder.writeAttr("name", recorder.options.packageCachePath.Name);
                 FilePath packageCachePath = recorder.options.packageCachePath;
                 // The cache scan uses no workspace definition and no user settings, so workspace

@@ -41,8 +41,8 @@ public sealed partial class AccessControlFileProvider : IFileProvider, IDisposab
 
     System.Collections.Generic.IEnumerable<FileName> IFileProvider.List(FilePath path, PathRecursionDepth recursion)
     {
-        // List checks the directory path, while the single-name members below check only the name,
-        // not the full path.
+        // List checks the directory path and the single-name members below check the file's path
+        // (FileName.Name is the whole path); the token grants by operation, not by path.
         accessToken.CheckControl(AccessControl.Read, path.item);
         return this.impl.List(path, recursion);
     }
