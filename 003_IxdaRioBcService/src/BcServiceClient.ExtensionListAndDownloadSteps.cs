@@ -400,10 +400,10 @@ public static partial class BcServiceClient
                 string.Concat(fileName, ".download"));
             FSharpFunc<Stream, FSharpAsync<Unit>> body = new DownloadCopy(
                 fileProvider, cancellationToken, responseStream, destinationFile, tmpFile);
-            // The file is opened for append, so any bytes already in an earlier temporary file of
-            // the same name stay in front of the new content. Using disposes the stream on both
-            // success and failure, after the finalizer has already closed it on success.
-            return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<Stream, Unit>(fileProvider.OpenAppend(tmpFile), body);
+            // The file is opened with its old content dropped, so bytes left in an earlier temporary
+            // file of the same name never stay in front of the new content. Using disposes the stream
+            // on both success and failure, after the finalizer has already closed it on success.
+            return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<Stream, Unit>(IFileProviderExtensions.OpenWriteTruncated(fileProvider, tmpFile), body);
         }
     }
 

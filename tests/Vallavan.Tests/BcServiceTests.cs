@@ -83,6 +83,7 @@ public class BcServiceTests
         Assert.True(FSharpAsync.RunSynchronously(client.TryAuthenticateOnPremAsync(server, "wrong"), 30_000, null).IsError);
 
         var dir = Directory.CreateTempSubdirectory().FullName;
+        var retryDir = Directory.CreateTempSubdirectory().FullName;
         try
         {
             // A folder that does not allow overwrite (the default of the options).
@@ -91,11 +92,21 @@ public class BcServiceTests
                 FSharpAsync.RunSynchronously(client.DownloadSymbolFiles(BcServiceInfo.ServiceInfo.NewOnPrem(server), authenticated.ResultValue, folder, null), 30_000, null);
             Assert.Equal(package, File.ReadAllBytes(Path.Combine(dir, "Acme_Sales_1.2.3.4.app")));
             Assert.Equal(new[] { "Acme_Sales_1.2.3.4.app" }, Directory.GetFiles(dir).Select(Path.GetFileName));
+
+            // A retry after a broken download, in a folder that opens files without emptying them: the stale
+            // temporary file's bytes do not stay in front of the package.
+            File.WriteAllText(Path.Combine(retryDir, "Acme_Sales_1.2.3.4.app.download"), "stale bytes of a broken download");
+            var reopening = PhysicalFileProviderOptions.Create(FilePath.New(retryDir), Serilog.Core.Logger.None, AccessControl.All, null, null, null, null,
+                FSharpOption<FileStreamOptions>.Some(new FileStreamOptions { Mode = FileMode.OpenOrCreate, Access = FileAccess.Write }));
+            using (IFileProvider folder = PhysicalFileProvider.New(reopening))
+                FSharpAsync.RunSynchronously(client.DownloadSymbolFiles(BcServiceInfo.ServiceInfo.NewOnPrem(server), authenticated.ResultValue, folder, null), 30_000, null);
+            Assert.Equal(package, File.ReadAllBytes(Path.Combine(retryDir, "Acme_Sales_1.2.3.4.app")));
         }
         finally
         {
             listener.Stop();
             Directory.Delete(dir, true);
+            Directory.Delete(retryDir, true);
         }
     }
 }
