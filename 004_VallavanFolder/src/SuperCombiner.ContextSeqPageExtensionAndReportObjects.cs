@@ -29,18 +29,17 @@ public static partial class SuperCombiner {
       IEnumerable<r> withLayout = this.pelaccOpt == null
           ? this.pacc.ResultValue
           : SeqModule.Append<r>(this.pacc.ResultValue, this.pelaccOpt.Value.ResultValue);
-      IEnumerable<r> withViews = this.pvaccOpt == null
-          ? withLayout
-          : SeqModule.Append<r>(withLayout, this.pvaccOpt.Value.ResultValue);
       IEnumerable<r> withActions = this.peaaccOpt == null
-          ? withViews
-          : SeqModule.Append<r>(withViews, this.peaaccOpt.Value.ResultValue);
-      // Findings come out in a fixed order: properties, layout, views, actions, analysis views,
-      // then code. This differs from ExtensionsCombinerPartial, which puts actions before views,
-      // so consumers that depend on order must not treat the two as interchangeable.
-      IEnumerable<r> withAnalysisViews = peavaccOpt == null
+          ? withLayout
+          : SeqModule.Append<r>(withLayout, this.peaaccOpt.Value.ResultValue);
+      IEnumerable<r> withViews = this.pvaccOpt == null
           ? withActions
-          : SeqModule.Append<r>(withActions, peavaccOpt.Value.ResultValue);
+          : SeqModule.Append<r>(withActions, this.pvaccOpt.Value.ResultValue);
+      // Findings come out in a fixed order: properties, layout, actions, views, analysis views,
+      // then code, as in ExtensionsCombinerPartial and the page fold.
+      IEnumerable<r> withAnalysisViews = peavaccOpt == null
+          ? withViews
+          : SeqModule.Append<r>(withViews, peavaccOpt.Value.ResultValue);
       // The code findings are always appended last, and this accumulator is not optional.
       // SeqModule.Append only chains the sequences, so no finding is computed until the result is
       // enumerated.

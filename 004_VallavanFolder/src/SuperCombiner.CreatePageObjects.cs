@@ -163,9 +163,9 @@ namespace Vallavan.Folder
       }
 
       /// <summary>
-      /// Merge order here differs from the page fold: layout, then views, then actions, then
-      /// analysis views, then the trailing code result. Unless combine is order-insensitive,
-      /// reordering these steps changes the result.
+      /// Merge order is that of the page fold: layout, then actions, then views, then analysis
+      /// views, then the trailing code result. Unless combine is order-insensitive, reordering
+      /// these steps changes the result.
       /// </summary>
       public override r Invoke(FSharpOption<Folded<PageExtensionAnalysisViews, r>> peavaccOpt, Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, r> cacc)
       {
@@ -176,13 +176,13 @@ namespace Vallavan.Folder
         {
           acc = FSharpFunc<r, r>.InvokeFast(parentCombine, acc, pelaccOpt.Value.ResultValue);
         }
-        if (pvaccOpt != null)
-        {
-          acc = FSharpFunc<r, r>.InvokeFast(parentCombine, acc, pvaccOpt.Value.ResultValue);
-        }
         if (peaaccOpt != null)
         {
           acc = FSharpFunc<r, r>.InvokeFast(parentCombine, acc, peaaccOpt.Value.ResultValue);
+        }
+        if (pvaccOpt != null)
+        {
+          acc = FSharpFunc<r, r>.InvokeFast(parentCombine, acc, pvaccOpt.Value.ResultValue);
         }
         if (peavaccOpt != null)
         {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
+using System.Reflection;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Vallavan.Folder;
@@ -40,5 +41,21 @@ public class FoldTests
         Assert.Equal(new[] { "x", "a", "b", "c", "d" }, all.ToArray());
         var noCode = Vallavan.Folder.Folder.Fold(codeunit, (Unit)null, ContextBuilder.IdentityContextBuilder<Unit>(), RecursionControl.NoCal<Unit>(), Enumerable.Empty<string>(), combiners);
         Assert.Empty(noCode);
+    }
+
+    static FSharpOption<Folded<T, R>> Part<T, R>(R result) => FSharpOption<Folded<T, R>>.Some(new Folded<T, R>(default, result));
+
+    [Fact]
+    public void A_page_extension_folds_its_actions_before_its_views_as_a_page_does()
+    {
+        // Each part's result names the part; the joining fold and the sequence fold keep the parts in their order.
+        var join = SuperCombiner.CreateCombiners<Unit, string>(null, "", FuncConvert.FromFunc((string a, string b) => a + b)).ObjectCombiners.fPageExtensionBody;
+        Assert.Equal("PLAVC", join.Invoke(null).Invoke(new(null, "P")).Invoke(Part<PageExtensionLayout, string>("L")).Invoke(Part<PageExtensionActions, string>("A"))
+            .Invoke(Part<PageExtensionViews, string>("V")).Invoke(null).Invoke(new(default, "C")));
+        // The sequence set's own page extension step (FoldClosure, which no combiner set holds today), typed as the sets' step.
+        var seq = SuperCombiner.ContextSeqCombiners<Unit, string>(null).ObjectCombiners.fPageExtensionBody;
+        seq = (dynamic)typeof(SuperCombiner).GetNestedType("FoldClosure`2", BindingFlags.NonPublic)!.MakeGenericType(typeof(Unit), typeof(string)).GetField("Instance", BindingFlags.Static | BindingFlags.NonPublic)!.GetValue(null)!;
+        Assert.Equal(new[] { "P", "L", "A", "V", "C" }, seq.Invoke(null).Invoke(new(null, ["P"])).Invoke(Part<PageExtensionLayout, IEnumerable<string>>(["L"]))
+            .Invoke(Part<PageExtensionActions, IEnumerable<string>>(["A"])).Invoke(Part<PageExtensionViews, IEnumerable<string>>(["V"])).Invoke(null).Invoke(new(default, ["C"])));
     }
 }
