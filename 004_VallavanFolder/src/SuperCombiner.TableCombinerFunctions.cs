@@ -50,18 +50,18 @@ namespace Vallavan.Folder {
       }));
 
     /// <summary>
-    /// Extension definitions use a different order from base definitions. Properties come first,
-    /// then layout, then views, and only then actions and analysis views. So if both a views result
-    /// and an actions result exist, the views result wins. A None fold is null in FSharpOption, so
-    /// the null-conditional yields null and that slot is skipped. If every slot is empty, the
+    /// Extension definitions use the order of base definitions. Properties come first, then
+    /// layout, then actions, then views and analysis views. So if both an actions result and a
+    /// views result exist, the actions result wins. A None fold is null in FSharpOption, so the
+    /// null-conditional yields null and that slot is skipped. If every slot is empty, the
     /// code-body result is returned, and that may itself be None.
     /// </summary>
     public static FSharpFunc<c, FSharpFunc<Folded<Property, FSharpOption<r>>, FSharpFunc<FSharpOption<Folded<ValExtensionLayout, FSharpOption<r>>>, FSharpFunc<FSharpOption<Folded<ValExtensionActions, FSharpOption<r>>>, FSharpFunc<FSharpOption<Folded<ValExtensionViews, FSharpOption<r>>>, FSharpFunc<FSharpOption<Folded<ValExtensionAnalysisViews, FSharpOption<r>>>, FSharpFunc<Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, FSharpOption<r>>, FSharpOption<r>>>>>>>> combineTableExtensionDef<c, r>() =>
-      FuncConvert.FromFunc((c ctx, Folded<Property, FSharpOption<r>> pacc, FSharpOption<Folded<ValExtensionLayout, FSharpOption<r>>> pelaccOpt, FSharpOption<Folded<ValExtensionActions, FSharpOption<r>>> peaaccOpt, FSharpOption<Folded<ValExtensionViews, FSharpOption<r>>> pvaccOpt) => FuncConvert.FromFunc((FSharpOption<Folded<ValExtensionAnalysisViews, FSharpOption<r>>> peavaccOpt, Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, FSharpOption<r>> cacc) => (pacc.ResultValue, pelaccOpt?.Value.ResultValue, pvaccOpt?.Value.ResultValue, peaaccOpt?.Value.ResultValue, peavaccOpt?.Value.ResultValue) switch {
+      FuncConvert.FromFunc((c ctx, Folded<Property, FSharpOption<r>> pacc, FSharpOption<Folded<ValExtensionLayout, FSharpOption<r>>> pelaccOpt, FSharpOption<Folded<ValExtensionActions, FSharpOption<r>>> peaaccOpt, FSharpOption<Folded<ValExtensionViews, FSharpOption<r>>> pvaccOpt) => FuncConvert.FromFunc((FSharpOption<Folded<ValExtensionAnalysisViews, FSharpOption<r>>> peavaccOpt, Folded<Tuple<FSharpList<VariableDeclarations>, ProcedureDeclaration, EventDeclaration, ImmutableArray<Position>>, FSharpOption<r>> cacc) => (pacc.ResultValue, pelaccOpt?.Value.ResultValue, peaaccOpt?.Value.ResultValue, pvaccOpt?.Value.ResultValue, peavaccOpt?.Value.ResultValue) switch {
         ({ } rp, _, _, _, _) => rp,
         (_, { } rl, _, _, _) => rl,
-        (_, _, { } rv, _, _) => rv,
-        (_, _, _, { } ra, _) => ra,
+        (_, _, { } ra, _, _) => ra,
+        (_, _, _, { } rv, _) => rv,
         (_, _, _, _, { } rav) => rav,
         _ => cacc.ResultValue
       }));

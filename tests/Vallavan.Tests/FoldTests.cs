@@ -57,5 +57,10 @@ public class FoldTests
         seq = (dynamic)typeof(SuperCombiner).GetNestedType("FoldClosure`2", BindingFlags.NonPublic)!.MakeGenericType(typeof(Unit), typeof(string)).GetField("Instance", BindingFlags.Static | BindingFlags.NonPublic)!.GetValue(null)!;
         Assert.Equal(new[] { "P", "L", "A", "V", "C" }, seq.Invoke(null).Invoke(new(null, ["P"])).Invoke(Part<PageExtensionLayout, IEnumerable<string>>(["L"]))
             .Invoke(Part<PageExtensionActions, IEnumerable<string>>(["A"])).Invoke(Part<PageExtensionViews, IEnumerable<string>>(["V"])).Invoke(null).Invoke(new(default, ["C"])));
+
+        // The first part with a result gives the table extension's result: its actions before its views.
+        var first = SuperCombiner.combineTableExtensionDef<Unit, string>();
+        Assert.Equal("A", first.Invoke(null).Invoke(new(null, null)).Invoke(null).Invoke(Part<PageExtensionActions, FSharpOption<string>>(FSharpOption<string>.Some("A")))
+            .Invoke(Part<PageExtensionViews, FSharpOption<string>>(FSharpOption<string>.Some("V"))).Invoke(null).Invoke(new(default, null)).Value);
     }
 }
