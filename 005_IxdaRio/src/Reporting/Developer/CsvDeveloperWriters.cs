@@ -344,6 +344,7 @@ namespace IxdaRio.Reporting.Developer
     public class CsvObjectDependencyDeveloperWriter : CsvDeveloperWriter<CsvObjectDependency>, IObjectDependencyDeveloperWriter
     {
         internal CsvWriter writer;
+        internal WorkspaceSymbolIndex symbols;
         /// <summary>
         /// Holds the instance whose isHeaderWritten flag is checked. Reading it through the
         /// reference lets the check see the flag as set by the header-writing code.
@@ -355,6 +356,10 @@ namespace IxdaRio.Reporting.Developer
             // Must run before anything reaches the CsvWriter, so that no data row can come before
             // the header row.
             assertHeaderWritten();
+            // The symbol index names the source and target objects, as for the other dependency
+            // writers; the row holds the fields the header names.
+            IxdaRio.Reporting.CsvObjectDependency row = new IxdaRio.Reporting.CsvObjectDependencyWriter(null, csvObjectDependencyDeveloperWriter.symbols).ToRow(_arg1);
+            csvObjectDependencyDeveloperWriter.writer.WriteRecord(new CsvObjectDependency(row.DependencyType, row.SourceObjectType, row.SourceObjectName, row.TargetObjectType, row.TargetObjectName));
             csvObjectDependencyDeveloperWriter.writer.NextRecord();
         }
 
