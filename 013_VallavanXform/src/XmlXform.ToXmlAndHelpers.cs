@@ -243,10 +243,11 @@ public static partial class XmlXform
         FuncConvert.FromFunc((TContext ctx, string name, ObjectReference oref, Folded<B, ls> bacc, P p) =>
             PositionedElement3(PositionMarkup, kind, ls.NewAttribute("Name", name), ReferenceAttribute("Extends", oref), bacc.Result, p));
 
-    /// <summary>Codeunit: Id and Name attributes and the folded body; implemented interfaces are not written.</summary>
+    /// <summary>Codeunit: Id and Name attributes, the implemented interfaces (if any) in Implements, and the folded body.</summary>
     static FSharpFunc<TContext, FSharpFunc<int, FSharpFunc<string, FSharpFunc<FSharpList<ObjectReference>, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>>> ImplementingObjectMarkup<TContext, B>(FSharpFunc<Position, ls> PositionMarkup, string kind) =>
         Fun6((TContext ctx, int id, string name, FSharpList<ObjectReference> interfaces, Folded<B, ls> bacc, P p) =>
-            PositionedElement3(PositionMarkup, kind, ls.NewAttribute("Id", id.ToString()), ls.NewAttribute("Name", name), bacc.Result, p));
+            PositionedElement4(PositionMarkup, kind, ls.NewAttribute("Id", id.ToString()), ls.NewAttribute("Name", name),
+                interfaces.IsEmpty ? ls.Empty : ls.NewAttribute("Implements", string.Join(", ", System.Linq.Enumerable.Select(interfaces, ObjectReferenceExtensions.ToFriendlyString))), bacc.Result, p));
 
     static FSharpFunc<TContext, FSharpFunc<string, FSharpFunc<FSharpList<ObjectReference>, FSharpFunc<Folded<B, ls>, FSharpFunc<P, ls>>>>> InterfaceMarkup<TContext, B>(FSharpFunc<Position, ls> PositionMarkup) =>
         FuncConvert.FromFunc((TContext ctx, string name, FSharpList<ObjectReference> extends, Folded<B, ls> bacc, P p) =>

@@ -11,8 +11,8 @@ namespace Vallavan.Xform;
 public static partial class XmlXform
 {
     /// <summary>
-    /// The interfaces argument is ignored, so implemented interfaces never reach the Codeunit
-    /// element.
+    /// The implemented interfaces, if any, go into the Implements attribute of the Codeunit
+    /// element, joined by ", ".
     /// </summary>
     public static FolderDelegate<XmlDocument, Codeunit> Codeunit(FSharpFunc<Position, ls> PositionMarkup) =>
         (_, id, name, interfaces, cbacc, points) => ml
@@ -21,6 +21,7 @@ public static partial class XmlXform
                 "Codeunit",
                 ls.NewAttribute("Id", id.ToString()),
                 ls.NewAttribute("Name", name),
+                interfaces.IsEmpty ? ls.Empty : ls.NewAttribute("Implements", string.Join(", ", System.Linq.Enumerable.Select(interfaces, ObjectReferenceExtensions.ToFriendlyString))),
                 cbacc.Result,
                 points
             );

@@ -269,6 +269,21 @@ public class XformTests
     }
 
     [Fact]
+    public void A_codeunit_names_the_interfaces_it_implements()
+    {
+        var parsed = AlParser.Parse("""
+            codeunit 50120 "Xform Hello" implements "Xform Greeter"
+            {
+                procedure Greet(): Text
+                begin
+                end;
+            }
+            """, FSharpOption<string>.None, FSharpOption<int>.None, ParserHelper.AlParseState.Create(0));
+        var root = Xml(Assert.IsType<ParseResult.Success>(parsed).Item.Objects.Single());
+        Assert.Equal("Interface 'Xform Greeter'", root.Attribute("Implements")?.Value);
+    }
+
+    [Fact]
     public void Source_to_xml_writes_one_file_per_cal_object_holding_its_parts()
     {
         var target = Directory.CreateTempSubdirectory().FullName;
