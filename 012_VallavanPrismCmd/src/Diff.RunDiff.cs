@@ -69,6 +69,7 @@ namespace Vallavan.PrismCmd
             string[] includes,
             string[] extensions,
             string[] ignoredFields,
+            string searchFile,
             CancellationToken ct)
         {
             var before = requireDumpRoot("before", beforeDir);
@@ -76,6 +77,9 @@ namespace Vallavan.PrismCmd
             var detailLevel = parseDetail(detail);
             var outputFormat = parseFormat(format);
             var sides = parseVerify(verify);
+            // --search-file selectors (one a line, `#` comments and blank lines skipped) join the --stream ones.
+            var selectors = string.IsNullOrEmpty(searchFile) ? Array.Empty<string>()
+                : File.ReadAllLines(searchFile).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith('#')).ToArray();
             bool checkBefore = sides == VerifySides.VerifyBefore || sides == VerifySides.VerifyBoth;
             bool checkAfter = sides == VerifySides.VerifyAfter || sides == VerifySides.VerifyBoth;
             if (checkBefore)
@@ -106,7 +110,7 @@ namespace Vallavan.PrismCmd
             bool same = report.AllEqual || onlyIgnoredFieldsChanged(ignored, report);
             if (ignored.Length > 0)
                 report = withoutIgnoredFields(report, ignored);
-            var opts = new DiffReport.RenderOptions(detailLevel, splitList(includes), Array.Empty<string>(), outputFormat, checkBefore, checkAfter);
+            var opts = new DiffReport.RenderOptions(detailLevel, splitList(includes).Concat(selectors).ToArray(), Array.Empty<string>(), outputFormat, checkBefore, checkAfter);
             var text = outputFormat.Equals(DiffReport.OutputFormat.Json)
                 ? DiffReport.renderJson(opts, report)
                 : DiffReport.renderText(opts, report);

@@ -220,10 +220,10 @@ namespace Vallavan.PrismCmd
                 var picked = parseResult.GetValue(streamsOption);
                 var excludes = parseResult.GetValue(extensionsOption);
                 var ignoredFields = parseResult.GetValue(fieldsOption);
-                // Only these options reach runDiff. The other options parsed here, such as
-                // --search-file, --selection, --max-stream-changes, --output-file and --compact,
-                // are accepted on the command line but not passed through.
-                return runAsync(before, after, outFile, detail, format, parseResult.GetValue(verifyOption), picked, excludes, ignoredFields)(cancellationToken);
+                // Only these options reach runDiff. --selection, --max-stream-changes, --output-file
+                // and --compact are accepted on the command line but not passed through: nothing in
+                // the diff or its renderers takes them.
+                return runAsync(before, after, outFile, detail, format, parseResult.GetValue(verifyOption), picked, excludes, ignoredFields, parseResult.GetValue(searchFileOpt))(cancellationToken);
             });
             return cmd;
         }
@@ -237,7 +237,8 @@ namespace Vallavan.PrismCmd
             string verify,
             string[] includes,
             string[] excludes,
-            string[] ignoredFields)
+            string[] ignoredFields,
+            string searchFile)
         {
             int run(CancellationToken cancellationToken)
             {
@@ -257,6 +258,7 @@ namespace Vallavan.PrismCmd
                         includes,
                         excludes,
                         ignoredFields,
+                        searchFile,
                         ct);
                 }
                 catch (OperationCanceledException)

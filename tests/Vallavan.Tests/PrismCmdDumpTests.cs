@@ -165,6 +165,24 @@ public class PrismCmdDumpTests : IDisposable
     }
 
     [Fact]
+    public void Diff_shows_only_the_streams_its_search_file_names_and_refuses_a_missing_search_file()
+    {
+        string ws = Workspace("ws");
+        string before = Dump(ws, "before");
+        Edit(Path.Combine(ws, "codeunit", "50001.txt"), "Rounded", "RoundTo");
+        string after = Dump(ws, "after");
+        string selectors = Path.Combine(root, "selectors.txt");
+        File.WriteAllText(selectors, "# members only\n\nsymbolIndex/objects/objectMembers\n");
+
+        var picked = Run("diff", before, after, "--search-file", selectors);
+        Assert.Contains("~ symbolIndex/objects/objectMembers.ndjson (+1 -1 ~0)", picked.Out);
+        Assert.DoesNotContain("~ provenance/inputs.ndjson (+", picked.Out);
+        var missing = Run("diff", before, before, "--search-file", Path.Combine(root, "none.txt"));
+        Assert.Equal(1, missing.Code);
+        Assert.Contains("Diff failed:", missing.Err);
+    }
+
+    [Fact]
     public void Diff_reports_the_same_changes_when_a_stream_holds_its_records_in_another_order()
     {
         string ws = Workspace("ws");
