@@ -189,11 +189,11 @@ namespace GraphTraversal
                 // does nothing.
                 if (state2.Equals(initial, LanguagePrimitives.GenericEqualityComparer))
                 {
-                    // This waits for the agent's reply. The reply is a Result, and the binder
-                    // ignores it, so an Error returned by the agent does not fail this start. The
-                    // null timeout means the wait has no time limit.
+                    // This waits for the agent's reply. The reply is a Result: PostAndAsyncReply raises
+                    // an Error again, so a failed start fails this start. The null timeout means the
+                    // wait has no time limit.
                     FSharpAsync<Unit> computation = MailboxProcessorExtensions.PostAndAsyncReply(Agent.agent, global::GraphTraversal.AgentClosures.StartMessageFactory.Instance, null);
-                    // Drops the agent's reply and completes with unit.
+                    // Drops the agent's Ok value and completes with unit.
                     FSharpFunc<Unit, FSharpAsync<Unit>> returnUnit = global::GraphTraversal.AgentClosures.ReturnUnitAsync.Instance;
                     return AsyncPrimitives.MakeAsync(new global::GraphTraversal.AgentClosures.BindComputation(computation, returnUnit));
                 }
