@@ -221,15 +221,15 @@ using PrismPathModule = Vallavan.Syntax.AlPrismPath.PrismPathModule;
                     }
 
                     // Holds the module identifier string only when the path names a module. In
-                    // that case the index is fetched by that name. Otherwise the enumerator's
-                    // Current is used.
+                    // that case the index is fetched by that name. Otherwise the first index
+                    // the symbols yield is used.
                     var indexResult = globalPath.ModuleName
                         .IfSome(name => FSharpOption<string>.Some(ResolveIdentifier(symbols, name.Ast)))
                         .DefaultValue(FSharpOption<string>.None);
 
                     return Async.Run(FSharpOption<string>.get_IsSome(indexResult)
                         ? symbols.GetIndexAsync(indexResult.Value)
-                        : Task.FromResult(symbols.GetEnumerator().Current)).Map(
+                        : Task.FromResult(symbols.First())).Map(
                         index =>
                         {
                             // A named lookup gives the module id directly. The unnamed case takes
