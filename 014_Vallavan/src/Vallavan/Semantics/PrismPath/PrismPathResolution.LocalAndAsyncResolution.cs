@@ -221,15 +221,15 @@ using PrismPathModule = Vallavan.Syntax.AlPrismPath.PrismPathModule;
                     }
 
                     // Holds the module identifier string only when the path names a module. In
-                    // that case the index is fetched by that name. Otherwise the enumerator's
-                    // Current is used.
+                    // that case the index is fetched by that name. Otherwise the first index
+                    // the symbols yield is used.
                     var indexResult = globalPath.ModuleName
                         .IfSome(name => FSharpOption<string>.Some(ResolveIdentifier(symbols, name.Ast)))
                         .DefaultValue(FSharpOption<string>.None);
 
                     return Async.Run(FSharpOption<string>.get_IsSome(indexResult)
                         ? symbols.GetIndexAsync(indexResult.Value)
-                        : Task.FromResult(symbols.GetEnumerator().Current)).Map(
+                        : Task.FromResult(symbols.First())).Map(
                         index =>
                         {
                             // A named lookup gives the module id directly. The unnamed case takes
@@ -313,7 +313,7 @@ using PrismPathModule = Vallavan.Syntax.AlPrismPath.PrismPathModule;
                                                             // from the remaining path. This branch runs on the
                                                             // first visit and so takes priority over the
                                                             // overload checks below.
-                                                            if (strippedPath.Steps.HeadOrNull is { IsNode:true } nodeStep && ResolveNodeSymbol(symbols, nodeStep.NodeStep.Symbol.Value.Item1).IsIdentifier)
+                                                            if (strippedPath.Steps.HeadOrNull is { IsNode:true, NodeStep.Symbol: { } nodeSymbol } nodeStep && ResolveNodeSymbol(symbols, nodeSymbol.Value.Item1).IsIdentifier)
                                                             {
                                                                 var modulePath = NodePath.NewModulePath(
                                                                     new Step<ModuleWorkspacePath>(
