@@ -313,7 +313,7 @@ using PrismPathModule = Vallavan.Syntax.AlPrismPath.PrismPathModule;
                                                             // from the remaining path. This branch runs on the
                                                             // first visit and so takes priority over the
                                                             // overload checks below.
-                                                            if (strippedPath.Steps.HeadOrNull is { IsNode:true, NodeStep.Symbol: { } nodeSymbol } nodeStep && ResolveNodeSymbol(symbols, nodeSymbol.Value.Item1).IsIdentifier)
+                                                            if (strippedPath.Steps.HeadOrNull is { IsNode:true, NodeStep.Symbol.IsSome: true } nodeStep && ResolveNodeSymbol(symbols, nodeStep.NodeStep.Symbol.Value.Item1).IsIdentifier)
                                                             {
                                                                 var modulePath = NodePath.NewModulePath(
                                                                     new Step<ModuleWorkspacePath>(
