@@ -592,10 +592,10 @@ namespace IxdaRio.ViewModel
                     w.Width = num + num2;
                     if (this.@this.isFilterPanelVisible)
                     {
-                        // When the filter panel is shown, Left is set from the new Width minus the
-                        // panel width, not from the previous Left; a saved width of 700 with a 250
-                        // panel gives Width 950 and Left 700.
-                        w.Left = w.Width - filterPanelWidth;
+                        // When the filter panel is shown, Left moves left by the panel width, so
+                        // the window grows to the left; a saved width of 700 with a 250 panel gives
+                        // Width 950, and a Left of 400 becomes 150.
+                        w.Left = w.Left - filterPanelWidth;
                     }
 
                     w.Height = IxdaRio.PrismSettings.Instance.GetOrDefault<double>(700.0, "FindUsagesWindowHeight");

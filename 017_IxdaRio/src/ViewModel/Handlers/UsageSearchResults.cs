@@ -298,7 +298,7 @@ namespace IxdaRio.ViewModel
                         (@this.isFilterPanelVisible
                             ? filterWidth : 0);
                     if (@this.isFilterPanelVisible)
-                        win.Left = win.Width - filterWidth;
+                        win.Left = win.Left - filterWidth;
                     win.Height = PrismSettings.Instance
                         .GetOrDefault<double>(700, "FindUsagesWindowHeight");
                     return null;
