@@ -178,6 +178,17 @@ public class McpToolsTests
     }
 
     [Fact]
+    public void Both_workspace_info_comparers_rank_infos_that_differ_only_in_object_count()
+    {
+        var comparers = typeof(Vallavan.Services.ModelContextProtocol.Resources.WorkspaceInfo).Assembly.GetType("ReloadWorkspaceTasks.WorkspaceInfoComparers")!;
+        int Compare(string name, params object[] args) => (int)comparers.GetMethod(name, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)!.Invoke(null, args)!;
+        var a = new Vallavan.Services.ModelContextProtocol.Resources.WorkspaceInfo(null, 10, 8, 2, new DateTime(2026, 1, 1), null);
+        var b = new Vallavan.Services.ModelContextProtocol.Resources.WorkspaceInfo(null, 11, 8, 2, new DateTime(2026, 1, 1), null);
+        Assert.Equal(-1, Compare("CompareWorkspaceInfoWithComparer", LanguagePrimitives.GenericComparer, a, b, null));
+        Assert.Equal(-1, Compare("CompareWorkspaceInfo", a, b, 0, null));
+    }
+
+    [Fact]
     public void Get_source_code_returns_a_procedure_and_check_object_source_reports_a_broken_object()
     {
         var source = Ok(new GetSourceCodeTool(Workspace.Value).GetSourceCodeAsync(new GetSourceCodeMcpData.Request(Codeunit + "/procedure/Rounded", null, null, null), None).Result);

@@ -205,14 +205,20 @@ internal static class WorkspaceInfoComparers
         int n,
         Unit unitVar)
     {
-        // As in the summary comparer, a nonzero n short-circuits; note that objectTotal is not
-        // compared in this overload, unlike the comparer-taking one.
+        // As in the summary comparer, a nonzero n short-circuits; the fields then compare in the
+        // comparer-taking overload's order.
         if (n != 0)
         {
             return n;
         }
 
-        int result = @this.parsedTotal.CompareTo(obj.parsedTotal);
+        int result = @this.objectTotal.CompareTo(obj.objectTotal);
+        if (result != 0)
+        {
+            return result;
+        }
+
+        result = @this.parsedTotal.CompareTo(obj.parsedTotal);
         if (result != 0)
         {
             return result;
