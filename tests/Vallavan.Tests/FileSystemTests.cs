@@ -56,6 +56,19 @@ public sealed class FileSystemTests : IDisposable
     }
 
     [Fact]
+    public void A_composite_listing_read_twice_gives_the_same_names_twice()
+    {
+        var options = PhysicalFileProviderOptions.Create(FilePath.New(dir), Serilog.Core.Logger.None,
+            ListModule.OfArray(new[] { AccessControl.Read }), null, null, null, null, null);
+        var composite = new CompositeFileProvider(FileNameFilter.Accept, new Uri("urn:composite"));
+        composite.AddProvider(PhysicalFileProvider.New(options));
+        var names = ((IFileProvider)composite).List(FilePath.New("src"), PathRecursionDepth.Bottom);
+
+        Assert.Equal(2, names.Count());
+        Assert.Equal(2, names.Count());
+    }
+
+    [Fact]
     public void A_git_repository_is_read_at_the_tip_of_its_branch()
     {
         Repository.Init(dir);

@@ -76,13 +76,13 @@ public sealed partial class CompositeFileProvider : IFileProvider, IDisposable
     IEnumerable<FileName> IFileProvider.List(FilePath path, PathRecursionDepth depth)
     {
         checkDisposed();
-        // The set uses the provider's path comparison, so names differing only by case collapse
-        // into one when comparison ignores case.
-        var items = new HashSet<FileName>(FileNameEqualityComparer.New(FilePathEqualityComparer.New(comparison)));
         return listUnique();
 
         IEnumerable<FileName> listUnique()
         {
+            // The set uses the provider's path comparison, so names differing only by case collapse
+            // into one when comparison ignores case; each enumeration starts a set of its own.
+            var items = new HashSet<FileName>(FileNameEqualityComparer.New(FilePathEqualityComparer.New(comparison)));
             // Only providers that hold the directory are listed; duplicates are dropped at first
             // occurrence, so the earlier provider wins.
             foreach (var provider in providers.Where(p => p.Exists(FileName.NewDirectory(path))))
