@@ -4,10 +4,12 @@ using System.IO;
 using System.Text;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
+using Vallavan.FileSystem;
 using Vallavan.Semantics;
 using Vallavan.Semantics.Xliff;
 using Vallavan.Syntax;
 using Vallavan.Syntax.Xliff;
+using Vallavan.Workspace;
 using Xunit;
 
 namespace Vallavan.Tests;
@@ -59,6 +61,14 @@ public class XliffTests
         var units = FSharpAsync.RunSynchronously(FSharp.Control.AsyncSeq.toArrayAsync(XliffStreamingParserU8.ParseTranslationUnitsAsync(
             new MemoryStream(Encoding.UTF8.GetBytes(withNote)), TranslationSearchOptions.AcceptAll)), null, null);
         Assert.Equal(2, Assert.Single(Assert.Single(units).TransUnit.Notes).Priority.Item);
+    }
+
+    [Fact]
+    public void The_index_of_a_package_cache_translation_file_is_never_the_file_itself()
+    {
+        var xlf = FilePath.New("Translations/Sales.da-DK.xlf");
+        var index = WorkspaceTranslationScanner.TryGetIndexFileName(NullFileProvider.Singleton, xlf, WorkspaceTranslationScanner.LocationKind.PackageCache);
+        Assert.NotEqual(xlf, index.Value.Path);
     }
 
     static readonly Identifier FieldName = new("No.");
