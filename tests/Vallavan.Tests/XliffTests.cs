@@ -71,6 +71,20 @@ public class XliffTests
         Assert.NotEqual(xlf, index.Value.Path);
     }
 
+    [Fact]
+    public void A_verified_snapshot_save_that_does_not_read_back_keeps_the_old_snapshot()
+    {
+        // The snapshot reads an underscored target language back as none, so the verification fails.
+        var document = FSharpAsync.RunSynchronously(XliffStreamingParserU8.LoadDocumentMetadataFromStreamAsync(
+            new MemoryStream(Encoding.UTF8.GetBytes(Document.Replace("da-DK", "da_DK"))), AcceptedLanguages.All, AcceptedLanguages.All), null, null);
+        var metadata = new TranslationFileMetadata(FilePath.New("Translations/Sales.da-DK.xlf.lz4"), Guid.NewGuid(), FSharpResult<XliffDocument, Exception>.NewOk(document));
+        var target = new MemoryStream();
+        target.Write("old"u8);
+        target.Position = 0;
+        Assert.Throws<InvalidDataException>(() => FSharpAsync.RunSynchronously(Vallavan.Workspace.XliffDocumentSnapshot.VerifiedSaveAsync(target, metadata), null, null));
+        Assert.Equal("old", Encoding.UTF8.GetString(target.ToArray()));
+    }
+
     static readonly Identifier FieldName = new("No.");
     static readonly TypeDefinition CodeType = TypeDefinition.NewTypeCode(20, ImmutableArray<Position>.Empty);
 

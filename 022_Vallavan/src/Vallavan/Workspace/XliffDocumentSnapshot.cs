@@ -676,6 +676,10 @@ public static partial class XliffDocumentSnapshot
             // Rewinds the memory copy, which the read-back left at its end; without this
             // CopyToAsync would copy nothing.
             memory.Position = 0;
+            // The target is emptied only now, after the copy has read back as written, so a
+            // failed serialization or verification leaves the old snapshot in place; emptying it
+            // leaves no trailing bytes of an earlier, longer one.
+            stream.SetLength(0);
             FSharpAsync<Unit> computation = FSharpAsync.AwaitTask(memory.CopyToAsync(stream, cancellationToken));
             FSharpFunc<Unit, FSharpAsync<Unit>> binder = XliffDocumentSnapshot.UnitAsyncCompleted.Instance;
 
@@ -882,10 +886,6 @@ public static partial class XliffDocumentSnapshot
 
         public override FSharpAsync<Unit> Invoke(CancellationToken cancellationToken)
         {
-            // The target is emptied at the start, before verification, so if verification or
-            // copying fails the target is left empty, not holding the old snapshot.
-            stream.SetLength(0);
-
             // The memory stream lives for the whole save, read-back and copy chain and is disposed
             // only after the copy has finished or failed.
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Using<MemoryStream, Unit>(new MemoryStream(), new SaveToMemory(stream, metadata, cancellationToken));
