@@ -4,10 +4,12 @@ using System.IO;
 using System.Text;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
+using Vallavan.FileSystem;
 using Vallavan.Semantics;
 using Vallavan.Semantics.Xliff;
 using Vallavan.Syntax;
 using Vallavan.Syntax.Xliff;
+using Vallavan.Workspace;
 using Xunit;
 
 namespace Vallavan.Tests;
@@ -59,6 +61,28 @@ public class XliffTests
         var units = FSharpAsync.RunSynchronously(FSharp.Control.AsyncSeq.toArrayAsync(XliffStreamingParserU8.ParseTranslationUnitsAsync(
             new MemoryStream(Encoding.UTF8.GetBytes(withNote)), TranslationSearchOptions.AcceptAll)), null, null);
         Assert.Equal(2, Assert.Single(Assert.Single(units).TransUnit.Notes).Priority.Item);
+    }
+
+    [Fact]
+    public void The_index_of_a_package_cache_translation_file_is_never_the_file_itself()
+    {
+        var xlf = FilePath.New("Translations/Sales.da-DK.xlf");
+        var index = WorkspaceTranslationScanner.TryGetIndexFileName(NullFileProvider.Singleton, xlf, WorkspaceTranslationScanner.LocationKind.PackageCache);
+        Assert.NotEqual(xlf, index.Value.Path);
+    }
+
+    [Fact]
+    public void A_verified_snapshot_save_that_does_not_read_back_keeps_the_old_snapshot()
+    {
+        // The snapshot reads an underscored target language back as none, so the verification fails.
+        var document = FSharpAsync.RunSynchronously(XliffStreamingParserU8.LoadDocumentMetadataFromStreamAsync(
+            new MemoryStream(Encoding.UTF8.GetBytes(Document.Replace("da-DK", "da_DK"))), AcceptedLanguages.All, AcceptedLanguages.All), null, null);
+        var metadata = new TranslationFileMetadata(FilePath.New("Translations/Sales.da-DK.xlf.lz4"), Guid.NewGuid(), FSharpResult<XliffDocument, Exception>.NewOk(document));
+        var target = new MemoryStream();
+        target.Write("old"u8);
+        target.Position = 0;
+        Assert.Throws<InvalidDataException>(() => FSharpAsync.RunSynchronously(Vallavan.Workspace.XliffDocumentSnapshot.VerifiedSaveAsync(target, metadata), null, null));
+        Assert.Equal("old", Encoding.UTF8.GetString(target.ToArray()));
     }
 
     static readonly Identifier FieldName = new("No.");
