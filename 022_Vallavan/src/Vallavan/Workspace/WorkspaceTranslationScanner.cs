@@ -57,13 +57,10 @@ public static partial class WorkspaceTranslationScanner
             return null;
         }
 
-        // Path.GetExtension(".xlf.snapshot") yields ".snapshot", and ChangeExtension replaces only
-        // the last extension, so "de.xlf.lz4" becomes "de.xlf.snapshot". Any other file name gets
-        // ".snapshot" for its last extension too ("de.xlf" becomes "de.snapshot"), never the
-        // translation file itself; an index name ("de.xlf.snapshot") stays as it is.
-        FilePath indexPath = xlfFilePath.HasExtension(".xlf.lz4", fileProvider.Comparison)
-            ? xlfFilePath.ChangeExtension(Path.GetExtension(".xlf.snapshot"))
-            : xlfFilePath.ChangeExtension(".snapshot");
+        // ChangeExtension replaces only the last extension, so "de.xlf.lz4" becomes "de.xlf.snapshot"
+        // and "de.xlf" becomes "de.snapshot", never the translation file itself; an index name
+        // ("de.xlf.snapshot") stays as it is.
+        FilePath indexPath = xlfFilePath.ChangeExtension(".snapshot");
         return FSharpOption<FileName>.Some(FileName.NewFile(indexPath));
     }
 
